@@ -3,7 +3,7 @@ namespace Rebex.Exchange {
 	/// <summary>
 	/// Deserializer for Group.
 	/// </summary>
-	internal class AOC : BE<PGY> {
+	internal class AOC : XmlObjectReader<PGY> {
 
 		/// <summary>
 		/// Creates a new deserializer.
@@ -11,18 +11,18 @@ namespace Rebex.Exchange {
 		public AOC(string D) : base(D) {
 		}
 
-		public static AOC UE(string D) {
-			AOC aOC = ZE.R<AOC>(D);
+		public static AOC GetReader(string D) {
+			AOC aOC = XmlReaderCache.Find<AOC>(D);
 			if (aOC == null) {
 				aOC = new AOC(D);
-				ZE.Q(aOC);
+				XmlReaderCache.Add(aOC);
 			}
 			return aOC;
 		}
 		
-		public override void WE(System.Xml.XmlReader D, PGY C)  {
-			if (OE(D)) {
-				AE(D);
+		public override void Read(System.Xml.XmlReader D, PGY C)  {
+			if (IsAtStart(D)) {
+				Advance(D);
 			}
 
 			do {
@@ -32,28 +32,28 @@ namespace Rebex.Exchange {
 						if (!D.IsEmptyElement) {
 							D.Read();
 							string value = D.Value;
-							C.D = value;
+							C.Alias = value;
 						}
 						break;
 					case "CalendarUrl":
 						if (!D.IsEmptyElement) {
 							D.Read();
 							string value2 = D.Value;
-							C.C = value2;
+							C.CalendarUrl = value2;
 						}
 						break;
 					case "DisplayName":
 						if (!D.IsEmptyElement) {
 							D.Read();
 							string value3 = D.Value;
-							C.O = value3;
+							C.DisplayName = value3;
 						}
 						break;
 					case "ExternalDirectoryObjectId":
 						if (!D.IsEmptyElement) {
 							D.Read();
 							string value4 = D.Value;
-							C.A = value4;
+							C.ExternalDirectoryObjectId = value4;
 						}
 						break;
 					case "GroupType":
@@ -62,15 +62,15 @@ namespace Rebex.Exchange {
 							string value5 = D.Value;
 							// The group type is mapped through FederatedDirectoryGroupTypeTypeParser.Parse. Its flag is set only when
 							// the element has content.
-							C.T = FederatedDirectoryGroupTypeTypeParser.Parse(value5);
-							C.J = true;
+							C.GroupType = FederatedDirectoryGroupTypeTypeParser.Parse(value5);
+							C.GroupTypeSpecified = true;
 						}
 						break;
 					case "InboxUrl":
 						if (!D.IsEmptyElement) {
 							D.Read();
 							string value6 = D.Value;
-							C.R = value6;
+							C.InboxUrl = value6;
 						}
 						break;
 					case "IsMember":
@@ -79,16 +79,16 @@ namespace Rebex.Exchange {
 							string s = D.Value;
 							// Convert.ToBoolean accepts only true or false text, in any case, with
 							// surrounding spaces. Text such as 1 or 0 throws FormatException.
-							C.Q = System.Convert.ToBoolean(s);
-							C.U = true;
+							C.IsMember = System.Convert.ToBoolean(s);
+							C.IsMemberSpecified = true;
 						}
 						break;
 					case "IsPinned":
 						if (!D.IsEmptyElement) {
 							D.Read();
 							string s2 = D.Value;
-							C.L = System.Convert.ToBoolean(s2);
-							C.N = true;
+							C.IsPinned = System.Convert.ToBoolean(s2);
+							C.IsPinnedSpecified = true;
 						}
 						break;
 					case "JoinDate":
@@ -98,31 +98,31 @@ namespace Rebex.Exchange {
 							// Convert.ToDateTime parses with the current thread culture, so the
 							// same text can give different results, or throw, on machines with
 							// different settings.
-							C.V = System.Convert.ToDateTime(s3);
+							C.JoinDate = System.Convert.ToDateTime(s3);
 							// The flag follows the assignment, so it stays false if parsing
 							// throws.
-							C.Z = true;
+							C.JoinDateSpecified = true;
 						}
 						break;
 					case "LegacyDn":
 						if (!D.IsEmptyElement) {
 							D.Read();
 							string value7 = D.Value;
-							C.I = value7;
+							C.LegacyDn = value7;
 						}
 						break;
 					case "PeopleUrl":
 						if (!D.IsEmptyElement) {
 							D.Read();
 							string value8 = D.Value;
-							C.B = value8;
+							C.PeopleUrl = value8;
 						}
 						break;
 					case "PhotoUrl":
 						if (!D.IsEmptyElement) {
 							D.Read();
 							string value9 = D.Value;
-							C.M = value9;
+							C.PhotoUrl = value9;
 						}
 						break;
 					case "SmtpAddress":
@@ -130,15 +130,15 @@ namespace Rebex.Exchange {
 							D.Read();
 							string value10 = D.Value;
 							// SmtpAddress is stored as given, without any address check.
-							C.DC = value10;
+							C.SmtpAddress = value10;
 						}
 						break;
 					}
 				}
-				if (YE) {
-					AE(D);
+				if (NeedsAdvance) {
+					Advance(D);
 				}
-			} while (RE(D));
+			} while (HasMoreNodes(D));
 		}
 	}
 

@@ -6,32 +6,32 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// Monthly pattern on a fixed day; Interval and shared fields are read by the interval reader.
 	/// </summary>
-	internal class AbsoluteMonthlyRecurrenceReader : BE<WYY>
+	internal class AbsoluteMonthlyRecurrenceReader : XmlObjectReader<AbsoluteMonthlyRecurrence>
 	{
 		private IntervalRecurrencePatternReader baseReader;
 
 		public AbsoluteMonthlyRecurrenceReader(string name)
 			: base(name)
 		{
-			baseReader = IntervalRecurrencePatternReader.UE(null);
+			baseReader = IntervalRecurrencePatternReader.GetReader(null);
 		}
 
-		public static AbsoluteMonthlyRecurrenceReader UE(string name)
+		public static AbsoluteMonthlyRecurrenceReader GetReader(string name)
 		{
-			AbsoluteMonthlyRecurrenceReader instance = ZE.R<AbsoluteMonthlyRecurrenceReader>(name);
+			AbsoluteMonthlyRecurrenceReader instance = XmlReaderCache.Find<AbsoluteMonthlyRecurrenceReader>(name);
 			if (instance == null)
 			{
 				instance = new AbsoluteMonthlyRecurrenceReader(name);
-				ZE.Q(instance);
+				XmlReaderCache.Add(instance);
 			}
 			return instance;
 		}
 
-		public override void WE(XmlReader reader, WYY pattern)
+		public override void Read(XmlReader reader, AbsoluteMonthlyRecurrence pattern)
 		{
-			if (OE(reader))
+			if (IsAtStart(reader))
 			{
-				AE(reader);
+				Advance(reader);
 			}
 			bool more;
 			do
@@ -47,19 +47,19 @@ namespace Rebex.Exchange
 							string text = reader.Value;
 							// The day number is stored as parsed; nothing here checks it against
 							// the length of a month.
-							pattern.C = Convert.ToInt32(text);
+							pattern.DayOfMonth = Convert.ToInt32(text);
 						}
 					}
 					else
 					{
-						baseReader.WE(reader, pattern);
+						baseReader.Read(reader, pattern);
 					}
 				}
-				if (YE)
+				if (NeedsAdvance)
 				{
-					AE(reader);
+					Advance(reader);
 				}
-				more = RE(reader);
+				more = HasMoreNodes(reader);
 			}
 			while (more);
 		}

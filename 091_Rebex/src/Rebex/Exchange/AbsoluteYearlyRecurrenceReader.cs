@@ -7,32 +7,32 @@ namespace Rebex.Exchange
 	/// Yearly pattern on a fixed day of a named month; it has no Interval and so uses the base
 	/// reader directly.
 	/// </summary>
-	internal class AbsoluteYearlyRecurrenceReader : BE<YYY>
+	internal class AbsoluteYearlyRecurrenceReader : XmlObjectReader<AbsoluteYearlyRecurrence>
 	{
 		private RecurrencePatternBaseReader baseReader;
 
 		public AbsoluteYearlyRecurrenceReader(string name)
 			: base(name)
 		{
-			baseReader = RecurrencePatternBaseReader.UE(null);
+			baseReader = RecurrencePatternBaseReader.GetReader(null);
 		}
 
-		public static AbsoluteYearlyRecurrenceReader UE(string name)
+		public static AbsoluteYearlyRecurrenceReader GetReader(string name)
 		{
-			AbsoluteYearlyRecurrenceReader instance = ZE.R<AbsoluteYearlyRecurrenceReader>(name);
+			AbsoluteYearlyRecurrenceReader instance = XmlReaderCache.Find<AbsoluteYearlyRecurrenceReader>(name);
 			if (instance == null)
 			{
 				instance = new AbsoluteYearlyRecurrenceReader(name);
-				ZE.Q(instance);
+				XmlReaderCache.Add(instance);
 			}
 			return instance;
 		}
 
-		public override void WE(XmlReader reader, YYY pattern)
+		public override void Read(XmlReader reader, AbsoluteYearlyRecurrence pattern)
 		{
-			if (OE(reader))
+			if (IsAtStart(reader))
 			{
-				AE(reader);
+				Advance(reader);
 			}
 			bool more;
 			do
@@ -49,7 +49,7 @@ namespace Rebex.Exchange
 							text = reader.Value;
 							// The day is not checked against the month, so 31 with a short month
 							// is stored as given.
-							pattern.C = Convert.ToInt32(text);
+							pattern.DayOfMonth = Convert.ToInt32(text);
 						}
 					}
 					else if (localName == "Month")
@@ -58,19 +58,19 @@ namespace Rebex.Exchange
 						{
 							reader.Read();
 							text = reader.Value;
-							pattern.O = YSC.D(text);
+							pattern.Month = YSC.Parse(text);
 						}
 					}
 					else
 					{
-						baseReader.WE(reader, pattern);
+						baseReader.Read(reader, pattern);
 					}
 				}
-				if (YE)
+				if (NeedsAdvance)
 				{
-					AE(reader);
+					Advance(reader);
 				}
-				more = RE(reader);
+				more = HasMoreNodes(reader);
 			}
 			while (more);
 		}

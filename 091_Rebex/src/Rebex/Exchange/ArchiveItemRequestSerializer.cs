@@ -9,7 +9,7 @@ namespace Rebex.Exchange
     /// </summary>
     internal class ArchiveItemRequestSerializer : XmlObjectWriter<EBY>
     {
-        private TNW requestSerializer;
+        private BaseRequestXmlWriter requestSerializer;
 
         private TYW folderIdSerializer;
 
@@ -28,7 +28,7 @@ namespace Rebex.Exchange
         public ArchiveItemRequestSerializer(string elementName, string xmlNamespace)
 		: base(elementName, xmlNamespace)
 		{
-            this.requestSerializer = TNW.YE(null, xmlNamespace);
+            this.requestSerializer = BaseRequestXmlWriter.GetWriter(null, xmlNamespace);
         }
 
         /// <summary>
@@ -55,14 +55,14 @@ namespace Rebex.Exchange
             {
                 writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(base.XmlNamespace), base.ElementName, base.XmlNamespace);
             }
-            this.requestSerializer.WE(writer, request);
+            this.requestSerializer.Write(writer, request);
             // Left out when null; nothing is written in its place.
-            if (request.WQ != null)
+            if (request.ArchiveSourceFolderId != null)
             {
-                this.folderIdSerializer = TYW.YE("ArchiveSourceFolderId", "http://schemas.microsoft.com/exchange/services/2006/messages");
-                this.folderIdSerializer.Write(writer, request.WQ);
+                this.folderIdSerializer = TYW.GetWriter("ArchiveSourceFolderId", "http://schemas.microsoft.com/exchange/services/2006/messages");
+                this.folderIdSerializer.Write(writer, request.ArchiveSourceFolderId);
             }
-            if (request.YW != null)
+            if (request.ItemIds != null)
             {
                 // ItemIds lives in the messages namespace, while each id inside it uses the types
                 // namespace.
@@ -70,26 +70,26 @@ namespace Rebex.Exchange
                 // Types are compared exactly, so a subclass of one of these four id types matches
                 // no branch and is skipped without a trace. An empty list still writes an empty
                 // ItemIds element.
-                foreach (XXW itemId in request.YW)
+                foreach (XXW itemId in request.ItemIds)
                 {
-                    if (itemId.GetType() == typeof(MXW))
+                    if (itemId.GetType() == typeof(ItemId))
                     {
                         this.itemIdSerializer = ItemIdXmlWriter.GetWriter("ItemId", "http://schemas.microsoft.com/exchange/services/2006/types");
-                        this.itemIdSerializer.Write(writer, (MXW)itemId);
+                        this.itemIdSerializer.Write(writer, (ItemId)itemId);
                     }
                     if (itemId.GetType() == typeof(CMW))
                     {
-                        this.occurrenceItemIdSerializer = PPC.YE("OccurrenceItemId", "http://schemas.microsoft.com/exchange/services/2006/types");
+                        this.occurrenceItemIdSerializer = PPC.GetWriter("OccurrenceItemId", "http://schemas.microsoft.com/exchange/services/2006/types");
                         this.occurrenceItemIdSerializer.Write(writer, (CMW)itemId);
                     }
                     if (itemId.GetType() == typeof(DMW))
                     {
-                        this.recurringMasterItemIdSerializer = HPC.YE("RecurringMasterItemId", "http://schemas.microsoft.com/exchange/services/2006/types");
+                        this.recurringMasterItemIdSerializer = HPC.GetWriter("RecurringMasterItemId", "http://schemas.microsoft.com/exchange/services/2006/types");
                         this.recurringMasterItemIdSerializer.Write(writer, (DMW)itemId);
                     }
                     if (itemId.GetType() == typeof(AMW))
                     {
-                        this.recurringMasterItemIdRangesSerializer = XPC.YE("RecurringMasterItemIdRanges", "http://schemas.microsoft.com/exchange/services/2006/types");
+                        this.recurringMasterItemIdRangesSerializer = XPC.GetWriter("RecurringMasterItemIdRanges", "http://schemas.microsoft.com/exchange/services/2006/types");
                         this.recurringMasterItemIdRangesSerializer.Write(writer, (AMW)itemId);
                     }
                 }

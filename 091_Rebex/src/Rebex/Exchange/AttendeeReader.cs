@@ -6,7 +6,7 @@ namespace Rebex.Exchange
 	/// Reads one attendee: mailbox, response and proposed new times. Unknown elements are ignored
 	/// without error.
 	/// </summary>
-	internal class AttendeeReader : BE<XWY>
+	internal class AttendeeReader : XmlObjectReader<XWY>
 	{
 		private JZ mailboxReader;
 
@@ -15,13 +15,13 @@ namespace Rebex.Exchange
 		{
 		}
 
-		public static AttendeeReader UE(string name)
+		public static AttendeeReader GetReader(string name)
 		{
-			AttendeeReader instance = ZE.R<AttendeeReader>(name);
+			AttendeeReader instance = XmlReaderCache.Find<AttendeeReader>(name);
 			if (instance == null)
 			{
 				instance = new AttendeeReader(name);
-				ZE.Q(instance);
+				XmlReaderCache.Add(instance);
 			}
 			return instance;
 		}
@@ -30,11 +30,11 @@ namespace Rebex.Exchange
 		/// Fields come from the attendee's subtree only; each value type field has a flag set when
 		/// its element was present.
 		/// </summary>
-		public override void WE(XmlReader reader, XWY attendee)
+		public override void Read(XmlReader reader, XWY attendee)
 		{
-			if (OE(reader))
+			if (IsAtStart(reader))
 			{
-				AE(reader);
+				Advance(reader);
 			}
 			bool more;
 			do
@@ -46,11 +46,11 @@ namespace Rebex.Exchange
 					switch (localName)
 					{
 					case "Mailbox":
-						mailboxReader = JZ.UE("Mailbox");
+						mailboxReader = JZ.GetReader("Mailbox");
 						// The mailbox is read from its own subtree, and the outer reader is then
 						// moved to its end tag.
-						attendee.D = mailboxReader.WE(reader.ReadSubtree());
-						TE(reader, "Mailbox");
+						attendee.Mailbox = mailboxReader.Read(reader.ReadSubtree());
+						SkipToEndElement(reader, "Mailbox");
 						break;
 					case "ResponseType":
 					{
@@ -60,8 +60,8 @@ namespace Rebex.Exchange
 						}
 						reader.Read();
 						text = reader.Value;
-						attendee.C = WSC.D(text);
-						attendee.O = true;
+						attendee.ResponseType = WSC.Parse(text);
+						attendee.ResponseTypeSpecified = true;
 						break;
 					}
 					case "LastResponseTime":
@@ -72,8 +72,8 @@ namespace Rebex.Exchange
 						}
 						reader.Read();
 						text = reader.Value;
-						attendee.A = System.Convert.ToDateTime(text);
-						attendee.T = true;
+						attendee.LastResponseTime = System.Convert.ToDateTime(text);
+						attendee.LastResponseTimeSpecified = true;
 						break;
 					}
 					case "ProposedStart":
@@ -84,8 +84,8 @@ namespace Rebex.Exchange
 						}
 						reader.Read();
 						text = reader.Value;
-						attendee.J = System.Convert.ToDateTime(text);
-						attendee.R = true;
+						attendee.ProposedStart = System.Convert.ToDateTime(text);
+						attendee.ProposedStartSpecified = true;
 						break;
 					}
 					case "ProposedEnd":
@@ -95,18 +95,18 @@ namespace Rebex.Exchange
 						{
 							reader.Read();
 							text = reader.Value;
-							attendee.Q = System.Convert.ToDateTime(text);
-							attendee.U = true;
+							attendee.ProposedEnd = System.Convert.ToDateTime(text);
+							attendee.ProposedEndSpecified = true;
 						}
 						break;
 					}
 					}
 				}
-				if (YE)
+				if (NeedsAdvance)
 				{
-					AE(reader);
+					Advance(reader);
 				}
-				more = RE(reader);
+				more = HasMoreNodes(reader);
 			}
 			while (more);
 		}

@@ -11,7 +11,7 @@ namespace Rebex.Exchange
 		/// <summary>
 		/// Shared writer for the base part; the same instance serves every call of this singleton.
 		/// </summary>
-		private TNW baseWriter;
+		private BaseRequestXmlWriter baseWriter;
 	
 		/// <summary>
 		/// Initializes a new instance of the  <see cref="CZW"/> class.
@@ -22,13 +22,13 @@ namespace Rebex.Exchange
 				base(qname, ns)
 		{
 			// Passes no element name, so the base part gets no element of its own.
-			this.baseWriter = TNW.YE(null, ns);
+			this.baseWriter = BaseRequestXmlWriter.GetWriter(null, ns);
 		}
 	
 		/// <summary>
 		/// Gets a singleton.
 		/// </summary>
-		public static CZW YE(string qname, string ns)
+		public static CZW GetWriter(string qname, string ns)
 		{
 			// The cache key joins namespace and element name, so the same type with another name
 			// gets a separate writer.
@@ -52,8 +52,8 @@ namespace Rebex.Exchange
 			// With no element name only the content is written, and the caller supplies the
 			// enclosing element.
 			if (this.ElementName != null) writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), this.ElementName, XmlNamespace);
-			this.baseWriter.WE(writer, value);
-			ValueWriter.Write(writer, value.QR, "ExternalDirectoryObjectId", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
+			this.baseWriter.Write(writer, value);
+			ValueWriter.Write(writer, value.ExternalDirectoryObjectId, "ExternalDirectoryObjectId", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
 			if (this.ElementName != null) writer.WriteEndElement();
 		}
 	}

@@ -8,15 +8,15 @@ namespace Rebex.Exchange
 	/// Maps the XML of one calendar item onto its object, field by field; element names it does not
 	/// know go to the shared item reader, so only calendar-specific fields are read here.
 	/// </summary>
-	internal class CalendarItemReader : BE<FWY>
+	internal class CalendarItemReader : XmlObjectReader<CalendarItem>
 	{
-		private VH itemReader;
+		private ItemReader itemReader;
 
-		private XH organizerReader;
+		private SingleRecipientReader organizerReader;
 
 		private AttendeeReader attendeeReader;
 
-		private SH meetingsReader;
+		private ArrayOfItemsReader meetingsReader;
 
 		private RecurrenceReader recurrenceReader;
 
@@ -37,20 +37,20 @@ namespace Rebex.Exchange
 		{
 			// Built once with a null name and shared, because it is used only as a fallback for
 			// elements of the general item and never looked up by name.
-			itemReader = VH.UE(null);
+			itemReader = ItemReader.GetReader(null);
 		}
 
 		/// <summary>
 		/// Returns the reader cached under this name, creating and registering one on first use so
 		/// later calls with the same name share one instance.
 		/// </summary>
-		public static CalendarItemReader UE(string name)
+		public static CalendarItemReader GetReader(string name)
 		{
-			CalendarItemReader instance = ZE.R<CalendarItemReader>(name);
+			CalendarItemReader instance = XmlReaderCache.Find<CalendarItemReader>(name);
 			if (instance == null)
 			{
 				instance = new CalendarItemReader(name);
-				ZE.Q(instance);
+				XmlReaderCache.Add(instance);
 			}
 			return instance;
 		}
@@ -59,12 +59,12 @@ namespace Rebex.Exchange
 		/// Walks the elements of one calendar item in a single pass; order of elements does not
 		/// matter, and when an element repeats, the last one read wins.
 		/// </summary>
-		public override void WE(XmlReader reader, FWY item)
+		public override void Read(XmlReader reader, CalendarItem item)
 		{
 			// Moves off the starting node first, so the loop begins on the first node to be read.
-			if (OE(reader))
+			if (IsAtStart(reader))
 			{
-				AE(reader);
+				Advance(reader);
 			}
 			do
 			{
@@ -86,7 +86,7 @@ namespace Rebex.Exchange
 						}
 						reader.Read();
 						text = reader.Value;
-						item.VO = text;
+						item.UID = text;
 						break;
 					}
 					case "RecurrenceId":
@@ -99,11 +99,11 @@ namespace Rebex.Exchange
 						text = reader.Value;
 						// Convert.ToDateTime follows the current culture and throws
 						// FormatException on text it cannot parse, which stops the whole item.
-						item.ZO = Convert.ToDateTime(text);
+						item.RecurrenceId = Convert.ToDateTime(text);
 						// Each value type field is paired with a flag set only when the element
 						// was present, so a default value can be told apart from one the server
 						// sent.
-						item.HO = true;
+						item.RecurrenceIdSpecified = true;
 						break;
 					}
 					case "DateTimeStamp":
@@ -114,8 +114,8 @@ namespace Rebex.Exchange
 						}
 						reader.Read();
 						text = reader.Value;
-						item.PO = Convert.ToDateTime(text);
-						item.IO = true;
+						item.DateTimeStamp = Convert.ToDateTime(text);
+						item.DateTimeStampSpecified = true;
 						break;
 					}
 					case "Start":
@@ -126,8 +126,8 @@ namespace Rebex.Exchange
 						}
 						reader.Read();
 						text = reader.Value;
-						item.BO = Convert.ToDateTime(text);
-						item.FO = true;
+						item.Start = Convert.ToDateTime(text);
+						item.StartSpecified = true;
 						break;
 					}
 					case "End":
@@ -138,8 +138,8 @@ namespace Rebex.Exchange
 						}
 						reader.Read();
 						text = reader.Value;
-						item.XO = Convert.ToDateTime(text);
-						item.MO = true;
+						item.End = Convert.ToDateTime(text);
+						item.EndSpecified = true;
 						break;
 					}
 					case "OriginalStart":
@@ -150,8 +150,8 @@ namespace Rebex.Exchange
 						}
 						reader.Read();
 						text = reader.Value;
-						item.DA = Convert.ToDateTime(text);
-						item.WA = true;
+						item.OriginalStart = Convert.ToDateTime(text);
+						item.OriginalStartSpecified = true;
 						break;
 					}
 					case "IsAllDayEvent":
@@ -162,8 +162,8 @@ namespace Rebex.Exchange
 						}
 						reader.Read();
 						text = reader.Value;
-						item.YA = Convert.ToBoolean(text);
-						item.OA = true;
+						item.IsAllDayEvent = Convert.ToBoolean(text);
+						item.IsAllDayEventSpecified = true;
 						break;
 					}
 					case "LegacyFreeBusyStatus":
@@ -176,8 +176,8 @@ namespace Rebex.Exchange
 						text = reader.Value;
 						// Free/busy text is turned into its enum here; the intended status further
 						// down goes through the same converter.
-						item.AA = DSC.D(text);
-						item.TA = true;
+						item.LegacyFreeBusyStatus = DSC.Parse(text);
+						item.LegacyFreeBusyStatusSpecified = true;
 						break;
 					}
 					case "Location":
@@ -188,7 +188,7 @@ namespace Rebex.Exchange
 						}
 						reader.Read();
 						text = reader.Value;
-						item.JA = text;
+						item.Location = text;
 						break;
 					}
 					case "When":
@@ -199,7 +199,7 @@ namespace Rebex.Exchange
 						}
 						reader.Read();
 						text = reader.Value;
-						item.RA = text;
+						item.When = text;
 						break;
 					}
 					case "IsMeeting":
@@ -210,8 +210,8 @@ namespace Rebex.Exchange
 						}
 						reader.Read();
 						text = reader.Value;
-						item.QA = Convert.ToBoolean(text);
-						item.KA = true;
+						item.IsMeeting = Convert.ToBoolean(text);
+						item.IsMeetingSpecified = true;
 						break;
 					}
 					case "IsCancelled":
@@ -222,8 +222,8 @@ namespace Rebex.Exchange
 						}
 						reader.Read();
 						text = reader.Value;
-						item.UA = Convert.ToBoolean(text);
-						item.GA = true;
+						item.IsCancelled = Convert.ToBoolean(text);
+						item.IsCancelledSpecified = true;
 						break;
 					}
 					case "IsRecurring":
@@ -234,8 +234,8 @@ namespace Rebex.Exchange
 						}
 						reader.Read();
 						text = reader.Value;
-						item.LA = Convert.ToBoolean(text);
-						item.NA = true;
+						item.IsRecurring = Convert.ToBoolean(text);
+						item.IsRecurringSpecified = true;
 						break;
 					}
 					case "MeetingRequestWasSent":
@@ -246,8 +246,8 @@ namespace Rebex.Exchange
 						}
 						reader.Read();
 						text = reader.Value;
-						item.EA = Convert.ToBoolean(text);
-						item.SA = true;
+						item.MeetingRequestWasSent = Convert.ToBoolean(text);
+						item.MeetingRequestWasSentSpecified = true;
 						break;
 					}
 					case "IsResponseRequested":
@@ -258,8 +258,8 @@ namespace Rebex.Exchange
 						}
 						reader.Read();
 						text = reader.Value;
-						item.WO = Convert.ToBoolean(text);
-						item.YO = true;
+						item.IsResponseRequested = Convert.ToBoolean(text);
+						item.IsResponseRequestedSpecified = true;
 						break;
 					}
 					case "CalendarItemType":
@@ -270,8 +270,8 @@ namespace Rebex.Exchange
 						}
 						reader.Read();
 						text = reader.Value;
-						item.VA = CSC.D(text);
-						item.ZA = true;
+						item.CalendarItemType = CSC.Parse(text);
+						item.CalendarItemTypeSpecified = true;
 						break;
 					}
 					case "MyResponseType":
@@ -282,19 +282,19 @@ namespace Rebex.Exchange
 						}
 						reader.Read();
 						text = reader.Value;
-						item.HA = WSC.D(text);
-						item.PA = true;
+						item.MyResponseType = WSC.Parse(text);
+						item.MyResponseTypeSpecified = true;
 						break;
 					}
 					case "Organizer":
 					{
 						// Nested elements get a reader on a subtree, so the nested reader cannot
 						// move past the element's end tag.
-						organizerReader = XH.UE("Organizer");
-						item.IA = organizerReader.WE(reader.ReadSubtree());
+						organizerReader = SingleRecipientReader.GetReader("Organizer");
+						item.Organizer = organizerReader.Read(reader.ReadSubtree());
 						// Brings the outer reader onto the closing tag of the element the subtree
 						// covered, so the loop resumes at the next sibling.
-						TE(reader, "Organizer");
+						SkipToEndElement(reader, "Organizer");
 						break;
 					}
 					case "RequiredAttendees":
@@ -303,7 +303,7 @@ namespace Rebex.Exchange
 						// entry, in document order, and other children are skipped.
 						XmlReader requiredReader = reader.ReadSubtree();
 						List<XWY> requiredAttendees = new List<XWY>();
-						while (JE(requiredReader))
+						while (HasSubtreeNodes(requiredReader))
 						{
 							// This tests the outer reader's node type while the name comes from
 							// the subtree reader; both sit on the same node while the subtree is
@@ -313,58 +313,58 @@ namespace Rebex.Exchange
 								string childName = requiredReader.LocalName;
 								if (childName != null && childName == "Attendee")
 								{
-									attendeeReader = AttendeeReader.UE("Attendee");
-									requiredAttendees.Add(attendeeReader.WE(requiredReader.ReadSubtree()));
-									TE(reader, "Attendee");
+									attendeeReader = AttendeeReader.GetReader("Attendee");
+									requiredAttendees.Add(attendeeReader.Read(requiredReader.ReadSubtree()));
+									SkipToEndElement(reader, "Attendee");
 								}
 							}
-							AE(requiredReader);
+							Advance(requiredReader);
 						}
 						// Present but empty lists give an empty array, not null; an absent list
 						// leaves the field as it was.
-						item.BA = requiredAttendees.ToArray();
+						item.RequiredAttendees = requiredAttendees.ToArray();
 						break;
 					}
 					case "OptionalAttendees":
 					{
 						XmlReader optionalReader = reader.ReadSubtree();
 						List<XWY> optionalAttendees = new List<XWY>();
-						while (JE(optionalReader))
+						while (HasSubtreeNodes(optionalReader))
 						{
 							if (reader.NodeType == XmlNodeType.Element)
 							{
 								string childName = optionalReader.LocalName;
 								if (childName != null && childName == "Attendee")
 								{
-									attendeeReader = AttendeeReader.UE("Attendee");
-									optionalAttendees.Add(attendeeReader.WE(optionalReader.ReadSubtree()));
-									TE(reader, "Attendee");
+									attendeeReader = AttendeeReader.GetReader("Attendee");
+									optionalAttendees.Add(attendeeReader.Read(optionalReader.ReadSubtree()));
+									SkipToEndElement(reader, "Attendee");
 								}
 							}
-							AE(optionalReader);
+							Advance(optionalReader);
 						}
-						item.FA = optionalAttendees.ToArray();
+						item.OptionalAttendees = optionalAttendees.ToArray();
 						break;
 					}
 					case "Resources":
 					{
 						XmlReader resourcesReader = reader.ReadSubtree();
 						List<XWY> resources = new List<XWY>();
-						while (JE(resourcesReader))
+						while (HasSubtreeNodes(resourcesReader))
 						{
 							if (reader.NodeType == XmlNodeType.Element)
 							{
 								string childName = resourcesReader.LocalName;
 								if (childName == "Attendee")
 								{
-									attendeeReader = AttendeeReader.UE("Attendee");
-									resources.Add(attendeeReader.WE(resourcesReader.ReadSubtree()));
-									TE(reader, "Attendee");
+									attendeeReader = AttendeeReader.GetReader("Attendee");
+									resources.Add(attendeeReader.Read(resourcesReader.ReadSubtree()));
+									SkipToEndElement(reader, "Attendee");
 								}
 							}
-							AE(resourcesReader);
+							Advance(resourcesReader);
 						}
-						item.XA = resources.ToArray();
+						item.Resources = resources.ToArray();
 						break;
 					}
 					case "ConflictingMeetingCount":
@@ -377,8 +377,8 @@ namespace Rebex.Exchange
 						text = reader.Value;
 						// Convert.ToInt32 throws on text that is not a whole number or does not
 						// fit in 32 bits.
-						item.MA = Convert.ToInt32(text);
-						item.DT = true;
+						item.ConflictingMeetingCount = Convert.ToInt32(text);
+						item.ConflictingMeetingCountSpecified = true;
 						break;
 					}
 					case "AdjacentMeetingCount":
@@ -389,22 +389,22 @@ namespace Rebex.Exchange
 						}
 						reader.Read();
 						text = reader.Value;
-						item.CT = Convert.ToInt32(text);
-						item.WT = true;
+						item.AdjacentMeetingCount = Convert.ToInt32(text);
+						item.AdjacentMeetingCountSpecified = true;
 						break;
 					}
 					case "ConflictingMeetings":
 					{
-						meetingsReader = SH.UE("ConflictingMeetings");
-						item.YT = meetingsReader.WE(reader.ReadSubtree());
-						TE(reader, "ConflictingMeetings");
+						meetingsReader = ArrayOfItemsReader.GetReader("ConflictingMeetings");
+						item.ConflictingMeetings = meetingsReader.Read(reader.ReadSubtree());
+						SkipToEndElement(reader, "ConflictingMeetings");
 						break;
 					}
 					case "AdjacentMeetings":
 					{
-						meetingsReader = SH.UE("AdjacentMeetings");
-						item.OT = meetingsReader.WE(reader.ReadSubtree());
-						TE(reader, "AdjacentMeetings");
+						meetingsReader = ArrayOfItemsReader.GetReader("AdjacentMeetings");
+						item.AdjacentMeetings = meetingsReader.Read(reader.ReadSubtree());
+						SkipToEndElement(reader, "AdjacentMeetings");
 						break;
 					}
 					case "Duration":
@@ -416,7 +416,7 @@ namespace Rebex.Exchange
 						reader.Read();
 						text = reader.Value;
 						// Duration and the time zone name are kept as raw text, without parsing.
-						item.AT = text;
+						item.Duration = text;
 						break;
 					}
 					case "TimeZone":
@@ -427,7 +427,7 @@ namespace Rebex.Exchange
 						}
 						reader.Read();
 						text = reader.Value;
-						item.TT = text;
+						item.TimeZone = text;
 						break;
 					}
 					case "AppointmentReplyTime":
@@ -438,8 +438,8 @@ namespace Rebex.Exchange
 						}
 						reader.Read();
 						text = reader.Value;
-						item.JT = Convert.ToDateTime(text);
-						item.RT = true;
+						item.AppointmentReplyTime = Convert.ToDateTime(text);
+						item.AppointmentReplyTimeSpecified = true;
 						break;
 					}
 					case "AppointmentSequenceNumber":
@@ -450,8 +450,8 @@ namespace Rebex.Exchange
 						}
 						reader.Read();
 						text = reader.Value;
-						item.QT = Convert.ToInt32(text);
-						item.KT = true;
+						item.AppointmentSequenceNumber = Convert.ToInt32(text);
+						item.AppointmentSequenceNumberSpecified = true;
 						break;
 					}
 					case "AppointmentState":
@@ -462,29 +462,29 @@ namespace Rebex.Exchange
 						}
 						reader.Read();
 						text = reader.Value;
-						item.UT = Convert.ToInt32(text);
-						item.GT = true;
+						item.AppointmentState = Convert.ToInt32(text);
+						item.AppointmentStateSpecified = true;
 						break;
 					}
 					case "Recurrence":
 					{
-						recurrenceReader = RecurrenceReader.UE("Recurrence");
-						item.LT = recurrenceReader.WE(reader.ReadSubtree());
-						TE(reader, "Recurrence");
+						recurrenceReader = RecurrenceReader.GetReader("Recurrence");
+						item.Recurrence = recurrenceReader.Read(reader.ReadSubtree());
+						SkipToEndElement(reader, "Recurrence");
 						break;
 					}
 					case "FirstOccurrence":
 					{
-						occurrenceReader = YI.UE("FirstOccurrence");
-						item.NT = occurrenceReader.WE(reader.ReadSubtree());
-						TE(reader, "FirstOccurrence");
+						occurrenceReader = YI.GetReader("FirstOccurrence");
+						item.FirstOccurrence = occurrenceReader.Read(reader.ReadSubtree());
+						SkipToEndElement(reader, "FirstOccurrence");
 						break;
 					}
 					case "LastOccurrence":
 					{
-						occurrenceReader = YI.UE("LastOccurrence");
-						item.ET = occurrenceReader.WE(reader.ReadSubtree());
-						TE(reader, "LastOccurrence");
+						occurrenceReader = YI.GetReader("LastOccurrence");
+						item.LastOccurrence = occurrenceReader.Read(reader.ReadSubtree());
+						SkipToEndElement(reader, "LastOccurrence");
 						break;
 					}
 					case "ModifiedOccurrences":
@@ -492,22 +492,22 @@ namespace Rebex.Exchange
 						XmlReader modifiedReader = reader.ReadSubtree();
 						// Modified occurrences keep server order; children other than Occurrence
 						// are ignored.
-						List<VYY> modifiedOccurrences = new List<VYY>();
-						while (JE(modifiedReader))
+						List<OccurrenceInfo> modifiedOccurrences = new List<OccurrenceInfo>();
+						while (HasSubtreeNodes(modifiedReader))
 						{
 							if (reader.NodeType == XmlNodeType.Element)
 							{
 								string childName = modifiedReader.LocalName;
 								if (childName != null && childName == "Occurrence")
 								{
-									occurrenceReader = YI.UE("Occurrence");
-									modifiedOccurrences.Add(occurrenceReader.WE(modifiedReader.ReadSubtree()));
-									TE(reader, "Occurrence");
+									occurrenceReader = YI.GetReader("Occurrence");
+									modifiedOccurrences.Add(occurrenceReader.Read(modifiedReader.ReadSubtree()));
+									SkipToEndElement(reader, "Occurrence");
 								}
 							}
-							AE(modifiedReader);
+							Advance(modifiedReader);
 						}
-						item.ST = modifiedOccurrences.ToArray();
+						item.ModifiedOccurrences = modifiedOccurrences.ToArray();
 						break;
 					}
 					case "DeletedOccurrences":
@@ -515,43 +515,43 @@ namespace Rebex.Exchange
 						XmlReader deletedReader = reader.ReadSubtree();
 						// Deleted occurrences are read by their own reader type, not the one used
 						// for modified occurrences.
-						List<ZYY> deletedOccurrences = new List<ZYY>();
-						while (JE(deletedReader))
+						List<DeletedOccurrence> deletedOccurrences = new List<DeletedOccurrence>();
+						while (HasSubtreeNodes(deletedReader))
 						{
 							if (reader.NodeType == XmlNodeType.Element)
 							{
 								string childName = deletedReader.LocalName;
 								if (childName != null && childName == "DeletedOccurrence")
 								{
-									deletedOccurrenceReader = OI.UE("DeletedOccurrence");
-									deletedOccurrences.Add(deletedOccurrenceReader.WE(deletedReader.ReadSubtree()));
-									TE(reader, "DeletedOccurrence");
+									deletedOccurrenceReader = OI.GetReader("DeletedOccurrence");
+									deletedOccurrences.Add(deletedOccurrenceReader.Read(deletedReader.ReadSubtree()));
+									SkipToEndElement(reader, "DeletedOccurrence");
 								}
 							}
-							AE(deletedReader);
+							Advance(deletedReader);
 						}
-						item.VT = deletedOccurrences.ToArray();
+						item.DeletedOccurrences = deletedOccurrences.ToArray();
 						break;
 					}
 					case "MeetingTimeZone":
 					{
-						meetingTimeZoneReader = AI.UE("MeetingTimeZone");
-						item.ZT = meetingTimeZoneReader.WE(reader.ReadSubtree());
-						TE(reader, "MeetingTimeZone");
+						meetingTimeZoneReader = AI.GetReader("MeetingTimeZone");
+						item.MeetingTimeZone = meetingTimeZoneReader.Read(reader.ReadSubtree());
+						SkipToEndElement(reader, "MeetingTimeZone");
 						break;
 					}
 					case "StartTimeZone":
 					{
-						timeZoneReader = JI.UE("StartTimeZone");
-						item.HT = timeZoneReader.WE(reader.ReadSubtree());
-						TE(reader, "StartTimeZone");
+						timeZoneReader = JI.GetReader("StartTimeZone");
+						item.StartTimeZone = timeZoneReader.Read(reader.ReadSubtree());
+						SkipToEndElement(reader, "StartTimeZone");
 						break;
 					}
 					case "EndTimeZone":
 					{
-						timeZoneReader = JI.UE("EndTimeZone");
-						item.PT = timeZoneReader.WE(reader.ReadSubtree());
-						TE(reader, "EndTimeZone");
+						timeZoneReader = JI.GetReader("EndTimeZone");
+						item.EndTimeZone = timeZoneReader.Read(reader.ReadSubtree());
+						SkipToEndElement(reader, "EndTimeZone");
 						break;
 					}
 					case "ConferenceType":
@@ -562,8 +562,8 @@ namespace Rebex.Exchange
 						}
 						reader.Read();
 						text = reader.Value;
-						item.IT = Convert.ToInt32(text);
-						item.BT = true;
+						item.ConferenceType = Convert.ToInt32(text);
+						item.ConferenceTypeSpecified = true;
 						break;
 					}
 					case "AllowNewTimeProposal":
@@ -574,8 +574,8 @@ namespace Rebex.Exchange
 						}
 						reader.Read();
 						text = reader.Value;
-						item.FT = Convert.ToBoolean(text);
-						item.XT = true;
+						item.AllowNewTimeProposal = Convert.ToBoolean(text);
+						item.AllowNewTimeProposalSpecified = true;
 						break;
 					}
 					case "IsOnlineMeeting":
@@ -586,8 +586,8 @@ namespace Rebex.Exchange
 						}
 						reader.Read();
 						text = reader.Value;
-						item.MT = Convert.ToBoolean(text);
-						item.DJ = true;
+						item.IsOnlineMeeting = Convert.ToBoolean(text);
+						item.IsOnlineMeetingSpecified = true;
 						break;
 					}
 					case "MeetingWorkspaceUrl":
@@ -598,7 +598,7 @@ namespace Rebex.Exchange
 						}
 						reader.Read();
 						text = reader.Value;
-						item.CJ = text;
+						item.MeetingWorkspaceUrl = text;
 						break;
 					}
 					case "NetShowUrl":
@@ -609,14 +609,14 @@ namespace Rebex.Exchange
 						}
 						reader.Read();
 						text = reader.Value;
-						item.WJ = text;
+						item.NetShowUrl = text;
 						break;
 					}
 					case "EnhancedLocation":
 					{
-						enhancedLocationReader = SI.UE("EnhancedLocation");
-						item.YJ = enhancedLocationReader.WE(reader.ReadSubtree());
-						TE(reader, "EnhancedLocation");
+						enhancedLocationReader = SI.GetReader("EnhancedLocation");
+						item.EnhancedLocation = enhancedLocationReader.Read(reader.ReadSubtree());
+						SkipToEndElement(reader, "EnhancedLocation");
 						break;
 					}
 					case "StartWallClock":
@@ -627,8 +627,8 @@ namespace Rebex.Exchange
 						}
 						reader.Read();
 						text = reader.Value;
-						item.OJ = Convert.ToDateTime(text);
-						item.AJ = true;
+						item.StartWallClock = Convert.ToDateTime(text);
+						item.StartWallClockSpecified = true;
 						break;
 					}
 					case "EndWallClock":
@@ -639,8 +639,8 @@ namespace Rebex.Exchange
 						}
 						reader.Read();
 						text = reader.Value;
-						item.TJ = Convert.ToDateTime(text);
-						item.JJ = true;
+						item.EndWallClock = Convert.ToDateTime(text);
+						item.EndWallClockSpecified = true;
 						break;
 					}
 					case "StartTimeZoneId":
@@ -651,7 +651,7 @@ namespace Rebex.Exchange
 						}
 						reader.Read();
 						text = reader.Value;
-						item.RJ = text;
+						item.StartTimeZoneId = text;
 						break;
 					}
 					case "EndTimeZoneId":
@@ -662,7 +662,7 @@ namespace Rebex.Exchange
 						}
 						reader.Read();
 						text = reader.Value;
-						item.QJ = text;
+						item.EndTimeZoneId = text;
 						break;
 					}
 					case "IntendedFreeBusyStatus":
@@ -673,8 +673,8 @@ namespace Rebex.Exchange
 						}
 						reader.Read();
 						text = reader.Value;
-						item.KJ = DSC.D(text);
-						item.UJ = true;
+						item.IntendedFreeBusyStatus = DSC.Parse(text);
+						item.IntendedFreeBusyStatusSpecified = true;
 						break;
 					}
 					case "JoinOnlineMeetingUrl":
@@ -685,14 +685,14 @@ namespace Rebex.Exchange
 						}
 						reader.Read();
 						text = reader.Value;
-						item.GJ = text;
+						item.JoinOnlineMeetingUrl = text;
 						break;
 					}
 					case "OnlineMeetingSettings":
 					{
-						onlineMeetingSettingsReader = VI.UE("OnlineMeetingSettings");
-						item.LJ = onlineMeetingSettingsReader.WE(reader.ReadSubtree());
-						TE(reader, "OnlineMeetingSettings");
+						onlineMeetingSettingsReader = VI.GetReader("OnlineMeetingSettings");
+						item.OnlineMeetingSettings = onlineMeetingSettingsReader.Read(reader.ReadSubtree());
+						SkipToEndElement(reader, "OnlineMeetingSettings");
 						break;
 					}
 					case "IsOrganizer":
@@ -703,25 +703,25 @@ namespace Rebex.Exchange
 						}
 						reader.Read();
 						text = reader.Value;
-						item.NJ = Convert.ToBoolean(text);
-						item.EJ = true;
+						item.IsOrganizer = Convert.ToBoolean(text);
+						item.IsOrganizerSpecified = true;
 						break;
 					}
 					// Any other element, including those of the general item, is passed to the
 					// shared item reader, which fills the same object viewed as its base type.
 					default:
-						itemReader.WE(reader, (AWY)item);
+						itemReader.Read(reader, (AWY)item);
 						break;
 					}
 				}
 				// When the last step left the reader on a node that has not been consumed, it is
 				// moved on before the loop test, so no node is visited twice.
-				if (YE)
+				if (NeedsAdvance)
 				{
-					AE(reader);
+					Advance(reader);
 				}
 			}
-			while (RE(reader));
+			while (HasMoreNodes(reader));
 		}
 	}
 }

@@ -8,16 +8,16 @@ namespace Rebex.Exchange
 	/// Writes the response-object core, which is the message content followed by an optional
 	/// reference item id. It is the base step of the chain used by the accept writer.
 	/// </summary>
-	internal class ResponseObjectCoreXmlWriter:APC
+	internal class ResponseObjectCoreXmlWriter:XmlObjectWriter
 	{
-		private DXC _message;
+		private MessageXmlWriter _message;
 		private ItemIdXmlWriter _referenceItemIdXmlWriter;
 
 		public ResponseObjectCoreXmlWriter(string elementName, string ns):base(elementName,ns)
 		{
 			// The message writer is looked up with a null name, so it writes its elements into
 			// whichever element this writer has opened instead of opening one of its own.
-			_message=DXC.YE(null,ns);
+			_message=MessageXmlWriter.GetWriter(null,ns);
 		}
 
 		/// <summary>
@@ -36,7 +36,7 @@ namespace Rebex.Exchange
 			return output;
 		}
 
-		public void WE(XmlWriter writer, JWY data)
+		public void Write(XmlWriter writer, JWY data)
 		{
 			// A null element name marks this writer as a base-type step that is being reused by a
 			// derived writer; in that case it writes no start or end tag, and its output merges
@@ -48,10 +48,10 @@ namespace Rebex.Exchange
 
 			// The reference id is written after the message elements, which keeps the inherited
 			// content first.
-			if (data.UO!=null)
+			if (data.ReferenceItemId!=null)
 			{
 				_referenceItemIdXmlWriter=ItemIdXmlWriter.GetWriter("ReferenceItemId","http://schemas.microsoft.com/exchange/services/2006/types");
-				_referenceItemIdXmlWriter.Write(writer,data.UO);
+				_referenceItemIdXmlWriter.Write(writer,data.ReferenceItemId);
 			}
 
 			if (ElementName!=null)
@@ -63,7 +63,7 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// Adds the ObjectName value after the core content.
 	/// </summary>
-	internal class ResponseObjectXmlWriter:APC
+	internal class ResponseObjectXmlWriter:XmlObjectWriter
 	{
 		private ResponseObjectCoreXmlWriter _responseObjectCore;
 
@@ -83,13 +83,13 @@ namespace Rebex.Exchange
 			return output;
 		}
 
-		public void WE(XmlWriter writer, RWY data)
+		public void Write(XmlWriter writer, RWY data)
 		{
 			if (ElementName!=null)
 				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace),ElementName,XmlNamespace);
 
-			_responseObjectCore.WE(writer,data);
-			ValueWriter.Write(writer, data.GO, "ObjectName", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
+			_responseObjectCore.Write(writer,data);
+			ValueWriter.Write(writer, data.ObjectName, "ObjectName", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
 
 			if (ElementName!=null)
 				writer.WriteEndElement();
@@ -100,7 +100,7 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// Adds nothing of its own; it only passes the data through to the response-object writer.
 	/// </summary>
-	internal class WellKnownResponseObjectXmlWriter:XmlObjectWriter<QWY>
+	internal class WellKnownResponseObjectXmlWriter:XmlObjectWriter<WellKnownResponseObject>
 	{
 		private ResponseObjectXmlWriter _responseObject;
 
@@ -120,12 +120,12 @@ namespace Rebex.Exchange
 			return output;
 		}
 
-		public override void Write(XmlWriter writer, QWY data)
+		public override void Write(XmlWriter writer, WellKnownResponseObject data)
 		{
 			if (ElementName!=null)
 				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace),ElementName,XmlNamespace);
 
-			_responseObject.WE(writer,data);
+			_responseObject.Write(writer,data);
 
 			if (ElementName!=null)
 				writer.WriteEndElement();
@@ -137,7 +137,7 @@ namespace Rebex.Exchange
 	/// Extends the well-known response with an optional proposed start and end time, each written
 	/// only when its Specified flag is set.
 	/// </summary>
-	internal class MeetingRegistrationResponseObjectXmlWriter:XmlObjectWriter<KWY>
+	internal class MeetingRegistrationResponseObjectXmlWriter:XmlObjectWriter<MeetingRegistrationResponseObject>
 	{
 		private WellKnownResponseObjectXmlWriter _wellKnownResponseObject;
 
@@ -157,18 +157,18 @@ namespace Rebex.Exchange
 			return output;
 		}
 
-		public override void Write(XmlWriter writer, KWY data)
+		public override void Write(XmlWriter writer, MeetingRegistrationResponseObject data)
 		{
 			if (ElementName!=null)
 				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace),ElementName,XmlNamespace);
 
 			_wellKnownResponseObject.Write(writer,data);
 
-			if (data.NO)
-				ValueWriter.Write(writer, data.LO, "ProposedStart", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			if (data.ProposedStartSpecified)
+				ValueWriter.Write(writer, data.ProposedStart, "ProposedStart", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 
-			if (data.SO)
-				ValueWriter.Write(writer, data.EO, "ProposedEnd", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			if (data.ProposedEndSpecified)
+				ValueWriter.Write(writer, data.ProposedEnd, "ProposedEnd", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 
 			if (ElementName!=null)
 				writer.WriteEndElement();
@@ -180,7 +180,7 @@ namespace Rebex.Exchange
 	/// An accept item is written through three layers of nameless base writers, so the only tag it
 	/// opens is its own.
 	/// </summary>
-	internal class AcceptItemXmlWriter:XmlObjectWriter<UWY>
+	internal class AcceptItemXmlWriter:XmlObjectWriter<AcceptItem>
 	{
 		private MeetingRegistrationResponseObjectXmlWriter _meetingRegistrationResponseObject;
 
@@ -200,7 +200,7 @@ namespace Rebex.Exchange
 			return output;
 		}
 
-		public override void Write(XmlWriter writer, UWY data)
+		public override void Write(XmlWriter writer, AcceptItem data)
 		{
 			if (ElementName!=null)
 				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace),ElementName,XmlNamespace);
@@ -213,7 +213,7 @@ namespace Rebex.Exchange
 	}
 
 
-	internal class SingleRecipientXmlWriter:XmlObjectWriter<GWY>
+	internal class SingleRecipientXmlWriter:XmlObjectWriter<SingleRecipient>
 	{
 		private EmailAddressXmlWriter _mailboxXmlWriter;
 
@@ -232,7 +232,7 @@ namespace Rebex.Exchange
 			return output;
 		}
 
-		public override void Write(XmlWriter writer, GWY data)
+		public override void Write(XmlWriter writer, SingleRecipient data)
 		{
 			if (ElementName!=null)
 				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace),ElementName,XmlNamespace);
@@ -258,7 +258,7 @@ namespace Rebex.Exchange
 	/// Flags and times are written only when their Specified flags are set, while the decision
 	/// maker is always passed to ValueWriter.
 	/// </summary>
-	internal class ApprovalRequestDataXmlWriter:XmlObjectWriter<LWY>
+	internal class ApprovalRequestDataXmlWriter:XmlObjectWriter<ApprovalRequestData>
 	{
 		public ApprovalRequestDataXmlWriter(string elementName, string ns):base(elementName,ns)
 		{
@@ -275,21 +275,21 @@ namespace Rebex.Exchange
 			return output;
 		}
 
-		public override void Write(XmlWriter writer, LWY data)
+		public override void Write(XmlWriter writer, ApprovalRequestData data)
 		{
 			if (ElementName!=null)
 				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace),ElementName,XmlNamespace);
 
-			if (data.C)
-				ValueWriter.Write(writer, data.D, "IsUndecidedApprovalRequest", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			if (data.IsUndecidedApprovalRequestSpecified)
+				ValueWriter.Write(writer, data.IsUndecidedApprovalRequest, "IsUndecidedApprovalRequest", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 
-			if (data.A)
-				ValueWriter.Write(writer, data.O, "ApprovalDecision", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			if (data.ApprovalDecisionSpecified)
+				ValueWriter.Write(writer, data.ApprovalDecision, "ApprovalDecision", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 
-			ValueWriter.Write(writer, data.T, "ApprovalDecisionMaker", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			ValueWriter.Write(writer, data.ApprovalDecisionMaker, "ApprovalDecisionMaker", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 
-			if (data.R)
-				ValueWriter.Write(writer, data.J, "ApprovalDecisionTime", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			if (data.ApprovalDecisionTimeSpecified)
+				ValueWriter.Write(writer, data.ApprovalDecisionTime, "ApprovalDecisionTime", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 
 			if (ElementName!=null)
 				writer.WriteEndElement();
@@ -301,7 +301,7 @@ namespace Rebex.Exchange
 	/// Voting options go inside a UserOptions wrapper; a null list omits the wrapper, and an empty
 	/// list writes an empty one.
 	/// </summary>
-	internal class VotingInformationXmlWriter:XmlObjectWriter<NWY>
+	internal class VotingInformationXmlWriter:XmlObjectWriter<VotingInformation>
 	{
 		private VotingOptionDataXmlWriter _userOptionsXmlWriter;
 
@@ -320,15 +320,15 @@ namespace Rebex.Exchange
 			return output;
 		}
 
-		public override void Write(XmlWriter writer, NWY data)
+		public override void Write(XmlWriter writer, VotingInformation data)
 		{
 			if (ElementName!=null)
 				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace),ElementName,XmlNamespace);
 
-			if (data.D!=null)
+			if (data.UserOptions!=null)
 			{
 				writer.WriteStartElement("t","UserOptions","http://schemas.microsoft.com/exchange/services/2006/types");
-				foreach(EWY option in data.D)
+				foreach(VotingOptionData option in data.UserOptions)
 				{
 					_userOptionsXmlWriter=VotingOptionDataXmlWriter.GetObjectXmlWriter("VotingOptionData","http://schemas.microsoft.com/exchange/services/2006/types");
 					_userOptionsXmlWriter.Write(writer,option);
@@ -336,7 +336,7 @@ namespace Rebex.Exchange
 				writer.WriteEndElement();
 			}
 
-			ValueWriter.Write(writer, data.C, "VotingResponse", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			ValueWriter.Write(writer, data.VotingResponse, "VotingResponse", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 
 			if (ElementName!=null)
 				writer.WriteEndElement();
@@ -344,7 +344,7 @@ namespace Rebex.Exchange
 	}
 
 
-	internal class VotingOptionDataXmlWriter:XmlObjectWriter<EWY>
+	internal class VotingOptionDataXmlWriter:XmlObjectWriter<VotingOptionData>
 	{
 		public VotingOptionDataXmlWriter(string elementName, string ns):base(elementName,ns)
 		{
@@ -361,15 +361,15 @@ namespace Rebex.Exchange
 			return output;
 		}
 
-		public override void Write(XmlWriter writer, EWY data)
+		public override void Write(XmlWriter writer, VotingOptionData data)
 		{
 			if (ElementName!=null)
 				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace),ElementName,XmlNamespace);
 
-			ValueWriter.Write(writer, data.D, "DisplayName", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			ValueWriter.Write(writer, data.DisplayName, "DisplayName", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 
-			if (data.O)
-				ValueWriter.Write(writer, data.C, "SendPrompt", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			if (data.SendPromptSpecified)
+				ValueWriter.Write(writer, data.SendPrompt, "SendPrompt", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 
 			if (ElementName!=null)
 				writer.WriteEndElement();
@@ -381,7 +381,7 @@ namespace Rebex.Exchange
 	/// The reminder text and location are always passed to ValueWriter, while the start and end
 	/// times depend on their Specified flags.
 	/// </summary>
-	internal class ReminderMessageDataXmlWriter:XmlObjectWriter<SWY>
+	internal class ReminderMessageDataXmlWriter:XmlObjectWriter<ReminderMessageData>
 	{
 		public ReminderMessageDataXmlWriter(string elementName, string ns):base(elementName,ns)
 		{
@@ -398,19 +398,19 @@ namespace Rebex.Exchange
 			return output;
 		}
 
-		public override void Write(XmlWriter writer, SWY data)
+		public override void Write(XmlWriter writer, ReminderMessageData data)
 		{
 			if (ElementName!=null)
 				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace),ElementName,XmlNamespace);
 
-			ValueWriter.Write(writer, data.D, "ReminderText", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
-			ValueWriter.Write(writer, data.C, "Location", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			ValueWriter.Write(writer, data.ReminderText, "ReminderText", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			ValueWriter.Write(writer, data.Location, "Location", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 
-			if (data.A)
-				ValueWriter.Write(writer, data.O, "StartTime", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			if (data.StartTimeSpecified)
+				ValueWriter.Write(writer, data.StartTime, "StartTime", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 
-			if (data.J)
-				ValueWriter.Write(writer, data.T, "EndTime", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			if (data.EndTimeSpecified)
+				ValueWriter.Write(writer, data.EndTime, "EndTime", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 
 			if (ElementName!=null)
 				writer.WriteEndElement();
@@ -422,7 +422,7 @@ namespace Rebex.Exchange
 	/// The CharacterSet attribute must be written before the text content, because an XmlWriter
 	/// cannot add an attribute once content has started.
 	/// </summary>
-	internal class MimeContentXmlWriter:XmlObjectWriter<VWY>
+	internal class MimeContentXmlWriter:XmlObjectWriter<MimeContent>
 	{
 		public MimeContentXmlWriter(string elementName, string ns):base(elementName,ns)
 		{
@@ -439,12 +439,12 @@ namespace Rebex.Exchange
 			return output;
 		}
 
-		public override void Write(XmlWriter writer, VWY data)
+		public override void Write(XmlWriter writer, MimeContent data)
 		{
 			if (ElementName!=null)
 				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace),ElementName,XmlNamespace);
 
-			ValueWriter.Write(writer, data.D, "CharacterSet", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
+			ValueWriter.Write(writer, data.CharacterSet, "CharacterSet", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
 			// The value is written as the element's text rather than as a child element.
 			ValueWriter.WriteContent(writer, data.C);
 
@@ -458,7 +458,7 @@ namespace Rebex.Exchange
 	/// The BodyType and IsTruncated attributes must both come before the text content, for the same
 	/// XmlWriter reason.
 	/// </summary>
-	internal class BodyXmlWriter:XmlObjectWriter<ZWY>
+	internal class BodyXmlWriter:XmlObjectWriter<Body>
 	{
 		public BodyXmlWriter(string elementName, string ns):base(elementName,ns)
 		{
@@ -475,15 +475,15 @@ namespace Rebex.Exchange
 			return output;
 		}
 
-		public override void Write(XmlWriter writer, ZWY data)
+		public override void Write(XmlWriter writer, Body data)
 		{
 			if (ElementName!=null)
 				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace),ElementName,XmlNamespace);
 
-			ValueWriter.Write(writer, data.D, "BodyType", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
+			ValueWriter.Write(writer, data.BodyType, "BodyType", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
 
-			if (data.O)
-				ValueWriter.Write(writer, data.C, "IsTruncated", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
+			if (data.IsTruncatedSpecified)
+				ValueWriter.Write(writer, data.IsTruncated, "IsTruncated", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
 
 			ValueWriter.WriteContent(writer, data.A);
 
@@ -522,25 +522,25 @@ namespace Rebex.Exchange
 				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace),ElementName,XmlNamespace);
 
 			// The id element is written first and only when it is present.
-			if (data.D!=null)
+			if (data.AttachmentId!=null)
 			{
-				_attachmentIdXmlWriter=FPC.YE("AttachmentId","http://schemas.microsoft.com/exchange/services/2006/types");
-				_attachmentIdXmlWriter.Write(writer,data.D);
+				_attachmentIdXmlWriter=FPC.GetWriter("AttachmentId","http://schemas.microsoft.com/exchange/services/2006/types");
+				_attachmentIdXmlWriter.Write(writer,data.AttachmentId);
 			}
 
-			ValueWriter.Write(writer, data.C, "Name", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
-			ValueWriter.Write(writer, data.O, "ContentType", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
-			ValueWriter.Write(writer, data.A, "ContentId", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
-			ValueWriter.Write(writer, data.T, "ContentLocation", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			ValueWriter.Write(writer, data.Name, "Name", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			ValueWriter.Write(writer, data.ContentType, "ContentType", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			ValueWriter.Write(writer, data.ContentId, "ContentId", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			ValueWriter.Write(writer, data.ContentLocation, "ContentLocation", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 
-			if (data.R)
-				ValueWriter.Write(writer, data.J, "Size", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			if (data.SizeSpecified)
+				ValueWriter.Write(writer, data.Size, "Size", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 
-			if (data.U)
-				ValueWriter.Write(writer, data.Q, "LastModifiedTime", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			if (data.LastModifiedTimeSpecified)
+				ValueWriter.Write(writer, data.LastModifiedTime, "LastModifiedTime", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 
-			if (data.N)
-				ValueWriter.Write(writer, data.L, "IsInline", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			if (data.IsInlineSpecified)
+				ValueWriter.Write(writer, data.IsInline, "IsInline", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 
 			if (ElementName!=null)
 				writer.WriteEndElement();
@@ -578,10 +578,10 @@ namespace Rebex.Exchange
 
 			_attachment.Write(writer,data);
 
-			if (data.Z)
-				ValueWriter.Write(writer, data.V, "IsContactPhoto", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			if (data.IsContactPhotoSpecified)
+				ValueWriter.Write(writer, data.IsContactPhoto, "IsContactPhoto", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 
-			ValueWriter.Write(writer, data.I, "Content", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			ValueWriter.Write(writer, data.Content, "Content", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 
 			if (ElementName!=null)
 				writer.WriteEndElement();
@@ -592,7 +592,7 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// The long path name follows the shared attachment fields.
 	/// </summary>
-	internal class ReferenceAttachmentXmlWriter:XmlObjectWriter<IWY>
+	internal class ReferenceAttachmentXmlWriter:XmlObjectWriter<ReferenceAttachment>
 	{
 		private AttachmentXmlWriter _attachment;
 
@@ -612,13 +612,13 @@ namespace Rebex.Exchange
 			return output;
 		}
 
-		public override void Write(XmlWriter writer, IWY data)
+		public override void Write(XmlWriter writer, ReferenceAttachment data)
 		{
 			if (ElementName!=null)
 				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace),ElementName,XmlNamespace);
 
 			_attachment.Write(writer,data);
-			ValueWriter.Write(writer, data.B, "AttachLongPathName", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			ValueWriter.Write(writer, data.AttachLongPathName, "AttachLongPathName", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 
 			if (ElementName!=null)
 				writer.WriteEndElement();
@@ -629,16 +629,16 @@ namespace Rebex.Exchange
 	internal class ItemAttachmentXmlWriter:XmlObjectWriter<BWY>
 	{
 		private AttachmentXmlWriter _attachment;
-		private TDW _meetingMessageXmlWriter;
-		private JDW _meetingCancellationXmlWriter;
+		private MeetingMessageXmlWriter _meetingMessageXmlWriter;
+		private MeetingCancellationXmlWriter _meetingCancellationXmlWriter;
 		private CalendarItemXmlWriter _calendarItemXmlWriter;
-		private DDW _contactXmlWriter;
+		private ContactXmlWriter _contactXmlWriter;
 		private ItemXmlWriter _itemXmlWriter;
-		private RDW _meetingResponseXmlWriter;
-		private QDW _meetingRequestXmlWriter;
-		private DXC _messageXmlWriter;
-		private UDW _postItemXmlWriter;
-		private GDW _taskXmlWriter;
+		private MeetingResponseXmlWriter _meetingResponseXmlWriter;
+		private MeetingRequestXmlWriter _meetingRequestXmlWriter;
+		private MessageXmlWriter _messageXmlWriter;
+		private PostItemXmlWriter _postItemXmlWriter;
+		private TaskXmlWriter _taskXmlWriter;
 
 		public ItemAttachmentXmlWriter(string elementName, string ns):base(elementName,ns)
 		{
@@ -672,24 +672,24 @@ namespace Rebex.Exchange
 			// mutually exclusive for that reason, even though none of them uses else.
 			if (data.M!=null)
 			{
-				if (data.M.GetType()==typeof(GOY))
+				if (data.M.GetType()==typeof(MeetingMessage))
 				{
-					_meetingMessageXmlWriter=TDW.YE("MeetingMessage","http://schemas.microsoft.com/exchange/services/2006/types");
-					_meetingMessageXmlWriter.Write(writer,(GOY)data.M);
+					_meetingMessageXmlWriter=MeetingMessageXmlWriter.GetWriter("MeetingMessage","http://schemas.microsoft.com/exchange/services/2006/types");
+					_meetingMessageXmlWriter.Write(writer,(MeetingMessage)data.M);
 				}
-				if (data.M.GetType()==typeof(LOY))
+				if (data.M.GetType()==typeof(MeetingCancellation))
 				{
-					_meetingCancellationXmlWriter=JDW.YE("MeetingCancellation","http://schemas.microsoft.com/exchange/services/2006/types");
-					_meetingCancellationXmlWriter.Write(writer,(LOY)data.M);
+					_meetingCancellationXmlWriter=MeetingCancellationXmlWriter.GetWriter("MeetingCancellation","http://schemas.microsoft.com/exchange/services/2006/types");
+					_meetingCancellationXmlWriter.Write(writer,(MeetingCancellation)data.M);
 				}
-				if (data.M.GetType()==typeof(FWY))
+				if (data.M.GetType()==typeof(CalendarItem))
 				{
 					_calendarItemXmlWriter=CalendarItemXmlWriter.GetObjectXmlWriter("CalendarItem","http://schemas.microsoft.com/exchange/services/2006/types");
-					_calendarItemXmlWriter.Write(writer,(FWY)data.M);
+					_calendarItemXmlWriter.Write(writer,(CalendarItem)data.M);
 				}
 				if (data.M.GetType()==typeof(TOY))
 				{
-					_contactXmlWriter=DDW.YE("Contact","http://schemas.microsoft.com/exchange/services/2006/types");
+					_contactXmlWriter=ContactXmlWriter.GetWriter("Contact","http://schemas.microsoft.com/exchange/services/2006/types");
 					_contactXmlWriter.Write(writer,(TOY)data.M);
 				}
 				// The Item branch matches only objects whose runtime type is exactly Item, not the
@@ -699,29 +699,29 @@ namespace Rebex.Exchange
 					_itemXmlWriter=ItemXmlWriter.GetWriter("Item","http://schemas.microsoft.com/exchange/services/2006/types");
 					_itemXmlWriter.Write(writer,data.M);
 				}
-				if (data.M.GetType()==typeof(NOY))
+				if (data.M.GetType()==typeof(MeetingResponse))
 				{
-					_meetingResponseXmlWriter=RDW.YE("MeetingResponse","http://schemas.microsoft.com/exchange/services/2006/types");
-					_meetingResponseXmlWriter.Write(writer,(NOY)data.M);
+					_meetingResponseXmlWriter=MeetingResponseXmlWriter.GetWriter("MeetingResponse","http://schemas.microsoft.com/exchange/services/2006/types");
+					_meetingResponseXmlWriter.Write(writer,(MeetingResponse)data.M);
 				}
-				if (data.M.GetType()==typeof(EOY))
+				if (data.M.GetType()==typeof(MeetingRequest))
 				{
-					_meetingRequestXmlWriter=QDW.YE("MeetingRequest","http://schemas.microsoft.com/exchange/services/2006/types");
-					_meetingRequestXmlWriter.Write(writer,(EOY)data.M);
+					_meetingRequestXmlWriter=MeetingRequestXmlWriter.GetWriter("MeetingRequest","http://schemas.microsoft.com/exchange/services/2006/types");
+					_meetingRequestXmlWriter.Write(writer,(MeetingRequest)data.M);
 				}
 				if (data.M.GetType()==typeof(TWY))
 				{
-					_messageXmlWriter=DXC.YE("Message","http://schemas.microsoft.com/exchange/services/2006/types");
+					_messageXmlWriter=MessageXmlWriter.GetWriter("Message","http://schemas.microsoft.com/exchange/services/2006/types");
 					_messageXmlWriter.Write(writer,(TWY)data.M);
 				}
-				if (data.M.GetType()==typeof(VOY))
+				if (data.M.GetType()==typeof(PostItem))
 				{
-					_postItemXmlWriter=UDW.YE("PostItem","http://schemas.microsoft.com/exchange/services/2006/types");
-					_postItemXmlWriter.Write(writer,(VOY)data.M);
+					_postItemXmlWriter=PostItemXmlWriter.GetWriter("PostItem","http://schemas.microsoft.com/exchange/services/2006/types");
+					_postItemXmlWriter.Write(writer,(PostItem)data.M);
 				}
 				if (data.M.GetType()==typeof(ZOY))
 				{
-					_taskXmlWriter=GDW.YE("Task","http://schemas.microsoft.com/exchange/services/2006/types");
+					_taskXmlWriter=TaskXmlWriter.GetWriter("Task","http://schemas.microsoft.com/exchange/services/2006/types");
 					_taskXmlWriter.Write(writer,(ZOY)data.M);
 				}
 			}
@@ -737,19 +737,19 @@ namespace Rebex.Exchange
 	/// is emitted in a fixed order, and a maintainer adding a field must slot it into that same
 	/// sequence rather than append it at the end.
 	/// </summary>
-	internal class CalendarItemXmlWriter:XmlObjectWriter<FWY>
+	internal class CalendarItemXmlWriter:XmlObjectWriter<CalendarItem>
 	{
 		private ItemXmlWriter _item;
 		private SingleRecipientXmlWriter _organizerXmlWriter;
 		private AttendeeXmlWriter _attendeeXmlWriter;
-		private XFC _meetingsXmlWriter;
+		private ArrayOfItemsXmlWriter _meetingsXmlWriter;
 		private RecurrenceSerializer _recurrenceXmlWriter;
 		private OccurrenceInfoSerializer _occurrenceXmlWriter;
 		private DeletedOccurrenceSerializer _deletedOccurrenceXmlWriter;
 		private TimeZoneSerializer _meetingTimeZoneXmlWriter;
 		private TimeZoneDefinitionSerializer _timeZoneDefinitionXmlWriter;
 		private AnnotatedPostalAddressSerializer _enhancedLocationXmlWriter;
-		private MMC _onlineMeetingSettingsXmlWriter;
+		private OnlineMeetingSettingsXmlWriter _onlineMeetingSettingsXmlWriter;
 
 		public CalendarItemXmlWriter(string elementName, string ns):base(elementName,ns)
 		{
@@ -767,7 +767,7 @@ namespace Rebex.Exchange
 			return output;
 		}
 
-		public override void Write(XmlWriter writer, FWY data)
+		public override void Write(XmlWriter writer, CalendarItem data)
 		{
 			if (ElementName!=null)
 				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace),ElementName,XmlNamespace);
@@ -778,71 +778,71 @@ namespace Rebex.Exchange
 
 			// Plain values such as UID are handed to ValueWriter without a null check here;
 			// whatever it does with a missing value decides whether the element appears at all.
-			ValueWriter.Write(writer, data.VO, "UID", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			ValueWriter.Write(writer, data.UID, "UID", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 
 			// Value-type fields carry a separate Specified flag, so a default such as false or
 			// zero is written only when the flag says it was set, never merely because the field
 			// holds that value.
-			if (data.HO)
-				ValueWriter.Write(writer, data.ZO, "RecurrenceId", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			if (data.RecurrenceIdSpecified)
+				ValueWriter.Write(writer, data.RecurrenceId, "RecurrenceId", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 
-			if (data.IO)
-				ValueWriter.Write(writer, data.PO, "DateTimeStamp", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			if (data.DateTimeStampSpecified)
+				ValueWriter.Write(writer, data.DateTimeStamp, "DateTimeStamp", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 
-			if (data.FO)
-				ValueWriter.Write(writer, data.BO, "Start", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			if (data.StartSpecified)
+				ValueWriter.Write(writer, data.Start, "Start", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 
-			if (data.MO)
-				ValueWriter.Write(writer, data.XO, "End", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			if (data.EndSpecified)
+				ValueWriter.Write(writer, data.End, "End", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 
-			if (data.WA)
-				ValueWriter.Write(writer, data.DA, "OriginalStart", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			if (data.OriginalStartSpecified)
+				ValueWriter.Write(writer, data.OriginalStart, "OriginalStart", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 
-			if (data.OA)
-				ValueWriter.Write(writer, data.YA, "IsAllDayEvent", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			if (data.IsAllDayEventSpecified)
+				ValueWriter.Write(writer, data.IsAllDayEvent, "IsAllDayEvent", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 
-			if (data.TA)
-				ValueWriter.Write(writer, data.AA, "LegacyFreeBusyStatus", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			if (data.LegacyFreeBusyStatusSpecified)
+				ValueWriter.Write(writer, data.LegacyFreeBusyStatus, "LegacyFreeBusyStatus", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 
-			ValueWriter.Write(writer, data.JA, "Location", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
-			ValueWriter.Write(writer, data.RA, "When", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			ValueWriter.Write(writer, data.Location, "Location", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			ValueWriter.Write(writer, data.When, "When", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 
-			if (data.KA)
-				ValueWriter.Write(writer, data.QA, "IsMeeting", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			if (data.IsMeetingSpecified)
+				ValueWriter.Write(writer, data.IsMeeting, "IsMeeting", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 
-			if (data.GA)
-				ValueWriter.Write(writer, data.UA, "IsCancelled", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			if (data.IsCancelledSpecified)
+				ValueWriter.Write(writer, data.IsCancelled, "IsCancelled", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 
-			if (data.NA)
-				ValueWriter.Write(writer, data.LA, "IsRecurring", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			if (data.IsRecurringSpecified)
+				ValueWriter.Write(writer, data.IsRecurring, "IsRecurring", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 
-			if (data.SA)
-				ValueWriter.Write(writer, data.EA, "MeetingRequestWasSent", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			if (data.MeetingRequestWasSentSpecified)
+				ValueWriter.Write(writer, data.MeetingRequestWasSent, "MeetingRequestWasSent", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 
-			if (data.YO)
-				ValueWriter.Write(writer, data.WO, "IsResponseRequested", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			if (data.IsResponseRequestedSpecified)
+				ValueWriter.Write(writer, data.IsResponseRequested, "IsResponseRequested", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 
-			if (data.ZA)
-				ValueWriter.Write(writer, data.VA, "CalendarItemType", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			if (data.CalendarItemTypeSpecified)
+				ValueWriter.Write(writer, data.CalendarItemType, "CalendarItemType", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 
-			if (data.PA)
-				ValueWriter.Write(writer, data.HA, "MyResponseType", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			if (data.MyResponseTypeSpecified)
+				ValueWriter.Write(writer, data.MyResponseType, "MyResponseType", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 
 			// The organizer is written through a writer keyed by "Organizer", so its element name
 			// comes from the lookup key, not from the SingleRecipient type.
-			if (data.IA!=null)
+			if (data.Organizer!=null)
 			{
 				_organizerXmlWriter=SingleRecipientXmlWriter.GetObjectXmlWriter("Organizer","http://schemas.microsoft.com/exchange/services/2006/types");
-				_organizerXmlWriter.Write(writer,data.IA);
+				_organizerXmlWriter.Write(writer,data.Organizer);
 			}
 
 			// A null list omits the wrapper entirely, while an empty but non-null list still
 			// writes an empty RequiredAttendees element; callers that want nothing sent must pass
 			// null.
-			if (data.BA!=null)
+			if (data.RequiredAttendees!=null)
 			{
 				writer.WriteStartElement("t","RequiredAttendees","http://schemas.microsoft.com/exchange/services/2006/types");
-				foreach(XWY attendee in data.BA)
+				foreach(XWY attendee in data.RequiredAttendees)
 				{
 					// The lookup returns the same cached writer on every pass, so fetching it
 					// inside the loop costs a cache hit per attendee but changes no output.
@@ -853,10 +853,10 @@ namespace Rebex.Exchange
 			}
 
 			// Optional attendees follow the same null-versus-empty rule as required attendees.
-			if (data.FA!=null)
+			if (data.OptionalAttendees!=null)
 			{
 				writer.WriteStartElement("t","OptionalAttendees","http://schemas.microsoft.com/exchange/services/2006/types");
-				foreach(XWY attendee in data.FA)
+				foreach(XWY attendee in data.OptionalAttendees)
 				{
 					_attendeeXmlWriter=AttendeeXmlWriter.GetObjectXmlWriter("Attendee","http://schemas.microsoft.com/exchange/services/2006/types");
 					_attendeeXmlWriter.Write(writer,attendee);
@@ -866,10 +866,10 @@ namespace Rebex.Exchange
 
 			// Resources are written with the attendee writer, so each resource appears as an
 			// Attendee element inside Resources.
-			if (data.XA!=null)
+			if (data.Resources!=null)
 			{
 				writer.WriteStartElement("t","Resources","http://schemas.microsoft.com/exchange/services/2006/types");
-				foreach(XWY resource in data.XA)
+				foreach(XWY resource in data.Resources)
 				{
 					_attendeeXmlWriter=AttendeeXmlWriter.GetObjectXmlWriter("Attendee","http://schemas.microsoft.com/exchange/services/2006/types");
 					_attendeeXmlWriter.Write(writer,resource);
@@ -877,64 +877,64 @@ namespace Rebex.Exchange
 				writer.WriteEndElement();
 			}
 
-			if (data.DT)
-				ValueWriter.Write(writer, data.MA, "ConflictingMeetingCount", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			if (data.ConflictingMeetingCountSpecified)
+				ValueWriter.Write(writer, data.ConflictingMeetingCount, "ConflictingMeetingCount", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 
-			if (data.WT)
-				ValueWriter.Write(writer, data.CT, "AdjacentMeetingCount", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			if (data.AdjacentMeetingCountSpecified)
+				ValueWriter.Write(writer, data.AdjacentMeetingCount, "AdjacentMeetingCount", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 
 			// Conflicting and adjacent meetings share one field but use two lookup keys, so each
 			// list gets its own cached writer and its own element name.
-			if (data.YT!=null)
+			if (data.ConflictingMeetings!=null)
 			{
-				_meetingsXmlWriter=XFC.YE("ConflictingMeetings","http://schemas.microsoft.com/exchange/services/2006/types");
-				_meetingsXmlWriter.Write(writer,data.YT);
+				_meetingsXmlWriter=ArrayOfItemsXmlWriter.GetWriter("ConflictingMeetings","http://schemas.microsoft.com/exchange/services/2006/types");
+				_meetingsXmlWriter.Write(writer,data.ConflictingMeetings);
 			}
 
-			if (data.OT!=null)
+			if (data.AdjacentMeetings!=null)
 			{
-				_meetingsXmlWriter=XFC.YE("AdjacentMeetings","http://schemas.microsoft.com/exchange/services/2006/types");
-				_meetingsXmlWriter.Write(writer,data.OT);
+				_meetingsXmlWriter=ArrayOfItemsXmlWriter.GetWriter("AdjacentMeetings","http://schemas.microsoft.com/exchange/services/2006/types");
+				_meetingsXmlWriter.Write(writer,data.AdjacentMeetings);
 			}
 
-			ValueWriter.Write(writer, data.AT, "Duration", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
-			ValueWriter.Write(writer, data.TT, "TimeZone", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			ValueWriter.Write(writer, data.Duration, "Duration", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			ValueWriter.Write(writer, data.TimeZone, "TimeZone", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 
-			if (data.RT)
-				ValueWriter.Write(writer, data.JT, "AppointmentReplyTime", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			if (data.AppointmentReplyTimeSpecified)
+				ValueWriter.Write(writer, data.AppointmentReplyTime, "AppointmentReplyTime", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 
-			if (data.KT)
-				ValueWriter.Write(writer, data.QT, "AppointmentSequenceNumber", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			if (data.AppointmentSequenceNumberSpecified)
+				ValueWriter.Write(writer, data.AppointmentSequenceNumber, "AppointmentSequenceNumber", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 
-			if (data.GT)
-				ValueWriter.Write(writer, data.UT, "AppointmentState", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			if (data.AppointmentStateSpecified)
+				ValueWriter.Write(writer, data.AppointmentState, "AppointmentState", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 
-			if (data.LT!=null)
+			if (data.Recurrence!=null)
 			{
 				_recurrenceXmlWriter=RecurrenceSerializer.GetInstance("Recurrence","http://schemas.microsoft.com/exchange/services/2006/types");
-				_recurrenceXmlWriter.Write(writer,data.LT);
+				_recurrenceXmlWriter.Write(writer,data.Recurrence);
 			}
 
 			// First and last occurrences share one field and one writer type; only the key, and
 			// therefore the element name, differs between them.
-			if (data.NT!=null)
+			if (data.FirstOccurrence!=null)
 			{
 				_occurrenceXmlWriter=OccurrenceInfoSerializer.GetInstance("FirstOccurrence","http://schemas.microsoft.com/exchange/services/2006/types");
-				_occurrenceXmlWriter.Write(writer,data.NT);
+				_occurrenceXmlWriter.Write(writer,data.FirstOccurrence);
 			}
 
-			if (data.ET!=null)
+			if (data.LastOccurrence!=null)
 			{
 				_occurrenceXmlWriter=OccurrenceInfoSerializer.GetInstance("LastOccurrence","http://schemas.microsoft.com/exchange/services/2006/types");
-				_occurrenceXmlWriter.Write(writer,data.ET);
+				_occurrenceXmlWriter.Write(writer,data.LastOccurrence);
 			}
 
 			// Each modified occurrence is written as an Occurrence element inside
 			// ModifiedOccurrences, with the same null-versus-empty rule as the attendee lists.
-			if (data.ST!=null)
+			if (data.ModifiedOccurrences!=null)
 			{
 				writer.WriteStartElement("t","ModifiedOccurrences","http://schemas.microsoft.com/exchange/services/2006/types");
-				foreach(VYY occurrence in data.ST)
+				foreach(OccurrenceInfo occurrence in data.ModifiedOccurrences)
 				{
 					_occurrenceXmlWriter=OccurrenceInfoSerializer.GetInstance("Occurrence","http://schemas.microsoft.com/exchange/services/2006/types");
 					_occurrenceXmlWriter.Write(writer,occurrence);
@@ -942,10 +942,10 @@ namespace Rebex.Exchange
 				writer.WriteEndElement();
 			}
 
-			if (data.VT!=null)
+			if (data.DeletedOccurrences!=null)
 			{
 				writer.WriteStartElement("t","DeletedOccurrences","http://schemas.microsoft.com/exchange/services/2006/types");
-				foreach(ZYY occurrence in data.VT)
+				foreach(DeletedOccurrence occurrence in data.DeletedOccurrences)
 				{
 					_deletedOccurrenceXmlWriter=DeletedOccurrenceSerializer.GetInstance("DeletedOccurrence","http://schemas.microsoft.com/exchange/services/2006/types");
 					_deletedOccurrenceXmlWriter.Write(writer,occurrence);
@@ -953,66 +953,66 @@ namespace Rebex.Exchange
 				writer.WriteEndElement();
 			}
 
-			if (data.ZT!=null)
+			if (data.MeetingTimeZone!=null)
 			{
 				_meetingTimeZoneXmlWriter=TimeZoneSerializer.GetInstance("MeetingTimeZone","http://schemas.microsoft.com/exchange/services/2006/types");
-				_meetingTimeZoneXmlWriter.Write(writer,data.ZT);
+				_meetingTimeZoneXmlWriter.Write(writer,data.MeetingTimeZone);
 			}
 
 			// Start and end time zones use the same definition writer under different keys; either
 			// may be present without the other.
-			if (data.HT!=null)
+			if (data.StartTimeZone!=null)
 			{
 				_timeZoneDefinitionXmlWriter=TimeZoneDefinitionSerializer.GetInstance("StartTimeZone","http://schemas.microsoft.com/exchange/services/2006/types");
-				_timeZoneDefinitionXmlWriter.Write(writer,data.HT);
+				_timeZoneDefinitionXmlWriter.Write(writer,data.StartTimeZone);
 			}
 
-			if (data.PT!=null)
+			if (data.EndTimeZone!=null)
 			{
 				_timeZoneDefinitionXmlWriter=TimeZoneDefinitionSerializer.GetInstance("EndTimeZone","http://schemas.microsoft.com/exchange/services/2006/types");
-				_timeZoneDefinitionXmlWriter.Write(writer,data.PT);
+				_timeZoneDefinitionXmlWriter.Write(writer,data.EndTimeZone);
 			}
 
-			if (data.BT)
-				ValueWriter.Write(writer, data.IT, "ConferenceType", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			if (data.ConferenceTypeSpecified)
+				ValueWriter.Write(writer, data.ConferenceType, "ConferenceType", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 
-			if (data.XT)
-				ValueWriter.Write(writer, data.FT, "AllowNewTimeProposal", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			if (data.AllowNewTimeProposalSpecified)
+				ValueWriter.Write(writer, data.AllowNewTimeProposal, "AllowNewTimeProposal", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 
-			if (data.DJ)
-				ValueWriter.Write(writer, data.MT, "IsOnlineMeeting", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			if (data.IsOnlineMeetingSpecified)
+				ValueWriter.Write(writer, data.IsOnlineMeeting, "IsOnlineMeeting", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 
-			ValueWriter.Write(writer, data.CJ, "MeetingWorkspaceUrl", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
-			ValueWriter.Write(writer, data.WJ, "NetShowUrl", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			ValueWriter.Write(writer, data.MeetingWorkspaceUrl, "MeetingWorkspaceUrl", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			ValueWriter.Write(writer, data.NetShowUrl, "NetShowUrl", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 
-			if (data.YJ!=null)
+			if (data.EnhancedLocation!=null)
 			{
 				_enhancedLocationXmlWriter=AnnotatedPostalAddressSerializer.GetInstance("EnhancedLocation","http://schemas.microsoft.com/exchange/services/2006/types");
-				_enhancedLocationXmlWriter.Write(writer,data.YJ);
+				_enhancedLocationXmlWriter.Write(writer,data.EnhancedLocation);
 			}
 
-			if (data.AJ)
-				ValueWriter.Write(writer, data.OJ, "StartWallClock", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			if (data.StartWallClockSpecified)
+				ValueWriter.Write(writer, data.StartWallClock, "StartWallClock", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 
-			if (data.JJ)
-				ValueWriter.Write(writer, data.TJ, "EndWallClock", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			if (data.EndWallClockSpecified)
+				ValueWriter.Write(writer, data.EndWallClock, "EndWallClock", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 
-			ValueWriter.Write(writer, data.RJ, "StartTimeZoneId", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
-			ValueWriter.Write(writer, data.QJ, "EndTimeZoneId", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			ValueWriter.Write(writer, data.StartTimeZoneId, "StartTimeZoneId", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			ValueWriter.Write(writer, data.EndTimeZoneId, "EndTimeZoneId", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 
-			if (data.UJ)
-				ValueWriter.Write(writer, data.KJ, "IntendedFreeBusyStatus", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			if (data.IntendedFreeBusyStatusSpecified)
+				ValueWriter.Write(writer, data.IntendedFreeBusyStatus, "IntendedFreeBusyStatus", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 
-			ValueWriter.Write(writer, data.GJ, "JoinOnlineMeetingUrl", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			ValueWriter.Write(writer, data.JoinOnlineMeetingUrl, "JoinOnlineMeetingUrl", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 
-			if (data.LJ!=null)
+			if (data.OnlineMeetingSettings!=null)
 			{
-				_onlineMeetingSettingsXmlWriter=MMC.YE("OnlineMeetingSettings","http://schemas.microsoft.com/exchange/services/2006/types");
-				_onlineMeetingSettingsXmlWriter.Write(writer,data.LJ);
+				_onlineMeetingSettingsXmlWriter=OnlineMeetingSettingsXmlWriter.GetWriter("OnlineMeetingSettings","http://schemas.microsoft.com/exchange/services/2006/types");
+				_onlineMeetingSettingsXmlWriter.Write(writer,data.OnlineMeetingSettings);
 			}
 
-			if (data.EJ)
-				ValueWriter.Write(writer, data.NJ, "IsOrganizer", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			if (data.IsOrganizerSpecified)
+				ValueWriter.Write(writer, data.IsOrganizer, "IsOrganizer", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 
 			if (ElementName!=null)
 				writer.WriteEndElement();
@@ -1048,25 +1048,25 @@ namespace Rebex.Exchange
 			if (ElementName!=null)
 				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace),ElementName,XmlNamespace);
 
-			if (data.D!=null)
+			if (data.Mailbox!=null)
 			{
 				_mailboxXmlWriter=EmailAddressXmlWriter.GetWriter("Mailbox","http://schemas.microsoft.com/exchange/services/2006/types");
-				_mailboxXmlWriter.Write(writer,data.D);
+				_mailboxXmlWriter.Write(writer,data.Mailbox);
 			}
 
 			// The response type, last response time and proposed times are each written only when
 			// their Specified flags are set.
-			if (data.O)
-				ValueWriter.Write(writer, data.C, "ResponseType", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			if (data.ResponseTypeSpecified)
+				ValueWriter.Write(writer, data.ResponseType, "ResponseType", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 
-			if (data.T)
-				ValueWriter.Write(writer, data.A, "LastResponseTime", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			if (data.LastResponseTimeSpecified)
+				ValueWriter.Write(writer, data.LastResponseTime, "LastResponseTime", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 
-			if (data.R)
-				ValueWriter.Write(writer, data.J, "ProposedStart", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			if (data.ProposedStartSpecified)
+				ValueWriter.Write(writer, data.ProposedStart, "ProposedStart", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 
-			if (data.U)
-				ValueWriter.Write(writer, data.Q, "ProposedEnd", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			if (data.ProposedEndSpecified)
+				ValueWriter.Write(writer, data.ProposedEnd, "ProposedEnd", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 
 			if (ElementName!=null)
 				writer.WriteEndElement();

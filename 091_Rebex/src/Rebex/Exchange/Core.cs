@@ -8,10 +8,10 @@ namespace Rebex.Exchange
 {
 	#region EBC
 	/// <summary>
-	/// Writes an empty element for this type: WE adds no child elements, so it serves only as the
+	/// Writes an empty element for this type: Write adds no child elements, so it serves only as the
 	/// shared base writer that other writers call for their inherited part.
 	/// </summary>
-	internal class EBC : XmlObjectWriter<IDY>
+	internal class EBC : XmlObjectWriter<BaseRequest>
 	{
 		public EBC(string elementName, string xmlNamespace)
 			: base(elementName, xmlNamespace)
@@ -23,7 +23,7 @@ namespace Rebex.Exchange
 		/// first use. With a null element name the key is just the namespace plus "/", so all base
 		/// writers for one namespace share one instance.
 		/// </summary>
-		public static EBC YE(string elementName, string xmlNamespace)
+		public static EBC GetWriter(string elementName, string xmlNamespace)
 		{
 			var instance = XmlWriterCache.Find<EBC>(xmlNamespace + "/" + elementName);
 			if (instance == null)
@@ -34,7 +34,7 @@ namespace Rebex.Exchange
 			return instance;
 		}
 
-		public override void Write(XmlWriter writer, IDY value)
+		public override void Write(XmlWriter writer, BaseRequest value)
 		{
 			// A null element name means the caller already opened the enclosing element, so no
 			// wrapper is written; the start and end checks must stay matched or the XML nesting
@@ -62,7 +62,7 @@ namespace Rebex.Exchange
 		{
 			// The base writer is built with a null element name, so its output goes straight into
 			// this element instead of a nested wrapper.
-			this.baseWriter = EBC.YE(null, xmlNamespace);
+			this.baseWriter = EBC.GetWriter(null, xmlNamespace);
 		}
 
 		public static EmailAddressXmlWriter GetWriter(string elementName, string xmlNamespace)
@@ -80,23 +80,23 @@ namespace Rebex.Exchange
 		{
 			if (this.ElementName != null)
 				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(this.XmlNamespace), this.ElementName, this.XmlNamespace);
-			this.baseWriter.Write(writer, (IDY)value);
-			ValueWriter.Write(writer, value.D, "Name", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
-			ValueWriter.Write(writer, value.C, "EmailAddress", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
-			ValueWriter.Write(writer, value.O, "RoutingType", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			this.baseWriter.Write(writer, (BaseRequest)value);
+			ValueWriter.Write(writer, value.Name, "Name", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			ValueWriter.Write(writer, value.EmailAddress, "EmailAddress", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			ValueWriter.Write(writer, value.RoutingType, "RoutingType", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 			// MailboxType is written only when the T flag is set, so a default enum value is not
 			// sent as if it had been chosen.
-			if (value.T)
-				ValueWriter.Write(writer, (Enum)value.A, "MailboxType", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			if (value.MailboxTypeSpecified)
+				ValueWriter.Write(writer, (Enum)value.MailboxType, "MailboxType", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 			// The ItemId child is skipped entirely when J is null. The writer is looked up from
 			// the cache on each call and kept in the field; the lookup returns the same instance
 			// each time.
-			if (value.J != null)
+			if (value.ItemId != null)
 			{
 				this.itemIdWriter = ItemIdXmlWriter.GetWriter("ItemId", "http://schemas.microsoft.com/exchange/services/2006/types");
-				this.itemIdWriter.Write(writer, value.J);
+				this.itemIdWriter.Write(writer, value.ItemId);
 			}
-			ValueWriter.Write(writer, value.R, "OriginalDisplayName", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			ValueWriter.Write(writer, value.OriginalDisplayName, "OriginalDisplayName", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 			if (this.ElementName != null)
 				writer.WriteEndElement();
 		}
@@ -114,7 +114,7 @@ namespace Rebex.Exchange
 		{
 		}
 
-		public static VBC YE(string elementName, string xmlNamespace)
+		public static VBC GetWriter(string elementName, string xmlNamespace)
 		{
 			var instance = XmlWriterCache.Find<VBC>(xmlNamespace + "/" + elementName);
 			if (instance == null)
@@ -129,8 +129,8 @@ namespace Rebex.Exchange
 		{
 			if (this.ElementName != null)
 				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(this.XmlNamespace), this.ElementName, this.XmlNamespace);
-			ValueWriter.Write(writer, value.D, "Number", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
-			ValueWriter.Write(writer, value.C, "Type", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			ValueWriter.Write(writer, value.Number, "Number", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			ValueWriter.Write(writer, value.Type, "Type", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 			if (this.ElementName != null)
 				writer.WriteEndElement();
 		}
@@ -139,17 +139,17 @@ namespace Rebex.Exchange
 
 	#region ZBC
 	/// <summary>
-	/// Empty base writer used by the id writers below. It derives from APC rather than XmlObjectWriter, and its
-	/// WE is not an override, so callers reach it through a ZBC reference.
+	/// Empty base writer used by the id writers below. It derives from XmlObjectWriter rather than XmlObjectWriter<T>, and its
+	/// Write is not an override, so callers reach it through a ZBC reference.
 	/// </summary>
-	internal class ZBC : APC
+	internal class ZBC : XmlObjectWriter
 	{
 		public ZBC(string elementName, string xmlNamespace)
 			: base(elementName, xmlNamespace)
 		{
 		}
 
-		public static ZBC YE(string elementName, string xmlNamespace)
+		public static ZBC GetWriter(string elementName, string xmlNamespace)
 		{
 			var instance = XmlWriterCache.Find<ZBC>(xmlNamespace + "/" + elementName);
 			if (instance == null)
@@ -160,7 +160,7 @@ namespace Rebex.Exchange
 			return instance;
 		}
 
-		public void WE(XmlWriter writer, XDY value)
+		public void Write(XmlWriter writer, XDY value)
 		{
 			if (this.ElementName != null)
 				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(this.XmlNamespace), this.ElementName, this.XmlNamespace);
@@ -182,10 +182,10 @@ namespace Rebex.Exchange
 		public HBC(string elementName, string xmlNamespace)
 			: base(elementName, xmlNamespace)
 		{
-			this.baseWriter = ZBC.YE(null, xmlNamespace);
+			this.baseWriter = ZBC.GetWriter(null, xmlNamespace);
 		}
 
-		public static HBC YE(string elementName, string xmlNamespace)
+		public static HBC GetWriter(string elementName, string xmlNamespace)
 		{
 			var instance = XmlWriterCache.Find<HBC>(xmlNamespace + "/" + elementName);
 			if (instance == null)
@@ -200,9 +200,9 @@ namespace Rebex.Exchange
 		{
 			if (this.ElementName != null)
 				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(this.XmlNamespace), this.ElementName, this.XmlNamespace);
-			this.baseWriter.WE(writer, value);
-			ValueWriter.Write(writer, value.D, "Id", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
-			ValueWriter.Write(writer, value.C, "ChangeKey", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
+			this.baseWriter.Write(writer, value);
+			ValueWriter.Write(writer, value.Id, "Id", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
+			ValueWriter.Write(writer, value.ChangeKey, "ChangeKey", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
 			if (this.ElementName != null)
 				writer.WriteEndElement();
 		}
@@ -220,10 +220,10 @@ namespace Rebex.Exchange
 		public PBC(string elementName, string xmlNamespace)
 			: base(elementName, xmlNamespace)
 		{
-			this.baseWriter = ZBC.YE(null, xmlNamespace);
+			this.baseWriter = ZBC.GetWriter(null, xmlNamespace);
 		}
 
-		public static PBC YE(string elementName, string xmlNamespace)
+		public static PBC GetWriter(string elementName, string xmlNamespace)
 		{
 			var instance = XmlWriterCache.Find<PBC>(xmlNamespace + "/" + elementName);
 			if (instance == null)
@@ -238,8 +238,8 @@ namespace Rebex.Exchange
 		{
 			if (this.ElementName != null)
 				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(this.XmlNamespace), this.ElementName, this.XmlNamespace);
-			this.baseWriter.WE(writer, value);
-			ValueWriter.Write(writer, value.D, "Id", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
+			this.baseWriter.Write(writer, value);
+			ValueWriter.Write(writer, value.Id, "Id", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
 			if (this.ElementName != null)
 				writer.WriteEndElement();
 		}
@@ -251,7 +251,7 @@ namespace Rebex.Exchange
 	/// Writes a distinguished folder id. Id comes from an enum, then ChangeKey, then an optional
 	/// Mailbox that is written only when O is not null.
 	/// </summary>
-	internal class IBC : XmlObjectWriter<CCY>
+	internal class IBC : XmlObjectWriter<DistinguishedFolderId>
 	{
 		private ZBC baseWriter;
 		private EmailAddressXmlWriter mailboxWriter;
@@ -259,10 +259,10 @@ namespace Rebex.Exchange
 		public IBC(string elementName, string xmlNamespace)
 			: base(elementName, xmlNamespace)
 		{
-			this.baseWriter = ZBC.YE(null, xmlNamespace);
+			this.baseWriter = ZBC.GetWriter(null, xmlNamespace);
 		}
 
-		public static IBC YE(string elementName, string xmlNamespace)
+		public static IBC GetWriter(string elementName, string xmlNamespace)
 		{
 			var instance = XmlWriterCache.Find<IBC>(xmlNamespace + "/" + elementName);
 			if (instance == null)
@@ -273,17 +273,17 @@ namespace Rebex.Exchange
 			return instance;
 		}
 
-		public override void Write(XmlWriter writer, CCY value)
+		public override void Write(XmlWriter writer, DistinguishedFolderId value)
 		{
 			if (this.ElementName != null)
 				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(this.XmlNamespace), this.ElementName, this.XmlNamespace);
-			this.baseWriter.WE(writer, value);
-			ValueWriter.Write(writer, (Enum)value.D, "Id", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
-			ValueWriter.Write(writer, value.C, "ChangeKey", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
-			if (value.O != null)
+			this.baseWriter.Write(writer, value);
+			ValueWriter.Write(writer, (Enum)value.Id, "Id", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
+			ValueWriter.Write(writer, value.ChangeKey, "ChangeKey", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
+			if (value.Mailbox != null)
 			{
 				this.mailboxWriter = EmailAddressXmlWriter.GetWriter("Mailbox", "http://schemas.microsoft.com/exchange/services/2006/types");
-				this.mailboxWriter.Write(writer, value.O);
+				this.mailboxWriter.Write(writer, value.Mailbox);
 			}
 			if (this.ElementName != null)
 				writer.WriteEndElement();
@@ -307,7 +307,7 @@ namespace Rebex.Exchange
 		{
 		}
 
-		public static BBC YE(string elementName, string xmlNamespace)
+		public static BBC GetWriter(string elementName, string xmlNamespace)
 		{
 			var instance = XmlWriterCache.Find<BBC>(xmlNamespace + "/" + elementName);
 			if (instance == null)
@@ -326,23 +326,23 @@ namespace Rebex.Exchange
 		{
 			if (this.ElementName != null)
 				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(this.XmlNamespace), this.ElementName, this.XmlNamespace);
-			ValueWriter.Write(writer, value.D, "Id", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
-			if (value.C != null)
+			ValueWriter.Write(writer, value.Id, "Id", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			if (value.SourceId != null)
 			{
 				this.sourceIdWriter = ItemIdXmlWriter.GetWriter("SourceId", "http://schemas.microsoft.com/exchange/services/2006/types");
-				this.sourceIdWriter.WE(writer, value.C);
+				this.sourceIdWriter.WriteObject(writer, value.SourceId);
 			}
-			ValueWriter.Write(writer, value.O, "DisplayName", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
-			if (value.T)
-				ValueWriter.Write(writer, value.A, "IsWritable", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
-			if (value.R)
-				ValueWriter.Write(writer, value.J, "IsQuickContact", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
-			if (value.U)
-				ValueWriter.Write(writer, value.Q, "IsHidden", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
-			if (value.L != null)
+			ValueWriter.Write(writer, value.DisplayName, "DisplayName", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			if (value.IsWritableSpecified)
+				ValueWriter.Write(writer, value.IsWritable, "IsWritable", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			if (value.IsQuickContactSpecified)
+				ValueWriter.Write(writer, value.IsQuickContact, "IsQuickContact", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			if (value.IsHiddenSpecified)
+				ValueWriter.Write(writer, value.IsHidden, "IsHidden", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			if (value.FolderId != null)
 			{
-				this.folderIdWriter = HBC.YE("FolderId", "http://schemas.microsoft.com/exchange/services/2006/types");
-				this.folderIdWriter.WE(writer, value.L);
+				this.folderIdWriter = HBC.GetWriter("FolderId", "http://schemas.microsoft.com/exchange/services/2006/types");
+				this.folderIdWriter.WriteObject(writer, value.FolderId);
 			}
 			if (this.ElementName != null)
 				writer.WriteEndElement();
@@ -362,7 +362,7 @@ namespace Rebex.Exchange
 		{
 		}
 
-		public static FBC YE(string elementName, string xmlNamespace)
+		public static FBC GetWriter(string elementName, string xmlNamespace)
 		{
 			var instance = XmlWriterCache.Find<FBC>(xmlNamespace + "/" + elementName);
 			if (instance == null)
@@ -377,13 +377,13 @@ namespace Rebex.Exchange
 		{
 			if (this.ElementName != null)
 				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(this.XmlNamespace), this.ElementName, this.XmlNamespace);
-			ValueWriter.Write(writer, value.D, "Value", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
-			if (value.C != null)
+			ValueWriter.Write(writer, value.Value, "Value", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			if (value.Attributions != null)
 			{
 				// The "t" prefix is hard-coded here, while the outer element takes its prefix from
 				// XmlNamespacePrefixes.GetPrefix, so the two can differ for the same namespace.
 				writer.WriteStartElement("t", "Attributions", "http://schemas.microsoft.com/exchange/services/2006/types");
-				foreach (string attribution in value.C)
+				foreach (string attribution in value.Attributions)
 					ValueWriter.Write(writer, attribution, "Attribution", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 				writer.WriteEndElement();
 			}
@@ -406,7 +406,7 @@ namespace Rebex.Exchange
 		{
 		}
 
-		public static XBC YE(string elementName, string xmlNamespace)
+		public static XBC GetWriter(string elementName, string xmlNamespace)
 		{
 			var instance = XmlWriterCache.Find<XBC>(xmlNamespace + "/" + elementName);
 			if (instance == null)
@@ -421,15 +421,15 @@ namespace Rebex.Exchange
 		{
 			if (this.ElementName != null)
 				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(this.XmlNamespace), this.ElementName, this.XmlNamespace);
-			if (value.D != null)
+			if (value.Value != null)
 			{
-				this.valueWriter = VBC.YE("Value", "http://schemas.microsoft.com/exchange/services/2006/types");
-				this.valueWriter.WE(writer, value.D);
+				this.valueWriter = VBC.GetWriter("Value", "http://schemas.microsoft.com/exchange/services/2006/types");
+				this.valueWriter.WriteObject(writer, value.Value);
 			}
-			if (value.C != null)
+			if (value.Attributions != null)
 			{
 				writer.WriteStartElement("t", "Attributions", "http://schemas.microsoft.com/exchange/services/2006/types");
-				foreach (string attribution in value.C)
+				foreach (string attribution in value.Attributions)
 					ValueWriter.Write(writer, attribution, "Attribution", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 				writer.WriteEndElement();
 			}
@@ -453,7 +453,7 @@ namespace Rebex.Exchange
 		{
 		}
 
-		public static MBC YE(string elementName, string xmlNamespace)
+		public static MBC GetWriter(string elementName, string xmlNamespace)
 		{
 			var instance = XmlWriterCache.Find<MBC>(xmlNamespace + "/" + elementName);
 			if (instance == null)
@@ -468,15 +468,15 @@ namespace Rebex.Exchange
 		{
 			if (this.ElementName != null)
 				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(this.XmlNamespace), this.ElementName, this.XmlNamespace);
-			if (value.D != null)
+			if (value.Value != null)
 			{
 				this.valueWriter = EmailAddressXmlWriter.GetWriter("Value", "http://schemas.microsoft.com/exchange/services/2006/types");
-				this.valueWriter.WE(writer, value.D);
+				this.valueWriter.WriteObject(writer, value.Value);
 			}
-			if (value.C != null)
+			if (value.Attributions != null)
 			{
 				writer.WriteStartElement("t", "Attributions", "http://schemas.microsoft.com/exchange/services/2006/types");
-				foreach (string attribution in value.C)
+				foreach (string attribution in value.Attributions)
 					ValueWriter.Write(writer, attribution, "Attribution", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 				writer.WriteEndElement();
 			}
@@ -499,7 +499,7 @@ namespace Rebex.Exchange
 		{
 		}
 
-		public static DFC YE(string elementName, string xmlNamespace)
+		public static DFC GetWriter(string elementName, string xmlNamespace)
 		{
 			var instance = XmlWriterCache.Find<DFC>(xmlNamespace + "/" + elementName);
 			if (instance == null)
@@ -514,15 +514,15 @@ namespace Rebex.Exchange
 		{
 			if (this.ElementName != null)
 				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(this.XmlNamespace), this.ElementName, this.XmlNamespace);
-			if (value.D != null)
+			if (value.Value != null)
 			{
-				this.valueWriter = CFC.YE("Value", "http://schemas.microsoft.com/exchange/services/2006/types");
-				this.valueWriter.WE(writer, value.D);
+				this.valueWriter = CFC.GetWriter("Value", "http://schemas.microsoft.com/exchange/services/2006/types");
+				this.valueWriter.WriteObject(writer, value.Value);
 			}
-			if (value.C != null)
+			if (value.Attributions != null)
 			{
 				writer.WriteStartElement("t", "Attributions", "http://schemas.microsoft.com/exchange/services/2006/types");
-				foreach (string attribution in value.C)
+				foreach (string attribution in value.Attributions)
 					ValueWriter.Write(writer, attribution, "Attribution", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 				writer.WriteEndElement();
 			}
@@ -546,7 +546,7 @@ namespace Rebex.Exchange
 		{
 		}
 
-		public static CFC YE(string elementName, string xmlNamespace)
+		public static CFC GetWriter(string elementName, string xmlNamespace)
 		{
 			var instance = XmlWriterCache.Find<CFC>(xmlNamespace + "/" + elementName);
 			if (instance == null)
@@ -561,27 +561,27 @@ namespace Rebex.Exchange
 		{
 			if (this.ElementName != null)
 				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(this.XmlNamespace), this.ElementName, this.XmlNamespace);
-			ValueWriter.Write(writer, value.D, "Street", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
-			ValueWriter.Write(writer, value.C, "City", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
-			ValueWriter.Write(writer, value.O, "State", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
-			ValueWriter.Write(writer, value.A, "Country", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
-			ValueWriter.Write(writer, value.T, "PostalCode", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
-			ValueWriter.Write(writer, value.J, "PostOfficeBox", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
-			ValueWriter.Write(writer, value.R, "Type", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
-			if (value.U)
-				ValueWriter.Write(writer, value.Q, "Latitude", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
-			if (value.N)
-				ValueWriter.Write(writer, value.L, "Longitude", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
-			if (value.Z)
-				ValueWriter.Write(writer, value.V, "Accuracy", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
-			if (value.B)
-				ValueWriter.Write(writer, value.I, "Altitude", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
-			if (value.DC)
-				ValueWriter.Write(writer, value.M, "AltitudeAccuracy", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
-			ValueWriter.Write(writer, value.WC, "FormattedAddress", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
-			ValueWriter.Write(writer, value.YC, "LocationUri", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
-			if (value.AC)
-				ValueWriter.Write(writer, (Enum)value.OC, "LocationSource", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			ValueWriter.Write(writer, value.Street, "Street", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			ValueWriter.Write(writer, value.City, "City", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			ValueWriter.Write(writer, value.State, "State", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			ValueWriter.Write(writer, value.Country, "Country", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			ValueWriter.Write(writer, value.PostalCode, "PostalCode", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			ValueWriter.Write(writer, value.PostOfficeBox, "PostOfficeBox", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			ValueWriter.Write(writer, value.Type, "Type", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			if (value.LatitudeSpecified)
+				ValueWriter.Write(writer, value.Latitude, "Latitude", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			if (value.LongitudeSpecified)
+				ValueWriter.Write(writer, value.Longitude, "Longitude", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			if (value.AccuracySpecified)
+				ValueWriter.Write(writer, value.Accuracy, "Accuracy", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			if (value.AltitudeSpecified)
+				ValueWriter.Write(writer, value.Altitude, "Altitude", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			if (value.AltitudeAccuracySpecified)
+				ValueWriter.Write(writer, value.AltitudeAccuracy, "AltitudeAccuracy", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			ValueWriter.Write(writer, value.FormattedAddress, "FormattedAddress", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			ValueWriter.Write(writer, value.LocationUri, "LocationUri", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			if (value.LocationSourceSpecified)
+				ValueWriter.Write(writer, (Enum)value.LocationSource, "LocationSource", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 			if (this.ElementName != null)
 				writer.WriteEndElement();
 		}
@@ -600,7 +600,7 @@ namespace Rebex.Exchange
 		{
 		}
 
-		public static WFC YE(string elementName, string xmlNamespace)
+		public static WFC GetWriter(string elementName, string xmlNamespace)
 		{
 			var instance = XmlWriterCache.Find<WFC>(xmlNamespace + "/" + elementName);
 			if (instance == null)
@@ -615,17 +615,17 @@ namespace Rebex.Exchange
 		{
 			if (this.ElementName != null)
 				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(this.XmlNamespace), this.ElementName, this.XmlNamespace);
-			if (value.D != null)
+			if (value.Values != null)
 			{
 				writer.WriteStartElement("t", "Values", "http://schemas.microsoft.com/exchange/services/2006/types");
-				foreach (string item in value.D)
+				foreach (string item in value.Values)
 					ValueWriter.Write(writer, item, "Value", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 				writer.WriteEndElement();
 			}
-			if (value.C != null)
+			if (value.Attributions != null)
 			{
 				writer.WriteStartElement("t", "Attributions", "http://schemas.microsoft.com/exchange/services/2006/types");
-				foreach (string attribution in value.C)
+				foreach (string attribution in value.Attributions)
 					ValueWriter.Write(writer, attribution, "Attribution", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 				writer.WriteEndElement();
 			}
@@ -648,7 +648,7 @@ namespace Rebex.Exchange
 		{
 		}
 
-		public static YFC YE(string elementName, string xmlNamespace)
+		public static YFC GetWriter(string elementName, string xmlNamespace)
 		{
 			var instance = XmlWriterCache.Find<YFC>(xmlNamespace + "/" + elementName);
 			if (instance == null)
@@ -663,15 +663,15 @@ namespace Rebex.Exchange
 		{
 			if (this.ElementName != null)
 				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(this.XmlNamespace), this.ElementName, this.XmlNamespace);
-			if (value.D != null)
+			if (value.Value != null)
 			{
-				this.valueWriter = ABC.YE("Value", "http://schemas.microsoft.com/exchange/services/2006/types");
-				this.valueWriter.WE(writer, value.D);
+				this.valueWriter = ABC.GetWriter("Value", "http://schemas.microsoft.com/exchange/services/2006/types");
+				this.valueWriter.WriteObject(writer, value.Value);
 			}
-			if (value.C != null)
+			if (value.Attributions != null)
 			{
 				writer.WriteStartElement("t", "Attributions", "http://schemas.microsoft.com/exchange/services/2006/types");
-				foreach (string attribution in value.C)
+				foreach (string attribution in value.Attributions)
 					ValueWriter.Write(writer, attribution, "Attribution", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 				writer.WriteEndElement();
 			}
@@ -683,10 +683,10 @@ namespace Rebex.Exchange
 
 	#region OFC
 	/// <summary>
-	/// Response writers from here on first write the common response part through GPC, with a null
+	/// Response writers from here on first write the common response part through ResponseMessageXmlWriter, with a null
 	/// name so that part goes inline, and then add their own children in the messages namespace.
 	/// </summary>
-	internal class OFC : XmlObjectWriter<KCY>
+	internal class OFC : XmlObjectWriter<GetImItemListResponse>
 	{
 		private ResponseMessageXmlWriter baseWriter;
 		private WBC itemListWriter;
@@ -697,7 +697,7 @@ namespace Rebex.Exchange
 			this.baseWriter = ResponseMessageXmlWriter.GetWriter(null, xmlNamespace);
 		}
 
-		public static OFC YE(string elementName, string xmlNamespace)
+		public static OFC GetWriter(string elementName, string xmlNamespace)
 		{
 			var instance = XmlWriterCache.Find<OFC>(xmlNamespace + "/" + elementName);
 			if (instance == null)
@@ -708,18 +708,18 @@ namespace Rebex.Exchange
 			return instance;
 		}
 
-		public override void Write(XmlWriter writer, KCY value)
+		public override void Write(XmlWriter writer, GetImItemListResponse value)
 		{
 			if (this.ElementName != null)
 				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(this.XmlNamespace), this.ElementName, this.XmlNamespace);
-			// The cast picks the HXW overload of GPC.WE; the base part has to come before the
+			// The cast picks the ResponseMessage overload of ResponseMessageXmlWriter.Write; the base part has to come before the
 			// response-specific children.
-			this.baseWriter.Write(writer, (HXW)value);
-			if (value.JC != null)
+			this.baseWriter.Write(writer, (ResponseMessage)value);
+			if (value.ImItemList != null)
 			{
 				// ImItemList is written only when JC is not null.
-				this.itemListWriter = WBC.YE("ImItemList", "http://schemas.microsoft.com/exchange/services/2006/messages");
-				this.itemListWriter.Write(writer, value.JC);
+				this.itemListWriter = WBC.GetWriter("ImItemList", "http://schemas.microsoft.com/exchange/services/2006/messages");
+				this.itemListWriter.Write(writer, value.ImItemList);
 			}
 			if (this.ElementName != null)
 				writer.WriteEndElement();
@@ -731,7 +731,7 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// Writes the response base followed by an optional ImGroup.
 	/// </summary>
-	internal class AFC : XmlObjectWriter<UCY>
+	internal class AFC : XmlObjectWriter<AddDistributionGroupToImListResponse>
 	{
 		private ResponseMessageXmlWriter baseWriter;
 		private YBC groupWriter;
@@ -742,7 +742,7 @@ namespace Rebex.Exchange
 			this.baseWriter = ResponseMessageXmlWriter.GetWriter(null, xmlNamespace);
 		}
 
-		public static AFC YE(string elementName, string xmlNamespace)
+		public static AFC GetWriter(string elementName, string xmlNamespace)
 		{
 			var instance = XmlWriterCache.Find<AFC>(xmlNamespace + "/" + elementName);
 			if (instance == null)
@@ -753,15 +753,15 @@ namespace Rebex.Exchange
 			return instance;
 		}
 
-		public override void Write(XmlWriter writer, UCY value)
+		public override void Write(XmlWriter writer, AddDistributionGroupToImListResponse value)
 		{
 			if (this.ElementName != null)
 				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(this.XmlNamespace), this.ElementName, this.XmlNamespace);
-			this.baseWriter.Write(writer, (HXW)value);
-			if (value.RC != null)
+			this.baseWriter.Write(writer, (ResponseMessage)value);
+			if (value.ImGroup != null)
 			{
-				this.groupWriter = YBC.YE("ImGroup", "http://schemas.microsoft.com/exchange/services/2006/messages");
-				this.groupWriter.Write(writer, value.RC);
+				this.groupWriter = YBC.GetWriter("ImGroup", "http://schemas.microsoft.com/exchange/services/2006/messages");
+				this.groupWriter.Write(writer, value.ImGroup);
 			}
 			if (this.ElementName != null)
 				writer.WriteEndElement();
@@ -773,7 +773,7 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// Same layout as AFC, for a different response type.
 	/// </summary>
-	internal class TFC : XmlObjectWriter<GCY>
+	internal class TFC : XmlObjectWriter<AddImGroupResponse>
 	{
 		private ResponseMessageXmlWriter baseWriter;
 		private YBC groupWriter;
@@ -784,7 +784,7 @@ namespace Rebex.Exchange
 			this.baseWriter = ResponseMessageXmlWriter.GetWriter(null, xmlNamespace);
 		}
 
-		public static TFC YE(string elementName, string xmlNamespace)
+		public static TFC GetWriter(string elementName, string xmlNamespace)
 		{
 			var instance = XmlWriterCache.Find<TFC>(xmlNamespace + "/" + elementName);
 			if (instance == null)
@@ -795,15 +795,15 @@ namespace Rebex.Exchange
 			return instance;
 		}
 
-		public override void Write(XmlWriter writer, GCY value)
+		public override void Write(XmlWriter writer, AddImGroupResponse value)
 		{
 			if (this.ElementName != null)
 				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(this.XmlNamespace), this.ElementName, this.XmlNamespace);
-			this.baseWriter.Write(writer, (HXW)value);
-			if (value.RC != null)
+			this.baseWriter.Write(writer, (ResponseMessage)value);
+			if (value.ImGroup != null)
 			{
-				this.groupWriter = YBC.YE("ImGroup", "http://schemas.microsoft.com/exchange/services/2006/messages");
-				this.groupWriter.Write(writer, value.RC);
+				this.groupWriter = YBC.GetWriter("ImGroup", "http://schemas.microsoft.com/exchange/services/2006/messages");
+				this.groupWriter.Write(writer, value.ImGroup);
 			}
 			if (this.ElementName != null)
 				writer.WriteEndElement();
@@ -815,7 +815,7 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// Response with no content of its own beyond the base part.
 	/// </summary>
-	internal class JFC : XmlObjectWriter<LCY>
+	internal class JFC : XmlObjectWriter<RemoveImContactFromGroupResponse>
 	{
 		private ResponseMessageXmlWriter baseWriter;
 
@@ -825,7 +825,7 @@ namespace Rebex.Exchange
 			this.baseWriter = ResponseMessageXmlWriter.GetWriter(null, xmlNamespace);
 		}
 
-		public static JFC YE(string elementName, string xmlNamespace)
+		public static JFC GetWriter(string elementName, string xmlNamespace)
 		{
 			var instance = XmlWriterCache.Find<JFC>(xmlNamespace + "/" + elementName);
 			if (instance == null)
@@ -836,11 +836,11 @@ namespace Rebex.Exchange
 			return instance;
 		}
 
-		public override void Write(XmlWriter writer, LCY value)
+		public override void Write(XmlWriter writer, RemoveImContactFromGroupResponse value)
 		{
 			if (this.ElementName != null)
 				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(this.XmlNamespace), this.ElementName, this.XmlNamespace);
-			this.baseWriter.Write(writer, (HXW)value);
+			this.baseWriter.Write(writer, (ResponseMessage)value);
 			if (this.ElementName != null)
 				writer.WriteEndElement();
 		}
@@ -848,7 +848,7 @@ namespace Rebex.Exchange
 	#endregion
 
 	#region RFC
-	internal class RFC : XmlObjectWriter<NCY>
+	internal class RFC : XmlObjectWriter<AddImContactToGroupResponse>
 	{
 		private ResponseMessageXmlWriter baseWriter;
 
@@ -858,7 +858,7 @@ namespace Rebex.Exchange
 			this.baseWriter = ResponseMessageXmlWriter.GetWriter(null, xmlNamespace);
 		}
 
-		public static RFC YE(string elementName, string xmlNamespace)
+		public static RFC GetWriter(string elementName, string xmlNamespace)
 		{
 			var instance = XmlWriterCache.Find<RFC>(xmlNamespace + "/" + elementName);
 			if (instance == null)
@@ -869,11 +869,11 @@ namespace Rebex.Exchange
 			return instance;
 		}
 
-		public override void Write(XmlWriter writer, NCY value)
+		public override void Write(XmlWriter writer, AddImContactToGroupResponse value)
 		{
 			if (this.ElementName != null)
 				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(this.XmlNamespace), this.ElementName, this.XmlNamespace);
-			this.baseWriter.Write(writer, (HXW)value);
+			this.baseWriter.Write(writer, (ResponseMessage)value);
 			if (this.ElementName != null)
 				writer.WriteEndElement();
 		}
@@ -882,12 +882,12 @@ namespace Rebex.Exchange
 
 	#region QFC
 	/// <summary>
-	/// Writes the response base followed by an optional Persona, which is written by GBC.
+	/// Writes the response base followed by an optional Persona, which is written by PersonaXmlWriter.
 	/// </summary>
-	internal class QFC : XmlObjectWriter<ECY>
+	internal class QFC : XmlObjectWriter<AddNewTelUriContactToGroupResponse>
 	{
 		private ResponseMessageXmlWriter baseWriter;
-		private GBC personaWriter;
+		private PersonaXmlWriter personaWriter;
 
 		public QFC(string elementName, string xmlNamespace)
 			: base(elementName, xmlNamespace)
@@ -895,7 +895,7 @@ namespace Rebex.Exchange
 			this.baseWriter = ResponseMessageXmlWriter.GetWriter(null, xmlNamespace);
 		}
 
-		public static QFC YE(string elementName, string xmlNamespace)
+		public static QFC GetWriter(string elementName, string xmlNamespace)
 		{
 			var instance = XmlWriterCache.Find<QFC>(xmlNamespace + "/" + elementName);
 			if (instance == null)
@@ -906,15 +906,15 @@ namespace Rebex.Exchange
 			return instance;
 		}
 
-		public override void Write(XmlWriter writer, ECY value)
+		public override void Write(XmlWriter writer, AddNewTelUriContactToGroupResponse value)
 		{
 			if (this.ElementName != null)
 				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(this.XmlNamespace), this.ElementName, this.XmlNamespace);
-			this.baseWriter.Write(writer, (HXW)value);
-			if (value.QC != null)
+			this.baseWriter.Write(writer, (ResponseMessage)value);
+			if (value.Persona != null)
 			{
-				this.personaWriter = GBC.YE("Persona", "http://schemas.microsoft.com/exchange/services/2006/messages");
-				this.personaWriter.Write(writer, value.QC);
+				this.personaWriter = PersonaXmlWriter.GetWriter("Persona", "http://schemas.microsoft.com/exchange/services/2006/messages");
+				this.personaWriter.Write(writer, value.Persona);
 			}
 			if (this.ElementName != null)
 				writer.WriteEndElement();
@@ -926,10 +926,10 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// Same layout as QFC, for a different response type.
 	/// </summary>
-	internal class KFC : XmlObjectWriter<SCY>
+	internal class KFC : XmlObjectWriter<AddNewImContactToGroupResponse>
 	{
 		private ResponseMessageXmlWriter baseWriter;
-		private GBC personaWriter;
+		private PersonaXmlWriter personaWriter;
 
 		public KFC(string elementName, string xmlNamespace)
 			: base(elementName, xmlNamespace)
@@ -937,7 +937,7 @@ namespace Rebex.Exchange
 			this.baseWriter = ResponseMessageXmlWriter.GetWriter(null, xmlNamespace);
 		}
 
-		public static KFC YE(string elementName, string xmlNamespace)
+		public static KFC GetWriter(string elementName, string xmlNamespace)
 		{
 			var instance = XmlWriterCache.Find<KFC>(xmlNamespace + "/" + elementName);
 			if (instance == null)
@@ -948,15 +948,15 @@ namespace Rebex.Exchange
 			return instance;
 		}
 
-		public override void Write(XmlWriter writer, SCY value)
+		public override void Write(XmlWriter writer, AddNewImContactToGroupResponse value)
 		{
 			if (this.ElementName != null)
 				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(this.XmlNamespace), this.ElementName, this.XmlNamespace);
-			this.baseWriter.Write(writer, (HXW)value);
-			if (value.QC != null)
+			this.baseWriter.Write(writer, (ResponseMessage)value);
+			if (value.Persona != null)
 			{
-				this.personaWriter = GBC.YE("Persona", "http://schemas.microsoft.com/exchange/services/2006/messages");
-				this.personaWriter.Write(writer, value.QC);
+				this.personaWriter = PersonaXmlWriter.GetWriter("Persona", "http://schemas.microsoft.com/exchange/services/2006/messages");
+				this.personaWriter.Write(writer, value.Persona);
 			}
 			if (this.ElementName != null)
 				writer.WriteEndElement();
@@ -965,7 +965,7 @@ namespace Rebex.Exchange
 	#endregion
 
 	#region UFC
-	internal class UFC : XmlObjectWriter<VCY>
+	internal class UFC : XmlObjectWriter<DisableAppResponse>
 	{
 		private ResponseMessageXmlWriter baseWriter;
 
@@ -975,7 +975,7 @@ namespace Rebex.Exchange
 			this.baseWriter = ResponseMessageXmlWriter.GetWriter(null, xmlNamespace);
 		}
 
-		public static UFC YE(string elementName, string xmlNamespace)
+		public static UFC GetWriter(string elementName, string xmlNamespace)
 		{
 			var instance = XmlWriterCache.Find<UFC>(xmlNamespace + "/" + elementName);
 			if (instance == null)
@@ -986,11 +986,11 @@ namespace Rebex.Exchange
 			return instance;
 		}
 
-		public override void Write(XmlWriter writer, VCY value)
+		public override void Write(XmlWriter writer, DisableAppResponse value)
 		{
 			if (this.ElementName != null)
 				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(this.XmlNamespace), this.ElementName, this.XmlNamespace);
-			this.baseWriter.Write(writer, (HXW)value);
+			this.baseWriter.Write(writer, (ResponseMessage)value);
 			if (this.ElementName != null)
 				writer.WriteEndElement();
 		}
@@ -998,7 +998,7 @@ namespace Rebex.Exchange
 	#endregion
 
 	#region GFC
-	internal class GFC : XmlObjectWriter<ZCY>
+	internal class GFC : XmlObjectWriter<UninstallAppResponse>
 	{
 		private ResponseMessageXmlWriter baseWriter;
 
@@ -1008,7 +1008,7 @@ namespace Rebex.Exchange
 			this.baseWriter = ResponseMessageXmlWriter.GetWriter(null, xmlNamespace);
 		}
 
-		public static GFC YE(string elementName, string xmlNamespace)
+		public static GFC GetWriter(string elementName, string xmlNamespace)
 		{
 			var instance = XmlWriterCache.Find<GFC>(xmlNamespace + "/" + elementName);
 			if (instance == null)
@@ -1019,11 +1019,11 @@ namespace Rebex.Exchange
 			return instance;
 		}
 
-		public override void Write(XmlWriter writer, ZCY value)
+		public override void Write(XmlWriter writer, UninstallAppResponse value)
 		{
 			if (this.ElementName != null)
 				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(this.XmlNamespace), this.ElementName, this.XmlNamespace);
-			this.baseWriter.Write(writer, (HXW)value);
+			this.baseWriter.Write(writer, (ResponseMessage)value);
 			if (this.ElementName != null)
 				writer.WriteEndElement();
 		}
@@ -1031,7 +1031,7 @@ namespace Rebex.Exchange
 	#endregion
 
 	#region LFC
-	internal class LFC : XmlObjectWriter<HCY>
+	internal class LFC : XmlObjectWriter<InstallAppResponse>
 	{
 		private ResponseMessageXmlWriter baseWriter;
 
@@ -1041,7 +1041,7 @@ namespace Rebex.Exchange
 			this.baseWriter = ResponseMessageXmlWriter.GetWriter(null, xmlNamespace);
 		}
 
-		public static LFC YE(string elementName, string xmlNamespace)
+		public static LFC GetWriter(string elementName, string xmlNamespace)
 		{
 			var instance = XmlWriterCache.Find<LFC>(xmlNamespace + "/" + elementName);
 			if (instance == null)
@@ -1052,11 +1052,11 @@ namespace Rebex.Exchange
 			return instance;
 		}
 
-		public override void Write(XmlWriter writer, HCY value)
+		public override void Write(XmlWriter writer, InstallAppResponse value)
 		{
 			if (this.ElementName != null)
 				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(this.XmlNamespace), this.ElementName, this.XmlNamespace);
-			this.baseWriter.Write(writer, (HXW)value);
+			this.baseWriter.Write(writer, (ResponseMessage)value);
 			if (this.ElementName != null)
 				writer.WriteEndElement();
 		}
@@ -1068,7 +1068,7 @@ namespace Rebex.Exchange
 	/// Writes the response base followed by an optional MovedItemId, which is written by the item
 	/// id writer ZPC.
 	/// </summary>
-	internal class NFC : XmlObjectWriter<PCY>
+	internal class NFC : XmlObjectWriter<MarkAsJunkResponseMessage>
 	{
 		private ResponseMessageXmlWriter baseWriter;
 		private ItemIdXmlWriter movedItemIdWriter;
@@ -1079,7 +1079,7 @@ namespace Rebex.Exchange
 			this.baseWriter = ResponseMessageXmlWriter.GetWriter(null, xmlNamespace);
 		}
 
-		public static NFC YE(string elementName, string xmlNamespace)
+		public static NFC GetWriter(string elementName, string xmlNamespace)
 		{
 			var instance = XmlWriterCache.Find<NFC>(xmlNamespace + "/" + elementName);
 			if (instance == null)
@@ -1090,15 +1090,15 @@ namespace Rebex.Exchange
 			return instance;
 		}
 
-		public override void Write(XmlWriter writer, PCY value)
+		public override void Write(XmlWriter writer, MarkAsJunkResponseMessage value)
 		{
 			if (this.ElementName != null)
 				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(this.XmlNamespace), this.ElementName, this.XmlNamespace);
-			this.baseWriter.Write(writer, (HXW)value);
-			if (value.KC != null)
+			this.baseWriter.Write(writer, (ResponseMessage)value);
+			if (value.MovedItemId != null)
 			{
 				this.movedItemIdWriter = ItemIdXmlWriter.GetWriter("MovedItemId", "http://schemas.microsoft.com/exchange/services/2006/messages");
-				this.movedItemIdWriter.Write(writer, value.KC);
+				this.movedItemIdWriter.Write(writer, value.MovedItemId);
 			}
 			if (this.ElementName != null)
 				writer.WriteEndElement();
@@ -1110,7 +1110,7 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// Writes the response base followed by AppMarketplaceUrl.
 	/// </summary>
-	internal class EFC : XmlObjectWriter<ICY>
+	internal class EFC : XmlObjectWriter<GetAppMarketplaceUrlResponse>
 	{
 		private ResponseMessageXmlWriter baseWriter;
 
@@ -1120,7 +1120,7 @@ namespace Rebex.Exchange
 			this.baseWriter = ResponseMessageXmlWriter.GetWriter(null, xmlNamespace);
 		}
 
-		public static EFC YE(string elementName, string xmlNamespace)
+		public static EFC GetWriter(string elementName, string xmlNamespace)
 		{
 			var instance = XmlWriterCache.Find<EFC>(xmlNamespace + "/" + elementName);
 			if (instance == null)
@@ -1131,12 +1131,12 @@ namespace Rebex.Exchange
 			return instance;
 		}
 
-		public override void Write(XmlWriter writer, ICY value)
+		public override void Write(XmlWriter writer, GetAppMarketplaceUrlResponse value)
 		{
 			if (this.ElementName != null)
 				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(this.XmlNamespace), this.ElementName, this.XmlNamespace);
-			this.baseWriter.Write(writer, (HXW)value);
-			ValueWriter.Write(writer, value.UC, "AppMarketplaceUrl", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
+			this.baseWriter.Write(writer, (ResponseMessage)value);
+			ValueWriter.Write(writer, value.AppMarketplaceUrl, "AppMarketplaceUrl", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
 			if (this.ElementName != null)
 				writer.WriteEndElement();
 		}
@@ -1148,7 +1148,7 @@ namespace Rebex.Exchange
 	/// Each manifest is a byte array passed straight to ValueWriter.C. A null GC leaves out the
 	/// Manifests wrapper, while an empty list still writes it.
 	/// </summary>
-	internal class SFC : XmlObjectWriter<BCY>
+	internal class SFC : XmlObjectWriter<GetAppManifestsResponse>
 	{
 		private ResponseMessageXmlWriter baseWriter;
 
@@ -1158,7 +1158,7 @@ namespace Rebex.Exchange
 			this.baseWriter = ResponseMessageXmlWriter.GetWriter(null, xmlNamespace);
 		}
 
-		public static SFC YE(string elementName, string xmlNamespace)
+		public static SFC GetWriter(string elementName, string xmlNamespace)
 		{
 			var instance = XmlWriterCache.Find<SFC>(xmlNamespace + "/" + elementName);
 			if (instance == null)
@@ -1169,15 +1169,15 @@ namespace Rebex.Exchange
 			return instance;
 		}
 
-		public override void Write(XmlWriter writer, BCY value)
+		public override void Write(XmlWriter writer, GetAppManifestsResponse value)
 		{
 			if (this.ElementName != null)
 				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(this.XmlNamespace), this.ElementName, this.XmlNamespace);
-			this.baseWriter.Write(writer, (HXW)value);
-			if (value.GC != null)
+			this.baseWriter.Write(writer, (ResponseMessage)value);
+			if (value.Manifests != null)
 			{
 				writer.WriteStartElement("m", "Manifests", "http://schemas.microsoft.com/exchange/services/2006/messages");
-				foreach (byte[] manifest in value.GC)
+				foreach (byte[] manifest in value.Manifests)
 					ValueWriter.Write(writer, manifest, "Manifest", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
 				writer.WriteEndElement();
 			}
@@ -1198,7 +1198,7 @@ namespace Rebex.Exchange
 			this.baseWriter = ResponseMessageXmlWriter.GetWriter(null, xmlNamespace);
 		}
 
-		public static VFC YE(string elementName, string xmlNamespace)
+		public static VFC GetWriter(string elementName, string xmlNamespace)
 		{
 			var instance = XmlWriterCache.Find<VFC>(xmlNamespace + "/" + elementName);
 			if (instance == null)
@@ -1213,7 +1213,7 @@ namespace Rebex.Exchange
 		{
 			if (this.ElementName != null)
 				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(this.XmlNamespace), this.ElementName, this.XmlNamespace);
-			this.baseWriter.Write(writer, (HXW)value);
+			this.baseWriter.Write(writer, (ResponseMessage)value);
 			if (this.ElementName != null)
 				writer.WriteEndElement();
 		}
@@ -1234,7 +1234,7 @@ namespace Rebex.Exchange
 			this.baseWriter = ResponseMessageXmlWriter.GetWriter(null, xmlNamespace);
 		}
 
-		public static ZFC YE(string elementName, string xmlNamespace)
+		public static ZFC GetWriter(string elementName, string xmlNamespace)
 		{
 			var instance = XmlWriterCache.Find<ZFC>(xmlNamespace + "/" + elementName);
 			if (instance == null)
@@ -1249,11 +1249,11 @@ namespace Rebex.Exchange
 		{
 			if (this.ElementName != null)
 				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(this.XmlNamespace), this.ElementName, this.XmlNamespace);
-			this.baseWriter.Write(writer, (HXW)value);
-			ValueWriter.Write(writer, value.LC, "ImageBase64", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
-			ValueWriter.Write(writer, value.NC, "EmailText", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
-			ValueWriter.Write(writer, value.EC, "PortalText", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
-			ValueWriter.Write(writer, value.SC, "DisclaimerText", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
+			this.baseWriter.Write(writer, (ResponseMessage)value);
+			ValueWriter.Write(writer, value.ImageBase64, "ImageBase64", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
+			ValueWriter.Write(writer, value.EmailText, "EmailText", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
+			ValueWriter.Write(writer, value.PortalText, "PortalText", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
+			ValueWriter.Write(writer, value.DisclaimerText, "DisclaimerText", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
 			if (this.ElementName != null)
 				writer.WriteEndElement();
 		}
@@ -1268,7 +1268,7 @@ namespace Rebex.Exchange
 	internal class HFC : XmlObjectWriter<MCY>
 	{
 		private ResponseMessageXmlWriter baseWriter;
-		private PFC extensionWriter;
+		private ClientExtensionXmlWriter extensionWriter;
 
 		public HFC(string elementName, string xmlNamespace)
 			: base(elementName, xmlNamespace)
@@ -1276,7 +1276,7 @@ namespace Rebex.Exchange
 			this.baseWriter = ResponseMessageXmlWriter.GetWriter(null, xmlNamespace);
 		}
 
-		public static HFC YE(string elementName, string xmlNamespace)
+		public static HFC GetWriter(string elementName, string xmlNamespace)
 		{
 			var instance = XmlWriterCache.Find<HFC>(xmlNamespace + "/" + elementName);
 			if (instance == null)
@@ -1291,20 +1291,20 @@ namespace Rebex.Exchange
 		{
 			if (this.ElementName != null)
 				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(this.XmlNamespace), this.ElementName, this.XmlNamespace);
-			this.baseWriter.Write(writer, (HXW)value);
-			if (value.VC != null)
+			this.baseWriter.Write(writer, (ResponseMessage)value);
+			if (value.ClientExtensions != null)
 			{
 				writer.WriteStartElement("m", "ClientExtensions", "http://schemas.microsoft.com/exchange/services/2006/messages");
-				foreach (DWY extension in value.VC)
+				foreach (ClientExtension extension in value.ClientExtensions)
 				{
 					// The lookup runs once for each item but returns the same cached writer each
 					// time, because the name and namespace never change.
-					this.extensionWriter = PFC.YE("ClientExtension", "http://schemas.microsoft.com/exchange/services/2006/types");
+					this.extensionWriter = ClientExtensionXmlWriter.GetWriter("ClientExtension", "http://schemas.microsoft.com/exchange/services/2006/types");
 					this.extensionWriter.Write(writer, extension);
 				}
 				writer.WriteEndElement();
 			}
-			ValueWriter.Write(writer, value.ZC, "RawMasterTableXml", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
+			ValueWriter.Write(writer, value.RawMasterTableXml, "RawMasterTableXml", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
 			if (this.ElementName != null)
 				writer.WriteEndElement();
 		}

@@ -6,31 +6,31 @@ namespace Rebex.Exchange {
 	/// <summary>
 	/// Fills a CreateAttachmentRequest with the parent item and the attachments to add.
 	/// </summary>
-	internal class CreateAttachmentRequestReader : BE<ABY> {
-		FQC fallbackReader;
-		JS itemIdReader;
-		TP fileAttachmentReader;
-		RP itemAttachmentReader;
+	internal class CreateAttachmentRequestReader : XmlObjectReader<ABY> {
+		BaseRequestReader fallbackReader;
+		ItemIdReader itemIdReader;
+		FileAttachmentReader fileAttachmentReader;
+		ItemAttachmentReader itemAttachmentReader;
 		
 		public CreateAttachmentRequestReader(string elementName) : base(elementName) {
-			this.fallbackReader = FQC.UE(null);
+			this.fallbackReader = BaseRequestReader.GetReader(null);
 		}
 		
-		public static CreateAttachmentRequestReader UE(string elementName) {
-			CreateAttachmentRequestReader instance = ZE.R<CreateAttachmentRequestReader>(elementName);
+		public static CreateAttachmentRequestReader GetReader(string elementName) {
+			CreateAttachmentRequestReader instance = XmlReaderCache.Find<CreateAttachmentRequestReader>(elementName);
 			if (instance == null)
 			{
 				instance = new CreateAttachmentRequestReader(elementName);
-				ZE.Q(instance);
+				XmlReaderCache.Add(instance);
 			}
 			return instance;
 		}
 		
-		public override void WE(XmlReader reader, ABY request)
+		public override void Read(XmlReader reader, ABY request)
 		{
-			if (OE(reader))
+			if (IsAtStart(reader))
 			{
-				AE(reader);
+				Advance(reader);
 			}
 			do
 			{
@@ -41,9 +41,9 @@ namespace Rebex.Exchange {
 						case "ParentItemId":
 							// The ItemId reader is cached under "ParentItemId", so it is a
 							// separate instance from the one keyed "ItemId".
-							this.itemIdReader = JS.UE("ParentItemId");
-							request.TR = this.itemIdReader.WE(reader.ReadSubtree());
-							TE(reader, "ParentItemId");
+							this.itemIdReader = ItemIdReader.GetReader("ParentItemId");
+							request.ParentItemId = this.itemIdReader.Read(reader.ReadSubtree());
+							SkipToEndElement(reader, "ParentItemId");
 							break;
 						case "Attachments":
 						{
@@ -51,44 +51,44 @@ namespace Rebex.Exchange {
 							// File and item attachments share one list as AttachmentType and keep
 							// their document order.
 							List<HWY> attachments = new List<HWY>();
-							while (JE(subtree))
+							while (HasSubtreeNodes(subtree))
 							{
 								if (reader.NodeType == XmlNodeType.Element)
 								{
 									switch (subtree.LocalName)
 									{
 										case "FileAttachment":
-											this.fileAttachmentReader = TP.UE("FileAttachment");
+											this.fileAttachmentReader = FileAttachmentReader.GetReader("FileAttachment");
 											// Each attachment kind has its own reader. The result
 											// is cast to the common base type.
-											attachments.Add((HWY)this.fileAttachmentReader.WE(subtree.ReadSubtree()));
-											TE(reader, "FileAttachment");
+											attachments.Add((HWY)this.fileAttachmentReader.Read(subtree.ReadSubtree()));
+											SkipToEndElement(reader, "FileAttachment");
 											break;
 										case "ItemAttachment":
-											this.itemAttachmentReader = RP.UE("ItemAttachment");
-											attachments.Add((HWY)this.itemAttachmentReader.WE(subtree.ReadSubtree()));
-											TE(reader, "ItemAttachment");
+											this.itemAttachmentReader = ItemAttachmentReader.GetReader("ItemAttachment");
+											attachments.Add((HWY)this.itemAttachmentReader.Read(subtree.ReadSubtree()));
+											SkipToEndElement(reader, "ItemAttachment");
 											break;
 									}
 								}
 								
-								AE(subtree);
+								Advance(subtree);
 							}
 							// An empty Attachments element yields an empty array.
-							request.JR = attachments.ToArray();
+							request.Attachments = attachments.ToArray();
 							break;
 						}
 						default:
-							this.fallbackReader.WE(reader, request);
+							this.fallbackReader.Read(reader, request);
 							break;
 					}
 				}
 				
-				if (YE)
+				if (NeedsAdvance)
 				{
-					AE(reader);
+					Advance(reader);
 				}
-			} while (RE(reader));
+			} while (HasMoreNodes(reader));
 		}
 	}
 }

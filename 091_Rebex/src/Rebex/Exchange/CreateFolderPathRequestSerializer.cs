@@ -8,24 +8,24 @@ namespace Rebex.Exchange
     /// </summary>
     internal class CreateFolderPathRequestSerializer : XmlObjectWriter<XBY>
     {
-        private TNW requestSerializer;
+        private BaseRequestXmlWriter requestSerializer;
 
         private TYW folderIdSerializer;
 
-        private HAW calendarFolderSerializer;
+        private CalendarFolderXmlWriter calendarFolderSerializer;
 
-        private CTW folderSerializer;
+        private FolderXmlWriter folderSerializer;
 
-        private WTW tasksFolderSerializer;
+        private TasksFolderXmlWriter tasksFolderSerializer;
 
-        private MAW contactsFolderSerializer;
+        private ContactsFolderXmlWriter contactsFolderSerializer;
 
-        private YTW searchFolderSerializer;
+        private SearchFolderXmlWriter searchFolderSerializer;
 
         public CreateFolderPathRequestSerializer(string elementName, string xmlNamespace)
 		: base(elementName, xmlNamespace)
 		{
-            this.requestSerializer = TNW.YE(null, xmlNamespace);
+            this.requestSerializer = BaseRequestXmlWriter.GetWriter(null, xmlNamespace);
         }
 
         public static CreateFolderPathRequestSerializer GetInstance(string elementName, string xmlNamespace)
@@ -48,45 +48,45 @@ namespace Rebex.Exchange
             {
                 writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(base.XmlNamespace), base.ElementName, base.XmlNamespace);
             }
-            this.requestSerializer.WE(writer, request);
+            this.requestSerializer.Write(writer, request);
             // The parent folder is left out when null.
-            if (request.VR != null)
+            if (request.ParentFolderId != null)
             {
-                this.folderIdSerializer = TYW.YE("ParentFolderId", "http://schemas.microsoft.com/exchange/services/2006/messages");
-                this.folderIdSerializer.Write(writer, request.VR);
+                this.folderIdSerializer = TYW.GetWriter("ParentFolderId", "http://schemas.microsoft.com/exchange/services/2006/messages");
+                this.folderIdSerializer.Write(writer, request.ParentFolderId);
             }
-            if (request.XQ != null)
+            if (request.RelativeFolderPath != null)
             {
                 writer.WriteStartElement("m", "RelativeFolderPath", "http://schemas.microsoft.com/exchange/services/2006/messages");
-                // Only the exact types MQY, JKY, RKY, AKY and QKY are written, as the calendar,
+                // Only the exact types CalendarFolder, JKY, TasksFolder, ContactsFolder and SearchFolder are written, as the calendar,
                 // plain, tasks, contacts and search folder kinds. A folder of any other type is
                 // skipped, which drops a step from the path.
-                foreach (XQY folder in request.XQ)
+                foreach (XQY folder in request.RelativeFolderPath)
                 {
-                    if (folder.GetType() == typeof(MQY))
+                    if (folder.GetType() == typeof(CalendarFolder))
                     {
-                        this.calendarFolderSerializer = HAW.YE("CalendarFolder", "http://schemas.microsoft.com/exchange/services/2006/types");
-                        this.calendarFolderSerializer.Write(writer, (MQY)folder);
+                        this.calendarFolderSerializer = CalendarFolderXmlWriter.GetWriter("CalendarFolder", "http://schemas.microsoft.com/exchange/services/2006/types");
+                        this.calendarFolderSerializer.Write(writer, (CalendarFolder)folder);
                     }
                     if (folder.GetType() == typeof(JKY))
                     {
-                        this.folderSerializer = CTW.YE("Folder", "http://schemas.microsoft.com/exchange/services/2006/types");
+                        this.folderSerializer = FolderXmlWriter.GetWriter("Folder", "http://schemas.microsoft.com/exchange/services/2006/types");
                         this.folderSerializer.Write(writer, (JKY)folder);
                     }
-                    if (folder.GetType() == typeof(RKY))
+                    if (folder.GetType() == typeof(TasksFolder))
                     {
-                        this.tasksFolderSerializer = WTW.YE("TasksFolder", "http://schemas.microsoft.com/exchange/services/2006/types");
-                        this.tasksFolderSerializer.Write(writer, (RKY)folder);
+                        this.tasksFolderSerializer = TasksFolderXmlWriter.GetWriter("TasksFolder", "http://schemas.microsoft.com/exchange/services/2006/types");
+                        this.tasksFolderSerializer.Write(writer, (TasksFolder)folder);
                     }
-                    if (folder.GetType() == typeof(AKY))
+                    if (folder.GetType() == typeof(ContactsFolder))
                     {
-                        this.contactsFolderSerializer = MAW.YE("ContactsFolder", "http://schemas.microsoft.com/exchange/services/2006/types");
-                        this.contactsFolderSerializer.Write(writer, (AKY)folder);
+                        this.contactsFolderSerializer = ContactsFolderXmlWriter.GetWriter("ContactsFolder", "http://schemas.microsoft.com/exchange/services/2006/types");
+                        this.contactsFolderSerializer.Write(writer, (ContactsFolder)folder);
                     }
-                    if (folder.GetType() == typeof(QKY))
+                    if (folder.GetType() == typeof(SearchFolder))
                     {
-                        this.searchFolderSerializer = YTW.YE("SearchFolder", "http://schemas.microsoft.com/exchange/services/2006/types");
-                        this.searchFolderSerializer.Write(writer, (QKY)folder);
+                        this.searchFolderSerializer = SearchFolderXmlWriter.GetWriter("SearchFolder", "http://schemas.microsoft.com/exchange/services/2006/types");
+                        this.searchFolderSerializer.Write(writer, (SearchFolder)folder);
                     }
                 }
                 // An empty list writes an empty RelativeFolderPath element.

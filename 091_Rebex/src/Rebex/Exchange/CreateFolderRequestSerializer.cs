@@ -7,24 +7,24 @@ namespace Rebex.Exchange
     /// </summary>
     internal class CreateFolderRequestSerializer : XmlObjectWriter<TFY>
     {
-        private TNW requestSerializer;
+        private BaseRequestXmlWriter requestSerializer;
 
         private TYW folderIdSerializer;
 
-        private CTW folderSerializer;
+        private FolderXmlWriter folderSerializer;
 
-        private MAW contactsFolderSerializer;
+        private ContactsFolderXmlWriter contactsFolderSerializer;
 
-        private HAW calendarFolderSerializer;
+        private CalendarFolderXmlWriter calendarFolderSerializer;
 
-        private YTW searchFolderSerializer;
+        private SearchFolderXmlWriter searchFolderSerializer;
 
-        private WTW tasksFolderSerializer;
+        private TasksFolderXmlWriter tasksFolderSerializer;
 
         public CreateFolderRequestSerializer(string elementName, string xmlNamespace)
 		: base(elementName, xmlNamespace)
 		{
-            this.requestSerializer = TNW.YE(null, xmlNamespace);
+            this.requestSerializer = BaseRequestXmlWriter.GetWriter(null, xmlNamespace);
         }
 
         public static CreateFolderRequestSerializer GetInstance(string elementName, string xmlNamespace)
@@ -44,45 +44,45 @@ namespace Rebex.Exchange
             {
                 writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(base.XmlNamespace), base.ElementName, base.XmlNamespace);
             }
-            this.requestSerializer.WE(writer, request);
+            this.requestSerializer.Write(writer, request);
             // The parent folder comes before Folders and is left out when null.
-            if (request.VR != null)
+            if (request.ParentFolderId != null)
             {
-                this.folderIdSerializer = TYW.YE("ParentFolderId", "http://schemas.microsoft.com/exchange/services/2006/messages");
-                this.folderIdSerializer.Write(writer, request.VR);
+                this.folderIdSerializer = TYW.GetWriter("ParentFolderId", "http://schemas.microsoft.com/exchange/services/2006/messages");
+                this.folderIdSerializer.Write(writer, request.ParentFolderId);
             }
-            if (request.CK != null)
+            if (request.Folders != null)
             {
                 writer.WriteStartElement("m", "Folders", "http://schemas.microsoft.com/exchange/services/2006/messages");
-                // Only the exact types JKY, AKY, MQY, QKY and RKY are written, each as its own
+                // Only the exact types JKY, ContactsFolder, CalendarFolder, SearchFolder and TasksFolder are written, each as its own
                 // folder kind. A folder of any other type is skipped without an error, so it is
                 // never created.
-                foreach (XQY folder in request.CK)
+                foreach (XQY folder in request.Folders)
                 {
                     if (folder.GetType() == typeof(JKY))
                     {
-                        this.folderSerializer = CTW.YE("Folder", "http://schemas.microsoft.com/exchange/services/2006/types");
+                        this.folderSerializer = FolderXmlWriter.GetWriter("Folder", "http://schemas.microsoft.com/exchange/services/2006/types");
                         this.folderSerializer.Write(writer, (JKY)folder);
                     }
-                    if (folder.GetType() == typeof(AKY))
+                    if (folder.GetType() == typeof(ContactsFolder))
                     {
-                        this.contactsFolderSerializer = MAW.YE("ContactsFolder", "http://schemas.microsoft.com/exchange/services/2006/types");
-                        this.contactsFolderSerializer.Write(writer, (AKY)folder);
+                        this.contactsFolderSerializer = ContactsFolderXmlWriter.GetWriter("ContactsFolder", "http://schemas.microsoft.com/exchange/services/2006/types");
+                        this.contactsFolderSerializer.Write(writer, (ContactsFolder)folder);
                     }
-                    if (folder.GetType() == typeof(MQY))
+                    if (folder.GetType() == typeof(CalendarFolder))
                     {
-                        this.calendarFolderSerializer = HAW.YE("CalendarFolder", "http://schemas.microsoft.com/exchange/services/2006/types");
-                        this.calendarFolderSerializer.Write(writer, (MQY)folder);
+                        this.calendarFolderSerializer = CalendarFolderXmlWriter.GetWriter("CalendarFolder", "http://schemas.microsoft.com/exchange/services/2006/types");
+                        this.calendarFolderSerializer.Write(writer, (CalendarFolder)folder);
                     }
-                    if (folder.GetType() == typeof(QKY))
+                    if (folder.GetType() == typeof(SearchFolder))
                     {
-                        this.searchFolderSerializer = YTW.YE("SearchFolder", "http://schemas.microsoft.com/exchange/services/2006/types");
-                        this.searchFolderSerializer.Write(writer, (QKY)folder);
+                        this.searchFolderSerializer = SearchFolderXmlWriter.GetWriter("SearchFolder", "http://schemas.microsoft.com/exchange/services/2006/types");
+                        this.searchFolderSerializer.Write(writer, (SearchFolder)folder);
                     }
-                    if (folder.GetType() == typeof(RKY))
+                    if (folder.GetType() == typeof(TasksFolder))
                     {
-                        this.tasksFolderSerializer = WTW.YE("TasksFolder", "http://schemas.microsoft.com/exchange/services/2006/types");
-                        this.tasksFolderSerializer.Write(writer, (RKY)folder);
+                        this.tasksFolderSerializer = TasksFolderXmlWriter.GetWriter("TasksFolder", "http://schemas.microsoft.com/exchange/services/2006/types");
+                        this.tasksFolderSerializer.Write(writer, (TasksFolder)folder);
                     }
                 }
                 // An empty list writes an empty Folders element.

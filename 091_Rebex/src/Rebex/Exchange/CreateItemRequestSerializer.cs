@@ -8,16 +8,16 @@ namespace Rebex.Exchange
     /// </summary>
     internal class CreateItemRequestSerializer : XmlObjectWriter<BBY>
     {
-        private TNW requestSerializer;
+        private BaseRequestXmlWriter requestSerializer;
 
         private TYW folderIdSerializer;
 
-        private XFC itemsSerializer;
+        private ArrayOfItemsXmlWriter itemsSerializer;
 
         public CreateItemRequestSerializer(string elementName, string xmlNamespace)
 		: base(elementName, xmlNamespace)
 		{
-            this.requestSerializer = TNW.YE(null, xmlNamespace);
+            this.requestSerializer = BaseRequestXmlWriter.GetWriter(null, xmlNamespace);
         }
 
         public static CreateItemRequestSerializer GetInstance(string elementName, string xmlNamespace)
@@ -37,28 +37,28 @@ namespace Rebex.Exchange
             {
                 writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(base.XmlNamespace), base.ElementName, base.XmlNamespace);
             }
-            this.requestSerializer.WE(writer, request);
+            this.requestSerializer.Write(writer, request);
             // MessageDisposition and SendMeetingInvitations are each written only when their
             // paired flag is set.
-            if (request.ZQ)
+            if (request.MessageDispositionSpecified)
             {
-                ValueWriter.Write(writer, (Enum)request.VQ, "MessageDisposition", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Attribute);
+                ValueWriter.Write(writer, (Enum)request.MessageDisposition, "MessageDisposition", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Attribute);
             }
-            if (request.FQ)
+            if (request.SendMeetingInvitationsSpecified)
             {
-                ValueWriter.Write(writer, (Enum)request.BQ, "SendMeetingInvitations", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Attribute);
+                ValueWriter.Write(writer, (Enum)request.SendMeetingInvitations, "SendMeetingInvitations", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Attribute);
             }
-            if (request.DQ != null)
+            if (request.SavedItemFolderId != null)
             {
-                this.folderIdSerializer = TYW.YE("SavedItemFolderId", "http://schemas.microsoft.com/exchange/services/2006/messages");
-                this.folderIdSerializer.Write(writer, request.DQ);
+                this.folderIdSerializer = TYW.GetWriter("SavedItemFolderId", "http://schemas.microsoft.com/exchange/services/2006/messages");
+                this.folderIdSerializer.Write(writer, request.SavedItemFolderId);
             }
             // The Items element is produced by its own serializer, which writes the element
             // itself, so no start tag is opened here.
-            if (request.IQ != null)
+            if (request.Items != null)
             {
-                this.itemsSerializer = XFC.YE("Items", "http://schemas.microsoft.com/exchange/services/2006/messages");
-                this.itemsSerializer.Write(writer, request.IQ);
+                this.itemsSerializer = ArrayOfItemsXmlWriter.GetWriter("Items", "http://schemas.microsoft.com/exchange/services/2006/messages");
+                this.itemsSerializer.Write(writer, request.Items);
             }
             if (base.ElementName != null)
             {

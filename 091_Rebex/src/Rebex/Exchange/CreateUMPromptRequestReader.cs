@@ -5,28 +5,28 @@ namespace Rebex.Exchange {
 	/// <summary>
 	/// Fills a CreateUMPromptRequest with configuration, prompt name and the audio payload.
 	/// </summary>
-	internal class CreateUMPromptRequestReader : BE<PIY> {
-		FQC fallbackReader;
+	internal class CreateUMPromptRequestReader : XmlObjectReader<PIY> {
+		BaseRequestReader fallbackReader;
 		
 		public CreateUMPromptRequestReader(string elementName) : base(elementName) {
-			this.fallbackReader = FQC.UE(null);
+			this.fallbackReader = BaseRequestReader.GetReader(null);
 		}
 		
-		public static CreateUMPromptRequestReader UE(string elementName) {
-			CreateUMPromptRequestReader instance = ZE.R<CreateUMPromptRequestReader>(elementName);
+		public static CreateUMPromptRequestReader GetReader(string elementName) {
+			CreateUMPromptRequestReader instance = XmlReaderCache.Find<CreateUMPromptRequestReader>(elementName);
 			if (instance == null)
 			{
 				instance = new CreateUMPromptRequestReader(elementName);
-				ZE.Q(instance);
+				XmlReaderCache.Add(instance);
 			}
 			return instance;
 		}
 		
-		public override void WE(XmlReader reader, PIY request)
+		public override void Read(XmlReader reader, PIY request)
 		{
-			if (OE(reader))
+			if (IsAtStart(reader))
 			{
-				AE(reader);
+				Advance(reader);
 			}
 			do
 			{
@@ -44,7 +44,7 @@ namespace Rebex.Exchange {
 							}
 							reader.Read();
 							string configurationObject = reader.Value;
-							request.LJ = configurationObject;
+							request.ConfigurationObject = configurationObject;
 							break;
 						}
 						case "PromptName":
@@ -55,7 +55,7 @@ namespace Rebex.Exchange {
 							}
 							reader.Read();
 							string promptName = reader.Value;
-							request.NJ = promptName;
+							request.PromptName = promptName;
 							break;
 						}
 						case "AudioData":
@@ -69,20 +69,20 @@ namespace Rebex.Exchange {
 							// The audio arrives as base64 text and is decoded to bytes, for
 							// example "AQID" gives {1, 2, 3}. Malformed base64 throws
 							// FormatException.
-							request.TC = Convert.FromBase64String(audioData);
+							request.AudioData = Convert.FromBase64String(audioData);
 							break;
 						}
 						default:
-							this.fallbackReader.WE(reader, request);
+							this.fallbackReader.Read(reader, request);
 							break;
 					}
 				}
 				
-				if (YE)
+				if (NeedsAdvance)
 				{
-					AE(reader);
+					Advance(reader);
 				}
-			} while (RE(reader));
+			} while (HasMoreNodes(reader));
 		}
 	}
 }

@@ -11,7 +11,7 @@ namespace Rebex.Exchange
 		/// <summary>
 		/// Shared writer for the base part; the same instance serves every call of this singleton.
 		/// </summary>
-		private TNW baseWriter;
+		private BaseRequestXmlWriter baseWriter;
 	
 		/// <summary>
 		/// Initializes a new instance of the  <see cref="DZW"/> class.
@@ -22,13 +22,13 @@ namespace Rebex.Exchange
 				base(qname, ns)
 		{
 			// Passes no element name, so the base part gets no element of its own.
-			this.baseWriter = TNW.YE(null, ns);
+			this.baseWriter = BaseRequestXmlWriter.GetWriter(null, ns);
 		}
 	
 		/// <summary>
 		/// Gets a singleton.
 		/// </summary>
-		public static DZW YE(string qname, string ns)
+		public static DZW GetWriter(string qname, string ns)
 		{
 			// The cache key joins namespace and element name, so the same type with another name
 			// gets a separate writer.
@@ -52,20 +52,20 @@ namespace Rebex.Exchange
 			// With no element name only the content is written, and the caller supplies the
 			// enclosing element.
 			if (this.ElementName != null) writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), this.ElementName, XmlNamespace);
-			this.baseWriter.WE(writer, value);
+			this.baseWriter.Write(writer, value);
 			// Each name becomes a String element in the types namespace inside Properties; a null
 			// list leaves out the wrapper.
-			if (value.YA != null)
+			if (value.Properties != null)
 			{
 				writer.WriteStartElement("m", "Properties", "http://schemas.microsoft.com/exchange/services/2006/messages");
-				foreach (string item in value.YA)
+				foreach (string item in value.Properties)
 				{
 					ValueWriter.Write(writer, item, "String", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 				}
 				writer.WriteEndElement();
 			}
 			// Identity follows Properties to keep schema order.
-			ValueWriter.Write(writer, value.RR, "Identity", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
+			ValueWriter.Write(writer, value.Identity, "Identity", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
 			if (this.ElementName != null) writer.WriteEndElement();
 		}
 	}

@@ -5,45 +5,45 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// Daily pattern; every element, Interval included, goes to the interval reader.
 	/// </summary>
-	internal class DailyRecurrenceReader : BE<AYY>
+	internal class DailyRecurrenceReader : XmlObjectReader<DailyRecurrence>
 	{
 		private IntervalRecurrencePatternReader baseReader;
 
 		public DailyRecurrenceReader(string name)
 			: base(name)
 		{
-			baseReader = IntervalRecurrencePatternReader.UE(null);
+			baseReader = IntervalRecurrencePatternReader.GetReader(null);
 		}
 
-		public static DailyRecurrenceReader UE(string name)
+		public static DailyRecurrenceReader GetReader(string name)
 		{
-			DailyRecurrenceReader instance = ZE.R<DailyRecurrenceReader>(name);
+			DailyRecurrenceReader instance = XmlReaderCache.Find<DailyRecurrenceReader>(name);
 			if (instance == null)
 			{
 				instance = new DailyRecurrenceReader(name);
-				ZE.Q(instance);
+				XmlReaderCache.Add(instance);
 			}
 			return instance;
 		}
 
-		public override void WE(XmlReader reader, AYY pattern)
+		public override void Read(XmlReader reader, DailyRecurrence pattern)
 		{
-			if (OE(reader))
+			if (IsAtStart(reader))
 			{
-				AE(reader);
+				Advance(reader);
 			}
 			bool more;
 			do
 			{
 				if (reader.NodeType == XmlNodeType.Element || reader.NodeType == XmlNodeType.Attribute)
 				{
-					baseReader.WE(reader, pattern);
+					baseReader.Read(reader, pattern);
 				}
-				if (YE)
+				if (NeedsAdvance)
 				{
-					AE(reader);
+					Advance(reader);
 				}
-				more = RE(reader);
+				more = HasMoreNodes(reader);
 			}
 			while (more);
 		}

@@ -6,29 +6,29 @@ namespace Rebex.Exchange {
 	/// <summary>
 	/// Fills a DeleteAttachmentRequest with the ids of the attachments to remove.
 	/// </summary>
-	internal class DeleteAttachmentRequestReader : BE<OBY> {
-		FQC fallbackReader;
+	internal class DeleteAttachmentRequestReader : XmlObjectReader<OBY> {
+		BaseRequestReader fallbackReader;
 		US attachmentIdReader;
 		
 		public DeleteAttachmentRequestReader(string elementName) : base(elementName) {
-			this.fallbackReader = FQC.UE(null);
+			this.fallbackReader = BaseRequestReader.GetReader(null);
 		}
 		
-		public static DeleteAttachmentRequestReader UE(string elementName) {
-			DeleteAttachmentRequestReader instance = ZE.R<DeleteAttachmentRequestReader>(elementName);
+		public static DeleteAttachmentRequestReader GetReader(string elementName) {
+			DeleteAttachmentRequestReader instance = XmlReaderCache.Find<DeleteAttachmentRequestReader>(elementName);
 			if (instance == null)
 			{
 				instance = new DeleteAttachmentRequestReader(elementName);
-				ZE.Q(instance);
+				XmlReaderCache.Add(instance);
 			}
 			return instance;
 		}
 		
-		public override void WE(XmlReader reader, OBY request)
+		public override void Read(XmlReader reader, OBY request)
 		{
-			if (OE(reader))
+			if (IsAtStart(reader))
 			{
-				AE(reader);
+				Advance(reader);
 			}
 			do
 			{
@@ -42,40 +42,40 @@ namespace Rebex.Exchange {
 							// ends at its closing tag.
 							XmlReader subtree = reader.ReadSubtree();
 							List<YMW> attachmentIds = new List<YMW>();
-							while (JE(subtree))
+							while (HasSubtreeNodes(subtree))
 							{
 								if (reader.NodeType == XmlNodeType.Element)
 								{
 									switch (subtree.LocalName)
 									{
 										case "AttachmentId":
-											this.attachmentIdReader = US.UE("AttachmentId");
+											this.attachmentIdReader = US.GetReader("AttachmentId");
 											// Each AttachmentId child gets its own nested subtree
 											// and is added in document order.
-											attachmentIds.Add(this.attachmentIdReader.WE(subtree.ReadSubtree()));
-											TE(reader, "AttachmentId");
+											attachmentIds.Add(this.attachmentIdReader.Read(subtree.ReadSubtree()));
+											SkipToEndElement(reader, "AttachmentId");
 											break;
 									}
 								}
 								
-								AE(subtree);
+								Advance(subtree);
 							}
 							// With no AttachmentId children the request gets an empty array, not
 							// null.
-							request.AR = attachmentIds.ToArray();
+							request.AttachmentIds = attachmentIds.ToArray();
 							break;
 						}
 						default:
-							this.fallbackReader.WE(reader, request);
+							this.fallbackReader.Read(reader, request);
 							break;
 					}
 				}
 				
-				if (YE)
+				if (NeedsAdvance)
 				{
-					AE(reader);
+					Advance(reader);
 				}
-			} while (RE(reader));
+			} while (HasMoreNodes(reader));
 		}
 	}
 }

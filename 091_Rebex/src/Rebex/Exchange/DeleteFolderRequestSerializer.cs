@@ -8,7 +8,7 @@ namespace Rebex.Exchange
     /// </summary>
     internal class DeleteFolderRequestSerializer : XmlObjectWriter<OFY>
     {
-        private TNW requestSerializer;
+        private BaseRequestXmlWriter requestSerializer;
 
         private IBC distinguishedFolderIdSerializer;
 
@@ -17,7 +17,7 @@ namespace Rebex.Exchange
         public DeleteFolderRequestSerializer(string elementName, string xmlNamespace)
 		: base(elementName, xmlNamespace)
 		{
-            this.requestSerializer = TNW.YE(null, xmlNamespace);
+            this.requestSerializer = BaseRequestXmlWriter.GetWriter(null, xmlNamespace);
         }
 
         public static DeleteFolderRequestSerializer GetInstance(string elementName, string xmlNamespace)
@@ -37,24 +37,24 @@ namespace Rebex.Exchange
             {
                 writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(base.XmlNamespace), base.ElementName, base.XmlNamespace);
             }
-            this.requestSerializer.WE(writer, request);
+            this.requestSerializer.Write(writer, request);
             // DeleteType is always written, even when no folders are given.
-            ValueWriter.Write(writer, (Enum)request.TQ, "DeleteType", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Attribute);
-            if (request.DY != null)
+            ValueWriter.Write(writer, (Enum)request.DeleteType, "DeleteType", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Attribute);
+            if (request.FolderIds != null)
             {
                 writer.WriteStartElement("m", "FolderIds", "http://schemas.microsoft.com/exchange/services/2006/messages");
-                // Only exact CCY and MDY types are written; others are skipped. Each folder keeps
+                // Only exact DistinguishedFolderId and MDY types are written; others are skipped. Each folder keeps
                 // its position in the list.
-                foreach (XDY folderId in request.DY)
+                foreach (XDY folderId in request.FolderIds)
                 {
-                    if (folderId.GetType() == typeof(CCY))
+                    if (folderId.GetType() == typeof(DistinguishedFolderId))
                     {
-                        this.distinguishedFolderIdSerializer = IBC.YE("DistinguishedFolderId", "http://schemas.microsoft.com/exchange/services/2006/types");
-                        this.distinguishedFolderIdSerializer.Write(writer, (CCY)folderId);
+                        this.distinguishedFolderIdSerializer = IBC.GetWriter("DistinguishedFolderId", "http://schemas.microsoft.com/exchange/services/2006/types");
+                        this.distinguishedFolderIdSerializer.Write(writer, (DistinguishedFolderId)folderId);
                     }
                     if (folderId.GetType() == typeof(MDY))
                     {
-                        this.folderIdSerializer = HBC.YE("FolderId", "http://schemas.microsoft.com/exchange/services/2006/types");
+                        this.folderIdSerializer = HBC.GetWriter("FolderId", "http://schemas.microsoft.com/exchange/services/2006/types");
                         this.folderIdSerializer.Write(writer, (MDY)folderId);
                     }
                 }

@@ -8,7 +8,7 @@ namespace Rebex.Exchange
     /// </summary>
     internal class DeleteItemRequestSerializer : XmlObjectWriter<HBY>
     {
-        private TNW requestSerializer;
+        private BaseRequestXmlWriter requestSerializer;
 
         private PPC occurrenceItemIdSerializer;
 
@@ -21,7 +21,7 @@ namespace Rebex.Exchange
         public DeleteItemRequestSerializer(string elementName, string xmlNamespace)
 		: base(elementName, xmlNamespace)
 		{
-            this.requestSerializer = TNW.YE(null, xmlNamespace);
+            this.requestSerializer = BaseRequestXmlWriter.GetWriter(null, xmlNamespace);
         }
 
         public static DeleteItemRequestSerializer GetInstance(string elementName, string xmlNamespace)
@@ -44,49 +44,49 @@ namespace Rebex.Exchange
             {
                 writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(base.XmlNamespace), base.ElementName, base.XmlNamespace);
             }
-            this.requestSerializer.WE(writer, request);
+            this.requestSerializer.Write(writer, request);
             // DeleteType is always written, with no flag guarding it, so the request must carry a
             // meaningful value for it.
-            ValueWriter.Write(writer, (Enum)request.TQ, "DeleteType", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Attribute);
+            ValueWriter.Write(writer, (Enum)request.DeleteType, "DeleteType", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Attribute);
             // Each optional value is written only when its paired flag is true. When the flag is
             // false the element is left out even if the value is set.
-            if (request.RQ)
+            if (request.SendMeetingCancellationsSpecified)
             {
-                ValueWriter.Write(writer, (Enum)request.JQ, "SendMeetingCancellations", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Attribute);
+                ValueWriter.Write(writer, (Enum)request.SendMeetingCancellations, "SendMeetingCancellations", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Attribute);
             }
-            if (request.KQ)
+            if (request.AffectedTaskOccurrencesSpecified)
             {
-                ValueWriter.Write(writer, (Enum)request.QQ, "AffectedTaskOccurrences", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Attribute);
+                ValueWriter.Write(writer, (Enum)request.AffectedTaskOccurrences, "AffectedTaskOccurrences", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Attribute);
             }
-            if (request.UQ)
+            if (request.SuppressReadReceiptsSpecified)
             {
-                ValueWriter.Write(writer, request.MW, "SuppressReadReceipts", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Attribute);
+                ValueWriter.Write(writer, request.SuppressReadReceipts, "SuppressReadReceipts", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Attribute);
             }
-            if (request.YW != null)
+            if (request.ItemIds != null)
             {
                 writer.WriteStartElement("m", "ItemIds", "http://schemas.microsoft.com/exchange/services/2006/messages");
-                // Only exact CMW, MXW, DMW and AMW types produce output; ids of any other type are
+                // Only exact CMW, ItemId, DMW and AMW types produce output; ids of any other type are
                 // skipped. An empty list still writes an empty ItemIds element.
-                foreach (XXW itemId in request.YW)
+                foreach (XXW itemId in request.ItemIds)
                 {
                     if (itemId.GetType() == typeof(CMW))
                     {
-                        this.occurrenceItemIdSerializer = PPC.YE("OccurrenceItemId", "http://schemas.microsoft.com/exchange/services/2006/types");
+                        this.occurrenceItemIdSerializer = PPC.GetWriter("OccurrenceItemId", "http://schemas.microsoft.com/exchange/services/2006/types");
                         this.occurrenceItemIdSerializer.Write(writer, (CMW)itemId);
                     }
-                    if (itemId.GetType() == typeof(MXW))
+                    if (itemId.GetType() == typeof(ItemId))
                     {
                         this.itemIdSerializer = ItemIdXmlWriter.GetWriter("ItemId", "http://schemas.microsoft.com/exchange/services/2006/types");
-                        this.itemIdSerializer.Write(writer, (MXW)itemId);
+                        this.itemIdSerializer.Write(writer, (ItemId)itemId);
                     }
                     if (itemId.GetType() == typeof(DMW))
                     {
-                        this.recurringMasterItemIdSerializer = HPC.YE("RecurringMasterItemId", "http://schemas.microsoft.com/exchange/services/2006/types");
+                        this.recurringMasterItemIdSerializer = HPC.GetWriter("RecurringMasterItemId", "http://schemas.microsoft.com/exchange/services/2006/types");
                         this.recurringMasterItemIdSerializer.Write(writer, (DMW)itemId);
                     }
                     if (itemId.GetType() == typeof(AMW))
                     {
-                        this.recurringMasterItemIdRangesSerializer = XPC.YE("RecurringMasterItemIdRanges", "http://schemas.microsoft.com/exchange/services/2006/types");
+                        this.recurringMasterItemIdRangesSerializer = XPC.GetWriter("RecurringMasterItemIdRanges", "http://schemas.microsoft.com/exchange/services/2006/types");
                         this.recurringMasterItemIdRangesSerializer.Write(writer, (AMW)itemId);
                     }
                 }

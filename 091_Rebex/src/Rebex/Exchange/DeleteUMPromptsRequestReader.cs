@@ -7,28 +7,28 @@ namespace Rebex.Exchange {
 	/// Fills a DeleteUMPromptsRequest with the configuration object and the list of prompt names to
 	/// delete.
 	/// </summary>
-	internal class DeleteUMPromptsRequestReader : BE<IIY> {
-		FQC fallbackReader;
+	internal class DeleteUMPromptsRequestReader : XmlObjectReader<IIY> {
+		BaseRequestReader fallbackReader;
 		
 		public DeleteUMPromptsRequestReader(string elementName) : base(elementName) {
-			this.fallbackReader = FQC.UE(null);
+			this.fallbackReader = BaseRequestReader.GetReader(null);
 		}
 		
-		public static DeleteUMPromptsRequestReader UE(string elementName) {
-			DeleteUMPromptsRequestReader instance = ZE.R<DeleteUMPromptsRequestReader>(elementName);
+		public static DeleteUMPromptsRequestReader GetReader(string elementName) {
+			DeleteUMPromptsRequestReader instance = XmlReaderCache.Find<DeleteUMPromptsRequestReader>(elementName);
 			if (instance == null)
 			{
 				instance = new DeleteUMPromptsRequestReader(elementName);
-				ZE.Q(instance);
+				XmlReaderCache.Add(instance);
 			}
 			return instance;
 		}
 		
-		public override void WE(XmlReader reader, IIY request)
+		public override void Read(XmlReader reader, IIY request)
 		{
-			if (OE(reader))
+			if (IsAtStart(reader))
 			{
-				AE(reader);
+				Advance(reader);
 			}
 			do
 			{
@@ -45,7 +45,7 @@ namespace Rebex.Exchange {
 							}
 							reader.Read();
 							string configurationObject = reader.Value;
-							request.LJ = configurationObject;
+							request.ConfigurationObject = configurationObject;
 							break;
 						}
 						case "PromptNames":
@@ -54,7 +54,7 @@ namespace Rebex.Exchange {
 							// subtree limited to that element.
 							XmlReader subtree = reader.ReadSubtree();
 							List<string> promptNames = new List<string>();
-							while (JE(subtree))
+							while (HasSubtreeNodes(subtree))
 							{
 								if (reader.NodeType == XmlNodeType.Element)
 								{
@@ -70,23 +70,23 @@ namespace Rebex.Exchange {
 									}
 								}
 								
-								AE(subtree);
+								Advance(subtree);
 							}
 							// Without String children the list becomes an empty array.
-							request.SJ = promptNames.ToArray();
+							request.PromptNames = promptNames.ToArray();
 							break;
 						}
 						default:
-							this.fallbackReader.WE(reader, request);
+							this.fallbackReader.Read(reader, request);
 							break;
 					}
 				}
 				
-				if (YE)
+				if (NeedsAdvance)
 				{
-					AE(reader);
+					Advance(reader);
 				}
-			} while (RE(reader));
+			} while (HasMoreNodes(reader));
 		}
 	}
 }

@@ -8,7 +8,7 @@ namespace Rebex.Exchange
     /// </summary>
     internal class EmptyFolderRequestSerializer : XmlObjectWriter<YFY>
     {
-        private TNW requestSerializer;
+        private BaseRequestXmlWriter requestSerializer;
 
         private HBC folderIdSerializer;
 
@@ -17,7 +17,7 @@ namespace Rebex.Exchange
         public EmptyFolderRequestSerializer(string elementName, string xmlNamespace)
 		: base(elementName, xmlNamespace)
 		{
-            this.requestSerializer = TNW.YE(null, xmlNamespace);
+            this.requestSerializer = BaseRequestXmlWriter.GetWriter(null, xmlNamespace);
         }
 
         public static EmptyFolderRequestSerializer GetInstance(string elementName, string xmlNamespace)
@@ -37,27 +37,27 @@ namespace Rebex.Exchange
             {
                 writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(base.XmlNamespace), base.ElementName, base.XmlNamespace);
             }
-            this.requestSerializer.WE(writer, request);
+            this.requestSerializer.Write(writer, request);
             // Both options are always written, with no flags guarding them, so a false
             // DeleteSubFolders is still sent as an element.
-            ValueWriter.Write(writer, (Enum)request.TQ, "DeleteType", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Attribute);
-            ValueWriter.Write(writer, request.DK, "DeleteSubFolders", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Attribute);
-            if (request.DY != null)
+            ValueWriter.Write(writer, (Enum)request.DeleteType, "DeleteType", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Attribute);
+            ValueWriter.Write(writer, request.DeleteSubFolders, "DeleteSubFolders", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Attribute);
+            if (request.FolderIds != null)
             {
                 writer.WriteStartElement("m", "FolderIds", "http://schemas.microsoft.com/exchange/services/2006/messages");
-                // Only exact MDY and CCY types are written; any other type is skipped. An empty
+                // Only exact MDY and DistinguishedFolderId types are written; any other type is skipped. An empty
                 // list writes an empty FolderIds element.
-                foreach (XDY folderId in request.DY)
+                foreach (XDY folderId in request.FolderIds)
                 {
                     if (folderId.GetType() == typeof(MDY))
                     {
-                        this.folderIdSerializer = HBC.YE("FolderId", "http://schemas.microsoft.com/exchange/services/2006/types");
+                        this.folderIdSerializer = HBC.GetWriter("FolderId", "http://schemas.microsoft.com/exchange/services/2006/types");
                         this.folderIdSerializer.Write(writer, (MDY)folderId);
                     }
-                    if (folderId.GetType() == typeof(CCY))
+                    if (folderId.GetType() == typeof(DistinguishedFolderId))
                     {
-                        this.distinguishedFolderIdSerializer = IBC.YE("DistinguishedFolderId", "http://schemas.microsoft.com/exchange/services/2006/types");
-                        this.distinguishedFolderIdSerializer.Write(writer, (CCY)folderId);
+                        this.distinguishedFolderIdSerializer = IBC.GetWriter("DistinguishedFolderId", "http://schemas.microsoft.com/exchange/services/2006/types");
+                        this.distinguishedFolderIdSerializer.Write(writer, (DistinguishedFolderId)folderId);
                     }
                 }
                 writer.WriteEndElement();

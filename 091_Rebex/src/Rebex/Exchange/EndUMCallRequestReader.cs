@@ -5,29 +5,29 @@ namespace Rebex.Exchange {
 	/// <summary>
 	/// Fills an EndUMCallRequest. Only PhoneCallId is read directly.
 	/// </summary>
-	internal class EndUMCallRequestReader : BE<BIY> {
-		FQC fallbackReader;
-		UYC phoneCallIdReader;
+	internal class EndUMCallRequestReader : XmlObjectReader<BIY> {
+		BaseRequestReader fallbackReader;
+		PhoneCallIdReader phoneCallIdReader;
 		
 		public EndUMCallRequestReader(string elementName) : base(elementName) {
-			this.fallbackReader = FQC.UE(null);
+			this.fallbackReader = BaseRequestReader.GetReader(null);
 		}
 		
-		public static EndUMCallRequestReader UE(string elementName) {
-			EndUMCallRequestReader instance = ZE.R<EndUMCallRequestReader>(elementName);
+		public static EndUMCallRequestReader GetReader(string elementName) {
+			EndUMCallRequestReader instance = XmlReaderCache.Find<EndUMCallRequestReader>(elementName);
 			if (instance == null)
 			{
 				instance = new EndUMCallRequestReader(elementName);
-				ZE.Q(instance);
+				XmlReaderCache.Add(instance);
 			}
 			return instance;
 		}
 		
-		public override void WE(XmlReader reader, BIY request)
+		public override void Read(XmlReader reader, BIY request)
 		{
-			if (OE(reader))
+			if (IsAtStart(reader))
 			{
-				AE(reader);
+				Advance(reader);
 			}
 			do
 			{
@@ -36,23 +36,23 @@ namespace Rebex.Exchange {
 					switch (reader.LocalName)
 					{
 						case "PhoneCallId":
-							this.phoneCallIdReader = UYC.UE("PhoneCallId");
+							this.phoneCallIdReader = PhoneCallIdReader.GetReader("PhoneCallId");
 							// The phone call id subtree is parsed by its own reader, then the
 							// outer reader skips to its closing tag so the next sibling is read.
-							request.VJ = this.phoneCallIdReader.WE(reader.ReadSubtree());
-							TE(reader, "PhoneCallId");
+							request.PhoneCallId = this.phoneCallIdReader.Read(reader.ReadSubtree());
+							SkipToEndElement(reader, "PhoneCallId");
 							break;
 						default:
-							this.fallbackReader.WE(reader, request);
+							this.fallbackReader.Read(reader, request);
 							break;
 					}
 				}
 				
-				if (YE)
+				if (NeedsAdvance)
 				{
-					AE(reader);
+					Advance(reader);
 				}
-			} while (RE(reader));
+			} while (HasMoreNodes(reader));
 		}
 	}
 }

@@ -8,7 +8,7 @@ namespace Rebex.Exchange
 	/// </summary>
 	internal static class JEC
 	{
-		public static ResponseClassType D(string value)
+		public static ResponseClassType Parse(string value)
 		{
 			switch (value)
 			{
@@ -24,65 +24,65 @@ namespace Rebex.Exchange
 	/// Reader of the request base (BaseRequestType): the schema gives it no content, so it only
 	/// takes part in the node loop of the request readers.
 	/// </summary>
-	internal class FQC : BE<IDY>
+	internal class BaseRequestReader : XmlObjectReader<BaseRequest>
 	{
-		public FQC(string name) : base(name)
+		public BaseRequestReader(string name) : base(name)
 		{
 		}
 
-		public static FQC UE(string name)
+		public static BaseRequestReader GetReader(string name)
 		{
-			FQC instance = ZE.R<FQC>(name);
+			BaseRequestReader instance = XmlReaderCache.Find<BaseRequestReader>(name);
 			if (instance == null)
 			{
-				instance = new FQC(name);
-				ZE.Q(instance);
+				instance = new BaseRequestReader(name);
+				XmlReaderCache.Add(instance);
 			}
 			return instance;
 		}
 
-		public override void WE(XmlReader reader, IDY target)
+		public override void Read(XmlReader reader, BaseRequest target)
 		{
-			if (OE(reader))
+			if (IsAtStart(reader))
 			{
-				AE(reader);
+				Advance(reader);
 			}
 			do
 			{
-				if (YE)
+				if (NeedsAdvance)
 				{
-					AE(reader);
+					Advance(reader);
 				}
 			}
-			while (RE(reader));
+			while (HasMoreNodes(reader));
 		}
 	}
 
 	/// <summary>
 	/// Reads a FolderId (FolderIdType): the Id and ChangeKey attributes.
 	/// </summary>
-	internal class KZ : BE<MDY>
+	internal class FolderIdReader : XmlObjectReader<MDY>
 	{
-		public KZ(string name) : base(name)
+		public FolderIdReader(string name) : base(name)
 		{
 		}
 
-		public static KZ UE(string name)
+		public static FolderIdReader GetReader(string name)
 		{
-			KZ instance = ZE.R<KZ>(name);
+			FolderIdReader instance = XmlReaderCache.Find<FolderIdReader>(name);
 			if (instance == null)
 			{
-				instance = new KZ(name);
-				ZE.Q(instance);
+				instance = new FolderIdReader(name);
+				XmlReaderCache.Add(instance);
 			}
 			return instance;
 		}
 
-		public override void WE(XmlReader reader, MDY target)
+		public override void Read(XmlReader reader, MDY target)
 		{
-			if (OE(reader))
+			if (IsAtStart(reader))
 			{
-				AE(reader);
+				Advance(reader);
 			}
 			do
 			{
@@ -91,19 +91,19 @@ namespace Rebex.Exchange
 					switch (reader.LocalName)
 					{
 						case "Id":
-							target.D = reader.Value;
+							target.Id = reader.Value;
 							break;
 						case "ChangeKey":
-							target.C = reader.Value;
+							target.ChangeKey = reader.Value;
 							break;
 					}
 				}
-				if (YE)
+				if (NeedsAdvance)
 				{
-					AE(reader);
+					Advance(reader);
 				}
 			}
-			while (RE(reader));
+			while (HasMoreNodes(reader));
 		}
 	}
 
@@ -111,30 +111,30 @@ namespace Rebex.Exchange
 	/// Reads a DistinguishedFolderId (DistinguishedFolderIdType): the Id and ChangeKey
 	/// attributes and an optional Mailbox.
 	/// </summary>
-	internal class GZ : BE<CCY>
+	internal class DistinguishedFolderIdReader : XmlObjectReader<DistinguishedFolderId>
 	{
 		private JZ mailboxReader;
 
-		public GZ(string name) : base(name)
+		public DistinguishedFolderIdReader(string name) : base(name)
 		{
 		}
 
-		public static GZ UE(string name)
+		public static DistinguishedFolderIdReader GetReader(string name)
 		{
-			GZ instance = ZE.R<GZ>(name);
+			DistinguishedFolderIdReader instance = XmlReaderCache.Find<DistinguishedFolderIdReader>(name);
 			if (instance == null)
 			{
-				instance = new GZ(name);
-				ZE.Q(instance);
+				instance = new DistinguishedFolderIdReader(name);
+				XmlReaderCache.Add(instance);
 			}
 			return instance;
 		}
 
-		public override void WE(XmlReader reader, CCY target)
+		public override void Read(XmlReader reader, DistinguishedFolderId target)
 		{
-			if (OE(reader))
+			if (IsAtStart(reader))
 			{
-				AE(reader);
+				Advance(reader);
 			}
 			do
 			{
@@ -143,25 +143,25 @@ namespace Rebex.Exchange
 					switch (reader.LocalName)
 					{
 						case "Id":
-							target.D = (DistinguishedFolderIdNameType)Enum.Parse(typeof(DistinguishedFolderIdNameType), reader.Value);
+							target.Id = (DistinguishedFolderIdNameType)Enum.Parse(typeof(DistinguishedFolderIdNameType), reader.Value);
 							break;
 						case "ChangeKey":
-							target.C = reader.Value;
+							target.ChangeKey = reader.Value;
 							break;
 					}
 				}
 				else if (reader.NodeType == XmlNodeType.Element && reader.LocalName == "Mailbox")
 				{
-					mailboxReader = JZ.UE("Mailbox");
-					target.O = mailboxReader.WE(reader.ReadSubtree());
-					TE(reader, "Mailbox");
+					mailboxReader = JZ.GetReader("Mailbox");
+					target.Mailbox = mailboxReader.Read(reader.ReadSubtree());
+					SkipToEndElement(reader, "Mailbox");
 				}
-				if (YE)
+				if (NeedsAdvance)
 				{
-					AE(reader);
+					Advance(reader);
 				}
 			}
-			while (RE(reader));
+			while (HasMoreNodes(reader));
 		}
 	}
 
@@ -169,30 +169,30 @@ namespace Rebex.Exchange
 	/// Reads a mailbox (EmailAddressType): Name, EmailAddress, RoutingType, MailboxType, ItemId
 	/// and OriginalDisplayName, the elements SBC writes.
 	/// </summary>
-	internal class JZ : BE<BDY>
+	internal class JZ : XmlObjectReader<BDY>
 	{
-		private JS itemIdReader;
+		private ItemIdReader itemIdReader;
 
 		public JZ(string name) : base(name)
 		{
 		}
 
-		public static JZ UE(string name)
+		public static JZ GetReader(string name)
 		{
-			JZ instance = ZE.R<JZ>(name);
+			JZ instance = XmlReaderCache.Find<JZ>(name);
 			if (instance == null)
 			{
 				instance = new JZ(name);
-				ZE.Q(instance);
+				XmlReaderCache.Add(instance);
 			}
 			return instance;
 		}
 
-		public override void WE(XmlReader reader, BDY target)
+		public override void Read(XmlReader reader, BDY target)
 		{
-			if (OE(reader))
+			if (IsAtStart(reader))
 			{
-				AE(reader);
+				Advance(reader);
 			}
 			do
 			{
@@ -204,59 +204,59 @@ namespace Rebex.Exchange
 							if (!reader.IsEmptyElement)
 							{
 								reader.Read();
-								target.D = reader.Value;
+								target.Name = reader.Value;
 							}
 							break;
 						case "EmailAddress":
 							if (!reader.IsEmptyElement)
 							{
 								reader.Read();
-								target.C = reader.Value;
+								target.EmailAddress = reader.Value;
 							}
 							break;
 						case "RoutingType":
 							if (!reader.IsEmptyElement)
 							{
 								reader.Read();
-								target.O = reader.Value;
+								target.RoutingType = reader.Value;
 							}
 							break;
 						case "MailboxType":
 							if (!reader.IsEmptyElement)
 							{
 								reader.Read();
-								target.A = (MailboxTypeType)Enum.Parse(typeof(MailboxTypeType), reader.Value);
-								target.T = true;
+								target.MailboxType = (MailboxTypeType)Enum.Parse(typeof(MailboxTypeType), reader.Value);
+								target.MailboxTypeSpecified = true;
 							}
 							break;
 						case "ItemId":
-							itemIdReader = JS.UE("ItemId");
-							target.J = itemIdReader.WE(reader.ReadSubtree());
-							TE(reader, "ItemId");
+							itemIdReader = ItemIdReader.GetReader("ItemId");
+							target.ItemId = itemIdReader.Read(reader.ReadSubtree());
+							SkipToEndElement(reader, "ItemId");
 							break;
 						case "OriginalDisplayName":
 							if (!reader.IsEmptyElement)
 							{
 								reader.Read();
-								target.R = reader.Value;
+								target.OriginalDisplayName = reader.Value;
 							}
 							break;
 					}
 				}
-				if (YE)
+				if (NeedsAdvance)
 				{
-					AE(reader);
+					Advance(reader);
 				}
 			}
-			while (RE(reader));
+			while (HasMoreNodes(reader));
 		}
 	}
 
 	/// <summary>
-	/// Writes the response message part (ResponseMessageType) that CS reads: the ResponseClass
+	/// Writes the response message part (ResponseMessageType) that ResponseMessageReader reads: the ResponseClass
 	/// attribute, then MessageText, ResponseCode, DescriptiveLinkKey and MessageXml.
 	/// </summary>
-	internal class ResponseMessageXmlWriter : XmlObjectWriter<HXW>
+	internal class ResponseMessageXmlWriter : XmlObjectWriter<ResponseMessage>
 	{
 		public ResponseMessageXmlWriter(string elementName, string xmlNamespace) : base(elementName, xmlNamespace)
 		{
@@ -273,26 +273,26 @@ namespace Rebex.Exchange
 			return instance;
 		}
 
-		public override void Write(XmlWriter writer, HXW value)
+		public override void Write(XmlWriter writer, ResponseMessage value)
 		{
 			if (ElementName != null)
 			{
 				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
 			}
-			ValueWriter.Write(writer, value.R, "ResponseClass", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Attribute);
-			ValueWriter.Write(writer, value.D, "MessageText", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
-			if (value.O)
+			ValueWriter.Write(writer, value.ResponseClass, "ResponseClass", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Attribute);
+			ValueWriter.Write(writer, value.MessageText, "MessageText", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
+			if (value.ResponseCodeSpecified)
 			{
-				ValueWriter.Write(writer, value.C, "ResponseCode", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
+				ValueWriter.Write(writer, value.ResponseCode, "ResponseCode", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
 			}
-			if (value.T)
+			if (value.DescriptiveLinkKeySpecified)
 			{
-				ValueWriter.Write(writer, value.A, "DescriptiveLinkKey", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
+				ValueWriter.Write(writer, value.DescriptiveLinkKey, "DescriptiveLinkKey", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
 			}
-			if (value.J != null && value.J.D != null)
+			if (value.MessageXml != null && value.MessageXml.Elements != null)
 			{
 				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix("http://schemas.microsoft.com/exchange/services/2006/messages"), "MessageXml", "http://schemas.microsoft.com/exchange/services/2006/messages");
-				foreach (XmlElement element in value.J.D)
+				foreach (XmlElement element in value.MessageXml.Elements)
 				{
 					element.WriteTo(writer);
 				}
@@ -308,32 +308,32 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// Reads a GetImItemListResponse: the response message part and the ImItemList element.
 	/// </summary>
-	internal class IZ : BE<KCY>
+	internal class GetImItemListResponseReader : XmlObjectReader<GetImItemListResponse>
 	{
-		private CS responseReader;
+		private ResponseMessageReader responseReader;
 		private ZV childReader;
 
-		public IZ(string name) : base(name)
+		public GetImItemListResponseReader(string name) : base(name)
 		{
-			responseReader = CS.UE(null);
+			responseReader = ResponseMessageReader.GetReader(null);
 		}
 
-		public static IZ UE(string name)
+		public static GetImItemListResponseReader GetReader(string name)
 		{
-			IZ instance = ZE.R<IZ>(name);
+			GetImItemListResponseReader instance = XmlReaderCache.Find<GetImItemListResponseReader>(name);
 			if (instance == null)
 			{
-				instance = new IZ(name);
-				ZE.Q(instance);
+				instance = new GetImItemListResponseReader(name);
+				XmlReaderCache.Add(instance);
 			}
 			return instance;
 		}
 
-		public override void WE(XmlReader reader, KCY target)
+		public override void Read(XmlReader reader, GetImItemListResponse target)
 		{
-			if (OE(reader))
+			if (IsAtStart(reader))
 			{
-				AE(reader);
+				Advance(reader);
 			}
 			do
 			{
@@ -341,97 +341,97 @@ namespace Rebex.Exchange
 				{
 					if (reader.LocalName == "ImItemList")
 					{
-						childReader = ZV.UE("ImItemList");
-						target.JC = childReader.WE(reader.ReadSubtree());
-						TE(reader, "ImItemList");
+						childReader = ZV.GetReader("ImItemList");
+						target.ImItemList = childReader.Read(reader.ReadSubtree());
+						SkipToEndElement(reader, "ImItemList");
 					}
 					else
 					{
-						responseReader.WE(reader, target);
+						responseReader.Read(reader, target);
 					}
 				}
-				if (YE)
+				if (NeedsAdvance)
 				{
-					AE(reader);
+					Advance(reader);
 				}
 			}
-			while (RE(reader));
+			while (HasMoreNodes(reader));
 		}
 	}
 
 	/// <summary>
-	/// Reads an AddDistributionGroupToImListResponse: the ImGroup response body, read by FZ.
+	/// Reads an AddDistributionGroupToImListResponse: the ImGroup response body, read by AddImGroupResponseReader.
 	/// </summary>
-	internal class BZ : BE<UCY>
+	internal class AddDistributionGroupToImListResponseReader : XmlObjectReader<AddDistributionGroupToImListResponse>
 	{
-		private FZ groupResponseReader;
+		private AddImGroupResponseReader groupResponseReader;
 
-		public BZ(string name) : base(name)
+		public AddDistributionGroupToImListResponseReader(string name) : base(name)
 		{
-			groupResponseReader = FZ.UE(null);
+			groupResponseReader = AddImGroupResponseReader.GetReader(null);
 		}
 
-		public static BZ UE(string name)
+		public static AddDistributionGroupToImListResponseReader GetReader(string name)
 		{
-			BZ instance = ZE.R<BZ>(name);
+			AddDistributionGroupToImListResponseReader instance = XmlReaderCache.Find<AddDistributionGroupToImListResponseReader>(name);
 			if (instance == null)
 			{
-				instance = new BZ(name);
-				ZE.Q(instance);
+				instance = new AddDistributionGroupToImListResponseReader(name);
+				XmlReaderCache.Add(instance);
 			}
 			return instance;
 		}
 
-		public override void WE(XmlReader reader, UCY target)
+		public override void Read(XmlReader reader, AddDistributionGroupToImListResponse target)
 		{
-			if (OE(reader))
+			if (IsAtStart(reader))
 			{
-				AE(reader);
+				Advance(reader);
 			}
 			do
 			{
 				if (reader.NodeType == XmlNodeType.Element || reader.NodeType == XmlNodeType.Attribute)
 				{
-					groupResponseReader.WE(reader, target);
+					groupResponseReader.Read(reader, target);
 				}
-				if (YE)
+				if (NeedsAdvance)
 				{
-					AE(reader);
+					Advance(reader);
 				}
 			}
-			while (RE(reader));
+			while (HasMoreNodes(reader));
 		}
 	}
 
 	/// <summary>
 	/// Reads a AddImGroupResponse: the response message part and the ImGroup element.
 	/// </summary>
-	internal class FZ : BE<GCY>
+	internal class AddImGroupResponseReader : XmlObjectReader<AddImGroupResponse>
 	{
-		private CS responseReader;
+		private ResponseMessageReader responseReader;
 		private HV childReader;
 
-		public FZ(string name) : base(name)
+		public AddImGroupResponseReader(string name) : base(name)
 		{
-			responseReader = CS.UE(null);
+			responseReader = ResponseMessageReader.GetReader(null);
 		}
 
-		public static FZ UE(string name)
+		public static AddImGroupResponseReader GetReader(string name)
 		{
-			FZ instance = ZE.R<FZ>(name);
+			AddImGroupResponseReader instance = XmlReaderCache.Find<AddImGroupResponseReader>(name);
 			if (instance == null)
 			{
-				instance = new FZ(name);
-				ZE.Q(instance);
+				instance = new AddImGroupResponseReader(name);
+				XmlReaderCache.Add(instance);
 			}
 			return instance;
 		}
 
-		public override void WE(XmlReader reader, GCY target)
+		public override void Read(XmlReader reader, AddImGroupResponse target)
 		{
-			if (OE(reader))
+			if (IsAtStart(reader))
 			{
-				AE(reader);
+				Advance(reader);
 			}
 			do
 			{
@@ -439,106 +439,106 @@ namespace Rebex.Exchange
 				{
 					if (reader.LocalName == "ImGroup")
 					{
-						childReader = HV.UE("ImGroup");
-						target.RC = childReader.WE(reader.ReadSubtree());
-						TE(reader, "ImGroup");
+						childReader = HV.GetReader("ImGroup");
+						target.ImGroup = childReader.Read(reader.ReadSubtree());
+						SkipToEndElement(reader, "ImGroup");
 					}
 					else
 					{
-						responseReader.WE(reader, target);
+						responseReader.Read(reader, target);
 					}
 				}
-				if (YE)
+				if (NeedsAdvance)
 				{
-					AE(reader);
+					Advance(reader);
 				}
 			}
-			while (RE(reader));
+			while (HasMoreNodes(reader));
 		}
 	}
 
 	/// <summary>
 	/// Reads a RemoveImContactFromGroupResponse: the response message part and nothing else.
 	/// </summary>
-	internal class XZ : BE<LCY>
+	internal class RemoveImContactFromGroupResponseReader : XmlObjectReader<RemoveImContactFromGroupResponse>
 	{
-		private CS responseReader;
+		private ResponseMessageReader responseReader;
 
-		public XZ(string name) : base(name)
+		public RemoveImContactFromGroupResponseReader(string name) : base(name)
 		{
-			responseReader = CS.UE(null);
+			responseReader = ResponseMessageReader.GetReader(null);
 		}
 
-		public static XZ UE(string name)
+		public static RemoveImContactFromGroupResponseReader GetReader(string name)
 		{
-			XZ instance = ZE.R<XZ>(name);
+			RemoveImContactFromGroupResponseReader instance = XmlReaderCache.Find<RemoveImContactFromGroupResponseReader>(name);
 			if (instance == null)
 			{
-				instance = new XZ(name);
-				ZE.Q(instance);
+				instance = new RemoveImContactFromGroupResponseReader(name);
+				XmlReaderCache.Add(instance);
 			}
 			return instance;
 		}
 
-		public override void WE(XmlReader reader, LCY target)
+		public override void Read(XmlReader reader, RemoveImContactFromGroupResponse target)
 		{
-			if (OE(reader))
+			if (IsAtStart(reader))
 			{
-				AE(reader);
+				Advance(reader);
 			}
 			do
 			{
 				if (reader.NodeType == XmlNodeType.Element || reader.NodeType == XmlNodeType.Attribute)
 				{
-					responseReader.WE(reader, target);
+					responseReader.Read(reader, target);
 				}
-				if (YE)
+				if (NeedsAdvance)
 				{
-					AE(reader);
+					Advance(reader);
 				}
 			}
-			while (RE(reader));
+			while (HasMoreNodes(reader));
 		}
 	}
 
 	/// <summary>
 	/// Reads an AddressListId (AddressListIdType): the Id attribute that PBC writes.
 	/// </summary>
-	internal class UZ : BE<DCY>
+	internal class UZ : XmlObjectReader<DCY>
 	{
 		public UZ(string name) : base(name)
 		{
 		}
 
-		public static UZ UE(string name)
+		public static UZ GetReader(string name)
 		{
-			UZ instance = ZE.R<UZ>(name);
+			UZ instance = XmlReaderCache.Find<UZ>(name);
 			if (instance == null)
 			{
 				instance = new UZ(name);
-				ZE.Q(instance);
+				XmlReaderCache.Add(instance);
 			}
 			return instance;
 		}
 
-		public override void WE(XmlReader reader, DCY target)
+		public override void Read(XmlReader reader, DCY target)
 		{
-			if (OE(reader))
+			if (IsAtStart(reader))
 			{
-				AE(reader);
+				Advance(reader);
 			}
 			do
 			{
 				if (reader.NodeType == XmlNodeType.Attribute && reader.LocalName == "Id")
 				{
-					target.D = reader.Value;
+					target.Id = reader.Value;
 				}
-				if (YE)
+				if (NeedsAdvance)
 				{
-					AE(reader);
+					Advance(reader);
 				}
 			}
-			while (RE(reader));
+			while (HasMoreNodes(reader));
 		}
 	}
 }

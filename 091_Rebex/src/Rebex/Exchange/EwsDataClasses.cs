@@ -4,238 +4,238 @@ using System.Xml;
 
 namespace Rebex.Exchange
 {
-	internal class AAY : KWY
+	internal class AAY : MeetingRegistrationResponseObject
 	{
 	}
 
 	internal class ABY : GZY
 	{
-		public HWY[] JR;
-		public MXW TR;
+		public HWY[] Attachments;
+		public ItemId ParentItemId;
 	}
 
 	internal class ACY
 	{
-		public string[] C;
-		public object D;
+		public string[] Attributions;
+		public object Value;
 	}
 
-	internal class ADY : HXW
+	internal class RemoveDistributionGroupFromImListResponse : ResponseMessage
 	{
 	}
 
-	internal class AFY : IDY
+	internal class AFY : BaseRequest
 	{
-		public XDY[] BJ;
-		public UKY ER;
-		public object IR;
+		public XDY[] ParentFolderIds;
+		public Restriction Restriction;
+		public object Traversal;
 		public object RJ;
-		public UZY YJ;
+		public ResponseShape FolderShape;
 	}
 
-	internal class AHY : IDY
+	internal class AHY : BaseRequest
 	{
-		public MXW SC;
+		public ItemId ContactId;
 	}
 
-	internal class AIY : IDY
+	internal class AIY : BaseRequest
 	{
-		public GQY[] VT;
-		public IdFormatType ZT;
+		public GQY[] SourceIds;
+		public IdFormatType DestinationFormat;
 	}
 
-	internal class AMW : MXW
+	internal class AMW : ItemId
 	{
 		public TMW[] Q;
 	}
 
-	internal class AOY
+	internal class OnlineMeetingSettings
 	{
-		public OnlineMeetingAccessLevelType C;
-		public LobbyBypassType D;
-		public PresentersType O;
+		public OnlineMeetingAccessLevelType AccessLevel;
+		public LobbyBypassType LobbyBypass;
+		public PresentersType Presenters;
 	}
 
 	internal class APY : GZY
 	{
-		public SearchPageDirectionType AY;
-		public object CO;
-		public object DO;
-		public bool EY;
-		public string GY;
-		public SearchResultType MY;
-		public string OY;
-		public bool SY;
-		public bool TY;
-		public int WY;
-		public VTY[] XY;
-		public bool YY;
+		public SearchPageDirectionType PageDirection;
+		public object SortBy;
+		public object PreviewItemResponseShape;
+		public bool Deduplication;
+		public string Language;
+		public SearchResultType ResultType;
+		public string PageItemReference;
+		public bool DeduplicationSpecified;
+		public bool PageDirectionSpecified;
+		public int PageSize;
+		public MailboxQuery[] SearchQueries;
+		public bool PageSizeSpecified;
 	}
 
 	internal class ASY
 	{
 	}
 
-	internal class AVY
+	internal class DirectoryEntity
 	{
-		public object C;
-		public object D;
+		public object LegacyDn;
+		public object ExternalDirectoryObjectId;
 	}
 
 	internal class AWY
 	{
-		public String A;
-		public bool AC;
-		public UAY AW;
-		public bool AY;
-		public ImportanceChoicesType B;
-		public DateTime BC;
-		public DateTime BW;
-		public MXW C;
-		public bool CW;
-		public bool CY;
-		public VWY D;
-		public String DC;
-		public String DW;
-		public PredictedMessageActionType DY;
-		public DateTime EC;
-		public GAY EW;
-		public bool FC;
-		public bool FW;
-		public POY[] GC;
-		public String GW;
-		public IconIndexType GY;
-		public bool HC;
-		public LAY HW;
-		public string[] I;
-		public bool IC;
-		public RetentionTag IW;
-		public SensitivityChoicesType J;
-		public bool JC;
-		public DateTime JW;
-		public bool JY;
-		public bool KC;
-		public bool KW;
-		public bool KY;
-		public DateTime L;
-		public DateTime LC;
-		public MXW LW;
-		public bool LY;
-		public bool M;
-		public String MC;
-		public RightsManagementLicenseData MW;
-		public bool N;
-		public bool NC;
-		public ZWY NW;
-		public MDY O;
-		public bool OC;
-		public String OW;
-		public PredictedActionReasonType[] OY;
-		public bool PC;
-		public RetentionTag PW;
-		public ZWY Q;
-		public bool QC;
-		public bool QW;
-		public bool QY;
-		public bool R;
-		public bool RC;
-		public bool RW;
-		public bool RY;
-		public bool SC;
-		public byte[] SW;
-		public String T;
-		public bool TC;
-		public String TW;
-		public bool TY;
-		public HWY[] U;
-		public bool UC;
-		public String UW;
-		public ZWY UY;
-		public int V;
-		public RWY[] VC;
-		public byte[] VW;
-		public bool WC;
-		public bool WW;
-		public PredictedMessageActionType WY;
-		public String XC;
-		public String XW;
-		public bool YC;
+		public String ItemClass;
+		public bool IsDraftSpecified;
+		public EffectiveRights EffectiveRights;
+		public bool IsClutter;
+		public ImportanceChoicesType Importance;
+		public DateTime ReminderNextTime;
+		public DateTime RetentionDate;
+		public ItemId ItemId;
+		public bool HasAttachments;
+		public bool NextPredictedActionSpecified;
+		public MimeContent MimeContent;
+		public String InReplyTo;
+		public String DisplayTo;
+		public PredictedMessageActionType NextPredictedAction;
+		public DateTime DateTimeCreated;
+		public Flag Flag;
+		public bool ReminderNextTimeSpecified;
+		public bool RetentionDateSpecified;
+		public InternetMessageHeader[] InternetMessageHeaders;
+		public String WebClientEditFormQueryString;
+		public IconIndexType IconIndex;
+		public bool ReminderDueBySpecified;
+		public EntityExtractionResult EntityExtractionResult;
+		public string[] Categories;
+		public bool ReminderIsSetSpecified;
+		public RetentionTag ArchiveTag;
+		public SensitivityChoicesType Sensitivity;
+		public bool IsFromMeSpecified;
+		public DateTime LastModifiedTime;
+		public bool BlockStatus;
+		public bool IsUnmodified;
+		public bool IsAssociatedSpecified;
+		public bool HasBlockedImagesSpecified;
+		public DateTime DateTimeReceived;
+		public DateTime DateTimeSent;
+		public ItemId ConversationId;
+		public bool IconIndexSpecified;
+		public bool ImportanceSpecified;
+		public String DisplayCc;
+		public RightsManagementLicenseData RightsManagementLicenseData;
+		public bool DateTimeReceivedSpecified;
+		public bool DateTimeSentSpecified;
+		public Body UniqueBody;
+		public MDY ParentFolderId;
+		public bool IsDraft;
+		public String Culture;
+		public PredictedActionReasonType[] PredictedActionReasons;
+		public bool ReminderIsSet;
+		public RetentionTag PolicyTag;
+		public Body Body;
+		public bool IsResendSpecified;
+		public bool IsAssociated;
+		public bool HasBlockedImages;
+		public bool SensitivitySpecified;
+		public bool IsResend;
+		public bool LastModifiedTimeSpecified;
+		public bool BlockStatusSpecified;
+		public bool DateTimeCreatedSpecified;
+		public byte[] StoreEntryId;
+		public String Subject;
+		public bool IsFromMe;
+		public String LastModifiedName;
+		public bool IsClutterSpecified;
+		public HWY[] Attachments;
+		public bool IsUnmodifiedSpecified;
+		public String WebClientReadFormQueryString;
+		public Body TextBody;
+		public int Size;
+		public RWY[] ResponseObjects;
+		public byte[] InstanceKey;
+		public bool IsSubmitted;
+		public bool HasAttachmentsSpecified;
+		public PredictedMessageActionType GroupingAction;
+		public String ReminderMinutesBeforeStart;
+		public String Preview;
+		public bool IsSubmittedSpecified;
 		public UDY[] YW;
-		public bool YY;
-		public bool Z;
-		public DateTime ZC;
-		public ZWY ZW;
+		public bool GroupingActionSpecified;
+		public bool SizeSpecified;
+		public DateTime ReminderDueBy;
+		public Body NormalizedBody;
 	}
 
-	internal class AYY : CYY
+	internal class DailyRecurrence : CYY
 	{
 	}
 
 	internal class AZY : OZY
 	{
-		public object A;
-		public object O;
+		public object FinalName;
+		public object InitialName;
 	}
 
-	internal class UrlEntity : NAY
+	internal class UrlEntity : ExtractedEntity
 	{
 		public string Url;
 	}
 
-	internal class BBY : IDY
+	internal class BBY : BaseRequest
 	{
-		public object BQ;
-		public GJY DQ;
-		public bool FQ;
-		public OWY IQ;
-		public object VQ;
-		public bool ZQ;
+		public object SendMeetingInvitations;
+		public GJY SavedItemFolderId;
+		public bool SendMeetingInvitationsSpecified;
+		public ArrayOfItems Items;
+		public object MessageDisposition;
+		public bool MessageDispositionSpecified;
 	}
 
-	internal class BCY : HXW
+	internal class GetAppManifestsResponse : ResponseMessage
 	{
-		public byte[][] GC;
+		public byte[][] Manifests;
 	}
 
-	internal class BDY : IDY
+	internal class BDY : BaseRequest
 	{
-		public MailboxTypeType A;
-		public string C;
-		public string D;
-		public MXW J;
-		public string O;
-		public string R;
-		public bool T;
+		public MailboxTypeType MailboxType;
+		public string EmailAddress;
+		public string Name;
+		public ItemId ItemId;
+		public string RoutingType;
+		public string OriginalDisplayName;
+		public bool MailboxTypeSpecified;
 	}
 
-	internal class BHY : IDY
+	internal class BHY : BaseRequest
 	{
 	}
 
 	internal class BIY : GZY
 	{
-		public object VJ;
+		public object PhoneCallId;
 	}
 
 	internal class BMW
 	{
-		public string D;
+		public string Result;
 	}
 
-	internal class BOY : IOY
+	internal class AcceptSharingInvitation : ReferenceItemResponse
 	{
 	}
 
-	internal class BPY : IDY
+	internal class BPY : BaseRequest
 	{
-		public PRY WT;
+		public PRY UserConfiguration;
 	}
 
 	internal class BSY
 	{
-		public string C;
-		public string D;
-		public string O;
+		public string Address;
+		public string Name;
+		public string RoutingType;
 	}
 
 	internal class BVY : HVY
@@ -247,105 +247,105 @@ namespace Rebex.Exchange
 		public AWY M;
 	}
 
-	internal class BXW : HXW
+	internal class BXW : ResponseMessage
 	{
-		public FXW I;
+		public FXW ClientIntent;
 	}
 
 	internal class BYY
 	{
-		public string C;
-		public string D;
-		public string O;
+		public string Name;
+		public string Bias;
+		public string Id;
 	}
 
 	internal class BZY : GZY
 	{
-		public ZMW OC;
+		public ZMW CDRData;
 	}
 
-	internal class CAY : DAY
+	internal class CancelCalendarItem : SmartResponse
 	{
 	}
 
 	internal class CBY : GZY
 	{
-		public XDY[] BJ;
-		public object DR;
-		public object FJ;
-		public object MJ;
-		public bool WR;
-		public object XJ;
+		public XDY[] ParentFolderIds;
+		public object ContactDataShape;
+		public object UnresolvedEntry;
+		public object SearchScope;
+		public bool ContactDataShapeSpecified;
+		public object ReturnFullContactData;
 	}
 
-	internal class CCY : XDY
+	internal class DistinguishedFolderId : XDY
 	{
-		public string C;
-		public DistinguishedFolderIdNameType D;
-		public BDY O;
+		public string ChangeKey;
+		public DistinguishedFolderIdNameType Id;
+		public BDY Mailbox;
 	}
 
 	internal class CDY
 	{
-		public ElcFolderType A;
-		public string C;
-		public string D;
-		public string J;
-		public int O;
-		public bool Q;
-		public bool R;
-		public RetentionActionType T;
-		public bool U;
+		public ElcFolderType Type;
+		public string RetentionId;
+		public string DisplayName;
+		public string Description;
+		public int RetentionPeriod;
+		public bool OptedInto;
+		public bool IsVisible;
+		public RetentionActionType RetentionAction;
+		public bool IsArchive;
 	}
 
 	internal class CFY : DFY
 	{
 	}
 
-	internal class CHY : IDY
+	internal class CHY : BaseRequest
 	{
-		public bool LC;
+		public bool ImListMigrationCompleted;
 	}
 
 	internal class CIY : DIY
 	{
-		public OQY[] GT;
-		public DeliverMeetingRequestsType LT;
-		public bool NT;
+		public OQY[] DelegateUsers;
+		public DeliverMeetingRequestsType DeliverMeetingRequests;
+		public bool DeliverMeetingRequestsSpecified;
 	}
 
 	internal class CMW : XXW
 	{
-		public string A;
-		public string C;
-		public int T;
+		public string RecurringMasterId;
+		public string ChangeKey;
+		public int InstanceIndex;
 	}
 
-	internal class COY : XYY
+	internal class COY : Transition
 	{
-		public int A;
-		public string O;
+		public int Month;
+		public string TimeOffset;
 	}
 
 	internal class CPY : GZY
 	{
-		public string[] CY;
-		public bool JY;
-		public bool RY;
+		public string[] Mailboxes;
+		public bool SearchArchiveOnly;
+		public bool SearchArchiveOnlySpecified;
 	}
 
-	internal class CSY : ANY
+	internal class DeleteFolderResponse : BaseResponseMessage
 	{
 	}
 
-	internal class CWY : HXW
+	internal class GetConversationItemsResponseMessage : ResponseMessage
 	{
-		public WWY HC;
+		public Conversation Conversation;
 	}
 
 	internal class CYY : DYY
 	{
-		public int D;
+		public int Interval;
 	}
 
 	internal class CZY : PVY
@@ -353,85 +353,85 @@ namespace Rebex.Exchange
 		public object C;
 	}
 
-	internal class DAY : MOY
+	internal class SmartResponse : SmartResponseBase
 	{
-		public ZWY QU;
+		public Body NewBodyContent;
 	}
 
 	internal class DBY : GZY
 	{
-		public object VO;
+		public object MailboxSmtpAddress;
 	}
 
 	internal class DCY : XDY
 	{
-		public string D;
+		public string Id;
 	}
 
-	internal class DDY : HXW
+	internal class GetUserRetentionPolicyTagsResponse : ResponseMessage
 	{
-		public CDY[] TC;
+		public CDY[] RetentionPolicyTags;
 	}
 
-	internal class DFY : IDY
+	internal class DFY : BaseRequest
 	{
-		public XDY[] DY;
-		public GJY YQ;
+		public XDY[] FolderIds;
+		public GJY ToFolderId;
 	}
 
-	internal class DHY : IDY
+	internal class DHY : BaseRequest
 	{
 	}
 
-	internal class DIY : IDY
+	internal class DIY : BaseRequest
 	{
-		public BDY UT;
+		public BDY Mailbox;
 	}
 
 	internal class DMW : XXW
 	{
-		public string C;
-		public string O;
+		public string ChangeKey;
+		public string OccurrenceId;
 	}
 
-	internal class DOY
+	internal class TransitionTarget
 	{
 		public string C;
-		public TransitionTargetKindType D;
+		public TransitionTargetKindType Kind;
 	}
 
 	internal class DPY : GZY
 	{
-		public SearchPageDirectionType AY;
-		public string[] CY;
-		public bool JY;
-		public string OY;
-		public bool RY;
-		public bool TY;
-		public int WY;
-		public bool YY;
+		public SearchPageDirectionType PageDirection;
+		public string[] Mailboxes;
+		public bool SearchArchiveOnly;
+		public string PageItemReference;
+		public bool SearchArchiveOnlySpecified;
+		public bool PageDirectionSpecified;
+		public int PageSize;
+		public bool PageSizeSpecified;
 	}
 
-	internal class DWY
+	internal class ClientExtension
 	{
-		public bool A;
-		public string B;
-		public byte[] C;
-		public string[] D;
-		public string DC;
-		public bool I;
-		public bool J;
-		public bool L;
-		public string M;
-		public ClientExtensionTypeType N;
-		public bool O;
-		public bool Q;
-		public bool R;
-		public bool T;
-		public ClientExtensionProvidedToType U;
-		public bool V;
-		public string WC;
-		public ClientExtensionScopeType Z;
+		public bool IsAvailableSpecified;
+		public string MarketplaceAssetId;
+		public byte[] Manifest;
+		public string[] SpecificUsers;
+		public string AppStatus;
+		public bool ScopeSpecified;
+		public bool IsMandatorySpecified;
+		public bool ProvidedToSpecified;
+		public string MarketplaceContentMarket;
+		public ClientExtensionTypeType Type;
+		public bool IsAvailable;
+		public bool IsEnabledByDefaultSpecified;
+		public bool IsEnabledByDefault;
+		public bool IsMandatory;
+		public ClientExtensionProvidedToType ProvidedTo;
+		public bool TypeSpecified;
+		public string Etoken;
+		public ClientExtensionScopeType Scope;
 	}
 
 	internal class DYY
@@ -442,136 +442,136 @@ namespace Rebex.Exchange
 	{
 	}
 
-	internal class EAY : NAY
+	internal class AddressEntity : ExtractedEntity
 	{
-		public string C;
+		public string Address;
 		public object property_Address;
 	}
 
-	internal class EBY : IDY
+	internal class EBY : BaseRequest
 	{
-		public GJY WQ;
-		public XXW[] YW;
+		public GJY ArchiveSourceFolderId;
+		public XXW[] ItemIds;
 	}
 
-	internal class ECY : HXW
+	internal class AddNewTelUriContactToGroupResponse : ResponseMessage
 	{
-		public ZDY QC;
+		public Persona Persona;
 	}
 
-	internal class EDY : GDY
+	internal class PathToIndexedField : GDY
 	{
-		public string L;
-		public DictionaryURIType U;
+		public string FieldIndex;
+		public DictionaryURIType FieldURI;
 	}
 
-	internal class EFY : SXW
+	internal class ServerVersionInfo : SoapHeader
 	{
-		public bool A;
-		public bool J;
-		public bool L;
-		public string N;
-		public int O;
-		public bool Q;
-		public int R;
-		public int T;
-		public int U;
+		public bool MajorVersionSpecified;
+		public bool MinorVersionSpecified;
+		public bool MinorBuildNumberSpecified;
+		public string Version;
+		public int MajorVersion;
+		public bool MajorBuildNumberSpecified;
+		public int MajorBuildNumber;
+		public int MinorVersion;
+		public int MinorBuildNumber;
 	}
 
-	internal class EHY : IDY
+	internal class EHY : BaseRequest
 	{
-		public string DW;
+		public string ID;
 	}
 
 	internal class EIY : GZY
 	{
-		public string[] QJ;
-		public BDY UT;
+		public string[] FolderNames;
+		public BDY Mailbox;
 	}
 
 	internal class EMW
 	{
-		public SMW A;
-		public SMW C;
-		public SMW D;
-		public SMW J;
-		public SMW O;
-		public long R;
-		public SMW T;
+		public SMW PercentPacketLoss;
+		public SMW NMOSDegradation;
+		public SMW NMOS;
+		public SMW BurstLossDuration;
+		public SMW Jitter;
+		public long TotalAudioQualityCallsSampled;
+		public SMW RoundTrip;
 	}
 
-	internal class EOY : GOY
+	internal class MeetingRequest : MeetingMessage
 	{
-		public LegacyFreeBusyType AA;
-		public bool AJ;
-		public string AT;
-		public XWY[] BA;
-		public DateTime BO;
-		public CalendarItemTypeType BQ;
-		public bool BT;
-		public string CJ;
-		public int CT;
-		public DateTime DA;
-		public bool DJ;
-		public SOY DK;
-		public bool DT;
-		public bool EA;
-		public VYY ET;
-		public XWY[] FA;
-		public bool FO;
-		public MeetingRequestTypeType FQ;
-		public bool FT;
-		public bool GA;
-		public bool GT;
-		public ResponseTypeType HA;
-		public IYY HT;
-		public GWY IA;
-		public int IT;
-		public string JA;
-		public bool JJ;
-		public DateTime JT;
-		public bool KA;
-		public LegacyFreeBusyType KJ;
-		public bool KT;
-		public bool LA;
-		public MWY LT;
-		public int MA;
-		public bool MO;
-		public bool MQ;
-		public bool MT;
-		public bool NA;
-		public VYY NT;
-		public bool OA;
-		public DateTime OJ;
-		public OWY OT;
-		public bool PA;
-		public IYY PT;
-		public bool QA;
-		public string QJ;
-		public int QT;
-		public string RA;
-		public string RJ;
-		public bool RT;
-		public bool SA;
-		public VYY[] ST;
-		public bool TA;
-		public DateTime TJ;
-		public string TT;
-		public bool UA;
-		public bool UJ;
-		public int UT;
-		public ZYY[] VT;
-		public bool WA;
-		public string WJ;
-		public bool WT;
-		public XWY[] XA;
-		public DateTime XO;
-		public bool XQ;
-		public bool XT;
-		public bool YA;
-		public OOY YJ;
-		public OWY YT;
-		public HYY ZT;
+		public LegacyFreeBusyType LegacyFreeBusyStatus;
+		public bool StartWallClockSpecified;
+		public string Duration;
+		public XWY[] RequiredAttendees;
+		public DateTime Start;
+		public CalendarItemTypeType CalendarItemType;
+		public bool ConferenceTypeSpecified;
+		public string MeetingWorkspaceUrl;
+		public int AdjacentMeetingCount;
+		public DateTime OriginalStart;
+		public bool IsOnlineMeetingSpecified;
+		public ChangeHighlights ChangeHighlights;
+		public bool ConflictingMeetingCountSpecified;
+		public bool MeetingRequestWasSent;
+		public OccurrenceInfo LastOccurrence;
+		public XWY[] OptionalAttendees;
+		public bool StartSpecified;
+		public MeetingRequestTypeType MeetingRequestType;
+		public bool AllowNewTimeProposal;
+		public bool IsCancelledSpecified;
+		public bool AppointmentStateSpecified;
+		public ResponseTypeType MyResponseType;
+		public TimeZoneDefinition StartTimeZone;
+		public SingleRecipient Organizer;
+		public int ConferenceType;
+		public string Location;
+		public bool EndWallClockSpecified;
+		public DateTime AppointmentReplyTime;
+		public bool IsMeetingSpecified;
+		public LegacyFreeBusyType IntendedFreeBusyStatus;
+		public bool AppointmentSequenceNumberSpecified;
+		public bool IsRecurring;
+		public MWY Recurrence;
+		public int ConflictingMeetingCount;
+		public bool EndSpecified;
+		public bool CalendarItemTypeSpecified;
+		public bool IsOnlineMeeting;
+		public bool IsRecurringSpecified;
+		public OccurrenceInfo FirstOccurrence;
+		public bool IsAllDayEventSpecified;
+		public DateTime StartWallClock;
+		public ArrayOfItems AdjacentMeetings;
+		public bool MyResponseTypeSpecified;
+		public TimeZoneDefinition EndTimeZone;
+		public bool IsMeeting;
+		public string EndTimeZoneId;
+		public int AppointmentSequenceNumber;
+		public string When;
+		public string StartTimeZoneId;
+		public bool AppointmentReplyTimeSpecified;
+		public bool MeetingRequestWasSentSpecified;
+		public OccurrenceInfo[] ModifiedOccurrences;
+		public bool LegacyFreeBusyStatusSpecified;
+		public DateTime EndWallClock;
+		public string TimeZone;
+		public bool IsCancelled;
+		public bool IntendedFreeBusyStatusSpecified;
+		public int AppointmentState;
+		public DeletedOccurrence[] DeletedOccurrences;
+		public bool OriginalStartSpecified;
+		public string NetShowUrl;
+		public bool AdjacentMeetingCountSpecified;
+		public XWY[] Resources;
+		public DateTime End;
+		public bool MeetingRequestTypeSpecified;
+		public bool AllowNewTimeProposalSpecified;
+		public bool IsAllDayEvent;
+		public AnnotatedPostalAddress EnhancedLocation;
+		public ArrayOfItems ConflictingMeetings;
+		public HYY MeetingTimeZone;
 	}
 
 	internal class EPY : GZY
@@ -581,87 +581,87 @@ namespace Rebex.Exchange
 
 	internal class ESY : NSY
 	{
-		public string D;
+		public string RuleId;
 	}
 
 	internal class EVY
 	{
-		public SortDirectionType D;
+		public SortDirectionType Order;
 	}
 
-	internal class EWY
+	internal class VotingOptionData
 	{
-		public SendPromptType C;
-		public string D;
-		public bool O;
+		public SendPromptType SendPrompt;
+		public string DisplayName;
+		public bool SendPromptSpecified;
 	}
 
-	internal class EYY : LYY
+	internal class NumberedRecurrence : LYY
 	{
-		public int O;
+		public int NumberOfOccurrences;
 	}
 
 	internal class EZY : GZY
 	{
 	}
 
-	internal class EmailAddressEntity : NAY
+	internal class EmailAddressEntity : ExtractedEntity
 	{
 		public string EmailAddress;
 	}
 
 	internal class FBY : GZY
 	{
-		public WZY EW;
-		public XXW[] YW;
+		public ItemShape ItemShape;
+		public XXW[] ItemIds;
 	}
 
-	internal class FCY : HXW
+	internal class FCY : ResponseMessage
 	{
 	}
 
 	internal class FDY
 	{
-		public string C;
-		public string D;
+		public string Type;
+		public string Number;
 	}
 
-	internal class FHY : IDY
+	internal class FHY : BaseRequest
 	{
 		public object GW;
-		public bool LW;
-		public bool NW;
-		public string[] UW;
+		public bool IsDebug;
+		public bool IsDebugSpecified;
+		public string[] RequestedExtensionIds;
 	}
 
 	internal class FIY : GZY
 	{
-		public object VJ;
+		public object PhoneCallId;
 	}
 
-	internal class FMW : HXW
+	internal class FMW : ResponseMessage
 	{
-		public XMW YC;
+		public XMW RecognitionId;
 	}
 
-	internal class FOY : IOY
+	internal class SuppressReadReceipt : ReferenceItemResponse
 	{
 	}
 
-	internal class FPY : IDY
+	internal class FPY : BaseRequest
 	{
-		public SharingDataType AT;
-		public string JT;
-		public string PC;
-		public bool TT;
+		public SharingDataType DataType;
+		public string SharedFolderId;
+		public string SmtpAddress;
+		public bool DataTypeSpecified;
 	}
 
 	internal class FSY
 	{
-		public bool A;
-		public object C;
+		public bool ExcludeConflictsSpecified;
+		public object AttendeeType;
 		public BSY D;
-		public bool O;
+		public bool ExcludeConflicts;
 	}
 
 	internal class FVY : BVY
@@ -669,116 +669,116 @@ namespace Rebex.Exchange
 		public object C;
 	}
 
-	internal class FWY : AWY
+	internal class CalendarItem : AWY
 	{
-		public LegacyFreeBusyType AA;
-		public bool AJ;
-		public string AT;
-		public XWY[] BA;
-		public DateTime BO;
-		public bool BT;
-		public string CJ;
-		public int CT;
-		public DateTime DA;
-		public bool DJ;
-		public bool DT;
-		public bool EA;
-		public bool EJ;
-		public VYY ET;
-		public XWY[] FA;
-		public bool FO;
-		public bool FT;
-		public bool GA;
-		public string GJ;
-		public bool GT;
-		public ResponseTypeType HA;
-		public bool HO;
-		public IYY HT;
-		public GWY IA;
-		public bool IO;
-		public int IT;
-		public string JA;
-		public bool JJ;
-		public DateTime JT;
-		public bool KA;
-		public LegacyFreeBusyType KJ;
-		public bool KT;
-		public bool LA;
-		public AOY LJ;
-		public MWY LT;
-		public int MA;
-		public bool MO;
-		public bool MT;
-		public bool NA;
-		public bool NJ;
-		public VYY NT;
-		public bool OA;
-		public DateTime OJ;
-		public OWY OT;
-		public bool PA;
-		public DateTime PO;
-		public IYY PT;
-		public bool QA;
-		public string QJ;
-		public int QT;
-		public string RA;
-		public string RJ;
-		public bool RT;
-		public bool SA;
-		public VYY[] ST;
-		public bool TA;
-		public DateTime TJ;
-		public string TT;
-		public bool UA;
-		public bool UJ;
-		public int UT;
-		public CalendarItemTypeType VA;
-		public string VO;
-		public ZYY[] VT;
-		public bool WA;
-		public string WJ;
-		public bool WO;
-		public bool WT;
-		public XWY[] XA;
-		public DateTime XO;
-		public bool XT;
-		public bool YA;
-		public OOY YJ;
-		public bool YO;
-		public OWY YT;
-		public bool ZA;
-		public DateTime ZO;
-		public HYY ZT;
+		public LegacyFreeBusyType LegacyFreeBusyStatus;
+		public bool StartWallClockSpecified;
+		public string Duration;
+		public XWY[] RequiredAttendees;
+		public DateTime Start;
+		public bool ConferenceTypeSpecified;
+		public string MeetingWorkspaceUrl;
+		public int AdjacentMeetingCount;
+		public DateTime OriginalStart;
+		public bool IsOnlineMeetingSpecified;
+		public bool ConflictingMeetingCountSpecified;
+		public bool MeetingRequestWasSent;
+		public bool IsOrganizerSpecified;
+		public OccurrenceInfo LastOccurrence;
+		public XWY[] OptionalAttendees;
+		public bool StartSpecified;
+		public bool AllowNewTimeProposal;
+		public bool IsCancelledSpecified;
+		public string JoinOnlineMeetingUrl;
+		public bool AppointmentStateSpecified;
+		public ResponseTypeType MyResponseType;
+		public bool RecurrenceIdSpecified;
+		public TimeZoneDefinition StartTimeZone;
+		public SingleRecipient Organizer;
+		public bool DateTimeStampSpecified;
+		public int ConferenceType;
+		public string Location;
+		public bool EndWallClockSpecified;
+		public DateTime AppointmentReplyTime;
+		public bool IsMeetingSpecified;
+		public LegacyFreeBusyType IntendedFreeBusyStatus;
+		public bool AppointmentSequenceNumberSpecified;
+		public bool IsRecurring;
+		public OnlineMeetingSettings OnlineMeetingSettings;
+		public MWY Recurrence;
+		public int ConflictingMeetingCount;
+		public bool EndSpecified;
+		public bool IsOnlineMeeting;
+		public bool IsRecurringSpecified;
+		public bool IsOrganizer;
+		public OccurrenceInfo FirstOccurrence;
+		public bool IsAllDayEventSpecified;
+		public DateTime StartWallClock;
+		public ArrayOfItems AdjacentMeetings;
+		public bool MyResponseTypeSpecified;
+		public DateTime DateTimeStamp;
+		public TimeZoneDefinition EndTimeZone;
+		public bool IsMeeting;
+		public string EndTimeZoneId;
+		public int AppointmentSequenceNumber;
+		public string When;
+		public string StartTimeZoneId;
+		public bool AppointmentReplyTimeSpecified;
+		public bool MeetingRequestWasSentSpecified;
+		public OccurrenceInfo[] ModifiedOccurrences;
+		public bool LegacyFreeBusyStatusSpecified;
+		public DateTime EndWallClock;
+		public string TimeZone;
+		public bool IsCancelled;
+		public bool IntendedFreeBusyStatusSpecified;
+		public int AppointmentState;
+		public CalendarItemTypeType CalendarItemType;
+		public string UID;
+		public DeletedOccurrence[] DeletedOccurrences;
+		public bool OriginalStartSpecified;
+		public string NetShowUrl;
+		public bool IsResponseRequested;
+		public bool AdjacentMeetingCountSpecified;
+		public XWY[] Resources;
+		public DateTime End;
+		public bool AllowNewTimeProposalSpecified;
+		public bool IsAllDayEvent;
+		public AnnotatedPostalAddress EnhancedLocation;
+		public bool IsResponseRequestedSpecified;
+		public ArrayOfItems ConflictingMeetings;
+		public bool CalendarItemTypeSpecified;
+		public DateTime RecurrenceId;
+		public HYY MeetingTimeZone;
 	}
 
 	internal class FXW
 	{
-		public bool A;
-		public int C;
-		public MXW D;
+		public bool WouldRepair;
+		public int Intent;
+		public ItemId D;
 		public bool J;
-		public int O;
-		public ClientIntentMeetingInquiryActionType T;
+		public int ItemVersion;
+		public ClientIntentMeetingInquiryActionType PredictedAction;
 	}
 
-	internal class FYY
+	internal class TransitionsGroup
 	{
-		public string C;
-		public XYY[] D;
+		public string Id;
+		public Transition[] D;
 	}
 
-	internal class FZY : IDY
+	internal class FZY : BaseRequest
 	{
-		public XMW AC;
-		public byte[] TC;
+		public XMW RecognitionId;
+		public byte[] AudioData;
 	}
 
-	internal class GAY
+	internal class Flag
 	{
-		public DateTime A;
-		public DateTime C;
-		public FlagStatusType D;
-		public DateTime J;
+		public DateTime DueDate;
+		public DateTime StartDate;
+		public FlagStatusType FlagStatus;
+		public DateTime CompleteDate;
 		public bool O;
 		public bool R;
 		public bool T;
@@ -789,22 +789,22 @@ namespace Rebex.Exchange
 
 	internal class GBY : GZY
 	{
-		public bool BR;
-		public bool BW;
-		public ViewFilterType FR;
-		public LVY[] HW;
-		public object IR;
-		public MailboxSearchLocationType IW;
-		public object PR;
+		public bool TraversalSpecified;
+		public bool MailboxScopeSpecified;
+		public ViewFilterType ViewFilter;
+		public LVY[] SortOrder;
+		public object Traversal;
+		public MailboxSearchLocationType MailboxScope;
+		public object ConversationShape;
 		public object RJ;
-		public GJY VR;
-		public bool XR;
-		public GVY ZR;
+		public GJY ParentFolderId;
+		public bool ViewFilterSpecified;
+		public GVY QueryString;
 	}
 
-	internal class GCY : HXW
+	internal class AddImGroupResponse : ResponseMessage
 	{
-		public QDY RC;
+		public QDY ImGroup;
 	}
 
 	internal class GDY
@@ -816,69 +816,69 @@ namespace Rebex.Exchange
 		public string D;
 	}
 
-	internal class GHY : IDY
+	internal class GHY : BaseRequest
 	{
-		public string BC;
-		public string FC;
-		public MXW NC;
-		public string XC;
+		public string TelUriAddress;
+		public string ImContactSipUriAddress;
+		public ItemId GroupId;
+		public string ImTelephoneNumber;
 	}
 
-	internal class GIY : IDY
+	internal class GIY : BaseRequest
 	{
-		public string JJ;
-		public string TJ;
+		public string Watermark;
+		public string SubscriptionId;
 	}
 
-	internal class GMW : HXW
+	internal class GMW : ResponseMessage
 	{
 	}
 
-	internal class GOY : TWY
+	internal class MeetingMessage : TWY
 	{
-		public bool EJ;
-		public bool EQ;
-		public bool HO;
-		public bool HQ;
-		public bool IO;
-		public bool IQ;
-		public MXW LQ;
-		public bool NJ;
-		public object NQ;
-		public object PO;
-		public object PQ;
-		public object SQ;
-		public string VO;
-		public bool VQ;
-		public object ZO;
-		public object ZQ;
+		public bool IsOrganizerSpecified;
+		public bool IsDelegatedSpecified;
+		public bool RecurrenceIdSpecified;
+		public bool HasBeenProcessedSpecified;
+		public bool DateTimeStampSpecified;
+		public bool ResponseTypeSpecified;
+		public ItemId AssociatedCalendarItemId;
+		public bool IsOrganizer;
+		public object IsDelegated;
+		public object DateTimeStamp;
+		public object ResponseType;
+		public object IsOutOfDate;
+		public string UID;
+		public bool IsOutOfDateSpecified;
+		public object RecurrenceId;
+		public object HasBeenProcessed;
 	}
 
 	internal class GPY : GZY
 	{
 		public object GA;
-		public ServiceConfigurationType[] LA;
+		public ServiceConfigurationType[] RequestedConfiguration;
 		public object NA;
 	}
 
 	internal class GSY
 	{
-		public byte[] C;
-		public MXW D;
+		public byte[] SyncState;
+		public ItemId ConversationId;
 	}
 
 	internal class GVY
 	{
-		public bool A;
-		public bool C;
-		public bool D;
-		public bool J;
-		public bool O;
+		public bool ReturnHighlightTermsSpecified;
+		public bool ResetCacheSpecified;
+		public bool ResetCache;
+		public bool ReturnDeletedItemsSpecified;
+		public bool ReturnHighlightTerms;
 		public string R;
-		public bool T;
+		public bool ReturnDeletedItems;
 	}
 
-	internal class GWY
+	internal class SingleRecipient
 	{
 		public BDY D;
 	}
@@ -887,11 +887,11 @@ namespace Rebex.Exchange
 	{
 	}
 
-	internal class GZY : IDY
+	internal class GZY : BaseRequest
 	{
 	}
 
-	internal class ContactEntity : NAY
+	internal class ContactEntity : ExtractedEntity
 	{
 		public string ContactString;
 		public PhoneNumber[] PhoneNumbers;
@@ -902,56 +902,56 @@ namespace Rebex.Exchange
 		public string[] Addresses;
 	}
 
-	internal class HBY : IDY
+	internal class HBY : BaseRequest
 	{
-		public object JQ;
-		public bool KQ;
-		public bool MW;
-		public AffectedTaskOccurrencesType QQ;
-		public bool RQ;
-		public DisposalType TQ;
-		public bool UQ;
-		public XXW[] YW;
+		public object SendMeetingCancellations;
+		public bool AffectedTaskOccurrencesSpecified;
+		public bool SuppressReadReceipts;
+		public AffectedTaskOccurrencesType AffectedTaskOccurrences;
+		public bool SendMeetingCancellationsSpecified;
+		public DisposalType DeleteType;
+		public bool SuppressReadReceiptsSpecified;
+		public XXW[] ItemIds;
 	}
 
-	internal class HCY : HXW
+	internal class InstallAppResponse : ResponseMessage
 	{
 	}
 
-	internal class HDY
+	internal class BodyContentAttributedValue
 	{
-		public string[] C;
-		public object D;
+		public string[] Attributions;
+		public object Value;
 	}
 
-	internal class HFY : SXW
+	internal class ManagementRoleType : SoapHeader
 	{
-		public string[] B;
-		public string[] I;
+		public string[] ApplicationRoles;
+		public string[] UserRoles;
 	}
 
-	internal class HHY : IDY
+	internal class HHY : BaseRequest
 	{
 	}
 
 	internal class HIY : GZY
 	{
-		public object EJ;
-		public object LJ;
+		public object HoursElapsedSinceLastModified;
+		public object ConfigurationObject;
 	}
 
 	internal class HMW
 	{
-		public float A;
-		public float C;
-		public float D;
-		public float J;
-		public string L;
-		public float O;
-		public float Q;
-		public float R;
-		public float T;
-		public float U;
+		public float NMOSDegradationJitter;
+		public float NMOSDegradation;
+		public float NMOS;
+		public float PacketLoss;
+		public string AudioCodec;
+		public float NMOSDegradationPacketLoss;
+		public float BurstDensity;
+		public float RoundTrip;
+		public float Jitter;
+		public float BurstDuration;
 	}
 
 	internal class HOY
@@ -969,9 +969,9 @@ namespace Rebex.Exchange
 
 	internal class HSY
 	{
-		public MXW C;
-		public object D;
-		public string O;
+		public ItemId ItemId;
+		public object ActionType;
+		public string NewReminderTime;
 	}
 
 	internal class HVY
@@ -981,43 +981,43 @@ namespace Rebex.Exchange
 
 	internal class HWY
 	{
-		public string A;
-		public string C;
-		public OMW D;
-		public int J;
-		public bool L;
-		public bool N;
-		public string O;
-		public DateTime Q;
-		public bool R;
-		public string T;
-		public bool U;
+		public string ContentId;
+		public string Name;
+		public OMW AttachmentId;
+		public int Size;
+		public bool IsInline;
+		public bool IsInlineSpecified;
+		public string ContentType;
+		public DateTime LastModifiedTime;
+		public bool SizeSpecified;
+		public string ContentLocation;
+		public bool LastModifiedTimeSpecified;
 	}
 
-	internal class HXW
+	internal class ResponseMessage
 	{
-		public int A;
-		public ResponseCodeType C;
-		public string D;
-		public PXW J;
-		public bool O;
-		public ResponseClassType R;
-		public bool T;
+		public int DescriptiveLinkKey;
+		public ResponseCodeType ResponseCode;
+		public string MessageText;
+		public MessageXml MessageXml;
+		public bool ResponseCodeSpecified;
+		public ResponseClassType ResponseClass;
+		public bool DescriptiveLinkKeySpecified;
 	}
 
 	internal class HYY
 	{
-		public string A;
-		public PYY C;
-		public string D;
-		public PYY O;
+		public string TimeZoneName;
+		public TimeChange Standard;
+		public string BaseOffset;
+		public TimeChange Daylight;
 	}
 
 	internal class HZY : GZY
 	{
 	}
 
-	internal class MeetingSuggestion : NAY
+	internal class MeetingSuggestion : ExtractedEntity
 	{
 		public DateTime EndTime;
 		public EmailUser[] Attendees;
@@ -1031,58 +1031,58 @@ namespace Rebex.Exchange
 
 	internal class IBY : GZY
 	{
-		public GJY DQ;
-		public ZVY[] EQ;
-		public object HQ;
-		public bool MW;
-		public bool PQ;
-		public object SQ;
-		public bool UQ;
-		public object VQ;
-		public bool ZQ;
+		public GJY SavedItemFolderId;
+		public ZVY[] ItemChanges;
+		public object SendMeetingInvitationsOrCancellations;
+		public bool SuppressReadReceipts;
+		public bool SendMeetingInvitationsOrCancellationsSpecified;
+		public object ConflictResolution;
+		public bool SuppressReadReceiptsSpecified;
+		public object MessageDisposition;
+		public bool MessageDispositionSpecified;
 	}
 
-	internal class ICY : HXW
+	internal class GetAppMarketplaceUrlResponse : ResponseMessage
 	{
-		public string UC;
+		public string AppMarketplaceUrl;
 	}
 
-	internal class IDY
+	internal class BaseRequest
 	{
 	}
 
-	internal class IHY : IDY
+	internal class IHY : BaseRequest
 	{
-		public KSY[] KW;
+		public KSY[] Actions;
 	}
 
 	internal class IIY : GZY
 	{
-		public object LJ;
-		public string[] SJ;
+		public object ConfigurationObject;
+		public string[] PromptNames;
 	}
 
-	internal class IMW : HXW
+	internal class IMW : ResponseMessage
 	{
-		public BMW WC;
+		public BMW RecognitionResult;
 	}
 
-	internal class IOY : RWY
+	internal class ReferenceItemResponse : RWY
 	{
 	}
 
-	internal class IPY : IDY
+	internal class IPY : BaseRequest
 	{
 		public object YT;
 	}
 
 	internal class ISY
 	{
-		public object A;
-		public int C;
-		public AGY D;
-		public bool O;
-		public bool T;
+		public object RequestedView;
+		public int MergedFreeBusyIntervalInMinutes;
+		public Duration TimeWindow;
+		public bool MergedFreeBusyIntervalInMinutesSpecified;
+		public bool RequestedViewSpecified;
 	}
 
 	internal class IVY : PVY
@@ -1090,182 +1090,182 @@ namespace Rebex.Exchange
 		public object C;
 	}
 
-	internal class IWY : HWY
+	internal class ReferenceAttachment : HWY
 	{
-		public string B;
+		public string AttachLongPathName;
 	}
 
-	internal class IXW : HXW
+	internal class UnifiedMessagingResponse : ResponseMessage
 	{
-		public bool L;
-		public byte[] N;
-		public bool Q;
-		public UMMailboxTranscriptionEnabledSetting U;
-		public string V;
-		public bool Z;
+		public bool IsMailboxQuotaExceeded;
+		public byte[] Greeting;
+		public bool IsOOF;
+		public UMMailboxTranscriptionEnabledSetting IsTranscriptionEnabledInMailboxConfig;
+		public string GreetingName;
+		public bool TaskTimedOut;
 	}
 
-	internal class IYY
+	internal class TimeZoneDefinition
 	{
-		public string A;
-		public FYY[] C;
-		public BYY[] D;
+		public string Id;
+		public TransitionsGroup[] TransitionsGroups;
+		public BYY[] Periods;
 		public object GetType;
-		public FYY O;
-		public string T;
+		public TransitionsGroup Transitions;
+		public string Name;
 	}
 
 	internal class IZY : GZY
 	{
-		public bool B;
-		public bool DC;
-		public object I;
-		public object L;
-		public object M;
-		public bool N;
-		public object V;
-		public object WC;
-		public object YC;
-		public bool Z;
+		public bool OffsetSpecified;
+		public bool NumberOfRecordsSpecified;
+		public object Offset;
+		public object StartDateTime;
+		public object NumberOfRecords;
+		public bool StartDateTimeSpecified;
+		public object EndDateTime;
+		public object UserLegacyExchangeDN;
+		public object FilterBy;
+		public bool EndDateTimeSpecified;
 	}
 
-	internal class JAY : TAY
+	internal class PostReplyItem : PostReplyItemBase
 	{
-		public ZWY QU;
+		public Body NewBodyContent;
 	}
 
 	internal class JBY : GZY
 	{
-		public object QR;
+		public object ExternalDirectoryObjectId;
 	}
 
 	internal class JCY
 	{
-		public string A;
-		public bool AC;
-		public bool B;
-		public string C;
-		public string D;
-		public bool DC;
-		public string I;
-		public string J;
-		public string L;
-		public string M;
-		public bool N;
-		public string O;
-		public object OC;
-		public string Q;
-		public string R;
-		public string T;
-		public bool U;
-		public string V;
-		public string WC;
-		public string YC;
-		public bool Z;
+		public string Country;
+		public bool LocationSourceSpecified;
+		public bool AltitudeSpecified;
+		public string City;
+		public string Street;
+		public bool AltitudeAccuracySpecified;
+		public string Altitude;
+		public string PostOfficeBox;
+		public string Longitude;
+		public string AltitudeAccuracy;
+		public bool LongitudeSpecified;
+		public string State;
+		public object LocationSource;
+		public string Latitude;
+		public string Type;
+		public string PostalCode;
+		public bool LatitudeSpecified;
+		public string Accuracy;
+		public string FormattedAddress;
+		public string LocationUri;
+		public bool AccuracySpecified;
 	}
 
-	internal class JDY : HXW
+	internal class GetImItemsResponse : ResponseMessage
 	{
-		public RDY JC;
+		public RDY ImItemList;
 	}
 
 	internal class JFY : GZY
 	{
-		public MXW[] YW;
+		public ItemId[] ItemIds;
 	}
 
-	internal class JHY : IDY
+	internal class JHY : BaseRequest
 	{
-		public PathToExtendedField[] HC;
+		public PathToExtendedField[] ExtendedProperties;
 	}
 
-	internal class JIY : IDY
+	internal class JIY : BaseRequest
 	{
 		public BSY UT;
 	}
 
-	internal class JMW : HXW
+	internal class JMW : ResponseMessage
 	{
 		public RMW B;
 	}
 
-	internal class JOY
+	internal class CompleteName
 	{
-		public string A;
-		public string C;
-		public string D;
-		public string J;
-		public string L;
-		public string O;
-		public string Q;
-		public string R;
-		public string T;
-		public string U;
+		public string LastName;
+		public string FirstName;
+		public string Title;
+		public string Initials;
+		public string YomiLastName;
+		public string MiddleName;
+		public string Nickname;
+		public string FullName;
+		public string Suffix;
+		public string YomiFirstName;
 	}
 
 	internal class JPY : GZY
 	{
-		public string[] AO;
-		public WJY[] CY;
-		public bool EO;
-		public bool GO;
-		public string GY;
-		public bool JO;
-		public SearchItemKindType[] KO;
-		public bool LO;
-		public bool NO;
-		public string[] OO;
-		public bool QO;
-		public DateTime RO;
-		public bool SO;
-		public DateTime TO;
-		public bool UO;
-		public string[] YO;
+		public string[] Recipients;
+		public UserMailbox[] Mailboxes;
+		public bool IncludeUnsearchableItems;
+		public bool SearchDumpsterSpecified;
+		public string Language;
+		public bool FromDateSpecified;
+		public SearchItemKindType[] MessageTypes;
+		public bool IncludePersonalArchive;
+		public bool IncludePersonalArchiveSpecified;
+		public string[] Senders;
+		public bool ToDateSpecified;
+		public DateTime ToDate;
+		public bool IncludeUnsearchableItemsSpecified;
+		public DateTime FromDate;
+		public bool SearchDumpster;
+		public string[] Keywords;
 	}
 
 	internal class JSY : ASY
 	{
 	}
 
-	internal class JVY : AVY
+	internal class GroupEntity : DirectoryEntity
 	{
 	}
 
 	internal class JWY : TWY
 	{
-		public MXW UO;
+		public ItemId ReferenceItemId;
 	}
 
-	internal class JYY : CYY
+	internal class RelativeMonthlyRecurrence : CYY
 	{
-		public DayOfWeekType A;
-		public DayOfWeekIndexType T;
+		public DayOfWeekType DaysOfWeek;
+		public DayOfWeekIndexType DayOfWeekIndex;
 	}
 
 	internal class JZY : OZY
 	{
-		public object Q;
-		public object R;
+		public object BasePoint;
+		public object Condition;
 	}
 
-	internal class KAY : KWY
+	internal class TentativelyAcceptItem : MeetingRegistrationResponseObject
 	{
 	}
 
-	internal class KBY : IDY
+	internal class KBY : BaseRequest
 	{
-		public UKY ER;
-		public LVY[] HW;
-		public object LR;
-		public QZY NR;
-		public UKY SR;
-		public GJY VR;
-		public string ZR;
+		public Restriction Restriction;
+		public LVY[] SortOrder;
+		public object PersonaShape;
+		public QZY IndexedPageItemView;
+		public Restriction AggregationRestriction;
+		public GJY ParentFolderId;
+		public string QueryString;
 	}
 
-	internal class KCY : HXW
+	internal class GetImItemListResponse : ResponseMessage
 	{
-		public RDY JC;
+		public RDY ImItemList;
 	}
 
 	internal class KDY
@@ -1278,25 +1278,25 @@ namespace Rebex.Exchange
 		public string D;
 	}
 
-	internal class KHY : IDY
+	internal class KHY : BaseRequest
 	{
-		public MXW NC;
-		public MXW SC;
+		public ItemId GroupId;
+		public ItemId ContactId;
 	}
 
-	internal class KIY : IDY
+	internal class KIY : BaseRequest
 	{
-		public GJY FT;
-		public string XT;
-		public UZY YJ;
+		public GJY SyncFolderId;
+		public string SyncState;
+		public ResponseShape FolderShape;
 	}
 
-	internal class KMW : HXW
+	internal class KMW : ResponseMessage
 	{
 		public RMW B;
 	}
 
-	internal class KOY
+	internal class PhoneNumberDictionaryEntry
 	{
 		public string C;
 		public object D;
@@ -1305,53 +1305,53 @@ namespace Rebex.Exchange
 	internal class KPY : GZY
 	{
 		public object BO;
-		public bool DA;
+		public bool ReturnQueueEventsSpecified;
 		public object FO;
-		public string IO;
-		public bool MO;
-		public string WA;
-		public string XO;
-		public VJY[] YA;
+		public string Scope;
+		public bool ReturnQueueEvents;
+		public string DiagnosticsLevel;
+		public string MessageTrackingReportId;
+		public VJY[] Properties;
 	}
 
 	internal class KSY
 	{
-		public SetClientExtensionActionIdType C;
-		public DWY D;
-		public string O;
+		public SetClientExtensionActionIdType ActionId;
+		public ClientExtension ClientExtension;
+		public string ExtensionId;
 	}
 
 	internal class KVY
 	{
-		public object A;
-		public bool AC;
-		public bool B;
-		public MXW C;
-		public object D;
-		public bool DC;
-		public object I;
-		public object J;
-		public object L;
-		public object M;
-		public bool N;
-		public object O;
-		public object OC;
-		public object Q;
-		public bool R;
-		public bool T;
-		public string[] U;
-		public object V;
-		public object WC;
-		public GAY YC;
-		public bool Z;
+		public object ConversationLastSyncTime;
+		public bool SuppressReadReceiptsSpecified;
+		public bool DeleteTypeSpecified;
+		public ItemId ConversationId;
+		public object Action;
+		public bool RetentionPolicyTypeSpecified;
+		public object DeleteType;
+		public object ProcessRightAway;
+		public object EnableAlwaysDelete;
+		public object RetentionPolicyType;
+		public bool EnableAlwaysDeleteSpecified;
+		public object ContextFolderId;
+		public object SuppressReadReceipts;
+		public object DestinationFolderId;
+		public bool ProcessRightAwaySpecified;
+		public bool ConversationLastSyncTimeSpecified;
+		public string[] Categories;
+		public object IsRead;
+		public object RetentionPolicyTagId;
+		public Flag Flag;
+		public bool IsReadSpecified;
 	}
 
-	internal class KWY : QWY
+	internal class MeetingRegistrationResponseObject : WellKnownResponseObject
 	{
-		public DateTime EO;
-		public DateTime LO;
-		public bool NO;
-		public bool SO;
+		public DateTime ProposedEnd;
+		public DateTime ProposedStart;
+		public bool ProposedStartSpecified;
+		public bool ProposedEndSpecified;
 	}
 
 	internal class KYY : RYY
@@ -1360,24 +1360,24 @@ namespace Rebex.Exchange
 
 	internal class KZY
 	{
-		public object A;
-		public MXW C;
-		public MDY D;
-		public bool J;
-		public object O;
-		public object T;
+		public object CreateAction;
+		public ItemId ItemId;
+		public MDY ParentFolderId;
+		public bool IsAssociatedSpecified;
+		public object Data;
+		public object IsAssociated;
 	}
 
-	internal class LAY
+	internal class EntityExtractionResult
 	{
-		public EmailAddressEntity[] A;
-		public MeetingSuggestion[] C;
-		public EAY[] D;
-		public UrlEntity[] J;
-		public TaskSuggestion[] O;
-		public PhoneEntity[] R;
-		public ContactEntity[] T;
-		public EAY[] property_Addresses;
+		public EmailAddressEntity[] EmailAddresses;
+		public MeetingSuggestion[] MeetingSuggestions;
+		public AddressEntity[] Addresses;
+		public UrlEntity[] Urls;
+		public TaskSuggestion[] TaskSuggestions;
+		public PhoneEntity[] PhoneNumbers;
+		public ContactEntity[] Contacts;
+		public AddressEntity[] property_Addresses;
 		public ContactEntity[] property_Contacts;
 		public EmailAddressEntity[] property_EmailAddresses;
 		public MeetingSuggestion[] property_MeetingSuggestions;
@@ -1386,32 +1386,32 @@ namespace Rebex.Exchange
 		public UrlEntity[] property_Urls;
 	}
 
-	internal class LBY : IDY
+	internal class LBY : BaseRequest
 	{
-		public XDY[] BJ;
-		public UKY ER;
-		public WZY EW;
-		public LVY[] HW;
-		public object IR;
+		public XDY[] ParentFolderIds;
+		public Restriction Restriction;
+		public ItemShape ItemShape;
+		public LVY[] SortOrder;
+		public object Traversal;
 		public EVY MR;
 		public object RJ;
-		public GVY ZR;
+		public GVY QueryString;
 	}
 
-	internal class LCY : HXW
+	internal class RemoveImContactFromGroupResponse : ResponseMessage
 	{
 	}
 
 	internal class PathToExtendedField : GDY
 	{
-		public string A;
-		public bool C;
-		public DistinguishedPropertySetType D;
-		public int J;
-		public string O;
-		public MapiPropertyTypeType Q;
-		public bool R;
-		public string T;
+		public string PropertyTag;
+		public bool DistinguishedPropertySetIdSpecified;
+		public DistinguishedPropertySetType DistinguishedPropertySetId;
+		public int PropertyId;
+		public string PropertySetId;
+		public MapiPropertyTypeType PropertyType;
+		public bool PropertyIdSpecified;
+		public string PropertyName;
 	}
 
 	internal class LFY
@@ -1419,29 +1419,29 @@ namespace Rebex.Exchange
 		public string D;
 	}
 
-	internal class LHY : IDY
+	internal class LHY : BaseRequest
 	{
-		public string IC;
-		public string MC;
-		public MXW NC;
+		public string DisplayName;
+		public string ImAddress;
+		public ItemId GroupId;
 	}
 
-	internal class LIY : IDY
+	internal class LIY : BaseRequest
 	{
-		public string TJ;
+		public string SubscriptionId;
 	}
 
-	internal class LMW : HXW
+	internal class LMW : ResponseMessage
 	{
 		public NMW[] M;
 	}
 
-	internal class LOY : GOY
+	internal class MeetingCancellation : MeetingMessage
 	{
 		public object BO;
-		public string BQ;
+		public string CalendarItemType;
 		public bool FO;
-		public string JA;
+		public string Location;
 		public object LT;
 		public bool MO;
 		public object XO;
@@ -1450,13 +1450,13 @@ namespace Rebex.Exchange
 
 	internal class LPY : GZY
 	{
-		public HSY[] EA;
+		public HSY[] ReminderItemActions;
 	}
 
 	internal class LSY
 	{
-		public PathToExtendedField[] C;
-		public object D;
+		public PathToExtendedField[] AdditionalProperties;
+		public object BaseShape;
 	}
 
 	internal class LVY
@@ -1465,25 +1465,25 @@ namespace Rebex.Exchange
 		public GDY D;
 	}
 
-	internal class LWY
+	internal class ApprovalRequestData
 	{
-		public bool A;
-		public bool C;
-		public bool D;
-		public DateTime J;
-		public int O;
-		public bool R;
-		public string T;
+		public bool ApprovalDecisionSpecified;
+		public bool IsUndecidedApprovalRequestSpecified;
+		public bool IsUndecidedApprovalRequest;
+		public DateTime ApprovalDecisionTime;
+		public int ApprovalDecision;
+		public bool ApprovalDecisionTimeSpecified;
+		public string ApprovalDecisionMaker;
 	}
 
 	internal class LYY
 	{
-		public DateTime D;
+		public DateTime StartDate;
 	}
 
 	internal class LZY : GZY
 	{
-		public object D;
+		public object Timeout;
 	}
 
 	internal class RightsManagementLicenseData
@@ -1519,50 +1519,50 @@ namespace Rebex.Exchange
 
 	internal class MBY : GZY
 	{
-		public YZY[] MQ;
+		public YZY[] FolderChanges;
 	}
 
-	internal class MCY : HXW
+	internal class MCY : ResponseMessage
 	{
-		public DWY[] VC;
-		public string ZC;
+		public ClientExtension[] ClientExtensions;
+		public string RawMasterTableXml;
 	}
 
 	internal class MDY : XDY
 	{
-		public string C;
-		public string D;
+		public string ChangeKey;
+		public string Id;
 	}
 
 	internal class MHY : GZY
 	{
-		public XDY[] DY;
-		public bool MW;
-		public bool XW;
+		public XDY[] FolderIds;
+		public bool SuppressReadReceipts;
+		public bool ReadFlag;
 	}
 
 	internal class MIY : GZY
 	{
-		public BDY[] AO;
-		public object IJ;
-		public BDY PJ;
+		public BDY[] Recipients;
+		public object MailTipsRequested;
+		public BDY SendingAs;
 	}
 
-	internal class MMW : HXW
+	internal class GetUserPhotoResponse : ResponseMessage
 	{
-		public byte[] AC;
-		public bool OC;
+		public byte[] PictureData;
+		public bool HasChanged;
 	}
 
-	internal class MOY : RWY
+	internal class SmartResponseBase : RWY
 	{
 	}
 
-	internal class MPY : IDY
+	internal class MPY : BaseRequest
 	{
-		public string[] AO;
-		public string KT;
-		public MDY QT;
+		public string[] Recipients;
+		public string SenderSmtpAddress;
+		public MDY IdOfFolderToShare;
 	}
 
 	internal class MVY : BVY
@@ -1576,43 +1576,43 @@ namespace Rebex.Exchange
 		public DYY D;
 	}
 
-	internal class MXW : XXW
+	internal class ItemId : XXW
 	{
-		public string C;
-		public string D;
+		public string ChangeKey;
+		public string Id;
 	}
 
-	internal class MYY : XYY
+	internal class AbsoluteDateTransition : Transition
 	{
-		public DateTime C;
+		public DateTime DateTime;
 	}
 
-	internal class MZY : IDY
+	internal class MZY : BaseRequest
 	{
-		public object GC;
-		public string UC;
+		public object SizeRequested;
+		public string Email;
 	}
 
-	internal class NAY
+	internal class ExtractedEntity
 	{
 		public EmailPositionType[] D;
 		public EmailPositionType[] property_Name;
 	}
 
-	internal class NBY : IDY
+	internal class NBY : BaseRequest
 	{
-		public bool CQ;
-		public GJY DQ;
-		public XXW[] YW;
+		public bool SaveItemToFolder;
+		public GJY SavedItemFolderId;
+		public XXW[] ItemIds;
 	}
 
-	internal class NCY : HXW
+	internal class AddImContactToGroupResponse : ResponseMessage
 	{
 	}
 
 	internal class NDY : GDY
 	{
-		public UnindexedFieldURIType U;
+		public UnindexedFieldURIType FieldURI;
 	}
 
 	internal class NFY
@@ -1620,10 +1620,10 @@ namespace Rebex.Exchange
 		public object D;
 	}
 
-	internal class NHY : IDY
+	internal class NHY : BaseRequest
 	{
-		public object CW;
-		public string DW;
+		public object DisableReason;
+		public string ID;
 	}
 
 	internal class NIY : GZY
@@ -1633,168 +1633,168 @@ namespace Rebex.Exchange
 
 	internal class NMW
 	{
-		public long A;
-		public long C;
-		public long D;
-		public long J;
-		public DateTime L;
-		public EMW N;
-		public long O;
-		public long Q;
-		public long R;
-		public long T;
-		public long U;
+		public long MissedCalls;
+		public long FailedCalls;
+		public long AutoAttendantCalls;
+		public long OutboundCalls;
+		public DateTime Date;
+		public EMW AudioMetricsAverages;
+		public long FaxCalls;
+		public long VoiceMailCalls;
+		public long SubscriberAccessCalls;
+		public long OtherCalls;
+		public long TotalCalls;
 	}
 
-	internal class NOY : GOY
+	internal class MeetingResponse : MeetingMessage
 	{
-		public DateTime BO;
-		public string BQ;
-		public DateTime EO;
-		public bool FO;
-		public string JA;
-		public DateTime LO;
-		public MWY LT;
-		public bool MO;
-		public bool NO;
-		public bool SO;
-		public DateTime XO;
-		public OOY YJ;
+		public DateTime Start;
+		public string CalendarItemType;
+		public DateTime ProposedEnd;
+		public bool StartSpecified;
+		public string Location;
+		public DateTime ProposedStart;
+		public MWY Recurrence;
+		public bool EndSpecified;
+		public bool ProposedStartSpecified;
+		public bool ProposedEndSpecified;
+		public DateTime End;
+		public AnnotatedPostalAddress EnhancedLocation;
 	}
 
 	internal class NPY : GZY
 	{
 		public object BA;
 		public bool FA;
-		public bool HA;
-		public bool IA;
-		public int PA;
-		public DateTime SA;
-		public bool VA;
-		public DateTime ZA;
+		public bool EndTimeSpecified;
+		public bool MaxItemsSpecified;
+		public int MaxItems;
+		public DateTime BeginTime;
+		public bool BeginTimeSpecified;
+		public DateTime EndTime;
 	}
 
 	internal class NSY
 	{
 	}
 
-	internal class NVY
+	internal class AggregateOn
 	{
-		public AggregateType C;
+		public AggregateType Aggregate;
 		public GDY D;
 	}
 
-	internal class NWY
+	internal class VotingInformation
 	{
-		public string C;
-		public EWY[] D;
+		public string VotingResponse;
+		public VotingOptionData[] UserOptions;
 	}
 
-	internal class NYY : LYY
+	internal class EndDateRecurrence : LYY
 	{
-		public DateTime C;
+		public DateTime EndDate;
 	}
 
 	internal class NZY : GZY
 	{
-		public object C;
-		public object O;
+		public object GlobalObjectId;
+		public object StateDefinition;
 	}
 
-	internal class OAY : DAY
+	internal class ReplyToItem : SmartResponse
 	{
 	}
 
 	internal class OBY : GZY
 	{
-		public YMW[] AR;
+		public YMW[] AttachmentIds;
 	}
 
 	internal class OCY
 	{
-		public string[] C;
-		public object D;
+		public string[] Attributions;
+		public object Value;
 	}
 
-	internal class ODY : HXW
+	internal class RemoveImGroupResponse : ResponseMessage
 	{
 	}
 
-	internal class OFY : IDY
+	internal class OFY : BaseRequest
 	{
-		public XDY[] DY;
-		public object TQ;
+		public XDY[] FolderIds;
+		public object DeleteType;
 	}
 
-	internal class OHY : IDY
+	internal class OHY : BaseRequest
 	{
-		public MXW NC;
+		public ItemId GroupId;
 	}
 
 	internal class OIY : DIY
 	{
-		public AQY[] ET;
-		public bool ST;
+		public AQY[] UserIds;
+		public bool IncludePermissions;
 	}
 
 	internal class OMW : YMW
 	{
-		public string J;
-		public string R;
+		public string RootItemId;
+		public string RootItemChangeKey;
 	}
 
-	internal class OOY
+	internal class AnnotatedPostalAddress
 	{
-		public string C;
-		public string D;
-		public JCY O;
+		public string Annotation;
+		public string DisplayName;
+		public JCY PostalAddress;
 	}
 
 	internal class OPY : GZY
 	{
-		public bool BY;
-		public bool FY;
-		public string HY;
-		public bool IY;
-		public bool PY;
+		public bool InPlaceHoldConfigurationOnly;
+		public bool InPlaceHoldConfigurationOnlySpecified;
+		public string SearchId;
+		public bool ExpandGroupMembershipSpecified;
+		public bool ExpandGroupMembership;
 	}
 
-	internal class OSY : ANY
+	internal class UploadItemsResponse : BaseResponseMessage
 	{
 	}
 
-	internal class OVY
+	internal class ModernGroup
 	{
-		public object A;
-		public object C;
-		public object D;
-		public bool J;
-		public object L;
-		public object N;
-		public object O;
-		public object Q;
-		public object R;
-		public object T;
-		public object U;
-		public object V;
+		public object SmtpAddress;
+		public object Alias;
+		public object MailboxType;
+		public bool GroupTypeSpecified;
+		public object InboxUrl;
+		public object CalendarUrl;
+		public object DisplayName;
+		public object Photo;
+		public object Description;
+		public object GroupType;
+		public object SharePointUrl;
+		public object DomainController;
 	}
 
-	internal class OWY
+	internal class ArrayOfItems
 	{
 		public AWY[] D;
 	}
 
-	internal class OYY : DYY
+	internal class RelativeYearlyRecurrence : DYY
 	{
-		public string A;
-		public MonthNamesType O;
-		public DayOfWeekIndexType T;
+		public string DaysOfWeek;
+		public MonthNamesType Month;
+		public DayOfWeekIndexType DayOfWeekIndex;
 	}
 
 	internal class OZY
 	{
-		public bool C;
-		public object D;
+		public bool MaxEntriesReturnedSpecified;
+		public object MaxEntriesReturned;
 	}
 
 	internal class PhoneNumber
@@ -1804,58 +1804,58 @@ namespace Rebex.Exchange
 		public string Type;
 	}
 
-	internal class PBY : IDY
+	internal class PBY : BaseRequest
 	{
-		public PVY[] GQ;
-		public HWY[] JR;
-		public bool LQ;
-		public bool NQ;
-		public MXW ZJ;
+		public PVY[] Updates;
+		public HWY[] Attachments;
+		public bool MakeItemImmutable;
+		public bool MakeItemImmutableSpecified;
+		public ItemId ItemId;
 	}
 
-	internal class PCY : HXW
+	internal class MarkAsJunkResponseMessage : ResponseMessage
 	{
-		public MXW KC;
+		public ItemId MovedItemId;
 	}
 
 	internal class PDY
 	{
-		public object C;
-		public string D;
+		public object BodyType;
+		public string Value;
 	}
 
-	internal class PFY : SXW
+	internal class DateTimePrecisionType : SoapHeader
 	{
 		public string[] M;
 	}
 
-	internal class PHY : IDY
+	internal class PHY : BaseRequest
 	{
-		public string JW;
-		public string QW;
-		public string RW;
-		public string TW;
+		public string EmailText;
+		public string DisclaimerText;
+		public string PortalText;
+		public string ImageBase64;
 	}
 
 	internal class PIY : GZY
 	{
-		public object LJ;
-		public object NJ;
-		public object TC;
+		public object ConfigurationObject;
+		public object PromptName;
+		public object AudioData;
 	}
 
-	internal class PMW : HXW
+	internal class PMW : ResponseMessage
 	{
 	}
 
-	internal class POY
+	internal class InternetMessageHeader
 	{
 		public string C;
-		public string D;
+		public string HeaderName;
 		public object property_HeaderValue;
 	}
 
-	internal class PPY : IDY
+	internal class PPY : BaseRequest
 	{
 		public object OT;
 		public object YT;
@@ -1863,20 +1863,20 @@ namespace Rebex.Exchange
 
 	internal class PSY
 	{
-		public bool A;
-		public bool C;
-		public int D;
-		public string I;
-		public bool J;
-		public bool L;
-		public AGY N;
-		public int O;
-		public bool Q;
-		public int R;
-		public int T;
-		public SuggestionQuality U;
-		public DateTime V;
-		public bool Z;
+		public bool MaximumResultsByDaySpecified;
+		public bool GoodThresholdSpecified;
+		public int GoodThreshold;
+		public string GlobalObjectId;
+		public bool MaximumNonWorkHourResultsByDaySpecified;
+		public bool MinimumSuggestionQualitySpecified;
+		public Duration DetailedSuggestionsWindow;
+		public int MaximumResultsByDay;
+		public bool MeetingDurationInMinutesSpecified;
+		public int MeetingDurationInMinutes;
+		public int MaximumNonWorkHourResultsByDay;
+		public SuggestionQuality MinimumSuggestionQuality;
+		public DateTime CurrentMeetingTime;
+		public bool CurrentMeetingTimeSpecified;
 	}
 
 	internal class PVY : HVY
@@ -1885,96 +1885,96 @@ namespace Rebex.Exchange
 
 	internal class PWY : HWY
 	{
-		public byte[] I;
-		public bool V;
-		public bool Z;
+		public byte[] Content;
+		public bool IsContactPhoto;
+		public bool IsContactPhotoSpecified;
 	}
 
-	internal class PXW
+	internal class MessageXml
 	{
-		public XmlElement[] D;
+		public XmlElement[] Elements;
 	}
 
-	internal class PYY
+	internal class TimeChange
 	{
-		public string A;
+		public string TimeZoneName;
 		public object C;
-		public string D;
-		public DateTime O;
+		public string Offset;
+		public DateTime Time;
 	}
 
 	internal class PZY : GZY
 	{
-		public object Q;
-		public object R;
-		public object U;
+		public object GatewayGuid;
+		public object DailPlanGuid;
+		public object GroupRecordsBy;
 	}
 
-	internal class QAY : RWY
+	internal class RemoveItem : RWY
 	{
 	}
 
 	internal class QBY : GZY
 	{
-		public MXW GR;
-		public BDY MA;
+		public ItemId PersonaId;
+		public BDY EmailAddress;
 	}
 
 	internal class QCY
 	{
-		public string[] C;
-		public object D;
+		public string[] Attributions;
+		public object Value;
 	}
 
 	internal class QDY
 	{
-		public MXW[] A;
-		public string C;
-		public string D;
-		public string J;
-		public MXW O;
-		public KDY T;
+		public ItemId[] MemberCorrelationKey;
+		public string GroupType;
+		public string DisplayName;
+		public string SmtpAddress;
+		public ItemId ExchangeStoreId;
+		public KDY ExtendedProperties;
 	}
 
 	internal class QFY : GZY
 	{
-		public XDY[] DY;
-		public UZY YJ;
+		public XDY[] FolderIds;
+		public ResponseShape FolderShape;
 	}
 
-	internal class QHY : IDY
+	internal class QHY : BaseRequest
 	{
-		public string IC;
+		public string DisplayName;
 	}
 
 	internal class QIY : GZY
 	{
-		public object CJ;
-		public int DJ;
-		public WZY EW;
-		public GJY FT;
-		public MXW[] MT;
-		public bool WJ;
-		public string XT;
+		public object SyncScope;
+		public int MaxChangesReturned;
+		public ItemShape ItemShape;
+		public GJY SyncFolderId;
+		public ItemId[] Ignore;
+		public bool SyncScopeSpecified;
+		public string SyncState;
 	}
 
-	internal class QMW : HXW
+	internal class QMW : ResponseMessage
 	{
 	}
 
-	internal class QOY
+	internal class PhysicalAddressDictionaryEntry
 	{
-		public string A;
-		public string C;
-		public string D;
+		public string CountryOrRegion;
+		public string City;
+		public string Street;
 		public object J;
-		public string O;
-		public string T;
+		public string State;
+		public string PostalCode;
 	}
 
 	internal class QPY : GZY
 	{
-		public string VO;
+		public string MailboxSmtpAddress;
 	}
 
 	internal class QSY
@@ -1984,11 +1984,11 @@ namespace Rebex.Exchange
 
 	internal class QVY
 	{
-		public GDY[] C;
-		public object D;
+		public GDY[] AdditionalProperties;
+		public object BaseShape;
 	}
 
-	internal class QWY : RWY
+	internal class WellKnownResponseObject : RWY
 	{
 	}
 
@@ -1998,101 +1998,101 @@ namespace Rebex.Exchange
 
 	internal class QZY : OZY
 	{
-		public object N;
-		public object Q;
+		public object Offset;
+		public object BasePoint;
 	}
 
-	internal class RAY : RWY
+	internal class ProposeNewTime : RWY
 	{
 	}
 
-	internal class RBY : IDY
+	internal class RBY : BaseRequest
 	{
-		public object KR;
-		public object UR;
+		public object Association;
+		public object Master;
 	}
 
 	internal class RCY
 	{
-		public string[] C;
-		public string[] D;
+		public string[] Attributions;
+		public string[] Values;
 	}
 
 	internal class RDY
 	{
-		public ZDY[] C;
-		public QDY[] D;
+		public Persona[] Personas;
+		public QDY[] Groups;
 	}
 
 	internal class RFY : GZY
 	{
-		public KZY[] IQ;
+		public KZY[] Items;
 	}
 
-	internal class RHY : IDY
+	internal class RHY : BaseRequest
 	{
-		public string IC;
-		public string PC;
+		public string DisplayName;
+		public string SmtpAddress;
 	}
 
-	internal class RIY : IDY
+	internal class RIY : BaseRequest
 	{
 		public object BT;
 		public object IT;
-		public FSY[] PT;
+		public FSY[] MailboxDataArray;
 		public object RC;
 	}
 
 	internal class RMW
 	{
-		public bool A;
-		public bool C;
-		public string D;
-		public bool O;
-		public bool T;
+		public bool LockedOut;
+		public bool IsValid;
+		public string PIN;
+		public bool PinExpired;
+		public bool FirstTimeUser;
 	}
 
-	internal class ROY
+	internal class EmailAddressDictionaryEntry
 	{
 		public object A;
-		public string C;
+		public string Name;
 		public object D;
 		public string J;
-		public string O;
+		public string RoutingType;
 		public bool T;
 	}
 
 	internal class RPY : GZY
 	{
-		public bool HO;
-		public NSY[] PO;
-		public string VO;
-		public bool ZO;
+		public bool RemoveOutlookRuleBlobSpecified;
+		public NSY[] Operations;
+		public string MailboxSmtpAddress;
+		public bool RemoveOutlookRuleBlob;
 	}
 
 	internal class RSY : ASY
 	{
-		public bool A;
-		public DateTime O;
-		public bool T;
+		public bool IsOccurrencePresent;
+		public DateTime OccurrenceDate;
+		public bool IsOccurrencePresentSpecified;
 	}
 
-	internal class RVY
+	internal class GroupMembership
 	{
-		public bool A;
-		public TVY C;
-		public JVY D;
-		public bool J;
-		public object O;
-		public bool Q;
-		public object R;
-		public object T;
-		public object U;
+		public bool IsMemberSpecified;
+		public UserEntity User;
+		public GroupEntity Group;
+		public bool JoinDateSpecified;
+		public object IsMember;
+		public bool IsPinSpecified;
+		public object IsPin;
+		public object JoinDate;
+		public object JoinedBy;
 	}
 
 	internal class RWY : JWY
 	{
-		public string GO;
+		public string ObjectName;
 	}
 
 	internal class RYY : CYY
@@ -2101,11 +2101,11 @@ namespace Rebex.Exchange
 
 	internal class RZY : OZY
 	{
-		public object L;
-		public object U;
+		public object Denominator;
+		public object Numerator;
 	}
 
-	internal class TaskSuggestion : NAY
+	internal class TaskSuggestion : ExtractedEntity
 	{
 		public EmailUser[] Assignees;
 		public string TaskString;
@@ -2113,15 +2113,15 @@ namespace Rebex.Exchange
 
 	internal class SBY : GZY
 	{
-		public bool AQ;
-		public bool OQ;
-		public GJY YQ;
-		public XXW[] YW;
+		public bool ReturnNewItemIdsSpecified;
+		public bool ReturnNewItemIds;
+		public GJY ToFolderId;
+		public XXW[] ItemIds;
 	}
 
-	internal class SCY : HXW
+	internal class AddNewImContactToGroupResponse : ResponseMessage
 	{
-		public ZDY QC;
+		public Persona Persona;
 	}
 
 	internal class PathToUnindexedField : GDY
@@ -2129,42 +2129,42 @@ namespace Rebex.Exchange
 		public UnindexedFieldURIType FieldURI;
 	}
 
-	internal class SFY : SXW
+	internal class TimeZoneContextType : SoapHeader
 	{
-		public object V;
+		public object TimeZoneDefinition;
 	}
 
-	internal class SHY : IDY
+	internal class SHY : BaseRequest
 	{
-		public byte[] WW;
+		public byte[] Manifest;
 	}
 
 	internal class SIY : GZY
 	{
-		public bool GJ;
-		public string[] KJ;
-		public bool UJ;
+		public bool ReturnFullTimeZoneDataSpecified;
+		public string[] Ids;
+		public bool ReturnFullTimeZoneData;
 	}
 
 	internal class SMW
 	{
-		public double C;
-		public double D;
+		public double TotalCount;
+		public double TotalValue;
 	}
 
-	internal class SOY
+	internal class ChangeHighlights
 	{
-		public bool A;
-		public bool C;
-		public bool D;
-		public DateTime J;
-		public DateTime L;
-		public bool N;
-		public string O;
-		public bool Q;
-		public bool R;
-		public bool T;
-		public bool U;
+		public bool HasStartTimeChanged;
+		public bool HasLocationChangedSpecified;
+		public bool HasLocationChanged;
+		public DateTime Start;
+		public DateTime End;
+		public bool EndSpecified;
+		public string Location;
+		public bool HasEndTimeChanged;
+		public bool StartSpecified;
+		public bool HasStartTimeChangedSpecified;
+		public bool HasEndTimeChangedSpecified;
 		public object property_End;
 		public bool property_EndSpecified;
 		public object property_HasEndTimeChanged;
@@ -2184,75 +2184,75 @@ namespace Rebex.Exchange
 
 	internal class SSY : NSY
 	{
-		public JJY C;
+		public Rule Rule;
 	}
 
 	internal class SVY : EVY
 	{
-		public StandardGroupByType C;
+		public StandardGroupByType StandardGroupBy;
 	}
 
-	internal class SWY
+	internal class ReminderMessageData
 	{
-		public bool A;
-		public string C;
-		public string D;
-		public bool J;
-		public DateTime O;
-		public DateTime T;
+		public bool StartTimeSpecified;
+		public string Location;
+		public string ReminderText;
+		public bool EndTimeSpecified;
+		public DateTime StartTime;
+		public DateTime EndTime;
 	}
 
 	/// <summary>
-	/// Base of the SOAP headers; IE picks each header's writer by its runtime type.
+	/// Base of the SOAP headers; SoapEnvelopeWriter picks each header's writer by its runtime type.
 	/// </summary>
-	internal class SXW
+	internal class SoapHeader
 	{
 	}
 
-	internal class SYY : LYY
+	internal class NoEndRecurrence : LYY
 	{
 	}
 
 	internal class SZY : GZY
 	{
-		public RMW A;
-		public object T;
+		public RMW PinInfo;
+		public object UserUMMailboxPolicyGuid;
 	}
 
-	internal class TAY : RWY
+	internal class PostReplyItemBase : RWY
 	{
 	}
 
 	internal class TBY : GZY
 	{
-		public object RR;
-		public string[] YA;
+		public object Identity;
+		public string[] Properties;
 	}
 
 	internal class TCY
 	{
-		public string[] C;
-		public object D;
+		public string[] Attributions;
+		public object Value;
 	}
 
-	internal class TDY : HXW
+	internal class RemoveContactFromImListResponse : ResponseMessage
 	{
 	}
 
 	internal class TFY : GZY
 	{
-		public XQY[] CK;
-		public GJY VR;
+		public XQY[] Folders;
+		public GJY ParentFolderId;
 	}
 
-	internal class THY : IDY
+	internal class THY : BaseRequest
 	{
-		public PathToExtendedField[] HC;
-		public XXW[] VC;
-		public XXW[] ZC;
+		public PathToExtendedField[] ExtendedProperties;
+		public XXW[] ContactIds;
+		public XXW[] GroupIds;
 	}
 
-	internal class TIY : IDY
+	internal class TIY : BaseRequest
 	{
 		public object HT;
 		public BSY UT;
@@ -2266,146 +2266,146 @@ namespace Rebex.Exchange
 		public bool J;
 		public object O;
 		public bool Q;
-		public bool R;
-		public int T;
+		public bool CompareOriginalStartTime;
+		public int Count;
 	}
 
 	internal class TOY : AWY
 	{
-		public string AQ;
+		public string Alias;
 		public object AR;
-		public string BJ;
-		public string BR;
+		public string MiddleName;
+		public string SpouseName;
 		public bool CQ;
 		public object DQ;
-		public ROY[] DR;
-		public string ER;
-		public string FJ;
-		public string FR;
-		public BDY[] GQ;
-		public string GR;
-		public string HJ;
+		public EmailAddressDictionaryEntry[] EmailAddresses;
+		public string JobTitle;
+		public string Nickname;
+		public string Surname;
+		public BDY[] DirectReports;
+		public string Department;
+		public string DisplayName;
 		public object HR;
-		public string IJ;
-		public string IR;
+		public string Initials;
+		public string Profession;
 		public object JQ;
-		public string JR;
-		public string KQ;
+		public string BusinessHomePage;
+		public string DirectoryId;
 		public object KR;
-		public string LR;
-		public string MJ;
+		public string Generation;
+		public string CompanyName;
 		public bool MR;
-		public UOY[] NR;
-		public string OQ;
-		public string OR;
-		public string PJ;
+		public ImAddressDictionaryEntry[] ImAddresses;
+		public string PhoneticLastName;
+		public string AssistantName;
+		public string GivenName;
 		public bool PR;
-		public byte[][] QQ;
-		public string[] QR;
-		public byte[][] RQ;
-		public string[] RR;
-		public string SJ;
-		public string SR;
-		public string TQ;
+		public byte[][] MSExchangeCertificate;
+		public string[] Companies;
+		public byte[][] UserSMIMECertificate;
+		public string[] Children;
+		public string FileAs;
+		public string Manager;
+		public string Notes;
 		public bool TR;
 		public object UQ;
 		public bool UR;
 		public object VJ;
-		public string VR;
-		public string WQ;
-		public QOY[] WR;
-		public JOY XJ;
+		public string Mileage;
+		public string PhoneticFullName;
+		public PhysicalAddressDictionaryEntry[] PhysicalAddresses;
+		public CompleteName CompleteName;
 		public object XR;
-		public string YQ;
-		public KOY[] YR;
+		public string PhoneticFirstName;
+		public PhoneNumberDictionaryEntry[] PhoneNumbers;
 		public bool ZJ;
-		public string ZR;
+		public string OfficeLocation;
 	}
 
 	internal class TPY : GZY
 	{
-		public bool IY;
-		public bool PY;
-		public string WO;
+		public bool ExpandGroupMembershipSpecified;
+		public bool ExpandGroupMembership;
+		public string SearchFilter;
 	}
 
 	internal class TSY : ASY
 	{
-		public string C;
-		public string D;
+		public string AttendeeLocation;
+		public string OrganizerLocation;
 	}
 
-	internal class TVY : AVY
+	internal class UserEntity : DirectoryEntity
 	{
 	}
 
 	internal class TWY : AWY
 	{
-		public BDY[] AO;
-		public byte[] BY;
-		public bool CO;
-		public bool DO;
-		public BDY[] EY;
-		public String FY;
-		public bool HY;
-		public bool IY;
-		public GWY JO;
-		public SWY KO;
-		public String MY;
-		public GWY NY;
-		public String OO;
-		public bool PY;
-		public NWY QO;
-		public LWY RO;
-		public BDY[] SY;
-		public GWY TO;
-		public BDY[] VY;
-		public bool WO;
-		public GWY XY;
-		public bool YO;
-		public bool ZY;
+		public BDY[] ReplyTo;
+		public byte[] ConversationIndex;
+		public bool IsReadSpecified;
+		public bool IsRead;
+		public BDY[] ToRecipients;
+		public String ConversationTopic;
+		public bool IsReadReceiptRequestedSpecified;
+		public bool IsDeliveryReceiptRequestedSpecified;
+		public SingleRecipient ReceivedRepresenting;
+		public ReminderMessageData ReminderMessageData;
+		public String InternetMessageId;
+		public SingleRecipient Sender;
+		public String References;
+		public bool IsDeliveryReceiptRequested;
+		public VotingInformation VotingInformation;
+		public ApprovalRequestData ApprovalRequestData;
+		public BDY[] CcRecipients;
+		public SingleRecipient ReceivedBy;
+		public BDY[] BccRecipients;
+		public bool IsResponseRequested;
+		public SingleRecipient From;
+		public bool IsResponseRequestedSpecified;
+		public bool IsReadReceiptRequested;
 	}
 
-	internal class TYY : CYY
+	internal class WeeklyRecurrence : CYY
 	{
-		public string A;
-		public string J;
+		public string DaysOfWeek;
+		public string FirstDayOfWeek;
 	}
 
 	internal class TZY : OZY
 	{
-		public object J;
-		public object T;
+		public object EndDate;
+		public object StartDate;
 	}
 
-	internal class UAY
+	internal class EffectiveRights
 	{
-		public bool A;
-		public bool C;
-		public bool D;
-		public bool J;
-		public bool O;
-		public bool Q;
-		public bool R;
-		public bool T;
+		public bool Delete;
+		public bool CreateContents;
+		public bool CreateAssociated;
+		public bool Read;
+		public bool CreateHierarchy;
+		public bool ViewPrivateItemsSpecified;
+		public bool ViewPrivateItems;
+		public bool Modify;
 	}
 
 	internal class UBY : GZY
 	{
-		public KVY[] HR;
+		public KVY[] ConversationActions;
 	}
 
 	/// <summary>
-	/// AddDistributionGroupToImListResponse: the same ImGroup payload as AddImGroupResponse (GCY).
+	/// AddDistributionGroupToImListResponse: the same ImGroup payload as AddImGroupResponse.
 	/// </summary>
-	internal class UCY : GCY
+	internal class AddDistributionGroupToImListResponse : AddImGroupResponse
 	{
 	}
 
 	internal class UDY
 	{
 		public object C;
-		public PathToExtendedField D;
+		public PathToExtendedField ExtendedFieldURI;
 	}
 
 	internal class UFY
@@ -2413,23 +2413,23 @@ namespace Rebex.Exchange
 		public string D;
 	}
 
-	internal class UHY : IDY
+	internal class UHY : BaseRequest
 	{
-		public MXW NC;
-		public MXW SC;
+		public ItemId GroupId;
+		public ItemId ContactId;
 	}
 
 	internal class UIY : GZY
 	{
-		public int AJ;
-		public string[] OJ;
+		public int ConnectionTimeout;
+		public string[] SubscriptionIds;
 	}
 
-	internal class UMW : HXW
+	internal class UMW : ResponseMessage
 	{
 	}
 
-	internal class UOY
+	internal class ImAddressDictionaryEntry
 	{
 		public string C;
 		public object D;
@@ -2438,38 +2438,38 @@ namespace Rebex.Exchange
 	internal class UPY : GZY
 	{
 		public object AA;
-		public string IO;
+		public string Scope;
 		public object JA;
 		public object KA;
-		public DateTime L;
-		public bool N;
-		public string OA;
-		public string QA;
-		public string RA;
+		public DateTime StartDateTime;
+		public bool StartDateTimeSpecified;
+		public string Domain;
+		public string MessageId;
+		public string Subject;
 		public object TA;
-		public string UA;
-		public DateTime V;
-		public string WA;
-		public VJY[] YA;
-		public bool Z;
+		public string ServerHint;
+		public DateTime EndDateTime;
+		public string DiagnosticsLevel;
+		public VJY[] Properties;
+		public bool EndDateTimeSpecified;
 	}
 
 	internal class USY
 	{
-		public bool A;
-		public string[] C;
-		public string[] D;
-		public string O;
-		public bool T;
+		public bool EnabledOnly;
+		public string[] UserDisabledExtensions;
+		public string[] UserEnabledExtensions;
+		public string UserId;
+		public bool EnabledOnlySpecified;
 	}
 
 	internal class UVY
 	{
-		public GDY[] C;
+		public GDY[] AdditionalProperties;
 		public object D;
 	}
 
-	internal class UWY : KWY
+	internal class AcceptItem : MeetingRegistrationResponseObject
 	{
 	}
 
@@ -2477,10 +2477,10 @@ namespace Rebex.Exchange
 	{
 	}
 
-	internal class UZY
+	internal class ResponseShape
 	{
-		public GDY[] C;
-		public object D;
+		public GDY[] AdditionalProperties;
+		public object BaseShape;
 	}
 
 	internal class EmailUser
@@ -2493,49 +2493,49 @@ namespace Rebex.Exchange
 	{
 	}
 
-	internal class VCY : HXW
+	internal class DisableAppResponse : ResponseMessage
 	{
 	}
 
 	internal class VDY
 	{
-		public string[] D;
+		public string[] Value;
 	}
 
-	internal class VFY : SXW
+	internal class ExchangeImpersonationType : SoapHeader
 	{
-		public NFY Z;
+		public NFY ConnectingSID;
 	}
 
-	internal class VHY : IDY
+	internal class VHY : BaseRequest
 	{
-		public bool AW;
-		public bool OW;
-		public XXW[] YW;
+		public bool MoveItem;
+		public bool IsJunk;
+		public XXW[] ItemIds;
 	}
 
 	internal class VIY : GZY
 	{
-		public BDY UT;
+		public BDY Mailbox;
 	}
 
-	internal class VMW : HXW
+	internal class VMW : ResponseMessage
 	{
 		public ZMW[] DC;
 	}
 
-	internal class VOY : AWY
+	internal class PostItem : AWY
 	{
-		public byte[] BY;
-		public DateTime CK;
-		public bool CO;
-		public bool DO;
-		public string FY;
-		public string MY;
-		public GWY NY;
-		public string OO;
-		public bool WK;
-		public GWY XY;
+		public byte[] ConversationIndex;
+		public DateTime PostedTime;
+		public bool IsReadSpecified;
+		public bool IsRead;
+		public string ConversationTopic;
+		public string InternetMessageId;
+		public SingleRecipient Sender;
+		public string References;
+		public bool PostedTimeSpecified;
+		public SingleRecipient From;
 		public object property_ConversationIndex;
 		public object property_ConversationTopic;
 		public object property_InternetMessageId;
@@ -2553,64 +2553,64 @@ namespace Rebex.Exchange
 
 	internal class VSY : NSY
 	{
-		public JJY C;
+		public Rule Rule;
 	}
 
-	internal class VVY : EVY
+	internal class GroupBy : EVY
 	{
-		public NVY A;
+		public AggregateOn AggregateOn;
 		public GDY O;
 	}
 
-	internal class VWY
+	internal class MimeContent
 	{
 		public string C;
-		public string D;
+		public string CharacterSet;
 	}
 
-	internal class VXW : SXW
+	internal class MailboxCultureType : SoapHeader
 	{
 		public string C;
 	}
 
-	internal class VYY
+	internal class OccurrenceInfo
 	{
-		public DateTime A;
-		public DateTime C;
-		public MXW D;
-		public DateTime O;
+		public DateTime OriginalStart;
+		public DateTime Start;
+		public ItemId ItemId;
+		public DateTime End;
 	}
 
 	internal class VZY : GZY
 	{
-		public RMW A;
-		public object T;
+		public RMW PinInfo;
+		public object UserUMMailboxPolicyGuid;
 	}
 
-	internal class WAY : DAY
+	internal class ForwardItem : SmartResponse
 	{
 	}
 
 	internal class WBY : GZY
 	{
-		public WVY[] YR;
+		public WVY[] TokenRequests;
 	}
 
 	internal class WCY
 	{
-		public string A;
-		public object C;
-		public string D;
-		public string J;
-		public object L;
-		public string O;
-		public string Q;
-		public bool R;
-		public bool T;
-		public bool U;
+		public string IsWritable;
+		public object SourceId;
+		public string Id;
+		public string IsQuickContact;
+		public object FolderId;
+		public string DisplayName;
+		public string IsHidden;
+		public bool IsQuickContactSpecified;
+		public bool IsWritableSpecified;
+		public bool IsHiddenSpecified;
 	}
 
-	internal class WDY : HXW
+	internal class SetImListMigrationCompletedResponse : ResponseMessage
 	{
 	}
 
@@ -2618,83 +2618,83 @@ namespace Rebex.Exchange
 	{
 	}
 
-	internal class WHY : IDY
+	internal class WHY : BaseRequest
 	{
-		public string EC;
-		public MXW NC;
+		public string NewDisplayName;
+		public ItemId GroupId;
 	}
 
 	internal class WIY : DIY
 	{
-		public AQY[] ET;
+		public AQY[] UserIds;
 	}
 
 	internal class WMW : XXW
 	{
-		public string J;
-		public string R;
+		public string RootItemId;
+		public string RootItemChangeKey;
 	}
 
-	internal class WOY : COY
+	internal class RecurringDayTransition : COY
 	{
-		public int J;
-		public string T;
+		public int Occurrence;
+		public string DayOfWeek;
 	}
 
 	internal class WPY : GZY
 	{
-		public string[] CY;
-		public bool EY;
-		public string GY;
-		public string KY;
-		public bool LY;
-		public bool NY;
-		public object QY;
-		public bool SY;
-		public string UY;
-		public string VY;
-		public string ZY;
+		public string[] Mailboxes;
+		public bool Deduplication;
+		public string Language;
+		public string HoldId;
+		public bool IncludeNonIndexableItems;
+		public bool IncludeNonIndexableItemsSpecified;
+		public object ActionType;
+		public bool DeduplicationSpecified;
+		public string Query;
+		public string InPlaceHoldIdentity;
+		public string ItemHoldPeriod;
 	}
 
-	internal class WSY : ANY
+	internal class FindFolderResponse : BaseResponseMessage
 	{
 	}
 
-	internal class WWY
+	internal class Conversation
 	{
-		public byte[] C;
-		public MXW D;
-		public YWY[] O;
+		public byte[] SyncState;
+		public ItemId ConversationId;
+		public ConversationNode[] ConversationNodes;
 	}
 
-	internal class WYY : CYY
+	internal class AbsoluteMonthlyRecurrence : CYY
 	{
-		public int C;
+		public int DayOfMonth;
 	}
 
-	internal class WZY
+	internal class ItemShape
 	{
-		public object A;
-		public GDY[] AC;
-		public object B;
-		public object C;
-		public object D;
-		public object DC;
-		public object I;
-		public object J;
-		public object L;
-		public bool M;
-		public bool N;
-		public bool O;
-		public bool OC;
-		public object Q;
-		public bool R;
-		public bool T;
-		public bool U;
-		public object V;
-		public bool WC;
-		public object YC;
-		public bool Z;
+		public object BodyType;
+		public GDY[] AdditionalProperties;
+		public object BlockExternalImages;
+		public object IncludeMimeContent;
+		public object BaseShape;
+		public object AddBlankTargetToLinks;
+		public object InlineImageUrlTemplate;
+		public object UniqueBodyType;
+		public object FilterHtmlContent;
+		public bool BlockExternalImagesSpecified;
+		public bool FilterHtmlContentSpecified;
+		public bool IncludeMimeContentSpecified;
+		public bool MaximumBodySizeSpecified;
+		public object NormalizedBodyType;
+		public bool UniqueBodyTypeSpecified;
+		public bool BodyTypeSpecified;
+		public bool NormalizedBodyTypeSpecified;
+		public object ConvertHtmlCodePageToUTF8;
+		public bool AddBlankTargetToLinksSpecified;
+		public object MaximumBodySize;
+		public bool ConvertHtmlCodePageToUTF8Specified;
 	}
 
 	internal class RetentionTag
@@ -2703,55 +2703,55 @@ namespace Rebex.Exchange
 		public bool IsExplicit;
 	}
 
-	internal class XBY : IDY
+	internal class XBY : BaseRequest
 	{
-		public GJY VR;
-		public XQY[] XQ;
+		public GJY ParentFolderId;
+		public XQY[] RelativeFolderPath;
 	}
 
-	internal class XCY : HXW
+	internal class XCY : ResponseMessage
 	{
-		public string EC;
-		public string LC;
-		public string NC;
-		public string SC;
+		public string PortalText;
+		public string ImageBase64;
+		public string EmailText;
+		public string DisclaimerText;
 	}
 
 	internal class XDY
 	{
 	}
 
-	internal class XHY : IDY
+	internal class XHY : BaseRequest
 	{
-		public bool BW;
-		public WZY EW;
-		public GSY[] FW;
-		public ConversationNodeSortOrder HW;
-		public MailboxSearchLocationType IW;
-		public bool PW;
-		public XDY[] SW;
-		public int VW;
-		public bool ZW;
+		public bool MailboxScopeSpecified;
+		public ItemShape ItemShape;
+		public GSY[] Conversations;
+		public ConversationNodeSortOrder SortOrder;
+		public MailboxSearchLocationType MailboxScope;
+		public bool SortOrderSpecified;
+		public XDY[] FoldersToIgnore;
+		public int MaxItemsToReturn;
+		public bool MaxItemsToReturnSpecified;
 	}
 
 	internal class XIY : GZY
 	{
-		public object HJ;
-		public MXW ZJ;
+		public object DialString;
+		public ItemId ItemId;
 	}
 
 	internal class XMW
 	{
-		public string D;
+		public string RequestId;
 	}
 
-	internal class XOY : RWY
+	internal class AddItemToMyCalendar : RWY
 	{
 	}
 
 	internal class XPY : GZY
 	{
-		public MDY RT;
+		public MDY SharingFolderId;
 	}
 
 	internal class XVY : BVY
@@ -2760,112 +2760,112 @@ namespace Rebex.Exchange
 
 	internal class XWY
 	{
-		public DateTime A;
-		public ResponseTypeType C;
-		public BDY D;
-		public DateTime J;
-		public bool O;
-		public DateTime Q;
-		public bool R;
-		public bool T;
-		public bool U;
+		public DateTime LastResponseTime;
+		public ResponseTypeType ResponseType;
+		public BDY Mailbox;
+		public DateTime ProposedStart;
+		public bool ResponseTypeSpecified;
+		public DateTime ProposedEnd;
+		public bool ProposedStartSpecified;
+		public bool LastResponseTimeSpecified;
+		public bool ProposedEndSpecified;
 	}
 
 	internal class XXW
 	{
 	}
 
-	internal class XYY
+	internal class Transition
 	{
-		public DOY D;
+		public TransitionTarget To;
 	}
 
-	internal class XZY : IDY
+	internal class XZY : BaseRequest
 	{
-		public string JC;
-		public string KC;
-		public string QC;
-		public string RC;
+		public string Culture;
+		public string TenantGuid;
+		public string UserObjectGuid;
+		public string TimeZone;
 	}
 
-	internal class YAY : DAY
+	internal class ReplyAllToItem : SmartResponse
 	{
 	}
 
 	internal class YBY : GZY
 	{
-		public YMW[] AR;
-		public YVY OR;
+		public YMW[] AttachmentIds;
+		public YVY AttachmentShape;
 	}
 
 	internal class YCY
 	{
-		public string[] C;
-		public string D;
+		public string[] Attributions;
+		public string Value;
 	}
 
-	internal class YDY : HXW
+	internal class SetImGroupResponse : ResponseMessage
 	{
 	}
 
 	internal class YFY : GZY
 	{
-		public bool DK;
-		public XDY[] DY;
-		public object TQ;
+		public bool DeleteSubFolders;
+		public XDY[] FolderIds;
+		public object DeleteType;
 	}
 
-	internal class YHY : IDY
+	internal class YHY : BaseRequest
 	{
-		public MXW NC;
+		public ItemId GroupId;
 	}
 
 	internal class YIY : DIY
 	{
-		public OQY[] GT;
-		public DeliverMeetingRequestsType LT;
-		public bool NT;
+		public OQY[] DelegateUsers;
+		public DeliverMeetingRequestsType DeliverMeetingRequests;
+		public bool DeliverMeetingRequestsSpecified;
 	}
 
 	internal class YMW : XXW
 	{
-		public string D;
+		public string Id;
 	}
 
-	internal class YOY : COY
+	internal class RecurringDateTransition : COY
 	{
-		public int R;
+		public int Day;
 	}
 
 	internal class YPY : GZY
 	{
-		public string KY;
+		public string HoldId;
 	}
 
-	internal class YSY : ANY
+	internal class ExportItemsResponse : BaseResponseMessage
 	{
 	}
 
-	internal class YWY
+	internal class ConversationNode
 	{
-		public string C;
-		public string D;
-		public OWY O;
+		public string ParentInternetMessageId;
+		public string InternetMessageId;
+		public ArrayOfItems Items;
 	}
 
-	internal class YYY : DYY
+	internal class AbsoluteYearlyRecurrence : DYY
 	{
-		public int C;
-		public MonthNamesType O;
+		public int DayOfMonth;
+		public MonthNamesType Month;
 	}
 
 	internal class YZY
 	{
-		public BVY[] C;
+		public BVY[] Updates;
 		public object D;
 	}
 
-	internal class PhoneEntity : NAY
+	internal class PhoneEntity : ExtractedEntity
 	{
 		public string PhoneString;
 		public string Type;
@@ -2876,195 +2876,195 @@ namespace Rebex.Exchange
 	{
 	}
 
-	internal class ZCY : HXW
+	internal class UninstallAppResponse : ResponseMessage
 	{
 	}
 
-	internal class ZDY
+	internal class Persona
 	{
-		public DateTime A;
-		public string AC;
-		public QCY[] AO;
-		public YCY[] AW;
-		public OCY[] AY;
-		public string B;
-		public int BC;
-		public OCY[] BW;
-		public YCY[] BY;
-		public string C;
-		public YCY[] CO;
-		public YCY[] CW;
-		public OCY[] CY;
-		public MXW D;
-		public string DC;
-		public YCY[] DO;
-		public YCY[] DW;
-		public OCY[] DY;
-		public string EC;
-		public OCY[] EW;
-		public TCY[] EY;
-		public bool FC;
-		public OCY[] FW;
-		public YCY[] FY;
-		public string GC;
-		public YCY[] GW;
-		public YCY[] GY;
-		public string HC;
-		public OCY[] HW;
-		public YCY[] HY;
-		public string I;
-		public string IC;
-		public OCY[] IW;
-		public YCY[] IY;
-		public HDY[] J;
-		public string JC;
-		public YCY[] JW;
-		public ACY[] JY;
-		public string KC;
-		public YCY[] KW;
-		public YCY[] KY;
-		public string L;
-		public string LC;
-		public OCY[] LW;
-		public YCY[] LY;
-		public string M;
-		public WCY[] MC;
-		public OCY[] MW;
-		public RCY[] MY;
-		public string N;
-		public string NC;
-		public OCY[] NW;
-		public YCY[] NY;
-		public string O;
-		public string OC;
-		public YCY[] OO;
-		public YCY[] OW;
-		public OCY[] OY;
-		public string PC;
-		public OCY[] PW;
-		public YCY[] PY;
-		public string Q;
-		public string QC;
-		public YCY[] QW;
-		public YCY[] QY;
-		public string R;
-		public string RC;
-		public YCY[] RW;
-		public ACY[] RY;
-		public BDY SC;
-		public OCY[] SW;
-		public TCY[] SY;
-		public bool T;
-		public string TC;
-		public YCY[] TW;
-		public ACY[] TY;
-		public string U;
-		public string UC;
-		public YCY[] UW;
-		public YCY[] UY;
-		public string V;
-		public BDY[] VC;
-		public OCY[] VW;
-		public TCY[] VY;
-		public string WC;
-		public YCY[] WO;
-		public YCY[] WW;
-		public OCY[] WY;
-		public MDY[] XC;
-		public OCY[] XW;
-		public YCY[] XY;
-		public string YC;
-		public YCY[] YO;
-		public YCY[] YW;
-		public OCY[] YY;
-		public string Z;
-		public FDY ZC;
-		public OCY[] ZW;
-		public YCY[] ZY;
+		public DateTime CreationTime;
+		public string MiddleName;
+		public QCY[] ExtendedProperties;
+		public YCY[] MiddleNames;
+		public OCY[] WorkFaxes;
+		public string DisplayNameFirstLast;
+		public int RelevanceScore;
+		public OCY[] HomeFaxes;
+		public YCY[] AssistantNames;
+		public string PersonaType;
+		public YCY[] Hobbies;
+		public YCY[] FileAses;
+		public OCY[] Pagers;
+		public ItemId D;
+		public string FileAs;
+		public YCY[] Schools;
+		public YCY[] DisplayNames;
+		public OCY[] OtherPhones2;
+		public string Location;
+		public OCY[] HomePhones;
+		public TCY[] BusinessAddresses;
+		public bool RelevanceScoreSpecified;
+		public OCY[] OrganizationMainPhones;
+		public YCY[] Professions;
+		public string Title;
+		public YCY[] YomiLastNames;
+		public YCY[] ImAddresses;
+		public string ImAddress;
+		public OCY[] AssistantPhoneNumbers;
+		public YCY[] Departments;
+		public string DisplayName;
+		public string WorkCity;
+		public OCY[] CarPhones;
+		public YCY[] Managers;
+		public BodyContentAttributedValue[] Bodies;
+		public string Generation;
+		public YCY[] Generations;
+		public ACY[] Emails2;
+		public string YomiFirstName;
+		public YCY[] YomiCompanyNames;
+		public YCY[] PersonalHomePages;
+		public string HomeCitySortKey;
+		public string Department;
+		public OCY[] BusinessPhoneNumbers;
+		public YCY[] ImAddresses2;
+		public string DisplayNameLastFirst;
+		public WCY[] Attributions;
+		public OCY[] OtherTelephones;
+		public RCY[] Children;
+		public string WorkCitySortKey;
+		public string CompanyName;
+		public OCY[] BusinessPhoneNumbers2;
+		public YCY[] ImAddresses3;
+		public string PersonaObjectStatus;
+		public string GivenName;
+		public YCY[] Locations;
+		public YCY[] GivenNames;
+		public OCY[] TTYTDDPhoneNumbers;
+		public string HomeCity;
+		public OCY[] CallbackPhones;
+		public YCY[] CompanyNames;
+		public string DisplayNameLastFirstSortKey;
+		public string YomiCompanyName;
+		public YCY[] Initials;
+		public YCY[] BusinessHomePages;
+		public string DisplayNameFirstLastSortKey;
+		public string Nickname;
+		public YCY[] Nicknames;
+		public ACY[] Emails3;
+		public BDY EmailAddress;
+		public OCY[] HomePhones2;
+		public TCY[] HomeAddresses;
+		public bool CreationTimeSpecified;
+		public string Surname;
+		public YCY[] Surnames;
+		public ACY[] Emails1;
+		public string CompanyNameSortKey;
+		public string YomiLastName;
+		public YCY[] YomiFirstNames;
+		public YCY[] OfficeLocations;
+		public string DisplayNameFirstLastHeader;
+		public BDY[] EmailAddresses;
+		public OCY[] MobilePhones;
+		public TCY[] OtherAddresses;
+		public string FileAsId;
+		public YCY[] WeddingAnniversaries;
+		public YCY[] FileAsIds;
+		public OCY[] RadioPhones;
+		public MDY[] FolderIds;
+		public OCY[] OtherFaxes;
+		public YCY[] SpouseNames;
+		public string DisplayNamePrefix;
+		public YCY[] Birthdays;
+		public YCY[] DisplayNamePrefixes;
+		public OCY[] TelexNumbers;
+		public string DisplayNameLastFirstHeader;
+		public FDY PhoneNumber;
+		public OCY[] MobilePhones2;
+		public YCY[] Titles;
 	}
 
-	internal class ZFY : SXW
+	internal class RequestServerVersion : SoapHeader
 	{
-		public ExchangeVersionType N;
+		public ExchangeVersionType Version;
 	}
 
-	internal class ZHY : IDY
+	internal class ZHY : BaseRequest
 	{
 	}
 
 	internal class ZIY : GZY
 	{
-		public object LJ;
-		public object NJ;
+		public object ConfigurationObject;
+		public object PromptName;
 	}
 
 	internal class ZMW
 	{
-		public string A;
-		public string AC;
-		public string B;
-		public string C;
-		public DateTime D;
-		public string DC;
-		public string I;
-		public string J;
-		public string JC;
-		public string L;
-		public string M;
-		public string N;
-		public string O;
-		public string OC;
-		public int Q;
-		public DateTime QC;
-		public string R;
-		public HMW RC;
-		public string T;
-		public string TC;
-		public string U;
-		public string V;
-		public string WC;
-		public string YC;
-		public string Z;
+		public string ParentCallIdentity;
+		public string CallerLegacyExchangeDN;
+		public string DropCallReason;
+		public string CallType;
+		public DateTime CallStartTime;
+		public string TransferredNumber;
+		public string OfferResult;
+		public string DialPlanGuid;
+		public string AutoAttendantName;
+		public string IPGatewayName;
+		public string ReasonForCall;
+		public string GatewayGuid;
+		public string CallIdentity;
+		public string CalleeMailboxAlias;
+		public int CallDuration;
+		public DateTime CreationTime;
+		public string DialPlanName;
+		public HMW AudioQualityMetrics;
+		public string UMServerName;
+		public string CalleeLegacyExchangeDN;
+		public string IPGatewayAddress;
+		public string CalledPhoneNumber;
+		public string DialedString;
+		public string CallerMailboxAlias;
+		public string CallerPhoneNumber;
 	}
 
 	internal class ZOY : AWY
 	{
-		public bool AK;
-		public bool AU;
-		public bool BK;
-		public bool CU;
-		public double DU;
-		public bool EK;
-		public bool FK;
-		public bool GK;
-		public int HK;
-		public bool IK;
-		public bool JK;
-		public int JU;
-		public bool KK;
-		public bool LA;
+		public bool ActualWorkSpecified;
+		public bool StatusSpecified;
+		public bool IsCompleteSpecified;
+		public bool PercentCompleteSpecified;
+		public double PercentComplete;
+		public bool DelegationStateSpecified;
+		public bool IsTeamTask;
+		public bool CompleteDateSpecified;
+		public int IsAssignmentEditable;
+		public bool IsComplete;
+		public bool AssignedTimeSpecified;
+		public int TotalWork;
+		public bool ChangeCountSpecified;
+		public bool IsRecurring;
 		public string[] LK;
-		public HOY LT;
-		public string MK;
-		public bool NA;
-		public TaskDelegateStateType NK;
-		public TaskStatusType OU;
-		public bool PK;
-		public int QK;
+		public HOY Recurrence;
+		public string Owner;
+		public bool IsRecurringSpecified;
+		public TaskDelegateStateType DelegationState;
+		public TaskStatusType Status;
+		public bool IsAssignmentEditableSpecified;
+		public int ChangeCount;
 		public string[] QR;
-		public string RK;
-		public bool RU;
-		public string SK;
-		public DateTime TK;
-		public string TU;
-		public DateTime UK;
-		public DateTime VK;
-		public string VR;
-		public DateTime WU;
-		public bool XK;
-		public int YK;
-		public bool YU;
-		public bool ZK;
+		public string BillingInformation;
+		public bool TotalWorkSpecified;
+		public string Delegator;
+		public DateTime AssignedTime;
+		public string StatusDescription;
+		public DateTime CompleteDate;
+		public DateTime DueDate;
+		public string Mileage;
+		public DateTime StartDate;
+		public bool IsTeamTaskSpecified;
+		public int ActualWork;
+		public bool StartDateSpecified;
+		public bool DueDateSpecified;
 		public string[] property_Companies;
 		public string[] property_Contacts;
 	}
@@ -3072,7 +3072,7 @@ namespace Rebex.Exchange
 	internal class ZPY : GZY
 	{
 		public object CT;
-		public string DT;
+		public string SharePointSiteUrl;
 		public object MA;
 	}
 
@@ -3083,31 +3083,31 @@ namespace Rebex.Exchange
 
 	internal class ZVY
 	{
-		public PVY[] C;
+		public PVY[] Updates;
 		public XXW D;
 	}
 
-	internal class ZWY
+	internal class Body
 	{
 		public string A;
-		public bool C;
-		public BodyTypeType D;
-		public bool O;
+		public bool IsTruncated;
+		public BodyTypeType BodyType;
+		public bool IsTruncatedSpecified;
 	}
 
-	internal class ZXW
+	internal class SetUserOofSettingsResponse
 	{
 		public object D;
 	}
 
-	internal class ZYY
+	internal class DeletedOccurrence
 	{
-		public DateTime D;
+		public DateTime Start;
 	}
 
 	internal class ZZY : GZY
 	{
-		public object J;
+		public object KeepProperties;
 	}
 
 }

@@ -21,7 +21,7 @@ namespace Rebex.Exchange
 	/// </summary>
 	internal static class ASC
 	{
-		public static DayOfWeekIndexType D(string value)
+		public static DayOfWeekIndexType Parse(string value)
 		{
 			return EnumText.Parse<DayOfWeekIndexType>(value);
 		}
@@ -32,7 +32,7 @@ namespace Rebex.Exchange
 	/// </summary>
 	internal static class AVC
 	{
-		public static SearchResultType D(string value)
+		public static SearchResultType Parse(string value)
 		{
 			return EnumText.Parse<SearchResultType>(value);
 		}
@@ -43,7 +43,7 @@ namespace Rebex.Exchange
 	/// </summary>
 	internal static class BHC
 	{
-		public static ViewFilterType D(string value)
+		public static ViewFilterType Parse(string value)
 		{
 			return EnumText.Parse<ViewFilterType>(value);
 		}
@@ -54,7 +54,7 @@ namespace Rebex.Exchange
 	/// </summary>
 	internal static class BSC
 	{
-		public static FlagStatusType D(string value)
+		public static FlagStatusType Parse(string value)
 		{
 			return EnumText.Parse<FlagStatusType>(value);
 		}
@@ -65,7 +65,7 @@ namespace Rebex.Exchange
 	/// </summary>
 	internal static class CHC
 	{
-		public static AggregateType D(string value)
+		public static AggregateType Parse(string value)
 		{
 			return EnumText.Parse<AggregateType>(value);
 		}
@@ -76,7 +76,7 @@ namespace Rebex.Exchange
 	/// </summary>
 	internal static class CSC
 	{
-		public static CalendarItemTypeType D(string value)
+		public static CalendarItemTypeType Parse(string value)
 		{
 			return EnumText.Parse<CalendarItemTypeType>(value);
 		}
@@ -87,7 +87,7 @@ namespace Rebex.Exchange
 	/// </summary>
 	internal static class DSC
 	{
-		public static LegacyFreeBusyType D(string value)
+		public static LegacyFreeBusyType Parse(string value)
 		{
 			return EnumText.Parse<LegacyFreeBusyType>(value);
 		}
@@ -98,7 +98,7 @@ namespace Rebex.Exchange
 	/// </summary>
 	internal static class DVC
 	{
-		public static IconIndexType D(string value)
+		public static IconIndexType Parse(string value)
 		{
 			return EnumText.Parse<IconIndexType>(value);
 		}
@@ -109,7 +109,7 @@ namespace Rebex.Exchange
 	/// </summary>
 	internal static class ESC
 	{
-		public static ContactSourceType D(string value)
+		public static ContactSourceType Parse(string value)
 		{
 			return EnumText.Parse<ContactSourceType>(value);
 		}
@@ -120,7 +120,7 @@ namespace Rebex.Exchange
 	/// </summary>
 	internal static class FSC
 	{
-		public static EmailPositionType D(string value)
+		public static EmailPositionType Parse(string value)
 		{
 			return EnumText.Parse<EmailPositionType>(value);
 		}
@@ -131,7 +131,7 @@ namespace Rebex.Exchange
 	/// </summary>
 	internal static class GZC
 	{
-		public static SuggestionQuality D(string value)
+		public static SuggestionQuality Parse(string value)
 		{
 			return EnumText.Parse<SuggestionQuality>(value);
 		}
@@ -142,7 +142,7 @@ namespace Rebex.Exchange
 	/// </summary>
 	internal static class ISC
 	{
-		public static ImportanceChoicesType D(string value)
+		public static ImportanceChoicesType Parse(string value)
 		{
 			return EnumText.Parse<ImportanceChoicesType>(value);
 		}
@@ -153,7 +153,7 @@ namespace Rebex.Exchange
 	/// </summary>
 	internal static class KHC
 	{
-		public static SearchPageDirectionType D(string value)
+		public static SearchPageDirectionType Parse(string value)
 		{
 			return EnumText.Parse<SearchPageDirectionType>(value);
 		}
@@ -164,7 +164,7 @@ namespace Rebex.Exchange
 	/// </summary>
 	internal static class KSC
 	{
-		public static PresentersType D(string value)
+		public static PresentersType Parse(string value)
 		{
 			return EnumText.Parse<PresentersType>(value);
 		}
@@ -175,7 +175,7 @@ namespace Rebex.Exchange
 	/// </summary>
 	internal static class KZC
 	{
-		public static OofState D(string value)
+		public static OofState Parse(string value)
 		{
 			return EnumText.Parse<OofState>(value);
 		}
@@ -186,7 +186,7 @@ namespace Rebex.Exchange
 	/// </summary>
 	internal static class MEC
 	{
-		public static SensitivityChoicesType D(string value)
+		public static SensitivityChoicesType Parse(string value)
 		{
 			return EnumText.Parse<SensitivityChoicesType>(value);
 		}
@@ -197,7 +197,7 @@ namespace Rebex.Exchange
 	/// </summary>
 	internal static class MHC
 	{
-		public static AffectedTaskOccurrencesType D(string value)
+		public static AffectedTaskOccurrencesType Parse(string value)
 		{
 			return EnumText.Parse<AffectedTaskOccurrencesType>(value);
 		}
@@ -208,7 +208,7 @@ namespace Rebex.Exchange
 	/// </summary>
 	internal static class MSC
 	{
-		public static PredictedActionReasonType D(string value)
+		public static PredictedActionReasonType Parse(string value)
 		{
 			return EnumText.Parse<PredictedActionReasonType>(value);
 		}
@@ -219,7 +219,7 @@ namespace Rebex.Exchange
 	/// </summary>
 	internal static class OPC
 	{
-		public static ExchangeVersionType D(string value)
+		public static ExchangeVersionType Parse(string value)
 		{
 			return EnumText.Parse<ExchangeVersionType>(value);
 		}
@@ -230,7 +230,7 @@ namespace Rebex.Exchange
 	/// </summary>
 	internal static class QHC
 	{
-		public static ConversationNodeSortOrder D(string value)
+		public static ConversationNodeSortOrder Parse(string value)
 		{
 			return EnumText.Parse<ConversationNodeSortOrder>(value);
 		}
@@ -241,7 +241,7 @@ namespace Rebex.Exchange
 	/// </summary>
 	internal static class QSC
 	{
-		public static OnlineMeetingAccessLevelType D(string value)
+		public static OnlineMeetingAccessLevelType Parse(string value)
 		{
 			return EnumText.Parse<OnlineMeetingAccessLevelType>(value);
 		}
@@ -252,7 +252,7 @@ namespace Rebex.Exchange
 	/// </summary>
 	internal static class RSC
 	{
-		public static LobbyBypassType D(string value)
+		public static LobbyBypassType Parse(string value)
 		{
 			return EnumText.Parse<LobbyBypassType>(value);
 		}
@@ -263,7 +263,7 @@ namespace Rebex.Exchange
 	/// </summary>
 	internal static class RZC
 	{
-		public static ClientAccessTokenTypeType D(string value)
+		public static ClientAccessTokenTypeType Parse(string value)
 		{
 			return EnumText.Parse<ClientAccessTokenTypeType>(value);
 		}
@@ -274,7 +274,7 @@ namespace Rebex.Exchange
 	/// </summary>
 	internal static class UEC
 	{
-		public static RetentionActionType D(string value)
+		public static RetentionActionType Parse(string value)
 		{
 			return EnumText.Parse<RetentionActionType>(value);
 		}
@@ -285,7 +285,7 @@ namespace Rebex.Exchange
 	/// </summary>
 	internal static class UZC
 	{
-		public static ExternalAudience D(string value)
+		public static ExternalAudience Parse(string value)
 		{
 			return EnumText.Parse<ExternalAudience>(value);
 		}
@@ -296,7 +296,7 @@ namespace Rebex.Exchange
 	/// </summary>
 	internal static class VEC
 	{
-		public static BodyTypeType D(string value)
+		public static BodyTypeType Parse(string value)
 		{
 			return EnumText.Parse<BodyTypeType>(value);
 		}
@@ -307,7 +307,7 @@ namespace Rebex.Exchange
 	/// </summary>
 	internal static class WHC
 	{
-		public static StandardGroupByType D(string value)
+		public static StandardGroupByType Parse(string value)
 		{
 			return EnumText.Parse<StandardGroupByType>(value);
 		}
@@ -318,7 +318,7 @@ namespace Rebex.Exchange
 	/// </summary>
 	internal static class WSC
 	{
-		public static ResponseTypeType D(string value)
+		public static ResponseTypeType Parse(string value)
 		{
 			return EnumText.Parse<ResponseTypeType>(value);
 		}
@@ -329,7 +329,7 @@ namespace Rebex.Exchange
 	/// </summary>
 	internal static class WVC
 	{
-		public static ItemIndexErrorType D(string value)
+		public static ItemIndexErrorType Parse(string value)
 		{
 			return EnumText.Parse<ItemIndexErrorType>(value);
 		}
@@ -340,7 +340,7 @@ namespace Rebex.Exchange
 	/// </summary>
 	internal static class YSC
 	{
-		public static MonthNamesType D(string value)
+		public static MonthNamesType Parse(string value)
 		{
 			return EnumText.Parse<MonthNamesType>(value);
 		}
@@ -351,7 +351,7 @@ namespace Rebex.Exchange
 	/// </summary>
 	internal static class ZHC
 	{
-		public static SharingDataType D(string value)
+		public static SharingDataType Parse(string value)
 		{
 			return EnumText.Parse<SharingDataType>(value);
 		}
@@ -362,7 +362,7 @@ namespace Rebex.Exchange
 	/// </summary>
 	internal static class ZSC
 	{
-		public static MeetingRequestTypeType D(string value)
+		public static MeetingRequestTypeType Parse(string value)
 		{
 			return EnumText.Parse<MeetingRequestTypeType>(value);
 		}
@@ -373,7 +373,7 @@ namespace Rebex.Exchange
 	/// </summary>
 	internal static class HSC
 	{
-		public static TaskDelegateStateType D(string value)
+		public static TaskDelegateStateType Parse(string value)
 		{
 			return EnumText.Parse<TaskDelegateStateType>(value);
 		}
@@ -384,7 +384,7 @@ namespace Rebex.Exchange
 	/// </summary>
 	internal static class KEC
 	{
-		public static ElcFolderType D(string value)
+		public static ElcFolderType Parse(string value)
 		{
 			return EnumText.Parse<ElcFolderType>(value);
 		}
@@ -395,7 +395,7 @@ namespace Rebex.Exchange
 	/// </summary>
 	internal static class PSC
 	{
-		public static TaskStatusType D(string value)
+		public static TaskStatusType Parse(string value)
 		{
 			return EnumText.Parse<TaskStatusType>(value);
 		}
@@ -406,7 +406,7 @@ namespace Rebex.Exchange
 	/// </summary>
 	internal static class QEC
 	{
-		public static ClientIntentMeetingInquiryActionType D(string value)
+		public static ClientIntentMeetingInquiryActionType Parse(string value)
 		{
 			return EnumText.Parse<ClientIntentMeetingInquiryActionType>(value);
 		}
@@ -417,7 +417,7 @@ namespace Rebex.Exchange
 	/// </summary>
 	internal static class USC
 	{
-		public static FileAsMappingType D(string value)
+		public static FileAsMappingType Parse(string value)
 		{
 			return EnumText.Parse<FileAsMappingType>(value);
 		}
@@ -428,7 +428,7 @@ namespace Rebex.Exchange
 	/// </summary>
 	internal static class VSC
 	{
-		public static PhysicalAddressIndexType D(string value)
+		public static PhysicalAddressIndexType Parse(string value)
 		{
 			return EnumText.Parse<PhysicalAddressIndexType>(value);
 		}
@@ -439,7 +439,7 @@ namespace Rebex.Exchange
 	/// </summary>
 	internal static class XSC
 	{
-		public static PredictedMessageActionType D(string value)
+		public static PredictedMessageActionType Parse(string value)
 		{
 			return EnumText.Parse<PredictedMessageActionType>(value);
 		}
@@ -449,7 +449,7 @@ namespace Rebex.Exchange
 	/// </summary>
 	internal static class EEC
 	{
-		public static DictionaryURIType D(string value)
+		public static DictionaryURIType Parse(string value)
 		{
 			return EnumText.Parse<DictionaryURIType>(value);
 		}
@@ -460,7 +460,7 @@ namespace Rebex.Exchange
 	/// </summary>
 	internal static class GEC
 	{
-		public static MapiPropertyTypeType D(string value)
+		public static MapiPropertyTypeType Parse(string value)
 		{
 			return EnumText.Parse<MapiPropertyTypeType>(value);
 		}
@@ -471,7 +471,7 @@ namespace Rebex.Exchange
 	/// </summary>
 	internal static class GSC
 	{
-		public static EmailAddressKeyType D(string value)
+		public static EmailAddressKeyType Parse(string value)
 		{
 			return EnumText.Parse<EmailAddressKeyType>(value);
 		}
@@ -482,7 +482,7 @@ namespace Rebex.Exchange
 	/// </summary>
 	internal static class LEC
 	{
-		public static MapiPropertyTypeType D(string value)
+		public static MapiPropertyTypeType Parse(string value)
 		{
 			return EnumText.Parse<MapiPropertyTypeType>(value);
 		}
@@ -493,7 +493,7 @@ namespace Rebex.Exchange
 	/// </summary>
 	internal static class LSC
 	{
-		public static PhysicalAddressKeyType D(string value)
+		public static PhysicalAddressKeyType Parse(string value)
 		{
 			return EnumText.Parse<PhysicalAddressKeyType>(value);
 		}
@@ -504,7 +504,7 @@ namespace Rebex.Exchange
 	/// </summary>
 	internal static class NEC
 	{
-		public static UnindexedFieldURIType D(string value)
+		public static UnindexedFieldURIType Parse(string value)
 		{
 			return EnumText.Parse<UnindexedFieldURIType>(value);
 		}
@@ -515,7 +515,7 @@ namespace Rebex.Exchange
 	/// </summary>
 	internal static class NSC
 	{
-		public static PhoneNumberKeyType D(string value)
+		public static PhoneNumberKeyType Parse(string value)
 		{
 			return EnumText.Parse<PhoneNumberKeyType>(value);
 		}
@@ -526,7 +526,7 @@ namespace Rebex.Exchange
 	/// </summary>
 	internal static class SEC
 	{
-		public static UnindexedFieldURIType D(string value)
+		public static UnindexedFieldURIType Parse(string value)
 		{
 			return UnindexedFieldUriParser.ParseUnindexedFieldUri(value);
 		}
@@ -537,7 +537,7 @@ namespace Rebex.Exchange
 	/// </summary>
 	internal static class SSC
 	{
-		public static ImAddressKeyType D(string value)
+		public static ImAddressKeyType Parse(string value)
 		{
 			return EnumText.Parse<ImAddressKeyType>(value);
 		}
@@ -548,7 +548,7 @@ namespace Rebex.Exchange
 	/// </summary>
 	internal static class TSC
 	{
-		public static DayOfWeekType D(string value)
+		public static DayOfWeekType Parse(string value)
 		{
 			return EnumText.Parse<DayOfWeekType>(value);
 		}
@@ -559,7 +559,7 @@ namespace Rebex.Exchange
 	/// </summary>
 	internal static class TVC
 	{
-		public static RuleFieldURIType D(string value)
+		public static RuleFieldURIType Parse(string value)
 		{
 			return EnumText.Parse<RuleFieldURIType>(value);
 		}
@@ -570,7 +570,7 @@ namespace Rebex.Exchange
 	/// </summary>
 	internal static class ZEC
 	{
-		public static MailboxTypeType D(string value)
+		public static MailboxTypeType Parse(string value)
 		{
 			return EnumText.Parse<MailboxTypeType>(value);
 		}
@@ -580,7 +580,7 @@ namespace Rebex.Exchange
 	/// </summary>
 	internal static class JSC
 	{
-		public static TransitionTargetKindType D(string value)
+		public static TransitionTargetKindType Parse(string value)
 		{
 			return EnumText.Parse<TransitionTargetKindType>(value);
 		}
@@ -591,7 +591,7 @@ namespace Rebex.Exchange
 	/// </summary>
 	internal static class YVC
 	{
-		public static HoldStatusType D(string value)
+		public static HoldStatusType Parse(string value)
 		{
 			return EnumText.Parse<HoldStatusType>(value);
 		}
@@ -601,7 +601,7 @@ namespace Rebex.Exchange
 	/// </summary>
 	internal static class CVC
 	{
-		public static MemberStatusType D(string value)
+		public static MemberStatusType Parse(string value)
 		{
 			return EnumText.Parse<MemberStatusType>(value);
 		}
@@ -611,7 +611,7 @@ namespace Rebex.Exchange
 	/// </summary>
 	internal static class OVC
 	{
-		public static MailboxSearchLocationType D(string value)
+		public static MailboxSearchLocationType Parse(string value)
 		{
 			return EnumText.Parse<MailboxSearchLocationType>(value);
 		}
@@ -621,7 +621,7 @@ namespace Rebex.Exchange
 	/// </summary>
 	internal static class XEC
 	{
-		public static SendPromptType D(string value)
+		public static SendPromptType Parse(string value)
 		{
 			return EnumText.Parse<SendPromptType>(value);
 		}
@@ -631,7 +631,7 @@ namespace Rebex.Exchange
 	/// </summary>
 	internal static class XZC
 	{
-		public static DisposalType D(string value)
+		public static DisposalType Parse(string value)
 		{
 			return EnumText.Parse<DisposalType>(value);
 		}

@@ -7,28 +7,28 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// Reads OCY (PhoneNumberAttributedValue): the elements and attributes XBC writes.
 	/// </summary>
-	internal class EZ : BE<OCY>
+	internal class EZ : XmlObjectReader<OCY>
 	{
 		public EZ(string name) : base(name)
 		{
 		}
 
-		public static EZ UE(string name)
+		public static EZ GetReader(string name)
 		{
-			EZ instance = ZE.R<EZ>(name);
+			EZ instance = XmlReaderCache.Find<EZ>(name);
 			if (instance == null)
 			{
 				instance = new EZ(name);
-				ZE.Q(instance);
+				XmlReaderCache.Add(instance);
 			}
 			return instance;
 		}
 
-		public override void WE(XmlReader reader, OCY target)
+		public override void Read(XmlReader reader, OCY target)
 		{
-			if (OE(reader))
+			if (IsAtStart(reader))
 			{
-				AE(reader);
+				Advance(reader);
 			}
 			do
 			{
@@ -38,8 +38,8 @@ namespace Rebex.Exchange
 					switch (reader.LocalName)
 					{
 						case "Value":
-							target.D = RZ.UE("Value").WE(reader.ReadSubtree());
-							TE(reader, "Value");
+							target.Value = RZ.GetReader("Value").Read(reader.ReadSubtree());
+							SkipToEndElement(reader, "Value");
 							break;
 						case "Attributions":
 							if (reader.NodeType == XmlNodeType.Element)
@@ -55,46 +55,46 @@ namespace Rebex.Exchange
 										items.Add(text);
 									}
 								}
-								target.C = items.ToArray();
-								TE(reader, "Attributions");
+								target.Attributions = items.ToArray();
+								SkipToEndElement(reader, "Attributions");
 							}
 							break;
 					}
 				}
-				if (YE)
+				if (NeedsAdvance)
 				{
-					AE(reader);
+					Advance(reader);
 				}
 			}
-			while (RE(reader));
+			while (HasMoreNodes(reader));
 		}
 	}
 
 	/// <summary>
 	/// Reads RCY (StringArrayAttributedValue): the elements and attributes WFC writes.
 	/// </summary>
-	internal class HZ : BE<RCY>
+	internal class HZ : XmlObjectReader<RCY>
 	{
 		public HZ(string name) : base(name)
 		{
 		}
 
-		public static HZ UE(string name)
+		public static HZ GetReader(string name)
 		{
-			HZ instance = ZE.R<HZ>(name);
+			HZ instance = XmlReaderCache.Find<HZ>(name);
 			if (instance == null)
 			{
 				instance = new HZ(name);
-				ZE.Q(instance);
+				XmlReaderCache.Add(instance);
 			}
 			return instance;
 		}
 
-		public override void WE(XmlReader reader, RCY target)
+		public override void Read(XmlReader reader, RCY target)
 		{
-			if (OE(reader))
+			if (IsAtStart(reader))
 			{
-				AE(reader);
+				Advance(reader);
 			}
 			do
 			{
@@ -117,8 +117,8 @@ namespace Rebex.Exchange
 										items.Add(text);
 									}
 								}
-								target.D = items.ToArray();
-								TE(reader, "Values");
+								target.Values = items.ToArray();
+								SkipToEndElement(reader, "Values");
 							}
 							break;
 						case "Attributions":
@@ -135,46 +135,46 @@ namespace Rebex.Exchange
 										items.Add(text);
 									}
 								}
-								target.C = items.ToArray();
-								TE(reader, "Attributions");
+								target.Attributions = items.ToArray();
+								SkipToEndElement(reader, "Attributions");
 							}
 							break;
 					}
 				}
-				if (YE)
+				if (NeedsAdvance)
 				{
-					AE(reader);
+					Advance(reader);
 				}
 			}
-			while (RE(reader));
+			while (HasMoreNodes(reader));
 		}
 	}
 
 	/// <summary>
 	/// Reads KVY (ConversationAction): the elements and attributes ConversationActionSerializer writes.
 	/// </summary>
-	internal class IRC : BE<KVY>
+	internal class IRC : XmlObjectReader<KVY>
 	{
 		public IRC(string name) : base(name)
 		{
 		}
 
-		public static IRC UE(string name)
+		public static IRC GetReader(string name)
 		{
-			IRC instance = ZE.R<IRC>(name);
+			IRC instance = XmlReaderCache.Find<IRC>(name);
 			if (instance == null)
 			{
 				instance = new IRC(name);
-				ZE.Q(instance);
+				XmlReaderCache.Add(instance);
 			}
 			return instance;
 		}
 
-		public override void WE(XmlReader reader, KVY target)
+		public override void Read(XmlReader reader, KVY target)
 		{
-			if (OE(reader))
+			if (IsAtStart(reader))
 			{
-				AE(reader);
+				Advance(reader);
 			}
 			do
 			{
@@ -188,7 +188,7 @@ namespace Rebex.Exchange
 							{
 								reader.Read();
 								text = reader.Value;
-								target.D = text;
+								target.Action = text;
 							}
 							break;
 						case "ConversationLastSyncTime":
@@ -196,8 +196,8 @@ namespace Rebex.Exchange
 							{
 								reader.Read();
 								text = reader.Value;
-								target.A = text;
-								target.T = true;
+								target.ConversationLastSyncTime = text;
+								target.ConversationLastSyncTimeSpecified = true;
 							}
 							break;
 						case "ProcessRightAway":
@@ -205,8 +205,8 @@ namespace Rebex.Exchange
 							{
 								reader.Read();
 								text = reader.Value;
-								target.J = text;
-								target.R = true;
+								target.ProcessRightAway = text;
+								target.ProcessRightAwaySpecified = true;
 							}
 							break;
 						case "EnableAlwaysDelete":
@@ -214,8 +214,8 @@ namespace Rebex.Exchange
 							{
 								reader.Read();
 								text = reader.Value;
-								target.L = text;
-								target.N = true;
+								target.EnableAlwaysDelete = text;
+								target.EnableAlwaysDeleteSpecified = true;
 							}
 							break;
 						case "IsRead":
@@ -223,8 +223,8 @@ namespace Rebex.Exchange
 							{
 								reader.Read();
 								text = reader.Value;
-								target.V = text;
-								target.Z = true;
+								target.IsRead = text;
+								target.IsReadSpecified = true;
 							}
 							break;
 						case "DeleteType":
@@ -232,8 +232,8 @@ namespace Rebex.Exchange
 							{
 								reader.Read();
 								text = reader.Value;
-								target.I = text;
-								target.B = true;
+								target.DeleteType = text;
+								target.DeleteTypeSpecified = true;
 							}
 							break;
 						case "RetentionPolicyType":
@@ -241,8 +241,8 @@ namespace Rebex.Exchange
 							{
 								reader.Read();
 								text = reader.Value;
-								target.M = text;
-								target.DC = true;
+								target.RetentionPolicyType = text;
+								target.RetentionPolicyTypeSpecified = true;
 							}
 							break;
 						case "RetentionPolicyTagId":
@@ -250,7 +250,7 @@ namespace Rebex.Exchange
 							{
 								reader.Read();
 								text = reader.Value;
-								target.WC = text;
+								target.RetentionPolicyTagId = text;
 							}
 							break;
 						case "SuppressReadReceipts":
@@ -258,25 +258,25 @@ namespace Rebex.Exchange
 							{
 								reader.Read();
 								text = reader.Value;
-								target.OC = text;
-								target.AC = true;
+								target.SuppressReadReceipts = text;
+								target.SuppressReadReceiptsSpecified = true;
 							}
 							break;
 						case "ConversationId":
-							target.C = JS.UE("ConversationId").WE(reader.ReadSubtree());
-							TE(reader, "ConversationId");
+							target.ConversationId = ItemIdReader.GetReader("ConversationId").Read(reader.ReadSubtree());
+							SkipToEndElement(reader, "ConversationId");
 							break;
 						case "ContextFolderId":
-							target.O = XX.UE("ContextFolderId").WE(reader.ReadSubtree());
-							TE(reader, "ContextFolderId");
+							target.ContextFolderId = XX.GetReader("ContextFolderId").Read(reader.ReadSubtree());
+							SkipToEndElement(reader, "ContextFolderId");
 							break;
 						case "DestinationFolderId":
-							target.Q = XX.UE("DestinationFolderId").WE(reader.ReadSubtree());
-							TE(reader, "DestinationFolderId");
+							target.DestinationFolderId = XX.GetReader("DestinationFolderId").Read(reader.ReadSubtree());
+							SkipToEndElement(reader, "DestinationFolderId");
 							break;
 						case "Flag":
-							target.YC = XB.UE("Flag").WE(reader.ReadSubtree());
-							TE(reader, "Flag");
+							target.Flag = XB.GetReader("Flag").Read(reader.ReadSubtree());
+							SkipToEndElement(reader, "Flag");
 							break;
 						case "Categories":
 							if (reader.NodeType == XmlNodeType.Element)
@@ -292,46 +292,46 @@ namespace Rebex.Exchange
 										items.Add(text);
 									}
 								}
-								target.U = items.ToArray();
-								TE(reader, "Categories");
+								target.Categories = items.ToArray();
+								SkipToEndElement(reader, "Categories");
 							}
 							break;
 					}
 				}
-				if (YE)
+				if (NeedsAdvance)
 				{
-					AE(reader);
+					Advance(reader);
 				}
 			}
-			while (RE(reader));
+			while (HasMoreNodes(reader));
 		}
 	}
 
 	/// <summary>
 	/// Reads WCY (Attribution): the elements and attributes BBC writes.
 	/// </summary>
-	internal class LZ : BE<WCY>
+	internal class LZ : XmlObjectReader<WCY>
 	{
 		public LZ(string name) : base(name)
 		{
 		}
 
-		public static LZ UE(string name)
+		public static LZ GetReader(string name)
 		{
-			LZ instance = ZE.R<LZ>(name);
+			LZ instance = XmlReaderCache.Find<LZ>(name);
 			if (instance == null)
 			{
 				instance = new LZ(name);
-				ZE.Q(instance);
+				XmlReaderCache.Add(instance);
 			}
 			return instance;
 		}
 
-		public override void WE(XmlReader reader, WCY target)
+		public override void Read(XmlReader reader, WCY target)
 		{
-			if (OE(reader))
+			if (IsAtStart(reader))
 			{
-				AE(reader);
+				Advance(reader);
 			}
 			do
 			{
@@ -345,7 +345,7 @@ namespace Rebex.Exchange
 							{
 								reader.Read();
 								text = reader.Value;
-								target.D = text;
+								target.Id = text;
 							}
 							break;
 						case "DisplayName":
@@ -353,7 +353,7 @@ namespace Rebex.Exchange
 							{
 								reader.Read();
 								text = reader.Value;
-								target.O = text;
+								target.DisplayName = text;
 							}
 							break;
 						case "IsWritable":
@@ -361,8 +361,8 @@ namespace Rebex.Exchange
 							{
 								reader.Read();
 								text = reader.Value;
-								target.A = text;
-								target.T = true;
+								target.IsWritable = text;
+								target.IsWritableSpecified = true;
 							}
 							break;
 						case "IsQuickContact":
@@ -370,8 +370,8 @@ namespace Rebex.Exchange
 							{
 								reader.Read();
 								text = reader.Value;
-								target.J = text;
-								target.R = true;
+								target.IsQuickContact = text;
+								target.IsQuickContactSpecified = true;
 							}
 							break;
 						case "IsHidden":
@@ -379,54 +379,54 @@ namespace Rebex.Exchange
 							{
 								reader.Read();
 								text = reader.Value;
-								target.Q = text;
-								target.U = true;
+								target.IsHidden = text;
+								target.IsHiddenSpecified = true;
 							}
 							break;
 						case "SourceId":
-							target.C = JS.UE("SourceId").WE(reader.ReadSubtree());
-							TE(reader, "SourceId");
+							target.SourceId = ItemIdReader.GetReader("SourceId").Read(reader.ReadSubtree());
+							SkipToEndElement(reader, "SourceId");
 							break;
 						case "FolderId":
-							target.L = KZ.UE("FolderId").WE(reader.ReadSubtree());
-							TE(reader, "FolderId");
+							target.FolderId = FolderIdReader.GetReader("FolderId").Read(reader.ReadSubtree());
+							SkipToEndElement(reader, "FolderId");
 							break;
 					}
 				}
-				if (YE)
+				if (NeedsAdvance)
 				{
-					AE(reader);
+					Advance(reader);
 				}
 			}
-			while (RE(reader));
+			while (HasMoreNodes(reader));
 		}
 	}
 
 	/// <summary>
 	/// Reads YCY (StringAttributedValue): the elements and attributes FBC writes.
 	/// </summary>
-	internal class NZ : BE<YCY>
+	internal class NZ : XmlObjectReader<YCY>
 	{
 		public NZ(string name) : base(name)
 		{
 		}
 
-		public static NZ UE(string name)
+		public static NZ GetReader(string name)
 		{
-			NZ instance = ZE.R<NZ>(name);
+			NZ instance = XmlReaderCache.Find<NZ>(name);
 			if (instance == null)
 			{
 				instance = new NZ(name);
-				ZE.Q(instance);
+				XmlReaderCache.Add(instance);
 			}
 			return instance;
 		}
 
-		public override void WE(XmlReader reader, YCY target)
+		public override void Read(XmlReader reader, YCY target)
 		{
-			if (OE(reader))
+			if (IsAtStart(reader))
 			{
-				AE(reader);
+				Advance(reader);
 			}
 			do
 			{
@@ -440,7 +440,7 @@ namespace Rebex.Exchange
 							{
 								reader.Read();
 								text = reader.Value;
-								target.D = text;
+								target.Value = text;
 							}
 							break;
 						case "Attributions":
@@ -457,46 +457,46 @@ namespace Rebex.Exchange
 										items.Add(text);
 									}
 								}
-								target.C = items.ToArray();
-								TE(reader, "Attributions");
+								target.Attributions = items.ToArray();
+								SkipToEndElement(reader, "Attributions");
 							}
 							break;
 					}
 				}
-				if (YE)
+				if (NeedsAdvance)
 				{
-					AE(reader);
+					Advance(reader);
 				}
 			}
-			while (RE(reader));
+			while (HasMoreNodes(reader));
 		}
 	}
 
 	/// <summary>
-	/// Reads HDY (BodyContentAttributedValue): the elements and attributes LBC writes.
+	/// Reads BodyContentAttributedValue: the elements and attributes BodyContentAttributedValueXmlWriter writes.
 	/// </summary>
-	internal class OZ : BE<HDY>
+	internal class OZ : XmlObjectReader<BodyContentAttributedValue>
 	{
 		public OZ(string name) : base(name)
 		{
 		}
 
-		public static OZ UE(string name)
+		public static OZ GetReader(string name)
 		{
-			OZ instance = ZE.R<OZ>(name);
+			OZ instance = XmlReaderCache.Find<OZ>(name);
 			if (instance == null)
 			{
 				instance = new OZ(name);
-				ZE.Q(instance);
+				XmlReaderCache.Add(instance);
 			}
 			return instance;
 		}
 
-		public override void WE(XmlReader reader, HDY target)
+		public override void Read(XmlReader reader, BodyContentAttributedValue target)
 		{
-			if (OE(reader))
+			if (IsAtStart(reader))
 			{
-				AE(reader);
+				Advance(reader);
 			}
 			do
 			{
@@ -506,8 +506,8 @@ namespace Rebex.Exchange
 					switch (reader.LocalName)
 					{
 						case "Value":
-							target.D = PDYReader.UE("Value").WE(reader.ReadSubtree());
-							TE(reader, "Value");
+							target.Value = PDYReader.GetReader("Value").Read(reader.ReadSubtree());
+							SkipToEndElement(reader, "Value");
 							break;
 						case "Attributions":
 							if (reader.NodeType == XmlNodeType.Element)
@@ -523,46 +523,46 @@ namespace Rebex.Exchange
 										items.Add(text);
 									}
 								}
-								target.C = items.ToArray();
-								TE(reader, "Attributions");
+								target.Attributions = items.ToArray();
+								SkipToEndElement(reader, "Attributions");
 							}
 							break;
 					}
 				}
-				if (YE)
+				if (NeedsAdvance)
 				{
-					AE(reader);
+					Advance(reader);
 				}
 			}
-			while (RE(reader));
+			while (HasMoreNodes(reader));
 		}
 	}
 
 	/// <summary>
 	/// Reads QCY (ExtendedPropertyAttributedValue): the elements and attributes YFC writes.
 	/// </summary>
-	internal class PZ : BE<QCY>
+	internal class PZ : XmlObjectReader<QCY>
 	{
 		public PZ(string name) : base(name)
 		{
 		}
 
-		public static PZ UE(string name)
+		public static PZ GetReader(string name)
 		{
-			PZ instance = ZE.R<PZ>(name);
+			PZ instance = XmlReaderCache.Find<PZ>(name);
 			if (instance == null)
 			{
 				instance = new PZ(name);
-				ZE.Q(instance);
+				XmlReaderCache.Add(instance);
 			}
 			return instance;
 		}
 
-		public override void WE(XmlReader reader, QCY target)
+		public override void Read(XmlReader reader, QCY target)
 		{
-			if (OE(reader))
+			if (IsAtStart(reader))
 			{
-				AE(reader);
+				Advance(reader);
 			}
 			do
 			{
@@ -572,8 +572,8 @@ namespace Rebex.Exchange
 					switch (reader.LocalName)
 					{
 						case "Value":
-							target.D = BV.UE("Value").WE(reader.ReadSubtree());
-							TE(reader, "Value");
+							target.Value = BV.GetReader("Value").Read(reader.ReadSubtree());
+							SkipToEndElement(reader, "Value");
 							break;
 						case "Attributions":
 							if (reader.NodeType == XmlNodeType.Element)
@@ -589,46 +589,46 @@ namespace Rebex.Exchange
 										items.Add(text);
 									}
 								}
-								target.C = items.ToArray();
-								TE(reader, "Attributions");
+								target.Attributions = items.ToArray();
+								SkipToEndElement(reader, "Attributions");
 							}
 							break;
 					}
 				}
-				if (YE)
+				if (NeedsAdvance)
 				{
-					AE(reader);
+					Advance(reader);
 				}
 			}
-			while (RE(reader));
+			while (HasMoreNodes(reader));
 		}
 	}
 
 	/// <summary>
 	/// Reads FDY (PhoneNumber): the elements and attributes VBC writes.
 	/// </summary>
-	internal class RZ : BE<FDY>
+	internal class RZ : XmlObjectReader<FDY>
 	{
 		public RZ(string name) : base(name)
 		{
 		}
 
-		public static RZ UE(string name)
+		public static RZ GetReader(string name)
 		{
-			RZ instance = ZE.R<RZ>(name);
+			RZ instance = XmlReaderCache.Find<RZ>(name);
 			if (instance == null)
 			{
 				instance = new RZ(name);
-				ZE.Q(instance);
+				XmlReaderCache.Add(instance);
 			}
 			return instance;
 		}
 
-		public override void WE(XmlReader reader, FDY target)
+		public override void Read(XmlReader reader, FDY target)
 		{
-			if (OE(reader))
+			if (IsAtStart(reader))
 			{
-				AE(reader);
+				Advance(reader);
 			}
 			do
 			{
@@ -642,7 +642,7 @@ namespace Rebex.Exchange
 							{
 								reader.Read();
 								text = reader.Value;
-								target.D = text;
+								target.Number = text;
 							}
 							break;
 						case "Type":
@@ -650,45 +650,45 @@ namespace Rebex.Exchange
 							{
 								reader.Read();
 								text = reader.Value;
-								target.C = text;
+								target.Type = text;
 							}
 							break;
 					}
 				}
-				if (YE)
+				if (NeedsAdvance)
 				{
-					AE(reader);
+					Advance(reader);
 				}
 			}
-			while (RE(reader));
+			while (HasMoreNodes(reader));
 		}
 	}
 
 	/// <summary>
 	/// Reads ACY (EmailAddressAttributedValue): the elements and attributes MBC writes.
 	/// </summary>
-	internal class SZ : BE<ACY>
+	internal class SZ : XmlObjectReader<ACY>
 	{
 		public SZ(string name) : base(name)
 		{
 		}
 
-		public static SZ UE(string name)
+		public static SZ GetReader(string name)
 		{
-			SZ instance = ZE.R<SZ>(name);
+			SZ instance = XmlReaderCache.Find<SZ>(name);
 			if (instance == null)
 			{
 				instance = new SZ(name);
-				ZE.Q(instance);
+				XmlReaderCache.Add(instance);
 			}
 			return instance;
 		}
 
-		public override void WE(XmlReader reader, ACY target)
+		public override void Read(XmlReader reader, ACY target)
 		{
-			if (OE(reader))
+			if (IsAtStart(reader))
 			{
-				AE(reader);
+				Advance(reader);
 			}
 			do
 			{
@@ -698,8 +698,8 @@ namespace Rebex.Exchange
 					switch (reader.LocalName)
 					{
 						case "Value":
-							target.D = JZ.UE("Value").WE(reader.ReadSubtree());
-							TE(reader, "Value");
+							target.Value = JZ.GetReader("Value").Read(reader.ReadSubtree());
+							SkipToEndElement(reader, "Value");
 							break;
 						case "Attributions":
 							if (reader.NodeType == XmlNodeType.Element)
@@ -715,46 +715,46 @@ namespace Rebex.Exchange
 										items.Add(text);
 									}
 								}
-								target.C = items.ToArray();
-								TE(reader, "Attributions");
+								target.Attributions = items.ToArray();
+								SkipToEndElement(reader, "Attributions");
 							}
 							break;
 					}
 				}
-				if (YE)
+				if (NeedsAdvance)
 				{
-					AE(reader);
+					Advance(reader);
 				}
 			}
-			while (RE(reader));
+			while (HasMoreNodes(reader));
 		}
 	}
 
 	/// <summary>
 	/// Reads TCY (PostalAddressAttributedValue): the elements and attributes DFC writes.
 	/// </summary>
-	internal class VZ : BE<TCY>
+	internal class VZ : XmlObjectReader<TCY>
 	{
 		public VZ(string name) : base(name)
 		{
 		}
 
-		public static VZ UE(string name)
+		public static VZ GetReader(string name)
 		{
-			VZ instance = ZE.R<VZ>(name);
+			VZ instance = XmlReaderCache.Find<VZ>(name);
 			if (instance == null)
 			{
 				instance = new VZ(name);
-				ZE.Q(instance);
+				XmlReaderCache.Add(instance);
 			}
 			return instance;
 		}
 
-		public override void WE(XmlReader reader, TCY target)
+		public override void Read(XmlReader reader, TCY target)
 		{
-			if (OE(reader))
+			if (IsAtStart(reader))
 			{
-				AE(reader);
+				Advance(reader);
 			}
 			do
 			{
@@ -764,8 +764,8 @@ namespace Rebex.Exchange
 					switch (reader.LocalName)
 					{
 						case "Value":
-							target.D = ZZ.UE("Value").WE(reader.ReadSubtree());
-							TE(reader, "Value");
+							target.Value = ZZ.GetReader("Value").Read(reader.ReadSubtree());
+							SkipToEndElement(reader, "Value");
 							break;
 						case "Attributions":
 							if (reader.NodeType == XmlNodeType.Element)
@@ -781,46 +781,46 @@ namespace Rebex.Exchange
 										items.Add(text);
 									}
 								}
-								target.C = items.ToArray();
-								TE(reader, "Attributions");
+								target.Attributions = items.ToArray();
+								SkipToEndElement(reader, "Attributions");
 							}
 							break;
 					}
 				}
-				if (YE)
+				if (NeedsAdvance)
 				{
-					AE(reader);
+					Advance(reader);
 				}
 			}
-			while (RE(reader));
+			while (HasMoreNodes(reader));
 		}
 	}
 
 	/// <summary>
 	/// Reads JCY (PostalAddress): the elements and attributes CFC writes.
 	/// </summary>
-	internal class ZZ : BE<JCY>
+	internal class ZZ : XmlObjectReader<JCY>
 	{
 		public ZZ(string name) : base(name)
 		{
 		}
 
-		public static ZZ UE(string name)
+		public static ZZ GetReader(string name)
 		{
-			ZZ instance = ZE.R<ZZ>(name);
+			ZZ instance = XmlReaderCache.Find<ZZ>(name);
 			if (instance == null)
 			{
 				instance = new ZZ(name);
-				ZE.Q(instance);
+				XmlReaderCache.Add(instance);
 			}
 			return instance;
 		}
 
-		public override void WE(XmlReader reader, JCY target)
+		public override void Read(XmlReader reader, JCY target)
 		{
-			if (OE(reader))
+			if (IsAtStart(reader))
 			{
-				AE(reader);
+				Advance(reader);
 			}
 			do
 			{
@@ -834,7 +834,7 @@ namespace Rebex.Exchange
 							{
 								reader.Read();
 								text = reader.Value;
-								target.D = text;
+								target.Street = text;
 							}
 							break;
 						case "City":
@@ -842,7 +842,7 @@ namespace Rebex.Exchange
 							{
 								reader.Read();
 								text = reader.Value;
-								target.C = text;
+								target.City = text;
 							}
 							break;
 						case "State":
@@ -850,7 +850,7 @@ namespace Rebex.Exchange
 							{
 								reader.Read();
 								text = reader.Value;
-								target.O = text;
+								target.State = text;
 							}
 							break;
 						case "Country":
@@ -858,7 +858,7 @@ namespace Rebex.Exchange
 							{
 								reader.Read();
 								text = reader.Value;
-								target.A = text;
+								target.Country = text;
 							}
 							break;
 						case "PostalCode":
@@ -866,7 +866,7 @@ namespace Rebex.Exchange
 							{
 								reader.Read();
 								text = reader.Value;
-								target.T = text;
+								target.PostalCode = text;
 							}
 							break;
 						case "PostOfficeBox":
@@ -874,7 +874,7 @@ namespace Rebex.Exchange
 							{
 								reader.Read();
 								text = reader.Value;
-								target.J = text;
+								target.PostOfficeBox = text;
 							}
 							break;
 						case "Type":
@@ -882,7 +882,7 @@ namespace Rebex.Exchange
 							{
 								reader.Read();
 								text = reader.Value;
-								target.R = text;
+								target.Type = text;
 							}
 							break;
 						case "Latitude":
@@ -890,8 +890,8 @@ namespace Rebex.Exchange
 							{
 								reader.Read();
 								text = reader.Value;
-								target.Q = text;
-								target.U = true;
+								target.Latitude = text;
+								target.LatitudeSpecified = true;
 							}
 							break;
 						case "Longitude":
@@ -899,8 +899,8 @@ namespace Rebex.Exchange
 							{
 								reader.Read();
 								text = reader.Value;
-								target.L = text;
-								target.N = true;
+								target.Longitude = text;
+								target.LongitudeSpecified = true;
 							}
 							break;
 						case "Accuracy":
@@ -908,8 +908,8 @@ namespace Rebex.Exchange
 							{
 								reader.Read();
 								text = reader.Value;
-								target.V = text;
-								target.Z = true;
+								target.Accuracy = text;
+								target.AccuracySpecified = true;
 							}
 							break;
 						case "Altitude":
@@ -917,8 +917,8 @@ namespace Rebex.Exchange
 							{
 								reader.Read();
 								text = reader.Value;
-								target.I = text;
-								target.B = true;
+								target.Altitude = text;
+								target.AltitudeSpecified = true;
 							}
 							break;
 						case "AltitudeAccuracy":
@@ -926,8 +926,8 @@ namespace Rebex.Exchange
 							{
 								reader.Read();
 								text = reader.Value;
-								target.M = text;
-								target.DC = true;
+								target.AltitudeAccuracy = text;
+								target.AltitudeAccuracySpecified = true;
 							}
 							break;
 						case "FormattedAddress":
@@ -935,7 +935,7 @@ namespace Rebex.Exchange
 							{
 								reader.Read();
 								text = reader.Value;
-								target.WC = text;
+								target.FormattedAddress = text;
 							}
 							break;
 						case "LocationUri":
@@ -943,7 +943,7 @@ namespace Rebex.Exchange
 							{
 								reader.Read();
 								text = reader.Value;
-								target.YC = text;
+								target.LocationUri = text;
 							}
 							break;
 						case "LocationSource":
@@ -951,46 +951,46 @@ namespace Rebex.Exchange
 							{
 								reader.Read();
 								text = reader.Value;
-								target.OC = text;
-								target.AC = true;
+								target.LocationSource = text;
+								target.LocationSourceSpecified = true;
 							}
 							break;
 					}
 				}
-				if (YE)
+				if (NeedsAdvance)
 				{
-					AE(reader);
+					Advance(reader);
 				}
 			}
-			while (RE(reader));
+			while (HasMoreNodes(reader));
 		}
 	}
 
 	/// <summary>
 	/// Reads PDY (Value): the elements and attributes NBC writes.
 	/// </summary>
-	internal class PDYReader : BE<PDY>
+	internal class PDYReader : XmlObjectReader<PDY>
 	{
 		public PDYReader(string name) : base(name)
 		{
 		}
 
-		public static PDYReader UE(string name)
+		public static PDYReader GetReader(string name)
 		{
-			PDYReader instance = ZE.R<PDYReader>(name);
+			PDYReader instance = XmlReaderCache.Find<PDYReader>(name);
 			if (instance == null)
 			{
 				instance = new PDYReader(name);
-				ZE.Q(instance);
+				XmlReaderCache.Add(instance);
 			}
 			return instance;
 		}
 
-		public override void WE(XmlReader reader, PDY target)
+		public override void Read(XmlReader reader, PDY target)
 		{
-			if (OE(reader))
+			if (IsAtStart(reader))
 			{
-				AE(reader);
+				Advance(reader);
 			}
 			do
 			{
@@ -1004,7 +1004,7 @@ namespace Rebex.Exchange
 							{
 								reader.Read();
 								text = reader.Value;
-								target.D = text;
+								target.Value = text;
 							}
 							break;
 						case "BodyType":
@@ -1012,17 +1012,17 @@ namespace Rebex.Exchange
 							{
 								reader.Read();
 								text = reader.Value;
-								target.C = text;
+								target.BodyType = text;
 							}
 							break;
 					}
 				}
-				if (YE)
+				if (NeedsAdvance)
 				{
-					AE(reader);
+					Advance(reader);
 				}
 			}
-			while (RE(reader));
+			while (HasMoreNodes(reader));
 		}
 	}
 

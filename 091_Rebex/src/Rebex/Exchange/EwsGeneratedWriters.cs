@@ -4,15 +4,15 @@ using System.Xml;
 namespace Rebex.Exchange
 {
 	/// <summary>
-	/// Writes WJY (UserMailbox) with the attributes and elements NX reads, in its order.
+	/// Writes UserMailbox with the attributes and elements NX reads, in its order.
 	/// </summary>
-	internal class BWW : XmlObjectWriter<WJY>
+	internal class BWW : XmlObjectWriter<UserMailbox>
 	{
 		public BWW(string elementName, string xmlNamespace) : base(elementName, xmlNamespace)
 		{
 		}
 
-		public static BWW YE(string elementName, string xmlNamespace)
+		public static BWW GetWriter(string elementName, string xmlNamespace)
 		{
 			BWW instance = XmlWriterCache.Find<BWW>(xmlNamespace + "/" + elementName);
 			if (instance == null)
@@ -23,14 +23,14 @@ namespace Rebex.Exchange
 			return instance;
 		}
 
-		public override void Write(XmlWriter writer, WJY value)
+		public override void Write(XmlWriter writer, UserMailbox value)
 		{
 			if (ElementName != null)
 			{
 				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
 			}
-			ValueWriter.Write(writer, value.D, "Id", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
-			ValueWriter.Write(writer, value.C, "IsArchive", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
+			ValueWriter.Write(writer, value.Id, "Id", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
+			ValueWriter.Write(writer, value.IsArchive, "IsArchive", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
 			if (ElementName != null)
 			{
 				writer.WriteEndElement();
@@ -47,7 +47,7 @@ namespace Rebex.Exchange
 		{
 		}
 
-		public static TYW YE(string elementName, string xmlNamespace)
+		public static TYW GetWriter(string elementName, string xmlNamespace)
 		{
 			TYW instance = XmlWriterCache.Find<TYW>(xmlNamespace + "/" + elementName);
 			if (instance == null)
@@ -65,17 +65,17 @@ namespace Rebex.Exchange
 				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
 			}
 			// The folder id is a choice: the element is picked by the exact runtime type.
-			if (value.D != null && value.D.GetType() == typeof(CCY))
+			if (value.D != null && value.D.GetType() == typeof(DistinguishedFolderId))
 			{
-				IBC.YE("DistinguishedFolderId", "http://schemas.microsoft.com/exchange/services/2006/types").Write(writer, (CCY)value.D);
+				IBC.GetWriter("DistinguishedFolderId", "http://schemas.microsoft.com/exchange/services/2006/types").Write(writer, (DistinguishedFolderId)value.D);
 			}
 			if (value.D != null && value.D.GetType() == typeof(DCY))
 			{
-				PBC.YE("AddressListId", "http://schemas.microsoft.com/exchange/services/2006/types").Write(writer, (DCY)value.D);
+				PBC.GetWriter("AddressListId", "http://schemas.microsoft.com/exchange/services/2006/types").Write(writer, (DCY)value.D);
 			}
 			if (value.D != null && value.D.GetType() == typeof(MDY))
 			{
-				HBC.YE("FolderId", "http://schemas.microsoft.com/exchange/services/2006/types").Write(writer, (MDY)value.D);
+				HBC.GetWriter("FolderId", "http://schemas.microsoft.com/exchange/services/2006/types").Write(writer, (MDY)value.D);
 			}
 			if (ElementName != null)
 			{
@@ -93,10 +93,10 @@ namespace Rebex.Exchange
 
 		public CYYWriter(string elementName, string xmlNamespace) : base(elementName, xmlNamespace)
 		{
-			baseWriter = DYYWriter.YE(null, xmlNamespace);
+			baseWriter = DYYWriter.GetWriter(null, xmlNamespace);
 		}
 
-		public static CYYWriter YE(string elementName, string xmlNamespace)
+		public static CYYWriter GetWriter(string elementName, string xmlNamespace)
 		{
 			CYYWriter instance = XmlWriterCache.Find<CYYWriter>(xmlNamespace + "/" + elementName);
 			if (instance == null)
@@ -114,7 +114,7 @@ namespace Rebex.Exchange
 				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
 			}
 			baseWriter.Write(writer, value);
-			ValueWriter.Write(writer, value.D, "Interval", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			ValueWriter.Write(writer, value.Interval, "Interval", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 			if (ElementName != null)
 			{
 				writer.WriteEndElement();
@@ -131,7 +131,7 @@ namespace Rebex.Exchange
 		{
 		}
 
-		public static HVYWriter YE(string elementName, string xmlNamespace)
+		public static HVYWriter GetWriter(string elementName, string xmlNamespace)
 		{
 			HVYWriter instance = XmlWriterCache.Find<HVYWriter>(xmlNamespace + "/" + elementName);
 			if (instance == null)
@@ -150,15 +150,15 @@ namespace Rebex.Exchange
 			}
 			if (value.D != null)
 			{
-				QBC.YE("IndexedFieldURI", "http://schemas.microsoft.com/exchange/services/2006/types").WE(writer, value.D);
+				QBC.GetWriter("IndexedFieldURI", "http://schemas.microsoft.com/exchange/services/2006/types").WriteObject(writer, value.D);
 			}
 			if (value.D != null)
 			{
-				JBC.YE("ExtendedFieldURI", "http://schemas.microsoft.com/exchange/services/2006/types").WE(writer, value.D);
+				JBC.GetWriter("ExtendedFieldURI", "http://schemas.microsoft.com/exchange/services/2006/types").WriteObject(writer, value.D);
 			}
 			if (value.D != null)
 			{
-				KBC.YE("FieldURI", "http://schemas.microsoft.com/exchange/services/2006/types").WE(writer, value.D);
+				KBC.GetWriter("FieldURI", "http://schemas.microsoft.com/exchange/services/2006/types").WriteObject(writer, value.D);
 			}
 			if (ElementName != null)
 			{
@@ -176,7 +176,7 @@ namespace Rebex.Exchange
 		{
 		}
 
-		public static DYYWriter YE(string elementName, string xmlNamespace)
+		public static DYYWriter GetWriter(string elementName, string xmlNamespace)
 		{
 			DYYWriter instance = XmlWriterCache.Find<DYYWriter>(xmlNamespace + "/" + elementName);
 			if (instance == null)
@@ -201,7 +201,7 @@ namespace Rebex.Exchange
 	}
 
 	/// <summary>
-	/// Writes EVY ((base part)) with the attributes and elements DQC reads, in its order.
+	/// Writes EVY ((base part)) with the attributes and elements BaseGroupByReader reads, in its order.
 	/// </summary>
 	internal class EVYWriter : XmlObjectWriter<EVY>
 	{
@@ -209,7 +209,7 @@ namespace Rebex.Exchange
 		{
 		}
 
-		public static EVYWriter YE(string elementName, string xmlNamespace)
+		public static EVYWriter GetWriter(string elementName, string xmlNamespace)
 		{
 			EVYWriter instance = XmlWriterCache.Find<EVYWriter>(xmlNamespace + "/" + elementName);
 			if (instance == null)
@@ -226,7 +226,7 @@ namespace Rebex.Exchange
 			{
 				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
 			}
-			ValueWriter.Write(writer, value.D, "Order", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
+			ValueWriter.Write(writer, value.Order, "Order", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
 			if (ElementName != null)
 			{
 				writer.WriteEndElement();
@@ -243,7 +243,7 @@ namespace Rebex.Exchange
 		{
 		}
 
-		public static LYYWriter YE(string elementName, string xmlNamespace)
+		public static LYYWriter GetWriter(string elementName, string xmlNamespace)
 		{
 			LYYWriter instance = XmlWriterCache.Find<LYYWriter>(xmlNamespace + "/" + elementName);
 			if (instance == null)
@@ -260,7 +260,7 @@ namespace Rebex.Exchange
 			{
 				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
 			}
-			ValueWriter.Write(writer, value.D, "StartDate", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			ValueWriter.Write(writer, value.StartDate, "StartDate", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 			if (ElementName != null)
 			{
 				writer.WriteEndElement();
@@ -277,10 +277,10 @@ namespace Rebex.Exchange
 
 		public RYYWriter(string elementName, string xmlNamespace) : base(elementName, xmlNamespace)
 		{
-			baseWriter = CYYWriter.YE(null, xmlNamespace);
+			baseWriter = CYYWriter.GetWriter(null, xmlNamespace);
 		}
 
-		public static RYYWriter YE(string elementName, string xmlNamespace)
+		public static RYYWriter GetWriter(string elementName, string xmlNamespace)
 		{
 			RYYWriter instance = XmlWriterCache.Find<RYYWriter>(xmlNamespace + "/" + elementName);
 			if (instance == null)
@@ -314,10 +314,10 @@ namespace Rebex.Exchange
 
 		public JYW(string elementName, string xmlNamespace) : base(elementName, xmlNamespace)
 		{
-			folderWriter = TYW.YE(null, xmlNamespace);
+			folderWriter = TYW.GetWriter(null, xmlNamespace);
 		}
 
-		public static JYW YE(string elementName, string xmlNamespace)
+		public static JYW GetWriter(string elementName, string xmlNamespace)
 		{
 			JYW instance = XmlWriterCache.Find<JYW>(xmlNamespace + "/" + elementName);
 			if (instance == null)
@@ -334,7 +334,7 @@ namespace Rebex.Exchange
 			{
 				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
 			}
-			ValueWriter.Write(writer, value.C, "Name", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
+			ValueWriter.Write(writer, value.Name, "Name", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
 			folderWriter.Write(writer, value);
 			if (ElementName != null)
 			{
@@ -344,10 +344,10 @@ namespace Rebex.Exchange
 	}
 
 	/// <summary>
-	/// Writes IJY (ServiceConfigurationResponseMessageType): the response message part, then the
-	/// configuration parts JM reads, each only when set.
+	/// Writes ServiceConfigurationResponseMessage (ServiceConfigurationResponseMessageType): the response message part, then the
+	/// configuration parts ServiceConfigurationResponseMessageReader reads, each only when set.
 	/// </summary>
-	internal class EYW : XmlObjectWriter<IJY>
+	internal class EYW : XmlObjectWriter<ServiceConfigurationResponseMessage>
 	{
 		private const string MessagesNamespace = "http://schemas.microsoft.com/exchange/services/2006/messages";
 
@@ -358,7 +358,7 @@ namespace Rebex.Exchange
 			responseWriter = ResponseMessageXmlWriter.GetWriter(null, xmlNamespace);
 		}
 
-		public static EYW YE(string elementName, string xmlNamespace)
+		public static EYW GetWriter(string elementName, string xmlNamespace)
 		{
 			EYW instance = XmlWriterCache.Find<EYW>(xmlNamespace + "/" + elementName);
 			if (instance == null)
@@ -369,28 +369,28 @@ namespace Rebex.Exchange
 			return instance;
 		}
 
-		public override void Write(XmlWriter writer, IJY value)
+		public override void Write(XmlWriter writer, ServiceConfigurationResponseMessage value)
 		{
 			if (ElementName != null)
 			{
 				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
 			}
 			responseWriter.Write(writer, value);
-			if (value.GW != null)
+			if (value.MailTipsConfiguration != null)
 			{
-				VYW.YE("MailTipsConfiguration", MessagesNamespace).Write(writer, value.GW);
+				VYW.GetWriter("MailTipsConfiguration", MessagesNamespace).Write(writer, value.MailTipsConfiguration);
 			}
-			if (value.LW != null)
+			if (value.UnifiedMessagingConfiguration != null)
 			{
-				COW.YE("UnifiedMessagingConfiguration", MessagesNamespace).Write(writer, value.LW);
+				COW.GetWriter("UnifiedMessagingConfiguration", MessagesNamespace).Write(writer, value.UnifiedMessagingConfiguration);
 			}
-			if (value.NW != null)
+			if (value.ProtectionRulesConfiguration != null)
 			{
-				HYW.YE("ProtectionRulesConfiguration", MessagesNamespace).Write(writer, value.NW);
+				HYW.GetWriter("ProtectionRulesConfiguration", MessagesNamespace).Write(writer, value.ProtectionRulesConfiguration);
 			}
-			if (value.EW != null)
+			if (value.PolicyNudgeRulesConfiguration != null)
 			{
-				WOW.YE("PolicyNudgeRulesConfiguration", MessagesNamespace).Write(writer, value.EW);
+				WOW.GetWriter("PolicyNudgeRulesConfiguration", MessagesNamespace).Write(writer, value.PolicyNudgeRulesConfiguration);
 			}
 			if (ElementName != null)
 			{

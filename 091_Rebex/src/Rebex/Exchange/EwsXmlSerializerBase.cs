@@ -15,7 +15,7 @@ namespace Rebex.Exchange
 	}
 
 	/// <summary>
-	/// Namespace prefixes declared on the SOAP envelope (see IE.O): "m" for messages, "t" for types.
+	/// Namespace prefixes declared on the SOAP envelope (see SoapEnvelopeWriter.WriteEnvelope): "m" for messages, "t" for types.
 	/// </summary>
 	internal static class XmlNamespacePrefixes
 	{
@@ -116,12 +116,12 @@ namespace Rebex.Exchange
 	/// Untyped writer: writes a value of its type under ElementName in XmlNamespace. A null
 	/// ElementName writes only the content, for a caller that has already opened the element.
 	/// </summary>
-	internal abstract class APC
+	internal abstract class XmlObjectWriter
 	{
 		private readonly string elementName;
 		private readonly string xmlNamespace;
 
-		protected APC(string elementName, string xmlNamespace)
+		protected XmlObjectWriter(string elementName, string xmlNamespace)
 		{
 			this.elementName = elementName;
 			this.xmlNamespace = xmlNamespace;
@@ -138,17 +138,17 @@ namespace Rebex.Exchange
 		}
 
 		/// <summary>
-		/// Writes the value through the typed WE(XmlWriter, T) of the writer class whose T fits
+		/// Writes the value through the typed Write(XmlWriter, T) of the writer class whose T fits
 		/// the value's type (the most derived one).
 		/// </summary>
-		public virtual void WE(XmlWriter writer, object value)
+		public virtual void WriteObject(XmlWriter writer, object value)
 		{
 			System.Reflection.MethodInfo best = null;
 			Type bestType = null;
 			foreach (System.Reflection.MethodInfo method in GetType().GetMethods(System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic))
 			{
-				// XmlObjectWriter<T> subclasses write in Write(writer, T); writers on APC itself name theirs WE.
-				if (method.Name != "Write" && method.Name != "WE")
+				// Typed writes are named Write, in XmlObjectWriter<T> subclasses and in writers on XmlObjectWriter itself.
+				if (method.Name != "Write")
 					continue;
 				System.Reflection.ParameterInfo[] parameters = method.GetParameters();
 				if (parameters.Length != 2 || parameters[0].ParameterType != typeof(XmlWriter) || parameters[1].ParameterType == typeof(object))
@@ -166,7 +166,7 @@ namespace Rebex.Exchange
 		}
 	}
 
-	internal abstract class XmlObjectWriter<T> : APC
+	internal abstract class XmlObjectWriter<T> : XmlObjectWriter
 	{
 		protected XmlObjectWriter(string elementName, string xmlNamespace)
 			: base(elementName, xmlNamespace)
@@ -175,7 +175,7 @@ namespace Rebex.Exchange
 
 		public abstract void Write(XmlWriter writer, T value);
 
-		public override void WE(XmlWriter writer, object value)
+		public override void WriteObject(XmlWriter writer, object value)
 		{
 			Write(writer, (T)value);
 		}
@@ -186,19 +186,19 @@ namespace Rebex.Exchange
 	/// </summary>
 	internal static class XmlWriterCache
 	{
-		private static readonly Dictionary<(Type, string), APC> writers = new Dictionary<(Type, string), APC>();
+		private static readonly Dictionary<(Type, string), XmlObjectWriter> writers = new Dictionary<(Type, string), XmlObjectWriter>();
 
-		public static T Find<T>(string key) where T : APC
+		public static T Find<T>(string key) where T : XmlObjectWriter
 		{
 			lock (writers)
 			{
-				APC writer;
+				XmlObjectWriter writer;
 				writers.TryGetValue((typeof(T), key), out writer);
 				return (T)writer;
 			}
 		}
 
-		public static void Add(APC writer)
+		public static void Add(XmlObjectWriter writer)
 		{
 			lock (writers)
 			{
@@ -210,21 +210,21 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// Cache of readers: one instance per reader class and element name.
 	/// </summary>
-	internal static class ZE
+	internal static class XmlReaderCache
 	{
-		private static readonly Dictionary<(Type, string), HE> readers = new Dictionary<(Type, string), HE>();
+		private static readonly Dictionary<(Type, string), XmlObjectReader> readers = new Dictionary<(Type, string), XmlObjectReader>();
 
-		public static T R<T>(string name) where T : HE
+		public static T Find<T>(string name) where T : XmlObjectReader
 		{
 			lock (readers)
 			{
-				HE reader;
+				XmlObjectReader reader;
 				readers.TryGetValue((typeof(T), name), out reader);
 				return (T)reader;
 			}
 		}
 
-		public static void Q(HE reader)
+		public static void Add(XmlObjectReader reader)
 		{
 			lock (readers)
 			{
@@ -238,11 +238,11 @@ namespace Rebex.Exchange
 	/// elements, their attributes and text, in document order. A reader without a name reads the
 	/// part of a derived type that its type adds, one node at a time for the derived reader's loop.
 	/// </summary>
-	internal abstract class HE
+	internal abstract class XmlObjectReader
 	{
 		private readonly string name;
 
-		protected HE(string name)
+		protected XmlObjectReader(string name)
 		{
 			this.name = name;
 		}
@@ -256,7 +256,7 @@ namespace Rebex.Exchange
 		/// True when the loop must step to the next node itself; a nameless reader leaves that to
 		/// the loop of the reader that called it.
 		/// </summary>
-		protected internal bool YE
+		protected internal bool NeedsAdvance
 		{
 			get { return name != null; }
 		}
@@ -264,7 +264,7 @@ namespace Rebex.Exchange
 		/// <summary>
 		/// Reads the element the reader is on (or the whole tree of a fresh reader) into a new value.
 		/// </summary>
-		public virtual object CE(XmlReader reader)
+		public virtual object ReadObject(XmlReader reader)
 		{
 			throw new InvalidOperationException(GetType().Name + " reads no value of its own.");
 		}
@@ -272,7 +272,7 @@ namespace Rebex.Exchange
 		/// <summary>
 		/// True for a fresh reader that is not on a node yet.
 		/// </summary>
-		protected internal bool OE(XmlReader reader)
+		protected internal bool IsAtStart(XmlReader reader)
 		{
 			return reader.ReadState == ReadState.Initial;
 		}
@@ -280,9 +280,9 @@ namespace Rebex.Exchange
 		/// <summary>
 		/// Steps to the next node, passing through the attributes of an element before its content. A fresh reader
 		/// goes on to the attributes of its root element, so the root is not read as one of its own children (the
-		/// FieldURI attribute of a FieldURI element, CZ).
+		/// FieldURI attribute of a FieldURI element, PathToUnindexedFieldReader).
 		/// </summary>
-		protected internal void AE(XmlReader reader)
+		protected internal void Advance(XmlReader reader)
 		{
 			if (reader.ReadState == ReadState.Initial)
 			{
@@ -307,7 +307,7 @@ namespace Rebex.Exchange
 		/// <summary>
 		/// True while there are nodes left for this reader's loop.
 		/// </summary>
-		protected internal bool RE(XmlReader reader)
+		protected internal bool HasMoreNodes(XmlReader reader)
 		{
 			return name != null && reader.ReadState == ReadState.Interactive;
 		}
@@ -316,7 +316,7 @@ namespace Rebex.Exchange
 		/// Loop test for reading a list from a subtree reader: steps a fresh reader onto its first
 		/// node and is true while nodes remain.
 		/// </summary>
-		protected internal bool JE(XmlReader reader)
+		protected internal bool HasSubtreeNodes(XmlReader reader)
 		{
 			if (reader.ReadState == ReadState.Initial)
 				reader.Read();
@@ -327,7 +327,7 @@ namespace Rebex.Exchange
 		/// Moves past the element called name when a sub-reader has read it from a subtree, so the
 		/// loop goes on with the next sibling.
 		/// </summary>
-		protected internal void TE(XmlReader reader, string name)
+		protected internal void SkipToEndElement(XmlReader reader, string name)
 		{
 			if (reader.NodeType == XmlNodeType.Attribute)
 				reader.MoveToElement();

@@ -7,7 +7,7 @@ using System.Xml.XPath;
 
 namespace Rebex.Exchange
 {
-    internal class BP : BE<KYY>
+    internal class BP : XmlObjectReader<KYY>
     {
         private IntervalRecurrencePatternReader itemReader;
         public BP(string elementName)
@@ -15,25 +15,25 @@ namespace Rebex.Exchange
         {
             // The shared reader is fetched once, here, with a null name, so it is reused for every
             // call rather than being looked up per element.
-            itemReader = IntervalRecurrencePatternReader.UE(null);
+            itemReader = IntervalRecurrencePatternReader.GetReader(null);
         }
-        public static BP UE(string elementName)
+        public static BP GetReader(string elementName)
         {
-            // Readers are cached by element name through ZE, so this returns the cached one when
+            // Readers are cached by element name through XmlReaderCache, so this returns the cached one when
             // it exists. Only on a miss is a reader built and registered.
-            var instance = ZE.R<BP>(elementName);
+            var instance = XmlReaderCache.Find<BP>(elementName);
             if (instance == null)
             {
                 instance = new BP(elementName);
-                ZE.Q(instance);
+                XmlReaderCache.Add(instance);
             }
             return instance;
         }
-        public override void WE(System.Xml.XmlReader reader, KYY item)
+        public override void Read(System.Xml.XmlReader reader, KYY item)
         {
-            // OE checks the reader's start position and, when it returns true, AE moves the reader
+            // IsAtStart checks the reader's start position and, when it returns true, Advance moves the reader
             // forward once before the loop begins.
-            if (OE(reader)) AE(reader);
+            if (IsAtStart(reader)) Advance(reader);
             do
             {
                 // Elements and attributes are both handed to the shared item reader. This reader
@@ -41,101 +41,101 @@ namespace Rebex.Exchange
                 if (reader.NodeType == System.Xml.XmlNodeType.Element || reader.NodeType == System.Xml.XmlNodeType.Attribute)
                 {
                     {
-                        itemReader.WE(reader, item);
+                        itemReader.Read(reader, item);
                     }
                 }
-                if (YE) AE(reader);
-            } while (RE(reader));
+                if (NeedsAdvance) Advance(reader);
+            } while (HasMoreNodes(reader));
         }
     }
 
-    internal class FP : BE<UYY>
+    internal class FP : XmlObjectReader<UYY>
     {
         private IntervalRecurrencePatternReader itemReader;
         public FP(string elementName)
             : base(elementName)
         {
-            itemReader = IntervalRecurrencePatternReader.UE(null);
+            itemReader = IntervalRecurrencePatternReader.GetReader(null);
         }
-        public static FP UE(string elementName)
+        public static FP GetReader(string elementName)
         {
-            var instance = ZE.R<FP>(elementName);
+            var instance = XmlReaderCache.Find<FP>(elementName);
             if (instance == null)
             {
                 instance = new FP(elementName);
-                ZE.Q(instance);
+                XmlReaderCache.Add(instance);
             }
             return instance;
         }
-        public override void WE(System.Xml.XmlReader reader, UYY item)
+        public override void Read(System.Xml.XmlReader reader, UYY item)
         {
-            if (OE(reader)) AE(reader);
+            if (IsAtStart(reader)) Advance(reader);
             do
             {
                 if (reader.NodeType == System.Xml.XmlNodeType.Element || reader.NodeType == System.Xml.XmlNodeType.Attribute)
                 {
                     {
-                        itemReader.WE(reader, item);
+                        itemReader.Read(reader, item);
                     }
                 }
-                if (YE) AE(reader);
-            } while (RE(reader));
+                if (NeedsAdvance) Advance(reader);
+            } while (HasMoreNodes(reader));
         }
     }
 
-    internal class XP : BE<GYY>
+    internal class XP : XmlObjectReader<GYY>
     {
         private IntervalRecurrencePatternReader itemReader;
         public XP(string elementName)
             : base(elementName)
         {
-            itemReader = IntervalRecurrencePatternReader.UE(null);
+            itemReader = IntervalRecurrencePatternReader.GetReader(null);
         }
-        public static XP UE(string elementName)
+        public static XP GetReader(string elementName)
         {
-            var instance = ZE.R<XP>(elementName);
+            var instance = XmlReaderCache.Find<XP>(elementName);
             if (instance == null)
             {
                 instance = new XP(elementName);
-                ZE.Q(instance);
+                XmlReaderCache.Add(instance);
             }
             return instance;
         }
-        public override void WE(System.Xml.XmlReader reader, GYY item)
+        public override void Read(System.Xml.XmlReader reader, GYY item)
         {
-            if (OE(reader)) AE(reader);
+            if (IsAtStart(reader)) Advance(reader);
             do
             {
                 if (reader.NodeType == System.Xml.XmlNodeType.Element || reader.NodeType == System.Xml.XmlNodeType.Attribute)
                 {
                     {
-                        itemReader.WE(reader, item);
+                        itemReader.Read(reader, item);
                     }
                 }
-                if (YE) AE(reader);
-            } while (RE(reader));
+                if (NeedsAdvance) Advance(reader);
+            } while (HasMoreNodes(reader));
         }
     }
 
-    internal class MP : HE
+    internal class MP : XmlObjectReader
     {
         public MP(string elementName)
             : base(elementName)
         {
         }
-        public static MP UE(string elementName)
+        public static MP GetReader(string elementName)
         {
-            var instance = ZE.R<MP>(elementName);
+            var instance = XmlReaderCache.Find<MP>(elementName);
             if (instance == null)
             {
                 instance = new MP(elementName);
-                ZE.Q(instance);
+                XmlReaderCache.Add(instance);
             }
             return instance;
         }
-        public void WE(System.Xml.XmlReader reader, LYY item)
+        public void Read(System.Xml.XmlReader reader, LYY item)
         {
-            if (OE(reader)) AE(reader);
+            if (IsAtStart(reader)) Advance(reader);
             do
             {
                 if (reader.NodeType == System.Xml.XmlNodeType.Element || reader.NodeType == System.Xml.XmlNodeType.Attribute)
@@ -154,37 +154,37 @@ namespace Rebex.Exchange
                                 // Convert.ToDateTime parses with the current culture and throws
                                 // FormatException on text it cannot read. The whole element read
                                 // then fails.
-                                item.D = Convert.ToDateTime(value);
+                                item.StartDate = Convert.ToDateTime(value);
                             }
                         }
                     }
                 }
-                if (YE) AE(reader);
-            } while (RE(reader));
+                if (NeedsAdvance) Advance(reader);
+            } while (HasMoreNodes(reader));
         }
     }
 
-    internal class DI : BE<NYY>
+    internal class DI : XmlObjectReader<EndDateRecurrence>
     {
         private MP rangeReader;
         public DI(string elementName)
             : base(elementName)
         {
-            rangeReader = MP.UE(null);
+            rangeReader = MP.GetReader(null);
         }
-        public static DI UE(string elementName)
+        public static DI GetReader(string elementName)
         {
-            var instance = ZE.R<DI>(elementName);
+            var instance = XmlReaderCache.Find<DI>(elementName);
             if (instance == null)
             {
                 instance = new DI(elementName);
-                ZE.Q(instance);
+                XmlReaderCache.Add(instance);
             }
             return instance;
         }
-        public override void WE(System.Xml.XmlReader reader, NYY item)
+        public override void Read(System.Xml.XmlReader reader, EndDateRecurrence item)
         {
-            if (OE(reader)) AE(reader);
+            if (IsAtStart(reader)) Advance(reader);
             do
             {
                 if (reader.NodeType == System.Xml.XmlNodeType.Element || reader.NodeType == System.Xml.XmlNodeType.Attribute)
@@ -198,42 +198,42 @@ namespace Rebex.Exchange
                         {
                             reader.Read();
                             string value = reader.Value;
-                            item.C = Convert.ToDateTime(value);
+                            item.EndDate = Convert.ToDateTime(value);
                         }
                     }
                     else
                     {
                         // The range reader is given the outer reader and not a subtree, so it
                         // reads only the current node. It does not walk on to siblings itself.
-                        rangeReader.WE(reader, item);
+                        rangeReader.Read(reader, item);
                     }
                 }
-                if (YE) AE(reader);
-            } while (RE(reader));
+                if (NeedsAdvance) Advance(reader);
+            } while (HasMoreNodes(reader));
         }
     }
 
-    internal class CI : BE<EYY>
+    internal class CI : XmlObjectReader<NumberedRecurrence>
     {
         private MP rangeReader;
         public CI(string elementName)
             : base(elementName)
         {
-            rangeReader = MP.UE(null);
+            rangeReader = MP.GetReader(null);
         }
-        public static CI UE(string elementName)
+        public static CI GetReader(string elementName)
         {
-            var instance = ZE.R<CI>(elementName);
+            var instance = XmlReaderCache.Find<CI>(elementName);
             if (instance == null)
             {
                 instance = new CI(elementName);
-                ZE.Q(instance);
+                XmlReaderCache.Add(instance);
             }
             return instance;
         }
-        public override void WE(System.Xml.XmlReader reader, EYY item)
+        public override void Read(System.Xml.XmlReader reader, NumberedRecurrence item)
         {
-            if (OE(reader)) AE(reader);
+            if (IsAtStart(reader)) Advance(reader);
             do
             {
                 if (reader.NodeType == System.Xml.XmlNodeType.Element || reader.NodeType == System.Xml.XmlNodeType.Attribute)
@@ -247,40 +247,40 @@ namespace Rebex.Exchange
                         {
                             reader.Read();
                             string value = reader.Value;
-                            item.O = Convert.ToInt32(value);
+                            item.NumberOfOccurrences = Convert.ToInt32(value);
                         }
                     }
                     else
                     {
-                        rangeReader.WE(reader, item);
+                        rangeReader.Read(reader, item);
                     }
                 }
-                if (YE) AE(reader);
-            } while (RE(reader));
+                if (NeedsAdvance) Advance(reader);
+            } while (HasMoreNodes(reader));
         }
     }
 
-    internal class WI : BE<SYY>
+    internal class WI : XmlObjectReader<NoEndRecurrence>
     {
         private MP rangeReader;
         public WI(string elementName)
             : base(elementName)
         {
-            rangeReader = MP.UE(null);
+            rangeReader = MP.GetReader(null);
         }
-        public static WI UE(string elementName)
+        public static WI GetReader(string elementName)
         {
-            var instance = ZE.R<WI>(elementName);
+            var instance = XmlReaderCache.Find<WI>(elementName);
             if (instance == null)
             {
                 instance = new WI(elementName);
-                ZE.Q(instance);
+                XmlReaderCache.Add(instance);
             }
             return instance;
         }
-        public override void WE(System.Xml.XmlReader reader, SYY item)
+        public override void Read(System.Xml.XmlReader reader, NoEndRecurrence item)
         {
-            if (OE(reader)) AE(reader);
+            if (IsAtStart(reader)) Advance(reader);
             do
             {
                 if (reader.NodeType == System.Xml.XmlNodeType.Element || reader.NodeType == System.Xml.XmlNodeType.Attribute)
@@ -288,34 +288,34 @@ namespace Rebex.Exchange
                     {
                         // This range has no fields of its own. Everything, the start date
                         // included, comes through the shared range reader.
-                        rangeReader.WE(reader, item);
+                        rangeReader.Read(reader, item);
                     }
                 }
-                if (YE) AE(reader);
-            } while (RE(reader));
+                if (NeedsAdvance) Advance(reader);
+            } while (HasMoreNodes(reader));
         }
     }
 
-    internal class YI : BE<VYY>
+    internal class YI : XmlObjectReader<OccurrenceInfo>
     {
-        private JS itemIdReader;
+        private ItemIdReader itemIdReader;
         public YI(string elementName)
             : base(elementName)
         {
         }
-        public static YI UE(string elementName)
+        public static YI GetReader(string elementName)
         {
-            var instance = ZE.R<YI>(elementName);
+            var instance = XmlReaderCache.Find<YI>(elementName);
             if (instance == null)
             {
                 instance = new YI(elementName);
-                ZE.Q(instance);
+                XmlReaderCache.Add(instance);
             }
             return instance;
         }
-        public override void WE(System.Xml.XmlReader reader, VYY item)
+        public override void Read(System.Xml.XmlReader reader, OccurrenceInfo item)
         {
-            if (OE(reader)) AE(reader);
+            if (IsAtStart(reader)) Advance(reader);
             do
             {
                 if (reader.NodeType == System.Xml.XmlNodeType.Element || reader.NodeType == System.Xml.XmlNodeType.Attribute)
@@ -326,14 +326,14 @@ namespace Rebex.Exchange
                         {
                             case "ItemId":
                                 // A child reader is looked up per element by name. It is given a
-                                // subtree, and TE then moves the outer reader past the end of that
+                                // subtree, and SkipToEndElement then moves the outer reader past the end of that
                                 // element.
-                                itemIdReader = JS.UE("ItemId");
-                                item.D = itemIdReader.WE(reader.ReadSubtree());
-                                // TE has to follow the subtree read. Without it, the outer loop
+                                itemIdReader = ItemIdReader.GetReader("ItemId");
+                                item.ItemId = itemIdReader.Read(reader.ReadSubtree());
+                                // SkipToEndElement has to follow the subtree read. Without it, the outer loop
                                 // would carry on inside the child element and see its fields as
                                 // this item's own.
-                                TE(reader, "ItemId");
+                                SkipToEndElement(reader, "ItemId");
                                 break;
 
                             case "Start":
@@ -341,7 +341,7 @@ namespace Rebex.Exchange
                                 {
                                     reader.Read();
                                     string value = reader.Value;
-                                    item.C = Convert.ToDateTime(value);
+                                    item.Start = Convert.ToDateTime(value);
                                 }
                                 break;
 
@@ -352,7 +352,7 @@ namespace Rebex.Exchange
                                     string value = reader.Value;
                                     // Start, End and OriginalStart each take their own member. Any
                                     // of them left out stays at its earlier value.
-                                    item.O = Convert.ToDateTime(value);
+                                    item.End = Convert.ToDateTime(value);
                                 }
                                 break;
 
@@ -361,36 +361,36 @@ namespace Rebex.Exchange
                                 {
                                     reader.Read();
                                     string value = reader.Value;
-                                    item.A = Convert.ToDateTime(value);
+                                    item.OriginalStart = Convert.ToDateTime(value);
                                 }
                                 break;
                         }
                     }
                 }
-                if (YE) AE(reader);
-            } while (RE(reader));
+                if (NeedsAdvance) Advance(reader);
+            } while (HasMoreNodes(reader));
         }
     }
 
-    internal class OI : BE<ZYY>
+    internal class OI : XmlObjectReader<DeletedOccurrence>
     {
         public OI(string elementName)
             : base(elementName)
         {
         }
-        public static OI UE(string elementName)
+        public static OI GetReader(string elementName)
         {
-            var instance = ZE.R<OI>(elementName);
+            var instance = XmlReaderCache.Find<OI>(elementName);
             if (instance == null)
             {
                 instance = new OI(elementName);
-                ZE.Q(instance);
+                XmlReaderCache.Add(instance);
             }
             return instance;
         }
-        public override void WE(System.Xml.XmlReader reader, ZYY item)
+        public override void Read(System.Xml.XmlReader reader, DeletedOccurrence item)
         {
-            if (OE(reader)) AE(reader);
+            if (IsAtStart(reader)) Advance(reader);
             do
             {
                 if (reader.NodeType == System.Xml.XmlNodeType.Element || reader.NodeType == System.Xml.XmlNodeType.Attribute)
@@ -403,36 +403,36 @@ namespace Rebex.Exchange
                             {
                                 reader.Read();
                                 string value = reader.Value;
-                                item.D = Convert.ToDateTime(value);
+                                item.Start = Convert.ToDateTime(value);
                             }
                         }
                     }
                 }
-                if (YE) AE(reader);
-            } while (RE(reader));
+                if (NeedsAdvance) Advance(reader);
+            } while (HasMoreNodes(reader));
         }
     }
 
-    internal class AI : BE<HYY>
+    internal class AI : XmlObjectReader<HYY>
     {
         private TI timeChangeReader;
         public AI(string elementName)
             : base(elementName)
         {
         }
-        public static AI UE(string elementName)
+        public static AI GetReader(string elementName)
         {
-            var instance = ZE.R<AI>(elementName);
+            var instance = XmlReaderCache.Find<AI>(elementName);
             if (instance == null)
             {
                 instance = new AI(elementName);
-                ZE.Q(instance);
+                XmlReaderCache.Add(instance);
             }
             return instance;
         }
-        public override void WE(System.Xml.XmlReader reader, HYY item)
+        public override void Read(System.Xml.XmlReader reader, HYY item)
         {
-            if (OE(reader)) AE(reader);
+            if (IsAtStart(reader)) Advance(reader);
             do
             {
                 if (reader.NodeType == System.Xml.XmlNodeType.Element || reader.NodeType == System.Xml.XmlNodeType.Attribute)
@@ -448,30 +448,30 @@ namespace Rebex.Exchange
                                     string value = reader.Value;
                                     // The base offset is kept as raw text and is not parsed here,
                                     // so its format is never checked.
-                                    item.D = value;
+                                    item.BaseOffset = value;
                                 }
                                 break;
 
                             case "Standard":
                             {
-                                timeChangeReader = TI.UE("Standard");
+                                timeChangeReader = TI.GetReader("Standard");
                                 // The standard and daylight periods are read by the same reader
                                 // type under different names. Each result goes to its own member.
-                                item.C = timeChangeReader.WE(reader.ReadSubtree());
-                                TE(reader, "Standard");
+                                item.Standard = timeChangeReader.Read(reader.ReadSubtree());
+                                SkipToEndElement(reader, "Standard");
                                 break;
                             }
                             case "Daylight":
                             {
-                                timeChangeReader = TI.UE("Daylight");
-                                item.O = timeChangeReader.WE(reader.ReadSubtree());
-                                TE(reader, "Daylight");
+                                timeChangeReader = TI.GetReader("Daylight");
+                                item.Daylight = timeChangeReader.Read(reader.ReadSubtree());
+                                SkipToEndElement(reader, "Daylight");
                                 break;
                             }
                             case "TimeZoneName":
                                 // ReadContentAsString reads the text content and moves the reader
                                 // on. It returns an empty string for an empty element.
-                                item.A = reader.ReadContentAsString();
+                                item.TimeZoneName = reader.ReadContentAsString();
                                 break;
 
                             default:
@@ -479,31 +479,31 @@ namespace Rebex.Exchange
                         }
                     }
                 }
-                if (YE) AE(reader);
-            } while (RE(reader));
+                if (NeedsAdvance) Advance(reader);
+            } while (HasMoreNodes(reader));
         }
     }
 
-    internal class TI : BE<PYY>
+    internal class TI : XmlObjectReader<TimeChange>
     {
         private RelativeYearlyRecurrenceReader yearlyRecurrenceReader;
         public TI(string elementName)
             : base(elementName)
         {
         }
-        public static TI UE(string elementName)
+        public static TI GetReader(string elementName)
         {
-            var instance = ZE.R<TI>(elementName);
+            var instance = XmlReaderCache.Find<TI>(elementName);
             if (instance == null)
             {
                 instance = new TI(elementName);
-                ZE.Q(instance);
+                XmlReaderCache.Add(instance);
             }
             return instance;
         }
-        public override void WE(System.Xml.XmlReader reader, PYY item)
+        public override void Read(System.Xml.XmlReader reader, TimeChange item)
         {
-            if (OE(reader)) AE(reader);
+            if (IsAtStart(reader)) Advance(reader);
             do
             {
                 if (reader.NodeType == System.Xml.XmlNodeType.Element || reader.NodeType == System.Xml.XmlNodeType.Attribute)
@@ -517,7 +517,7 @@ namespace Rebex.Exchange
                                 {
                                     reader.Read();
                                     string value = reader.Value;
-                                    item.D = value;
+                                    item.Offset = value;
                                 }
                                 break;
 
@@ -532,11 +532,11 @@ namespace Rebex.Exchange
 
                             case "RelativeYearlyRecurrence":
                             {
-                                yearlyRecurrenceReader = RelativeYearlyRecurrenceReader.UE("RelativeYearlyRecurrence");
+                                yearlyRecurrenceReader = RelativeYearlyRecurrenceReader.GetReader("RelativeYearlyRecurrence");
                                 // This sets the same member as "AbsoluteDate" above. When both
                                 // elements appear, whichever comes later in the document wins.
-                                item.C = yearlyRecurrenceReader.WE(reader.ReadSubtree());
-                                TE(reader, "RelativeYearlyRecurrence");
+                                item.C = yearlyRecurrenceReader.Read(reader.ReadSubtree());
+                                SkipToEndElement(reader, "RelativeYearlyRecurrence");
                                 break;
                             }
                             case "Time":
@@ -544,12 +544,12 @@ namespace Rebex.Exchange
                                 {
                                     reader.Read();
                                     string value = reader.Value;
-                                    item.O = Convert.ToDateTime(value);
+                                    item.Time = Convert.ToDateTime(value);
                                 }
                                 break;
 
                             case "TimeZoneName":
-                                item.A = reader.ReadContentAsString();
+                                item.TimeZoneName = reader.ReadContentAsString();
                                 break;
 
                             default:
@@ -557,12 +557,12 @@ namespace Rebex.Exchange
                         }
                     }
                 }
-                if (YE) AE(reader);
-            } while (RE(reader));
+                if (NeedsAdvance) Advance(reader);
+            } while (HasMoreNodes(reader));
         }
     }
 
-    internal class JI : BE<IYY>
+    internal class JI : XmlObjectReader<TimeZoneDefinition>
     {
         private RI periodReader;
         private QI transitionsReader;
@@ -570,19 +570,19 @@ namespace Rebex.Exchange
             : base(elementName)
         {
         }
-        public static JI UE(string elementName)
+        public static JI GetReader(string elementName)
         {
-            var instance = ZE.R<JI>(elementName);
+            var instance = XmlReaderCache.Find<JI>(elementName);
             if (instance == null)
             {
                 instance = new JI(elementName);
-                ZE.Q(instance);
+                XmlReaderCache.Add(instance);
             }
             return instance;
         }
-        public override void WE(System.Xml.XmlReader reader, IYY item)
+        public override void Read(System.Xml.XmlReader reader, TimeZoneDefinition item)
         {
-            if (OE(reader)) AE(reader);
+            if (IsAtStart(reader)) Advance(reader);
             do
             {
                 if (reader.NodeType == System.Xml.XmlNodeType.Element || reader.NodeType == System.Xml.XmlNodeType.Attribute)
@@ -597,7 +597,7 @@ namespace Rebex.Exchange
                                 // closing "Periods" tag.
                                 var periodsReader = reader.ReadSubtree();
                                 var periods = new List<BYY>();
-                                while (JE(periodsReader))
+                                while (HasSubtreeNodes(periodsReader))
                                 {
                                     // This loop walks the subtree reader but tests the outer
                                     // reader's node type. The two readers share one position, so
@@ -608,30 +608,30 @@ namespace Rebex.Exchange
                                         switch (childName)
                                         {
                                             case "Period":
-                                                periodReader = RI.UE("Period");
-                                                periods.Add(periodReader.WE(periodsReader.ReadSubtree()));
-                                                // TE is called on the outer reader with the child's
+                                                periodReader = RI.GetReader("Period");
+                                                periods.Add(periodReader.Read(periodsReader.ReadSubtree()));
+                                                // SkipToEndElement is called on the outer reader with the child's
                                                 // name so that it lines up with the end of the
                                                 // period that was just read.
-                                                TE(reader, "Period");
+                                                SkipToEndElement(reader, "Period");
                                                 break;
                                         }
                                     }
                                     // The subtree reader is moved forward by hand on every pass,
                                     // whatever the node is, so the loop cannot stall on a node it
                                     // skips.
-                                    AE(periodsReader);
+                                    Advance(periodsReader);
                                 }
                                 // When "Periods" has no children, this is an empty array and not
                                 // null.
-                                item.D = periods.ToArray();
+                                item.Periods = periods.ToArray();
                                 break;
                             }
                             case "TransitionsGroups":
                             {
                                 var groupsReader = reader.ReadSubtree();
-                                var groups = new List<FYY>();
-                                while (JE(groupsReader))
+                                var groups = new List<TransitionsGroup>();
+                                while (HasSubtreeNodes(groupsReader))
                                 {
                                     // As with "Periods", the node-type test uses the outer reader.
                                     // It relies on the subtree reader and the outer reader being
@@ -642,17 +642,17 @@ namespace Rebex.Exchange
                                         switch (childName)
                                         {
                                             case "TransitionsGroup":
-                                                transitionsReader = QI.UE("TransitionsGroup");
-                                                groups.Add(transitionsReader.WE(groupsReader.ReadSubtree()));
-                                                TE(reader, "TransitionsGroup");
+                                                transitionsReader = QI.GetReader("TransitionsGroup");
+                                                groups.Add(transitionsReader.Read(groupsReader.ReadSubtree()));
+                                                SkipToEndElement(reader, "TransitionsGroup");
                                                 break;
                                         }
                                     }
-                                    AE(groupsReader);
+                                    Advance(groupsReader);
                                 }
                                 // When "TransitionsGroups" has no children, this is an empty array
                                 // and not null.
-                                item.C = groups.ToArray();
+                                item.TransitionsGroups = groups.ToArray();
                                 break;
                             }
                             case "Transitions":
@@ -660,17 +660,17 @@ namespace Rebex.Exchange
                                 // A lone "Transitions" element is read by the same group reader as
                                 // each entry in "TransitionsGroups". Only the element name
                                 // differs.
-                                transitionsReader = QI.UE("Transitions");
-                                item.O = transitionsReader.WE(reader.ReadSubtree());
-                                TE(reader, "Transitions");
+                                transitionsReader = QI.GetReader("Transitions");
+                                item.Transitions = transitionsReader.Read(reader.ReadSubtree());
+                                SkipToEndElement(reader, "Transitions");
                                 break;
                             }
                             case "Id":
-                                item.A = reader.ReadContentAsString();
+                                item.Id = reader.ReadContentAsString();
                                 break;
 
                             case "Name":
-                                item.T = reader.ReadContentAsString();
+                                item.Name = reader.ReadContentAsString();
                                 break;
 
                             default:
@@ -678,30 +678,30 @@ namespace Rebex.Exchange
                         }
                     }
                 }
-                if (YE) AE(reader);
-            } while (RE(reader));
+                if (NeedsAdvance) Advance(reader);
+            } while (HasMoreNodes(reader));
         }
     }
 
-    internal class RI : BE<BYY>
+    internal class RI : XmlObjectReader<BYY>
     {
         public RI(string elementName)
             : base(elementName)
         {
         }
-        public static RI UE(string elementName)
+        public static RI GetReader(string elementName)
         {
-            var instance = ZE.R<RI>(elementName);
+            var instance = XmlReaderCache.Find<RI>(elementName);
             if (instance == null)
             {
                 instance = new RI(elementName);
-                ZE.Q(instance);
+                XmlReaderCache.Add(instance);
             }
             return instance;
         }
-        public override void WE(System.Xml.XmlReader reader, BYY item)
+        public override void Read(System.Xml.XmlReader reader, BYY item)
         {
-            if (OE(reader)) AE(reader);
+            if (IsAtStart(reader)) Advance(reader);
             do
             {
                 if (reader.NodeType == System.Xml.XmlNodeType.Element || reader.NodeType == System.Xml.XmlNodeType.Attribute)
@@ -713,15 +713,15 @@ namespace Rebex.Exchange
                             case "Bias":
                                 // Bias, Name and Id are all kept as raw strings. None of them is
                                 // parsed or checked.
-                                item.D = reader.ReadContentAsString();
+                                item.Bias = reader.ReadContentAsString();
                                 break;
 
                             case "Name":
-                                item.C = reader.ReadContentAsString();
+                                item.Name = reader.ReadContentAsString();
                                 break;
 
                             case "Id":
-                                item.O = reader.ReadContentAsString();
+                                item.Id = reader.ReadContentAsString();
                                 break;
 
                             default:
@@ -729,12 +729,12 @@ namespace Rebex.Exchange
                         }
                     }
                 }
-                if (YE) AE(reader);
-            } while (RE(reader));
+                if (NeedsAdvance) Advance(reader);
+            } while (HasMoreNodes(reader));
         }
     }
 
-    internal class QI : BE<FYY>
+    internal class QI : XmlObjectReader<TransitionsGroup>
     {
         private NI recurringDayReader;
         private EI recurringDateReader;
@@ -744,23 +744,23 @@ namespace Rebex.Exchange
             : base(elementName)
         {
         }
-        public static QI UE(string elementName)
+        public static QI GetReader(string elementName)
         {
-            var instance = ZE.R<QI>(elementName);
+            var instance = XmlReaderCache.Find<QI>(elementName);
             if (instance == null)
             {
                 instance = new QI(elementName);
-                ZE.Q(instance);
+                XmlReaderCache.Add(instance);
             }
             return instance;
         }
-        public override void WE(System.Xml.XmlReader reader, FYY item)
+        public override void Read(System.Xml.XmlReader reader, TransitionsGroup item)
         {
-            if (OE(reader)) AE(reader);
+            if (IsAtStart(reader)) Advance(reader);
             // Transitions already on the item are kept and new ones are appended after them.
             // Reading into the same object twice therefore gathers the transitions of both reads
             // rather than replacing the first set.
-            var transitions = item.D == null ? new List<XYY>() : new List<XYY>(item.D);
+            var transitions = item.D == null ? new List<Transition>() : new List<Transition>(item.D);
             do
             {
                 if (reader.NodeType == System.Xml.XmlNodeType.Element || reader.NodeType == System.Xml.XmlNodeType.Attribute)
@@ -771,38 +771,38 @@ namespace Rebex.Exchange
                         {
                             case "RecurringDayTransition":
                             {
-                                recurringDayReader = NI.UE("RecurringDayTransition");
+                                recurringDayReader = NI.GetReader("RecurringDayTransition");
                                 // All four transition kinds are put into one list in document
                                 // order, so the order in which the server sent them is kept.
-                                transitions.Add(recurringDayReader.WE(reader.ReadSubtree()));
-                                TE(reader, "RecurringDayTransition");
+                                transitions.Add(recurringDayReader.Read(reader.ReadSubtree()));
+                                SkipToEndElement(reader, "RecurringDayTransition");
                                 break;
                             }
                             case "RecurringDateTransition":
                             {
-                                recurringDateReader = EI.UE("RecurringDateTransition");
-                                transitions.Add(recurringDateReader.WE(reader.ReadSubtree()));
-                                TE(reader, "RecurringDateTransition");
+                                recurringDateReader = EI.GetReader("RecurringDateTransition");
+                                transitions.Add(recurringDateReader.Read(reader.ReadSubtree()));
+                                SkipToEndElement(reader, "RecurringDateTransition");
                                 break;
                             }
                             case "AbsoluteDateTransition":
                             {
-                                absoluteDateReader = UI.UE("AbsoluteDateTransition");
-                                transitions.Add(absoluteDateReader.WE(reader.ReadSubtree()));
-                                TE(reader, "AbsoluteDateTransition");
+                                absoluteDateReader = UI.GetReader("AbsoluteDateTransition");
+                                transitions.Add(absoluteDateReader.Read(reader.ReadSubtree()));
+                                SkipToEndElement(reader, "AbsoluteDateTransition");
                                 break;
                             }
                             case "Transition":
                             {
-                                transitionReader = KI.UE("Transition");
-                                transitions.Add(transitionReader.WE(reader.ReadSubtree()));
-                                TE(reader, "Transition");
+                                transitionReader = KI.GetReader("Transition");
+                                transitions.Add(transitionReader.Read(reader.ReadSubtree()));
+                                SkipToEndElement(reader, "Transition");
                                 break;
                             }
                             case "Id":
                                 // The group's Id is read as plain text, apart from the
                                 // transitions.
-                                item.C = reader.ReadContentAsString();
+                                item.Id = reader.ReadContentAsString();
                                 break;
 
                             default:
@@ -810,34 +810,34 @@ namespace Rebex.Exchange
                         }
                     }
                 }
-                if (YE) AE(reader);
-            } while (RE(reader));
+                if (NeedsAdvance) Advance(reader);
+            } while (HasMoreNodes(reader));
             // The item's array is replaced only once the whole element has been read. If a child
             // reader throws partway through, the item keeps its earlier transitions.
             item.D = transitions.ToArray();
         }
     }
 
-    internal class KI : BE<XYY>
+    internal class KI : XmlObjectReader<Transition>
     {
         private GI targetReader;
         public KI(string elementName)
             : base(elementName)
         {
         }
-        public static KI UE(string elementName)
+        public static KI GetReader(string elementName)
         {
-            var instance = ZE.R<KI>(elementName);
+            var instance = XmlReaderCache.Find<KI>(elementName);
             if (instance == null)
             {
                 instance = new KI(elementName);
-                ZE.Q(instance);
+                XmlReaderCache.Add(instance);
             }
             return instance;
         }
-        public override void WE(System.Xml.XmlReader reader, XYY item)
+        public override void Read(System.Xml.XmlReader reader, Transition item)
         {
-            if (OE(reader)) AE(reader);
+            if (IsAtStart(reader)) Advance(reader);
             do
             {
                 if (reader.NodeType == System.Xml.XmlNodeType.Element || reader.NodeType == System.Xml.XmlNodeType.Attribute)
@@ -846,40 +846,40 @@ namespace Rebex.Exchange
                     {
                         if (localName == "To")
                         {
-                            // The target is read from a subtree, and TE then moves past the "To"
+                            // The target is read from a subtree, and SkipToEndElement then moves past the "To"
                             // element.
-                            targetReader = GI.UE("To");
-                            item.D = targetReader.WE(reader.ReadSubtree());
-                            TE(reader, "To");
+                            targetReader = GI.GetReader("To");
+                            item.To = targetReader.Read(reader.ReadSubtree());
+                            SkipToEndElement(reader, "To");
                         }
                     }
                 }
-                if (YE) AE(reader);
-            } while (RE(reader));
+                if (NeedsAdvance) Advance(reader);
+            } while (HasMoreNodes(reader));
         }
     }
 
-    internal class UI : BE<MYY>
+    internal class UI : XmlObjectReader<AbsoluteDateTransition>
     {
         private KI transitionReader;
         public UI(string elementName)
             : base(elementName)
         {
-            transitionReader = KI.UE(null);
+            transitionReader = KI.GetReader(null);
         }
-        public static UI UE(string elementName)
+        public static UI GetReader(string elementName)
         {
-            var instance = ZE.R<UI>(elementName);
+            var instance = XmlReaderCache.Find<UI>(elementName);
             if (instance == null)
             {
                 instance = new UI(elementName);
-                ZE.Q(instance);
+                XmlReaderCache.Add(instance);
             }
             return instance;
         }
-        public override void WE(System.Xml.XmlReader reader, MYY item)
+        public override void Read(System.Xml.XmlReader reader, AbsoluteDateTransition item)
         {
-            if (OE(reader)) AE(reader);
+            if (IsAtStart(reader)) Advance(reader);
             do
             {
                 if (reader.NodeType == System.Xml.XmlNodeType.Element || reader.NodeType == System.Xml.XmlNodeType.Attribute)
@@ -893,39 +893,39 @@ namespace Rebex.Exchange
                         {
                             reader.Read();
                             string value = reader.Value;
-                            item.C = Convert.ToDateTime(value);
+                            item.DateTime = Convert.ToDateTime(value);
                         }
                     }
                     else
                     {
                         // The transition reader sees one node at a time, here, and not a subtree.
-                        transitionReader.WE(reader, item);
+                        transitionReader.Read(reader, item);
                     }
                 }
-                if (YE) AE(reader);
-            } while (RE(reader));
+                if (NeedsAdvance) Advance(reader);
+            } while (HasMoreNodes(reader));
         }
     }
 
-    internal class GI : BE<DOY>
+    internal class GI : XmlObjectReader<TransitionTarget>
     {
         public GI(string elementName)
             : base(elementName)
         {
         }
-        public static GI UE(string elementName)
+        public static GI GetReader(string elementName)
         {
-            var instance = ZE.R<GI>(elementName);
+            var instance = XmlReaderCache.Find<GI>(elementName);
             if (instance == null)
             {
                 instance = new GI(elementName);
-                ZE.Q(instance);
+                XmlReaderCache.Add(instance);
             }
             return instance;
         }
-        public override void WE(System.Xml.XmlReader reader, DOY item)
+        public override void Read(System.Xml.XmlReader reader, TransitionTarget item)
         {
-            if (OE(reader)) AE(reader);
+            if (IsAtStart(reader)) Advance(reader);
             do
             {
                 if (reader.NodeType == System.Xml.XmlNodeType.Element || reader.NodeType == System.Xml.XmlNodeType.Attribute)
@@ -939,7 +939,7 @@ namespace Rebex.Exchange
                             string kind = reader.ReadContentAsString();
                             // The kind text is turned into a value by JSC.D. What that does with
                             // unknown text is up to JSC.
-                            item.D = JSC.D(kind);
+                            item.Kind = JSC.Parse(kind);
                         }
                     }
                 }
@@ -951,32 +951,32 @@ namespace Rebex.Exchange
                     string text = reader.Value;
                     item.C = text;
                 }
-                if (YE) AE(reader);
-            } while (RE(reader));
+                if (NeedsAdvance) Advance(reader);
+            } while (HasMoreNodes(reader));
         }
     }
 
-    internal class LI : HE
+    internal class LI : XmlObjectReader
     {
         private KI transitionReader;
         public LI(string elementName)
             : base(elementName)
         {
-            transitionReader = KI.UE(null);
+            transitionReader = KI.GetReader(null);
         }
-        public static LI UE(string elementName)
+        public static LI GetReader(string elementName)
         {
-            var instance = ZE.R<LI>(elementName);
+            var instance = XmlReaderCache.Find<LI>(elementName);
             if (instance == null)
             {
                 instance = new LI(elementName);
-                ZE.Q(instance);
+                XmlReaderCache.Add(instance);
             }
             return instance;
         }
-        public void WE(System.Xml.XmlReader reader, COY item)
+        public void Read(System.Xml.XmlReader reader, COY item)
         {
-            if (OE(reader)) AE(reader);
+            if (IsAtStart(reader)) Advance(reader);
             do
             {
                 if (reader.NodeType == System.Xml.XmlNodeType.Element || reader.NodeType == System.Xml.XmlNodeType.Attribute)
@@ -992,7 +992,7 @@ namespace Rebex.Exchange
                                 {
                                     reader.Read();
                                     string value = reader.Value;
-                                    item.O = value;
+                                    item.TimeOffset = value;
                                 }
                                 break;
 
@@ -1001,44 +1001,44 @@ namespace Rebex.Exchange
                                 {
                                     reader.Read();
                                     string value = reader.Value;
-                                    item.A = Convert.ToInt32(value);
+                                    item.Month = Convert.ToInt32(value);
                                 }
                                 break;
 
                             default:
                                 // Names this reader does not handle, such as "To", fall back to
                                 // the shared transition reader.
-                                transitionReader.WE(reader, item);
+                                transitionReader.Read(reader, item);
                                 break;
                         }
                     }
                 }
-                if (YE) AE(reader);
-            } while (RE(reader));
+                if (NeedsAdvance) Advance(reader);
+            } while (HasMoreNodes(reader));
         }
     }
 
-    internal class NI : BE<WOY>
+    internal class NI : XmlObjectReader<RecurringDayTransition>
     {
         private LI recurringReader;
         public NI(string elementName)
             : base(elementName)
         {
-            recurringReader = LI.UE(null);
+            recurringReader = LI.GetReader(null);
         }
-        public static NI UE(string elementName)
+        public static NI GetReader(string elementName)
         {
-            var instance = ZE.R<NI>(elementName);
+            var instance = XmlReaderCache.Find<NI>(elementName);
             if (instance == null)
             {
                 instance = new NI(elementName);
-                ZE.Q(instance);
+                XmlReaderCache.Add(instance);
             }
             return instance;
         }
-        public override void WE(System.Xml.XmlReader reader, WOY item)
+        public override void Read(System.Xml.XmlReader reader, RecurringDayTransition item)
         {
-            if (OE(reader)) AE(reader);
+            if (IsAtStart(reader)) Advance(reader);
             do
             {
                 if (reader.NodeType == System.Xml.XmlNodeType.Element || reader.NodeType == System.Xml.XmlNodeType.Attribute)
@@ -1054,7 +1054,7 @@ namespace Rebex.Exchange
                                     string value = reader.Value;
                                     // DayOfWeek is kept as raw text, while Occurrence is parsed as
                                     // an Int32.
-                                    item.T = value;
+                                    item.DayOfWeek = value;
                                 }
                                 break;
 
@@ -1063,7 +1063,7 @@ namespace Rebex.Exchange
                                 {
                                     reader.Read();
                                     string value = reader.Value;
-                                    item.J = Convert.ToInt32(value);
+                                    item.Occurrence = Convert.ToInt32(value);
                                 }
                                 break;
 
@@ -1071,37 +1071,37 @@ namespace Rebex.Exchange
                                 // Other names fall to the recurring reader, which in turn hands
                                 // its leftovers on to the transition reader. The lookup is layered
                                 // three deep.
-                                recurringReader.WE(reader, item);
+                                recurringReader.Read(reader, item);
                                 break;
                         }
                     }
                 }
-                if (YE) AE(reader);
-            } while (RE(reader));
+                if (NeedsAdvance) Advance(reader);
+            } while (HasMoreNodes(reader));
         }
     }
 
-    internal class EI : BE<YOY>
+    internal class EI : XmlObjectReader<RecurringDateTransition>
     {
         private LI recurringReader;
         public EI(string elementName)
             : base(elementName)
         {
-            recurringReader = LI.UE(null);
+            recurringReader = LI.GetReader(null);
         }
-        public static EI UE(string elementName)
+        public static EI GetReader(string elementName)
         {
-            var instance = ZE.R<EI>(elementName);
+            var instance = XmlReaderCache.Find<EI>(elementName);
             if (instance == null)
             {
                 instance = new EI(elementName);
-                ZE.Q(instance);
+                XmlReaderCache.Add(instance);
             }
             return instance;
         }
-        public override void WE(System.Xml.XmlReader reader, YOY item)
+        public override void Read(System.Xml.XmlReader reader, RecurringDateTransition item)
         {
-            if (OE(reader)) AE(reader);
+            if (IsAtStart(reader)) Advance(reader);
             do
             {
                 if (reader.NodeType == System.Xml.XmlNodeType.Element || reader.NodeType == System.Xml.XmlNodeType.Attribute)
@@ -1115,36 +1115,36 @@ namespace Rebex.Exchange
                         {
                             reader.Read();
                             string value = reader.Value;
-                            item.R = Convert.ToInt32(value);
+                            item.Day = Convert.ToInt32(value);
                         }
                     }
                     else
                     {
-                        recurringReader.WE(reader, item);
+                        recurringReader.Read(reader, item);
                     }
                 }
-                if (YE) AE(reader);
-            } while (RE(reader));
+                if (NeedsAdvance) Advance(reader);
+            } while (HasMoreNodes(reader));
         }
     }
 
-    internal class SI : BE<OOY>
+    internal class SI : XmlObjectReader<AnnotatedPostalAddress>
     {
         private ZZ postalAddressReader;
         public SI(string elementName) : base(elementName) { }
-        public static SI UE(string elementName)
+        public static SI GetReader(string elementName)
         {
-            var instance = ZE.R<SI>(elementName);
+            var instance = XmlReaderCache.Find<SI>(elementName);
             if (instance == null)
             {
                 instance = new SI(elementName);
-                ZE.Q(instance);
+                XmlReaderCache.Add(instance);
             }
             return instance;
         }
-        public override void WE(System.Xml.XmlReader reader, OOY item)
+        public override void Read(System.Xml.XmlReader reader, AnnotatedPostalAddress item)
         {
-            if (OE(reader)) AE(reader);
+            if (IsAtStart(reader)) Advance(reader);
             do
             {
                 if (reader.NodeType == System.Xml.XmlNodeType.Element || reader.NodeType == System.Xml.XmlNodeType.Attribute)
@@ -1158,7 +1158,7 @@ namespace Rebex.Exchange
                                 {
                                     reader.Read();
                                     string value = reader.Value;
-                                    item.D = value;
+                                    item.DisplayName = value;
                                 }
                                 break;
 
@@ -1167,46 +1167,46 @@ namespace Rebex.Exchange
                                 {
                                     reader.Read();
                                     string value = reader.Value;
-                                    item.C = value;
+                                    item.Annotation = value;
                                 }
                                 break;
 
                             case "PostalAddress":
-                                // A postal address is read from its own subtree, and TE then moves
+                                // A postal address is read from its own subtree, and SkipToEndElement then moves
                                 // past the end of the element.
-                                postalAddressReader = ZZ.UE("PostalAddress");
-                                item.O = postalAddressReader.WE(reader.ReadSubtree());
-                                TE(reader, "PostalAddress");
+                                postalAddressReader = ZZ.GetReader("PostalAddress");
+                                item.PostalAddress = postalAddressReader.Read(reader.ReadSubtree());
+                                SkipToEndElement(reader, "PostalAddress");
                                 break;
                         }
                     }
                 }
-                // YE decides whether the loop moves forward here. When it is false, moving forward
-                // is left to RE alone.
-                if (YE) AE(reader);
-            } while (RE(reader));
+                // NeedsAdvance decides whether the loop moves forward here. When it is false, moving forward
+                // is left to HasMoreNodes alone.
+                if (NeedsAdvance) Advance(reader);
+            } while (HasMoreNodes(reader));
         }
     }
 
-    internal class VI : BE<AOY>
+    internal class VI : XmlObjectReader<OnlineMeetingSettings>
     {
         public VI(string elementName)
             : base(elementName)
         {
         }
-        public static VI UE(string elementName)
+        public static VI GetReader(string elementName)
         {
-            var instance = ZE.R<VI>(elementName);
+            var instance = XmlReaderCache.Find<VI>(elementName);
             if (instance == null)
             {
                 instance = new VI(elementName);
-                ZE.Q(instance);
+                XmlReaderCache.Add(instance);
             }
             return instance;
         }
-        public override void WE(System.Xml.XmlReader reader, AOY item)
+        public override void Read(System.Xml.XmlReader reader, OnlineMeetingSettings item)
         {
-            if (OE(reader)) AE(reader);
+            if (IsAtStart(reader)) Advance(reader);
             do
             {
                 if (reader.NodeType == System.Xml.XmlNodeType.Element || reader.NodeType == System.Xml.XmlNodeType.Attribute)
@@ -1222,7 +1222,7 @@ namespace Rebex.Exchange
                                     string value = reader.Value;
                                     // Each setting is turned into a value by its own D method. How
                                     // unknown text is handled is up to those methods.
-                                    item.D = RSC.D(value);
+                                    item.LobbyBypass = RSC.Parse(value);
                                 }
                                 break;
 
@@ -1231,7 +1231,7 @@ namespace Rebex.Exchange
                                 {
                                     reader.Read();
                                     string value = reader.Value;
-                                    item.C = QSC.D(value);
+                                    item.AccessLevel = QSC.Parse(value);
                                 }
                                 break;
 
@@ -1240,7 +1240,7 @@ namespace Rebex.Exchange
                                 {
                                     reader.Read();
                                     string value = reader.Value;
-                                    item.O = KSC.D(value);
+                                    item.Presenters = KSC.Parse(value);
                                 }
                                 break;
 
@@ -1249,8 +1249,8 @@ namespace Rebex.Exchange
                         }
                     }
                 }
-                if (YE) AE(reader);
-            } while (RE(reader));
+                if (NeedsAdvance) Advance(reader);
+            } while (HasMoreNodes(reader));
         }
     }
 }

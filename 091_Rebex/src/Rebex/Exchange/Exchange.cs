@@ -6,10 +6,10 @@ namespace Rebex.Exchange
 {
     // *****DB.cs*****
 
-    internal class DB : BE<NOY>
+    internal class DB : XmlObjectReader<MeetingResponse>
     {
 
-        private XI itemReader;
+        private MeetingMessageReader itemReader;
 
 
         private RecurrenceReader recurrenceReader;
@@ -21,34 +21,34 @@ namespace Rebex.Exchange
             : base(name)
         {
 
-            // A null name gets the general reader that is shared across all calls; see UE.
-            itemReader = XI.UE(null);
+            // A null name gets the general reader that is shared across all calls; see GetReader.
+            itemReader = MeetingMessageReader.GetReader(null);
         }
 
         /// <summary>
-        /// Looks up the reader for this name in the ZE cache, creating and registering one on the
+        /// Looks up the reader for this name in the XmlReaderCache, creating and registering one on the
         /// first request. Repeated calls with the same name return the same instance, so a reader
         /// must keep no per-document state that another caller could see.
         /// </summary>
-        public new static DB UE(string name)
+        public new static DB GetReader(string name)
         {
             // A null result means no reader is registered for this name yet.
-            DB cached = ZE.R<DB>(name);
+            DB cached = XmlReaderCache.Find<DB>(name);
             if (cached == null)
             {
                 cached = new DB(name);
-                ZE.Q(cached);
+                XmlReaderCache.Add(cached);
             }
             return cached;
         }
 
-        public override void WE(XmlReader reader, NOY item)
+        public override void Read(XmlReader reader, MeetingResponse item)
         {
-            // The reader may be positioned before the first content node. OE decides whether one
+            // The reader may be positioned before the first content node. IsAtStart decides whether one
             // advance is needed before the loop inspects NodeType.
-            if (base.OE(reader))
+            if (base.IsAtStart(reader))
             {
-                base.AE(reader);
+                base.Advance(reader);
             }
             do
             {
@@ -80,12 +80,12 @@ namespace Rebex.Exchange
                                 // Convert.ToDateTime parses with the current culture and throws
                                 // FormatException on text it cannot parse. The exception leaves
                                 // this reader mid-element.
-                                item.BO = Convert.ToDateTime(text);
+                                item.Start = Convert.ToDateTime(text);
                                 // This flag marks BO as actually received. Without it a default
                                 // DateTime cannot be told apart from a value sent by the server.
                                 // Every converted value-type field here is paired with such a flag
                                 // in the same way.
-                                item.FO = true;
+                                item.StartSpecified = true;
                                 break;
                             }
 
@@ -97,8 +97,8 @@ namespace Rebex.Exchange
                                 }
                                 var read = reader.Read();
                                 string text = reader.Value;
-                                item.XO = Convert.ToDateTime(text);
-                                item.MO = true;
+                                item.End = Convert.ToDateTime(text);
+                                item.EndSpecified = true;
                                 break;
                             }
 
@@ -112,22 +112,22 @@ namespace Rebex.Exchange
                                 string text = reader.Value;
                                 // Location is kept as raw text and gets no flag. Here a null field
                                 // stands for "not received".
-                                item.JA = text;
+                                item.Location = text;
                                 break;
                             }
 
                         case "Recurrence":
                             {
-                                // UE returns the cached instance for this name from ZE. The field
+                                // GetReader returns the cached instance for this name from XmlReaderCache. The field
                                 // therefore ends up holding a shared reader, not a new one per
                                 // call.
-                                recurrenceReader = RecurrenceReader.UE("Recurrence");
+                                recurrenceReader = RecurrenceReader.GetReader("Recurrence");
                                 // The child reader gets a ReadSubtree view, so it cannot read past
-                                // the Recurrence end tag. TE then moves the outer reader past that
+                                // the Recurrence end tag. SkipToEndElement then moves the outer reader past that
                                 // element, keeping the outer loop in step. Both steps must stay in
                                 // this order.
-                                item.LT = recurrenceReader.WE(reader.ReadSubtree());
-                                base.TE(reader, "Recurrence");
+                                item.Recurrence = recurrenceReader.Read(reader.ReadSubtree());
+                                base.SkipToEndElement(reader, "Recurrence");
                                 break;
                             }
 
@@ -141,7 +141,7 @@ namespace Rebex.Exchange
                                 string text = reader.Value;
                                 // Unlike CB, this class stores CalendarItemType as raw text and
                                 // sets no flag.
-                                item.BQ = text;
+                                item.CalendarItemType = text;
                                 break;
                             }
 
@@ -153,8 +153,8 @@ namespace Rebex.Exchange
                                 }
                                 var read = reader.Read();
                                 string text = reader.Value;
-                                item.LO = Convert.ToDateTime(text);
-                                item.NO = true;
+                                item.ProposedStart = Convert.ToDateTime(text);
+                                item.ProposedStartSpecified = true;
                                 break;
                             }
 
@@ -166,16 +166,16 @@ namespace Rebex.Exchange
                                 }
                                 var read = reader.Read();
                                 string text = reader.Value;
-                                item.EO = Convert.ToDateTime(text);
-                                item.SO = true;
+                                item.ProposedEnd = Convert.ToDateTime(text);
+                                item.ProposedEndSpecified = true;
                                 break;
                             }
 
                         case "EnhancedLocation":
                             {
-                                enhancedLocationReader = SI.UE("EnhancedLocation");
-                                item.YJ = enhancedLocationReader.WE(reader.ReadSubtree());
-                                base.TE(reader, "EnhancedLocation");
+                                enhancedLocationReader = SI.GetReader("EnhancedLocation");
+                                item.EnhancedLocation = enhancedLocationReader.Read(reader.ReadSubtree());
+                                base.SkipToEndElement(reader, "EnhancedLocation");
                                 break;
                             }
 
@@ -184,19 +184,19 @@ namespace Rebex.Exchange
                                 // Any element this class does not know goes to the general item
                                 // reader, which fills the item's common fields on the same reader
                                 // position.
-                                itemReader.WE(reader, item);
+                                itemReader.Read(reader, item);
                                 break;
                             }
                     }
                 }
-                // YE is checked after each node, and the reader is advanced only when it is set.
+                // NeedsAdvance is checked after each node, and the reader is advanced only when it is set.
                 // Handlers that already consumed their element are expected to leave it unset so
                 // that no sibling is skipped.
-                if (base.YE)
+                if (base.NeedsAdvance)
                 {
-                    base.AE(reader);
+                    base.Advance(reader);
                 }
-            } while (base.RE(reader));
+            } while (base.HasMoreNodes(reader));
         }
 
 
@@ -207,19 +207,19 @@ namespace Rebex.Exchange
 
     // *****CB.cs*****
 
-    internal class CB : BE<EOY>
+    internal class CB : XmlObjectReader<MeetingRequest>
     {
 
-        private XI itemReader;
+        private MeetingMessageReader itemReader;
 
 
-        private XH mailboxReader;
+        private SingleRecipientReader mailboxReader;
 
 
         private AttendeeReader attendeeReader;
 
 
-        private SH meetingsReader;
+        private ArrayOfItemsReader meetingsReader;
 
 
         private RecurrenceReader recurrenceReader;
@@ -246,16 +246,16 @@ namespace Rebex.Exchange
             : base(name)
         {
 
-            itemReader = XI.UE(null);
+            itemReader = MeetingMessageReader.GetReader(null);
         }
 
-        public new static CB UE(string name)
+        public new static CB GetReader(string name)
         {
-            CB cached = ZE.R<CB>(name);
+            CB cached = XmlReaderCache.Find<CB>(name);
             if (cached == null)
             {
                 cached = new CB(name);
-                ZE.Q(cached);
+                XmlReaderCache.Add(cached);
             }
             return cached;
         }
@@ -265,11 +265,11 @@ namespace Rebex.Exchange
         /// are parsed from their text node, nested objects are read by cached child readers, and
         /// anything else falls through to the general item reader.
         /// </summary>
-        public override void WE(XmlReader reader, EOY item)
+        public override void Read(XmlReader reader, MeetingRequest item)
         {
-            if (base.OE(reader))
+            if (base.IsAtStart(reader))
             {
-                base.AE(reader);
+                base.Advance(reader);
             }
             do
             {
@@ -291,8 +291,8 @@ namespace Rebex.Exchange
                                 // The text goes through ZSC.D into an enumerated value, and XQ
                                 // records that it was present. The same pattern holds for the DSC,
                                 // CSC and WSC conversions below.
-                                item.FQ = ZSC.D(text);
-                                item.XQ = true;
+                                item.MeetingRequestType = ZSC.Parse(text);
+                                item.MeetingRequestTypeSpecified = true;
                                 break;
                             }
 
@@ -304,8 +304,8 @@ namespace Rebex.Exchange
                                 }
                                 reader.Read();
                                 string text = reader.Value;
-                                item.KJ = DSC.D(text);
-                                item.UJ = true;
+                                item.IntendedFreeBusyStatus = DSC.Parse(text);
+                                item.IntendedFreeBusyStatusSpecified = true;
                                 break;
                             }
 
@@ -317,8 +317,8 @@ namespace Rebex.Exchange
                                 }
                                 var read = reader.Read();
                                 string text = reader.Value;
-                                item.BO = Convert.ToDateTime(text);
-                                item.FO = true;
+                                item.Start = Convert.ToDateTime(text);
+                                item.StartSpecified = true;
                                 break;
                             }
 
@@ -330,8 +330,8 @@ namespace Rebex.Exchange
                                 }
                                 reader.Read();
                                 string text = reader.Value;
-                                item.XO = Convert.ToDateTime(text);
-                                item.MO = true;
+                                item.End = Convert.ToDateTime(text);
+                                item.EndSpecified = true;
                                 break;
                             }
 
@@ -343,8 +343,8 @@ namespace Rebex.Exchange
                                 }
                                 var read = reader.Read();
                                 string text = reader.Value;
-                                item.DA = Convert.ToDateTime(text);
-                                item.WA = true;
+                                item.OriginalStart = Convert.ToDateTime(text);
+                                item.OriginalStartSpecified = true;
                                 break;
                             }
 
@@ -356,8 +356,8 @@ namespace Rebex.Exchange
                                 }
                                 var read = reader.Read();
                                 string text = reader.Value;
-                                item.YA = Convert.ToBoolean(text);
-                                item.OA = true;
+                                item.IsAllDayEvent = Convert.ToBoolean(text);
+                                item.IsAllDayEventSpecified = true;
                                 break;
                             }
 
@@ -369,8 +369,8 @@ namespace Rebex.Exchange
                                 }
                                 var read = reader.Read();
                                 string text = reader.Value;
-                                item.AA = DSC.D(text);
-                                item.TA = true;
+                                item.LegacyFreeBusyStatus = DSC.Parse(text);
+                                item.LegacyFreeBusyStatusSpecified = true;
                                 break;
                             }
 
@@ -382,7 +382,7 @@ namespace Rebex.Exchange
                                 }
                                 var read = reader.Read();
                                 string text = reader.Value;
-                                item.JA = text;
+                                item.Location = text;
                                 break;
                             }
 
@@ -394,7 +394,7 @@ namespace Rebex.Exchange
                                 }
                                 var read = reader.Read();
                                 string text = reader.Value;
-                                item.RA = text;
+                                item.When = text;
                                 break;
                             }
 
@@ -406,8 +406,8 @@ namespace Rebex.Exchange
                                 }
                                 var read = reader.Read();
                                 string text = reader.Value;
-                                item.QA = Convert.ToBoolean(text);
-                                item.KA = true;
+                                item.IsMeeting = Convert.ToBoolean(text);
+                                item.IsMeetingSpecified = true;
                                 break;
                             }
 
@@ -419,8 +419,8 @@ namespace Rebex.Exchange
                                 }
                                 reader.Read();
                                 string text = reader.Value;
-                                item.UA = Convert.ToBoolean(text);
-                                item.GA = true;
+                                item.IsCancelled = Convert.ToBoolean(text);
+                                item.IsCancelledSpecified = true;
                                 break;
                             }
 
@@ -432,8 +432,8 @@ namespace Rebex.Exchange
                                 }
                                 var read = reader.Read();
                                 string text = reader.Value;
-                                item.LA = Convert.ToBoolean(text);
-                                item.NA = true;
+                                item.IsRecurring = Convert.ToBoolean(text);
+                                item.IsRecurringSpecified = true;
                                 break;
                             }
 
@@ -445,8 +445,8 @@ namespace Rebex.Exchange
                                 }
                                 var read = reader.Read();
                                 string text = reader.Value;
-                                item.EA = Convert.ToBoolean(text);
-                                item.SA = true;
+                                item.MeetingRequestWasSent = Convert.ToBoolean(text);
+                                item.MeetingRequestWasSentSpecified = true;
                                 break;
                             }
 
@@ -458,8 +458,8 @@ namespace Rebex.Exchange
                                 }
                                 var read = reader.Read();
                                 string text = reader.Value;
-                                item.BQ = CSC.D(text);
-                                item.MQ = true;
+                                item.CalendarItemType = CSC.Parse(text);
+                                item.CalendarItemTypeSpecified = true;
                                 break;
                             }
 
@@ -471,16 +471,16 @@ namespace Rebex.Exchange
                                 }
                                 var read = reader.Read();
                                 string text = reader.Value;
-                                item.HA = WSC.D(text);
-                                item.PA = true;
+                                item.MyResponseType = WSC.Parse(text);
+                                item.MyResponseTypeSpecified = true;
                                 break;
                             }
 
                         case "Organizer":
                             {
-                                mailboxReader = XH.UE("Organizer");
-                                item.IA = mailboxReader.WE(reader.ReadSubtree());
-                                base.TE(reader, "Organizer");
+                                mailboxReader = SingleRecipientReader.GetReader("Organizer");
+                                item.Organizer = mailboxReader.Read(reader.ReadSubtree());
+                                base.SkipToEndElement(reader, "Organizer");
                                 break;
                             }
 
@@ -491,9 +491,9 @@ namespace Rebex.Exchange
                                 // children yields an empty array, never null.
                                 XmlReader subtree = reader.ReadSubtree();
                                 List<XWY> list = new List<XWY>();
-                                // JE advances the subtree reader and returns false at the end of
+                                // HasSubtreeNodes advances the subtree reader and returns false at the end of
                                 // the subtree, which ends the collection.
-                                while (base.JE(subtree))
+                                while (base.HasSubtreeNodes(subtree))
                                 {
                                     // The node-type test is made on the outer reader while the
                                     // name is read from the subtree. Both share one position, so
@@ -506,23 +506,23 @@ namespace Rebex.Exchange
 
                                             case "Attendee":
                                                 {
-                                                    attendeeReader = AttendeeReader.UE("Attendee");
+                                                    attendeeReader = AttendeeReader.GetReader("Attendee");
                                                     // Each Attendee gets its own nested subtree so that
                                                     // the attendee reader stops at its end tag.
-                                                    list.Add(attendeeReader.WE(subtree.ReadSubtree()));
-                                                    base.TE(reader, "Attendee");
+                                                    list.Add(attendeeReader.Read(subtree.ReadSubtree()));
+                                                    base.SkipToEndElement(reader, "Attendee");
                                                     break;
                                                 }
                                         }
                                     }
                                     // Advances past the node just handled. Non-Attendee children
                                     // are skipped here without being read.
-                                    base.AE(subtree);
+                                    base.Advance(subtree);
                                 }
                                 // The array replaces whatever BA held before. A second
                                 // RequiredAttendees element would overwrite the first one rather
                                 // than add to it.
-                                item.BA = list.ToArray();
+                                item.RequiredAttendees = list.ToArray();
                                 break;
                             }
 
@@ -530,7 +530,7 @@ namespace Rebex.Exchange
                             {
                                 XmlReader subtree = reader.ReadSubtree();
                                 List<XWY> list = new List<XWY>();
-                                while (base.JE(subtree))
+                                while (base.HasSubtreeNodes(subtree))
                                 {
                                     if (reader.NodeType == XmlNodeType.Element)
                                     {
@@ -540,16 +540,16 @@ namespace Rebex.Exchange
 
                                             case "Attendee":
                                                 {
-                                                    attendeeReader = AttendeeReader.UE("Attendee");
-                                                    list.Add(attendeeReader.WE(subtree.ReadSubtree()));
-                                                    base.TE(reader, "Attendee");
+                                                    attendeeReader = AttendeeReader.GetReader("Attendee");
+                                                    list.Add(attendeeReader.Read(subtree.ReadSubtree()));
+                                                    base.SkipToEndElement(reader, "Attendee");
                                                     break;
                                                 }
                                         }
                                     }
-                                    base.AE(subtree);
+                                    base.Advance(subtree);
                                 }
-                                item.FA = list.ToArray();
+                                item.OptionalAttendees = list.ToArray();
                                 break;
                             }
 
@@ -557,7 +557,7 @@ namespace Rebex.Exchange
                             {
                                 XmlReader subtree = reader.ReadSubtree();
                                 List<XWY> list = new List<XWY>();
-                                while (base.JE(subtree))
+                                while (base.HasSubtreeNodes(subtree))
                                 {
                                     if (reader.NodeType == XmlNodeType.Element)
                                     {
@@ -567,16 +567,16 @@ namespace Rebex.Exchange
 
                                             case "Attendee":
                                                 {
-                                                    attendeeReader = AttendeeReader.UE("Attendee");
-                                                    list.Add(attendeeReader.WE(subtree.ReadSubtree()));
-                                                    base.TE(reader, "Attendee");
+                                                    attendeeReader = AttendeeReader.GetReader("Attendee");
+                                                    list.Add(attendeeReader.Read(subtree.ReadSubtree()));
+                                                    base.SkipToEndElement(reader, "Attendee");
                                                     break;
                                                 }
                                         }
                                     }
-                                    base.AE(subtree);
+                                    base.Advance(subtree);
                                 }
-                                item.XA = list.ToArray();
+                                item.Resources = list.ToArray();
                                 break;
                             }
 
@@ -590,8 +590,8 @@ namespace Rebex.Exchange
                                 string text = reader.Value;
                                 // Convert.ToInt32 throws on non-numeric text and on values outside
                                 // the Int32 range, roughly ±2.1 billion.
-                                item.MA = Convert.ToInt32(text);
-                                item.DT = true;
+                                item.ConflictingMeetingCount = Convert.ToInt32(text);
+                                item.ConflictingMeetingCountSpecified = true;
                                 break;
                             }
 
@@ -603,26 +603,26 @@ namespace Rebex.Exchange
                                 }
                                 var read = reader.Read();
                                 string text = reader.Value;
-                                item.CT = Convert.ToInt32(text);
-                                item.WT = true;
+                                item.AdjacentMeetingCount = Convert.ToInt32(text);
+                                item.AdjacentMeetingCountSpecified = true;
                                 break;
                             }
 
                         case "ConflictingMeetings":
                             {
-                                meetingsReader = SH.UE("ConflictingMeetings");
+                                meetingsReader = ArrayOfItemsReader.GetReader("ConflictingMeetings");
                                 // The conflicting and adjacent sets share one reader type. They
-                                // are told apart by the element name passed to UE.
-                                item.YT = meetingsReader.WE(reader.ReadSubtree());
-                                base.TE(reader, "ConflictingMeetings");
+                                // are told apart by the element name passed to GetReader.
+                                item.ConflictingMeetings = meetingsReader.Read(reader.ReadSubtree());
+                                base.SkipToEndElement(reader, "ConflictingMeetings");
                                 break;
                             }
 
                         case "AdjacentMeetings":
                             {
-                                meetingsReader = SH.UE("AdjacentMeetings");
-                                item.OT = meetingsReader.WE(reader.ReadSubtree());
-                                base.TE(reader, "AdjacentMeetings");
+                                meetingsReader = ArrayOfItemsReader.GetReader("AdjacentMeetings");
+                                item.AdjacentMeetings = meetingsReader.Read(reader.ReadSubtree());
+                                base.SkipToEndElement(reader, "AdjacentMeetings");
                                 break;
                             }
 
@@ -636,7 +636,7 @@ namespace Rebex.Exchange
                                 string text = reader.Value;
                                 // Duration is stored as raw text without conversion to a TimeSpan,
                                 // so the text form from the server is kept as it is.
-                                item.AT = text;
+                                item.Duration = text;
                                 break;
                             }
 
@@ -648,7 +648,7 @@ namespace Rebex.Exchange
                                 }
                                 var read = reader.Read();
                                 string text = reader.Value;
-                                item.TT = text;
+                                item.TimeZone = text;
                                 break;
                             }
 
@@ -660,8 +660,8 @@ namespace Rebex.Exchange
                                 }
                                 var read = reader.Read();
                                 string text = reader.Value;
-                                item.JT = Convert.ToDateTime(text);
-                                item.RT = true;
+                                item.AppointmentReplyTime = Convert.ToDateTime(text);
+                                item.AppointmentReplyTimeSpecified = true;
                                 break;
                             }
 
@@ -673,8 +673,8 @@ namespace Rebex.Exchange
                                 }
                                 var read = reader.Read();
                                 string text = reader.Value;
-                                item.QT = Convert.ToInt32(text);
-                                item.KT = true;
+                                item.AppointmentSequenceNumber = Convert.ToInt32(text);
+                                item.AppointmentSequenceNumberSpecified = true;
                                 break;
                             }
 
@@ -686,34 +686,34 @@ namespace Rebex.Exchange
                                 }
                                 var read = reader.Read();
                                 string text = reader.Value;
-                                item.UT = Convert.ToInt32(text);
-                                item.GT = true;
+                                item.AppointmentState = Convert.ToInt32(text);
+                                item.AppointmentStateSpecified = true;
                                 break;
                             }
 
                         case "Recurrence":
                             {
-                                recurrenceReader = RecurrenceReader.UE("Recurrence");
-                                item.LT = recurrenceReader.WE(reader.ReadSubtree());
-                                base.TE(reader, "Recurrence");
+                                recurrenceReader = RecurrenceReader.GetReader("Recurrence");
+                                item.Recurrence = recurrenceReader.Read(reader.ReadSubtree());
+                                base.SkipToEndElement(reader, "Recurrence");
                                 break;
                             }
 
                         case "FirstOccurrence":
                             {
-                                occurrenceReader = YI.UE("FirstOccurrence");
+                                occurrenceReader = YI.GetReader("FirstOccurrence");
                                 // First and last occurrence use one reader type, cached separately
                                 // under each element name.
-                                item.NT = occurrenceReader.WE(reader.ReadSubtree());
-                                base.TE(reader, "FirstOccurrence");
+                                item.FirstOccurrence = occurrenceReader.Read(reader.ReadSubtree());
+                                base.SkipToEndElement(reader, "FirstOccurrence");
                                 break;
                             }
 
                         case "LastOccurrence":
                             {
-                                occurrenceReader = YI.UE("LastOccurrence");
-                                item.ET = occurrenceReader.WE(reader.ReadSubtree());
-                                base.TE(reader, "LastOccurrence");
+                                occurrenceReader = YI.GetReader("LastOccurrence");
+                                item.LastOccurrence = occurrenceReader.Read(reader.ReadSubtree());
+                                base.SkipToEndElement(reader, "LastOccurrence");
                                 break;
                             }
 
@@ -722,8 +722,8 @@ namespace Rebex.Exchange
                                 XmlReader subtree = reader.ReadSubtree();
                                 // Gathers Occurrence children into ST. As with the attendee lists,
                                 // an element without such children yields an empty array.
-                                List<VYY> list = new List<VYY>();
-                                while (base.JE(subtree))
+                                List<OccurrenceInfo> list = new List<OccurrenceInfo>();
+                                while (base.HasSubtreeNodes(subtree))
                                 {
                                     if (reader.NodeType == XmlNodeType.Element)
                                     {
@@ -733,16 +733,16 @@ namespace Rebex.Exchange
 
                                             case "Occurrence":
                                                 {
-                                                    occurrenceReader = YI.UE("Occurrence");
-                                                    list.Add(occurrenceReader.WE(subtree.ReadSubtree()));
-                                                    base.TE(reader, "Occurrence");
+                                                    occurrenceReader = YI.GetReader("Occurrence");
+                                                    list.Add(occurrenceReader.Read(subtree.ReadSubtree()));
+                                                    base.SkipToEndElement(reader, "Occurrence");
                                                     break;
                                                 }
                                         }
                                     }
-                                    base.AE(subtree);
+                                    base.Advance(subtree);
                                 }
-                                item.ST = list.ToArray();
+                                item.ModifiedOccurrences = list.ToArray();
                                 break;
                             }
 
@@ -750,9 +750,9 @@ namespace Rebex.Exchange
                             {
                                 XmlReader subtree = reader.ReadSubtree();
                                 // Only children named DeletedOccurrence are collected. Any other
-                                // child is skipped by AE.
-                                List<ZYY> list = new List<ZYY>();
-                                while (base.JE(subtree))
+                                // child is skipped by Advance.
+                                List<DeletedOccurrence> list = new List<DeletedOccurrence>();
+                                while (base.HasSubtreeNodes(subtree))
                                 {
                                     if (reader.NodeType == XmlNodeType.Element)
                                     {
@@ -761,42 +761,42 @@ namespace Rebex.Exchange
                                         {
                                             case "DeletedOccurrence":
                                                 {
-                                                    deletedOccurrenceReader = OI.UE("DeletedOccurrence");
-                                                    list.Add(deletedOccurrenceReader.WE(subtree.ReadSubtree()));
-                                                    base.TE(reader, "DeletedOccurrence");
+                                                    deletedOccurrenceReader = OI.GetReader("DeletedOccurrence");
+                                                    list.Add(deletedOccurrenceReader.Read(subtree.ReadSubtree()));
+                                                    base.SkipToEndElement(reader, "DeletedOccurrence");
                                                     break;
                                                 }
                                         }
                                     }
-                                    base.AE(subtree);
+                                    base.Advance(subtree);
                                 }
-                                item.VT = list.ToArray();
+                                item.DeletedOccurrences = list.ToArray();
                                 break;
                             }
 
                         case "MeetingTimeZone":
                             {
-                                meetingTimeZoneReader = AI.UE("MeetingTimeZone");
-                                item.ZT = meetingTimeZoneReader.WE(reader.ReadSubtree());
-                                base.TE(reader, "MeetingTimeZone");
+                                meetingTimeZoneReader = AI.GetReader("MeetingTimeZone");
+                                item.MeetingTimeZone = meetingTimeZoneReader.Read(reader.ReadSubtree());
+                                base.SkipToEndElement(reader, "MeetingTimeZone");
                                 break;
                             }
 
                         case "StartTimeZone":
                             {
-                                timeZoneReader = JI.UE("StartTimeZone");
+                                timeZoneReader = JI.GetReader("StartTimeZone");
                                 // Start and end time zones share a reader type and are stored in
                                 // HT and PT respectively.
-                                item.HT = timeZoneReader.WE(reader.ReadSubtree());
-                                base.TE(reader, "StartTimeZone");
+                                item.StartTimeZone = timeZoneReader.Read(reader.ReadSubtree());
+                                base.SkipToEndElement(reader, "StartTimeZone");
                                 break;
                             }
 
                         case "EndTimeZone":
                             {
-                                timeZoneReader = JI.UE("EndTimeZone");
-                                item.PT = timeZoneReader.WE(reader.ReadSubtree());
-                                base.TE(reader, "EndTimeZone");
+                                timeZoneReader = JI.GetReader("EndTimeZone");
+                                item.EndTimeZone = timeZoneReader.Read(reader.ReadSubtree());
+                                base.SkipToEndElement(reader, "EndTimeZone");
                                 break;
                             }
 
@@ -808,8 +808,8 @@ namespace Rebex.Exchange
                                 }
                                 var read = reader.Read();
                                 string text = reader.Value;
-                                item.IT = Convert.ToInt32(text);
-                                item.BT = true;
+                                item.ConferenceType = Convert.ToInt32(text);
+                                item.ConferenceTypeSpecified = true;
                                 break;
                             }
 
@@ -821,8 +821,8 @@ namespace Rebex.Exchange
                                 }
                                 reader.Read();
                                 string text = reader.Value;
-                                item.FT = Convert.ToBoolean(text);
-                                item.XT = true;
+                                item.AllowNewTimeProposal = Convert.ToBoolean(text);
+                                item.AllowNewTimeProposalSpecified = true;
                                 break;
                             }
 
@@ -834,8 +834,8 @@ namespace Rebex.Exchange
                                 }
                                 var read = reader.Read();
                                 string text = reader.Value;
-                                item.MT = Convert.ToBoolean(text);
-                                item.DJ = true;
+                                item.IsOnlineMeeting = Convert.ToBoolean(text);
+                                item.IsOnlineMeetingSpecified = true;
                                 break;
                             }
 
@@ -847,7 +847,7 @@ namespace Rebex.Exchange
                                 }
                                 reader.Read();
                                 string text = reader.Value;
-                                item.CJ = text;
+                                item.MeetingWorkspaceUrl = text;
                                 break;
                             }
 
@@ -859,25 +859,25 @@ namespace Rebex.Exchange
                                 }
                                 reader.Read();
                                 string text = reader.Value;
-                                item.WJ = text;
+                                item.NetShowUrl = text;
                                 break;
                             }
 
                         case "EnhancedLocation":
                             {
-                                enhancedLocationReader = SI.UE("EnhancedLocation");
-                                item.YJ = enhancedLocationReader.WE(reader.ReadSubtree());
-                                base.TE(reader, "EnhancedLocation");
+                                enhancedLocationReader = SI.GetReader("EnhancedLocation");
+                                item.EnhancedLocation = enhancedLocationReader.Read(reader.ReadSubtree());
+                                base.SkipToEndElement(reader, "EnhancedLocation");
                                 break;
                             }
 
                         case "ChangeHighlights":
                             {
-                                changeHighlightsReader = WB.UE("ChangeHighlights");
+                                changeHighlightsReader = WB.GetReader("ChangeHighlights");
                                 // Change highlights are parsed by WB into a separate object held
                                 // in DK.
-                                item.DK = changeHighlightsReader.WE(reader.ReadSubtree());
-                                base.TE(reader, "ChangeHighlights");
+                                item.ChangeHighlights = changeHighlightsReader.Read(reader.ReadSubtree());
+                                base.SkipToEndElement(reader, "ChangeHighlights");
                                 break;
                             }
 
@@ -891,8 +891,8 @@ namespace Rebex.Exchange
                                 string text = reader.Value;
                                 // Wall-clock times are parsed the same way as Start and End and
                                 // are flagged separately with AJ and JJ.
-                                item.OJ = Convert.ToDateTime(text);
-                                item.AJ = true;
+                                item.StartWallClock = Convert.ToDateTime(text);
+                                item.StartWallClockSpecified = true;
                                 break;
                             }
 
@@ -904,8 +904,8 @@ namespace Rebex.Exchange
                                 }
                                 var read = reader.Read();
                                 string text = reader.Value;
-                                item.TJ = Convert.ToDateTime(text);
-                                item.JJ = true;
+                                item.EndWallClock = Convert.ToDateTime(text);
+                                item.EndWallClockSpecified = true;
                                 break;
                             }
 
@@ -917,7 +917,7 @@ namespace Rebex.Exchange
                                 }
                                 var read = reader.Read();
                                 string text = reader.Value;
-                                item.RJ = text;
+                                item.StartTimeZoneId = text;
                                 break;
                             }
 
@@ -929,22 +929,22 @@ namespace Rebex.Exchange
                                 }
                                 var read = reader.Read();
                                 string text = reader.Value;
-                                item.QJ = text;
+                                item.EndTimeZoneId = text;
                                 break;
                             }
 
                         default:
                             {
-                                itemReader.WE(reader, item);
+                                itemReader.Read(reader, item);
                                 break;
                             }
                     }
                 }
-                if (base.YE)
+                if (base.NeedsAdvance)
                 {
-                    base.AE(reader);
+                    base.Advance(reader);
                 }
-            } while (base.RE(reader));
+            } while (base.HasMoreNodes(reader));
         }
 
 
@@ -955,7 +955,7 @@ namespace Rebex.Exchange
 
     // *****WB.cs*****
 
-    internal class WB : BE<SOY>
+    internal class WB : XmlObjectReader<ChangeHighlights>
     {
 
         public WB(string name)
@@ -963,13 +963,13 @@ namespace Rebex.Exchange
         {
         }
 
-        public new static WB UE(string name)
+        public new static WB GetReader(string name)
         {
-            WB cached = ZE.R<WB>(name);
+            WB cached = XmlReaderCache.Find<WB>(name);
             if (cached == null)
             {
                 cached = new WB(name);
-                ZE.Q(cached);
+                XmlReaderCache.Add(cached);
             }
             return cached;
         }
@@ -978,11 +978,11 @@ namespace Rebex.Exchange
         /// Reads the highlight flags and values of a changed meeting. Unknown elements hit no case
         /// and are skipped by the loop, since this reader has no fallback reader.
         /// </summary>
-        public override void WE(XmlReader reader, SOY item)
+        public override void Read(XmlReader reader, ChangeHighlights item)
         {
-            if (base.OE(reader))
+            if (base.IsAtStart(reader))
             {
-                base.AE(reader);
+                base.Advance(reader);
             }
             do
             {
@@ -1003,8 +1003,8 @@ namespace Rebex.Exchange
                                 string text = reader.Value;
                                 // Each Has…Changed flag is paired with its own presence flag, so
                                 // "false" and "not sent" stay distinct.
-                                item.D = Convert.ToBoolean(text);
-                                item.C = true;
+                                item.HasLocationChanged = Convert.ToBoolean(text);
+                                item.HasLocationChangedSpecified = true;
                                 break;
                             }
 
@@ -1017,7 +1017,7 @@ namespace Rebex.Exchange
                                 var read = reader.Read();
                                 string text = reader.Value;
                                 // The location text is stored in O with no presence flag.
-                                item.O = text;
+                                item.Location = text;
                                 break;
                             }
 
@@ -1029,8 +1029,8 @@ namespace Rebex.Exchange
                                 }
                                 var read = reader.Read();
                                 string text = reader.Value;
-                                item.A = Convert.ToBoolean(text);
-                                item.T = true;
+                                item.HasStartTimeChanged = Convert.ToBoolean(text);
+                                item.HasStartTimeChangedSpecified = true;
                                 break;
                             }
 
@@ -1042,8 +1042,8 @@ namespace Rebex.Exchange
                                 }
                                 reader.Read();
                                 string text = reader.Value;
-                                item.J = Convert.ToDateTime(text);
-                                item.R = true;
+                                item.Start = Convert.ToDateTime(text);
+                                item.StartSpecified = true;
                                 break;
                             }
 
@@ -1055,8 +1055,8 @@ namespace Rebex.Exchange
                                 }
                                 var read = reader.Read();
                                 string text = reader.Value;
-                                item.Q = Convert.ToBoolean(text);
-                                item.U = true;
+                                item.HasEndTimeChanged = Convert.ToBoolean(text);
+                                item.HasEndTimeChangedSpecified = true;
                                 break;
                             }
 
@@ -1068,17 +1068,17 @@ namespace Rebex.Exchange
                                 }
                                 var read = reader.Read();
                                 string text = reader.Value;
-                                item.L = Convert.ToDateTime(text);
-                                item.N = true;
+                                item.End = Convert.ToDateTime(text);
+                                item.EndSpecified = true;
                                 break;
                             }
                     }
                 }
-                if (base.YE)
+                if (base.NeedsAdvance)
                 {
-                    base.AE(reader);
+                    base.Advance(reader);
                 }
-            } while (base.RE(reader));
+            } while (base.HasMoreNodes(reader));
         }
 
 
@@ -1089,13 +1089,13 @@ namespace Rebex.Exchange
 
     // *****YB.cs*****
 
-    internal class YB : BE<VOY>
+    internal class YB : XmlObjectReader<PostItem>
     {
 
-        private VH itemReader;
+        private ItemReader itemReader;
 
 
-        private XH mailboxReader;
+        private SingleRecipientReader mailboxReader;
 
         public YB(string name)
             : base(name)
@@ -1103,29 +1103,29 @@ namespace Rebex.Exchange
 
             // The general reader is the shared instance for the null name. It handles every
             // element not listed in the switch.
-            itemReader = VH.UE(null);
+            itemReader = ItemReader.GetReader(null);
         }
 
-        public new static YB UE(string name)
+        public new static YB GetReader(string name)
         {
-            YB cached = ZE.R<YB>(name);
+            YB cached = XmlReaderCache.Find<YB>(name);
             if (cached == null)
             {
                 cached = new YB(name);
-                ZE.Q(cached);
+                XmlReaderCache.Add(cached);
             }
             return cached;
         }
 
         /// <summary>
-        /// Reads a posted item's own elements into item. All other elements go to the VH reader for
+        /// Reads a posted item's own elements into item. All other elements go to the ItemReader for
         /// the shared message fields.
         /// </summary>
-        public override void WE(XmlReader reader, VOY item)
+        public override void Read(XmlReader reader, PostItem item)
         {
-            if (base.OE(reader))
+            if (base.IsAtStart(reader))
             {
-                base.AE(reader);
+                base.Advance(reader);
             }
             do
             {
@@ -1147,7 +1147,7 @@ namespace Rebex.Exchange
                                 // ConversationIndex arrives as base64. FromBase64String throws
                                 // FormatException on malformed input, with the reader still inside
                                 // this element.
-                                item.BY = Convert.FromBase64String(text);
+                                item.ConversationIndex = Convert.FromBase64String(text);
                                 break;
                             }
 
@@ -1159,17 +1159,17 @@ namespace Rebex.Exchange
                                 }
                                 reader.Read();
                                 string text = reader.Value;
-                                item.FY = text;
+                                item.ConversationTopic = text;
                                 break;
                             }
 
                         case "From":
                             {
-                                mailboxReader = XH.UE("From");
+                                mailboxReader = SingleRecipientReader.GetReader("From");
                                 // From and Sender share one reader type, cached under each element
                                 // name.
-                                item.XY = mailboxReader.WE(reader.ReadSubtree());
-                                base.TE(reader, "From");
+                                item.From = mailboxReader.Read(reader.ReadSubtree());
+                                base.SkipToEndElement(reader, "From");
                                 break;
                             }
 
@@ -1181,7 +1181,7 @@ namespace Rebex.Exchange
                                 }
                                 var read = reader.Read();
                                 string text = reader.Value;
-                                item.MY = text;
+                                item.InternetMessageId = text;
                                 break;
                             }
 
@@ -1196,8 +1196,8 @@ namespace Rebex.Exchange
                                 // IsRead is stored in DO with CO marking presence.
                                 // Convert.ToBoolean accepts only "True" or "False" ignoring case,
                                 // so XML forms such as "1" throw.
-                                item.DO = Convert.ToBoolean(text);
-                                item.CO = true;
+                                item.IsRead = Convert.ToBoolean(text);
+                                item.IsReadSpecified = true;
                                 break;
                             }
 
@@ -1209,8 +1209,8 @@ namespace Rebex.Exchange
                                 }
                                 var read = reader.Read();
                                 string text = reader.Value;
-                                item.CK = Convert.ToDateTime(text);
-                                item.WK = true;
+                                item.PostedTime = Convert.ToDateTime(text);
+                                item.PostedTimeSpecified = true;
                                 break;
                             }
 
@@ -1224,30 +1224,30 @@ namespace Rebex.Exchange
                                 string text = reader.Value;
                                 // References is kept as a single raw string and is not split into
                                 // separate identifiers.
-                                item.OO = text;
+                                item.References = text;
                                 break;
                             }
 
                         case "Sender":
                             {
-                                mailboxReader = XH.UE("Sender");
-                                item.NY = mailboxReader.WE(reader.ReadSubtree());
-                                base.TE(reader, "Sender");
+                                mailboxReader = SingleRecipientReader.GetReader("Sender");
+                                item.Sender = mailboxReader.Read(reader.ReadSubtree());
+                                base.SkipToEndElement(reader, "Sender");
                                 break;
                             }
 
                         default:
                             {
-                                itemReader.WE(reader, item);
+                                itemReader.Read(reader, item);
                                 break;
                             }
                     }
                 }
-                if (base.YE)
+                if (base.NeedsAdvance)
                 {
-                    base.AE(reader);
+                    base.Advance(reader);
                 }
-            } while (base.RE(reader));
+            } while (base.HasMoreNodes(reader));
         }
 
 

@@ -7,7 +7,7 @@ namespace Rebex.Exchange
     /// Writes a group's fields as children in the types namespace. The element order follows the
     /// sequence of calls below, so reordering the calls changes the XML.
     /// </summary>
-    internal class ModernGroupSerializer : XmlObjectWriter<OVY>
+    internal class ModernGroupSerializer : XmlObjectWriter<ModernGroup>
     {
         public ModernGroupSerializer(string elementName, string xmlNamespace):base(elementName, xmlNamespace)
         {
@@ -35,28 +35,28 @@ namespace Rebex.Exchange
         /// whatever element the caller has open, which is how derived serializers inline base
         /// fields.
         /// </summary>
-        public override void Write( System.Xml.XmlWriter writer,  OVY value)
+        public override void Write( System.Xml.XmlWriter writer,  ModernGroup value)
         {
             if (ElementName != null)
             {
                 writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
             }
-            ValueWriter.Write(writer, value.D, "MailboxType", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
-            ValueWriter.Write(writer, value.C, "Alias", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
-            ValueWriter.Write(writer, value.O, "DisplayName", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
-            ValueWriter.Write(writer, value.A, "SmtpAddress", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+            ValueWriter.Write(writer, value.MailboxType, "MailboxType", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+            ValueWriter.Write(writer, value.Alias, "Alias", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+            ValueWriter.Write(writer, value.DisplayName, "DisplayName", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+            ValueWriter.Write(writer, value.SmtpAddress, "SmtpAddress", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             // GroupType is a value field guarded by its own flag. When the flag is false the
             // element is omitted, instead of sending a default value.
-            if (value.J)
+            if (value.GroupTypeSpecified)
             {
-                ValueWriter.Write(writer, value.T, "GroupType", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+                ValueWriter.Write(writer, value.GroupType, "GroupType", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             }
-            ValueWriter.Write(writer, value.R, "Description", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
-            ValueWriter.Write(writer, value.Q, "Photo", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
-            ValueWriter.Write(writer, value.U, "SharePointUrl", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
-            ValueWriter.Write(writer, value.L, "InboxUrl", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
-            ValueWriter.Write(writer, value.N, "CalendarUrl", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
-            ValueWriter.Write(writer, value.V, "DomainController", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+            ValueWriter.Write(writer, value.Description, "Description", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+            ValueWriter.Write(writer, value.Photo, "Photo", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+            ValueWriter.Write(writer, value.SharePointUrl, "SharePointUrl", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+            ValueWriter.Write(writer, value.InboxUrl, "InboxUrl", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+            ValueWriter.Write(writer, value.CalendarUrl, "CalendarUrl", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+            ValueWriter.Write(writer, value.DomainController, "DomainController", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             if (ElementName != null)
             {
                 writer.WriteEndElement();
@@ -68,7 +68,7 @@ namespace Rebex.Exchange
     /// Writes the directory identifiers shared by users and groups. UserEntitySerializer and
     /// GroupEntitySerializer reuse this with no wrapper.
     /// </summary>
-    internal class DirectoryEntitySerializer : XmlObjectWriter<AVY>
+    internal class DirectoryEntitySerializer : XmlObjectWriter<DirectoryEntity>
     {
         public DirectoryEntitySerializer(string elementName, string xmlNamespace):base(elementName, xmlNamespace)
         {
@@ -84,14 +84,14 @@ namespace Rebex.Exchange
             }
             return serializer;
         }
-        public override void Write( System.Xml.XmlWriter writer,  AVY value)
+        public override void Write( System.Xml.XmlWriter writer,  DirectoryEntity value)
         {
             if (ElementName != null)
             {
                 writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
             }
-            ValueWriter.Write(writer, value.D, "ExternalDirectoryObjectId", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
-            ValueWriter.Write(writer, value.C, "LegacyDn", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+            ValueWriter.Write(writer, value.ExternalDirectoryObjectId, "ExternalDirectoryObjectId", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+            ValueWriter.Write(writer, value.LegacyDn, "LegacyDn", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             if (ElementName != null)
             {
                 writer.WriteEndElement();
@@ -103,7 +103,7 @@ namespace Rebex.Exchange
     /// A user entry carries only the shared directory fields. It writes them inside its own element
     /// through the unnamed base serializer.
     /// </summary>
-    internal class UserEntitySerializer : XmlObjectWriter<TVY>
+    internal class UserEntitySerializer : XmlObjectWriter<UserEntity>
     {
         private DirectoryEntitySerializer baseSerializer;
         public UserEntitySerializer(string elementName, string xmlNamespace):base(elementName, xmlNamespace)
@@ -122,7 +122,7 @@ namespace Rebex.Exchange
             }
             return serializer;
         }
-        public override void Write( System.Xml.XmlWriter writer,  TVY value)
+        public override void Write( System.Xml.XmlWriter writer,  UserEntity value)
         {
             if (ElementName != null)
             {
@@ -130,7 +130,7 @@ namespace Rebex.Exchange
             }
             // The cast targets the shared base type, so only the directory fields are written.
             // Anything extra on the user type is not serialized here.
-            baseSerializer.Write(writer, (AVY)value);
+            baseSerializer.Write(writer, (DirectoryEntity)value);
             if (ElementName != null)
             {
                 writer.WriteEndElement();
@@ -142,7 +142,7 @@ namespace Rebex.Exchange
     /// A group entry carries only the shared directory fields, written inside its own element
     /// through the unnamed base serializer.
     /// </summary>
-    internal class GroupEntitySerializer : XmlObjectWriter<JVY>
+    internal class GroupEntitySerializer : XmlObjectWriter<GroupEntity>
     {
         private DirectoryEntitySerializer baseSerializer;
         public GroupEntitySerializer(string elementName, string xmlNamespace):base(elementName, xmlNamespace)
@@ -159,14 +159,14 @@ namespace Rebex.Exchange
             }
             return serializer;
         }
-        public override void Write( System.Xml.XmlWriter writer,  JVY value)
+        public override void Write( System.Xml.XmlWriter writer,  GroupEntity value)
         {
             if (ElementName != null)
             {
                 writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
             }
             // The cast targets the shared base type, so only the directory fields are written.
-            baseSerializer.Write(writer, (AVY)value);
+            baseSerializer.Write(writer, (DirectoryEntity)value);
             if (ElementName != null)
             {
                 writer.WriteEndElement();
@@ -178,7 +178,7 @@ namespace Rebex.Exchange
     /// Writes a membership record: an optional group, an optional user, then flagged value fields.
     /// Each value field appears only when its paired flag is set.
     /// </summary>
-    internal class GroupMembershipSerializer : XmlObjectWriter<RVY>
+    internal class GroupMembershipSerializer : XmlObjectWriter<GroupMembership>
     {
         private GroupEntitySerializer groupSerializer;
         private UserEntitySerializer userSerializer;
@@ -196,41 +196,41 @@ namespace Rebex.Exchange
             }
             return serializer;
         }
-        public override void Write( System.Xml.XmlWriter writer,  RVY value)
+        public override void Write( System.Xml.XmlWriter writer,  GroupMembership value)
         {
             if (ElementName != null)
             {
                 writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
             }
-            if (value.D != null)
+            if (value.Group != null)
             {
                 // The serializer is looked up from the shared cache on every write rather than
                 // stored once. The field only holds the latest lookup.
                 groupSerializer=GroupEntitySerializer.GetInstance( "Group", "http://schemas.microsoft.com/exchange/services/2006/types");
-                groupSerializer.Write(writer, value.D);
+                groupSerializer.Write(writer, value.Group);
             }
-            if (value.C != null)
+            if (value.User != null)
             {
                 userSerializer=UserEntitySerializer.GetInstance( "User", "http://schemas.microsoft.com/exchange/services/2006/types");
-                userSerializer.Write(writer, value.C);
+                userSerializer.Write(writer, value.User);
             }
             // IsMember, JoinDate and IsPin are value fields with a separate presence flag. A false
             // flag drops the element entirely, so an unset flag and a false value cannot be told
             // apart on the wire.
-            if (value.A)
+            if (value.IsMemberSpecified)
             {
-                ValueWriter.Write(writer, value.O, "IsMember", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+                ValueWriter.Write(writer, value.IsMember, "IsMember", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             }
-            if (value.J)
+            if (value.JoinDateSpecified)
             {
-                ValueWriter.Write(writer, value.T, "JoinDate", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+                ValueWriter.Write(writer, value.JoinDate, "JoinDate", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             }
-            if (value.Q)
+            if (value.IsPinSpecified)
             {
-                ValueWriter.Write(writer, value.R, "IsPin", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+                ValueWriter.Write(writer, value.IsPin, "IsPin", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             }
             // JoinedBy has no presence flag and is always passed to the writer.
-            ValueWriter.Write(writer, value.U, "JoinedBy", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+            ValueWriter.Write(writer, value.JoinedBy, "JoinedBy", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             if (ElementName != null)
             {
                 writer.WriteEndElement();
@@ -268,39 +268,39 @@ namespace Rebex.Exchange
             {
                 writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
             }
-            ValueWriter.Write(writer, value.D, "BaseShape", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+            ValueWriter.Write(writer, value.BaseShape, "BaseShape", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             // A null list omits AdditionalProperties. An empty, non-null list still writes an
             // empty AdditionalProperties element.
-            if (value.C != null)
+            if (value.AdditionalProperties != null)
             {
                 writer.WriteStartElement("t", "AdditionalProperties", "http://schemas.microsoft.com/exchange/services/2006/types");
                 // Paths are written in list order.
-                foreach (GDY path in value.C)
+                foreach (GDY path in value.AdditionalProperties)
                 {
                     // Types are matched by exact runtime type, not assignability. At most one
                     // branch fires per path, and a path of any other type, including a subclass of
                     // these, writes nothing.
                     if (path.GetType() == typeof(PathToUnindexedField))
                     {
-                        fieldUriSerializer=KBC.YE( "FieldURI", "http://schemas.microsoft.com/exchange/services/2006/types");
+                        fieldUriSerializer=KBC.GetWriter( "FieldURI", "http://schemas.microsoft.com/exchange/services/2006/types");
                         fieldUriSerializer.Write(writer, (PathToUnindexedField)path);
                     }
                     if (path.GetType() == typeof(PathToExtendedField))
                     {
-                        extendedFieldUriSerializer=JBC.YE( "ExtendedFieldURI", "http://schemas.microsoft.com/exchange/services/2006/types");
+                        extendedFieldUriSerializer=JBC.GetWriter( "ExtendedFieldURI", "http://schemas.microsoft.com/exchange/services/2006/types");
                         extendedFieldUriSerializer.Write(writer, (PathToExtendedField)path);
                     }
                     // The plain base path type is matched only when it is exactly that type, so
                     // the derived path types above never fall into this branch.
                     if (path.GetType() == typeof(GDY))
                     {
-                        pathSerializer=TBC.YE( "Path", "http://schemas.microsoft.com/exchange/services/2006/types");
-                        pathSerializer.WE(writer, path);
+                        pathSerializer=TBC.GetWriter( "Path", "http://schemas.microsoft.com/exchange/services/2006/types");
+                        pathSerializer.Write(writer, path);
                     }
-                    if (path.GetType() == typeof(EDY))
+                    if (path.GetType() == typeof(PathToIndexedField))
                     {
-                        indexedFieldUriSerializer=QBC.YE( "IndexedFieldURI", "http://schemas.microsoft.com/exchange/services/2006/types");
-                        indexedFieldUriSerializer.Write(writer, (EDY)path);
+                        indexedFieldUriSerializer=QBC.GetWriter( "IndexedFieldURI", "http://schemas.microsoft.com/exchange/services/2006/types");
+                        indexedFieldUriSerializer.Write(writer, (PathToIndexedField)path);
                     }
                 }
                 writer.WriteEndElement();
@@ -320,7 +320,7 @@ namespace Rebex.Exchange
     {
         private ItemIdXmlWriter itemIdSerializer;
         private TYW folderIdSerializer;
-        private TCW flagSerializer;
+        private FlagXmlWriter flagSerializer;
         public ConversationActionSerializer(string elementName, string xmlNamespace):base(elementName, xmlNamespace)
         {
             
@@ -341,77 +341,77 @@ namespace Rebex.Exchange
             {
                 writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
             }
-            ValueWriter.Write(writer, value.D, "Action", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
-            if (value.C != null)
+            ValueWriter.Write(writer, value.Action, "Action", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+            if (value.ConversationId != null)
             {
                 // The element is named ConversationId even though it goes through the item-id
                 // serializer.
                 itemIdSerializer=ItemIdXmlWriter.GetWriter( "ConversationId", "http://schemas.microsoft.com/exchange/services/2006/types");
-                itemIdSerializer.Write(writer, value.C);
+                itemIdSerializer.Write(writer, value.ConversationId);
             }
-            if (value.O != null)
+            if (value.ContextFolderId != null)
             {
                 // The same folder-id field is reused for both ContextFolderId and
                 // DestinationFolderId. Each use looks up the serializer under its own element name
                 // first, so the field holds no state between writes.
-                folderIdSerializer=TYW.YE( "ContextFolderId", "http://schemas.microsoft.com/exchange/services/2006/types");
-                folderIdSerializer.WE(writer, value.O);
+                folderIdSerializer=TYW.GetWriter( "ContextFolderId", "http://schemas.microsoft.com/exchange/services/2006/types");
+                folderIdSerializer.WriteObject(writer, value.ContextFolderId);
             }
             // The sync time is sent only when its flag is set. A default date is therefore never
             // written by accident.
-            if (value.T)
+            if (value.ConversationLastSyncTimeSpecified)
             {
-                ValueWriter.Write(writer, value.A, "ConversationLastSyncTime", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+                ValueWriter.Write(writer, value.ConversationLastSyncTime, "ConversationLastSyncTime", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             }
-            if (value.R)
+            if (value.ProcessRightAwaySpecified)
             {
-                ValueWriter.Write(writer, value.J, "ProcessRightAway", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+                ValueWriter.Write(writer, value.ProcessRightAway, "ProcessRightAway", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             }
-            if (value.Q != null)
+            if (value.DestinationFolderId != null)
             {
-                folderIdSerializer=TYW.YE( "DestinationFolderId", "http://schemas.microsoft.com/exchange/services/2006/types");
-                folderIdSerializer.WE(writer, value.Q);
+                folderIdSerializer=TYW.GetWriter( "DestinationFolderId", "http://schemas.microsoft.com/exchange/services/2006/types");
+                folderIdSerializer.WriteObject(writer, value.DestinationFolderId);
             }
             // A null category list omits Categories. An empty list writes an empty Categories
             // element. Each entry is written as a String child, in list order.
-            if (value.U != null)
+            if (value.Categories != null)
             {
                 writer.WriteStartElement("t", "Categories", "http://schemas.microsoft.com/exchange/services/2006/types");
-                foreach (string category in value.U)
+                foreach (string category in value.Categories)
                 {
                     ValueWriter.Write(writer, category, "String", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
                 }
                 writer.WriteEndElement();
             }
-            if (value.N)
+            if (value.EnableAlwaysDeleteSpecified)
             {
-                ValueWriter.Write(writer, value.L, "EnableAlwaysDelete", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+                ValueWriter.Write(writer, value.EnableAlwaysDelete, "EnableAlwaysDelete", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             }
-            if (value.Z)
+            if (value.IsReadSpecified)
             {
-                ValueWriter.Write(writer, value.V, "IsRead", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+                ValueWriter.Write(writer, value.IsRead, "IsRead", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             }
-            if (value.B)
+            if (value.DeleteTypeSpecified)
             {
-                ValueWriter.Write(writer, value.I, "DeleteType", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+                ValueWriter.Write(writer, value.DeleteType, "DeleteType", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             }
-            if (value.DC)
+            if (value.RetentionPolicyTypeSpecified)
             {
-                ValueWriter.Write(writer, value.M, "RetentionPolicyType", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+                ValueWriter.Write(writer, value.RetentionPolicyType, "RetentionPolicyType", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             }
             // RetentionPolicyTagId has no presence flag and is always passed to the writer, unlike
             // the flagged policy type above it.
-            ValueWriter.Write(writer, value.WC, "RetentionPolicyTagId", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
-            if (value.YC != null)
+            ValueWriter.Write(writer, value.RetentionPolicyTagId, "RetentionPolicyTagId", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+            if (value.Flag != null)
             {
-                flagSerializer=TCW.YE( "Flag", "http://schemas.microsoft.com/exchange/services/2006/types");
-                flagSerializer.Write(writer, value.YC);
+                flagSerializer=FlagXmlWriter.GetWriter( "Flag", "http://schemas.microsoft.com/exchange/services/2006/types");
+                flagSerializer.Write(writer, value.Flag);
             }
             // SuppressReadReceipts is written last, after Flag. Keep this order if more fields are
             // added.
-            if (value.AC)
+            if (value.SuppressReadReceiptsSpecified)
             {
-                ValueWriter.Write(writer, value.OC, "SuppressReadReceipts", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+                ValueWriter.Write(writer, value.SuppressReadReceipts, "SuppressReadReceipts", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             }
             if (ElementName != null)
             {
@@ -452,32 +452,32 @@ namespace Rebex.Exchange
             }
             ValueWriter.Write(writer, value.D, "BaseShape", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             // A null list omits the wrapper, and an empty list writes an empty one.
-            if (value.C != null)
+            if (value.AdditionalProperties != null)
             {
                 writer.WriteStartElement("t", "AdditionalProperties", "http://schemas.microsoft.com/exchange/services/2006/types");
                 // Only one branch can match each path because the check is on exact type. The
                 // order of the checks does not change the output.
-                foreach (GDY path in value.C)
+                foreach (GDY path in value.AdditionalProperties)
                 {
                     if (path.GetType() == typeof(PathToUnindexedField))
                     {
-                        fieldUriSerializer=KBC.YE( "FieldURI", "http://schemas.microsoft.com/exchange/services/2006/types");
+                        fieldUriSerializer=KBC.GetWriter( "FieldURI", "http://schemas.microsoft.com/exchange/services/2006/types");
                         fieldUriSerializer.Write(writer, (PathToUnindexedField)path);
                     }
                     if (path.GetType() == typeof(PathToExtendedField))
                     {
-                        extendedFieldUriSerializer=JBC.YE( "ExtendedFieldURI", "http://schemas.microsoft.com/exchange/services/2006/types");
+                        extendedFieldUriSerializer=JBC.GetWriter( "ExtendedFieldURI", "http://schemas.microsoft.com/exchange/services/2006/types");
                         extendedFieldUriSerializer.Write(writer, (PathToExtendedField)path);
                     }
-                    if (path.GetType() == typeof(EDY))
+                    if (path.GetType() == typeof(PathToIndexedField))
                     {
-                        indexedFieldUriSerializer=QBC.YE( "IndexedFieldURI", "http://schemas.microsoft.com/exchange/services/2006/types");
-                        indexedFieldUriSerializer.Write(writer, (EDY)path);
+                        indexedFieldUriSerializer=QBC.GetWriter( "IndexedFieldURI", "http://schemas.microsoft.com/exchange/services/2006/types");
+                        indexedFieldUriSerializer.Write(writer, (PathToIndexedField)path);
                     }
                     if (path.GetType() == typeof(GDY))
                     {
-                        pathSerializer=TBC.YE( "Path", "http://schemas.microsoft.com/exchange/services/2006/types");
-                        pathSerializer.WE(writer, path);
+                        pathSerializer=TBC.GetWriter( "Path", "http://schemas.microsoft.com/exchange/services/2006/types");
+                        pathSerializer.Write(writer, path);
                     }
                 }
                 writer.WriteEndElement();
@@ -517,17 +517,17 @@ namespace Rebex.Exchange
             }
             // Each boolean option is sent only when its presence flag is set. The server default
             // therefore applies when the flag is clear.
-            if (value.C)
+            if (value.ResetCacheSpecified)
             {
-                ValueWriter.Write(writer, value.D, "ResetCache", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Attribute);
+                ValueWriter.Write(writer, value.ResetCache, "ResetCache", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Attribute);
             }
-            if (value.A)
+            if (value.ReturnHighlightTermsSpecified)
             {
-                ValueWriter.Write(writer, value.O, "ReturnHighlightTerms", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Attribute);
+                ValueWriter.Write(writer, value.ReturnHighlightTerms, "ReturnHighlightTerms", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Attribute);
             }
-            if (value.J)
+            if (value.ReturnDeletedItemsSpecified)
             {
-                ValueWriter.Write(writer, value.T, "ReturnDeletedItems", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Attribute);
+                ValueWriter.Write(writer, value.ReturnDeletedItems, "ReturnDeletedItems", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Attribute);
             }
             // This trailing call runs unconditionally after the flagged options.
             ValueWriter.WriteContent(writer, value.R);
@@ -574,18 +574,18 @@ namespace Rebex.Exchange
             {
                 if (value.D.GetType() == typeof(PathToExtendedField))
                 {
-                    extendedFieldUriSerializer=JBC.YE( "ExtendedFieldURI", "http://schemas.microsoft.com/exchange/services/2006/types");
+                    extendedFieldUriSerializer=JBC.GetWriter( "ExtendedFieldURI", "http://schemas.microsoft.com/exchange/services/2006/types");
                     extendedFieldUriSerializer.Write(writer, (PathToExtendedField)value.D);
                 }
                 if (value.D.GetType() == typeof(PathToUnindexedField))
                 {
-                    fieldUriSerializer=KBC.YE( "FieldURI", "http://schemas.microsoft.com/exchange/services/2006/types");
+                    fieldUriSerializer=KBC.GetWriter( "FieldURI", "http://schemas.microsoft.com/exchange/services/2006/types");
                     fieldUriSerializer.Write(writer, (PathToUnindexedField)value.D);
                 }
-                if (value.D.GetType() == typeof(EDY))
+                if (value.D.GetType() == typeof(PathToIndexedField))
                 {
-                    indexedFieldUriSerializer=QBC.YE( "IndexedFieldURI", "http://schemas.microsoft.com/exchange/services/2006/types");
-                    indexedFieldUriSerializer.Write(writer, (EDY)value.D);
+                    indexedFieldUriSerializer=QBC.GetWriter( "IndexedFieldURI", "http://schemas.microsoft.com/exchange/services/2006/types");
+                    indexedFieldUriSerializer.Write(writer, (PathToIndexedField)value.D);
                 }
             }
             if (ElementName != null)
@@ -599,7 +599,7 @@ namespace Rebex.Exchange
     /// Writes an aggregate instruction: the Aggregate value first, then the field path it applies
     /// to.
     /// </summary>
-    internal class AggregateOnSerializer : XmlObjectWriter<NVY>
+    internal class AggregateOnSerializer : XmlObjectWriter<AggregateOn>
     {
         private JBC extendedFieldUriSerializer;
         private QBC indexedFieldUriSerializer;
@@ -618,30 +618,30 @@ namespace Rebex.Exchange
             }
             return serializer;
         }
-        public override void Write( System.Xml.XmlWriter writer,  NVY value)
+        public override void Write( System.Xml.XmlWriter writer,  AggregateOn value)
         {
             if (ElementName != null)
             {
                 writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
             }
-            ValueWriter.Write(writer, value.C, "Aggregate", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
+            ValueWriter.Write(writer, value.Aggregate, "Aggregate", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
             // A null path leaves only the Aggregate value. Matching is by exact type, so at most
             // one path element is written.
             if (value.D != null)
             {
                 if (value.D.GetType() == typeof(PathToExtendedField))
                 {
-                    extendedFieldUriSerializer=JBC.YE( "ExtendedFieldURI", "http://schemas.microsoft.com/exchange/services/2006/types");
+                    extendedFieldUriSerializer=JBC.GetWriter( "ExtendedFieldURI", "http://schemas.microsoft.com/exchange/services/2006/types");
                     extendedFieldUriSerializer.Write(writer, (PathToExtendedField)value.D);
                 }
-                if (value.D.GetType() == typeof(EDY))
+                if (value.D.GetType() == typeof(PathToIndexedField))
                 {
-                    indexedFieldUriSerializer=QBC.YE( "IndexedFieldURI", "http://schemas.microsoft.com/exchange/services/2006/types");
-                    indexedFieldUriSerializer.Write(writer, (EDY)value.D);
+                    indexedFieldUriSerializer=QBC.GetWriter( "IndexedFieldURI", "http://schemas.microsoft.com/exchange/services/2006/types");
+                    indexedFieldUriSerializer.Write(writer, (PathToIndexedField)value.D);
                 }
                 if (value.D.GetType() == typeof(PathToUnindexedField))
                 {
-                    fieldUriSerializer=KBC.YE( "FieldURI", "http://schemas.microsoft.com/exchange/services/2006/types");
+                    fieldUriSerializer=KBC.GetWriter( "FieldURI", "http://schemas.microsoft.com/exchange/services/2006/types");
                     fieldUriSerializer.Write(writer, (PathToUnindexedField)value.D);
                 }
             }
@@ -656,7 +656,7 @@ namespace Rebex.Exchange
     /// Shared part of grouping. It writes only the Order value and is always used with a null
     /// element name, so Order lands inside the caller's element.
     /// </summary>
-    internal class BaseGroupBySerializer : APC
+    internal class BaseGroupBySerializer : XmlObjectWriter
     {
         public BaseGroupBySerializer(string elementName, string xmlNamespace):base(elementName, xmlNamespace)
         {
@@ -682,7 +682,7 @@ namespace Rebex.Exchange
             {
                 writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
             }
-            ValueWriter.Write(writer, value.D, "Order", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
+            ValueWriter.Write(writer, value.Order, "Order", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
             if (ElementName != null)
             {
                 writer.WriteEndElement();
@@ -720,7 +720,7 @@ namespace Rebex.Exchange
             }
             // Order has to come before the child elements, so the base content is written first.
             baseSerializer.WriteContent(writer, value);
-            ValueWriter.Write(writer, value.C, "StandardGroupBy", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+            ValueWriter.Write(writer, value.StandardGroupBy, "StandardGroupBy", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             if (ElementName != null)
             {
                 writer.WriteEndElement();
@@ -732,7 +732,7 @@ namespace Rebex.Exchange
     /// Grouping by a field: the shared Order, then an optional field path, then an optional
     /// AggregateOn.
     /// </summary>
-    internal class GroupBySerializer : XmlObjectWriter<VVY>
+    internal class GroupBySerializer : XmlObjectWriter<GroupBy>
     {
         private BaseGroupBySerializer baseSerializer;
         private KBC fieldUriSerializer;
@@ -753,7 +753,7 @@ namespace Rebex.Exchange
             }
             return serializer;
         }
-        public override void Write( System.Xml.XmlWriter writer,  VVY value)
+        public override void Write( System.Xml.XmlWriter writer,  GroupBy value)
         {
             if (ElementName != null)
             {
@@ -768,26 +768,26 @@ namespace Rebex.Exchange
             {
                 if (value.O.GetType() == typeof(PathToUnindexedField))
                 {
-                    fieldUriSerializer=KBC.YE( "FieldURI", "http://schemas.microsoft.com/exchange/services/2006/types");
+                    fieldUriSerializer=KBC.GetWriter( "FieldURI", "http://schemas.microsoft.com/exchange/services/2006/types");
                     fieldUriSerializer.Write(writer, (PathToUnindexedField)value.O);
                 }
                 if (value.O.GetType() == typeof(PathToExtendedField))
                 {
-                    extendedFieldUriSerializer=JBC.YE( "ExtendedFieldURI", "http://schemas.microsoft.com/exchange/services/2006/types");
+                    extendedFieldUriSerializer=JBC.GetWriter( "ExtendedFieldURI", "http://schemas.microsoft.com/exchange/services/2006/types");
                     extendedFieldUriSerializer.Write(writer, (PathToExtendedField)value.O);
                 }
-                if (value.O.GetType() == typeof(EDY))
+                if (value.O.GetType() == typeof(PathToIndexedField))
                 {
-                    indexedFieldUriSerializer=QBC.YE( "IndexedFieldURI", "http://schemas.microsoft.com/exchange/services/2006/types");
-                    indexedFieldUriSerializer.Write(writer, (EDY)value.O);
+                    indexedFieldUriSerializer=QBC.GetWriter( "IndexedFieldURI", "http://schemas.microsoft.com/exchange/services/2006/types");
+                    indexedFieldUriSerializer.Write(writer, (PathToIndexedField)value.O);
                 }
             }
             // AggregateOn is written after the field path. Swapping these two blocks changes the
             // element order.
-            if (value.A != null)
+            if (value.AggregateOn != null)
             {
                 aggregateOnSerializer=AggregateOnSerializer.GetInstance( "AggregateOn", "http://schemas.microsoft.com/exchange/services/2006/types");
-                aggregateOnSerializer.Write(writer, value.A);
+                aggregateOnSerializer.Write(writer, value.AggregateOn);
             }
             if (ElementName != null)
             {
@@ -805,9 +805,9 @@ namespace Rebex.Exchange
         private ItemIdXmlWriter itemIdSerializer;
         private HPC recurringMasterItemIdSerializer;
         private PPC occurrenceItemIdSerializer;
-        private ILW setItemFieldSerializer;
+        private SetItemFieldSerializer setItemFieldSerializer;
         private AppendToItemFieldSerializer appendToItemFieldSerializer;
-        private PLW deleteItemFieldSerializer;
+        private DeleteItemFieldSerializer deleteItemFieldSerializer;
         public ItemChangeSerializer(string elementName, string xmlNamespace):base(elementName, xmlNamespace)
         {
             
@@ -832,48 +832,48 @@ namespace Rebex.Exchange
             // occurrence. Any other type writes no id.
             if (value.D != null)
             {
-                if (value.D.GetType() == typeof(MXW))
+                if (value.D.GetType() == typeof(ItemId))
                 {
                     itemIdSerializer=ItemIdXmlWriter.GetWriter( "ItemId", "http://schemas.microsoft.com/exchange/services/2006/types");
-                    itemIdSerializer.Write(writer, (MXW)value.D);
+                    itemIdSerializer.Write(writer, (ItemId)value.D);
                 }
                 if (value.D.GetType() == typeof(DMW))
                 {
-                    recurringMasterItemIdSerializer=HPC.YE( "RecurringMasterItemId", "http://schemas.microsoft.com/exchange/services/2006/types");
+                    recurringMasterItemIdSerializer=HPC.GetWriter( "RecurringMasterItemId", "http://schemas.microsoft.com/exchange/services/2006/types");
                     recurringMasterItemIdSerializer.Write(writer, (DMW)value.D);
                 }
                 if (value.D.GetType() == typeof(CMW))
                 {
-                    occurrenceItemIdSerializer=PPC.YE( "OccurrenceItemId", "http://schemas.microsoft.com/exchange/services/2006/types");
+                    occurrenceItemIdSerializer=PPC.GetWriter( "OccurrenceItemId", "http://schemas.microsoft.com/exchange/services/2006/types");
                     occurrenceItemIdSerializer.Write(writer, (CMW)value.D);
                 }
             }
             // A null change list omits Updates. An empty list writes an empty Updates element.
-            if (value.C != null)
+            if (value.Updates != null)
             {
                 writer.WriteStartElement("t", "Updates", "http://schemas.microsoft.com/exchange/services/2006/types");
                 // Changes are written in list order, and the server applies them in the order they
                 // appear. Reordering the list changes the result when two changes touch the same
                 // field.
-                foreach (PVY change in value.C)
+                foreach (PVY change in value.Updates)
                 {
                     // Exact-type matching means a subclass of these change types is silently
                     // skipped.
                     if (change.GetType() == typeof(CZY))
                     {
-                        setItemFieldSerializer=ILW.YE( "SetItemField", "http://schemas.microsoft.com/exchange/services/2006/types");
+                        setItemFieldSerializer=SetItemFieldSerializer.GetWriter( "SetItemField", "http://schemas.microsoft.com/exchange/services/2006/types");
                         setItemFieldSerializer.Write(writer, (CZY)change);
                     }
                     if (change.GetType() == typeof(IVY))
                     {
-                        // The append serializer is fetched through GetInstance, not YE, because it
+                        // The append serializer is fetched through GetInstance, not GetWriter, because it
                         // is defined in this file.
                         appendToItemFieldSerializer=AppendToItemFieldSerializer.GetInstance( "AppendToItemField", "http://schemas.microsoft.com/exchange/services/2006/types");
                         appendToItemFieldSerializer.Write(writer, (IVY)change);
                     }
                     if (change.GetType() == typeof(DZY))
                     {
-                        deleteItemFieldSerializer=PLW.YE( "DeleteItemField", "http://schemas.microsoft.com/exchange/services/2006/types");
+                        deleteItemFieldSerializer=DeleteItemFieldSerializer.GetWriter( "DeleteItemField", "http://schemas.microsoft.com/exchange/services/2006/types");
                         deleteItemFieldSerializer.Write(writer, (DZY)change);
                     }
                 }
@@ -890,7 +890,7 @@ namespace Rebex.Exchange
     /// Shared core of item and folder changes: writes the field path being changed. It is used with
     /// a null element name, so the path lands inside the caller's element.
     /// </summary>
-    internal class ChangeDescriptionCoreSerializer : APC
+    internal class ChangeDescriptionCoreSerializer : XmlObjectWriter
     {
         private QBC indexedFieldUriSerializer;
         private JBC extendedFieldUriSerializer;
@@ -919,19 +919,19 @@ namespace Rebex.Exchange
             // ones is also skipped.
             if (value.D != null)
             {
-                if (value.D.GetType() == typeof(EDY))
+                if (value.D.GetType() == typeof(PathToIndexedField))
                 {
-                    indexedFieldUriSerializer=QBC.YE( "IndexedFieldURI", "http://schemas.microsoft.com/exchange/services/2006/types");
-                    indexedFieldUriSerializer.Write(writer, (EDY)value.D);
+                    indexedFieldUriSerializer=QBC.GetWriter( "IndexedFieldURI", "http://schemas.microsoft.com/exchange/services/2006/types");
+                    indexedFieldUriSerializer.Write(writer, (PathToIndexedField)value.D);
                 }
                 if (value.D.GetType() == typeof(PathToExtendedField))
                 {
-                    extendedFieldUriSerializer=JBC.YE( "ExtendedFieldURI", "http://schemas.microsoft.com/exchange/services/2006/types");
+                    extendedFieldUriSerializer=JBC.GetWriter( "ExtendedFieldURI", "http://schemas.microsoft.com/exchange/services/2006/types");
                     extendedFieldUriSerializer.Write(writer, (PathToExtendedField)value.D);
                 }
                 if (value.D.GetType() == typeof(PathToUnindexedField))
                 {
-                    fieldUriSerializer=KBC.YE( "FieldURI", "http://schemas.microsoft.com/exchange/services/2006/types");
+                    fieldUriSerializer=KBC.GetWriter( "FieldURI", "http://schemas.microsoft.com/exchange/services/2006/types");
                     fieldUriSerializer.Write(writer, (PathToUnindexedField)value.D);
                 }
             }
@@ -985,17 +985,17 @@ namespace Rebex.Exchange
     internal class AppendToItemFieldSerializer : XmlObjectWriter<IVY>
     {
         private ItemChangeDescriptionSerializer baseSerializer;
-        private GDW taskSerializer;
-        private UDW postItemSerializer;
+        private TaskXmlWriter taskSerializer;
+        private PostItemXmlWriter postItemSerializer;
         private ItemXmlWriter itemSerializer;
-        private JDW meetingCancellationSerializer;
-        private DXC messageSerializer;
+        private MeetingCancellationXmlWriter meetingCancellationSerializer;
+        private MessageXmlWriter messageSerializer;
         private CalendarItemXmlWriter calendarItemSerializer;
-        private DDW contactSerializer;
+        private ContactXmlWriter contactSerializer;
         private DistributionListXmlWriter distributionListSerializer;
-        private TDW meetingMessageSerializer;
-        private QDW meetingRequestSerializer;
-        private RDW meetingResponseSerializer;
+        private MeetingMessageXmlWriter meetingMessageSerializer;
+        private MeetingRequestXmlWriter meetingRequestSerializer;
+        private MeetingResponseXmlWriter meetingResponseSerializer;
         public AppendToItemFieldSerializer(string elementName, string xmlNamespace):base(elementName, xmlNamespace)
         {
             // The base has no element name, so the field path is written directly inside
@@ -1026,39 +1026,39 @@ namespace Rebex.Exchange
                 // type. An item of an unlisted type writes the path alone.
                 if (value.C.GetType() == typeof(ZOY))
                 {
-                    taskSerializer=GDW.YE( "Task", "http://schemas.microsoft.com/exchange/services/2006/types");
+                    taskSerializer=TaskXmlWriter.GetWriter( "Task", "http://schemas.microsoft.com/exchange/services/2006/types");
                     taskSerializer.Write(writer, (ZOY)value.C);
                 }
-                if (value.C.GetType() == typeof(VOY))
+                if (value.C.GetType() == typeof(PostItem))
                 {
-                    postItemSerializer=UDW.YE( "PostItem", "http://schemas.microsoft.com/exchange/services/2006/types");
-                    postItemSerializer.Write(writer, (VOY)value.C);
+                    postItemSerializer=PostItemXmlWriter.GetWriter( "PostItem", "http://schemas.microsoft.com/exchange/services/2006/types");
+                    postItemSerializer.Write(writer, (PostItem)value.C);
                 }
                 // The generic item type is passed without a cast, since it already has the type
                 // the item serializer expects.
                 if (value.C.GetType() == typeof(AWY))
                 {
                     itemSerializer=ItemXmlWriter.GetWriter( "Item", "http://schemas.microsoft.com/exchange/services/2006/types");
-                    itemSerializer.WE(writer, value.C);
+                    itemSerializer.WriteObject(writer, value.C);
                 }
-                if (value.C.GetType() == typeof(LOY))
+                if (value.C.GetType() == typeof(MeetingCancellation))
                 {
-                    meetingCancellationSerializer=JDW.YE( "MeetingCancellation", "http://schemas.microsoft.com/exchange/services/2006/types");
-                    meetingCancellationSerializer.Write(writer, (LOY)value.C);
+                    meetingCancellationSerializer=MeetingCancellationXmlWriter.GetWriter( "MeetingCancellation", "http://schemas.microsoft.com/exchange/services/2006/types");
+                    meetingCancellationSerializer.Write(writer, (MeetingCancellation)value.C);
                 }
                 if (value.C.GetType() == typeof(TWY))
                 {
-                    messageSerializer=DXC.YE( "Message", "http://schemas.microsoft.com/exchange/services/2006/types");
+                    messageSerializer=MessageXmlWriter.GetWriter( "Message", "http://schemas.microsoft.com/exchange/services/2006/types");
                     messageSerializer.Write(writer, (TWY)value.C);
                 }
-                if (value.C.GetType() == typeof(FWY))
+                if (value.C.GetType() == typeof(CalendarItem))
                 {
                     calendarItemSerializer=CalendarItemXmlWriter.GetObjectXmlWriter( "CalendarItem", "http://schemas.microsoft.com/exchange/services/2006/types");
-                    calendarItemSerializer.Write(writer, (FWY)value.C);
+                    calendarItemSerializer.Write(writer, (CalendarItem)value.C);
                 }
                 if (value.C.GetType() == typeof(TOY))
                 {
-                    contactSerializer=DDW.YE( "Contact", "http://schemas.microsoft.com/exchange/services/2006/types");
+                    contactSerializer=ContactXmlWriter.GetWriter( "Contact", "http://schemas.microsoft.com/exchange/services/2006/types");
                     contactSerializer.Write(writer, (TOY)value.C);
                 }
                 if (value.C.GetType() == typeof(DistributionList))
@@ -1066,20 +1066,20 @@ namespace Rebex.Exchange
                     distributionListSerializer=DistributionListXmlWriter.GetWriter( "DistributionList", "http://schemas.microsoft.com/exchange/services/2006/types");
                     distributionListSerializer.Write(writer, (DistributionList)value.C);
                 }
-                if (value.C.GetType() == typeof(GOY))
+                if (value.C.GetType() == typeof(MeetingMessage))
                 {
-                    meetingMessageSerializer=TDW.YE( "MeetingMessage", "http://schemas.microsoft.com/exchange/services/2006/types");
-                    meetingMessageSerializer.Write(writer, (GOY)value.C);
+                    meetingMessageSerializer=MeetingMessageXmlWriter.GetWriter( "MeetingMessage", "http://schemas.microsoft.com/exchange/services/2006/types");
+                    meetingMessageSerializer.Write(writer, (MeetingMessage)value.C);
                 }
-                if (value.C.GetType() == typeof(EOY))
+                if (value.C.GetType() == typeof(MeetingRequest))
                 {
-                    meetingRequestSerializer=QDW.YE( "MeetingRequest", "http://schemas.microsoft.com/exchange/services/2006/types");
-                    meetingRequestSerializer.Write(writer, (EOY)value.C);
+                    meetingRequestSerializer=MeetingRequestXmlWriter.GetWriter( "MeetingRequest", "http://schemas.microsoft.com/exchange/services/2006/types");
+                    meetingRequestSerializer.Write(writer, (MeetingRequest)value.C);
                 }
-                if (value.C.GetType() == typeof(NOY))
+                if (value.C.GetType() == typeof(MeetingResponse))
                 {
-                    meetingResponseSerializer=RDW.YE( "MeetingResponse", "http://schemas.microsoft.com/exchange/services/2006/types");
-                    meetingResponseSerializer.Write(writer, (NOY)value.C);
+                    meetingResponseSerializer=MeetingResponseXmlWriter.GetWriter( "MeetingResponse", "http://schemas.microsoft.com/exchange/services/2006/types");
+                    meetingResponseSerializer.Write(writer, (MeetingResponse)value.C);
                 }
             }
             if (ElementName != null)
@@ -1131,11 +1131,11 @@ namespace Rebex.Exchange
     internal class SetFolderFieldSerializer : XmlObjectWriter<FVY>
     {
         private FolderChangeDescriptionSerializer baseSerializer;
-        private WTW tasksFolderSerializer;
-        private CTW folderSerializer;
-        private YTW searchFolderSerializer;
-        private HAW calendarFolderSerializer;
-        private MAW contactsFolderSerializer;
+        private TasksFolderXmlWriter tasksFolderSerializer;
+        private FolderXmlWriter folderSerializer;
+        private SearchFolderXmlWriter searchFolderSerializer;
+        private CalendarFolderXmlWriter calendarFolderSerializer;
+        private ContactsFolderXmlWriter contactsFolderSerializer;
         public SetFolderFieldSerializer(string elementName, string xmlNamespace):base(elementName, xmlNamespace)
         {
             // The base has no element name, so the path is written inside SetFolderField, directly
@@ -1162,30 +1162,30 @@ namespace Rebex.Exchange
             // A null folder value or an unlisted folder type leaves only the path in the output.
             if (value.C != null)
             {
-                if (value.C.GetType() == typeof(RKY))
+                if (value.C.GetType() == typeof(TasksFolder))
                 {
-                    tasksFolderSerializer=WTW.YE( "TasksFolder", "http://schemas.microsoft.com/exchange/services/2006/types");
-                    tasksFolderSerializer.Write(writer, (RKY)value.C);
+                    tasksFolderSerializer=TasksFolderXmlWriter.GetWriter( "TasksFolder", "http://schemas.microsoft.com/exchange/services/2006/types");
+                    tasksFolderSerializer.Write(writer, (TasksFolder)value.C);
                 }
                 if (value.C.GetType() == typeof(JKY))
                 {
-                    folderSerializer=CTW.YE( "Folder", "http://schemas.microsoft.com/exchange/services/2006/types");
+                    folderSerializer=FolderXmlWriter.GetWriter( "Folder", "http://schemas.microsoft.com/exchange/services/2006/types");
                     folderSerializer.Write(writer, (JKY)value.C);
                 }
-                if (value.C.GetType() == typeof(QKY))
+                if (value.C.GetType() == typeof(SearchFolder))
                 {
-                    searchFolderSerializer=YTW.YE( "SearchFolder", "http://schemas.microsoft.com/exchange/services/2006/types");
-                    searchFolderSerializer.Write(writer, (QKY)value.C);
+                    searchFolderSerializer=SearchFolderXmlWriter.GetWriter( "SearchFolder", "http://schemas.microsoft.com/exchange/services/2006/types");
+                    searchFolderSerializer.Write(writer, (SearchFolder)value.C);
                 }
-                if (value.C.GetType() == typeof(MQY))
+                if (value.C.GetType() == typeof(CalendarFolder))
                 {
-                    calendarFolderSerializer=HAW.YE( "CalendarFolder", "http://schemas.microsoft.com/exchange/services/2006/types");
-                    calendarFolderSerializer.Write(writer, (MQY)value.C);
+                    calendarFolderSerializer=CalendarFolderXmlWriter.GetWriter( "CalendarFolder", "http://schemas.microsoft.com/exchange/services/2006/types");
+                    calendarFolderSerializer.Write(writer, (CalendarFolder)value.C);
                 }
-                if (value.C.GetType() == typeof(AKY))
+                if (value.C.GetType() == typeof(ContactsFolder))
                 {
-                    contactsFolderSerializer=MAW.YE( "ContactsFolder", "http://schemas.microsoft.com/exchange/services/2006/types");
-                    contactsFolderSerializer.Write(writer, (AKY)value.C);
+                    contactsFolderSerializer=ContactsFolderXmlWriter.GetWriter( "ContactsFolder", "http://schemas.microsoft.com/exchange/services/2006/types");
+                    contactsFolderSerializer.Write(writer, (ContactsFolder)value.C);
                 }
             }
             if (ElementName != null)

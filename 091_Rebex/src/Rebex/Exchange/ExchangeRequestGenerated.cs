@@ -10,28 +10,28 @@ namespace Rebex.Exchange
     /// Reader for a BZY reply. Only CDRData is handled here. Every other element or attribute goes
     /// to the shared commonReader, so the names it handles need no case of their own.
     /// </summary>
-    internal class CdrDataReader : BE<BZY>
+    internal class CdrDataReader : XmlObjectReader<BZY>
     {
-        FQC commonReader;
+        BaseRequestReader commonReader;
         WV cdrDataReader;
 
         /// <summary>
         /// commonReader is fetched with a null name, so every reader in this file that does this
-        /// uses whatever instance FQC.UE returns for null.
+        /// uses whatever instance BaseRequestReader.GetReader returns for null.
         /// </summary>
-        public CdrDataReader(string name) : base(name) { this.commonReader = FQC.UE(null); }
+        public CdrDataReader(string name) : base(name) { this.commonReader = BaseRequestReader.GetReader(null); }
 
         /// <summary>
-        /// Looks up an instance under name through ZE.R. Only when that yields null is a new reader
-        /// built and handed to ZE.Q, so later calls with the same name can get that same object
+        /// Looks up an instance under name through XmlReaderCache.Find. Only when that yields null is a new reader
+        /// built and handed to XmlReaderCache.Add, so later calls with the same name can get that same object
         /// back. Because of that, the field readers below may be reassigned by whichever caller is
         /// currently using the instance.
         /// </summary>
-        public static CdrDataReader UE(string name) { var instance = ZE.R<CdrDataReader>(name); if (instance == null) { instance = new CdrDataReader(name); ZE.Q(instance); } return instance; }
+        public static CdrDataReader GetReader(string name) { var instance = XmlReaderCache.Find<CdrDataReader>(name); if (instance == null) { instance = new CdrDataReader(name); XmlReaderCache.Add(instance); } return instance; }
 
-        public override void WE(XmlReader reader, BZY obj)
+        public override void Read(XmlReader reader, BZY obj)
         {
-            if (OE(reader)) AE(reader);
+            if (IsAtStart(reader)) Advance(reader);
             do
             {
                 // Names are matched by LocalName, so a namespace prefix is ignored, and an element
@@ -43,20 +43,20 @@ namespace Rebex.Exchange
                         case "CDRData":
                             // The nested reader is fetched each time it is needed rather than once
                             // in the constructor.
-                            cdrDataReader = WV.UE("CDRData");
+                            cdrDataReader = WV.GetReader("CDRData");
                             // ReadSubtree bounds the nested parse to this element. Once the
                             // subtree reader is closed, the outer XmlReader sits on this element's
                             // end tag, so the outer loop cannot run into the child content.
-                            obj.OC = cdrDataReader.WE(reader.ReadSubtree());
-                            TE(reader, "CDRData");
+                            obj.CDRData = cdrDataReader.Read(reader.ReadSubtree());
+                            SkipToEndElement(reader, "CDRData");
                             break;
                         default:
-                            this.commonReader.WE(reader, obj);
+                            this.commonReader.Read(reader, obj);
                             break;
                     }
                 }
-                if (YE) AE(reader);
-            } while (RE(reader));
+                if (NeedsAdvance) Advance(reader);
+            } while (HasMoreNodes(reader));
         }
     }
 
@@ -64,18 +64,18 @@ namespace Rebex.Exchange
     /// Reader for an FZY reply: a recognition id, optional audio bytes, and everything else through
     /// commonReader.
     /// </summary>
-    internal class SpeechRecognitionReader : BE<FZY>
+    internal class SpeechRecognitionReader : XmlObjectReader<FZY>
     {
-        FQC commonReader;
+        BaseRequestReader commonReader;
         RV recognitionIdReader;
 
-        public SpeechRecognitionReader(string name) : base(name) { this.commonReader = FQC.UE(null); }
+        public SpeechRecognitionReader(string name) : base(name) { this.commonReader = BaseRequestReader.GetReader(null); }
 
-        public static SpeechRecognitionReader UE(string name) { var instance = ZE.R<SpeechRecognitionReader>(name); if (instance == null) { instance = new SpeechRecognitionReader(name); ZE.Q(instance); } return instance; }
+        public static SpeechRecognitionReader GetReader(string name) { var instance = XmlReaderCache.Find<SpeechRecognitionReader>(name); if (instance == null) { instance = new SpeechRecognitionReader(name); XmlReaderCache.Add(instance); } return instance; }
 
-        public override void WE(XmlReader reader, FZY obj)
+        public override void Read(XmlReader reader, FZY obj)
         {
-            if (OE(reader)) AE(reader);
+            if (IsAtStart(reader)) Advance(reader);
             do
             {
                 if (reader.NodeType == XmlNodeType.Element || reader.NodeType == XmlNodeType.Attribute)
@@ -83,9 +83,9 @@ namespace Rebex.Exchange
                     switch (reader.LocalName)
                     {
                         case "RecognitionId":
-                            recognitionIdReader = RV.UE("RecognitionId");
-                            obj.AC = recognitionIdReader.WE(reader.ReadSubtree());
-                            TE(reader, "RecognitionId");
+                            recognitionIdReader = RV.GetReader("RecognitionId");
+                            obj.RecognitionId = recognitionIdReader.Read(reader.ReadSubtree());
+                            SkipToEndElement(reader, "RecognitionId");
                             break;
                         case "AudioData":
                             // For a self-closing <AudioData/>, Read would move on to the next
@@ -101,16 +101,16 @@ namespace Rebex.Exchange
                                 // FormatException for text that is not valid base64 or whose
                                 // length is not a multiple of four. That exception is not caught
                                 // here and ends the whole parse.
-                                obj.TC = Convert.FromBase64String(reader.Value);
+                                obj.AudioData = Convert.FromBase64String(reader.Value);
                             }
                             break;
                         default:
-                            this.commonReader.WE(reader, obj);
+                            this.commonReader.Read(reader, obj);
                             break;
                     }
                 }
-                if (YE) AE(reader);
-            } while (RE(reader));
+                if (NeedsAdvance) Advance(reader);
+            } while (HasMoreNodes(reader));
         }
     }
 
@@ -118,17 +118,17 @@ namespace Rebex.Exchange
     /// Reader for an XZY user context. All four fields are kept as the raw strings from the reply;
     /// culture, time zone and GUID text are not parsed or checked here.
     /// </summary>
-    internal class RecognitionContextReader : BE<XZY>
+    internal class RecognitionContextReader : XmlObjectReader<XZY>
     {
-        FQC commonReader;
+        BaseRequestReader commonReader;
 
-        public RecognitionContextReader(string name) : base(name) { this.commonReader = FQC.UE(null); }
+        public RecognitionContextReader(string name) : base(name) { this.commonReader = BaseRequestReader.GetReader(null); }
 
-        public static RecognitionContextReader UE(string name) { var instance = ZE.R<RecognitionContextReader>(name); if (instance == null) { instance = new RecognitionContextReader(name); ZE.Q(instance); } return instance; }
+        public static RecognitionContextReader GetReader(string name) { var instance = XmlReaderCache.Find<RecognitionContextReader>(name); if (instance == null) { instance = new RecognitionContextReader(name); XmlReaderCache.Add(instance); } return instance; }
 
-        public override void WE(XmlReader reader, XZY obj)
+        public override void Read(XmlReader reader, XZY obj)
         {
-            if (OE(reader)) AE(reader);
+            if (IsAtStart(reader)) Advance(reader);
             do
             {
                 if (reader.NodeType == XmlNodeType.Element || reader.NodeType == XmlNodeType.Attribute)
@@ -141,37 +141,37 @@ namespace Rebex.Exchange
                             if (!reader.IsEmptyElement)
                             {
                                 reader.Read();
-                                obj.JC = reader.Value;
+                                obj.Culture = reader.Value;
                             }
                             break;
                         case "TimeZone":
                             if (!reader.IsEmptyElement)
                             {
                                 reader.Read();
-                                obj.RC = reader.Value;
+                                obj.TimeZone = reader.Value;
                             }
                             break;
                         case "UserObjectGuid":
                             if (!reader.IsEmptyElement)
                             {
                                 reader.Read();
-                                obj.QC = reader.Value;
+                                obj.UserObjectGuid = reader.Value;
                             }
                             break;
                         case "TenantGuid":
                             if (!reader.IsEmptyElement)
                             {
                                 reader.Read();
-                                obj.KC = reader.Value;
+                                obj.TenantGuid = reader.Value;
                             }
                             break;
                         default:
-                            this.commonReader.WE(reader, obj);
+                            this.commonReader.Read(reader, obj);
                             break;
                     }
                 }
-                if (YE) AE(reader);
-            } while (RE(reader));
+                if (NeedsAdvance) Advance(reader);
+            } while (HasMoreNodes(reader));
         }
     }
 
@@ -179,17 +179,17 @@ namespace Rebex.Exchange
     /// Reader for an MZY mailbox size entry. The e-mail text is stored as is, and SizeRequested is
     /// passed to UserPhotoSizeTypeParser.Parse.
     /// </summary>
-    internal class MailboxSizeReader : BE<MZY>
+    internal class MailboxSizeReader : XmlObjectReader<MZY>
     {
-        FQC commonReader;
+        BaseRequestReader commonReader;
 
-        public MailboxSizeReader(string name) : base(name) { this.commonReader = FQC.UE(null); }
+        public MailboxSizeReader(string name) : base(name) { this.commonReader = BaseRequestReader.GetReader(null); }
 
-        public static MailboxSizeReader UE(string name) { var instance = ZE.R<MailboxSizeReader>(name); if (instance == null) { instance = new MailboxSizeReader(name); ZE.Q(instance); } return instance; }
+        public static MailboxSizeReader GetReader(string name) { var instance = XmlReaderCache.Find<MailboxSizeReader>(name); if (instance == null) { instance = new MailboxSizeReader(name); XmlReaderCache.Add(instance); } return instance; }
 
-        public override void WE(XmlReader reader, MZY obj)
+        public override void Read(XmlReader reader, MZY obj)
         {
-            if (OE(reader)) AE(reader);
+            if (IsAtStart(reader)) Advance(reader);
             do
             {
                 if (reader.NodeType == XmlNodeType.Element || reader.NodeType == XmlNodeType.Attribute)
@@ -200,7 +200,7 @@ namespace Rebex.Exchange
                             if (!reader.IsEmptyElement)
                             {
                                 reader.Read();
-                                obj.UC = reader.Value;
+                                obj.Email = reader.Value;
                             }
                             break;
                         case "SizeRequested":
@@ -209,16 +209,16 @@ namespace Rebex.Exchange
                             if (!reader.IsEmptyElement)
                             {
                                 reader.Read();
-                                obj.GC = UserPhotoSizeTypeParser.Parse(reader.Value);
+                                obj.SizeRequested = UserPhotoSizeTypeParser.Parse(reader.Value);
                             }
                             break;
                         default:
-                            this.commonReader.WE(reader, obj);
+                            this.commonReader.Read(reader, obj);
                             break;
                     }
                 }
-                if (YE) AE(reader);
-            } while (RE(reader));
+                if (NeedsAdvance) Advance(reader);
+            } while (HasMoreNodes(reader));
         }
     }
 
@@ -226,42 +226,42 @@ namespace Rebex.Exchange
     /// Reader for a DHY reply that has no fields of its own: every element and attribute goes to
     /// commonReader.
     /// </summary>
-    internal class DefaultResponseReader : BE<DHY>
+    internal class DefaultResponseReader : XmlObjectReader<DHY>
     {
-        FQC commonReader;
+        BaseRequestReader commonReader;
 
-        public DefaultResponseReader(string name) : base(name) { this.commonReader = FQC.UE(null); }
+        public DefaultResponseReader(string name) : base(name) { this.commonReader = BaseRequestReader.GetReader(null); }
 
-        public static DefaultResponseReader UE(string name) { var instance = ZE.R<DefaultResponseReader>(name); if (instance == null) { instance = new DefaultResponseReader(name); ZE.Q(instance); } return instance; }
+        public static DefaultResponseReader GetReader(string name) { var instance = XmlReaderCache.Find<DefaultResponseReader>(name); if (instance == null) { instance = new DefaultResponseReader(name); XmlReaderCache.Add(instance); } return instance; }
 
-        public override void WE(XmlReader reader, DHY obj)
+        public override void Read(XmlReader reader, DHY obj)
         {
-            if (OE(reader)) AE(reader);
+            if (IsAtStart(reader)) Advance(reader);
             do
             {
                 if (reader.NodeType == XmlNodeType.Element || reader.NodeType == XmlNodeType.Attribute)
                 {
-                    this.commonReader.WE(reader, obj);
+                    this.commonReader.Read(reader, obj);
                 }
-                if (YE) AE(reader);
-            } while (RE(reader));
+                if (NeedsAdvance) Advance(reader);
+            } while (HasMoreNodes(reader));
         }
     }
 
     /// <summary>
     /// Reader for a CHY reply carrying the ImListMigrationCompleted flag.
     /// </summary>
-    internal class ImListMigrationReader : BE<CHY>
+    internal class ImListMigrationReader : XmlObjectReader<CHY>
     {
-        FQC commonReader;
+        BaseRequestReader commonReader;
 
-        public ImListMigrationReader(string name) : base(name) { this.commonReader = FQC.UE(null); }
+        public ImListMigrationReader(string name) : base(name) { this.commonReader = BaseRequestReader.GetReader(null); }
 
-        public static ImListMigrationReader UE(string name) { var instance = ZE.R<ImListMigrationReader>(name); if (instance == null) { instance = new ImListMigrationReader(name); ZE.Q(instance); } return instance; }
+        public static ImListMigrationReader GetReader(string name) { var instance = XmlReaderCache.Find<ImListMigrationReader>(name); if (instance == null) { instance = new ImListMigrationReader(name); XmlReaderCache.Add(instance); } return instance; }
 
-        public override void WE(XmlReader reader, CHY obj)
+        public override void Read(XmlReader reader, CHY obj)
         {
-            if (OE(reader)) AE(reader);
+            if (IsAtStart(reader)) Advance(reader);
             do
             {
                 if (reader.NodeType == XmlNodeType.Element || reader.NodeType == XmlNodeType.Attribute)
@@ -275,35 +275,35 @@ namespace Rebex.Exchange
                                 // Convert.ToBoolean accepts only "true" or "false", ignoring case
                                 // and surrounding whitespace. Any other text, such as "1", throws
                                 // FormatException.
-                                obj.LC = Convert.ToBoolean(reader.Value);
+                                obj.ImListMigrationCompleted = Convert.ToBoolean(reader.Value);
                             }
                             break;
                         default:
-                            this.commonReader.WE(reader, obj);
+                            this.commonReader.Read(reader, obj);
                             break;
                     }
                 }
-                if (YE) AE(reader);
-            } while (RE(reader));
+                if (NeedsAdvance) Advance(reader);
+            } while (HasMoreNodes(reader));
         }
     }
 
     /// <summary>
-    /// Reader for a WHY reply: the group id is parsed by the JS reader registered as "GroupId", and
+    /// Reader for a WHY reply: the group id is parsed by the ItemIdReader registered as "GroupId", and
     /// the new display name is kept as plain text.
     /// </summary>
-    internal class ImGroupRenameReader : BE<WHY>
+    internal class ImGroupRenameReader : XmlObjectReader<WHY>
     {
-        FQC commonReader;
-        JS itemIdReader;
+        BaseRequestReader commonReader;
+        ItemIdReader itemIdReader;
 
-        public ImGroupRenameReader(string name) : base(name) { this.commonReader = FQC.UE(null); }
+        public ImGroupRenameReader(string name) : base(name) { this.commonReader = BaseRequestReader.GetReader(null); }
 
-        public static ImGroupRenameReader UE(string name) { var instance = ZE.R<ImGroupRenameReader>(name); if (instance == null) { instance = new ImGroupRenameReader(name); ZE.Q(instance); } return instance; }
+        public static ImGroupRenameReader GetReader(string name) { var instance = XmlReaderCache.Find<ImGroupRenameReader>(name); if (instance == null) { instance = new ImGroupRenameReader(name); XmlReaderCache.Add(instance); } return instance; }
 
-        public override void WE(XmlReader reader, WHY obj)
+        public override void Read(XmlReader reader, WHY obj)
         {
-            if (OE(reader)) AE(reader);
+            if (IsAtStart(reader)) Advance(reader);
             do
             {
                 if (reader.NodeType == XmlNodeType.Element || reader.NodeType == XmlNodeType.Attribute)
@@ -314,42 +314,42 @@ namespace Rebex.Exchange
                             // The field is named itemIdReader, but here it is fetched under the
                             // "GroupId" name, so the element name decides which registered
                             // instance is used.
-                            itemIdReader = JS.UE("GroupId");
-                            obj.NC = itemIdReader.WE(reader.ReadSubtree());
-                            TE(reader, "GroupId");
+                            itemIdReader = ItemIdReader.GetReader("GroupId");
+                            obj.GroupId = itemIdReader.Read(reader.ReadSubtree());
+                            SkipToEndElement(reader, "GroupId");
                             break;
                         case "NewDisplayName":
                             if (!reader.IsEmptyElement)
                             {
                                 reader.Read();
-                                obj.EC = reader.Value;
+                                obj.NewDisplayName = reader.Value;
                             }
                             break;
                         default:
-                            this.commonReader.WE(reader, obj);
+                            this.commonReader.Read(reader, obj);
                             break;
                     }
                 }
-                if (YE) AE(reader);
-            } while (RE(reader));
+                if (NeedsAdvance) Advance(reader);
+            } while (HasMoreNodes(reader));
         }
     }
 
     /// <summary>
     /// Reader for a YHY reply holding only a group id.
     /// </summary>
-    internal class ImGroupIdReader : BE<YHY>
+    internal class ImGroupIdReader : XmlObjectReader<YHY>
     {
-        FQC commonReader;
-        JS itemIdReader;
+        BaseRequestReader commonReader;
+        ItemIdReader itemIdReader;
 
-        public ImGroupIdReader(string name) : base(name) { this.commonReader = FQC.UE(null); }
+        public ImGroupIdReader(string name) : base(name) { this.commonReader = BaseRequestReader.GetReader(null); }
 
-        public static ImGroupIdReader UE(string name) { var instance = ZE.R<ImGroupIdReader>(name); if (instance == null) { instance = new ImGroupIdReader(name); ZE.Q(instance); } return instance; }
+        public static ImGroupIdReader GetReader(string name) { var instance = XmlReaderCache.Find<ImGroupIdReader>(name); if (instance == null) { instance = new ImGroupIdReader(name); XmlReaderCache.Add(instance); } return instance; }
 
-        public override void WE(XmlReader reader, YHY obj)
+        public override void Read(XmlReader reader, YHY obj)
         {
-            if (OE(reader)) AE(reader);
+            if (IsAtStart(reader)) Advance(reader);
             do
             {
                 if (reader.NodeType == XmlNodeType.Element || reader.NodeType == XmlNodeType.Attribute)
@@ -357,17 +357,17 @@ namespace Rebex.Exchange
                     switch (reader.LocalName)
                     {
                         case "GroupId":
-                            itemIdReader = JS.UE("GroupId");
-                            obj.NC = itemIdReader.WE(reader.ReadSubtree());
-                            TE(reader, "GroupId");
+                            itemIdReader = ItemIdReader.GetReader("GroupId");
+                            obj.GroupId = itemIdReader.Read(reader.ReadSubtree());
+                            SkipToEndElement(reader, "GroupId");
                             break;
                         default:
-                            this.commonReader.WE(reader, obj);
+                            this.commonReader.Read(reader, obj);
                             break;
                     }
                 }
-                if (YE) AE(reader);
-            } while (RE(reader));
+                if (NeedsAdvance) Advance(reader);
+            } while (HasMoreNodes(reader));
         }
     }
 
@@ -375,18 +375,18 @@ namespace Rebex.Exchange
     /// Reader for an OHY reply holding only a group id. The structure matches ImGroupIdReader, but
     /// the target type differs.
     /// </summary>
-    internal class ImGroupResponseReader : BE<OHY>
+    internal class ImGroupResponseReader : XmlObjectReader<OHY>
     {
-        FQC commonReader;
-        JS itemIdReader;
+        BaseRequestReader commonReader;
+        ItemIdReader itemIdReader;
 
-        public ImGroupResponseReader(string name) : base(name) { this.commonReader = FQC.UE(null); }
+        public ImGroupResponseReader(string name) : base(name) { this.commonReader = BaseRequestReader.GetReader(null); }
 
-        public static ImGroupResponseReader UE(string name) { var instance = ZE.R<ImGroupResponseReader>(name); if (instance == null) { instance = new ImGroupResponseReader(name); ZE.Q(instance); } return instance; }
+        public static ImGroupResponseReader GetReader(string name) { var instance = XmlReaderCache.Find<ImGroupResponseReader>(name); if (instance == null) { instance = new ImGroupResponseReader(name); XmlReaderCache.Add(instance); } return instance; }
 
-        public override void WE(XmlReader reader, OHY obj)
+        public override void Read(XmlReader reader, OHY obj)
         {
-            if (OE(reader)) AE(reader);
+            if (IsAtStart(reader)) Advance(reader);
             do
             {
                 if (reader.NodeType == XmlNodeType.Element || reader.NodeType == XmlNodeType.Attribute)
@@ -394,35 +394,35 @@ namespace Rebex.Exchange
                     switch (reader.LocalName)
                     {
                         case "GroupId":
-                            itemIdReader = JS.UE("GroupId");
-                            obj.NC = itemIdReader.WE(reader.ReadSubtree());
-                            TE(reader, "GroupId");
+                            itemIdReader = ItemIdReader.GetReader("GroupId");
+                            obj.GroupId = itemIdReader.Read(reader.ReadSubtree());
+                            SkipToEndElement(reader, "GroupId");
                             break;
                         default:
-                            this.commonReader.WE(reader, obj);
+                            this.commonReader.Read(reader, obj);
                             break;
                     }
                 }
-                if (YE) AE(reader);
-            } while (RE(reader));
+                if (NeedsAdvance) Advance(reader);
+            } while (HasMoreNodes(reader));
         }
     }
 
     /// <summary>
     /// Reader for an AHY reply holding only a contact id.
     /// </summary>
-    internal class ImContactIdReader : BE<AHY>
+    internal class ImContactIdReader : XmlObjectReader<AHY>
     {
-        FQC commonReader;
-        JS itemIdReader;
+        BaseRequestReader commonReader;
+        ItemIdReader itemIdReader;
 
-        public ImContactIdReader(string name) : base(name) { this.commonReader = FQC.UE(null); }
+        public ImContactIdReader(string name) : base(name) { this.commonReader = BaseRequestReader.GetReader(null); }
 
-        public static ImContactIdReader UE(string name) { var instance = ZE.R<ImContactIdReader>(name); if (instance == null) { instance = new ImContactIdReader(name); ZE.Q(instance); } return instance; }
+        public static ImContactIdReader GetReader(string name) { var instance = XmlReaderCache.Find<ImContactIdReader>(name); if (instance == null) { instance = new ImContactIdReader(name); XmlReaderCache.Add(instance); } return instance; }
 
-        public override void WE(XmlReader reader, AHY obj)
+        public override void Read(XmlReader reader, AHY obj)
         {
-            if (OE(reader)) AE(reader);
+            if (IsAtStart(reader)) Advance(reader);
             do
             {
                 if (reader.NodeType == XmlNodeType.Element || reader.NodeType == XmlNodeType.Attribute)
@@ -430,17 +430,17 @@ namespace Rebex.Exchange
                     switch (reader.LocalName)
                     {
                         case "ContactId":
-                            itemIdReader = JS.UE("ContactId");
-                            obj.SC = itemIdReader.WE(reader.ReadSubtree());
-                            TE(reader, "ContactId");
+                            itemIdReader = ItemIdReader.GetReader("ContactId");
+                            obj.ContactId = itemIdReader.Read(reader.ReadSubtree());
+                            SkipToEndElement(reader, "ContactId");
                             break;
                         default:
-                            this.commonReader.WE(reader, obj);
+                            this.commonReader.Read(reader, obj);
                             break;
                     }
                 }
-                if (YE) AE(reader);
-            } while (RE(reader));
+                if (NeedsAdvance) Advance(reader);
+            } while (HasMoreNodes(reader));
         }
     }
 
@@ -448,22 +448,22 @@ namespace Rebex.Exchange
     /// Reader for a THY reply that collects contact ids, group ids and extended properties into
     /// arrays.
     /// </summary>
-    internal class ImItemsReader : BE<THY>
+    internal class ImItemsReader : XmlObjectReader<THY>
     {
-        FQC commonReader;
+        BaseRequestReader commonReader;
         RS recurringMasterItemIdReader;
         LS recurringMasterItemIdRangesReader;
-        JS itemIdReader;
+        ItemIdReader itemIdReader;
         QS occurrenceItemIdReader;
-        XV extendedPropertyReader;
+        PathToExtendedFieldReader extendedPropertyReader;
 
-        public ImItemsReader(string name) : base(name) { this.commonReader = FQC.UE(null); }
+        public ImItemsReader(string name) : base(name) { this.commonReader = BaseRequestReader.GetReader(null); }
 
-        public static ImItemsReader UE(string name) { var instance = ZE.R<ImItemsReader>(name); if (instance == null) { instance = new ImItemsReader(name); ZE.Q(instance); } return instance; }
+        public static ImItemsReader GetReader(string name) { var instance = XmlReaderCache.Find<ImItemsReader>(name); if (instance == null) { instance = new ImItemsReader(name); XmlReaderCache.Add(instance); } return instance; }
 
-        public override void WE(XmlReader reader, THY obj)
+        public override void Read(XmlReader reader, THY obj)
         {
-            if (OE(reader)) AE(reader);
+            if (IsAtStart(reader)) Advance(reader);
             do
             {
                 if (reader.NodeType == XmlNodeType.Element || reader.NodeType == XmlNodeType.Attribute)
@@ -479,7 +479,7 @@ namespace Rebex.Exchange
                             // children produces an empty array, not null. If ContactIds is absent,
                             // VC keeps its previous value.
                             var contactIds = new List<XXW>();
-                            while (JE(contactIdsSubtree))
+                            while (HasSubtreeNodes(contactIdsSubtree))
                             {
                                 if (reader.NodeType == XmlNodeType.Element)
                                 {
@@ -488,105 +488,105 @@ namespace Rebex.Exchange
                                     switch (contactIdsSubtree.LocalName)
                                     {
                                         case "RecurringMasterItemId":
-                                            recurringMasterItemIdReader = RS.UE("RecurringMasterItemId");
+                                            recurringMasterItemIdReader = RS.GetReader("RecurringMasterItemId");
                                             // The cast throws InvalidCastException if the nested
                                             // reader returns something that is not an XXW.
-                                            contactIds.Add((XXW)recurringMasterItemIdReader.WE(contactIdsSubtree.ReadSubtree()));
-                                            TE(reader, "RecurringMasterItemId");
+                                            contactIds.Add((XXW)recurringMasterItemIdReader.Read(contactIdsSubtree.ReadSubtree()));
+                                            SkipToEndElement(reader, "RecurringMasterItemId");
                                             break;
                                         case "RecurringMasterItemIdRanges":
-                                            this.recurringMasterItemIdRangesReader = LS.UE("RecurringMasterItemIdRanges");
-                                            contactIds.Add((XXW)this.recurringMasterItemIdRangesReader.WE(contactIdsSubtree.ReadSubtree()));
-                                            TE(reader, "RecurringMasterItemIdRanges");
+                                            this.recurringMasterItemIdRangesReader = LS.GetReader("RecurringMasterItemIdRanges");
+                                            contactIds.Add((XXW)this.recurringMasterItemIdRangesReader.Read(contactIdsSubtree.ReadSubtree()));
+                                            SkipToEndElement(reader, "RecurringMasterItemIdRanges");
                                             break;
                                         case "ItemId":
-                                            itemIdReader = JS.UE("ItemId");
-                                            contactIds.Add((XXW)itemIdReader.WE(contactIdsSubtree.ReadSubtree()));
-                                            TE(reader, "ItemId");
+                                            itemIdReader = ItemIdReader.GetReader("ItemId");
+                                            contactIds.Add((XXW)itemIdReader.Read(contactIdsSubtree.ReadSubtree()));
+                                            SkipToEndElement(reader, "ItemId");
                                             break;
                                         case "OccurrenceItemId":
-                                            this.occurrenceItemIdReader = QS.UE("OccurrenceItemId");
-                                            contactIds.Add((XXW)this.occurrenceItemIdReader.WE(contactIdsSubtree.ReadSubtree()));
-                                            TE(reader, "OccurrenceItemId");
+                                            this.occurrenceItemIdReader = QS.GetReader("OccurrenceItemId");
+                                            contactIds.Add((XXW)this.occurrenceItemIdReader.Read(contactIdsSubtree.ReadSubtree()));
+                                            SkipToEndElement(reader, "OccurrenceItemId");
                                             break;
                                     }
                                 }
-                                AE(contactIdsSubtree);
+                                Advance(contactIdsSubtree);
                             }
                             // The array keeps the order in which the ids appear in the XML,
                             // including duplicates.
-                            obj.VC = contactIds.ToArray();
+                            obj.ContactIds = contactIds.ToArray();
                             break;
                         case "GroupIds":
                             // GroupIds accepts the same four id kinds as ContactIds. The different
                             // case order has no effect on the result.
                             var groupIdsSubtree = reader.ReadSubtree();
                             var groupIds = new List<XXW>();
-                            while (JE(groupIdsSubtree))
+                            while (HasSubtreeNodes(groupIdsSubtree))
                             {
                                 if (reader.NodeType == XmlNodeType.Element)
                                 {
                                     switch (groupIdsSubtree.LocalName)
                                     {
                                         case "RecurringMasterItemIdRanges":
-                                            this.recurringMasterItemIdRangesReader = LS.UE("RecurringMasterItemIdRanges");
-                                            groupIds.Add((XXW)this.recurringMasterItemIdRangesReader.WE(groupIdsSubtree.ReadSubtree()));
-                                            TE(reader, "RecurringMasterItemIdRanges");
+                                            this.recurringMasterItemIdRangesReader = LS.GetReader("RecurringMasterItemIdRanges");
+                                            groupIds.Add((XXW)this.recurringMasterItemIdRangesReader.Read(groupIdsSubtree.ReadSubtree()));
+                                            SkipToEndElement(reader, "RecurringMasterItemIdRanges");
                                             break;
                                         case "OccurrenceItemId":
-                                            this.occurrenceItemIdReader = QS.UE("OccurrenceItemId");
-                                            groupIds.Add((XXW)this.occurrenceItemIdReader.WE(groupIdsSubtree.ReadSubtree()));
-                                            TE(reader, "OccurrenceItemId");
+                                            this.occurrenceItemIdReader = QS.GetReader("OccurrenceItemId");
+                                            groupIds.Add((XXW)this.occurrenceItemIdReader.Read(groupIdsSubtree.ReadSubtree()));
+                                            SkipToEndElement(reader, "OccurrenceItemId");
                                             break;
                                         case "RecurringMasterItemId":
-                                            recurringMasterItemIdReader = RS.UE("RecurringMasterItemId");
-                                            groupIds.Add((XXW)recurringMasterItemIdReader.WE(groupIdsSubtree.ReadSubtree()));
-                                            TE(reader, "RecurringMasterItemId");
+                                            recurringMasterItemIdReader = RS.GetReader("RecurringMasterItemId");
+                                            groupIds.Add((XXW)recurringMasterItemIdReader.Read(groupIdsSubtree.ReadSubtree()));
+                                            SkipToEndElement(reader, "RecurringMasterItemId");
                                             break;
                                         case "ItemId":
-                                            itemIdReader = JS.UE("ItemId");
-                                            groupIds.Add((XXW)itemIdReader.WE(groupIdsSubtree.ReadSubtree()));
-                                            TE(reader, "ItemId");
+                                            itemIdReader = ItemIdReader.GetReader("ItemId");
+                                            groupIds.Add((XXW)itemIdReader.Read(groupIdsSubtree.ReadSubtree()));
+                                            SkipToEndElement(reader, "ItemId");
                                             break;
                                     }
                                 }
-                                AE(groupIdsSubtree);
+                                Advance(groupIdsSubtree);
                             }
                             // As with VC, an empty GroupIds element gives an empty array.
-                            obj.ZC = groupIds.ToArray();
+                            obj.GroupIds = groupIds.ToArray();
                             break;
                         case "ExtendedProperties":
                             // Only children named ExtendedProperty are collected. Any other child
                             // is skipped without error.
                             var propertiesSubtree = reader.ReadSubtree();
                             var properties = new List<PathToExtendedField>();
-                            while (JE(propertiesSubtree))
+                            while (HasSubtreeNodes(propertiesSubtree))
                             {
                                 if (reader.NodeType == XmlNodeType.Element)
                                 {
                                     if (propertiesSubtree.LocalName == "ExtendedProperty")
                                     {
-                                        extendedPropertyReader = XV.UE("ExtendedProperty");
+                                        extendedPropertyReader = PathToExtendedFieldReader.GetReader("ExtendedProperty");
                                         // Each property is parsed from its own subtree, so a
                                         // property's child elements are never mistaken for
                                         // siblings.
-                                        properties.Add(extendedPropertyReader.WE(propertiesSubtree.ReadSubtree()));
-                                        TE(reader, "ExtendedProperty");
+                                        properties.Add(extendedPropertyReader.Read(propertiesSubtree.ReadSubtree()));
+                                        SkipToEndElement(reader, "ExtendedProperty");
                                     }
                                 }
-                                AE(propertiesSubtree);
+                                Advance(propertiesSubtree);
                             }
                             // The properties keep their document order. An empty container yields
                             // an empty array.
-                            obj.HC = properties.ToArray();
+                            obj.ExtendedProperties = properties.ToArray();
                             break;
                         default:
-                            this.commonReader.WE(reader, obj);
+                            this.commonReader.Read(reader, obj);
                             break;
                     }
                 }
-                if (YE) AE(reader);
-            } while (RE(reader));
+                if (NeedsAdvance) Advance(reader);
+            } while (HasMoreNodes(reader));
         }
     }
 
@@ -594,18 +594,18 @@ namespace Rebex.Exchange
     /// Reader for a JHY reply whose only field of its own is the ExtendedProperties array. Items
     /// are parsed the same way as in ImItemsReader.
     /// </summary>
-    internal class ExtendedPropertiesReader : BE<JHY>
+    internal class ExtendedPropertiesReader : XmlObjectReader<JHY>
     {
-        FQC commonReader;
-        XV extendedPropertyReader;
+        BaseRequestReader commonReader;
+        PathToExtendedFieldReader extendedPropertyReader;
 
-        public ExtendedPropertiesReader(string name) : base(name) { this.commonReader = FQC.UE(null); }
+        public ExtendedPropertiesReader(string name) : base(name) { this.commonReader = BaseRequestReader.GetReader(null); }
 
-        public static ExtendedPropertiesReader UE(string name) { var instance = ZE.R<ExtendedPropertiesReader>(name); if (instance == null) { instance = new ExtendedPropertiesReader(name); ZE.Q(instance); } return instance; }
+        public static ExtendedPropertiesReader GetReader(string name) { var instance = XmlReaderCache.Find<ExtendedPropertiesReader>(name); if (instance == null) { instance = new ExtendedPropertiesReader(name); XmlReaderCache.Add(instance); } return instance; }
 
-        public override void WE(XmlReader reader, JHY obj)
+        public override void Read(XmlReader reader, JHY obj)
         {
-            if (OE(reader)) AE(reader);
+            if (IsAtStart(reader)) Advance(reader);
             do
             {
                 if (reader.NodeType == XmlNodeType.Element || reader.NodeType == XmlNodeType.Attribute)
@@ -615,28 +615,28 @@ namespace Rebex.Exchange
                         case "ExtendedProperties":
                             var propertiesSubtree = reader.ReadSubtree();
                             var properties = new List<PathToExtendedField>();
-                            while (JE(propertiesSubtree))
+                            while (HasSubtreeNodes(propertiesSubtree))
                             {
                                 if (reader.NodeType == XmlNodeType.Element)
                                 {
                                     if (propertiesSubtree.LocalName == "ExtendedProperty")
                                     {
-                                        extendedPropertyReader = XV.UE("ExtendedProperty");
-                                        properties.Add(extendedPropertyReader.WE(propertiesSubtree.ReadSubtree()));
-                                        TE(reader, "ExtendedProperty");
+                                        extendedPropertyReader = PathToExtendedFieldReader.GetReader("ExtendedProperty");
+                                        properties.Add(extendedPropertyReader.Read(propertiesSubtree.ReadSubtree()));
+                                        SkipToEndElement(reader, "ExtendedProperty");
                                     }
                                 }
-                                AE(propertiesSubtree);
+                                Advance(propertiesSubtree);
                             }
-                            obj.HC = properties.ToArray();
+                            obj.ExtendedProperties = properties.ToArray();
                             break;
                         default:
-                            this.commonReader.WE(reader, obj);
+                            this.commonReader.Read(reader, obj);
                             break;
                     }
                 }
-                if (YE) AE(reader);
-            } while (RE(reader));
+                if (NeedsAdvance) Advance(reader);
+            } while (HasMoreNodes(reader));
         }
     }
 
@@ -644,17 +644,17 @@ namespace Rebex.Exchange
     /// Reader for an RHY distribution group. The SMTP address and display name are stored as text,
     /// with no address format check.
     /// </summary>
-    internal class DistributionGroupReader : BE<RHY>
+    internal class DistributionGroupReader : XmlObjectReader<RHY>
     {
-        FQC commonReader;
+        BaseRequestReader commonReader;
 
-        public DistributionGroupReader(string name) : base(name) { this.commonReader = FQC.UE(null); }
+        public DistributionGroupReader(string name) : base(name) { this.commonReader = BaseRequestReader.GetReader(null); }
 
-        public static DistributionGroupReader UE(string name) { var instance = ZE.R<DistributionGroupReader>(name); if (instance == null) { instance = new DistributionGroupReader(name); ZE.Q(instance); } return instance; }
+        public static DistributionGroupReader GetReader(string name) { var instance = XmlReaderCache.Find<DistributionGroupReader>(name); if (instance == null) { instance = new DistributionGroupReader(name); XmlReaderCache.Add(instance); } return instance; }
 
-        public override void WE(XmlReader reader, RHY obj)
+        public override void Read(XmlReader reader, RHY obj)
         {
-            if (OE(reader)) AE(reader);
+            if (IsAtStart(reader)) Advance(reader);
             do
             {
                 if (reader.NodeType == XmlNodeType.Element || reader.NodeType == XmlNodeType.Attribute)
@@ -665,40 +665,40 @@ namespace Rebex.Exchange
                             if (!reader.IsEmptyElement)
                             {
                                 reader.Read();
-                                obj.PC = reader.Value;
+                                obj.SmtpAddress = reader.Value;
                             }
                             break;
                         case "DisplayName":
                             if (!reader.IsEmptyElement)
                             {
                                 reader.Read();
-                                obj.IC = reader.Value;
+                                obj.DisplayName = reader.Value;
                             }
                             break;
                         default:
-                            this.commonReader.WE(reader, obj);
+                            this.commonReader.Read(reader, obj);
                             break;
                     }
                 }
-                if (YE) AE(reader);
-            } while (RE(reader));
+                if (NeedsAdvance) Advance(reader);
+            } while (HasMoreNodes(reader));
         }
     }
 
     /// <summary>
     /// Reader for a QHY reply holding only a display name.
     /// </summary>
-    internal class DisplayNameReader : BE<QHY>
+    internal class DisplayNameReader : XmlObjectReader<QHY>
     {
-        FQC commonReader;
+        BaseRequestReader commonReader;
 
-        public DisplayNameReader(string name) : base(name) { this.commonReader = FQC.UE(null); }
+        public DisplayNameReader(string name) : base(name) { this.commonReader = BaseRequestReader.GetReader(null); }
 
-        public static DisplayNameReader UE(string name) { var instance = ZE.R<DisplayNameReader>(name); if (instance == null) { instance = new DisplayNameReader(name); ZE.Q(instance); } return instance; }
+        public static DisplayNameReader GetReader(string name) { var instance = XmlReaderCache.Find<DisplayNameReader>(name); if (instance == null) { instance = new DisplayNameReader(name); XmlReaderCache.Add(instance); } return instance; }
 
-        public override void WE(XmlReader reader, QHY obj)
+        public override void Read(XmlReader reader, QHY obj)
         {
-            if (OE(reader)) AE(reader);
+            if (IsAtStart(reader)) Advance(reader);
             do
             {
                 if (reader.NodeType == XmlNodeType.Element || reader.NodeType == XmlNodeType.Attribute)
@@ -709,34 +709,34 @@ namespace Rebex.Exchange
                             if (!reader.IsEmptyElement)
                             {
                                 reader.Read();
-                                obj.IC = reader.Value;
+                                obj.DisplayName = reader.Value;
                             }
                             break;
                         default:
-                            this.commonReader.WE(reader, obj);
+                            this.commonReader.Read(reader, obj);
                             break;
                     }
                 }
-                if (YE) AE(reader);
-            } while (RE(reader));
+                if (NeedsAdvance) Advance(reader);
+            } while (HasMoreNodes(reader));
         }
     }
 
     /// <summary>
     /// Reader for a KHY reply carrying both a contact id and a group id.
     /// </summary>
-    internal class ImContactGroupReader : BE<KHY>
+    internal class ImContactGroupReader : XmlObjectReader<KHY>
     {
-        FQC commonReader;
-        JS itemIdReader;
+        BaseRequestReader commonReader;
+        ItemIdReader itemIdReader;
 
-        public ImContactGroupReader(string name) : base(name) { this.commonReader = FQC.UE(null); }
+        public ImContactGroupReader(string name) : base(name) { this.commonReader = BaseRequestReader.GetReader(null); }
 
-        public static ImContactGroupReader UE(string name) { var instance = ZE.R<ImContactGroupReader>(name); if (instance == null) { instance = new ImContactGroupReader(name); ZE.Q(instance); } return instance; }
+        public static ImContactGroupReader GetReader(string name) { var instance = XmlReaderCache.Find<ImContactGroupReader>(name); if (instance == null) { instance = new ImContactGroupReader(name); XmlReaderCache.Add(instance); } return instance; }
 
-        public override void WE(XmlReader reader, KHY obj)
+        public override void Read(XmlReader reader, KHY obj)
         {
-            if (OE(reader)) AE(reader);
+            if (IsAtStart(reader)) Advance(reader);
             do
             {
                 if (reader.NodeType == XmlNodeType.Element || reader.NodeType == XmlNodeType.Attribute)
@@ -747,22 +747,22 @@ namespace Rebex.Exchange
                             // The same itemIdReader field is reused for both ids. Each case
                             // fetches the instance for its own element name before parsing, so the
                             // order of the two elements does not matter.
-                            itemIdReader = JS.UE("ContactId");
-                            obj.SC = itemIdReader.WE(reader.ReadSubtree());
-                            TE(reader, "ContactId");
+                            itemIdReader = ItemIdReader.GetReader("ContactId");
+                            obj.ContactId = itemIdReader.Read(reader.ReadSubtree());
+                            SkipToEndElement(reader, "ContactId");
                             break;
                         case "GroupId":
-                            itemIdReader = JS.UE("GroupId");
-                            obj.NC = itemIdReader.WE(reader.ReadSubtree());
-                            TE(reader, "GroupId");
+                            itemIdReader = ItemIdReader.GetReader("GroupId");
+                            obj.GroupId = itemIdReader.Read(reader.ReadSubtree());
+                            SkipToEndElement(reader, "GroupId");
                             break;
                         default:
-                            this.commonReader.WE(reader, obj);
+                            this.commonReader.Read(reader, obj);
                             break;
                     }
                 }
-                if (YE) AE(reader);
-            } while (RE(reader));
+                if (NeedsAdvance) Advance(reader);
+            } while (HasMoreNodes(reader));
         }
     }
 
@@ -770,18 +770,18 @@ namespace Rebex.Exchange
     /// Reader for a UHY reply. Its parsing is identical to ImContactGroupReader, but the target
     /// type differs.
     /// </summary>
-    internal class ImContactMembershipReader : BE<UHY>
+    internal class ImContactMembershipReader : XmlObjectReader<UHY>
     {
-        FQC commonReader;
-        JS itemIdReader;
+        BaseRequestReader commonReader;
+        ItemIdReader itemIdReader;
 
-        public ImContactMembershipReader(string name) : base(name) { this.commonReader = FQC.UE(null); }
+        public ImContactMembershipReader(string name) : base(name) { this.commonReader = BaseRequestReader.GetReader(null); }
 
-        public static ImContactMembershipReader UE(string name) { var instance = ZE.R<ImContactMembershipReader>(name); if (instance == null) { instance = new ImContactMembershipReader(name); ZE.Q(instance); } return instance; }
+        public static ImContactMembershipReader GetReader(string name) { var instance = XmlReaderCache.Find<ImContactMembershipReader>(name); if (instance == null) { instance = new ImContactMembershipReader(name); XmlReaderCache.Add(instance); } return instance; }
 
-        public override void WE(XmlReader reader, UHY obj)
+        public override void Read(XmlReader reader, UHY obj)
         {
-            if (OE(reader)) AE(reader);
+            if (IsAtStart(reader)) Advance(reader);
             do
             {
                 if (reader.NodeType == XmlNodeType.Element || reader.NodeType == XmlNodeType.Attribute)
@@ -789,22 +789,22 @@ namespace Rebex.Exchange
                     switch (reader.LocalName)
                     {
                         case "ContactId":
-                            itemIdReader = JS.UE("ContactId");
-                            obj.SC = itemIdReader.WE(reader.ReadSubtree());
-                            TE(reader, "ContactId");
+                            itemIdReader = ItemIdReader.GetReader("ContactId");
+                            obj.ContactId = itemIdReader.Read(reader.ReadSubtree());
+                            SkipToEndElement(reader, "ContactId");
                             break;
                         case "GroupId":
-                            itemIdReader = JS.UE("GroupId");
-                            obj.NC = itemIdReader.WE(reader.ReadSubtree());
-                            TE(reader, "GroupId");
+                            itemIdReader = ItemIdReader.GetReader("GroupId");
+                            obj.GroupId = itemIdReader.Read(reader.ReadSubtree());
+                            SkipToEndElement(reader, "GroupId");
                             break;
                         default:
-                            this.commonReader.WE(reader, obj);
+                            this.commonReader.Read(reader, obj);
                             break;
                     }
                 }
-                if (YE) AE(reader);
-            } while (RE(reader));
+                if (NeedsAdvance) Advance(reader);
+            } while (HasMoreNodes(reader));
         }
     }
 
@@ -812,18 +812,18 @@ namespace Rebex.Exchange
     /// Reader for a GHY contact: tel URI, SIP URI, telephone number and an optional group id. The
     /// strings are stored as they appear, with no URI validation.
     /// </summary>
-    internal class TelUriContactReader : BE<GHY>
+    internal class TelUriContactReader : XmlObjectReader<GHY>
     {
-        FQC commonReader;
-        JS itemIdReader;
+        BaseRequestReader commonReader;
+        ItemIdReader itemIdReader;
 
-        public TelUriContactReader(string name) : base(name) { this.commonReader = FQC.UE(null); }
+        public TelUriContactReader(string name) : base(name) { this.commonReader = BaseRequestReader.GetReader(null); }
 
-        public static TelUriContactReader UE(string name) { var instance = ZE.R<TelUriContactReader>(name); if (instance == null) { instance = new TelUriContactReader(name); ZE.Q(instance); } return instance; }
+        public static TelUriContactReader GetReader(string name) { var instance = XmlReaderCache.Find<TelUriContactReader>(name); if (instance == null) { instance = new TelUriContactReader(name); XmlReaderCache.Add(instance); } return instance; }
 
-        public override void WE(XmlReader reader, GHY obj)
+        public override void Read(XmlReader reader, GHY obj)
         {
-            if (OE(reader)) AE(reader);
+            if (IsAtStart(reader)) Advance(reader);
             do
             {
                 if (reader.NodeType == XmlNodeType.Element || reader.NodeType == XmlNodeType.Attribute)
@@ -834,53 +834,53 @@ namespace Rebex.Exchange
                             if (!reader.IsEmptyElement)
                             {
                                 reader.Read();
-                                obj.BC = reader.Value;
+                                obj.TelUriAddress = reader.Value;
                             }
                             break;
                         case "ImContactSipUriAddress":
                             if (!reader.IsEmptyElement)
                             {
                                 reader.Read();
-                                obj.FC = reader.Value;
+                                obj.ImContactSipUriAddress = reader.Value;
                             }
                             break;
                         case "ImTelephoneNumber":
                             if (!reader.IsEmptyElement)
                             {
                                 reader.Read();
-                                obj.XC = reader.Value;
+                                obj.ImTelephoneNumber = reader.Value;
                             }
                             break;
                         case "GroupId":
-                            itemIdReader = JS.UE("GroupId");
-                            obj.NC = itemIdReader.WE(reader.ReadSubtree());
-                            TE(reader, "GroupId");
+                            itemIdReader = ItemIdReader.GetReader("GroupId");
+                            obj.GroupId = itemIdReader.Read(reader.ReadSubtree());
+                            SkipToEndElement(reader, "GroupId");
                             break;
                         default:
-                            this.commonReader.WE(reader, obj);
+                            this.commonReader.Read(reader, obj);
                             break;
                     }
                 }
-                if (YE) AE(reader);
-            } while (RE(reader));
+                if (NeedsAdvance) Advance(reader);
+            } while (HasMoreNodes(reader));
         }
     }
 
     /// <summary>
     /// Reader for an LHY contact: IM address, display name and an optional group id.
     /// </summary>
-    internal class ImContactReader : BE<LHY>
+    internal class ImContactReader : XmlObjectReader<LHY>
     {
-        FQC commonReader;
-        JS itemIdReader;
+        BaseRequestReader commonReader;
+        ItemIdReader itemIdReader;
 
-        public ImContactReader(string name) : base(name) { this.commonReader = FQC.UE(null); }
+        public ImContactReader(string name) : base(name) { this.commonReader = BaseRequestReader.GetReader(null); }
 
-        public static ImContactReader UE(string name) { var instance = ZE.R<ImContactReader>(name); if (instance == null) { instance = new ImContactReader(name); ZE.Q(instance); } return instance; }
+        public static ImContactReader GetReader(string name) { var instance = XmlReaderCache.Find<ImContactReader>(name); if (instance == null) { instance = new ImContactReader(name); XmlReaderCache.Add(instance); } return instance; }
 
-        public override void WE(XmlReader reader, LHY obj)
+        public override void Read(XmlReader reader, LHY obj)
         {
-            if (OE(reader)) AE(reader);
+            if (IsAtStart(reader)) Advance(reader);
             do
             {
                 if (reader.NodeType == XmlNodeType.Element || reader.NodeType == XmlNodeType.Attribute)
@@ -891,28 +891,28 @@ namespace Rebex.Exchange
                             if (!reader.IsEmptyElement)
                             {
                                 reader.Read();
-                                obj.MC = reader.Value;
+                                obj.ImAddress = reader.Value;
                             }
                             break;
                         case "DisplayName":
                             if (!reader.IsEmptyElement)
                             {
                                 reader.Read();
-                                obj.IC = reader.Value;
+                                obj.DisplayName = reader.Value;
                             }
                             break;
                         case "GroupId":
-                            itemIdReader = JS.UE("GroupId");
-                            obj.NC = itemIdReader.WE(reader.ReadSubtree());
-                            TE(reader, "GroupId");
+                            itemIdReader = ItemIdReader.GetReader("GroupId");
+                            obj.GroupId = itemIdReader.Read(reader.ReadSubtree());
+                            SkipToEndElement(reader, "GroupId");
                             break;
                         default:
-                            this.commonReader.WE(reader, obj);
+                            this.commonReader.Read(reader, obj);
                             break;
                     }
                 }
-                if (YE) AE(reader);
-            } while (RE(reader));
+                if (NeedsAdvance) Advance(reader);
+            } while (HasMoreNodes(reader));
         }
     }
 
@@ -920,17 +920,17 @@ namespace Rebex.Exchange
     /// Reader for an NHY disabled add-in entry: the ID text is kept as is, and the reason is passed
     /// to DisableReasonTypeParser.Parse.
     /// </summary>
-    internal class DisabledAppReader : BE<NHY>
+    internal class DisabledAppReader : XmlObjectReader<NHY>
     {
-        FQC commonReader;
+        BaseRequestReader commonReader;
 
-        public DisabledAppReader(string name) : base(name) { this.commonReader = FQC.UE(null); }
+        public DisabledAppReader(string name) : base(name) { this.commonReader = BaseRequestReader.GetReader(null); }
 
-        public static DisabledAppReader UE(string name) { var instance = ZE.R<DisabledAppReader>(name); if (instance == null) { instance = new DisabledAppReader(name); ZE.Q(instance); } return instance; }
+        public static DisabledAppReader GetReader(string name) { var instance = XmlReaderCache.Find<DisabledAppReader>(name); if (instance == null) { instance = new DisabledAppReader(name); XmlReaderCache.Add(instance); } return instance; }
 
-        public override void WE(XmlReader reader, NHY obj)
+        public override void Read(XmlReader reader, NHY obj)
         {
-            if (OE(reader)) AE(reader);
+            if (IsAtStart(reader)) Advance(reader);
             do
             {
                 if (reader.NodeType == XmlNodeType.Element || reader.NodeType == XmlNodeType.Attribute)
@@ -941,7 +941,7 @@ namespace Rebex.Exchange
                             if (!reader.IsEmptyElement)
                             {
                                 reader.Read();
-                                obj.DW = reader.Value;
+                                obj.ID = reader.Value;
                             }
                             break;
                         case "DisableReason":
@@ -950,33 +950,33 @@ namespace Rebex.Exchange
                             if (!reader.IsEmptyElement)
                             {
                                 reader.Read();
-                                obj.CW = DisableReasonTypeParser.Parse(reader.Value);
+                                obj.DisableReason = DisableReasonTypeParser.Parse(reader.Value);
                             }
                             break;
                         default:
-                            this.commonReader.WE(reader, obj);
+                            this.commonReader.Read(reader, obj);
                             break;
                     }
                 }
-                if (YE) AE(reader);
-            } while (RE(reader));
+                if (NeedsAdvance) Advance(reader);
+            } while (HasMoreNodes(reader));
         }
     }
 
     /// <summary>
     /// Reader for an EHY reply holding only the add-in ID as text.
     /// </summary>
-    internal class AppIdReader : BE<EHY>
+    internal class AppIdReader : XmlObjectReader<EHY>
     {
-        FQC commonReader;
+        BaseRequestReader commonReader;
 
-        public AppIdReader(string name) : base(name) { this.commonReader = FQC.UE(null); }
+        public AppIdReader(string name) : base(name) { this.commonReader = BaseRequestReader.GetReader(null); }
 
-        public static AppIdReader UE(string name) { var instance = ZE.R<AppIdReader>(name); if (instance == null) { instance = new AppIdReader(name); ZE.Q(instance); } return instance; }
+        public static AppIdReader GetReader(string name) { var instance = XmlReaderCache.Find<AppIdReader>(name); if (instance == null) { instance = new AppIdReader(name); XmlReaderCache.Add(instance); } return instance; }
 
-        public override void WE(XmlReader reader, EHY obj)
+        public override void Read(XmlReader reader, EHY obj)
         {
-            if (OE(reader)) AE(reader);
+            if (IsAtStart(reader)) Advance(reader);
             do
             {
                 if (reader.NodeType == XmlNodeType.Element || reader.NodeType == XmlNodeType.Attribute)
@@ -987,33 +987,33 @@ namespace Rebex.Exchange
                             if (!reader.IsEmptyElement)
                             {
                                 reader.Read();
-                                obj.DW = reader.Value;
+                                obj.ID = reader.Value;
                             }
                             break;
                         default:
-                            this.commonReader.WE(reader, obj);
+                            this.commonReader.Read(reader, obj);
                             break;
                     }
                 }
-                if (YE) AE(reader);
-            } while (RE(reader));
+                if (NeedsAdvance) Advance(reader);
+            } while (HasMoreNodes(reader));
         }
     }
 
     /// <summary>
     /// Reader for an SHY reply. The manifest arrives base64-encoded and is stored as decoded bytes.
     /// </summary>
-    internal class AppManifestReader : BE<SHY>
+    internal class AppManifestReader : XmlObjectReader<SHY>
     {
-        FQC commonReader;
+        BaseRequestReader commonReader;
 
-        public AppManifestReader(string name) : base(name) { this.commonReader = FQC.UE(null); }
+        public AppManifestReader(string name) : base(name) { this.commonReader = BaseRequestReader.GetReader(null); }
 
-        public static AppManifestReader UE(string name) { var instance = ZE.R<AppManifestReader>(name); if (instance == null) { instance = new AppManifestReader(name); ZE.Q(instance); } return instance; }
+        public static AppManifestReader GetReader(string name) { var instance = XmlReaderCache.Find<AppManifestReader>(name); if (instance == null) { instance = new AppManifestReader(name); XmlReaderCache.Add(instance); } return instance; }
 
-        public override void WE(XmlReader reader, SHY obj)
+        public override void Read(XmlReader reader, SHY obj)
         {
-            if (OE(reader)) AE(reader);
+            if (IsAtStart(reader)) Advance(reader);
             do
             {
                 if (reader.NodeType == XmlNodeType.Element || reader.NodeType == XmlNodeType.Attribute)
@@ -1027,16 +1027,16 @@ namespace Rebex.Exchange
                                 // Invalid base64 throws FormatException here and aborts the read.
                                 // An empty <Manifest/> never reaches the decoder because of the
                                 // guard above.
-                                obj.WW = Convert.FromBase64String(reader.Value);
+                                obj.Manifest = Convert.FromBase64String(reader.Value);
                             }
                             break;
                         default:
-                            this.commonReader.WE(reader, obj);
+                            this.commonReader.Read(reader, obj);
                             break;
                     }
                 }
-                if (YE) AE(reader);
-            } while (RE(reader));
+                if (NeedsAdvance) Advance(reader);
+            } while (HasMoreNodes(reader));
         }
     }
     #endregion

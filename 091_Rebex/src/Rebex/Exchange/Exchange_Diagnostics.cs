@@ -20,7 +20,7 @@ namespace Rebex.Exchange
 		/// the key is "ns/Foo". Later calls with the same pair get the same instance, so any state
 		/// it keeps is shared by them.
 		/// </summary>
-		public static SPC YE(string elementName, string xmlNamespace)
+		public static SPC GetWriter(string elementName, string xmlNamespace)
 		{
 			SPC serializer = XmlWriterCache.Find<SPC>(xmlNamespace + "/" + elementName);
 			bool missing = serializer == null;
@@ -62,15 +62,15 @@ namespace Rebex.Exchange
 				itemIdSerializer = ItemIdXmlWriter.GetWriter("ItemId", "http://schemas.microsoft.com/exchange/services/2006/types");
 				itemIdSerializer.Write(writer, value.D);
 			}
-			ValueWriter.Write(writer, value.C, "Intent", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
-			ValueWriter.Write(writer, value.O, "ItemVersion", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
-			ValueWriter.Write(writer, value.A, "WouldRepair", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			ValueWriter.Write(writer, value.Intent, "Intent", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			ValueWriter.Write(writer, value.ItemVersion, "ItemVersion", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			ValueWriter.Write(writer, value.WouldRepair, "WouldRepair", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 			// PredictedAction is gated by the boolean J, not by a null test on T. When J is false,
 			// T is not written whatever it holds.
 			bool hasPredictedAction = value.J;
 			if (hasPredictedAction)
 			{
-				ValueWriter.Write(writer, value.T, "PredictedAction", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+				ValueWriter.Write(writer, value.PredictedAction, "PredictedAction", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 			}
 			// Must match the condition used for the start element above.
 			bool writeEnd = ElementName != null;
@@ -84,7 +84,7 @@ namespace Rebex.Exchange
 	/// Base serializer for XXW values. Used only with a null element name by the serializers shown,
 	/// so in that role it writes nothing. With a name it writes an empty element.
 	/// </summary>
-	internal class VPC : APC
+	internal class VPC : XmlObjectWriter
 	{
 		public VPC(string elementName, string xmlNamespace) : base(elementName, xmlNamespace)
 		{
@@ -94,7 +94,7 @@ namespace Rebex.Exchange
 		/// Registry lookup under namespace + "/" + element name. With a null element name nothing
 		/// follows the slash, so all content-only instances for one namespace share one entry.
 		/// </summary>
-		public static VPC YE(string elementName, string xmlNamespace)
+		public static VPC GetWriter(string elementName, string xmlNamespace)
 		{
 			VPC serializer = XmlWriterCache.Find<VPC>(xmlNamespace + "/" + elementName);
 			bool missing = serializer == null;
@@ -116,7 +116,7 @@ namespace Rebex.Exchange
 		//
 		//   value:
 		//     Value to serialize.
-		public void WE(XmlWriter writer, XXW value)
+		public void Write(XmlWriter writer, XXW value)
 		{
 			// No content is written between start and end, so a named instance produces an empty
 			// element.
@@ -133,10 +133,10 @@ namespace Rebex.Exchange
 		}
 	}
 	/// <summary>
-	/// Serializes an MXW item identifier as Id and ChangeKey. When used as a base with a null name,
+	/// Serializes an ItemId item identifier as Id and ChangeKey. When used as a base with a null name,
 	/// it emits only those two children inside the caller's element.
 	/// </summary>
-	internal class ItemIdXmlWriter : XmlObjectWriter<MXW>
+	internal class ItemIdXmlWriter : XmlObjectWriter<ItemId>
 	{
 		private VPC baseSerializer;
 
@@ -144,7 +144,7 @@ namespace Rebex.Exchange
 		{
 			// The base is created content-only (null name), so its output merges into this element
 			// instead of nesting.
-			baseSerializer = VPC.YE(null, xmlNamespace);
+			baseSerializer = VPC.GetWriter(null, xmlNamespace);
 		}
 
 		public static ItemIdXmlWriter GetWriter(string elementName, string xmlNamespace)
@@ -169,7 +169,7 @@ namespace Rebex.Exchange
 		//
 		//   value:
 		//     Value to serialize.
-		public override void Write(XmlWriter writer, MXW value)
+		public override void Write(XmlWriter writer, ItemId value)
 		{
 			bool writeStart = ElementName != null;
 			if (writeStart)
@@ -178,9 +178,9 @@ namespace Rebex.Exchange
 			}
 			// The base content goes first, so inherited children come before Id and ChangeKey.
 			// Moving this call changes the child order in the output.
-			baseSerializer.WE(writer, value);
-			ValueWriter.Write(writer, value.D, "Id", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
-			ValueWriter.Write(writer, value.C, "ChangeKey", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
+			baseSerializer.Write(writer, value);
+			ValueWriter.Write(writer, value.Id, "Id", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
+			ValueWriter.Write(writer, value.ChangeKey, "ChangeKey", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
 			bool writeEnd = ElementName != null;
 			if (writeEnd)
 			{
@@ -197,10 +197,10 @@ namespace Rebex.Exchange
 
 		public HPC(string elementName, string xmlNamespace) : base(elementName, xmlNamespace)
 		{
-			baseSerializer = VPC.YE(null, xmlNamespace);
+			baseSerializer = VPC.GetWriter(null, xmlNamespace);
 		}
 
-		public static HPC YE(string elementName, string xmlNamespace)
+		public static HPC GetWriter(string elementName, string xmlNamespace)
 		{
 			HPC serializer = XmlWriterCache.Find<HPC>(xmlNamespace + "/" + elementName);
 			bool missing = serializer == null;
@@ -230,9 +230,9 @@ namespace Rebex.Exchange
 				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
 			}
 			// The base writes first; the child order follows the call order.
-			baseSerializer.WE(writer, value);
-			ValueWriter.Write(writer, value.O, "OccurrenceId", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
-			ValueWriter.Write(writer, value.C, "ChangeKey", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
+			baseSerializer.Write(writer, value);
+			ValueWriter.Write(writer, value.OccurrenceId, "OccurrenceId", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
+			ValueWriter.Write(writer, value.ChangeKey, "ChangeKey", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
 			bool writeEnd = ElementName != null;
 			if (writeEnd)
 			{
@@ -249,10 +249,10 @@ namespace Rebex.Exchange
 
 		public PPC(string elementName, string xmlNamespace) : base(elementName, xmlNamespace)
 		{
-			baseSerializer = VPC.YE(null, xmlNamespace);
+			baseSerializer = VPC.GetWriter(null, xmlNamespace);
 		}
 
-		public static PPC YE(string elementName, string xmlNamespace)
+		public static PPC GetWriter(string elementName, string xmlNamespace)
 		{
 			PPC serializer = XmlWriterCache.Find<PPC>(xmlNamespace + "/" + elementName);
 			bool missing = serializer == null;
@@ -282,10 +282,10 @@ namespace Rebex.Exchange
 				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
 			}
 			// The base content precedes the derived children.
-			baseSerializer.WE(writer, value);
-			ValueWriter.Write(writer, value.A, "RecurringMasterId", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
-			ValueWriter.Write(writer, value.C, "ChangeKey", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
-			ValueWriter.Write(writer, value.T, "InstanceIndex", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
+			baseSerializer.Write(writer, value);
+			ValueWriter.Write(writer, value.RecurringMasterId, "RecurringMasterId", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
+			ValueWriter.Write(writer, value.ChangeKey, "ChangeKey", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
+			ValueWriter.Write(writer, value.InstanceIndex, "InstanceIndex", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
 			bool writeEnd = ElementName != null;
 			if (writeEnd)
 			{
@@ -302,10 +302,10 @@ namespace Rebex.Exchange
 
 		public IPC(string elementName, string xmlNamespace) : base(elementName, xmlNamespace)
 		{
-			baseSerializer = VPC.YE(null, xmlNamespace);
+			baseSerializer = VPC.GetWriter(null, xmlNamespace);
 		}
 
-		public static IPC YE(string elementName, string xmlNamespace)
+		public static IPC GetWriter(string elementName, string xmlNamespace)
 		{
 			IPC serializer = XmlWriterCache.Find<IPC>(xmlNamespace + "/" + elementName);
 			bool missing = serializer == null;
@@ -334,9 +334,9 @@ namespace Rebex.Exchange
 			{
 				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
 			}
-			baseSerializer.WE(writer, value);
-			ValueWriter.Write(writer, value.J, "RootItemId", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
-			ValueWriter.Write(writer, value.R, "RootItemChangeKey", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
+			baseSerializer.Write(writer, value);
+			ValueWriter.Write(writer, value.RootItemId, "RootItemId", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
+			ValueWriter.Write(writer, value.RootItemChangeKey, "RootItemChangeKey", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
 			bool writeEnd = ElementName != null;
 			if (writeEnd)
 			{
@@ -353,10 +353,10 @@ namespace Rebex.Exchange
 
 		public BPC(string elementName, string xmlNamespace) : base(elementName, xmlNamespace)
 		{
-			baseSerializer = VPC.YE(null, xmlNamespace);
+			baseSerializer = VPC.GetWriter(null, xmlNamespace);
 		}
 
-		public static BPC YE(string elementName, string xmlNamespace)
+		public static BPC GetWriter(string elementName, string xmlNamespace)
 		{
 			BPC serializer = XmlWriterCache.Find<BPC>(xmlNamespace + "/" + elementName);
 			bool missing = serializer == null;
@@ -385,8 +385,8 @@ namespace Rebex.Exchange
 			{
 				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
 			}
-			baseSerializer.WE(writer, value);
-			ValueWriter.Write(writer, value.D, "Id", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
+			baseSerializer.Write(writer, value);
+			ValueWriter.Write(writer, value.Id, "Id", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
 			bool writeEnd = ElementName != null;
 			if (writeEnd)
 			{
@@ -405,10 +405,10 @@ namespace Rebex.Exchange
 		public FPC(string elementName, string xmlNamespace) : base(elementName, xmlNamespace)
 		{
 			// Content-only base, so the Id lands directly inside this element.
-			baseSerializer = BPC.YE(null, xmlNamespace);
+			baseSerializer = BPC.GetWriter(null, xmlNamespace);
 		}
 
-		public static FPC YE(string elementName, string xmlNamespace)
+		public static FPC GetWriter(string elementName, string xmlNamespace)
 		{
 			FPC serializer = XmlWriterCache.Find<FPC>(xmlNamespace + "/" + elementName);
 			bool missing = serializer == null;
@@ -440,8 +440,8 @@ namespace Rebex.Exchange
 			// The cast selects the BPC overload for YMW. The Id is therefore written before the
 			// root item fields.
 			baseSerializer.Write(writer, (YMW)value);
-			ValueWriter.Write(writer, value.J, "RootItemId", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
-			ValueWriter.Write(writer, value.R, "RootItemChangeKey", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
+			ValueWriter.Write(writer, value.RootItemId, "RootItemId", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
+			ValueWriter.Write(writer, value.RootItemChangeKey, "RootItemChangeKey", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
 			bool writeEnd = ElementName != null;
 			if (writeEnd)
 			{
@@ -465,7 +465,7 @@ namespace Rebex.Exchange
 			baseSerializer = ItemIdXmlWriter.GetWriter(null, xmlNamespace);
 		}
 
-		public static XPC YE(string elementName, string xmlNamespace)
+		public static XPC GetWriter(string elementName, string xmlNamespace)
 		{
 			XPC serializer = XmlWriterCache.Find<XPC>(xmlNamespace + "/" + elementName);
 			bool missing = serializer == null;
@@ -494,8 +494,8 @@ namespace Rebex.Exchange
 			{
 				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
 			}
-			// The cast routes the value through ZPC's MXW overload. The id children come first.
-			baseSerializer.Write(writer, (MXW)value);
+			// The cast routes the value through ZPC's ItemId overload. The id children come first.
+			baseSerializer.Write(writer, (ItemId)value);
 			// A null Q omits Ranges entirely. A non-null but empty Q still writes an empty Ranges
 			// element.
 			bool hasRanges = value.Q != null;
@@ -508,7 +508,7 @@ namespace Rebex.Exchange
 				{
 					// Each entry becomes a Range element. The serializer is looked up once per
 					// item; the registry returns the same instance each time.
-					rangeSerializer = MPC.YE("Range", "http://schemas.microsoft.com/exchange/services/2006/types");
+					rangeSerializer = MPC.GetWriter("Range", "http://schemas.microsoft.com/exchange/services/2006/types");
 					rangeSerializer.Write(writer, range);
 				}
 				writer.WriteEndElement();
@@ -530,7 +530,7 @@ namespace Rebex.Exchange
 		{
 		}
 
-		public static MPC YE(string elementName, string xmlNamespace)
+		public static MPC GetWriter(string elementName, string xmlNamespace)
 		{
 			MPC serializer = XmlWriterCache.Find<MPC>(xmlNamespace + "/" + elementName);
 			bool missing = serializer == null;
@@ -573,13 +573,13 @@ namespace Rebex.Exchange
 			bool hasCount = value.J;
 			if (hasCount)
 			{
-				ValueWriter.Write(writer, value.T, "Count", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
+				ValueWriter.Write(writer, value.Count, "Count", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
 			}
 			// Q is a boolean flag here, not a collection.
 			bool hasCompare = value.Q;
 			if (hasCompare)
 			{
-				ValueWriter.Write(writer, value.R, "CompareOriginalStartTime", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
+				ValueWriter.Write(writer, value.CompareOriginalStartTime, "CompareOriginalStartTime", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
 			}
 			bool writeEnd = ElementName != null;
 			if (writeEnd)
@@ -602,7 +602,7 @@ namespace Rebex.Exchange
 			baseSerializer = ResponseMessageXmlWriter.GetWriter(null, xmlNamespace);
 		}
 
-		public static DIC YE(string elementName, string xmlNamespace)
+		public static DIC GetWriter(string elementName, string xmlNamespace)
 		{
 			DIC serializer = XmlWriterCache.Find<DIC>(xmlNamespace + "/" + elementName);
 			bool missing = serializer == null;
@@ -631,14 +631,14 @@ namespace Rebex.Exchange
 			{
 				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
 			}
-			// The base content precedes PinInfo. The cast picks the HXW overload.
-			baseSerializer.Write(writer, (HXW)value);
+			// The base content precedes PinInfo. The cast picks the ResponseMessage overload.
+			baseSerializer.Write(writer, (ResponseMessage)value);
 			bool hasPinInfo = value.B != null;
 			if (hasPinInfo)
 			{
 				// The PinInfo wrapper is in the messages namespace, while its children are written
 				// in the types namespace by CIC.
-				pinInfoSerializer = CIC.YE("PinInfo", "http://schemas.microsoft.com/exchange/services/2006/messages");
+				pinInfoSerializer = CIC.GetWriter("PinInfo", "http://schemas.microsoft.com/exchange/services/2006/messages");
 				pinInfoSerializer.Write(writer, value.B);
 			}
 			bool writeEnd = ElementName != null;
@@ -658,7 +658,7 @@ namespace Rebex.Exchange
 		{
 		}
 
-		public static CIC YE(string elementName, string xmlNamespace)
+		public static CIC GetWriter(string elementName, string xmlNamespace)
 		{
 			CIC serializer = XmlWriterCache.Find<CIC>(xmlNamespace + "/" + elementName);
 			bool missing = serializer == null;
@@ -687,11 +687,11 @@ namespace Rebex.Exchange
 			{
 				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
 			}
-			ValueWriter.Write(writer, value.D, "PIN", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
-			ValueWriter.Write(writer, value.C, "IsValid", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
-			ValueWriter.Write(writer, value.O, "PinExpired", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
-			ValueWriter.Write(writer, value.A, "LockedOut", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
-			ValueWriter.Write(writer, value.T, "FirstTimeUser", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			ValueWriter.Write(writer, value.PIN, "PIN", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			ValueWriter.Write(writer, value.IsValid, "IsValid", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			ValueWriter.Write(writer, value.PinExpired, "PinExpired", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			ValueWriter.Write(writer, value.LockedOut, "LockedOut", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			ValueWriter.Write(writer, value.FirstTimeUser, "FirstTimeUser", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 			bool writeEnd = ElementName != null;
 			if (writeEnd)
 			{
@@ -711,7 +711,7 @@ namespace Rebex.Exchange
 			baseSerializer = ResponseMessageXmlWriter.GetWriter(null, xmlNamespace);
 		}
 
-		public static WIC YE(string elementName, string xmlNamespace)
+		public static WIC GetWriter(string elementName, string xmlNamespace)
 		{
 			WIC serializer = XmlWriterCache.Find<WIC>(xmlNamespace + "/" + elementName);
 			bool missing = serializer == null;
@@ -740,7 +740,7 @@ namespace Rebex.Exchange
 			{
 				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
 			}
-			baseSerializer.Write(writer, (HXW)value);
+			baseSerializer.Write(writer, (ResponseMessage)value);
 			bool writeEnd = ElementName != null;
 			if (writeEnd)
 			{
@@ -762,7 +762,7 @@ namespace Rebex.Exchange
 			baseSerializer = ResponseMessageXmlWriter.GetWriter(null, xmlNamespace);
 		}
 
-		public static YIC YE(string elementName, string xmlNamespace)
+		public static YIC GetWriter(string elementName, string xmlNamespace)
 		{
 			YIC serializer = XmlWriterCache.Find<YIC>(xmlNamespace + "/" + elementName);
 			bool missing = serializer == null;
@@ -791,11 +791,11 @@ namespace Rebex.Exchange
 			{
 				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
 			}
-			baseSerializer.Write(writer, (HXW)value);
+			baseSerializer.Write(writer, (ResponseMessage)value);
 			bool hasPinInfo = value.B != null;
 			if (hasPinInfo)
 			{
-				pinInfoSerializer = CIC.YE("PinInfo", "http://schemas.microsoft.com/exchange/services/2006/messages");
+				pinInfoSerializer = CIC.GetWriter("PinInfo", "http://schemas.microsoft.com/exchange/services/2006/messages");
 				pinInfoSerializer.Write(writer, value.B);
 			}
 			bool writeEnd = ElementName != null;
@@ -817,7 +817,7 @@ namespace Rebex.Exchange
 			baseSerializer = ResponseMessageXmlWriter.GetWriter(null, xmlNamespace);
 		}
 
-		public static OIC YE(string elementName, string xmlNamespace)
+		public static OIC GetWriter(string elementName, string xmlNamespace)
 		{
 			OIC serializer = XmlWriterCache.Find<OIC>(xmlNamespace + "/" + elementName);
 			bool missing = serializer == null;
@@ -846,7 +846,7 @@ namespace Rebex.Exchange
 			{
 				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
 			}
-			baseSerializer.Write(writer, (HXW)value);
+			baseSerializer.Write(writer, (ResponseMessage)value);
 			bool writeEnd = ElementName != null;
 			if (writeEnd)
 			{
@@ -866,7 +866,7 @@ namespace Rebex.Exchange
 			baseSerializer = ResponseMessageXmlWriter.GetWriter(null, xmlNamespace);
 		}
 
-		public static AIC YE(string elementName, string xmlNamespace)
+		public static AIC GetWriter(string elementName, string xmlNamespace)
 		{
 			AIC serializer = XmlWriterCache.Find<AIC>(xmlNamespace + "/" + elementName);
 			bool missing = serializer == null;
@@ -895,7 +895,7 @@ namespace Rebex.Exchange
 			{
 				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
 			}
-			baseSerializer.Write(writer, (HXW)value);
+			baseSerializer.Write(writer, (ResponseMessage)value);
 			bool writeEnd = ElementName != null;
 			if (writeEnd)
 			{
@@ -918,7 +918,7 @@ namespace Rebex.Exchange
 			baseSerializer = ResponseMessageXmlWriter.GetWriter(null, xmlNamespace);
 		}
 
-		public static TIC YE(string elementName, string xmlNamespace)
+		public static TIC GetWriter(string elementName, string xmlNamespace)
 		{
 			TIC serializer = XmlWriterCache.Find<TIC>(xmlNamespace + "/" + elementName);
 			bool missing = serializer == null;
@@ -947,7 +947,7 @@ namespace Rebex.Exchange
 			{
 				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
 			}
-			baseSerializer.Write(writer, (HXW)value);
+			baseSerializer.Write(writer, (ResponseMessage)value);
 			// A null M omits the collection element. An empty M writes an empty collection
 			// element.
 			bool hasCounters = value.M != null;
@@ -958,7 +958,7 @@ namespace Rebex.Exchange
 				writer.WriteStartElement("m", "UMReportRawCountersCollection", "http://schemas.microsoft.com/exchange/services/2006/messages");
 				foreach (NMW counters in value.M)
 				{
-					countersSerializer = JIC.YE("UMReportRawCounters", "http://schemas.microsoft.com/exchange/services/2006/types");
+					countersSerializer = JIC.GetWriter("UMReportRawCounters", "http://schemas.microsoft.com/exchange/services/2006/types");
 					countersSerializer.Write(writer, counters);
 				}
 				writer.WriteEndElement();
@@ -982,7 +982,7 @@ namespace Rebex.Exchange
 		{
 		}
 
-		public static JIC YE(string elementName, string xmlNamespace)
+		public static JIC GetWriter(string elementName, string xmlNamespace)
 		{
 			JIC serializer = XmlWriterCache.Find<JIC>(xmlNamespace + "/" + elementName);
 			bool missing = serializer == null;
@@ -1011,22 +1011,22 @@ namespace Rebex.Exchange
 			{
 				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
 			}
-			ValueWriter.Write(writer, value.D, "AutoAttendantCalls", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
-			ValueWriter.Write(writer, value.C, "FailedCalls", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
-			ValueWriter.Write(writer, value.O, "FaxCalls", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
-			ValueWriter.Write(writer, value.A, "MissedCalls", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
-			ValueWriter.Write(writer, value.T, "OtherCalls", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
-			ValueWriter.Write(writer, value.J, "OutboundCalls", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
-			ValueWriter.Write(writer, value.R, "SubscriberAccessCalls", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
-			ValueWriter.Write(writer, value.Q, "VoiceMailCalls", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
-			ValueWriter.Write(writer, value.U, "TotalCalls", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
-			ValueWriter.Write(writer, value.L, "Date", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			ValueWriter.Write(writer, value.AutoAttendantCalls, "AutoAttendantCalls", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			ValueWriter.Write(writer, value.FailedCalls, "FailedCalls", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			ValueWriter.Write(writer, value.FaxCalls, "FaxCalls", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			ValueWriter.Write(writer, value.MissedCalls, "MissedCalls", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			ValueWriter.Write(writer, value.OtherCalls, "OtherCalls", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			ValueWriter.Write(writer, value.OutboundCalls, "OutboundCalls", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			ValueWriter.Write(writer, value.SubscriberAccessCalls, "SubscriberAccessCalls", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			ValueWriter.Write(writer, value.VoiceMailCalls, "VoiceMailCalls", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			ValueWriter.Write(writer, value.TotalCalls, "TotalCalls", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			ValueWriter.Write(writer, value.Date, "Date", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 			// AudioMetricsAverages comes after Date and is skipped entirely when N is null.
-			bool hasAverages = value.N != null;
+			bool hasAverages = value.AudioMetricsAverages != null;
 			if (hasAverages)
 			{
-				averagesSerializer = RIC.YE("AudioMetricsAverages", "http://schemas.microsoft.com/exchange/services/2006/types");
-				averagesSerializer.Write(writer, value.N);
+				averagesSerializer = RIC.GetWriter("AudioMetricsAverages", "http://schemas.microsoft.com/exchange/services/2006/types");
+				averagesSerializer.Write(writer, value.AudioMetricsAverages);
 			}
 			bool writeEnd = ElementName != null;
 			if (writeEnd)
@@ -1047,7 +1047,7 @@ namespace Rebex.Exchange
 		{
 		}
 
-		public static RIC YE(string elementName, string xmlNamespace)
+		public static RIC GetWriter(string elementName, string xmlNamespace)
 		{
 			RIC serializer = XmlWriterCache.Find<RIC>(xmlNamespace + "/" + elementName);
 			bool missing = serializer == null;
@@ -1078,44 +1078,44 @@ namespace Rebex.Exchange
 			}
 			// One field is reused for all six metrics, each fetched under its own element name.
 			// After the call it holds whichever was fetched last.
-			bool hasNmos = value.D != null;
+			bool hasNmos = value.NMOS != null;
 			if (hasNmos)
 			{
-				metricSerializer = QIC.YE("NMOS", "http://schemas.microsoft.com/exchange/services/2006/types");
-				metricSerializer.Write(writer, value.D);
+				metricSerializer = QIC.GetWriter("NMOS", "http://schemas.microsoft.com/exchange/services/2006/types");
+				metricSerializer.Write(writer, value.NMOS);
 			}
-			bool hasNmosDegradation = value.C != null;
+			bool hasNmosDegradation = value.NMOSDegradation != null;
 			if (hasNmosDegradation)
 			{
-				metricSerializer = QIC.YE("NMOSDegradation", "http://schemas.microsoft.com/exchange/services/2006/types");
-				metricSerializer.Write(writer, value.C);
+				metricSerializer = QIC.GetWriter("NMOSDegradation", "http://schemas.microsoft.com/exchange/services/2006/types");
+				metricSerializer.Write(writer, value.NMOSDegradation);
 			}
-			bool hasJitter = value.O != null;
+			bool hasJitter = value.Jitter != null;
 			if (hasJitter)
 			{
-				metricSerializer = QIC.YE("Jitter", "http://schemas.microsoft.com/exchange/services/2006/types");
-				metricSerializer.Write(writer, value.O);
+				metricSerializer = QIC.GetWriter("Jitter", "http://schemas.microsoft.com/exchange/services/2006/types");
+				metricSerializer.Write(writer, value.Jitter);
 			}
-			bool hasPacketLoss = value.A != null;
+			bool hasPacketLoss = value.PercentPacketLoss != null;
 			if (hasPacketLoss)
 			{
-				metricSerializer = QIC.YE("PercentPacketLoss", "http://schemas.microsoft.com/exchange/services/2006/types");
-				metricSerializer.Write(writer, value.A);
+				metricSerializer = QIC.GetWriter("PercentPacketLoss", "http://schemas.microsoft.com/exchange/services/2006/types");
+				metricSerializer.Write(writer, value.PercentPacketLoss);
 			}
-			bool hasRoundTrip = value.T != null;
+			bool hasRoundTrip = value.RoundTrip != null;
 			if (hasRoundTrip)
 			{
-				metricSerializer = QIC.YE("RoundTrip", "http://schemas.microsoft.com/exchange/services/2006/types");
-				metricSerializer.Write(writer, value.T);
+				metricSerializer = QIC.GetWriter("RoundTrip", "http://schemas.microsoft.com/exchange/services/2006/types");
+				metricSerializer.Write(writer, value.RoundTrip);
 			}
-			bool hasBurstLoss = value.J != null;
+			bool hasBurstLoss = value.BurstLossDuration != null;
 			if (hasBurstLoss)
 			{
-				metricSerializer = QIC.YE("BurstLossDuration", "http://schemas.microsoft.com/exchange/services/2006/types");
-				metricSerializer.Write(writer, value.J);
+				metricSerializer = QIC.GetWriter("BurstLossDuration", "http://schemas.microsoft.com/exchange/services/2006/types");
+				metricSerializer.Write(writer, value.BurstLossDuration);
 			}
 			// Written unconditionally, after every optional metric.
-			ValueWriter.Write(writer, value.R, "TotalAudioQualityCallsSampled", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			ValueWriter.Write(writer, value.TotalAudioQualityCallsSampled, "TotalAudioQualityCallsSampled", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 			bool writeEnd = ElementName != null;
 			if (writeEnd)
 			{
@@ -1132,7 +1132,7 @@ namespace Rebex.Exchange
 		{
 		}
 
-		public static QIC YE(string elementName, string xmlNamespace)
+		public static QIC GetWriter(string elementName, string xmlNamespace)
 		{
 			QIC serializer = XmlWriterCache.Find<QIC>(xmlNamespace + "/" + elementName);
 			bool missing = serializer == null;
@@ -1161,8 +1161,8 @@ namespace Rebex.Exchange
 			{
 				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
 			}
-			ValueWriter.Write(writer, value.D, "TotalValue", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
-			ValueWriter.Write(writer, value.C, "TotalCount", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			ValueWriter.Write(writer, value.TotalValue, "TotalValue", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			ValueWriter.Write(writer, value.TotalCount, "TotalCount", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 			bool writeEnd = ElementName != null;
 			if (writeEnd)
 			{
@@ -1185,7 +1185,7 @@ namespace Rebex.Exchange
 			baseSerializer = ResponseMessageXmlWriter.GetWriter(null, xmlNamespace);
 		}
 
-		public static KIC YE(string elementName, string xmlNamespace)
+		public static KIC GetWriter(string elementName, string xmlNamespace)
 		{
 			KIC serializer = XmlWriterCache.Find<KIC>(xmlNamespace + "/" + elementName);
 			bool missing = serializer == null;
@@ -1214,7 +1214,7 @@ namespace Rebex.Exchange
 			{
 				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
 			}
-			baseSerializer.Write(writer, (HXW)value);
+			baseSerializer.Write(writer, (ResponseMessage)value);
 			// A null DC omits CallDataRecords. An empty DC writes an empty element.
 			bool hasRecords = value.DC != null;
 			if (hasRecords)
@@ -1224,7 +1224,7 @@ namespace Rebex.Exchange
 				writer.WriteStartElement("m", "CallDataRecords", "http://schemas.microsoft.com/exchange/services/2006/messages");
 				foreach (ZMW record in value.DC)
 				{
-					callDataSerializer = UIC.YE("CDRData", "http://schemas.microsoft.com/exchange/services/2006/types");
+					callDataSerializer = UIC.GetWriter("CDRData", "http://schemas.microsoft.com/exchange/services/2006/types");
 					callDataSerializer.Write(writer, record);
 				}
 				writer.WriteEndElement();
@@ -1248,7 +1248,7 @@ namespace Rebex.Exchange
 		{
 		}
 
-		public static UIC YE(string elementName, string xmlNamespace)
+		public static UIC GetWriter(string elementName, string xmlNamespace)
 		{
 			UIC serializer = XmlWriterCache.Find<UIC>(xmlNamespace + "/" + elementName);
 			bool missing = serializer == null;
@@ -1277,39 +1277,39 @@ namespace Rebex.Exchange
 			{
 				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
 			}
-			ValueWriter.Write(writer, value.D, "CallStartTime", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
-			ValueWriter.Write(writer, value.C, "CallType", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
-			ValueWriter.Write(writer, value.O, "CallIdentity", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
-			ValueWriter.Write(writer, value.A, "ParentCallIdentity", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
-			ValueWriter.Write(writer, value.T, "UMServerName", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
-			ValueWriter.Write(writer, value.J, "DialPlanGuid", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
-			ValueWriter.Write(writer, value.R, "DialPlanName", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
-			ValueWriter.Write(writer, value.Q, "CallDuration", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
-			ValueWriter.Write(writer, value.U, "IPGatewayAddress", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
-			ValueWriter.Write(writer, value.L, "IPGatewayName", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
-			ValueWriter.Write(writer, value.N, "GatewayGuid", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
-			ValueWriter.Write(writer, value.V, "CalledPhoneNumber", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
-			ValueWriter.Write(writer, value.Z, "CallerPhoneNumber", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
-			ValueWriter.Write(writer, value.I, "OfferResult", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
-			ValueWriter.Write(writer, value.B, "DropCallReason", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
-			ValueWriter.Write(writer, value.M, "ReasonForCall", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
-			ValueWriter.Write(writer, value.DC, "TransferredNumber", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
-			ValueWriter.Write(writer, value.WC, "DialedString", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
-			ValueWriter.Write(writer, value.YC, "CallerMailboxAlias", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
-			ValueWriter.Write(writer, value.OC, "CalleeMailboxAlias", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
-			ValueWriter.Write(writer, value.AC, "CallerLegacyExchangeDN", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
-			ValueWriter.Write(writer, value.TC, "CalleeLegacyExchangeDN", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
-			ValueWriter.Write(writer, value.JC, "AutoAttendantName", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			ValueWriter.Write(writer, value.CallStartTime, "CallStartTime", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			ValueWriter.Write(writer, value.CallType, "CallType", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			ValueWriter.Write(writer, value.CallIdentity, "CallIdentity", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			ValueWriter.Write(writer, value.ParentCallIdentity, "ParentCallIdentity", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			ValueWriter.Write(writer, value.UMServerName, "UMServerName", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			ValueWriter.Write(writer, value.DialPlanGuid, "DialPlanGuid", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			ValueWriter.Write(writer, value.DialPlanName, "DialPlanName", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			ValueWriter.Write(writer, value.CallDuration, "CallDuration", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			ValueWriter.Write(writer, value.IPGatewayAddress, "IPGatewayAddress", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			ValueWriter.Write(writer, value.IPGatewayName, "IPGatewayName", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			ValueWriter.Write(writer, value.GatewayGuid, "GatewayGuid", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			ValueWriter.Write(writer, value.CalledPhoneNumber, "CalledPhoneNumber", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			ValueWriter.Write(writer, value.CallerPhoneNumber, "CallerPhoneNumber", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			ValueWriter.Write(writer, value.OfferResult, "OfferResult", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			ValueWriter.Write(writer, value.DropCallReason, "DropCallReason", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			ValueWriter.Write(writer, value.ReasonForCall, "ReasonForCall", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			ValueWriter.Write(writer, value.TransferredNumber, "TransferredNumber", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			ValueWriter.Write(writer, value.DialedString, "DialedString", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			ValueWriter.Write(writer, value.CallerMailboxAlias, "CallerMailboxAlias", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			ValueWriter.Write(writer, value.CalleeMailboxAlias, "CalleeMailboxAlias", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			ValueWriter.Write(writer, value.CallerLegacyExchangeDN, "CallerLegacyExchangeDN", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			ValueWriter.Write(writer, value.CalleeLegacyExchangeDN, "CalleeLegacyExchangeDN", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			ValueWriter.Write(writer, value.AutoAttendantName, "AutoAttendantName", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 			// AudioQualityMetrics sits between AutoAttendantName and CreationTime. It is omitted
 			// only when RC is null.
-			bool hasAudioQuality = value.RC != null;
+			bool hasAudioQuality = value.AudioQualityMetrics != null;
 			if (hasAudioQuality)
 			{
-				audioQualitySerializer = GIC.YE("AudioQualityMetrics", "http://schemas.microsoft.com/exchange/services/2006/types");
-				audioQualitySerializer.Write(writer, value.RC);
+				audioQualitySerializer = GIC.GetWriter("AudioQualityMetrics", "http://schemas.microsoft.com/exchange/services/2006/types");
+				audioQualitySerializer.Write(writer, value.AudioQualityMetrics);
 			}
 			// CreationTime is always written, and always after the optional metrics.
-			ValueWriter.Write(writer, value.QC, "CreationTime", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			ValueWriter.Write(writer, value.CreationTime, "CreationTime", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 			bool writeEnd = ElementName != null;
 			if (writeEnd)
 			{
@@ -1327,7 +1327,7 @@ namespace Rebex.Exchange
 		{
 		}
 
-		public static GIC YE(string elementName, string xmlNamespace)
+		public static GIC GetWriter(string elementName, string xmlNamespace)
 		{
 			GIC serializer = XmlWriterCache.Find<GIC>(xmlNamespace + "/" + elementName);
 			bool missing = serializer == null;
@@ -1358,17 +1358,17 @@ namespace Rebex.Exchange
 			}
 			// The explicit cast picks the double overload. Removing it could select a different
 			// overload and change the output format.
-			ValueWriter.Write(writer, (double)value.D, "NMOS", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
-			ValueWriter.Write(writer, (double)value.C, "NMOSDegradation", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
-			ValueWriter.Write(writer, (double)value.O, "NMOSDegradationPacketLoss", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
-			ValueWriter.Write(writer, (double)value.A, "NMOSDegradationJitter", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
-			ValueWriter.Write(writer, (double)value.T, "Jitter", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
-			ValueWriter.Write(writer, (double)value.J, "PacketLoss", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
-			ValueWriter.Write(writer, (double)value.R, "RoundTrip", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
-			ValueWriter.Write(writer, (double)value.Q, "BurstDensity", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
-			ValueWriter.Write(writer, (double)value.U, "BurstDuration", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			ValueWriter.Write(writer, (double)value.NMOS, "NMOS", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			ValueWriter.Write(writer, (double)value.NMOSDegradation, "NMOSDegradation", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			ValueWriter.Write(writer, (double)value.NMOSDegradationPacketLoss, "NMOSDegradationPacketLoss", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			ValueWriter.Write(writer, (double)value.NMOSDegradationJitter, "NMOSDegradationJitter", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			ValueWriter.Write(writer, (double)value.Jitter, "Jitter", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			ValueWriter.Write(writer, (double)value.PacketLoss, "PacketLoss", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			ValueWriter.Write(writer, (double)value.RoundTrip, "RoundTrip", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			ValueWriter.Write(writer, (double)value.BurstDensity, "BurstDensity", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			ValueWriter.Write(writer, (double)value.BurstDuration, "BurstDuration", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 			// AudioCodec is passed without a cast, unlike the numeric fields above.
-			ValueWriter.Write(writer, value.L, "AudioCodec", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			ValueWriter.Write(writer, value.AudioCodec, "AudioCodec", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 			bool writeEnd = ElementName != null;
 			if (writeEnd)
 			{
@@ -1388,7 +1388,7 @@ namespace Rebex.Exchange
 			baseSerializer = ResponseMessageXmlWriter.GetWriter(null, xmlNamespace);
 		}
 
-		public static LIC YE(string elementName, string xmlNamespace)
+		public static LIC GetWriter(string elementName, string xmlNamespace)
 		{
 			LIC serializer = XmlWriterCache.Find<LIC>(xmlNamespace + "/" + elementName);
 			bool missing = serializer == null;
@@ -1417,7 +1417,7 @@ namespace Rebex.Exchange
 			{
 				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
 			}
-			baseSerializer.Write(writer, (HXW)value);
+			baseSerializer.Write(writer, (ResponseMessage)value);
 			bool writeEnd = ElementName != null;
 			if (writeEnd)
 			{
@@ -1439,7 +1439,7 @@ namespace Rebex.Exchange
 			baseSerializer = ResponseMessageXmlWriter.GetWriter(null, xmlNamespace);
 		}
 
-		public static NIC YE(string elementName, string xmlNamespace)
+		public static NIC GetWriter(string elementName, string xmlNamespace)
 		{
 			NIC serializer = XmlWriterCache.Find<NIC>(xmlNamespace + "/" + elementName);
 			bool missing = serializer == null;
@@ -1468,14 +1468,14 @@ namespace Rebex.Exchange
 			{
 				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
 			}
-			baseSerializer.Write(writer, (HXW)value);
-			bool hasResult = value.WC != null;
+			baseSerializer.Write(writer, (ResponseMessage)value);
+			bool hasResult = value.RecognitionResult != null;
 			if (hasResult)
 			{
 				// The RecognitionResult wrapper is in the messages namespace. Its Result child is
 				// in the types namespace.
-				recognitionResultSerializer = EIC.YE("RecognitionResult", "http://schemas.microsoft.com/exchange/services/2006/messages");
-				recognitionResultSerializer.Write(writer, value.WC);
+				recognitionResultSerializer = EIC.GetWriter("RecognitionResult", "http://schemas.microsoft.com/exchange/services/2006/messages");
+				recognitionResultSerializer.Write(writer, value.RecognitionResult);
 			}
 			bool writeEnd = ElementName != null;
 			if (writeEnd)
@@ -1493,7 +1493,7 @@ namespace Rebex.Exchange
 		{
 		}
 
-		public static EIC YE(string elementName, string xmlNamespace)
+		public static EIC GetWriter(string elementName, string xmlNamespace)
 		{
 			EIC serializer = XmlWriterCache.Find<EIC>(xmlNamespace + "/" + elementName);
 			bool missing = serializer == null;
@@ -1522,7 +1522,7 @@ namespace Rebex.Exchange
 			{
 				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
 			}
-			ValueWriter.Write(writer, value.D, "Result", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
+			ValueWriter.Write(writer, value.Result, "Result", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
 			bool writeEnd = ElementName != null;
 			if (writeEnd)
 			{
@@ -1544,7 +1544,7 @@ namespace Rebex.Exchange
 			baseSerializer = ResponseMessageXmlWriter.GetWriter(null, xmlNamespace);
 		}
 
-		public static SIC YE(string elementName, string xmlNamespace)
+		public static SIC GetWriter(string elementName, string xmlNamespace)
 		{
 			SIC serializer = XmlWriterCache.Find<SIC>(xmlNamespace + "/" + elementName);
 			bool missing = serializer == null;
@@ -1573,14 +1573,14 @@ namespace Rebex.Exchange
 			{
 				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
 			}
-			baseSerializer.Write(writer, (HXW)value);
-			bool hasRecognitionId = value.YC != null;
+			baseSerializer.Write(writer, (ResponseMessage)value);
+			bool hasRecognitionId = value.RecognitionId != null;
 			if (hasRecognitionId)
 			{
 				// The RecognitionId wrapper is in the messages namespace. Its RequestId child is
 				// in the types namespace.
-				recognitionIdSerializer = VIC.YE("RecognitionId", "http://schemas.microsoft.com/exchange/services/2006/messages");
-				recognitionIdSerializer.Write(writer, value.YC);
+				recognitionIdSerializer = VIC.GetWriter("RecognitionId", "http://schemas.microsoft.com/exchange/services/2006/messages");
+				recognitionIdSerializer.Write(writer, value.RecognitionId);
 			}
 			bool writeEnd = ElementName != null;
 			if (writeEnd)
@@ -1598,7 +1598,7 @@ namespace Rebex.Exchange
 		{
 		}
 
-		public static VIC YE(string elementName, string xmlNamespace)
+		public static VIC GetWriter(string elementName, string xmlNamespace)
 		{
 			VIC serializer = XmlWriterCache.Find<VIC>(xmlNamespace + "/" + elementName);
 			bool missing = serializer == null;
@@ -1627,7 +1627,7 @@ namespace Rebex.Exchange
 			{
 				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
 			}
-			ValueWriter.Write(writer, value.D, "RequestId", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
+			ValueWriter.Write(writer, value.RequestId, "RequestId", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
 			bool writeEnd = ElementName != null;
 			if (writeEnd)
 			{

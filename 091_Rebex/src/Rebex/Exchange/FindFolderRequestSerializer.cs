@@ -9,15 +9,15 @@ namespace Rebex.Exchange
     /// </summary>
     internal class FindFolderRequestSerializer : XmlObjectWriter<AFY>
     {
-        private TNW requestSerializer;
+        private BaseRequestXmlWriter requestSerializer;
 
-        private ANW folderShapeSerializer;
+        private ResponseShapeXmlWriter folderShapeSerializer;
 
-        private WNW fractionalPageViewSerializer;
+        private FractionalPageViewXmlWriter fractionalPageViewSerializer;
 
-        private YNW indexedPageViewSerializer;
+        private IndexedPageViewXmlWriter indexedPageViewSerializer;
 
-        private ATW restrictionSerializer;
+        private RestrictionXmlWriter restrictionSerializer;
 
         private HBC folderIdSerializer;
 
@@ -26,7 +26,7 @@ namespace Rebex.Exchange
         public FindFolderRequestSerializer(string elementName, string xmlNamespace)
 		: base(elementName, xmlNamespace)
 		{
-            this.requestSerializer = TNW.YE(null, xmlNamespace);
+            this.requestSerializer = BaseRequestXmlWriter.GetWriter(null, xmlNamespace);
         }
 
         public static FindFolderRequestSerializer GetInstance(string elementName, string xmlNamespace)
@@ -50,13 +50,13 @@ namespace Rebex.Exchange
             {
                 writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(base.XmlNamespace), base.ElementName, base.XmlNamespace);
             }
-            this.requestSerializer.WE(writer, request);
+            this.requestSerializer.Write(writer, request);
             // Traversal is always written; everything after it depends on null checks.
-            ValueWriter.Write(writer, (Enum)request.IR, "Traversal", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Attribute);
-            if (request.YJ != null)
+            ValueWriter.Write(writer, (Enum)request.Traversal, "Traversal", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Attribute);
+            if (request.FolderShape != null)
             {
-                this.folderShapeSerializer = ANW.YE("FolderShape", "http://schemas.microsoft.com/exchange/services/2006/messages");
-                this.folderShapeSerializer.Write(writer, request.YJ);
+                this.folderShapeSerializer = ResponseShapeXmlWriter.GetWriter("FolderShape", "http://schemas.microsoft.com/exchange/services/2006/messages");
+                this.folderShapeSerializer.Write(writer, request.FolderShape);
             }
             // The paging view is written as a fractional view for an RZY or an indexed view for a
             // QZY. A view of any other type, including a subclass, writes nothing, as if no paging
@@ -65,37 +65,37 @@ namespace Rebex.Exchange
             {
                 if (request.RJ.GetType() == typeof(RZY))
                 {
-                    this.fractionalPageViewSerializer = WNW.YE("FractionalPageFolderView", "http://schemas.microsoft.com/exchange/services/2006/messages");
+                    this.fractionalPageViewSerializer = FractionalPageViewXmlWriter.GetWriter("FractionalPageFolderView", "http://schemas.microsoft.com/exchange/services/2006/messages");
                     this.fractionalPageViewSerializer.Write(writer, (RZY)request.RJ);
                 }
                 if (request.RJ.GetType() == typeof(QZY))
                 {
-                    this.indexedPageViewSerializer = YNW.YE("IndexedPageFolderView", "http://schemas.microsoft.com/exchange/services/2006/messages");
+                    this.indexedPageViewSerializer = IndexedPageViewXmlWriter.GetWriter("IndexedPageFolderView", "http://schemas.microsoft.com/exchange/services/2006/messages");
                     this.indexedPageViewSerializer.Write(writer, (QZY)request.RJ);
                 }
             }
-            if (request.ER != null)
+            if (request.Restriction != null)
             {
                 // The restriction is left out when null.
-                this.restrictionSerializer = ATW.YE("Restriction", "http://schemas.microsoft.com/exchange/services/2006/messages");
-                this.restrictionSerializer.Write(writer, request.ER);
+                this.restrictionSerializer = RestrictionXmlWriter.GetWriter("Restriction", "http://schemas.microsoft.com/exchange/services/2006/messages");
+                this.restrictionSerializer.Write(writer, request.Restriction);
             }
-            if (request.BJ != null)
+            if (request.ParentFolderIds != null)
             {
                 writer.WriteStartElement("m", "ParentFolderIds", "http://schemas.microsoft.com/exchange/services/2006/messages");
-                // Only exact MDY and CCY types are written. An empty list writes an empty
+                // Only exact MDY and DistinguishedFolderId types are written. An empty list writes an empty
                 // ParentFolderIds element.
-                foreach (XDY folderId in request.BJ)
+                foreach (XDY folderId in request.ParentFolderIds)
                 {
                     if (folderId.GetType() == typeof(MDY))
                     {
-                        this.folderIdSerializer = HBC.YE("FolderId", "http://schemas.microsoft.com/exchange/services/2006/types");
+                        this.folderIdSerializer = HBC.GetWriter("FolderId", "http://schemas.microsoft.com/exchange/services/2006/types");
                         this.folderIdSerializer.Write(writer, (MDY)folderId);
                     }
-                    if (folderId.GetType() == typeof(CCY))
+                    if (folderId.GetType() == typeof(DistinguishedFolderId))
                     {
-                        this.distinguishedFolderIdSerializer = IBC.YE("DistinguishedFolderId", "http://schemas.microsoft.com/exchange/services/2006/types");
-                        this.distinguishedFolderIdSerializer.Write(writer, (CCY)folderId);
+                        this.distinguishedFolderIdSerializer = IBC.GetWriter("DistinguishedFolderId", "http://schemas.microsoft.com/exchange/services/2006/types");
+                        this.distinguishedFolderIdSerializer.Write(writer, (DistinguishedFolderId)folderId);
                     }
                 }
                 writer.WriteEndElement();

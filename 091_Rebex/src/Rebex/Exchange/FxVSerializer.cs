@@ -8,11 +8,11 @@ namespace Rebex.Exchange
 
     /// <summary><para>Provides serializing logic for the <see cref="UJY"/> structure.</para></summary>
     /// <threadsafety static="true" instance="false"/>
-    internal class FX : BE<UJY>
+    internal class FX : XmlObjectReader<UJY>
     {
         private XX folderSerializer;
         private JZ addressSerializer;
-        private JS replySerializer;
+        private ItemIdReader replySerializer;
 
         public FX(string @namespace)
             : base(@namespace)
@@ -20,32 +20,32 @@ namespace Rebex.Exchange
         }
 
         /// <exclude/>
-        public static FX UE(string @namespace)
+        public static FX GetReader(string @namespace)
         {
-            // Serializers are cached per namespace string through ZE, so repeated calls with the
+            // Serializers are cached per namespace string through XmlReaderCache, so repeated calls with the
             // same namespace reuse one instance. The check-then-add is not locked, so two threads
             // racing here may each build and register an instance.
-            FX serializer = ZE.R<FX>(@namespace);
+            FX serializer = XmlReaderCache.Find<FX>(@namespace);
             if (serializer == null)
             {
                 serializer = new FX(@namespace);
-                ZE.Q(serializer);
+                XmlReaderCache.Add(serializer);
             }
 
             return serializer;
         }
 
         /// <exclude/>
-        public override void WE(XmlReader reader, UJY value)
+        public override void Read(XmlReader reader, UJY value)
         {
-            // When OE reports the reader is positioned before the content, AE advances it once so
+            // When IsAtStart reports the reader is positioned before the content, Advance advances it once so
             // the loop below starts on the first node of interest.
-            if (OE(reader))
+            if (IsAtStart(reader))
             {
-                AE(reader);
+                Advance(reader);
             }
 
-            // This is a do-while, so the current node is examined before RE is asked whether more
+            // This is a do-while, so the current node is examined before HasMoreNodes is asked whether more
             // nodes remain. This holds even when the element has no children.
             do
             {
@@ -63,7 +63,7 @@ namespace Rebex.Exchange
                             // yields an empty array, never null.
                             var subReader = reader.ReadSubtree();
                             List<String> values = new List<String>();
-                            while (this.JE(subReader))
+                            while (this.HasSubtreeNodes(subReader))
                             {
                                 // The node type is tested on the outer reader, but the name is
                                 // taken from subReader. Both readers share position while the
@@ -83,27 +83,27 @@ namespace Rebex.Exchange
                                     }
                                 }
 
-                                this.AE(subReader);
+                                this.Advance(subReader);
                             }
 
                             // Assigning the array replaces any categories collected from an
                             // earlier AssignCategories element, so only the last occurrence
                             // survives.
-                            value.D = values.ToArray();
+                            value.AssignCategories = values.ToArray();
                             break;
                         }
 
                         case "CopyToFolder":
                         {
                             // The folder serializer is fetched by element name on each occurrence,
-                            // and the cache in UE makes repeated lookups cheap. The field only
+                            // and the cache in GetReader makes repeated lookups cheap. The field only
                             // holds the latest instance.
-                            folderSerializer = XX.UE("CopyToFolder");
-                            value.C = folderSerializer.WE(reader.ReadSubtree());
-                            // TE is called after the nested serializer has consumed the subtree.
+                            folderSerializer = XX.GetReader("CopyToFolder");
+                            value.CopyToFolder = folderSerializer.Read(reader.ReadSubtree());
+                            // SkipToEndElement is called after the nested serializer has consumed the subtree.
                             // It leaves the outer reader at the CopyToFolder end tag so the outer
                             // loop does not re-enter its children.
-                            this.TE(reader, "CopyToFolder");
+                            this.SkipToEndElement(reader, "CopyToFolder");
                             break;
                         }
 
@@ -120,12 +120,12 @@ namespace Rebex.Exchange
                             var str = reader.Value;
                             // Convert.ToBoolean accepts only "True"/"False" in any case,
                             // surrounded by optional whitespace. The xsd forms "1" and "0" throw a
-                            // FormatException that propagates out of WE.
-                            value.O = Convert.ToBoolean(str);
+                            // FormatException that propagates out of Read.
+                            value.Delete = Convert.ToBoolean(str);
                             // A is set only after the parse succeeds. It marks that O came from
                             // the reply, so O false with A false means the element was missing,
                             // not that its value was false.
-                            value.A = true;
+                            value.DeleteSpecified = true;
                             break;
                         }
 
@@ -133,29 +133,29 @@ namespace Rebex.Exchange
                         {
                             var subReader = reader.ReadSubtree();
                             List<BDY> values = new List<BDY>();
-                            while (this.JE(subReader))
+                            while (this.HasSubtreeNodes(subReader))
                             {
                                 if (reader.NodeType == XmlNodeType.Element)
                                 {
                                     switch (subReader.LocalName)
                                     {
                                         case "Address":
-                                            addressSerializer = JZ.UE("Address");
-                                            values.Add(addressSerializer.WE(subReader.ReadSubtree()));
-                                            // TE is passed the outer reader, not subReader. It
+                                            addressSerializer = JZ.GetReader("Address");
+                                            values.Add(addressSerializer.Read(subReader.ReadSubtree()));
+                                            // SkipToEndElement is passed the outer reader, not subReader. It
                                             // relies on the two readers sharing position after the
                                             // address subtree is consumed.
-                                            this.TE(reader, "Address");
+                                            this.SkipToEndElement(reader, "Address");
                                             break;
                                     }
                                 }
 
-                                this.AE(subReader);
+                                this.Advance(subReader);
                             }
 
                             // Each recipient-list case builds a fresh array, so a repeated element
                             // overwrites the previous list instead of appending to it.
-                            value.T = values.ToArray();
+                            value.ForwardAsAttachmentToRecipients = values.ToArray();
                             break;
                         }
 
@@ -163,24 +163,24 @@ namespace Rebex.Exchange
                         {
                             var subReader = reader.ReadSubtree();
                             List<BDY> values = new List<BDY>();
-                            while (this.JE(subReader))
+                            while (this.HasSubtreeNodes(subReader))
                             {
                                 if (reader.NodeType == XmlNodeType.Element)
                                 {
                                     switch (subReader.LocalName)
                                     {
                                         case "Address":
-                                            addressSerializer = JZ.UE("Address");
-                                            values.Add(addressSerializer.WE(subReader.ReadSubtree()));
-                                            this.TE(reader, "Address");
+                                            addressSerializer = JZ.GetReader("Address");
+                                            values.Add(addressSerializer.Read(subReader.ReadSubtree()));
+                                            this.SkipToEndElement(reader, "Address");
                                             break;
                                     }
                                 }
 
-                                this.AE(subReader);
+                                this.Advance(subReader);
                             }
 
-                            value.J = values.ToArray();
+                            value.ForwardToRecipients = values.ToArray();
                             break;
                         }
 
@@ -196,8 +196,8 @@ namespace Rebex.Exchange
                             // ISC.D turns the importance text into R. Q records that R was
                             // actually supplied, following the same value-plus-flag pattern as the
                             // boolean actions.
-                            value.R = ISC.D(str);
-                            value.Q = true;
+                            value.MarkImportance = ISC.Parse(str);
+                            value.MarkImportanceSpecified = true;
                             break;
                         }
 
@@ -210,19 +210,19 @@ namespace Rebex.Exchange
 
                             reader.Read();
                             var str = reader.Value;
-                            value.U = Convert.ToBoolean(str);
-                            value.L = true;
+                            value.MarkAsRead = Convert.ToBoolean(str);
+                            value.MarkAsReadSpecified = true;
                             break;
                         }
 
                         case "MoveToFolder":
                         {
-                            folderSerializer = XX.UE("MoveToFolder");
+                            folderSerializer = XX.GetReader("MoveToFolder");
                             // MoveToFolder and CopyToFolder share the folder serializer type but
                             // are keyed by different namespace names, so each has its own cached
                             // instance.
-                            value.N = folderSerializer.WE(reader.ReadSubtree());
-                            this.TE(reader, "MoveToFolder");
+                            value.MoveToFolder = folderSerializer.Read(reader.ReadSubtree());
+                            this.SkipToEndElement(reader, "MoveToFolder");
                             break;
                         }
 
@@ -237,8 +237,8 @@ namespace Rebex.Exchange
                             var str = reader.Value;
                             // PermanentDelete is stored separately from Delete, in V with its flag
                             // Z. Both can be present in one reply.
-                            value.V = Convert.ToBoolean(str);
-                            value.Z = true;
+                            value.PermanentDelete = Convert.ToBoolean(str);
+                            value.PermanentDeleteSpecified = true;
                             break;
                         }
 
@@ -246,24 +246,24 @@ namespace Rebex.Exchange
                         {
                             var subReader = reader.ReadSubtree();
                             List<BDY> values = new List<BDY>();
-                            while (this.JE(subReader))
+                            while (this.HasSubtreeNodes(subReader))
                             {
                                 if (reader.NodeType == XmlNodeType.Element)
                                 {
                                     switch (subReader.LocalName)
                                     {
                                         case "Address":
-                                            addressSerializer = JZ.UE("Address");
-                                            values.Add(addressSerializer.WE(subReader.ReadSubtree()));
-                                            this.TE(reader, "Address");
+                                            addressSerializer = JZ.GetReader("Address");
+                                            values.Add(addressSerializer.Read(subReader.ReadSubtree()));
+                                            this.SkipToEndElement(reader, "Address");
                                             break;
                                     }
                                 }
 
-                                this.AE(subReader);
+                                this.Advance(subReader);
                             }
 
-                            value.I = values.ToArray();
+                            value.RedirectToRecipients = values.ToArray();
                             break;
                         }
 
@@ -271,35 +271,35 @@ namespace Rebex.Exchange
                         {
                             var subReader = reader.ReadSubtree();
                             List<BDY> values = new List<BDY>();
-                            while (this.JE(subReader))
+                            while (this.HasSubtreeNodes(subReader))
                             {
                                 if (reader.NodeType == XmlNodeType.Element)
                                 {
                                     switch (subReader.LocalName)
                                     {
                                         case "Address":
-                                            addressSerializer = JZ.UE("Address");
-                                            values.Add(addressSerializer.WE(subReader.ReadSubtree()));
-                                            this.TE(reader, "Address");
+                                            addressSerializer = JZ.GetReader("Address");
+                                            values.Add(addressSerializer.Read(subReader.ReadSubtree()));
+                                            this.SkipToEndElement(reader, "Address");
                                             break;
                                     }
                                 }
 
-                                this.AE(subReader);
+                                this.Advance(subReader);
                             }
 
-                            value.B = values.ToArray();
+                            value.SendSMSAlertToRecipients = values.ToArray();
                             break;
                         }
 
                         case "ServerReplyWithMessage":
                         {
-                            replySerializer = JS.UE("ServerReplyWithMessage");
+                            replySerializer = ItemIdReader.GetReader("ServerReplyWithMessage");
                             // The reply template is read whole by its own serializer from the
-                            // subtree. TE then resynchronizes the outer reader at the element's
+                            // subtree. SkipToEndElement then resynchronizes the outer reader at the element's
                             // end.
-                            value.M = replySerializer.WE(reader.ReadSubtree());
-                            this.TE(reader, "ServerReplyWithMessage");
+                            value.ServerReplyWithMessage = replySerializer.Read(reader.ReadSubtree());
+                            this.SkipToEndElement(reader, "ServerReplyWithMessage");
                             break;
                         }
 
@@ -314,32 +314,32 @@ namespace Rebex.Exchange
                             var str = reader.Value;
                             // DC holds the parsed value and WC the presence flag, so a rule
                             // without StopProcessingRules keeps WC false regardless of DC.
-                            value.DC = Convert.ToBoolean(str);
-                            value.WC = true;
+                            value.StopProcessingRules = Convert.ToBoolean(str);
+                            value.StopProcessingRulesSpecified = true;
                             break;
                         }
                     }
                 }
 
-                // YE controls whether the loop advances the reader itself. Cases that already
-                // moved the reader, such as through ReadSubtree and TE, depend on this to avoid
+                // NeedsAdvance controls whether the loop advances the reader itself. Cases that already
+                // moved the reader, such as through ReadSubtree and SkipToEndElement, depend on this to avoid
                 // skipping a sibling.
-                if (this.YE)
+                if (this.NeedsAdvance)
                 {
-                    AE(reader);
+                    Advance(reader);
                 }
             }
-            while (RE(reader));
+            while (HasMoreNodes(reader));
         }
     }
 
     /// <summary><para>Provides serializing logic for the <see cref="GJY"/> structure.</para></summary>
     /// <threadsafety static="true" instance="false"/>
-    internal class XX : BE<GJY>
+    internal class XX : XmlObjectReader<GJY>
     {
-        private GZ distinguishedFolderIdSerializer;
+        private DistinguishedFolderIdReader distinguishedFolderIdSerializer;
         private UZ addressListIdSerializer;
-        private KZ folderIdSerializer;
+        private FolderIdReader folderIdSerializer;
 
         public XX(string @namespace)
             : base(@namespace)
@@ -347,24 +347,24 @@ namespace Rebex.Exchange
         }
 
         /// <exclude/>
-        public static XX UE(string @namespace)
+        public static XX GetReader(string @namespace)
         {
-            XX serializer = ZE.R<XX>(@namespace);
+            XX serializer = XmlReaderCache.Find<XX>(@namespace);
             if (serializer == null)
             {
                 serializer = new XX(@namespace);
-                ZE.Q(serializer);
+                XmlReaderCache.Add(serializer);
             }
 
             return serializer;
         }
 
         /// <exclude/>
-        public override void WE(XmlReader reader, GJY value)
+        public override void Read(XmlReader reader, GJY value)
         {
-            if (OE(reader))
+            if (IsAtStart(reader))
             {
-                AE(reader);
+                Advance(reader);
             }
 
             do
@@ -375,44 +375,44 @@ namespace Rebex.Exchange
                     {
                         case "DistinguishedFolderId":
                         {
-                            distinguishedFolderIdSerializer = GZ.UE("DistinguishedFolderId");
+                            distinguishedFolderIdSerializer = DistinguishedFolderIdReader.GetReader("DistinguishedFolderId");
                             // All three folder identifier forms write to the same D field. If
                             // several are present, the last one read wins.
-                            value.D = distinguishedFolderIdSerializer.WE(reader.ReadSubtree());
-                            this.TE(reader, "DistinguishedFolderId");
+                            value.D = distinguishedFolderIdSerializer.Read(reader.ReadSubtree());
+                            this.SkipToEndElement(reader, "DistinguishedFolderId");
                             break;
                         }
 
                         case "AddressListId":
                         {
-                            addressListIdSerializer = UZ.UE("AddressListId");
-                            value.D = addressListIdSerializer.WE(reader.ReadSubtree());
-                            this.TE(reader, "AddressListId");
+                            addressListIdSerializer = UZ.GetReader("AddressListId");
+                            value.D = addressListIdSerializer.Read(reader.ReadSubtree());
+                            this.SkipToEndElement(reader, "AddressListId");
                             break;
                         }
 
                         case "FolderId":
                         {
-                            folderIdSerializer = KZ.UE("FolderId");
-                            value.D = folderIdSerializer.WE(reader.ReadSubtree());
-                            this.TE(reader, "FolderId");
+                            folderIdSerializer = FolderIdReader.GetReader("FolderId");
+                            value.D = folderIdSerializer.Read(reader.ReadSubtree());
+                            this.SkipToEndElement(reader, "FolderId");
                             break;
                         }
                     }
                 }
 
-                if (this.YE)
+                if (this.NeedsAdvance)
                 {
-                    AE(reader);
+                    Advance(reader);
                 }
             }
-            while (RE(reader));
+            while (HasMoreNodes(reader));
         }
     }
 
     /// <summary><para>Provides serializing logic for the <see cref="LJY"/> structure.</para></summary>
     /// <threadsafety static="true" instance="false"/>
-    internal class MX : BE<LJY>
+    internal class MX : XmlObjectReader<LJY>
     {
         private XX baseSerializer;
 
@@ -421,28 +421,28 @@ namespace Rebex.Exchange
         {
             // The base serializer is obtained with a null namespace, so every MX shares the same
             // cached XX instance for the inherited folder fields.
-            this.baseSerializer = XX.UE(null);
+            this.baseSerializer = XX.GetReader(null);
         }
 
         /// <exclude/>
-        public static MX UE(string @namespace)
+        public static MX GetReader(string @namespace)
         {
-            MX serializer = ZE.R<MX>(@namespace);
+            MX serializer = XmlReaderCache.Find<MX>(@namespace);
             if (serializer == null)
             {
                 serializer = new MX(@namespace);
-                ZE.Q(serializer);
+                XmlReaderCache.Add(serializer);
             }
 
             return serializer;
         }
 
         /// <exclude/>
-        public override void WE(XmlReader reader, LJY value)
+        public override void Read(XmlReader reader, LJY value)
         {
-            if (OE(reader))
+            if (IsAtStart(reader))
             {
-                AE(reader);
+                Advance(reader);
             }
 
             do
@@ -455,66 +455,66 @@ namespace Rebex.Exchange
                         {
                             // ReadContentAsString reads the text and moves past it. This differs
                             // from the Read-then-Value pattern used elsewhere in this file.
-                            value.C = reader.ReadContentAsString();
+                            value.Name = reader.ReadContentAsString();
                             break;
                         }
 
                         default:
                         {
                             // Any element other than Name is delegated to the folder serializer
-                            // with the same reader and target object. The base WE therefore runs
+                            // with the same reader and target object. The base Read therefore runs
                             // its own loop starting from the current node.
-                            this.baseSerializer.WE(reader, value);
+                            this.baseSerializer.Read(reader, value);
                             break;
                         }
                     }
                 }
 
-                if (this.YE)
+                if (this.NeedsAdvance)
                 {
-                    AE(reader);
+                    Advance(reader);
                 }
             }
-            while (RE(reader));
+            while (HasMoreNodes(reader));
         }
     }
 
-    /// <summary><para>Provides serializing logic for the <see cref="NJY"/> structure.</para></summary>
+    /// <summary><para>Provides serializing logic for the <see cref="GetMessageTrackingReportResponse"/> structure.</para></summary>
     /// <threadsafety static="true" instance="false"/>
-    internal class DM : BE<NJY>
+    internal class GetMessageTrackingReportResponseReader : XmlObjectReader<GetMessageTrackingReportResponse>
     {
-        private CS baseSerializer;
+        private ResponseMessageReader baseSerializer;
         private CM reportSerializer;
         private OM errorsSerializer;
         private YM propertySerializer;
 
-        public DM(string @namespace)
+        public GetMessageTrackingReportResponseReader(string @namespace)
             : base(@namespace)
         {
-            // Response-level fields not matched below go to the CS base serializer, shared across
+            // Response-level fields not matched below go to the ResponseMessageReader base serializer, shared across
             // namespaces through the null key.
-            this.baseSerializer = CS.UE(null);
+            this.baseSerializer = ResponseMessageReader.GetReader(null);
         }
 
         /// <exclude/>
-        public static DM UE(string @namespace)
+        public static GetMessageTrackingReportResponseReader GetReader(string @namespace)
         {
-            DM serializer = ZE.R<DM>(@namespace);
+            GetMessageTrackingReportResponseReader serializer = XmlReaderCache.Find<GetMessageTrackingReportResponseReader>(@namespace);
             if (serializer == null)
             {
-                serializer = new DM(@namespace);
-                ZE.Q(serializer);
+                serializer = new GetMessageTrackingReportResponseReader(@namespace);
+                XmlReaderCache.Add(serializer);
             }
 
             return serializer;
         }
 
         /// <exclude/>
-        public override void WE(XmlReader reader, NJY value)
+        public override void Read(XmlReader reader, GetMessageTrackingReportResponse value)
         {
-            if (OE(reader))
+            if (IsAtStart(reader))
             {
-                AE(reader);
+                Advance(reader);
             }
 
             do
@@ -525,11 +525,11 @@ namespace Rebex.Exchange
                     {
                         case "MessageTrackingReport":
                         {
-                            reportSerializer = CM.UE("MessageTrackingReport");
+                            reportSerializer = CM.GetReader("MessageTrackingReport");
                             // TW receives a fully parsed report built by CM from the report
                             // subtree.
-                            value.TW = reportSerializer.WE(reader.ReadSubtree());
-                            this.TE(reader, "MessageTrackingReport");
+                            value.MessageTrackingReport = reportSerializer.Read(reader.ReadSubtree());
+                            this.SkipToEndElement(reader, "MessageTrackingReport");
                             break;
                         }
 
@@ -537,7 +537,7 @@ namespace Rebex.Exchange
                         {
                             var subReader = reader.ReadSubtree();
                             List<String> values = new List<String>();
-                            while (this.JE(subReader))
+                            while (this.HasSubtreeNodes(subReader))
                             {
                                 if (reader.NodeType == XmlNodeType.Element)
                                 {
@@ -551,12 +551,12 @@ namespace Rebex.Exchange
                                     }
                                 }
 
-                                this.AE(subReader);
+                                this.Advance(subReader);
                             }
 
                             // Diagnostic strings are collected in document order. An empty
                             // Diagnostics element gives an empty array, never null.
-                            value.JW = values.ToArray();
+                            value.Diagnostics = values.ToArray();
                             break;
                         }
 
@@ -564,26 +564,26 @@ namespace Rebex.Exchange
                         {
                             var subReader = reader.ReadSubtree();
                             List<ZJY> values = new List<ZJY>();
-                            while (this.JE(subReader))
+                            while (this.HasSubtreeNodes(subReader))
                             {
                                 if (reader.NodeType == XmlNodeType.Element)
                                 {
                                     switch (subReader.LocalName)
                                     {
                                         case "ArrayOfTrackingPropertiesType":
-                                            errorsSerializer = OM.UE("ArrayOfTrackingPropertiesType");
+                                            errorsSerializer = OM.GetReader("ArrayOfTrackingPropertiesType");
                                             // Each ArrayOfTrackingPropertiesType child becomes one
                                             // ZJY, so errors form an array of property arrays.
-                                            values.Add(errorsSerializer.WE(subReader.ReadSubtree()));
-                                            this.TE(reader, "ArrayOfTrackingPropertiesType");
+                                            values.Add(errorsSerializer.Read(subReader.ReadSubtree()));
+                                            this.SkipToEndElement(reader, "ArrayOfTrackingPropertiesType");
                                             break;
                                     }
                                 }
 
-                                this.AE(subReader);
+                                this.Advance(subReader);
                             }
 
-                            value.RW = values.ToArray();
+                            value.Errors = values.ToArray();
                             break;
                         }
 
@@ -591,24 +591,24 @@ namespace Rebex.Exchange
                         {
                             var subReader = reader.ReadSubtree();
                             List<VJY> values = new List<VJY>();
-                            while (this.JE(subReader))
+                            while (this.HasSubtreeNodes(subReader))
                             {
                                 if (reader.NodeType == XmlNodeType.Element)
                                 {
                                     switch (subReader.LocalName)
                                     {
                                         case "TrackingPropertyType":
-                                            propertySerializer = YM.UE("TrackingPropertyType");
-                                            values.Add(propertySerializer.WE(subReader.ReadSubtree()));
-                                            this.TE(reader, "TrackingPropertyType");
+                                            propertySerializer = YM.GetReader("TrackingPropertyType");
+                                            values.Add(propertySerializer.Read(subReader.ReadSubtree()));
+                                            this.SkipToEndElement(reader, "TrackingPropertyType");
                                             break;
                                     }
                                 }
 
-                                this.AE(subReader);
+                                this.Advance(subReader);
                             }
 
-                            value.QW = values.ToArray();
+                            value.Properties = values.ToArray();
                             break;
                         }
 
@@ -616,24 +616,24 @@ namespace Rebex.Exchange
                         {
                             // Names not handled here, including unknown ones, go to the base
                             // serializer rather than being skipped.
-                            this.baseSerializer.WE(reader, value);
+                            this.baseSerializer.Read(reader, value);
                             break;
                         }
                     }
                 }
 
-                if (this.YE)
+                if (this.NeedsAdvance)
                 {
-                    AE(reader);
+                    Advance(reader);
                 }
             }
-            while (RE(reader));
+            while (HasMoreNodes(reader));
         }
     }
 
     /// <summary><para>Provides serializing logic for the <see cref="EJY"/> structure.</para></summary>
     /// <threadsafety static="true" instance="false"/>
-    internal class CM : BE<EJY>
+    internal class CM : XmlObjectReader<EJY>
     {
         private JZ addressSerializer;
         private WM eventSerializer;
@@ -645,24 +645,24 @@ namespace Rebex.Exchange
         }
 
         /// <exclude/>
-        public static CM UE(string @namespace)
+        public static CM GetReader(string @namespace)
         {
-            CM serializer = ZE.R<CM>(@namespace);
+            CM serializer = XmlReaderCache.Find<CM>(@namespace);
             if (serializer == null)
             {
                 serializer = new CM(@namespace);
-                ZE.Q(serializer);
+                XmlReaderCache.Add(serializer);
             }
 
             return serializer;
         }
 
         /// <exclude/>
-        public override void WE(XmlReader reader, EJY value)
+        public override void Read(XmlReader reader, EJY value)
         {
-            if (OE(reader))
+            if (IsAtStart(reader))
             {
-                AE(reader);
+                Advance(reader);
             }
 
             do
@@ -673,19 +673,19 @@ namespace Rebex.Exchange
                     {
                         case "Sender":
                         {
-                            addressSerializer = JZ.UE("Sender");
+                            addressSerializer = JZ.GetReader("Sender");
                             // Sender and PurportedSender are parsed by the same address serializer
                             // type under different cache keys and land in D and C respectively.
-                            value.D = addressSerializer.WE(reader.ReadSubtree());
-                            this.TE(reader, "Sender");
+                            value.Sender = addressSerializer.Read(reader.ReadSubtree());
+                            this.SkipToEndElement(reader, "Sender");
                             break;
                         }
 
                         case "PurportedSender":
                         {
-                            addressSerializer = JZ.UE("PurportedSender");
-                            value.C = addressSerializer.WE(reader.ReadSubtree());
-                            this.TE(reader, "PurportedSender");
+                            addressSerializer = JZ.GetReader("PurportedSender");
+                            value.PurportedSender = addressSerializer.Read(reader.ReadSubtree());
+                            this.SkipToEndElement(reader, "PurportedSender");
                             break;
                         }
 
@@ -700,7 +700,7 @@ namespace Rebex.Exchange
                             var str = reader.Value;
                             // An empty Subject element leaves O at its previous value, typically
                             // null, rather than setting an empty string.
-                            value.O = str;
+                            value.Subject = str;
                             break;
                         }
 
@@ -716,8 +716,8 @@ namespace Rebex.Exchange
                             // Convert.ToDateTime parses using the current culture and returns a
                             // local or unspecified kind. T flags that A was supplied, since
                             // DateTime cannot be null.
-                            value.A = Convert.ToDateTime(str);
-                            value.T = true;
+                            value.SubmitTime = Convert.ToDateTime(str);
+                            value.SubmitTimeSpecified = true;
                             break;
                         }
 
@@ -725,24 +725,24 @@ namespace Rebex.Exchange
                         {
                             var subReader = reader.ReadSubtree();
                             List<BDY> values = new List<BDY>();
-                            while (this.JE(subReader))
+                            while (this.HasSubtreeNodes(subReader))
                             {
                                 if (reader.NodeType == XmlNodeType.Element)
                                 {
                                     switch (subReader.LocalName)
                                     {
                                         case "Address":
-                                            addressSerializer = JZ.UE("Address");
-                                            values.Add(addressSerializer.WE(subReader.ReadSubtree()));
-                                            this.TE(reader, "Address");
+                                            addressSerializer = JZ.GetReader("Address");
+                                            values.Add(addressSerializer.Read(subReader.ReadSubtree()));
+                                            this.SkipToEndElement(reader, "Address");
                                             break;
                                     }
                                 }
 
-                                this.AE(subReader);
+                                this.Advance(subReader);
                             }
 
-                            value.J = values.ToArray();
+                            value.OriginalRecipients = values.ToArray();
                             break;
                         }
 
@@ -750,26 +750,26 @@ namespace Rebex.Exchange
                         {
                             var subReader = reader.ReadSubtree();
                             List<SJY> values = new List<SJY>();
-                            while (this.JE(subReader))
+                            while (this.HasSubtreeNodes(subReader))
                             {
                                 if (reader.NodeType == XmlNodeType.Element)
                                 {
                                     switch (subReader.LocalName)
                                     {
                                         case "RecipientTrackingEvent":
-                                            eventSerializer = WM.UE("RecipientTrackingEvent");
+                                            eventSerializer = WM.GetReader("RecipientTrackingEvent");
                                             // Each RecipientTrackingEvent child is parsed into its
                                             // own SJY by WM.
-                                            values.Add(eventSerializer.WE(subReader.ReadSubtree()));
-                                            this.TE(reader, "RecipientTrackingEvent");
+                                            values.Add(eventSerializer.Read(subReader.ReadSubtree()));
+                                            this.SkipToEndElement(reader, "RecipientTrackingEvent");
                                             break;
                                     }
                                 }
 
-                                this.AE(subReader);
+                                this.Advance(subReader);
                             }
 
-                            value.R = values.ToArray();
+                            value.RecipientTrackingEvents = values.ToArray();
                             break;
                         }
 
@@ -777,41 +777,41 @@ namespace Rebex.Exchange
                         {
                             var subReader = reader.ReadSubtree();
                             List<VJY> values = new List<VJY>();
-                            while (this.JE(subReader))
+                            while (this.HasSubtreeNodes(subReader))
                             {
                                 if (reader.NodeType == XmlNodeType.Element)
                                 {
                                     switch (subReader.LocalName)
                                     {
                                         case "TrackingPropertyType":
-                                            propertySerializer = YM.UE("TrackingPropertyType");
-                                            values.Add(propertySerializer.WE(subReader.ReadSubtree()));
-                                            this.TE(reader, "TrackingPropertyType");
+                                            propertySerializer = YM.GetReader("TrackingPropertyType");
+                                            values.Add(propertySerializer.Read(subReader.ReadSubtree()));
+                                            this.SkipToEndElement(reader, "TrackingPropertyType");
                                             break;
                                     }
                                 }
 
-                                this.AE(subReader);
+                                this.Advance(subReader);
                             }
 
-                            value.Q = values.ToArray();
+                            value.Properties = values.ToArray();
                             break;
                         }
                     }
                 }
 
-                if (this.YE)
+                if (this.NeedsAdvance)
                 {
-                    AE(reader);
+                    Advance(reader);
                 }
             }
-            while (RE(reader));
+            while (HasMoreNodes(reader));
         }
     }
 
     /// <summary><para>Provides serializing logic for the <see cref="SJY"/> structure.</para></summary>
     /// <threadsafety static="true" instance="false"/>
-    internal class WM : BE<SJY>
+    internal class WM : XmlObjectReader<SJY>
     {
         private JZ addressSerializer;
         private YM propertySerializer;
@@ -822,24 +822,24 @@ namespace Rebex.Exchange
         }
 
         /// <exclude/>
-        public static WM UE(string @namespace)
+        public static WM GetReader(string @namespace)
         {
-            WM serializer = ZE.R<WM>(@namespace);
+            WM serializer = XmlReaderCache.Find<WM>(@namespace);
             if (serializer == null)
             {
                 serializer = new WM(@namespace);
-                ZE.Q(serializer);
+                XmlReaderCache.Add(serializer);
             }
 
             return serializer;
         }
 
         /// <exclude/>
-        public override void WE(XmlReader reader, SJY value)
+        public override void Read(XmlReader reader, SJY value)
         {
-            if (OE(reader))
+            if (IsAtStart(reader))
             {
-                AE(reader);
+                Advance(reader);
             }
 
             do
@@ -859,15 +859,15 @@ namespace Rebex.Exchange
                             var str = reader.Value;
                             // Unlike SubmitTime in CM, Date has no presence flag, so a missing
                             // date leaves D at DateTime's default value.
-                            value.D = Convert.ToDateTime(str);
+                            value.Date = Convert.ToDateTime(str);
                             break;
                         }
 
                         case "Recipient":
                         {
-                            addressSerializer = JZ.UE("Recipient");
-                            value.C = addressSerializer.WE(reader.ReadSubtree());
-                            this.TE(reader, "Recipient");
+                            addressSerializer = JZ.GetReader("Recipient");
+                            value.Recipient = addressSerializer.Read(reader.ReadSubtree());
+                            this.SkipToEndElement(reader, "Recipient");
                             break;
                         }
 
@@ -880,7 +880,7 @@ namespace Rebex.Exchange
 
                             reader.Read();
                             var str = reader.Value;
-                            value.O = str;
+                            value.DeliveryStatus = str;
                             break;
                         }
 
@@ -893,7 +893,7 @@ namespace Rebex.Exchange
 
                             reader.Read();
                             var str = reader.Value;
-                            value.A = str;
+                            value.EventDescription = str;
                             break;
                         }
 
@@ -901,7 +901,7 @@ namespace Rebex.Exchange
                         {
                             var subReader = reader.ReadSubtree();
                             List<String> values = new List<String>();
-                            while (this.JE(subReader))
+                            while (this.HasSubtreeNodes(subReader))
                             {
                                 if (reader.NodeType == XmlNodeType.Element)
                                 {
@@ -915,10 +915,10 @@ namespace Rebex.Exchange
                                     }
                                 }
 
-                                this.AE(subReader);
+                                this.Advance(subReader);
                             }
 
-                            value.T = values.ToArray();
+                            value.EventData = values.ToArray();
                             break;
                         }
 
@@ -931,7 +931,7 @@ namespace Rebex.Exchange
 
                             reader.Read();
                             var str = reader.Value;
-                            value.J = str;
+                            value.Server = str;
                             break;
                         }
 
@@ -944,7 +944,7 @@ namespace Rebex.Exchange
 
                             reader.Read();
                             var str = reader.Value;
-                            value.R = str;
+                            value.InternalId = str;
                             break;
                         }
 
@@ -959,8 +959,8 @@ namespace Rebex.Exchange
                             var str = reader.Value;
                             // Q holds the parsed Bcc value and U whether it was present. L and N
                             // follow the same pair pattern for HiddenRecipient.
-                            value.Q = Convert.ToBoolean(str);
-                            value.U = true;
+                            value.BccRecipient = Convert.ToBoolean(str);
+                            value.BccRecipientSpecified = true;
                             break;
                         }
 
@@ -973,8 +973,8 @@ namespace Rebex.Exchange
 
                             reader.Read();
                             var str = reader.Value;
-                            value.L = Convert.ToBoolean(str);
-                            value.N = true;
+                            value.HiddenRecipient = Convert.ToBoolean(str);
+                            value.HiddenRecipientSpecified = true;
                             break;
                         }
 
@@ -987,7 +987,7 @@ namespace Rebex.Exchange
 
                             reader.Read();
                             var str = reader.Value;
-                            value.V = str;
+                            value.UniquePathId = str;
                             break;
                         }
 
@@ -1000,7 +1000,7 @@ namespace Rebex.Exchange
 
                             reader.Read();
                             var str = reader.Value;
-                            value.Z = str;
+                            value.RootAddress = str;
                             break;
                         }
 
@@ -1008,41 +1008,41 @@ namespace Rebex.Exchange
                         {
                             var subReader = reader.ReadSubtree();
                             List<VJY> values = new List<VJY>();
-                            while (this.JE(subReader))
+                            while (this.HasSubtreeNodes(subReader))
                             {
                                 if (reader.NodeType == XmlNodeType.Element)
                                 {
                                     switch (subReader.LocalName)
                                     {
                                         case "TrackingPropertyType":
-                                            propertySerializer = YM.UE("TrackingPropertyType");
-                                            values.Add(propertySerializer.WE(subReader.ReadSubtree()));
-                                            this.TE(reader, "TrackingPropertyType");
+                                            propertySerializer = YM.GetReader("TrackingPropertyType");
+                                            values.Add(propertySerializer.Read(subReader.ReadSubtree()));
+                                            this.SkipToEndElement(reader, "TrackingPropertyType");
                                             break;
                                     }
                                 }
 
-                                this.AE(subReader);
+                                this.Advance(subReader);
                             }
 
-                            value.I = values.ToArray();
+                            value.Properties = values.ToArray();
                             break;
                         }
                     }
                 }
 
-                if (this.YE)
+                if (this.NeedsAdvance)
                 {
-                    AE(reader);
+                    Advance(reader);
                 }
             }
-            while (RE(reader));
+            while (HasMoreNodes(reader));
         }
     }
 
     /// <summary><para>Provides serializing logic for the <see cref="VJY"/> structure.</para></summary>
     /// <threadsafety static="true" instance="false"/>
-    internal class YM : BE<VJY>
+    internal class YM : XmlObjectReader<VJY>
     {
         public YM(string @namespace)
             : base(@namespace)
@@ -1050,24 +1050,24 @@ namespace Rebex.Exchange
         }
 
         /// <exclude/>
-        public static YM UE(string @namespace)
+        public static YM GetReader(string @namespace)
         {
-            YM serializer = ZE.R<YM>(@namespace);
+            YM serializer = XmlReaderCache.Find<YM>(@namespace);
             if (serializer == null)
             {
                 serializer = new YM(@namespace);
-                ZE.Q(serializer);
+                XmlReaderCache.Add(serializer);
             }
 
             return serializer;
         }
 
         /// <exclude/>
-        public override void WE(XmlReader reader, VJY value)
+        public override void Read(XmlReader reader, VJY value)
         {
-            if (OE(reader))
+            if (IsAtStart(reader))
             {
-                AE(reader);
+                Advance(reader);
             }
 
             do
@@ -1087,7 +1087,7 @@ namespace Rebex.Exchange
                             var str = reader.Value;
                             // Name and Value are taken as raw text with no conversion, and an
                             // empty element leaves the field null.
-                            value.D = str;
+                            value.Name = str;
                             break;
                         }
 
@@ -1100,24 +1100,24 @@ namespace Rebex.Exchange
 
                             reader.Read();
                             var str = reader.Value;
-                            value.C = str;
+                            value.Value = str;
                             break;
                         }
                     }
                 }
 
-                if (this.YE)
+                if (this.NeedsAdvance)
                 {
-                    AE(reader);
+                    Advance(reader);
                 }
             }
-            while (RE(reader));
+            while (HasMoreNodes(reader));
         }
     }
 
     /// <summary><para>Provides serializing logic for the <see cref="ZJY"/> structure.</para></summary>
     /// <threadsafety static="true" instance="false"/>
-    internal class OM : BE<ZJY>
+    internal class OM : XmlObjectReader<ZJY>
     {
         private YM propertySerializer;
 
@@ -1127,24 +1127,24 @@ namespace Rebex.Exchange
         }
 
         /// <exclude/>
-        public static OM UE(string @namespace)
+        public static OM GetReader(string @namespace)
         {
-            OM serializer = ZE.R<OM>(@namespace);
+            OM serializer = XmlReaderCache.Find<OM>(@namespace);
             if (serializer == null)
             {
                 serializer = new OM(@namespace);
-                ZE.Q(serializer);
+                XmlReaderCache.Add(serializer);
             }
 
             return serializer;
         }
 
         /// <exclude/>
-        public override void WE(XmlReader reader, ZJY value)
+        public override void Read(XmlReader reader, ZJY value)
         {
-            if (OE(reader))
+            if (IsAtStart(reader))
             {
-                AE(reader);
+                Advance(reader);
             }
 
             // Existing entries in D are copied first, so parsing into an object that already holds
@@ -1158,23 +1158,23 @@ namespace Rebex.Exchange
                     {
                         case "TrackingPropertyType":
                         {
-                            propertySerializer = YM.UE("TrackingPropertyType");
+                            propertySerializer = YM.GetReader("TrackingPropertyType");
                             // Here the outer reader, not a subtree, is handed to ReadSubtree,
                             // because this serializer's own input is already the
                             // ArrayOfTrackingPropertiesType subtree.
-                            items.Add(propertySerializer.WE(reader.ReadSubtree()));
-                            this.TE(reader, "TrackingPropertyType");
+                            items.Add(propertySerializer.Read(reader.ReadSubtree()));
+                            this.SkipToEndElement(reader, "TrackingPropertyType");
                             break;
                         }
                     }
                 }
 
-                if (this.YE)
+                if (this.NeedsAdvance)
                 {
-                    AE(reader);
+                    Advance(reader);
                 }
             }
-            while (RE(reader));
+            while (HasMoreNodes(reader));
 
             // D is written once after the loop, so a parse exception leaves the earlier array in
             // place.
@@ -1182,42 +1182,42 @@ namespace Rebex.Exchange
         }
     }
 
-    /// <summary><para>Provides serializing logic for the <see cref="HJY"/> structure.</para></summary>
+    /// <summary><para>Provides serializing logic for the <see cref="FindMessageTrackingReportResponse"/> structure.</para></summary>
     /// <threadsafety static="true" instance="false"/>
-    internal class AM : BE<HJY>
+    internal class FindMessageTrackingReportResponseReader : XmlObjectReader<FindMessageTrackingReportResponse>
     {
-        private CS baseSerializer;
+        private ResponseMessageReader baseSerializer;
         private TM resultSerializer;
         private OM errorsSerializer;
         private YM propertySerializer;
 
-        public AM(string @namespace)
+        public FindMessageTrackingReportResponseReader(string @namespace)
             : base(@namespace)
         {
-            // Search-response fields not matched below fall through to the shared CS base
+            // Search-response fields not matched below fall through to the shared ResponseMessageReader base
             // serializer.
-            this.baseSerializer = CS.UE(null);
+            this.baseSerializer = ResponseMessageReader.GetReader(null);
         }
 
         /// <exclude/>
-        public static AM UE(string @namespace)
+        public static FindMessageTrackingReportResponseReader GetReader(string @namespace)
         {
-            AM serializer = ZE.R<AM>(@namespace);
+            FindMessageTrackingReportResponseReader serializer = XmlReaderCache.Find<FindMessageTrackingReportResponseReader>(@namespace);
             if (serializer == null)
             {
-                serializer = new AM(@namespace);
-                ZE.Q(serializer);
+                serializer = new FindMessageTrackingReportResponseReader(@namespace);
+                XmlReaderCache.Add(serializer);
             }
 
             return serializer;
         }
 
         /// <exclude/>
-        public override void WE(XmlReader reader, HJY value)
+        public override void Read(XmlReader reader, FindMessageTrackingReportResponse value)
         {
-            if (OE(reader))
+            if (IsAtStart(reader))
             {
-                AE(reader);
+                Advance(reader);
             }
 
             do
@@ -1230,7 +1230,7 @@ namespace Rebex.Exchange
                         {
                             var subReader = reader.ReadSubtree();
                             List<String> values = new List<String>();
-                            while (this.JE(subReader))
+                            while (this.HasSubtreeNodes(subReader))
                             {
                                 if (reader.NodeType == XmlNodeType.Element)
                                 {
@@ -1244,10 +1244,10 @@ namespace Rebex.Exchange
                                     }
                                 }
 
-                                this.AE(subReader);
+                                this.Advance(subReader);
                             }
 
-                            value.JW = values.ToArray();
+                            value.Diagnostics = values.ToArray();
                             break;
                         }
 
@@ -1255,25 +1255,25 @@ namespace Rebex.Exchange
                         {
                             var subReader = reader.ReadSubtree();
                             List<PJY> values = new List<PJY>();
-                            while (this.JE(subReader))
+                            while (this.HasSubtreeNodes(subReader))
                             {
                                 if (reader.NodeType == XmlNodeType.Element)
                                 {
                                     switch (subReader.LocalName)
                                     {
                                         case "MessageTrackingSearchResult":
-                                            resultSerializer = TM.UE("MessageTrackingSearchResult");
-                                            values.Add(resultSerializer.WE(subReader.ReadSubtree()));
-                                            this.TE(reader, "MessageTrackingSearchResult");
+                                            resultSerializer = TM.GetReader("MessageTrackingSearchResult");
+                                            values.Add(resultSerializer.Read(subReader.ReadSubtree()));
+                                            this.SkipToEndElement(reader, "MessageTrackingSearchResult");
                                             break;
                                     }
                                 }
 
-                                this.AE(subReader);
+                                this.Advance(subReader);
                             }
 
                             // Each search result is parsed into one PJY by TM, in document order.
-                            value.KW = values.ToArray();
+                            value.MessageTrackingSearchResults = values.ToArray();
                             break;
                         }
 
@@ -1287,7 +1287,7 @@ namespace Rebex.Exchange
                             reader.Read();
                             var str = reader.Value;
                             // ExecutedSearchScope is kept as raw text with no validation.
-                            value.UW = str;
+                            value.ExecutedSearchScope = str;
                             break;
                         }
 
@@ -1295,24 +1295,24 @@ namespace Rebex.Exchange
                         {
                             var subReader = reader.ReadSubtree();
                             List<ZJY> values = new List<ZJY>();
-                            while (this.JE(subReader))
+                            while (this.HasSubtreeNodes(subReader))
                             {
                                 if (reader.NodeType == XmlNodeType.Element)
                                 {
                                     switch (subReader.LocalName)
                                     {
                                         case "ArrayOfTrackingPropertiesType":
-                                            errorsSerializer = OM.UE("ArrayOfTrackingPropertiesType");
-                                            values.Add(errorsSerializer.WE(subReader.ReadSubtree()));
-                                            this.TE(reader, "ArrayOfTrackingPropertiesType");
+                                            errorsSerializer = OM.GetReader("ArrayOfTrackingPropertiesType");
+                                            values.Add(errorsSerializer.Read(subReader.ReadSubtree()));
+                                            this.SkipToEndElement(reader, "ArrayOfTrackingPropertiesType");
                                             break;
                                     }
                                 }
 
-                                this.AE(subReader);
+                                this.Advance(subReader);
                             }
 
-                            value.RW = values.ToArray();
+                            value.Errors = values.ToArray();
                             break;
                         }
 
@@ -1320,47 +1320,47 @@ namespace Rebex.Exchange
                         {
                             var subReader = reader.ReadSubtree();
                             List<VJY> values = new List<VJY>();
-                            while (this.JE(subReader))
+                            while (this.HasSubtreeNodes(subReader))
                             {
                                 if (reader.NodeType == XmlNodeType.Element)
                                 {
                                     switch (subReader.LocalName)
                                     {
                                         case "TrackingPropertyType":
-                                            propertySerializer = YM.UE("TrackingPropertyType");
-                                            values.Add(propertySerializer.WE(subReader.ReadSubtree()));
-                                            this.TE(reader, "TrackingPropertyType");
+                                            propertySerializer = YM.GetReader("TrackingPropertyType");
+                                            values.Add(propertySerializer.Read(subReader.ReadSubtree()));
+                                            this.SkipToEndElement(reader, "TrackingPropertyType");
                                             break;
                                     }
                                 }
 
-                                this.AE(subReader);
+                                this.Advance(subReader);
                             }
 
-                            value.QW = values.ToArray();
+                            value.Properties = values.ToArray();
                             break;
                         }
 
                         default:
                         {
-                            this.baseSerializer.WE(reader, value);
+                            this.baseSerializer.Read(reader, value);
                             break;
                         }
                     }
                 }
 
-                if (this.YE)
+                if (this.NeedsAdvance)
                 {
-                    AE(reader);
+                    Advance(reader);
                 }
             }
-            while (RE(reader));
+            while (HasMoreNodes(reader));
         }
     }
 
     /// <summary><para>Provides serializing logic for the <see cref="PJY"/> structure.</para></summary>
     /// <threadsafety static="true" instance="false"/>
-    internal class TM : BE<PJY>
+    internal class TM : XmlObjectReader<PJY>
     {
         private JZ addressSerializer;
         private YM propertySerializer;
@@ -1371,24 +1371,24 @@ namespace Rebex.Exchange
         }
 
         /// <exclude/>
-        public static TM UE(string @namespace)
+        public static TM GetReader(string @namespace)
         {
-            TM serializer = ZE.R<TM>(@namespace);
+            TM serializer = XmlReaderCache.Find<TM>(@namespace);
             if (serializer == null)
             {
                 serializer = new TM(@namespace);
-                ZE.Q(serializer);
+                XmlReaderCache.Add(serializer);
             }
 
             return serializer;
         }
 
         /// <exclude/>
-        public override void WE(XmlReader reader, PJY value)
+        public override void Read(XmlReader reader, PJY value)
         {
-            if (OE(reader))
+            if (IsAtStart(reader))
             {
-                AE(reader);
+                Advance(reader);
             }
 
             do
@@ -1406,23 +1406,23 @@ namespace Rebex.Exchange
 
                             reader.Read();
                             var str = reader.Value;
-                            value.D = str;
+                            value.Subject = str;
                             break;
                         }
 
                         case "Sender":
                         {
-                            addressSerializer = JZ.UE("Sender");
-                            value.C = addressSerializer.WE(reader.ReadSubtree());
-                            this.TE(reader, "Sender");
+                            addressSerializer = JZ.GetReader("Sender");
+                            value.Sender = addressSerializer.Read(reader.ReadSubtree());
+                            this.SkipToEndElement(reader, "Sender");
                             break;
                         }
 
                         case "PurportedSender":
                         {
-                            addressSerializer = JZ.UE("PurportedSender");
-                            value.O = addressSerializer.WE(reader.ReadSubtree());
-                            this.TE(reader, "PurportedSender");
+                            addressSerializer = JZ.GetReader("PurportedSender");
+                            value.PurportedSender = addressSerializer.Read(reader.ReadSubtree());
+                            this.SkipToEndElement(reader, "PurportedSender");
                             break;
                         }
 
@@ -1430,7 +1430,7 @@ namespace Rebex.Exchange
                         {
                             var subReader = reader.ReadSubtree();
                             List<BDY> values = new List<BDY>();
-                            while (this.JE(subReader))
+                            while (this.HasSubtreeNodes(subReader))
                             {
                                 if (reader.NodeType == XmlNodeType.Element)
                                 {
@@ -1440,17 +1440,17 @@ namespace Rebex.Exchange
                                         // Address as in the rule actions. Other child names are
                                         // ignored.
                                         case "Mailbox":
-                                            addressSerializer = JZ.UE("Mailbox");
-                                            values.Add(addressSerializer.WE(subReader.ReadSubtree()));
-                                            this.TE(reader, "Mailbox");
+                                            addressSerializer = JZ.GetReader("Mailbox");
+                                            values.Add(addressSerializer.Read(subReader.ReadSubtree()));
+                                            this.SkipToEndElement(reader, "Mailbox");
                                             break;
                                     }
                                 }
 
-                                this.AE(subReader);
+                                this.Advance(subReader);
                             }
 
-                            value.A = values.ToArray();
+                            value.Recipients = values.ToArray();
                             break;
                         }
 
@@ -1465,7 +1465,7 @@ namespace Rebex.Exchange
                             var str = reader.Value;
                             // There is no presence flag for T, so a missing SubmittedTime is
                             // indistinguishable from DateTime's default value.
-                            value.T = Convert.ToDateTime(str);
+                            value.SubmittedTime = Convert.ToDateTime(str);
                             break;
                         }
 
@@ -1478,7 +1478,7 @@ namespace Rebex.Exchange
 
                             reader.Read();
                             var str = reader.Value;
-                            value.J = str;
+                            value.MessageTrackingReportId = str;
                             break;
                         }
 
@@ -1491,7 +1491,7 @@ namespace Rebex.Exchange
 
                             reader.Read();
                             var str = reader.Value;
-                            value.R = str;
+                            value.PreviousHopServer = str;
                             break;
                         }
 
@@ -1504,7 +1504,7 @@ namespace Rebex.Exchange
 
                             reader.Read();
                             var str = reader.Value;
-                            value.Q = str;
+                            value.FirstHopServer = str;
                             break;
                         }
 
@@ -1512,35 +1512,35 @@ namespace Rebex.Exchange
                         {
                             var subReader = reader.ReadSubtree();
                             List<VJY> values = new List<VJY>();
-                            while (this.JE(subReader))
+                            while (this.HasSubtreeNodes(subReader))
                             {
                                 if (reader.NodeType == XmlNodeType.Element)
                                 {
                                     switch (subReader.LocalName)
                                     {
                                         case "TrackingPropertyType":
-                                            propertySerializer = YM.UE("TrackingPropertyType");
-                                            values.Add(propertySerializer.WE(subReader.ReadSubtree()));
-                                            this.TE(reader, "TrackingPropertyType");
+                                            propertySerializer = YM.GetReader("TrackingPropertyType");
+                                            values.Add(propertySerializer.Read(subReader.ReadSubtree()));
+                                            this.SkipToEndElement(reader, "TrackingPropertyType");
                                             break;
                                     }
                                 }
 
-                                this.AE(subReader);
+                                this.Advance(subReader);
                             }
 
-                            value.U = values.ToArray();
+                            value.Properties = values.ToArray();
                             break;
                         }
                     }
                 }
 
-                if (this.YE)
+                if (this.NeedsAdvance)
                 {
-                    AE(reader);
+                    Advance(reader);
                 }
             }
-            while (RE(reader));
+            while (HasMoreNodes(reader));
         }
     }
 

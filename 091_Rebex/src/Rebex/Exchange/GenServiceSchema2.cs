@@ -8,7 +8,7 @@ namespace Rebex.Exchange
 	/// Writes a contact. The base item fields come first and HasChanged and PictureData follow, so
 	/// the child order follows this sequence.
 	/// </summary>
-	internal class ZIC : XmlObjectWriter<MMW> {
+	internal class ZIC : XmlObjectWriter<GetUserPhotoResponse> {
 		private ResponseMessageXmlWriter itemWriter;
 
 		/// <summary>
@@ -19,7 +19,7 @@ namespace Rebex.Exchange
 			itemWriter = ResponseMessageXmlWriter.GetWriter(null, xmlNamespace);
 		}
 
-		public static ZIC YE(string elementName, string xmlNamespace) {
+		public static ZIC GetWriter(string elementName, string xmlNamespace) {
 			// Writers are cached by namespace plus "/" plus element name, so each name and
 			// namespace pair gets one shared instance. A null element name gives a key ending in
 			// "/", which is separate from every named writer.
@@ -33,7 +33,7 @@ namespace Rebex.Exchange
 			return instance;
 		}
 
-		public override void Write(System.Xml.XmlWriter writer, MMW value) {
+		public override void Write(System.Xml.XmlWriter writer, GetUserPhotoResponse value) {
 			// A null ElementName means the caller already has the enclosing element open. Only the
 			// fields are written, with no start or end tag.
 			if (ElementName != null) {
@@ -42,9 +42,9 @@ namespace Rebex.Exchange
 
 			// The value is passed as its base item type so the shared item writer emits the common
 			// fields first. Adding fields before this call would change the element order.
-			itemWriter.Write(writer, (HXW)value);
-			ValueWriter.Write(writer, value.OC, "HasChanged", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
-			ValueWriter.Write(writer, value.AC, "PictureData", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
+			itemWriter.Write(writer, (ResponseMessage)value);
+			ValueWriter.Write(writer, value.HasChanged, "HasChanged", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
+			ValueWriter.Write(writer, value.PictureData, "PictureData", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
 
 			if (ElementName != null) {
 				writer.WriteEndElement();
@@ -56,7 +56,7 @@ namespace Rebex.Exchange
 	/// Writes a group discovery item: the base item fields, then an optional RetentionPolicyTags
 	/// list.
 	/// </summary>
-	internal class HIC : XmlObjectWriter<DDY> {
+	internal class HIC : XmlObjectWriter<GetUserRetentionPolicyTagsResponse> {
 		private ResponseMessageXmlWriter itemWriter;
 		private PIC tagWriter;
 
@@ -64,7 +64,7 @@ namespace Rebex.Exchange
 			itemWriter = ResponseMessageXmlWriter.GetWriter(null, xmlNamespace);
 		}
 
-		public static HIC YE(string elementName, string xmlNamespace) {
+		public static HIC GetWriter(string elementName, string xmlNamespace) {
 			HIC instance = XmlWriterCache.Find<HIC>(xmlNamespace + "/" + elementName);
 
 			if (instance == null) {
@@ -75,24 +75,24 @@ namespace Rebex.Exchange
 			return instance;
 		}
 
-		public override void Write(System.Xml.XmlWriter writer, DDY value) {
+		public override void Write(System.Xml.XmlWriter writer, GetUserRetentionPolicyTagsResponse value) {
 			if (ElementName != null) {
 				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
 			}
 
-			itemWriter.Write(writer, (HXW)value);
+			itemWriter.Write(writer, (ResponseMessage)value);
 
 			// A null tag collection leaves out RetentionPolicyTags completely. An empty collection
 			// still writes an empty RetentionPolicyTags element.
-			if (value.TC != null) {
+			if (value.RetentionPolicyTags != null) {
 				// The list wrapper uses the fixed "m" prefix and the messages namespace, while
 				// each tag inside is written in the types namespace.
 				writer.WriteStartElement("m", "RetentionPolicyTags", "http://schemas.microsoft.com/exchange/services/2006/messages");
 
-				foreach (CDY tag in value.TC) {
+				foreach (CDY tag in value.RetentionPolicyTags) {
 					// The writer is fetched again on each pass, but the name and namespace never
 					// change, so the cache returns the same instance every time.
-					tagWriter = PIC.YE("RetentionPolicyTag", "http://schemas.microsoft.com/exchange/services/2006/types");
+					tagWriter = PIC.GetWriter("RetentionPolicyTag", "http://schemas.microsoft.com/exchange/services/2006/types");
 					tagWriter.Write(writer, tag);
 				}
 
@@ -112,7 +112,7 @@ namespace Rebex.Exchange
 		public PIC(string elementName, string xmlNamespace) : base(elementName, xmlNamespace) {
 		}
 
-		public static PIC YE(string elementName, string xmlNamespace) {
+		public static PIC GetWriter(string elementName, string xmlNamespace) {
 			PIC instance = XmlWriterCache.Find<PIC>(xmlNamespace + "/" + elementName);
 
 			if (instance == null) {
@@ -128,17 +128,17 @@ namespace Rebex.Exchange
 				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
 			}
 
-			ValueWriter.Write(writer, value.D, "DisplayName", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
-			ValueWriter.Write(writer, value.C, "RetentionId", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
-			ValueWriter.Write(writer, value.O, "RetentionPeriod", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			ValueWriter.Write(writer, value.DisplayName, "DisplayName", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			ValueWriter.Write(writer, value.RetentionId, "RetentionId", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			ValueWriter.Write(writer, value.RetentionPeriod, "RetentionPeriod", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 			// Enum-typed fields are cast to System.Enum so the enum overload of ValueWriter.C
 			// writes them.
-			ValueWriter.Write(writer, (System.Enum)value.A, "Type", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
-			ValueWriter.Write(writer, (System.Enum)value.T, "RetentionAction", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
-			ValueWriter.Write(writer, value.J, "Description", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
-			ValueWriter.Write(writer, value.R, "IsVisible", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
-			ValueWriter.Write(writer, value.Q, "OptedInto", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
-			ValueWriter.Write(writer, value.U, "IsArchive", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			ValueWriter.Write(writer, (System.Enum)value.Type, "Type", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			ValueWriter.Write(writer, (System.Enum)value.RetentionAction, "RetentionAction", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			ValueWriter.Write(writer, value.Description, "Description", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			ValueWriter.Write(writer, value.IsVisible, "IsVisible", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			ValueWriter.Write(writer, value.OptedInto, "OptedInto", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			ValueWriter.Write(writer, value.IsArchive, "IsArchive", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 
 			if (ElementName != null) {
 				writer.WriteEndElement();
@@ -150,14 +150,14 @@ namespace Rebex.Exchange
 	/// This and the next few writers add nothing beyond the base item fields inside their own
 	/// element.
 	/// </summary>
-	internal class IIC : XmlObjectWriter<WDY> {
+	internal class IIC : XmlObjectWriter<SetImListMigrationCompletedResponse> {
 		private ResponseMessageXmlWriter itemWriter;
 
 		public IIC(string elementName, string xmlNamespace) : base(elementName, xmlNamespace) {
 			itemWriter = ResponseMessageXmlWriter.GetWriter(null, xmlNamespace);
 		}
 
-		public static IIC YE(string elementName, string xmlNamespace) {
+		public static IIC GetWriter(string elementName, string xmlNamespace) {
 			IIC instance = XmlWriterCache.Find<IIC>(xmlNamespace + "/" + elementName);
 
 			if (instance == null) {
@@ -168,12 +168,12 @@ namespace Rebex.Exchange
 			return instance;
 		}
 
-		public override void Write(System.Xml.XmlWriter writer, WDY value) {
+		public override void Write(System.Xml.XmlWriter writer, SetImListMigrationCompletedResponse value) {
 			if (ElementName != null) {
 				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
 			}
 
-			itemWriter.Write(writer, (HXW)value);
+			itemWriter.Write(writer, (ResponseMessage)value);
 
 			if (ElementName != null) {
 				writer.WriteEndElement();
@@ -181,14 +181,14 @@ namespace Rebex.Exchange
 		}
 	}
 
-	internal class BIC : XmlObjectWriter<YDY> {
+	internal class BIC : XmlObjectWriter<SetImGroupResponse> {
 		private ResponseMessageXmlWriter itemWriter;
 
 		public BIC(string elementName, string xmlNamespace) : base(elementName, xmlNamespace) {
 			itemWriter = ResponseMessageXmlWriter.GetWriter(null, xmlNamespace);
 		}
 
-		public static BIC YE(string elementName, string xmlNamespace) {
+		public static BIC GetWriter(string elementName, string xmlNamespace) {
 			BIC instance = XmlWriterCache.Find<BIC>(xmlNamespace + "/" + elementName);
 
 			if (instance == null) {
@@ -199,12 +199,12 @@ namespace Rebex.Exchange
 			return instance;
 		}
 
-		public override void Write(System.Xml.XmlWriter writer, YDY value) {
+		public override void Write(System.Xml.XmlWriter writer, SetImGroupResponse value) {
 			if (ElementName != null) {
 				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
 			}
 
-			itemWriter.Write(writer, (HXW)value);
+			itemWriter.Write(writer, (ResponseMessage)value);
 
 			if (ElementName != null) {
 				writer.WriteEndElement();
@@ -212,14 +212,14 @@ namespace Rebex.Exchange
 		}
 	}
 
-	internal class FIC : XmlObjectWriter<ODY> {
+	internal class FIC : XmlObjectWriter<RemoveImGroupResponse> {
 		private ResponseMessageXmlWriter itemWriter;
 
 		public FIC(string elementName, string xmlNamespace) : base(elementName, xmlNamespace) {
 			itemWriter = ResponseMessageXmlWriter.GetWriter(null, xmlNamespace);
 		}
 
-		public static FIC YE(string elementName, string xmlNamespace) {
+		public static FIC GetWriter(string elementName, string xmlNamespace) {
 			FIC instance = XmlWriterCache.Find<FIC>(xmlNamespace + "/" + elementName);
 
 			if (instance == null) {
@@ -230,12 +230,12 @@ namespace Rebex.Exchange
 			return instance;
 		}
 
-		public override void Write(System.Xml.XmlWriter writer, ODY value) {
+		public override void Write(System.Xml.XmlWriter writer, RemoveImGroupResponse value) {
 			if (ElementName != null) {
 				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
 			}
 
-			itemWriter.Write(writer, (HXW)value);
+			itemWriter.Write(writer, (ResponseMessage)value);
 
 			if (ElementName != null) {
 				writer.WriteEndElement();
@@ -243,14 +243,14 @@ namespace Rebex.Exchange
 		}
 	}
 
-	internal class XIC : XmlObjectWriter<ADY> {
+	internal class XIC : XmlObjectWriter<RemoveDistributionGroupFromImListResponse> {
 		private ResponseMessageXmlWriter itemWriter;
 
 		public XIC(string elementName, string xmlNamespace) : base(elementName, xmlNamespace) {
 			itemWriter = ResponseMessageXmlWriter.GetWriter(null, xmlNamespace);
 		}
 
-		public static XIC YE(string elementName, string xmlNamespace) {
+		public static XIC GetWriter(string elementName, string xmlNamespace) {
 			XIC instance = XmlWriterCache.Find<XIC>(xmlNamespace + "/" + elementName);
 
 			if (instance == null) {
@@ -261,12 +261,12 @@ namespace Rebex.Exchange
 			return instance;
 		}
 
-		public override void Write(System.Xml.XmlWriter writer, ADY value) {
+		public override void Write(System.Xml.XmlWriter writer, RemoveDistributionGroupFromImListResponse value) {
 			if (ElementName != null) {
 				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
 			}
 
-			itemWriter.Write(writer, (HXW)value);
+			itemWriter.Write(writer, (ResponseMessage)value);
 
 			if (ElementName != null) {
 				writer.WriteEndElement();
@@ -274,14 +274,14 @@ namespace Rebex.Exchange
 		}
 	}
 
-	internal class MIC : XmlObjectWriter<TDY> {
+	internal class MIC : XmlObjectWriter<RemoveContactFromImListResponse> {
 		private ResponseMessageXmlWriter itemWriter;
 
 		public MIC(string elementName, string xmlNamespace) : base(elementName, xmlNamespace) {
 			itemWriter = ResponseMessageXmlWriter.GetWriter(null, xmlNamespace);
 		}
 
-		public static MIC YE(string elementName, string xmlNamespace) {
+		public static MIC GetWriter(string elementName, string xmlNamespace) {
 			MIC instance = XmlWriterCache.Find<MIC>(xmlNamespace + "/" + elementName);
 
 			if (instance == null) {
@@ -292,12 +292,12 @@ namespace Rebex.Exchange
 			return instance;
 		}
 
-		public override void Write(System.Xml.XmlWriter writer, TDY value) {
+		public override void Write(System.Xml.XmlWriter writer, RemoveContactFromImListResponse value) {
 			if (ElementName != null) {
 				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
 			}
 
-			itemWriter.Write(writer, (HXW)value);
+			itemWriter.Write(writer, (ResponseMessage)value);
 
 			if (ElementName != null) {
 				writer.WriteEndElement();
@@ -309,7 +309,7 @@ namespace Rebex.Exchange
 	/// Writes an instant-messaging group or list item: the base item fields, then an optional
 	/// ImItemList.
 	/// </summary>
-	internal class DBC : XmlObjectWriter<JDY> {
+	internal class DBC : XmlObjectWriter<GetImItemsResponse> {
 		private ResponseMessageXmlWriter itemWriter;
 		private WBC itemListWriter;
 
@@ -317,7 +317,7 @@ namespace Rebex.Exchange
 			itemWriter = ResponseMessageXmlWriter.GetWriter(null, xmlNamespace);
 		}
 
-		public static DBC YE(string elementName, string xmlNamespace) {
+		public static DBC GetWriter(string elementName, string xmlNamespace) {
 			DBC instance = XmlWriterCache.Find<DBC>(xmlNamespace + "/" + elementName);
 
 			if (instance == null) {
@@ -328,17 +328,17 @@ namespace Rebex.Exchange
 			return instance;
 		}
 
-		public override void Write(System.Xml.XmlWriter writer, JDY value) {
+		public override void Write(System.Xml.XmlWriter writer, GetImItemsResponse value) {
 			if (ElementName != null) {
 				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
 			}
 
-			itemWriter.Write(writer, (HXW)value);
+			itemWriter.Write(writer, (ResponseMessage)value);
 
 			// When JC is null, ImItemList is left out and only the base item fields are written.
-			if (value.JC != null) {
-				itemListWriter = WBC.YE("ImItemList", "http://schemas.microsoft.com/exchange/services/2006/messages");
-				itemListWriter.Write(writer, value.JC);
+			if (value.ImItemList != null) {
+				itemListWriter = WBC.GetWriter("ImItemList", "http://schemas.microsoft.com/exchange/services/2006/messages");
+				itemListWriter.Write(writer, value.ImItemList);
 			}
 
 			if (ElementName != null) {
@@ -353,12 +353,12 @@ namespace Rebex.Exchange
 	/// </summary>
 	internal class WBC : XmlObjectWriter<RDY> {
 		private YBC groupWriter;
-		private GBC personaWriter;
+		private PersonaXmlWriter personaWriter;
 
 		public WBC(string elementName, string xmlNamespace) : base(elementName, xmlNamespace) {
 		}
 
-		public static WBC YE(string elementName, string xmlNamespace) {
+		public static WBC GetWriter(string elementName, string xmlNamespace) {
 			WBC instance = XmlWriterCache.Find<WBC>(xmlNamespace + "/" + elementName);
 
 			if (instance == null) {
@@ -374,24 +374,24 @@ namespace Rebex.Exchange
 				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
 			}
 
-			if (value.D != null) {
+			if (value.Groups != null) {
 				// The wrapper is written with the fixed "t" prefix instead of the prefix from
 				// XmlNamespacePrefixes.GetPrefix.
 				writer.WriteStartElement("t", "Groups", "http://schemas.microsoft.com/exchange/services/2006/types");
 
-				foreach (QDY group in value.D) {
-					groupWriter = YBC.YE("ImGroup", "http://schemas.microsoft.com/exchange/services/2006/types");
+				foreach (QDY group in value.Groups) {
+					groupWriter = YBC.GetWriter("ImGroup", "http://schemas.microsoft.com/exchange/services/2006/types");
 					groupWriter.Write(writer, group);
 				}
 
 				writer.WriteEndElement();
 			}
 
-			if (value.C != null) {
+			if (value.Personas != null) {
 				writer.WriteStartElement("t", "Personas", "http://schemas.microsoft.com/exchange/services/2006/types");
 
-				foreach (ZDY persona in value.C) {
-					personaWriter = GBC.YE("Persona", "http://schemas.microsoft.com/exchange/services/2006/types");
+				foreach (Persona persona in value.Personas) {
+					personaWriter = PersonaXmlWriter.GetWriter("Persona", "http://schemas.microsoft.com/exchange/services/2006/types");
 					personaWriter.Write(writer, persona);
 				}
 
@@ -415,7 +415,7 @@ namespace Rebex.Exchange
 		public YBC(string elementName, string xmlNamespace) : base(elementName, xmlNamespace) {
 		}
 
-		public static YBC YE(string elementName, string xmlNamespace) {
+		public static YBC GetWriter(string elementName, string xmlNamespace) {
 			YBC instance = XmlWriterCache.Find<YBC>(xmlNamespace + "/" + elementName);
 
 			if (instance == null) {
@@ -431,22 +431,22 @@ namespace Rebex.Exchange
 				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
 			}
 
-			ValueWriter.Write(writer, value.D, "DisplayName", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
-			ValueWriter.Write(writer, value.C, "GroupType", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			ValueWriter.Write(writer, value.DisplayName, "DisplayName", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			ValueWriter.Write(writer, value.GroupType, "GroupType", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 
-			if (value.O != null) {
+			if (value.ExchangeStoreId != null) {
 				// The same item id writer field serves both ExchangeStoreId here and each ItemId
 				// below. The element name comes from whichever instance was fetched last.
 				itemIdWriter = ItemIdXmlWriter.GetWriter("ExchangeStoreId", "http://schemas.microsoft.com/exchange/services/2006/types");
-				itemIdWriter.Write(writer, value.O);
+				itemIdWriter.Write(writer, value.ExchangeStoreId);
 			}
 
-			if (value.A != null) {
+			if (value.MemberCorrelationKey != null) {
 				// Each member id goes out as an ItemId child of MemberCorrelationKey. A null list
 				// leaves out the wrapper.
 				writer.WriteStartElement("t", "MemberCorrelationKey", "http://schemas.microsoft.com/exchange/services/2006/types");
 
-				foreach (MXW itemId in value.A) {
+				foreach (ItemId itemId in value.MemberCorrelationKey) {
 					itemIdWriter = ItemIdXmlWriter.GetWriter("ItemId", "http://schemas.microsoft.com/exchange/services/2006/types");
 					itemIdWriter.Write(writer, itemId);
 				}
@@ -454,12 +454,12 @@ namespace Rebex.Exchange
 				writer.WriteEndElement();
 			}
 
-			if (value.T != null) {
-				extendedPropertiesWriter = OBC.YE("ExtendedProperties", "http://schemas.microsoft.com/exchange/services/2006/types");
-				extendedPropertiesWriter.Write(writer, value.T);
+			if (value.ExtendedProperties != null) {
+				extendedPropertiesWriter = OBC.GetWriter("ExtendedProperties", "http://schemas.microsoft.com/exchange/services/2006/types");
+				extendedPropertiesWriter.Write(writer, value.ExtendedProperties);
 			}
 
-			ValueWriter.Write(writer, value.J, "SmtpAddress", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			ValueWriter.Write(writer, value.SmtpAddress, "SmtpAddress", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 
 			if (ElementName != null) {
 				writer.WriteEndElement();
@@ -476,7 +476,7 @@ namespace Rebex.Exchange
 		public OBC(string elementName, string xmlNamespace) : base(elementName, xmlNamespace) {
 		}
 
-		public static OBC YE(string elementName, string xmlNamespace) {
+		public static OBC GetWriter(string elementName, string xmlNamespace) {
 			OBC instance = XmlWriterCache.Find<OBC>(xmlNamespace + "/" + elementName);
 
 			if (instance == null) {
@@ -497,7 +497,7 @@ namespace Rebex.Exchange
 					// The type test is exact, so entries whose runtime type is a subclass of UDY
 					// are skipped silently rather than written.
 					if (property.GetType() == typeof(UDY)) {
-						extendedPropertyWriter = ABC.YE("ExtendedProperty", "http://schemas.microsoft.com/exchange/services/2006/types");
+						extendedPropertyWriter = ABC.GetWriter("ExtendedProperty", "http://schemas.microsoft.com/exchange/services/2006/types");
 						extendedPropertyWriter.Write(writer, property);
 					}
 				}
@@ -520,7 +520,7 @@ namespace Rebex.Exchange
 		public ABC(string elementName, string xmlNamespace) : base(elementName, xmlNamespace) {
 		}
 
-		public static ABC YE(string elementName, string xmlNamespace) {
+		public static ABC GetWriter(string elementName, string xmlNamespace) {
 			ABC instance = XmlWriterCache.Find<ABC>(xmlNamespace + "/" + elementName);
 
 			if (instance == null) {
@@ -536,16 +536,16 @@ namespace Rebex.Exchange
 				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
 			}
 
-			if (value.D != null) {
-				fieldUriWriter = JBC.YE("ExtendedFieldURI", "http://schemas.microsoft.com/exchange/services/2006/types");
-				fieldUriWriter.Write(writer, value.D);
+			if (value.ExtendedFieldURI != null) {
+				fieldUriWriter = JBC.GetWriter("ExtendedFieldURI", "http://schemas.microsoft.com/exchange/services/2006/types");
+				fieldUriWriter.Write(writer, value.ExtendedFieldURI);
 			}
 
 			// The value may be a VDY list or a plain string. Any other runtime type, including a
 			// VDY subclass, writes no value element at all.
 			if (value.C != null) {
 				if (value.C.GetType() == typeof(VDY)) {
-					valuesWriter = UBC.YE("Values", "http://schemas.microsoft.com/exchange/services/2006/types");
+					valuesWriter = UBC.GetWriter("Values", "http://schemas.microsoft.com/exchange/services/2006/types");
 					valuesWriter.Write(writer, (VDY)value.C);
 				}
 
@@ -564,11 +564,11 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// Writes a bare path element with no content. With a null element name it writes nothing.
 	/// </summary>
-	internal class TBC : APC {
+	internal class TBC : XmlObjectWriter {
 		public TBC(string elementName, string xmlNamespace) : base(elementName, xmlNamespace) {
 		}
 
-		public static TBC YE(string elementName, string xmlNamespace) {
+		public static TBC GetWriter(string elementName, string xmlNamespace) {
 			TBC instance = XmlWriterCache.Find<TBC>(xmlNamespace + "/" + elementName);
 
 			if (instance == null) {
@@ -583,7 +583,7 @@ namespace Rebex.Exchange
 		/// This method is not an override. Calls through a static type other than TBC will not
 		/// reach it.
 		/// </summary>
-		public void WE(System.Xml.XmlWriter writer, GDY value) {
+		public void Write(System.Xml.XmlWriter writer, GDY value) {
 			if (ElementName != null) {
 				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
 			}
@@ -602,10 +602,10 @@ namespace Rebex.Exchange
 		private TBC pathWriter;
 
 		public JBC(string elementName, string xmlNamespace) : base(elementName, xmlNamespace) {
-			pathWriter = TBC.YE(null, xmlNamespace);
+			pathWriter = TBC.GetWriter(null, xmlNamespace);
 		}
 
-		public static JBC YE(string elementName, string xmlNamespace) {
+		public static JBC GetWriter(string elementName, string xmlNamespace) {
 			JBC instance = XmlWriterCache.Find<JBC>(xmlNamespace + "/" + elementName);
 
 			if (instance == null) {
@@ -623,24 +623,24 @@ namespace Rebex.Exchange
 
 			// The path writer is built with a null element name, so this call adds nothing to the
 			// output.
-			pathWriter.WE(writer, value);
+			pathWriter.Write(writer, value);
 
 			// DistinguishedPropertySetId is written only when C is set. The other identifiers
 			// below are passed to ValueWriter.C every time.
-			if (value.C) {
-				ValueWriter.Write(writer, (System.Enum)value.D, "DistinguishedPropertySetId", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
+			if (value.DistinguishedPropertySetIdSpecified) {
+				ValueWriter.Write(writer, (System.Enum)value.DistinguishedPropertySetId, "DistinguishedPropertySetId", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
 			}
 
-			ValueWriter.Write(writer, value.O, "PropertySetId", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
-			ValueWriter.Write(writer, value.A, "PropertyTag", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
-			ValueWriter.Write(writer, value.T, "PropertyName", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
+			ValueWriter.Write(writer, value.PropertySetId, "PropertySetId", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
+			ValueWriter.Write(writer, value.PropertyTag, "PropertyTag", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
+			ValueWriter.Write(writer, value.PropertyName, "PropertyName", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
 
 			// PropertyId is written only when R is set.
-			if (value.R) {
-				ValueWriter.Write(writer, value.J, "PropertyId", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
+			if (value.PropertyIdSpecified) {
+				ValueWriter.Write(writer, value.PropertyId, "PropertyId", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
 			}
 
-			ValueWriter.Write(writer, (System.Enum)value.Q, "PropertyType", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
+			ValueWriter.Write(writer, (System.Enum)value.PropertyType, "PropertyType", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
 
 			if (ElementName != null) {
 				writer.WriteEndElement();
@@ -655,10 +655,10 @@ namespace Rebex.Exchange
 		private TBC pathWriter;
 
 		public RBC(string elementName, string xmlNamespace) : base(elementName, xmlNamespace) {
-			pathWriter = TBC.YE(null, xmlNamespace);
+			pathWriter = TBC.GetWriter(null, xmlNamespace);
 		}
 
-		public static RBC YE(string elementName, string xmlNamespace) {
+		public static RBC GetWriter(string elementName, string xmlNamespace) {
 			RBC instance = XmlWriterCache.Find<RBC>(xmlNamespace + "/" + elementName);
 
 			if (instance == null) {
@@ -674,8 +674,8 @@ namespace Rebex.Exchange
 				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
 			}
 
-			pathWriter.WE(writer, value);
-			ValueWriter.Write(writer, (System.Enum)value.U, "FieldURI", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
+			pathWriter.Write(writer, value);
+			ValueWriter.Write(writer, (System.Enum)value.FieldURI, "FieldURI", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
 
 			if (ElementName != null) {
 				writer.WriteEndElement();
@@ -686,14 +686,14 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// Writes an indexed field path: FieldURI followed by FieldIndex.
 	/// </summary>
-	internal class QBC : XmlObjectWriter<EDY> {
+	internal class QBC : XmlObjectWriter<PathToIndexedField> {
 		private TBC pathWriter;
 
 		public QBC(string elementName, string xmlNamespace) : base(elementName, xmlNamespace) {
-			pathWriter = TBC.YE(null, xmlNamespace);
+			pathWriter = TBC.GetWriter(null, xmlNamespace);
 		}
 
-		public static QBC YE(string elementName, string xmlNamespace) {
+		public static QBC GetWriter(string elementName, string xmlNamespace) {
 			QBC instance = XmlWriterCache.Find<QBC>(xmlNamespace + "/" + elementName);
 
 			if (instance == null) {
@@ -704,14 +704,14 @@ namespace Rebex.Exchange
 			return instance;
 		}
 
-		public override void Write(System.Xml.XmlWriter writer, EDY value) {
+		public override void Write(System.Xml.XmlWriter writer, PathToIndexedField value) {
 			if (ElementName != null) {
 				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
 			}
 
-			pathWriter.WE(writer, value);
-			ValueWriter.Write(writer, (System.Enum)value.U, "FieldURI", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
-			ValueWriter.Write(writer, value.L, "FieldIndex", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
+			pathWriter.Write(writer, value);
+			ValueWriter.Write(writer, (System.Enum)value.FieldURI, "FieldURI", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
+			ValueWriter.Write(writer, value.FieldIndex, "FieldIndex", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
 
 			if (ElementName != null) {
 				writer.WriteEndElement();
@@ -720,16 +720,16 @@ namespace Rebex.Exchange
 	}
 
 	/// <summary>
-	/// Writes a field path with the same shape as RBC but for the SDY type.
+	/// Writes a field path with the same shape as RBC but for the PathToUnindexedField type.
 	/// </summary>
 	internal class KBC : XmlObjectWriter<PathToUnindexedField> {
 		private TBC pathWriter;
 
 		public KBC(string elementName, string xmlNamespace) : base(elementName, xmlNamespace) {
-			pathWriter = TBC.YE(null, xmlNamespace);
+			pathWriter = TBC.GetWriter(null, xmlNamespace);
 		}
 
-		public static KBC YE(string elementName, string xmlNamespace) {
+		public static KBC GetWriter(string elementName, string xmlNamespace) {
 			KBC instance = XmlWriterCache.Find<KBC>(xmlNamespace + "/" + elementName);
 
 			if (instance == null) {
@@ -745,7 +745,7 @@ namespace Rebex.Exchange
 				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
 			}
 
-			pathWriter.WE(writer, value);
+			pathWriter.Write(writer, value);
 			ValueWriter.Write(writer, (System.Enum)value.FieldURI, "FieldURI", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
 
 			if (ElementName != null) {
@@ -762,7 +762,7 @@ namespace Rebex.Exchange
 		public UBC(string elementName, string xmlNamespace) : base(elementName, xmlNamespace) {
 		}
 
-		public static UBC YE(string elementName, string xmlNamespace) {
+		public static UBC GetWriter(string elementName, string xmlNamespace) {
 			UBC instance = XmlWriterCache.Find<UBC>(xmlNamespace + "/" + elementName);
 
 			if (instance == null) {
@@ -778,8 +778,8 @@ namespace Rebex.Exchange
 				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
 			}
 
-			if (value.D != null) {
-				foreach (string entry in value.D) {
+			if (value.Value != null) {
+				foreach (string entry in value.Value) {
 					if (entry.GetType() == typeof(string)) {
 						ValueWriter.Write(writer, entry, "Value", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 					}

@@ -7,7 +7,7 @@ namespace Rebex.Exchange {
     /// goes into whatever element the caller has open.
     /// </summary>
     internal class ItemIdsRequestWriter : XmlObjectWriter<JFY> {
-        private TNW baseRequestWriter;
+        private BaseRequestXmlWriter baseRequestWriter;
         private ItemIdXmlWriter itemIdWriter;
         
         public ItemIdsRequestWriter(string elementName, string xmlNamespace) : 
@@ -15,7 +15,7 @@ namespace Rebex.Exchange {
             // The base writer is built with a null element name, so it opens no element of its
             // own. Its content lands directly inside this writer's element, ahead of the ItemIds
             // list.
-            baseRequestWriter = TNW.YE(null, xmlNamespace);
+            baseRequestWriter = BaseRequestXmlWriter.GetWriter(null, xmlNamespace);
         }
         
         /// <summary>
@@ -39,12 +39,12 @@ namespace Rebex.Exchange {
             }
             // The base content must come before the ItemIds list. Moving this call after the list
             // changes the element order in the request.
-            baseRequestWriter.WE(writer, value);
+            baseRequestWriter.Write(writer, value);
             // A null list writes no ItemIds element at all. An empty list still writes an empty
             // "m:ItemIds" element.
-            if ((value.YW != null)) {
+            if ((value.ItemIds != null)) {
                 writer.WriteStartElement("m", "ItemIds", "http://schemas.microsoft.com/exchange/services/2006/messages");
-                foreach (MXW itemId in value.YW) {
+                foreach (ItemId itemId in value.ItemIds) {
                     // The writer is looked up again on every pass. Each item comes out as a
                     // "t:ItemId" element inside the list.
                     itemIdWriter = ItemIdXmlWriter.GetWriter("ItemId", "http://schemas.microsoft.com/exchange/services/2006/types");
@@ -63,12 +63,12 @@ namespace Rebex.Exchange {
     /// element.
     /// </summary>
     internal class ItemsRequestWriter : XmlObjectWriter<RFY> {
-        private TNW baseRequestWriter;
-        private ONW itemWriter;
+        private BaseRequestXmlWriter baseRequestWriter;
+        private UploadItemXmlWriter itemWriter;
         
         public ItemsRequestWriter(string elementName, string xmlNamespace) : 
                 base(elementName, xmlNamespace) {
-            baseRequestWriter = TNW.YE(null, xmlNamespace);
+            baseRequestWriter = BaseRequestXmlWriter.GetWriter(null, xmlNamespace);
         }
         
         public static ItemsRequestWriter GetInstance(string elementName, string xmlNamespace) {
@@ -86,12 +86,12 @@ namespace Rebex.Exchange {
             }
             // The shared request content is written before Items, for the same ordering reason as
             // the item-id request.
-            baseRequestWriter.WE(writer, value);
+            baseRequestWriter.Write(writer, value);
             // A null list writes nothing. An empty list writes an empty "m:Items" element.
-            if ((value.IQ != null)) {
+            if ((value.Items != null)) {
                 writer.WriteStartElement("m", "Items", "http://schemas.microsoft.com/exchange/services/2006/messages");
-                foreach (KZY item in value.IQ) {
-                    itemWriter = ONW.YE("Item", "http://schemas.microsoft.com/exchange/services/2006/types");
+                foreach (KZY item in value.Items) {
+                    itemWriter = UploadItemXmlWriter.GetWriter("Item", "http://schemas.microsoft.com/exchange/services/2006/types");
                     itemWriter.Write(writer, item);
                 }
                 writer.WriteEndElement();
@@ -107,14 +107,14 @@ namespace Rebex.Exchange {
     /// "m:FolderIds" list, in that fixed order.
     /// </summary>
     internal class FolderRequestWriter : XmlObjectWriter<QFY> {
-        private TNW baseRequestWriter;
-        private ANW folderShapeWriter;
+        private BaseRequestXmlWriter baseRequestWriter;
+        private ResponseShapeXmlWriter folderShapeWriter;
         private IBC distinguishedFolderIdWriter;
         private HBC folderIdWriter;
         
         public FolderRequestWriter(string elementName, string xmlNamespace) : 
                 base(elementName, xmlNamespace) {
-            baseRequestWriter = TNW.YE(null, xmlNamespace);
+            baseRequestWriter = BaseRequestXmlWriter.GetWriter(null, xmlNamespace);
         }
         
         public static FolderRequestWriter GetInstance(string elementName, string xmlNamespace) {
@@ -130,25 +130,25 @@ namespace Rebex.Exchange {
             if ((ElementName != null)) {
                 writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
             }
-            baseRequestWriter.WE(writer, value);
+            baseRequestWriter.Write(writer, value);
             // FolderShape is written only when set, and it always comes before FolderIds.
-            if ((value.YJ != null)) {
-                folderShapeWriter = ANW.YE("FolderShape", "http://schemas.microsoft.com/exchange/services/2006/messages");
-                folderShapeWriter.Write(writer, value.YJ);
+            if ((value.FolderShape != null)) {
+                folderShapeWriter = ResponseShapeXmlWriter.GetWriter("FolderShape", "http://schemas.microsoft.com/exchange/services/2006/messages");
+                folderShapeWriter.Write(writer, value.FolderShape);
             }
             // A null list writes no FolderIds element. An empty list writes an empty one.
-            if ((value.DY != null)) {
+            if ((value.FolderIds != null)) {
                 writer.WriteStartElement("m", "FolderIds", "http://schemas.microsoft.com/exchange/services/2006/messages");
-                foreach (XDY folderId in value.DY) {
-                    // Matching is by exact runtime type, so a subclass of CCY or MDY matches
+                foreach (XDY folderId in value.FolderIds) {
+                    // Matching is by exact runtime type, so a subclass of DistinguishedFolderId or MDY matches
                     // neither check. Any other XDY type is skipped silently and adds no child. The
                     // two checks cannot both match, so each id writes at most one element.
-                    if ((folderId.GetType() == typeof(CCY))) {
-                        distinguishedFolderIdWriter = IBC.YE("DistinguishedFolderId", "http://schemas.microsoft.com/exchange/services/2006/types");
-                        distinguishedFolderIdWriter.Write(writer, ((CCY)(folderId)));
+                    if ((folderId.GetType() == typeof(DistinguishedFolderId))) {
+                        distinguishedFolderIdWriter = IBC.GetWriter("DistinguishedFolderId", "http://schemas.microsoft.com/exchange/services/2006/types");
+                        distinguishedFolderIdWriter.Write(writer, ((DistinguishedFolderId)(folderId)));
                     }
                     if ((folderId.GetType() == typeof(MDY))) {
-                        folderIdWriter = HBC.YE("FolderId", "http://schemas.microsoft.com/exchange/services/2006/types");
+                        folderIdWriter = HBC.GetWriter("FolderId", "http://schemas.microsoft.com/exchange/services/2006/types");
                         folderIdWriter.Write(writer, ((MDY)(folderId)));
                     }
                 }
@@ -336,7 +336,7 @@ namespace Rebex.Exchange {
     /// Writes server version parts. Each of the four numeric parts is guarded by its own flag,
     /// while Version is written every time.
     /// </summary>
-    internal class ServerVersionInfoWriter : XmlObjectWriter<EFY> {
+    internal class ServerVersionInfoWriter : XmlObjectWriter<ServerVersionInfo> {
         
         public ServerVersionInfoWriter(string elementName, string xmlNamespace) : 
                 base(elementName, xmlNamespace) {
@@ -351,28 +351,28 @@ namespace Rebex.Exchange {
             return instance;
         }
         
-        public override void Write(System.Xml.XmlWriter writer, EFY value) {
+        public override void Write(System.Xml.XmlWriter writer, ServerVersionInfo value) {
             if ((ElementName != null)) {
                 writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
             }
             // The flags A, J, Q and L decide whether MajorVersion, MinorVersion, MajorBuildNumber
             // and MinorBuildNumber appear. A part whose flag is false is left out entirely, even
             // if its value field is set.
-            if (value.A) {
-                ValueWriter.Write(writer, value.O, "MajorVersion", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
+            if (value.MajorVersionSpecified) {
+                ValueWriter.Write(writer, value.MajorVersion, "MajorVersion", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
             }
-            if (value.J) {
-                ValueWriter.Write(writer, value.T, "MinorVersion", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
+            if (value.MinorVersionSpecified) {
+                ValueWriter.Write(writer, value.MinorVersion, "MinorVersion", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
             }
-            if (value.Q) {
-                ValueWriter.Write(writer, value.R, "MajorBuildNumber", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
+            if (value.MajorBuildNumberSpecified) {
+                ValueWriter.Write(writer, value.MajorBuildNumber, "MajorBuildNumber", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
             }
-            if (value.L) {
-                ValueWriter.Write(writer, value.U, "MinorBuildNumber", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
+            if (value.MinorBuildNumberSpecified) {
+                ValueWriter.Write(writer, value.MinorBuildNumber, "MinorBuildNumber", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
             }
             // Version has no flag and is always written after the numeric parts, so it is the last
             // child element.
-            ValueWriter.Write(writer, value.N, "Version", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
+            ValueWriter.Write(writer, value.Version, "Version", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
             if ((ElementName != null)) {
                 writer.WriteEndElement();
             }
@@ -382,7 +382,7 @@ namespace Rebex.Exchange {
     /// <summary>
     /// Writes the time zone context, which holds at most one TimeZoneDefinition child.
     /// </summary>
-    internal class TimeZoneContextWriter : XmlObjectWriter<SFY> {
+    internal class TimeZoneContextWriter : XmlObjectWriter<TimeZoneContextType> {
         private TimeZoneDefinitionSerializer timeZoneDefinitionWriter;
         
         public TimeZoneContextWriter(string elementName, string xmlNamespace) : 
@@ -398,15 +398,15 @@ namespace Rebex.Exchange {
             return instance;
         }
         
-        public override void Write(System.Xml.XmlWriter writer, SFY value) {
+        public override void Write(System.Xml.XmlWriter writer, TimeZoneContextType value) {
             if ((ElementName != null)) {
                 writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
             }
             // Without a definition, the context element is written empty. It is still opened when
             // ElementName is non-null.
-            if ((value.V != null)) {
+            if ((value.TimeZoneDefinition != null)) {
                 timeZoneDefinitionWriter = TimeZoneDefinitionSerializer.GetInstance("TimeZoneDefinition", "http://schemas.microsoft.com/exchange/services/2006/types");
-                timeZoneDefinitionWriter.WE(writer, value.V);
+                timeZoneDefinitionWriter.WriteObject(writer, value.TimeZoneDefinition);
             }
             if ((ElementName != null)) {
                 writer.WriteEndElement();
@@ -417,7 +417,7 @@ namespace Rebex.Exchange {
     /// <summary>
     /// Writes the impersonation header, which holds at most one ConnectingSID child.
     /// </summary>
-    internal class ImpersonationWriter : XmlObjectWriter<VFY> {
+    internal class ImpersonationWriter : XmlObjectWriter<ExchangeImpersonationType> {
         private ConnectingSidWriter connectingSidWriter;
         
         public ImpersonationWriter(string elementName, string xmlNamespace) : 
@@ -433,14 +433,14 @@ namespace Rebex.Exchange {
             return instance;
         }
         
-        public override void Write(System.Xml.XmlWriter writer, VFY value) {
+        public override void Write(System.Xml.XmlWriter writer, ExchangeImpersonationType value) {
             if ((ElementName != null)) {
                 writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
             }
             // A null identity leaves the impersonation element empty. It is not omitted.
-            if ((value.Z != null)) {
+            if ((value.ConnectingSID != null)) {
                 connectingSidWriter = ConnectingSidWriter.GetInstance("ConnectingSID", "http://schemas.microsoft.com/exchange/services/2006/types");
-                connectingSidWriter.Write(writer, value.Z);
+                connectingSidWriter.Write(writer, value.ConnectingSID);
             }
             if ((ElementName != null)) {
                 writer.WriteEndElement();
@@ -451,7 +451,7 @@ namespace Rebex.Exchange {
     /// <summary>
     /// Writes only the Version child, which is always present regardless of its value.
     /// </summary>
-    internal class RequestServerVersionWriter : XmlObjectWriter<ZFY> {
+    internal class RequestServerVersionWriter : XmlObjectWriter<RequestServerVersion> {
         
         public RequestServerVersionWriter(string elementName, string xmlNamespace) : 
                 base(elementName, xmlNamespace) {
@@ -466,11 +466,11 @@ namespace Rebex.Exchange {
             return instance;
         }
         
-        public override void Write(System.Xml.XmlWriter writer, ZFY value) {
+        public override void Write(System.Xml.XmlWriter writer, RequestServerVersion value) {
             if ((ElementName != null)) {
                 writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
             }
-            ValueWriter.Write(writer, value.N, "Version", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
+            ValueWriter.Write(writer, value.Version, "Version", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
             if ((ElementName != null)) {
                 writer.WriteEndElement();
             }
@@ -481,7 +481,7 @@ namespace Rebex.Exchange {
     /// Writes the user role list and the application role list, in that order. Both lists use the
     /// element name "Role" for their entries, so the parent element is what tells them apart.
     /// </summary>
-    internal class ManagementRoleWriter : XmlObjectWriter<HFY> {
+    internal class ManagementRoleWriter : XmlObjectWriter<ManagementRoleType> {
         
         public ManagementRoleWriter(string elementName, string xmlNamespace) : 
                 base(elementName, xmlNamespace) {
@@ -496,24 +496,24 @@ namespace Rebex.Exchange {
             return instance;
         }
         
-        public override void Write(System.Xml.XmlWriter writer, HFY value) {
+        public override void Write(System.Xml.XmlWriter writer, ManagementRoleType value) {
             if ((ElementName != null)) {
                 writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
             }
             // A null user role list writes no UserRoles element. An empty list writes an empty
             // "t:UserRoles" element.
-            if ((value.I != null)) {
+            if ((value.UserRoles != null)) {
                 writer.WriteStartElement("t", "UserRoles", "http://schemas.microsoft.com/exchange/services/2006/types");
-                foreach (string userRole in value.I) {
+                foreach (string userRole in value.UserRoles) {
                     ValueWriter.Write(writer, userRole, "Role", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
                 }
                 writer.WriteEndElement();
             }
             // The application roles follow the user roles. The null and empty cases behave the
             // same way as for user roles.
-            if ((value.B != null)) {
+            if ((value.ApplicationRoles != null)) {
                 writer.WriteStartElement("t", "ApplicationRoles", "http://schemas.microsoft.com/exchange/services/2006/types");
-                foreach (string applicationRole in value.B) {
+                foreach (string applicationRole in value.ApplicationRoles) {
                     ValueWriter.Write(writer, applicationRole, "Role", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
                 }
                 writer.WriteEndElement();
@@ -529,7 +529,7 @@ namespace Rebex.Exchange {
     /// extra list wrapper. With a null ElementName, the strings go straight into the caller's
     /// element.
     /// </summary>
-    internal class StringArrayWriter : XmlObjectWriter<PFY> {
+    internal class StringArrayWriter : XmlObjectWriter<DateTimePrecisionType> {
         
         public StringArrayWriter(string elementName, string xmlNamespace) : 
                 base(elementName, xmlNamespace) {
@@ -544,7 +544,7 @@ namespace Rebex.Exchange {
             return instance;
         }
         
-        public override void Write(System.Xml.XmlWriter writer, PFY value) {
+        public override void Write(System.Xml.XmlWriter writer, DateTimePrecisionType value) {
             if ((ElementName != null)) {
                 writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
             }

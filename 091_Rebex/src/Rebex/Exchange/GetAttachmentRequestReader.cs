@@ -6,30 +6,30 @@ namespace Rebex.Exchange {
 	/// <summary>
 	/// Fills a GetAttachmentRequest with the response shape and the attachment ids.
 	/// </summary>
-	internal class GetAttachmentRequestReader : BE<YBY> {
-		FQC fallbackReader;
+	internal class GetAttachmentRequestReader : XmlObjectReader<YBY> {
+		BaseRequestReader fallbackReader;
 		UserConfigurationPropertiesMode attachmentShapeReader;
 		US attachmentIdReader;
 		
 		public GetAttachmentRequestReader(string elementName) : base(elementName) {
-			this.fallbackReader = FQC.UE(null);
+			this.fallbackReader = BaseRequestReader.GetReader(null);
 		}
 		
-		public static GetAttachmentRequestReader UE(string elementName) {
-			GetAttachmentRequestReader instance = ZE.R<GetAttachmentRequestReader>(elementName);
+		public static GetAttachmentRequestReader GetReader(string elementName) {
+			GetAttachmentRequestReader instance = XmlReaderCache.Find<GetAttachmentRequestReader>(elementName);
 			if (instance == null)
 			{
 				instance = new GetAttachmentRequestReader(elementName);
-				ZE.Q(instance);
+				XmlReaderCache.Add(instance);
 			}
 			return instance;
 		}
 		
-		public override void WE(XmlReader reader, YBY request)
+		public override void Read(XmlReader reader, YBY request)
 		{
-			if (OE(reader))
+			if (IsAtStart(reader))
 			{
-				AE(reader);
+				Advance(reader);
 			}
 			do
 			{
@@ -38,11 +38,11 @@ namespace Rebex.Exchange {
 					switch (reader.LocalName)
 					{
 						case "AttachmentShape":
-							this.attachmentShapeReader = UserConfigurationPropertiesMode.UE("AttachmentShape");
+							this.attachmentShapeReader = UserConfigurationPropertiesMode.GetReader("AttachmentShape");
 							// The shape subtree is parsed by its reader, then the outer reader
 							// moves past AttachmentShape so the next sibling is seen.
-							request.OR = this.attachmentShapeReader.WE(reader.ReadSubtree());
-							TE(reader, "AttachmentShape");
+							request.AttachmentShape = this.attachmentShapeReader.Read(reader.ReadSubtree());
+							SkipToEndElement(reader, "AttachmentShape");
 							break;
 						case "AttachmentIds":
 						{
@@ -50,39 +50,39 @@ namespace Rebex.Exchange {
 							// document order.
 							XmlReader subtree = reader.ReadSubtree();
 							List<YMW> attachmentIds = new List<YMW>();
-							while (JE(subtree))
+							while (HasSubtreeNodes(subtree))
 							{
 								if (reader.NodeType == XmlNodeType.Element)
 								{
 									switch (subtree.LocalName)
 									{
 										case "AttachmentId":
-											this.attachmentIdReader = US.UE("AttachmentId");
+											this.attachmentIdReader = US.GetReader("AttachmentId");
 											// Each AttachmentId is parsed from its own nested
 											// subtree by the shared id reader.
-											attachmentIds.Add(this.attachmentIdReader.WE(subtree.ReadSubtree()));
-											TE(reader, "AttachmentId");
+											attachmentIds.Add(this.attachmentIdReader.Read(subtree.ReadSubtree()));
+											SkipToEndElement(reader, "AttachmentId");
 											break;
 									}
 								}
 								
-								AE(subtree);
+								Advance(subtree);
 							}
 							// Empty AttachmentIds gives an empty array.
-							request.AR = attachmentIds.ToArray();
+							request.AttachmentIds = attachmentIds.ToArray();
 							break;
 						}
 						default:
-							this.fallbackReader.WE(reader, request);
+							this.fallbackReader.Read(reader, request);
 							break;
 					}
 				}
 				
-				if (YE)
+				if (NeedsAdvance)
 				{
-					AE(reader);
+					Advance(reader);
 				}
-			} while (RE(reader));
+			} while (HasMoreNodes(reader));
 		}
 	}
 }

@@ -6,29 +6,29 @@ namespace Rebex.Exchange {
 	/// <summary>
 	/// Fills a GetClientAccessTokenRequest with the list of token requests.
 	/// </summary>
-	internal class GetClientAccessTokenRequestReader : BE<WBY> {
-		FQC fallbackReader;
+	internal class GetClientAccessTokenRequestReader : XmlObjectReader<WBY> {
+		BaseRequestReader fallbackReader;
 		TokenRequestReader tokenRequestReader;
 		
 		public GetClientAccessTokenRequestReader(string elementName) : base(elementName) {
-			this.fallbackReader = FQC.UE(null);
+			this.fallbackReader = BaseRequestReader.GetReader(null);
 		}
 		
-		public static GetClientAccessTokenRequestReader UE(string elementName) {
-			GetClientAccessTokenRequestReader instance = ZE.R<GetClientAccessTokenRequestReader>(elementName);
+		public static GetClientAccessTokenRequestReader GetReader(string elementName) {
+			GetClientAccessTokenRequestReader instance = XmlReaderCache.Find<GetClientAccessTokenRequestReader>(elementName);
 			if (instance == null)
 			{
 				instance = new GetClientAccessTokenRequestReader(elementName);
-				ZE.Q(instance);
+				XmlReaderCache.Add(instance);
 			}
 			return instance;
 		}
 		
-		public override void WE(XmlReader reader, WBY request)
+		public override void Read(XmlReader reader, WBY request)
 		{
-			if (OE(reader))
+			if (IsAtStart(reader))
 			{
-				AE(reader);
+				Advance(reader);
 			}
 			do
 			{
@@ -42,40 +42,40 @@ namespace Rebex.Exchange {
 							// TokenRequests, in document order.
 							XmlReader subtree = reader.ReadSubtree();
 							List<WVY> tokenRequests = new List<WVY>();
-							while (JE(subtree))
+							while (HasSubtreeNodes(subtree))
 							{
 								if (reader.NodeType == XmlNodeType.Element)
 								{
 									switch (subtree.LocalName)
 									{
 										case "TokenRequest":
-											this.tokenRequestReader = TokenRequestReader.UE("TokenRequest");
+											this.tokenRequestReader = TokenRequestReader.GetReader("TokenRequest");
 											// Each TokenRequest child is parsed by the cached
 											// TokenRequestReader from its own nested subtree.
-											tokenRequests.Add(this.tokenRequestReader.WE(subtree.ReadSubtree()));
-											TE(reader, "TokenRequest");
+											tokenRequests.Add(this.tokenRequestReader.Read(subtree.ReadSubtree()));
+											SkipToEndElement(reader, "TokenRequest");
 											break;
 									}
 								}
 								
-								AE(subtree);
+								Advance(subtree);
 							}
 							// With no TokenRequest children this stores an empty array rather than
 							// null.
-							request.YR = tokenRequests.ToArray();
+							request.TokenRequests = tokenRequests.ToArray();
 							break;
 						}
 						default:
-							this.fallbackReader.WE(reader, request);
+							this.fallbackReader.Read(reader, request);
 							break;
 					}
 				}
 				
-				if (YE)
+				if (NeedsAdvance)
 				{
-					AE(reader);
+					Advance(reader);
 				}
-			} while (RE(reader));
+			} while (HasMoreNodes(reader));
 		}
 	}
 }

@@ -7,28 +7,28 @@ namespace Rebex.Exchange {
 	/// Fills a GetConfigurationResponseMessage with the property names and the identity. The
 	/// parameter is named request, but it holds this message.
 	/// </summary>
-	internal class GetConfigurationResponseMessageReader : BE<TBY> {
-		FQC fallbackReader;
+	internal class GetConfigurationResponseMessageReader : XmlObjectReader<TBY> {
+		BaseRequestReader fallbackReader;
 		
 		public GetConfigurationResponseMessageReader(string elementName) : base(elementName) {
-			this.fallbackReader = FQC.UE(null);
+			this.fallbackReader = BaseRequestReader.GetReader(null);
 		}
 		
-		public static GetConfigurationResponseMessageReader UE(string elementName) {
-			GetConfigurationResponseMessageReader instance = ZE.R<GetConfigurationResponseMessageReader>(elementName);
+		public static GetConfigurationResponseMessageReader GetReader(string elementName) {
+			GetConfigurationResponseMessageReader instance = XmlReaderCache.Find<GetConfigurationResponseMessageReader>(elementName);
 			if (instance == null)
 			{
 				instance = new GetConfigurationResponseMessageReader(elementName);
-				ZE.Q(instance);
+				XmlReaderCache.Add(instance);
 			}
 			return instance;
 		}
 		
-		public override void WE(XmlReader reader, TBY request)
+		public override void Read(XmlReader reader, TBY request)
 		{
-			if (OE(reader))
+			if (IsAtStart(reader))
 			{
-				AE(reader);
+				Advance(reader);
 			}
 			do
 			{
@@ -42,7 +42,7 @@ namespace Rebex.Exchange {
 							// Properties.
 							XmlReader subtree = reader.ReadSubtree();
 							List<string> properties = new List<string>();
-							while (JE(subtree))
+							while (HasSubtreeNodes(subtree))
 							{
 								if (reader.NodeType == XmlNodeType.Element)
 								{
@@ -58,10 +58,10 @@ namespace Rebex.Exchange {
 									}
 								}
 								
-								AE(subtree);
+								Advance(subtree);
 							}
 							// With no String children this stores an empty array.
-							request.YA = properties.ToArray();
+							request.Properties = properties.ToArray();
 							break;
 						}
 						case "Identity":
@@ -73,20 +73,20 @@ namespace Rebex.Exchange {
 							}
 							reader.Read();
 							string identity = reader.Value;
-							request.RR = identity;
+							request.Identity = identity;
 							break;
 						}
 						default:
-							this.fallbackReader.WE(reader, request);
+							this.fallbackReader.Read(reader, request);
 							break;
 					}
 				}
 				
-				if (YE)
+				if (NeedsAdvance)
 				{
-					AE(reader);
+					Advance(reader);
 				}
-			} while (RE(reader));
+			} while (HasMoreNodes(reader));
 		}
 	}
 }

@@ -7,9 +7,9 @@ namespace Rebex.Exchange
     /// </summary>
     internal class GetItemRequestSerializer : XmlObjectWriter<FBY>
     {
-        private TNW requestSerializer;
+        private BaseRequestXmlWriter requestSerializer;
 
-        private BLW itemShapeSerializer;
+        private ItemShapeXmlWriter itemShapeSerializer;
 
         private PPC occurrenceItemIdSerializer;
 
@@ -22,7 +22,7 @@ namespace Rebex.Exchange
         public GetItemRequestSerializer(string elementName, string xmlNamespace)
 		: base(elementName, xmlNamespace)
 		{
-            this.requestSerializer = TNW.YE(null, xmlNamespace);
+            this.requestSerializer = BaseRequestXmlWriter.GetWriter(null, xmlNamespace);
         }
 
         public static GetItemRequestSerializer GetInstance(string elementName, string xmlNamespace)
@@ -45,39 +45,39 @@ namespace Rebex.Exchange
             {
                 writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(base.XmlNamespace), base.ElementName, base.XmlNamespace);
             }
-            this.requestSerializer.WE(writer, request);
+            this.requestSerializer.Write(writer, request);
             // The shape is left out when null.
-            if (request.EW != null)
+            if (request.ItemShape != null)
             {
-                this.itemShapeSerializer = BLW.YE("ItemShape", "http://schemas.microsoft.com/exchange/services/2006/messages");
-                this.itemShapeSerializer.Write(writer, request.EW);
+                this.itemShapeSerializer = ItemShapeXmlWriter.GetWriter("ItemShape", "http://schemas.microsoft.com/exchange/services/2006/messages");
+                this.itemShapeSerializer.Write(writer, request.ItemShape);
             }
-            if (request.YW != null)
+            if (request.ItemIds != null)
             {
                 writer.WriteStartElement("m", "ItemIds", "http://schemas.microsoft.com/exchange/services/2006/messages");
-                // Only exact CMW, DMW, AMW and MXW types are written, and others are silently
+                // Only exact CMW, DMW, AMW and ItemId types are written, and others are silently
                 // skipped. Each id keeps its position in the list.
-                foreach (XXW itemId in request.YW)
+                foreach (XXW itemId in request.ItemIds)
                 {
                     if (itemId.GetType() == typeof(CMW))
                     {
-                        this.occurrenceItemIdSerializer = PPC.YE("OccurrenceItemId", "http://schemas.microsoft.com/exchange/services/2006/types");
+                        this.occurrenceItemIdSerializer = PPC.GetWriter("OccurrenceItemId", "http://schemas.microsoft.com/exchange/services/2006/types");
                         this.occurrenceItemIdSerializer.Write(writer, (CMW)itemId);
                     }
                     if (itemId.GetType() == typeof(DMW))
                     {
-                        this.recurringMasterItemIdSerializer = HPC.YE("RecurringMasterItemId", "http://schemas.microsoft.com/exchange/services/2006/types");
+                        this.recurringMasterItemIdSerializer = HPC.GetWriter("RecurringMasterItemId", "http://schemas.microsoft.com/exchange/services/2006/types");
                         this.recurringMasterItemIdSerializer.Write(writer, (DMW)itemId);
                     }
                     if (itemId.GetType() == typeof(AMW))
                     {
-                        this.recurringMasterItemIdRangesSerializer = XPC.YE("RecurringMasterItemIdRanges", "http://schemas.microsoft.com/exchange/services/2006/types");
+                        this.recurringMasterItemIdRangesSerializer = XPC.GetWriter("RecurringMasterItemIdRanges", "http://schemas.microsoft.com/exchange/services/2006/types");
                         this.recurringMasterItemIdRangesSerializer.Write(writer, (AMW)itemId);
                     }
-                    if (itemId.GetType() == typeof(MXW))
+                    if (itemId.GetType() == typeof(ItemId))
                     {
                         this.itemIdSerializer = ItemIdXmlWriter.GetWriter("ItemId", "http://schemas.microsoft.com/exchange/services/2006/types");
-                        this.itemIdSerializer.Write(writer, (MXW)itemId);
+                        this.itemIdSerializer.Write(writer, (ItemId)itemId);
                     }
                 }
                 // An empty list still produces an empty ItemIds element.

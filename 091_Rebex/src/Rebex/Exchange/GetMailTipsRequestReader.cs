@@ -5,29 +5,29 @@ namespace Rebex.Exchange {
 	/// <summary>
 	/// Fills a GetMailTipsRequest with the sender, the recipients and the requested tip types.
 	/// </summary>
-	internal class GetMailTipsRequestReader : BE<MIY> {
-		FQC fallbackReader;
+	internal class GetMailTipsRequestReader : XmlObjectReader<MIY> {
+		BaseRequestReader fallbackReader;
 		JZ emailAddressReader;
 		
 		public GetMailTipsRequestReader(string elementName) : base(elementName) {
-			this.fallbackReader = FQC.UE(null);
+			this.fallbackReader = BaseRequestReader.GetReader(null);
 		}
 		
-		public static GetMailTipsRequestReader UE(string elementName) {
-			GetMailTipsRequestReader instance = ZE.R<GetMailTipsRequestReader>(elementName);
+		public static GetMailTipsRequestReader GetReader(string elementName) {
+			GetMailTipsRequestReader instance = XmlReaderCache.Find<GetMailTipsRequestReader>(elementName);
 			if (instance == null)
 			{
 				instance = new GetMailTipsRequestReader(elementName);
-				ZE.Q(instance);
+				XmlReaderCache.Add(instance);
 			}
 			return instance;
 		}
 		
-		public override void WE(XmlReader reader, MIY request)
+		public override void Read(XmlReader reader, MIY request)
 		{
-			if (OE(reader))
+			if (IsAtStart(reader))
 			{
-				AE(reader);
+				Advance(reader);
 			}
 			do
 			{
@@ -36,11 +36,11 @@ namespace Rebex.Exchange {
 					switch (reader.LocalName)
 					{
 						case "SendingAs":
-							this.emailAddressReader = JZ.UE("SendingAs");
+							this.emailAddressReader = JZ.GetReader("SendingAs");
 							// The same cached email address reader serves both SendingAs and each
 							// recipient Mailbox.
-							request.PJ = this.emailAddressReader.WE(reader.ReadSubtree());
-							TE(reader, "SendingAs");
+							request.SendingAs = this.emailAddressReader.Read(reader.ReadSubtree());
+							SkipToEndElement(reader, "SendingAs");
 							break;
 						case "Recipients":
 						{
@@ -48,25 +48,25 @@ namespace Rebex.Exchange {
 							// Recipients element, in document order.
 							XmlReader subtree = reader.ReadSubtree();
 							System.Collections.Generic.List<BDY> recipients = new System.Collections.Generic.List<BDY>();
-							while (JE(subtree))
+							while (HasSubtreeNodes(subtree))
 							{
 								if (reader.NodeType == XmlNodeType.Element)
 								{
 									switch (subtree.LocalName)
 									{
 										case "Mailbox":
-											this.emailAddressReader = JZ.UE("Mailbox");
+											this.emailAddressReader = JZ.GetReader("Mailbox");
 											// Each Mailbox is parsed from its own nested subtree.
-											recipients.Add(this.emailAddressReader.WE(subtree.ReadSubtree()));
-											TE(reader, "Mailbox");
+											recipients.Add(this.emailAddressReader.Read(subtree.ReadSubtree()));
+											SkipToEndElement(reader, "Mailbox");
 											break;
 									}
 								}
 								
-								AE(subtree);
+								Advance(subtree);
 							}
 							// Empty Recipients gives an empty array.
-							request.AO = recipients.ToArray();
+							request.Recipients = recipients.ToArray();
 							break;
 						}
 						case "MailTipsRequested":
@@ -78,19 +78,19 @@ namespace Rebex.Exchange {
 							}
 							reader.Read();
 							string mailTipsRequested = reader.Value;
-							request.IJ = JZC.D(mailTipsRequested);
+							request.MailTipsRequested = MailTipTypesParser.Parse(mailTipsRequested);
 							break;
 						default:
-							this.fallbackReader.WE(reader, request);
+							this.fallbackReader.Read(reader, request);
 							break;
 					}
 				}
 				
-				if (YE)
+				if (NeedsAdvance)
 				{
-					AE(reader);
+					Advance(reader);
 				}
-			} while (RE(reader));
+			} while (HasMoreNodes(reader));
 		}
 	}
 }

@@ -5,28 +5,28 @@ namespace Rebex.Exchange {
 	/// <summary>
 	/// Fills a GetPasswordExpirationDateRequest with the mailbox SMTP address.
 	/// </summary>
-	internal class GetPasswordExpirationDateRequestReader : BE<DBY> {
-		FQC fallbackReader;
+	internal class GetPasswordExpirationDateRequestReader : XmlObjectReader<DBY> {
+		BaseRequestReader fallbackReader;
 		
 		public GetPasswordExpirationDateRequestReader(string elementName) : base(elementName) {
-			this.fallbackReader = FQC.UE(null);
+			this.fallbackReader = BaseRequestReader.GetReader(null);
 		}
 		
-		public static GetPasswordExpirationDateRequestReader UE(string elementName) {
-			GetPasswordExpirationDateRequestReader instance = ZE.R<GetPasswordExpirationDateRequestReader>(elementName);
+		public static GetPasswordExpirationDateRequestReader GetReader(string elementName) {
+			GetPasswordExpirationDateRequestReader instance = XmlReaderCache.Find<GetPasswordExpirationDateRequestReader>(elementName);
 			if (instance == null)
 			{
 				instance = new GetPasswordExpirationDateRequestReader(elementName);
-				ZE.Q(instance);
+				XmlReaderCache.Add(instance);
 			}
 			return instance;
 		}
 		
-		public override void WE(XmlReader reader, DBY request)
+		public override void Read(XmlReader reader, DBY request)
 		{
-			if (OE(reader))
+			if (IsAtStart(reader))
 			{
-				AE(reader);
+				Advance(reader);
 			}
 			do
 			{
@@ -43,20 +43,20 @@ namespace Rebex.Exchange {
 								// address.
 								reader.Read();
 								string mailboxSmtpAddress = reader.Value;
-								request.VO = mailboxSmtpAddress;
+								request.MailboxSmtpAddress = mailboxSmtpAddress;
 							}
 							break;
 						default:
-							this.fallbackReader.WE(reader, request);
+							this.fallbackReader.Read(reader, request);
 							break;
 					}
 				}
 				
-				if (YE)
+				if (NeedsAdvance)
 				{
-					AE(reader);
+					Advance(reader);
 				}
-			} while (RE(reader));
+			} while (HasMoreNodes(reader));
 		}
 	}
 }

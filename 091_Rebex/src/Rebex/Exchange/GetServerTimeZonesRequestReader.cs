@@ -6,28 +6,28 @@ namespace Rebex.Exchange {
 	/// <summary>
 	/// Fills a GetServerTimeZonesRequest with the requested time zone ids and the full-data flag.
 	/// </summary>
-	internal class GetServerTimeZonesRequestReader : BE<SIY> {
-		FQC fallbackReader;
+	internal class GetServerTimeZonesRequestReader : XmlObjectReader<SIY> {
+		BaseRequestReader fallbackReader;
 		
 		public GetServerTimeZonesRequestReader(string elementName) : base(elementName) {
-			this.fallbackReader = FQC.UE(null);
+			this.fallbackReader = BaseRequestReader.GetReader(null);
 		}
 		
-		public static GetServerTimeZonesRequestReader UE(string elementName) {
-			GetServerTimeZonesRequestReader instance = ZE.R<GetServerTimeZonesRequestReader>(elementName);
+		public static GetServerTimeZonesRequestReader GetReader(string elementName) {
+			GetServerTimeZonesRequestReader instance = XmlReaderCache.Find<GetServerTimeZonesRequestReader>(elementName);
 			if (instance == null)
 			{
 				instance = new GetServerTimeZonesRequestReader(elementName);
-				ZE.Q(instance);
+				XmlReaderCache.Add(instance);
 			}
 			return instance;
 		}
 		
-		public override void WE(XmlReader reader, SIY request)
+		public override void Read(XmlReader reader, SIY request)
 		{
-			if (OE(reader))
+			if (IsAtStart(reader))
 			{
-				AE(reader);
+				Advance(reader);
 			}
 			do
 			{
@@ -41,7 +41,7 @@ namespace Rebex.Exchange {
 							// end of Ids.
 							XmlReader subtree = reader.ReadSubtree();
 							List<string> ids = new List<string>();
-							while (JE(subtree))
+							while (HasSubtreeNodes(subtree))
 							{
 								if (reader.NodeType == XmlNodeType.Element)
 								{
@@ -56,29 +56,29 @@ namespace Rebex.Exchange {
 									}
 								}
 								
-								AE(subtree);
+								Advance(subtree);
 							}
 							// With no Id children this stores an empty array.
-							request.KJ = ids.ToArray();
+							request.Ids = ids.ToArray();
 							break;
 						}
 						case "ReturnFullTimeZoneData":
-							request.UJ = reader.ReadContentAsBoolean();
+							request.ReturnFullTimeZoneData = reader.ReadContentAsBoolean();
 							// The Specified flag marks the value as present; without it, false
 							// could not be told apart from an omitted element.
-							request.GJ = true;
+							request.ReturnFullTimeZoneDataSpecified = true;
 							break;
 						default:
-							this.fallbackReader.WE(reader, request);
+							this.fallbackReader.Read(reader, request);
 							break;
 					}
 				}
 				
-				if (YE)
+				if (NeedsAdvance)
 				{
-					AE(reader);
+					Advance(reader);
 				}
-			} while (RE(reader));
+			} while (HasMoreNodes(reader));
 		}
 	}
 }

@@ -6,29 +6,29 @@ namespace Rebex.Exchange {
 	/// Fills a GetUMCallInfoRequest. It has the same shape as the end-call reader: one PhoneCallId
 	/// child.
 	/// </summary>
-	internal class GetUMCallInfoRequestReader : BE<FIY> {
-		FQC fallbackReader;
-		UYC phoneCallIdReader;
+	internal class GetUMCallInfoRequestReader : XmlObjectReader<FIY> {
+		BaseRequestReader fallbackReader;
+		PhoneCallIdReader phoneCallIdReader;
 		
 		public GetUMCallInfoRequestReader(string elementName) : base(elementName) {
-			this.fallbackReader = FQC.UE(null);
+			this.fallbackReader = BaseRequestReader.GetReader(null);
 		}
 		
-		public static GetUMCallInfoRequestReader UE(string elementName) {
-			GetUMCallInfoRequestReader instance = ZE.R<GetUMCallInfoRequestReader>(elementName);
+		public static GetUMCallInfoRequestReader GetReader(string elementName) {
+			GetUMCallInfoRequestReader instance = XmlReaderCache.Find<GetUMCallInfoRequestReader>(elementName);
 			if (instance == null)
 			{
 				instance = new GetUMCallInfoRequestReader(elementName);
-				ZE.Q(instance);
+				XmlReaderCache.Add(instance);
 			}
 			return instance;
 		}
 		
-		public override void WE(XmlReader reader, FIY request)
+		public override void Read(XmlReader reader, FIY request)
 		{
-			if (OE(reader))
+			if (IsAtStart(reader))
 			{
-				AE(reader);
+				Advance(reader);
 			}
 			do
 			{
@@ -37,23 +37,23 @@ namespace Rebex.Exchange {
 					switch (reader.LocalName)
 					{
 						case "PhoneCallId":
-							this.phoneCallIdReader = UYC.UE("PhoneCallId");
+							this.phoneCallIdReader = PhoneCallIdReader.GetReader("PhoneCallId");
 							// The subtree is parsed separately, and SkipToEndElement keeps the
 							// outer reader aligned on the following sibling.
-							request.VJ = this.phoneCallIdReader.WE(reader.ReadSubtree());
-							TE(reader, "PhoneCallId");
+							request.PhoneCallId = this.phoneCallIdReader.Read(reader.ReadSubtree());
+							SkipToEndElement(reader, "PhoneCallId");
 							break;
 						default:
-							this.fallbackReader.WE(reader, request);
+							this.fallbackReader.Read(reader, request);
 							break;
 					}
 				}
 				
-				if (YE)
+				if (NeedsAdvance)
 				{
-					AE(reader);
+					Advance(reader);
 				}
-			} while (RE(reader));
+			} while (HasMoreNodes(reader));
 		}
 	}
 }

@@ -5,28 +5,28 @@ namespace Rebex.Exchange {
 	/// <summary>
 	/// Fills a GetUMPromptNamesRequest with the configuration object and the age filter in hours.
 	/// </summary>
-	internal class GetUMPromptNamesRequestReader : BE<HIY> {
-		FQC fallbackReader;
+	internal class GetUMPromptNamesRequestReader : XmlObjectReader<HIY> {
+		BaseRequestReader fallbackReader;
 		
 		public GetUMPromptNamesRequestReader(string elementName) : base(elementName) {
-			this.fallbackReader = FQC.UE(null);
+			this.fallbackReader = BaseRequestReader.GetReader(null);
 		}
 		
-		public static GetUMPromptNamesRequestReader UE(string elementName) {
-			GetUMPromptNamesRequestReader instance = ZE.R<GetUMPromptNamesRequestReader>(elementName);
+		public static GetUMPromptNamesRequestReader GetReader(string elementName) {
+			GetUMPromptNamesRequestReader instance = XmlReaderCache.Find<GetUMPromptNamesRequestReader>(elementName);
 			if (instance == null)
 			{
 				instance = new GetUMPromptNamesRequestReader(elementName);
-				ZE.Q(instance);
+				XmlReaderCache.Add(instance);
 			}
 			return instance;
 		}
 		
-		public override void WE(XmlReader reader, HIY request)
+		public override void Read(XmlReader reader, HIY request)
 		{
-			if (OE(reader))
+			if (IsAtStart(reader))
 			{
-				AE(reader);
+				Advance(reader);
 			}
 			do
 			{
@@ -43,7 +43,7 @@ namespace Rebex.Exchange {
 							}
 							reader.Read();
 							string configurationObject = reader.Value;
-							request.LJ = configurationObject;
+							request.ConfigurationObject = configurationObject;
 							break;
 						}
 						case "HoursElapsedSinceLastModified":
@@ -56,20 +56,20 @@ namespace Rebex.Exchange {
 							string hours = reader.Value;
 							// The text is parsed as a 32-bit integer, for example "24" gives 24.
 							// Non-numeric or out-of-range text throws.
-							request.EJ = Convert.ToInt32(hours);
+							request.HoursElapsedSinceLastModified = Convert.ToInt32(hours);
 							break;
 						}
 						default:
-							this.fallbackReader.WE(reader, request);
+							this.fallbackReader.Read(reader, request);
 							break;
 					}
 				}
 				
-				if (YE)
+				if (NeedsAdvance)
 				{
-					AE(reader);
+					Advance(reader);
 				}
-			} while (RE(reader));
+			} while (HasMoreNodes(reader));
 		}
 	}
 }

@@ -6,28 +6,28 @@ namespace Rebex.Exchange {
 	/// Fills a GetUMPromptRequest with the configuration object and the prompt name as plain
 	/// strings.
 	/// </summary>
-	internal class GetUMPromptRequestReader : BE<ZIY> {
-		FQC fallbackReader;
+	internal class GetUMPromptRequestReader : XmlObjectReader<ZIY> {
+		BaseRequestReader fallbackReader;
 		
 		public GetUMPromptRequestReader(string elementName) : base(elementName) {
-			this.fallbackReader = FQC.UE(null);
+			this.fallbackReader = BaseRequestReader.GetReader(null);
 		}
 		
-		public static GetUMPromptRequestReader UE(string elementName) {
-			GetUMPromptRequestReader instance = ZE.R<GetUMPromptRequestReader>(elementName);
+		public static GetUMPromptRequestReader GetReader(string elementName) {
+			GetUMPromptRequestReader instance = XmlReaderCache.Find<GetUMPromptRequestReader>(elementName);
 			if (instance == null)
 			{
 				instance = new GetUMPromptRequestReader(elementName);
-				ZE.Q(instance);
+				XmlReaderCache.Add(instance);
 			}
 			return instance;
 		}
 		
-		public override void WE(XmlReader reader, ZIY request)
+		public override void Read(XmlReader reader, ZIY request)
 		{
-			if (OE(reader))
+			if (IsAtStart(reader))
 			{
-				AE(reader);
+				Advance(reader);
 			}
 			do
 			{
@@ -46,7 +46,7 @@ namespace Rebex.Exchange {
 							// Moves onto the text content, whose Value becomes the property.
 							reader.Read();
 							string configurationObject = reader.Value;
-							request.LJ = configurationObject;
+							request.ConfigurationObject = configurationObject;
 							break;
 						}
 						case "PromptName":
@@ -59,20 +59,20 @@ namespace Rebex.Exchange {
 							// the text is taken.
 							reader.Read();
 							string promptName = reader.Value;
-							request.NJ = promptName;
+							request.PromptName = promptName;
 							break;
 						}
 						default:
-							this.fallbackReader.WE(reader, request);
+							this.fallbackReader.Read(reader, request);
 							break;
 					}
 				}
 				
-				if (YE)
+				if (NeedsAdvance)
 				{
-					AE(reader);
+					Advance(reader);
 				}
-			} while (RE(reader));
+			} while (HasMoreNodes(reader));
 		}
 	}
 }

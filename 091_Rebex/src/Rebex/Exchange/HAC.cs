@@ -7,53 +7,53 @@ using System.Xml.Serialization;
 namespace Rebex.Exchange
 {
 	/// <summary>
-	/// Reads an RNY through the shared SAC reader, which accepts it as an ANY. Only
+	/// Reads an RNY through the shared BaseResponseMessageReader, which accepts it as a BaseResponseMessage. Only
 	/// ResponseMessages is read into it.
 	/// </summary>
-	internal class HAC : BE<RNY>
+	internal class HAC : XmlObjectReader<RNY>
 	{
-		private SAC responseSerializer;
+		private BaseResponseMessageReader responseSerializer;
 
 		public HAC(string elementName)
 			: base(elementName)
 		{
-			// A null element name is used, so the SAC obtained here is the one found under that
+			// A null element name is used, so the BaseResponseMessageReader obtained here is the one found under that
 			// same name.
-			responseSerializer = SAC.UE(null);
+			responseSerializer = BaseResponseMessageReader.GetReader(null);
 		}
 
-		public static HAC UE(string elementName)
+		public static HAC GetReader(string elementName)
 		{
-			HAC serializer = ZE.R<HAC>(elementName);
+			HAC serializer = XmlReaderCache.Find<HAC>(elementName);
 			if (serializer == null)
 			{
 				serializer = new HAC(elementName);
-				ZE.Q(serializer);
+				XmlReaderCache.Add(serializer);
 			}
 			return serializer;
 		}
 
-		public override void WE(XmlReader reader, RNY target)
+		public override void Read(XmlReader reader, RNY target)
 		{
-			if (OE(reader))
+			if (IsAtStart(reader))
 			{
-				AE(reader);
+				Advance(reader);
 			}
 			do
 			{
 				if (reader.NodeType == XmlNodeType.Element || reader.NodeType == XmlNodeType.Attribute)
 				{
 					_ = reader.LocalName;
-					// The reader is handed over directly, not as a subtree, so SAC's loop moves it
+					// The reader is handed over directly, not as a subtree, so BaseResponseMessageReader's loop moves it
 					// forward past what it consumes.
-					responseSerializer.WE(reader, target);
+					responseSerializer.Read(reader, target);
 				}
-				if (YE)
+				if (NeedsAdvance)
 				{
-					AE(reader);
+					Advance(reader);
 				}
 			}
-			while (RE(reader));
+			while (HasMoreNodes(reader));
 		}
 	}
 }

@@ -7,7 +7,7 @@ namespace Rebex.Exchange
 	/// </summary>
 	internal static class HEC
 	{
-		public static DistinguishedFolderIdNameType D(string value)
+		public static DistinguishedFolderIdNameType Parse(string value)
 		{
 			return EnumText.Parse<DistinguishedFolderIdNameType>(value);
 		}

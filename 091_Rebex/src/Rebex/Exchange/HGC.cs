@@ -10,9 +10,9 @@ namespace Rebex.Exchange
 	/// Reads the time zone, the mailbox list and both view option blocks of an availability
 	/// request.
 	/// </summary>
-	internal class HGC : BE<RIY>
+	internal class HGC : XmlObjectReader<RIY>
 	{
-		private FQC baseSerializer;
+		private BaseRequestReader baseSerializer;
 
 		private JAC timeZoneSerializer;
 
@@ -25,25 +25,25 @@ namespace Rebex.Exchange
 		public HGC(string elementName)
 			: base(elementName)
 		{
-			this.baseSerializer = FQC.UE(null);
+			this.baseSerializer = BaseRequestReader.GetReader(null);
 		}
 
-		public static HGC UE(string elementName)
+		public static HGC GetReader(string elementName)
 		{
-			HGC serializer = ZE.R<HGC>(elementName);
+			HGC serializer = XmlReaderCache.Find<HGC>(elementName);
 			if (serializer == null)
 			{
 				serializer = new HGC(elementName);
-				ZE.Q(serializer);
+				XmlReaderCache.Add(serializer);
 			}
 			return serializer;
 		}
 
-		public override void WE(XmlReader reader, RIY target)
+		public override void Read(XmlReader reader, RIY target)
 		{
-			if (OE(reader))
+			if (IsAtStart(reader))
 			{
-				AE(reader);
+				Advance(reader);
 			}
 			bool flag;
 			do
@@ -53,9 +53,9 @@ namespace Rebex.Exchange
 					switch (reader.LocalName)
 					{
 					case "TimeZone":
-						this.timeZoneSerializer = JAC.UE("TimeZone");
-						target.RC = this.timeZoneSerializer.WE(reader.ReadSubtree());
-						TE(reader, "TimeZone");
+						this.timeZoneSerializer = JAC.GetReader("TimeZone");
+						target.RC = this.timeZoneSerializer.Read(reader.ReadSubtree());
+						SkipToEndElement(reader, "TimeZone");
 						break;
 					case "MailboxDataArray":
 					{
@@ -63,43 +63,43 @@ namespace Rebex.Exchange
 						List<FSY> list = new List<FSY>();
 						// Each MailboxData child becomes one FSY entry in document order; other
 						// children are skipped.
-						while (JE(xmlReader))
+						while (HasSubtreeNodes(xmlReader))
 						{
 							if (reader.NodeType == XmlNodeType.Element)
 							{
 								string childName;
 								if ((childName = xmlReader.LocalName) != null && childName == "MailboxData")
 								{
-									this.mailboxDataSerializer = RRC.UE("MailboxData");
-									list.Add(this.mailboxDataSerializer.WE(xmlReader.ReadSubtree()));
-									TE(reader, "MailboxData");
+									this.mailboxDataSerializer = RRC.GetReader("MailboxData");
+									list.Add(this.mailboxDataSerializer.Read(xmlReader.ReadSubtree()));
+									SkipToEndElement(reader, "MailboxData");
 								}
 							}
-							AE(xmlReader);
+							Advance(xmlReader);
 						}
-						target.PT = list.ToArray();
+						target.MailboxDataArray = list.ToArray();
 						break;
 					}
 					case "FreeBusyViewOptions":
-						this.freeBusyOptionsSerializer = TRC.UE("FreeBusyViewOptions");
-						target.IT = this.freeBusyOptionsSerializer.WE(reader.ReadSubtree());
-						TE(reader, "FreeBusyViewOptions");
+						this.freeBusyOptionsSerializer = TRC.GetReader("FreeBusyViewOptions");
+						target.IT = this.freeBusyOptionsSerializer.Read(reader.ReadSubtree());
+						SkipToEndElement(reader, "FreeBusyViewOptions");
 						break;
 					case "SuggestionsViewOptions":
-						this.suggestionsOptionsSerializer = ARC.UE("SuggestionsViewOptions");
-						target.BT = this.suggestionsOptionsSerializer.WE(reader.ReadSubtree());
-						TE(reader, "SuggestionsViewOptions");
+						this.suggestionsOptionsSerializer = ARC.GetReader("SuggestionsViewOptions");
+						target.BT = this.suggestionsOptionsSerializer.Read(reader.ReadSubtree());
+						SkipToEndElement(reader, "SuggestionsViewOptions");
 						break;
 					default:
-						this.baseSerializer.WE(reader, target);
+						this.baseSerializer.Read(reader, target);
 						break;
 					}
 				}
-				if (base.YE)
+				if (base.NeedsAdvance)
 				{
-					AE(reader);
+					Advance(reader);
 				}
-				flag = RE(reader);
+				flag = HasMoreNodes(reader);
 			}
 			while (flag);
 		}

@@ -1,21 +1,21 @@
 using System.Xml;
 namespace Rebex.Exchange {
-internal class HLC:BE<RBY> {
-private FQC baseReader;
+internal class HLC:XmlObjectReader<RBY> {
+private BaseRequestReader baseReader;
 private HRC associationReader;
 private ERC masterReader;
 public HLC(string name):base(name) {
-baseReader=FQC.UE(null);
+baseReader=BaseRequestReader.GetReader(null);
 }
 /// <summary>
 /// Returns the instance registered under this name, creating and registering one on first use so
 /// later calls share it.
 /// </summary>
-public static HLC UE(string name) {
-HLC instance=ZE.R<HLC>(name);
+public static HLC GetReader(string name) {
+HLC instance=XmlReaderCache.Find<HLC>(name);
 if(instance==null) {
 instance=new HLC(name);
-ZE.Q(instance);
+XmlReaderCache.Add(instance);
 }
 return instance;
 }
@@ -23,35 +23,35 @@ return instance;
 /// Fills the target from the current element onward; each recognised child is parsed from its own
 /// subtree, and anything else is handed to the shared base reader.
 /// </summary>
-public override void WE(XmlReader reader,RBY target) {
-if(OE(reader)) {
-AE(reader);
+public override void Read(XmlReader reader,RBY target) {
+if(IsAtStart(reader)) {
+Advance(reader);
 }
 do {
 if(reader.NodeType==XmlNodeType.Element||reader.NodeType==XmlNodeType.Attribute) {
 switch(reader.LocalName) {
 case "Association":
-associationReader=HRC.UE("Association");
+associationReader=HRC.GetReader("Association");
 // ReadSubtree confines the nested reader to this element, so it cannot consume siblings.
-target.KR=associationReader.WE(reader.ReadSubtree());
-TE(reader,"Association");
+target.Association=associationReader.Read(reader.ReadSubtree());
+SkipToEndElement(reader,"Association");
 break;
 case "Master":
-masterReader=ERC.UE("Master");
-target.UR=masterReader.WE(reader.ReadSubtree());
-TE(reader,"Master");
+masterReader=ERC.GetReader("Master");
+target.Master=masterReader.Read(reader.ReadSubtree());
+SkipToEndElement(reader,"Master");
 break;
 // Unrecognised names still populate the same target through the base reader's fields.
 default:
-baseReader.WE(reader,target);
+baseReader.Read(reader,target);
 break;
 }
 }
-if(YE) {
-AE(reader);
+if(NeedsAdvance) {
+Advance(reader);
 }
 }
- while(RE(reader));
+ while(HasMoreNodes(reader));
 }
 }
 }

@@ -8,16 +8,16 @@ namespace Rebex.Exchange
 	internal class HLW : XmlObjectWriter<MVY>
 	{
 		private FolderChangeDescriptionSerializer baseWriter;
-		private CTW folderWriter;
-		private WTW tasksFolderWriter;
-		private HAW calendarFolderWriter;
-		private MAW contactsFolderWriter;
-		private YTW searchFolderWriter;
+		private FolderXmlWriter folderWriter;
+		private TasksFolderXmlWriter tasksFolderWriter;
+		private CalendarFolderXmlWriter calendarFolderWriter;
+		private ContactsFolderXmlWriter contactsFolderWriter;
+		private SearchFolderXmlWriter searchFolderWriter;
 		public HLW(string elementName, string xmlNamespace) : base(elementName, xmlNamespace)
 		{
 			baseWriter = FolderChangeDescriptionSerializer.GetInstance(null, xmlNamespace);
 		}
-		public static HLW YE(string elementName, string xmlNamespace)
+		public static HLW GetWriter(string elementName, string xmlNamespace)
 		{
 			// The cache key is namespace plus "/" plus element name, so a null element name gets
 			// its own cached entry.
@@ -44,28 +44,28 @@ namespace Rebex.Exchange
 				// type writes nothing at all.
 				if (value.C.GetType() == typeof(JKY))
 				{
-					folderWriter = CTW.YE("Folder", "http://schemas.microsoft.com/exchange/services/2006/types");
+					folderWriter = FolderXmlWriter.GetWriter("Folder", "http://schemas.microsoft.com/exchange/services/2006/types");
 					folderWriter.Write(writer, (JKY)(object)value.C);
 				}
-				if (value.C.GetType() == typeof(RKY))
+				if (value.C.GetType() == typeof(TasksFolder))
 				{
-					tasksFolderWriter = WTW.YE("TasksFolder", "http://schemas.microsoft.com/exchange/services/2006/types");
-					tasksFolderWriter.Write(writer, (RKY)(object)value.C);
+					tasksFolderWriter = TasksFolderXmlWriter.GetWriter("TasksFolder", "http://schemas.microsoft.com/exchange/services/2006/types");
+					tasksFolderWriter.Write(writer, (TasksFolder)(object)value.C);
 				}
-				if (value.C.GetType() == typeof(MQY))
+				if (value.C.GetType() == typeof(CalendarFolder))
 				{
-					calendarFolderWriter = HAW.YE("CalendarFolder", "http://schemas.microsoft.com/exchange/services/2006/types");
-					calendarFolderWriter.Write(writer, (MQY)(object)value.C);
+					calendarFolderWriter = CalendarFolderXmlWriter.GetWriter("CalendarFolder", "http://schemas.microsoft.com/exchange/services/2006/types");
+					calendarFolderWriter.Write(writer, (CalendarFolder)(object)value.C);
 				}
-				if (value.C.GetType() == typeof(AKY))
+				if (value.C.GetType() == typeof(ContactsFolder))
 				{
-					contactsFolderWriter = MAW.YE("ContactsFolder", "http://schemas.microsoft.com/exchange/services/2006/types");
-					contactsFolderWriter.Write(writer, (AKY)(object)value.C);
+					contactsFolderWriter = ContactsFolderXmlWriter.GetWriter("ContactsFolder", "http://schemas.microsoft.com/exchange/services/2006/types");
+					contactsFolderWriter.Write(writer, (ContactsFolder)(object)value.C);
 				}
-				if (value.C.GetType() == typeof(QKY))
+				if (value.C.GetType() == typeof(SearchFolder))
 				{
-					searchFolderWriter = YTW.YE("SearchFolder", "http://schemas.microsoft.com/exchange/services/2006/types");
-					searchFolderWriter.Write(writer, (QKY)(object)value.C);
+					searchFolderWriter = SearchFolderXmlWriter.GetWriter("SearchFolder", "http://schemas.microsoft.com/exchange/services/2006/types");
+					searchFolderWriter.Write(writer, (SearchFolder)(object)value.C);
 				}
 			}
 			if (ElementName != null)

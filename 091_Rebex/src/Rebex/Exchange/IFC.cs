@@ -7,12 +7,12 @@ namespace Rebex.Exchange
 	/// Writes a conversation response: the base fields, then an optional Conversation element in
 	/// the messages namespace.
 	/// </summary>
-	internal class IFC: XmlObjectWriter<CWY>
+	internal class IFC: XmlObjectWriter<GetConversationItemsResponseMessage>
 	{
 
 		private ResponseMessageXmlWriter baseSerializer;
 		
-		private BFC conversationSerializer;
+		private ConversationXmlWriter conversationSerializer;
 		public IFC(string elementName, string xmlNamespace): 
 				base(elementName, xmlNamespace)
 		{
@@ -21,7 +21,7 @@ namespace Rebex.Exchange
 			baseSerializer = ResponseMessageXmlWriter.GetWriter (null, xmlNamespace);
 		}
 
-		public static IFC YE (string elementName, string xmlNamespace)
+		public static IFC GetWriter (string elementName, string xmlNamespace)
 		{
 			IFC result = XmlWriterCache.Find<IFC>(xmlNamespace + "/" + elementName);
 
@@ -35,7 +35,7 @@ namespace Rebex.Exchange
 			return result;
 		}
 		
-		public override void Write(System.Xml.XmlWriter writer, CWY value)
+		public override void Write(System.Xml.XmlWriter writer, GetConversationItemsResponseMessage value)
 		{
 			if (ElementName != null)
 			{
@@ -47,13 +47,13 @@ namespace Rebex.Exchange
 			baseSerializer.Write(writer, value);
 
 			
-			if (value.HC != null)
+			if (value.Conversation != null)
 			{
 				// The serializer is fetched from the cache on each use, so the field only holds
 				// the last instance fetched.
-				conversationSerializer = BFC.YE("Conversation", "http://schemas.microsoft.com/exchange/services/2006/messages");
+				conversationSerializer = ConversationXmlWriter.GetWriter("Conversation", "http://schemas.microsoft.com/exchange/services/2006/messages");
 				
-				conversationSerializer.Write(writer, value.HC);
+				conversationSerializer.Write(writer, value.Conversation);
 			}
 			
 			if (ElementName != null)

@@ -3,9 +3,9 @@ namespace Rebex.Exchange {
 	/// <summary>
 	/// Deserializer for a mailbox and its contact.
 	/// </summary>
-	internal class IYC : BE<KGY> {
+	internal class IYC : XmlObjectReader<Resolution> {
 		private JZ mailboxDeserializer;
-		private ZI contactDeserializer;
+		private ContactReader contactDeserializer;
 
 		/// <summary>
 		/// Creates a new deserializer.
@@ -15,45 +15,45 @@ namespace Rebex.Exchange {
 		}
 
 		/// <summary>
-		/// Returns the instance that ZE.R gives for this name. Only when that is null is a new one
-		/// built and handed to ZE.Q, so repeated calls with one name share an instance.
+		/// Returns the instance that XmlReaderCache.Find gives for this name. Only when that is null is a new one
+		/// built and handed to XmlReaderCache.Add, so repeated calls with one name share an instance.
 		/// </summary>
-		public static IYC UE(string D) {
-			IYC iYC = ZE.R<IYC>(D);
+		public static IYC GetReader(string D) {
+			IYC iYC = XmlReaderCache.Find<IYC>(D);
 			if (iYC == null) {
 				iYC = new IYC(D);
-				ZE.Q(iYC);
+				XmlReaderCache.Add(iYC);
 			}
 			return iYC;
 		}
 
-		public override void WE(System.Xml.XmlReader D, KGY C) {
-			if (OE(D)) {
-				AE(D);
+		public override void Read(System.Xml.XmlReader D, Resolution C) {
+			if (IsAtStart(D)) {
+				Advance(D);
 			}
 
 			do {
 				if ((D.NodeType == System.Xml.XmlNodeType.Element) || (D.NodeType == System.Xml.XmlNodeType.Attribute)) {
 					switch (D.LocalName) {
 					case "Mailbox":
-						mailboxDeserializer = JZ.UE("Mailbox");
+						mailboxDeserializer = JZ.GetReader("Mailbox");
 						// ReadSubtree limits the inner deserializer to this element, so it cannot
 						// read past its closing tag.
-						C.D = this.mailboxDeserializer.WE(D.ReadSubtree());
-						this.TE(D, "Mailbox");
+						C.Mailbox = this.mailboxDeserializer.Read(D.ReadSubtree());
+						this.SkipToEndElement(D, "Mailbox");
 						break;
-					// A second Contact element overwrites C.C. Only the last one is kept.
+					// A second Contact element overwrites C.Contact. Only the last one is kept.
 					case "Contact":
-						this.contactDeserializer = ZI.UE("Contact");
-						C.C = this.contactDeserializer.WE(D.ReadSubtree());
-						this.TE(D, "Contact");
+						this.contactDeserializer = ContactReader.GetReader("Contact");
+						C.Contact = this.contactDeserializer.Read(D.ReadSubtree());
+						this.SkipToEndElement(D, "Contact");
 						break;
 					}
 				}
-				if (this.YE) {
-					this.AE(D);
+				if (this.NeedsAdvance) {
+					this.Advance(D);
 				}
-			} while (this.RE(D));
+			} while (this.HasMoreNodes(D));
 		}
 	}
 }

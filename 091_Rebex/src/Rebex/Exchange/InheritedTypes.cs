@@ -6,7 +6,7 @@ namespace Rebex.Exchange
 	using System.Xml.Serialization;
 	using Rebex.Exchange;
 
-	internal class MB : BE<LAY> {
+	internal class MB : XmlObjectReader<EntityExtractionResult> {
 		CF addressEntityParser;
 		JF meetingSuggestionParser;
 		WF taskSuggestionParser;
@@ -22,11 +22,11 @@ namespace Rebex.Exchange
 		/// Returns the instance registered under this name, creating and registering one on first
 		/// use; callers always receive the shared instance, so parsers must hold no per-call state.
 		/// </summary>
-		public static MB UE(string name) {
-			MB instance = ZE.R<MB>(name);
+		public static MB GetReader(string name) {
+			MB instance = XmlReaderCache.Find<MB>(name);
 			if ((instance == null)) {
 				instance = new MB(name);
-				ZE.Q(instance);
+				XmlReaderCache.Add(instance);
 			}
 			return instance;
 		}
@@ -36,10 +36,10 @@ namespace Rebex.Exchange
 		/// collection found replaces the matching array on the target, and collections that are
 		/// absent leave their arrays untouched.
 		/// </summary>
-		public override void WE(System.Xml.XmlReader reader, LAY target) {
+		public override void Read(System.Xml.XmlReader reader, EntityExtractionResult target) {
 			// Moves past the start of the wrapper element when needed, so the loop begins on the
 			// first child.
-			if (OE(reader)) AE(reader);
+			if (IsAtStart(reader)) Advance(reader);
 			do {
 				if (((reader.NodeType == System.Xml.XmlNodeType.Element)
 							|| (reader.NodeType == System.Xml.XmlNodeType.Attribute))) {
@@ -49,155 +49,155 @@ namespace Rebex.Exchange
 							// an unknown child cannot pull the outer reader past the collection's
 							// end.
 							System.Xml.XmlReader addressesReader = reader.ReadSubtree();
-							System.Collections.Generic.List<EAY> addresses = new System.Collections.Generic.List<EAY>();
-							while (JE(addressesReader)) {
+							System.Collections.Generic.List<AddressEntity> addresses = new System.Collections.Generic.List<AddressEntity>();
+							while (HasSubtreeNodes(addressesReader)) {
 								// This checks the outer reader's node type, not the subtree
 								// reader's; both share position while the subtree reader is
 								// active, which is what makes the test meaningful.
 								if ((reader.NodeType == System.Xml.XmlNodeType.Element)) {
 									switch (addressesReader.LocalName) {
 										case "AddressEntity":
-											addressEntityParser = CF.UE("AddressEntity");
+											addressEntityParser = CF.GetReader("AddressEntity");
 											// Each child gets its own subtree reader, so the item
 											// parser cannot read beyond the AddressEntity it was
 											// given.
-											addresses.Add(addressEntityParser.WE(addressesReader.ReadSubtree()));
+											addresses.Add(addressEntityParser.Read(addressesReader.ReadSubtree()));
 											// Realigns the outer reader on the AddressEntity end
-											// tag after the item parser returns, so the next AE
+											// tag after the item parser returns, so the next Advance
 											// call advances to the following sibling.
-											TE(reader, "AddressEntity");
+											SkipToEndElement(reader, "AddressEntity");
 											break;
 									}
 								}
-								AE(addressesReader);
+								Advance(addressesReader);
 							}
 							// An Addresses element with no AddressEntity children gives an empty
 							// array, not null.
-							target.D = addresses.ToArray();
+							target.Addresses = addresses.ToArray();
 							break;
 						case "MeetingSuggestions":
 							System.Xml.XmlReader meetingsReader = reader.ReadSubtree();
 							System.Collections.Generic.List<MeetingSuggestion> meetingSuggestions = new System.Collections.Generic.List<MeetingSuggestion>();
-							while (JE(meetingsReader)) {
+							while (HasSubtreeNodes(meetingsReader)) {
 								if ((reader.NodeType == System.Xml.XmlNodeType.Element)) {
 									switch (meetingsReader.LocalName) {
 										case "MeetingSuggestion":
-											meetingSuggestionParser = JF.UE("MeetingSuggestion");
-											meetingSuggestions.Add(meetingSuggestionParser.WE(meetingsReader.ReadSubtree()));
-											TE(reader, "MeetingSuggestion");
+											meetingSuggestionParser = JF.GetReader("MeetingSuggestion");
+											meetingSuggestions.Add(meetingSuggestionParser.Read(meetingsReader.ReadSubtree()));
+											SkipToEndElement(reader, "MeetingSuggestion");
 											break;
 									}
 								}
-								AE(meetingsReader);
+								Advance(meetingsReader);
 							}
-							target.C = meetingSuggestions.ToArray();
+							target.MeetingSuggestions = meetingSuggestions.ToArray();
 							break;
 						case "TaskSuggestions":
 							System.Xml.XmlReader tasksReader = reader.ReadSubtree();
 							System.Collections.Generic.List<TaskSuggestion> taskSuggestions = new System.Collections.Generic.List<TaskSuggestion>();
-							while (JE(tasksReader)) {
+							while (HasSubtreeNodes(tasksReader)) {
 								if ((reader.NodeType == System.Xml.XmlNodeType.Element)) {
 									switch (tasksReader.LocalName) {
 										case "TaskSuggestion":
-											taskSuggestionParser = WF.UE("TaskSuggestion");
-											taskSuggestions.Add(taskSuggestionParser.WE(tasksReader.ReadSubtree()));
-											TE(reader, "TaskSuggestion");
+											taskSuggestionParser = WF.GetReader("TaskSuggestion");
+											taskSuggestions.Add(taskSuggestionParser.Read(tasksReader.ReadSubtree()));
+											SkipToEndElement(reader, "TaskSuggestion");
 											break;
 									}
 								}
-								AE(tasksReader);
+								Advance(tasksReader);
 							}
-							target.O = taskSuggestions.ToArray();
+							target.TaskSuggestions = taskSuggestions.ToArray();
 							break;
 						case "EmailAddresses":
 							System.Xml.XmlReader emailsReader = reader.ReadSubtree();
 							System.Collections.Generic.List<EmailAddressEntity> emailAddresses = new System.Collections.Generic.List<EmailAddressEntity>();
-							while (JE(emailsReader)) {
+							while (HasSubtreeNodes(emailsReader)) {
 								if ((reader.NodeType == System.Xml.XmlNodeType.Element)) {
 									switch (emailsReader.LocalName) {
 										case "EmailAddressEntity":
-											emailAddressEntityParser = QF.UE("EmailAddressEntity");
-											emailAddresses.Add(emailAddressEntityParser.WE(emailsReader.ReadSubtree()));
-											TE(reader, "EmailAddressEntity");
+											emailAddressEntityParser = QF.GetReader("EmailAddressEntity");
+											emailAddresses.Add(emailAddressEntityParser.Read(emailsReader.ReadSubtree()));
+											SkipToEndElement(reader, "EmailAddressEntity");
 											break;
 									}
 								}
-								AE(emailsReader);
+								Advance(emailsReader);
 							}
-							target.A = emailAddresses.ToArray();
+							target.EmailAddresses = emailAddresses.ToArray();
 							break;
 						case "Contacts":
 							System.Xml.XmlReader contactsReader = reader.ReadSubtree();
 							System.Collections.Generic.List<ContactEntity> contacts = new System.Collections.Generic.List<ContactEntity>();
-							while (JE(contactsReader)) {
+							while (HasSubtreeNodes(contactsReader)) {
 								if ((reader.NodeType == System.Xml.XmlNodeType.Element)) {
 									switch (contactsReader.LocalName) {
 										case "Contact":
-											contactParser = AF.UE("Contact");
-											contacts.Add(contactParser.WE(contactsReader.ReadSubtree()));
-											TE(reader, "Contact");
+											contactParser = AF.GetReader("Contact");
+											contacts.Add(contactParser.Read(contactsReader.ReadSubtree()));
+											SkipToEndElement(reader, "Contact");
 											break;
 									}
 								}
-								AE(contactsReader);
+								Advance(contactsReader);
 							}
-							target.T = contacts.ToArray();
+							target.Contacts = contacts.ToArray();
 							break;
 						case "Urls":
 							System.Xml.XmlReader urlsReader = reader.ReadSubtree();
 							System.Collections.Generic.List<UrlEntity> urls = new System.Collections.Generic.List<UrlEntity>();
-							while (JE(urlsReader)) {
+							while (HasSubtreeNodes(urlsReader)) {
 								if ((reader.NodeType == System.Xml.XmlNodeType.Element)) {
 									switch (urlsReader.LocalName) {
 										case "UrlEntity":
-											this.urlEntityParser = RF.UE("UrlEntity");
-											urls.Add(this.urlEntityParser.WE(urlsReader.ReadSubtree()));
-											TE(reader, "UrlEntity");
+											this.urlEntityParser = RF.GetReader("UrlEntity");
+											urls.Add(this.urlEntityParser.Read(urlsReader.ReadSubtree()));
+											SkipToEndElement(reader, "UrlEntity");
 											break;
 									}
 								}
-								AE(urlsReader);
+								Advance(urlsReader);
 							}
-							target.J = urls.ToArray();
+							target.Urls = urls.ToArray();
 							break;
 						case "PhoneNumbers":
 							System.Xml.XmlReader phonesReader = reader.ReadSubtree();
 							System.Collections.Generic.List<PhoneEntity> phones = new System.Collections.Generic.List<PhoneEntity>();
-							while (JE(phonesReader)) {
+							while (HasSubtreeNodes(phonesReader)) {
 								if ((reader.NodeType == System.Xml.XmlNodeType.Element)) {
 									switch (phonesReader.LocalName) {
 										case "Phone":
-											phoneParser = OF.UE("Phone");
-											phones.Add(phoneParser.WE(phonesReader.ReadSubtree()));
-											TE(reader, "Phone");
+											phoneParser = OF.GetReader("Phone");
+											phones.Add(phoneParser.Read(phonesReader.ReadSubtree()));
+											SkipToEndElement(reader, "Phone");
 											break;
 									}
 								}
-								AE(phonesReader);
+								Advance(phonesReader);
 							}
-							target.R = phones.ToArray();
+							target.PhoneNumbers = phones.ToArray();
 							break;
 					}
 				}
-				// YE reports whether the current node still needs advancing; a case that already
+				// NeedsAdvance reports whether the current node still needs advancing; a case that already
 				// consumed its content leaves it off so no sibling is skipped.
-				if (YE) AE(reader);
+				if (NeedsAdvance) Advance(reader);
 			}
-			while (RE(reader));
+			while (HasMoreNodes(reader));
 		}
 	}
     
     
-    internal class DF : BE<NAY> {
+    internal class DF : XmlObjectReader<ExtractedEntity> {
         public DF(string name) : 
                 base(name) {
         }
         
-        public static DF UE(string name) {
-            DF instance = ZE.R<DF>(name);
+        public static DF GetReader(string name) {
+            DF instance = XmlReaderCache.Find<DF>(name);
             if ((instance == null)) {
                 instance = new DF(name);
-                ZE.Q(instance);
+                XmlReaderCache.Add(instance);
             }
             return instance;
         }
@@ -207,9 +207,9 @@ namespace Rebex.Exchange
         /// it each element they do not recognise, so it must tolerate being entered mid-element on
         /// the caller's reader.
         /// </summary>
-        public override void WE(System.Xml.XmlReader reader, NAY target) {
-            if (OE(reader)) {
-                AE(reader);
+        public override void Read(System.Xml.XmlReader reader, ExtractedEntity target) {
+            if (IsAtStart(reader)) {
+                Advance(reader);
             }
             // The list is seeded from any positions already on the target, so repeated calls for
             // the same entity append rather than replace; target.D is rebuilt as a fresh array
@@ -233,44 +233,44 @@ namespace Rebex.Exchange
                             // would give the value of whatever node follows instead.
                             reader.Read();
                             string position = reader.Value;
-                            positions.Add(FSC.D(position));
+                            positions.Add(FSC.Parse(position));
 
                             break;
                     }
                 }
-                if (YE) {
-                    AE(reader);
+                if (NeedsAdvance) {
+                    Advance(reader);
                 }
             }
-            while (RE(reader));
+            while (HasMoreNodes(reader));
             // Written back even when no Position was seen, so target.D becomes an empty array
             // rather than staying null after any pass through this parser.
             target.D = positions.ToArray();
         }
     }
     
-    internal class CF : BE<EAY> {
+    internal class CF : XmlObjectReader<AddressEntity> {
         DF entityParser;
         
         public CF(string name) : 
                 base(name) {
             // The shared entity parser is fetched once under a null name and kept; every entity
             // parser below does the same, so they all reuse one registered instance.
-            this.entityParser = DF.UE(null);
+            this.entityParser = DF.GetReader(null);
         }
         
-        public static CF UE(string name) {
-            CF instance = ZE.R<CF>(name);
+        public static CF GetReader(string name) {
+            CF instance = XmlReaderCache.Find<CF>(name);
             if ((instance == null)) {
                 instance = new CF(name);
-                ZE.Q(instance);
+                XmlReaderCache.Add(instance);
             }
             return instance;
         }
         
-        public override void WE(System.Xml.XmlReader reader, EAY target) {
-            if (OE(reader)) {
-                AE(reader);
+        public override void Read(System.Xml.XmlReader reader, AddressEntity target) {
+            if (IsAtStart(reader)) {
+                Advance(reader);
             }
             do {
                 if (((reader.NodeType == System.Xml.XmlNodeType.Element) 
@@ -285,45 +285,45 @@ namespace Rebex.Exchange
                             }
                             reader.Read();
                             string address = reader.Value;
-                            target.C = address;
+                            target.Address = address;
 
                             break;
                         default:
                             // Anything other than Address goes to the shared entity parser on the
                             // same reader, which is how Position values reach this entity.
-                            this.entityParser.WE(reader, target);
+                            this.entityParser.Read(reader, target);
                             break;
                     }
                 }
-                if (YE) {
-                    AE(reader);
+                if (NeedsAdvance) {
+                    Advance(reader);
                 }
             }
-            while (RE(reader));
+            while (HasMoreNodes(reader));
         }
     }
     
-    internal class WF : BE<TaskSuggestion> {
+    internal class WF : XmlObjectReader<TaskSuggestion> {
         DF entityParser;
         YF emailUserParser;
         
         public WF(string name) : 
                 base(name) {
-            this.entityParser = DF.UE(null);
+            this.entityParser = DF.GetReader(null);
         }
         
-        public static WF UE(string name) {
-            WF instance = ZE.R<WF>(name);
+        public static WF GetReader(string name) {
+            WF instance = XmlReaderCache.Find<WF>(name);
             if ((instance == null)) {
                 instance = new WF(name);
-                ZE.Q(instance);
+                XmlReaderCache.Add(instance);
             }
             return instance;
         }
         
-        public override void WE(System.Xml.XmlReader reader, TaskSuggestion target) {
-            if (OE(reader)) {
-                AE(reader);
+        public override void Read(System.Xml.XmlReader reader, TaskSuggestion target) {
+            if (IsAtStart(reader)) {
+                Advance(reader);
             }
             do {
                 if (((reader.NodeType == System.Xml.XmlNodeType.Element) 
@@ -344,52 +344,52 @@ namespace Rebex.Exchange
                             // array.
                             System.Xml.XmlReader assigneesReader = reader.ReadSubtree();
                             System.Collections.Generic.List<EmailUser> assignees = new System.Collections.Generic.List<EmailUser>();
-                            while (JE(assigneesReader)) {
+                            while (HasSubtreeNodes(assigneesReader)) {
                                 if ((reader.NodeType == System.Xml.XmlNodeType.Element)) {
                                     switch (assigneesReader.LocalName) {
                                         case "EmailUser":
-                                            emailUserParser = YF.UE("EmailUser");
-                                            assignees.Add(emailUserParser.WE(assigneesReader.ReadSubtree()));
-                                            TE(reader, "EmailUser");
+                                            emailUserParser = YF.GetReader("EmailUser");
+                                            assignees.Add(emailUserParser.Read(assigneesReader.ReadSubtree()));
+                                            SkipToEndElement(reader, "EmailUser");
                                             break;
                                     }
                                 }
-                                AE(assigneesReader);
+                                Advance(assigneesReader);
                             }
                             target.Assignees = assignees.ToArray();
                             break;
                         default:
                             // Unrecognised elements, including Position, are passed to the shared
                             // entity parser.
-                            this.entityParser.WE(reader, target);
+                            this.entityParser.Read(reader, target);
                             break;
                     }
                 }
-                if (YE) {
-                    AE(reader);
+                if (NeedsAdvance) {
+                    Advance(reader);
                 }
             }
-            while (RE(reader));
+            while (HasMoreNodes(reader));
         }
     }
     
-    internal class YF : BE<EmailUser> {
+    internal class YF : XmlObjectReader<EmailUser> {
         public YF(string name) : 
                 base(name) {
         }
         
-        public static YF UE(string name) {
-            YF instance = ZE.R<YF>(name);
+        public static YF GetReader(string name) {
+            YF instance = XmlReaderCache.Find<YF>(name);
             if ((instance == null)) {
                 instance = new YF(name);
-                ZE.Q(instance);
+                XmlReaderCache.Add(instance);
             }
             return instance;
         }
         
-        public override void WE(System.Xml.XmlReader reader, EmailUser target) {
-            if (OE(reader)) {
-                AE(reader);
+        public override void Read(System.Xml.XmlReader reader, EmailUser target) {
+            if (IsAtStart(reader)) {
+                Advance(reader);
             }
             do {
                 if (((reader.NodeType == System.Xml.XmlNodeType.Element) 
@@ -415,27 +415,27 @@ namespace Rebex.Exchange
                             break;
                     }
                 }
-                if (YE) {
-                    AE(reader);
+                if (NeedsAdvance) {
+                    Advance(reader);
                 }
             }
-            while (RE(reader));
+            while (HasMoreNodes(reader));
         }
     }
     
-    internal class OF : BE<PhoneEntity> {
+    internal class OF : XmlObjectReader<PhoneEntity> {
         DF entityParser;
         
         public OF(string name) : 
                 base(name) {
-            this.entityParser = DF.UE(null);
+            this.entityParser = DF.GetReader(null);
         }
         
-        public static OF UE(string name) {
-            OF instance = ZE.R<OF>(name);
+        public static OF GetReader(string name) {
+            OF instance = XmlReaderCache.Find<OF>(name);
             if ((instance == null)) {
                 instance = new OF(name);
-                ZE.Q(instance);
+                XmlReaderCache.Add(instance);
             }
             return instance;
         }
@@ -444,9 +444,9 @@ namespace Rebex.Exchange
         /// Phone entities keep the original text and the normalised phone string in separate
         /// fields; each is only set when its element has content.
         /// </summary>
-        public override void WE(System.Xml.XmlReader reader, PhoneEntity target) {
-            if (OE(reader)) {
-                AE(reader);
+        public override void Read(System.Xml.XmlReader reader, PhoneEntity target) {
+            if (IsAtStart(reader)) {
+                Advance(reader);
             }
             do {
                 if (((reader.NodeType == System.Xml.XmlNodeType.Element) 
@@ -480,32 +480,32 @@ namespace Rebex.Exchange
 
                             break;
                         default:
-                            this.entityParser.WE(reader, target);
+                            this.entityParser.Read(reader, target);
                             break;
                     }
                 }
-                if (YE) {
-                    AE(reader);
+                if (NeedsAdvance) {
+                    Advance(reader);
                 }
             }
-            while (RE(reader));
+            while (HasMoreNodes(reader));
         }
     }
     
-    internal class AF : BE<ContactEntity> {
+    internal class AF : XmlObjectReader<ContactEntity> {
         DF entityParser;
         TF phoneParser;
         
         public AF(string name) : 
                 base(name) {
-            this.entityParser = DF.UE(null);
+            this.entityParser = DF.GetReader(null);
         }
         
-        public static AF UE(string name) {
-            AF instance = ZE.R<AF>(name);
+        public static AF GetReader(string name) {
+            AF instance = XmlReaderCache.Find<AF>(name);
             if ((instance == null)) {
                 instance = new AF(name);
-                ZE.Q(instance);
+                XmlReaderCache.Add(instance);
             }
             return instance;
         }
@@ -514,9 +514,9 @@ namespace Rebex.Exchange
         /// Parses an extracted contact. Plain-string collections (Urls, EmailAddresses, Addresses)
         /// read each child's text directly instead of using an item parser.
         /// </summary>
-        public override void WE(System.Xml.XmlReader reader, ContactEntity target) {
-            if (OE(reader)) {
-                AE(reader);
+        public override void Read(System.Xml.XmlReader reader, ContactEntity target) {
+            if (IsAtStart(reader)) {
+                Advance(reader);
             }
             do {
                 if (((reader.NodeType == System.Xml.XmlNodeType.Element) 
@@ -543,24 +543,24 @@ namespace Rebex.Exchange
                         case "PhoneNumbers":
                             System.Xml.XmlReader phonesReader = reader.ReadSubtree();
                             System.Collections.Generic.List<PhoneNumber> phones = new System.Collections.Generic.List<PhoneNumber>();
-                            while (JE(phonesReader)) {
+                            while (HasSubtreeNodes(phonesReader)) {
                                 if ((reader.NodeType == System.Xml.XmlNodeType.Element)) {
                                     switch (phonesReader.LocalName) {
                                         case "Phone":
-                                            phoneParser = TF.UE("Phone");
-                                            phones.Add(phoneParser.WE(phonesReader.ReadSubtree()));
-                                            TE(reader, "Phone");
+                                            phoneParser = TF.GetReader("Phone");
+                                            phones.Add(phoneParser.Read(phonesReader.ReadSubtree()));
+                                            SkipToEndElement(reader, "Phone");
                                             break;
                                     }
                                 }
-                                AE(phonesReader);
+                                Advance(phonesReader);
                             }
                             target.PhoneNumbers = phones.ToArray();
                             break;
                         case "Urls":
                             System.Xml.XmlReader urlsReader = reader.ReadSubtree();
                             System.Collections.Generic.List<string> urls = new System.Collections.Generic.List<string>();
-                            while (JE(urlsReader)) {
+                            while (HasSubtreeNodes(urlsReader)) {
                                 if ((reader.NodeType == System.Xml.XmlNodeType.Element)) {
                                     switch (urlsReader.LocalName) {
                                         case "Url":
@@ -573,14 +573,14 @@ namespace Rebex.Exchange
                                             break;
                                     }
                                 }
-                                AE(urlsReader);
+                                Advance(urlsReader);
                             }
                             target.Urls = urls.ToArray();
                             break;
                         case "EmailAddresses":
                             System.Xml.XmlReader emailsReader = reader.ReadSubtree();
                             System.Collections.Generic.List<string> emails = new System.Collections.Generic.List<string>();
-                            while (JE(emailsReader)) {
+                            while (HasSubtreeNodes(emailsReader)) {
                                 if ((reader.NodeType == System.Xml.XmlNodeType.Element)) {
                                     switch (emailsReader.LocalName) {
                                         case "EmailAddress":
@@ -590,14 +590,14 @@ namespace Rebex.Exchange
                                             break;
                                     }
                                 }
-                                AE(emailsReader);
+                                Advance(emailsReader);
                             }
                             target.EmailAddresses = emails.ToArray();
                             break;
                         case "Addresses":
                             System.Xml.XmlReader addressesReader = reader.ReadSubtree();
                             System.Collections.Generic.List<string> addresses = new System.Collections.Generic.List<string>();
-                            while (JE(addressesReader)) {
+                            while (HasSubtreeNodes(addressesReader)) {
                                 if ((reader.NodeType == System.Xml.XmlNodeType.Element)) {
                                     switch (addressesReader.LocalName) {
                                         case "Address":
@@ -607,7 +607,7 @@ namespace Rebex.Exchange
                                             break;
                                     }
                                 }
-                                AE(addressesReader);
+                                Advance(addressesReader);
                             }
                             target.Addresses = addresses.ToArray();
                             break;
@@ -621,28 +621,28 @@ namespace Rebex.Exchange
 
                             break;
                         default:
-                            this.entityParser.WE(reader, target);
+                            this.entityParser.Read(reader, target);
                             break;
                     }
                 }
-                if (YE) {
-                    AE(reader);
+                if (NeedsAdvance) {
+                    Advance(reader);
                 }
             }
-            while (RE(reader));
+            while (HasMoreNodes(reader));
         }
     }
     
-    internal class TF : BE<PhoneNumber> {
+    internal class TF : XmlObjectReader<PhoneNumber> {
         public TF(string name) : 
                 base(name) {
         }
         
-        public static TF UE(string name) {
-            TF instance = ZE.R<TF>(name);
+        public static TF GetReader(string name) {
+            TF instance = XmlReaderCache.Find<TF>(name);
             if ((instance == null)) {
                 instance = new TF(name);
-                ZE.Q(instance);
+                XmlReaderCache.Add(instance);
             }
             return instance;
         }
@@ -651,9 +651,9 @@ namespace Rebex.Exchange
         /// Phone entries inside a contact; unlike the top-level phone parser there is no fallback
         /// to the shared entity parser, so Position children are ignored here.
         /// </summary>
-        public override void WE(System.Xml.XmlReader reader, PhoneNumber target) {
-            if (OE(reader)) {
-                AE(reader);
+        public override void Read(System.Xml.XmlReader reader, PhoneNumber target) {
+            if (IsAtStart(reader)) {
+                Advance(reader);
             }
             do {
                 if (((reader.NodeType == System.Xml.XmlNodeType.Element) 
@@ -686,35 +686,35 @@ namespace Rebex.Exchange
                             break;
                     }
                 }
-                if (YE) {
-                    AE(reader);
+                if (NeedsAdvance) {
+                    Advance(reader);
                 }
             }
-            while (RE(reader));
+            while (HasMoreNodes(reader));
         }
     }
     
-    internal class JF : BE<MeetingSuggestion> {
+    internal class JF : XmlObjectReader<MeetingSuggestion> {
         DF entityParser;
         YF emailUserParser;
         
         public JF(string name) : 
                 base(name) {
-            this.entityParser = DF.UE(null);
+            this.entityParser = DF.GetReader(null);
         }
         
-        public static JF UE(string name) {
-            JF instance = ZE.R<JF>(name);
+        public static JF GetReader(string name) {
+            JF instance = XmlReaderCache.Find<JF>(name);
             if ((instance == null)) {
                 instance = new JF(name);
-                ZE.Q(instance);
+                XmlReaderCache.Add(instance);
             }
             return instance;
         }
         
-        public override void WE(System.Xml.XmlReader reader, MeetingSuggestion target) {
-            if (OE(reader)) {
-                AE(reader);
+        public override void Read(System.Xml.XmlReader reader, MeetingSuggestion target) {
+            if (IsAtStart(reader)) {
+                Advance(reader);
             }
             do {
                 if (((reader.NodeType == System.Xml.XmlNodeType.Element) 
@@ -723,17 +723,17 @@ namespace Rebex.Exchange
                         case "Attendees":
                             System.Xml.XmlReader attendeesReader = reader.ReadSubtree();
                             System.Collections.Generic.List<EmailUser> attendees = new System.Collections.Generic.List<EmailUser>();
-                            while (JE(attendeesReader)) {
+                            while (HasSubtreeNodes(attendeesReader)) {
                                 if ((reader.NodeType == System.Xml.XmlNodeType.Element)) {
                                     switch (attendeesReader.LocalName) {
                                         case "EmailUser":
-                                            emailUserParser = YF.UE("EmailUser");
-                                            attendees.Add(emailUserParser.WE(attendeesReader.ReadSubtree()));
-                                            TE(reader, "EmailUser");
+                                            emailUserParser = YF.GetReader("EmailUser");
+                                            attendees.Add(emailUserParser.Read(attendeesReader.ReadSubtree()));
+                                            SkipToEndElement(reader, "EmailUser");
                                             break;
                                     }
                                 }
-                                AE(attendeesReader);
+                                Advance(attendeesReader);
                             }
                             target.Attendees = attendees.ToArray();
                             break;
@@ -790,38 +790,38 @@ namespace Rebex.Exchange
 
                             break;
                         default:
-                            this.entityParser.WE(reader, target);
+                            this.entityParser.Read(reader, target);
                             break;
                     }
                 }
-                if (YE) {
-                    AE(reader);
+                if (NeedsAdvance) {
+                    Advance(reader);
                 }
             }
-            while (RE(reader));
+            while (HasMoreNodes(reader));
         }
     }
     
-    internal class RF : BE<UrlEntity> {
+    internal class RF : XmlObjectReader<UrlEntity> {
         DF entityParser;
         
         public RF(string name) : 
                 base(name) {
-            this.entityParser = DF.UE(null);
+            this.entityParser = DF.GetReader(null);
         }
         
-        public static RF UE(string name) {
-            RF instance = ZE.R<RF>(name);
+        public static RF GetReader(string name) {
+            RF instance = XmlReaderCache.Find<RF>(name);
             if ((instance == null)) {
                 instance = new RF(name);
-                ZE.Q(instance);
+                XmlReaderCache.Add(instance);
             }
             return instance;
         }
         
-        public override void WE(System.Xml.XmlReader reader, UrlEntity target) {
-            if (OE(reader)) {
-                AE(reader);
+        public override void Read(System.Xml.XmlReader reader, UrlEntity target) {
+            if (IsAtStart(reader)) {
+                Advance(reader);
             }
             do {
                 if (((reader.NodeType == System.Xml.XmlNodeType.Element) 
@@ -837,38 +837,38 @@ namespace Rebex.Exchange
 
                             break;
                         default:
-                            this.entityParser.WE(reader, target);
+                            this.entityParser.Read(reader, target);
                             break;
                     }
                 }
-                if (YE) {
-                    AE(reader);
+                if (NeedsAdvance) {
+                    Advance(reader);
                 }
             }
-            while (RE(reader));
+            while (HasMoreNodes(reader));
         }
     }
     
-    internal class QF : BE<EmailAddressEntity> {
+    internal class QF : XmlObjectReader<EmailAddressEntity> {
         DF entityParser;
         
         public QF(string name) : 
                 base(name) {
-            this.entityParser = DF.UE(null);
+            this.entityParser = DF.GetReader(null);
         }
         
-        public static QF UE(string name) {
-            QF instance = ZE.R<QF>(name);
+        public static QF GetReader(string name) {
+            QF instance = XmlReaderCache.Find<QF>(name);
             if ((instance == null)) {
                 instance = new QF(name);
-                ZE.Q(instance);
+                XmlReaderCache.Add(instance);
             }
             return instance;
         }
         
-        public override void WE(System.Xml.XmlReader reader, EmailAddressEntity target) {
-            if (OE(reader)) {
-                AE(reader);
+        public override void Read(System.Xml.XmlReader reader, EmailAddressEntity target) {
+            if (IsAtStart(reader)) {
+                Advance(reader);
             }
             do {
                 if (((reader.NodeType == System.Xml.XmlNodeType.Element) 
@@ -884,28 +884,28 @@ namespace Rebex.Exchange
 
                             break;
                         default:
-                            this.entityParser.WE(reader, target);
+                            this.entityParser.Read(reader, target);
                             break;
                     }
                 }
-                if (YE) {
-                    AE(reader);
+                if (NeedsAdvance) {
+                    Advance(reader);
                 }
             }
-            while (RE(reader));
+            while (HasMoreNodes(reader));
         }
     }
     
-    internal class KF : BE<RetentionTag> {
+    internal class KF : XmlObjectReader<RetentionTag> {
         public KF(string name) : 
                 base(name) {
         }
         
-        public static KF UE(string name) {
-            KF instance = ZE.R<KF>(name);
+        public static KF GetReader(string name) {
+            KF instance = XmlReaderCache.Find<KF>(name);
             if ((instance == null)) {
                 instance = new KF(name);
-                ZE.Q(instance);
+                XmlReaderCache.Add(instance);
             }
             return instance;
         }
@@ -914,9 +914,9 @@ namespace Rebex.Exchange
         /// Reads an element whose boolean IsExplicit comes from an attribute while its text content
         /// becomes target.C.
         /// </summary>
-        public override void WE(System.Xml.XmlReader reader, RetentionTag target) {
-            if (OE(reader)) {
-                AE(reader);
+        public override void Read(System.Xml.XmlReader reader, RetentionTag target) {
+            if (IsAtStart(reader)) {
+                Advance(reader);
             }
             do {
                 if (((reader.NodeType == System.Xml.XmlNodeType.Element) 
@@ -934,24 +934,24 @@ namespace Rebex.Exchange
                 if ((reader.NodeType == System.Xml.XmlNodeType.Text)) {
                     target.Value = reader.Value;
                 }
-                if (YE) {
-                    AE(reader);
+                if (NeedsAdvance) {
+                    Advance(reader);
                 }
             }
-            while (RE(reader));
+            while (HasMoreNodes(reader));
         }
     }
     
-    internal class UF : BE<RightsManagementLicenseData> {
+    internal class UF : XmlObjectReader<RightsManagementLicenseData> {
         public UF(string name) : 
                 base(name) {
         }
         
-        public static UF UE(string name) {
-            UF instance = ZE.R<UF>(name);
+        public static UF GetReader(string name) {
+            UF instance = XmlReaderCache.Find<UF>(name);
             if ((instance == null)) {
                 instance = new UF(name);
-                ZE.Q(instance);
+                XmlReaderCache.Add(instance);
             }
             return instance;
         }
@@ -961,9 +961,9 @@ namespace Rebex.Exchange
         /// flag set to true once the value is read, so callers can tell "not sent" from false or
         /// zero.
         /// </summary>
-        public override void WE(System.Xml.XmlReader reader, RightsManagementLicenseData target) {
-            if (OE(reader)) {
-                AE(reader);
+        public override void Read(System.Xml.XmlReader reader, RightsManagementLicenseData target) {
+            if (IsAtStart(reader)) {
+                Advance(reader);
             }
             do {
                 if (((reader.NodeType == System.Xml.XmlNodeType.Element) 
@@ -1130,28 +1130,28 @@ namespace Rebex.Exchange
                             break;
                     }
                 }
-                if (YE) {
-                    AE(reader);
+                if (NeedsAdvance) {
+                    Advance(reader);
                 }
             }
-            while (RE(reader));
+            while (HasMoreNodes(reader));
         }
     }
     
-    internal class GF : BE<DistributionList> {
-        VH itemParser;
+    internal class GF : XmlObjectReader<DistributionList> {
+        ItemReader itemParser;
         LF memberParser;
         
         public GF(string name) : 
                 base(name) {
-            this.itemParser = VH.UE(null);
+            this.itemParser = ItemReader.GetReader(null);
         }
         
-        public static GF UE(string name) {
-            GF instance = ZE.R<GF>(name);
+        public static GF GetReader(string name) {
+            GF instance = XmlReaderCache.Find<GF>(name);
             if ((instance == null)) {
                 instance = new GF(name);
-                ZE.Q(instance);
+                XmlReaderCache.Add(instance);
             }
             return instance;
         }
@@ -1160,9 +1160,9 @@ namespace Rebex.Exchange
         /// Parses a distribution list. Its own fields are handled here; every other element goes to
         /// the shared item parser, so general item properties land on the same target.
         /// </summary>
-        public override void WE(System.Xml.XmlReader reader, DistributionList target) {
-            if (OE(reader)) {
-                AE(reader);
+        public override void Read(System.Xml.XmlReader reader, DistributionList target) {
+            if (IsAtStart(reader)) {
+                Advance(reader);
             }
             do {
                 if (((reader.NodeType == System.Xml.XmlNodeType.Element) 
@@ -1192,7 +1192,7 @@ namespace Rebex.Exchange
                             }
                             reader.Read();
                             string contactSource = reader.Value;
-                            target.ContactSource = ESC.D(contactSource);
+                            target.ContactSource = ESC.Parse(contactSource);
                             // Presence flag for the contact source, set only after ESC.D has
                             // converted the text.
                             target.ContactSourceSpecified = true;
@@ -1203,34 +1203,34 @@ namespace Rebex.Exchange
                             // yields an empty array, replacing any earlier member list.
                             System.Xml.XmlReader membersReader = reader.ReadSubtree();
                             System.Collections.Generic.List<DistributionListMember> members = new System.Collections.Generic.List<DistributionListMember>();
-                            while (JE(membersReader)) {
+                            while (HasSubtreeNodes(membersReader)) {
                                 if ((reader.NodeType == System.Xml.XmlNodeType.Element)) {
                                     switch (membersReader.LocalName) {
                                         case "Member":
-                                            memberParser = LF.UE("Member");
-                                            members.Add(memberParser.WE(membersReader.ReadSubtree()));
+                                            memberParser = LF.GetReader("Member");
+                                            members.Add(memberParser.Read(membersReader.ReadSubtree()));
                                             // Realigns the outer reader on the Member end tag so
                                             // the next advance moves to the following member.
-                                            TE(reader, "Member");
+                                            SkipToEndElement(reader, "Member");
                                             break;
                                     }
                                 }
-                                AE(membersReader);
+                                Advance(membersReader);
                             }
                             target.Members = members.ToArray();
                             break;
                         default:
                             // Falls back to the item parser on the same reader, so it must leave
                             // the reader where this loop can continue.
-                            this.itemParser.WE(reader, target);
+                            this.itemParser.Read(reader, target);
                             break;
                     }
                 }
-                if (YE) {
-                    AE(reader);
+                if (NeedsAdvance) {
+                    Advance(reader);
                 }
             }
-            while (RE(reader));
+            while (HasMoreNodes(reader));
         }
     }
 }

@@ -5,45 +5,45 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// Adds no fields of its own; each element is forwarded to the interval reader.
 	/// </summary>
-	internal class IntervalPatternBaseReader : HE
+	internal class IntervalPatternBaseReader : XmlObjectReader
 	{
 		private IntervalRecurrencePatternReader baseReader;
 
 		public IntervalPatternBaseReader(string name)
 			: base(name)
 		{
-			baseReader = IntervalRecurrencePatternReader.UE(null);
+			baseReader = IntervalRecurrencePatternReader.GetReader(null);
 		}
 
-		public static IntervalPatternBaseReader UE(string name)
+		public static IntervalPatternBaseReader GetReader(string name)
 		{
-			IntervalPatternBaseReader instance = ZE.R<IntervalPatternBaseReader>(name);
+			IntervalPatternBaseReader instance = XmlReaderCache.Find<IntervalPatternBaseReader>(name);
 			if (instance == null)
 			{
 				instance = new IntervalPatternBaseReader(name);
-				ZE.Q(instance);
+				XmlReaderCache.Add(instance);
 			}
 			return instance;
 		}
 
-		public void WE(XmlReader reader, RYY pattern)
+		public void Read(XmlReader reader, RYY pattern)
 		{
-			if (OE(reader))
+			if (IsAtStart(reader))
 			{
-				AE(reader);
+				Advance(reader);
 			}
 			bool more;
 			do
 			{
 				if (reader.NodeType == XmlNodeType.Element || reader.NodeType == XmlNodeType.Attribute)
 				{
-					baseReader.WE(reader, pattern);
+					baseReader.Read(reader, pattern);
 				}
-				if (YE)
+				if (NeedsAdvance)
 				{
-					AE(reader);
+					Advance(reader);
 				}
-				more = RE(reader);
+				more = HasMoreNodes(reader);
 			}
 			while (more);
 		}

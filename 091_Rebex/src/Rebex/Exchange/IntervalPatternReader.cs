@@ -6,46 +6,46 @@ namespace Rebex.Exchange
 	/// Entry reader for an interval pattern; it forwards every element through the intermediate
 	/// base reader.
 	/// </summary>
-	internal class IntervalPatternReader : BE<QYY>
+	internal class IntervalPatternReader : XmlObjectReader<QYY>
 	{
 		private IntervalPatternBaseReader baseReader;
 
 		public IntervalPatternReader(string name)
 			: base(name)
 		{
-			baseReader = IntervalPatternBaseReader.UE(null);
+			baseReader = IntervalPatternBaseReader.GetReader(null);
 		}
 
-		public static IntervalPatternReader UE(string name)
+		public static IntervalPatternReader GetReader(string name)
 		{
-			IntervalPatternReader instance = ZE.R<IntervalPatternReader>(name);
+			IntervalPatternReader instance = XmlReaderCache.Find<IntervalPatternReader>(name);
 			if (instance == null)
 			{
 				instance = new IntervalPatternReader(name);
-				ZE.Q(instance);
+				XmlReaderCache.Add(instance);
 			}
 			return instance;
 		}
 
-		public override void WE(XmlReader reader, QYY pattern)
+		public override void Read(XmlReader reader, QYY pattern)
 		{
-			if (OE(reader))
+			if (IsAtStart(reader))
 			{
-				AE(reader);
+				Advance(reader);
 			}
 			do
 			{
 				if (reader.NodeType == XmlNodeType.Element || reader.NodeType == XmlNodeType.Attribute)
 				{
 					// Both layers keep the same reader, so elements are read in one pass.
-					baseReader.WE(reader, pattern);
+					baseReader.Read(reader, pattern);
 				}
-				if (YE)
+				if (NeedsAdvance)
 				{
-					AE(reader);
+					Advance(reader);
 				}
 			}
-			while (RE(reader));
+			while (HasMoreNodes(reader));
 		}
 	}
 }

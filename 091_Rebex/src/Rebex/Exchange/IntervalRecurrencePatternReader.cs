@@ -6,32 +6,32 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// Reads Interval and hands every other element to the base pattern reader.
 	/// </summary>
-	internal class IntervalRecurrencePatternReader : HE
+	internal class IntervalRecurrencePatternReader : XmlObjectReader
 	{
 		private RecurrencePatternBaseReader baseReader;
 
 		public IntervalRecurrencePatternReader(string name)
 			: base(name)
 		{
-			baseReader = RecurrencePatternBaseReader.UE(null);
+			baseReader = RecurrencePatternBaseReader.GetReader(null);
 		}
 
-		public static IntervalRecurrencePatternReader UE(string name)
+		public static IntervalRecurrencePatternReader GetReader(string name)
 		{
-			IntervalRecurrencePatternReader instance = ZE.R<IntervalRecurrencePatternReader>(name);
+			IntervalRecurrencePatternReader instance = XmlReaderCache.Find<IntervalRecurrencePatternReader>(name);
 			if (instance == null)
 			{
 				instance = new IntervalRecurrencePatternReader(name);
-				ZE.Q(instance);
+				XmlReaderCache.Add(instance);
 			}
 			return instance;
 		}
 
-		public void WE(XmlReader reader, CYY pattern)
+		public void Read(XmlReader reader, CYY pattern)
 		{
-			if (OE(reader))
+			if (IsAtStart(reader))
 			{
-				AE(reader);
+				Advance(reader);
 			}
 			bool more;
 			do
@@ -47,19 +47,19 @@ namespace Rebex.Exchange
 							string text = reader.Value;
 							// Throws on text that is not a 32-bit integer; when the element is
 							// empty the interval stays at its previous value.
-							pattern.D = Convert.ToInt32(text);
+							pattern.Interval = Convert.ToInt32(text);
 						}
 					}
 					else
 					{
-						baseReader.WE(reader, pattern);
+						baseReader.Read(reader, pattern);
 					}
 				}
-				if (YE)
+				if (NeedsAdvance)
 				{
-					AE(reader);
+					Advance(reader);
 				}
-				more = RE(reader);
+				more = HasMoreNodes(reader);
 			}
 			while (more);
 		}

@@ -32,7 +32,7 @@ namespace Rebex.Exchange
 		/// <param name="ns">The namespace.</param>
 		/// <returns>An instance of a node with the specified name and namespace.</returns>
 		/// <value>An instance of a node with the specified name and namespace.</value>
-		public static JJW YE(String name, String ns)
+		public static JJW GetWriter(String name, String ns)
 		{
 			JJW node = XmlWriterCache.Find<JJW>(ns + "/" + name);
 			if (node == null)
@@ -54,11 +54,11 @@ namespace Rebex.Exchange
 			{
 				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(this.XmlNamespace), this.ElementName, this.XmlNamespace);
 			}
-			this.baseNode.Write(writer, ((HXW)(element)));
+			this.baseNode.Write(writer, ((ResponseMessage)(element)));
 			// Both values are written in the messages namespace, unlike the Watermark inside
 			// events, which uses the types namespace.
-			ValueWriter.Write(writer, element.NY, "SubscriptionId", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
-			ValueWriter.Write(writer, element.EY, "Watermark", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
+			ValueWriter.Write(writer, element.SubscriptionId, "SubscriptionId", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
+			ValueWriter.Write(writer, element.Watermark, "Watermark", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
 			if ((this.ElementName != null))
 			{
 				writer.WriteEndElement();

@@ -64,38 +64,38 @@ namespace Rebex.Exchange
 				// Types are matched exactly with GetType(), not with "is", so a subclass of one of
 				// these pattern types matches none of the branches and nothing is written for the
 				// pattern.
-				if (value.D.GetType() == typeof(JYY))
+				if (value.D.GetType() == typeof(RelativeMonthlyRecurrence))
 				{
 					// The serializer is fetched from the cache on every call and stored in a
 					// field; the field only holds the last one used, so the cached instance is the
 					// real owner.
 					relativeMonthlySerializer = RelativeMonthlyRecurrenceSerializer.GetInstance("RelativeMonthlyRecurrence", "http://schemas.microsoft.com/exchange/services/2006/types");
-					relativeMonthlySerializer.Write(writer, (JYY)value.D);
+					relativeMonthlySerializer.Write(writer, (RelativeMonthlyRecurrence)value.D);
 				}
-				if (value.D.GetType() == typeof(WYY))
+				if (value.D.GetType() == typeof(AbsoluteMonthlyRecurrence))
 				{
 					absoluteMonthlySerializer = AbsoluteMonthlyRecurrenceSerializer.GetInstance("AbsoluteMonthlyRecurrence", "http://schemas.microsoft.com/exchange/services/2006/types");
-					absoluteMonthlySerializer.Write(writer, (WYY)value.D);
+					absoluteMonthlySerializer.Write(writer, (AbsoluteMonthlyRecurrence)value.D);
 				}
-				if (value.D.GetType() == typeof(TYY))
+				if (value.D.GetType() == typeof(WeeklyRecurrence))
 				{
 					weeklySerializer = WeeklyRecurrenceSerializer.GetInstance("WeeklyRecurrence", "http://schemas.microsoft.com/exchange/services/2006/types");
-					weeklySerializer.Write(writer, (TYY)value.D);
+					weeklySerializer.Write(writer, (WeeklyRecurrence)value.D);
 				}
-				if (value.D.GetType() == typeof(YYY))
+				if (value.D.GetType() == typeof(AbsoluteYearlyRecurrence))
 				{
 					absoluteYearlySerializer = AbsoluteYearlyRecurrenceSerializer.GetInstance("AbsoluteYearlyRecurrence", "http://schemas.microsoft.com/exchange/services/2006/types");
-					absoluteYearlySerializer.Write(writer, (YYY)value.D);
+					absoluteYearlySerializer.Write(writer, (AbsoluteYearlyRecurrence)value.D);
 				}
-				if (value.D.GetType() == typeof(AYY))
+				if (value.D.GetType() == typeof(DailyRecurrence))
 				{
 					dailySerializer = DailyRecurrenceSerializer.GetInstance("DailyRecurrence", "http://schemas.microsoft.com/exchange/services/2006/types");
-					dailySerializer.Write(writer, (AYY)value.D);
+					dailySerializer.Write(writer, (DailyRecurrence)value.D);
 				}
-				if (value.D.GetType() == typeof(OYY))
+				if (value.D.GetType() == typeof(RelativeYearlyRecurrence))
 				{
 					relativeYearlySerializer = RelativeYearlyRecurrenceSerializer.GetInstance("RelativeYearlyRecurrence", "http://schemas.microsoft.com/exchange/services/2006/types");
-					relativeYearlySerializer.Write(writer, (OYY)value.D);
+					relativeYearlySerializer.Write(writer, (RelativeYearlyRecurrence)value.D);
 				}
 			}
 
@@ -103,20 +103,20 @@ namespace Rebex.Exchange
 			{
 				// As with the pattern, matching is on the exact runtime type, and a range of any
 				// other type is skipped without error.
-				if (value.C.GetType() == typeof(EYY))
+				if (value.C.GetType() == typeof(NumberedRecurrence))
 				{
 					numberedSerializer = NumberedRecurrenceSerializer.GetInstance("NumberedRecurrence", "http://schemas.microsoft.com/exchange/services/2006/types");
-					numberedSerializer.Write(writer, (EYY)value.C);
+					numberedSerializer.Write(writer, (NumberedRecurrence)value.C);
 				}
-				if (value.C.GetType() == typeof(NYY))
+				if (value.C.GetType() == typeof(EndDateRecurrence))
 				{
 					endDateSerializer = EndDateRecurrenceSerializer.GetInstance("EndDateRecurrence", "http://schemas.microsoft.com/exchange/services/2006/types");
-					endDateSerializer.Write(writer, (NYY)value.C);
+					endDateSerializer.Write(writer, (EndDateRecurrence)value.C);
 				}
-				if (value.C.GetType() == typeof(SYY))
+				if (value.C.GetType() == typeof(NoEndRecurrence))
 				{
 					noEndSerializer = NoEndRecurrenceSerializer.GetInstance("NoEndRecurrence", "http://schemas.microsoft.com/exchange/services/2006/types");
-					noEndSerializer.Write(writer, (SYY)value.C);
+					noEndSerializer.Write(writer, (NoEndRecurrence)value.C);
 				}
 			}
 			if (ElementName != null)
@@ -129,7 +129,7 @@ namespace Rebex.Exchange
 	/// Base part shared by every pattern; it writes no child elements of its own, so with a null
 	/// element name it writes nothing at all.
 	/// </summary>
-	internal class RecurrencePatternBaseSerializer : APC
+	internal class RecurrencePatternBaseSerializer : XmlObjectWriter
 	{
 		public RecurrencePatternBaseSerializer(string elementName, string xmlNamespace)
 			: base(elementName, xmlNamespace)
@@ -167,7 +167,7 @@ namespace Rebex.Exchange
 	/// Writes the Interval child shared by daily, weekly, absolute monthly, relative monthly and
 	/// regenerating patterns.
 	/// </summary>
-	internal class IntervalRecurrencePatternSerializer : APC
+	internal class IntervalRecurrencePatternSerializer : XmlObjectWriter
 	{
 		private RecurrencePatternBaseSerializer baseSerializer;
 
@@ -200,7 +200,7 @@ namespace Rebex.Exchange
 			// The base part comes first so its content precedes Interval, matching the element
 			// order of the derived types.
 			baseSerializer.Write(writer, value);
-			ValueWriter.Write(writer, value.D, "Interval", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			ValueWriter.Write(writer, value.Interval, "Interval", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 
 			if (ElementName != null)
 			{
@@ -211,7 +211,7 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// Absolute monthly pattern: the interval fields, then DayOfMonth.
 	/// </summary>
-	internal class AbsoluteMonthlyRecurrenceSerializer : XmlObjectWriter<WYY>
+	internal class AbsoluteMonthlyRecurrenceSerializer : XmlObjectWriter<AbsoluteMonthlyRecurrence>
 	{
 		private IntervalRecurrencePatternSerializer baseSerializer;
 
@@ -234,7 +234,7 @@ namespace Rebex.Exchange
 			return serializer;
 		}
 
-		public override void Write(XmlWriter writer, WYY value)
+		public override void Write(XmlWriter writer, AbsoluteMonthlyRecurrence value)
 		{
 			if (ElementName != null)
 			{
@@ -244,7 +244,7 @@ namespace Rebex.Exchange
 			baseSerializer.Write(writer, value);
 			// DayOfMonth has to follow Interval; swapping these two calls changes the element
 			// order the server receives.
-			ValueWriter.Write(writer, value.C, "DayOfMonth", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			ValueWriter.Write(writer, value.DayOfMonth, "DayOfMonth", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 
 			if (ElementName != null)
 			{
@@ -256,7 +256,7 @@ namespace Rebex.Exchange
 	/// Absolute yearly pattern: DayOfMonth then Month, with no Interval, so it uses the plain
 	/// pattern base rather than the interval one.
 	/// </summary>
-	internal class AbsoluteYearlyRecurrenceSerializer : XmlObjectWriter<YYY>
+	internal class AbsoluteYearlyRecurrenceSerializer : XmlObjectWriter<AbsoluteYearlyRecurrence>
 	{
 		private RecurrencePatternBaseSerializer baseSerializer;
 
@@ -277,7 +277,7 @@ namespace Rebex.Exchange
 			return serializer;
 		}
 
-		public override void Write(XmlWriter writer, YYY value)
+		public override void Write(XmlWriter writer, AbsoluteYearlyRecurrence value)
 		{
 			if (ElementName != null)
 			{
@@ -285,9 +285,9 @@ namespace Rebex.Exchange
 			}
 
 			baseSerializer.Write(writer, value);
-			ValueWriter.Write(writer, value.C, "DayOfMonth", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			ValueWriter.Write(writer, value.DayOfMonth, "DayOfMonth", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 			// The month value is cast to Enum so the enum overload of ValueWriter.C writes it.
-			ValueWriter.Write(writer, (Enum)value.O, "Month", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			ValueWriter.Write(writer, (Enum)value.Month, "Month", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 
 			if (ElementName != null)
 			{
@@ -299,7 +299,7 @@ namespace Rebex.Exchange
 	/// Relative yearly pattern: DaysOfWeek, DayOfWeekIndex, then Month, with no Interval. It is
 	/// also used for the recurrence inside a time change.
 	/// </summary>
-	internal class RelativeYearlyRecurrenceSerializer : XmlObjectWriter<OYY>
+	internal class RelativeYearlyRecurrenceSerializer : XmlObjectWriter<RelativeYearlyRecurrence>
 	{
 		private RecurrencePatternBaseSerializer baseSerializer;
 
@@ -320,7 +320,7 @@ namespace Rebex.Exchange
 			return serializer;
 		}
 
-		public override void Write(XmlWriter writer, OYY value)
+		public override void Write(XmlWriter writer, RelativeYearlyRecurrence value)
 		{
 			if (ElementName != null)
 			{
@@ -328,9 +328,9 @@ namespace Rebex.Exchange
 			}
 
 			baseSerializer.Write(writer, value);
-			ValueWriter.Write(writer, value.A, "DaysOfWeek", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
-			ValueWriter.Write(writer, (Enum)value.T, "DayOfWeekIndex", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
-			ValueWriter.Write(writer, (Enum)value.O, "Month", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			ValueWriter.Write(writer, value.DaysOfWeek, "DaysOfWeek", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			ValueWriter.Write(writer, (Enum)value.DayOfWeekIndex, "DayOfWeekIndex", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			ValueWriter.Write(writer, (Enum)value.Month, "Month", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 
 			if (ElementName != null)
 			{
@@ -341,7 +341,7 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// Daily pattern: only the interval fields.
 	/// </summary>
-	internal class DailyRecurrenceSerializer : XmlObjectWriter<AYY>
+	internal class DailyRecurrenceSerializer : XmlObjectWriter<DailyRecurrence>
 	{
 		private IntervalRecurrencePatternSerializer baseSerializer;
 
@@ -362,7 +362,7 @@ namespace Rebex.Exchange
 			return serializer;
 		}
 
-		public override void Write(XmlWriter writer, AYY value)
+		public override void Write(XmlWriter writer, DailyRecurrence value)
 		{
 			if (ElementName != null)
 			{
@@ -380,7 +380,7 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// Weekly pattern: Interval, then DaysOfWeek, then FirstDayOfWeek, in that order.
 	/// </summary>
-	internal class WeeklyRecurrenceSerializer : XmlObjectWriter<TYY>
+	internal class WeeklyRecurrenceSerializer : XmlObjectWriter<WeeklyRecurrence>
 	{
 		private IntervalRecurrencePatternSerializer baseSerializer;
 
@@ -401,7 +401,7 @@ namespace Rebex.Exchange
 			return serializer;
 		}
 
-		public override void Write(XmlWriter writer, TYY value)
+		public override void Write(XmlWriter writer, WeeklyRecurrence value)
 		{
 			if (ElementName != null)
 			{
@@ -409,8 +409,8 @@ namespace Rebex.Exchange
 			}
 
 			baseSerializer.Write(writer, value);
-			ValueWriter.Write(writer, value.A, "DaysOfWeek", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
-			ValueWriter.Write(writer, value.J, "FirstDayOfWeek", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			ValueWriter.Write(writer, value.DaysOfWeek, "DaysOfWeek", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			ValueWriter.Write(writer, value.FirstDayOfWeek, "FirstDayOfWeek", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 
 			if (ElementName != null)
 			{
@@ -422,7 +422,7 @@ namespace Rebex.Exchange
 	/// Relative monthly pattern: Interval, DaysOfWeek, DayOfWeekIndex. Unlike the weekly writer,
 	/// both values are cast to Enum here.
 	/// </summary>
-	internal class RelativeMonthlyRecurrenceSerializer : XmlObjectWriter<JYY>
+	internal class RelativeMonthlyRecurrenceSerializer : XmlObjectWriter<RelativeMonthlyRecurrence>
 	{
 		private IntervalRecurrencePatternSerializer baseSerializer;
 
@@ -443,7 +443,7 @@ namespace Rebex.Exchange
 			return serializer;
 		}
 
-		public override void Write(XmlWriter writer, JYY value)
+		public override void Write(XmlWriter writer, RelativeMonthlyRecurrence value)
 		{
 			if (ElementName != null)
 			{
@@ -451,8 +451,8 @@ namespace Rebex.Exchange
 			}
 
 			baseSerializer.Write(writer, value);
-			ValueWriter.Write(writer, (Enum)value.A, "DaysOfWeek", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
-			ValueWriter.Write(writer, (Enum)value.T, "DayOfWeekIndex", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			ValueWriter.Write(writer, (Enum)value.DaysOfWeek, "DaysOfWeek", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			ValueWriter.Write(writer, (Enum)value.DayOfWeekIndex, "DayOfWeekIndex", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 
 			if (ElementName != null)
 			{
@@ -463,7 +463,7 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// Shared base for the four regenerating patterns; it adds nothing beyond the interval fields.
 	/// </summary>
-	internal class RegeneratingPatternBaseSerializer : APC
+	internal class RegeneratingPatternBaseSerializer : XmlObjectWriter
 	{
 		private IntervalRecurrencePatternSerializer baseSerializer;
 
@@ -650,7 +650,7 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// Base part of every range; writes StartDate, so StartDate always leads the range's children.
 	/// </summary>
-	internal class RecurrenceRangeBaseSerializer : APC
+	internal class RecurrenceRangeBaseSerializer : XmlObjectWriter
 	{
 		public RecurrenceRangeBaseSerializer(string elementName, string xmlNamespace)
 			: base(elementName, xmlNamespace)
@@ -674,7 +674,7 @@ namespace Rebex.Exchange
 				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
 			}
 
-			ValueWriter.Write(writer, value.D, "StartDate", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			ValueWriter.Write(writer, value.StartDate, "StartDate", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 
 			if (ElementName != null)
 			{
@@ -685,7 +685,7 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// End-date range: StartDate, then EndDate.
 	/// </summary>
-	internal class EndDateRecurrenceSerializer : XmlObjectWriter<NYY>
+	internal class EndDateRecurrenceSerializer : XmlObjectWriter<EndDateRecurrence>
 	{
 		private RecurrenceRangeBaseSerializer baseSerializer;
 
@@ -706,7 +706,7 @@ namespace Rebex.Exchange
 			return serializer;
 		}
 
-		public override void Write(XmlWriter writer, NYY value)
+		public override void Write(XmlWriter writer, EndDateRecurrence value)
 		{
 			if (ElementName != null)
 			{
@@ -714,7 +714,7 @@ namespace Rebex.Exchange
 			}
 
 			this.baseSerializer.Write(writer, value);
-			ValueWriter.Write(writer, value.C, "EndDate", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			ValueWriter.Write(writer, value.EndDate, "EndDate", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 
 			if (ElementName != null)
 			{
@@ -725,7 +725,7 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// Numbered range: StartDate, then NumberOfOccurrences.
 	/// </summary>
-	internal class NumberedRecurrenceSerializer : XmlObjectWriter<EYY>
+	internal class NumberedRecurrenceSerializer : XmlObjectWriter<NumberedRecurrence>
 	{
 		private RecurrenceRangeBaseSerializer baseSerializer;
 
@@ -746,7 +746,7 @@ namespace Rebex.Exchange
 			return serializer;
 		}
 
-		public override void Write(XmlWriter writer, EYY value)
+		public override void Write(XmlWriter writer, NumberedRecurrence value)
 		{
 			if (ElementName != null)
 			{
@@ -754,7 +754,7 @@ namespace Rebex.Exchange
 			}
 
 			baseSerializer.Write(writer, value);
-			ValueWriter.Write(writer, value.O, "NumberOfOccurrences", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			ValueWriter.Write(writer, value.NumberOfOccurrences, "NumberOfOccurrences", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 
 			if (ElementName != null)
 			{
@@ -765,7 +765,7 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// Open-ended range: only StartDate.
 	/// </summary>
-	internal class NoEndRecurrenceSerializer : XmlObjectWriter<SYY>
+	internal class NoEndRecurrenceSerializer : XmlObjectWriter<NoEndRecurrence>
 	{
 		private RecurrenceRangeBaseSerializer baseSerializer;
 
@@ -786,7 +786,7 @@ namespace Rebex.Exchange
 			return serializer;
 		}
 
-		public override void Write(XmlWriter writer, SYY value)
+		public override void Write(XmlWriter writer, NoEndRecurrence value)
 		{
 			if (ElementName != null)
 			{
@@ -805,7 +805,7 @@ namespace Rebex.Exchange
 	/// Writes one occurrence: an optional ItemId followed by Start, End and OriginalStart in that
 	/// order.
 	/// </summary>
-	internal class OccurrenceInfoSerializer : XmlObjectWriter<VYY>
+	internal class OccurrenceInfoSerializer : XmlObjectWriter<OccurrenceInfo>
 	{
 		private ItemIdXmlWriter itemIdSerializer;
 
@@ -824,7 +824,7 @@ namespace Rebex.Exchange
 			return serializer;
 		}
 
-		public override void Write(XmlWriter writer, VYY value)
+		public override void Write(XmlWriter writer, OccurrenceInfo value)
 		{
 			if (ElementName != null)
 			{
@@ -832,15 +832,15 @@ namespace Rebex.Exchange
 			}
 
 			// A null item id leaves out ItemId entirely; the three times are written either way.
-			if (value.D != null)
+			if (value.ItemId != null)
 			{
 				itemIdSerializer = ItemIdXmlWriter.GetWriter("ItemId", "http://schemas.microsoft.com/exchange/services/2006/types");
-				itemIdSerializer.Write(writer, value.D);
+				itemIdSerializer.Write(writer, value.ItemId);
 			}
 
-			ValueWriter.Write(writer, value.C, "Start", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
-			ValueWriter.Write(writer, value.O, "End", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
-			ValueWriter.Write(writer, value.A, "OriginalStart", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			ValueWriter.Write(writer, value.Start, "Start", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			ValueWriter.Write(writer, value.End, "End", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			ValueWriter.Write(writer, value.OriginalStart, "OriginalStart", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 
 			if (ElementName != null)
 			{
@@ -851,7 +851,7 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// A deleted occurrence is written with only its Start.
 	/// </summary>
-	internal class DeletedOccurrenceSerializer : XmlObjectWriter<ZYY>
+	internal class DeletedOccurrenceSerializer : XmlObjectWriter<DeletedOccurrence>
 	{
 		public DeletedOccurrenceSerializer(string elementName, string xmlNamespace)
 			: base(elementName, xmlNamespace)
@@ -868,14 +868,14 @@ namespace Rebex.Exchange
 			return serializer;
 		}
 
-		public override void Write(XmlWriter writer, ZYY value)
+		public override void Write(XmlWriter writer, DeletedOccurrence value)
 		{
 			if (ElementName != null)
 			{
 				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
 			}
 
-			ValueWriter.Write(writer, value.D, "Start", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			ValueWriter.Write(writer, value.Start, "Start", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 
 			if (ElementName != null)
 			{
@@ -915,21 +915,21 @@ namespace Rebex.Exchange
 
 			// The name goes through XmlValueKind.Attribute while BaseOffset uses XmlValueKind.Element; that argument is the only
 			// thing that differs between the two calls.
-			ValueWriter.Write(writer, value.A, "TimeZoneName", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
-			ValueWriter.Write(writer, value.D, "BaseOffset", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			ValueWriter.Write(writer, value.TimeZoneName, "TimeZoneName", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
+			ValueWriter.Write(writer, value.BaseOffset, "BaseOffset", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 
 			// One TimeChangeSerializer type serves both changes; the element name picks the cached
 			// instance, "Standard" or "Daylight".
-			if (value.C != null)
+			if (value.Standard != null)
 			{
 				timeChangeSerializer = TimeChangeSerializer.GetInstance("Standard", "http://schemas.microsoft.com/exchange/services/2006/types");
-				timeChangeSerializer.Write(writer, value.C);
+				timeChangeSerializer.Write(writer, value.Standard);
 			}
 
-			if (value.O != null)
+			if (value.Daylight != null)
 			{
 				timeChangeSerializer = TimeChangeSerializer.GetInstance("Daylight", "http://schemas.microsoft.com/exchange/services/2006/types");
-				timeChangeSerializer.Write(writer, value.O);
+				timeChangeSerializer.Write(writer, value.Daylight);
 			}
 
 			if (ElementName != null)
@@ -942,7 +942,7 @@ namespace Rebex.Exchange
 	/// A single time change: TimeZoneName, Offset, an optional absolute date or relative yearly
 	/// recurrence, then Time.
 	/// </summary>
-	internal class TimeChangeSerializer : XmlObjectWriter<PYY>
+	internal class TimeChangeSerializer : XmlObjectWriter<TimeChange>
 	{
 		private RelativeYearlyRecurrenceSerializer relativeYearlySerializer;
 
@@ -961,15 +961,15 @@ namespace Rebex.Exchange
 			return serializer;
 		}
 
-		public override void Write(XmlWriter writer, PYY value)
+		public override void Write(XmlWriter writer, TimeChange value)
 		{
 			if (ElementName != null)
 			{
 				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
 			}
 
-			ValueWriter.Write(writer, value.A, "TimeZoneName", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
-			ValueWriter.Write(writer, value.D, "Offset", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			ValueWriter.Write(writer, value.TimeZoneName, "TimeZoneName", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
+			ValueWriter.Write(writer, value.Offset, "Offset", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 
 			if (value.C != null)
 			{
@@ -979,16 +979,16 @@ namespace Rebex.Exchange
 				{
 					ValueWriter.Write(writer, (DateTime)value.C, "AbsoluteDate", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 				}
-				if (value.C.GetType() == typeof(OYY))
+				if (value.C.GetType() == typeof(RelativeYearlyRecurrence))
 				{
 					relativeYearlySerializer = RelativeYearlyRecurrenceSerializer.GetInstance("RelativeYearlyRecurrence", "http://schemas.microsoft.com/exchange/services/2006/types");
-					relativeYearlySerializer.Write(writer, (OYY)value.C);
+					relativeYearlySerializer.Write(writer, (RelativeYearlyRecurrence)value.C);
 				}
 			}
 
 			// Time is written after the date or recurrence no matter which of them, if any, was
 			// present.
-			ValueWriter.Write(writer, value.O, "Time", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			ValueWriter.Write(writer, value.Time, "Time", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 
 			if (ElementName != null)
 			{
@@ -1000,7 +1000,7 @@ namespace Rebex.Exchange
 	/// Full time zone definition: Id and Name, then Periods, TransitionsGroups and Transitions, in
 	/// that order.
 	/// </summary>
-	internal class TimeZoneDefinitionSerializer : XmlObjectWriter<IYY>
+	internal class TimeZoneDefinitionSerializer : XmlObjectWriter<TimeZoneDefinition>
 	{
 		private PeriodSerializer periodSerializer;
 		private TransitionsGroupSerializer transitionsGroupSerializer;
@@ -1020,34 +1020,34 @@ namespace Rebex.Exchange
 			return serializer;
 		}
 
-		public override void Write(XmlWriter writer, IYY value)
+		public override void Write(XmlWriter writer, TimeZoneDefinition value)
 		{
 			if (ElementName != null)
 			{
 				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
 			}
 
-			ValueWriter.Write(writer, value.A, "Id", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
-			ValueWriter.Write(writer, value.T, "Name", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
+			ValueWriter.Write(writer, value.Id, "Id", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
+			ValueWriter.Write(writer, value.Name, "Name", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
 
-			if (value.D != null)
+			if (value.Periods != null)
 			{
 				// The wrapper uses the literal prefix "t" rather than XmlNamespacePrefixes.GetPrefix; it is written
 				// whenever the list is non-null, so an empty list gives an empty Periods element.
 				writer.WriteStartElement("t", "Periods", "http://schemas.microsoft.com/exchange/services/2006/types");
-				foreach (BYY current in value.D)
+				foreach (BYY current in value.Periods)
 				{
 					periodSerializer = PeriodSerializer.GetInstance("Period", "http://schemas.microsoft.com/exchange/services/2006/types");
 					periodSerializer.Write(writer, current);
 				}
 				writer.WriteEndElement();
 			}
-			if (value.C != null)
+			if (value.TransitionsGroups != null)
 			{
 				// Same rule as Periods: a non-null empty list still writes an empty
 				// TransitionsGroups wrapper.
 				writer.WriteStartElement("t", "TransitionsGroups", "http://schemas.microsoft.com/exchange/services/2006/types");
-				foreach (FYY current2 in value.C)
+				foreach (TransitionsGroup current2 in value.TransitionsGroups)
 				{
 					transitionsGroupSerializer = TransitionsGroupSerializer.GetInstance("TransitionsGroup", "http://schemas.microsoft.com/exchange/services/2006/types");
 					transitionsGroupSerializer.Write(writer, current2);
@@ -1056,10 +1056,10 @@ namespace Rebex.Exchange
 			}
 			// Transitions is written with the group serializer under a different element name, so
 			// it has the same content shape as a TransitionsGroup.
-			if (value.O != null)
+			if (value.Transitions != null)
 			{
 				transitionsGroupSerializer = TransitionsGroupSerializer.GetInstance("Transitions", "http://schemas.microsoft.com/exchange/services/2006/types");
-				transitionsGroupSerializer.Write(writer, value.O);
+				transitionsGroupSerializer.Write(writer, value.Transitions);
 			}
 			if (ElementName != null)
 			{
@@ -1094,9 +1094,9 @@ namespace Rebex.Exchange
 				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
 			}
 
-			ValueWriter.Write(writer, value.D, "Bias", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
-			ValueWriter.Write(writer, value.C, "Name", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
-			ValueWriter.Write(writer, value.O, "Id", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
+			ValueWriter.Write(writer, value.Bias, "Bias", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
+			ValueWriter.Write(writer, value.Name, "Name", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
+			ValueWriter.Write(writer, value.Id, "Id", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
 
 			if (ElementName != null)
 			{
@@ -1107,7 +1107,7 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// A group of transitions, each written under the element for its exact runtime type.
 	/// </summary>
-	internal class TransitionsGroupSerializer : XmlObjectWriter<FYY>
+	internal class TransitionsGroupSerializer : XmlObjectWriter<TransitionsGroup>
 	{
 		private RecurringDayTransitionSerializer recurringDaySerializer;
 		private RecurringDateTransitionSerializer recurringDateSerializer;
@@ -1129,7 +1129,7 @@ namespace Rebex.Exchange
 			return serializer;
 		}
 
-		public override void Write(XmlWriter writer, FYY value)
+		public override void Write(XmlWriter writer, TransitionsGroup value)
 		{
 			if (ElementName != null)
 			{
@@ -1137,30 +1137,30 @@ namespace Rebex.Exchange
 			}
 
 			// The group Id comes before the transitions.
-			ValueWriter.Write(writer, value.C, "Id", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
+			ValueWriter.Write(writer, value.Id, "Id", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
 
 			if (value.D != null)
 			{
-				foreach (XYY current in value.D)
+				foreach (Transition current in value.D)
 				{
 					// Exact type checks: the base transition type matches only the last branch,
 					// and each subtype matches only its own, so no item is written twice.
-					if (current.GetType() == typeof(WOY))
+					if (current.GetType() == typeof(RecurringDayTransition))
 					{
 						recurringDaySerializer = RecurringDayTransitionSerializer.GetInstance("RecurringDayTransition", "http://schemas.microsoft.com/exchange/services/2006/types");
-						recurringDaySerializer.Write(writer, (WOY)current);
+						recurringDaySerializer.Write(writer, (RecurringDayTransition)current);
 					}
-					if (current.GetType() == typeof(YOY))
+					if (current.GetType() == typeof(RecurringDateTransition))
 					{
 						recurringDateSerializer = RecurringDateTransitionSerializer.GetInstance("RecurringDateTransition", "http://schemas.microsoft.com/exchange/services/2006/types");
-						recurringDateSerializer.Write(writer, (YOY)current);
+						recurringDateSerializer.Write(writer, (RecurringDateTransition)current);
 					}
-					if (current.GetType() == typeof(MYY))
+					if (current.GetType() == typeof(AbsoluteDateTransition))
 					{
 						absoluteDateSerializer = AbsoluteDateTransitionSerializer.GetInstance("AbsoluteDateTransition", "http://schemas.microsoft.com/exchange/services/2006/types");
-						absoluteDateSerializer.Write(writer, (MYY)current);
+						absoluteDateSerializer.Write(writer, (AbsoluteDateTransition)current);
 					}
-					if (current.GetType() == typeof(XYY))
+					if (current.GetType() == typeof(Transition))
 					{
 						transitionSerializer = TransitionSerializer.GetInstance("Transition", "http://schemas.microsoft.com/exchange/services/2006/types");
 						transitionSerializer.Write(writer, current);
@@ -1177,7 +1177,7 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// Base transition: an optional To target and nothing else.
 	/// </summary>
-	internal class TransitionSerializer : XmlObjectWriter<XYY>
+	internal class TransitionSerializer : XmlObjectWriter<Transition>
 	{
 		private TransitionTargetSerializer targetSerializer;
 
@@ -1196,17 +1196,17 @@ namespace Rebex.Exchange
 			return serializer;
 		}
 
-		public override void Write(XmlWriter writer, XYY value)
+		public override void Write(XmlWriter writer, Transition value)
 		{
 			if (ElementName != null)
 			{
 				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
 			}
 
-			if (value.D != null)
+			if (value.To != null)
 			{
 				targetSerializer = TransitionTargetSerializer.GetInstance("To", "http://schemas.microsoft.com/exchange/services/2006/types");
-				targetSerializer.Write(writer, value.D);
+				targetSerializer.Write(writer, value.To);
 			}
 
 			if (ElementName != null)
@@ -1218,7 +1218,7 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// Absolute-date transition: the base To, then DateTime.
 	/// </summary>
-	internal class AbsoluteDateTransitionSerializer : XmlObjectWriter<MYY>
+	internal class AbsoluteDateTransitionSerializer : XmlObjectWriter<AbsoluteDateTransition>
 	{
 		private TransitionSerializer baseSerializer;
 
@@ -1241,7 +1241,7 @@ namespace Rebex.Exchange
 			return serializer;
 		}
 
-		public override void Write(XmlWriter writer, MYY value)
+		public override void Write(XmlWriter writer, AbsoluteDateTransition value)
 		{
 			if (ElementName != null)
 			{
@@ -1249,7 +1249,7 @@ namespace Rebex.Exchange
 			}
 
 			baseSerializer.Write(writer, value);
-			ValueWriter.Write(writer, value.C, "DateTime", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			ValueWriter.Write(writer, value.DateTime, "DateTime", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 
 			if (ElementName != null)
 			{
@@ -1260,7 +1260,7 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// Transition target: a Kind value, with the target value then written by ValueWriter.D.
 	/// </summary>
-	internal class TransitionTargetSerializer : XmlObjectWriter<DOY>
+	internal class TransitionTargetSerializer : XmlObjectWriter<TransitionTarget>
 	{
 		public TransitionTargetSerializer(string elementName, string xmlNamespace)
 			: base(elementName, xmlNamespace)
@@ -1277,14 +1277,14 @@ namespace Rebex.Exchange
 			return serializer;
 		}
 
-		public override void Write(XmlWriter writer, DOY value)
+		public override void Write(XmlWriter writer, TransitionTarget value)
 		{
 			if (ElementName != null)
 			{
 				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
 			}
 
-			ValueWriter.Write(writer, (Enum)value.D, "Kind", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
+			ValueWriter.Write(writer, (Enum)value.Kind, "Kind", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
 			ValueWriter.WriteContent(writer, value.C);
 
 			if (ElementName != null)
@@ -1296,7 +1296,7 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// Shared part of the recurring transitions: the base To, then TimeOffset, then Month.
 	/// </summary>
-	internal class RecurringTransitionBaseSerializer : APC
+	internal class RecurringTransitionBaseSerializer : XmlObjectWriter
 	{
 		private TransitionSerializer baseSerializer;
 
@@ -1327,8 +1327,8 @@ namespace Rebex.Exchange
 			// To must come before TimeOffset and Month; the day and date subtypes append their own
 			// fields after this.
 			this.baseSerializer.Write(writer, value);
-			ValueWriter.Write(writer, value.O, "TimeOffset", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
-			ValueWriter.Write(writer, value.A, "Month", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			ValueWriter.Write(writer, value.TimeOffset, "TimeOffset", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			ValueWriter.Write(writer, value.Month, "Month", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 
 			if (ElementName != null)
 			{
@@ -1339,7 +1339,7 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// Recurring-day transition: the shared part, then DayOfWeek and Occurrence.
 	/// </summary>
-	internal class RecurringDayTransitionSerializer : XmlObjectWriter<WOY>
+	internal class RecurringDayTransitionSerializer : XmlObjectWriter<RecurringDayTransition>
 	{
 		private RecurringTransitionBaseSerializer baseSerializer;
 
@@ -1360,7 +1360,7 @@ namespace Rebex.Exchange
 			return serializer;
 		}
 
-		public override void Write(XmlWriter writer, WOY value)
+		public override void Write(XmlWriter writer, RecurringDayTransition value)
 		{
 			if (ElementName != null)
 			{
@@ -1368,8 +1368,8 @@ namespace Rebex.Exchange
 			}
 
 			this.baseSerializer.Write(writer, value);
-			ValueWriter.Write(writer, value.T, "DayOfWeek", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
-			ValueWriter.Write(writer, value.J, "Occurrence", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			ValueWriter.Write(writer, value.DayOfWeek, "DayOfWeek", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			ValueWriter.Write(writer, value.Occurrence, "Occurrence", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 
 			if (ElementName != null)
 			{
@@ -1380,7 +1380,7 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// Recurring-date transition: the shared part, then Day.
 	/// </summary>
-	internal class RecurringDateTransitionSerializer : XmlObjectWriter<YOY>
+	internal class RecurringDateTransitionSerializer : XmlObjectWriter<RecurringDateTransition>
 	{
 		private RecurringTransitionBaseSerializer baseSerializer;
 
@@ -1401,7 +1401,7 @@ namespace Rebex.Exchange
 			return serializer;
 		}
 
-		public override void Write(XmlWriter writer, YOY value)
+		public override void Write(XmlWriter writer, RecurringDateTransition value)
 		{
 			if (ElementName != null)
 			{
@@ -1409,7 +1409,7 @@ namespace Rebex.Exchange
 			}
 
 			this.baseSerializer.Write(writer, value);
-			ValueWriter.Write(writer, value.R, "Day", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			ValueWriter.Write(writer, value.Day, "Day", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 
 			if (ElementName != null)
 			{
@@ -1421,7 +1421,7 @@ namespace Rebex.Exchange
 	/// Annotated address: DisplayName and Annotation, then the PostalAddress element when one is
 	/// set.
 	/// </summary>
-	internal class AnnotatedPostalAddressSerializer : XmlObjectWriter<OOY>
+	internal class AnnotatedPostalAddressSerializer : XmlObjectWriter<AnnotatedPostalAddress>
 	{
 		private CFC postalAddressSerializer;
 
@@ -1440,21 +1440,21 @@ namespace Rebex.Exchange
 			return serializer;
 		}
 
-		public override void Write(XmlWriter writer, OOY value)
+		public override void Write(XmlWriter writer, AnnotatedPostalAddress value)
 		{
 			if (ElementName != null)
 			{
 				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
 			}
 
-			ValueWriter.Write(writer, value.D, "DisplayName", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
-			ValueWriter.Write(writer, value.C, "Annotation", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			ValueWriter.Write(writer, value.DisplayName, "DisplayName", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			ValueWriter.Write(writer, value.Annotation, "Annotation", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 
 			// A null address leaves out PostalAddress; the two text fields are written either way.
-			if (value.O != null)
+			if (value.PostalAddress != null)
 			{
-				postalAddressSerializer = CFC.YE("PostalAddress", "http://schemas.microsoft.com/exchange/services/2006/types");
-				postalAddressSerializer.Write(writer, value.O);
+				postalAddressSerializer = CFC.GetWriter("PostalAddress", "http://schemas.microsoft.com/exchange/services/2006/types");
+				postalAddressSerializer.Write(writer, value.PostalAddress);
 			}
 
 			if (ElementName != null)

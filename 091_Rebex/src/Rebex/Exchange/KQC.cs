@@ -5,33 +5,33 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// Reads a folder field set or append: one folder payload plus the field reference.
 	/// </summary>
-	internal class KQC : BE<MVY>
+	internal class KQC : XmlObjectReader<MVY>
 	{
-		private JQC baseReader;
-		private ZCC folderReader;
-		private HCC tasksFolderReader;
+		private FolderChangeDescriptionReader baseReader;
+		private FolderReader folderReader;
+		private TasksFolderReader tasksFolderReader;
 		private KCC calendarFolderReader;
-		private SCC contactsFolderReader;
-		private PCC searchFolderReader;
+		private ContactsFolderReader contactsFolderReader;
+		private SearchFolderReader searchFolderReader;
 		public KQC(string name) : base(name)
 		{
-			this.baseReader = JQC.UE(null);
+			this.baseReader = FolderChangeDescriptionReader.GetReader(null);
 		}
-		public static KQC UE(string name)
+		public static KQC GetReader(string name)
 		{
-			KQC a = ZE.R<KQC>(name);
+			KQC a = XmlReaderCache.Find<KQC>(name);
 			if (a == null)
 			{
 				a = new KQC(name);
-				ZE.Q(a);
+				XmlReaderCache.Add(a);
 			}
 			return a;
 		}
-		public override void WE(System.Xml.XmlReader reader, MVY target)
+		public override void Read(System.Xml.XmlReader reader, MVY target)
 		{
-			if (OE(reader))
+			if (IsAtStart(reader))
 			{
-				AE(reader);
+				Advance(reader);
 			}
 			bool more;
 			do
@@ -43,46 +43,46 @@ namespace Rebex.Exchange
 					// only the element name matters, not this order.
 					if (name == "Folder")
 					{
-						folderReader = ZCC.UE("Folder");
-						target.C = folderReader.WE(reader.ReadSubtree());
-						TE(reader, "Folder");
+						folderReader = FolderReader.GetReader("Folder");
+						target.C = folderReader.Read(reader.ReadSubtree());
+						SkipToEndElement(reader, "Folder");
 					}
 					else if (name == "TasksFolder")
 					{
-						tasksFolderReader = HCC.UE("TasksFolder");
-						target.C = tasksFolderReader.WE(reader.ReadSubtree());
-						TE(reader, "TasksFolder");
+						tasksFolderReader = TasksFolderReader.GetReader("TasksFolder");
+						target.C = tasksFolderReader.Read(reader.ReadSubtree());
+						SkipToEndElement(reader, "TasksFolder");
 					}
 					else if (name == "CalendarFolder")
 					{
-						calendarFolderReader = KCC.UE("CalendarFolder");
-						target.C = calendarFolderReader.WE(reader.ReadSubtree());
-						TE(reader, "CalendarFolder");
+						calendarFolderReader = KCC.GetReader("CalendarFolder");
+						target.C = calendarFolderReader.Read(reader.ReadSubtree());
+						SkipToEndElement(reader, "CalendarFolder");
 					}
 					else if (name == "ContactsFolder")
 					{
-						contactsFolderReader = SCC.UE("ContactsFolder");
-						target.C = contactsFolderReader.WE(reader.ReadSubtree());
-						TE(reader, "ContactsFolder");
+						contactsFolderReader = ContactsFolderReader.GetReader("ContactsFolder");
+						target.C = contactsFolderReader.Read(reader.ReadSubtree());
+						SkipToEndElement(reader, "ContactsFolder");
 					}
 					else if (name == "SearchFolder")
 					{
-						searchFolderReader = PCC.UE("SearchFolder");
-						target.C = searchFolderReader.WE(reader.ReadSubtree());
-						TE(reader, "SearchFolder");
+						searchFolderReader = SearchFolderReader.GetReader("SearchFolder");
+						target.C = searchFolderReader.Read(reader.ReadSubtree());
+						SkipToEndElement(reader, "SearchFolder");
 					}
 					else
 					{
 						// Unmatched elements go to the base reader, so FieldURI and related
 						// elements are read through it.
-						this.baseReader.WE(reader, (BVY)target);
+						this.baseReader.Read(reader, (BVY)target);
 					}
 				}
-				if (YE)
+				if (NeedsAdvance)
 				{
-					AE(reader);
+					Advance(reader);
 				}
-				more = RE(reader);
+				more = HasMoreNodes(reader);
 			}
 			while (more);
 		}

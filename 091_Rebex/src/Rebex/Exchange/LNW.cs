@@ -6,12 +6,12 @@ namespace Rebex.Exchange
 	/// </summary>
 	internal class LNW : XmlObjectWriter<HZY>
 	{
-		private TNW baseWriter;
+		private BaseRequestXmlWriter baseWriter;
 		public LNW(string elementName, string xmlNamespace) : base(elementName, xmlNamespace)
 		{
-			baseWriter = TNW.YE(null, xmlNamespace);
+			baseWriter = BaseRequestXmlWriter.GetWriter(null, xmlNamespace);
 		}
-		public static LNW YE(string elementName, string xmlNamespace)
+		public static LNW GetWriter(string elementName, string xmlNamespace)
 		{
 			LNW instance = XmlWriterCache.Find<LNW>(xmlNamespace + "/" + elementName);
 			if (instance == null)
@@ -28,7 +28,7 @@ namespace Rebex.Exchange
 				writer.WriteStartElement(Rebex.Exchange.XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
 			}
 			// The base writer writes nothing, so the element stays empty.
-			baseWriter.WE(writer, value);
+			baseWriter.Write(writer, value);
 			if (ElementName != null)
 			{
 				writer.WriteEndElement();

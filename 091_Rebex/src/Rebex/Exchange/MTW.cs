@@ -16,7 +16,7 @@ namespace Rebex.Exchange
 		/// Gets or sets Notification node.
 		/// </summary>
 		/// <value>The node.</value>
-		private DJW notificationNode;
+		private NotificationXmlWriter notificationNode;
 
 		/// <summary>
 		/// Initializes a new instance of the <see cref="MTW"/> class.
@@ -37,7 +37,7 @@ namespace Rebex.Exchange
 		/// <param name="ns">The namespace.</param>
 		/// <returns>An instance of a node with the specified name and namespace.</returns>
 		/// <value>An instance of a node with the specified name and namespace.</value>
-		public static MTW YE(String name, String ns)
+		public static MTW GetWriter(String name, String ns)
 		{
 			MTW node = XmlWriterCache.Find<MTW>(ns + "/" + name);
 			if (node == null)
@@ -60,12 +60,12 @@ namespace Rebex.Exchange
 				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(this.XmlNamespace), this.ElementName, this.XmlNamespace);
 			}
 			// The cast selects the base writer's overload for the common response fields.
-			this.baseNode.Write(writer, ((HXW)(element)));
+			this.baseNode.Write(writer, ((ResponseMessage)(element)));
 			// Notification is written in the messages namespace here, and it is skipped when QY is
 			// null.
 			if ((element.QY != null))
 			{
-				this.notificationNode = DJW.YE("Notification", "http://schemas.microsoft.com/exchange/services/2006/messages");
+				this.notificationNode = NotificationXmlWriter.GetWriter("Notification", "http://schemas.microsoft.com/exchange/services/2006/messages");
 				this.notificationNode.Write(writer, element.QY);
 			}
 			if ((this.ElementName != null))

@@ -3,32 +3,32 @@ using System.Xml;
 
 namespace Rebex.Exchange
 {
-	internal class MV : BE<NDY>
+	internal class MV : XmlObjectReader<NDY>
 	{
-		private FV baseDeserializer;
+		private BasePathToElementReader baseDeserializer;
 
 		public MV(string D) : base(D)
 		{
-			baseDeserializer = FV.UE(null);
+			baseDeserializer = BasePathToElementReader.GetReader(null);
 		}
 
-		public static MV UE(string D)
+		public static MV GetReader(string D)
 		{
 			MV instance;
-			instance = ZE.R<MV>(D);
+			instance = XmlReaderCache.Find<MV>(D);
 			if (instance == null)
 			{
 				instance = new MV(D);
-				ZE.Q(instance);
+				XmlReaderCache.Add(instance);
 			}
 			return instance;
 		}
 
-		public override void WE(XmlReader reader, NDY target)
+		public override void Read(XmlReader reader, NDY target)
 		{
-			if (OE(reader))
+			if (IsAtStart(reader))
 			{
-				AE(reader);
+				Advance(reader);
 			}
 			do
 			{
@@ -41,19 +41,19 @@ namespace Rebex.Exchange
 					if ((localName = reader.LocalName) != null && localName == "FieldURI")
 					{
 						string value = reader.ReadContentAsString();
-						target.U = NEC.D(value);
+						target.FieldURI = NEC.Parse(value);
 					}
 					else
 					{
-						baseDeserializer.WE(reader, target);
+						baseDeserializer.Read(reader, target);
 					}
 				}
-				if (YE)
+				if (NeedsAdvance)
 				{
-					AE(reader);
+					Advance(reader);
 				}
 			}
-			while (RE(reader));
+			while (HasMoreNodes(reader));
 		}
 	}
 }

@@ -14,24 +14,24 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// Reads a part into a KeptXmlElement.
 	/// </summary>
-	internal abstract class KeptXmlElementReader : BE<KeptXmlElement>
+	internal abstract class KeptXmlElementReader : XmlObjectReader<KeptXmlElement>
 	{
 		protected KeptXmlElementReader(string name) : base(name)
 		{
 		}
 
-		protected static T UE<T>(string name, System.Func<string, T> create) where T : HE
+		protected static T GetReader<T>(string name, System.Func<string, T> create) where T : XmlObjectReader
 		{
-			T instance = ZE.R<T>(name);
+			T instance = XmlReaderCache.Find<T>(name);
 			if (instance == null)
 			{
 				instance = create(name);
-				ZE.Q(instance);
+				XmlReaderCache.Add(instance);
 			}
 			return instance;
 		}
 
-		public override void WE(XmlReader reader, KeptXmlElement value)
+		public override void Read(XmlReader reader, KeptXmlElement value)
 		{
 			reader.MoveToContent();
 			value.Element = (XmlElement)new XmlDocument().ReadNode(reader);
@@ -47,7 +47,7 @@ namespace Rebex.Exchange
 		{
 		}
 
-		protected static T YE<T>(string elementName, string xmlNamespace, System.Func<string, string, T> create) where T : APC
+		protected static T GetWriter<T>(string elementName, string xmlNamespace, System.Func<string, string, T> create) where T : XmlObjectWriter
 		{
 			T instance = XmlWriterCache.Find<T>(xmlNamespace + "/" + elementName);
 			if (instance == null)
@@ -88,9 +88,9 @@ namespace Rebex.Exchange
 		{
 		}
 
-		public static HRC UE(string name)
+		public static HRC GetReader(string name)
 		{
-			return UE(name, n => new HRC(n));
+			return GetReader(name, n => new HRC(n));
 		}
 	}
 
@@ -103,9 +103,9 @@ namespace Rebex.Exchange
 		{
 		}
 
-		public static ERC UE(string name)
+		public static ERC GetReader(string name)
 		{
-			return UE(name, n => new ERC(n));
+			return GetReader(name, n => new ERC(n));
 		}
 	}
 
@@ -118,9 +118,9 @@ namespace Rebex.Exchange
 		{
 		}
 
-		public static WLW YE(string elementName, string xmlNamespace)
+		public static WLW GetWriter(string elementName, string xmlNamespace)
 		{
-			return YE(elementName, xmlNamespace, (n, ns) => new WLW(n, ns));
+			return GetWriter(elementName, xmlNamespace, (n, ns) => new WLW(n, ns));
 		}
 	}
 
@@ -133,9 +133,9 @@ namespace Rebex.Exchange
 		{
 		}
 
-		public static XGW YE(string elementName, string xmlNamespace)
+		public static XGW GetWriter(string elementName, string xmlNamespace)
 		{
-			return YE(elementName, xmlNamespace, (n, ns) => new XGW(n, ns));
+			return GetWriter(elementName, xmlNamespace, (n, ns) => new XGW(n, ns));
 		}
 	}
 }

@@ -6,29 +6,29 @@ namespace Rebex.Exchange {
 	/// <summary>
 	/// Fills a MailboxFolderNamesRequest with folder names and the mailbox address.
 	/// </summary>
-	internal class MailboxFolderNamesRequestReader : BE<EIY> {
-		FQC fallbackReader;
+	internal class MailboxFolderNamesRequestReader : XmlObjectReader<EIY> {
+		BaseRequestReader fallbackReader;
 		JZ emailAddressReader;
 		
 		public MailboxFolderNamesRequestReader(string elementName) : base(elementName) {
-			this.fallbackReader = FQC.UE(null);
+			this.fallbackReader = BaseRequestReader.GetReader(null);
 		}
 		
-		public static MailboxFolderNamesRequestReader UE(string elementName) {
-			MailboxFolderNamesRequestReader instance = ZE.R<MailboxFolderNamesRequestReader>(elementName);
+		public static MailboxFolderNamesRequestReader GetReader(string elementName) {
+			MailboxFolderNamesRequestReader instance = XmlReaderCache.Find<MailboxFolderNamesRequestReader>(elementName);
 			if (instance == null)
 			{
 				instance = new MailboxFolderNamesRequestReader(elementName);
-				ZE.Q(instance);
+				XmlReaderCache.Add(instance);
 			}
 			return instance;
 		}
 		
-		public override void WE(XmlReader reader, EIY request)
+		public override void Read(XmlReader reader, EIY request)
 		{
-			if (OE(reader))
+			if (IsAtStart(reader))
 			{
-				AE(reader);
+				Advance(reader);
 			}
 			do
 			{
@@ -42,7 +42,7 @@ namespace Rebex.Exchange {
 							// stops at the end of FolderNames.
 							XmlReader subtree = reader.ReadSubtree();
 							List<string> folderNames = new List<string>();
-							while (JE(subtree))
+							while (HasSubtreeNodes(subtree))
 							{
 								if (reader.NodeType == XmlNodeType.Element)
 								{
@@ -58,30 +58,30 @@ namespace Rebex.Exchange {
 									}
 								}
 								
-								AE(subtree);
+								Advance(subtree);
 							}
 							// An empty FolderNames element still yields an empty array, not null.
-							request.QJ = folderNames.ToArray();
+							request.FolderNames = folderNames.ToArray();
 							break;
 						}
 						case "Mailbox":
-							this.emailAddressReader = JZ.UE("Mailbox");
+							this.emailAddressReader = JZ.GetReader("Mailbox");
 							// The Mailbox subtree is parsed by the shared email address reader,
 							// then the outer reader is skipped past the closing tag.
-							request.UT = this.emailAddressReader.WE(reader.ReadSubtree());
-							TE(reader, "Mailbox");
+							request.Mailbox = this.emailAddressReader.Read(reader.ReadSubtree());
+							SkipToEndElement(reader, "Mailbox");
 							break;
 						default:
-							this.fallbackReader.WE(reader, request);
+							this.fallbackReader.Read(reader, request);
 							break;
 					}
 				}
 				
-				if (YE)
+				if (NeedsAdvance)
 				{
-					AE(reader);
+					Advance(reader);
 				}
-			} while (RE(reader));
+			} while (HasMoreNodes(reader));
 		}
 	}
 }

@@ -8,7 +8,7 @@ namespace Rebex.Exchange
     /// </summary>
     internal class MoveCopyFolderRequestSerializer : XmlObjectWriter<DFY>
     {
-        private TNW requestSerializer;
+        private BaseRequestXmlWriter requestSerializer;
 
         private TYW targetFolderIdSerializer;
 
@@ -23,7 +23,7 @@ namespace Rebex.Exchange
         public MoveCopyFolderRequestSerializer(string elementName, string xmlNamespace)
 		: base(elementName, xmlNamespace)
 		{
-            this.requestSerializer = TNW.YE(null, xmlNamespace);
+            this.requestSerializer = BaseRequestXmlWriter.GetWriter(null, xmlNamespace);
         }
 
         public static MoveCopyFolderRequestSerializer GetInstance(string elementName, string xmlNamespace)
@@ -43,30 +43,30 @@ namespace Rebex.Exchange
             {
                 writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(base.XmlNamespace), base.ElementName, base.XmlNamespace);
             }
-            this.requestSerializer.WE(writer, request);
+            this.requestSerializer.Write(writer, request);
             // The destination is written before FolderIds and is left out when null.
-            if (request.YQ != null)
+            if (request.ToFolderId != null)
             {
-                this.targetFolderIdSerializer = TYW.YE("ToFolderId", "http://schemas.microsoft.com/exchange/services/2006/messages");
-                this.targetFolderIdSerializer.Write(writer, request.YQ);
+                this.targetFolderIdSerializer = TYW.GetWriter("ToFolderId", "http://schemas.microsoft.com/exchange/services/2006/messages");
+                this.targetFolderIdSerializer.Write(writer, request.ToFolderId);
             }
-            if (request.DY != null)
+            if (request.FolderIds != null)
             {
                 writer.WriteStartElement("m", "FolderIds", "http://schemas.microsoft.com/exchange/services/2006/messages");
-                // Only exact MDY and CCY types are written, as a plain folder id or a
+                // Only exact MDY and DistinguishedFolderId types are written, as a plain folder id or a
                 // distinguished one; others are skipped. An empty list writes an empty FolderIds
                 // element.
-                foreach (XDY folderId in request.DY)
+                foreach (XDY folderId in request.FolderIds)
                 {
                     if (folderId.GetType() == typeof(MDY))
                     {
-                        this.folderIdSerializer = HBC.YE("FolderId", "http://schemas.microsoft.com/exchange/services/2006/types");
+                        this.folderIdSerializer = HBC.GetWriter("FolderId", "http://schemas.microsoft.com/exchange/services/2006/types");
                         this.folderIdSerializer.Write(writer, (MDY)folderId);
                     }
-                    if (folderId.GetType() == typeof(CCY))
+                    if (folderId.GetType() == typeof(DistinguishedFolderId))
                     {
-                        this.distinguishedFolderIdSerializer = IBC.YE("DistinguishedFolderId", "http://schemas.microsoft.com/exchange/services/2006/types");
-                        this.distinguishedFolderIdSerializer.Write(writer, (CCY)folderId);
+                        this.distinguishedFolderIdSerializer = IBC.GetWriter("DistinguishedFolderId", "http://schemas.microsoft.com/exchange/services/2006/types");
+                        this.distinguishedFolderIdSerializer.Write(writer, (DistinguishedFolderId)folderId);
                     }
                 }
                 writer.WriteEndElement();

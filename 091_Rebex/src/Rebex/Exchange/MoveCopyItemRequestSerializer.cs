@@ -8,7 +8,7 @@ namespace Rebex.Exchange
     /// </summary>
     internal class MoveCopyItemRequestSerializer : XmlObjectWriter<SBY>
     {
-        private TNW requestSerializer;
+        private BaseRequestXmlWriter requestSerializer;
 
         private TYW folderIdSerializer;
 
@@ -27,7 +27,7 @@ namespace Rebex.Exchange
         public MoveCopyItemRequestSerializer(string elementName, string xmlNamespace)
 		: base(elementName, xmlNamespace)
 		{
-            this.requestSerializer = TNW.YE(null, xmlNamespace);
+            this.requestSerializer = BaseRequestXmlWriter.GetWriter(null, xmlNamespace);
         }
 
         /// <summary>
@@ -52,38 +52,38 @@ namespace Rebex.Exchange
             {
                 writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(base.XmlNamespace), base.ElementName, base.XmlNamespace);
             }
-            this.requestSerializer.WE(writer, request);
+            this.requestSerializer.Write(writer, request);
             // The destination folder is written before ItemIds and is left out when null.
-            if (request.YQ != null)
+            if (request.ToFolderId != null)
             {
-                this.folderIdSerializer = TYW.YE("ToFolderId", "http://schemas.microsoft.com/exchange/services/2006/messages");
-                this.folderIdSerializer.Write(writer, request.YQ);
+                this.folderIdSerializer = TYW.GetWriter("ToFolderId", "http://schemas.microsoft.com/exchange/services/2006/messages");
+                this.folderIdSerializer.Write(writer, request.ToFolderId);
             }
-            if (request.YW != null)
+            if (request.ItemIds != null)
             {
                 writer.WriteStartElement("m", "ItemIds", "http://schemas.microsoft.com/exchange/services/2006/messages");
                 // Only exact type matches are written. Ids of any other type are dropped, and an
                 // empty list gives an empty ItemIds element.
-                foreach (XXW itemId in request.YW)
+                foreach (XXW itemId in request.ItemIds)
                 {
                     if (itemId.GetType() == typeof(CMW))
                     {
-                        this.occurrenceItemIdSerializer = PPC.YE("OccurrenceItemId", "http://schemas.microsoft.com/exchange/services/2006/types");
+                        this.occurrenceItemIdSerializer = PPC.GetWriter("OccurrenceItemId", "http://schemas.microsoft.com/exchange/services/2006/types");
                         this.occurrenceItemIdSerializer.Write(writer, (CMW)itemId);
                     }
                     if (itemId.GetType() == typeof(DMW))
                     {
-                        this.recurringMasterItemIdSerializer = HPC.YE("RecurringMasterItemId", "http://schemas.microsoft.com/exchange/services/2006/types");
+                        this.recurringMasterItemIdSerializer = HPC.GetWriter("RecurringMasterItemId", "http://schemas.microsoft.com/exchange/services/2006/types");
                         this.recurringMasterItemIdSerializer.Write(writer, (DMW)itemId);
                     }
-                    if (itemId.GetType() == typeof(MXW))
+                    if (itemId.GetType() == typeof(ItemId))
                     {
                         this.itemIdSerializer = ItemIdXmlWriter.GetWriter("ItemId", "http://schemas.microsoft.com/exchange/services/2006/types");
-                        this.itemIdSerializer.Write(writer, (MXW)itemId);
+                        this.itemIdSerializer.Write(writer, (ItemId)itemId);
                     }
                     if (itemId.GetType() == typeof(AMW))
                     {
-                        this.recurringMasterItemIdRangesSerializer = XPC.YE("RecurringMasterItemIdRanges", "http://schemas.microsoft.com/exchange/services/2006/types");
+                        this.recurringMasterItemIdRangesSerializer = XPC.GetWriter("RecurringMasterItemIdRanges", "http://schemas.microsoft.com/exchange/services/2006/types");
                         this.recurringMasterItemIdRangesSerializer.Write(writer, (AMW)itemId);
                     }
                 }
@@ -91,10 +91,10 @@ namespace Rebex.Exchange
             }
             // This flag alone decides whether ReturnNewItemIds is written; the value itself is
             // only written when the flag is set.
-            if (request.AQ)
+            if (request.ReturnNewItemIdsSpecified)
             {
                 // This call uses XmlValueKind.Element, where the other options in these serializers use XmlValueKind.Attribute.
-                ValueWriter.Write(writer, request.OQ, "ReturnNewItemIds", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
+                ValueWriter.Write(writer, request.ReturnNewItemIds, "ReturnNewItemIds", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
             }
             if (base.ElementName != null)
             {

@@ -24,7 +24,7 @@ namespace Rebex.Exchange
 		/// Namespace of XML element to serialize/deserialize.
 		/// </param>
 		/// <returns>New or existing singleton instance.</returns>
-		public static NBC YE(string elementName, string xmlNamespace)
+		public static NBC GetWriter(string elementName, string xmlNamespace)
 		{
 			NBC singleton = XmlWriterCache.Find<NBC>(xmlNamespace + "/" + elementName);
 			if (singleton == null)
@@ -50,10 +50,10 @@ namespace Rebex.Exchange
 
 			// The text is written before the body type, and this order fixes the order of the two
 			// child elements in the output.
-			ValueWriter.Write(writer, value.D, "Value", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			ValueWriter.Write(writer, value.Value, "Value", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 			// The body type is cast to System.Enum so the enum overload of the value writer is
 			// used and it is written by name.
-			ValueWriter.Write(writer, (System.Enum)value.C, "BodyType", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			ValueWriter.Write(writer, (System.Enum)value.BodyType, "BodyType", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 			// Closes only the element opened above under the same check, keeping the caller's
 			// element tree balanced.
 			if (this.ElementName != null)

@@ -7,35 +7,35 @@ namespace Rebex.Exchange
 		/// Reads one restriction element that holds a single field path plus a bit mask. Any other
 		/// child goes to the shared base reader, which fills the same target.
 		/// </summary>
-		internal class YWC : BE<ZKY>
+		internal class ExcludesReader : XmlObjectReader<Excludes>
 		{
-			private FCC baseSerializer;
-			private DZ indexedFieldUriSerializer;
-			private CZ fieldUriSerializer;
-			private XV extendedFieldUriSerializer;
-			private OWC bitmaskSerializer;
+			private SearchExpressionReader baseSerializer;
+			private PathToIndexedFieldReader indexedFieldUriSerializer;
+			private PathToUnindexedFieldReader fieldUriSerializer;
+			private PathToExtendedFieldReader extendedFieldUriSerializer;
+			private ExcludesValueReader bitmaskSerializer;
 
-			public YWC(string elementName) : base(elementName)
+			public ExcludesReader(string elementName) : base(elementName)
 			{
-				this.baseSerializer = FCC.UE(null);
+				this.baseSerializer = SearchExpressionReader.GetReader(null);
 			}
 
-			public static YWC UE(string elementName)
+			public static ExcludesReader GetReader(string elementName)
 			{
-				YWC instance = ZE.R<YWC>(elementName);
+				ExcludesReader instance = XmlReaderCache.Find<ExcludesReader>(elementName);
 				if (instance == null)
 				{
-					instance = new YWC(elementName);
-					ZE.Q(instance);
+					instance = new ExcludesReader(elementName);
+					XmlReaderCache.Add(instance);
 				}
 				return instance;
 			}
 
-			public override void WE(XmlReader reader, ZKY target)
+			public override void Read(XmlReader reader, Excludes target)
 			{
-				if (OE(reader))
+				if (IsAtStart(reader))
 				{
-					AE(reader);
+					Advance(reader);
 				}
 				do
 				{
@@ -46,71 +46,71 @@ namespace Rebex.Exchange
 							// FieldURI, IndexedFieldURI and ExtendedFieldURI all write C, so
 							// whichever path element comes last in the document wins.
 							case "IndexedFieldURI":
-								this.indexedFieldUriSerializer = DZ.UE("IndexedFieldURI");
+								this.indexedFieldUriSerializer = PathToIndexedFieldReader.GetReader("IndexedFieldURI");
 								// ReadSubtree limits the child reader to this element, so the
 								// nested reader cannot consume siblings that belong to this loop.
-								target.C = this.indexedFieldUriSerializer.WE(reader.ReadSubtree());
-								TE(reader, "IndexedFieldURI");
+								target.C = this.indexedFieldUriSerializer.Read(reader.ReadSubtree());
+								SkipToEndElement(reader, "IndexedFieldURI");
 								break;
 
 							case "FieldURI":
-								this.fieldUriSerializer = CZ.UE("FieldURI");
-								target.C = this.fieldUriSerializer.WE(reader.ReadSubtree());
-								TE(reader, "FieldURI");
+								this.fieldUriSerializer = PathToUnindexedFieldReader.GetReader("FieldURI");
+								target.C = this.fieldUriSerializer.Read(reader.ReadSubtree());
+								SkipToEndElement(reader, "FieldURI");
 								break;
 
 							case "ExtendedFieldURI":
-								this.extendedFieldUriSerializer = XV.UE("ExtendedFieldURI");
-								target.C = this.extendedFieldUriSerializer.WE(reader.ReadSubtree());
-								TE(reader, "ExtendedFieldURI");
+								this.extendedFieldUriSerializer = PathToExtendedFieldReader.GetReader("ExtendedFieldURI");
+								target.C = this.extendedFieldUriSerializer.Read(reader.ReadSubtree());
+								SkipToEndElement(reader, "ExtendedFieldURI");
 								break;
 
 							// The mask goes into Q, separate from the path in C, so a path and a
 							// mask can sit side by side in one target.
 							case "Bitmask":
-								this.bitmaskSerializer = OWC.UE("Bitmask");
-								target.Q = this.bitmaskSerializer.WE(reader.ReadSubtree());
-								TE(reader, "Bitmask");
+								this.bitmaskSerializer = ExcludesValueReader.GetReader("Bitmask");
+								target.Bitmask = this.bitmaskSerializer.Read(reader.ReadSubtree());
+								SkipToEndElement(reader, "Bitmask");
 								break;
 
 							default:
-								this.baseSerializer.WE(reader, target);
+								this.baseSerializer.Read(reader, target);
 								break;
 						}
 					}
-					if (YE)
+					if (NeedsAdvance)
 					{
-						AE(reader);
+						Advance(reader);
 					}
-				} while (RE(reader));
+				} while (HasMoreNodes(reader));
 			}
 		}
 		/// <summary>
 		/// Reads a bit mask element. Only a child named Value is kept; every other node is passed
 		/// over without error.
 		/// </summary>
-		internal class OWC : BE<HKY>
+		internal class ExcludesValueReader : XmlObjectReader<ExcludesValue>
 		{
-			public OWC(string elementName) : base(elementName)
+			public ExcludesValueReader(string elementName) : base(elementName)
 			{
 			}
 
-			public static OWC UE(string elementName)
+			public static ExcludesValueReader GetReader(string elementName)
 			{
-				OWC instance = ZE.R<OWC>(elementName);
+				ExcludesValueReader instance = XmlReaderCache.Find<ExcludesValueReader>(elementName);
 				if (instance == null)
 				{
-					instance = new OWC(elementName);
-					ZE.Q(instance);
+					instance = new ExcludesValueReader(elementName);
+					XmlReaderCache.Add(instance);
 				}
 				return instance;
 			}
 
-			public override void WE(XmlReader reader, HKY target)
+			public override void Read(XmlReader reader, ExcludesValue target)
 			{
-				if (OE(reader))
+				if (IsAtStart(reader))
 				{
-					AE(reader);
+					Advance(reader);
 				}
 				do
 				{
@@ -120,14 +120,14 @@ namespace Rebex.Exchange
 						{
 							// ReadContentAsString joins text, CDATA and whitespace content into
 							// one string. A repeated Value overwrites D, so the last one wins.
-							target.D = reader.ReadContentAsString();
+							target.Value = reader.ReadContentAsString();
 						}
 					}
-					if (YE)
+					if (NeedsAdvance)
 					{
-						AE(reader);
+						Advance(reader);
 					}
-				} while (RE(reader));
+				} while (HasMoreNodes(reader));
 			}
 		}
 	}

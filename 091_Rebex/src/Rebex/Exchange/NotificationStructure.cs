@@ -8,32 +8,32 @@ namespace Rebex.Exchange
 		/// Reads a response wrapper that holds a single notification. Other names go to the shared
 		/// base reader.
 		/// </summary>
-		internal class SWC : BE<AUY>
+		internal class SWC : XmlObjectReader<AUY>
 		{
-			private CS baseSerializer;
+			private ResponseMessageReader baseSerializer;
 			private VWC notificationSerializer;
 
 			public SWC(string elementName) : base(elementName)
 			{
-				this.baseSerializer = CS.UE(null);
+				this.baseSerializer = ResponseMessageReader.GetReader(null);
 			}
 
-			public static SWC UE(string elementName)
+			public static SWC GetReader(string elementName)
 			{
-				SWC instance = ZE.R<SWC>(elementName);
+				SWC instance = XmlReaderCache.Find<SWC>(elementName);
 				if (instance == null)
 				{
 					instance = new SWC(elementName);
-					ZE.Q(instance);
+					XmlReaderCache.Add(instance);
 				}
 				return instance;
 			}
 
-			public override void WE(XmlReader reader, AUY target)
+			public override void Read(XmlReader reader, AUY target)
 			{
-				if (OE(reader))
+				if (IsAtStart(reader))
 				{
-					AE(reader);
+					Advance(reader);
 				}
 				do
 				{
@@ -41,29 +41,29 @@ namespace Rebex.Exchange
 					{
 						if (reader.LocalName == "Notification")
 						{
-							this.notificationSerializer = VWC.UE("Notification");
+							this.notificationSerializer = VWC.GetReader("Notification");
 							// QY holds only one notification, so a second Notification element
 							// replaces the first.
-							target.QY = this.notificationSerializer.WE(reader.ReadSubtree());
-							TE(reader, "Notification");
+							target.QY = this.notificationSerializer.Read(reader.ReadSubtree());
+							SkipToEndElement(reader, "Notification");
 						}
 						else
 						{
-							this.baseSerializer.WE(reader, target);
+							this.baseSerializer.Read(reader, target);
 						}
 					}
-					if (YE)
+					if (NeedsAdvance)
 					{
-						AE(reader);
+						Advance(reader);
 					}
-				} while (RE(reader));
+				} while (HasMoreNodes(reader));
 			}
 		}
 		/// <summary>
 		/// Reads one notification: its subscription id, previous watermark, more-events flag, and
 		/// an ordered list of events.
 		/// </summary>
-		internal class VWC : BE<TUY>
+		internal class VWC : XmlObjectReader<TUY>
 		{
 			private PWC movedOrCopiedEventSerializer;
 			private HWC objectChangedEventSerializer;
@@ -74,33 +74,33 @@ namespace Rebex.Exchange
 			{
 			}
 
-			public static VWC UE(string elementName)
+			public static VWC GetReader(string elementName)
 			{
-				VWC instance = ZE.R<VWC>(elementName);
+				VWC instance = XmlReaderCache.Find<VWC>(elementName);
 				if (instance == null)
 				{
 					instance = new VWC(elementName);
-					ZE.Q(instance);
+					XmlReaderCache.Add(instance);
 				}
 				return instance;
 			}
 
-			public override void WE(XmlReader reader, TUY target)
+			public override void Read(XmlReader reader, TUY target)
 			{
-				if (OE(reader))
+				if (IsAtStart(reader))
 				{
-					AE(reader);
+					Advance(reader);
 				}
 				// Starts from any events already in the target and appends to them, so reading
 				// into the same target twice adds to the lists rather than replacing them.
-				List<JUY> events;
+				List<BaseNotificationEvent> events;
 				if (target.T == null)
 				{
-					events = new List<JUY>();
+					events = new List<BaseNotificationEvent>();
 				}
 				else
 				{
-					events = new List<JUY>(target.T);
+					events = new List<BaseNotificationEvent>(target.T);
 				}
 				// eventTypes runs parallel to events: index i names the kind of event at index i.
 				// Every case below adds to both lists so the two stay the same length.
@@ -125,7 +125,7 @@ namespace Rebex.Exchange
 								if (!reader.IsEmptyElement)
 								{
 									reader.Read();
-									target.D = reader.Value;
+									target.SubscriptionId = reader.Value;
 								}
 								break;
 
@@ -133,7 +133,7 @@ namespace Rebex.Exchange
 								if (!reader.IsEmptyElement)
 								{
 									reader.Read();
-									target.C = reader.Value;
+									target.PreviousWatermark = reader.Value;
 								}
 								break;
 
@@ -144,10 +144,10 @@ namespace Rebex.Exchange
 									// Convert.ToBoolean accepts only "True" or "False", ignoring
 									// case and surrounding whitespace. XML forms such as "1" throw
 									// FormatException.
-									target.O = Convert.ToBoolean(reader.Value);
+									target.MoreEvents = Convert.ToBoolean(reader.Value);
 									// A records that MoreEvents was actually present, which tells
 									// an absent flag apart from an explicit false in O.
-									target.A = true;
+									target.MoreEventsSpecified = true;
 								}
 								break;
 
@@ -155,9 +155,9 @@ namespace Rebex.Exchange
 								// Copied and moved events share one reader because they carry the
 								// same old/new id fields. The element name passed in selects which
 								// element it reads.
-								this.movedOrCopiedEventSerializer = PWC.UE("CopiedEvent");
-								events.Add(this.movedOrCopiedEventSerializer.WE(reader.ReadSubtree()));
-								TE(reader, "CopiedEvent");
+								this.movedOrCopiedEventSerializer = PWC.GetReader("CopiedEvent");
+								events.Add(this.movedOrCopiedEventSerializer.Read(reader.ReadSubtree()));
+								SkipToEndElement(reader, "CopiedEvent");
 								eventTypes.Add(ItemsChoiceType.CopiedEvent);
 								break;
 
@@ -165,60 +165,60 @@ namespace Rebex.Exchange
 								// New mail, free/busy, created and deleted events share one reader
 								// and one data shape. Only the entry added to eventTypes tells
 								// them apart.
-								this.objectChangedEventSerializer = HWC.UE("NewMailEvent");
-								events.Add(this.objectChangedEventSerializer.WE(reader.ReadSubtree()));
-								TE(reader, "NewMailEvent");
+								this.objectChangedEventSerializer = HWC.GetReader("NewMailEvent");
+								events.Add(this.objectChangedEventSerializer.Read(reader.ReadSubtree()));
+								SkipToEndElement(reader, "NewMailEvent");
 								eventTypes.Add(ItemsChoiceType.NewMailEvent);
 								break;
 
 							case "StatusEvent":
-								this.statusEventSerializer = ZWC.UE("StatusEvent");
-								events.Add(this.statusEventSerializer.WE(reader.ReadSubtree()));
-								TE(reader, "StatusEvent");
+								this.statusEventSerializer = ZWC.GetReader("StatusEvent");
+								events.Add(this.statusEventSerializer.Read(reader.ReadSubtree()));
+								SkipToEndElement(reader, "StatusEvent");
 								eventTypes.Add(ItemsChoiceType.StatusEvent);
 								break;
 
 							case "FreeBusyChangedEvent":
-								this.objectChangedEventSerializer = HWC.UE("FreeBusyChangedEvent");
-								events.Add(this.objectChangedEventSerializer.WE(reader.ReadSubtree()));
-								TE(reader, "FreeBusyChangedEvent");
+								this.objectChangedEventSerializer = HWC.GetReader("FreeBusyChangedEvent");
+								events.Add(this.objectChangedEventSerializer.Read(reader.ReadSubtree()));
+								SkipToEndElement(reader, "FreeBusyChangedEvent");
 								eventTypes.Add(ItemsChoiceType.FreeBusyChangedEvent);
 								break;
 
 							case "CreatedEvent":
-								this.objectChangedEventSerializer = HWC.UE("CreatedEvent");
-								events.Add(this.objectChangedEventSerializer.WE(reader.ReadSubtree()));
-								TE(reader, "CreatedEvent");
+								this.objectChangedEventSerializer = HWC.GetReader("CreatedEvent");
+								events.Add(this.objectChangedEventSerializer.Read(reader.ReadSubtree()));
+								SkipToEndElement(reader, "CreatedEvent");
 								eventTypes.Add(ItemsChoiceType.CreatedEvent);
 								break;
 
 							case "DeletedEvent":
-								this.objectChangedEventSerializer = HWC.UE("DeletedEvent");
-								events.Add(this.objectChangedEventSerializer.WE(reader.ReadSubtree()));
-								TE(reader, "DeletedEvent");
+								this.objectChangedEventSerializer = HWC.GetReader("DeletedEvent");
+								events.Add(this.objectChangedEventSerializer.Read(reader.ReadSubtree()));
+								SkipToEndElement(reader, "DeletedEvent");
 								eventTypes.Add(ItemsChoiceType.DeletedEvent);
 								break;
 
 							case "MovedEvent":
-								this.movedOrCopiedEventSerializer = PWC.UE("MovedEvent");
-								events.Add(this.movedOrCopiedEventSerializer.WE(reader.ReadSubtree()));
-								TE(reader, "MovedEvent");
+								this.movedOrCopiedEventSerializer = PWC.GetReader("MovedEvent");
+								events.Add(this.movedOrCopiedEventSerializer.Read(reader.ReadSubtree()));
+								SkipToEndElement(reader, "MovedEvent");
 								eventTypes.Add(ItemsChoiceType.MovedEvent);
 								break;
 
 							case "ModifiedEvent":
-								this.modifiedEventSerializer = IWC.UE("ModifiedEvent");
-								events.Add(this.modifiedEventSerializer.WE(reader.ReadSubtree()));
-								TE(reader, "ModifiedEvent");
+								this.modifiedEventSerializer = IWC.GetReader("ModifiedEvent");
+								events.Add(this.modifiedEventSerializer.Read(reader.ReadSubtree()));
+								SkipToEndElement(reader, "ModifiedEvent");
 								eventTypes.Add(ItemsChoiceType.ModifiedEvent);
 								break;
 						}
 					}
-					if (YE)
+					if (NeedsAdvance)
 					{
-						AE(reader);
+						Advance(reader);
 					}
-				} while (RE(reader));
+				} while (HasMoreNodes(reader));
 				// The arrays are written only after the loop has finished. If parsing throws
 				// partway, the target keeps its previous arrays.
 				target.T = events.ToArray();
@@ -228,28 +228,28 @@ namespace Rebex.Exchange
 		/// <summary>
 		/// Base reader for every event. It only picks up Watermark; all other names are ignored.
 		/// </summary>
-		internal class ZWC : BE<JUY>
+		internal class ZWC : XmlObjectReader<BaseNotificationEvent>
 		{
 			public ZWC(string elementName) : base(elementName)
 			{
 			}
 
-			public static ZWC UE(string elementName)
+			public static ZWC GetReader(string elementName)
 			{
-				ZWC instance = ZE.R<ZWC>(elementName);
+				ZWC instance = XmlReaderCache.Find<ZWC>(elementName);
 				if (instance == null)
 				{
 					instance = new ZWC(elementName);
-					ZE.Q(instance);
+					XmlReaderCache.Add(instance);
 				}
 				return instance;
 			}
 
-			public override void WE(XmlReader reader, JUY target)
+			public override void Read(XmlReader reader, BaseNotificationEvent target)
 			{
-				if (OE(reader))
+				if (IsAtStart(reader))
 				{
-					AE(reader);
+					Advance(reader);
 				}
 				do
 				{
@@ -260,47 +260,47 @@ namespace Rebex.Exchange
 						if (reader.LocalName == "Watermark" && !reader.IsEmptyElement)
 						{
 							reader.Read();
-							target.D = reader.Value;
+							target.Watermark = reader.Value;
 						}
 					}
-					if (YE)
+					if (NeedsAdvance)
 					{
-						AE(reader);
+						Advance(reader);
 					}
-				} while (RE(reader));
+				} while (HasMoreNodes(reader));
 			}
 		}
 		/// <summary>
 		/// Reader for events about a single object. ItemId and FolderId both write O, so an event
 		/// records either an item or a folder, and the last one read wins.
 		/// </summary>
-		internal class HWC : BE<RUY>
+		internal class HWC : XmlObjectReader<BaseObjectChangedEvent>
 		{
 			private ZWC baseSerializer;
-			private JS itemIdSerializer;
-			private KZ folderIdSerializer;
+			private ItemIdReader itemIdSerializer;
+			private FolderIdReader folderIdSerializer;
 
 			public HWC(string elementName) : base(elementName)
 			{
-				this.baseSerializer = ZWC.UE(null);
+				this.baseSerializer = ZWC.GetReader(null);
 			}
 
-			public static HWC UE(string elementName)
+			public static HWC GetReader(string elementName)
 			{
-				HWC instance = ZE.R<HWC>(elementName);
+				HWC instance = XmlReaderCache.Find<HWC>(elementName);
 				if (instance == null)
 				{
 					instance = new HWC(elementName);
-					ZE.Q(instance);
+					XmlReaderCache.Add(instance);
 				}
 				return instance;
 			}
 
-			public override void WE(XmlReader reader, RUY target)
+			public override void Read(XmlReader reader, BaseObjectChangedEvent target)
 			{
-				if (OE(reader))
+				if (IsAtStart(reader))
 				{
-					AE(reader);
+					Advance(reader);
 				}
 				do
 				{
@@ -315,75 +315,75 @@ namespace Rebex.Exchange
 									// Convert.ToDateTime parses using the current culture. An ISO
 									// 8601 value with an offset is converted to local time, and
 									// text it cannot parse throws FormatException.
-									target.C = Convert.ToDateTime(reader.Value);
+									target.TimeStamp = Convert.ToDateTime(reader.Value);
 								}
 								break;
 
 							case "ItemId":
-								this.itemIdSerializer = JS.UE("ItemId");
-								target.O = this.itemIdSerializer.WE(reader.ReadSubtree());
-								TE(reader, "ItemId");
+								this.itemIdSerializer = ItemIdReader.GetReader("ItemId");
+								target.O = this.itemIdSerializer.Read(reader.ReadSubtree());
+								SkipToEndElement(reader, "ItemId");
 								break;
 
 							case "FolderId":
-								this.folderIdSerializer = KZ.UE("FolderId");
-								target.O = this.folderIdSerializer.WE(reader.ReadSubtree());
-								TE(reader, "FolderId");
+								this.folderIdSerializer = FolderIdReader.GetReader("FolderId");
+								target.O = this.folderIdSerializer.Read(reader.ReadSubtree());
+								SkipToEndElement(reader, "FolderId");
 								break;
 
 							// The parent folder goes into A, separate from O, so it never
 							// overwrites the item or folder id.
 							case "ParentFolderId":
-								this.folderIdSerializer = KZ.UE("ParentFolderId");
-								target.A = this.folderIdSerializer.WE(reader.ReadSubtree());
-								TE(reader, "ParentFolderId");
+								this.folderIdSerializer = FolderIdReader.GetReader("ParentFolderId");
+								target.ParentFolderId = this.folderIdSerializer.Read(reader.ReadSubtree());
+								SkipToEndElement(reader, "ParentFolderId");
 								break;
 
 							// Anything else, such as Watermark, falls through to the event base
 							// reader against the same target.
 							default:
-								this.baseSerializer.WE(reader, target);
+								this.baseSerializer.Read(reader, target);
 								break;
 						}
 					}
-					if (YE)
+					if (NeedsAdvance)
 					{
-						AE(reader);
+						Advance(reader);
 					}
-				} while (RE(reader));
+				} while (HasMoreNodes(reader));
 			}
 		}
 		/// <summary>
 		/// Moved and copied events add the earlier location. OldItemId and OldFolderId share T,
 		/// just as the current ids share O.
 		/// </summary>
-		internal class PWC : BE<QUY>
+		internal class PWC : XmlObjectReader<MovedCopiedEvent>
 		{
 			private HWC baseSerializer;
-			private JS itemIdSerializer;
-			private KZ folderIdSerializer;
+			private ItemIdReader itemIdSerializer;
+			private FolderIdReader folderIdSerializer;
 
 			public PWC(string elementName) : base(elementName)
 			{
-				this.baseSerializer = HWC.UE(null);
+				this.baseSerializer = HWC.GetReader(null);
 			}
 
-			public static PWC UE(string elementName)
+			public static PWC GetReader(string elementName)
 			{
-				PWC instance = ZE.R<PWC>(elementName);
+				PWC instance = XmlReaderCache.Find<PWC>(elementName);
 				if (instance == null)
 				{
 					instance = new PWC(elementName);
-					ZE.Q(instance);
+					XmlReaderCache.Add(instance);
 				}
 				return instance;
 			}
 
-			public override void WE(XmlReader reader, QUY target)
+			public override void Read(XmlReader reader, MovedCopiedEvent target)
 			{
-				if (OE(reader))
+				if (IsAtStart(reader))
 				{
-					AE(reader);
+					Advance(reader);
 				}
 				do
 				{
@@ -392,65 +392,65 @@ namespace Rebex.Exchange
 						switch (reader.LocalName)
 						{
 							case "OldItemId":
-								this.itemIdSerializer = JS.UE("OldItemId");
-								target.T = this.itemIdSerializer.WE(reader.ReadSubtree());
-								TE(reader, "OldItemId");
+								this.itemIdSerializer = ItemIdReader.GetReader("OldItemId");
+								target.T = this.itemIdSerializer.Read(reader.ReadSubtree());
+								SkipToEndElement(reader, "OldItemId");
 								break;
 
 							case "OldFolderId":
-								this.folderIdSerializer = KZ.UE("OldFolderId");
-								target.T = this.folderIdSerializer.WE(reader.ReadSubtree());
-								TE(reader, "OldFolderId");
+								this.folderIdSerializer = FolderIdReader.GetReader("OldFolderId");
+								target.T = this.folderIdSerializer.Read(reader.ReadSubtree());
+								SkipToEndElement(reader, "OldFolderId");
 								break;
 
 							case "OldParentFolderId":
-								this.folderIdSerializer = KZ.UE("OldParentFolderId");
-								target.J = this.folderIdSerializer.WE(reader.ReadSubtree());
-								TE(reader, "OldParentFolderId");
+								this.folderIdSerializer = FolderIdReader.GetReader("OldParentFolderId");
+								target.OldParentFolderId = this.folderIdSerializer.Read(reader.ReadSubtree());
+								SkipToEndElement(reader, "OldParentFolderId");
 								break;
 
 							// Current ids, timestamp and watermark are filled by the single-object
 							// event reader through this fallback.
 							default:
-								this.baseSerializer.WE(reader, target);
+								this.baseSerializer.Read(reader, target);
 								break;
 						}
 					}
-					if (YE)
+					if (NeedsAdvance)
 					{
-						AE(reader);
+						Advance(reader);
 					}
-				} while (RE(reader));
+				} while (HasMoreNodes(reader));
 			}
 		}
 		/// <summary>
 		/// A modified event adds an optional unread count on top of the single-object event fields.
 		/// </summary>
-		internal class IWC : BE<KUY>
+		internal class IWC : XmlObjectReader<ModifiedEvent>
 		{
 			private HWC baseSerializer;
 
 			public IWC(string elementName) : base(elementName)
 			{
-				this.baseSerializer = HWC.UE(null);
+				this.baseSerializer = HWC.GetReader(null);
 			}
 
-			public static IWC UE(string elementName)
+			public static IWC GetReader(string elementName)
 			{
-				IWC instance = ZE.R<IWC>(elementName);
+				IWC instance = XmlReaderCache.Find<IWC>(elementName);
 				if (instance == null)
 				{
 					instance = new IWC(elementName);
-					ZE.Q(instance);
+					XmlReaderCache.Add(instance);
 				}
 				return instance;
 			}
 
-			public override void WE(XmlReader reader, KUY target)
+			public override void Read(XmlReader reader, ModifiedEvent target)
 			{
-				if (OE(reader))
+				if (IsAtStart(reader))
 				{
-					AE(reader);
+					Advance(reader);
 				}
 				do
 				{
@@ -464,54 +464,54 @@ namespace Rebex.Exchange
 								// Convert.ToInt32 throws FormatException on non-numeric text and
 								// OverflowException outside the Int32 range, which is -2147483648
 								// to 2147483647.
-								target.R = Convert.ToInt32(reader.Value);
+								target.UnreadCount = Convert.ToInt32(reader.Value);
 								// Q marks that a count was present, so a real count of 0 can be
 								// told apart from a missing one.
-								target.Q = true;
+								target.UnreadCountSpecified = true;
 							}
 						}
 						else
 						{
-							this.baseSerializer.WE(reader, target);
+							this.baseSerializer.Read(reader, target);
 						}
 					}
-					if (YE)
+					if (NeedsAdvance)
 					{
-						AE(reader);
+						Advance(reader);
 					}
-				} while (RE(reader));
+				} while (HasMoreNodes(reader));
 			}
 		}
 		/// <summary>
 		/// Reads a response that can hold many notifications, the subscription ids that failed, and
 		/// a connection status.
 		/// </summary>
-		internal class BWC : BE<UUY>
+		internal class BWC : XmlObjectReader<GetStreamingEventsResponseMessage>
 		{
-			private CS baseSerializer;
+			private ResponseMessageReader baseSerializer;
 			private VWC notificationSerializer;
 
 			public BWC(string elementName) : base(elementName)
 			{
-				this.baseSerializer = CS.UE(null);
+				this.baseSerializer = ResponseMessageReader.GetReader(null);
 			}
 
-			public static BWC UE(string elementName)
+			public static BWC GetReader(string elementName)
 			{
-				BWC instance = ZE.R<BWC>(elementName);
+				BWC instance = XmlReaderCache.Find<BWC>(elementName);
 				if (instance == null)
 				{
 					instance = new BWC(elementName);
-					ZE.Q(instance);
+					XmlReaderCache.Add(instance);
 				}
 				return instance;
 			}
 
-			public override void WE(XmlReader reader, UUY target)
+			public override void Read(XmlReader reader, GetStreamingEventsResponseMessage target)
 			{
-				if (OE(reader))
+				if (IsAtStart(reader))
 				{
-					AE(reader);
+					Advance(reader);
 				}
 				do
 				{
@@ -524,20 +524,20 @@ namespace Rebex.Exchange
 								// A fresh list is built on each pass, so a second Notifications
 								// element replaces KY rather than adding to it.
 								List<TUY> notifications = new List<TUY>();
-								while (JE(notificationsReader))
+								while (HasSubtreeNodes(notificationsReader))
 								{
 									if (notificationsReader.NodeType == XmlNodeType.Element)
 									{
 										if (notificationsReader.LocalName == "Notification")
 										{
-											this.notificationSerializer = VWC.UE("Notification");
-											notifications.Add(this.notificationSerializer.WE(notificationsReader.ReadSubtree()));
-											TE(notificationsReader, "Notification");
+											this.notificationSerializer = VWC.GetReader("Notification");
+											notifications.Add(this.notificationSerializer.Read(notificationsReader.ReadSubtree()));
+											SkipToEndElement(notificationsReader, "Notification");
 										}
 									}
-									AE(notificationsReader);
+									Advance(notificationsReader);
 								}
-								target.KY = notifications.ToArray();
+								target.Notifications = notifications.ToArray();
 								break;
 
 							case "ErrorSubscriptionIds":
@@ -545,7 +545,7 @@ namespace Rebex.Exchange
 								// An empty ErrorSubscriptionIds element leaves UY as an empty
 								// array, not null.
 								List<string> subscriptionIds = new List<string>();
-								while (JE(subscriptionIdsReader))
+								while (HasSubtreeNodes(subscriptionIdsReader))
 								{
 									if (reader.NodeType == XmlNodeType.Element)
 									{
@@ -555,63 +555,63 @@ namespace Rebex.Exchange
 											subscriptionIds.Add(subscriptionIdsReader.Value);
 										}
 									}
-									AE(subscriptionIdsReader);
+									Advance(subscriptionIdsReader);
 								}
-								target.UY = subscriptionIds.ToArray();
+								target.ErrorSubscriptionIds = subscriptionIds.ToArray();
 								break;
 
 							case "ConnectionStatus":
 								if (!reader.IsEmptyElement)
 								{
 									reader.Read();
-									// LY is set only after OZC.D returns, so it stays false when
+									// LY is set only after ConnectionStatusTypeParser.Parse returns, so it stays false when
 									// the element is empty.
-									target.GY = OZC.D(reader.Value);
-									target.LY = true;
+									target.ConnectionStatus = ConnectionStatusTypeParser.Parse(reader.Value);
+									target.ConnectionStatusSpecified = true;
 								}
 								break;
 
 							default:
-								this.baseSerializer.WE(reader, target);
+								this.baseSerializer.Read(reader, target);
 								break;
 						}
 					}
-					if (YE)
+					if (NeedsAdvance)
 					{
-						AE(reader);
+						Advance(reader);
 					}
-				} while (RE(reader));
+				} while (HasMoreNodes(reader));
 			}
 		}
 		/// <summary>
 		/// Same single-notification shape as SWC, but it fills a different result type.
 		/// </summary>
-		internal class FWC : BE<GUY>
+		internal class FWC : XmlObjectReader<GUY>
 		{
-			private CS baseSerializer;
+			private ResponseMessageReader baseSerializer;
 			private VWC notificationSerializer;
 
 			public FWC(string elementName) : base(elementName)
 			{
-				this.baseSerializer = CS.UE(null);
+				this.baseSerializer = ResponseMessageReader.GetReader(null);
 			}
 
-			public static FWC UE(string elementName)
+			public static FWC GetReader(string elementName)
 			{
-				FWC instance = ZE.R<FWC>(elementName);
+				FWC instance = XmlReaderCache.Find<FWC>(elementName);
 				if (instance == null)
 				{
 					instance = new FWC(elementName);
-					ZE.Q(instance);
+					XmlReaderCache.Add(instance);
 				}
 				return instance;
 			}
 
-			public override void WE(XmlReader reader, GUY target)
+			public override void Read(XmlReader reader, GUY target)
 			{
-				if (OE(reader))
+				if (IsAtStart(reader))
 				{
-					AE(reader);
+					Advance(reader);
 				}
 				do
 				{
@@ -619,51 +619,51 @@ namespace Rebex.Exchange
 					{
 						if (reader.LocalName == "Notification")
 						{
-							this.notificationSerializer = VWC.UE("Notification");
-							target.QY = this.notificationSerializer.WE(reader.ReadSubtree());
-							TE(reader, "Notification");
+							this.notificationSerializer = VWC.GetReader("Notification");
+							target.QY = this.notificationSerializer.Read(reader.ReadSubtree());
+							SkipToEndElement(reader, "Notification");
 						}
 						else
 						{
-							this.baseSerializer.WE(reader, target);
+							this.baseSerializer.Read(reader, target);
 						}
 					}
-					if (YE)
+					if (NeedsAdvance)
 					{
-						AE(reader);
+						Advance(reader);
 					}
-				} while (RE(reader));
+				} while (HasMoreNodes(reader));
 			}
 		}
 		/// <summary>
 		/// Reads a subscription id and watermark pair. An empty element leaves the matching field
 		/// unchanged, and any other name goes to the base reader.
 		/// </summary>
-		internal class XWC : BE<LUY>
+		internal class XWC : XmlObjectReader<LUY>
 		{
-			private CS baseSerializer;
+			private ResponseMessageReader baseSerializer;
 
 			public XWC(string elementName) : base(elementName)
 			{
-				this.baseSerializer = CS.UE(null);
+				this.baseSerializer = ResponseMessageReader.GetReader(null);
 			}
 
-			public static XWC UE(string elementName)
+			public static XWC GetReader(string elementName)
 			{
-				XWC instance = ZE.R<XWC>(elementName);
+				XWC instance = XmlReaderCache.Find<XWC>(elementName);
 				if (instance == null)
 				{
 					instance = new XWC(elementName);
-					ZE.Q(instance);
+					XmlReaderCache.Add(instance);
 				}
 				return instance;
 			}
 
-			public override void WE(XmlReader reader, LUY target)
+			public override void Read(XmlReader reader, LUY target)
 			{
-				if (OE(reader))
+				if (IsAtStart(reader))
 				{
-					AE(reader);
+					Advance(reader);
 				}
 				do
 				{
@@ -675,7 +675,7 @@ namespace Rebex.Exchange
 								if (!reader.IsEmptyElement)
 								{
 									reader.Read();
-									target.NY = reader.Value;
+									target.SubscriptionId = reader.Value;
 								}
 								break;
 
@@ -683,20 +683,20 @@ namespace Rebex.Exchange
 								if (!reader.IsEmptyElement)
 								{
 									reader.Read();
-									target.EY = reader.Value;
+									target.Watermark = reader.Value;
 								}
 								break;
 
 							default:
-								this.baseSerializer.WE(reader, target);
+								this.baseSerializer.Read(reader, target);
 								break;
 						}
 					}
-					if (YE)
+					if (NeedsAdvance)
 					{
-						AE(reader);
+						Advance(reader);
 					}
-				} while (RE(reader));
+				} while (HasMoreNodes(reader));
 			}
 		}
 	}

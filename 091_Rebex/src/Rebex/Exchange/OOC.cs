@@ -3,29 +3,29 @@ namespace Rebex.Exchange {
 	/// <summary>
 	/// Deserializer for a response holding groups.
 	/// </summary>
-	internal class OOC : BE<HGY> {
-		private CS baseDeserializer;
+	internal class OOC : XmlObjectReader<HGY> {
+		private ResponseMessageReader baseDeserializer;
 		private AOC groupDeserializer;
 
 		/// <summary>
 		/// Creates a new deserializer.
 		/// </summary>
 		public OOC(string D) : base(D) {
-			this.baseDeserializer = CS.UE(null);
+			this.baseDeserializer = ResponseMessageReader.GetReader(null);
 		}
 
-		public static OOC UE(string D) {
-			OOC oOC = ZE.R<OOC>(D);
+		public static OOC GetReader(string D) {
+			OOC oOC = XmlReaderCache.Find<OOC>(D);
 			if (oOC == null) {
 				oOC = new OOC(D);
-				ZE.Q(oOC);
+				XmlReaderCache.Add(oOC);
 			}
 			return oOC;
 		}
 		
-		public override void WE(System.Xml.XmlReader D, HGY C)  {
-			if (OE(D)) {
-				AE(D);
+		public override void Read(System.Xml.XmlReader D, HGY C)  {
+			if (IsAtStart(D)) {
+				Advance(D);
 			}
 
 			do {
@@ -39,21 +39,21 @@ namespace Rebex.Exchange {
 							System.Collections.Generic.List<PGY> list = new System.Collections.Generic.List<PGY>();
 							// The subtree reader stops at the end of Groups. Children other than
 							// Group are passed over.
-							while (JE(xmlReader)) {
+							while (HasSubtreeNodes(xmlReader)) {
 								if (D.NodeType == System.Xml.XmlNodeType.Element) {
 									string localName;
 									if ((localName = xmlReader.LocalName) != null) {
 										if (localName == "Group") {
-											groupDeserializer = AOC.UE("Group");
-											list.Add(groupDeserializer.WE(xmlReader.ReadSubtree()));
-											TE(D, "Group");
+											groupDeserializer = AOC.GetReader("Group");
+											list.Add(groupDeserializer.Read(xmlReader.ReadSubtree()));
+											SkipToEndElement(D, "Group");
 										}
 									}
 								}
-								AE(xmlReader);
+								Advance(xmlReader);
 							}
-							// With no Group children, C.KO becomes an empty array.
-							C.KO = list.ToArray();
+							// With no Group children, C.Groups becomes an empty array.
+							C.Groups = list.ToArray();
 							break;
 						}
 					case "PhotoUrl":
@@ -62,18 +62,18 @@ namespace Rebex.Exchange {
 							string value = D.Value;
 							// This PhotoUrl is the response-level one, kept apart from each
 							// group's own PhotoUrl.
-							C.UO = value;
+							C.PhotoUrl = value;
 						}
 						break;
 					default:
-						baseDeserializer.WE(D, (HXW)C);
+						baseDeserializer.Read(D, (ResponseMessage)C);
 						break;
 					}
 				}
-				if (YE) {
-					AE(D);
+				if (NeedsAdvance) {
+					Advance(D);
 				}
-			} while (RE(D));
+			} while (HasMoreNodes(D));
 		}
 	}
 

@@ -6,21 +6,21 @@ namespace Rebex.Exchange
 	/// Shared helper that reads a field reference of one of three kinds into HVY; other elements
 	/// are ignored.
 	/// </summary>
-	internal class OQC : HE
+	internal class OQC : XmlObjectReader
 	{
-		private DZ indexedFieldReader;
-		private XV extendedFieldReader;
-		private CZ fieldReader;
+		private PathToIndexedFieldReader indexedFieldReader;
+		private PathToExtendedFieldReader extendedFieldReader;
+		private PathToUnindexedFieldReader fieldReader;
 		public OQC(string name) : base(name)
 		{
 		}
-		public static OQC UE(string name)
+		public static OQC GetReader(string name)
 		{
-			OQC a = ZE.R<OQC>(name);
+			OQC a = XmlReaderCache.Find<OQC>(name);
 			if (a == null)
 			{
 				a = new OQC(name);
-				ZE.Q(a);
+				XmlReaderCache.Add(a);
 			}
 			return a;
 		}
@@ -28,11 +28,11 @@ namespace Rebex.Exchange
 		/// Called on nodes handed over by outer loops, so it must not move the reader past the node
 		/// it was given unless it reads it.
 		/// </summary>
-		public void WE(System.Xml.XmlReader reader, HVY target)
+		public void Read(System.Xml.XmlReader reader, HVY target)
 		{
-			if (OE(reader))
+			if (IsAtStart(reader))
 			{
-				AE(reader);
+				Advance(reader);
 			}
 			bool more;
 			do
@@ -43,28 +43,28 @@ namespace Rebex.Exchange
 					// All three kinds write target.D; the last one read takes effect.
 					if (name == "IndexedFieldURI")
 					{
-						indexedFieldReader = DZ.UE("IndexedFieldURI");
-						target.D = indexedFieldReader.WE(reader.ReadSubtree());
-						TE(reader, "IndexedFieldURI");
+						indexedFieldReader = PathToIndexedFieldReader.GetReader("IndexedFieldURI");
+						target.D = indexedFieldReader.Read(reader.ReadSubtree());
+						SkipToEndElement(reader, "IndexedFieldURI");
 					}
 					else if (name == "ExtendedFieldURI")
 					{
-						extendedFieldReader = XV.UE("ExtendedFieldURI");
-						target.D = extendedFieldReader.WE(reader.ReadSubtree());
-						TE(reader, "ExtendedFieldURI");
+						extendedFieldReader = PathToExtendedFieldReader.GetReader("ExtendedFieldURI");
+						target.D = extendedFieldReader.Read(reader.ReadSubtree());
+						SkipToEndElement(reader, "ExtendedFieldURI");
 					}
 					else if (name == "FieldURI")
 					{
-						fieldReader = CZ.UE("FieldURI");
-						target.D = fieldReader.WE(reader.ReadSubtree());
-						TE(reader, "FieldURI");
+						fieldReader = PathToUnindexedFieldReader.GetReader("FieldURI");
+						target.D = fieldReader.Read(reader.ReadSubtree());
+						SkipToEndElement(reader, "FieldURI");
 					}
 				}
-				if (YE)
+				if (NeedsAdvance)
 				{
-					AE(reader);
+					Advance(reader);
 				}
-				more = RE(reader);
+				more = HasMoreNodes(reader);
 			}
 			while (more);
 		}

@@ -8,49 +8,49 @@ namespace Rebex.Exchange
 	/// Parses a user-configuration reply: the UserConfiguration element fills IW and the base
 	/// parser handles everything else.
 	/// </summary>
-	class ADC : BE<HRY>
+	class ADC : XmlObjectReader<HRY>
 	{
-		CS baseParser;
+		ResponseMessageReader baseParser;
 		TDC configurationParser;
 	
 		
 		public ADC(string elementName) : 
 				base(elementName)
 		{
-			baseParser = CS.UE(null);
+			baseParser = ResponseMessageReader.GetReader(null);
 		}
 	
 		
-		public static ADC UE(string elementName)
+		public static ADC GetReader(string elementName)
 		{
-			ADC parser = ZE.R<ADC>(elementName);
+			ADC parser = XmlReaderCache.Find<ADC>(elementName);
 			if (parser == null) {
 				parser = new ADC(elementName);
-				ZE.Q(parser);
+				XmlReaderCache.Add(parser);
 			}
 			return parser;
 		}
 	
 		
-		public override void WE(XmlReader reader, HRY target)
+		public override void Read(XmlReader reader, HRY target)
 		{
-			if (OE(reader)) AE(reader);
+			if (IsAtStart(reader)) Advance(reader);
 			do {
 				if (reader.NodeType == XmlNodeType.Element || reader.NodeType == XmlNodeType.Attribute) {
 					switch (reader.LocalName) {
 						case "UserConfiguration":
-							configurationParser = TDC.UE("UserConfiguration");
-							target.IW = configurationParser.WE(reader.ReadSubtree());
-							TE(reader, "UserConfiguration");
+							configurationParser = TDC.GetReader("UserConfiguration");
+							target.UserConfiguration = configurationParser.Read(reader.ReadSubtree());
+							SkipToEndElement(reader, "UserConfiguration");
 							break;
 						default:
 							
-                            this.baseParser.WE(reader, (HXW)target);
+                            this.baseParser.Read(reader, (ResponseMessage)target);
 							break;
 					}
 				}
-				if (YE) AE(reader);
-			} while (RE(reader));
+				if (NeedsAdvance) Advance(reader);
+			} while (HasMoreNodes(reader));
 		}
 	}
 	
@@ -58,10 +58,10 @@ namespace Rebex.Exchange
 	/// Fills a stored user configuration from its name, its item id, its Dictionary entries and its
 	/// two base64 payloads.
 	/// </summary>
-	class TDC : BE<PRY>
+	class TDC : XmlObjectReader<PRY>
 	{
 		MX nameParser;
-		JS itemIdParser;
+		ItemIdReader itemIdParser;
 		JDC entryParser;
 	
 		
@@ -71,53 +71,53 @@ namespace Rebex.Exchange
 		}
 	
 		
-		public static TDC UE(string elementName)
+		public static TDC GetReader(string elementName)
 		{
-			TDC parser = ZE.R<TDC>(elementName);
+			TDC parser = XmlReaderCache.Find<TDC>(elementName);
 			if (parser == null) {
 				parser = new TDC(elementName);
-				ZE.Q(parser);
+				XmlReaderCache.Add(parser);
 			}
 			return parser;
 		}
 	
 		
-		public override void WE(XmlReader reader, PRY target)
+		public override void Read(XmlReader reader, PRY target)
 		{
-			if (OE(reader)) AE(reader);
+			if (IsAtStart(reader)) Advance(reader);
 			do {
 				if (reader.NodeType == XmlNodeType.Element || reader.NodeType == XmlNodeType.Attribute) {
 					switch (reader.LocalName) {
 						case "UserConfigurationName":
-							this.nameParser = MX.UE("UserConfigurationName");
-							target.D = this.nameParser.WE(reader.ReadSubtree());
-							TE(reader, "UserConfigurationName");
+							this.nameParser = MX.GetReader("UserConfigurationName");
+							target.UserConfigurationName = this.nameParser.Read(reader.ReadSubtree());
+							SkipToEndElement(reader, "UserConfigurationName");
 							break;
 						case "ItemId":
-							this.itemIdParser = JS.UE("ItemId");
-							target.C = this.itemIdParser.WE(reader.ReadSubtree());
-							TE(reader, "ItemId");
+							this.itemIdParser = ItemIdReader.GetReader("ItemId");
+							target.ItemId = this.itemIdParser.Read(reader.ReadSubtree());
+							SkipToEndElement(reader, "ItemId");
 							break;
 						case "Dictionary":
 							XmlReader subtree = reader.ReadSubtree();
 							List<IRY> entries = new List<IRY>();
-							while (JE(subtree)) {
+							while (HasSubtreeNodes(subtree)) {
 								if (reader.NodeType == XmlNodeType.Element) {
 									switch (subtree.LocalName) {
                                     default:
                                         break;
                                     case "DictionaryEntry":
                                         {
-                                            entryParser = JDC.UE ("DictionaryEntry");
-                                            entries.Add(entryParser.WE(subtree.ReadSubtree()));
-                                            TE(reader, "DictionaryEntry");
+                                            entryParser = JDC.GetReader ("DictionaryEntry");
+                                            entries.Add(entryParser.Read(subtree.ReadSubtree()));
+                                            SkipToEndElement(reader, "DictionaryEntry");
                                         }
                                         break;
 									}
 								}
-								AE(subtree);
+								Advance(subtree);
 							}
-							target.O = entries.ToArray();
+							target.Dictionary = entries.ToArray();
 							break;
 						case "XmlData":
 							// A self-closing element has no text node, so reading ahead would land
@@ -129,26 +129,26 @@ namespace Rebex.Exchange
 							string xmlData = reader.Value;
 							// Convert.FromBase64String throws FormatException on malformed text,
 							// and that exception is not caught here.
-							target.A = Convert.FromBase64String(xmlData);
+							target.XmlData = Convert.FromBase64String(xmlData);
 							break;
 						case "BinaryData":
 							if (!reader.IsEmptyElement) {
 								reader.Read();
 								string binaryData = reader.Value;
-								target.T = Convert.FromBase64String(binaryData);
+								target.BinaryData = Convert.FromBase64String(binaryData);
 							}
 							break;
 					}
 				}
-				if (YE) AE(reader);
-			} while (RE(reader));
+				if (NeedsAdvance) Advance(reader);
+			} while (HasMoreNodes(reader));
 		}
 	}
 	
 	/// <summary>
 	/// The same RDC type parses both key and value, each cached under its own element name.
 	/// </summary>
-	class JDC : BE<IRY>
+	class JDC : XmlObjectReader<IRY>
 	{
 		RDC valueParser;
 	
@@ -159,37 +159,37 @@ namespace Rebex.Exchange
 		}
 	
 		
-		public static JDC UE(string elementName)
+		public static JDC GetReader(string elementName)
 		{
-			JDC parser = ZE.R<JDC>(elementName);
+			JDC parser = XmlReaderCache.Find<JDC>(elementName);
 			if (parser == null) {
 				parser = new JDC(elementName);
-				ZE.Q(parser);
+				XmlReaderCache.Add(parser);
 			}
 			return parser;
 		}
 	
 		
-		public override void WE(XmlReader reader, IRY target)
+		public override void Read(XmlReader reader, IRY target)
 		{
-			if (OE(reader)) AE(reader);
+			if (IsAtStart(reader)) Advance(reader);
 			do {
 				if (reader.NodeType == XmlNodeType.Element || reader.NodeType == XmlNodeType.Attribute) {
 					switch (reader.LocalName) {
 						case "DictionaryKey":
-							this.valueParser = RDC.UE("DictionaryKey");
-							target.D = this.valueParser.WE(reader.ReadSubtree());
-							TE(reader, "DictionaryKey");
+							this.valueParser = RDC.GetReader("DictionaryKey");
+							target.DictionaryKey = this.valueParser.Read(reader.ReadSubtree());
+							SkipToEndElement(reader, "DictionaryKey");
 							break;
 						case "DictionaryValue":
-							this.valueParser = RDC.UE("DictionaryValue");
-							target.C = this.valueParser.WE(reader.ReadSubtree());
-							TE(reader, "DictionaryValue");
+							this.valueParser = RDC.GetReader("DictionaryValue");
+							target.C = this.valueParser.Read(reader.ReadSubtree());
+							SkipToEndElement(reader, "DictionaryValue");
 							break;
 					}
 				}
-				if (YE) AE(reader);
-			} while (RE(reader));
+				if (NeedsAdvance) Advance(reader);
+			} while (HasMoreNodes(reader));
 		}
 	}
 	
@@ -197,7 +197,7 @@ namespace Rebex.Exchange
 	/// Parses a typed dictionary value, collecting each Value child in order and naming its type in
 	/// D.
 	/// </summary>
-	class RDC : BE<BRY>
+	class RDC : XmlObjectReader<BRY>
 	{
 	
 		
@@ -207,20 +207,20 @@ namespace Rebex.Exchange
 		}
 	
 		
-		public static RDC UE(string elementName)
+		public static RDC GetReader(string elementName)
 		{
-			RDC parser = ZE.R<RDC>(elementName);
+			RDC parser = XmlReaderCache.Find<RDC>(elementName);
 			if (parser == null) {
 				parser = new RDC(elementName);
-				ZE.Q(parser);
+				XmlReaderCache.Add(parser);
 			}
 			return parser;
 		}
 	
 		
-		public override void WE(XmlReader reader, BRY target)
+		public override void Read(XmlReader reader, BRY target)
 		{
-			if (OE(reader)) AE(reader);
+			if (IsAtStart(reader)) Advance(reader);
             // Builds on any values already in C, so calling the parser again on the same target
             // appends instead of replacing.
             List<string> list;
@@ -238,7 +238,7 @@ namespace Rebex.Exchange
 							}
 							reader.Read();
 							string typeName = reader.Value;
-							target.D = LVC.D(typeName);
+							target.Type = UserConfigurationDictionaryObjectTypesTypeParser.Parse(typeName);
 							break;
 						case "Value":
 							// A self-closing Value has no text node and is kept as an empty string.
@@ -252,8 +252,8 @@ namespace Rebex.Exchange
 							break;
 					}
 				}
-				if (YE) AE(reader);
-			} while (RE(reader));
+				if (NeedsAdvance) Advance(reader);
+			} while (HasMoreNodes(reader));
 			// C is replaced with a new array even when no Value was read, so afterwards it is
 			// never null.
 			target.C = list.ToArray();

@@ -8,83 +8,83 @@ namespace Rebex.Exchange
 	/// Parses a sharing-folder reply: SharingFolderId goes into BW and the base parser takes the
 	/// rest.
 	/// </summary>
-	class QDC : BE<FRY>
+	class GetSharingFolderResponseReader : XmlObjectReader<GetSharingFolderResponse>
 	{
-		CS baseParser;
-		KZ folderIdParser;
+		ResponseMessageReader baseParser;
+		FolderIdReader folderIdParser;
 	
 		
-		public QDC(string elementName) : 
+		public GetSharingFolderResponseReader(string elementName) : 
 				base(elementName)
 		{
-			this.baseParser = CS.UE(null);
+			this.baseParser = ResponseMessageReader.GetReader(null);
 		}
 	
 		
-		public static QDC UE(string elementName)
+		public static GetSharingFolderResponseReader GetReader(string elementName)
 		{
-			QDC parser = ZE.R<QDC>(elementName);
+			GetSharingFolderResponseReader parser = XmlReaderCache.Find<GetSharingFolderResponseReader>(elementName);
 			if (parser == null) {
-				parser = new QDC(elementName);
-				ZE.Q(parser);
+				parser = new GetSharingFolderResponseReader(elementName);
+				XmlReaderCache.Add(parser);
 			}
 			return parser;
 		}
 	
 		
-		public override void WE(XmlReader reader, FRY target)
+		public override void Read(XmlReader reader, GetSharingFolderResponse target)
 		{
-			if (OE(reader)) AE(reader);
+			if (IsAtStart(reader)) Advance(reader);
 			do {
 				if (reader.NodeType == XmlNodeType.Element || reader.NodeType == XmlNodeType.Attribute) {
 					switch (reader.LocalName) {
 						case "SharingFolderId":
-							this.folderIdParser = KZ.UE("SharingFolderId");
-							target.BW = this.folderIdParser.WE(reader.ReadSubtree());
-							TE(reader, "SharingFolderId");
+							this.folderIdParser = FolderIdReader.GetReader("SharingFolderId");
+							target.SharingFolderId = this.folderIdParser.Read(reader.ReadSubtree());
+							SkipToEndElement(reader, "SharingFolderId");
 							break;
 						default:
-							this.baseParser.WE(reader, (HXW)target);
+							this.baseParser.Read(reader, (ResponseMessage)target);
 							break;
 					}
 				}
-				if (YE) AE(reader);
-			} while (RE(reader));
+				if (NeedsAdvance) Advance(reader);
+			} while (HasMoreNodes(reader));
 		}
 	}
 	
-	class KDC : BE<XRY>
+	class RefreshSharingFolderResponseReader : XmlObjectReader<RefreshSharingFolderResponse>
 	{
-		CS baseParser;
+		ResponseMessageReader baseParser;
 	
 		
-		public KDC(string elementName) : 
+		public RefreshSharingFolderResponseReader(string elementName) : 
 				base(elementName)
 		{
-			baseParser = CS.UE(null);
+			baseParser = ResponseMessageReader.GetReader(null);
 		}
 	
 		
-		public static KDC UE(string elementName)
+		public static RefreshSharingFolderResponseReader GetReader(string elementName)
 		{
-			KDC parser = ZE.R<KDC>(elementName);
+			RefreshSharingFolderResponseReader parser = XmlReaderCache.Find<RefreshSharingFolderResponseReader>(elementName);
 			if (parser == null) {
-				parser = new KDC(elementName);
-				ZE.Q(parser);
+				parser = new RefreshSharingFolderResponseReader(elementName);
+				XmlReaderCache.Add(parser);
 			}
 			return parser;
 		}
 	
 		
-		public override void WE(XmlReader reader, XRY target)
+		public override void Read(XmlReader reader, RefreshSharingFolderResponse target)
 		{
-			if (OE(reader)) AE(reader);
+			if (IsAtStart(reader)) Advance(reader);
 			do {
 				if (reader.NodeType == XmlNodeType.Element || reader.NodeType == XmlNodeType.Attribute) {
-					this.baseParser.WE(reader, (HXW)target);
+					this.baseParser.Read(reader, (ResponseMessage)target);
 				}
-				if (YE) AE(reader);
-			} while (RE(reader));
+				if (NeedsAdvance) Advance(reader);
+			} while (HasMoreNodes(reader));
 		}
 	}
 	
@@ -92,57 +92,57 @@ namespace Rebex.Exchange
 	/// Parses shared-folder data: the encrypted folder data collection fills FW, and rejected
 	/// recipients fill XW.
 	/// </summary>
-	class UDC : BE<MRY>
+	class GetSharingMetadataResponseReader : XmlObjectReader<GetSharingMetadataResponse>
 	{
-		CS baseParser;
+		ResponseMessageReader baseParser;
 		GDC folderDataParser;
 		LDC recipientParser;
 	
 		
-		public UDC(string elementName) : 
+		public GetSharingMetadataResponseReader(string elementName) : 
 				base(elementName)
 		{
-			baseParser = CS.UE(null);
+			baseParser = ResponseMessageReader.GetReader(null);
 		}
 	
 		
-		public static UDC UE(string elementName)
+		public static GetSharingMetadataResponseReader GetReader(string elementName)
 		{
-			UDC parser = ZE.R<UDC>(elementName);
+			GetSharingMetadataResponseReader parser = XmlReaderCache.Find<GetSharingMetadataResponseReader>(elementName);
 			if (parser == null) {
-				parser = new UDC(elementName);
-				ZE.Q(parser);
+				parser = new GetSharingMetadataResponseReader(elementName);
+				XmlReaderCache.Add(parser);
 			}
 			return parser;
 		}
 	
 		
-		public override void WE(XmlReader reader, MRY target)
+		public override void Read(XmlReader reader, GetSharingMetadataResponse target)
 		{
-			if (OE(reader)) AE(reader);
+			if (IsAtStart(reader)) Advance(reader);
 			do {
 				if (reader.NodeType == XmlNodeType.Element || reader.NodeType == XmlNodeType.Attribute) {
 					switch (reader.LocalName) {
 						case "EncryptedSharedFolderDataCollection":
 							XmlReader dataSubtree = reader.ReadSubtree();
 							List<DQY> folderData = new List<DQY>();
-							while (JE(dataSubtree)) {
+							while (HasSubtreeNodes(dataSubtree)) {
 								if (reader.NodeType == XmlNodeType.Element) {
 									switch (dataSubtree.LocalName) {
                                     default:
                                         break;
                                     case "EncryptedSharedFolderData":
                                         {
-                                            folderDataParser = GDC.UE ("EncryptedSharedFolderData");
-                                            folderData.Add(folderDataParser.WE(dataSubtree.ReadSubtree()));
-                                            TE(reader, "EncryptedSharedFolderData");
+                                            folderDataParser = GDC.GetReader ("EncryptedSharedFolderData");
+                                            folderData.Add(folderDataParser.Read(dataSubtree.ReadSubtree()));
+                                            SkipToEndElement(reader, "EncryptedSharedFolderData");
                                         }
                                         break;
 									}
 								}
-								AE(dataSubtree);
+								Advance(dataSubtree);
 							}
-							target.FW = folderData.ToArray();
+							target.EncryptedSharedFolderDataCollection = folderData.ToArray();
 							
 							break;
 						case "InvalidRecipients":
@@ -150,80 +150,80 @@ namespace Rebex.Exchange
 							// independent of the earlier data collection.
 							XmlReader recipientSubtree = reader.ReadSubtree();
 							List<CQY> recipients = new List<CQY>();
-							while (JE(recipientSubtree)) {
+							while (HasSubtreeNodes(recipientSubtree)) {
 								if (reader.NodeType == XmlNodeType.Element) {
 									switch (recipientSubtree.LocalName) {
                                     default:
                                         break;
                                     case "InvalidRecipient":
                                         {
-                                            recipientParser = LDC.UE ("InvalidRecipient");
-                                            recipients.Add(recipientParser.WE(recipientSubtree.ReadSubtree()));
-                                            TE(reader, "InvalidRecipient");
+                                            recipientParser = LDC.GetReader ("InvalidRecipient");
+                                            recipients.Add(recipientParser.Read(recipientSubtree.ReadSubtree()));
+                                            SkipToEndElement(reader, "InvalidRecipient");
                                         }
                                         break;
 									}
 								}
-								AE(recipientSubtree);
+								Advance(recipientSubtree);
 							}
-							target.XW = recipients.ToArray();
+							target.InvalidRecipients = recipients.ToArray();
 							
 							break;
 						default:
 							
-                            this.baseParser.WE(reader, (HXW)target);
+                            this.baseParser.Read(reader, (ResponseMessage)target);
 							break;
 					}
 				}
-				if (YE) AE(reader);
-			} while (RE(reader));
+				if (NeedsAdvance) Advance(reader);
+			} while (HasMoreNodes(reader));
 		}
 	}
 	
 	/// <summary>
-	/// Hands the whole element, with no node-type check, to the XE parser and stores what it
+	/// Hands the whole element, with no node-type check, to the XmlElementReader parser and stores what it
 	/// returns in C.
 	/// </summary>
-	class GDC : BE<DQY>
+	class GDC : XmlObjectReader<DQY>
 	{
-		XE xmlParser;
+		XmlElementReader xmlParser;
 	
 		
 		public GDC(string elementName) : 
 				base(elementName)
 		{
-			this.xmlParser = XE.UE (null);
+			this.xmlParser = XmlElementReader.GetReader (null);
 		}
 	
 		
-		public static GDC UE(string elementName)
+		public static GDC GetReader(string elementName)
 		{
-			GDC parser = ZE.R<GDC>(elementName);
+			GDC parser = XmlReaderCache.Find<GDC>(elementName);
 			if (parser == null) {
 				parser = new GDC(elementName);
-				ZE.Q(parser);
+				XmlReaderCache.Add(parser);
 			}
 			return parser;
 		}
 	
 		
-		public override void WE(XmlReader reader, DQY target)
+		public override void Read(XmlReader reader, DQY target)
 		{
-			if (OE(reader)) AE(reader);
+			if (IsAtStart(reader)) Advance(reader);
 			do {
-                // Runs on every loop pass, so only the last result from the XE parser remains in
+                // Runs on every loop pass, so only the last result from the XmlElementReader parser remains in
                 // C.
-                target.C = this.xmlParser.WE(reader);
-				if (YE) AE(reader);
-			} while (RE(reader));
+                target.C = this.xmlParser.Read(reader);
+				if (NeedsAdvance) Advance(reader);
+			} while (HasMoreNodes(reader));
 		}
 	}
 	
 	/// <summary>
-	/// Reads one rejected recipient: its SMTP address, a response code converted by NVC, and an
+	/// Reads one rejected recipient: its SMTP address, a response code converted by InvalidRecipientResponseCodeTypeParser, and an
 	/// optional message text.
 	/// </summary>
-	class LDC : BE<CQY>
+	class LDC : XmlObjectReader<CQY>
 	{
 	
 		
@@ -233,20 +233,20 @@ namespace Rebex.Exchange
 		}
 	
 		
-		public static LDC UE(string elementName)
+		public static LDC GetReader(string elementName)
 		{
-			LDC parser = ZE.R<LDC>(elementName);
+			LDC parser = XmlReaderCache.Find<LDC>(elementName);
 			if (parser == null) {
 				parser = new LDC(elementName);
-				ZE.Q(parser);
+				XmlReaderCache.Add(parser);
 			}
 			return parser;
 		}
 	
 		
-		public override void WE(XmlReader reader, CQY target)
+		public override void Read(XmlReader reader, CQY target)
 		{
-			if (OE(reader)) AE(reader);
+			if (IsAtStart(reader)) Advance(reader);
 			do {
 				if (reader.NodeType == XmlNodeType.Element || reader.NodeType == XmlNodeType.Attribute) {
 					switch (reader.LocalName) {
@@ -256,7 +256,7 @@ namespace Rebex.Exchange
 							}
 							reader.Read();
 							string smtpAddress = reader.Value;
-							target.D = smtpAddress;
+							target.SmtpAddress = smtpAddress;
 							break;
 						case "ResponseCode":
 							if (reader.IsEmptyElement) {
@@ -264,19 +264,19 @@ namespace Rebex.Exchange
 							}
 							reader.Read();
 							string responseCode = reader.Value;
-							target.C = NVC.D(responseCode);
+							target.ResponseCode = InvalidRecipientResponseCodeTypeParser.Parse(responseCode);
 							break;
 						case "MessageText":
 							if (!reader.IsEmptyElement) {
 								reader.Read();
 								string messageText = reader.Value;
-								target.O = messageText;
+								target.MessageText = messageText;
 							}
 							break;
 					}
 				}
-				if (YE) AE(reader);
-			} while (RE(reader));
+				if (NeedsAdvance) Advance(reader);
+			} while (HasMoreNodes(reader));
 		}
 	}
 }

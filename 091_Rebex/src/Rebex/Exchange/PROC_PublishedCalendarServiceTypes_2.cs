@@ -5,28 +5,28 @@ namespace Rebex.Exchange
 	using System.Xml;
 	
 	/// <summary>
-	/// Not a BE subclass and not an override; HDC, PDC, IDC and BDC all forward their elements to
+	/// Not an XmlObjectReader subclass and not an override; UpdateDelegateResponseReader, RemoveDelegateResponseReader, AddDelegateResponseReader and GetDelegateResponseReader all forward their elements to
 	/// this shared delegate-response parser.
 	/// </summary>
-	class NDC : HE
+	class NDC : XmlObjectReader
 	{
-		CS baseParser;
+		ResponseMessageReader baseParser;
 		EDC responseParser;
 	
 		
 		public NDC(string elementName) : 
 				base(elementName)
 		{
-			baseParser = CS.UE(null);
+			baseParser = ResponseMessageReader.GetReader(null);
 		}
 	
 		
-		public static NDC UE(string elementName)
+		public static NDC GetReader(string elementName)
 		{
-			NDC parser = ZE.R<NDC>(elementName);
+			NDC parser = XmlReaderCache.Find<NDC>(elementName);
 			if (parser == null) {
 				parser = new NDC(elementName);
-				ZE.Q(parser);
+				XmlReaderCache.Add(parser);
 			}
 			return parser;
 		}
@@ -34,46 +34,46 @@ namespace Rebex.Exchange
 		
 		/// <summary>
 		/// Every delegate-related result type reaches this method, so each must convert to WQY and
-		/// to HXW for the base parser.
+		/// to ResponseMessage for the base parser.
 		/// </summary>
-		public void WE(XmlReader reader, WQY target)
+		public void Read(XmlReader reader, WQY target)
 		{
-			if (OE(reader)) AE(reader);
+			if (IsAtStart(reader)) Advance(reader);
 			do {
 				if (reader.NodeType == XmlNodeType.Element || reader.NodeType == XmlNodeType.Attribute) {
 					switch (reader.LocalName) {
 						case "ResponseMessages":
 							XmlReader subtree = reader.ReadSubtree();
 							List<YQY> responses = new List<YQY>();
-							while (JE(subtree)) {
+							while (HasSubtreeNodes(subtree)) {
 								if (reader.NodeType == XmlNodeType.Element) {
 									switch (subtree.LocalName) {
                                     default:
                                         break;
                                     case "DelegateUserResponseMessageType":
                                         {
-                                            responseParser = EDC.UE ("DelegateUserResponseMessageType");
-                                            responses.Add(responseParser.WE(subtree.ReadSubtree()));
-                                            TE(reader, "DelegateUserResponseMessageType");
+                                            responseParser = EDC.GetReader ("DelegateUserResponseMessageType");
+                                            responses.Add(responseParser.Read(subtree.ReadSubtree()));
+                                            SkipToEndElement(reader, "DelegateUserResponseMessageType");
                                         }
                                         break;
 									}
 								}
-								AE(subtree);
+								Advance(subtree);
 							}
 							// SW holds one entry per DelegateUserResponseMessageType, in document
 							// order; other children of ResponseMessages are skipped.
-							target.SW = responses.ToArray();
+							target.ResponseMessages = responses.ToArray();
 							
 							break;
 						default:
 							
-                            this.baseParser.WE(reader, (HXW)target);
+                            this.baseParser.Read(reader, (ResponseMessage)target);
 							break;
 					}
 				}
-				if (YE) AE(reader);
-			} while (RE(reader));
+				if (NeedsAdvance) Advance(reader);
+			} while (HasMoreNodes(reader));
 		}
 	}
 	
@@ -81,48 +81,48 @@ namespace Rebex.Exchange
 	/// Parses one delegate response message, putting its DelegateUser into MW and sending all other
 	/// elements to the base parser.
 	/// </summary>
-	class EDC : BE<YQY>
+	class EDC : XmlObjectReader<YQY>
 	{
-		CS baseParser;
+		ResponseMessageReader baseParser;
 		SDC delegateUserParser;
 	
 		
 		public EDC(string elementName) : 
 				base(elementName)
 		{
-			baseParser = CS.UE(null);
+			baseParser = ResponseMessageReader.GetReader(null);
 		}
 	
 		
-		public static EDC UE(string elementName)
+		public static EDC GetReader(string elementName)
 		{
-			EDC parser = ZE.R<EDC>(elementName);
+			EDC parser = XmlReaderCache.Find<EDC>(elementName);
 			if (parser == null) {
 				parser = new EDC(elementName);
-				ZE.Q(parser);
+				XmlReaderCache.Add(parser);
 			}
 			return parser;
 		}
 	
 		
-		public override void WE(XmlReader reader, YQY target)
+		public override void Read(XmlReader reader, YQY target)
 		{
-			if (OE(reader)) AE(reader);
+			if (IsAtStart(reader)) Advance(reader);
 			do {
 				if (reader.NodeType == XmlNodeType.Element || reader.NodeType == XmlNodeType.Attribute) {
 					switch (reader.LocalName) {
 						case "DelegateUser":
-							delegateUserParser = SDC.UE ("DelegateUser");
-							target.MW = delegateUserParser.WE(reader.ReadSubtree());
-							TE(reader, "DelegateUser");
+							delegateUserParser = SDC.GetReader ("DelegateUser");
+							target.DelegateUser = delegateUserParser.Read(reader.ReadSubtree());
+							SkipToEndElement(reader, "DelegateUser");
 							break;
 						default:
-							this.baseParser.WE(reader, (HXW)target);
+							this.baseParser.Read(reader, (ResponseMessage)target);
 							break;
 					}
 				}
-				if (YE) AE(reader);
-			} while (RE(reader));
+				if (NeedsAdvance) Advance(reader);
+			} while (HasMoreNodes(reader));
 		}
 	}
 	
@@ -130,7 +130,7 @@ namespace Rebex.Exchange
 	/// Reads one delegate: identity, folder permissions, and two optional boolean options each
 	/// paired with a presence flag.
 	/// </summary>
-	class SDC : BE<OQY>
+	class SDC : XmlObjectReader<OQY>
 	{
 		VDC userIdParser;
 		ZDC permissionsParser;
@@ -142,32 +142,32 @@ namespace Rebex.Exchange
 		}
 	
 		
-		public static SDC UE(string elementName)
+		public static SDC GetReader(string elementName)
 		{
-			SDC parser = ZE.R<SDC>(elementName);
+			SDC parser = XmlReaderCache.Find<SDC>(elementName);
 			if (parser == null) {
 				parser = new SDC(elementName);
-				ZE.Q(parser);
+				XmlReaderCache.Add(parser);
 			}
 			return parser;
 		}
 	
 		
-		public override void WE(XmlReader reader, OQY target)
+		public override void Read(XmlReader reader, OQY target)
 		{
-			if (OE(reader)) AE(reader);
+			if (IsAtStart(reader)) Advance(reader);
 			do {
 				if (reader.NodeType == XmlNodeType.Element || reader.NodeType == XmlNodeType.Attribute) {
 					switch (reader.LocalName) {
 						case "UserId":
-							userIdParser = VDC.UE ("UserId");
-							target.D = userIdParser.WE(reader.ReadSubtree());
-							TE(reader, "UserId");
+							userIdParser = VDC.GetReader ("UserId");
+							target.UserId = userIdParser.Read(reader.ReadSubtree());
+							SkipToEndElement(reader, "UserId");
 							break;
 						case "DelegatePermissions":
-							this.permissionsParser = ZDC.UE ("DelegatePermissions");
-							target.C = this.permissionsParser.WE(reader.ReadSubtree());
-							TE(reader, "DelegatePermissions");
+							this.permissionsParser = ZDC.GetReader ("DelegatePermissions");
+							target.DelegatePermissions = this.permissionsParser.Read(reader.ReadSubtree());
+							SkipToEndElement(reader, "DelegatePermissions");
 							break;
 						case "ReceiveCopiesOfMeetingMessages":
 							if (reader.IsEmptyElement) {
@@ -177,23 +177,23 @@ namespace Rebex.Exchange
 							string receiveCopies = reader.Value;
 							// Convert.ToBoolean accepts only "True" or "False" with any casing and
 							// throws FormatException on anything else, such as "1".
-							target.O = Convert.ToBoolean(receiveCopies);
+							target.ReceiveCopiesOfMeetingMessages = Convert.ToBoolean(receiveCopies);
 							// A presence flag marks the option as sent, so an explicit false can
 							// be told apart from an absent element.
-							target.A = true;
+							target.ReceiveCopiesOfMeetingMessagesSpecified = true;
 							break;
 						case "ViewPrivateItems":
 							if (!reader.IsEmptyElement) {
 								reader.Read();
 								string viewPrivateItems = reader.Value;
-								target.T = Convert.ToBoolean(viewPrivateItems);
-								target.J = true;
+								target.ViewPrivateItems = Convert.ToBoolean(viewPrivateItems);
+								target.ViewPrivateItemsSpecified = true;
 							}
 							break;
 					}
 				}
-				if (YE) AE(reader);
-			} while (RE(reader));
+				if (NeedsAdvance) Advance(reader);
+			} while (HasMoreNodes(reader));
 		}
 	}
 	
@@ -201,7 +201,7 @@ namespace Rebex.Exchange
 	/// Reads a user identity; only DistinguishedUser sets a presence flag, T, because the other
 	/// fields are reference types and stay null when absent.
 	/// </summary>
-	class VDC : BE<AQY>
+	class VDC : XmlObjectReader<AQY>
 	{
 	
 		
@@ -211,20 +211,20 @@ namespace Rebex.Exchange
 		}
 	
 		
-		public static VDC UE(string elementName)
+		public static VDC GetReader(string elementName)
 		{
-			VDC parser = ZE.R<VDC>(elementName);
+			VDC parser = XmlReaderCache.Find<VDC>(elementName);
 			if (parser == null) {
 				parser = new VDC(elementName);
-				ZE.Q(parser);
+				XmlReaderCache.Add(parser);
 			}
 			return parser;
 		}
 	
 		
-		public override void WE(XmlReader reader, AQY target)
+		public override void Read(XmlReader reader, AQY target)
 		{
-			if (OE(reader)) AE(reader);
+			if (IsAtStart(reader)) Advance(reader);
 			do {
 				if (reader.NodeType == XmlNodeType.Element || reader.NodeType == XmlNodeType.Attribute) {
 					switch (reader.LocalName) {
@@ -234,7 +234,7 @@ namespace Rebex.Exchange
 							}
 							reader.Read();
 							string sid = reader.Value;
-							target.D = sid;
+							target.SID = sid;
 							break;
 						case "PrimarySmtpAddress":
 							if (reader.IsEmptyElement) {
@@ -242,7 +242,7 @@ namespace Rebex.Exchange
 							}
 							reader.Read();
 							string smtpAddress = reader.Value;
-							target.C = smtpAddress;
+							target.PrimarySmtpAddress = smtpAddress;
 							break;
 						case "DisplayName":
 							if (reader.IsEmptyElement) {
@@ -250,7 +250,7 @@ namespace Rebex.Exchange
 							}
 							reader.Read();
 							string displayName = reader.Value;
-							target.O = displayName;
+							target.DisplayName = displayName;
 							break;
 						case "DistinguishedUser":
 							if (reader.IsEmptyElement) {
@@ -258,28 +258,28 @@ namespace Rebex.Exchange
 							}
 							reader.Read();
 							string distinguishedUser = reader.Value;
-							target.A = EVC.D(distinguishedUser);
-							target.T = true;
+							target.DistinguishedUser = DistinguishedUserTypeParser.Parse(distinguishedUser);
+							target.DistinguishedUserSpecified = true;
 							break;
 						case "ExternalUserIdentity":
 							if (!reader.IsEmptyElement) {
 								reader.Read();
 								string externalIdentity = reader.Value;
-								target.J = externalIdentity;
+								target.ExternalUserIdentity = externalIdentity;
 							}
 							break;
 					}
 				}
-				if (YE) AE(reader);
-			} while (RE(reader));
+				if (NeedsAdvance) Advance(reader);
+			} while (HasMoreNodes(reader));
 		}
 	}
 	
 	/// <summary>
-	/// Reads the six folder permission levels; each is converted by SVC and paired with its own
+	/// Reads the six folder permission levels; each is converted by DelegateFolderPermissionLevelTypeParser and paired with its own
 	/// flag so an unset level can be recognised.
 	/// </summary>
-	class ZDC : BE<TQY>
+	class ZDC : XmlObjectReader<TQY>
 	{
 	
 		
@@ -289,20 +289,20 @@ namespace Rebex.Exchange
 		}
 	
 		
-		public static ZDC UE(string elementName)
+		public static ZDC GetReader(string elementName)
 		{
-			ZDC parser = ZE.R<ZDC>(elementName);
+			ZDC parser = XmlReaderCache.Find<ZDC>(elementName);
 			if (parser == null) {
 				parser = new ZDC(elementName);
-				ZE.Q(parser);
+				XmlReaderCache.Add(parser);
 			}
 			return parser;
 		}
 	
 		
-		public override void WE(XmlReader reader, TQY target)
+		public override void Read(XmlReader reader, TQY target)
 		{
-			if (OE(reader)) AE(reader);
+			if (IsAtStart(reader)) Advance(reader);
 			do {
 				if (reader.NodeType == XmlNodeType.Element || reader.NodeType == XmlNodeType.Attribute) {
 					switch (reader.LocalName) {
@@ -312,8 +312,8 @@ namespace Rebex.Exchange
 							}
 							reader.Read();
 							string calendarLevel = reader.Value;
-							target.D = SVC.D(calendarLevel);
-							target.C = true;
+							target.CalendarFolderPermissionLevel = DelegateFolderPermissionLevelTypeParser.Parse(calendarLevel);
+							target.CalendarFolderPermissionLevelSpecified = true;
 							break;
 						case "TasksFolderPermissionLevel":
 							if (reader.IsEmptyElement) {
@@ -321,8 +321,8 @@ namespace Rebex.Exchange
 							}
 							reader.Read();
 							string tasksLevel = reader.Value;
-							target.O = SVC.D(tasksLevel);
-							target.A = true;
+							target.TasksFolderPermissionLevel = DelegateFolderPermissionLevelTypeParser.Parse(tasksLevel);
+							target.TasksFolderPermissionLevelSpecified = true;
 							break;
 						case "InboxFolderPermissionLevel":
 							if (reader.IsEmptyElement) {
@@ -330,8 +330,8 @@ namespace Rebex.Exchange
 							}
 							reader.Read();
 							string inboxLevel = reader.Value;
-							target.T = SVC.D(inboxLevel);
-							target.J = true;
+							target.InboxFolderPermissionLevel = DelegateFolderPermissionLevelTypeParser.Parse(inboxLevel);
+							target.InboxFolderPermissionLevelSpecified = true;
 							break;
 						case "ContactsFolderPermissionLevel":
 							if (reader.IsEmptyElement) {
@@ -339,8 +339,8 @@ namespace Rebex.Exchange
 							}
 							reader.Read();
 							string contactsLevel = reader.Value;
-							target.R = SVC.D(contactsLevel);
-							target.Q = true;
+							target.ContactsFolderPermissionLevel = DelegateFolderPermissionLevelTypeParser.Parse(contactsLevel);
+							target.ContactsFolderPermissionLevelSpecified = true;
 							break;
 						case "NotesFolderPermissionLevel":
 							if (reader.IsEmptyElement) {
@@ -348,162 +348,162 @@ namespace Rebex.Exchange
 							}
 							reader.Read();
 							string notesLevel = reader.Value;
-							target.U = SVC.D(notesLevel);
-							target.L = true;
+							target.NotesFolderPermissionLevel = DelegateFolderPermissionLevelTypeParser.Parse(notesLevel);
+							target.NotesFolderPermissionLevelSpecified = true;
 							break;
 						case "JournalFolderPermissionLevel":
 							if (!reader.IsEmptyElement) {
 								reader.Read();
 								string journalLevel = reader.Value;
-								target.N = SVC.D(journalLevel);
-								target.V = true;
+								target.JournalFolderPermissionLevel = DelegateFolderPermissionLevelTypeParser.Parse(journalLevel);
+								target.JournalFolderPermissionLevelSpecified = true;
 							}
 							break;
 					}
 				}
-				if (YE) AE(reader);
-			} while (RE(reader));
+				if (NeedsAdvance) Advance(reader);
+			} while (HasMoreNodes(reader));
 		}
 	}
 	
 	/// <summary>
 	/// These thin wrappers let the shared NDC parser fill result types of different kinds.
 	/// </summary>
-	class HDC : BE<JQY>
+	class UpdateDelegateResponseReader : XmlObjectReader<UpdateDelegateResponse>
 	{
 		NDC responseParser;
 	
 		
-		public HDC(string elementName) : 
+		public UpdateDelegateResponseReader(string elementName) : 
 				base(elementName)
 		{
-			responseParser = NDC.UE(null);
+			responseParser = NDC.GetReader(null);
 		}
 	
 		
-		public static HDC UE(string elementName)
+		public static UpdateDelegateResponseReader GetReader(string elementName)
 		{
-			HDC parser = ZE.R<HDC>(elementName);
+			UpdateDelegateResponseReader parser = XmlReaderCache.Find<UpdateDelegateResponseReader>(elementName);
 			if (parser == null) {
-				parser = new HDC(elementName);
-				ZE.Q(parser);
+				parser = new UpdateDelegateResponseReader(elementName);
+				XmlReaderCache.Add(parser);
 			}
 			return parser;
 		}
 	
 		
-		public override void WE(XmlReader reader, JQY target)
+		public override void Read(XmlReader reader, UpdateDelegateResponse target)
 		{
-			if (OE(reader)) AE(reader);
+			if (IsAtStart(reader)) Advance(reader);
 			do {
 				if (reader.NodeType == XmlNodeType.Element || reader.NodeType == XmlNodeType.Attribute) {
-					this.responseParser.WE(reader, target);
+					this.responseParser.Read(reader, target);
 				}
-				if (YE) AE(reader);
-			} while (RE(reader));
+				if (NeedsAdvance) Advance(reader);
+			} while (HasMoreNodes(reader));
 		}
 	}
 	
-	class PDC : BE<RQY>
+	class RemoveDelegateResponseReader : XmlObjectReader<RemoveDelegateResponse>
 	{
 		NDC responseParser;
 	
 		
-		public PDC(string elementName) : 
+		public RemoveDelegateResponseReader(string elementName) : 
 				base(elementName)
 		{
-			responseParser = NDC.UE(null);
+			responseParser = NDC.GetReader(null);
 		}
 	
 		
-		public static PDC UE(string elementName)
+		public static RemoveDelegateResponseReader GetReader(string elementName)
 		{
-			PDC parser = ZE.R<PDC>(elementName);
+			RemoveDelegateResponseReader parser = XmlReaderCache.Find<RemoveDelegateResponseReader>(elementName);
 			if (parser == null) {
-				parser = new PDC(elementName);
-				ZE.Q(parser);
+				parser = new RemoveDelegateResponseReader(elementName);
+				XmlReaderCache.Add(parser);
 			}
 			return parser;
 		}
 	
 		
-		public override void WE(XmlReader reader, RQY target)
+		public override void Read(XmlReader reader, RemoveDelegateResponse target)
 		{
-			if (OE(reader)) AE(reader);
+			if (IsAtStart(reader)) Advance(reader);
 			do {
 				if (reader.NodeType == XmlNodeType.Element || reader.NodeType == XmlNodeType.Attribute) {
-					this.responseParser.WE(reader, target);
+					this.responseParser.Read(reader, target);
 				}
-				if (YE) AE(reader);
-			} while (RE(reader));
+				if (NeedsAdvance) Advance(reader);
+			} while (HasMoreNodes(reader));
 		}
 	}
 	
-	class IDC : BE<QQY>
+	class AddDelegateResponseReader : XmlObjectReader<AddDelegateResponse>
 	{
 		NDC responseParser;
 	
 		
-		public IDC(string elementName) : 
+		public AddDelegateResponseReader(string elementName) : 
 				base(elementName)
 		{
-			responseParser = NDC.UE(null);
+			responseParser = NDC.GetReader(null);
 		}
 	
 		
-		public static IDC UE(string elementName)
+		public static AddDelegateResponseReader GetReader(string elementName)
 		{
-			IDC parser = ZE.R<IDC>(elementName);
+			AddDelegateResponseReader parser = XmlReaderCache.Find<AddDelegateResponseReader>(elementName);
 			if (parser == null) {
-				parser = new IDC(elementName);
-				ZE.Q(parser);
+				parser = new AddDelegateResponseReader(elementName);
+				XmlReaderCache.Add(parser);
 			}
 			return parser;
 		}
 	
 		
-		public override void WE(XmlReader reader, QQY target)
+		public override void Read(XmlReader reader, AddDelegateResponse target)
 		{
-			if (OE(reader)) AE(reader);
+			if (IsAtStart(reader)) Advance(reader);
 			do {
 				if (reader.NodeType == XmlNodeType.Element || reader.NodeType == XmlNodeType.Attribute) {
-					this.responseParser.WE(reader, target);
+					this.responseParser.Read(reader, target);
 				}
-				if (YE) AE(reader);
-			} while (RE(reader));
+				if (NeedsAdvance) Advance(reader);
+			} while (HasMoreNodes(reader));
 		}
 	}
 	
 	/// <summary>
-	/// Handles DeliverMeetingRequests itself, setting DY through VVC and the CY flag, before any
+	/// Handles DeliverMeetingRequests itself, setting DY through DeliverMeetingRequestsTypeParser and the CY flag, before any
 	/// other element is forwarded to the shared NDC parser.
 	/// </summary>
-	class BDC : BE<KQY>
+	class GetDelegateResponseReader : XmlObjectReader<GetDelegateResponse>
 	{
 		NDC responseParser;
 	
 		
-		public BDC(string elementName) : 
+		public GetDelegateResponseReader(string elementName) : 
 				base(elementName)
 		{
-			responseParser = NDC.UE(null);
+			responseParser = NDC.GetReader(null);
 		}
 	
 		
-		public static BDC UE(string elementName)
+		public static GetDelegateResponseReader GetReader(string elementName)
 		{
-			BDC parser = ZE.R<BDC>(elementName);
+			GetDelegateResponseReader parser = XmlReaderCache.Find<GetDelegateResponseReader>(elementName);
 			if (parser == null) {
-				parser = new BDC(elementName);
-				ZE.Q(parser);
+				parser = new GetDelegateResponseReader(elementName);
+				XmlReaderCache.Add(parser);
 			}
 			return parser;
 		}
 	
 		
-		public override void WE(XmlReader reader, KQY target)
+		public override void Read(XmlReader reader, GetDelegateResponse target)
 		{
-			if (OE(reader)) AE(reader);
+			if (IsAtStart(reader)) Advance(reader);
 			do {
 				if (reader.NodeType == XmlNodeType.Element || reader.NodeType == XmlNodeType.Attribute) {
 					switch (reader.LocalName) {
@@ -513,16 +513,16 @@ namespace Rebex.Exchange
 							}
 							reader.Read();
 							string deliverMeetingRequests = reader.Value;
-							target.DY = VVC.D(deliverMeetingRequests);
-							target.CY = true;
+							target.DeliverMeetingRequests = DeliverMeetingRequestsTypeParser.Parse(deliverMeetingRequests);
+							target.DeliverMeetingRequestsSpecified = true;
 							break;
 						default:
-							this.responseParser.WE(reader, target);
+							this.responseParser.Read(reader, target);
 							break;
 					}
 				}
-				if (YE) AE(reader);
-			} while (RE(reader));
+				if (NeedsAdvance) Advance(reader);
+			} while (HasMoreNodes(reader));
 		}
 	}
 }

@@ -6,43 +6,43 @@ namespace Rebex.Exchange
 	
 	/// <summary>
 	/// Parses a room-list reply: the Rooms collection goes into HW, every other element is handed
-	/// to the shared CS parser.
+	/// to the shared ResponseMessageReader.
 	/// </summary>
-	class MM : BE<LRY>
+	class GetRoomsResponseReader : XmlObjectReader<GetRoomsResponse>
 	{
-		CS baseParser;
+		ResponseMessageReader baseParser;
 		CDC roomParser;
 	
 		
-		public MM(string elementName) : 
+		public GetRoomsResponseReader(string elementName) : 
 				base(elementName)
 		{
 			// Built once per cached instance with a null element name, so the base parser reads
 			// the current element in place rather than looking for a wrapper.
-			baseParser = CS.UE(null);
+			baseParser = ResponseMessageReader.GetReader(null);
 		}
 	
 		
 		/// <summary>
-		/// Returns the parser cached in ZE for this element name, creating and registering one on
+		/// Returns the parser cached in XmlReaderCache for this element name, creating and registering one on
 		/// the first request, so later calls reuse the same instance.
 		/// </summary>
-		public static MM UE(string elementName)
+		public static GetRoomsResponseReader GetReader(string elementName)
 		{
-			MM parser = ZE.R<MM>(elementName);
+			GetRoomsResponseReader parser = XmlReaderCache.Find<GetRoomsResponseReader>(elementName);
 			if (parser == null) {
-				parser = new MM(elementName);
-				ZE.Q(parser);
+				parser = new GetRoomsResponseReader(elementName);
+				XmlReaderCache.Add(parser);
 			}
 			return parser;
 		}
 	
 		
-		public override void WE(XmlReader reader, LRY target)
+		public override void Read(XmlReader reader, GetRoomsResponse target)
 		{
-			// If OE reports the reader is not yet on content, step forward once before the loop
+			// If IsAtStart reports the reader is not yet on content, step forward once before the loop
 			// inspects node types.
-			if (OE(reader)) AE(reader);
+			if (IsAtStart(reader)) Advance(reader);
 			do {
 				if (reader.NodeType == XmlNodeType.Element || reader.NodeType == XmlNodeType.Attribute) {
 					switch (reader.LocalName) {
@@ -51,7 +51,7 @@ namespace Rebex.Exchange
 							// missing end tag cannot pull sibling elements into the list.
 							XmlReader subtree = reader.ReadSubtree();
 							List<ERY> rooms = new List<ERY>();
-							while (JE(subtree)) {
+							while (HasSubtreeNodes(subtree)) {
 								// The node-type test reads the outer reader while the name test
 								// reads the subtree; both sit on the same node because the subtree
 								// reader wraps the outer one.
@@ -61,40 +61,40 @@ namespace Rebex.Exchange
                                         break;
                                     case "Room":
                                         {
-                                            roomParser = CDC.UE ("Room");
+                                            roomParser = CDC.GetReader ("Room");
                                             // Each Room gets its own nested subtree, so the room
                                             // parser only ever sees one Room element.
-                                            rooms.Add(roomParser.WE(subtree.ReadSubtree()));
+                                            rooms.Add(roomParser.Read(subtree.ReadSubtree()));
                                             // Skips past the end of the Room element so the next
-                                            // AE(subtree) starts at the following sibling.
-                                            TE(reader, "Room");
+                                            // Advance(subtree) starts at the following sibling.
+                                            SkipToEndElement(reader, "Room");
                                         }
                                         break;
 									}
 								}
-								AE(subtree);
+								Advance(subtree);
 							}
 							// An empty Rooms element still produces an empty array, not null, so
 							// callers can tell an empty list from a missing one.
-							target.HW = rooms.ToArray();
+							target.Rooms = rooms.ToArray();
 							break;
 						default:
 							
-                            this.baseParser.WE(reader, (HXW)target);
+                            this.baseParser.Read(reader, (ResponseMessage)target);
 							break;
 					}
 				}
-				// YE decides whether the handler already moved the reader; advancing only when it
+				// NeedsAdvance decides whether the handler already moved the reader; advancing only when it
 				// is set stops a node from being skipped or read twice.
-				if (YE) AE(reader);
-			} while (RE(reader));
+				if (NeedsAdvance) Advance(reader);
+			} while (HasMoreNodes(reader));
 		}
 	}
 	
 	/// <summary>
 	/// Reads an element holding an Id child into the D field of its target.
 	/// </summary>
-	class DDC : BE<NRY>
+	class DDC : XmlObjectReader<NRY>
 	{
 		JZ idParser;
 	
@@ -105,32 +105,32 @@ namespace Rebex.Exchange
 		}
 	
 		
-		public static DDC UE(string elementName)
+		public static DDC GetReader(string elementName)
 		{
-			DDC parser = ZE.R<DDC>(elementName);
+			DDC parser = XmlReaderCache.Find<DDC>(elementName);
 			if (parser == null) {
 				parser = new DDC(elementName);
-				ZE.Q(parser);
+				XmlReaderCache.Add(parser);
 			}
 			return parser;
 		}
 	
 		
-		public override void WE(XmlReader reader, NRY target)
+		public override void Read(XmlReader reader, NRY target)
 		{
-			if (OE(reader)) AE(reader);
+			if (IsAtStart(reader)) Advance(reader);
 			do {
 				if (reader.NodeType == XmlNodeType.Element || reader.NodeType == XmlNodeType.Attribute) {
 					switch (reader.LocalName) {
 						case "Id":
-							this.idParser = JZ.UE("Id");
-							target.D = this.idParser.WE(reader.ReadSubtree());
-							TE(reader, "Id");
+							this.idParser = JZ.GetReader("Id");
+							target.Id = this.idParser.Read(reader.ReadSubtree());
+							SkipToEndElement(reader, "Id");
 							break;
 					}
 				}
-				if (YE) AE(reader);
-			} while (RE(reader));
+				if (NeedsAdvance) Advance(reader);
+			} while (HasMoreNodes(reader));
 		}
 	}
 	
@@ -138,7 +138,7 @@ namespace Rebex.Exchange
 	/// Parses a single Room; every child goes to the Id parser, so the target must also be an NRY
 	/// for the cast to succeed.
 	/// </summary>
-	class CDC : BE<ERY>
+	class CDC : XmlObjectReader<ERY>
 	{
 		DDC idParser;
 	
@@ -146,34 +146,34 @@ namespace Rebex.Exchange
 		public CDC(string elementName) : 
 				base(elementName)
 		{
-			idParser = DDC.UE(null);
+			idParser = DDC.GetReader(null);
 		}
 	
 		
-		public static CDC UE(string elementName)
+		public static CDC GetReader(string elementName)
 		{
-			CDC parser = ZE.R<CDC>(elementName);
+			CDC parser = XmlReaderCache.Find<CDC>(elementName);
 			if (parser == null) {
 				parser = new CDC(elementName);
-				ZE.Q(parser);
+				XmlReaderCache.Add(parser);
 			}
 			return parser;
 		}
 	
 		
-		public override void WE(XmlReader reader, ERY target)
+		public override void Read(XmlReader reader, ERY target)
 		{
-			if (OE(reader)) AE(reader);
+			if (IsAtStart(reader)) Advance(reader);
 			do {
 				if (reader.NodeType == XmlNodeType.Element || reader.NodeType == XmlNodeType.Attribute) {
 					switch (reader.LocalName) {
 						default:
-							this.idParser.WE(reader, (NRY)target);
+							this.idParser.Read(reader, (NRY)target);
 							break;
 					}
 				}
-				if (YE) AE(reader);
-			} while (RE(reader));
+				if (NeedsAdvance) Advance(reader);
+			} while (HasMoreNodes(reader));
 		}
 	}
 
@@ -181,140 +181,140 @@ namespace Rebex.Exchange
 	/// Parses a room-lists reply: each Address inside RoomLists becomes one entry in PW, and other
 	/// elements go to the shared base parser.
 	/// </summary>
-	class WDC : BE<SRY>
+	class GetRoomListsResponseReader : XmlObjectReader<GetRoomListsResponse>
 	{
-		CS baseParser;
+		ResponseMessageReader baseParser;
 		JZ addressParser;
 	
 		
-		public WDC(string elementName) : 
+		public GetRoomListsResponseReader(string elementName) : 
 				base(elementName)
 		{
-			baseParser = CS.UE(null);
+			baseParser = ResponseMessageReader.GetReader(null);
 		}
 	
 		
-		public static WDC UE(string elementName)
+		public static GetRoomListsResponseReader GetReader(string elementName)
 		{
-			WDC parser = ZE.R<WDC>(elementName);
+			GetRoomListsResponseReader parser = XmlReaderCache.Find<GetRoomListsResponseReader>(elementName);
 			if (parser == null) {
-				parser = new WDC(elementName);
-				ZE.Q(parser);
+				parser = new GetRoomListsResponseReader(elementName);
+				XmlReaderCache.Add(parser);
 			}
 			return parser;
 		}
 	
 		
-		public override void WE(XmlReader reader, SRY target)
+		public override void Read(XmlReader reader, GetRoomListsResponse target)
 		{
-			if (OE(reader)) AE(reader);
+			if (IsAtStart(reader)) Advance(reader);
 			do {
 				if (reader.NodeType == XmlNodeType.Element || reader.NodeType == XmlNodeType.Attribute) {
 					switch (reader.LocalName) {
 						case "RoomLists":
 							XmlReader subtree = reader.ReadSubtree();
 							List<BDY> addresses = new List<BDY>();
-							while (JE(subtree)) {
+							while (HasSubtreeNodes(subtree)) {
 								if (reader.NodeType == XmlNodeType.Element) {
 									switch (subtree.LocalName) {
                                     default:
                                         break;
                                     case "Address":
                                         {
-                                            addressParser = JZ.UE ("Address");
-                                            addresses.Add(addressParser.WE(subtree.ReadSubtree()));
-                                            TE(reader, "Address");
+                                            addressParser = JZ.GetReader ("Address");
+                                            addresses.Add(addressParser.Read(subtree.ReadSubtree()));
+                                            SkipToEndElement(reader, "Address");
                                         }
                                         break;
 									}
 								}
-								AE(subtree);
+								Advance(subtree);
 							}
 							// Set only when RoomLists is present; if the element is absent, PW
 							// keeps whatever value it had before.
-							target.PW = addresses.ToArray();
+							target.RoomLists = addresses.ToArray();
 							
 							break;
 						default:
-							this.baseParser.WE(reader, (HXW)target);
+							this.baseParser.Read(reader, (ResponseMessage)target);
 							break;
 					}
 				}
-				if (YE) AE(reader);
-			} while (RE(reader));
+				if (NeedsAdvance) Advance(reader);
+			} while (HasMoreNodes(reader));
 		}
 	}
 	
 	/// <summary>
 	/// Holds no fields of its own, so every element goes straight to the shared base parser.
 	/// </summary>
-	class YDC : BE<VRY>
+	class UnpinTeamMailboxResponseReader : XmlObjectReader<UnpinTeamMailboxResponse>
 	{
-		CS baseParser;
+		ResponseMessageReader baseParser;
 	
 		
-		public YDC(string elementName) : 
+		public UnpinTeamMailboxResponseReader(string elementName) : 
 				base(elementName)
 		{
-			baseParser = CS.UE(null);
+			baseParser = ResponseMessageReader.GetReader(null);
 		}
 	
 		
-		public static YDC UE(string elementName)
+		public static UnpinTeamMailboxResponseReader GetReader(string elementName)
 		{
-			YDC parser = ZE.R<YDC>(elementName);
+			UnpinTeamMailboxResponseReader parser = XmlReaderCache.Find<UnpinTeamMailboxResponseReader>(elementName);
 			if (parser == null) {
-				parser = new YDC(elementName);
-				ZE.Q(parser);
+				parser = new UnpinTeamMailboxResponseReader(elementName);
+				XmlReaderCache.Add(parser);
 			}
 			return parser;
 		}
 	
 		
-		public override void WE(XmlReader reader, VRY target)
+		public override void Read(XmlReader reader, UnpinTeamMailboxResponse target)
 		{
-			if (OE(reader)) AE(reader);
+			if (IsAtStart(reader)) Advance(reader);
 			do {
 				if (reader.NodeType == XmlNodeType.Element || reader.NodeType == XmlNodeType.Attribute) {
-					this.baseParser.WE(reader, (HXW)target);
+					this.baseParser.Read(reader, (ResponseMessage)target);
 				}
-				if (YE) AE(reader);
-			} while (RE(reader));
+				if (NeedsAdvance) Advance(reader);
+			} while (HasMoreNodes(reader));
 		}
 	}
 	
-	class NORVOBEX : BE<ZRY>
+	class NORVOBEX : XmlObjectReader<SetTeamMailboxResponse>
 	{
-		CS baseParser;
+		ResponseMessageReader baseParser;
 	
 		
 		public NORVOBEX(string elementName) : 
 				base(elementName)
 		{
-			baseParser = CS.UE(null);
+			baseParser = ResponseMessageReader.GetReader(null);
 		}
 	
 		
-		public static NORVOBEX UE(string elementName)
+		public static NORVOBEX GetReader(string elementName)
 		{
-			NORVOBEX parser = ZE.R<NORVOBEX>(elementName);
+			NORVOBEX parser = XmlReaderCache.Find<NORVOBEX>(elementName);
 			if (parser == null) {
 				parser = new NORVOBEX(elementName);
-				ZE.Q(parser);
+				XmlReaderCache.Add(parser);
 			}
 			return parser;
 		}
 	
 		
-		public override void WE(XmlReader reader, ZRY target)
+		public override void Read(XmlReader reader, SetTeamMailboxResponse target)
 		{
-			if (OE(reader)) AE(reader);
+			if (IsAtStart(reader)) Advance(reader);
 			do {
 				if (reader.NodeType == XmlNodeType.Element || reader.NodeType == XmlNodeType.Attribute) {
-					this.baseParser.WE(reader, (HXW)target);
+					this.baseParser.Read(reader, (ResponseMessage)target);
 				}
-				if (YE) AE(reader);
-			} while (RE(reader));
+				if (NeedsAdvance) Advance(reader);
+			} while (HasMoreNodes(reader));
 		}
 	}
 }

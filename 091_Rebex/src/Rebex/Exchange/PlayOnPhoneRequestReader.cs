@@ -5,29 +5,29 @@ namespace Rebex.Exchange {
 	/// <summary>
 	/// Fills a PlayOnPhoneRequest with the item to play and the number to dial.
 	/// </summary>
-	internal class PlayOnPhoneRequestReader : BE<XIY> {
-		FQC fallbackReader;
-		JS itemIdReader;
+	internal class PlayOnPhoneRequestReader : XmlObjectReader<XIY> {
+		BaseRequestReader fallbackReader;
+		ItemIdReader itemIdReader;
 		
 		public PlayOnPhoneRequestReader(string elementName) : base(elementName) {
-			this.fallbackReader = FQC.UE(null);
+			this.fallbackReader = BaseRequestReader.GetReader(null);
 		}
 		
-		public static PlayOnPhoneRequestReader UE(string elementName) {
-			PlayOnPhoneRequestReader instance = ZE.R<PlayOnPhoneRequestReader>(elementName);
+		public static PlayOnPhoneRequestReader GetReader(string elementName) {
+			PlayOnPhoneRequestReader instance = XmlReaderCache.Find<PlayOnPhoneRequestReader>(elementName);
 			if (instance == null)
 			{
 				instance = new PlayOnPhoneRequestReader(elementName);
-				ZE.Q(instance);
+				XmlReaderCache.Add(instance);
 			}
 			return instance;
 		}
 		
-		public override void WE(XmlReader reader, XIY request)
+		public override void Read(XmlReader reader, XIY request)
 		{
-			if (OE(reader))
+			if (IsAtStart(reader))
 			{
-				AE(reader);
+				Advance(reader);
 			}
 			do
 			{
@@ -36,11 +36,11 @@ namespace Rebex.Exchange {
 					switch (reader.LocalName)
 					{
 						case "ItemId":
-							this.itemIdReader = JS.UE("ItemId");
+							this.itemIdReader = ItemIdReader.GetReader("ItemId");
 							// The item id subtree is parsed, then the outer reader moves past
 							// ItemId.
-							request.ZJ = this.itemIdReader.WE(reader.ReadSubtree());
-							TE(reader, "ItemId");
+							request.ItemId = this.itemIdReader.Read(reader.ReadSubtree());
+							SkipToEndElement(reader, "ItemId");
 							break;
 						case "DialString":
 						{
@@ -52,20 +52,20 @@ namespace Rebex.Exchange {
 							}
 							reader.Read();
 							string dialString = reader.Value;
-							request.HJ = dialString;
+							request.DialString = dialString;
 							break;
 						}
 						default:
-							this.fallbackReader.WE(reader, request);
+							this.fallbackReader.Read(reader, request);
 							break;
 					}
 				}
 				
-				if (YE)
+				if (NeedsAdvance)
 				{
-					AE(reader);
+					Advance(reader);
 				}
-			} while (RE(reader));
+			} while (HasMoreNodes(reader));
 		}
 	}
 }

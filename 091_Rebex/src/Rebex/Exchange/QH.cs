@@ -3,22 +3,22 @@ namespace Rebex.Exchange {
     using System.Xml;
 
     /// <summary>
-    /// Reads branding texts: ImageBase64 into LC, EmailText into NC, PortalText into EC and
+    /// Reads branding texts: ImageBase64 into ImageBase64, EmailText into EmailText, PortalText into PortalText and
     /// DisclaimerText into SC.
     /// </summary>
-    internal class QH : BE<XCY> {
+    internal class QH : XmlObjectReader<XCY> {
 
-        private CS responseReader;
+        private ResponseMessageReader responseReader;
 
         public QH(string elementName) : base(elementName) {
-            this.responseReader = CS.UE(null);
+            this.responseReader = ResponseMessageReader.GetReader(null);
         }
 
-        public static QH UE(string elementName) {
-            QH instance = ZE.R<QH>(elementName);
+        public static QH GetReader(string elementName) {
+            QH instance = XmlReaderCache.Find<QH>(elementName);
             if (instance == null) {
                 instance = new QH(elementName);
-                ZE.Q(instance);
+                XmlReaderCache.Add(instance);
             }
             return instance;
         }
@@ -27,9 +27,9 @@ namespace Rebex.Exchange {
         /// Each text field is set only when its element has content; an empty element leaves the
         /// field untouched rather than clearing it.
         /// </summary>
-        public override void WE(XmlReader reader, XCY item) {
-            if (OE(reader)) {
-                AE(reader);
+        public override void Read(XmlReader reader, XCY item) {
+            if (IsAtStart(reader)) {
+                Advance(reader);
             }
             do {
                 if (reader.NodeType == XmlNodeType.Element || reader.NodeType == XmlNodeType.Attribute) {
@@ -38,38 +38,38 @@ namespace Rebex.Exchange {
                         case "ImageBase64":
                             if (!reader.IsEmptyElement) {
                                 reader.Read();
-                                item.LC = reader.Value;
+                                item.ImageBase64 = reader.Value;
                             }
                             break;
                         case "EmailText":
                             if (!reader.IsEmptyElement) {
                                 reader.Read();
-                                item.NC = reader.Value;
+                                item.EmailText = reader.Value;
                             }
                             break;
                         case "PortalText":
                             if (!reader.IsEmptyElement) {
                                 reader.Read();
-                                item.EC = reader.Value;
+                                item.PortalText = reader.Value;
                             }
                             break;
                         case "DisclaimerText":
                             if (!reader.IsEmptyElement) {
                                 reader.Read();
-                                item.SC = reader.Value;
+                                item.DisclaimerText = reader.Value;
                             }
                             break;
                         // Any other element, including the response status fields, goes to the
                         // shared response reader.
                         default:
-                            this.responseReader.WE(reader, (HXW)item);
+                            this.responseReader.Read(reader, (ResponseMessage)item);
                             break;
                     }
                 }
-                if (YE) {
-                    AE(reader);
+                if (NeedsAdvance) {
+                    Advance(reader);
                 }
-            } while (RE(reader));
+            } while (HasMoreNodes(reader));
         }
     }
 }

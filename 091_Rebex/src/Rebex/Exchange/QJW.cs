@@ -5,7 +5,7 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// XmlNodes.
 	/// </summary>
-	internal class QJW : XmlObjectWriter<EUY>
+	internal class QJW : XmlObjectWriter<ArrayOfTimeZoneDefinitions>
 	{
 		/// <summary>
 		/// Gets or sets TimeZoneDefinition node.
@@ -30,7 +30,7 @@ namespace Rebex.Exchange
 		/// <param name="ns">The namespace.</param>
 		/// <returns>An instance of a node with the specified name and namespace.</returns>
 		/// <value>An instance of a node with the specified name and namespace.</value>
-		public static QJW YE(String name, String ns)
+		public static QJW GetWriter(String name, String ns)
 		{
 			QJW node = XmlWriterCache.Find<QJW>(ns + "/" + name);
 			if (node == null)
@@ -46,7 +46,7 @@ namespace Rebex.Exchange
 		/// </summary>
 		/// <param name="writer">The writer.</param>
 		/// <param name="element">The element.</param>
-		public override void Write(XmlWriter writer, EUY element)
+		public override void Write(XmlWriter writer, ArrayOfTimeZoneDefinitions element)
 		{
 			if ((this.ElementName != null))
 			{
@@ -55,14 +55,14 @@ namespace Rebex.Exchange
 			// If D is null, the wrapper stays empty. An empty array gives the same result.
 			if ((element.D != null))
 			{
-				IYY[] definitions = element.D;
+				TimeZoneDefinition[] definitions = element.D;
 				for (int i = 0; (i < definitions.Length); i = (i + 1))
 				{
 					// Every entry must be non-null, because GetType is called on it.
-					IYY definition = definitions[i];
-					// Only the exact type IYY is written. A subclass instance is skipped silently,
+					TimeZoneDefinition definition = definitions[i];
+					// Only the exact type TimeZoneDefinition is written. A subclass instance is skipped silently,
 					// so the output can hold fewer definitions than the array.
-					if ((definition.GetType() == typeof(IYY)))
+					if ((definition.GetType() == typeof(TimeZoneDefinition)))
 					{
 						this.timeZoneDefinitionNode = TimeZoneDefinitionSerializer.GetInstance("TimeZoneDefinition", "http://schemas.microsoft.com/exchange/services/2006/types");
 						this.timeZoneDefinitionNode.Write(writer, definition);

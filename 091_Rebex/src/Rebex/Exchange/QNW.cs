@@ -6,12 +6,12 @@ namespace Rebex.Exchange
 	/// </summary>
 	internal class QNW : XmlObjectWriter<EZY>
 	{
-		private TNW baseWriter;
+		private BaseRequestXmlWriter baseWriter;
 		public QNW(string elementName, string xmlNamespace) : base(elementName, xmlNamespace)
 		{
-			baseWriter = TNW.YE(null, xmlNamespace);
+			baseWriter = BaseRequestXmlWriter.GetWriter(null, xmlNamespace);
 		}
-		public static QNW YE(string elementName, string xmlNamespace)
+		public static QNW GetWriter(string elementName, string xmlNamespace)
 		{
 			QNW instance = XmlWriterCache.Find<QNW>(xmlNamespace + "/" + elementName);
 			if (instance == null)
@@ -28,7 +28,7 @@ namespace Rebex.Exchange
 				writer.WriteStartElement(Rebex.Exchange.XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
 			}
 			// The base writer adds nothing, so a named instance writes an empty element.
-			baseWriter.WE(writer, value);
+			baseWriter.Write(writer, value);
 			if (ElementName != null)
 			{
 				writer.WriteEndElement();

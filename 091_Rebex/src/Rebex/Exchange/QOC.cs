@@ -4,20 +4,20 @@ using System.Xml;
 namespace Rebex.Exchange
 {
 	using System.Collections.Generic;
-	internal class QOC:BE<XGY> {
-		JS itemIdParser;
+	internal class QOC:XmlObjectReader<XGY> {
+		ItemIdReader itemIdParser;
 		RS recurringMasterParser;
 		LS recurringRangesParser;
 		QS occurrenceParser;
 
 		public QOC(string name):base(name) {}
 
-		public static QOC UE(string name)
+		public static QOC GetReader(string name)
 		{
-			QOC instance=ZE.R<QOC>(name);
+			QOC instance=XmlReaderCache.Find<QOC>(name);
 			if(instance==null){
 				instance=new QOC(name);
-				ZE.Q(instance);
+				XmlReaderCache.Add(instance);
 			}
 			return instance;
 		}
@@ -27,8 +27,8 @@ namespace Rebex.Exchange
 		/// response leaves the member, and its "was set" flag, at whatever value the target already
 		/// had.
 		/// </summary>
-		public override void WE(XmlReader reader,XGY target) {
-			if(OE(reader)) AE(reader);
+		public override void Read(XmlReader reader,XGY target) {
+			if(IsAtStart(reader)) Advance(reader);
 			do {
 				// Attributes are handled like elements here, so an attribute whose local name
 				// matches a case is read the same way as a child element of that name.
@@ -36,9 +36,9 @@ namespace Rebex.Exchange
 					string localName;
 					switch(localName=reader.LocalName) {
 						case "ConversationId":
-							itemIdParser = JS.UE("ConversationId");
-							target.D = itemIdParser.WE(reader.ReadSubtree());
-							TE(reader,"ConversationId");
+							itemIdParser = ItemIdReader.GetReader("ConversationId");
+							target.ConversationId = itemIdParser.Read(reader.ReadSubtree());
+							SkipToEndElement(reader,"ConversationId");
 							break;
 						case "ConversationTopic":
 							// Without this check an empty element such as <ConversationTopic/>
@@ -47,7 +47,7 @@ namespace Rebex.Exchange
 							if(reader.IsEmptyElement) {break;}
 							reader.Read();
 							string topic=reader.Value;
-							target.C = topic;
+							target.ConversationTopic = topic;
 							break;
 						case "UniqueRecipients":
 							// The list is built fresh for every occurrence, so an empty
@@ -56,7 +56,7 @@ namespace Rebex.Exchange
 							// duplicates are not removed.
 							XmlReader recipientsReader=reader.ReadSubtree();
 							List<string> recipients=new List<string>();
-							while(JE(recipientsReader)) {
+							while(HasSubtreeNodes(recipientsReader)) {
 								if(reader.NodeType==XmlNodeType.Element) {
 									switch(recipientsReader.LocalName) {
 										case "String":
@@ -66,7 +66,7 @@ namespace Rebex.Exchange
 											break;
 									}
 								}
-								AE(recipientsReader);
+								Advance(recipientsReader);
 							}
 							// Only children named "String" are collected; any other child in the
 							// list is passed over without being added.
@@ -75,7 +75,7 @@ namespace Rebex.Exchange
 						case "GlobalUniqueRecipients":
 							XmlReader globalRecipientsReader=reader.ReadSubtree();
 							List<string> globalRecipients=new List<string>();
-							while(JE(globalRecipientsReader)) {
+							while(HasSubtreeNodes(globalRecipientsReader)) {
 								if(reader.NodeType==XmlNodeType.Element) {
 									switch(globalRecipientsReader.LocalName) {
 										case "String":
@@ -85,14 +85,14 @@ namespace Rebex.Exchange
 											break;
 									}
 								}
-								AE(globalRecipientsReader);
+								Advance(globalRecipientsReader);
 							}
 							target.A = globalRecipients.ToArray();
 							break;
 						case "UniqueUnreadSenders":
 							XmlReader unreadSendersReader=reader.ReadSubtree();
 							List<string> unreadSenders=new List<string>();
-							while(JE(unreadSendersReader)) {
+							while(HasSubtreeNodes(unreadSendersReader)) {
 								if(reader.NodeType==XmlNodeType.Element) {
 									switch(unreadSendersReader.LocalName) {
 										case "String":
@@ -102,14 +102,14 @@ namespace Rebex.Exchange
 											break;
 									}
 								}
-								AE(unreadSendersReader);
+								Advance(unreadSendersReader);
 							}
 							target.T = unreadSenders.ToArray();
 							break;
 						case "GlobalUniqueUnreadSenders":
 							XmlReader globalUnreadSendersReader=reader.ReadSubtree();
 							List<string> globalUnreadSenders=new List<string>();
-							while(JE(globalUnreadSendersReader)) {
+							while(HasSubtreeNodes(globalUnreadSendersReader)) {
 								if(reader.NodeType==XmlNodeType.Element) {
 									switch(globalUnreadSendersReader.LocalName) {
 										case "String":
@@ -119,14 +119,14 @@ namespace Rebex.Exchange
 											break;
 									}
 								}
-								AE(globalUnreadSendersReader);
+								Advance(globalUnreadSendersReader);
 							}
 							target.J = globalUnreadSenders.ToArray();
 							break;
 						case "UniqueSenders":
 							XmlReader sendersReader=reader.ReadSubtree();
 							List<string> senders=new List<string>();
-							while(JE(sendersReader)) {
+							while(HasSubtreeNodes(sendersReader)) {
 								if(reader.NodeType==XmlNodeType.Element) {
 									switch(sendersReader.LocalName) {
 										case "String":
@@ -136,14 +136,14 @@ namespace Rebex.Exchange
 											break;
 									}
 								}
-								AE(sendersReader);
+								Advance(sendersReader);
 							}
 							target.R = senders.ToArray();
 							break;
 						case "GlobalUniqueSenders":
 							XmlReader globalSendersReader=reader.ReadSubtree();
 							List<string> globalSenders=new List<string>();
-							while(JE(globalSendersReader)) {
+							while(HasSubtreeNodes(globalSendersReader)) {
 								if(reader.NodeType==XmlNodeType.Element) {
 									switch(globalSendersReader.LocalName) {
 										case "String":
@@ -153,7 +153,7 @@ namespace Rebex.Exchange
 											break;
 									}
 								}
-								AE(globalSendersReader);
+								Advance(globalSendersReader);
 							}
 							target.Q = globalSenders.ToArray();
 							break;
@@ -165,22 +165,22 @@ namespace Rebex.Exchange
 							if(reader.IsEmptyElement) {break;}
 							reader.Read();
 							string lastDelivery=reader.Value;
-							target.U = Convert.ToDateTime(lastDelivery);
+							target.LastDeliveryTime = Convert.ToDateTime(lastDelivery);
 							// Set only after the conversion succeeds, so this flag tells a real
 							// delivery time apart from the default DateTime.
-							target.L = true;
+							target.LastDeliveryTimeSpecified = true;
 							break;
 						case "GlobalLastDeliveryTime":
 							if(reader.IsEmptyElement) {break;}
 							reader.Read();
 							string globalLastDelivery=reader.Value;
-							target.N = Convert.ToDateTime(globalLastDelivery);
-							target.V = true;
+							target.GlobalLastDeliveryTime = Convert.ToDateTime(globalLastDelivery);
+							target.GlobalLastDeliveryTimeSpecified = true;
 							break;
 						case "Categories":
 							XmlReader categoriesReader=reader.ReadSubtree();
 							List<string> categories=new List<string>();
-							while(JE(categoriesReader)) {
+							while(HasSubtreeNodes(categoriesReader)) {
 								if(reader.NodeType==XmlNodeType.Element) {
 									switch(categoriesReader.LocalName) {
 										case "String":
@@ -190,14 +190,14 @@ namespace Rebex.Exchange
 											break;
 									}
 								}
-								AE(categoriesReader);
+								Advance(categoriesReader);
 							}
 							target.Z = categories.ToArray();
 							break;
 						case "GlobalCategories":
 							XmlReader globalCategoriesReader=reader.ReadSubtree();
 							List<string> globalCategories=new List<string>();
-							while(JE(globalCategoriesReader)) {
+							while(HasSubtreeNodes(globalCategoriesReader)) {
 								if(reader.NodeType==XmlNodeType.Element) {
 									switch(globalCategoriesReader.LocalName) {
 										case "String":
@@ -207,7 +207,7 @@ namespace Rebex.Exchange
 											break;
 									}
 								}
-								AE(globalCategoriesReader);
+								Advance(globalCategoriesReader);
 							}
 							target.I = globalCategories.ToArray();
 							break;
@@ -217,15 +217,15 @@ namespace Rebex.Exchange
 							string flagStatus=reader.Value;
 							// The flag status value is set only when the element has text; the
 							// flag on the next line records that it was present.
-							target.B = BSC.D(flagStatus);
-							target.M = true;
+							target.FlagStatus = BSC.Parse(flagStatus);
+							target.FlagStatusSpecified = true;
 							break;
 						case "GlobalFlagStatus":
 							if(reader.IsEmptyElement) {break;}
 							reader.Read();
 							string globalFlagStatus=reader.Value;
-							target.DC = BSC.D(globalFlagStatus);
-							target.WC = true;
+							target.GlobalFlagStatus = BSC.Parse(globalFlagStatus);
+							target.GlobalFlagStatusSpecified = true;
 							break;
 						case "HasAttachments":
 							// Convert.ToBoolean accepts "true" and "false" in any letter case and
@@ -233,15 +233,15 @@ namespace Rebex.Exchange
 							if(reader.IsEmptyElement) {break;}
 							reader.Read();
 							string hasAttachments=reader.Value;
-							target.YC = Convert.ToBoolean(hasAttachments);
-							target.OC = true;
+							target.HasAttachments = Convert.ToBoolean(hasAttachments);
+							target.HasAttachmentsSpecified = true;
 							break;
 						case "GlobalHasAttachments":
 							if(reader.IsEmptyElement) {break;}
 							reader.Read();
 							string globalHasAttachments=reader.Value;
-							target.AC = Convert.ToBoolean(globalHasAttachments);
-							target.TC = true;
+							target.GlobalHasAttachments = Convert.ToBoolean(globalHasAttachments);
+							target.GlobalHasAttachmentsSpecified = true;
 							break;
 						case "MessageCount":
 							// Convert.ToInt32 uses the current culture and throws
@@ -252,29 +252,29 @@ namespace Rebex.Exchange
 							if(reader.IsEmptyElement) {break;}
 							reader.Read();
 							string messageCount=reader.Value;
-							target.JC = Convert.ToInt32(messageCount);
-							target.RC = true;
+							target.MessageCount = Convert.ToInt32(messageCount);
+							target.MessageCountSpecified = true;
 							break;
 						case "GlobalMessageCount":
 							if(reader.IsEmptyElement) {break;}
 							reader.Read();
 							string globalMessageCount=reader.Value;
-							target.QC = Convert.ToInt32(globalMessageCount);
-							target.KC = true;
+							target.GlobalMessageCount = Convert.ToInt32(globalMessageCount);
+							target.GlobalMessageCountSpecified = true;
 							break;
 						case "UnreadCount":
 							if(reader.IsEmptyElement) {break;}
 							reader.Read();
 							string unreadCount=reader.Value;
-							target.UC = Convert.ToInt32(unreadCount);
-							target.GC = true;
+							target.UnreadCount = Convert.ToInt32(unreadCount);
+							target.UnreadCountSpecified = true;
 							break;
 						case "GlobalUnreadCount":
 							if(reader.IsEmptyElement) {break;}
 							reader.Read();
 							string globalUnreadCount=reader.Value;
-							target.LC = Convert.ToInt32(globalUnreadCount);
-							target.NC = true;
+							target.GlobalUnreadCount = Convert.ToInt32(globalUnreadCount);
+							target.GlobalUnreadCountSpecified = true;
 							break;
 						case "Size":
 							// Size is held as a 32-bit int, so the largest size that can be read
@@ -282,22 +282,22 @@ namespace Rebex.Exchange
 							if(reader.IsEmptyElement) {break;}
 							reader.Read();
 							string size=reader.Value;
-							target.EC = Convert.ToInt32(size);
-							target.SC = true;
+							target.Size = Convert.ToInt32(size);
+							target.SizeSpecified = true;
 							break;
 						case "GlobalSize":
 							if(reader.IsEmptyElement) {break;}
 							reader.Read();
 							string globalSize=reader.Value;
-							target.VC = Convert.ToInt32(globalSize);
-							target.ZC = true;
+							target.GlobalSize = Convert.ToInt32(globalSize);
+							target.GlobalSizeSpecified = true;
 							break;
 						// Unlike the other string lists, this one collects children named
 						// "ItemClass" rather than "String".
 						case "ItemClasses":
 							XmlReader itemClassesReader=reader.ReadSubtree();
 							List<string> itemClasses=new List<string>();
-							while(JE(itemClassesReader)) {
+							while(HasSubtreeNodes(itemClassesReader)) {
 								if(reader.NodeType==XmlNodeType.Element) {
 									switch(itemClassesReader.LocalName) {
 										case "ItemClass":
@@ -307,14 +307,14 @@ namespace Rebex.Exchange
 											break;
 									}
 								}
-								AE(itemClassesReader);
+								Advance(itemClassesReader);
 							}
 							target.HC = itemClasses.ToArray();
 							break;
 						case "GlobalItemClasses":
 							XmlReader globalItemClassesReader=reader.ReadSubtree();
 							List<string> globalItemClasses=new List<string>();
-							while(JE(globalItemClassesReader)) {
+							while(HasSubtreeNodes(globalItemClassesReader)) {
 								if(reader.NodeType==XmlNodeType.Element) {
 									switch(globalItemClassesReader.LocalName) {
 										case "ItemClass":
@@ -324,7 +324,7 @@ namespace Rebex.Exchange
 											break;
 									}
 								}
-								AE(globalItemClassesReader);
+								Advance(globalItemClassesReader);
 							}
 							target.PC = globalItemClasses.ToArray();
 							break;
@@ -332,15 +332,15 @@ namespace Rebex.Exchange
 							if(reader.IsEmptyElement) {break;}
 							reader.Read();
 							string importance=reader.Value;
-							target.IC = ISC.D(importance);
-							target.BC = true;
+							target.Importance = ISC.Parse(importance);
+							target.ImportanceSpecified = true;
 							break;
 						case "GlobalImportance":
 							if(reader.IsEmptyElement) {break;}
 							reader.Read();
 							string globalImportance=reader.Value;
-							target.FC = ISC.D(globalImportance);
-							target.XC = true;
+							target.GlobalImportance = ISC.Parse(globalImportance);
+							target.GlobalImportanceSpecified = true;
 							break;
 						// The list can mix four kinds of identifier. Each is read by its own
 						// parser and cast to XXW, so every parser used here must return something
@@ -348,77 +348,77 @@ namespace Rebex.Exchange
 						case "ItemIds":
 							XmlReader itemIdsReader=reader.ReadSubtree();
 							List<XXW> itemIds=new List<XXW>();
-							while(JE(itemIdsReader)) {
+							while(HasSubtreeNodes(itemIdsReader)) {
 								if(reader.NodeType==XmlNodeType.Element) {
 									switch(itemIdsReader.LocalName) {
 										case "RecurringMasterItemId":
-											recurringMasterParser = RS.UE("RecurringMasterItemId");
+											recurringMasterParser = RS.GetReader("RecurringMasterItemId");
 											// The parser reads a subtree of the list reader, so it
 											// cannot move past the end of this item id element.
-											itemIds.Add((XXW)recurringMasterParser.WE(itemIdsReader.ReadSubtree()));
-											TE(reader,"RecurringMasterItemId");
+											itemIds.Add((XXW)recurringMasterParser.Read(itemIdsReader.ReadSubtree()));
+											SkipToEndElement(reader,"RecurringMasterItemId");
 											break;
 										case "RecurringMasterItemIdRanges":
-											recurringRangesParser = LS.UE("RecurringMasterItemIdRanges");
-											itemIds.Add((XXW)recurringRangesParser.WE(itemIdsReader.ReadSubtree()));
-											TE(reader,"RecurringMasterItemIdRanges");
+											recurringRangesParser = LS.GetReader("RecurringMasterItemIdRanges");
+											itemIds.Add((XXW)recurringRangesParser.Read(itemIdsReader.ReadSubtree()));
+											SkipToEndElement(reader,"RecurringMasterItemIdRanges");
 											break;
 										case "ItemId":
-											itemIdParser = JS.UE("ItemId");
-											itemIds.Add((XXW)itemIdParser.WE(itemIdsReader.ReadSubtree()));
-											TE(reader,"ItemId");
+											itemIdParser = ItemIdReader.GetReader("ItemId");
+											itemIds.Add((XXW)itemIdParser.Read(itemIdsReader.ReadSubtree()));
+											SkipToEndElement(reader,"ItemId");
 											break;
 										case "OccurrenceItemId":
-											occurrenceParser = QS.UE("OccurrenceItemId");
-											itemIds.Add((XXW)occurrenceParser.WE(itemIdsReader.ReadSubtree()));
-											TE(reader,"OccurrenceItemId");
+											occurrenceParser = QS.GetReader("OccurrenceItemId");
+											itemIds.Add((XXW)occurrenceParser.Read(itemIdsReader.ReadSubtree()));
+											SkipToEndElement(reader,"OccurrenceItemId");
 											break;
 									}
 								}
-								AE(itemIdsReader);
+								Advance(itemIdsReader);
 							}
-							target.MC = itemIds.ToArray();
+							target.ItemIds = itemIds.ToArray();
 							break;
 						// Same four kinds of identifier as ItemIds, only listed in a different
 						// order; the order of the cases has no effect on the result.
 						case "GlobalItemIds":
 							XmlReader globalItemIdsReader=reader.ReadSubtree();
 							List<XXW> globalItemIds=new List<XXW>();
-							while(JE(globalItemIdsReader)) {
+							while(HasSubtreeNodes(globalItemIdsReader)) {
 								if(reader.NodeType==XmlNodeType.Element) {
 									switch(globalItemIdsReader.LocalName) {
 										case "RecurringMasterItemIdRanges":
-											recurringRangesParser = LS.UE("RecurringMasterItemIdRanges");
-											globalItemIds.Add((XXW)recurringRangesParser.WE(globalItemIdsReader.ReadSubtree()));
-											TE(reader,"RecurringMasterItemIdRanges");
+											recurringRangesParser = LS.GetReader("RecurringMasterItemIdRanges");
+											globalItemIds.Add((XXW)recurringRangesParser.Read(globalItemIdsReader.ReadSubtree()));
+											SkipToEndElement(reader,"RecurringMasterItemIdRanges");
 											break;
 										case "ItemId":
-											itemIdParser = JS.UE("ItemId");
-											globalItemIds.Add((XXW)itemIdParser.WE(globalItemIdsReader.ReadSubtree()));
-											TE(reader,"ItemId");
+											itemIdParser = ItemIdReader.GetReader("ItemId");
+											globalItemIds.Add((XXW)itemIdParser.Read(globalItemIdsReader.ReadSubtree()));
+											SkipToEndElement(reader,"ItemId");
 											break;
 										case "OccurrenceItemId":
-											occurrenceParser = QS.UE("OccurrenceItemId");
-											globalItemIds.Add((XXW)occurrenceParser.WE(globalItemIdsReader.ReadSubtree()));
-											TE(reader,"OccurrenceItemId");
+											occurrenceParser = QS.GetReader("OccurrenceItemId");
+											globalItemIds.Add((XXW)occurrenceParser.Read(globalItemIdsReader.ReadSubtree()));
+											SkipToEndElement(reader,"OccurrenceItemId");
 											break;
 										case "RecurringMasterItemId":
-											recurringMasterParser = RS.UE("RecurringMasterItemId");
-											globalItemIds.Add((XXW)recurringMasterParser.WE(globalItemIdsReader.ReadSubtree()));
-											TE(reader,"RecurringMasterItemId");
+											recurringMasterParser = RS.GetReader("RecurringMasterItemId");
+											globalItemIds.Add((XXW)recurringMasterParser.Read(globalItemIdsReader.ReadSubtree()));
+											SkipToEndElement(reader,"RecurringMasterItemId");
 											break;
 									}
 								}
-								AE(globalItemIdsReader);
+								Advance(globalItemIdsReader);
 							}
-							target.DW = globalItemIds.ToArray();
+							target.GlobalItemIds = globalItemIds.ToArray();
 							break;
 						case "LastModifiedTime":
 							if(reader.IsEmptyElement) {break;}
 							reader.Read();
 							string lastModified=reader.Value;
-							target.CW = Convert.ToDateTime(lastModified);
-							target.WW = true;
+							target.LastModifiedTime = Convert.ToDateTime(lastModified);
+							target.LastModifiedTimeSpecified = true;
 							break;
 						case "InstanceKey":
 							if(reader.IsEmptyElement) {break;}
@@ -427,7 +427,7 @@ namespace Rebex.Exchange
 							// Convert.FromBase64String throws FormatException on text that is not
 							// valid base64. Unlike most scalar members here, InstanceKey has no
 							// "was set" flag, so only a null value shows that it was absent.
-							target.YW = Convert.FromBase64String(instanceKey);
+							target.InstanceKey = Convert.FromBase64String(instanceKey);
 							break;
 						case "Preview":
 							if(reader.IsEmptyElement) {break;}
@@ -435,7 +435,7 @@ namespace Rebex.Exchange
 							string preview=reader.Value;
 							// The preview is the text of the first node inside the element, taken
 							// as it is, with no trimming.
-							target.OW = preview;
+							target.Preview = preview;
 							break;
 						case "NextPredictedAction":
 							if(reader.IsEmptyElement) {break;}
@@ -443,158 +443,158 @@ namespace Rebex.Exchange
 							string nextAction=reader.Value;
 							// NextPredictedAction and GroupingAction are both converted by XSC.D,
 							// so they share one set of allowed values.
-							target.AW = XSC.D(nextAction);
-							target.TW = true;
+							target.NextPredictedAction = XSC.Parse(nextAction);
+							target.NextPredictedActionSpecified = true;
 							break;
 						case "GroupingAction":
 							if(reader.IsEmptyElement) {break;}
 							reader.Read();
 							string groupingAction=reader.Value;
-							target.JW = XSC.D(groupingAction);
-							target.RW = true;
+							target.GroupingAction = XSC.Parse(groupingAction);
+							target.GroupingActionSpecified = true;
 							break;
 						case "MailboxScope":
 							if(reader.IsEmptyElement) {break;}
 							reader.Read();
 							string mailboxScope=reader.Value;
-							target.QW = OVC.D(mailboxScope);
-							target.KW = true;
+							target.MailboxScope = OVC.Parse(mailboxScope);
+							target.MailboxScopeSpecified = true;
 							break;
 						case "IconIndex":
 							if(reader.IsEmptyElement) {break;}
 							reader.Read();
 							string iconIndex=reader.Value;
-							target.UW = DVC.D(iconIndex);
-							target.GW = true;
+							target.IconIndex = DVC.Parse(iconIndex);
+							target.IconIndexSpecified = true;
 							break;
 						case "GlobalIconIndex":
 							if(reader.IsEmptyElement) {break;}
 							reader.Read();
 							string globalIconIndex=reader.Value;
-							target.LW = DVC.D(globalIconIndex);
-							target.NW = true;
+							target.GlobalIconIndex = DVC.Parse(globalIconIndex);
+							target.GlobalIconIndexSpecified = true;
 							break;
 						// Draft ids accept the same four identifier kinds as ItemIds and are
 						// stored in their own member.
 						case "DraftItemIds":
 							XmlReader draftIdsReader=reader.ReadSubtree();
 							List<XXW> draftIds=new List<XXW>();
-							while(JE(draftIdsReader)) {
+							while(HasSubtreeNodes(draftIdsReader)) {
 								if(reader.NodeType==XmlNodeType.Element) {
 									switch(draftIdsReader.LocalName) {
 										case "RecurringMasterItemIdRanges":
-											recurringRangesParser = LS.UE("RecurringMasterItemIdRanges");
-											draftIds.Add((XXW)recurringRangesParser.WE(draftIdsReader.ReadSubtree()));
-											TE(reader,"RecurringMasterItemIdRanges");
+											recurringRangesParser = LS.GetReader("RecurringMasterItemIdRanges");
+											draftIds.Add((XXW)recurringRangesParser.Read(draftIdsReader.ReadSubtree()));
+											SkipToEndElement(reader,"RecurringMasterItemIdRanges");
 											break;
 										case "OccurrenceItemId":
-											occurrenceParser = QS.UE("OccurrenceItemId");
-											draftIds.Add((XXW)occurrenceParser.WE(draftIdsReader.ReadSubtree()));
-											TE(reader,"OccurrenceItemId");
+											occurrenceParser = QS.GetReader("OccurrenceItemId");
+											draftIds.Add((XXW)occurrenceParser.Read(draftIdsReader.ReadSubtree()));
+											SkipToEndElement(reader,"OccurrenceItemId");
 											break;
 										case "ItemId":
-											itemIdParser = JS.UE("ItemId");
-											draftIds.Add((XXW)itemIdParser.WE(draftIdsReader.ReadSubtree()));
-											TE(reader,"ItemId");
+											itemIdParser = ItemIdReader.GetReader("ItemId");
+											draftIds.Add((XXW)itemIdParser.Read(draftIdsReader.ReadSubtree()));
+											SkipToEndElement(reader,"ItemId");
 											break;
 										case "RecurringMasterItemId":
-											recurringMasterParser = RS.UE("RecurringMasterItemId");
-											draftIds.Add((XXW)recurringMasterParser.WE(draftIdsReader.ReadSubtree()));
-											TE(reader,"RecurringMasterItemId");
+											recurringMasterParser = RS.GetReader("RecurringMasterItemId");
+											draftIds.Add((XXW)recurringMasterParser.Read(draftIdsReader.ReadSubtree()));
+											SkipToEndElement(reader,"RecurringMasterItemId");
 											break;
 									}
 								}
-								AE(draftIdsReader);
+								Advance(draftIdsReader);
 							}
-							target.EW = draftIds.ToArray();
+							target.DraftItemIds = draftIds.ToArray();
 							break;
 						case "HasIrm":
 							if(reader.IsEmptyElement) {break;}
 							reader.Read();
 							string hasIrm=reader.Value;
-							target.SW = Convert.ToBoolean(hasIrm);
-							target.VW = true;
+							target.HasIrm = Convert.ToBoolean(hasIrm);
+							target.HasIrmSpecified = true;
 							break;
 						case "GlobalHasIrm":
 							if(reader.IsEmptyElement) {break;}
 							reader.Read();
 							string globalHasIrm=reader.Value;
-							target.ZW = Convert.ToBoolean(globalHasIrm);
-							target.HW = true;
+							target.GlobalHasIrm = Convert.ToBoolean(globalHasIrm);
+							target.GlobalHasIrmSpecified = true;
 							break;
 					}
 				}
-				if(YE) {AE(reader);}
-			} while(RE(reader));
+				if(NeedsAdvance) {Advance(reader);}
+			} while(HasMoreNodes(reader));
 		}
 	}
 
 	/// <summary>
 	/// Reads RootItemId itself and hands every other element to the shared base parser, which is
-	/// why the target is passed as HXW.
+	/// why the target is passed as ResponseMessage.
 	/// </summary>
-	internal class KOC:BE<MGY> {
-		CS baseParser;
+	internal class KOC:XmlObjectReader<MGY> {
+		ResponseMessageReader baseParser;
 		KS rootItemIdParser;
 
 		/// <summary>
 		/// The base parser is looked up with a null name and created once in the constructor, then
-		/// reused for every call to WE.
+		/// reused for every call to Read.
 		/// </summary>
-		public KOC(string name):base(name) {baseParser = CS.UE(null);}
+		public KOC(string name):base(name) {baseParser = ResponseMessageReader.GetReader(null);}
 
-		public static KOC UE(string name)
+		public static KOC GetReader(string name)
 		{
-			KOC instance=ZE.R<KOC>(name);
+			KOC instance=XmlReaderCache.Find<KOC>(name);
 			if(instance==null){
 				instance=new KOC(name);
-				ZE.Q(instance);
+				XmlReaderCache.Add(instance);
 			}
 			return instance;
 		}
 
-		public override void WE(XmlReader reader,MGY target) {
-			if(OE(reader)) AE(reader);
+		public override void Read(XmlReader reader,MGY target) {
+			if(IsAtStart(reader)) Advance(reader);
 			do {
 				if(reader.NodeType==XmlNodeType.Element || reader.NodeType==XmlNodeType.Attribute) {
 					switch(reader.LocalName) {
 						case "RootItemId":
-							rootItemIdParser = KS.UE("RootItemId");
-							target.XO = rootItemIdParser.WE(reader.ReadSubtree());
-							TE(reader,"RootItemId");
+							rootItemIdParser = KS.GetReader("RootItemId");
+							target.RootItemId = rootItemIdParser.Read(reader.ReadSubtree());
+							SkipToEndElement(reader,"RootItemId");
 							break;
 						default:
 							// Elements this class does not know are read by the base parser
 							// against the same target, so base fields are filled from the same
 							// pass over the XML.
-							baseParser.WE(reader,(HXW)target);
+							baseParser.Read(reader,(ResponseMessage)target);
 							break;
 					}
 				}
-				if(YE) {AE(reader);}
-			} while(RE(reader));
+				if(NeedsAdvance) {Advance(reader);}
+			} while(HasMoreNodes(reader));
 		}
 	}
 
-	internal class UOC:BE<DLY> {
-		CS baseParser;
-		TP fileAttachmentParser;
-		RP itemAttachmentParser;
+	internal class UOC:XmlObjectReader<DLY> {
+		ResponseMessageReader baseParser;
+		FileAttachmentReader fileAttachmentParser;
+		ItemAttachmentReader itemAttachmentParser;
 
-		public UOC(string name):base(name) {baseParser = CS.UE(null);}
+		public UOC(string name):base(name) {baseParser = ResponseMessageReader.GetReader(null);}
 
-		public static UOC UE(string name)
+		public static UOC GetReader(string name)
 		{
-			UOC instance=ZE.R<UOC>(name);
+			UOC instance=XmlReaderCache.Find<UOC>(name);
 			if(instance==null){
 				instance=new UOC(name);
-				ZE.Q(instance);
+				XmlReaderCache.Add(instance);
 			}
 			return instance;
 		}
 
-		public override void WE(XmlReader reader,DLY target) {
-			if(OE(reader)) AE(reader);
+		public override void Read(XmlReader reader,DLY target) {
+			if(IsAtStart(reader)) Advance(reader);
 			do {
 				if(reader.NodeType==XmlNodeType.Element || reader.NodeType==XmlNodeType.Attribute) {
 					switch(reader.LocalName) {
@@ -604,164 +604,164 @@ namespace Rebex.Exchange
 						case "Attachments":
 							XmlReader attachmentsReader=reader.ReadSubtree();
 							List<HWY> attachments=new List<HWY>();
-							while(JE(attachmentsReader)) {
+							while(HasSubtreeNodes(attachmentsReader)) {
 								if(reader.NodeType==XmlNodeType.Element) {
 									switch(attachmentsReader.LocalName) {
 										case "FileAttachment":
-											fileAttachmentParser = TP.UE("FileAttachment");
-											attachments.Add((HWY)fileAttachmentParser.WE(attachmentsReader.ReadSubtree()));
-											TE(reader,"FileAttachment");
+											fileAttachmentParser = FileAttachmentReader.GetReader("FileAttachment");
+											attachments.Add((HWY)fileAttachmentParser.Read(attachmentsReader.ReadSubtree()));
+											SkipToEndElement(reader,"FileAttachment");
 											break;
 										case "ItemAttachment":
-											itemAttachmentParser = RP.UE("ItemAttachment");
-											attachments.Add((HWY)itemAttachmentParser.WE(attachmentsReader.ReadSubtree()));
-											TE(reader,"ItemAttachment");
+											itemAttachmentParser = ItemAttachmentReader.GetReader("ItemAttachment");
+											attachments.Add((HWY)itemAttachmentParser.Read(attachmentsReader.ReadSubtree()));
+											SkipToEndElement(reader,"ItemAttachment");
 											break;
 									}
 								}
-								AE(attachmentsReader);
+								Advance(attachmentsReader);
 							}
 							// An <Attachments/> with no children still yields an empty array, not
 							// null.
-							target.MO = attachments.ToArray();
+							target.Attachments = attachments.ToArray();
 							break;
 						default:
-							baseParser.WE(reader,(HXW)target);
+							baseParser.Read(reader,(ResponseMessage)target);
 							break;
 					}
 				}
-				if(YE) {AE(reader);}
-			} while(RE(reader));
+				if(NeedsAdvance) {Advance(reader);}
+			} while(HasMoreNodes(reader));
 		}
 	}
 
-	internal class GOC:BE<CLY> {
-		CS baseParser;
+	internal class GOC:XmlObjectReader<CLY> {
+		ResponseMessageReader baseParser;
 		WOC itemsParser;
 
-		public GOC(string name):base(name) {baseParser = CS.UE(null);}
+		public GOC(string name):base(name) {baseParser = ResponseMessageReader.GetReader(null);}
 
-		public static GOC UE(string name)
+		public static GOC GetReader(string name)
 		{
-			GOC instance=ZE.R<GOC>(name);
+			GOC instance=XmlReaderCache.Find<GOC>(name);
 			if(instance==null){
 				instance=new GOC(name);
-				ZE.Q(instance);
+				XmlReaderCache.Add(instance);
 			}
 			return instance;
 		}
 
-		public override void WE(XmlReader reader,CLY target) {
-			if(OE(reader)) AE(reader);
+		public override void Read(XmlReader reader,CLY target) {
+			if(IsAtStart(reader)) Advance(reader);
 			do {
 				if(reader.NodeType==XmlNodeType.Element || reader.NodeType==XmlNodeType.Attribute) {
 					switch(reader.LocalName) {
 						// The item list is read by a parser of its own with its own subtree, and
 						// the result replaces the member as a whole.
 						case "Items":
-							itemsParser = WOC.UE("Items");
-							target.DA = itemsParser.WE(reader.ReadSubtree());
-							TE(reader,"Items");
+							itemsParser = WOC.GetReader("Items");
+							target.Items = itemsParser.Read(reader.ReadSubtree());
+							SkipToEndElement(reader,"Items");
 							break;
 						default:
-							baseParser.WE(reader,(HXW)target);
+							baseParser.Read(reader,(ResponseMessage)target);
 							break;
 					}
 				}
-				if(YE) {AE(reader);}
-			} while(RE(reader));
+				if(NeedsAdvance) {Advance(reader);}
+			} while(HasMoreNodes(reader));
 		}
 	}
 
 	/// <summary>
 	/// Delegates unknown elements to GOC rather than to the plain base parser, so Items is handled
-	/// as well as Attachments and ConflictResults. GOC in turn passes the rest to CS.
+	/// as well as Attachments and ConflictResults. GOC in turn passes the rest to ResponseMessageReader.
 	/// </summary>
-	internal class LOC:BE<WLY> {
+	internal class LOC:XmlObjectReader<WLY> {
 		GOC baseParser;
-		RP itemAttachmentParser;
-		TP fileAttachmentParser;
+		ItemAttachmentReader itemAttachmentParser;
+		FileAttachmentReader fileAttachmentParser;
 		NOC conflictResultsParser;
 
 		/// <summary>
 		/// GOC is fetched by a null name, the same key GOC itself uses for its base parser, so all
 		/// these wrappers share one registered GOC.
 		/// </summary>
-		public LOC(string name):base(name) {baseParser = GOC.UE(null);}
+		public LOC(string name):base(name) {baseParser = GOC.GetReader(null);}
 
-		public static LOC UE(string name)
+		public static LOC GetReader(string name)
 		{
-			LOC instance=ZE.R<LOC>(name);
+			LOC instance=XmlReaderCache.Find<LOC>(name);
 			if(instance==null){
 				instance=new LOC(name);
-				ZE.Q(instance);
+				XmlReaderCache.Add(instance);
 			}
 			return instance;
 		}
 
-		public override void WE(XmlReader reader,WLY target) {
-			if(OE(reader)) AE(reader);
+		public override void Read(XmlReader reader,WLY target) {
+			if(IsAtStart(reader)) Advance(reader);
 			do {
 				if(reader.NodeType==XmlNodeType.Element || reader.NodeType==XmlNodeType.Attribute) {
 					switch(reader.LocalName) {
 						case "Attachments":
 							XmlReader attachmentsReader=reader.ReadSubtree();
 							List<HWY> attachments=new List<HWY>();
-							while(JE(attachmentsReader)) {
+							while(HasSubtreeNodes(attachmentsReader)) {
 								if(reader.NodeType==XmlNodeType.Element) {
 									switch(attachmentsReader.LocalName) {
 										case "ItemAttachment":
-											itemAttachmentParser = RP.UE("ItemAttachment");
-											attachments.Add((HWY)itemAttachmentParser.WE(attachmentsReader.ReadSubtree()));
-											TE(reader,"ItemAttachment");
+											itemAttachmentParser = ItemAttachmentReader.GetReader("ItemAttachment");
+											attachments.Add((HWY)itemAttachmentParser.Read(attachmentsReader.ReadSubtree()));
+											SkipToEndElement(reader,"ItemAttachment");
 											break;
 										case "FileAttachment":
-											fileAttachmentParser = TP.UE("FileAttachment");
-											attachments.Add((HWY)fileAttachmentParser.WE(attachmentsReader.ReadSubtree()));
-											TE(reader,"FileAttachment");
+											fileAttachmentParser = FileAttachmentReader.GetReader("FileAttachment");
+											attachments.Add((HWY)fileAttachmentParser.Read(attachmentsReader.ReadSubtree()));
+											SkipToEndElement(reader,"FileAttachment");
 											break;
 									}
 								}
-								AE(attachmentsReader);
+								Advance(attachmentsReader);
 							}
-							target.MO = attachments.ToArray();
+							target.Attachments = attachments.ToArray();
 							break;
 						case "ConflictResults":
-							conflictResultsParser = NOC.UE("ConflictResults");
-							target.WA = conflictResultsParser.WE(reader.ReadSubtree());
-							TE(reader,"ConflictResults");
+							conflictResultsParser = NOC.GetReader("ConflictResults");
+							target.ConflictResults = conflictResultsParser.Read(reader.ReadSubtree());
+							SkipToEndElement(reader,"ConflictResults");
 							break;
 						default:
 							// The cast to CLY is needed for the target to reach GOC, so the target
 							// type must derive from CLY.
-							baseParser.WE(reader,(CLY)target);
+							baseParser.Read(reader,(CLY)target);
 							break;
 					}
 				}
-				if(YE) {AE(reader);}
-			} while(RE(reader));
+				if(NeedsAdvance) {Advance(reader);}
+			} while(HasMoreNodes(reader));
 		}
 	}
 
 	/// <summary>
 	/// Reads only Count; any other child of ConflictResults is ignored.
 	/// </summary>
-	internal class NOC:BE<YLY> {
+	internal class NOC:XmlObjectReader<YLY> {
 
 		public NOC(string name):base(name) {}
 
-		public static NOC UE(string name)
+		public static NOC GetReader(string name)
 		{
-			NOC instance=ZE.R<NOC>(name);
+			NOC instance=XmlReaderCache.Find<NOC>(name);
 			if(instance==null){
 				instance=new NOC(name);
-				ZE.Q(instance);
+				XmlReaderCache.Add(instance);
 			}
 			return instance;
 		}
 
-		public override void WE(XmlReader reader,YLY target) {
-			if(OE(reader)) AE(reader);
+		public override void Read(XmlReader reader,YLY target) {
+			if(IsAtStart(reader)) Advance(reader);
 			do {
 				if(reader.NodeType==XmlNodeType.Element || reader.NodeType==XmlNodeType.Attribute) {
 					switch(reader.LocalName) {
@@ -772,13 +772,13 @@ namespace Rebex.Exchange
 							if(!reader.IsEmptyElement) {
 								reader.Read();
 								string count=reader.Value;
-								target.D = Convert.ToInt32(count);
+								target.Count = Convert.ToInt32(count);
 							}
 							break;
 					}
 				}
-				if(YE) {AE(reader);}
-			} while(RE(reader));
+				if(NeedsAdvance) {Advance(reader);}
+			} while(HasMoreNodes(reader));
 		}
 	}
 
@@ -786,39 +786,39 @@ namespace Rebex.Exchange
 	/// Same layout as LOC without the attachment list: ConflictResults is read here and everything
 	/// else goes to GOC.
 	/// </summary>
-	internal class EOC:BE<OLY> {
+	internal class EOC:XmlObjectReader<OLY> {
 		GOC baseParser;
 		NOC conflictResultsParser;
 
-		public EOC(string name):base(name) {baseParser = GOC.UE(null);}
+		public EOC(string name):base(name) {baseParser = GOC.GetReader(null);}
 
-		public static EOC UE(string name)
+		public static EOC GetReader(string name)
 		{
-			EOC instance=ZE.R<EOC>(name);
+			EOC instance=XmlReaderCache.Find<EOC>(name);
 			if(instance==null){
 				instance=new EOC(name);
-				ZE.Q(instance);
+				XmlReaderCache.Add(instance);
 			}
 			return instance;
 		}
 
-		public override void WE(XmlReader reader,OLY target) {
-			if(OE(reader)) AE(reader);
+		public override void Read(XmlReader reader,OLY target) {
+			if(IsAtStart(reader)) Advance(reader);
 			do {
 				if(reader.NodeType==XmlNodeType.Element || reader.NodeType==XmlNodeType.Attribute) {
 					switch(reader.LocalName) {
 						case "ConflictResults":
-							conflictResultsParser = NOC.UE("ConflictResults");
-							target.WA = conflictResultsParser.WE(reader.ReadSubtree());
-							TE(reader,"ConflictResults");
+							conflictResultsParser = NOC.GetReader("ConflictResults");
+							target.ConflictResults = conflictResultsParser.Read(reader.ReadSubtree());
+							SkipToEndElement(reader,"ConflictResults");
 							break;
 						default:
-							baseParser.WE(reader,(CLY)target);
+							baseParser.Read(reader,(CLY)target);
 							break;
 					}
 				}
-				if(YE) {AE(reader);}
-			} while(RE(reader));
+				if(NeedsAdvance) {Advance(reader);}
+			} while(HasMoreNodes(reader));
 		}
 	}
 
@@ -826,39 +826,39 @@ namespace Rebex.Exchange
 	/// Reads RootFolder with its own parser and gives every other element to the shared base
 	/// parser.
 	/// </summary>
-	internal class SOC:BE<ALY> {
-		CS baseParser;
+	internal class SOC:XmlObjectReader<ALY> {
+		ResponseMessageReader baseParser;
 		VOC rootFolderParser;
 
-		public SOC(string name):base(name) {baseParser = CS.UE(null);}
+		public SOC(string name):base(name) {baseParser = ResponseMessageReader.GetReader(null);}
 
-		public static SOC UE(string name)
+		public static SOC GetReader(string name)
 		{
-			SOC instance=ZE.R<SOC>(name);
+			SOC instance=XmlReaderCache.Find<SOC>(name);
 			if(instance==null){
 				instance=new SOC(name);
-				ZE.Q(instance);
+				XmlReaderCache.Add(instance);
 			}
 			return instance;
 		}
 
-		public override void WE(XmlReader reader,ALY target) {
-			if(OE(reader)) AE(reader);
+		public override void Read(XmlReader reader,ALY target) {
+			if(IsAtStart(reader)) Advance(reader);
 			do {
 				if(reader.NodeType==XmlNodeType.Element || reader.NodeType==XmlNodeType.Attribute) {
 					switch(reader.LocalName) {
 						case "RootFolder":
-							rootFolderParser = VOC.UE("RootFolder");
-							target.RO = rootFolderParser.WE(reader.ReadSubtree());
-							TE(reader,"RootFolder");
+							rootFolderParser = VOC.GetReader("RootFolder");
+							target.RootFolder = rootFolderParser.Read(reader.ReadSubtree());
+							SkipToEndElement(reader,"RootFolder");
 							break;
 						default:
-							baseParser.WE(reader,(HXW)target);
+							baseParser.Read(reader,(ResponseMessage)target);
 							break;
 					}
 				}
-				if(YE) {AE(reader);}
-			} while(RE(reader));
+				if(NeedsAdvance) {Advance(reader);}
+			} while(HasMoreNodes(reader));
 		}
 	}
 }

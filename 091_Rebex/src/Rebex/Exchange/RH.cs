@@ -6,38 +6,38 @@ namespace Rebex.Exchange {
     /// Reads a response element with no fields of its own; every child goes to the shared response
     /// reader.
     /// </summary>
-    internal class RH : BE<FCY> {
+    internal class RH : XmlObjectReader<FCY> {
 
-        private CS responseReader;
+        private ResponseMessageReader responseReader;
 
         public RH(string elementName) : base(elementName) {
-            this.responseReader = CS.UE(null);
+            this.responseReader = ResponseMessageReader.GetReader(null);
         }
 
-        public static RH UE(string elementName) {
-            RH instance = ZE.R<RH>(elementName);
+        public static RH GetReader(string elementName) {
+            RH instance = XmlReaderCache.Find<RH>(elementName);
             if (instance == null) {
                 instance = new RH(elementName);
-                ZE.Q(instance);
+                XmlReaderCache.Add(instance);
             }
             return instance;
         }
 
         /// <summary>
-        /// Each child is passed on as an HXW, so FCY must derive from HXW or the cast throws.
+        /// Each child is passed on as a ResponseMessage, so FCY must derive from ResponseMessage or the cast throws.
         /// </summary>
-        public override void WE(XmlReader reader, FCY item) {
-            if (OE(reader)) {
-                AE(reader);
+        public override void Read(XmlReader reader, FCY item) {
+            if (IsAtStart(reader)) {
+                Advance(reader);
             }
             do {
                 if (reader.NodeType == XmlNodeType.Element || reader.NodeType == XmlNodeType.Attribute) {
-                    this.responseReader.WE(reader, (HXW)item);
+                    this.responseReader.Read(reader, (ResponseMessage)item);
                 }
-                if (YE) {
-                    AE(reader);
+                if (NeedsAdvance) {
+                    Advance(reader);
                 }
-            } while (RE(reader));
+            } while (HasMoreNodes(reader));
         }
     }
 }

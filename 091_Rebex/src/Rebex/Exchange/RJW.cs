@@ -5,7 +5,7 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// XmlNodes.
 	/// </summary>
-	internal class RJW : XmlObjectWriter<NUY>
+	internal class RJW : XmlObjectWriter<GetServerTimeZonesResponseMessage>
 	{
 		/// <summary>
 		/// Gets or sets unnamed node.
@@ -37,7 +37,7 @@ namespace Rebex.Exchange
 		/// <param name="ns">The namespace.</param>
 		/// <returns>An instance of a node with the specified name and namespace.</returns>
 		/// <value>An instance of a node with the specified name and namespace.</value>
-		public static RJW YE(String name, String ns)
+		public static RJW GetWriter(String name, String ns)
 		{
 			RJW node = XmlWriterCache.Find<RJW>(ns + "/" + name);
 			if (node == null)
@@ -53,18 +53,18 @@ namespace Rebex.Exchange
 		/// </summary>
 		/// <param name="writer">The writer.</param>
 		/// <param name="element">The element.</param>
-		public override void Write(XmlWriter writer, NUY element)
+		public override void Write(XmlWriter writer, GetServerTimeZonesResponseMessage element)
 		{
 			if ((this.ElementName != null))
 			{
 				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(this.XmlNamespace), this.ElementName, this.XmlNamespace);
 			}
-			this.baseNode.Write(writer, ((HXW)(element)));
-			// If SY is null, no TimeZoneDefinitions element is written.
-			if ((element.SY != null))
+			this.baseNode.Write(writer, ((ResponseMessage)(element)));
+			// If TimeZoneDefinitions is null, no TimeZoneDefinitions element is written.
+			if ((element.TimeZoneDefinitions != null))
 			{
-				this.timeZoneDefinitionsNode = QJW.YE("TimeZoneDefinitions", "http://schemas.microsoft.com/exchange/services/2006/messages");
-				this.timeZoneDefinitionsNode.Write(writer, element.SY);
+				this.timeZoneDefinitionsNode = QJW.GetWriter("TimeZoneDefinitions", "http://schemas.microsoft.com/exchange/services/2006/messages");
+				this.timeZoneDefinitionsNode.Write(writer, element.TimeZoneDefinitions);
 			}
 			if ((this.ElementName != null))
 			{

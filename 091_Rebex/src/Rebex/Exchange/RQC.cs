@@ -6,33 +6,33 @@ namespace Rebex.Exchange
 	/// Reads a folder change: one folder payload chosen by element name, with the field reference
 	/// handled by the base reader.
 	/// </summary>
-	internal class RQC : BE<FVY>
+	internal class RQC : XmlObjectReader<FVY>
 	{
-		private JQC baseReader;
-		private HCC tasksFolderReader;
-		private ZCC folderReader;
-		private PCC searchFolderReader;
+		private FolderChangeDescriptionReader baseReader;
+		private TasksFolderReader tasksFolderReader;
+		private FolderReader folderReader;
+		private SearchFolderReader searchFolderReader;
 		private KCC calendarFolderReader;
-		private SCC contactsFolderReader;
+		private ContactsFolderReader contactsFolderReader;
 		public RQC(string name) : base(name)
 		{
-			this.baseReader = JQC.UE(null);
+			this.baseReader = FolderChangeDescriptionReader.GetReader(null);
 		}
-		public static RQC UE(string name)
+		public static RQC GetReader(string name)
 		{
-			RQC a = ZE.R<RQC>(name);
+			RQC a = XmlReaderCache.Find<RQC>(name);
 			if (a == null)
 			{
 				a = new RQC(name);
-				ZE.Q(a);
+				XmlReaderCache.Add(a);
 			}
 			return a;
 		}
-		public override void WE(System.Xml.XmlReader reader, FVY target)
+		public override void Read(System.Xml.XmlReader reader, FVY target)
 		{
-			if (OE(reader))
+			if (IsAtStart(reader))
 			{
-				AE(reader);
+				Advance(reader);
 			}
 			do
 			{
@@ -43,49 +43,49 @@ namespace Rebex.Exchange
 					// the first.
 					if (name == "TasksFolder")
 					{
-						tasksFolderReader = HCC.UE("TasksFolder");
-						target.C = tasksFolderReader.WE(reader.ReadSubtree());
-						TE(reader, "TasksFolder");
+						tasksFolderReader = TasksFolderReader.GetReader("TasksFolder");
+						target.C = tasksFolderReader.Read(reader.ReadSubtree());
+						SkipToEndElement(reader, "TasksFolder");
 					}
 					else if (name == "Folder")
 					{
-						folderReader = ZCC.UE("Folder");
-						target.C = folderReader.WE(reader.ReadSubtree());
-						TE(reader, "Folder");
+						folderReader = FolderReader.GetReader("Folder");
+						target.C = folderReader.Read(reader.ReadSubtree());
+						SkipToEndElement(reader, "Folder");
 					}
 					else if (name == "SearchFolder")
 					{
-						searchFolderReader = PCC.UE("SearchFolder");
-						target.C = searchFolderReader.WE(reader.ReadSubtree());
-						TE(reader, "SearchFolder");
+						searchFolderReader = SearchFolderReader.GetReader("SearchFolder");
+						target.C = searchFolderReader.Read(reader.ReadSubtree());
+						SkipToEndElement(reader, "SearchFolder");
 					}
 					else if (name == "CalendarFolder")
 					{
-						calendarFolderReader = KCC.UE("CalendarFolder");
-						target.C = calendarFolderReader.WE(reader.ReadSubtree());
-						TE(reader, "CalendarFolder");
+						calendarFolderReader = KCC.GetReader("CalendarFolder");
+						target.C = calendarFolderReader.Read(reader.ReadSubtree());
+						SkipToEndElement(reader, "CalendarFolder");
 					}
 					else if (name == "ContactsFolder")
 					{
 						// Each branch fetches its reader from the cache by name before use, so the
 						// fields hold the last reader used and no state between calls.
-						contactsFolderReader = SCC.UE("ContactsFolder");
-						target.C = contactsFolderReader.WE(reader.ReadSubtree());
-						TE(reader, "ContactsFolder");
+						contactsFolderReader = ContactsFolderReader.GetReader("ContactsFolder");
+						target.C = contactsFolderReader.Read(reader.ReadSubtree());
+						SkipToEndElement(reader, "ContactsFolder");
 					}
 					else
 					{
 						// The cast sends unmatched elements, including field URIs, to the base
 						// folder-field reader.
-						this.baseReader.WE(reader, (BVY)target);
+						this.baseReader.Read(reader, (BVY)target);
 					}
 				}
-				if (YE)
+				if (NeedsAdvance)
 				{
-					AE(reader);
+					Advance(reader);
 				}
 			}
-			while (RE(reader));
+			while (HasMoreNodes(reader));
 		}
 	}
 }

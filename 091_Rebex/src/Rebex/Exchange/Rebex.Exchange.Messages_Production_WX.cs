@@ -9,7 +9,7 @@ namespace Rebex.Exchange
     ///<summary>
     ///<para>Reads a mailbox search result: queries, counts, keyword statistics, preview items, failed mailboxes, refiners and mailbox statistics.</para>
     ///</summary>
-    class WX : BE< STY>
+    class WX : XmlObjectReader< SearchMailboxesResult>
     {
 		#region Fields
 		
@@ -27,29 +27,29 @@ namespace Rebex.Exchange
     /// calls with the same n return that same shared instance, so the instance must not keep state
     /// between reads.
     /// </summary>
-    public static WX UE(string n)
+    public static WX GetReader(string n)
 			{
 				// A hit here skips construction, so this constructor runs at most once for each
 				// registered name.
-				WX r = ZE.R<WX>(n);
+				WX r = XmlReaderCache.Find<WX>(n);
 				if(r == null)
 				{
 					r = new WX(n);
-					ZE.Q(r);
+					XmlReaderCache.Add(r);
 				}
 				return r;
 			}
         #endregion
-        #region WE
+        #region Read
         /// <summary>
         /// Reads one search-result element into t. Each child element found at this level fills one
         /// field of t. A child that does not appear leaves its field at the value t already had.
         /// </summary>
-        public override void WE(XmlReader l, STY t)
+        public override void Read(XmlReader l, SearchMailboxesResult t)
         {
             // Both elements and attributes reach the name switch below, so an attribute whose
             // local name matches a case is read the same way as a child element.
-            if (OE(l)) { AE(l); } // Starting read of element.
+            if (IsAtStart(l)) { Advance(l); } // Starting read of element.
 
             do
             {
@@ -65,10 +65,10 @@ namespace Rebex.Exchange
                         // ReadSubtree gives a reader bounded by the SearchQueries element. The
                         // child loop cannot run past its end tag into the next sibling of l.
                         XmlReader queriesReader = l.ReadSubtree();
-                        List< VTY> queries = new List< VTY>();
+                        List< MailboxQuery> queries = new List< MailboxQuery>();
                         // Each MailboxQuery child becomes one entry, in document order. Other
                         // child names are passed over.
-                        while (JE(queriesReader))
+                        while (HasSubtreeNodes(queriesReader))
                         {
                             string queryName;
                             if ((l.NodeType == XmlNodeType.Element)) {
@@ -80,22 +80,22 @@ namespace Rebex.Exchange
                                 case "MailboxQuery": 
                                     // The YX reader is shared through the registry, so this field
                                     // only holds the last instance fetched.
-                                    mailboxQueryReader = YX.UE("MailboxQuery");
+                                    mailboxQueryReader = YX.GetReader("MailboxQuery");
                                     // The nested reader gets its own subtree, so a MailboxQuery
                                     // with unknown children cannot move l past the query's end.
-                                    queries.Add(mailboxQueryReader.WE(queriesReader.ReadSubtree()));
-                                    // TE is told which element was just consumed through the
+                                    queries.Add(mailboxQueryReader.Read(queriesReader.ReadSubtree()));
+                                    // SkipToEndElement is told which element was just consumed through the
                                     // subtree, so l's position can be settled before the loop
                                     // continues.
-                                    TE(l, "MailboxQuery" );
+                                    SkipToEndElement(l, "MailboxQuery" );
                                     break;
                                     }
                             } // Unexpected node.
-                            AE(queriesReader);
+                            Advance(queriesReader);
                         }
                         // An empty SearchQueries element gives a zero-length array, not null. If
                         // the element is absent, t.D keeps its earlier value.
-                        t.D = queries.ToArray();
+                        t.SearchQueries = queries.ToArray();
                         break;
                      
                 case "ResultType": 
@@ -109,7 +109,7 @@ namespace Rebex.Exchange
                     string resultTypeText;
                     resultTypeText = l.Value;
                     // AVC.D maps the text to the result-type value stored in t.C.
-                    t.C = AVC.D(resultTypeText);
+                    t.ResultType = AVC.Parse(resultTypeText);
                     break;
                      
                 case "ItemCount": 
@@ -119,7 +119,7 @@ namespace Rebex.Exchange
                     itemCountText = l.Value;
                     // Convert.ToInt64 throws FormatException on empty or non-numeric text and
                     // OverflowException beyond the long range. A bad count stops the whole read.
-                    t.O = Convert.ToInt64(itemCountText);
+                    t.ItemCount = Convert.ToInt64(itemCountText);
                     break;
                      
                 case "Size": 
@@ -129,7 +129,7 @@ namespace Rebex.Exchange
                     sizeText = l.Value;
                     // Parsed as long because total sizes in bytes can pass the int limit of
                     // 2147483647.
-                    t.A = Convert.ToInt64(sizeText);
+                    t.Size = Convert.ToInt64(sizeText);
                     break;
                      
                 case "PageItemCount": 
@@ -139,7 +139,7 @@ namespace Rebex.Exchange
                     pageItemCountText = l.Value;
                     // Unlike the other counts, this one is an int. Text above 2147483647 throws
                     // OverflowException.
-                    t.T = Convert.ToInt32(pageItemCountText);
+                    t.PageItemCount = Convert.ToInt32(pageItemCountText);
                     break;
                      
                 case "PageItemSize": 
@@ -148,15 +148,15 @@ namespace Rebex.Exchange
                     string pageItemSizeText;
                     pageItemSizeText = l.Value;
                     // Parsed as long, like Size. Empty text throws FormatException.
-                    t.J = Convert.ToInt64(pageItemSizeText);
+                    t.PageItemSize = Convert.ToInt64(pageItemSizeText);
                     break;
                      
                 case "KeywordStats": 
                         // Same subtree pattern as SearchQueries. One TX-read entry is added per
                         // KeywordStat child.
                         XmlReader statsReader = l.ReadSubtree();
-                        List< PTY> keywordStats = new List< PTY>();
-                        while (JE(statsReader))
+                        List< KeywordStat> keywordStats = new List< KeywordStat>();
+                        while (HasSubtreeNodes(statsReader))
                         {
                             string statName;
                             if ((l.NodeType == XmlNodeType.Element)) {
@@ -169,25 +169,25 @@ namespace Rebex.Exchange
                                     // TX is also registered under the name
                                     // KeywordStatisticsSearchResult in LX. The two names give
                                     // separate registry entries of the same reader type.
-                                    keywordStatReader = TX.UE("KeywordStat");
-                                    keywordStats.Add(keywordStatReader.WE(statsReader.ReadSubtree()));
-                                    TE(l, "KeywordStat" );
+                                    keywordStatReader = TX.GetReader("KeywordStat");
+                                    keywordStats.Add(keywordStatReader.Read(statsReader.ReadSubtree()));
+                                    SkipToEndElement(l, "KeywordStat" );
                                     break;
                                     }
                             } // Unexpected node.
-                            AE(statsReader);
+                            Advance(statsReader);
                         }
                         // Zero KeywordStat children give an empty array. If the container is
                         // absent, t.R keeps its earlier value.
-                        t.R = keywordStats.ToArray();
+                        t.KeywordStats = keywordStats.ToArray();
                         break;
                      
                 case "Items": 
                         // Collects SearchPreviewItem children in order. Other names inside Items
                         // are skipped.
                         XmlReader itemsReader = l.ReadSubtree();
-                        List< ITY> items = new List< ITY>();
-                        while (JE(itemsReader))
+                        List< SearchPreviewItem> items = new List< SearchPreviewItem>();
+                        while (HasSubtreeNodes(itemsReader))
                         {
                             string itemName;
                             if ((l.NodeType == XmlNodeType.Element)) {
@@ -197,24 +197,24 @@ namespace Rebex.Exchange
                                 {
 
                                 case "SearchPreviewItem": 
-                                    previewItemReader = JX.UE("SearchPreviewItem");
-                                    items.Add(previewItemReader.WE(itemsReader.ReadSubtree()));
-                                    TE(l, "SearchPreviewItem" );
+                                    previewItemReader = JX.GetReader("SearchPreviewItem");
+                                    items.Add(previewItemReader.Read(itemsReader.ReadSubtree()));
+                                    SkipToEndElement(l, "SearchPreviewItem" );
                                     break;
                                     }
                             } // Unexpected node.
-                            AE(itemsReader);
+                            Advance(itemsReader);
                         }
                         // Order of t.Q follows document order of the preview items.
-                        t.Q = items.ToArray();
+                        t.Items = items.ToArray();
                         break;
                      
                 case "FailedMailboxes": 
-                        // Uses the same VF reader and the same FailedMailbox element name as UX,
+                        // Uses the same VF reader and the same FailedMailbox element name as GetSearchableMailboxesResponseReader,
                         // so both share one registry entry.
                         XmlReader failedReader = l.ReadSubtree();
                         List< FailedMailbox> failedMailboxes = new List< FailedMailbox>();
-                        while (JE(failedReader))
+                        while (HasSubtreeNodes(failedReader))
                         {
                             string failedName;
                             if ((l.NodeType == XmlNodeType.Element)) {
@@ -224,23 +224,23 @@ namespace Rebex.Exchange
                                 {
 
                                 case "FailedMailbox": 
-                                    failedMailboxReader = VF.UE("FailedMailbox");
-                                    failedMailboxes.Add(failedMailboxReader.WE(failedReader.ReadSubtree()));
-                                    TE(l, "FailedMailbox" );
+                                    failedMailboxReader = VF.GetReader("FailedMailbox");
+                                    failedMailboxes.Add(failedMailboxReader.Read(failedReader.ReadSubtree()));
+                                    SkipToEndElement(l, "FailedMailbox" );
                                     break;
                                     }
                             } // Unexpected node.
-                            AE(failedReader);
+                            Advance(failedReader);
                         }
                         // An empty FailedMailboxes element gives a zero-length array, not null.
-                        t.U = failedMailboxes.ToArray();
+                        t.FailedMailboxes = failedMailboxes.ToArray();
                         break;
                      
                 case "Refiners": 
                         // One QX-read entry is added per Refiner child, in document order.
                         XmlReader refinersReader = l.ReadSubtree();
-                        List< FTY> refiners = new List< FTY>();
-                        while (JE(refinersReader))
+                        List< Refiner> refiners = new List< Refiner>();
+                        while (HasSubtreeNodes(refinersReader))
                         {
                             string refinerName;
                             if ((l.NodeType == XmlNodeType.Element)) {
@@ -250,22 +250,22 @@ namespace Rebex.Exchange
                                 {
 
                                 case "Refiner": 
-                                    refinerReader = QX.UE("Refiner");
-                                    refiners.Add(refinerReader.WE(refinersReader.ReadSubtree()));
-                                    TE(l, "Refiner" );
+                                    refinerReader = QX.GetReader("Refiner");
+                                    refiners.Add(refinerReader.Read(refinersReader.ReadSubtree()));
+                                    SkipToEndElement(l, "Refiner" );
                                     break;
                                     }
                             } // Unexpected node.
-                            AE(refinersReader);
+                            Advance(refinersReader);
                         }
-                        t.L = refiners.ToArray();
+                        t.Refiners = refiners.ToArray();
                         break;
                      
                 case "MailboxStats": 
                         // One KX-read entry is added per MailboxStat child, in document order.
                         XmlReader mailboxStatsReader = l.ReadSubtree();
-                        List< XTY> mailboxStats = new List< XTY>();
-                        while (JE(mailboxStatsReader))
+                        List< MailboxStat> mailboxStats = new List< MailboxStat>();
+                        while (HasSubtreeNodes(mailboxStatsReader))
                         {
                             string mailboxStatName;
                             if ((l.NodeType == XmlNodeType.Element)) {
@@ -275,23 +275,23 @@ namespace Rebex.Exchange
                                 {
 
                                 case "MailboxStat": 
-                                    mailboxStatReader = KX.UE("MailboxStat");
-                                    mailboxStats.Add(mailboxStatReader.WE(mailboxStatsReader.ReadSubtree()));
-                                    TE(l, "MailboxStat" );
+                                    mailboxStatReader = KX.GetReader("MailboxStat");
+                                    mailboxStats.Add(mailboxStatReader.Read(mailboxStatsReader.ReadSubtree()));
+                                    SkipToEndElement(l, "MailboxStat" );
                                     break;
                                     }
                             } // Unexpected node.
-                            AE(mailboxStatsReader);
+                            Advance(mailboxStatsReader);
                         }
-                        t.N = mailboxStats.ToArray();
+                        t.MailboxStats = mailboxStats.ToArray();
                         break;
                         }
             } // Unexpected element
-            // Runs once per node visited. The loop then continues while RE reports more nodes
+            // Runs once per node visited. The loop then continues while HasMoreNodes reports more nodes
             // inside this element.
-            if (YE) {AE(l);} // Finished read of element.
+            if (NeedsAdvance) {Advance(l);} // Finished read of element.
             }
-            while(RE(l));
+            while(HasMoreNodes(l));
         }
         #endregion
     }
@@ -299,7 +299,7 @@ namespace Rebex.Exchange
     ///<summary>
     ///<para>Reads a MailboxQuery.</para>
     ///</summary>
-    class YX : BE< VTY>
+    class YX : XmlObjectReader< MailboxQuery>
     {
 		#region Fields
 		
@@ -307,24 +307,24 @@ namespace Rebex.Exchange
 		#endregion
         #region Constructor
     public YX(string n) : base(n) {}
-    public static YX UE(string n)
+    public static YX GetReader(string n)
 			{
-				YX r = ZE.R<YX>(n);
+				YX r = XmlReaderCache.Find<YX>(n);
 				if(r == null)
 				{
 					r = new YX(n);
-					ZE.Q(r);
+					XmlReaderCache.Add(r);
 				}
 				return r;
 			}
         #endregion
-        #region WE
+        #region Read
         /// <summary>
         /// Reads one MailboxQuery: the query text and the list of search scopes it applies to.
         /// </summary>
-        public override void WE(XmlReader l, VTY t)
+        public override void Read(XmlReader l, MailboxQuery t)
         {
-            if (OE(l)) { AE(l); } // Starting read of element.
+            if (IsAtStart(l)) { Advance(l); } // Starting read of element.
 
             do
             {
@@ -342,15 +342,15 @@ namespace Rebex.Exchange
                     l.Read();
                     string queryText;
                     queryText = l.Value;
-                    t.D = queryText;
+                    t.Query = queryText;
                     break;
                      
                 case "MailboxSearchScopes": 
                         // Each MailboxSearchScope child becomes one entry, read by OX. Other names
                         // are skipped.
                         XmlReader scopesReader = l.ReadSubtree();
-                        List< ZTY> scopes = new List< ZTY>();
-                        while (JE(scopesReader))
+                        List< MailboxSearchScope> scopes = new List< MailboxSearchScope>();
+                        while (HasSubtreeNodes(scopesReader))
                         {
                             string scopeName;
                             if ((l.NodeType == XmlNodeType.Element)) {
@@ -360,23 +360,23 @@ namespace Rebex.Exchange
                                 {
 
                                 case "MailboxSearchScope": 
-                                    searchScopeReader = OX.UE("MailboxSearchScope");
-                                    scopes.Add(searchScopeReader.WE(scopesReader.ReadSubtree()));
-                                    TE(l, "MailboxSearchScope" );
+                                    searchScopeReader = OX.GetReader("MailboxSearchScope");
+                                    scopes.Add(searchScopeReader.Read(scopesReader.ReadSubtree()));
+                                    SkipToEndElement(l, "MailboxSearchScope" );
                                     break;
                                     }
                             } // Unexpected node.
-                            AE(scopesReader);
+                            Advance(scopesReader);
                         }
                         // No scope children give an empty array. An absent container leaves t.C as
                         // it was.
-                        t.C = scopes.ToArray();
+                        t.MailboxSearchScopes = scopes.ToArray();
                         break;
                         }
             } // Unexpected element
-            if (YE) {AE(l);} // Finished read of element.
+            if (NeedsAdvance) {Advance(l);} // Finished read of element.
             }
-            while(RE(l));
+            while(HasMoreNodes(l));
         }
         #endregion
     }
@@ -384,7 +384,7 @@ namespace Rebex.Exchange
     ///<summary>
     ///<para>Reads a MailboxSearchScope.</para>
     ///</summary>
-    class OX : BE< ZTY>
+    class OX : XmlObjectReader< MailboxSearchScope>
     {
 		#region Fields
 		
@@ -392,24 +392,24 @@ namespace Rebex.Exchange
 		#endregion
         #region Constructor
     public OX(string n) : base(n) {}
-    public static OX UE(string n)
+    public static OX GetReader(string n)
 			{
-				OX r = ZE.R<OX>(n);
+				OX r = XmlReaderCache.Find<OX>(n);
 				if(r == null)
 				{
 					r = new OX(n);
-					ZE.Q(r);
+					XmlReaderCache.Add(r);
 				}
 				return r;
 			}
         #endregion
-        #region WE
+        #region Read
         /// <summary>
         /// Reads one search scope: the mailbox, its scope kind, and any extended attributes.
         /// </summary>
-        public override void WE(XmlReader l, ZTY t)
+        public override void Read(XmlReader l, MailboxSearchScope t)
         {
-            if (OE(l)) { AE(l); } // Starting read of element.
+            if (IsAtStart(l)) { Advance(l); } // Starting read of element.
 
             do
             {
@@ -426,7 +426,7 @@ namespace Rebex.Exchange
                     l.Read();
                     string mailboxText;
                     mailboxText = l.Value;
-                    t.D = mailboxText;
+                    t.Mailbox = mailboxText;
                     break;
                      
                 case "SearchScope": 
@@ -435,14 +435,14 @@ namespace Rebex.Exchange
                     string scopeText;
                     scopeText = l.Value;
                     // OVC.D turns the scope text into the value kept in t.C.
-                    t.C = OVC.D(scopeText);
+                    t.SearchScope = OVC.Parse(scopeText);
                     break;
                      
                 case "ExtendedAttributes": 
                         // Each ExtendedAttribute child becomes one name/value pair, read by AX.
                         XmlReader attributesReader = l.ReadSubtree();
-                        List< HTY> attributes = new List< HTY>();
-                        while (JE(attributesReader))
+                        List< ExtendedAttribute> attributes = new List< ExtendedAttribute>();
+                        while (HasSubtreeNodes(attributesReader))
                         {
                             string attributeName;
                             if ((l.NodeType == XmlNodeType.Element)) {
@@ -452,22 +452,22 @@ namespace Rebex.Exchange
                                 {
 
                                 case "ExtendedAttribute": 
-                                    extendedAttributeReader = AX.UE("ExtendedAttribute");
-                                    attributes.Add(extendedAttributeReader.WE(attributesReader.ReadSubtree()));
-                                    TE(l, "ExtendedAttribute" );
+                                    extendedAttributeReader = AX.GetReader("ExtendedAttribute");
+                                    attributes.Add(extendedAttributeReader.Read(attributesReader.ReadSubtree()));
+                                    SkipToEndElement(l, "ExtendedAttribute" );
                                     break;
                                     }
                             } // Unexpected node.
-                            AE(attributesReader);
+                            Advance(attributesReader);
                         }
                         // An empty ExtendedAttributes element gives an empty array, not null.
-                        t.O = attributes.ToArray();
+                        t.ExtendedAttributes = attributes.ToArray();
                         break;
                         }
             } // Unexpected element
-            if (YE) {AE(l);} // Finished read of element.
+            if (NeedsAdvance) {Advance(l);} // Finished read of element.
             }
-            while(RE(l));
+            while(HasMoreNodes(l));
         }
         #endregion
     }
@@ -475,28 +475,28 @@ namespace Rebex.Exchange
     ///<summary>
     ///<para>Reads an ExtendedAttribute.</para>
     ///</summary>
-    class AX : BE< HTY>
+    class AX : XmlObjectReader< ExtendedAttribute>
     {
         #region Constructor
     public AX(string n) : base(n) {}
-    public static AX UE(string n)
+    public static AX GetReader(string n)
 			{
-				AX r = ZE.R<AX>(n);
+				AX r = XmlReaderCache.Find<AX>(n);
 				if(r == null)
 				{
 					r = new AX(n);
-					ZE.Q(r);
+					XmlReaderCache.Add(r);
 				}
 				return r;
 			}
         #endregion
-        #region WE
+        #region Read
         /// <summary>
         /// Reads a name/value pair. Both fields are kept as raw text with no conversion.
         /// </summary>
-        public override void WE(XmlReader l, HTY t)
+        public override void Read(XmlReader l, ExtendedAttribute t)
         {
-            if (OE(l)) { AE(l); } // Starting read of element.
+            if (IsAtStart(l)) { Advance(l); } // Starting read of element.
 
             do
             {
@@ -513,7 +513,7 @@ namespace Rebex.Exchange
                     l.Read();
                     string nameText;
                     nameText = l.Value;
-                    t.D = nameText;
+                    t.Name = nameText;
                     break;
                      
                 case "Value": 
@@ -521,13 +521,13 @@ namespace Rebex.Exchange
                     l.Read();
                     string valueText;
                     valueText = l.Value;
-                    t.C = valueText;
+                    t.Value = valueText;
                     break;
                         }
             } // Unexpected element
-            if (YE) {AE(l);} // Finished read of element.
+            if (NeedsAdvance) {Advance(l);} // Finished read of element.
             }
-            while(RE(l));
+            while(HasMoreNodes(l));
         }
         #endregion
     }
@@ -535,29 +535,29 @@ namespace Rebex.Exchange
     ///<summary>
     ///<para>Reads a KeywordStat.</para>
     ///</summary>
-    class TX : BE< PTY>
+    class TX : XmlObjectReader< KeywordStat>
     {
         #region Constructor
     public TX(string n) : base(n) {}
-    public static TX UE(string n)
+    public static TX GetReader(string n)
 			{
-				TX r = ZE.R<TX>(n);
+				TX r = XmlReaderCache.Find<TX>(n);
 				if(r == null)
 				{
 					r = new TX(n);
-					ZE.Q(r);
+					XmlReaderCache.Add(r);
 				}
 				return r;
 			}
         #endregion
-        #region WE
+        #region Read
         /// <summary>
         /// Reads one keyword statistic. LX also uses it for KeywordStatisticsSearchResult, so both
         /// element names must keep the same child layout.
         /// </summary>
-        public override void WE(XmlReader l, PTY t)
+        public override void Read(XmlReader l, KeywordStat t)
         {
-            if (OE(l)) { AE(l); } // Starting read of element.
+            if (IsAtStart(l)) { Advance(l); } // Starting read of element.
 
             do
             {
@@ -574,7 +574,7 @@ namespace Rebex.Exchange
                     l.Read();
                     string keywordText;
                     keywordText = l.Value;
-                    t.D = keywordText;
+                    t.Keyword = keywordText;
                     break;
                      
                 case "ItemHits": 
@@ -584,7 +584,7 @@ namespace Rebex.Exchange
                     itemHitsText = l.Value;
                     // Item hits are an int. Text above 2147483647 or empty text throws and stops
                     // the read.
-                    t.C = Convert.ToInt32(itemHitsText);
+                    t.ItemHits = Convert.ToInt32(itemHitsText);
                     break;
                      
                 case "Size": 
@@ -593,13 +593,13 @@ namespace Rebex.Exchange
                     string sizeText;
                     sizeText = l.Value;
                     // Size is parsed as long. Empty text between tags throws FormatException.
-                    t.O = Convert.ToInt64(sizeText);
+                    t.Size = Convert.ToInt64(sizeText);
                     break;
                         }
             } // Unexpected element
-            if (YE) {AE(l);} // Finished read of element.
+            if (NeedsAdvance) {Advance(l);} // Finished read of element.
             }
-            while(RE(l));
+            while(HasMoreNodes(l));
         }
         #endregion
     }
@@ -607,35 +607,35 @@ namespace Rebex.Exchange
     ///<summary>
     ///<para>Reads a SearchPreviewItem.</para>
     ///</summary>
-    class JX : BE< ITY>
+    class JX : XmlObjectReader< SearchPreviewItem>
     {
 		#region Fields
 		
-		private JS itemIdReader;
+		private ItemIdReader itemIdReader;
 		private RX mailboxReader;
 		private PV extendedPropertiesReader;
 		#endregion
         #region Constructor
     public JX(string n) : base(n) {}
-    public static JX UE(string n)
+    public static JX GetReader(string n)
 			{
-				JX r = ZE.R<JX>(n);
+				JX r = XmlReaderCache.Find<JX>(n);
 				if(r == null)
 				{
 					r = new JX(n);
-					ZE.Q(r);
+					XmlReaderCache.Add(r);
 				}
 				return r;
 			}
         #endregion
-        #region WE
+        #region Read
         /// <summary>
         /// Reads one preview item. Typed fields such as times, size, importance and the two flags
         /// each set a companion bool, so callers can tell "absent" from a default value.
         /// </summary>
-        public override void WE(XmlReader l, ITY t)
+        public override void Read(XmlReader l, SearchPreviewItem t)
         {
-            if (OE(l)) { AE(l); } // Starting read of element.
+            if (IsAtStart(l)) { Advance(l); } // Starting read of element.
 
             do
             {
@@ -648,27 +648,27 @@ namespace Rebex.Exchange
                 {
 
                 case "Id": 
-                    // Id and ParentId both use JS, registered under two different names. The
+                    // Id and ParentId both use ItemIdReader, registered under two different names. The
                     // itemIdReader field just holds whichever was fetched last.
-                    itemIdReader = JS.UE("Id");
-                    // The Id subtree is handed to JS whole, and TE then settles l on the consumed
+                    itemIdReader = ItemIdReader.GetReader("Id");
+                    // The Id subtree is handed to ItemIdReader whole, and SkipToEndElement then settles l on the consumed
                     // element.
-                    t.D = itemIdReader.WE(l.ReadSubtree());
-                    TE(l, "Id" );
+                    t.Id = itemIdReader.Read(l.ReadSubtree());
+                    SkipToEndElement(l, "Id" );
                     break;
                      
                 case "Mailbox": 
-                    mailboxReader = RX.UE("Mailbox");
-                    t.C = mailboxReader.WE(l.ReadSubtree());
-                    TE(l, "Mailbox" );
+                    mailboxReader = RX.GetReader("Mailbox");
+                    t.Mailbox = mailboxReader.Read(l.ReadSubtree());
+                    SkipToEndElement(l, "Mailbox" );
                     break;
                      
                 case "ParentId": 
                     // Gets a separate registry entry named ParentId, even though the reader type
                     // is the same as for Id.
-                    itemIdReader = JS.UE("ParentId");
-                    t.O = itemIdReader.WE(l.ReadSubtree());
-                    TE(l, "ParentId" );
+                    itemIdReader = ItemIdReader.GetReader("ParentId");
+                    t.ParentId = itemIdReader.Read(l.ReadSubtree());
+                    SkipToEndElement(l, "ParentId" );
                     break;
                      
                 case "ItemClass": 
@@ -676,7 +676,7 @@ namespace Rebex.Exchange
                     l.Read();
                     string itemClassText;
                     itemClassText = l.Value;
-                    t.A = itemClassText;
+                    t.ItemClass = itemClassText;
                     break;
                      
                 case "UniqueHash": 
@@ -684,7 +684,7 @@ namespace Rebex.Exchange
                     l.Read();
                     string uniqueHashText;
                     uniqueHashText = l.Value;
-                    t.T = uniqueHashText;
+                    t.UniqueHash = uniqueHashText;
                     break;
                      
                 case "SortValue": 
@@ -692,7 +692,7 @@ namespace Rebex.Exchange
                     l.Read();
                     string sortValueText;
                     sortValueText = l.Value;
-                    t.J = sortValueText;
+                    t.SortValue = sortValueText;
                     break;
                      
                 case "OwaLink": 
@@ -700,7 +700,7 @@ namespace Rebex.Exchange
                     l.Read();
                     string owaLinkText;
                     owaLinkText = l.Value;
-                    t.R = owaLinkText;
+                    t.OwaLink = owaLinkText;
                     break;
                      
                 case "Sender": 
@@ -708,14 +708,14 @@ namespace Rebex.Exchange
                     l.Read();
                     string senderText;
                     senderText = l.Value;
-                    t.Q = senderText;
+                    t.Sender = senderText;
                     break;
                      
                 case "ToRecipients": 
                         // Each SmtpAddress child adds one string, in document order.
                         XmlReader toReader = l.ReadSubtree();
                         List< string> toRecipients = new List< string>();
-                        while (JE(toReader))
+                        while (HasSubtreeNodes(toReader))
                         {
                             string toName;
                             if ((l.NodeType == XmlNodeType.Element)) {
@@ -735,7 +735,7 @@ namespace Rebex.Exchange
                                     break;
                                     }
                             } // Unexpected node.
-                            AE(toReader);
+                            Advance(toReader);
                         }
                         // No SmtpAddress children give an empty array. If ToRecipients is absent,
                         // t.U keeps its earlier value.
@@ -745,7 +745,7 @@ namespace Rebex.Exchange
                 case "CcRecipients": 
                         XmlReader ccReader = l.ReadSubtree();
                         List< string> ccRecipients = new List< string>();
-                        while (JE(ccReader))
+                        while (HasSubtreeNodes(ccReader))
                         {
                             string ccName;
                             if ((l.NodeType == XmlNodeType.Element)) {
@@ -763,7 +763,7 @@ namespace Rebex.Exchange
                                     break;
                                     }
                             } // Unexpected node.
-                            AE(ccReader);
+                            Advance(ccReader);
                         }
                         t.L = ccRecipients.ToArray();
                         break;
@@ -771,7 +771,7 @@ namespace Rebex.Exchange
                 case "BccRecipients": 
                         XmlReader bccReader = l.ReadSubtree();
                         List< string> bccRecipients = new List< string>();
-                        while (JE(bccReader))
+                        while (HasSubtreeNodes(bccReader))
                         {
                             string bccName;
                             if ((l.NodeType == XmlNodeType.Element)) {
@@ -789,7 +789,7 @@ namespace Rebex.Exchange
                                     break;
                                     }
                             } // Unexpected node.
-                            AE(bccReader);
+                            Advance(bccReader);
                         }
                         t.N = bccRecipients.ToArray();
                         break;
@@ -801,10 +801,10 @@ namespace Rebex.Exchange
                     createdTimeText = l.Value;
                     // Convert.ToDateTime parses with the current culture. Text it cannot parse
                     // throws FormatException before the flag is set.
-                    t.V = Convert.ToDateTime(createdTimeText);
+                    t.CreatedTime = Convert.ToDateTime(createdTimeText);
                     // Set only after a successful parse, so t.Z true means t.V holds a parsed
                     // time.
-                    t.Z = true;
+                    t.CreatedTimeSpecified = true;
                     break;
                      
                 case "ReceivedTime": 
@@ -813,8 +813,8 @@ namespace Rebex.Exchange
                     string receivedTimeText;
                     receivedTimeText = l.Value;
                     // t.B is set only when this parse succeeds.
-                    t.I = Convert.ToDateTime(receivedTimeText);
-                    t.B = true;
+                    t.ReceivedTime = Convert.ToDateTime(receivedTimeText);
+                    t.ReceivedTimeSpecified = true;
                     break;
                      
                 case "SentTime": 
@@ -823,8 +823,8 @@ namespace Rebex.Exchange
                     string sentTimeText;
                     sentTimeText = l.Value;
                     // t.DC is set only when this parse succeeds.
-                    t.M = Convert.ToDateTime(sentTimeText);
-                    t.DC = true;
+                    t.SentTime = Convert.ToDateTime(sentTimeText);
+                    t.SentTimeSpecified = true;
                     break;
                      
                 case "Subject": 
@@ -832,7 +832,7 @@ namespace Rebex.Exchange
                     l.Read();
                     string subjectText;
                     subjectText = l.Value;
-                    t.WC = subjectText;
+                    t.Subject = subjectText;
                     break;
                      
                 case "Size": 
@@ -841,8 +841,8 @@ namespace Rebex.Exchange
                     string sizeText;
                     sizeText = l.Value;
                     // t.OC marks that t.YC came from the response rather than the default of 0.
-                    t.YC = Convert.ToInt64(sizeText);
-                    t.OC = true;
+                    t.Size = Convert.ToInt64(sizeText);
+                    t.SizeSpecified = true;
                     break;
                      
                 case "Preview": 
@@ -850,7 +850,7 @@ namespace Rebex.Exchange
                     l.Read();
                     string previewText;
                     previewText = l.Value;
-                    t.AC = previewText;
+                    t.Preview = previewText;
                     break;
                      
                 case "Importance": 
@@ -860,8 +860,8 @@ namespace Rebex.Exchange
                     importanceText = l.Value;
                     // ISC.D maps the text to the importance value. t.JC records that it was
                     // present.
-                    t.TC = ISC.D(importanceText);
-                    t.JC = true;
+                    t.Importance = ISC.Parse(importanceText);
+                    t.ImportanceSpecified = true;
                     break;
                      
                 case "Read": 
@@ -871,9 +871,9 @@ namespace Rebex.Exchange
                     readText = l.Value;
                     // Convert.ToBoolean accepts only "true" or "false", ignoring case and
                     // surrounding spaces. Text such as "1" throws FormatException.
-                    t.RC = Convert.ToBoolean(readText);
+                    t.Read = Convert.ToBoolean(readText);
                     // t.QC is set only after the read flag parsed.
-                    t.QC = true;
+                    t.ReadSpecified = true;
                     break;
                      
                 case "HasAttachment": 
@@ -882,22 +882,22 @@ namespace Rebex.Exchange
                     string hasAttachmentText;
                     hasAttachmentText = l.Value;
                     // Same parsing rule as Read. t.UC marks that the value was present.
-                    t.KC = Convert.ToBoolean(hasAttachmentText);
-                    t.UC = true;
+                    t.HasAttachment = Convert.ToBoolean(hasAttachmentText);
+                    t.HasAttachmentSpecified = true;
                     break;
                      
                 case "ExtendedProperties": 
-                    // The whole ExtendedProperties element is handed to PV. TE then settles l
+                    // The whole ExtendedProperties element is handed to PV. SkipToEndElement then settles l
                     // after it.
-                    extendedPropertiesReader = PV.UE("ExtendedProperties");
-                    t.GC = extendedPropertiesReader.WE(l.ReadSubtree());
-                    TE(l, "ExtendedProperties" );
+                    extendedPropertiesReader = PV.GetReader("ExtendedProperties");
+                    t.ExtendedProperties = extendedPropertiesReader.Read(l.ReadSubtree());
+                    SkipToEndElement(l, "ExtendedProperties" );
                     break;
                         }
             } // Unexpected element
-            if (YE) {AE(l);} // Finished read of element.
+            if (NeedsAdvance) {Advance(l);} // Finished read of element.
             }
-            while(RE(l));
+            while(HasMoreNodes(l));
         }
         #endregion
     }
@@ -905,29 +905,29 @@ namespace Rebex.Exchange
     ///<summary>
     ///<para>Reads the Mailbox of a preview item.</para>
     ///</summary>
-    class RX : BE< BTY>
+    class RX : XmlObjectReader< PreviewItemMailbox>
     {
         #region Constructor
     public RX(string n) : base(n) {}
-    public static RX UE(string n)
+    public static RX GetReader(string n)
 			{
-				RX r = ZE.R<RX>(n);
+				RX r = XmlReaderCache.Find<RX>(n);
 				if(r == null)
 				{
 					r = new RX(n);
-					ZE.Q(r);
+					XmlReaderCache.Add(r);
 				}
 				return r;
 			}
         #endregion
-        #region WE
+        #region Read
         /// <summary>
         /// Reads the mailbox of a preview item: its id and primary SMTP address, both kept as raw
         /// text.
         /// </summary>
-        public override void WE(XmlReader l, BTY t)
+        public override void Read(XmlReader l, PreviewItemMailbox t)
         {
-            if (OE(l)) { AE(l); } // Starting read of element.
+            if (IsAtStart(l)) { Advance(l); } // Starting read of element.
 
             do
             {
@@ -944,7 +944,7 @@ namespace Rebex.Exchange
                     l.Read();
                     string mailboxIdText;
                     mailboxIdText = l.Value;
-                    t.D = mailboxIdText;
+                    t.MailboxId = mailboxIdText;
                     break;
                      
                 case "PrimarySmtpAddress": 
@@ -952,13 +952,13 @@ namespace Rebex.Exchange
                     l.Read();
                     string addressText;
                     addressText = l.Value;
-                    t.C = addressText;
+                    t.PrimarySmtpAddress = addressText;
                     break;
                         }
             } // Unexpected element
-            if (YE) {AE(l);} // Finished read of element.
+            if (NeedsAdvance) {Advance(l);} // Finished read of element.
             }
-            while(RE(l));
+            while(HasMoreNodes(l));
         }
         #endregion
     }
@@ -966,28 +966,28 @@ namespace Rebex.Exchange
     ///<summary>
     ///<para>Reads a Refiner.</para>
     ///</summary>
-    class QX : BE< FTY>
+    class QX : XmlObjectReader< Refiner>
     {
         #region Constructor
     public QX(string n) : base(n) {}
-    public static QX UE(string n)
+    public static QX GetReader(string n)
 			{
-				QX r = ZE.R<QX>(n);
+				QX r = XmlReaderCache.Find<QX>(n);
 				if(r == null)
 				{
 					r = new QX(n);
-					ZE.Q(r);
+					XmlReaderCache.Add(r);
 				}
 				return r;
 			}
         #endregion
-        #region WE
+        #region Read
         /// <summary>
         /// Reads one refiner. Name, value and token stay as text, and the count is parsed as long.
         /// </summary>
-        public override void WE(XmlReader l, FTY t)
+        public override void Read(XmlReader l, Refiner t)
         {
-            if (OE(l)) { AE(l); } // Starting read of element.
+            if (IsAtStart(l)) { Advance(l); } // Starting read of element.
 
             do
             {
@@ -1004,7 +1004,7 @@ namespace Rebex.Exchange
                     l.Read();
                     string nameText;
                     nameText = l.Value;
-                    t.D = nameText;
+                    t.Name = nameText;
                     break;
                      
                 case "Value": 
@@ -1012,7 +1012,7 @@ namespace Rebex.Exchange
                     l.Read();
                     string valueText;
                     valueText = l.Value;
-                    t.C = valueText;
+                    t.Value = valueText;
                     break;
                      
                 case "Count": 
@@ -1021,7 +1021,7 @@ namespace Rebex.Exchange
                     string countText;
                     countText = l.Value;
                     // Empty or non-numeric count text throws FormatException.
-                    t.O = Convert.ToInt64(countText);
+                    t.Count = Convert.ToInt64(countText);
                     break;
                      
                 case "Token": 
@@ -1029,13 +1029,13 @@ namespace Rebex.Exchange
                     l.Read();
                     string tokenText;
                     tokenText = l.Value;
-                    t.A = tokenText;
+                    t.Token = tokenText;
                     break;
                         }
             } // Unexpected element
-            if (YE) {AE(l);} // Finished read of element.
+            if (NeedsAdvance) {Advance(l);} // Finished read of element.
             }
-            while(RE(l));
+            while(HasMoreNodes(l));
         }
         #endregion
     }
@@ -1043,29 +1043,29 @@ namespace Rebex.Exchange
     ///<summary>
     ///<para>Reads a MailboxStat.</para>
     ///</summary>
-    class KX : BE< XTY>
+    class KX : XmlObjectReader< MailboxStat>
     {
         #region Constructor
     public KX(string n) : base(n) {}
-    public static KX UE(string n)
+    public static KX GetReader(string n)
 			{
-				KX r = ZE.R<KX>(n);
+				KX r = XmlReaderCache.Find<KX>(n);
 				if(r == null)
 				{
 					r = new KX(n);
-					ZE.Q(r);
+					XmlReaderCache.Add(r);
 				}
 				return r;
 			}
         #endregion
-        #region WE
+        #region Read
         /// <summary>
         /// Reads one mailbox statistic. ItemCount and Size are parsed as long, so empty text
         /// between tags throws.
         /// </summary>
-        public override void WE(XmlReader l, XTY t)
+        public override void Read(XmlReader l, MailboxStat t)
         {
-            if (OE(l)) { AE(l); } // Starting read of element.
+            if (IsAtStart(l)) { Advance(l); } // Starting read of element.
 
             do
             {
@@ -1082,7 +1082,7 @@ namespace Rebex.Exchange
                     l.Read();
                     string mailboxIdText;
                     mailboxIdText = l.Value;
-                    t.D = mailboxIdText;
+                    t.MailboxId = mailboxIdText;
                     break;
                      
                 case "DisplayName": 
@@ -1090,7 +1090,7 @@ namespace Rebex.Exchange
                     l.Read();
                     string displayNameText;
                     displayNameText = l.Value;
-                    t.C = displayNameText;
+                    t.DisplayName = displayNameText;
                     break;
                      
                 case "ItemCount": 
@@ -1098,7 +1098,7 @@ namespace Rebex.Exchange
                     l.Read();
                     string itemCountText;
                     itemCountText = l.Value;
-                    t.O = Convert.ToInt64(itemCountText);
+                    t.ItemCount = Convert.ToInt64(itemCountText);
                     break;
                      
                 case "Size": 
@@ -1106,13 +1106,13 @@ namespace Rebex.Exchange
                     l.Read();
                     string sizeText;
                     sizeText = l.Value;
-                    t.A = Convert.ToInt64(sizeText);
+                    t.Size = Convert.ToInt64(sizeText);
                     break;
                         }
             } // Unexpected element
-            if (YE) {AE(l);} // Finished read of element.
+            if (NeedsAdvance) {Advance(l);} // Finished read of element.
             }
-            while(RE(l));
+            while(HasMoreNodes(l));
         }
         #endregion
     }
@@ -1120,43 +1120,43 @@ namespace Rebex.Exchange
     ///<summary>
     ///<para>Reads a response message with searchable and failed mailboxes.</para>
     ///</summary>
-    class UX : BE< MTY>
+    class GetSearchableMailboxesResponseReader : XmlObjectReader< GetSearchableMailboxesResponse>
     {
 		#region Fields
 		
-		private CS baseReader;
+		private ResponseMessageReader baseReader;
 		private DX searchableMailboxReader;
 		private VF failedMailboxReader;
 		#endregion
         #region Constructor
     /// <summary>
-    /// CS is fetched with a null name and kept for the lifetime of this shared reader. It handles
+    /// ResponseMessageReader is fetched with a null name and kept for the lifetime of this shared reader. It handles
     /// every element this class has no case for.
     /// </summary>
-    public UX(string n) : base(n)
+    public GetSearchableMailboxesResponseReader(string n) : base(n)
     {
-        this.baseReader = CS.UE(null);
+        this.baseReader = ResponseMessageReader.GetReader(null);
     }
 
-    public static UX UE(string n)
+    public static GetSearchableMailboxesResponseReader GetReader(string n)
 			{
-				UX r = ZE.R<UX>(n);
+				GetSearchableMailboxesResponseReader r = XmlReaderCache.Find<GetSearchableMailboxesResponseReader>(n);
 				if(r == null)
 				{
-					r = new UX(n);
-					ZE.Q(r);
+					r = new GetSearchableMailboxesResponseReader(n);
+					XmlReaderCache.Add(r);
 				}
 				return r;
 			}
         #endregion
-        #region WE
+        #region Read
         /// <summary>
         /// Reads a response message. The two mailbox lists are read here, and all other elements go
-        /// to the CS reader, which fills the shared part of t.
+        /// to the ResponseMessageReader, which fills the shared part of t.
         /// </summary>
-        public override void WE(XmlReader l, MTY t)
+        public override void Read(XmlReader l, GetSearchableMailboxesResponse t)
         {
-            if (OE(l)) { AE(l); } // Starting read of element.
+            if (IsAtStart(l)) { Advance(l); } // Starting read of element.
 
             do
             {
@@ -1172,7 +1172,7 @@ namespace Rebex.Exchange
                 case "SearchableMailboxes": 
                         XmlReader searchableReader = l.ReadSubtree();
                         List< SearchableMailbox> searchableMailboxes = new List< SearchableMailbox>();
-                        while (JE(searchableReader))
+                        while (HasSubtreeNodes(searchableReader))
                         {
                             string searchableName;
                             if ((l.NodeType == XmlNodeType.Element)) {
@@ -1182,16 +1182,16 @@ namespace Rebex.Exchange
                                 {
 
                                 case "SearchableMailbox": 
-                                    searchableMailboxReader = DX.UE("SearchableMailbox");
-                                    searchableMailboxes.Add(searchableMailboxReader.WE(searchableReader.ReadSubtree()));
-                                    TE(l, "SearchableMailbox" );
+                                    searchableMailboxReader = DX.GetReader("SearchableMailbox");
+                                    searchableMailboxes.Add(searchableMailboxReader.Read(searchableReader.ReadSubtree()));
+                                    SkipToEndElement(l, "SearchableMailbox" );
                                     break;
                                     }
                             } // Unexpected node.
-                            AE(searchableReader);
+                            Advance(searchableReader);
                         }
                         // An empty SearchableMailboxes element gives an empty array, not null.
-                        t.MC = searchableMailboxes.ToArray();
+                        t.SearchableMailboxes = searchableMailboxes.ToArray();
                         break;
                      
                 // Same handling as the FailedMailboxes case in WX, but the result is stored in
@@ -1199,7 +1199,7 @@ namespace Rebex.Exchange
                 case "FailedMailboxes": 
                         XmlReader failedReader = l.ReadSubtree();
                         List< FailedMailbox> failedMailboxes = new List< FailedMailbox>();
-                        while (JE(failedReader))
+                        while (HasSubtreeNodes(failedReader))
                         {
                             string failedName;
                             if ((l.NodeType == XmlNodeType.Element)) {
@@ -1209,27 +1209,27 @@ namespace Rebex.Exchange
                                 {
 
                                 case "FailedMailbox": 
-                                    failedMailboxReader = VF.UE("FailedMailbox");
-                                    failedMailboxes.Add(failedMailboxReader.WE(failedReader.ReadSubtree()));
-                                    TE(l, "FailedMailbox" );
+                                    failedMailboxReader = VF.GetReader("FailedMailbox");
+                                    failedMailboxes.Add(failedMailboxReader.Read(failedReader.ReadSubtree()));
+                                    SkipToEndElement(l, "FailedMailbox" );
                                     break;
                                     }
                             } // Unexpected node.
-                            AE(failedReader);
+                            Advance(failedReader);
                         }
-                        t.DW = failedMailboxes.ToArray();
+                        t.FailedMailboxes = failedMailboxes.ToArray();
                         break;
                      
                 // Every name not listed above, including the shared response fields, is handed to
-                // the CS reader at l's current position.
+                // the ResponseMessageReader at l's current position.
                 default:
-                    this.baseReader.WE(l, t);
+                    this.baseReader.Read(l, t);
                     break;
                         }
             } // Unexpected element
-            if (YE) {AE(l);} // Finished read of element.
+            if (NeedsAdvance) {Advance(l);} // Finished read of element.
             }
-            while(RE(l));
+            while(HasMoreNodes(l));
         }
         #endregion
     }
@@ -1237,38 +1237,38 @@ namespace Rebex.Exchange
     ///<summary>
     ///<para>Reads a response message holding a MailboxStatisticsSearchResult.</para>
     ///</summary>
-    class GX : BE< DJY>
+    class GX : XmlObjectReader< MailboxStatisticsSearchResponse>
     {
 		#region Fields
 		
-		private CS baseReader;
+		private ResponseMessageReader baseReader;
 		private LX statisticsResultReader;
 		#endregion
         #region Constructor
     public GX(string n) : base(n)
     {
-        this.baseReader = CS.UE(null);
+        this.baseReader = ResponseMessageReader.GetReader(null);
     }
 
-    public static GX UE(string n)
+    public static GX GetReader(string n)
 			{
-				GX r = ZE.R<GX>(n);
+				GX r = XmlReaderCache.Find<GX>(n);
 				if(r == null)
 				{
 					r = new GX(n);
-					ZE.Q(r);
+					XmlReaderCache.Add(r);
 				}
 				return r;
 			}
         #endregion
-        #region WE
+        #region Read
         /// <summary>
         /// Reads a response message that holds one MailboxStatisticsSearchResult. All other
-        /// elements go to the CS reader.
+        /// elements go to the ResponseMessageReader.
         /// </summary>
-        public override void WE(XmlReader l, DJY t)
+        public override void Read(XmlReader l, MailboxStatisticsSearchResponse t)
         {
-            if (OE(l)) { AE(l); } // Starting read of element.
+            if (IsAtStart(l)) { Advance(l); } // Starting read of element.
 
             do
             {
@@ -1282,22 +1282,22 @@ namespace Rebex.Exchange
                 {
 
                 case "MailboxStatisticsSearchResult": 
-                    statisticsResultReader = LX.UE("MailboxStatisticsSearchResult");
+                    statisticsResultReader = LX.GetReader("MailboxStatisticsSearchResult");
                     // Only one result is kept. A second MailboxStatisticsSearchResult element
                     // overwrites t.CW.
-                    t.CW = statisticsResultReader.WE(l.ReadSubtree());
-                    TE(l, "MailboxStatisticsSearchResult" );
+                    t.MailboxStatisticsSearchResult = statisticsResultReader.Read(l.ReadSubtree());
+                    SkipToEndElement(l, "MailboxStatisticsSearchResult" );
                     break;
                      
                 default:
-                    // Shared response fields are read into the same t by CS.
-                    this.baseReader.WE(l, t);
+                    // Shared response fields are read into the same t by ResponseMessageReader.
+                    this.baseReader.Read(l, t);
                     break;
                         }
             } // Unexpected element
-            if (YE) {AE(l);} // Finished read of element.
+            if (NeedsAdvance) {Advance(l);} // Finished read of element.
             }
-            while(RE(l));
+            while(HasMoreNodes(l));
         }
         #endregion
     }
@@ -1305,7 +1305,7 @@ namespace Rebex.Exchange
     ///<summary>
     ///<para>Reads a MailboxStatisticsSearchResult.</para>
     ///</summary>
-    class LX : BE< CJY>
+    class LX : XmlObjectReader< MailboxStatisticsSearchResult>
     {
 		#region Fields
 		
@@ -1314,25 +1314,25 @@ namespace Rebex.Exchange
 		#endregion
         #region Constructor
     public LX(string n) : base(n) {}
-    public static LX UE(string n)
+    public static LX GetReader(string n)
 			{
-				LX r = ZE.R<LX>(n);
+				LX r = XmlReaderCache.Find<LX>(n);
 				if(r == null)
 				{
 					r = new LX(n);
-					ZE.Q(r);
+					XmlReaderCache.Add(r);
 				}
 				return r;
 			}
         #endregion
-        #region WE
+        #region Read
         /// <summary>
         /// Reads a statistics result: one user mailbox and one keyword statistic. A repeated
         /// element overwrites the earlier one.
         /// </summary>
-        public override void WE(XmlReader l, CJY t)
+        public override void Read(XmlReader l, MailboxStatisticsSearchResult t)
         {
-            if (OE(l)) { AE(l); } // Starting read of element.
+            if (IsAtStart(l)) { Advance(l); } // Starting read of element.
 
             do
             {
@@ -1345,23 +1345,23 @@ namespace Rebex.Exchange
                 {
 
                 case "UserMailbox": 
-                    userMailboxReader = NX.UE("UserMailbox");
-                    t.D = userMailboxReader.WE(l.ReadSubtree());
-                    TE(l, "UserMailbox" );
+                    userMailboxReader = NX.GetReader("UserMailbox");
+                    t.UserMailbox = userMailboxReader.Read(l.ReadSubtree());
+                    SkipToEndElement(l, "UserMailbox" );
                     break;
                      
                 case "KeywordStatisticsSearchResult": 
                     // Reuses TX, so this element must have the same Keyword, ItemHits and Size
                     // children as KeywordStat.
-                    keywordStatReader = TX.UE("KeywordStatisticsSearchResult");
-                    t.C = keywordStatReader.WE(l.ReadSubtree());
-                    TE(l, "KeywordStatisticsSearchResult" );
+                    keywordStatReader = TX.GetReader("KeywordStatisticsSearchResult");
+                    t.KeywordStatisticsSearchResult = keywordStatReader.Read(l.ReadSubtree());
+                    SkipToEndElement(l, "KeywordStatisticsSearchResult" );
                     break;
                         }
             } // Unexpected element
-            if (YE) {AE(l);} // Finished read of element.
+            if (NeedsAdvance) {Advance(l);} // Finished read of element.
             }
-            while(RE(l));
+            while(HasMoreNodes(l));
         }
         #endregion
     }
@@ -1369,29 +1369,29 @@ namespace Rebex.Exchange
     ///<summary>
     ///<para>Reads a UserMailbox.</para>
     ///</summary>
-    class NX : BE< WJY>
+    class NX : XmlObjectReader< UserMailbox>
     {
         #region Constructor
     public NX(string n) : base(n) {}
-    public static NX UE(string n)
+    public static NX GetReader(string n)
 			{
-				NX r = ZE.R<NX>(n);
+				NX r = XmlReaderCache.Find<NX>(n);
 				if(r == null)
 				{
 					r = new NX(n);
-					ZE.Q(r);
+					XmlReaderCache.Add(r);
 				}
 				return r;
 			}
         #endregion
-        #region WE
+        #region Read
         /// <summary>
         /// Reads a user mailbox from its Id and IsArchive values, using the typed ReadContentAs
         /// methods directly on l.
         /// </summary>
-        public override void WE(XmlReader l, WJY t)
+        public override void Read(XmlReader l, UserMailbox t)
         {
-            if (OE(l)) { AE(l); } // Starting read of element.
+            if (IsAtStart(l)) { Advance(l); } // Starting read of element.
 
             do
             {
@@ -1404,19 +1404,19 @@ namespace Rebex.Exchange
                 {
 
                 case "Id": 
-                    t.D = l.ReadContentAsString();
+                    t.Id = l.ReadContentAsString();
                     break;
                      
                 case "IsArchive": 
                     // ReadContentAsBoolean follows xs:boolean rules, so "1" and "0" are accepted
                     // here, unlike the Convert.ToBoolean fields elsewhere.
-                    t.C = l.ReadContentAsBoolean();
+                    t.IsArchive = l.ReadContentAsBoolean();
                     break;
                         }
             } // Unexpected element
-            if (YE) {AE(l);} // Finished read of element.
+            if (NeedsAdvance) {Advance(l);} // Finished read of element.
             }
-            while(RE(l));
+            while(HasMoreNodes(l));
         }
         #endregion
     }
@@ -1424,42 +1424,42 @@ namespace Rebex.Exchange
     ///<summary>
     ///<para>Reads a response message with rule operation errors.</para>
     ///</summary>
-    class EX : BE< YJY>
+    class UpdateInboxRulesResponseReader : XmlObjectReader< UpdateInboxRulesResponse>
     {
 		#region Fields
 		
-		private CS baseReader;
-		private SX ruleErrorReader;
+		private ResponseMessageReader baseReader;
+		private RuleOperationErrorReader ruleErrorReader;
 		#endregion
         #region Constructor
     /// <summary>
-    /// CS is fetched with a null name and kept. It handles every element except
+    /// ResponseMessageReader is fetched with a null name and kept. It handles every element except
     /// RuleOperationErrors.
     /// </summary>
-    public EX(string n) : base(n)
+    public UpdateInboxRulesResponseReader(string n) : base(n)
     {
-        this.baseReader = CS.UE(null);
+        this.baseReader = ResponseMessageReader.GetReader(null);
     }
 
-    public static EX UE(string n)
+    public static UpdateInboxRulesResponseReader GetReader(string n)
 			{
-				EX r = ZE.R<EX>(n);
+				UpdateInboxRulesResponseReader r = XmlReaderCache.Find<UpdateInboxRulesResponseReader>(n);
 				if(r == null)
 				{
-					r = new EX(n);
-					ZE.Q(r);
+					r = new UpdateInboxRulesResponseReader(n);
+					XmlReaderCache.Add(r);
 				}
 				return r;
 			}
         #endregion
-        #region WE
+        #region Read
         /// <summary>
         /// Reads a response message with rule operation errors. All other elements are delegated to
-        /// the CS reader.
+        /// the ResponseMessageReader.
         /// </summary>
-        public override void WE(XmlReader l, YJY t)
+        public override void Read(XmlReader l, UpdateInboxRulesResponse t)
         {
-            if (OE(l)) { AE(l); } // Starting read of element.
+            if (IsAtStart(l)) { Advance(l); } // Starting read of element.
 
             do
             {
@@ -1472,11 +1472,11 @@ namespace Rebex.Exchange
                 {
 
                 case "RuleOperationErrors": 
-                        // Each RuleOperationError child becomes one SX-read entry, in document
+                        // Each RuleOperationError child becomes one RuleOperationErrorReader-read entry, in document
                         // order.
                         XmlReader errorsReader = l.ReadSubtree();
-                        List< OJY> errors = new List< OJY>();
-                        while (JE(errorsReader))
+                        List< RuleOperationError> errors = new List< RuleOperationError>();
+                        while (HasSubtreeNodes(errorsReader))
                         {
                             string errorName;
                             if ((l.NodeType == XmlNodeType.Element)) {
@@ -1486,28 +1486,28 @@ namespace Rebex.Exchange
                                 {
 
                                 case "RuleOperationError": 
-                                    ruleErrorReader = SX.UE("RuleOperationError");
-                                    errors.Add(ruleErrorReader.WE(errorsReader.ReadSubtree()));
-                                    TE(l, "RuleOperationError" );
+                                    ruleErrorReader = RuleOperationErrorReader.GetReader("RuleOperationError");
+                                    errors.Add(ruleErrorReader.Read(errorsReader.ReadSubtree()));
+                                    SkipToEndElement(l, "RuleOperationError" );
                                     break;
                                     }
                             } // Unexpected node.
-                            AE(errorsReader);
+                            Advance(errorsReader);
                         }
                         // An empty RuleOperationErrors element gives an empty array. If the
                         // element is absent, t.WW keeps its earlier value.
-                        t.WW = errors.ToArray();
+                        t.RuleOperationErrors = errors.ToArray();
                         break;
                      
-                // Common response fields go to CS, which writes them into the same t.
+                // Common response fields go to ResponseMessageReader, which writes them into the same t.
                 default:
-                    this.baseReader.WE(l, t);
+                    this.baseReader.Read(l, t);
                     break;
                         }
             } // Unexpected element
-            if (YE) {AE(l);} // Finished read of element.
+            if (NeedsAdvance) {Advance(l);} // Finished read of element.
             }
-            while(RE(l));
+            while(HasMoreNodes(l));
         }
         #endregion
     }

@@ -464,7 +464,7 @@ namespace Rebex.Exchange
 	/// Base for writers that emit one XML element per response object. ElementName may be null, in
 	/// which case derived writers emit only their content with no enclosing element.
 	/// </summary>
-	internal abstract class ElementSerializer : APC
+	internal abstract class ElementSerializer : XmlObjectWriter
 	{
 		private XmlValueWriter valueWriter;
 		protected XmlValueWriter ValueWriter
@@ -486,7 +486,7 @@ namespace Rebex.Exchange
 			this.ValueWriter = new XmlValueWriter();
 		}
 		public abstract void Write(System.Xml.XmlWriter writer, object instance);
-		public override void WE(System.Xml.XmlWriter writer, object value)
+		public override void WriteObject(System.Xml.XmlWriter writer, object value)
 		{
 			this.Write(writer, value);
 		}
@@ -695,7 +695,7 @@ namespace Rebex.Exchange
 			XmlNamespaces.Register("t", TypesNamespace);
 		}
 	}
-	internal class TextElementSerializer : ElementSerializer<VXW>
+	internal class TextElementSerializer : ElementSerializer<MailboxCultureType>
 	{
 		/// <summary>
 		/// The lookup key is the namespace, a slash and the element name. When the lookup returns
@@ -713,7 +713,7 @@ namespace Rebex.Exchange
 			return serializer;
 		}
 		public TextElementSerializer(string elementName, string xmlNamespace) : base(elementName, xmlNamespace) {}
-		public override void Write(global::System.Xml.XmlWriter writer, VXW instance)
+		public override void Write(global::System.Xml.XmlWriter writer, MailboxCultureType instance)
 		{
 			// The prefix is looked up only when a wrapping element is written, so a null
 			// ElementName needs no registered namespace.
@@ -730,7 +730,7 @@ namespace Rebex.Exchange
 			}
 		}
 	}
-	internal class ResponseMessageContainerSerializer : ElementSerializer<ZXW>
+	internal class ResponseMessageContainerSerializer : ElementSerializer<SetUserOofSettingsResponse>
 	{
 		private ResponseMessageSerializer responseMessageSerializer;
 		public static ResponseMessageContainerSerializer GetInstance(string elementName, string xmlNamespace)
@@ -744,7 +744,7 @@ namespace Rebex.Exchange
 			return serializer;
 		}
 		public ResponseMessageContainerSerializer(string elementName, string xmlNamespace) : base(elementName, xmlNamespace) {}
-		public override void Write(global::System.Xml.XmlWriter writer, ZXW instance)
+		public override void Write(global::System.Xml.XmlWriter writer, SetUserOofSettingsResponse instance)
 		{
 			if (this.ElementName != null)
 			{
@@ -764,7 +764,7 @@ namespace Rebex.Exchange
 			}
 		}
 	}
-	internal class ResponseMessageSerializer : ElementSerializer<HXW>
+	internal class ResponseMessageSerializer : ElementSerializer<ResponseMessage>
 	{
 		private MessageXmlSerializer messageXmlSerializer;
 		public static ResponseMessageSerializer GetInstance(string elementName, string xmlNamespace)
@@ -778,7 +778,7 @@ namespace Rebex.Exchange
 			return serializer;
 		}
 		public ResponseMessageSerializer(string elementName, string xmlNamespace) : base(elementName, xmlNamespace) {}
-		public override void Write(global::System.Xml.XmlWriter writer, HXW instance)
+		public override void Write(global::System.Xml.XmlWriter writer, ResponseMessage instance)
 		{
 			if (this.ElementName != null)
 			{
@@ -788,25 +788,25 @@ namespace Rebex.Exchange
 			// XmlWriter accepts attributes only while the start tag is still open. When
 			// ElementName is null, no start tag is opened here, and the attribute lands on
 			// whatever element the caller has just opened.
-			this.ValueWriter.WriteValue(writer, (System.Enum)instance.R, "ResponseClass", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Attribute);
+			this.ValueWriter.WriteValue(writer, (System.Enum)instance.ResponseClass, "ResponseClass", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Attribute);
 			// A null MessageText is omitted by the string overload.
-			this.ValueWriter.WriteValue(writer, instance.D, "MessageText", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
+			this.ValueWriter.WriteValue(writer, instance.MessageText, "MessageText", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
 			// The flag decides whether ResponseCode is written. A code value is ignored unless the
 			// flag is set.
-			if (instance.O)
+			if (instance.ResponseCodeSpecified)
 			{
-				this.ValueWriter.WriteValue(writer, (System.Enum)instance.C, "ResponseCode", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
+				this.ValueWriter.WriteValue(writer, (System.Enum)instance.ResponseCode, "ResponseCode", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
 			}
 			// DescriptiveLinkKey is likewise written only when its flag is set, because an int
 			// overload always emits an element.
-			if (instance.T)
+			if (instance.DescriptiveLinkKeySpecified)
 			{
-				this.ValueWriter.WriteValue(writer, instance.A, "DescriptiveLinkKey", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
+				this.ValueWriter.WriteValue(writer, instance.DescriptiveLinkKey, "DescriptiveLinkKey", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
 			}
-			if (instance.J != null)
+			if (instance.MessageXml != null)
 			{
 				this.messageXmlSerializer = MessageXmlSerializer.GetInstance("MessageXml", "http://schemas.microsoft.com/exchange/services/2006/messages");
-				this.messageXmlSerializer.Write(writer, instance.J);
+				this.messageXmlSerializer.Write(writer, instance.MessageXml);
 			}
 			if (this.ElementName != null)
 			{
@@ -814,7 +814,7 @@ namespace Rebex.Exchange
 			}
 		}
 	}
-	internal class MessageXmlSerializer : ElementSerializer<PXW>
+	internal class MessageXmlSerializer : ElementSerializer<MessageXml>
 	{
 		public static MessageXmlSerializer GetInstance(string elementName, string xmlNamespace)
 		{
@@ -831,7 +831,7 @@ namespace Rebex.Exchange
 		/// Writes only an empty MessageXml element. No content from the instance is emitted. When
 		/// ElementName is null, nothing at all is written.
 		/// </summary>
-		public override void Write(global::System.Xml.XmlWriter writer, PXW instance)
+		public override void Write(global::System.Xml.XmlWriter writer, MessageXml instance)
 		{
 			if (this.ElementName != null)
 			{
@@ -843,7 +843,7 @@ namespace Rebex.Exchange
 			}
 		}
 	}
-	internal class UnifiedMessagingResponseSerializer : ElementSerializer<IXW>
+	internal class UnifiedMessagingResponseSerializer : ElementSerializer<UnifiedMessagingResponse>
 	{
 		private ResponseMessageSerializer baseSerializer;
 		public static UnifiedMessagingResponseSerializer GetInstance(string elementName, string xmlNamespace)
@@ -863,7 +863,7 @@ namespace Rebex.Exchange
 			// ".../2006/messages/".
 			this.baseSerializer = ResponseMessageSerializer.GetInstance(null, xmlNamespace);
 		}
-		public override void Write(global::System.Xml.XmlWriter writer, IXW instance)
+		public override void Write(global::System.Xml.XmlWriter writer, UnifiedMessagingResponse instance)
 		{
 			if (this.ElementName != null)
 			{
@@ -871,14 +871,14 @@ namespace Rebex.Exchange
 			}
 			// This must run first, right after the start tag. It writes the ResponseClass
 			// attribute, which would be rejected once any child element below has been written.
-			this.baseSerializer.Write(writer, (HXW)instance);
+			this.baseSerializer.Write(writer, (ResponseMessage)instance);
 			// Child elements are emitted in exactly this order.
-			this.ValueWriter.WriteValue(writer, instance.Q, "IsOOF", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
-			this.ValueWriter.WriteValue(writer, (System.Enum)instance.U, "IsTranscriptionEnabledInMailboxConfig", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
-			this.ValueWriter.WriteValue(writer, instance.L, "IsMailboxQuotaExceeded", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
-			this.ValueWriter.WriteValue(writer, instance.N, "Greeting", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
-			this.ValueWriter.WriteValue(writer, instance.V, "GreetingName", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
-			this.ValueWriter.WriteValue(writer, instance.Z, "TaskTimedOut", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
+			this.ValueWriter.WriteValue(writer, instance.IsOOF, "IsOOF", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
+			this.ValueWriter.WriteValue(writer, (System.Enum)instance.IsTranscriptionEnabledInMailboxConfig, "IsTranscriptionEnabledInMailboxConfig", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
+			this.ValueWriter.WriteValue(writer, instance.IsMailboxQuotaExceeded, "IsMailboxQuotaExceeded", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
+			this.ValueWriter.WriteValue(writer, instance.Greeting, "Greeting", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
+			this.ValueWriter.WriteValue(writer, instance.GreetingName, "GreetingName", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
+			this.ValueWriter.WriteValue(writer, instance.TaskTimedOut, "TaskTimedOut", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
 			if (this.ElementName != null)
 			{
 				writer.WriteEndElement();
@@ -912,12 +912,12 @@ namespace Rebex.Exchange
 			}
 			// Runs right after the start tag for the same reason: the attribute it writes has to
 			// precede the ClientIntent child.
-			this.baseSerializer.Write(writer, (HXW)instance);
+			this.baseSerializer.Write(writer, (ResponseMessage)instance);
 			// The ClientIntent child is omitted when null.
-			if (instance.I != null)
+			if (instance.ClientIntent != null)
 			{
-				this.clientIntentSerializer = SPC.YE("ClientIntent", "http://schemas.microsoft.com/exchange/services/2006/messages");
-				this.clientIntentSerializer.Write(writer, instance.I);
+				this.clientIntentSerializer = SPC.GetWriter("ClientIntent", "http://schemas.microsoft.com/exchange/services/2006/messages");
+				this.clientIntentSerializer.Write(writer, instance.ClientIntent);
 			}
 			if (this.ElementName != null)
 			{

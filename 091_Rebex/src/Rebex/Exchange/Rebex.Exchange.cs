@@ -4,7 +4,7 @@ namespace Rebex.Exchange {
     /// Fills one voice-mail call record from its XML element. Text fields are copied as they are,
     /// and date, number and nested metrics fields are converted.
     /// </summary>
-    internal class WV : BE<ZMW> {
+    internal class WV : XmlObjectReader<ZMW> {
         
         private YV metricsParser;
         
@@ -13,28 +13,28 @@ namespace Rebex.Exchange {
         }
         
         /// <summary>
-        /// ZE.R is asked first, and its result is returned whenever it is not null. A new parser is
-        /// built and passed to ZE.Q only when it returns null. Every UE factory in this file
+        /// XmlReaderCache.Find is asked first, and its result is returned whenever it is not null. A new parser is
+        /// built and passed to XmlReaderCache.Add only when it returns null. Every GetReader factory in this file
         /// follows this pattern.
         /// </summary>
-        public static WV UE(string D) {
+        public static WV GetReader(string D) {
             WV parser;
-            parser = ZE.R<WV>(D);
+            parser = XmlReaderCache.Find<WV>(D);
             if ((parser == null)) {
                 parser = new WV(D);
-                ZE.Q(parser);
+                XmlReaderCache.Add(parser);
             }
             return parser;
         }
         
         /// <summary>
-        /// The loop body handles the current node before RE is called. When OE holds, AE runs once
-        /// first. Names with no case are left alone, and the loop still advances through YE, AE and
-        /// RE.
+        /// The loop body handles the current node before HasMoreNodes is called. When IsAtStart holds, Advance runs once
+        /// first. Names with no case are left alone, and the loop still advances through NeedsAdvance, Advance and
+        /// HasMoreNodes.
         /// </summary>
-        public override void WE(System.Xml.XmlReader D, ZMW C) {
-            if (this.OE(D)) {
-                this.AE(D);
+        public override void Read(System.Xml.XmlReader D, ZMW C) {
+            if (this.IsAtStart(D)) {
+                this.Advance(D);
             }
             for (; ; ) {
                 if (((D.NodeType == System.Xml.XmlNodeType.Element) 
@@ -57,7 +57,7 @@ namespace Rebex.Exchange {
                             // day and month are ordered depends on that culture. Text that does
                             // not parse throws FormatException, and the rest of the record is not
                             // filled.
-                            C.D = System.Convert.ToDateTime(startTime);
+                            C.CallStartTime = System.Convert.ToDateTime(startTime);
                             break;
                         case "CallType":
                             if (D.IsEmptyElement) {
@@ -65,7 +65,7 @@ namespace Rebex.Exchange {
                             }
                             D.Read();
                             string callType = D.Value;
-                            C.C = callType;
+                            C.CallType = callType;
                             break;
                         case "CallIdentity":
                             if (D.IsEmptyElement) {
@@ -73,7 +73,7 @@ namespace Rebex.Exchange {
                             }
                             D.Read();
                             string callIdentity = D.Value;
-                            C.O = callIdentity;
+                            C.CallIdentity = callIdentity;
                             break;
                         case "ParentCallIdentity":
                             if (D.IsEmptyElement) {
@@ -81,7 +81,7 @@ namespace Rebex.Exchange {
                             }
                             D.Read();
                             string parentCallIdentity = D.Value;
-                            C.A = parentCallIdentity;
+                            C.ParentCallIdentity = parentCallIdentity;
                             break;
                         case "UMServerName":
                             if (D.IsEmptyElement) {
@@ -89,7 +89,7 @@ namespace Rebex.Exchange {
                             }
                             D.Read();
                             string serverName = D.Value;
-                            C.T = serverName;
+                            C.UMServerName = serverName;
                             break;
                         case "DialPlanGuid":
                             if (D.IsEmptyElement) {
@@ -97,7 +97,7 @@ namespace Rebex.Exchange {
                             }
                             D.Read();
                             string dialPlanGuid = D.Value;
-                            C.J = dialPlanGuid;
+                            C.DialPlanGuid = dialPlanGuid;
                             break;
                         case "DialPlanName":
                             if (D.IsEmptyElement) {
@@ -105,7 +105,7 @@ namespace Rebex.Exchange {
                             }
                             D.Read();
                             string dialPlanName = D.Value;
-                            C.R = dialPlanName;
+                            C.DialPlanName = dialPlanName;
                             break;
                         case "CallDuration":
                             if (D.IsEmptyElement) {
@@ -115,7 +115,7 @@ namespace Rebex.Exchange {
                             string duration = D.Value;
                             // Convert.ToInt32 throws FormatException for an empty or non-numeric
                             // value. It throws OverflowException above 2147483647.
-                            C.Q = System.Convert.ToInt32(duration);
+                            C.CallDuration = System.Convert.ToInt32(duration);
                             break;
                         case "IPGatewayAddress":
                             if (D.IsEmptyElement) {
@@ -123,7 +123,7 @@ namespace Rebex.Exchange {
                             }
                             D.Read();
                             string gatewayAddress = D.Value;
-                            C.U = gatewayAddress;
+                            C.IPGatewayAddress = gatewayAddress;
                             break;
                         case "IPGatewayName":
                             if (D.IsEmptyElement) {
@@ -131,7 +131,7 @@ namespace Rebex.Exchange {
                             }
                             D.Read();
                             string gatewayName = D.Value;
-                            C.L = gatewayName;
+                            C.IPGatewayName = gatewayName;
                             break;
                         case "GatewayGuid":
                             if (D.IsEmptyElement) {
@@ -139,7 +139,7 @@ namespace Rebex.Exchange {
                             }
                             D.Read();
                             string gatewayGuid = D.Value;
-                            C.N = gatewayGuid;
+                            C.GatewayGuid = gatewayGuid;
                             break;
                         case "CalledPhoneNumber":
                             if (D.IsEmptyElement) {
@@ -147,7 +147,7 @@ namespace Rebex.Exchange {
                             }
                             D.Read();
                             string calledNumber = D.Value;
-                            C.V = calledNumber;
+                            C.CalledPhoneNumber = calledNumber;
                             break;
                         case "CallerPhoneNumber":
                             if (D.IsEmptyElement) {
@@ -155,7 +155,7 @@ namespace Rebex.Exchange {
                             }
                             D.Read();
                             string callerNumber = D.Value;
-                            C.Z = callerNumber;
+                            C.CallerPhoneNumber = callerNumber;
                             break;
                         case "OfferResult":
                             if (D.IsEmptyElement) {
@@ -163,7 +163,7 @@ namespace Rebex.Exchange {
                             }
                             D.Read();
                             string offerResult = D.Value;
-                            C.I = offerResult;
+                            C.OfferResult = offerResult;
                             break;
                         case "DropCallReason":
                             if (D.IsEmptyElement) {
@@ -171,7 +171,7 @@ namespace Rebex.Exchange {
                             }
                             D.Read();
                             string dropReason = D.Value;
-                            C.B = dropReason;
+                            C.DropCallReason = dropReason;
                             break;
                         case "ReasonForCall":
                             if (D.IsEmptyElement) {
@@ -179,7 +179,7 @@ namespace Rebex.Exchange {
                             }
                             D.Read();
                             string callReason = D.Value;
-                            C.M = callReason;
+                            C.ReasonForCall = callReason;
                             break;
                         case "TransferredNumber":
                             if (D.IsEmptyElement) {
@@ -187,7 +187,7 @@ namespace Rebex.Exchange {
                             }
                             D.Read();
                             string transferredNumber = D.Value;
-                            C.DC = transferredNumber;
+                            C.TransferredNumber = transferredNumber;
                             break;
                         case "DialedString":
                             if (D.IsEmptyElement) {
@@ -195,7 +195,7 @@ namespace Rebex.Exchange {
                             }
                             D.Read();
                             string dialedString = D.Value;
-                            C.WC = dialedString;
+                            C.DialedString = dialedString;
                             break;
                         case "CallerMailboxAlias":
                             if (D.IsEmptyElement) {
@@ -203,7 +203,7 @@ namespace Rebex.Exchange {
                             }
                             D.Read();
                             string callerAlias = D.Value;
-                            C.YC = callerAlias;
+                            C.CallerMailboxAlias = callerAlias;
                             break;
                         case "CalleeMailboxAlias":
                             if (D.IsEmptyElement) {
@@ -211,7 +211,7 @@ namespace Rebex.Exchange {
                             }
                             D.Read();
                             string calleeAlias = D.Value;
-                            C.OC = calleeAlias;
+                            C.CalleeMailboxAlias = calleeAlias;
                             break;
                         case "CallerLegacyExchangeDN":
                             if (D.IsEmptyElement) {
@@ -219,7 +219,7 @@ namespace Rebex.Exchange {
                             }
                             D.Read();
                             string callerDn = D.Value;
-                            C.AC = callerDn;
+                            C.CallerLegacyExchangeDN = callerDn;
                             break;
                         case "CalleeLegacyExchangeDN":
                             if (D.IsEmptyElement) {
@@ -227,7 +227,7 @@ namespace Rebex.Exchange {
                             }
                             D.Read();
                             string calleeDn = D.Value;
-                            C.TC = calleeDn;
+                            C.CalleeLegacyExchangeDN = calleeDn;
                             break;
                         case "AutoAttendantName":
                             if (D.IsEmptyElement) {
@@ -235,23 +235,23 @@ namespace Rebex.Exchange {
                             }
                             D.Read();
                             string attendantName = D.Value;
-                            C.JC = attendantName;
+                            C.AutoAttendantName = attendantName;
                             break;
                         // Every element name is matched by LocalName alone, so a namespace prefix
                         // on the reply does not change which case is taken. Attributes are matched
                         // the same way.
                         case "AudioQualityMetrics":
-                            // YV.UE returns the instance that ZE.R yields for this name when it is
+                            // YV.GetReader returns the instance that XmlReaderCache.Find yields for this name when it is
                             // not null. Only otherwise does it build one, so the field is
                             // reassigned on every match.
-                            metricsParser = YV.UE("AudioQualityMetrics");
+                            metricsParser = YV.GetReader("AudioQualityMetrics");
                             // The nested parser gets a subtree reader, so it cannot read past the
                             // end of AudioQualityMetrics. C.RC is replaced by whatever that parser
                             // returns.
-                            C.RC = metricsParser.WE(D.ReadSubtree());
-                            // TE runs after the subtree is consumed, with the element name, before
+                            C.AudioQualityMetrics = metricsParser.Read(D.ReadSubtree());
+                            // SkipToEndElement runs after the subtree is consumed, with the element name, before
                             // the outer loop moves on.
-                            this.TE(D, "AudioQualityMetrics");
+                            this.SkipToEndElement(D, "AudioQualityMetrics");
                             break;
                         case "CreationTime":
                             if (D.IsEmptyElement) {
@@ -261,16 +261,16 @@ namespace Rebex.Exchange {
                             string creationTime = D.Value;
                             // CreationTime follows the same culture-dependent date parsing as
                             // CallStartTime.
-                            C.QC = System.Convert.ToDateTime(creationTime);
+                            C.CreationTime = System.Convert.ToDateTime(creationTime);
                             break;
                     }
                 }
-                // YE is checked after every node, whether or not a case matched.
-                if (this.YE) {
-                    this.AE(D);
+                // NeedsAdvance is checked after every node, whether or not a case matched.
+                if (this.NeedsAdvance) {
+                    this.Advance(D);
                 }
-                // The loop ends only when RE returns anything other than true.
-                if ((this.RE(D) != true)) {
+                // The loop ends only when HasMoreNodes returns anything other than true.
+                if ((this.HasMoreNodes(D) != true)) {
                     break;
                 }
             }
@@ -280,25 +280,25 @@ namespace Rebex.Exchange {
     /// <summary>
     /// Fills the audio quality figures of one call. All values are floats except AudioCodec.
     /// </summary>
-    internal class YV : BE<HMW> {
+    internal class YV : XmlObjectReader<HMW> {
         
         public YV(string D) : 
                 base(D) {
         }
         
-        public static YV UE(string D) {
+        public static YV GetReader(string D) {
             YV parser;
-            parser = ZE.R<YV>(D);
+            parser = XmlReaderCache.Find<YV>(D);
             if ((parser == null)) {
                 parser = new YV(D);
-                ZE.Q(parser);
+                XmlReaderCache.Add(parser);
             }
             return parser;
         }
         
-        public override void WE(System.Xml.XmlReader D, HMW C) {
-            if (this.OE(D)) {
-                this.AE(D);
+        public override void Read(System.Xml.XmlReader D, HMW C) {
+            if (this.IsAtStart(D)) {
+                this.Advance(D);
             }
             for (; ; ) {
                 if (((D.NodeType == System.Xml.XmlNodeType.Element) 
@@ -314,7 +314,7 @@ namespace Rebex.Exchange {
                             // Convert.ToSingle parses with the invariant culture, so the decimal
                             // and group separators do not depend on the thread culture. Empty text
                             // throws FormatException.
-                            C.D = System.Convert.ToSingle(nmos, System.Globalization.CultureInfo.InvariantCulture);
+                            C.NMOS = System.Convert.ToSingle(nmos, System.Globalization.CultureInfo.InvariantCulture);
                             break;
                         case "NMOSDegradation":
                             if (D.IsEmptyElement) {
@@ -322,7 +322,7 @@ namespace Rebex.Exchange {
                             }
                             D.Read();
                             string degradation = D.Value;
-                            C.C = System.Convert.ToSingle(degradation, System.Globalization.CultureInfo.InvariantCulture);
+                            C.NMOSDegradation = System.Convert.ToSingle(degradation, System.Globalization.CultureInfo.InvariantCulture);
                             break;
                         case "NMOSDegradationPacketLoss":
                             if (D.IsEmptyElement) {
@@ -330,7 +330,7 @@ namespace Rebex.Exchange {
                             }
                             D.Read();
                             string packetLossDegradation = D.Value;
-                            C.O = System.Convert.ToSingle(packetLossDegradation, System.Globalization.CultureInfo.InvariantCulture);
+                            C.NMOSDegradationPacketLoss = System.Convert.ToSingle(packetLossDegradation, System.Globalization.CultureInfo.InvariantCulture);
                             break;
                         case "NMOSDegradationJitter":
                             if (D.IsEmptyElement) {
@@ -338,7 +338,7 @@ namespace Rebex.Exchange {
                             }
                             D.Read();
                             string jitterDegradation = D.Value;
-                            C.A = System.Convert.ToSingle(jitterDegradation, System.Globalization.CultureInfo.InvariantCulture);
+                            C.NMOSDegradationJitter = System.Convert.ToSingle(jitterDegradation, System.Globalization.CultureInfo.InvariantCulture);
                             break;
                         case "Jitter":
                             if (D.IsEmptyElement) {
@@ -346,7 +346,7 @@ namespace Rebex.Exchange {
                             }
                             D.Read();
                             string jitter = D.Value;
-                            C.T = System.Convert.ToSingle(jitter, System.Globalization.CultureInfo.InvariantCulture);
+                            C.Jitter = System.Convert.ToSingle(jitter, System.Globalization.CultureInfo.InvariantCulture);
                             break;
                         case "PacketLoss":
                             if (D.IsEmptyElement) {
@@ -354,7 +354,7 @@ namespace Rebex.Exchange {
                             }
                             D.Read();
                             string packetLoss = D.Value;
-                            C.J = System.Convert.ToSingle(packetLoss, System.Globalization.CultureInfo.InvariantCulture);
+                            C.PacketLoss = System.Convert.ToSingle(packetLoss, System.Globalization.CultureInfo.InvariantCulture);
                             break;
                         case "RoundTrip":
                             if (D.IsEmptyElement) {
@@ -362,7 +362,7 @@ namespace Rebex.Exchange {
                             }
                             D.Read();
                             string roundTrip = D.Value;
-                            C.R = System.Convert.ToSingle(roundTrip, System.Globalization.CultureInfo.InvariantCulture);
+                            C.RoundTrip = System.Convert.ToSingle(roundTrip, System.Globalization.CultureInfo.InvariantCulture);
                             break;
                         case "BurstDensity":
                             if (D.IsEmptyElement) {
@@ -370,7 +370,7 @@ namespace Rebex.Exchange {
                             }
                             D.Read();
                             string burstDensity = D.Value;
-                            C.Q = System.Convert.ToSingle(burstDensity, System.Globalization.CultureInfo.InvariantCulture);
+                            C.BurstDensity = System.Convert.ToSingle(burstDensity, System.Globalization.CultureInfo.InvariantCulture);
                             break;
                         case "BurstDuration":
                             if (D.IsEmptyElement) {
@@ -378,7 +378,7 @@ namespace Rebex.Exchange {
                             }
                             D.Read();
                             string burstDuration = D.Value;
-                            C.U = System.Convert.ToSingle(burstDuration, System.Globalization.CultureInfo.InvariantCulture);
+                            C.BurstDuration = System.Convert.ToSingle(burstDuration, System.Globalization.CultureInfo.InvariantCulture);
                             break;
                         case "AudioCodec":
                             if (D.IsEmptyElement) {
@@ -388,86 +388,86 @@ namespace Rebex.Exchange {
                             string codec = D.Value;
                             // AudioCodec is the only text field in this record. All the others
                             // become float.
-                            C.L = codec;
+                            C.AudioCodec = codec;
                             break;
                     }
                 }
-                if (this.YE) {
-                    this.AE(D);
+                if (this.NeedsAdvance) {
+                    this.Advance(D);
                 }
-                if ((this.RE(D) != true)) {
+                if ((this.HasMoreNodes(D) != true)) {
                     break;
                 }
             }
         }
     }
 
-    internal class OV : BE<PMW> {
+    internal class OV : XmlObjectReader<PMW> {
         
-        private CS itemParser;
+        private ResponseMessageReader itemParser;
         
         public OV(string D) : 
                 base(D) {
-            // CS.UE is called with null, so this parser's item handler is shared through the same
+            // ResponseMessageReader.GetReader is called with null, so this parser's item handler is shared through the same
             // factory and does not depend on a name.
-            this.itemParser = CS.UE(null);
+            this.itemParser = ResponseMessageReader.GetReader(null);
         }
         
-        public static OV UE(string D) {
+        public static OV GetReader(string D) {
             OV parser;
-            parser = ZE.R<OV>(D);
+            parser = XmlReaderCache.Find<OV>(D);
             if ((parser == null)) {
                 parser = new OV(D);
-                ZE.Q(parser);
+                XmlReaderCache.Add(parser);
             }
             return parser;
         }
         
-        public override void WE(System.Xml.XmlReader D, PMW C) {
-            if (this.OE(D)) {
-                this.AE(D);
+        public override void Read(System.Xml.XmlReader D, PMW C) {
+            if (this.IsAtStart(D)) {
+                this.Advance(D);
             }
             // This do-while and the for loop with a closing break in the other parsers take the
-            // same steps. Each runs the body once before RE is first called.
+            // same steps. Each runs the body once before HasMoreNodes is first called.
             do  {
                 if (((D.NodeType == System.Xml.XmlNodeType.Element) 
                             || (D.NodeType == System.Xml.XmlNodeType.Attribute))) {
-                    // Every element or attribute is handed to the CS parser. This type adds no
+                    // Every element or attribute is handed to the ResponseMessageReader. This type adds no
                     // fields of its own.
-                    this.itemParser.WE(D, C);
+                    this.itemParser.Read(D, C);
                 }
-                if (this.YE) {
-                    this.AE(D);
+                if (this.NeedsAdvance) {
+                    this.Advance(D);
                 }
             }
-            while ((this.RE(D) == true));
+            while ((this.HasMoreNodes(D) == true));
         }
     }
 
-    internal class AV : BE<IMW> {
+    internal class AV : XmlObjectReader<IMW> {
         
-        private CS itemParser;
+        private ResponseMessageReader itemParser;
         
         private TV recognitionResultParser;
         
         public AV(string D) : 
                 base(D) {
-            this.itemParser = CS.UE(null);
+            this.itemParser = ResponseMessageReader.GetReader(null);
         }
         
-        public static AV UE(string D) {
+        public static AV GetReader(string D) {
             AV parser;
-            parser = ZE.R<AV>(D);
+            parser = XmlReaderCache.Find<AV>(D);
             if ((parser == null)) {
                 parser = new AV(D);
-                ZE.Q(parser);
+                XmlReaderCache.Add(parser);
             }
             return parser;
         }
         
-        public override void WE(System.Xml.XmlReader D, IMW C) {
-            if (this.OE(D)) {
-                this.AE(D);
+        public override void Read(System.Xml.XmlReader D, IMW C) {
+            if (this.IsAtStart(D)) {
+                this.Advance(D);
             }
             for (; ; ) {
                 if (((D.NodeType == System.Xml.XmlNodeType.Element) 
@@ -475,46 +475,46 @@ namespace Rebex.Exchange {
                     string name = D.LocalName;
                     switch (name) {
                         // RecognitionResult is the only name handled here. Any other name falls
-                        // through to the shared CS parser, which fills the same object.
+                        // through to the shared ResponseMessageReader, which fills the same object.
                         case "RecognitionResult":
-                            recognitionResultParser = TV.UE("RecognitionResult");
-                            C.WC = recognitionResultParser.WE(D.ReadSubtree());
-                            this.TE(D, "RecognitionResult");
+                            recognitionResultParser = TV.GetReader("RecognitionResult");
+                            C.RecognitionResult = recognitionResultParser.Read(D.ReadSubtree());
+                            this.SkipToEndElement(D, "RecognitionResult");
                             break;
                         default:
-                            this.itemParser.WE(D, C);
+                            this.itemParser.Read(D, C);
                             break;
                     }
                 }
-                if (this.YE) {
-                    this.AE(D);
+                if (this.NeedsAdvance) {
+                    this.Advance(D);
                 }
-                if ((this.RE(D) != true)) {
+                if ((this.HasMoreNodes(D) != true)) {
                     break;
                 }
             }
         }
     }
 
-    internal class TV : BE<BMW> {
+    internal class TV : XmlObjectReader<BMW> {
         
         public TV(string D) : 
                 base(D) {
         }
         
-        public static TV UE(string D) {
+        public static TV GetReader(string D) {
             TV parser;
-            parser = ZE.R<TV>(D);
+            parser = XmlReaderCache.Find<TV>(D);
             if ((parser == null)) {
                 parser = new TV(D);
-                ZE.Q(parser);
+                XmlReaderCache.Add(parser);
             }
             return parser;
         }
         
-        public override void WE(System.Xml.XmlReader D, BMW C) {
-            if (this.OE(D)) {
-                this.AE(D);
+        public override void Read(System.Xml.XmlReader D, BMW C) {
+            if (this.IsAtStart(D)) {
+                this.Advance(D);
             }
             for (; ; ) {
                 if (((D.NodeType == System.Xml.XmlNodeType.Element) 
@@ -524,43 +524,43 @@ namespace Rebex.Exchange {
                     if ((name == "Result")) {
                         // ReadContentAsString reads the text content at the current position and
                         // moves the reader past it.
-                        C.D = D.ReadContentAsString();
+                        C.Result = D.ReadContentAsString();
                     }
                 }
-                if (this.YE) {
-                    this.AE(D);
+                if (this.NeedsAdvance) {
+                    this.Advance(D);
                 }
-                if ((this.RE(D) != true)) {
+                if ((this.HasMoreNodes(D) != true)) {
                     break;
                 }
             }
         }
     }
 
-    internal class JV : BE<FMW> {
+    internal class JV : XmlObjectReader<FMW> {
         
-        private CS itemParser;
+        private ResponseMessageReader itemParser;
         
         private RV recognitionIdParser;
         
         public JV(string D) : 
                 base(D) {
-            this.itemParser = CS.UE(null);
+            this.itemParser = ResponseMessageReader.GetReader(null);
         }
         
-        public static JV UE(string D) {
+        public static JV GetReader(string D) {
             JV parser;
-            parser = ZE.R<JV>(D);
+            parser = XmlReaderCache.Find<JV>(D);
             if ((parser == null)) {
                 parser = new JV(D);
-                ZE.Q(parser);
+                XmlReaderCache.Add(parser);
             }
             return parser;
         }
         
-        public override void WE(System.Xml.XmlReader D, FMW C) {
-            if (this.OE(D)) {
-                this.AE(D);
+        public override void Read(System.Xml.XmlReader D, FMW C) {
+            if (this.IsAtStart(D)) {
+                this.Advance(D);
             }
             for (; ; ) {
                 if (((D.NodeType == System.Xml.XmlNodeType.Element) 
@@ -568,46 +568,46 @@ namespace Rebex.Exchange {
                     string name = D.LocalName;
                     switch (name) {
                         // RecognitionId gets its own parser. Every other name goes to the shared
-                        // CS parser.
+                        // ResponseMessageReader.
                         case "RecognitionId":
-                            recognitionIdParser = RV.UE("RecognitionId");
-                            C.YC = recognitionIdParser.WE(D.ReadSubtree());
-                            this.TE(D, "RecognitionId");
+                            recognitionIdParser = RV.GetReader("RecognitionId");
+                            C.RecognitionId = recognitionIdParser.Read(D.ReadSubtree());
+                            this.SkipToEndElement(D, "RecognitionId");
                             break;
                         default:
-                            this.itemParser.WE(D, C);
+                            this.itemParser.Read(D, C);
                             break;
                     }
                 }
-                if (this.YE) {
-                    this.AE(D);
+                if (this.NeedsAdvance) {
+                    this.Advance(D);
                 }
-                if ((this.RE(D) != true)) {
+                if ((this.HasMoreNodes(D) != true)) {
                     break;
                 }
             }
         }
     }
 
-    internal class RV : BE<XMW> {
+    internal class RV : XmlObjectReader<XMW> {
         
         public RV(string D) : 
                 base(D) {
         }
         
-        public static RV UE(string D) {
+        public static RV GetReader(string D) {
             RV parser;
-            parser = ZE.R<RV>(D);
+            parser = XmlReaderCache.Find<RV>(D);
             if ((parser == null)) {
                 parser = new RV(D);
-                ZE.Q(parser);
+                XmlReaderCache.Add(parser);
             }
             return parser;
         }
         
-        public override void WE(System.Xml.XmlReader D, XMW C) {
-            if (this.OE(D)) {
-                this.AE(D);
+        public override void Read(System.Xml.XmlReader D, XMW C) {
+            if (this.IsAtStart(D)) {
+                this.Advance(D);
             }
             for (; ; ) {
                 if (((D.NodeType == System.Xml.XmlNodeType.Element) 
@@ -615,13 +615,13 @@ namespace Rebex.Exchange {
                     string name = D.LocalName;
                     // RequestId is the only name stored in C.D.
                     if ((name == "RequestId")) {
-                        C.D = D.ReadContentAsString();
+                        C.RequestId = D.ReadContentAsString();
                     }
                 }
-                if (this.YE) {
-                    this.AE(D);
+                if (this.NeedsAdvance) {
+                    this.Advance(D);
                 }
-                if ((this.RE(D) != true)) {
+                if ((this.HasMoreNodes(D) != true)) {
                     break;
                 }
             }
@@ -632,28 +632,28 @@ namespace Rebex.Exchange {
     /// Reads the picture change flag and the base64 picture bytes. Everything else goes to the
     /// shared item parser.
     /// </summary>
-    internal class QV : BE<MMW> {
+    internal class GetUserPhotoResponseReader : XmlObjectReader<GetUserPhotoResponse> {
         
-        private CS itemParser;
+        private ResponseMessageReader itemParser;
         
-        public QV(string D) : 
+        public GetUserPhotoResponseReader(string D) : 
                 base(D) {
-            this.itemParser = CS.UE(null);
+            this.itemParser = ResponseMessageReader.GetReader(null);
         }
         
-        public static QV UE(string D) {
-            QV parser;
-            parser = ZE.R<QV>(D);
+        public static GetUserPhotoResponseReader GetReader(string D) {
+            GetUserPhotoResponseReader parser;
+            parser = XmlReaderCache.Find<GetUserPhotoResponseReader>(D);
             if ((parser == null)) {
-                parser = new QV(D);
-                ZE.Q(parser);
+                parser = new GetUserPhotoResponseReader(D);
+                XmlReaderCache.Add(parser);
             }
             return parser;
         }
         
-        public override void WE(System.Xml.XmlReader D, MMW C) {
-            if (this.OE(D)) {
-                this.AE(D);
+        public override void Read(System.Xml.XmlReader D, GetUserPhotoResponse C) {
+            if (this.IsAtStart(D)) {
+                this.Advance(D);
             }
             for (; ; ) {
                 if (((D.NodeType == System.Xml.XmlNodeType.Element) 
@@ -668,7 +668,7 @@ namespace Rebex.Exchange {
                             string hasChanged = D.Value;
                             // Convert.ToBoolean accepts only "True" or "False" in any letter case,
                             // with surrounding spaces allowed. "1" and "0" throw FormatException.
-                            C.OC = System.Convert.ToBoolean(hasChanged);
+                            C.HasChanged = System.Convert.ToBoolean(hasChanged);
                             break;
                         case "PictureData":
                             if (D.IsEmptyElement) {
@@ -679,49 +679,49 @@ namespace Rebex.Exchange {
                             // PictureData is decoded from base64. Text with invalid characters or
                             // a bad length throws FormatException. A value with no characters
                             // gives an empty byte array.
-                            C.AC = System.Convert.FromBase64String(pictureData);
+                            C.PictureData = System.Convert.FromBase64String(pictureData);
                             break;
-                        // Names other than HasChanged and PictureData go to the shared CS parser.
+                        // Names other than HasChanged and PictureData go to the shared ResponseMessageReader.
                         // This lets one object take both picture fields and common item fields.
                         default:
-                            this.itemParser.WE(D, C);
+                            this.itemParser.Read(D, C);
                             break;
                     }
                 }
-                if (this.YE) {
-                    this.AE(D);
+                if (this.NeedsAdvance) {
+                    this.Advance(D);
                 }
-                if ((this.RE(D) != true)) {
+                if ((this.HasMoreNodes(D) != true)) {
                     break;
                 }
             }
         }
     }
 
-    internal class KV : BE<DDY> {
+    internal class GetUserRetentionPolicyTagsResponseReader : XmlObjectReader<GetUserRetentionPolicyTagsResponse> {
         
-        private CS itemParser;
+        private ResponseMessageReader itemParser;
         
         private UV retentionTagParser;
         
-        public KV(string D) : 
+        public GetUserRetentionPolicyTagsResponseReader(string D) : 
                 base(D) {
-            this.itemParser = CS.UE(null);
+            this.itemParser = ResponseMessageReader.GetReader(null);
         }
         
-        public static KV UE(string D) {
-            KV parser;
-            parser = ZE.R<KV>(D);
+        public static GetUserRetentionPolicyTagsResponseReader GetReader(string D) {
+            GetUserRetentionPolicyTagsResponseReader parser;
+            parser = XmlReaderCache.Find<GetUserRetentionPolicyTagsResponseReader>(D);
             if ((parser == null)) {
-                parser = new KV(D);
-                ZE.Q(parser);
+                parser = new GetUserRetentionPolicyTagsResponseReader(D);
+                XmlReaderCache.Add(parser);
             }
             return parser;
         }
         
-        public override void WE(System.Xml.XmlReader D, DDY C) {
-            if (this.OE(D)) {
-                this.AE(D);
+        public override void Read(System.Xml.XmlReader D, GetUserRetentionPolicyTagsResponse C) {
+            if (this.IsAtStart(D)) {
+                this.Advance(D);
             }
             for (; ; ) {
                 if (((D.NodeType == System.Xml.XmlNodeType.Element) 
@@ -734,34 +734,34 @@ namespace Rebex.Exchange {
                             // has length 0.
                             System.Xml.XmlReader tagsReader = D.ReadSubtree();
                             System.Collections.Generic.List<CDY> tags = new System.Collections.Generic.List<CDY>();
-                            // JE decides when the tag list is done. AE is called on the subtree
+                            // HasSubtreeNodes decides when the tag list is done. Advance is called on the subtree
                             // reader after each node, whether it matched or not.
-                            while (this.JE(tagsReader)) {
+                            while (this.HasSubtreeNodes(tagsReader)) {
                                 if ((D.NodeType == System.Xml.XmlNodeType.Element)) {
                                     string tagName = tagsReader.LocalName;
                                     switch (tagName) {
                                         case "RetentionPolicyTag":
-                                            retentionTagParser = UV.UE("RetentionPolicyTag");
-                                            tags.Add(retentionTagParser.WE(tagsReader.ReadSubtree()));
-                                            this.TE(D, "RetentionPolicyTag");
+                                            retentionTagParser = UV.GetReader("RetentionPolicyTag");
+                                            tags.Add(retentionTagParser.Read(tagsReader.ReadSubtree()));
+                                            this.SkipToEndElement(D, "RetentionPolicyTag");
                                             break;
                                     }
                                 }
-                                this.AE(tagsReader);
+                                this.Advance(tagsReader);
                             }
                             // This replaces any array already in C.TC. Tags from an earlier
                             // RetentionPolicyTags element are not kept.
-                            C.TC = tags.ToArray();
+                            C.RetentionPolicyTags = tags.ToArray();
                             break;
                         default:
-                            this.itemParser.WE(D, C);
+                            this.itemParser.Read(D, C);
                             break;
                     }
                 }
-                if (this.YE) {
-                    this.AE(D);
+                if (this.NeedsAdvance) {
+                    this.Advance(D);
                 }
-                if ((this.RE(D) != true)) {
+                if ((this.HasMoreNodes(D) != true)) {
                     break;
                 }
             }
@@ -772,25 +772,25 @@ namespace Rebex.Exchange {
     /// Fills one retention policy tag. Text, integer, boolean and mapped enumeration fields each
     /// throw on text they cannot parse.
     /// </summary>
-    internal class UV : BE<CDY> {
+    internal class UV : XmlObjectReader<CDY> {
         
         public UV(string D) : 
                 base(D) {
         }
         
-        public static UV UE(string D) {
+        public static UV GetReader(string D) {
             UV parser;
-            parser = ZE.R<UV>(D);
+            parser = XmlReaderCache.Find<UV>(D);
             if ((parser == null)) {
                 parser = new UV(D);
-                ZE.Q(parser);
+                XmlReaderCache.Add(parser);
             }
             return parser;
         }
         
-        public override void WE(System.Xml.XmlReader D, CDY C) {
-            if (this.OE(D)) {
-                this.AE(D);
+        public override void Read(System.Xml.XmlReader D, CDY C) {
+            if (this.IsAtStart(D)) {
+                this.Advance(D);
             }
             for (; ; ) {
                 if (((D.NodeType == System.Xml.XmlNodeType.Element) 
@@ -803,7 +803,7 @@ namespace Rebex.Exchange {
                             }
                             D.Read();
                             string displayName = D.Value;
-                            C.D = displayName;
+                            C.DisplayName = displayName;
                             break;
                         case "RetentionId":
                             if (D.IsEmptyElement) {
@@ -811,7 +811,7 @@ namespace Rebex.Exchange {
                             }
                             D.Read();
                             string retentionId = D.Value;
-                            C.C = retentionId;
+                            C.RetentionId = retentionId;
                             break;
                         case "RetentionPeriod":
                             if (D.IsEmptyElement) {
@@ -821,7 +821,7 @@ namespace Rebex.Exchange {
                             string period = D.Value;
                             // RetentionPeriod must be a whole number in Int32 range. Otherwise
                             // Convert.ToInt32 throws.
-                            C.O = System.Convert.ToInt32(period);
+                            C.RetentionPeriod = System.Convert.ToInt32(period);
                             break;
                         case "Type":
                             if (D.IsEmptyElement) {
@@ -831,7 +831,7 @@ namespace Rebex.Exchange {
                             string type = D.Value;
                             // Type text goes through KEC.D, and RetentionAction text goes through
                             // UEC.D below. How unknown text is treated depends on those methods.
-                            C.A = KEC.D(type);
+                            C.Type = KEC.Parse(type);
                             break;
                         case "RetentionAction":
                             if (D.IsEmptyElement) {
@@ -839,7 +839,7 @@ namespace Rebex.Exchange {
                             }
                             D.Read();
                             string action = D.Value;
-                            C.T = UEC.D(action);
+                            C.RetentionAction = UEC.Parse(action);
                             break;
                         case "Description":
                             if (D.IsEmptyElement) {
@@ -847,7 +847,7 @@ namespace Rebex.Exchange {
                             }
                             D.Read();
                             string description = D.Value;
-                            C.J = description;
+                            C.Description = description;
                             break;
                         case "IsVisible":
                             if (D.IsEmptyElement) {
@@ -857,7 +857,7 @@ namespace Rebex.Exchange {
                             string isVisible = D.Value;
                             // IsVisible, OptedInto and IsArchive each use Convert.ToBoolean, so
                             // only "true" or "false" in any letter case will parse.
-                            C.R = System.Convert.ToBoolean(isVisible);
+                            C.IsVisible = System.Convert.ToBoolean(isVisible);
                             break;
                         case "OptedInto":
                             if (D.IsEmptyElement) {
@@ -865,7 +865,7 @@ namespace Rebex.Exchange {
                             }
                             D.Read();
                             string optedInto = D.Value;
-                            C.Q = System.Convert.ToBoolean(optedInto);
+                            C.OptedInto = System.Convert.ToBoolean(optedInto);
                             break;
                         case "IsArchive":
                             if (D.IsEmptyElement) {
@@ -873,234 +873,234 @@ namespace Rebex.Exchange {
                             }
                             D.Read();
                             string isArchive = D.Value;
-                            C.U = System.Convert.ToBoolean(isArchive);
+                            C.IsArchive = System.Convert.ToBoolean(isArchive);
                             break;
                     }
                 }
-                if (this.YE) {
-                    this.AE(D);
+                if (this.NeedsAdvance) {
+                    this.Advance(D);
                 }
-                if ((this.RE(D) != true)) {
+                if ((this.HasMoreNodes(D) != true)) {
                     break;
                 }
             }
         }
     }
 
-    internal class GV : BE<WDY> {
+    internal class SetImListMigrationCompletedResponseReader : XmlObjectReader<SetImListMigrationCompletedResponse> {
         
-        private CS itemParser;
+        private ResponseMessageReader itemParser;
         
-        public GV(string D) : 
+        public SetImListMigrationCompletedResponseReader(string D) : 
                 base(D) {
-            this.itemParser = CS.UE(null);
+            this.itemParser = ResponseMessageReader.GetReader(null);
         }
         
-        public static GV UE(string D) {
-            GV parser;
-            parser = ZE.R<GV>(D);
+        public static SetImListMigrationCompletedResponseReader GetReader(string D) {
+            SetImListMigrationCompletedResponseReader parser;
+            parser = XmlReaderCache.Find<SetImListMigrationCompletedResponseReader>(D);
             if ((parser == null)) {
-                parser = new GV(D);
-                ZE.Q(parser);
+                parser = new SetImListMigrationCompletedResponseReader(D);
+                XmlReaderCache.Add(parser);
             }
             return parser;
         }
         
-        public override void WE(System.Xml.XmlReader D, WDY C) {
-            if (this.OE(D)) {
-                this.AE(D);
+        public override void Read(System.Xml.XmlReader D, SetImListMigrationCompletedResponse C) {
+            if (this.IsAtStart(D)) {
+                this.Advance(D);
             }
             for (; ; ) {
                 if (((D.NodeType == System.Xml.XmlNodeType.Element) 
                             || (D.NodeType == System.Xml.XmlNodeType.Attribute))) {
-                    // GV, LV, NV, EV and SV do no work of their own. Every element or attribute
-                    // goes to the shared CS parser.
-                    this.itemParser.WE(D, C);
+                    // SetImListMigrationCompletedResponseReader, SetImGroupResponseReader, RemoveImGroupResponseReader, RemoveDistributionGroupFromImListResponseReader and RemoveContactFromImListResponseReader do no work of their own. Every element or attribute
+                    // goes to the shared ResponseMessageReader.
+                    this.itemParser.Read(D, C);
                 }
-                if (this.YE) {
-                    this.AE(D);
+                if (this.NeedsAdvance) {
+                    this.Advance(D);
                 }
-                if ((this.RE(D) != true)) {
+                if ((this.HasMoreNodes(D) != true)) {
                     break;
                 }
             }
         }
     }
 
-    internal class LV : BE<YDY> {
+    internal class SetImGroupResponseReader : XmlObjectReader<SetImGroupResponse> {
         
-        private CS itemParser;
+        private ResponseMessageReader itemParser;
         
-        public LV(string D) : 
+        public SetImGroupResponseReader(string D) : 
                 base(D) {
-            this.itemParser = CS.UE(null);
+            this.itemParser = ResponseMessageReader.GetReader(null);
         }
         
-        public static LV UE(string D) {
-            LV parser;
-            parser = ZE.R<LV>(D);
+        public static SetImGroupResponseReader GetReader(string D) {
+            SetImGroupResponseReader parser;
+            parser = XmlReaderCache.Find<SetImGroupResponseReader>(D);
             if ((parser == null)) {
-                parser = new LV(D);
-                ZE.Q(parser);
+                parser = new SetImGroupResponseReader(D);
+                XmlReaderCache.Add(parser);
             }
             return parser;
         }
         
-        public override void WE(System.Xml.XmlReader D, YDY C) {
-            if (this.OE(D)) {
-                this.AE(D);
+        public override void Read(System.Xml.XmlReader D, SetImGroupResponse C) {
+            if (this.IsAtStart(D)) {
+                this.Advance(D);
             }
             for (; ; ) {
                 if (((D.NodeType == System.Xml.XmlNodeType.Element) 
                             || (D.NodeType == System.Xml.XmlNodeType.Attribute))) {
-                    this.itemParser.WE(D, C);
+                    this.itemParser.Read(D, C);
                 }
-                if (this.YE) {
-                    this.AE(D);
+                if (this.NeedsAdvance) {
+                    this.Advance(D);
                 }
-                if ((this.RE(D) != true)) {
+                if ((this.HasMoreNodes(D) != true)) {
                     break;
                 }
             }
         }
     }
     
-    internal class NV : BE<ODY> {
+    internal class RemoveImGroupResponseReader : XmlObjectReader<RemoveImGroupResponse> {
         
-        private CS itemParser;
+        private ResponseMessageReader itemParser;
         
-        public NV(string D) : 
+        public RemoveImGroupResponseReader(string D) : 
                 base(D) {
-            this.itemParser = CS.UE(null);
+            this.itemParser = ResponseMessageReader.GetReader(null);
         }
         
-        public static NV UE(string D) {
-            NV parser;
-            parser = ZE.R<NV>(D);
+        public static RemoveImGroupResponseReader GetReader(string D) {
+            RemoveImGroupResponseReader parser;
+            parser = XmlReaderCache.Find<RemoveImGroupResponseReader>(D);
             if ((parser == null)) {
-                parser = new NV(D);
-                ZE.Q(parser);
+                parser = new RemoveImGroupResponseReader(D);
+                XmlReaderCache.Add(parser);
             }
             return parser;
         }
         
-        public override void WE(System.Xml.XmlReader D, ODY C) {
-            if (this.OE(D)) {
-                this.AE(D);
+        public override void Read(System.Xml.XmlReader D, RemoveImGroupResponse C) {
+            if (this.IsAtStart(D)) {
+                this.Advance(D);
             }
             do  {
                 if (((D.NodeType == System.Xml.XmlNodeType.Element) 
                             || (D.NodeType == System.Xml.XmlNodeType.Attribute))) {
-                    this.itemParser.WE(D, C);
+                    this.itemParser.Read(D, C);
                 }
-                if (this.YE) {
-                    this.AE(D);
+                if (this.NeedsAdvance) {
+                    this.Advance(D);
                 }
             }
-            while ((this.RE(D) == true));
+            while ((this.HasMoreNodes(D) == true));
         }
     }
 
-    internal class EV : BE<ADY> {
+    internal class RemoveDistributionGroupFromImListResponseReader : XmlObjectReader<RemoveDistributionGroupFromImListResponse> {
         
-        private CS itemParser;
+        private ResponseMessageReader itemParser;
         
-        public EV(string D) : 
+        public RemoveDistributionGroupFromImListResponseReader(string D) : 
                 base(D) {
-            this.itemParser = CS.UE(null);
+            this.itemParser = ResponseMessageReader.GetReader(null);
         }
         
-        public static EV UE(string D) {
-            EV parser;
-            parser = ZE.R<EV>(D);
+        public static RemoveDistributionGroupFromImListResponseReader GetReader(string D) {
+            RemoveDistributionGroupFromImListResponseReader parser;
+            parser = XmlReaderCache.Find<RemoveDistributionGroupFromImListResponseReader>(D);
             if ((parser == null)) {
-                parser = new EV(D);
-                ZE.Q(parser);
+                parser = new RemoveDistributionGroupFromImListResponseReader(D);
+                XmlReaderCache.Add(parser);
             }
             return parser;
         }
         
-        public override void WE(System.Xml.XmlReader D, ADY C) {
-            if (this.OE(D)) {
-                this.AE(D);
+        public override void Read(System.Xml.XmlReader D, RemoveDistributionGroupFromImListResponse C) {
+            if (this.IsAtStart(D)) {
+                this.Advance(D);
             }
             for (; ; ) {
                 if (((D.NodeType == System.Xml.XmlNodeType.Element) 
                             || (D.NodeType == System.Xml.XmlNodeType.Attribute))) {
-                    this.itemParser.WE(D, C);
+                    this.itemParser.Read(D, C);
                 }
-                if (this.YE) {
-                    this.AE(D);
+                if (this.NeedsAdvance) {
+                    this.Advance(D);
                 }
-                if ((this.RE(D) != true)) {
+                if ((this.HasMoreNodes(D) != true)) {
                     break;
                 }
             }
         }
     }
 
-    internal class SV : BE<TDY> {
+    internal class RemoveContactFromImListResponseReader : XmlObjectReader<RemoveContactFromImListResponse> {
         
-        private CS itemParser;
+        private ResponseMessageReader itemParser;
         
-        public SV(string D) : 
+        public RemoveContactFromImListResponseReader(string D) : 
                 base(D) {
-            this.itemParser = CS.UE(null);
+            this.itemParser = ResponseMessageReader.GetReader(null);
         }
         
-        public static SV UE(string D) {
-            SV parser;
-            parser = ZE.R<SV>(D);
+        public static RemoveContactFromImListResponseReader GetReader(string D) {
+            RemoveContactFromImListResponseReader parser;
+            parser = XmlReaderCache.Find<RemoveContactFromImListResponseReader>(D);
             if ((parser == null)) {
-                parser = new SV(D);
-                ZE.Q(parser);
+                parser = new RemoveContactFromImListResponseReader(D);
+                XmlReaderCache.Add(parser);
             }
             return parser;
         }
         
-        public override void WE(System.Xml.XmlReader D, TDY C) {
-            if (this.OE(D)) {
-                this.AE(D);
+        public override void Read(System.Xml.XmlReader D, RemoveContactFromImListResponse C) {
+            if (this.IsAtStart(D)) {
+                this.Advance(D);
             }
             for (; ; ) {
                 if (((D.NodeType == System.Xml.XmlNodeType.Element) 
                             || (D.NodeType == System.Xml.XmlNodeType.Attribute))) {
-                    this.itemParser.WE(D, C);
+                    this.itemParser.Read(D, C);
                 }
-                if (this.YE) {
-                    this.AE(D);
+                if (this.NeedsAdvance) {
+                    this.Advance(D);
                 }
-                if ((this.RE(D) != true)) {
+                if ((this.HasMoreNodes(D) != true)) {
                     break;
                 }
             }
         }
     }
 
-    internal class VV : BE<JDY> {
+    internal class GetImItemsResponseReader : XmlObjectReader<GetImItemsResponse> {
         
-        private CS itemParser;
+        private ResponseMessageReader itemParser;
         
         private ZV imItemListParser;
         
-        public VV(string D) : 
+        public GetImItemsResponseReader(string D) : 
                 base(D) {
-            this.itemParser = CS.UE(null);
+            this.itemParser = ResponseMessageReader.GetReader(null);
         }
         
-        public static VV UE(string D) {
-            VV parser;
-            parser = ZE.R<VV>(D);
+        public static GetImItemsResponseReader GetReader(string D) {
+            GetImItemsResponseReader parser;
+            parser = XmlReaderCache.Find<GetImItemsResponseReader>(D);
             if ((parser == null)) {
-                parser = new VV(D);
-                ZE.Q(parser);
+                parser = new GetImItemsResponseReader(D);
+                XmlReaderCache.Add(parser);
             }
             return parser;
         }
         
-        public override void WE(System.Xml.XmlReader D, JDY C) {
-            if (this.OE(D)) {
-                this.AE(D);
+        public override void Read(System.Xml.XmlReader D, GetImItemsResponse C) {
+            if (this.IsAtStart(D)) {
+                this.Advance(D);
             }
             for (; ; ) {
                 if (((D.NodeType == System.Xml.XmlNodeType.Element) 
@@ -1108,21 +1108,21 @@ namespace Rebex.Exchange {
                     string name = D.LocalName;
                     switch (name) {
                         // ImItemList is parsed by ZV on its own subtree. The result replaces C.JC,
-                        // and other names go to the shared CS parser.
+                        // and other names go to the shared ResponseMessageReader.
                         case "ImItemList":
-                            imItemListParser = ZV.UE("ImItemList");
-                            C.JC = imItemListParser.WE(D.ReadSubtree());
-                            this.TE(D, "ImItemList");
+                            imItemListParser = ZV.GetReader("ImItemList");
+                            C.ImItemList = imItemListParser.Read(D.ReadSubtree());
+                            this.SkipToEndElement(D, "ImItemList");
                             break;
                         default:
-                            this.itemParser.WE(D, C);
+                            this.itemParser.Read(D, C);
                             break;
                     }
                 }
-                if (this.YE) {
-                    this.AE(D);
+                if (this.NeedsAdvance) {
+                    this.Advance(D);
                 }
-                if ((this.RE(D) != true)) {
+                if ((this.HasMoreNodes(D) != true)) {
                     break;
                 }
             }
@@ -1131,31 +1131,31 @@ namespace Rebex.Exchange {
     
     /// <summary>
     /// Fills the instant-messaging lists: Groups become an array of QDY and Personas become an
-    /// array of ZDY.
+    /// array of Persona.
     /// </summary>
-    internal class ZV : BE<RDY> {
+    internal class ZV : XmlObjectReader<RDY> {
         
         private HV groupParser;
         
-        private YZ personaParser;
+        private PersonaReader personaParser;
         
         public ZV(string D) : 
                 base(D) {
         }
         
-        public static ZV UE(string D) {
+        public static ZV GetReader(string D) {
             ZV parser;
-            parser = ZE.R<ZV>(D);
+            parser = XmlReaderCache.Find<ZV>(D);
             if ((parser == null)) {
                 parser = new ZV(D);
-                ZE.Q(parser);
+                XmlReaderCache.Add(parser);
             }
             return parser;
         }
         
-        public override void WE(System.Xml.XmlReader D, RDY C) {
-            if (this.OE(D)) {
-                this.AE(D);
+        public override void Read(System.Xml.XmlReader D, RDY C) {
+            if (this.IsAtStart(D)) {
+                this.Advance(D);
             }
             for (; ; ) {
                 if (((D.NodeType == System.Xml.XmlNodeType.Element) 
@@ -1168,45 +1168,45 @@ namespace Rebex.Exchange {
                             // it.
                             System.Xml.XmlReader groupsReader = D.ReadSubtree();
                             System.Collections.Generic.List<QDY> groups = new System.Collections.Generic.List<QDY>();
-                            while (this.JE(groupsReader)) {
+                            while (this.HasSubtreeNodes(groupsReader)) {
                                 if ((D.NodeType == System.Xml.XmlNodeType.Element)) {
                                     string groupName = groupsReader.LocalName;
                                     switch (groupName) {
                                         case "ImGroup":
-                                            groupParser = HV.UE("ImGroup");
-                                            groups.Add(groupParser.WE(groupsReader.ReadSubtree()));
-                                            this.TE(D, "ImGroup");
+                                            groupParser = HV.GetReader("ImGroup");
+                                            groups.Add(groupParser.Read(groupsReader.ReadSubtree()));
+                                            this.SkipToEndElement(D, "ImGroup");
                                             break;
                                     }
                                 }
-                                this.AE(groupsReader);
+                                this.Advance(groupsReader);
                             }
-                            C.D = groups.ToArray();
+                            C.Groups = groups.ToArray();
                             break;
                         case "Personas":
                             System.Xml.XmlReader personasReader = D.ReadSubtree();
-                            System.Collections.Generic.List<ZDY> personas = new System.Collections.Generic.List<ZDY>();
-                            while (this.JE(personasReader)) {
+                            System.Collections.Generic.List<Persona> personas = new System.Collections.Generic.List<Persona>();
+                            while (this.HasSubtreeNodes(personasReader)) {
                                 if ((D.NodeType == System.Xml.XmlNodeType.Element)) {
                                     string personaName = personasReader.LocalName;
                                     switch (personaName) {
                                         case "Persona":
-                                            personaParser = YZ.UE("Persona");
-                                            personas.Add(personaParser.WE(personasReader.ReadSubtree()));
-                                            this.TE(D, "Persona");
+                                            personaParser = PersonaReader.GetReader("Persona");
+                                            personas.Add(personaParser.Read(personasReader.ReadSubtree()));
+                                            this.SkipToEndElement(D, "Persona");
                                             break;
                                     }
                                 }
-                                this.AE(personasReader);
+                                this.Advance(personasReader);
                             }
-                            C.C = personas.ToArray();
+                            C.Personas = personas.ToArray();
                             break;
                     }
                 }
-                if (this.YE) {
-                    this.AE(D);
+                if (this.NeedsAdvance) {
+                    this.Advance(D);
                 }
-                if ((this.RE(D) != true)) {
+                if ((this.HasMoreNodes(D) != true)) {
                     break;
                 }
             }
@@ -1217,9 +1217,9 @@ namespace Rebex.Exchange {
     /// Fills one instant-messaging group with its text fields, store id, member keys and extended
     /// properties.
     /// </summary>
-    internal class HV : BE<QDY> {
+    internal class HV : XmlObjectReader<QDY> {
         
-        private JS itemIdParser;
+        private ItemIdReader itemIdParser;
         
         private PV extendedPropertiesParser;
         
@@ -1227,19 +1227,19 @@ namespace Rebex.Exchange {
                 base(D) {
         }
         
-        public static HV UE(string D) {
+        public static HV GetReader(string D) {
             HV parser;
-            parser = ZE.R<HV>(D);
+            parser = XmlReaderCache.Find<HV>(D);
             if ((parser == null)) {
                 parser = new HV(D);
-                ZE.Q(parser);
+                XmlReaderCache.Add(parser);
             }
             return parser;
         }
         
-        public override void WE(System.Xml.XmlReader D, QDY C) {
-            if (this.OE(D)) {
-                this.AE(D);
+        public override void Read(System.Xml.XmlReader D, QDY C) {
+            if (this.IsAtStart(D)) {
+                this.Advance(D);
             }
             for (; ; ) {
                 if (((D.NodeType == System.Xml.XmlNodeType.Element) 
@@ -1252,7 +1252,7 @@ namespace Rebex.Exchange {
                             }
                             D.Read();
                             string displayName = D.Value;
-                            C.D = displayName;
+                            C.DisplayName = displayName;
                             break;
                         case "GroupType":
                             if (D.IsEmptyElement) {
@@ -1260,43 +1260,43 @@ namespace Rebex.Exchange {
                             }
                             D.Read();
                             string groupType = D.Value;
-                            C.C = groupType;
+                            C.GroupType = groupType;
                             break;
-                        // ExchangeStoreId and the ItemId entries use the same JS parser type. The
-                        // field is reassigned from JS.UE each time.
+                        // ExchangeStoreId and the ItemId entries use the same ItemIdReader type. The
+                        // field is reassigned from ItemIdReader.GetReader each time.
                         case "ExchangeStoreId":
-                            itemIdParser = JS.UE("ExchangeStoreId");
-                            C.O = itemIdParser.WE(D.ReadSubtree());
-                            this.TE(D, "ExchangeStoreId");
+                            itemIdParser = ItemIdReader.GetReader("ExchangeStoreId");
+                            C.ExchangeStoreId = itemIdParser.Read(D.ReadSubtree());
+                            this.SkipToEndElement(D, "ExchangeStoreId");
                             break;
                         case "MemberCorrelationKey":
                             // Only ItemId children become keys. Other child names are read past
                             // without being stored.
                             System.Xml.XmlReader keysReader = D.ReadSubtree();
-                            System.Collections.Generic.List<MXW> keys = new System.Collections.Generic.List<MXW>();
-                            while (this.JE(keysReader)) {
+                            System.Collections.Generic.List<ItemId> keys = new System.Collections.Generic.List<ItemId>();
+                            while (this.HasSubtreeNodes(keysReader)) {
                                 if ((D.NodeType == System.Xml.XmlNodeType.Element)) {
                                     string keyName = keysReader.LocalName;
                                     switch (keyName) {
                                         case "ItemId":
-                                            itemIdParser = JS.UE("ItemId");
-                                            keys.Add(itemIdParser.WE(keysReader.ReadSubtree()));
-                                            this.TE(D, "ItemId");
+                                            itemIdParser = ItemIdReader.GetReader("ItemId");
+                                            keys.Add(itemIdParser.Read(keysReader.ReadSubtree()));
+                                            this.SkipToEndElement(D, "ItemId");
                                             break;
                                     }
                                 }
-                                this.AE(keysReader);
+                                this.Advance(keysReader);
                             }
                             // An empty MemberCorrelationKey element gives an array of length 0,
                             // not null.
-                            C.A = keys.ToArray();
+                            C.MemberCorrelationKey = keys.ToArray();
                             break;
                         // The PV parser keeps any properties the group object already has and adds
                         // the new ones to them.
                         case "ExtendedProperties":
-                            extendedPropertiesParser = PV.UE("ExtendedProperties");
-                            C.T = extendedPropertiesParser.WE(D.ReadSubtree());
-                            this.TE(D, "ExtendedProperties");
+                            extendedPropertiesParser = PV.GetReader("ExtendedProperties");
+                            C.ExtendedProperties = extendedPropertiesParser.Read(D.ReadSubtree());
+                            this.SkipToEndElement(D, "ExtendedProperties");
                             break;
                         case "SmtpAddress":
                             if (D.IsEmptyElement) {
@@ -1304,14 +1304,14 @@ namespace Rebex.Exchange {
                             }
                             D.Read();
                             string smtpAddress = D.Value;
-                            C.J = smtpAddress;
+                            C.SmtpAddress = smtpAddress;
                             break;
                     }
                 }
-                if (this.YE) {
-                    this.AE(D);
+                if (this.NeedsAdvance) {
+                    this.Advance(D);
                 }
-                if ((this.RE(D) != true)) {
+                if ((this.HasMoreNodes(D) != true)) {
                     break;
                 }
             }
@@ -1322,7 +1322,7 @@ namespace Rebex.Exchange {
     /// Collects ExtendedProperty children into the array C.D and adds them to any entries that are
     /// already there.
     /// </summary>
-    internal class PV : BE<KDY> {
+    internal class PV : XmlObjectReader<KDY> {
         
         private BV extendedPropertyParser;
         
@@ -1330,19 +1330,19 @@ namespace Rebex.Exchange {
                 base(D) {
         }
         
-        public static PV UE(string D) {
+        public static PV GetReader(string D) {
             PV parser;
-            parser = ZE.R<PV>(D);
+            parser = XmlReaderCache.Find<PV>(D);
             if ((parser == null)) {
                 parser = new PV(D);
-                ZE.Q(parser);
+                XmlReaderCache.Add(parser);
             }
             return parser;
         }
         
-        public override void WE(System.Xml.XmlReader D, KDY C) {
-            if (this.OE(D)) {
-                this.AE(D);
+        public override void Read(System.Xml.XmlReader D, KDY C) {
+            if (this.IsAtStart(D)) {
+                this.Advance(D);
             }
             // The new properties are added after any the object already holds. If C.D has 2
             // entries and the reply has 3 ExtendedProperty elements, C.D ends with 5.
@@ -1361,16 +1361,16 @@ namespace Rebex.Exchange {
                     string name = D.LocalName;
                     switch (name) {
                         case "ExtendedProperty":
-                            extendedPropertyParser = BV.UE("ExtendedProperty");
-                            properties.Add(extendedPropertyParser.WE(D.ReadSubtree()));
-                            this.TE(D, "ExtendedProperty");
+                            extendedPropertyParser = BV.GetReader("ExtendedProperty");
+                            properties.Add(extendedPropertyParser.Read(D.ReadSubtree()));
+                            this.SkipToEndElement(D, "ExtendedProperty");
                             break;
                     }
                 }
-                if (this.YE) {
-                    this.AE(D);
+                if (this.NeedsAdvance) {
+                    this.Advance(D);
                 }
-                if ((this.RE(D) != true)) {
+                if ((this.HasMoreNodes(D) != true)) {
                     break;
                 }
             }
@@ -1383,9 +1383,9 @@ namespace Rebex.Exchange {
     /// <summary>
     /// Fills one extended property with its field URI and either a Values list or a single Value.
     /// </summary>
-    internal class BV : BE<UDY> {
+    internal class BV : XmlObjectReader<UDY> {
         
-        private XV fieldUriParser;
+        private PathToExtendedFieldReader fieldUriParser;
         
         private WZ valuesParser;
         
@@ -1393,19 +1393,19 @@ namespace Rebex.Exchange {
                 base(D) {
         }
         
-        public static BV UE(string D) {
+        public static BV GetReader(string D) {
             BV parser;
-            parser = ZE.R<BV>(D);
+            parser = XmlReaderCache.Find<BV>(D);
             if ((parser == null)) {
                 parser = new BV(D);
-                ZE.Q(parser);
+                XmlReaderCache.Add(parser);
             }
             return parser;
         }
         
-        public override void WE(System.Xml.XmlReader D, UDY C) {
-            if (this.OE(D)) {
-                this.AE(D);
+        public override void Read(System.Xml.XmlReader D, UDY C) {
+            if (this.IsAtStart(D)) {
+                this.Advance(D);
             }
             for (; ; ) {
                 if (((D.NodeType == System.Xml.XmlNodeType.Element) 
@@ -1413,16 +1413,16 @@ namespace Rebex.Exchange {
                     string name = D.LocalName;
                     switch (name) {
                         case "ExtendedFieldURI":
-                            fieldUriParser = XV.UE("ExtendedFieldURI");
-                            C.D = fieldUriParser.WE(D.ReadSubtree());
-                            this.TE(D, "ExtendedFieldURI");
+                            fieldUriParser = PathToExtendedFieldReader.GetReader("ExtendedFieldURI");
+                            C.ExtendedFieldURI = fieldUriParser.Read(D.ReadSubtree());
+                            this.SkipToEndElement(D, "ExtendedFieldURI");
                             break;
                         // Values and Value both write C.C. When both appear, the one that comes
                         // later in the reply wins.
                         case "Values":
-                            valuesParser = WZ.UE("Values");
-                            C.C = valuesParser.WE(D.ReadSubtree());
-                            this.TE(D, "Values");
+                            valuesParser = WZ.GetReader("Values");
+                            C.C = valuesParser.Read(D.ReadSubtree());
+                            this.SkipToEndElement(D, "Values");
                             break;
                         // A single Value is stored as a plain string in the same slot that Values
                         // fills from the WZ result.
@@ -1436,46 +1436,46 @@ namespace Rebex.Exchange {
                             break;
                     }
                 }
-                if (this.YE) {
-                    this.AE(D);
+                if (this.NeedsAdvance) {
+                    this.Advance(D);
                 }
-                if ((this.RE(D) != true)) {
+                if ((this.HasMoreNodes(D) != true)) {
                     break;
                 }
             }
         }
     }
     
-    internal class FV : HE {
+    internal class BasePathToElementReader : XmlObjectReader {
         
-        public FV(string D) : 
+        public BasePathToElementReader(string D) : 
                 base(D) {
         }
         
-        public static FV UE(string D) {
-            FV parser;
-            parser = ZE.R<FV>(D);
+        public static BasePathToElementReader GetReader(string D) {
+            BasePathToElementReader parser;
+            parser = XmlReaderCache.Find<BasePathToElementReader>(D);
             if ((parser == null)) {
-                parser = new FV(D);
-                ZE.Q(parser);
+                parser = new BasePathToElementReader(D);
+                XmlReaderCache.Add(parser);
             }
             return parser;
         }
         
         /// <summary>
-        /// No data is read into C. The loop only advances the reader until RE returns something
+        /// No data is read into C. The loop only advances the reader until HasMoreNodes returns something
         /// other than true, so the whole element is passed over.
         /// </summary>
-        public void WE(System.Xml.XmlReader D, GDY C) {
-            if (this.OE(D)) {
-                this.AE(D);
+        public void Read(System.Xml.XmlReader D, GDY C) {
+            if (this.IsAtStart(D)) {
+                this.Advance(D);
             }
             do  {
-                if (this.YE) {
-                    this.AE(D);
+                if (this.NeedsAdvance) {
+                    this.Advance(D);
                 }
             }
-            while ((this.RE(D) == true));
+            while ((this.HasMoreNodes(D) == true));
         }
     }
 }

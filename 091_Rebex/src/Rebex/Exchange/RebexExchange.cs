@@ -6,12 +6,12 @@ using System.Collections.Generic;
 namespace Rebex.Exchange
 {
 	/// <remarks>Deserializes NewSubscriptionRequestType (the streaming subscription request, XSY).</remarks>
-	internal class StreamingSubscriptionRequestReader : BE<XSY> {
+	internal class StreamingSubscriptionRequestReader : XmlObjectReader<XSY> {
 
 		#region instance fields
 
-		private GZ DistinguishedFolderId_;
-		private KZ FolderId_;
+		private DistinguishedFolderIdReader DistinguishedFolderId_;
+		private FolderIdReader FolderId_;
 		#endregion
 
 		#region constructors
@@ -27,14 +27,14 @@ namespace Rebex.Exchange
 
 		#region singleton
 
-		public static StreamingSubscriptionRequestReader UE(System.String nsAlias)
+		public static StreamingSubscriptionRequestReader GetReader(System.String nsAlias)
 		{
-			StreamingSubscriptionRequestReader serializer = ZE.R<StreamingSubscriptionRequestReader>(nsAlias);
+			StreamingSubscriptionRequestReader serializer = XmlReaderCache.Find<StreamingSubscriptionRequestReader>(nsAlias);
 
 			if (serializer == null)
 			{
 				serializer = new StreamingSubscriptionRequestReader(nsAlias);
-				ZE.Q(serializer);
+				XmlReaderCache.Add(serializer);
 			}
 
 			return serializer;
@@ -46,11 +46,11 @@ namespace Rebex.Exchange
 		/// Reads the child elements of a NewSubscriptionRequest into result. Unrecognized names are
 		/// skipped, and when an element repeats, the last occurrence overwrites the earlier value.
 		/// </summary>
-		public override void WE(XmlReader reader, XSY result)
+		public override void Read(XmlReader reader, XSY result)
 		{
-			if (OE(reader))
+			if (IsAtStart(reader))
 			{
-				AE(reader);
+				Advance(reader);
 			}
 
 			do
@@ -70,7 +70,7 @@ namespace Rebex.Exchange
 							// field stays null only when the element is absent.
 							var items = new List<XDY>();
 
-							while (JE(children))
+							while (HasSubtreeNodes(children))
 							{
 								if (reader.NodeType == XmlNodeType.Element)
 								{
@@ -82,25 +82,25 @@ namespace Rebex.Exchange
 											// and the field only holds the most recent one.
 											// Entries keep document order, and duplicates are
 											// kept.
-											this.DistinguishedFolderId_ = GZ.UE("DistinguishedFolderId");
-											items.Add(this.DistinguishedFolderId_.WE(children.ReadSubtree()));
+											this.DistinguishedFolderId_ = DistinguishedFolderIdReader.GetReader("DistinguishedFolderId");
+											items.Add(this.DistinguishedFolderId_.Read(children.ReadSubtree()));
 											// Runs after the child subtree is consumed, so the
 											// check sees the reader positioned at that child's
 											// end.
-											TE(reader, "DistinguishedFolderId");
+											SkipToEndElement(reader, "DistinguishedFolderId");
 											break;
 										}
 										case "FolderId":
 										{
-											this.FolderId_ = KZ.UE("FolderId");
-											items.Add(this.FolderId_.WE(children.ReadSubtree()));
-											TE(reader, "FolderId");
+											this.FolderId_ = FolderIdReader.GetReader("FolderId");
+											items.Add(this.FolderId_.Read(children.ReadSubtree()));
+											SkipToEndElement(reader, "FolderId");
 											break;
 										}
 									}
 								}
 
-								AE(children);
+								Advance(children);
 							}
 
 							result.FolderIds = items.ToArray();
@@ -111,7 +111,7 @@ namespace Rebex.Exchange
 							var children = reader.ReadSubtree();
 							var items = new List<NotificationEventTypeType>();
 
-							while (JE(children))
+							while (HasSubtreeNodes(children))
 							{
 								if (reader.NodeType == XmlNodeType.Element)
 								{
@@ -130,7 +130,7 @@ namespace Rebex.Exchange
 									}
 								}
 
-								AE(children);
+								Advance(children);
 							}
 
 							result.EventTypes = items.ToArray();
@@ -147,11 +147,11 @@ namespace Rebex.Exchange
 					}
 				}
 
-				if (YE)
+				if (NeedsAdvance)
 				{
-					AE(reader);
+					Advance(reader);
 				}
-			} while (RE(reader));
+			} while (HasMoreNodes(reader));
 		}
 
 	}
@@ -536,7 +536,7 @@ namespace Rebex.Exchange
 
 #endif
 	/// <remarks>Deserializes TokenRequestType (WVY).</remarks>
-	internal class TokenRequestReader : BE<WVY>
+	internal class TokenRequestReader : XmlObjectReader<WVY>
 	{
 
 		#region constructors
@@ -552,14 +552,14 @@ namespace Rebex.Exchange
 
 		#region singleton
 
-		public static TokenRequestReader UE(System.String nsAlias)
+		public static TokenRequestReader GetReader(System.String nsAlias)
 		{
-			TokenRequestReader serializer = ZE.R<TokenRequestReader>(nsAlias);
+			TokenRequestReader serializer = XmlReaderCache.Find<TokenRequestReader>(nsAlias);
 
 			if (serializer == null)
 			{
 				serializer = new TokenRequestReader(nsAlias);
-				ZE.Q(serializer);
+				XmlReaderCache.Add(serializer);
 			}
 
 			return serializer;
@@ -570,11 +570,11 @@ namespace Rebex.Exchange
 		/// <summary>
 		/// Reads Id, TokenType and Scope. An empty element leaves its property at its default.
 		/// </summary>
-		public override void WE(XmlReader reader, WVY result)
+		public override void Read(XmlReader reader, WVY result)
 		{
-			if (OE(reader))
+			if (IsAtStart(reader))
 			{
-				AE(reader);
+				Advance(reader);
 			}
 
 			do
@@ -636,22 +636,22 @@ namespace Rebex.Exchange
 					}
 				}
 
-				if (YE)
+				if (NeedsAdvance)
 				{
-					AE(reader);
+					Advance(reader);
 				}
-			} while (RE(reader));
+			} while (HasMoreNodes(reader));
 		}
 
 	}
 
-	// Readers of the modern-group, directory-entity, membership and shape types on the built reader base (BE) and the data
-	// classes their writers (ExchangeDataContract5.0.cs) write: ContactMode reads OVY (the modern group), PrimarySmtpMode AVY
-	// and UserMode/GroupMode its TVY/JVY, MemberMode RVY, ItemPropertiesMode QVY (item response shape: BaseShape, additional
+	// Readers of the modern-group, directory-entity, membership and shape types on the built reader base (XmlObjectReader) and the data
+	// classes their writers (ExchangeDataContract5.0.cs) write: ContactMode reads ModernGroup (the modern group), PrimarySmtpMode DirectoryEntity
+	// and UserMode/GroupMode its UserEntity/GroupEntity, MemberMode GroupMembership, ItemPropertiesMode QVY (item response shape: BaseShape, additional
 	// properties) and UserConfigurationPropertiesMode YVY (the attachment shape that GetAttachmentRequestReader reads through it).
-	// Its field paths are read by CZ/XV/DZ into GDY.
-	/// <remarks>Deserializes OVY.</remarks>
-	internal class ContactMode : BE<OVY>
+	// Its field paths are read by PathToUnindexedFieldReader/PathToExtendedFieldReader/PathToIndexedFieldReader into GDY.
+	/// <remarks>Deserializes ModernGroup.</remarks>
+	internal class ContactMode : XmlObjectReader<ModernGroup>
 	{
 		#region constructors
 
@@ -666,14 +666,14 @@ namespace Rebex.Exchange
 
 		#region singleton
 
-		public static ContactMode UE(System.String nsAlias)
+		public static ContactMode GetReader(System.String nsAlias)
 		{
-			ContactMode serializer = ZE.R<ContactMode>(nsAlias);
+			ContactMode serializer = XmlReaderCache.Find<ContactMode>(nsAlias);
 
 			if (serializer == null)
 			{
 				serializer = new ContactMode(nsAlias);
-				ZE.Q(serializer);
+				XmlReaderCache.Add(serializer);
 			}
 
 			return serializer;
@@ -682,14 +682,14 @@ namespace Rebex.Exchange
 		#endregion
 
 		/// <summary>
-		/// Fills a OVY from group and contact details such as alias, SMTP address, URLs and
+		/// Fills a ModernGroup from group and contact details such as alias, SMTP address, URLs and
 		/// domain controller. All fields are plain strings except GroupType.
 		/// </summary>
-		public override void WE(XmlReader reader, OVY result)
+		public override void Read(XmlReader reader, ModernGroup result)
 		{
-			if (OE(reader))
+			if (IsAtStart(reader))
 			{
-				AE(reader);
+				Advance(reader);
 			}
 
 			do
@@ -709,7 +709,7 @@ namespace Rebex.Exchange
 								reader.Read();
 								var value = reader.Value;
 
-								result.D = value;
+								result.MailboxType = value;
 								break;
 							}
 						}
@@ -724,7 +724,7 @@ namespace Rebex.Exchange
 								reader.Read();
 								var value = reader.Value;
 
-								result.C = value;
+								result.Alias = value;
 								break;
 							}
 						}
@@ -739,7 +739,7 @@ namespace Rebex.Exchange
 								reader.Read();
 								var value = reader.Value;
 
-								result.O = value;
+								result.DisplayName = value;
 								break;
 							}
 						}
@@ -754,7 +754,7 @@ namespace Rebex.Exchange
 								reader.Read();
 								var value = reader.Value;
 
-								result.A = value;
+								result.SmtpAddress = value;
 								break;
 							}
 						}
@@ -769,10 +769,10 @@ namespace Rebex.Exchange
 								reader.Read();
 								var value = reader.Value;
 
-								result.T = ModernGroupTypeTypeParser.Parse(value);
+								result.GroupType = ModernGroupTypeTypeParser.Parse(value);
 								// GroupTypeSpecified is set only when a non-empty GroupType was
 								// parsed, so the default enum value is never reported as present.
-								result.J = true;
+								result.GroupTypeSpecified = true;
 								break;
 							}
 						}
@@ -787,7 +787,7 @@ namespace Rebex.Exchange
 								reader.Read();
 								var value = reader.Value;
 
-								result.R = value;
+								result.Description = value;
 								break;
 							}
 						}
@@ -802,7 +802,7 @@ namespace Rebex.Exchange
 								reader.Read();
 								var value = reader.Value;
 
-								result.Q = value;
+								result.Photo = value;
 								break;
 							}
 						}
@@ -817,7 +817,7 @@ namespace Rebex.Exchange
 								reader.Read();
 								var value = reader.Value;
 
-								result.U = value;
+								result.SharePointUrl = value;
 								break;
 							}
 						}
@@ -832,7 +832,7 @@ namespace Rebex.Exchange
 								reader.Read();
 								var value = reader.Value;
 
-								result.L = value;
+								result.InboxUrl = value;
 								break;
 							}
 						}
@@ -847,7 +847,7 @@ namespace Rebex.Exchange
 								reader.Read();
 								var value = reader.Value;
 
-								result.N = value;
+								result.CalendarUrl = value;
 								break;
 							}
 						}
@@ -862,24 +862,24 @@ namespace Rebex.Exchange
 								reader.Read();
 								var value = reader.Value;
 
-								result.V = value;
+								result.DomainController = value;
 								break;
 							}
 						}
 					}
 				}
 
-				if (YE)
+				if (NeedsAdvance)
 				{
-					AE(reader);
+					Advance(reader);
 				}
-			} while (RE(reader));
+			} while (HasMoreNodes(reader));
 		}
 
 	}
 
-	/// <remarks>Deserializes AVY.</remarks>
-	internal class PrimarySmtpMode : BE<AVY>
+	/// <remarks>Deserializes DirectoryEntity.</remarks>
+	internal class PrimarySmtpMode : XmlObjectReader<DirectoryEntity>
 	{
 		#region constructors
 
@@ -894,14 +894,14 @@ namespace Rebex.Exchange
 
 		#region singleton
 
-		public static PrimarySmtpMode UE(System.String nsAlias)
+		public static PrimarySmtpMode GetReader(System.String nsAlias)
 		{
-			PrimarySmtpMode serializer = ZE.R<PrimarySmtpMode>(nsAlias);
+			PrimarySmtpMode serializer = XmlReaderCache.Find<PrimarySmtpMode>(nsAlias);
 
 			if (serializer == null)
 			{
 				serializer = new PrimarySmtpMode(nsAlias);
-				ZE.Q(serializer);
+				XmlReaderCache.Add(serializer);
 			}
 
 			return serializer;
@@ -913,11 +913,11 @@ namespace Rebex.Exchange
 		/// Only ExternalDirectoryObjectId and LegacyDn are recognized. User and group parsers route
 		/// all of their elements through here.
 		/// </summary>
-		public override void WE(XmlReader reader, AVY result)
+		public override void Read(XmlReader reader, DirectoryEntity result)
 		{
-			if (OE(reader))
+			if (IsAtStart(reader))
 			{
-				AE(reader);
+				Advance(reader);
 			}
 
 			do
@@ -937,7 +937,7 @@ namespace Rebex.Exchange
 								reader.Read();
 								var value = reader.Value;
 
-								result.D = value;
+								result.ExternalDirectoryObjectId = value;
 								break;
 							}
 						}
@@ -952,24 +952,24 @@ namespace Rebex.Exchange
 								reader.Read();
 								var value = reader.Value;
 
-								result.C = value;
+								result.LegacyDn = value;
 								break;
 							}
 						}
 					}
 				}
 
-				if (YE)
+				if (NeedsAdvance)
 				{
-					AE(reader);
+					Advance(reader);
 				}
-			} while (RE(reader));
+			} while (HasMoreNodes(reader));
 		}
 
 	}
 
-	/// <remarks>Deserializes TVY.</remarks>
-	internal class UserMode : BE<TVY>
+	/// <remarks>Deserializes UserEntity.</remarks>
+	internal class UserMode : XmlObjectReader<UserEntity>
 	{
 
 		#region instance fields
@@ -986,20 +986,20 @@ namespace Rebex.Exchange
 		public UserMode(System.String nsAlias) : base(nsAlias)
 		{
 			// The null-alias address parser is shared by the user and group parsers.
-			this.PrimarySmtp_ = PrimarySmtpMode.UE(null);
+			this.PrimarySmtp_ = PrimarySmtpMode.GetReader(null);
 		}
 		#endregion
 
 		#region singleton
 
-		public static UserMode UE(System.String nsAlias)
+		public static UserMode GetReader(System.String nsAlias)
 		{
-			UserMode serializer = ZE.R<UserMode>(nsAlias);
+			UserMode serializer = XmlReaderCache.Find<UserMode>(nsAlias);
 
 			if (serializer == null)
 			{
 				serializer = new UserMode(nsAlias);
-				ZE.Q(serializer);
+				XmlReaderCache.Add(serializer);
 			}
 
 			return serializer;
@@ -1011,11 +1011,11 @@ namespace Rebex.Exchange
 		/// Contains no switch of its own, so a user address carries only the fields the address
 		/// parser recognizes.
 		/// </summary>
-		public override void WE(XmlReader reader, TVY result)
+		public override void Read(XmlReader reader, UserEntity result)
 		{
-			if (OE(reader))
+			if (IsAtStart(reader))
 			{
-				AE(reader);
+				Advance(reader);
 			}
 
 			do
@@ -1024,20 +1024,20 @@ namespace Rebex.Exchange
 				{
 					// Delegates per element node, and the address parser runs its own loop from
 					// this position.
-					PrimarySmtp_.WE(reader, result);
+					PrimarySmtp_.Read(reader, result);
 				}
 
-				if (YE)
+				if (NeedsAdvance)
 				{
-					AE(reader);
+					Advance(reader);
 				}
-			} while (RE(reader));
+			} while (HasMoreNodes(reader));
 		}
 
 	}
 
-	/// <remarks>Deserializes JVY.</remarks>
-	internal class GroupMode : BE<JVY>
+	/// <remarks>Deserializes GroupEntity.</remarks>
+	internal class GroupMode : XmlObjectReader<GroupEntity>
 	{
 
 		#region instance fields
@@ -1053,20 +1053,20 @@ namespace Rebex.Exchange
 		/// <param name="nsAlias">The namespace alias.</param>
 		public GroupMode(System.String nsAlias) : base(nsAlias)
 		{
-			this.PrimarySmtp_ = PrimarySmtpMode.UE(null);
+			this.PrimarySmtp_ = PrimarySmtpMode.GetReader(null);
 		}
 		#endregion
 
 		#region singleton
 
-		public static GroupMode UE(System.String nsAlias)
+		public static GroupMode GetReader(System.String nsAlias)
 		{
-			GroupMode serializer = ZE.R<GroupMode>(nsAlias);
+			GroupMode serializer = XmlReaderCache.Find<GroupMode>(nsAlias);
 
 			if (serializer == null)
 			{
 				serializer = new GroupMode(nsAlias);
-				ZE.Q(serializer);
+				XmlReaderCache.Add(serializer);
 			}
 
 			return serializer;
@@ -1074,11 +1074,11 @@ namespace Rebex.Exchange
 
 		#endregion
 
-		public override void WE(XmlReader reader, JVY result)
+		public override void Read(XmlReader reader, GroupEntity result)
 		{
-			if (OE(reader))
+			if (IsAtStart(reader))
 			{
-				AE(reader);
+				Advance(reader);
 			}
 
 			do
@@ -1087,27 +1087,27 @@ namespace Rebex.Exchange
 				{
 					// Same delegation as the user parser, so a group address is parsed
 					// identically.
-					PrimarySmtp_.WE(reader, result);
+					PrimarySmtp_.Read(reader, result);
 				}
 
-				if (YE)
+				if (NeedsAdvance)
 				{
-					AE(reader);
+					Advance(reader);
 				}
-			} while (RE(reader));
+			} while (HasMoreNodes(reader));
 		}
 
 	}
 
 	/// <remarks>Deserializes YVY.</remarks>
-	internal class UserConfigurationPropertiesMode : BE<YVY>
+	internal class UserConfigurationPropertiesMode : XmlObjectReader<YVY>
 	{
 
 		#region instance fields
 
-		private XV ExtendedFieldUri_;
-		private DZ IndexedFieldUri_;
-		private CZ FieldUri_;
+		private PathToExtendedFieldReader ExtendedFieldUri_;
+		private PathToIndexedFieldReader IndexedFieldUri_;
+		private PathToUnindexedFieldReader FieldUri_;
 		#endregion
 
 		#region constructors
@@ -1123,14 +1123,14 @@ namespace Rebex.Exchange
 
 		#region singleton
 
-		public static UserConfigurationPropertiesMode UE(System.String nsAlias)
+		public static UserConfigurationPropertiesMode GetReader(System.String nsAlias)
 		{
-			UserConfigurationPropertiesMode serializer = ZE.R<UserConfigurationPropertiesMode>(nsAlias);
+			UserConfigurationPropertiesMode serializer = XmlReaderCache.Find<UserConfigurationPropertiesMode>(nsAlias);
 
 			if (serializer == null)
 			{
 				serializer = new UserConfigurationPropertiesMode(nsAlias);
-				ZE.Q(serializer);
+				XmlReaderCache.Add(serializer);
 			}
 
 			return serializer;
@@ -1142,11 +1142,11 @@ namespace Rebex.Exchange
 		/// Reads content flags, body type and the extra property paths requested for a user
 		/// configuration.
 		/// </summary>
-		public override void WE(XmlReader reader, YVY result)
+		public override void Read(XmlReader reader, YVY result)
 		{
-			if (OE(reader))
+			if (IsAtStart(reader))
 			{
-				AE(reader);
+				Advance(reader);
 			}
 
 			do
@@ -1218,7 +1218,7 @@ namespace Rebex.Exchange
 							var children = reader.ReadSubtree();
 							var items = new List<GDY>();
 
-							while (JE(children))
+							while (HasSubtreeNodes(children))
 							{
 								if (reader.NodeType == XmlNodeType.Element)
 								{
@@ -1229,29 +1229,29 @@ namespace Rebex.Exchange
 											// Each path kind has its own parser keyed by the
 											// element name. The instance field is reassigned on
 											// every occurrence.
-											this.FieldUri_ = CZ.UE("FieldURI");
-											items.Add(this.FieldUri_.WE(children.ReadSubtree()));
-											TE(reader, "FieldURI");
+											this.FieldUri_ = PathToUnindexedFieldReader.GetReader("FieldURI");
+											items.Add(this.FieldUri_.Read(children.ReadSubtree()));
+											SkipToEndElement(reader, "FieldURI");
 											break;
 										}
 										case "ExtendedFieldURI":
 										{
-											ExtendedFieldUri_ = XV.UE("ExtendedFieldURI");
-											items.Add(ExtendedFieldUri_.WE(children.ReadSubtree()));
-											TE(reader, "ExtendedFieldURI");
+											ExtendedFieldUri_ = PathToExtendedFieldReader.GetReader("ExtendedFieldURI");
+											items.Add(ExtendedFieldUri_.Read(children.ReadSubtree()));
+											SkipToEndElement(reader, "ExtendedFieldURI");
 											break;
 										}
 										case "IndexedFieldURI":
 										{
-											this.IndexedFieldUri_ = DZ.UE("IndexedFieldURI");
-											items.Add(this.IndexedFieldUri_.WE(children.ReadSubtree()));
-											TE(reader, "IndexedFieldURI");
+											this.IndexedFieldUri_ = PathToIndexedFieldReader.GetReader("IndexedFieldURI");
+											items.Add(this.IndexedFieldUri_.Read(children.ReadSubtree()));
+											SkipToEndElement(reader, "IndexedFieldURI");
 											break;
 										}
 									}
 								}
 
-								AE(children);
+								Advance(children);
 							}
 
 							// The array replaces any earlier one, so a second AdditionalProperties
@@ -1262,17 +1262,17 @@ namespace Rebex.Exchange
 					}
 				}
 
-				if (YE)
+				if (NeedsAdvance)
 				{
-					AE(reader);
+					Advance(reader);
 				}
-			} while (RE(reader));
+			} while (HasMoreNodes(reader));
 		}
 
 	}
 
-	/// <remarks>Deserializes RVY.</remarks>
-	internal class MemberMode : BE<RVY>
+	/// <remarks>Deserializes GroupMembership.</remarks>
+	internal class MemberMode : XmlObjectReader<GroupMembership>
 	{
 
 		#region instance fields
@@ -1294,14 +1294,14 @@ namespace Rebex.Exchange
 
 		#region singleton
 
-		public static MemberMode UE(System.String nsAlias)
+		public static MemberMode GetReader(System.String nsAlias)
 		{
-			MemberMode serializer = ZE.R<MemberMode>(nsAlias);
+			MemberMode serializer = XmlReaderCache.Find<MemberMode>(nsAlias);
 
 			if (serializer == null)
 			{
 				serializer = new MemberMode(nsAlias);
-				ZE.Q(serializer);
+				XmlReaderCache.Add(serializer);
 			}
 
 			return serializer;
@@ -1313,11 +1313,11 @@ namespace Rebex.Exchange
 		/// Member details consist of a nested Group or User address, flags, the join date and who
 		/// joined.
 		/// </summary>
-		public override void WE(XmlReader reader, RVY result)
+		public override void Read(XmlReader reader, GroupMembership result)
 		{
-			if (OE(reader))
+			if (IsAtStart(reader))
 			{
-				AE(reader);
+				Advance(reader);
 			}
 
 			do
@@ -1330,16 +1330,16 @@ namespace Rebex.Exchange
 						{
 							// The nested parser gets a subtree reader bounded to Group, and the
 							// end-element check follows once that subtree is consumed.
-							this.Group_ = GroupMode.UE("Group");
-							result.D = this.Group_.WE(reader.ReadSubtree());
-							TE(reader, "Group");
+							this.Group_ = GroupMode.GetReader("Group");
+							result.Group = this.Group_.Read(reader.ReadSubtree());
+							SkipToEndElement(reader, "Group");
 							break;
 						}
 						case "User":
 						{
-							this.User_ = UserMode.UE("User");
-							result.C = this.User_.WE(reader.ReadSubtree());
-							TE(reader, "User");
+							this.User_ = UserMode.GetReader("User");
+							result.User = this.User_.Read(reader.ReadSubtree());
+							SkipToEndElement(reader, "User");
 							break;
 						}
 						case "IsMember":
@@ -1353,8 +1353,8 @@ namespace Rebex.Exchange
 								reader.Read();
 								var value = reader.Value;
 
-								result.O = Convert.ToBoolean(value);
-								result.A = true;
+								result.IsMember = Convert.ToBoolean(value);
+								result.IsMemberSpecified = true;
 								break;
 							}
 						}
@@ -1371,8 +1371,8 @@ namespace Rebex.Exchange
 
 								// Convert.ToDateTime parses using the current thread culture, and
 								// unparseable text throws FormatException.
-								result.T = Convert.ToDateTime(value);
-								result.J = true;
+								result.JoinDate = Convert.ToDateTime(value);
+								result.JoinDateSpecified = true;
 								break;
 							}
 						}
@@ -1387,8 +1387,8 @@ namespace Rebex.Exchange
 								reader.Read();
 								var value = reader.Value;
 
-								result.R = Convert.ToBoolean(value);
-								result.Q = true;
+								result.IsPin = Convert.ToBoolean(value);
+								result.IsPinSpecified = true;
 								break;
 							}
 						}
@@ -1403,31 +1403,31 @@ namespace Rebex.Exchange
 								reader.Read();
 								var value = reader.Value;
 
-								result.U = value;
+								result.JoinedBy = value;
 								break;
 							}
 						}
 					}
 				}
 
-				if (YE)
+				if (NeedsAdvance)
 				{
-					AE(reader);
+					Advance(reader);
 				}
-			} while (RE(reader));
+			} while (HasMoreNodes(reader));
 		}
 
 	}
 
 	/// <remarks>Deserializes QVY.</remarks>
-	internal class ItemPropertiesMode : BE<QVY>
+	internal class ItemPropertiesMode : XmlObjectReader<QVY>
 	{
 
 		#region instance fields
 
-		private XV ExtendedFieldUri_;
-		private DZ IndexedFieldUri_;
-		private CZ FieldUri_;
+		private PathToExtendedFieldReader ExtendedFieldUri_;
+		private PathToIndexedFieldReader IndexedFieldUri_;
+		private PathToUnindexedFieldReader FieldUri_;
 		#endregion
 
 		#region constructors
@@ -1443,14 +1443,14 @@ namespace Rebex.Exchange
 
 		#region singleton
 
-		public static ItemPropertiesMode UE(System.String nsAlias)
+		public static ItemPropertiesMode GetReader(System.String nsAlias)
 		{
-			ItemPropertiesMode serializer = ZE.R<ItemPropertiesMode>(nsAlias);
+			ItemPropertiesMode serializer = XmlReaderCache.Find<ItemPropertiesMode>(nsAlias);
 
 			if (serializer == null)
 			{
 				serializer = new ItemPropertiesMode(nsAlias);
-				ZE.Q(serializer);
+				XmlReaderCache.Add(serializer);
 			}
 
 			return serializer;
@@ -1461,11 +1461,11 @@ namespace Rebex.Exchange
 		/// <summary>
 		/// BaseShape plus any additional property paths requested for items.
 		/// </summary>
-		public override void WE(XmlReader reader, QVY result)
+		public override void Read(XmlReader reader, QVY result)
 		{
-			if (OE(reader))
+			if (IsAtStart(reader))
 			{
-				AE(reader);
+				Advance(reader);
 			}
 
 			do
@@ -1489,7 +1489,7 @@ namespace Rebex.Exchange
 
 								// An empty BaseShape leaves the default enum value, and no
 								// Specified flag exists to mark it absent.
-								result.D = DefaultShapeNamesTypeParser.Parse(value);
+								result.BaseShape = DefaultShapeNamesTypeParser.Parse(value);
 								break;
 							}
 						}
@@ -1498,7 +1498,7 @@ namespace Rebex.Exchange
 							var children = reader.ReadSubtree();
 							var items = new List<GDY>();
 
-							while (JE(children))
+							while (HasSubtreeNodes(children))
 							{
 								if (reader.NodeType == XmlNodeType.Element)
 								{
@@ -1506,48 +1506,48 @@ namespace Rebex.Exchange
 									{
 										case "FieldURI":
 										{
-											this.FieldUri_ = CZ.UE("FieldURI");
-											items.Add(this.FieldUri_.WE(children.ReadSubtree()));
-											TE(reader, "FieldURI");
+											this.FieldUri_ = PathToUnindexedFieldReader.GetReader("FieldURI");
+											items.Add(this.FieldUri_.Read(children.ReadSubtree()));
+											SkipToEndElement(reader, "FieldURI");
 											break;
 										}
 										case "ExtendedFieldURI":
 										{
-											ExtendedFieldUri_ = XV.UE("ExtendedFieldURI");
-											items.Add(ExtendedFieldUri_.WE(children.ReadSubtree()));
-											TE(reader, "ExtendedFieldURI");
+											ExtendedFieldUri_ = PathToExtendedFieldReader.GetReader("ExtendedFieldURI");
+											items.Add(ExtendedFieldUri_.Read(children.ReadSubtree()));
+											SkipToEndElement(reader, "ExtendedFieldURI");
 											break;
 										}
 										case "IndexedFieldURI":
 										{
-											this.IndexedFieldUri_ = DZ.UE("IndexedFieldURI");
-											items.Add(this.IndexedFieldUri_.WE(children.ReadSubtree()));
-											TE(reader, "IndexedFieldURI");
+											this.IndexedFieldUri_ = PathToIndexedFieldReader.GetReader("IndexedFieldURI");
+											items.Add(this.IndexedFieldUri_.Read(children.ReadSubtree()));
+											SkipToEndElement(reader, "IndexedFieldURI");
 											break;
 										}
 									}
 								}
 
-								AE(children);
+								Advance(children);
 							}
 
-							result.C = items.ToArray();
+							result.AdditionalProperties = items.ToArray();
 							break;
 						}
 					}
 				}
 
-				if (YE)
+				if (NeedsAdvance)
 				{
-					AE(reader);
+					Advance(reader);
 				}
-			} while (RE(reader));
+			} while (HasMoreNodes(reader));
 		}
 
 	}
 
 	// Not built: ConversationActionMode repeats IRC (EwsGeneratedReaders.cs, KVY) and FolderShapeMode repeats BQC
-	// (Rebex.Exchange.3.cs); nothing calls them.
+	// (Rebex.Exchange.ShapeAndPagingReaders.cs); nothing calls them.
 #if EWS_PARSERS_UNCONVERTED
 	/// <remarks>Deserializes ConversationActionType.</remarks>
 	internal class ConversationActionMode : XmlParser<ConversationActionType>

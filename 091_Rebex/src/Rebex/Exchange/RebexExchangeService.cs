@@ -10,25 +10,25 @@ using Rebex;
 
 namespace Rebex.Exchange
 {
-	internal class ReservedTypeA : ANY
+	internal class ReservedTypeA : BaseResponseMessage
 	{
 		public ReservedTypeA()
 		{
 		}
 	}
-	internal class ReservedTypeB : ANY
+	internal class ReservedTypeB : BaseResponseMessage
 	{
 		public ReservedTypeB()
 		{
 		}
 	}
-	internal class ReservedTypeC : ANY
+	internal class ReservedTypeC : BaseResponseMessage
 	{
 		public ReservedTypeC()
 		{
 		}
 	}
-	internal class ReservedTypeD : ANY
+	internal class ReservedTypeD : BaseResponseMessage
 	{
 		public ReservedTypeD()
 		{
@@ -80,7 +80,7 @@ namespace Rebex.Exchange
 	}
 	internal class ClientExtensionAction
 	{
-		public DWY Extension;
+		public ClientExtension Extension;
 		public SetClientExtensionActionIdType ActionId;
 		public string ExtensionId;
 		public ClientExtensionAction()
@@ -100,7 +100,7 @@ namespace Rebex.Exchange
 	}
 	internal class ConversationRequest
 	{
-		public MXW ConversationId;
+		public ItemId ConversationId;
 		/// <summary>
 		/// The sync state is raw bytes as returned earlier and is passed back unchanged.
 		/// </summary>
@@ -136,14 +136,14 @@ namespace Rebex.Exchange
 	}
 	internal class CreateRuleOperation : RuleOperation
 	{
-		public JJY Rule;
+		public Rule Rule;
 		public CreateRuleOperation()
 		{
 		}
 	}
 	internal class SetRuleOperation : RuleOperation
 	{
-		public JJY Rule;
+		public Rule Rule;
 		public SetRuleOperation()
 		{
 		}
@@ -161,7 +161,7 @@ namespace Rebex.Exchange
 	internal class ReminderItemAction
 	{
 		public ReminderActionType ActionType;
-		public MXW ItemId;
+		public ItemId ItemId;
 		/// <summary>
 		/// The new reminder time is a string and is passed through unchanged.
 		/// </summary>
@@ -187,7 +187,7 @@ namespace Rebex.Exchange
 		public bool MeetingDurationInMinutesSpecified;
 		public SuggestionQuality MinimumSuggestionQuality;
 		public bool MinimumSuggestionQualitySpecified;
-		public AGY DetailedSuggestionsWindow;
+		public Duration DetailedSuggestionsWindow;
 		/// <summary>
 		/// CurrentMeetingTime is only meaningful when CurrentMeetingTimeSpecified is true.
 		/// Otherwise the DateTime keeps its default, which must not be read as a real meeting time.
@@ -201,7 +201,7 @@ namespace Rebex.Exchange
 	}
 	internal class FreeBusyViewOptions
 	{
-		public AGY TimeWindow;
+		public Duration TimeWindow;
 		/// <summary>
 		/// The merge interval only counts when MergedFreeBusyIntervalInMinutesSpecified is true.
 		/// Set both fields together.
@@ -383,7 +383,7 @@ namespace Rebex.Exchange
 	internal class ConversationAction
 	{
 		public ConversationActionTypeType Action;
-		public MXW ConversationId;
+		public ItemId ConversationId;
 		public GJY ContextFolderId;
 		public System.DateTime ConversationLastSyncTime;
 		public bool ConversationLastSyncTimeSpecified;
@@ -400,7 +400,7 @@ namespace Rebex.Exchange
 		public RetentionType RetentionPolicyType;
 		public bool RetentionPolicyTypeSpecified;
 		public string RetentionPolicyTagId;
-		public GAY Flag;
+		public Flag Flag;
 		public bool SuppressReadReceipts;
 		public bool SuppressReadReceiptsSpecified;
 		public ConversationAction()
@@ -621,7 +621,7 @@ namespace Rebex.Exchange
 	}
 	internal class SeekToConditionPageView : PagingBase
 	{
-		public UKY Condition;
+		public Restriction Condition;
 		public IndexBasePointType BasePoint;
 		public SeekToConditionPageView()
 		{
@@ -654,7 +654,7 @@ namespace Rebex.Exchange
 	internal class UploadItem
 	{
 		public MDY ParentFolderId;
-		public MXW ItemId;
+		public ItemId ItemId;
 		/// <summary>
 		/// The item's raw data is sent as it is given.
 		/// </summary>
@@ -815,7 +815,7 @@ namespace Rebex.Exchange
 	}
 	internal class SetImGroupRequest : ExchangeRequest
 	{
-		public MXW GroupId;
+		public ItemId GroupId;
 		public string NewDisplayName;
 		public SetImGroupRequest()
 		{
@@ -823,21 +823,21 @@ namespace Rebex.Exchange
 	}
 	internal class RemoveImGroupRequest : ExchangeRequest
 	{
-		public MXW GroupId;
+		public ItemId GroupId;
 		public RemoveImGroupRequest()
 		{
 		}
 	}
 	internal class RemoveDistributionGroupFromImListRequest : ExchangeRequest
 	{
-		public MXW GroupId;
+		public ItemId GroupId;
 		public RemoveDistributionGroupFromImListRequest()
 		{
 		}
 	}
 	internal class RemoveContactFromImListRequest : ExchangeRequest
 	{
-		public MXW ContactId;
+		public ItemId ContactId;
 		public RemoveContactFromImListRequest()
 		{
 		}
@@ -875,16 +875,16 @@ namespace Rebex.Exchange
 	}
 	internal class AddImContactToGroupRequest : ExchangeRequest
 	{
-		public MXW ContactId;
-		public MXW GroupId;
+		public ItemId ContactId;
+		public ItemId GroupId;
 		public AddImContactToGroupRequest()
 		{
 		}
 	}
 	internal class RemoveImContactFromGroupRequest : ExchangeRequest
 	{
-		public MXW ContactId;
-		public MXW GroupId;
+		public ItemId ContactId;
+		public ItemId GroupId;
 		public RemoveImContactFromGroupRequest()
 		{
 		}
@@ -894,7 +894,7 @@ namespace Rebex.Exchange
 		public string TelUriAddress;
 		public string ImContactSipUriAddress;
 		public string ImTelephoneNumber;
-		public MXW GroupId;
+		public ItemId GroupId;
 		public AddNewTelUriContactToGroupRequest()
 		{
 		}
@@ -903,7 +903,7 @@ namespace Rebex.Exchange
 	{
 		public string ImAddress;
 		public string DisplayName;
-		public MXW GroupId;
+		public ItemId GroupId;
 		public AddNewImContactToGroupRequest()
 		{
 		}
@@ -1085,7 +1085,7 @@ namespace Rebex.Exchange
 	}
 	internal class SearchMailboxesRequest : ExchangeRequest
 	{
-		public VTY[] SearchQueries;
+		public MailboxQuery[] SearchQueries;
 		public SearchResultType ResultType;
 		public PreviewItemResponseShape PreviewItemResponseShape;
 		public FieldOrder SortBy;
@@ -1112,7 +1112,7 @@ namespace Rebex.Exchange
 	}
 	internal class FindMailboxStatisticsByKeywordsRequest : ExchangeRequest
 	{
-		public WJY[] Mailboxes;
+		public UserMailbox[] Mailboxes;
 		public string[] Keywords;
 		public string Language;
 		public string[] Senders;
@@ -1393,7 +1393,7 @@ namespace Rebex.Exchange
 		/// Null leaves it out.
 		/// </summary>
 		public string SyncState;
-		public MXW[] Ignore;
+		public ItemId[] Ignore;
 		/// <summary>
 		/// MaxChangesReturned has no flag and is always sent. An instance that is never assigned
 		/// sends 0, so the caller sets it on every sync.
@@ -1523,21 +1523,21 @@ namespace Rebex.Exchange
 	}
 	internal class GetPhoneCallInformationRequest : ExchangeRequest
 	{
-		public DGY PhoneCallId;
+		public PhoneCallId PhoneCallId;
 		public GetPhoneCallInformationRequest()
 		{
 		}
 	}
 	internal class DisconnectPhoneCallRequest : ExchangeRequest
 	{
-		public DGY PhoneCallId;
+		public PhoneCallId PhoneCallId;
 		public DisconnectPhoneCallRequest()
 		{
 		}
 	}
 	internal class PlayOnPhoneRequest : ExchangeRequest
 	{
-		public MXW ItemId;
+		public ItemId ItemId;
 		public string DialString;
 		public PlayOnPhoneRequest()
 		{
@@ -1603,7 +1603,7 @@ namespace Rebex.Exchange
 	}
 	internal class CreateAttachmentRequest : ExchangeRequest
 	{
-		public MXW ParentItemId;
+		public ItemId ParentItemId;
 		public HWY[] Attachments;
 		public CreateAttachmentRequest()
 		{
@@ -1634,7 +1634,7 @@ namespace Rebex.Exchange
 	}
 	internal class UpdateGroupMailboxRequest : ExchangeRequest
 	{
-		public MXW GroupId;
+		public ItemId GroupId;
 		public BDY EmailAddress;
 		public UpdateGroupMailboxRequest()
 		{
@@ -1644,8 +1644,8 @@ namespace Rebex.Exchange
 	{
 		public PersonaResponseShape PersonaShape;
 		public IndexedPageView IndexedPageItemView;
-		public UKY Restriction;
-		public UKY AggregationRestriction;
+		public Restriction Restriction;
+		public Restriction AggregationRestriction;
 		public FieldOrder[] SortOrder;
 		public GJY ParentFolderId;
 		public string QueryString;
@@ -1682,7 +1682,7 @@ namespace Rebex.Exchange
 		public ItemResponseShape ItemShape;
 		public PagingBase Paging;
 		public GroupByBase Grouping;
-		public UKY Restriction;
+		public Restriction Restriction;
 		public FieldOrder[] SortOrder;
 		public XDY[] ParentFolderIds;
 		public QueryStringOptions QueryString;
@@ -1765,7 +1765,7 @@ namespace Rebex.Exchange
 	}
 	internal class UpdateItemInRecoverableItemsRequest : ExchangeRequest
 	{
-		public MXW ItemId;
+		public ItemId ItemId;
 		public ItemChangeDescription[] Updates;
 		public HWY[] Attachments;
 		public bool MakeItemImmutable;
@@ -1796,7 +1796,7 @@ namespace Rebex.Exchange
 	internal class CreateItemRequest : ExchangeRequest
 	{
 		public GJY SavedItemFolderId;
-		public OWY Items;
+		public ArrayOfItems Items;
 		public MessageDispositionType MessageDisposition;
 		public bool MessageDispositionSpecified;
 		public CalendarItemCreateOrDeleteOperationType SendMeetingInvitations;
@@ -1877,7 +1877,7 @@ namespace Rebex.Exchange
 	{
 		public FolderResponseShape FolderShape;
 		public PagingBase Paging;
-		public UKY Restriction;
+		public Restriction Restriction;
 		public XDY[] ParentFolderIds;
 		/// <summary>
 		/// Traversal has no flag and is always sent. An instance that is never assigned sends the
@@ -1898,7 +1898,7 @@ namespace Rebex.Exchange
 	}
 	internal class GetItemsByIdRequest : ExchangeRequest
 	{
-		public MXW[] ItemIds;
+		public ItemId[] ItemIds;
 		public GetItemsByIdRequest()
 		{
 		}
@@ -1962,7 +1962,7 @@ namespace Rebex.Exchange
 	/// Reply header; callers read it, and each version part has a Specified flag that must be
 	/// checked before the part is used.
 	/// </summary>
-	internal class ServerVersionInfoHeader : SXW
+	internal class ServerVersionInfoHeader : SoapHeader
 	{
 		public ServerVersionInfoHeader()
 		{
@@ -1985,7 +1985,7 @@ namespace Rebex.Exchange
 		/// </summary>
 		public string Version;
 	}
-	internal class TimeZoneContextHeader : SXW
+	internal class TimeZoneContextHeader : SoapHeader
 	{
 		public TimeZoneContextHeader()
 		{
@@ -1995,9 +1995,9 @@ namespace Rebex.Exchange
 		/// against the other fields here.
 		/// </summary>
 		public System.Xml.XmlAttribute[] AnyAttributes;
-		public IYY TimeZoneDefinition;
+		public TimeZoneDefinition TimeZoneDefinition;
 	}
-	internal class ExchangeImpersonationHeader : SXW
+	internal class ExchangeImpersonationHeader : SoapHeader
 	{
 		public ExchangeImpersonationHeader()
 		{
@@ -2012,7 +2012,7 @@ namespace Rebex.Exchange
 		/// </summary>
 		public ConnectingSid ConnectingSid;
 	}
-	internal class RequestServerVersionHeader : SXW
+	internal class RequestServerVersionHeader : SoapHeader
 	{
 		public RequestServerVersionHeader()
 		{
@@ -2027,7 +2027,7 @@ namespace Rebex.Exchange
 		public System.Xml.XmlAttribute[] AnyAttributes;
 		public ExchangeVersionType Version;
 	}
-	internal class ManagementRoleHeader : SXW
+	internal class ManagementRoleHeader : SoapHeader
 	{
 		public ManagementRoleHeader()
 		{
@@ -2035,7 +2035,7 @@ namespace Rebex.Exchange
 		public string[] UserRoles;
 		public string[] ApplicationRoles;
 	}
-	internal class StringListHeader : SXW
+	internal class StringListHeader : SoapHeader
 	{
 		public StringListHeader()
 		{

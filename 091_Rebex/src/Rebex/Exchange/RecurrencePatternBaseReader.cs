@@ -6,39 +6,39 @@ namespace Rebex.Exchange
 	/// Base of all pattern readers; it reads no fields itself and only steps the reader past the
 	/// node it is given.
 	/// </summary>
-	internal class RecurrencePatternBaseReader : HE
+	internal class RecurrencePatternBaseReader : XmlObjectReader
 	{
 		public RecurrencePatternBaseReader(string name)
 			: base(name)
 		{
 		}
 
-		public static RecurrencePatternBaseReader UE(string name)
+		public static RecurrencePatternBaseReader GetReader(string name)
 		{
-			RecurrencePatternBaseReader instance = ZE.R<RecurrencePatternBaseReader>(name);
+			RecurrencePatternBaseReader instance = XmlReaderCache.Find<RecurrencePatternBaseReader>(name);
 			if (instance == null)
 			{
 				instance = new RecurrencePatternBaseReader(name);
-				ZE.Q(instance);
+				XmlReaderCache.Add(instance);
 			}
 			return instance;
 		}
 
-		public void WE(XmlReader reader, DYY pattern)
+		public void Read(XmlReader reader, DYY pattern)
 		{
-			if (OE(reader))
+			if (IsAtStart(reader))
 			{
-				AE(reader);
+				Advance(reader);
 			}
 			bool more;
 			do
 			{
 				// Consumes the node so the caller's loop keeps moving forward.
-				if (YE)
+				if (NeedsAdvance)
 				{
-					AE(reader);
+					Advance(reader);
 				}
-				more = RE(reader);
+				more = HasMoreNodes(reader);
 			}
 			while (more);
 		}

@@ -7,7 +7,7 @@ namespace Rebex.Exchange
 	/// Reads a recurrence: one pattern child fills the pattern field and one range child fills the
 	/// range field.
 	/// </summary>
-	internal class RecurrenceReader : BE<MWY>
+	internal class RecurrenceReader : XmlObjectReader<MWY>
 	{
 		/// <summary>
 		/// Name-to-case table shared by all instances, built lazily on first use.
@@ -37,22 +37,22 @@ namespace Rebex.Exchange
 		{
 		}
 
-		public static RecurrenceReader UE(string name)
+		public static RecurrenceReader GetReader(string name)
 		{
-			RecurrenceReader instance = ZE.R<RecurrenceReader>(name);
+			RecurrenceReader instance = XmlReaderCache.Find<RecurrenceReader>(name);
 			if (instance == null)
 			{
 				instance = new RecurrenceReader(name);
-				ZE.Q(instance);
+				XmlReaderCache.Add(instance);
 			}
 			return instance;
 		}
 
-		public override void WE(XmlReader reader, MWY recurrence)
+		public override void Read(XmlReader reader, MWY recurrence)
 		{
-			if (OE(reader))
+			if (IsAtStart(reader))
 			{
-				AE(reader);
+				Advance(reader);
 			}
 			bool more;
 			do
@@ -88,60 +88,60 @@ namespace Rebex.Exchange
 							// Cases 0 to 5 all write the same pattern field, so when several
 							// patterns appear only the last is kept.
 							case 0:
-								relativeMonthlyReader = RelativeMonthlyRecurrenceReader.UE("RelativeMonthlyRecurrence");
-								recurrence.D = relativeMonthlyReader.WE(reader.ReadSubtree());
-								TE(reader, "RelativeMonthlyRecurrence");
+								relativeMonthlyReader = RelativeMonthlyRecurrenceReader.GetReader("RelativeMonthlyRecurrence");
+								recurrence.D = relativeMonthlyReader.Read(reader.ReadSubtree());
+								SkipToEndElement(reader, "RelativeMonthlyRecurrence");
 								break;
 							case 1:
-								absoluteMonthlyReader = AbsoluteMonthlyRecurrenceReader.UE("AbsoluteMonthlyRecurrence");
-								recurrence.D = absoluteMonthlyReader.WE(reader.ReadSubtree());
-								TE(reader, "AbsoluteMonthlyRecurrence");
+								absoluteMonthlyReader = AbsoluteMonthlyRecurrenceReader.GetReader("AbsoluteMonthlyRecurrence");
+								recurrence.D = absoluteMonthlyReader.Read(reader.ReadSubtree());
+								SkipToEndElement(reader, "AbsoluteMonthlyRecurrence");
 								break;
 							case 2:
-								weeklyReader = WeeklyRecurrenceReader.UE("WeeklyRecurrence");
-								recurrence.D = weeklyReader.WE(reader.ReadSubtree());
-								TE(reader, "WeeklyRecurrence");
+								weeklyReader = WeeklyRecurrenceReader.GetReader("WeeklyRecurrence");
+								recurrence.D = weeklyReader.Read(reader.ReadSubtree());
+								SkipToEndElement(reader, "WeeklyRecurrence");
 								break;
 							case 3:
-								absoluteYearlyReader = AbsoluteYearlyRecurrenceReader.UE("AbsoluteYearlyRecurrence");
-								recurrence.D = absoluteYearlyReader.WE(reader.ReadSubtree());
-								TE(reader, "AbsoluteYearlyRecurrence");
+								absoluteYearlyReader = AbsoluteYearlyRecurrenceReader.GetReader("AbsoluteYearlyRecurrence");
+								recurrence.D = absoluteYearlyReader.Read(reader.ReadSubtree());
+								SkipToEndElement(reader, "AbsoluteYearlyRecurrence");
 								break;
 							case 4:
-								dailyReader = DailyRecurrenceReader.UE("DailyRecurrence");
-								recurrence.D = dailyReader.WE(reader.ReadSubtree());
-								TE(reader, "DailyRecurrence");
+								dailyReader = DailyRecurrenceReader.GetReader("DailyRecurrence");
+								recurrence.D = dailyReader.Read(reader.ReadSubtree());
+								SkipToEndElement(reader, "DailyRecurrence");
 								break;
 							case 5:
-								relativeYearlyReader = RelativeYearlyRecurrenceReader.UE("RelativeYearlyRecurrence");
-								recurrence.D = relativeYearlyReader.WE(reader.ReadSubtree());
-								TE(reader, "RelativeYearlyRecurrence");
+								relativeYearlyReader = RelativeYearlyRecurrenceReader.GetReader("RelativeYearlyRecurrence");
+								recurrence.D = relativeYearlyReader.Read(reader.ReadSubtree());
+								SkipToEndElement(reader, "RelativeYearlyRecurrence");
 								break;
 							// Cases 6 to 8 share the range field: a count, an end date, or no end.
 							case 6:
-								numberedReader = CI.UE("NumberedRecurrence");
-								recurrence.C = numberedReader.WE(reader.ReadSubtree());
-								TE(reader, "NumberedRecurrence");
+								numberedReader = CI.GetReader("NumberedRecurrence");
+								recurrence.C = numberedReader.Read(reader.ReadSubtree());
+								SkipToEndElement(reader, "NumberedRecurrence");
 								break;
 							case 7:
-								endDateReader = DI.UE("EndDateRecurrence");
-								recurrence.C = endDateReader.WE(reader.ReadSubtree());
-								TE(reader, "EndDateRecurrence");
+								endDateReader = DI.GetReader("EndDateRecurrence");
+								recurrence.C = endDateReader.Read(reader.ReadSubtree());
+								SkipToEndElement(reader, "EndDateRecurrence");
 								break;
 							case 8:
-								noEndReader = WI.UE("NoEndRecurrence");
-								recurrence.C = noEndReader.WE(reader.ReadSubtree());
-								TE(reader, "NoEndRecurrence");
+								noEndReader = WI.GetReader("NoEndRecurrence");
+								recurrence.C = noEndReader.Read(reader.ReadSubtree());
+								SkipToEndElement(reader, "NoEndRecurrence");
 								break;
 							}
 						}
 					}
 				}
-				if (YE)
+				if (NeedsAdvance)
 				{
-					AE(reader);
+					Advance(reader);
 				}
-				more = RE(reader);
+				more = HasMoreNodes(reader);
 			}
 			while (more);
 		}

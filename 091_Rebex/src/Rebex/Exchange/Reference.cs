@@ -38,13 +38,13 @@ namespace Rebex.Exchange
             {
                 writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(base.XmlNamespace), base.ElementName, base.XmlNamespace);
             }
-            ValueWriter.Write(writer, value.D, "Guid", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
-            ValueWriter.Write(writer, value.C, "PrimarySmtpAddress", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
-            ValueWriter.Write(writer, value.O, "IsExternalMailbox", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
-            ValueWriter.Write(writer, value.A, "ExternalEmailAddress", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
-            ValueWriter.Write(writer, value.T, "DisplayName", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
-            ValueWriter.Write(writer, value.J, "IsMembershipGroup", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
-            ValueWriter.Write(writer, value.R, "ReferenceId", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+            ValueWriter.Write(writer, value.Guid, "Guid", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+            ValueWriter.Write(writer, value.PrimarySmtpAddress, "PrimarySmtpAddress", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+            ValueWriter.Write(writer, value.IsExternalMailbox, "IsExternalMailbox", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+            ValueWriter.Write(writer, value.ExternalEmailAddress, "ExternalEmailAddress", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+            ValueWriter.Write(writer, value.DisplayName, "DisplayName", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+            ValueWriter.Write(writer, value.IsMembershipGroup, "IsMembershipGroup", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+            ValueWriter.Write(writer, value.ReferenceId, "ReferenceId", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             // This check mirrors the one at the start so that an end element is written only for a
             // wrapper this method opened itself.
             if ((base.ElementName != null))
@@ -112,7 +112,7 @@ namespace Rebex.Exchange
     /// null array omits its container completely, while an empty array still writes an empty
     /// container.
     /// </summary>
-    internal class SearchMailboxesResultSerializer : XmlObjectWriter<STY>
+    internal class SearchMailboxesResultSerializer : XmlObjectWriter<SearchMailboxesResult>
     {
         private MailboxQuerySerializer mailboxQuerySerializer;
         
@@ -143,7 +143,7 @@ namespace Rebex.Exchange
             return ret;
         }
         
-        public override void Write(System.Xml.XmlWriter writer, STY value)
+        public override void Write(System.Xml.XmlWriter writer, SearchMailboxesResult value)
         {
             if ((base.ElementName != null))
             {
@@ -151,76 +151,76 @@ namespace Rebex.Exchange
             }
             // The query list is written first, before the scalar result fields. Element order here
             // is the order in the output.
-            if ((value.D != null))
+            if ((value.SearchQueries != null))
             {
                 writer.WriteStartElement("t", "SearchQueries", "http://schemas.microsoft.com/exchange/services/2006/types");
-                for (int i = 0; (i < value.D.Length); i++)
+                for (int i = 0; (i < value.SearchQueries.Length); i++)
                 {
                     // The lookup runs once per entry. Because the key never changes inside the
                     // loop, each pass gets the same cached instance, and the field simply keeps
                     // the last one used.
                     mailboxQuerySerializer = MailboxQuerySerializer.GetInstance("MailboxQuery", "http://schemas.microsoft.com/exchange/services/2006/types");
-                    mailboxQuerySerializer.Write(writer, value.D[i]);
+                    mailboxQuerySerializer.Write(writer, value.SearchQueries[i]);
                 }
                 writer.WriteEndElement();
             }
             // These five scalar fields sit between SearchQueries and KeywordStats and are written
             // unconditionally. Whether an element is emitted for a particular value is left to
             // ValueWriter.C.
-            ValueWriter.Write(writer, value.C, "ResultType", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
-            ValueWriter.Write(writer, value.O, "ItemCount", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
-            ValueWriter.Write(writer, value.A, "Size", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
-            ValueWriter.Write(writer, value.T, "PageItemCount", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
-            ValueWriter.Write(writer, value.J, "PageItemSize", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
-            if ((value.R != null))
+            ValueWriter.Write(writer, value.ResultType, "ResultType", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+            ValueWriter.Write(writer, value.ItemCount, "ItemCount", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+            ValueWriter.Write(writer, value.Size, "Size", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+            ValueWriter.Write(writer, value.PageItemCount, "PageItemCount", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+            ValueWriter.Write(writer, value.PageItemSize, "PageItemSize", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+            if ((value.KeywordStats != null))
             {
                 writer.WriteStartElement("t", "KeywordStats", "http://schemas.microsoft.com/exchange/services/2006/types");
-                for (int i = 0; (i < value.R.Length); i++)
+                for (int i = 0; (i < value.KeywordStats.Length); i++)
                 {
                     keywordStatSerializer = KeywordStatSerializer.GetInstance("KeywordStat", "http://schemas.microsoft.com/exchange/services/2006/types");
-                    keywordStatSerializer.Write(writer, value.R[i]);
+                    keywordStatSerializer.Write(writer, value.KeywordStats[i]);
                 }
                 writer.WriteEndElement();
             }
-            if ((value.Q != null))
+            if ((value.Items != null))
             {
                 writer.WriteStartElement("t", "Items", "http://schemas.microsoft.com/exchange/services/2006/types");
-                for (int i = 0; (i < value.Q.Length); i++)
+                for (int i = 0; (i < value.Items.Length); i++)
                 {
                     previewItemSerializer = SearchPreviewItemSerializer.GetInstance("SearchPreviewItem", "http://schemas.microsoft.com/exchange/services/2006/types");
-                    previewItemSerializer.Write(writer, value.Q[i]);
+                    previewItemSerializer.Write(writer, value.Items[i]);
                 }
                 writer.WriteEndElement();
             }
-            if ((value.U != null))
+            if ((value.FailedMailboxes != null))
             {
                 writer.WriteStartElement("t", "FailedMailboxes", "http://schemas.microsoft.com/exchange/services/2006/types");
-                for (int i = 0; (i < value.U.Length); i++)
+                for (int i = 0; (i < value.FailedMailboxes.Length); i++)
                 {
                     // Each failed mailbox is written under the element name "FailedMailbox" in the
                     // types namespace, inside a "t:FailedMailboxes" container.
-                    failedMailboxSerializer = MCW.YE("FailedMailbox", "http://schemas.microsoft.com/exchange/services/2006/types");
-                    failedMailboxSerializer.Write(writer, value.U[i]);
+                    failedMailboxSerializer = MCW.GetWriter("FailedMailbox", "http://schemas.microsoft.com/exchange/services/2006/types");
+                    failedMailboxSerializer.Write(writer, value.FailedMailboxes[i]);
                 }
                 writer.WriteEndElement();
             }
-            if ((value.L != null))
+            if ((value.Refiners != null))
             {
                 writer.WriteStartElement("t", "Refiners", "http://schemas.microsoft.com/exchange/services/2006/types");
-                for (int i = 0; (i < value.L.Length); i++)
+                for (int i = 0; (i < value.Refiners.Length); i++)
                 {
                     refinerSerializer = RefinerSerializer.GetInstance("Refiner", "http://schemas.microsoft.com/exchange/services/2006/types");
-                    refinerSerializer.Write(writer, value.L[i]);
+                    refinerSerializer.Write(writer, value.Refiners[i]);
                 }
                 writer.WriteEndElement();
             }
-            if ((value.N != null))
+            if ((value.MailboxStats != null))
             {
                 writer.WriteStartElement("t", "MailboxStats", "http://schemas.microsoft.com/exchange/services/2006/types");
-                for (int i = 0; (i < value.N.Length); i++)
+                for (int i = 0; (i < value.MailboxStats.Length); i++)
                 {
                     mailboxStatSerializer = MailboxStatSerializer.GetInstance("MailboxStat", "http://schemas.microsoft.com/exchange/services/2006/types");
-                    mailboxStatSerializer.Write(writer, value.N[i]);
+                    mailboxStatSerializer.Write(writer, value.MailboxStats[i]);
                 }
                 writer.WriteEndElement();
             }
@@ -235,7 +235,7 @@ namespace Rebex.Exchange
     /// Writes one mailbox query: the Query text, then an optional MailboxSearchScopes list. That
     /// list is omitted when null and written empty when the array has no entries.
     /// </summary>
-    internal class MailboxQuerySerializer : XmlObjectWriter<VTY>
+    internal class MailboxQuerySerializer : XmlObjectWriter<MailboxQuery>
     {
         private MailboxSearchScopeSerializer searchScopeSerializer;
         
@@ -256,20 +256,20 @@ namespace Rebex.Exchange
             return ret;
         }
         
-        public override void Write(System.Xml.XmlWriter writer, VTY value)
+        public override void Write(System.Xml.XmlWriter writer, MailboxQuery value)
         {
             if ((base.ElementName != null))
             {
                 writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(base.XmlNamespace), base.ElementName, base.XmlNamespace);
             }
-            ValueWriter.Write(writer, value.D, "Query", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
-            if ((value.C != null))
+            ValueWriter.Write(writer, value.Query, "Query", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+            if ((value.MailboxSearchScopes != null))
             {
                 writer.WriteStartElement("t", "MailboxSearchScopes", "http://schemas.microsoft.com/exchange/services/2006/types");
-                for (int i = 0; (i < value.C.Length); i++)
+                for (int i = 0; (i < value.MailboxSearchScopes.Length); i++)
                 {
                     searchScopeSerializer = MailboxSearchScopeSerializer.GetInstance("MailboxSearchScope", "http://schemas.microsoft.com/exchange/services/2006/types");
-                    searchScopeSerializer.Write(writer, value.C[i]);
+                    searchScopeSerializer.Write(writer, value.MailboxSearchScopes[i]);
                 }
                 writer.WriteEndElement();
             }
@@ -284,7 +284,7 @@ namespace Rebex.Exchange
     /// Writes one search scope: Mailbox, then SearchScope, then an optional ExtendedAttributes list
     /// in that same null-versus-empty manner.
     /// </summary>
-    internal class MailboxSearchScopeSerializer : XmlObjectWriter<ZTY>
+    internal class MailboxSearchScopeSerializer : XmlObjectWriter<MailboxSearchScope>
     {
         private ExtendedAttributeSerializer extendedAttributeSerializer;
         
@@ -305,21 +305,21 @@ namespace Rebex.Exchange
             return ret;
         }
         
-        public override void Write(System.Xml.XmlWriter writer, ZTY value)
+        public override void Write(System.Xml.XmlWriter writer, MailboxSearchScope value)
         {
             if ((base.ElementName != null))
             {
                 writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(base.XmlNamespace), base.ElementName, base.XmlNamespace);
             }
-            ValueWriter.Write(writer, value.D, "Mailbox", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
-            ValueWriter.Write(writer, value.C, "SearchScope", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
-            if ((value.O != null))
+            ValueWriter.Write(writer, value.Mailbox, "Mailbox", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+            ValueWriter.Write(writer, value.SearchScope, "SearchScope", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+            if ((value.ExtendedAttributes != null))
             {
                 writer.WriteStartElement("t", "ExtendedAttributes", "http://schemas.microsoft.com/exchange/services/2006/types");
-                for (int i = 0; (i < value.O.Length); i++)
+                for (int i = 0; (i < value.ExtendedAttributes.Length); i++)
                 {
                     extendedAttributeSerializer = ExtendedAttributeSerializer.GetInstance("ExtendedAttribute", "http://schemas.microsoft.com/exchange/services/2006/types");
-                    extendedAttributeSerializer.Write(writer, value.O[i]);
+                    extendedAttributeSerializer.Write(writer, value.ExtendedAttributes[i]);
                 }
                 writer.WriteEndElement();
             }
@@ -333,7 +333,7 @@ namespace Rebex.Exchange
     /// <summary>
     /// Writes a Name/Value pair with no conditional parts.
     /// </summary>
-    internal class ExtendedAttributeSerializer : XmlObjectWriter<HTY>
+    internal class ExtendedAttributeSerializer : XmlObjectWriter<ExtendedAttribute>
     {
         public ExtendedAttributeSerializer(string name, string xmlNamespace) : 
                 base(name, xmlNamespace)
@@ -352,14 +352,14 @@ namespace Rebex.Exchange
             return ret;
         }
         
-        public override void Write(System.Xml.XmlWriter writer, HTY value)
+        public override void Write(System.Xml.XmlWriter writer, ExtendedAttribute value)
         {
             if ((base.ElementName != null))
             {
                 writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(base.XmlNamespace), base.ElementName, base.XmlNamespace);
             }
-            ValueWriter.Write(writer, value.D, "Name", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
-            ValueWriter.Write(writer, value.C, "Value", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+            ValueWriter.Write(writer, value.Name, "Name", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+            ValueWriter.Write(writer, value.Value, "Value", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             if ((base.ElementName != null))
             {
                 writer.WriteEndElement();
@@ -372,7 +372,7 @@ namespace Rebex.Exchange
     /// "KeywordStatisticsSearchResult" element, which is a separate cache key and so gets a
     /// separate instance.
     /// </summary>
-    internal class KeywordStatSerializer : XmlObjectWriter<PTY>
+    internal class KeywordStatSerializer : XmlObjectWriter<KeywordStat>
     {
         public KeywordStatSerializer(string name, string xmlNamespace) : 
                 base(name, xmlNamespace)
@@ -391,15 +391,15 @@ namespace Rebex.Exchange
             return ret;
         }
         
-        public override void Write(System.Xml.XmlWriter writer, PTY value)
+        public override void Write(System.Xml.XmlWriter writer, KeywordStat value)
         {
             if ((base.ElementName != null))
             {
                 writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(base.XmlNamespace), base.ElementName, base.XmlNamespace);
             }
-            ValueWriter.Write(writer, value.D, "Keyword", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
-            ValueWriter.Write(writer, value.C, "ItemHits", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
-            ValueWriter.Write(writer, value.O, "Size", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+            ValueWriter.Write(writer, value.Keyword, "Keyword", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+            ValueWriter.Write(writer, value.ItemHits, "ItemHits", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+            ValueWriter.Write(writer, value.Size, "Size", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             if ((base.ElementName != null))
             {
                 writer.WriteEndElement();
@@ -412,7 +412,7 @@ namespace Rebex.Exchange
     /// value-typed members are gated by a separate boolean, and when that boolean is false the
     /// element is omitted entirely, whatever the value holds.
     /// </summary>
-    internal class SearchPreviewItemSerializer : XmlObjectWriter<ITY>
+    internal class SearchPreviewItemSerializer : XmlObjectWriter<SearchPreviewItem>
     {
         private ItemIdXmlWriter itemIdSerializer;
         
@@ -437,35 +437,35 @@ namespace Rebex.Exchange
             return ret;
         }
         
-        public override void Write(System.Xml.XmlWriter writer, ITY value)
+        public override void Write(System.Xml.XmlWriter writer, SearchPreviewItem value)
         {
             if ((base.ElementName != null))
             {
                 writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(base.XmlNamespace), base.ElementName, base.XmlNamespace);
             }
-            if ((value.D != null))
+            if ((value.Id != null))
             {
                 // One field is shared for both identifier elements. It is re-fetched under "Id"
                 // here and under "ParentId" below, so each write uses the instance for its own
                 // element name.
                 itemIdSerializer = ItemIdXmlWriter.GetWriter("Id", "http://schemas.microsoft.com/exchange/services/2006/types");
-                itemIdSerializer.Write(writer, value.D);
+                itemIdSerializer.Write(writer, value.Id);
             }
-            if ((value.C != null))
+            if ((value.Mailbox != null))
             {
                 mailboxSerializer = PreviewItemMailboxSerializer.GetInstance("Mailbox", "http://schemas.microsoft.com/exchange/services/2006/types");
-                mailboxSerializer.Write(writer, value.C);
+                mailboxSerializer.Write(writer, value.Mailbox);
             }
-            if ((value.O != null))
+            if ((value.ParentId != null))
             {
                 itemIdSerializer = ItemIdXmlWriter.GetWriter("ParentId", "http://schemas.microsoft.com/exchange/services/2006/types");
-                itemIdSerializer.Write(writer, value.O);
+                itemIdSerializer.Write(writer, value.ParentId);
             }
-            ValueWriter.Write(writer, value.A, "ItemClass", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
-            ValueWriter.Write(writer, value.T, "UniqueHash", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
-            ValueWriter.Write(writer, value.J, "SortValue", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
-            ValueWriter.Write(writer, value.R, "OwaLink", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
-            ValueWriter.Write(writer, value.Q, "Sender", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+            ValueWriter.Write(writer, value.ItemClass, "ItemClass", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+            ValueWriter.Write(writer, value.UniqueHash, "UniqueHash", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+            ValueWriter.Write(writer, value.SortValue, "SortValue", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+            ValueWriter.Write(writer, value.OwaLink, "OwaLink", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+            ValueWriter.Write(writer, value.Sender, "Sender", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             // Each recipient list writes one "SmtpAddress" element per string. A null list omits
             // its container, and an empty list writes an empty container.
             if ((value.U != null))
@@ -498,42 +498,42 @@ namespace Rebex.Exchange
             // CreatedTime is written only when this flag is true. ReceivedTime, SentTime, Size,
             // Importance, Read and HasAttachment below follow the same rule, each with its own
             // flag.
-            if (value.Z)
+            if (value.CreatedTimeSpecified)
             {
-                ValueWriter.Write(writer, value.V, "CreatedTime", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+                ValueWriter.Write(writer, value.CreatedTime, "CreatedTime", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             }
-            if (value.B)
+            if (value.ReceivedTimeSpecified)
             {
-                ValueWriter.Write(writer, value.I, "ReceivedTime", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+                ValueWriter.Write(writer, value.ReceivedTime, "ReceivedTime", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             }
-            if (value.DC)
+            if (value.SentTimeSpecified)
             {
-                ValueWriter.Write(writer, value.M, "SentTime", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+                ValueWriter.Write(writer, value.SentTime, "SentTime", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             }
             // Subject and Preview have no flag and are always passed on for writing. They stay in
             // a fixed position between the flagged elements.
-            ValueWriter.Write(writer, value.WC, "Subject", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
-            if (value.OC)
+            ValueWriter.Write(writer, value.Subject, "Subject", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+            if (value.SizeSpecified)
             {
-                ValueWriter.Write(writer, value.YC, "Size", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+                ValueWriter.Write(writer, value.Size, "Size", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             }
-            ValueWriter.Write(writer, value.AC, "Preview", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
-            if (value.JC)
+            ValueWriter.Write(writer, value.Preview, "Preview", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+            if (value.ImportanceSpecified)
             {
-                ValueWriter.Write(writer, value.TC, "Importance", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+                ValueWriter.Write(writer, value.Importance, "Importance", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             }
-            if (value.QC)
+            if (value.ReadSpecified)
             {
-                ValueWriter.Write(writer, value.RC, "Read", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+                ValueWriter.Write(writer, value.Read, "Read", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             }
-            if (value.UC)
+            if (value.HasAttachmentSpecified)
             {
-                ValueWriter.Write(writer, value.KC, "HasAttachment", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+                ValueWriter.Write(writer, value.HasAttachment, "HasAttachment", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             }
-            if ((value.GC != null))
+            if ((value.ExtendedProperties != null))
             {
-                extendedPropertiesSerializer = OBC.YE("ExtendedProperties", "http://schemas.microsoft.com/exchange/services/2006/types");
-                extendedPropertiesSerializer.Write(writer, value.GC);
+                extendedPropertiesSerializer = OBC.GetWriter("ExtendedProperties", "http://schemas.microsoft.com/exchange/services/2006/types");
+                extendedPropertiesSerializer.Write(writer, value.ExtendedProperties);
             }
             if ((base.ElementName != null))
             {
@@ -545,7 +545,7 @@ namespace Rebex.Exchange
     /// <summary>
     /// Writes the mailbox of a preview item as MailboxId and PrimarySmtpAddress.
     /// </summary>
-    internal class PreviewItemMailboxSerializer : XmlObjectWriter<BTY>
+    internal class PreviewItemMailboxSerializer : XmlObjectWriter<PreviewItemMailbox>
     {
         public PreviewItemMailboxSerializer(string name, string xmlNamespace) : 
                 base(name, xmlNamespace)
@@ -564,14 +564,14 @@ namespace Rebex.Exchange
             return ret;
         }
         
-        public override void Write(System.Xml.XmlWriter writer, BTY value)
+        public override void Write(System.Xml.XmlWriter writer, PreviewItemMailbox value)
         {
             if ((base.ElementName != null))
             {
                 writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(base.XmlNamespace), base.ElementName, base.XmlNamespace);
             }
-            ValueWriter.Write(writer, value.D, "MailboxId", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
-            ValueWriter.Write(writer, value.C, "PrimarySmtpAddress", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+            ValueWriter.Write(writer, value.MailboxId, "MailboxId", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+            ValueWriter.Write(writer, value.PrimarySmtpAddress, "PrimarySmtpAddress", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             if ((base.ElementName != null))
             {
                 writer.WriteEndElement();
@@ -582,7 +582,7 @@ namespace Rebex.Exchange
     /// <summary>
     /// Writes one refiner entry as Name, Value, Count and Token.
     /// </summary>
-    internal class RefinerSerializer : XmlObjectWriter<FTY>
+    internal class RefinerSerializer : XmlObjectWriter<Refiner>
     {
         public RefinerSerializer(string name, string xmlNamespace) : 
                 base(name, xmlNamespace)
@@ -601,16 +601,16 @@ namespace Rebex.Exchange
             return ret;
         }
         
-        public override void Write(System.Xml.XmlWriter writer, FTY value)
+        public override void Write(System.Xml.XmlWriter writer, Refiner value)
         {
             if ((base.ElementName != null))
             {
                 writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(base.XmlNamespace), base.ElementName, base.XmlNamespace);
             }
-            ValueWriter.Write(writer, value.D, "Name", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
-            ValueWriter.Write(writer, value.C, "Value", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
-            ValueWriter.Write(writer, value.O, "Count", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
-            ValueWriter.Write(writer, value.A, "Token", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+            ValueWriter.Write(writer, value.Name, "Name", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+            ValueWriter.Write(writer, value.Value, "Value", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+            ValueWriter.Write(writer, value.Count, "Count", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+            ValueWriter.Write(writer, value.Token, "Token", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             if ((base.ElementName != null))
             {
                 writer.WriteEndElement();
@@ -621,7 +621,7 @@ namespace Rebex.Exchange
     /// <summary>
     /// Writes per-mailbox statistics as MailboxId, DisplayName, ItemCount and Size.
     /// </summary>
-    internal class MailboxStatSerializer : XmlObjectWriter<XTY>
+    internal class MailboxStatSerializer : XmlObjectWriter<MailboxStat>
     {
         public MailboxStatSerializer(string name, string xmlNamespace) : 
                 base(name, xmlNamespace)
@@ -640,16 +640,16 @@ namespace Rebex.Exchange
             return ret;
         }
         
-        public override void Write(System.Xml.XmlWriter writer, XTY value)
+        public override void Write(System.Xml.XmlWriter writer, MailboxStat value)
         {
             if ((base.ElementName != null))
             {
                 writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(base.XmlNamespace), base.ElementName, base.XmlNamespace);
             }
-            ValueWriter.Write(writer, value.D, "MailboxId", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
-            ValueWriter.Write(writer, value.C, "DisplayName", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
-            ValueWriter.Write(writer, value.O, "ItemCount", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
-            ValueWriter.Write(writer, value.A, "Size", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+            ValueWriter.Write(writer, value.MailboxId, "MailboxId", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+            ValueWriter.Write(writer, value.DisplayName, "DisplayName", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+            ValueWriter.Write(writer, value.ItemCount, "ItemCount", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+            ValueWriter.Write(writer, value.Size, "Size", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             if ((base.ElementName != null))
             {
                 writer.WriteEndElement();
@@ -662,7 +662,7 @@ namespace Rebex.Exchange
     /// elements use the "m" prefix and the messages namespace, while their children are written
     /// under the types namespace.
     /// </summary>
-    internal class GetSearchableMailboxesResponseSerializer : XmlObjectWriter<MTY>
+    internal class GetSearchableMailboxesResponseSerializer : XmlObjectWriter<GetSearchableMailboxesResponse>
     {
         private ResponseMessageXmlWriter baseSerializer;
         
@@ -688,7 +688,7 @@ namespace Rebex.Exchange
             return ret;
         }
         
-        public override void Write(System.Xml.XmlWriter writer, MTY value)
+        public override void Write(System.Xml.XmlWriter writer, GetSearchableMailboxesResponse value)
         {
             if ((base.ElementName != null))
             {
@@ -697,25 +697,25 @@ namespace Rebex.Exchange
             baseSerializer.Write(writer, value);
             // A null mailbox list omits SearchableMailboxes. An empty list writes the container
             // with no children.
-            if ((value.MC != null))
+            if ((value.SearchableMailboxes != null))
             {
                 writer.WriteStartElement("m", "SearchableMailboxes", "http://schemas.microsoft.com/exchange/services/2006/messages");
-                for (int i = 0; (i < value.MC.Length); i++)
+                for (int i = 0; (i < value.SearchableMailboxes.Length); i++)
                 {
                     searchableMailboxSerializer = SearchableMailboxXmlWriter.GetWriter("SearchableMailbox", "http://schemas.microsoft.com/exchange/services/2006/types");
-                    searchableMailboxSerializer.Write(writer, value.MC[i]);
+                    searchableMailboxSerializer.Write(writer, value.SearchableMailboxes[i]);
                 }
                 writer.WriteEndElement();
             }
             // The failed mailboxes here sit under "m:FailedMailboxes". The search result above
             // uses "t:FailedMailboxes" for the same child element.
-            if ((value.DW != null))
+            if ((value.FailedMailboxes != null))
             {
                 writer.WriteStartElement("m", "FailedMailboxes", "http://schemas.microsoft.com/exchange/services/2006/messages");
-                for (int i = 0; (i < value.DW.Length); i++)
+                for (int i = 0; (i < value.FailedMailboxes.Length); i++)
                 {
-                    failedMailboxSerializer = MCW.YE("FailedMailbox", "http://schemas.microsoft.com/exchange/services/2006/types");
-                    failedMailboxSerializer.Write(writer, value.DW[i]);
+                    failedMailboxSerializer = MCW.GetWriter("FailedMailbox", "http://schemas.microsoft.com/exchange/services/2006/types");
+                    failedMailboxSerializer.Write(writer, value.FailedMailboxes[i]);
                 }
                 writer.WriteEndElement();
             }
@@ -730,7 +730,7 @@ namespace Rebex.Exchange
     /// Writes a mailbox statistics search response: the base fields, then an optional
     /// MailboxStatisticsSearchResult element in the messages namespace.
     /// </summary>
-    internal class MailboxStatisticsSearchResponseSerializer : XmlObjectWriter<DJY>
+    internal class MailboxStatisticsSearchResponseSerializer : XmlObjectWriter<MailboxStatisticsSearchResponse>
     {
         private ResponseMessageXmlWriter baseSerializer;
         
@@ -754,17 +754,17 @@ namespace Rebex.Exchange
             return ret;
         }
         
-        public override void Write(System.Xml.XmlWriter writer, DJY value)
+        public override void Write(System.Xml.XmlWriter writer, MailboxStatisticsSearchResponse value)
         {
             if ((base.ElementName != null))
             {
                 writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(base.XmlNamespace), base.ElementName, base.XmlNamespace);
             }
             baseSerializer.Write(writer, value);
-            if ((value.CW != null))
+            if ((value.MailboxStatisticsSearchResult != null))
             {
                 searchResultSerializer = MailboxStatisticsSearchResultSerializer.GetInstance("MailboxStatisticsSearchResult", "http://schemas.microsoft.com/exchange/services/2006/messages");
-                searchResultSerializer.Write(writer, value.CW);
+                searchResultSerializer.Write(writer, value.MailboxStatisticsSearchResult);
             }
             if ((base.ElementName != null))
             {
@@ -777,7 +777,7 @@ namespace Rebex.Exchange
     /// Writes a statistics result: an optional UserMailbox, then optional keyword statistics. Each
     /// is omitted when null.
     /// </summary>
-    internal class MailboxStatisticsSearchResultSerializer : XmlObjectWriter<CJY>
+    internal class MailboxStatisticsSearchResultSerializer : XmlObjectWriter<MailboxStatisticsSearchResult>
     {
         private UserMailboxSerializer userMailboxSerializer;
         
@@ -800,23 +800,23 @@ namespace Rebex.Exchange
             return ret;
         }
         
-        public override void Write(System.Xml.XmlWriter writer, CJY value)
+        public override void Write(System.Xml.XmlWriter writer, MailboxStatisticsSearchResult value)
         {
             if ((base.ElementName != null))
             {
                 writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(base.XmlNamespace), base.ElementName, base.XmlNamespace);
             }
-            if ((value.D != null))
+            if ((value.UserMailbox != null))
             {
                 userMailboxSerializer = UserMailboxSerializer.GetInstance("UserMailbox", "http://schemas.microsoft.com/exchange/services/2006/types");
-                userMailboxSerializer.Write(writer, value.D);
+                userMailboxSerializer.Write(writer, value.UserMailbox);
             }
-            if ((value.C != null))
+            if ((value.KeywordStatisticsSearchResult != null))
             {
                 // The keyword statistics writer is fetched under "KeywordStatisticsSearchResult"
                 // rather than "KeywordStat", so the element is emitted with that name.
                 keywordStatSerializer = KeywordStatSerializer.GetInstance("KeywordStatisticsSearchResult", "http://schemas.microsoft.com/exchange/services/2006/types");
-                keywordStatSerializer.Write(writer, value.C);
+                keywordStatSerializer.Write(writer, value.KeywordStatisticsSearchResult);
             }
             if ((base.ElementName != null))
             {
@@ -829,7 +829,7 @@ namespace Rebex.Exchange
     /// Writes Id and IsArchive. Unlike the other writers in this file, both are passed XmlValueKind.Attribute
     /// instead of XmlValueKind.Element.
     /// </summary>
-    internal class UserMailboxSerializer : XmlObjectWriter<WJY>
+    internal class UserMailboxSerializer : XmlObjectWriter<UserMailbox>
     {
         public UserMailboxSerializer(string name, string xmlNamespace) : 
                 base(name, xmlNamespace)
@@ -848,14 +848,14 @@ namespace Rebex.Exchange
             return ret;
         }
         
-        public override void Write(System.Xml.XmlWriter writer, WJY value)
+        public override void Write(System.Xml.XmlWriter writer, UserMailbox value)
         {
             if ((base.ElementName != null))
             {
                 writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(base.XmlNamespace), base.ElementName, base.XmlNamespace);
             }
-            ValueWriter.Write(writer, value.D, "Id", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
-            ValueWriter.Write(writer, value.C, "IsArchive", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
+            ValueWriter.Write(writer, value.Id, "Id", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
+            ValueWriter.Write(writer, value.IsArchive, "IsArchive", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
             if ((base.ElementName != null))
             {
                 writer.WriteEndElement();
@@ -867,7 +867,7 @@ namespace Rebex.Exchange
     /// Writes an update-inbox-rules response: the base fields, then an optional
     /// "m:RuleOperationErrors" list with "t:RuleOperationError" children.
     /// </summary>
-    internal class UpdateInboxRulesResponseSerializer : XmlObjectWriter<YJY>
+    internal class UpdateInboxRulesResponseSerializer : XmlObjectWriter<UpdateInboxRulesResponse>
     {
         private ResponseMessageXmlWriter baseSerializer;
         
@@ -891,20 +891,20 @@ namespace Rebex.Exchange
             return ret;
         }
         
-        public override void Write(System.Xml.XmlWriter writer, YJY value)
+        public override void Write(System.Xml.XmlWriter writer, UpdateInboxRulesResponse value)
         {
             if ((base.ElementName != null))
             {
                 writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(base.XmlNamespace), base.ElementName, base.XmlNamespace);
             }
             baseSerializer.Write(writer, value);
-            if ((value.WW != null))
+            if ((value.RuleOperationErrors != null))
             {
                 writer.WriteStartElement("m", "RuleOperationErrors", "http://schemas.microsoft.com/exchange/services/2006/messages");
-                for (int i = 0; (i < value.WW.Length); i++)
+                for (int i = 0; (i < value.RuleOperationErrors.Length); i++)
                 {
                     ruleOperationErrorSerializer = RuleOperationErrorSerializer.GetInstance("RuleOperationError", "http://schemas.microsoft.com/exchange/services/2006/types");
-                    ruleOperationErrorSerializer.Write(writer, value.WW[i]);
+                    ruleOperationErrorSerializer.Write(writer, value.RuleOperationErrors[i]);
                 }
                 writer.WriteEndElement();
             }
@@ -919,7 +919,7 @@ namespace Rebex.Exchange
     /// Writes one rule operation error: OperationIndex, then an optional ValidationErrors list
     /// whose entries are written as "Error" elements.
     /// </summary>
-    internal class RuleOperationErrorSerializer : XmlObjectWriter<OJY>
+    internal class RuleOperationErrorSerializer : XmlObjectWriter<RuleOperationError>
     {
         private RuleValidationErrorSerializer errorSerializer;
         
@@ -940,20 +940,20 @@ namespace Rebex.Exchange
             return ret;
         }
         
-        public override void Write(System.Xml.XmlWriter writer, OJY value)
+        public override void Write(System.Xml.XmlWriter writer, RuleOperationError value)
         {
             if ((base.ElementName != null))
             {
                 writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(base.XmlNamespace), base.ElementName, base.XmlNamespace);
             }
-            ValueWriter.Write(writer, value.D, "OperationIndex", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
-            if ((value.C != null))
+            ValueWriter.Write(writer, value.OperationIndex, "OperationIndex", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+            if ((value.ValidationErrors != null))
             {
                 writer.WriteStartElement("t", "ValidationErrors", "http://schemas.microsoft.com/exchange/services/2006/types");
-                for (int i = 0; (i < value.C.Length); i++)
+                for (int i = 0; (i < value.ValidationErrors.Length); i++)
                 {
                     errorSerializer = RuleValidationErrorSerializer.GetInstance("Error", "http://schemas.microsoft.com/exchange/services/2006/types");
-                    errorSerializer.Write(writer, value.C[i]);
+                    errorSerializer.Write(writer, value.ValidationErrors[i]);
                 }
                 writer.WriteEndElement();
             }
@@ -967,7 +967,7 @@ namespace Rebex.Exchange
     /// <summary>
     /// Writes one validation error as FieldURI, ErrorCode, ErrorMessage and FieldValue.
     /// </summary>
-    internal class RuleValidationErrorSerializer : XmlObjectWriter<AJY>
+    internal class RuleValidationErrorSerializer : XmlObjectWriter<RuleValidationError>
     {
         public RuleValidationErrorSerializer(string name, string xmlNamespace) : 
                 base(name, xmlNamespace)
@@ -986,16 +986,16 @@ namespace Rebex.Exchange
             return ret;
         }
         
-        public override void Write(System.Xml.XmlWriter writer, AJY value)
+        public override void Write(System.Xml.XmlWriter writer, RuleValidationError value)
         {
             if ((base.ElementName != null))
             {
                 writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(base.XmlNamespace), base.ElementName, base.XmlNamespace);
             }
-            ValueWriter.Write(writer, value.D, "FieldURI", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
-            ValueWriter.Write(writer, value.C, "ErrorCode", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
-            ValueWriter.Write(writer, value.O, "ErrorMessage", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
-            ValueWriter.Write(writer, value.A, "FieldValue", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+            ValueWriter.Write(writer, value.FieldURI, "FieldURI", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+            ValueWriter.Write(writer, value.ErrorCode, "ErrorCode", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+            ValueWriter.Write(writer, value.ErrorMessage, "ErrorMessage", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+            ValueWriter.Write(writer, value.FieldValue, "FieldValue", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             if ((base.ElementName != null))
             {
                 writer.WriteEndElement();
@@ -1007,7 +1007,7 @@ namespace Rebex.Exchange
     /// Writes a get-inbox-rules response: the base fields, an optional OutlookRuleBlobExists, then
     /// an optional "m:InboxRules" list.
     /// </summary>
-    internal class GetInboxRulesResponseSerializer : XmlObjectWriter<TJY>
+    internal class GetInboxRulesResponseSerializer : XmlObjectWriter<GetInboxRulesResponse>
     {
         private ResponseMessageXmlWriter baseSerializer;
         
@@ -1031,7 +1031,7 @@ namespace Rebex.Exchange
             return ret;
         }
         
-        public override void Write(System.Xml.XmlWriter writer, TJY value)
+        public override void Write(System.Xml.XmlWriter writer, GetInboxRulesResponse value)
         {
             if ((base.ElementName != null))
             {
@@ -1040,17 +1040,17 @@ namespace Rebex.Exchange
             baseSerializer.Write(writer, value);
             // OutlookRuleBlobExists is written only when this flag is true, and it is placed in
             // the messages namespace rather than the types namespace.
-            if (value.OW)
+            if (value.OutlookRuleBlobExistsSpecified)
             {
-                ValueWriter.Write(writer, value.YW, "OutlookRuleBlobExists", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
+                ValueWriter.Write(writer, value.OutlookRuleBlobExists, "OutlookRuleBlobExists", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
             }
-            if ((value.AW != null))
+            if ((value.InboxRules != null))
             {
                 writer.WriteStartElement("m", "InboxRules", "http://schemas.microsoft.com/exchange/services/2006/messages");
-                for (int i = 0; (i < value.AW.Length); i++)
+                for (int i = 0; (i < value.InboxRules.Length); i++)
                 {
                     ruleSerializer = RuleSerializer.GetInstance("Rule", "http://schemas.microsoft.com/exchange/services/2006/types");
-                    ruleSerializer.Write(writer, value.AW[i]);
+                    ruleSerializer.Write(writer, value.InboxRules[i]);
                 }
                 writer.WriteEndElement();
             }
@@ -1066,7 +1066,7 @@ namespace Rebex.Exchange
     /// writing. IsNotSupported and IsInError depend on their own flags. Conditions, Exceptions and
     /// Actions are written only when non-null.
     /// </summary>
-    internal class RuleSerializer : XmlObjectWriter<JJY>
+    internal class RuleSerializer : XmlObjectWriter<Rule>
     {
         private WYW predicatesSerializer;
         
@@ -1089,41 +1089,41 @@ namespace Rebex.Exchange
             return ret;
         }
         
-        public override void Write(System.Xml.XmlWriter writer, JJY value)
+        public override void Write(System.Xml.XmlWriter writer, Rule value)
         {
             if ((base.ElementName != null))
             {
                 writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(base.XmlNamespace), base.ElementName, base.XmlNamespace);
             }
-            ValueWriter.Write(writer, value.D, "RuleId", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
-            ValueWriter.Write(writer, value.C, "DisplayName", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
-            ValueWriter.Write(writer, value.O, "Priority", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
-            ValueWriter.Write(writer, value.A, "IsEnabled", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
-            if (value.J)
+            ValueWriter.Write(writer, value.RuleId, "RuleId", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+            ValueWriter.Write(writer, value.DisplayName, "DisplayName", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+            ValueWriter.Write(writer, value.Priority, "Priority", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+            ValueWriter.Write(writer, value.IsEnabled, "IsEnabled", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+            if (value.IsNotSupportedSpecified)
             {
-                ValueWriter.Write(writer, value.T, "IsNotSupported", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+                ValueWriter.Write(writer, value.IsNotSupported, "IsNotSupported", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             }
-            if (value.Q)
+            if (value.IsInErrorSpecified)
             {
-                ValueWriter.Write(writer, value.R, "IsInError", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+                ValueWriter.Write(writer, value.IsInError, "IsInError", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             }
-            if ((value.U != null))
+            if ((value.Conditions != null))
             {
                 // Conditions and Exceptions share one field, which is re-fetched under each
                 // element name. This keeps the two elements distinct even though they hold the
                 // same kind of value.
-                predicatesSerializer = WYW.YE("Conditions", "http://schemas.microsoft.com/exchange/services/2006/types");
-                predicatesSerializer.Write(writer, value.U);
+                predicatesSerializer = WYW.GetWriter("Conditions", "http://schemas.microsoft.com/exchange/services/2006/types");
+                predicatesSerializer.Write(writer, value.Conditions);
             }
-            if ((value.L != null))
+            if ((value.Exceptions != null))
             {
-                predicatesSerializer = WYW.YE("Exceptions", "http://schemas.microsoft.com/exchange/services/2006/types");
-                predicatesSerializer.Write(writer, value.L);
+                predicatesSerializer = WYW.GetWriter("Exceptions", "http://schemas.microsoft.com/exchange/services/2006/types");
+                predicatesSerializer.Write(writer, value.Exceptions);
             }
-            if ((value.N != null))
+            if ((value.Actions != null))
             {
-                actionsSerializer = AYW.YE("Actions", "http://schemas.microsoft.com/exchange/services/2006/types");
-                actionsSerializer.Write(writer, value.N);
+                actionsSerializer = AYW.GetWriter("Actions", "http://schemas.microsoft.com/exchange/services/2006/types");
+                actionsSerializer.Write(writer, value.Actions);
             }
             if ((base.ElementName != null))
             {

@@ -4,24 +4,24 @@ using System.Xml;
 namespace Rebex.Exchange
 {
   /// <summary>
-  /// Class NSW.
+  /// Class GetUserConfigurationRequestSerializer.
   /// Implements the <see cref="Rebex.Exchange.XmlObjectWriter{Rebex.Exchange.PPY}" />
   /// </summary>
   /// <seealso cref="Rebex.Exchange.XmlObjectWriter{Rebex.Exchange.PPY}" />
-  internal class NSW : XmlObjectWriter<PPY>
+  internal class GetUserConfigurationRequestSerializer : XmlObjectWriter<PPY>
   {
-    private TNW baseWriter;
+    private BaseRequestXmlWriter baseWriter;
     private JYW configurationNameWriter;
 
     /// <summary>
-    /// Initializes a new instance of the <see cref="NSW" /> class.
+    /// Initializes a new instance of the <see cref="GetUserConfigurationRequestSerializer" /> class.
     /// </summary>
-    public NSW(string elementName, string xmlNamespace) : base(elementName, xmlNamespace)
+    public GetUserConfigurationRequestSerializer(string elementName, string xmlNamespace) : base(elementName, xmlNamespace)
     {
       // The base writer is created with a null element name. Its fields are written directly
       // inside this element, with no wrapper of their own, and always before the fields written
       // here.
-      baseWriter = TNW.YE(null, xmlNamespace);
+      baseWriter = BaseRequestXmlWriter.GetWriter(null, xmlNamespace);
     }
 
 
@@ -29,16 +29,16 @@ namespace Rebex.Exchange
     /// Looks up a shared writer by the key namespace + "/" + element name and builds and registers
     /// one only when the lookup returns null. Two callers asking for the same name and namespace
     /// get the same instance, so the writer must keep no per-request state. The same pattern
-    /// repeats in every YE method in this file.
+    /// repeats in every GetWriter method in this file.
     /// </summary>
-    public static NSW YE(string elementName, string xmlNamespace)
+    public static GetUserConfigurationRequestSerializer GetWriter(string elementName, string xmlNamespace)
     {
       // The key joins namespace and element name with "/". A null element name gives a key that
       // ends in "/", so the nameless base writers are cached apart from the named ones.
-      NSW instance = XmlWriterCache.Find<NSW>(xmlNamespace + "/" + elementName);
+      GetUserConfigurationRequestSerializer instance = XmlWriterCache.Find<GetUserConfigurationRequestSerializer>(xmlNamespace + "/" + elementName);
       if (instance == null)
       {
-        instance = new NSW(elementName, xmlNamespace);
+        instance = new GetUserConfigurationRequestSerializer(elementName, xmlNamespace);
         XmlWriterCache.Add(instance);
       }
       return instance;
@@ -56,13 +56,13 @@ namespace Rebex.Exchange
       // paired.
       if (ElementName != null)
         writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
-      baseWriter.WE(writer, request);
+      baseWriter.Write(writer, request);
       if (request.YT != null)
       {
         // The child writer comes from the shared cache on each call. The field only holds the last
         // instance returned; it is not set up in the constructor.
-        configurationNameWriter = JYW.YE("UserConfigurationName", "http://schemas.microsoft.com/exchange/services/2006/messages");
-        configurationNameWriter.WE(writer, request.YT);
+        configurationNameWriter = JYW.GetWriter("UserConfigurationName", "http://schemas.microsoft.com/exchange/services/2006/messages");
+        configurationNameWriter.WriteObject(writer, request.YT);
       }
       // The value is cast to Enum so the enum overload of ValueWriter.C is chosen. It is written
       // even when the configuration name was skipped.
@@ -72,78 +72,78 @@ namespace Rebex.Exchange
     }
   }
   /// <summary>
-  /// Class ESW.
+  /// Class DeleteUserConfigurationRequestSerializer.
   /// Implements the <see cref="Rebex.Exchange.XmlObjectWriter{Rebex.Exchange.IPY}" />
   /// </summary>
   /// <seealso cref="Rebex.Exchange.XmlObjectWriter{Rebex.Exchange.IPY}" />
-  internal class ESW : XmlObjectWriter<IPY>
+  internal class DeleteUserConfigurationRequestSerializer : XmlObjectWriter<IPY>
   {
-    private TNW baseWriter;
+    private BaseRequestXmlWriter baseWriter;
     private JYW configurationNameWriter;
 
     /// <summary>
-    /// Initializes a new instance of the <see cref="ESW" /> class.
+    /// Initializes a new instance of the <see cref="DeleteUserConfigurationRequestSerializer" /> class.
     /// </summary>
-    public ESW(string elementName, string xmlNamespace) : base(elementName, xmlNamespace)
+    public DeleteUserConfigurationRequestSerializer(string elementName, string xmlNamespace) : base(elementName, xmlNamespace)
     {
-      baseWriter = TNW.YE(null, xmlNamespace);
+      baseWriter = BaseRequestXmlWriter.GetWriter(null, xmlNamespace);
     }
 
 
-    public static ESW YE(string elementName, string xmlNamespace)
+    public static DeleteUserConfigurationRequestSerializer GetWriter(string elementName, string xmlNamespace)
     {
-      ESW instance = XmlWriterCache.Find<ESW>(xmlNamespace + "/" + elementName);
+      DeleteUserConfigurationRequestSerializer instance = XmlWriterCache.Find<DeleteUserConfigurationRequestSerializer>(xmlNamespace + "/" + elementName);
       if (instance == null)
       {
-        instance = new ESW(elementName, xmlNamespace);
+        instance = new DeleteUserConfigurationRequestSerializer(elementName, xmlNamespace);
         XmlWriterCache.Add(instance);
       }
       return instance;
     }
 
     /// <summary>
-    /// Same layout as NSW but without the properties value: base fields, then the configuration
+    /// Same layout as GetUserConfigurationRequestSerializer but without the properties value: base fields, then the configuration
     /// name only when it is set.
     /// </summary>
     public override void Write(XmlWriter writer, IPY request)
     {
       if (ElementName != null)
         writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
-      baseWriter.WE(writer, request);
+      baseWriter.Write(writer, request);
       if (request.YT != null)
       {
-        configurationNameWriter = JYW.YE("UserConfigurationName", "http://schemas.microsoft.com/exchange/services/2006/messages");
-        configurationNameWriter.WE(writer, request.YT);
+        configurationNameWriter = JYW.GetWriter("UserConfigurationName", "http://schemas.microsoft.com/exchange/services/2006/messages");
+        configurationNameWriter.WriteObject(writer, request.YT);
       }
       if (ElementName != null)
         writer.WriteEndElement();
     }
   }
   /// <summary>
-  /// Class SSW.
+  /// Class CreateUserConfigurationRequestSerializer.
   /// Implements the <see cref="Rebex.Exchange.XmlObjectWriter{Rebex.Exchange.BPY}" />
   /// </summary>
   /// <seealso cref="Rebex.Exchange.XmlObjectWriter{Rebex.Exchange.BPY}" />
-  internal class SSW : XmlObjectWriter<BPY>
+  internal class CreateUserConfigurationRequestSerializer : XmlObjectWriter<BPY>
   {
-    private TNW baseWriter;
+    private BaseRequestXmlWriter baseWriter;
     private NOW configurationWriter;
 
     /// <summary>
-    /// Initializes a new instance of the <see cref="SSW" /> class.
+    /// Initializes a new instance of the <see cref="CreateUserConfigurationRequestSerializer" /> class.
     /// </summary>
-    public SSW(string elementName, string xmlNamespace) : base(elementName, xmlNamespace)
+    public CreateUserConfigurationRequestSerializer(string elementName, string xmlNamespace) : base(elementName, xmlNamespace)
     {
-      baseWriter = TNW.YE(null, xmlNamespace);
+      baseWriter = BaseRequestXmlWriter.GetWriter(null, xmlNamespace);
     }
 
 
-    public static SSW YE(string elementName, string xmlNamespace)
+    public static CreateUserConfigurationRequestSerializer GetWriter(string elementName, string xmlNamespace)
     {
-      SSW instance = XmlWriterCache.Find<SSW>(xmlNamespace + "/" + elementName);
+      CreateUserConfigurationRequestSerializer instance = XmlWriterCache.Find<CreateUserConfigurationRequestSerializer>(xmlNamespace + "/" + elementName);
       if (instance == null)
       {
-        instance = new SSW(elementName, xmlNamespace);
+        instance = new CreateUserConfigurationRequestSerializer(elementName, xmlNamespace);
         XmlWriterCache.Add(instance);
       }
       return instance;
@@ -157,40 +157,40 @@ namespace Rebex.Exchange
     {
       if (ElementName != null)
         writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
-      baseWriter.WE(writer, request);
-      if (request.WT != null)
+      baseWriter.Write(writer, request);
+      if (request.UserConfiguration != null)
       {
-        configurationWriter = NOW.YE("UserConfiguration", "http://schemas.microsoft.com/exchange/services/2006/messages");
-        configurationWriter.Write(writer, request.WT);
+        configurationWriter = NOW.GetWriter("UserConfiguration", "http://schemas.microsoft.com/exchange/services/2006/messages");
+        configurationWriter.Write(writer, request.UserConfiguration);
       }
       if (ElementName != null)
         writer.WriteEndElement();
     }
   }
   /// <summary>
-  /// Class VSW.
+  /// Class GetSharingFolderRequestSerializer.
   /// Implements the <see cref="Rebex.Exchange.XmlObjectWriter{Rebex.Exchange.FPY}" />
   /// </summary>
   /// <seealso cref="Rebex.Exchange.XmlObjectWriter{Rebex.Exchange.FPY}" />
-  internal class VSW : XmlObjectWriter<FPY>
+  internal class GetSharingFolderRequestSerializer : XmlObjectWriter<FPY>
   {
-    private TNW baseWriter;
+    private BaseRequestXmlWriter baseWriter;
 
     /// <summary>
-    /// Initializes a new instance of the <see cref="VSW" /> class.
+    /// Initializes a new instance of the <see cref="GetSharingFolderRequestSerializer" /> class.
     /// </summary>
-    public VSW(string elementName, string xmlNamespace) : base(elementName, xmlNamespace)
+    public GetSharingFolderRequestSerializer(string elementName, string xmlNamespace) : base(elementName, xmlNamespace)
     {
-      baseWriter = TNW.YE(null, xmlNamespace);
+      baseWriter = BaseRequestXmlWriter.GetWriter(null, xmlNamespace);
     }
 
 
-    public static VSW YE(string elementName, string xmlNamespace)
+    public static GetSharingFolderRequestSerializer GetWriter(string elementName, string xmlNamespace)
     {
-      VSW instance = XmlWriterCache.Find<VSW>(xmlNamespace + "/" + elementName);
+      GetSharingFolderRequestSerializer instance = XmlWriterCache.Find<GetSharingFolderRequestSerializer>(xmlNamespace + "/" + elementName);
       if (instance == null)
       {
-        instance = new VSW(elementName, xmlNamespace);
+        instance = new GetSharingFolderRequestSerializer(elementName, xmlNamespace);
         XmlWriterCache.Add(instance);
       }
       return instance;
@@ -204,40 +204,40 @@ namespace Rebex.Exchange
     {
       if (ElementName != null)
         writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
-      baseWriter.WE(writer, request);
-      ValueWriter.Write(writer, request.PC, "SmtpAddress", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
-      if (request.TT)
-        ValueWriter.Write(writer, (Enum)request.AT, "DataType", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
-      ValueWriter.Write(writer, request.JT, "SharedFolderId", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
+      baseWriter.Write(writer, request);
+      ValueWriter.Write(writer, request.SmtpAddress, "SmtpAddress", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
+      if (request.DataTypeSpecified)
+        ValueWriter.Write(writer, (Enum)request.DataType, "DataType", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
+      ValueWriter.Write(writer, request.SharedFolderId, "SharedFolderId", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
       if (ElementName != null)
         writer.WriteEndElement();
     }
   }
   /// <summary>
-  /// Class ZSW.
+  /// Class RefreshSharingFolderRequestSerializer.
   /// Implements the <see cref="Rebex.Exchange.XmlObjectWriter{Rebex.Exchange.XPY}" />
   /// </summary>
   /// <seealso cref="Rebex.Exchange.XmlObjectWriter{Rebex.Exchange.XPY}" />
-  internal class ZSW : XmlObjectWriter<XPY>
+  internal class RefreshSharingFolderRequestSerializer : XmlObjectWriter<XPY>
   {
-    private TNW baseWriter;
+    private BaseRequestXmlWriter baseWriter;
     private HBC folderIdWriter;
 
     /// <summary>
-    /// Initializes a new instance of the <see cref="ZSW" /> class.
+    /// Initializes a new instance of the <see cref="RefreshSharingFolderRequestSerializer" /> class.
     /// </summary>
-    public ZSW(string elementName, string xmlNamespace) : base(elementName, xmlNamespace)
+    public RefreshSharingFolderRequestSerializer(string elementName, string xmlNamespace) : base(elementName, xmlNamespace)
     {
-      baseWriter = TNW.YE(null, xmlNamespace);
+      baseWriter = BaseRequestXmlWriter.GetWriter(null, xmlNamespace);
     }
 
 
-    public static ZSW YE(string elementName, string xmlNamespace)
+    public static RefreshSharingFolderRequestSerializer GetWriter(string elementName, string xmlNamespace)
     {
-      ZSW instance = XmlWriterCache.Find<ZSW>(xmlNamespace + "/" + elementName);
+      RefreshSharingFolderRequestSerializer instance = XmlWriterCache.Find<RefreshSharingFolderRequestSerializer>(xmlNamespace + "/" + elementName);
       if (instance == null)
       {
-        instance = new ZSW(elementName, xmlNamespace);
+        instance = new RefreshSharingFolderRequestSerializer(elementName, xmlNamespace);
         XmlWriterCache.Add(instance);
       }
       return instance;
@@ -250,41 +250,41 @@ namespace Rebex.Exchange
     {
       if (ElementName != null)
         writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
-      baseWriter.WE(writer, request);
-      if (request.RT != null)
+      baseWriter.Write(writer, request);
+      if (request.SharingFolderId != null)
       {
-        folderIdWriter = HBC.YE("SharingFolderId", "http://schemas.microsoft.com/exchange/services/2006/messages");
-        folderIdWriter.Write(writer, request.RT);
+        folderIdWriter = HBC.GetWriter("SharingFolderId", "http://schemas.microsoft.com/exchange/services/2006/messages");
+        folderIdWriter.Write(writer, request.SharingFolderId);
       }
       if (ElementName != null)
         writer.WriteEndElement();
     }
   }
   /// <summary>
-  /// Class HSW.
+  /// Class GetSharingMetadataRequestSerializer.
   /// Implements the <see cref="Rebex.Exchange.XmlObjectWriter{Rebex.Exchange.MPY}" />
   /// </summary>
   /// <seealso cref="Rebex.Exchange.XmlObjectWriter{Rebex.Exchange.MPY}" />
-  internal class HSW : XmlObjectWriter<MPY>
+  internal class GetSharingMetadataRequestSerializer : XmlObjectWriter<MPY>
   {
-    private TNW baseWriter;
+    private BaseRequestXmlWriter baseWriter;
     private HBC folderIdWriter;
 
     /// <summary>
-    /// Initializes a new instance of the <see cref="HSW" /> class.
+    /// Initializes a new instance of the <see cref="GetSharingMetadataRequestSerializer" /> class.
     /// </summary>
-    public HSW(string elementName, string xmlNamespace) : base(elementName, xmlNamespace)
+    public GetSharingMetadataRequestSerializer(string elementName, string xmlNamespace) : base(elementName, xmlNamespace)
     {
-      baseWriter = TNW.YE(null, xmlNamespace);
+      baseWriter = BaseRequestXmlWriter.GetWriter(null, xmlNamespace);
     }
 
 
-    public static HSW YE(string elementName, string xmlNamespace)
+    public static GetSharingMetadataRequestSerializer GetWriter(string elementName, string xmlNamespace)
     {
-      HSW instance = XmlWriterCache.Find<HSW>(xmlNamespace + "/" + elementName);
+      GetSharingMetadataRequestSerializer instance = XmlWriterCache.Find<GetSharingMetadataRequestSerializer>(xmlNamespace + "/" + elementName);
       if (instance == null)
       {
-        instance = new HSW(elementName, xmlNamespace);
+        instance = new GetSharingMetadataRequestSerializer(elementName, xmlNamespace);
         XmlWriterCache.Add(instance);
       }
       return instance;
@@ -297,21 +297,21 @@ namespace Rebex.Exchange
     {
       if (ElementName != null)
         writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
-      baseWriter.WE(writer, request);
-      if (request.QT != null)
+      baseWriter.Write(writer, request);
+      if (request.IdOfFolderToShare != null)
       {
-        folderIdWriter = HBC.YE("IdOfFolderToShare", "http://schemas.microsoft.com/exchange/services/2006/messages");
-        folderIdWriter.Write(writer, request.QT);
+        folderIdWriter = HBC.GetWriter("IdOfFolderToShare", "http://schemas.microsoft.com/exchange/services/2006/messages");
+        folderIdWriter.Write(writer, request.IdOfFolderToShare);
       }
-      ValueWriter.Write(writer, request.KT, "SenderSmtpAddress", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
+      ValueWriter.Write(writer, request.SenderSmtpAddress, "SenderSmtpAddress", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
       // A null list writes no Recipients element at all. An empty list writes an empty Recipients
       // wrapper.
-      if (request.AO != null)
+      if (request.Recipients != null)
       {
         // The wrapper sits in the messages namespace with the fixed prefix "m", while each
         // SmtpAddress inside it uses the types namespace.
         writer.WriteStartElement("m", "Recipients", "http://schemas.microsoft.com/exchange/services/2006/messages");
-        foreach (string recipient in request.AO)
+        foreach (string recipient in request.Recipients)
           ValueWriter.Write(writer, recipient, "SmtpAddress", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
         writer.WriteEndElement();
       }
@@ -321,16 +321,16 @@ namespace Rebex.Exchange
   }
   /// <summary>
   /// Class PSW.
-  /// Implements the <see cref="Rebex.Exchange.APC" />
+  /// Implements the <see cref="Rebex.Exchange.XmlObjectWriter" />
   /// </summary>
-  /// <seealso cref="Rebex.Exchange.APC" />
-  internal class PSW : APC
+  /// <seealso cref="Rebex.Exchange.XmlObjectWriter" />
+  internal class PSW : XmlObjectWriter
   {
     /// <summary>
-    /// PSW derives from APC rather than XmlObjectWriter, and its WE is a plain method, not an override. Writers
+    /// PSW derives from XmlObjectWriter rather than XmlObjectWriter<T>, and its Write is a plain method, not an override. Writers
     /// built on it call it directly as their base writer.
     /// </summary>
-    private TNW baseWriter;
+    private BaseRequestXmlWriter baseWriter;
     private EmailAddressXmlWriter mailboxWriter;
 
     /// <summary>
@@ -338,11 +338,11 @@ namespace Rebex.Exchange
     /// </summary>
     public PSW(string elementName, string xmlNamespace) : base(elementName, xmlNamespace)
     {
-      baseWriter = TNW.YE(null, xmlNamespace);
+      baseWriter = BaseRequestXmlWriter.GetWriter(null, xmlNamespace);
     }
 
 
-    public static PSW YE(string elementName, string xmlNamespace)
+    public static PSW GetWriter(string elementName, string xmlNamespace)
     {
       PSW instance = XmlWriterCache.Find<PSW>(xmlNamespace + "/" + elementName);
       if (instance == null)
@@ -354,50 +354,50 @@ namespace Rebex.Exchange
     }
 
     /// <summary>
-    /// Writes the base fields and an optional Mailbox element. ISW, BSW, FSW and XSW pass their own
+    /// Writes the base fields and an optional Mailbox element. UpdateDelegateRequestSerializer, RemoveDelegateRequestSerializer, AddDelegateRequestSerializer and GetDelegateRequestSerializer pass their own
     /// requests here, so those request types must be usable as DIY.
     /// </summary>
-    public void WE(XmlWriter writer, DIY request)
+    public void Write(XmlWriter writer, DIY request)
     {
       if (ElementName != null)
         writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
-      baseWriter.WE(writer, request);
-      if (request.UT != null)
+      baseWriter.Write(writer, request);
+      if (request.Mailbox != null)
       {
         mailboxWriter = EmailAddressXmlWriter.GetWriter("Mailbox", "http://schemas.microsoft.com/exchange/services/2006/messages");
-        mailboxWriter.Write(writer, request.UT);
+        mailboxWriter.Write(writer, request.Mailbox);
       }
       if (ElementName != null)
         writer.WriteEndElement();
     }
   }
   /// <summary>
-  /// Class ISW.
+  /// Class UpdateDelegateRequestSerializer.
   /// Implements the <see cref="Rebex.Exchange.XmlObjectWriter{Rebex.Exchange.CIY}" />
   /// </summary>
   /// <seealso cref="Rebex.Exchange.XmlObjectWriter{Rebex.Exchange.CIY}" />
-  internal class ISW : XmlObjectWriter<CIY>
+  internal class UpdateDelegateRequestSerializer : XmlObjectWriter<CIY>
   {
     private PSW baseWriter;
     private XOW delegateUserWriter;
 
     /// <summary>
-    /// Initializes a new instance of the <see cref="ISW" /> class.
+    /// Initializes a new instance of the <see cref="UpdateDelegateRequestSerializer" /> class.
     /// </summary>
-    public ISW(string elementName, string xmlNamespace) : base(elementName, xmlNamespace)
+    public UpdateDelegateRequestSerializer(string elementName, string xmlNamespace) : base(elementName, xmlNamespace)
     {
       // The base writer is the nameless PSW. The mailbox it writes comes before this writer's own
       // children.
-      baseWriter = PSW.YE(null, xmlNamespace);
+      baseWriter = PSW.GetWriter(null, xmlNamespace);
     }
 
 
-    public static ISW YE(string elementName, string xmlNamespace)
+    public static UpdateDelegateRequestSerializer GetWriter(string elementName, string xmlNamespace)
     {
-      ISW instance = XmlWriterCache.Find<ISW>(xmlNamespace + "/" + elementName);
+      UpdateDelegateRequestSerializer instance = XmlWriterCache.Find<UpdateDelegateRequestSerializer>(xmlNamespace + "/" + elementName);
       if (instance == null)
       {
-        instance = new ISW(elementName, xmlNamespace);
+        instance = new UpdateDelegateRequestSerializer(elementName, xmlNamespace);
         XmlWriterCache.Add(instance);
       }
       return instance;
@@ -410,54 +410,54 @@ namespace Rebex.Exchange
     {
       if (ElementName != null)
         writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
-      baseWriter.WE(writer, request);
+      baseWriter.Write(writer, request);
       // A null delegate list writes no DelegateUsers wrapper. An empty list writes an empty
       // wrapper.
-      if (request.GT != null)
+      if (request.DelegateUsers != null)
       {
         writer.WriteStartElement("m", "DelegateUsers", "http://schemas.microsoft.com/exchange/services/2006/messages");
-        foreach (OQY delegateUser in request.GT)
+        foreach (OQY delegateUser in request.DelegateUsers)
         {
           // The writer is fetched again on each pass. Because of the cache it is the same instance
           // every time.
-          delegateUserWriter = XOW.YE("DelegateUser", "http://schemas.microsoft.com/exchange/services/2006/types");
+          delegateUserWriter = XOW.GetWriter("DelegateUser", "http://schemas.microsoft.com/exchange/services/2006/types");
           delegateUserWriter.Write(writer, delegateUser);
         }
         writer.WriteEndElement();
       }
       // DeliverMeetingRequests is written only when the NT flag is set. When the flag is clear,
       // the LT value is ignored.
-      if (request.NT)
-        ValueWriter.Write(writer, (Enum)request.LT, "DeliverMeetingRequests", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
+      if (request.DeliverMeetingRequestsSpecified)
+        ValueWriter.Write(writer, (Enum)request.DeliverMeetingRequests, "DeliverMeetingRequests", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
       if (ElementName != null)
         writer.WriteEndElement();
     }
   }
   /// <summary>
-  /// Class BSW.
+  /// Class RemoveDelegateRequestSerializer.
   /// Implements the <see cref="Rebex.Exchange.XmlObjectWriter{Rebex.Exchange.WIY}" />
   /// </summary>
   /// <seealso cref="Rebex.Exchange.XmlObjectWriter{Rebex.Exchange.WIY}" />
-  internal class BSW : XmlObjectWriter<WIY>
+  internal class RemoveDelegateRequestSerializer : XmlObjectWriter<WIY>
   {
     private PSW baseWriter;
     private MOW userIdWriter;
 
     /// <summary>
-    /// Initializes a new instance of the <see cref="BSW" /> class.
+    /// Initializes a new instance of the <see cref="RemoveDelegateRequestSerializer" /> class.
     /// </summary>
-    public BSW(string elementName, string xmlNamespace) : base(elementName, xmlNamespace)
+    public RemoveDelegateRequestSerializer(string elementName, string xmlNamespace) : base(elementName, xmlNamespace)
     {
-      baseWriter = PSW.YE(null, xmlNamespace);
+      baseWriter = PSW.GetWriter(null, xmlNamespace);
     }
 
 
-    public static BSW YE(string elementName, string xmlNamespace)
+    public static RemoveDelegateRequestSerializer GetWriter(string elementName, string xmlNamespace)
     {
-      BSW instance = XmlWriterCache.Find<BSW>(xmlNamespace + "/" + elementName);
+      RemoveDelegateRequestSerializer instance = XmlWriterCache.Find<RemoveDelegateRequestSerializer>(xmlNamespace + "/" + elementName);
       if (instance == null)
       {
-        instance = new BSW(elementName, xmlNamespace);
+        instance = new RemoveDelegateRequestSerializer(elementName, xmlNamespace);
         XmlWriterCache.Add(instance);
       }
       return instance;
@@ -470,13 +470,13 @@ namespace Rebex.Exchange
     {
       if (ElementName != null)
         writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
-      baseWriter.WE(writer, request);
-      if (request.ET != null)
+      baseWriter.Write(writer, request);
+      if (request.UserIds != null)
       {
         writer.WriteStartElement("m", "UserIds", "http://schemas.microsoft.com/exchange/services/2006/messages");
-        foreach (AQY userId in request.ET)
+        foreach (AQY userId in request.UserIds)
         {
-          userIdWriter = MOW.YE("UserId", "http://schemas.microsoft.com/exchange/services/2006/types");
+          userIdWriter = MOW.GetWriter("UserId", "http://schemas.microsoft.com/exchange/services/2006/types");
           userIdWriter.Write(writer, userId);
         }
         writer.WriteEndElement();
@@ -486,85 +486,85 @@ namespace Rebex.Exchange
     }
   }
   /// <summary>
-  /// Class FSW.
+  /// Class AddDelegateRequestSerializer.
   /// Implements the <see cref="Rebex.Exchange.XmlObjectWriter{Rebex.Exchange.YIY}" />
   /// </summary>
   /// <seealso cref="Rebex.Exchange.XmlObjectWriter{Rebex.Exchange.YIY}" />
-  internal class FSW : XmlObjectWriter<YIY>
+  internal class AddDelegateRequestSerializer : XmlObjectWriter<YIY>
   {
     private PSW baseWriter;
     private XOW delegateUserWriter;
 
     /// <summary>
-    /// Initializes a new instance of the <see cref="FSW" /> class.
+    /// Initializes a new instance of the <see cref="AddDelegateRequestSerializer" /> class.
     /// </summary>
-    public FSW(string elementName, string xmlNamespace) : base(elementName, xmlNamespace)
+    public AddDelegateRequestSerializer(string elementName, string xmlNamespace) : base(elementName, xmlNamespace)
     {
-      baseWriter = PSW.YE(null, xmlNamespace);
+      baseWriter = PSW.GetWriter(null, xmlNamespace);
     }
 
 
-    public static FSW YE(string elementName, string xmlNamespace)
+    public static AddDelegateRequestSerializer GetWriter(string elementName, string xmlNamespace)
     {
-      FSW instance = XmlWriterCache.Find<FSW>(xmlNamespace + "/" + elementName);
+      AddDelegateRequestSerializer instance = XmlWriterCache.Find<AddDelegateRequestSerializer>(xmlNamespace + "/" + elementName);
       if (instance == null)
       {
-        instance = new FSW(elementName, xmlNamespace);
+        instance = new AddDelegateRequestSerializer(elementName, xmlNamespace);
         XmlWriterCache.Add(instance);
       }
       return instance;
     }
 
     /// <summary>
-    /// Same layout as ISW: base fields and mailbox, delegate list, then the flagged
+    /// Same layout as UpdateDelegateRequestSerializer: base fields and mailbox, delegate list, then the flagged
     /// DeliverMeetingRequests value.
     /// </summary>
     public override void Write(XmlWriter writer, YIY request)
     {
       if (ElementName != null)
         writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
-      baseWriter.WE(writer, request);
-      if (request.GT != null)
+      baseWriter.Write(writer, request);
+      if (request.DelegateUsers != null)
       {
         writer.WriteStartElement("m", "DelegateUsers", "http://schemas.microsoft.com/exchange/services/2006/messages");
-        foreach (OQY delegateUser in request.GT)
+        foreach (OQY delegateUser in request.DelegateUsers)
         {
-          delegateUserWriter = XOW.YE("DelegateUser", "http://schemas.microsoft.com/exchange/services/2006/types");
+          delegateUserWriter = XOW.GetWriter("DelegateUser", "http://schemas.microsoft.com/exchange/services/2006/types");
           delegateUserWriter.Write(writer, delegateUser);
         }
         writer.WriteEndElement();
       }
-      if (request.NT)
-        ValueWriter.Write(writer, (Enum)request.LT, "DeliverMeetingRequests", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
+      if (request.DeliverMeetingRequestsSpecified)
+        ValueWriter.Write(writer, (Enum)request.DeliverMeetingRequests, "DeliverMeetingRequests", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
       if (ElementName != null)
         writer.WriteEndElement();
     }
   }
   /// <summary>
-  /// Class XSW.
+  /// Class GetDelegateRequestSerializer.
   /// Implements the <see cref="Rebex.Exchange.XmlObjectWriter{Rebex.Exchange.OIY}" />
   /// </summary>
   /// <seealso cref="Rebex.Exchange.XmlObjectWriter{Rebex.Exchange.OIY}" />
-  internal class XSW : XmlObjectWriter<OIY>
+  internal class GetDelegateRequestSerializer : XmlObjectWriter<OIY>
   {
     private PSW baseWriter;
     private MOW userIdWriter;
 
     /// <summary>
-    /// Initializes a new instance of the <see cref="XSW" /> class.
+    /// Initializes a new instance of the <see cref="GetDelegateRequestSerializer" /> class.
     /// </summary>
-    public XSW(string elementName, string xmlNamespace) : base(elementName, xmlNamespace)
+    public GetDelegateRequestSerializer(string elementName, string xmlNamespace) : base(elementName, xmlNamespace)
     {
-      baseWriter = PSW.YE(null, xmlNamespace);
+      baseWriter = PSW.GetWriter(null, xmlNamespace);
     }
 
 
-    public static XSW YE(string elementName, string xmlNamespace)
+    public static GetDelegateRequestSerializer GetWriter(string elementName, string xmlNamespace)
     {
-      XSW instance = XmlWriterCache.Find<XSW>(xmlNamespace + "/" + elementName);
+      GetDelegateRequestSerializer instance = XmlWriterCache.Find<GetDelegateRequestSerializer>(xmlNamespace + "/" + elementName);
       if (instance == null)
       {
-        instance = new XSW(elementName, xmlNamespace);
+        instance = new GetDelegateRequestSerializer(elementName, xmlNamespace);
         XmlWriterCache.Add(instance);
       }
       return instance;
@@ -578,14 +578,14 @@ namespace Rebex.Exchange
     {
       if (ElementName != null)
         writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
-      baseWriter.WE(writer, request);
-      ValueWriter.Write(writer, request.ST, "IncludePermissions", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Attribute);
-      if (request.ET != null)
+      baseWriter.Write(writer, request);
+      ValueWriter.Write(writer, request.IncludePermissions, "IncludePermissions", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Attribute);
+      if (request.UserIds != null)
       {
         writer.WriteStartElement("m", "UserIds", "http://schemas.microsoft.com/exchange/services/2006/messages");
-        foreach (AQY userId in request.ET)
+        foreach (AQY userId in request.UserIds)
         {
-          userIdWriter = MOW.YE("UserId", "http://schemas.microsoft.com/exchange/services/2006/types");
+          userIdWriter = MOW.GetWriter("UserId", "http://schemas.microsoft.com/exchange/services/2006/types");
           userIdWriter.Write(writer, userId);
         }
         writer.WriteEndElement();
@@ -595,32 +595,32 @@ namespace Rebex.Exchange
     }
   }
   /// <summary>
-  /// Class MSW.
+  /// Class ConvertIdRequestSerializer.
   /// Implements the <see cref="Rebex.Exchange.XmlObjectWriter{Rebex.Exchange.AIY}" />
   /// </summary>
   /// <seealso cref="Rebex.Exchange.XmlObjectWriter{Rebex.Exchange.AIY}" />
-  internal class MSW : XmlObjectWriter<AIY>
+  internal class ConvertIdRequestSerializer : XmlObjectWriter<AIY>
   {
-    private TNW baseWriter;
+    private BaseRequestXmlWriter baseWriter;
     private QAW alternateIdWriter;
     private JAW alternatePublicFolderIdWriter;
     private RAW alternatePublicFolderItemIdWriter;
 
     /// <summary>
-    /// Initializes a new instance of the <see cref="MSW" /> class.
+    /// Initializes a new instance of the <see cref="ConvertIdRequestSerializer" /> class.
     /// </summary>
-    public MSW(string elementName, string xmlNamespace) : base(elementName, xmlNamespace)
+    public ConvertIdRequestSerializer(string elementName, string xmlNamespace) : base(elementName, xmlNamespace)
     {
-      baseWriter = TNW.YE(null, xmlNamespace);
+      baseWriter = BaseRequestXmlWriter.GetWriter(null, xmlNamespace);
     }
 
 
-    public static MSW YE(string elementName, string xmlNamespace)
+    public static ConvertIdRequestSerializer GetWriter(string elementName, string xmlNamespace)
     {
-      MSW instance = XmlWriterCache.Find<MSW>(xmlNamespace + "/" + elementName);
+      ConvertIdRequestSerializer instance = XmlWriterCache.Find<ConvertIdRequestSerializer>(xmlNamespace + "/" + elementName);
       if (instance == null)
       {
-        instance = new MSW(elementName, xmlNamespace);
+        instance = new ConvertIdRequestSerializer(elementName, xmlNamespace);
         XmlWriterCache.Add(instance);
       }
       return instance;
@@ -633,31 +633,31 @@ namespace Rebex.Exchange
     {
       if (ElementName != null)
         writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
-      baseWriter.WE(writer, request);
-      ValueWriter.Write(writer, (Enum)request.ZT, "DestinationFormat", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Attribute);
-      if (request.VT != null)
+      baseWriter.Write(writer, request);
+      ValueWriter.Write(writer, (Enum)request.DestinationFormat, "DestinationFormat", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Attribute);
+      if (request.SourceIds != null)
       {
         writer.WriteStartElement("m", "SourceIds", "http://schemas.microsoft.com/exchange/services/2006/messages");
-        foreach (GQY sourceId in request.VT)
+        foreach (GQY sourceId in request.SourceIds)
         {
           // The type tests use exact type equality. An item whose runtime type is a subclass of
           // one of the three types, or any other GQY, writes nothing and is skipped without an
           // error.
           if (sourceId.GetType() == typeof(EQY))
           {
-            alternateIdWriter = QAW.YE("AlternateId", "http://schemas.microsoft.com/exchange/services/2006/types");
+            alternateIdWriter = QAW.GetWriter("AlternateId", "http://schemas.microsoft.com/exchange/services/2006/types");
             alternateIdWriter.Write(writer, (EQY)sourceId);
           }
           // The three tests are separate ifs, not else-ifs. Each item still matches at most one of
           // them, because its runtime type is a single type.
           if (sourceId.GetType() == typeof(LQY))
           {
-            alternatePublicFolderIdWriter = JAW.YE("AlternatePublicFolderId", "http://schemas.microsoft.com/exchange/services/2006/types");
+            alternatePublicFolderIdWriter = JAW.GetWriter("AlternatePublicFolderId", "http://schemas.microsoft.com/exchange/services/2006/types");
             alternatePublicFolderIdWriter.Write(writer, (LQY)sourceId);
           }
           if (sourceId.GetType() == typeof(NQY))
           {
-            alternatePublicFolderItemIdWriter = RAW.YE("AlternatePublicFolderItemId", "http://schemas.microsoft.com/exchange/services/2006/types");
+            alternatePublicFolderItemIdWriter = RAW.GetWriter("AlternatePublicFolderItemId", "http://schemas.microsoft.com/exchange/services/2006/types");
             alternatePublicFolderItemIdWriter.Write(writer, (NQY)sourceId);
           }
         }
@@ -669,31 +669,31 @@ namespace Rebex.Exchange
     }
   }
   /// <summary>
-  /// Class DVW.
+  /// Class SetUserOofSettingsRequestSerializer.
   /// Implements the <see cref="Rebex.Exchange.XmlObjectWriter{Rebex.Exchange.TIY}" />
   /// </summary>
   /// <seealso cref="Rebex.Exchange.XmlObjectWriter{Rebex.Exchange.TIY}" />
-  internal class DVW : XmlObjectWriter<TIY>
+  internal class SetUserOofSettingsRequestSerializer : XmlObjectWriter<TIY>
   {
-    private TNW baseWriter;
+    private BaseRequestXmlWriter baseWriter;
     private EmailAddressXmlWriter mailboxWriter;
     private XmlWriter_OofSettings oofSettingsWriter;
 
     /// <summary>
-    /// Initializes a new instance of the <see cref="DVW" /> class.
+    /// Initializes a new instance of the <see cref="SetUserOofSettingsRequestSerializer" /> class.
     /// </summary>
-    public DVW(string elementName, string xmlNamespace) : base(elementName, xmlNamespace)
+    public SetUserOofSettingsRequestSerializer(string elementName, string xmlNamespace) : base(elementName, xmlNamespace)
     {
-      baseWriter = TNW.YE(null, xmlNamespace);
+      baseWriter = BaseRequestXmlWriter.GetWriter(null, xmlNamespace);
     }
 
 
-    public static DVW YE(string elementName, string xmlNamespace)
+    public static SetUserOofSettingsRequestSerializer GetWriter(string elementName, string xmlNamespace)
     {
-      DVW instance = XmlWriterCache.Find<DVW>(xmlNamespace + "/" + elementName);
+      SetUserOofSettingsRequestSerializer instance = XmlWriterCache.Find<SetUserOofSettingsRequestSerializer>(xmlNamespace + "/" + elementName);
       if (instance == null)
       {
-        instance = new DVW(elementName, xmlNamespace);
+        instance = new SetUserOofSettingsRequestSerializer(elementName, xmlNamespace);
         XmlWriterCache.Add(instance);
       }
       return instance;
@@ -706,52 +706,52 @@ namespace Rebex.Exchange
     {
       if (ElementName != null)
         writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
-      baseWriter.WE(writer, request);
+      baseWriter.Write(writer, request);
       // The mailbox is written only when its runtime type is exactly BSY. Any other type,
       // including a subclass, is dropped without an error.
       if (request.UT != null)
         if (request.UT.GetType() == typeof(BSY))
         {
           mailboxWriter = EmailAddressXmlWriter.GetWriter("Mailbox", "http://schemas.microsoft.com/exchange/services/2006/types");
-          mailboxWriter.WE(writer, request.UT);
+          mailboxWriter.WriteObject(writer, request.UT);
         }
       // The settings are written only when their runtime type is exactly ULY. Other types are
       // dropped.
       if (request.HT != null)
         if (request.HT.GetType() == typeof(ULY))
         {
-          oofSettingsWriter = XmlWriter_OofSettings.YE("UserOofSettings", "http://schemas.microsoft.com/exchange/services/2006/types");
-          oofSettingsWriter.WE(writer, request.HT);
+          oofSettingsWriter = XmlWriter_OofSettings.GetWriter("UserOofSettings", "http://schemas.microsoft.com/exchange/services/2006/types");
+          oofSettingsWriter.WriteObject(writer, request.HT);
         }
       if (ElementName != null)
         writer.WriteEndElement();
     }
   }
   /// <summary>
-  /// Class CVW.
+  /// Class GetUserOofSettingsRequestSerializer.
   /// Implements the <see cref="Rebex.Exchange.XmlObjectWriter{Rebex.Exchange.JIY}" />
   /// </summary>
   /// <seealso cref="Rebex.Exchange.XmlObjectWriter{Rebex.Exchange.JIY}" />
-  internal class CVW : XmlObjectWriter<JIY>
+  internal class GetUserOofSettingsRequestSerializer : XmlObjectWriter<JIY>
   {
-    private TNW baseWriter;
+    private BaseRequestXmlWriter baseWriter;
     private EmailAddressXmlWriter mailboxWriter;
 
     /// <summary>
-    /// Initializes a new instance of the <see cref="CVW" /> class.
+    /// Initializes a new instance of the <see cref="GetUserOofSettingsRequestSerializer" /> class.
     /// </summary>
-    public CVW(string elementName, string xmlNamespace) : base(elementName, xmlNamespace)
+    public GetUserOofSettingsRequestSerializer(string elementName, string xmlNamespace) : base(elementName, xmlNamespace)
     {
-      baseWriter = TNW.YE(null, xmlNamespace);
+      baseWriter = BaseRequestXmlWriter.GetWriter(null, xmlNamespace);
     }
 
 
-    public static CVW YE(string elementName, string xmlNamespace)
+    public static GetUserOofSettingsRequestSerializer GetWriter(string elementName, string xmlNamespace)
     {
-      CVW instance = XmlWriterCache.Find<CVW>(xmlNamespace + "/" + elementName);
+      GetUserOofSettingsRequestSerializer instance = XmlWriterCache.Find<GetUserOofSettingsRequestSerializer>(xmlNamespace + "/" + elementName);
       if (instance == null)
       {
-        instance = new CVW(elementName, xmlNamespace);
+        instance = new GetUserOofSettingsRequestSerializer(elementName, xmlNamespace);
         XmlWriterCache.Add(instance);
       }
       return instance;
@@ -765,45 +765,45 @@ namespace Rebex.Exchange
     {
       if (ElementName != null)
         writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
-      baseWriter.WE(writer, request);
+      baseWriter.Write(writer, request);
       if (request.UT != null)
         if (request.UT.GetType() == typeof(BSY))
         {
           mailboxWriter = EmailAddressXmlWriter.GetWriter("Mailbox", "http://schemas.microsoft.com/exchange/services/2006/types");
-          mailboxWriter.WE(writer, request.UT);
+          mailboxWriter.WriteObject(writer, request.UT);
         }
       if (ElementName != null)
         writer.WriteEndElement();
     }
   }
   /// <summary>
-  /// Class WVW.
+  /// Class GetUserAvailabilityRequestSerializer.
   /// Implements the <see cref="Rebex.Exchange.XmlObjectWriter{Rebex.Exchange.RIY}" />
   /// </summary>
   /// <seealso cref="Rebex.Exchange.XmlObjectWriter{Rebex.Exchange.RIY}" />
-  internal class WVW : XmlObjectWriter<RIY>
+  internal class GetUserAvailabilityRequestSerializer : XmlObjectWriter<RIY>
   {
-    private TNW baseWriter;
+    private BaseRequestXmlWriter baseWriter;
     private XmlWriter_SerializableTimeZone timeZoneWriter;
     private VGW mailboxDataWriter;
     private EGW freeBusyOptionsWriter;
     private NGW suggestionsOptionsWriter;
 
     /// <summary>
-    /// Initializes a new instance of the <see cref="WVW" /> class.
+    /// Initializes a new instance of the <see cref="GetUserAvailabilityRequestSerializer" /> class.
     /// </summary>
-    public WVW(string elementName, string xmlNamespace) : base(elementName, xmlNamespace)
+    public GetUserAvailabilityRequestSerializer(string elementName, string xmlNamespace) : base(elementName, xmlNamespace)
     {
-      baseWriter = TNW.YE(null, xmlNamespace);
+      baseWriter = BaseRequestXmlWriter.GetWriter(null, xmlNamespace);
     }
 
 
-    public static WVW YE(string elementName, string xmlNamespace)
+    public static GetUserAvailabilityRequestSerializer GetWriter(string elementName, string xmlNamespace)
     {
-      WVW instance = XmlWriterCache.Find<WVW>(xmlNamespace + "/" + elementName);
+      GetUserAvailabilityRequestSerializer instance = XmlWriterCache.Find<GetUserAvailabilityRequestSerializer>(xmlNamespace + "/" + elementName);
       if (instance == null)
       {
-        instance = new WVW(elementName, xmlNamespace);
+        instance = new GetUserAvailabilityRequestSerializer(elementName, xmlNamespace);
         XmlWriterCache.Add(instance);
       }
       return instance;
@@ -818,21 +818,21 @@ namespace Rebex.Exchange
     {
       if (ElementName != null)
         writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
-      baseWriter.WE(writer, request);
+      baseWriter.Write(writer, request);
       if (request.RC != null)
         if (request.RC.GetType() == typeof(BLY))
         {
-          timeZoneWriter = XmlWriter_SerializableTimeZone.YE("TimeZone", "http://schemas.microsoft.com/exchange/services/2006/types");
-          timeZoneWriter.WE(writer, request.RC);
+          timeZoneWriter = XmlWriter_SerializableTimeZone.GetWriter("TimeZone", "http://schemas.microsoft.com/exchange/services/2006/types");
+          timeZoneWriter.WriteObject(writer, request.RC);
         }
-      if (request.PT != null)
+      if (request.MailboxDataArray != null)
       {
         writer.WriteStartElement("m", "MailboxDataArray", "http://schemas.microsoft.com/exchange/services/2006/messages");
-        foreach (FSY mailboxData in request.PT)
+        foreach (FSY mailboxData in request.MailboxDataArray)
         {
           // Each entry gets an empty element name, not null. The null tests in this file would
           // treat an empty name as a real name.
-          mailboxDataWriter = VGW.YE("", "http://schemas.microsoft.com/exchange/services/2006/types");
+          mailboxDataWriter = VGW.GetWriter("", "http://schemas.microsoft.com/exchange/services/2006/types");
           mailboxDataWriter.Write(writer, mailboxData);
         }
         writer.WriteEndElement();
@@ -842,46 +842,46 @@ namespace Rebex.Exchange
       if (request.IT != null)
         if (request.IT.GetType() == typeof(ISY))
         {
-          freeBusyOptionsWriter = EGW.YE("FreeBusyViewOptions", "http://schemas.microsoft.com/exchange/services/2006/types");
-          freeBusyOptionsWriter.WE(writer, request.IT);
+          freeBusyOptionsWriter = EGW.GetWriter("FreeBusyViewOptions", "http://schemas.microsoft.com/exchange/services/2006/types");
+          freeBusyOptionsWriter.WriteObject(writer, request.IT);
         }
       if (request.BT != null)
         if (request.BT.GetType() == typeof(PSY))
         {
-          suggestionsOptionsWriter = NGW.YE("SuggestionsViewOptions", "http://schemas.microsoft.com/exchange/services/2006/types");
-          suggestionsOptionsWriter.WE(writer, request.BT);
+          suggestionsOptionsWriter = NGW.GetWriter("SuggestionsViewOptions", "http://schemas.microsoft.com/exchange/services/2006/types");
+          suggestionsOptionsWriter.WriteObject(writer, request.BT);
         }
       if (ElementName != null)
         writer.WriteEndElement();
     }
   }
   /// <summary>
-  /// Class YVW.
+  /// Class SyncFolderItemsRequestSerializer.
   /// Implements the <see cref="Rebex.Exchange.XmlObjectWriter{Rebex.Exchange.QIY}" />
   /// </summary>
   /// <seealso cref="Rebex.Exchange.XmlObjectWriter{Rebex.Exchange.QIY}" />
-  internal class YVW : XmlObjectWriter<QIY>
+  internal class SyncFolderItemsRequestSerializer : XmlObjectWriter<QIY>
   {
-    private TNW baseWriter;
-    private BLW itemShapeWriter;
+    private BaseRequestXmlWriter baseWriter;
+    private ItemShapeXmlWriter itemShapeWriter;
     private TYW syncFolderIdWriter;
     private ItemIdXmlWriter itemIdWriter;
 
     /// <summary>
-    /// Initializes a new instance of the <see cref="YVW" /> class.
+    /// Initializes a new instance of the <see cref="SyncFolderItemsRequestSerializer" /> class.
     /// </summary>
-    public YVW(string elementName, string xmlNamespace) : base(elementName, xmlNamespace)
+    public SyncFolderItemsRequestSerializer(string elementName, string xmlNamespace) : base(elementName, xmlNamespace)
     {
-      baseWriter = TNW.YE(null, xmlNamespace);
+      baseWriter = BaseRequestXmlWriter.GetWriter(null, xmlNamespace);
     }
 
 
-    public static YVW YE(string elementName, string xmlNamespace)
+    public static SyncFolderItemsRequestSerializer GetWriter(string elementName, string xmlNamespace)
     {
-      YVW instance = XmlWriterCache.Find<YVW>(xmlNamespace + "/" + elementName);
+      SyncFolderItemsRequestSerializer instance = XmlWriterCache.Find<SyncFolderItemsRequestSerializer>(xmlNamespace + "/" + elementName);
       if (instance == null)
       {
-        instance = new YVW(elementName, xmlNamespace);
+        instance = new SyncFolderItemsRequestSerializer(elementName, xmlNamespace);
         XmlWriterCache.Add(instance);
       }
       return instance;
@@ -895,65 +895,65 @@ namespace Rebex.Exchange
     {
       if (ElementName != null)
         writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
-      baseWriter.WE(writer, request);
-      if (request.EW != null)
+      baseWriter.Write(writer, request);
+      if (request.ItemShape != null)
       {
-        itemShapeWriter = BLW.YE("ItemShape", "http://schemas.microsoft.com/exchange/services/2006/messages");
-        itemShapeWriter.Write(writer, request.EW);
+        itemShapeWriter = ItemShapeXmlWriter.GetWriter("ItemShape", "http://schemas.microsoft.com/exchange/services/2006/messages");
+        itemShapeWriter.Write(writer, request.ItemShape);
       }
-      if (request.FT != null)
+      if (request.SyncFolderId != null)
       {
-        syncFolderIdWriter = TYW.YE("SyncFolderId", "http://schemas.microsoft.com/exchange/services/2006/messages");
-        syncFolderIdWriter.Write(writer, request.FT);
+        syncFolderIdWriter = TYW.GetWriter("SyncFolderId", "http://schemas.microsoft.com/exchange/services/2006/messages");
+        syncFolderIdWriter.Write(writer, request.SyncFolderId);
       }
       // SyncState is passed to ValueWriter.C on every call, even when it is null. The same holds
       // for MaxChangesReturned below.
-      ValueWriter.Write(writer, request.XT, "SyncState", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
+      ValueWriter.Write(writer, request.SyncState, "SyncState", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
       // A null ignore list writes no Ignore element. An empty list writes an empty Ignore element.
-      if (request.MT != null)
+      if (request.Ignore != null)
       {
         writer.WriteStartElement("m", "Ignore", "http://schemas.microsoft.com/exchange/services/2006/messages");
-        foreach (MXW itemId in request.MT)
+        foreach (ItemId itemId in request.Ignore)
         {
           itemIdWriter = ItemIdXmlWriter.GetWriter("ItemId", "http://schemas.microsoft.com/exchange/services/2006/types");
           itemIdWriter.Write(writer, itemId);
         }
         writer.WriteEndElement();
       }
-      ValueWriter.Write(writer, request.DJ, "MaxChangesReturned", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
+      ValueWriter.Write(writer, request.MaxChangesReturned, "MaxChangesReturned", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
       // SyncScope is written only when the WJ flag is set.
-      if (request.WJ)
-        ValueWriter.Write(writer, (Enum)request.CJ, "SyncScope", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
+      if (request.SyncScopeSpecified)
+        ValueWriter.Write(writer, (Enum)request.SyncScope, "SyncScope", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
       if (ElementName != null)
         writer.WriteEndElement();
     }
   }
   /// <summary>
-  /// Class OVW.
+  /// Class SyncFolderHierarchyRequestSerializer.
   /// Implements the <see cref="Rebex.Exchange.XmlObjectWriter{Rebex.Exchange.KIY}" />
   /// </summary>
   /// <seealso cref="Rebex.Exchange.XmlObjectWriter{Rebex.Exchange.KIY}" />
-  internal class OVW : XmlObjectWriter<KIY>
+  internal class SyncFolderHierarchyRequestSerializer : XmlObjectWriter<KIY>
   {
-    private TNW baseWriter;
-    private ANW folderShapeWriter;
+    private BaseRequestXmlWriter baseWriter;
+    private ResponseShapeXmlWriter folderShapeWriter;
     private TYW syncFolderIdWriter;
 
     /// <summary>
-    /// Initializes a new instance of the <see cref="OVW" /> class.
+    /// Initializes a new instance of the <see cref="SyncFolderHierarchyRequestSerializer" /> class.
     /// </summary>
-    public OVW(string elementName, string xmlNamespace) : base(elementName, xmlNamespace)
+    public SyncFolderHierarchyRequestSerializer(string elementName, string xmlNamespace) : base(elementName, xmlNamespace)
     {
-      baseWriter = TNW.YE(null, xmlNamespace);
+      baseWriter = BaseRequestXmlWriter.GetWriter(null, xmlNamespace);
     }
 
 
-    public static OVW YE(string elementName, string xmlNamespace)
+    public static SyncFolderHierarchyRequestSerializer GetWriter(string elementName, string xmlNamespace)
     {
-      OVW instance = XmlWriterCache.Find<OVW>(xmlNamespace + "/" + elementName);
+      SyncFolderHierarchyRequestSerializer instance = XmlWriterCache.Find<SyncFolderHierarchyRequestSerializer>(xmlNamespace + "/" + elementName);
       if (instance == null)
       {
-        instance = new OVW(elementName, xmlNamespace);
+        instance = new SyncFolderHierarchyRequestSerializer(elementName, xmlNamespace);
         XmlWriterCache.Add(instance);
       }
       return instance;
@@ -961,52 +961,52 @@ namespace Rebex.Exchange
 
     /// <summary>
     /// Order of children: FolderShape, SyncFolderId, SyncState. This is the folder counterpart of
-    /// YVW, without the ignore list or the scope.
+    /// SyncFolderItemsRequestSerializer, without the ignore list or the scope.
     /// </summary>
     public override void Write(XmlWriter writer, KIY request)
     {
       if (ElementName != null)
         writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
-      baseWriter.WE(writer, request);
-      if (request.YJ != null)
+      baseWriter.Write(writer, request);
+      if (request.FolderShape != null)
       {
-        folderShapeWriter = ANW.YE("FolderShape", "http://schemas.microsoft.com/exchange/services/2006/messages");
-        folderShapeWriter.Write(writer, request.YJ);
+        folderShapeWriter = ResponseShapeXmlWriter.GetWriter("FolderShape", "http://schemas.microsoft.com/exchange/services/2006/messages");
+        folderShapeWriter.Write(writer, request.FolderShape);
       }
-      if (request.FT != null)
+      if (request.SyncFolderId != null)
       {
-        syncFolderIdWriter = TYW.YE("SyncFolderId", "http://schemas.microsoft.com/exchange/services/2006/messages");
-        syncFolderIdWriter.Write(writer, request.FT);
+        syncFolderIdWriter = TYW.GetWriter("SyncFolderId", "http://schemas.microsoft.com/exchange/services/2006/messages");
+        syncFolderIdWriter.Write(writer, request.SyncFolderId);
       }
-      ValueWriter.Write(writer, request.XT, "SyncState", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
+      ValueWriter.Write(writer, request.SyncState, "SyncState", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
       if (ElementName != null)
         writer.WriteEndElement();
     }
   }
   /// <summary>
-  /// Class AVW.
+  /// Class GetStreamingEventsRequestSerializer.
   /// Implements the <see cref="Rebex.Exchange.XmlObjectWriter{Rebex.Exchange.UIY}" />
   /// </summary>
   /// <seealso cref="Rebex.Exchange.XmlObjectWriter{Rebex.Exchange.UIY}" />
-  internal class AVW : XmlObjectWriter<UIY>
+  internal class GetStreamingEventsRequestSerializer : XmlObjectWriter<UIY>
   {
-    private TNW baseWriter;
+    private BaseRequestXmlWriter baseWriter;
 
     /// <summary>
-    /// Initializes a new instance of the <see cref="AVW" /> class.
+    /// Initializes a new instance of the <see cref="GetStreamingEventsRequestSerializer" /> class.
     /// </summary>
-    public AVW(string elementName, string xmlNamespace) : base(elementName, xmlNamespace)
+    public GetStreamingEventsRequestSerializer(string elementName, string xmlNamespace) : base(elementName, xmlNamespace)
     {
-      baseWriter = TNW.YE(null, xmlNamespace);
+      baseWriter = BaseRequestXmlWriter.GetWriter(null, xmlNamespace);
     }
 
 
-    public static AVW YE(string elementName, string xmlNamespace)
+    public static GetStreamingEventsRequestSerializer GetWriter(string elementName, string xmlNamespace)
     {
-      AVW instance = XmlWriterCache.Find<AVW>(xmlNamespace + "/" + elementName);
+      GetStreamingEventsRequestSerializer instance = XmlWriterCache.Find<GetStreamingEventsRequestSerializer>(xmlNamespace + "/" + elementName);
       if (instance == null)
       {
-        instance = new AVW(elementName, xmlNamespace);
+        instance = new GetStreamingEventsRequestSerializer(elementName, xmlNamespace);
         XmlWriterCache.Add(instance);
       }
       return instance;
@@ -1020,44 +1020,44 @@ namespace Rebex.Exchange
     {
       if (ElementName != null)
         writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
-      baseWriter.WE(writer, request);
+      baseWriter.Write(writer, request);
       // A null id list writes no SubscriptionIds wrapper. An empty list writes an empty wrapper.
-      if (request.OJ != null)
+      if (request.SubscriptionIds != null)
       {
         writer.WriteStartElement("m", "SubscriptionIds", "http://schemas.microsoft.com/exchange/services/2006/messages");
-        foreach (string subscriptionId in request.OJ)
+        foreach (string subscriptionId in request.SubscriptionIds)
           ValueWriter.Write(writer, subscriptionId, "SubscriptionId", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
         writer.WriteEndElement();
       }
-      ValueWriter.Write(writer, request.AJ, "ConnectionTimeout", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
+      ValueWriter.Write(writer, request.ConnectionTimeout, "ConnectionTimeout", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
       if (ElementName != null)
         writer.WriteEndElement();
     }
   }
   /// <summary>
-  /// Class TVW.
+  /// Class GetEventsRequestSerializer.
   /// Implements the <see cref="Rebex.Exchange.XmlObjectWriter{Rebex.Exchange.GIY}" />
   /// </summary>
   /// <seealso cref="Rebex.Exchange.XmlObjectWriter{Rebex.Exchange.GIY}" />
-  internal class TVW : XmlObjectWriter<GIY>
+  internal class GetEventsRequestSerializer : XmlObjectWriter<GIY>
   {
-    private TNW baseWriter;
+    private BaseRequestXmlWriter baseWriter;
 
     /// <summary>
-    /// Initializes a new instance of the <see cref="TVW" /> class.
+    /// Initializes a new instance of the <see cref="GetEventsRequestSerializer" /> class.
     /// </summary>
-    public TVW(string elementName, string xmlNamespace) : base(elementName, xmlNamespace)
+    public GetEventsRequestSerializer(string elementName, string xmlNamespace) : base(elementName, xmlNamespace)
     {
-      baseWriter = TNW.YE(null, xmlNamespace);
+      baseWriter = BaseRequestXmlWriter.GetWriter(null, xmlNamespace);
     }
 
 
-    public static TVW YE(string elementName, string xmlNamespace)
+    public static GetEventsRequestSerializer GetWriter(string elementName, string xmlNamespace)
     {
-      TVW instance = XmlWriterCache.Find<TVW>(xmlNamespace + "/" + elementName);
+      GetEventsRequestSerializer instance = XmlWriterCache.Find<GetEventsRequestSerializer>(xmlNamespace + "/" + elementName);
       if (instance == null)
       {
-        instance = new TVW(elementName, xmlNamespace);
+        instance = new GetEventsRequestSerializer(elementName, xmlNamespace);
         XmlWriterCache.Add(instance);
       }
       return instance;
@@ -1070,37 +1070,37 @@ namespace Rebex.Exchange
     {
       if (ElementName != null)
         writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
-      baseWriter.WE(writer, request);
-      ValueWriter.Write(writer, request.TJ, "SubscriptionId", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
-      ValueWriter.Write(writer, request.JJ, "Watermark", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
+      baseWriter.Write(writer, request);
+      ValueWriter.Write(writer, request.SubscriptionId, "SubscriptionId", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
+      ValueWriter.Write(writer, request.Watermark, "Watermark", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
       if (ElementName != null)
         writer.WriteEndElement();
     }
   }
   /// <summary>
-  /// Class JVW.
+  /// Class UnsubscribeRequestSerializer.
   /// Implements the <see cref="Rebex.Exchange.XmlObjectWriter{Rebex.Exchange.LIY}" />
   /// </summary>
   /// <seealso cref="Rebex.Exchange.XmlObjectWriter{Rebex.Exchange.LIY}" />
-  internal class JVW : XmlObjectWriter<LIY>
+  internal class UnsubscribeRequestSerializer : XmlObjectWriter<LIY>
   {
-    private TNW baseWriter;
+    private BaseRequestXmlWriter baseWriter;
 
     /// <summary>
-    /// Initializes a new instance of the <see cref="JVW" /> class.
+    /// Initializes a new instance of the <see cref="UnsubscribeRequestSerializer" /> class.
     /// </summary>
-    public JVW(string elementName, string xmlNamespace) : base(elementName, xmlNamespace)
+    public UnsubscribeRequestSerializer(string elementName, string xmlNamespace) : base(elementName, xmlNamespace)
     {
-      baseWriter = TNW.YE(null, xmlNamespace);
+      baseWriter = BaseRequestXmlWriter.GetWriter(null, xmlNamespace);
     }
 
 
-    public static JVW YE(string elementName, string xmlNamespace)
+    public static UnsubscribeRequestSerializer GetWriter(string elementName, string xmlNamespace)
     {
-      JVW instance = XmlWriterCache.Find<JVW>(xmlNamespace + "/" + elementName);
+      UnsubscribeRequestSerializer instance = XmlWriterCache.Find<UnsubscribeRequestSerializer>(xmlNamespace + "/" + elementName);
       if (instance == null)
       {
-        instance = new JVW(elementName, xmlNamespace);
+        instance = new UnsubscribeRequestSerializer(elementName, xmlNamespace);
         XmlWriterCache.Add(instance);
       }
       return instance;
@@ -1113,39 +1113,39 @@ namespace Rebex.Exchange
     {
       if (ElementName != null)
         writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
-      baseWriter.WE(writer, request);
-      ValueWriter.Write(writer, request.TJ, "SubscriptionId", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
+      baseWriter.Write(writer, request);
+      ValueWriter.Write(writer, request.SubscriptionId, "SubscriptionId", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
       if (ElementName != null)
         writer.WriteEndElement();
     }
   }
   /// <summary>
-  /// Class RVW.
+  /// Class SubscribeRequestSerializer.
   /// Implements the <see cref="Rebex.Exchange.XmlObjectWriter{Rebex.Exchange.NIY}" />
   /// </summary>
   /// <seealso cref="Rebex.Exchange.XmlObjectWriter{Rebex.Exchange.NIY}" />
-  internal class RVW : XmlObjectWriter<NIY>
+  internal class SubscribeRequestSerializer : XmlObjectWriter<NIY>
   {
-    private TNW baseWriter;
+    private BaseRequestXmlWriter baseWriter;
     private IGW pushSubscriptionWriter;
     private PGW pullSubscriptionWriter;
     private ZGW streamingSubscriptionWriter;
 
     /// <summary>
-    /// Initializes a new instance of the <see cref="RVW" /> class.
+    /// Initializes a new instance of the <see cref="SubscribeRequestSerializer" /> class.
     /// </summary>
-    public RVW(string elementName, string xmlNamespace) : base(elementName, xmlNamespace)
+    public SubscribeRequestSerializer(string elementName, string xmlNamespace) : base(elementName, xmlNamespace)
     {
-      baseWriter = TNW.YE(null, xmlNamespace);
+      baseWriter = BaseRequestXmlWriter.GetWriter(null, xmlNamespace);
     }
 
 
-    public static RVW YE(string elementName, string xmlNamespace)
+    public static SubscribeRequestSerializer GetWriter(string elementName, string xmlNamespace)
     {
-      RVW instance = XmlWriterCache.Find<RVW>(xmlNamespace + "/" + elementName);
+      SubscribeRequestSerializer instance = XmlWriterCache.Find<SubscribeRequestSerializer>(xmlNamespace + "/" + elementName);
       if (instance == null)
       {
-        instance = new RVW(elementName, xmlNamespace);
+        instance = new SubscribeRequestSerializer(elementName, xmlNamespace);
         XmlWriterCache.Add(instance);
       }
       return instance;
@@ -1159,23 +1159,23 @@ namespace Rebex.Exchange
     {
       if (ElementName != null)
         writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
-      baseWriter.WE(writer, request);
+      baseWriter.Write(writer, request);
       if (request.RJ != null)
       {
         // Each branch casts to the type it has just tested, so the cast cannot fail.
         if (request.RJ.GetType() == typeof(CVY))
         {
-          pushSubscriptionWriter = IGW.YE("PushSubscriptionRequest", "http://schemas.microsoft.com/exchange/services/2006/messages");
+          pushSubscriptionWriter = IGW.GetWriter("PushSubscriptionRequest", "http://schemas.microsoft.com/exchange/services/2006/messages");
           pushSubscriptionWriter.Write(writer, (CVY)request.RJ);
         }
         if (request.RJ.GetType() == typeof(DVY))
         {
-          pullSubscriptionWriter = PGW.YE("PullSubscriptionRequest", "http://schemas.microsoft.com/exchange/services/2006/messages");
+          pullSubscriptionWriter = PGW.GetWriter("PullSubscriptionRequest", "http://schemas.microsoft.com/exchange/services/2006/messages");
           pullSubscriptionWriter.Write(writer, (DVY)request.RJ);
         }
         if (request.RJ.GetType() == typeof(XSY))
         {
-          streamingSubscriptionWriter = ZGW.YE("StreamingSubscriptionRequest", "http://schemas.microsoft.com/exchange/services/2006/messages");
+          streamingSubscriptionWriter = ZGW.GetWriter("StreamingSubscriptionRequest", "http://schemas.microsoft.com/exchange/services/2006/messages");
           streamingSubscriptionWriter.Write(writer, (XSY)request.RJ);
         }
       }
@@ -1184,30 +1184,30 @@ namespace Rebex.Exchange
     }
   }
   /// <summary>
-  /// Class QVW.
+  /// Class CreateManagedFolderRequestSerializer.
   /// Implements the <see cref="Rebex.Exchange.XmlObjectWriter{Rebex.Exchange.EIY}" />
   /// </summary>
   /// <seealso cref="Rebex.Exchange.XmlObjectWriter{Rebex.Exchange.EIY}" />
-  internal class QVW : XmlObjectWriter<EIY>
+  internal class CreateManagedFolderRequestSerializer : XmlObjectWriter<EIY>
   {
-    private TNW baseWriter;
+    private BaseRequestXmlWriter baseWriter;
     private EmailAddressXmlWriter mailboxWriter;
 
     /// <summary>
-    /// Initializes a new instance of the <see cref="QVW" /> class.
+    /// Initializes a new instance of the <see cref="CreateManagedFolderRequestSerializer" /> class.
     /// </summary>
-    public QVW(string elementName, string xmlNamespace) : base(elementName, xmlNamespace)
+    public CreateManagedFolderRequestSerializer(string elementName, string xmlNamespace) : base(elementName, xmlNamespace)
     {
-      baseWriter = TNW.YE(null, xmlNamespace);
+      baseWriter = BaseRequestXmlWriter.GetWriter(null, xmlNamespace);
     }
 
 
-    public static QVW YE(string elementName, string xmlNamespace)
+    public static CreateManagedFolderRequestSerializer GetWriter(string elementName, string xmlNamespace)
     {
-      QVW instance = XmlWriterCache.Find<QVW>(xmlNamespace + "/" + elementName);
+      CreateManagedFolderRequestSerializer instance = XmlWriterCache.Find<CreateManagedFolderRequestSerializer>(xmlNamespace + "/" + elementName);
       if (instance == null)
       {
-        instance = new QVW(elementName, xmlNamespace);
+        instance = new CreateManagedFolderRequestSerializer(elementName, xmlNamespace);
         XmlWriterCache.Add(instance);
       }
       return instance;
@@ -1221,47 +1221,47 @@ namespace Rebex.Exchange
     {
       if (ElementName != null)
         writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
-      baseWriter.WE(writer, request);
-      if (request.QJ != null)
+      baseWriter.Write(writer, request);
+      if (request.FolderNames != null)
       {
         writer.WriteStartElement("m", "FolderNames", "http://schemas.microsoft.com/exchange/services/2006/messages");
-        foreach (string folderName in request.QJ)
+        foreach (string folderName in request.FolderNames)
           ValueWriter.Write(writer, folderName, "FolderName", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
         writer.WriteEndElement();
       }
-      if (request.UT != null)
+      if (request.Mailbox != null)
       {
         mailboxWriter = EmailAddressXmlWriter.GetWriter("Mailbox", "http://schemas.microsoft.com/exchange/services/2006/messages");
-        mailboxWriter.Write(writer, request.UT);
+        mailboxWriter.Write(writer, request.Mailbox);
       }
       if (ElementName != null)
         writer.WriteEndElement();
     }
   }
   /// <summary>
-  /// Class KVW.
+  /// Class GetServerTimeZonesRequestSerializer.
   /// Implements the <see cref="Rebex.Exchange.XmlObjectWriter{Rebex.Exchange.SIY}" />
   /// </summary>
   /// <seealso cref="Rebex.Exchange.XmlObjectWriter{Rebex.Exchange.SIY}" />
-  internal class KVW : XmlObjectWriter<SIY>
+  internal class GetServerTimeZonesRequestSerializer : XmlObjectWriter<SIY>
   {
-    private TNW baseWriter;
+    private BaseRequestXmlWriter baseWriter;
 
     /// <summary>
-    /// Initializes a new instance of the <see cref="KVW" /> class.
+    /// Initializes a new instance of the <see cref="GetServerTimeZonesRequestSerializer" /> class.
     /// </summary>
-    public KVW(string elementName, string xmlNamespace) : base(elementName, xmlNamespace)
+    public GetServerTimeZonesRequestSerializer(string elementName, string xmlNamespace) : base(elementName, xmlNamespace)
     {
-      baseWriter = TNW.YE(null, xmlNamespace);
+      baseWriter = BaseRequestXmlWriter.GetWriter(null, xmlNamespace);
     }
 
 
-    public static KVW YE(string elementName, string xmlNamespace)
+    public static GetServerTimeZonesRequestSerializer GetWriter(string elementName, string xmlNamespace)
     {
-      KVW instance = XmlWriterCache.Find<KVW>(xmlNamespace + "/" + elementName);
+      GetServerTimeZonesRequestSerializer instance = XmlWriterCache.Find<GetServerTimeZonesRequestSerializer>(xmlNamespace + "/" + elementName);
       if (instance == null)
       {
-        instance = new KVW(elementName, xmlNamespace);
+        instance = new GetServerTimeZonesRequestSerializer(elementName, xmlNamespace);
         XmlWriterCache.Add(instance);
       }
       return instance;
@@ -1274,15 +1274,15 @@ namespace Rebex.Exchange
     {
       if (ElementName != null)
         writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
-      baseWriter.WE(writer, request);
+      baseWriter.Write(writer, request);
       // ReturnFullTimeZoneData is written only when the GJ flag is set.
-      if (request.GJ)
-        ValueWriter.Write(writer, request.UJ, "ReturnFullTimeZoneData", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Attribute);
+      if (request.ReturnFullTimeZoneDataSpecified)
+        ValueWriter.Write(writer, request.ReturnFullTimeZoneData, "ReturnFullTimeZoneData", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Attribute);
       // A null id list writes no Ids wrapper. An empty list writes an empty wrapper.
-      if (request.KJ != null)
+      if (request.Ids != null)
       {
         writer.WriteStartElement("m", "Ids", "http://schemas.microsoft.com/exchange/services/2006/messages");
-        foreach (string id in request.KJ)
+        foreach (string id in request.Ids)
           ValueWriter.Write(writer, id, "Id", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
         writer.WriteEndElement();
       }
@@ -1291,30 +1291,30 @@ namespace Rebex.Exchange
     }
   }
   /// <summary>
-  /// Class UVW.
+  /// Class ExpandDLRequestSerializer.
   /// Implements the <see cref="Rebex.Exchange.XmlObjectWriter{Rebex.Exchange.VIY}" />
   /// </summary>
   /// <seealso cref="Rebex.Exchange.XmlObjectWriter{Rebex.Exchange.VIY}" />
-  internal class UVW : XmlObjectWriter<VIY>
+  internal class ExpandDLRequestSerializer : XmlObjectWriter<VIY>
   {
-    private TNW baseWriter;
+    private BaseRequestXmlWriter baseWriter;
     private EmailAddressXmlWriter mailboxWriter;
 
     /// <summary>
-    /// Initializes a new instance of the <see cref="UVW" /> class.
+    /// Initializes a new instance of the <see cref="ExpandDLRequestSerializer" /> class.
     /// </summary>
-    public UVW(string elementName, string xmlNamespace) : base(elementName, xmlNamespace)
+    public ExpandDLRequestSerializer(string elementName, string xmlNamespace) : base(elementName, xmlNamespace)
     {
-      baseWriter = TNW.YE(null, xmlNamespace);
+      baseWriter = BaseRequestXmlWriter.GetWriter(null, xmlNamespace);
     }
 
 
-    public static UVW YE(string elementName, string xmlNamespace)
+    public static ExpandDLRequestSerializer GetWriter(string elementName, string xmlNamespace)
     {
-      UVW instance = XmlWriterCache.Find<UVW>(xmlNamespace + "/" + elementName);
+      ExpandDLRequestSerializer instance = XmlWriterCache.Find<ExpandDLRequestSerializer>(xmlNamespace + "/" + elementName);
       if (instance == null)
       {
-        instance = new UVW(elementName, xmlNamespace);
+        instance = new ExpandDLRequestSerializer(elementName, xmlNamespace);
         XmlWriterCache.Add(instance);
       }
       return instance;
@@ -1327,11 +1327,11 @@ namespace Rebex.Exchange
     {
       if (ElementName != null)
         writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
-      baseWriter.WE(writer, request);
-      if (request.UT != null)
+      baseWriter.Write(writer, request);
+      if (request.Mailbox != null)
       {
         mailboxWriter = EmailAddressXmlWriter.GetWriter("Mailbox", "http://schemas.microsoft.com/exchange/services/2006/messages");
-        mailboxWriter.Write(writer, request.UT);
+        mailboxWriter.Write(writer, request.Mailbox);
       }
       if (ElementName != null)
         writer.WriteEndElement();
@@ -1344,18 +1344,18 @@ namespace Rebex.Exchange
   /// <seealso cref="Rebex.Exchange.XmlObjectWriter{Rebex.Exchange.ZIY}" />
   internal class GVW : XmlObjectWriter<ZIY>
   {
-    private TNW baseWriter;
+    private BaseRequestXmlWriter baseWriter;
 
     /// <summary>
     /// Initializes a new instance of the <see cref="GVW" /> class.
     /// </summary>
     public GVW(string elementName, string xmlNamespace) : base(elementName, xmlNamespace)
     {
-      baseWriter = TNW.YE(null, xmlNamespace);
+      baseWriter = BaseRequestXmlWriter.GetWriter(null, xmlNamespace);
     }
 
 
-    public static GVW YE(string elementName, string xmlNamespace)
+    public static GVW GetWriter(string elementName, string xmlNamespace)
     {
       GVW instance = XmlWriterCache.Find<GVW>(xmlNamespace + "/" + elementName);
       if (instance == null)
@@ -1373,9 +1373,9 @@ namespace Rebex.Exchange
     {
       if (ElementName != null)
         writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
-      baseWriter.WE(writer, request);
-      ValueWriter.Write(writer, request.LJ, "ConfigurationObject", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
-      ValueWriter.Write(writer, request.NJ, "PromptName", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
+      baseWriter.Write(writer, request);
+      ValueWriter.Write(writer, request.ConfigurationObject, "ConfigurationObject", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
+      ValueWriter.Write(writer, request.PromptName, "PromptName", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
       if (ElementName != null)
         writer.WriteEndElement();
     }
@@ -1387,18 +1387,18 @@ namespace Rebex.Exchange
   /// <seealso cref="Rebex.Exchange.XmlObjectWriter{Rebex.Exchange.HIY}" />
   internal class LVW : XmlObjectWriter<HIY>
   {
-    private TNW baseWriter;
+    private BaseRequestXmlWriter baseWriter;
 
     /// <summary>
     /// Initializes a new instance of the <see cref="LVW" /> class.
     /// </summary>
     public LVW(string elementName, string xmlNamespace) : base(elementName, xmlNamespace)
     {
-      baseWriter = TNW.YE(null, xmlNamespace);
+      baseWriter = BaseRequestXmlWriter.GetWriter(null, xmlNamespace);
     }
 
 
-    public static LVW YE(string elementName, string xmlNamespace)
+    public static LVW GetWriter(string elementName, string xmlNamespace)
     {
       LVW instance = XmlWriterCache.Find<LVW>(xmlNamespace + "/" + elementName);
       if (instance == null)
@@ -1417,9 +1417,9 @@ namespace Rebex.Exchange
     {
       if (ElementName != null)
         writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
-      baseWriter.WE(writer, request);
-      ValueWriter.Write(writer, request.LJ, "ConfigurationObject", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
-      ValueWriter.Write(writer, request.EJ, "HoursElapsedSinceLastModified", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
+      baseWriter.Write(writer, request);
+      ValueWriter.Write(writer, request.ConfigurationObject, "ConfigurationObject", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
+      ValueWriter.Write(writer, request.HoursElapsedSinceLastModified, "HoursElapsedSinceLastModified", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
       if (ElementName != null)
         writer.WriteEndElement();
     }
@@ -1431,18 +1431,18 @@ namespace Rebex.Exchange
   /// <seealso cref="Rebex.Exchange.XmlObjectWriter{Rebex.Exchange.PIY}" />
   internal class NVW : XmlObjectWriter<PIY>
   {
-    private TNW baseWriter;
+    private BaseRequestXmlWriter baseWriter;
 
     /// <summary>
     /// Initializes a new instance of the <see cref="NVW" /> class.
     /// </summary>
     public NVW(string elementName, string xmlNamespace) : base(elementName, xmlNamespace)
     {
-      baseWriter = TNW.YE(null, xmlNamespace);
+      baseWriter = BaseRequestXmlWriter.GetWriter(null, xmlNamespace);
     }
 
 
-    public static NVW YE(string elementName, string xmlNamespace)
+    public static NVW GetWriter(string elementName, string xmlNamespace)
     {
       NVW instance = XmlWriterCache.Find<NVW>(xmlNamespace + "/" + elementName);
       if (instance == null)
@@ -1461,10 +1461,10 @@ namespace Rebex.Exchange
     {
       if (ElementName != null)
         writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
-      baseWriter.WE(writer, request);
-      ValueWriter.Write(writer, request.LJ, "ConfigurationObject", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
-      ValueWriter.Write(writer, request.NJ, "PromptName", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
-      ValueWriter.Write(writer, request.TC, "AudioData", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
+      baseWriter.Write(writer, request);
+      ValueWriter.Write(writer, request.ConfigurationObject, "ConfigurationObject", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
+      ValueWriter.Write(writer, request.PromptName, "PromptName", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
+      ValueWriter.Write(writer, request.AudioData, "AudioData", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
       if (ElementName != null)
         writer.WriteEndElement();
     }

@@ -5,32 +5,32 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// Monthly pattern on a numbered weekday, e.g. index and day together, plus Interval.
 	/// </summary>
-	internal class RelativeMonthlyRecurrenceReader : BE<JYY>
+	internal class RelativeMonthlyRecurrenceReader : XmlObjectReader<RelativeMonthlyRecurrence>
 	{
 		private IntervalRecurrencePatternReader baseReader;
 
 		public RelativeMonthlyRecurrenceReader(string name)
 			: base(name)
 		{
-			baseReader = IntervalRecurrencePatternReader.UE(null);
+			baseReader = IntervalRecurrencePatternReader.GetReader(null);
 		}
 
-		public static RelativeMonthlyRecurrenceReader UE(string name)
+		public static RelativeMonthlyRecurrenceReader GetReader(string name)
 		{
-			RelativeMonthlyRecurrenceReader instance = ZE.R<RelativeMonthlyRecurrenceReader>(name);
+			RelativeMonthlyRecurrenceReader instance = XmlReaderCache.Find<RelativeMonthlyRecurrenceReader>(name);
 			if (instance == null)
 			{
 				instance = new RelativeMonthlyRecurrenceReader(name);
-				ZE.Q(instance);
+				XmlReaderCache.Add(instance);
 			}
 			return instance;
 		}
 
-		public override void WE(XmlReader reader, JYY pattern)
+		public override void Read(XmlReader reader, RelativeMonthlyRecurrence pattern)
 		{
-			if (OE(reader))
+			if (IsAtStart(reader))
 			{
-				AE(reader);
+				Advance(reader);
 			}
 			bool more;
 			do
@@ -47,7 +47,7 @@ namespace Rebex.Exchange
 							text = reader.Value;
 							// Unlike the weekly and relative yearly readers, the days of week are
 							// converted rather than kept as text.
-							pattern.A = TSC.D(text);
+							pattern.DaysOfWeek = TSC.Parse(text);
 						}
 					}
 					else if (localName == "DayOfWeekIndex")
@@ -56,19 +56,19 @@ namespace Rebex.Exchange
 						{
 							reader.Read();
 							text = reader.Value;
-							pattern.T = ASC.D(text);
+							pattern.DayOfWeekIndex = ASC.Parse(text);
 						}
 					}
 					else
 					{
-						baseReader.WE(reader, pattern);
+						baseReader.Read(reader, pattern);
 					}
 				}
-				if (YE)
+				if (NeedsAdvance)
 				{
-					AE(reader);
+					Advance(reader);
 				}
-				more = RE(reader);
+				more = HasMoreNodes(reader);
 			}
 			while (more);
 		}

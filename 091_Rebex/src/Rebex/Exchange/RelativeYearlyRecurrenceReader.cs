@@ -6,32 +6,32 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// Yearly pattern such as a numbered weekday of a given month; it has no Interval.
 	/// </summary>
-	internal class RelativeYearlyRecurrenceReader : BE<OYY>
+	internal class RelativeYearlyRecurrenceReader : XmlObjectReader<RelativeYearlyRecurrence>
 	{
 		private RecurrencePatternBaseReader baseReader;
 
 		public RelativeYearlyRecurrenceReader(string name)
 			: base(name)
 		{
-			baseReader = RecurrencePatternBaseReader.UE(null);
+			baseReader = RecurrencePatternBaseReader.GetReader(null);
 		}
 
-		public static RelativeYearlyRecurrenceReader UE(string name)
+		public static RelativeYearlyRecurrenceReader GetReader(string name)
 		{
-			RelativeYearlyRecurrenceReader instance = ZE.R<RelativeYearlyRecurrenceReader>(name);
+			RelativeYearlyRecurrenceReader instance = XmlReaderCache.Find<RelativeYearlyRecurrenceReader>(name);
 			if (instance == null)
 			{
 				instance = new RelativeYearlyRecurrenceReader(name);
-				ZE.Q(instance);
+				XmlReaderCache.Add(instance);
 			}
 			return instance;
 		}
 
-		public override void WE(XmlReader reader, OYY pattern)
+		public override void Read(XmlReader reader, RelativeYearlyRecurrence pattern)
 		{
-			if (OE(reader))
+			if (IsAtStart(reader))
 			{
-				AE(reader);
+				Advance(reader);
 			}
 			bool more;
 			do
@@ -48,7 +48,7 @@ namespace Rebex.Exchange
 							text = reader.Value;
 							// Days of week are kept as raw text here, whereas the relative monthly
 							// reader converts them.
-							pattern.A = text;
+							pattern.DaysOfWeek = text;
 						}
 					}
 					else if (localName == "DayOfWeekIndex")
@@ -59,7 +59,7 @@ namespace Rebex.Exchange
 							text = reader.Value;
 							// The week index text is converted by the same converter the relative
 							// monthly reader uses.
-							pattern.T = ASC.D(text);
+							pattern.DayOfWeekIndex = ASC.Parse(text);
 						}
 					}
 					else if (localName == "Month")
@@ -68,19 +68,19 @@ namespace Rebex.Exchange
 						{
 							reader.Read();
 							text = reader.Value;
-							pattern.O = YSC.D(text);
+							pattern.Month = YSC.Parse(text);
 						}
 					}
 					else
 					{
-						baseReader.WE(reader, pattern);
+						baseReader.Read(reader, pattern);
 					}
 				}
-				if (YE)
+				if (NeedsAdvance)
 				{
-					AE(reader);
+					Advance(reader);
 				}
-				more = RE(reader);
+				more = HasMoreNodes(reader);
 			}
 			while (more);
 		}

@@ -6,7 +6,7 @@ namespace Rebex.Exchange
 {
 	internal static class SubscriptionRequestReaderParts
 	{
-		public static bool Read(HE owner, XmlReader reader, SubscriptionRequestBase value)
+		public static bool Read(XmlObjectReader owner, XmlReader reader, SubscriptionRequestBase value)
 		{
 			switch (reader.LocalName)
 			{
@@ -18,29 +18,29 @@ namespace Rebex.Exchange
 			{
 				XmlReader subtree = reader.ReadSubtree();
 				List<XDY> folderIds = new List<XDY>();
-				while (owner.JE(subtree))
+				while (owner.HasSubtreeNodes(subtree))
 				{
 					if (subtree.NodeType == XmlNodeType.Element && subtree.LocalName == "DistinguishedFolderId")
 					{
-						folderIds.Add(GZ.UE("DistinguishedFolderId").WE(subtree.ReadSubtree()));
-						owner.TE(subtree, "DistinguishedFolderId");
+						folderIds.Add(DistinguishedFolderIdReader.GetReader("DistinguishedFolderId").Read(subtree.ReadSubtree()));
+						owner.SkipToEndElement(subtree, "DistinguishedFolderId");
 					}
 					else if (subtree.NodeType == XmlNodeType.Element && subtree.LocalName == "FolderId")
 					{
-						folderIds.Add(KZ.UE("FolderId").WE(subtree.ReadSubtree()));
-						owner.TE(subtree, "FolderId");
+						folderIds.Add(FolderIdReader.GetReader("FolderId").Read(subtree.ReadSubtree()));
+						owner.SkipToEndElement(subtree, "FolderId");
 					}
 					subtree.Read();
 				}
 				value.FolderIds = folderIds.ToArray();
-				owner.TE(reader, "FolderIds");
+				owner.SkipToEndElement(reader, "FolderIds");
 				return true;
 			}
 			case "EventTypes":
 			{
 				XmlReader subtree = reader.ReadSubtree();
 				List<NotificationEventTypeType> eventTypes = new List<NotificationEventTypeType>();
-				while (owner.JE(subtree))
+				while (owner.HasSubtreeNodes(subtree))
 				{
 					if (subtree.NodeType == XmlNodeType.Element && subtree.LocalName == "EventType" && !subtree.IsEmptyElement)
 					{
@@ -50,7 +50,7 @@ namespace Rebex.Exchange
 					subtree.Read();
 				}
 				value.EventTypes = eventTypes.ToArray();
-				owner.TE(reader, "EventTypes");
+				owner.SkipToEndElement(reader, "EventTypes");
 				return true;
 			}
 			}
@@ -61,28 +61,28 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// Reads a PushSubscriptionRequest (CVY), the opposite of IGW.
 	/// </summary>
-	internal class PushSubscriptionRequestReader : BE<CVY>
+	internal class PushSubscriptionRequestReader : XmlObjectReader<CVY>
 	{
 		public PushSubscriptionRequestReader(string name) : base(name)
 		{
 		}
 
-		public static PushSubscriptionRequestReader UE(string name)
+		public static PushSubscriptionRequestReader GetReader(string name)
 		{
-			PushSubscriptionRequestReader instance = ZE.R<PushSubscriptionRequestReader>(name);
+			PushSubscriptionRequestReader instance = XmlReaderCache.Find<PushSubscriptionRequestReader>(name);
 			if (instance == null)
 			{
 				instance = new PushSubscriptionRequestReader(name);
-				ZE.Q(instance);
+				XmlReaderCache.Add(instance);
 			}
 			return instance;
 		}
 
-		public override void WE(XmlReader reader, CVY request)
+		public override void Read(XmlReader reader, CVY request)
 		{
-			if (OE(reader))
+			if (IsAtStart(reader))
 			{
-				AE(reader);
+				Advance(reader);
 			}
 			do
 			{
@@ -108,40 +108,40 @@ namespace Rebex.Exchange
 						break;
 					}
 				}
-				if (YE)
+				if (NeedsAdvance)
 				{
-					AE(reader);
+					Advance(reader);
 				}
 			}
-			while (RE(reader));
+			while (HasMoreNodes(reader));
 		}
 	}
 
 	/// <summary>
 	/// Reads a PullSubscriptionRequest (DVY), the opposite of PGW.
 	/// </summary>
-	internal class PullSubscriptionRequestReader : BE<DVY>
+	internal class PullSubscriptionRequestReader : XmlObjectReader<DVY>
 	{
 		public PullSubscriptionRequestReader(string name) : base(name)
 		{
 		}
 
-		public static PullSubscriptionRequestReader UE(string name)
+		public static PullSubscriptionRequestReader GetReader(string name)
 		{
-			PullSubscriptionRequestReader instance = ZE.R<PullSubscriptionRequestReader>(name);
+			PullSubscriptionRequestReader instance = XmlReaderCache.Find<PullSubscriptionRequestReader>(name);
 			if (instance == null)
 			{
 				instance = new PullSubscriptionRequestReader(name);
-				ZE.Q(instance);
+				XmlReaderCache.Add(instance);
 			}
 			return instance;
 		}
 
-		public override void WE(XmlReader reader, DVY request)
+		public override void Read(XmlReader reader, DVY request)
 		{
-			if (OE(reader))
+			if (IsAtStart(reader))
 			{
-				AE(reader);
+				Advance(reader);
 			}
 			do
 			{
@@ -159,12 +159,12 @@ namespace Rebex.Exchange
 						break;
 					}
 				}
-				if (YE)
+				if (NeedsAdvance)
 				{
-					AE(reader);
+					Advance(reader);
 				}
 			}
-			while (RE(reader));
+			while (HasMoreNodes(reader));
 		}
 	}
 }

@@ -311,12 +311,12 @@ namespace Rebex.Exchange
 			
 			
 			
-			ValueWriter.Write(writer, value.D, "OrganizerLocation", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			ValueWriter.Write(writer, value.OrganizerLocation, "OrganizerLocation", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 						
 			
 			
 			
-			ValueWriter.Write(writer, value.C, "AttendeeLocation", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			ValueWriter.Write(writer, value.AttendeeLocation, "AttendeeLocation", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 						
 	
 				
@@ -426,15 +426,15 @@ namespace Rebex.Exchange
 			
 			
 			
-			ValueWriter.Write(writer, value.O, "OccurrenceDate", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			ValueWriter.Write(writer, value.OccurrenceDate, "OccurrenceDate", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 						
 			
 			// The flag separates "not set" from false. Without the check, an unset bool would be
 			// sent as false.
-			if (value.T) {
+			if (value.IsOccurrencePresentSpecified) {
 			
 				
-				ValueWriter.Write(writer, value.A, "IsOccurrencePresent", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+				ValueWriter.Write(writer, value.IsOccurrencePresent, "IsOccurrencePresent", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 											
 			}
 			
@@ -464,7 +464,7 @@ namespace Rebex.Exchange
 			
 		}	
 			
-		public static YGW YE(string elementName, string xmlNamespace) {
+		public static YGW GetWriter(string elementName, string xmlNamespace) {
 			
 			YGW serializer;
 			
@@ -539,7 +539,7 @@ namespace Rebex.Exchange
 	/// </summary>
 	internal class OGW : XmlObjectWriter<KSY> {
 		
-		private PFC m_clientExtension;
+		private ClientExtensionXmlWriter m_clientExtension;
 
 
 		public OGW(string elementName, string xmlNamespace)
@@ -547,7 +547,7 @@ namespace Rebex.Exchange
 			
 		}	
 			
-		public static OGW YE(string elementName, string xmlNamespace) {
+		public static OGW GetWriter(string elementName, string xmlNamespace) {
 			
 			OGW serializer;
 			
@@ -576,19 +576,19 @@ namespace Rebex.Exchange
 			// Attributes must be written before any child element, because XmlWriter rejects an
 			// attribute once element content has started. That is why ActionId and ExtensionId
 			// come ahead of the ClientExtension child.
-			ValueWriter.Write(writer, value.C, "ActionId", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
+			ValueWriter.Write(writer, value.ActionId, "ActionId", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
 						
 			
 			
 			
-			ValueWriter.Write(writer, value.O, "ExtensionId", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
+			ValueWriter.Write(writer, value.ExtensionId, "ExtensionId", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
 						
 			
 			// A null ClientExtension omits the child element, leaving only the attributes.
-			if (value.D != null) {
+			if (value.ClientExtension != null) {
 			
-				m_clientExtension = PFC.YE("ClientExtension", "http://schemas.microsoft.com/exchange/services/2006/types");
-				m_clientExtension.Write(writer, value.D);
+				m_clientExtension = ClientExtensionXmlWriter.GetWriter("ClientExtension", "http://schemas.microsoft.com/exchange/services/2006/types");
+				m_clientExtension.Write(writer, value.ClientExtension);
 			
 				
 			}
@@ -613,7 +613,7 @@ namespace Rebex.Exchange
 			
 		}	
 			
-		public static AGW YE(string elementName, string xmlNamespace) {
+		public static AGW GetWriter(string elementName, string xmlNamespace) {
 			
 			AGW serializer;
 			
@@ -642,27 +642,27 @@ namespace Rebex.Exchange
 			// UserId and EnabledOnly are attributes, so they must stay ahead of the
 			// UserEnabledExtensions and UserDisabledExtensions child elements. Moving them after a
 			// child would make XmlWriter throw.
-			ValueWriter.Write(writer, value.O, "UserId", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
+			ValueWriter.Write(writer, value.UserId, "UserId", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
 						
 			
 			// Without the flag check, a false default would be written as an explicit attribute.
-			if (value.T) {
+			if (value.EnabledOnlySpecified) {
 			
 				
-				ValueWriter.Write(writer, value.A, "EnabledOnly", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
+				ValueWriter.Write(writer, value.EnabledOnly, "EnabledOnly", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
 											
 			}
 			
 			
 			// A null list omits the wrapper entirely. An empty list still writes an empty
 			// UserEnabledExtensions element, which is a different request.
-			if (value.D != null) {
+			if (value.UserEnabledExtensions != null) {
 			
 				// Collection wrappers use the fixed prefix "t" instead of looking it up like the
 				// element's own start tag. Output depends on that prefix being bound to the types
 				// namespace or being declarable here.
 				writer.WriteStartElement("t", "UserEnabledExtensions", "http://schemas.microsoft.com/exchange/services/2006/types");
-				foreach(string enabledExtension in value.D) {
+				foreach(string enabledExtension in value.UserEnabledExtensions) {
 					
 					// Each entry is written as a String element in the types namespace.
 					ValueWriter.Write(writer, enabledExtension, "String", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
@@ -677,10 +677,10 @@ namespace Rebex.Exchange
 		
 			// Same null-versus-empty rule as the enabled list: null omits the element, and empty
 			// writes an empty wrapper.
-			if (value.C != null) {
+			if (value.UserDisabledExtensions != null) {
 			
 				writer.WriteStartElement("t", "UserDisabledExtensions", "http://schemas.microsoft.com/exchange/services/2006/types");
-				foreach(string disabledExtension in value.C) {
+				foreach(string disabledExtension in value.UserDisabledExtensions) {
 					
 					ValueWriter.Write(writer, disabledExtension, "String", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 										
@@ -713,7 +713,7 @@ namespace Rebex.Exchange
 			
 		}	
 			
-		public static TGW YE(string elementName, string xmlNamespace) {
+		public static TGW GetWriter(string elementName, string xmlNamespace) {
 			
 			TGW serializer;
 			
@@ -740,16 +740,16 @@ namespace Rebex.Exchange
 		
 			// The conversation id reuses the item id serializer under the element name
 			// ConversationId.
-			if (value.D != null) {
+			if (value.ConversationId != null) {
 			
 				m_conversationId = ItemIdXmlWriter.GetWriter("ConversationId", "http://schemas.microsoft.com/exchange/services/2006/types");
-				m_conversationId.Write(writer, value.D);
+				m_conversationId.Write(writer, value.ConversationId);
 			
 				
 			}
 			
 			
-			ValueWriter.Write(writer, value.C, "SyncState", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			ValueWriter.Write(writer, value.SyncState, "SyncState", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 						
 	
 				
@@ -774,7 +774,7 @@ namespace Rebex.Exchange
 			
 		}	
 			
-		public static JGW YE(string elementName, string xmlNamespace) {
+		public static JGW GetWriter(string elementName, string xmlNamespace) {
 			
 			JGW serializer;
 			
@@ -800,21 +800,21 @@ namespace Rebex.Exchange
 	
 		
 			
-			ValueWriter.Write(writer, value.D, "BaseShape", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			ValueWriter.Write(writer, value.BaseShape, "BaseShape", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 						
 			
 			// Null skips AdditionalProperties. An empty list writes an empty wrapper element.
-			if (value.C != null) {
+			if (value.AdditionalProperties != null) {
 			
 				writer.WriteStartElement("t", "AdditionalProperties", "http://schemas.microsoft.com/exchange/services/2006/types");
 				// Every entry here is written as ExtendedFieldURI, since the list only holds
 				// extended field paths.
-				foreach(PathToExtendedField property in value.C) {
+				foreach(PathToExtendedField property in value.AdditionalProperties) {
 					
 					// Create is called once per property, but after the first lookup it returns
 					// the same cached instance, so the loop does not allocate a serializer per
 					// item.
-					m_extendedFieldUri = JBC.YE("ExtendedFieldURI", "http://schemas.microsoft.com/exchange/services/2006/types");
+					m_extendedFieldUri = JBC.GetWriter("ExtendedFieldURI", "http://schemas.microsoft.com/exchange/services/2006/types");
 					m_extendedFieldUri.Write(writer, property);
 					
 					
@@ -837,7 +837,7 @@ namespace Rebex.Exchange
 	/// Non-generic base for rule operations. It writes only an optional element and has no content.
 	/// Write here is not an override, so it is reached only through a direct call on this type.
 	/// </summary>
-	internal class RuleOperationTypeSerializable : APC {
+	internal class RuleOperationTypeSerializable : XmlObjectWriter {
 		
 
 		public RuleOperationTypeSerializable(string elementName, string xmlNamespace)
@@ -845,7 +845,7 @@ namespace Rebex.Exchange
 			
 		}	
 			
-		public static RuleOperationTypeSerializable YE(string elementName, string xmlNamespace) {
+		public static RuleOperationTypeSerializable GetWriter(string elementName, string xmlNamespace) {
 			
 			RuleOperationTypeSerializable serializer;
 			
@@ -892,11 +892,11 @@ namespace Rebex.Exchange
 			
 			// Base created with a null element name so that it adds nothing around this element's
 			// content.
-			m_ruleOperationSerializable = RuleOperationTypeSerializable.YE(null, xmlNamespace); 
+			m_ruleOperationSerializable = RuleOperationTypeSerializable.GetWriter(null, xmlNamespace); 
 			
 		}	
 			
-		public static QGW YE(string elementName, string xmlNamespace) {
+		public static QGW GetWriter(string elementName, string xmlNamespace) {
 			
 			QGW serializer;
 			
@@ -927,7 +927,7 @@ namespace Rebex.Exchange
 			
 			
 			
-			ValueWriter.Write(writer, value.D, "RuleId", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			ValueWriter.Write(writer, value.RuleId, "RuleId", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 						
 	
 				
@@ -951,11 +951,11 @@ namespace Rebex.Exchange
 		public KGW(string elementName, string xmlNamespace)
 					: base(elementName, xmlNamespace) {
 			
-			m_ruleOperationSerializable = RuleOperationTypeSerializable.YE(null, xmlNamespace); 
+			m_ruleOperationSerializable = RuleOperationTypeSerializable.GetWriter(null, xmlNamespace); 
 			
 		}	
 			
-		public static KGW YE(string elementName, string xmlNamespace) {
+		public static KGW GetWriter(string elementName, string xmlNamespace) {
 			
 			KGW serializer;
 			
@@ -986,10 +986,10 @@ namespace Rebex.Exchange
 			
 			
 			// A null Rule leaves the element with no children.
-			if (value.C != null) {
+			if (value.Rule != null) {
 			
 				m_rule = RuleSerializer.GetInstance("Rule", "http://schemas.microsoft.com/exchange/services/2006/types");
-				m_rule.Write(writer, value.C);
+				m_rule.Write(writer, value.Rule);
 			
 				
 			}
@@ -1126,7 +1126,7 @@ namespace Rebex.Exchange
 			
 		}	
 			
-		public static LGW YE(string elementName, string xmlNamespace) {
+		public static LGW GetWriter(string elementName, string xmlNamespace) {
 			
 			LGW serializer;
 			
@@ -1152,19 +1152,19 @@ namespace Rebex.Exchange
 	
 		
 			
-			ValueWriter.Write(writer, value.D, "ActionType", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			ValueWriter.Write(writer, value.ActionType, "ActionType", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 						
 			
-			if (value.C != null) {
+			if (value.ItemId != null) {
 			
 				m_itemId = ItemIdXmlWriter.GetWriter("ItemId", "http://schemas.microsoft.com/exchange/services/2006/types");
-				m_itemId.Write(writer, value.C);
+				m_itemId.Write(writer, value.ItemId);
 			
 				
 			}
 			
 			
-			ValueWriter.Write(writer, value.O, "NewReminderTime", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			ValueWriter.Write(writer, value.NewReminderTime, "NewReminderTime", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 						
 	
 				
@@ -1189,7 +1189,7 @@ namespace Rebex.Exchange
 			
 		}	
 			
-		public static NGW YE(string elementName, string xmlNamespace) {
+		public static NGW GetWriter(string elementName, string xmlNamespace) {
 			
 			NGW serializer;
 			
@@ -1215,60 +1215,60 @@ namespace Rebex.Exchange
 	
 		
 			// Without this check, an unset threshold would go out as its default value.
-			if (value.C) {
+			if (value.GoodThresholdSpecified) {
 			
 				
-				ValueWriter.Write(writer, value.D, "GoodThreshold", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+				ValueWriter.Write(writer, value.GoodThreshold, "GoodThreshold", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 											
 			}
 			
 			
-			if (value.A) {
+			if (value.MaximumResultsByDaySpecified) {
 			
 				
-				ValueWriter.Write(writer, value.O, "MaximumResultsByDay", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+				ValueWriter.Write(writer, value.MaximumResultsByDay, "MaximumResultsByDay", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 											
 			}
 			
 			
-			if (value.J) {
+			if (value.MaximumNonWorkHourResultsByDaySpecified) {
 			
 				
-				ValueWriter.Write(writer, value.T, "MaximumNonWorkHourResultsByDay", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+				ValueWriter.Write(writer, value.MaximumNonWorkHourResultsByDay, "MaximumNonWorkHourResultsByDay", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 											
 			}
 			
 			
-			if (value.Q) {
+			if (value.MeetingDurationInMinutesSpecified) {
 			
 				
-				ValueWriter.Write(writer, value.R, "MeetingDurationInMinutes", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+				ValueWriter.Write(writer, value.MeetingDurationInMinutes, "MeetingDurationInMinutes", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 											
 			}
 			
 			
-			if (value.L) {
+			if (value.MinimumSuggestionQualitySpecified) {
 			
 				
-				ValueWriter.Write(writer, value.U, "MinimumSuggestionQuality", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+				ValueWriter.Write(writer, value.MinimumSuggestionQuality, "MinimumSuggestionQuality", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 											
 			}
 			
 			
 			// The window is a reference type, so a null check stands in for a Specified flag.
-			if (value.N != null) {
+			if (value.DetailedSuggestionsWindow != null) {
 			
 				m_detailedSuggestionsWindow = DurationSerializer.GetInstance("DetailedSuggestionsWindow", "http://schemas.microsoft.com/exchange/services/2006/types");
-				m_detailedSuggestionsWindow.Write(writer, value.N);
+				m_detailedSuggestionsWindow.Write(writer, value.DetailedSuggestionsWindow);
 			
 				
 			}
 			
 			
-			if (value.Z) {
+			if (value.CurrentMeetingTimeSpecified) {
 			
 				
-				ValueWriter.Write(writer, value.V, "CurrentMeetingTime", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+				ValueWriter.Write(writer, value.CurrentMeetingTime, "CurrentMeetingTime", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 											
 			}
 			
@@ -1277,7 +1277,7 @@ namespace Rebex.Exchange
 			
 			// Written without a Specified check, leaving whatever the value writer does with a
 			// null to decide the output.
-			ValueWriter.Write(writer, value.I, "GlobalObjectId", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			ValueWriter.Write(writer, value.GlobalObjectId, "GlobalObjectId", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 						
 	
 				
@@ -1301,7 +1301,7 @@ namespace Rebex.Exchange
 			
 		}	
 			
-		public static EGW YE(string elementName, string xmlNamespace) {
+		public static EGW GetWriter(string elementName, string xmlNamespace) {
 			
 			EGW serializer;
 			
@@ -1326,10 +1326,10 @@ namespace Rebex.Exchange
 			} 
 	
 		
-			if (value.D != null) {
+			if (value.TimeWindow != null) {
 			
 				m_timeWindow = DurationSerializer.GetInstance("TimeWindow", "http://schemas.microsoft.com/exchange/services/2006/types");
-				m_timeWindow.Write(writer, value.D);
+				m_timeWindow.Write(writer, value.TimeWindow);
 			
 				
 			}
@@ -1337,18 +1337,18 @@ namespace Rebex.Exchange
 			
 			// Skipping an unflagged interval keeps a zero default from being sent as a real
 			// interval.
-			if (value.O) {
+			if (value.MergedFreeBusyIntervalInMinutesSpecified) {
 			
 				
-				ValueWriter.Write(writer, value.C, "MergedFreeBusyIntervalInMinutes", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+				ValueWriter.Write(writer, value.MergedFreeBusyIntervalInMinutes, "MergedFreeBusyIntervalInMinutes", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 											
 			}
 			
 			
-			if (value.T) {
+			if (value.RequestedViewSpecified) {
 			
 				
-				ValueWriter.Write(writer, value.A, "RequestedView", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+				ValueWriter.Write(writer, value.RequestedView, "RequestedView", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 											
 			}
 			
@@ -1507,7 +1507,7 @@ namespace Rebex.Exchange
 			
 		}	
 			
-		public static ZGW YE(string elementName, string xmlNamespace) {
+		public static ZGW GetWriter(string elementName, string xmlNamespace) {
 			
 			ZGW serializer;
 			
@@ -1550,18 +1550,18 @@ namespace Rebex.Exchange
 					
 					// Type checks use exact equality, not "is", so a subclass of either folder id
 					// type matches neither branch and is silently left out of FolderIds.
-					if (folder.GetType() == typeof(CCY))
+					if (folder.GetType() == typeof(DistinguishedFolderId))
 					{
 						// Fetched inside the loop, so the cache is consulted once per matching
 						// folder id. The field keeps whichever instance was fetched last.
-						m_distinguishedFolderId = IBC.YE("DistinguishedFolderId", "http://schemas.microsoft.com/exchange/services/2006/types");
+						m_distinguishedFolderId = IBC.GetWriter("DistinguishedFolderId", "http://schemas.microsoft.com/exchange/services/2006/types");
 						
-						m_distinguishedFolderId.Write(writer, (CCY)folder);
+						m_distinguishedFolderId.Write(writer, (DistinguishedFolderId)folder);
 					}
 					
 					if (folder.GetType() == typeof(MDY))
 					{
-						m_folderId = HBC.YE("FolderId", "http://schemas.microsoft.com/exchange/services/2006/types");
+						m_folderId = HBC.GetWriter("FolderId", "http://schemas.microsoft.com/exchange/services/2006/types");
 						
 						m_folderId.Write(writer, (MDY)folder);
 					}
@@ -1604,7 +1604,7 @@ namespace Rebex.Exchange
 	/// Shared content for pull and push subscriptions. Non-generic, with a plain Serialize method,
 	/// so it is used only by explicit calls from those serializers.
 	/// </summary>
-	internal class BaseSubscriptionRequestTypeSerializable : APC {
+	internal class BaseSubscriptionRequestTypeSerializable : XmlObjectWriter {
 		
 		private IBC m_distinguishedFolderId;
 
@@ -1657,18 +1657,18 @@ namespace Rebex.Exchange
 				foreach(XDY folder in value.FolderIds) {
 					
 					// Type checks use exact equality, so an id whose runtime type derives from
-					// CCY or MDY is skipped, and FolderIds can come
+					// DistinguishedFolderId or MDY is skipped, and FolderIds can come
 					// out shorter than the input list.
-					if (folder.GetType() == typeof(CCY))
+					if (folder.GetType() == typeof(DistinguishedFolderId))
 					{
-						m_distinguishedFolderId = IBC.YE("DistinguishedFolderId", "http://schemas.microsoft.com/exchange/services/2006/types");
+						m_distinguishedFolderId = IBC.GetWriter("DistinguishedFolderId", "http://schemas.microsoft.com/exchange/services/2006/types");
 						
-						m_distinguishedFolderId.Write(writer, (CCY)folder);
+						m_distinguishedFolderId.Write(writer, (DistinguishedFolderId)folder);
 					}
 					
 					if (folder.GetType() == typeof(MDY))
 					{
-						m_folderId = HBC.YE("FolderId", "http://schemas.microsoft.com/exchange/services/2006/types");
+						m_folderId = HBC.GetWriter("FolderId", "http://schemas.microsoft.com/exchange/services/2006/types");
 						
 						m_folderId.Write(writer, (MDY)folder);
 					}
@@ -1728,7 +1728,7 @@ namespace Rebex.Exchange
 			
 		}	
 			
-		public static PGW YE(string elementName, string xmlNamespace) {
+		public static PGW GetWriter(string elementName, string xmlNamespace) {
 			
 			PGW serializer;
 			
@@ -1788,7 +1788,7 @@ namespace Rebex.Exchange
 			
 		}	
 			
-		public static IGW YE(string elementName, string xmlNamespace) {
+		public static IGW GetWriter(string elementName, string xmlNamespace) {
 			
 			IGW serializer;
 			
@@ -1855,7 +1855,7 @@ namespace Rebex.Exchange
 			
 		}	
 			
-		public static BGW YE(string elementName, string xmlNamespace) {
+		public static BGW GetWriter(string elementName, string xmlNamespace) {
 			
 			BGW serializer;
 			
@@ -1922,7 +1922,7 @@ namespace Rebex.Exchange
 			
 		}	
 			
-		public static FGW YE(string elementName, string xmlNamespace) {
+		public static FGW GetWriter(string elementName, string xmlNamespace) {
 			
 			FGW serializer;
 			
@@ -1982,34 +1982,34 @@ namespace Rebex.Exchange
 					// Each branch compares the exact runtime type, so a path type deriving from
 					// one of these four writes nothing. Because the checks are independent ifs
 					// rather than else-ifs, at most one can match for any object.
-					if (property.GetType() == typeof(EDY))
+					if (property.GetType() == typeof(PathToIndexedField))
 					{
-						m_indexedFieldUri = QBC.YE("IndexedFieldURI", "http://schemas.microsoft.com/exchange/services/2006/types");
+						m_indexedFieldUri = QBC.GetWriter("IndexedFieldURI", "http://schemas.microsoft.com/exchange/services/2006/types");
 						
-						m_indexedFieldUri.Write(writer, (EDY)property);
+						m_indexedFieldUri.Write(writer, (PathToIndexedField)property);
 					}
 					
 					// This branch only matches objects whose runtime type is exactly the base path
 					// type, so it never catches subclasses that missed the other branches.
 					if (property.GetType() == typeof(GDY))
 					{
-						m_path = TBC.YE("Path", "http://schemas.microsoft.com/exchange/services/2006/types");
+						m_path = TBC.GetWriter("Path", "http://schemas.microsoft.com/exchange/services/2006/types");
 						
 						// No cast is needed here, since the variable already has the base path
 						// type.
-						m_path.WE(writer, property);
+						m_path.Write(writer, property);
 					}
 					
 					if (property.GetType() == typeof(PathToExtendedField))
 					{
-						m_extendedFieldUri = JBC.YE("ExtendedFieldURI", "http://schemas.microsoft.com/exchange/services/2006/types");
+						m_extendedFieldUri = JBC.GetWriter("ExtendedFieldURI", "http://schemas.microsoft.com/exchange/services/2006/types");
 						
 						m_extendedFieldUri.Write(writer, (PathToExtendedField)property);
 					}
 					
 					if (property.GetType() == typeof(PathToUnindexedField))
 					{
-						m_fieldUri = KBC.YE("FieldURI", "http://schemas.microsoft.com/exchange/services/2006/types");
+						m_fieldUri = KBC.GetWriter("FieldURI", "http://schemas.microsoft.com/exchange/services/2006/types");
 						
 						m_fieldUri.Write(writer, (PathToUnindexedField)property);
 					}

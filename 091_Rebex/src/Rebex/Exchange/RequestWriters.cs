@@ -38,7 +38,7 @@ namespace Rebex.Exchange
 		{
 		}
 
-		public static VGW YE(string elementName, string xmlNamespace)
+		public static VGW GetWriter(string elementName, string xmlNamespace)
 		{
 			VGW instance = XmlWriterCache.Find<VGW>(xmlNamespace + "/" + elementName);
 			if (instance == null)
@@ -56,14 +56,14 @@ namespace Rebex.Exchange
 			if (value.D != null)
 			{
 				writer.WriteStartElement("t", "Email", "http://schemas.microsoft.com/exchange/services/2006/types");
-				ValueWriter.Write(writer, value.D.D, "Name", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
-				ValueWriter.Write(writer, value.D.C, "Address", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
-				ValueWriter.Write(writer, value.D.O, "RoutingType", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+				ValueWriter.Write(writer, value.D.Name, "Name", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+				ValueWriter.Write(writer, value.D.Address, "Address", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+				ValueWriter.Write(writer, value.D.RoutingType, "RoutingType", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 				writer.WriteEndElement();
 			}
-			ValueWriter.Write(writer, (Enum)value.C, "AttendeeType", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
-			if (value.A)
-				ValueWriter.Write(writer, value.O, "ExcludeConflicts", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			ValueWriter.Write(writer, (Enum)value.AttendeeType, "AttendeeType", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			if (value.ExcludeConflictsSpecified)
+				ValueWriter.Write(writer, value.ExcludeConflicts, "ExcludeConflicts", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 			writer.WriteEndElement();
 		}
 	}
@@ -77,7 +77,7 @@ namespace Rebex.Exchange
 		{
 		}
 
-		public static UGW YE(string elementName, string xmlNamespace)
+		public static UGW GetWriter(string elementName, string xmlNamespace)
 		{
 			UGW instance = XmlWriterCache.Find<UGW>(xmlNamespace + "/" + elementName);
 			if (instance == null)
@@ -92,8 +92,8 @@ namespace Rebex.Exchange
 		{
 			if (ElementName != null)
 				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
-			if (value.C != null)
-				RuleSerializer.GetInstance("Rule", "http://schemas.microsoft.com/exchange/services/2006/types").Write(writer, value.C);
+			if (value.Rule != null)
+				RuleSerializer.GetInstance("Rule", "http://schemas.microsoft.com/exchange/services/2006/types").Write(writer, value.Rule);
 			if (ElementName != null)
 				writer.WriteEndElement();
 		}
@@ -108,7 +108,7 @@ namespace Rebex.Exchange
 		{
 		}
 
-		public static UYW YE(string elementName, string xmlNamespace)
+		public static UYW GetWriter(string elementName, string xmlNamespace)
 		{
 			UYW instance = XmlWriterCache.Find<UYW>(xmlNamespace + "/" + elementName);
 			if (instance == null)
@@ -123,8 +123,8 @@ namespace Rebex.Exchange
 		{
 			string name = string.IsNullOrEmpty(ElementName) ? "TrackingPropertyType" : ElementName;
 			writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), name, XmlNamespace);
-			ValueWriter.Write(writer, value.D, "Name", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
-			ValueWriter.Write(writer, value.C, "Value", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			ValueWriter.Write(writer, value.Name, "Name", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			ValueWriter.Write(writer, value.Value, "Value", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 			writer.WriteEndElement();
 		}
 	}
@@ -138,7 +138,7 @@ namespace Rebex.Exchange
 		{
 		}
 
-		public static GGW YE(string elementName, string xmlNamespace)
+		public static GGW GetWriter(string elementName, string xmlNamespace)
 		{
 			GGW instance = XmlWriterCache.Find<GGW>(xmlNamespace + "/" + elementName);
 			if (instance == null)
@@ -169,7 +169,7 @@ namespace Rebex.Exchange
 		{
 		}
 
-		public static MCW YE(string elementName, string xmlNamespace)
+		public static MCW GetWriter(string elementName, string xmlNamespace)
 		{
 			MCW instance = XmlWriterCache.Find<MCW>(xmlNamespace + "/" + elementName);
 			if (instance == null)
@@ -194,15 +194,15 @@ namespace Rebex.Exchange
 	}
 
 	/// <summary>
-	/// Writes rule predicates (Conditions or Exceptions) in schema order, the elements PX reads; a flag-guarded value is written only when its flag is set.
+	/// Writes rule predicates (Conditions or Exceptions) in schema order, the elements RulePredicatesReader reads; a flag-guarded value is written only when its flag is set.
 	/// </summary>
-	internal class WYW : XmlObjectWriter<RJY>
+	internal class WYW : XmlObjectWriter<RulePredicates>
 	{
 		public WYW(string elementName, string xmlNamespace) : base(elementName, xmlNamespace)
 		{
 		}
 
-		public static WYW YE(string elementName, string xmlNamespace)
+		public static WYW GetWriter(string elementName, string xmlNamespace)
 		{
 			WYW instance = XmlWriterCache.Find<WYW>(xmlNamespace + "/" + elementName);
 			if (instance == null)
@@ -213,78 +213,78 @@ namespace Rebex.Exchange
 			return instance;
 		}
 
-		public override void Write(XmlWriter writer, RJY value)
+		public override void Write(XmlWriter writer, RulePredicates value)
 		{
 			if (ElementName != null)
 				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
-			RequestWriterParts.Strings(writer, "Categories", value.D);
-			RequestWriterParts.Strings(writer, "ContainsBodyStrings", value.C);
-			RequestWriterParts.Strings(writer, "ContainsHeaderStrings", value.O);
-			RequestWriterParts.Strings(writer, "ContainsRecipientStrings", value.A);
-			RequestWriterParts.Strings(writer, "ContainsSenderStrings", value.T);
-			RequestWriterParts.Strings(writer, "ContainsSubjectOrBodyStrings", value.J);
-			RequestWriterParts.Strings(writer, "ContainsSubjectStrings", value.R);
-			if (value.U)
-				ValueWriter.Write(writer, (Enum)value.Q, "FlaggedForAction", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
-			RequestWriterParts.Addresses(writer, "FromAddresses", value.L);
-			RequestWriterParts.Strings(writer, "FromConnectedAccounts", value.N);
-			if (value.Z)
-				ValueWriter.Write(writer, value.V, "HasAttachments", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
-			if (value.B)
-				ValueWriter.Write(writer, (Enum)value.I, "Importance", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
-			if (value.DC)
-				ValueWriter.Write(writer, value.M, "IsApprovalRequest", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
-			if (value.YC)
-				ValueWriter.Write(writer, value.WC, "IsAutomaticForward", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
-			if (value.AC)
-				ValueWriter.Write(writer, value.OC, "IsAutomaticReply", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
-			if (value.JC)
-				ValueWriter.Write(writer, value.TC, "IsEncrypted", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
-			if (value.QC)
-				ValueWriter.Write(writer, value.RC, "IsMeetingRequest", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
-			if (value.UC)
-				ValueWriter.Write(writer, value.KC, "IsMeetingResponse", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
-			if (value.LC)
-				ValueWriter.Write(writer, value.GC, "IsNDR", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
-			if (value.EC)
-				ValueWriter.Write(writer, value.NC, "IsPermissionControlled", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
-			if (value.VC)
-				ValueWriter.Write(writer, value.SC, "IsReadReceipt", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
-			if (value.HC)
-				ValueWriter.Write(writer, value.ZC, "IsSigned", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
-			if (value.IC)
-				ValueWriter.Write(writer, value.PC, "IsVoicemail", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
-			RequestWriterParts.Strings(writer, "ItemClasses", value.BC);
-			RequestWriterParts.Strings(writer, "MessageClassifications", value.FC);
-			if (value.MC)
-				ValueWriter.Write(writer, value.XC, "NotSentToMe", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
-			if (value.CW)
-				ValueWriter.Write(writer, value.DW, "SentCcMe", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
-			if (value.YW)
-				ValueWriter.Write(writer, value.WW, "SentOnlyToMe", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
-			RequestWriterParts.Addresses(writer, "SentToAddresses", value.OW);
-			if (value.TW)
-				ValueWriter.Write(writer, value.AW, "SentToMe", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
-			if (value.RW)
-				ValueWriter.Write(writer, value.JW, "SentToOrCcMe", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
-			if (value.KW)
-				ValueWriter.Write(writer, (Enum)value.QW, "Sensitivity", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			RequestWriterParts.Strings(writer, "Categories", value.Categories);
+			RequestWriterParts.Strings(writer, "ContainsBodyStrings", value.ContainsBodyStrings);
+			RequestWriterParts.Strings(writer, "ContainsHeaderStrings", value.ContainsHeaderStrings);
+			RequestWriterParts.Strings(writer, "ContainsRecipientStrings", value.ContainsRecipientStrings);
+			RequestWriterParts.Strings(writer, "ContainsSenderStrings", value.ContainsSenderStrings);
+			RequestWriterParts.Strings(writer, "ContainsSubjectOrBodyStrings", value.ContainsSubjectOrBodyStrings);
+			RequestWriterParts.Strings(writer, "ContainsSubjectStrings", value.ContainsSubjectStrings);
+			if (value.FlaggedForActionSpecified)
+				ValueWriter.Write(writer, (Enum)value.FlaggedForAction, "FlaggedForAction", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			RequestWriterParts.Addresses(writer, "FromAddresses", value.FromAddresses);
+			RequestWriterParts.Strings(writer, "FromConnectedAccounts", value.FromConnectedAccounts);
+			if (value.HasAttachmentsSpecified)
+				ValueWriter.Write(writer, value.HasAttachments, "HasAttachments", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			if (value.ImportanceSpecified)
+				ValueWriter.Write(writer, (Enum)value.Importance, "Importance", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			if (value.IsApprovalRequestSpecified)
+				ValueWriter.Write(writer, value.IsApprovalRequest, "IsApprovalRequest", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			if (value.IsAutomaticForwardSpecified)
+				ValueWriter.Write(writer, value.IsAutomaticForward, "IsAutomaticForward", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			if (value.IsAutomaticReplySpecified)
+				ValueWriter.Write(writer, value.IsAutomaticReply, "IsAutomaticReply", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			if (value.IsEncryptedSpecified)
+				ValueWriter.Write(writer, value.IsEncrypted, "IsEncrypted", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			if (value.IsMeetingRequestSpecified)
+				ValueWriter.Write(writer, value.IsMeetingRequest, "IsMeetingRequest", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			if (value.IsMeetingResponseSpecified)
+				ValueWriter.Write(writer, value.IsMeetingResponse, "IsMeetingResponse", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			if (value.IsNDRSpecified)
+				ValueWriter.Write(writer, value.IsNDR, "IsNDR", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			if (value.IsPermissionControlledSpecified)
+				ValueWriter.Write(writer, value.IsPermissionControlled, "IsPermissionControlled", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			if (value.IsReadReceiptSpecified)
+				ValueWriter.Write(writer, value.IsReadReceipt, "IsReadReceipt", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			if (value.IsSignedSpecified)
+				ValueWriter.Write(writer, value.IsSigned, "IsSigned", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			if (value.IsVoicemailSpecified)
+				ValueWriter.Write(writer, value.IsVoicemail, "IsVoicemail", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			RequestWriterParts.Strings(writer, "ItemClasses", value.ItemClasses);
+			RequestWriterParts.Strings(writer, "MessageClassifications", value.MessageClassifications);
+			if (value.NotSentToMeSpecified)
+				ValueWriter.Write(writer, value.NotSentToMe, "NotSentToMe", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			if (value.SentCcMeSpecified)
+				ValueWriter.Write(writer, value.SentCcMe, "SentCcMe", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			if (value.SentOnlyToMeSpecified)
+				ValueWriter.Write(writer, value.SentOnlyToMe, "SentOnlyToMe", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			RequestWriterParts.Addresses(writer, "SentToAddresses", value.SentToAddresses);
+			if (value.SentToMeSpecified)
+				ValueWriter.Write(writer, value.SentToMe, "SentToMe", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			if (value.SentToOrCcMeSpecified)
+				ValueWriter.Write(writer, value.SentToOrCcMe, "SentToOrCcMe", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			if (value.SensitivitySpecified)
+				ValueWriter.Write(writer, (Enum)value.Sensitivity, "Sensitivity", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 			if (value.UW != null)
 			{
 				writer.WriteStartElement("t", "WithinDateRange", "http://schemas.microsoft.com/exchange/services/2006/types");
-				if (value.UW.C)
-					ValueWriter.Write(writer, value.UW.D, "StartDateTime", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
-				if (value.UW.A)
-					ValueWriter.Write(writer, value.UW.O, "EndDateTime", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+				if (value.UW.StartDateTimeSpecified)
+					ValueWriter.Write(writer, value.UW.StartDateTime, "StartDateTime", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+				if (value.UW.EndDateTimeSpecified)
+					ValueWriter.Write(writer, value.UW.EndDateTime, "EndDateTime", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 				writer.WriteEndElement();
 			}
 			if (value.GW != null)
 			{
 				writer.WriteStartElement("t", "WithinSizeRange", "http://schemas.microsoft.com/exchange/services/2006/types");
-				if (value.GW.C)
-					ValueWriter.Write(writer, value.GW.D, "MinimumSize", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
-				if (value.GW.A)
-					ValueWriter.Write(writer, value.GW.O, "MaximumSize", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+				if (value.GW.MinimumSizeSpecified)
+					ValueWriter.Write(writer, value.GW.MinimumSize, "MinimumSize", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+				if (value.GW.MaximumSizeSpecified)
+					ValueWriter.Write(writer, value.GW.MaximumSize, "MaximumSize", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 				writer.WriteEndElement();
 			}
 			if (ElementName != null)
@@ -301,7 +301,7 @@ namespace Rebex.Exchange
 		{
 		}
 
-		public static AYW YE(string elementName, string xmlNamespace)
+		public static AYW GetWriter(string elementName, string xmlNamespace)
 		{
 			AYW instance = XmlWriterCache.Find<AYW>(xmlNamespace + "/" + elementName);
 			if (instance == null)
@@ -316,27 +316,27 @@ namespace Rebex.Exchange
 		{
 			if (ElementName != null)
 				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
-			RequestWriterParts.Strings(writer, "AssignCategories", value.D);
-			if (value.C != null)
-				TYW.YE("CopyToFolder", "http://schemas.microsoft.com/exchange/services/2006/types").Write(writer, value.C);
-			if (value.A)
-				ValueWriter.Write(writer, value.O, "Delete", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
-			RequestWriterParts.Addresses(writer, "ForwardAsAttachmentToRecipients", value.T);
-			RequestWriterParts.Addresses(writer, "ForwardToRecipients", value.J);
-			if (value.Q)
-				ValueWriter.Write(writer, (Enum)value.R, "MarkImportance", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
-			if (value.L)
-				ValueWriter.Write(writer, value.U, "MarkAsRead", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
-			if (value.N != null)
-				TYW.YE("MoveToFolder", "http://schemas.microsoft.com/exchange/services/2006/types").Write(writer, value.N);
-			if (value.Z)
-				ValueWriter.Write(writer, value.V, "PermanentDelete", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
-			RequestWriterParts.Addresses(writer, "RedirectToRecipients", value.I);
-			RequestWriterParts.Addresses(writer, "SendSMSAlertToRecipients", value.B);
-			if (value.M != null)
-				ItemIdXmlWriter.GetWriter("ServerReplyWithMessage", "http://schemas.microsoft.com/exchange/services/2006/types").Write(writer, value.M);
-			if (value.WC)
-				ValueWriter.Write(writer, value.DC, "StopProcessingRules", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			RequestWriterParts.Strings(writer, "AssignCategories", value.AssignCategories);
+			if (value.CopyToFolder != null)
+				TYW.GetWriter("CopyToFolder", "http://schemas.microsoft.com/exchange/services/2006/types").Write(writer, value.CopyToFolder);
+			if (value.DeleteSpecified)
+				ValueWriter.Write(writer, value.Delete, "Delete", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			RequestWriterParts.Addresses(writer, "ForwardAsAttachmentToRecipients", value.ForwardAsAttachmentToRecipients);
+			RequestWriterParts.Addresses(writer, "ForwardToRecipients", value.ForwardToRecipients);
+			if (value.MarkImportanceSpecified)
+				ValueWriter.Write(writer, (Enum)value.MarkImportance, "MarkImportance", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			if (value.MarkAsReadSpecified)
+				ValueWriter.Write(writer, value.MarkAsRead, "MarkAsRead", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			if (value.MoveToFolder != null)
+				TYW.GetWriter("MoveToFolder", "http://schemas.microsoft.com/exchange/services/2006/types").Write(writer, value.MoveToFolder);
+			if (value.PermanentDeleteSpecified)
+				ValueWriter.Write(writer, value.PermanentDelete, "PermanentDelete", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			RequestWriterParts.Addresses(writer, "RedirectToRecipients", value.RedirectToRecipients);
+			RequestWriterParts.Addresses(writer, "SendSMSAlertToRecipients", value.SendSMSAlertToRecipients);
+			if (value.ServerReplyWithMessage != null)
+				ItemIdXmlWriter.GetWriter("ServerReplyWithMessage", "http://schemas.microsoft.com/exchange/services/2006/types").Write(writer, value.ServerReplyWithMessage);
+			if (value.StopProcessingRulesSpecified)
+				ValueWriter.Write(writer, value.StopProcessingRules, "StopProcessingRules", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 			if (ElementName != null)
 				writer.WriteEndElement();
 		}

@@ -7,30 +7,30 @@ namespace Rebex.Exchange {
 	/// Fills a ResolveNamesRequest with parent folders, the entry to resolve, the search scope and
 	/// the contact shape.
 	/// </summary>
-	internal class ResolveNamesRequestReader : BE<CBY> {
-		FQC fallbackReader;
-		GZ distinguishedFolderIdReader;
-		KZ folderIdReader;
+	internal class ResolveNamesRequestReader : XmlObjectReader<CBY> {
+		BaseRequestReader fallbackReader;
+		DistinguishedFolderIdReader distinguishedFolderIdReader;
+		FolderIdReader folderIdReader;
 		
 		public ResolveNamesRequestReader(string elementName) : base(elementName) {
-			this.fallbackReader = FQC.UE(null);
+			this.fallbackReader = BaseRequestReader.GetReader(null);
 		}
 		
-		public static ResolveNamesRequestReader UE(string elementName) {
-			ResolveNamesRequestReader instance = ZE.R<ResolveNamesRequestReader>(elementName);
+		public static ResolveNamesRequestReader GetReader(string elementName) {
+			ResolveNamesRequestReader instance = XmlReaderCache.Find<ResolveNamesRequestReader>(elementName);
 			if (instance == null)
 			{
 				instance = new ResolveNamesRequestReader(elementName);
-				ZE.Q(instance);
+				XmlReaderCache.Add(instance);
 			}
 			return instance;
 		}
 		
-		public override void WE(XmlReader reader, CBY request)
+		public override void Read(XmlReader reader, CBY request)
 		{
-			if (OE(reader))
+			if (IsAtStart(reader))
 			{
-				AE(reader);
+				Advance(reader);
 			}
 			do
 			{
@@ -44,30 +44,30 @@ namespace Rebex.Exchange {
 							// Both are cast to the shared FolderIdType and kept in document order.
 							XmlReader subtree = reader.ReadSubtree();
 							List<XDY> parentFolderIds = new List<XDY>();
-							while (JE(subtree))
+							while (HasSubtreeNodes(subtree))
 							{
 								if (reader.NodeType == XmlNodeType.Element)
 								{
 									switch (subtree.LocalName)
 									{
 										case "DistinguishedFolderId":
-											this.distinguishedFolderIdReader = GZ.UE("DistinguishedFolderId");
+											this.distinguishedFolderIdReader = DistinguishedFolderIdReader.GetReader("DistinguishedFolderId");
 											// Each id is parsed from its own nested subtree.
-											parentFolderIds.Add((XDY)this.distinguishedFolderIdReader.WE(subtree.ReadSubtree()));
-											TE(reader, "DistinguishedFolderId");
+											parentFolderIds.Add((XDY)this.distinguishedFolderIdReader.Read(subtree.ReadSubtree()));
+											SkipToEndElement(reader, "DistinguishedFolderId");
 											break;
 										case "FolderId":
-											this.folderIdReader = KZ.UE("FolderId");
-											parentFolderIds.Add((XDY)this.folderIdReader.WE(subtree.ReadSubtree()));
-											TE(reader, "FolderId");
+											this.folderIdReader = FolderIdReader.GetReader("FolderId");
+											parentFolderIds.Add((XDY)this.folderIdReader.Read(subtree.ReadSubtree()));
+											SkipToEndElement(reader, "FolderId");
 											break;
 									}
 								}
 								
-								AE(subtree);
+								Advance(subtree);
 							}
 							// With no recognised children the folder list is an empty array.
-							request.BJ = parentFolderIds.ToArray();
+							request.ParentFolderIds = parentFolderIds.ToArray();
 							break;
 						}
 						case "UnresolvedEntry":
@@ -79,37 +79,37 @@ namespace Rebex.Exchange {
 							}
 							reader.Read();
 							string unresolvedEntry = reader.Value;
-							request.FJ = unresolvedEntry;
+							request.UnresolvedEntry = unresolvedEntry;
 							break;
 						}
 						case "ReturnFullContactData":
 							// The element content is parsed as xs:boolean ("true", "false", "1",
 							// "0"). Other text throws.
-							request.XJ = reader.ReadContentAsBoolean();
+							request.ReturnFullContactData = reader.ReadContentAsBoolean();
 							break;
 						case "SearchScope":
 							// The scope text is mapped by SearchScopeTypeConverter.
 							string searchScope = reader.ReadContentAsString();
-							request.MJ = ResolveNamesSearchScopeTypeParser.Parse(searchScope);
+							request.SearchScope = ResolveNamesSearchScopeTypeParser.Parse(searchScope);
 							break;
 						case "ContactDataShape":
 							string contactDataShape = reader.ReadContentAsString();
-							request.DR = DefaultShapeNamesTypeParser.Parse(contactDataShape);
+							request.ContactDataShape = DefaultShapeNamesTypeParser.Parse(contactDataShape);
 							// The Specified flag marks the shape as present, so an omitted element
 							// can be told apart from the enum default.
-							request.WR = true;
+							request.ContactDataShapeSpecified = true;
 							break;
 						default:
-							this.fallbackReader.WE(reader, request);
+							this.fallbackReader.Read(reader, request);
 							break;
 					}
 				}
 				
-				if (YE)
+				if (NeedsAdvance)
 				{
-					AE(reader);
+					Advance(reader);
 				}
-			} while (RE(reader));
+			} while (HasMoreNodes(reader));
 		}
 	}
 }

@@ -13,13 +13,13 @@ namespace Rebex.Exchange
 	internal class LocaleSettingsRequestSerializer : XmlObjectWriter<XZY>
 	{
 		
-		private TNW baseSerializer;
+		private BaseRequestXmlWriter baseSerializer;
 		public LocaleSettingsRequestSerializer(string elementName, string xmlNamespace)
 			: base(elementName, xmlNamespace)
 		{
 			// The base serializer gets a null element name, so it opens no element of its own. Its
 			// fields become direct children of this element, ahead of the fields written here.
-			baseSerializer = TNW.YE(null, xmlNamespace);
+			baseSerializer = BaseRequestXmlWriter.GetWriter(null, xmlNamespace);
 		}
 		
 		public static LocaleSettingsRequestSerializer GetInstance(string elementName, string xmlNamespace)
@@ -54,11 +54,11 @@ namespace Rebex.Exchange
 			}
 			// The base fields must be written before this type's own fields. Moving this call
 			// changes the child order that goes out on the wire.
-			baseSerializer.WE(writer, value);
-			ValueWriter.Write(writer, value.JC, "Culture", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
-			ValueWriter.Write(writer, value.RC, "TimeZone", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
-			ValueWriter.Write(writer, value.QC, "UserObjectGuid", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
-			ValueWriter.Write(writer, value.KC, "TenantGuid", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
+			baseSerializer.Write(writer, value);
+			ValueWriter.Write(writer, value.Culture, "Culture", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
+			ValueWriter.Write(writer, value.TimeZone, "TimeZone", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
+			ValueWriter.Write(writer, value.UserObjectGuid, "UserObjectGuid", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
+			ValueWriter.Write(writer, value.TenantGuid, "TenantGuid", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
 			// This must match the start-element condition above, or the writer's element nesting
 			// becomes unbalanced.
 			if (ElementName != null)
@@ -74,11 +74,11 @@ namespace Rebex.Exchange
 	internal class GetUserPhotoRequestSerializer : XmlObjectWriter<MZY>
 	{
 		
-		private TNW baseSerializer;
+		private BaseRequestXmlWriter baseSerializer;
 		public GetUserPhotoRequestSerializer(string elementName, string xmlNamespace)
 			: base(elementName, xmlNamespace)
 		{
-			baseSerializer = TNW.YE(null, xmlNamespace);
+			baseSerializer = BaseRequestXmlWriter.GetWriter(null, xmlNamespace);
 		}
 		
 		public static GetUserPhotoRequestSerializer GetInstance(string elementName, string xmlNamespace)
@@ -98,9 +98,9 @@ namespace Rebex.Exchange
 			{
 				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
 			}
-			baseSerializer.WE(writer, value);
-			ValueWriter.Write(writer, value.UC, "Email", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
-			ValueWriter.Write(writer, value.GC, "SizeRequested", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
+			baseSerializer.Write(writer, value);
+			ValueWriter.Write(writer, value.Email, "Email", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
+			ValueWriter.Write(writer, value.SizeRequested, "SizeRequested", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
 			if (ElementName != null)
 			{
 				writer.WriteEndElement();
@@ -114,11 +114,11 @@ namespace Rebex.Exchange
 	internal class EmptyRequestSerializer1 : XmlObjectWriter<DHY>
 	{
 		
-		private TNW baseSerializer;
+		private BaseRequestXmlWriter baseSerializer;
 		public EmptyRequestSerializer1(string elementName, string xmlNamespace)
 			: base(elementName, xmlNamespace)
 		{
-			baseSerializer = TNW.YE(null, xmlNamespace);
+			baseSerializer = BaseRequestXmlWriter.GetWriter(null, xmlNamespace);
 		}
 		
 		public static EmptyRequestSerializer1 GetInstance(string elementName, string xmlNamespace)
@@ -138,7 +138,7 @@ namespace Rebex.Exchange
 			{
 				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
 			}
-			baseSerializer.WE(writer, value);
+			baseSerializer.Write(writer, value);
 			if (ElementName != null)
 			{
 				writer.WriteEndElement();
@@ -152,11 +152,11 @@ namespace Rebex.Exchange
 	internal class SetImListMigrationCompletedRequestSerializer : XmlObjectWriter<CHY>
 	{
 		
-		private TNW baseSerializer;
+		private BaseRequestXmlWriter baseSerializer;
 		public SetImListMigrationCompletedRequestSerializer(string elementName, string xmlNamespace)
 			: base(elementName, xmlNamespace)
 		{
-			baseSerializer = TNW.YE(null, xmlNamespace);
+			baseSerializer = BaseRequestXmlWriter.GetWriter(null, xmlNamespace);
 		}
 		
 		public static SetImListMigrationCompletedRequestSerializer GetInstance(string elementName, string xmlNamespace)
@@ -176,8 +176,8 @@ namespace Rebex.Exchange
 			{
 				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
 			}
-			baseSerializer.WE(writer, value);
-			ValueWriter.Write(writer, value.LC, "ImListMigrationCompleted", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
+			baseSerializer.Write(writer, value);
+			ValueWriter.Write(writer, value.ImListMigrationCompleted, "ImListMigrationCompleted", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
 			if (ElementName != null)
 			{
 				writer.WriteEndElement();
@@ -192,7 +192,7 @@ namespace Rebex.Exchange
 	internal class SetImGroupRequestSerializer : XmlObjectWriter<WHY>
 	{
 		
-		private TNW baseSerializer;
+		private BaseRequestXmlWriter baseSerializer;
 		
 		/// <summary>
 		/// The field is reassigned on every write, so it only holds the id serializer used by the
@@ -202,7 +202,7 @@ namespace Rebex.Exchange
 		public SetImGroupRequestSerializer(string elementName, string xmlNamespace)
 			: base(elementName, xmlNamespace)
 		{
-			baseSerializer = TNW.YE(null, xmlNamespace);
+			baseSerializer = BaseRequestXmlWriter.GetWriter(null, xmlNamespace);
 		}
 		
 		public static SetImGroupRequestSerializer GetInstance(string elementName, string xmlNamespace)
@@ -222,16 +222,16 @@ namespace Rebex.Exchange
 			{
 				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
 			}
-			baseSerializer.WE(writer, value);
+			baseSerializer.Write(writer, value);
 			// When NC is null, no GroupId element is written at all. No placeholder is sent.
-			if (value.NC != null)
+			if (value.GroupId != null)
 			{
 				// The id is written under the messages namespace with the element name GroupId.
 				// Item ids inside lists use the types namespace instead.
 				idSerializer = ItemIdXmlWriter.GetWriter("GroupId", "http://schemas.microsoft.com/exchange/services/2006/messages");
-				idSerializer.Write(writer, value.NC);
+				idSerializer.Write(writer, value.GroupId);
 			}
-			ValueWriter.Write(writer, value.EC, "NewDisplayName", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
+			ValueWriter.Write(writer, value.NewDisplayName, "NewDisplayName", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
 			if (ElementName != null)
 			{
 				writer.WriteEndElement();
@@ -245,13 +245,13 @@ namespace Rebex.Exchange
 	internal class RemoveImGroupRequestSerializer : XmlObjectWriter<YHY>
 	{
 		
-		private TNW baseSerializer;
+		private BaseRequestXmlWriter baseSerializer;
 		
 		private ItemIdXmlWriter idSerializer;
 		public RemoveImGroupRequestSerializer(string elementName, string xmlNamespace)
 			: base(elementName, xmlNamespace)
 		{
-			baseSerializer = TNW.YE(null, xmlNamespace);
+			baseSerializer = BaseRequestXmlWriter.GetWriter(null, xmlNamespace);
 		}
 		
 		public static RemoveImGroupRequestSerializer GetInstance(string elementName, string xmlNamespace)
@@ -271,11 +271,11 @@ namespace Rebex.Exchange
 			{
 				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
 			}
-			baseSerializer.WE(writer, value);
-			if (value.NC != null)
+			baseSerializer.Write(writer, value);
+			if (value.GroupId != null)
 			{
 				idSerializer = ItemIdXmlWriter.GetWriter("GroupId", "http://schemas.microsoft.com/exchange/services/2006/messages");
-				idSerializer.Write(writer, value.NC);
+				idSerializer.Write(writer, value.GroupId);
 			}
 			if (ElementName != null)
 			{
@@ -291,13 +291,13 @@ namespace Rebex.Exchange
 	internal class RemoveDistributionGroupFromImListRequestSerializer : XmlObjectWriter<OHY>
 	{
 		
-		private TNW baseSerializer;
+		private BaseRequestXmlWriter baseSerializer;
 		
 		private ItemIdXmlWriter idSerializer;
 		public RemoveDistributionGroupFromImListRequestSerializer(string elementName, string xmlNamespace)
 			: base(elementName, xmlNamespace)
 		{
-			baseSerializer = TNW.YE(null, xmlNamespace);
+			baseSerializer = BaseRequestXmlWriter.GetWriter(null, xmlNamespace);
 		}
 		
 		public static RemoveDistributionGroupFromImListRequestSerializer GetInstance(string elementName, string xmlNamespace)
@@ -317,11 +317,11 @@ namespace Rebex.Exchange
 			{
 				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
 			}
-			baseSerializer.WE(writer, value);
-			if (value.NC != null)
+			baseSerializer.Write(writer, value);
+			if (value.GroupId != null)
 			{
 				idSerializer = ItemIdXmlWriter.GetWriter("GroupId", "http://schemas.microsoft.com/exchange/services/2006/messages");
-				idSerializer.Write(writer, value.NC);
+				idSerializer.Write(writer, value.GroupId);
 			}
 			if (ElementName != null)
 			{
@@ -337,13 +337,13 @@ namespace Rebex.Exchange
 	internal class RemoveContactFromImListRequestSerializer : XmlObjectWriter<AHY>
 	{
 		
-		private TNW baseSerializer;
+		private BaseRequestXmlWriter baseSerializer;
 		
 		private ItemIdXmlWriter idSerializer;
 		public RemoveContactFromImListRequestSerializer(string elementName, string xmlNamespace)
 			: base(elementName, xmlNamespace)
 		{
-			baseSerializer = TNW.YE(null, xmlNamespace);
+			baseSerializer = BaseRequestXmlWriter.GetWriter(null, xmlNamespace);
 		}
 		
 		public static RemoveContactFromImListRequestSerializer GetInstance(string elementName, string xmlNamespace)
@@ -363,12 +363,12 @@ namespace Rebex.Exchange
 			{
 				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
 			}
-			baseSerializer.WE(writer, value);
+			baseSerializer.Write(writer, value);
 			// When SC is null, the request body carries only the base fields.
-			if (value.SC != null)
+			if (value.ContactId != null)
 			{
 				idSerializer = ItemIdXmlWriter.GetWriter("ContactId", "http://schemas.microsoft.com/exchange/services/2006/messages");
-				idSerializer.Write(writer, value.SC);
+				idSerializer.Write(writer, value.ContactId);
 			}
 			if (ElementName != null)
 			{
@@ -384,7 +384,7 @@ namespace Rebex.Exchange
 	internal class GetImItemsRequestSerializer : XmlObjectWriter<THY>
 	{
 		
-		private TNW baseSerializer;
+		private BaseRequestXmlWriter baseSerializer;
 		
 		
 		private HPC recurringMasterSerializer;
@@ -399,7 +399,7 @@ namespace Rebex.Exchange
 		public GetImItemsRequestSerializer(string elementName, string xmlNamespace)
 			: base(elementName, xmlNamespace)
 		{
-			baseSerializer = TNW.YE(null, xmlNamespace);
+			baseSerializer = BaseRequestXmlWriter.GetWriter(null, xmlNamespace);
 		}
 		
 		public static GetImItemsRequestSerializer GetInstance(string elementName, string xmlNamespace)
@@ -419,15 +419,15 @@ namespace Rebex.Exchange
 			{
 				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
 			}
-			baseSerializer.WE(writer, value);
+			baseSerializer.Write(writer, value);
 			// A null collection omits the ContactIds wrapper entirely. An empty collection still
 			// writes an empty ContactIds element.
-			if (value.VC != null)
+			if (value.ContactIds != null)
 			{
 				// The wrapper prefix is fixed as "m", while the outer element's prefix comes from
 				// XmlNamespacePrefixes.GetPrefix. Each child id is written in the types namespace.
 				writer.WriteStartElement("m", "ContactIds", "http://schemas.microsoft.com/exchange/services/2006/messages");
-				foreach (XXW itemId in value.VC)
+				foreach (XXW itemId in value.ContactIds)
 				{
 					// Types are matched by exact equality, not by "is". An id whose runtime type
 					// is a subclass of these four, or any other XXW type, writes nothing and is
@@ -436,22 +436,22 @@ namespace Rebex.Exchange
 					{
 						// A serializer is looked up for each item. Each branch's element name
 						// decides how that id kind appears in the output.
-						this.recurringMasterSerializer = HPC.YE("RecurringMasterItemId", "http://schemas.microsoft.com/exchange/services/2006/types");
+						this.recurringMasterSerializer = HPC.GetWriter("RecurringMasterItemId", "http://schemas.microsoft.com/exchange/services/2006/types");
 						this.recurringMasterSerializer.Write(writer, (DMW)itemId);
 					}
 					if (itemId.GetType() == typeof(AMW))
 					{
-						recurringRangesSerializer = XPC.YE("RecurringMasterItemIdRanges", "http://schemas.microsoft.com/exchange/services/2006/types");
+						recurringRangesSerializer = XPC.GetWriter("RecurringMasterItemIdRanges", "http://schemas.microsoft.com/exchange/services/2006/types");
 						recurringRangesSerializer.Write(writer, (AMW)itemId);
 					}
-					if (itemId.GetType() == typeof(MXW))
+					if (itemId.GetType() == typeof(ItemId))
 					{
 						idSerializer = ItemIdXmlWriter.GetWriter("ItemId", "http://schemas.microsoft.com/exchange/services/2006/types");
-						idSerializer.Write(writer, (MXW)itemId);
+						idSerializer.Write(writer, (ItemId)itemId);
 					}
 					if (itemId.GetType() == typeof(CMW))
 					{
-						occurrenceSerializer = PPC.YE("OccurrenceItemId", "http://schemas.microsoft.com/exchange/services/2006/types");
+						occurrenceSerializer = PPC.GetWriter("OccurrenceItemId", "http://schemas.microsoft.com/exchange/services/2006/types");
 						occurrenceSerializer.Write(writer, (CMW)itemId);
 					}
 				}
@@ -459,42 +459,42 @@ namespace Rebex.Exchange
 			}
 			// The four type checks here are in a different order from the ContactIds loop. Only
 			// one of them can match a given item, so output order follows list order either way.
-			if (value.ZC != null)
+			if (value.GroupIds != null)
 			{
 				writer.WriteStartElement("m", "GroupIds", "http://schemas.microsoft.com/exchange/services/2006/messages");
-				foreach (XXW itemId in value.ZC)
+				foreach (XXW itemId in value.GroupIds)
 				{
 					if (itemId.GetType() == typeof(AMW))
 					{
-						recurringRangesSerializer = XPC.YE("RecurringMasterItemIdRanges", "http://schemas.microsoft.com/exchange/services/2006/types");
+						recurringRangesSerializer = XPC.GetWriter("RecurringMasterItemIdRanges", "http://schemas.microsoft.com/exchange/services/2006/types");
 						recurringRangesSerializer.Write(writer, (AMW)itemId);
 					}
 					if (itemId.GetType() == typeof(CMW))
 					{
-						occurrenceSerializer = PPC.YE("OccurrenceItemId", "http://schemas.microsoft.com/exchange/services/2006/types");
+						occurrenceSerializer = PPC.GetWriter("OccurrenceItemId", "http://schemas.microsoft.com/exchange/services/2006/types");
 						occurrenceSerializer.Write(writer, (CMW)itemId);
 					}
 					if (itemId.GetType() == typeof(DMW))
 					{
-						this.recurringMasterSerializer = HPC.YE("RecurringMasterItemId", "http://schemas.microsoft.com/exchange/services/2006/types");
+						this.recurringMasterSerializer = HPC.GetWriter("RecurringMasterItemId", "http://schemas.microsoft.com/exchange/services/2006/types");
 						this.recurringMasterSerializer.Write(writer, (DMW)itemId);
 					}
-					if (itemId.GetType() == typeof(MXW))
+					if (itemId.GetType() == typeof(ItemId))
 					{
 						idSerializer = ItemIdXmlWriter.GetWriter("ItemId", "http://schemas.microsoft.com/exchange/services/2006/types");
-						idSerializer.Write(writer, (MXW)itemId);
+						idSerializer.Write(writer, (ItemId)itemId);
 					}
 				}
 				writer.WriteEndElement();
 			}
 			// Every extended property is written as an ExtendedProperty element in list order. A
 			// null collection omits the wrapper, and an empty collection writes an empty one.
-			if (value.HC != null)
+			if (value.ExtendedProperties != null)
 			{
 				writer.WriteStartElement("m", "ExtendedProperties", "http://schemas.microsoft.com/exchange/services/2006/messages");
-				foreach (PathToExtendedField property in value.HC)
+				foreach (PathToExtendedField property in value.ExtendedProperties)
 				{
-					extendedPropertySerializer = JBC.YE("ExtendedProperty", "http://schemas.microsoft.com/exchange/services/2006/types");
+					extendedPropertySerializer = JBC.GetWriter("ExtendedProperty", "http://schemas.microsoft.com/exchange/services/2006/types");
 					extendedPropertySerializer.Write(writer, property);
 				}
 				writer.WriteEndElement();
@@ -513,13 +513,13 @@ namespace Rebex.Exchange
 	internal class GetImItemListRequestSerializer : XmlObjectWriter<JHY>
 	{
 		
-		private TNW baseSerializer;
+		private BaseRequestXmlWriter baseSerializer;
 		
 		private JBC extendedPropertySerializer;
 		public GetImItemListRequestSerializer(string elementName, string xmlNamespace)
 			: base(elementName, xmlNamespace)
 		{
-			baseSerializer = TNW.YE(null, xmlNamespace);
+			baseSerializer = BaseRequestXmlWriter.GetWriter(null, xmlNamespace);
 		}
 		
 		public static GetImItemListRequestSerializer GetInstance(string elementName, string xmlNamespace)
@@ -539,15 +539,15 @@ namespace Rebex.Exchange
 			{
 				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
 			}
-			baseSerializer.WE(writer, value);
+			baseSerializer.Write(writer, value);
 			// A null HC omits ExtendedProperties entirely. An empty list writes the wrapper with
 			// no children.
-			if (value.HC != null)
+			if (value.ExtendedProperties != null)
 			{
 				writer.WriteStartElement("m", "ExtendedProperties", "http://schemas.microsoft.com/exchange/services/2006/messages");
-				foreach (PathToExtendedField property in value.HC)
+				foreach (PathToExtendedField property in value.ExtendedProperties)
 				{
-					extendedPropertySerializer = JBC.YE("ExtendedProperty", "http://schemas.microsoft.com/exchange/services/2006/types");
+					extendedPropertySerializer = JBC.GetWriter("ExtendedProperty", "http://schemas.microsoft.com/exchange/services/2006/types");
 					extendedPropertySerializer.Write(writer, property);
 				}
 				writer.WriteEndElement();
@@ -566,11 +566,11 @@ namespace Rebex.Exchange
 	internal class AddDistributionGroupToImListRequestSerializer : XmlObjectWriter<RHY>
 	{
 		
-		private TNW baseSerializer;
+		private BaseRequestXmlWriter baseSerializer;
 		public AddDistributionGroupToImListRequestSerializer(string elementName, string xmlNamespace)
 			: base(elementName, xmlNamespace)
 		{
-			baseSerializer = TNW.YE(null, xmlNamespace);
+			baseSerializer = BaseRequestXmlWriter.GetWriter(null, xmlNamespace);
 		}
 		
 		public static AddDistributionGroupToImListRequestSerializer GetInstance(string elementName, string xmlNamespace)
@@ -590,9 +590,9 @@ namespace Rebex.Exchange
 			{
 				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
 			}
-			baseSerializer.WE(writer, value);
-			ValueWriter.Write(writer, value.PC, "SmtpAddress", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
-			ValueWriter.Write(writer, value.IC, "DisplayName", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
+			baseSerializer.Write(writer, value);
+			ValueWriter.Write(writer, value.SmtpAddress, "SmtpAddress", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
+			ValueWriter.Write(writer, value.DisplayName, "DisplayName", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
 			if (ElementName != null)
 			{
 				writer.WriteEndElement();
@@ -606,11 +606,11 @@ namespace Rebex.Exchange
 	internal class AddImGroupRequestSerializer : XmlObjectWriter<QHY>
 	{
 		
-		private TNW baseSerializer;
+		private BaseRequestXmlWriter baseSerializer;
 		public AddImGroupRequestSerializer(string elementName, string xmlNamespace)
 			: base(elementName, xmlNamespace)
 		{
-			baseSerializer = TNW.YE(null, xmlNamespace);
+			baseSerializer = BaseRequestXmlWriter.GetWriter(null, xmlNamespace);
 		}
 		
 		public static AddImGroupRequestSerializer GetInstance(string elementName, string xmlNamespace)
@@ -630,8 +630,8 @@ namespace Rebex.Exchange
 			{
 				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
 			}
-			baseSerializer.WE(writer, value);
-			ValueWriter.Write(writer, value.IC, "DisplayName", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
+			baseSerializer.Write(writer, value);
+			ValueWriter.Write(writer, value.DisplayName, "DisplayName", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
 			if (ElementName != null)
 			{
 				writer.WriteEndElement();
@@ -646,13 +646,13 @@ namespace Rebex.Exchange
 	internal class AddImContactToGroupRequestSerializer : XmlObjectWriter<KHY>
 	{
 		
-		private TNW baseSerializer;
+		private BaseRequestXmlWriter baseSerializer;
 		
 		private ItemIdXmlWriter idSerializer;
 		public AddImContactToGroupRequestSerializer(string elementName, string xmlNamespace)
 			: base(elementName, xmlNamespace)
 		{
-			baseSerializer = TNW.YE(null, xmlNamespace);
+			baseSerializer = BaseRequestXmlWriter.GetWriter(null, xmlNamespace);
 		}
 		
 		public static AddImContactToGroupRequestSerializer GetInstance(string elementName, string xmlNamespace)
@@ -672,18 +672,18 @@ namespace Rebex.Exchange
 			{
 				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
 			}
-			baseSerializer.WE(writer, value);
+			baseSerializer.Write(writer, value);
 			// The ContactId and GroupId blocks reuse the same idSerializer field, so each block
 			// must fetch its own serializer before writing.
-			if (value.SC != null)
+			if (value.ContactId != null)
 			{
 				idSerializer = ItemIdXmlWriter.GetWriter("ContactId", "http://schemas.microsoft.com/exchange/services/2006/messages");
-				idSerializer.Write(writer, value.SC);
+				idSerializer.Write(writer, value.ContactId);
 			}
-			if (value.NC != null)
+			if (value.GroupId != null)
 			{
 				idSerializer = ItemIdXmlWriter.GetWriter("GroupId", "http://schemas.microsoft.com/exchange/services/2006/messages");
-				idSerializer.Write(writer, value.NC);
+				idSerializer.Write(writer, value.GroupId);
 			}
 			if (ElementName != null)
 			{
@@ -699,13 +699,13 @@ namespace Rebex.Exchange
 	internal class RemoveImContactFromGroupRequestSerializer : XmlObjectWriter<UHY>
 	{
 		
-		private TNW baseSerializer;
+		private BaseRequestXmlWriter baseSerializer;
 		
 		private ItemIdXmlWriter idSerializer;
 		public RemoveImContactFromGroupRequestSerializer(string elementName, string xmlNamespace)
 			: base(elementName, xmlNamespace)
 		{
-			baseSerializer = TNW.YE(null, xmlNamespace);
+			baseSerializer = BaseRequestXmlWriter.GetWriter(null, xmlNamespace);
 		}
 		
 		public static RemoveImContactFromGroupRequestSerializer GetInstance(string elementName, string xmlNamespace)
@@ -725,16 +725,16 @@ namespace Rebex.Exchange
 			{
 				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
 			}
-			baseSerializer.WE(writer, value);
-			if (value.SC != null)
+			baseSerializer.Write(writer, value);
+			if (value.ContactId != null)
 			{
 				idSerializer = ItemIdXmlWriter.GetWriter("ContactId", "http://schemas.microsoft.com/exchange/services/2006/messages");
-				idSerializer.Write(writer, value.SC);
+				idSerializer.Write(writer, value.ContactId);
 			}
-			if (value.NC != null)
+			if (value.GroupId != null)
 			{
 				idSerializer = ItemIdXmlWriter.GetWriter("GroupId", "http://schemas.microsoft.com/exchange/services/2006/messages");
-				idSerializer.Write(writer, value.NC);
+				idSerializer.Write(writer, value.GroupId);
 			}
 			if (ElementName != null)
 			{
@@ -750,13 +750,13 @@ namespace Rebex.Exchange
 	internal class AddNewTelUriContactToGroupRequestSerializer : XmlObjectWriter<GHY>
 	{
 		
-		private TNW baseSerializer;
+		private BaseRequestXmlWriter baseSerializer;
 		
 		private ItemIdXmlWriter idSerializer;
 		public AddNewTelUriContactToGroupRequestSerializer(string elementName, string xmlNamespace)
 			: base(elementName, xmlNamespace)
 		{
-			baseSerializer = TNW.YE(null, xmlNamespace);
+			baseSerializer = BaseRequestXmlWriter.GetWriter(null, xmlNamespace);
 		}
 		
 		public static AddNewTelUriContactToGroupRequestSerializer GetInstance(string elementName, string xmlNamespace)
@@ -776,14 +776,14 @@ namespace Rebex.Exchange
 			{
 				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
 			}
-			baseSerializer.WE(writer, value);
-			ValueWriter.Write(writer, value.BC, "TelUriAddress", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
-			ValueWriter.Write(writer, value.FC, "ImContactSipUriAddress", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
-			ValueWriter.Write(writer, value.XC, "ImTelephoneNumber", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
-			if (value.NC != null)
+			baseSerializer.Write(writer, value);
+			ValueWriter.Write(writer, value.TelUriAddress, "TelUriAddress", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
+			ValueWriter.Write(writer, value.ImContactSipUriAddress, "ImContactSipUriAddress", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
+			ValueWriter.Write(writer, value.ImTelephoneNumber, "ImTelephoneNumber", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
+			if (value.GroupId != null)
 			{
 				idSerializer = ItemIdXmlWriter.GetWriter("GroupId", "http://schemas.microsoft.com/exchange/services/2006/messages");
-				idSerializer.Write(writer, value.NC);
+				idSerializer.Write(writer, value.GroupId);
 			}
 			if (ElementName != null)
 			{
@@ -799,13 +799,13 @@ namespace Rebex.Exchange
 	internal class AddNewImContactToGroupRequestSerializer : XmlObjectWriter<LHY>
 	{
 		
-		private TNW baseSerializer;
+		private BaseRequestXmlWriter baseSerializer;
 		
 		private ItemIdXmlWriter idSerializer;
 		public AddNewImContactToGroupRequestSerializer(string elementName, string xmlNamespace)
 			: base(elementName, xmlNamespace)
 		{
-			baseSerializer = TNW.YE(null, xmlNamespace);
+			baseSerializer = BaseRequestXmlWriter.GetWriter(null, xmlNamespace);
 		}
 		
 		public static AddNewImContactToGroupRequestSerializer GetInstance(string elementName, string xmlNamespace)
@@ -825,13 +825,13 @@ namespace Rebex.Exchange
 			{
 				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
 			}
-			baseSerializer.WE(writer, value);
-			ValueWriter.Write(writer, value.MC, "ImAddress", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
-			ValueWriter.Write(writer, value.IC, "DisplayName", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
-			if (value.NC != null)
+			baseSerializer.Write(writer, value);
+			ValueWriter.Write(writer, value.ImAddress, "ImAddress", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
+			ValueWriter.Write(writer, value.DisplayName, "DisplayName", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
+			if (value.GroupId != null)
 			{
 				idSerializer = ItemIdXmlWriter.GetWriter("GroupId", "http://schemas.microsoft.com/exchange/services/2006/messages");
-				idSerializer.Write(writer, value.NC);
+				idSerializer.Write(writer, value.GroupId);
 			}
 			if (ElementName != null)
 			{
@@ -846,11 +846,11 @@ namespace Rebex.Exchange
 	internal class DisableAppRequestSerializer : XmlObjectWriter<NHY>
 	{
 		
-		private TNW baseSerializer;
+		private BaseRequestXmlWriter baseSerializer;
 		public DisableAppRequestSerializer(string elementName, string xmlNamespace)
 			: base(elementName, xmlNamespace)
 		{
-			baseSerializer = TNW.YE(null, xmlNamespace);
+			baseSerializer = BaseRequestXmlWriter.GetWriter(null, xmlNamespace);
 		}
 		
 		public static DisableAppRequestSerializer GetInstance(string elementName, string xmlNamespace)
@@ -870,9 +870,9 @@ namespace Rebex.Exchange
 			{
 				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
 			}
-			baseSerializer.WE(writer, value);
-			ValueWriter.Write(writer, value.DW, "ID", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
-			ValueWriter.Write(writer, value.CW, "DisableReason", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
+			baseSerializer.Write(writer, value);
+			ValueWriter.Write(writer, value.ID, "ID", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
+			ValueWriter.Write(writer, value.DisableReason, "DisableReason", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
 			if (ElementName != null)
 			{
 				writer.WriteEndElement();
@@ -886,11 +886,11 @@ namespace Rebex.Exchange
 	internal class UninstallAppRequestSerializer : XmlObjectWriter<EHY>
 	{
 		
-		private TNW baseSerializer;
+		private BaseRequestXmlWriter baseSerializer;
 		public UninstallAppRequestSerializer(string elementName, string xmlNamespace)
 			: base(elementName, xmlNamespace)
 		{
-			baseSerializer = TNW.YE(null, xmlNamespace);
+			baseSerializer = BaseRequestXmlWriter.GetWriter(null, xmlNamespace);
 		}
 		
 		public static UninstallAppRequestSerializer GetInstance(string elementName, string xmlNamespace)
@@ -910,8 +910,8 @@ namespace Rebex.Exchange
 			{
 				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
 			}
-			baseSerializer.WE(writer, value);
-			ValueWriter.Write(writer, value.DW, "ID", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
+			baseSerializer.Write(writer, value);
+			ValueWriter.Write(writer, value.ID, "ID", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
 			if (ElementName != null)
 			{
 				writer.WriteEndElement();
@@ -925,11 +925,11 @@ namespace Rebex.Exchange
 	internal class InstallAppRequestSerializer : XmlObjectWriter<SHY>
 	{
 		
-		private TNW baseSerializer;
+		private BaseRequestXmlWriter baseSerializer;
 		public InstallAppRequestSerializer(string elementName, string xmlNamespace)
 			: base(elementName, xmlNamespace)
 		{
-			baseSerializer = TNW.YE(null, xmlNamespace);
+			baseSerializer = BaseRequestXmlWriter.GetWriter(null, xmlNamespace);
 		}
 		
 		public static InstallAppRequestSerializer GetInstance(string elementName, string xmlNamespace)
@@ -949,8 +949,8 @@ namespace Rebex.Exchange
 			{
 				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
 			}
-			baseSerializer.WE(writer, value);
-			ValueWriter.Write(writer, value.WW, "Manifest", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
+			baseSerializer.Write(writer, value);
+			ValueWriter.Write(writer, value.Manifest, "Manifest", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
 			if (ElementName != null)
 			{
 				writer.WriteEndElement();
@@ -964,7 +964,7 @@ namespace Rebex.Exchange
 	internal class MarkAsJunkRequestSerializer : XmlObjectWriter<VHY>
 	{
 		
-		private TNW baseSerializer;
+		private BaseRequestXmlWriter baseSerializer;
 		
 		
 		private XPC recurringRangesSerializer;
@@ -978,7 +978,7 @@ namespace Rebex.Exchange
 		public MarkAsJunkRequestSerializer(string elementName, string xmlNamespace)
 			: base(elementName, xmlNamespace)
 		{
-			baseSerializer = TNW.YE(null, xmlNamespace);
+			baseSerializer = BaseRequestXmlWriter.GetWriter(null, xmlNamespace);
 		}
 		
 		public static MarkAsJunkRequestSerializer GetInstance(string elementName, string xmlNamespace)
@@ -998,38 +998,38 @@ namespace Rebex.Exchange
 			{
 				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
 			}
-			baseSerializer.WE(writer, value);
+			baseSerializer.Write(writer, value);
 			// IsJunk and MoveItem are passed XmlValueKind.Attribute, whereas the other value fields in this file
 			// pass XmlValueKind.Element. Both flags are written before the item list.
-			ValueWriter.Write(writer, value.OW, "IsJunk", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Attribute);
-			ValueWriter.Write(writer, value.AW, "MoveItem", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Attribute);
+			ValueWriter.Write(writer, value.IsJunk, "IsJunk", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Attribute);
+			ValueWriter.Write(writer, value.MoveItem, "MoveItem", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Attribute);
 			// A null YW omits ItemIds. An empty list writes an empty ItemIds element.
-			if (value.YW != null)
+			if (value.ItemIds != null)
 			{
 				writer.WriteStartElement("m", "ItemIds", "http://schemas.microsoft.com/exchange/services/2006/messages");
-				foreach (XXW itemId in value.YW)
+				foreach (XXW itemId in value.ItemIds)
 				{
 					// Only ids whose exact runtime type is one of these four are written. Any
 					// other XXW type is skipped silently, so the request may name fewer items than
 					// the list holds.
 					if (itemId.GetType() == typeof(AMW))
 					{
-						recurringRangesSerializer = XPC.YE("RecurringMasterItemIdRanges", "http://schemas.microsoft.com/exchange/services/2006/types");
+						recurringRangesSerializer = XPC.GetWriter("RecurringMasterItemIdRanges", "http://schemas.microsoft.com/exchange/services/2006/types");
 						recurringRangesSerializer.Write(writer, (AMW)itemId);
 					}
 					if (itemId.GetType() == typeof(DMW))
 					{
-						this.recurringMasterSerializer = HPC.YE("RecurringMasterItemId", "http://schemas.microsoft.com/exchange/services/2006/types");
+						this.recurringMasterSerializer = HPC.GetWriter("RecurringMasterItemId", "http://schemas.microsoft.com/exchange/services/2006/types");
 						this.recurringMasterSerializer.Write(writer, (DMW)itemId);
 					}
-					if (itemId.GetType() == typeof(MXW))
+					if (itemId.GetType() == typeof(ItemId))
 					{
 						idSerializer = ItemIdXmlWriter.GetWriter("ItemId", "http://schemas.microsoft.com/exchange/services/2006/types");
-						idSerializer.Write(writer, (MXW)itemId);
+						idSerializer.Write(writer, (ItemId)itemId);
 					}
 					if (itemId.GetType() == typeof(CMW))
 					{
-						occurrenceSerializer = PPC.YE("OccurrenceItemId", "http://schemas.microsoft.com/exchange/services/2006/types");
+						occurrenceSerializer = PPC.GetWriter("OccurrenceItemId", "http://schemas.microsoft.com/exchange/services/2006/types");
 						occurrenceSerializer.Write(writer, (CMW)itemId);
 					}
 				}
@@ -1048,11 +1048,11 @@ namespace Rebex.Exchange
 	internal class EmptyRequestSerializer2 : XmlObjectWriter<ZHY>
 	{
 		
-		private TNW baseSerializer;
+		private BaseRequestXmlWriter baseSerializer;
 		public EmptyRequestSerializer2(string elementName, string xmlNamespace)
 			: base(elementName, xmlNamespace)
 		{
-			baseSerializer = TNW.YE(null, xmlNamespace);
+			baseSerializer = BaseRequestXmlWriter.GetWriter(null, xmlNamespace);
 		}
 		
 		public static EmptyRequestSerializer2 GetInstance(string elementName, string xmlNamespace)
@@ -1072,7 +1072,7 @@ namespace Rebex.Exchange
 			{
 				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
 			}
-			baseSerializer.WE(writer, value);
+			baseSerializer.Write(writer, value);
 			if (ElementName != null)
 			{
 				writer.WriteEndElement();
@@ -1086,11 +1086,11 @@ namespace Rebex.Exchange
 	internal class EmptyRequestSerializer3 : XmlObjectWriter<HHY>
 	{
 		
-		private TNW baseSerializer;
+		private BaseRequestXmlWriter baseSerializer;
 		public EmptyRequestSerializer3(string elementName, string xmlNamespace)
 			: base(elementName, xmlNamespace)
 		{
-			baseSerializer = TNW.YE(null, xmlNamespace);
+			baseSerializer = BaseRequestXmlWriter.GetWriter(null, xmlNamespace);
 		}
 		
 		public static EmptyRequestSerializer3 GetInstance(string elementName, string xmlNamespace)
@@ -1110,7 +1110,7 @@ namespace Rebex.Exchange
 			{
 				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
 			}
-			baseSerializer.WE(writer, value);
+			baseSerializer.Write(writer, value);
 			if (ElementName != null)
 			{
 				writer.WriteEndElement();
@@ -1125,11 +1125,11 @@ namespace Rebex.Exchange
 	internal class SetEncryptionConfigurationRequestSerializer : XmlObjectWriter<PHY>
 	{
 		
-		private TNW baseSerializer;
+		private BaseRequestXmlWriter baseSerializer;
 		public SetEncryptionConfigurationRequestSerializer(string elementName, string xmlNamespace)
 			: base(elementName, xmlNamespace)
 		{
-			baseSerializer = TNW.YE(null, xmlNamespace);
+			baseSerializer = BaseRequestXmlWriter.GetWriter(null, xmlNamespace);
 		}
 		
 		public static SetEncryptionConfigurationRequestSerializer GetInstance(string elementName, string xmlNamespace)
@@ -1149,13 +1149,13 @@ namespace Rebex.Exchange
 			{
 				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
 			}
-			baseSerializer.WE(writer, value);
+			baseSerializer.Write(writer, value);
 			// The image is passed through as a value that is already encoded. No encoding takes
 			// place here.
-			ValueWriter.Write(writer, value.TW, "ImageBase64", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
-			ValueWriter.Write(writer, value.JW, "EmailText", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
-			ValueWriter.Write(writer, value.RW, "PortalText", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
-			ValueWriter.Write(writer, value.QW, "DisclaimerText", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
+			ValueWriter.Write(writer, value.ImageBase64, "ImageBase64", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
+			ValueWriter.Write(writer, value.EmailText, "EmailText", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
+			ValueWriter.Write(writer, value.PortalText, "PortalText", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
+			ValueWriter.Write(writer, value.DisclaimerText, "DisclaimerText", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
 			if (ElementName != null)
 			{
 				writer.WriteEndElement();
@@ -1170,14 +1170,14 @@ namespace Rebex.Exchange
 	internal class ActionListRequestSerializer : XmlObjectWriter<IHY>
 	{
 		
-		private TNW baseSerializer;
+		private BaseRequestXmlWriter baseSerializer;
 		
 		
 		private OGW actionSerializer;
 		public ActionListRequestSerializer(string elementName, string xmlNamespace)
 			: base(elementName, xmlNamespace)
 		{
-			baseSerializer = TNW.YE(null, xmlNamespace);
+			baseSerializer = BaseRequestXmlWriter.GetWriter(null, xmlNamespace);
 		}
 		
 		public static ActionListRequestSerializer GetInstance(string elementName, string xmlNamespace)
@@ -1197,14 +1197,14 @@ namespace Rebex.Exchange
 			{
 				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
 			}
-			baseSerializer.WE(writer, value);
+			baseSerializer.Write(writer, value);
 			// A null KW omits Actions. An empty list writes an empty Actions element.
-			if (value.KW != null)
+			if (value.Actions != null)
 			{
 				writer.WriteStartElement("m", "Actions", "http://schemas.microsoft.com/exchange/services/2006/messages");
-				foreach (KSY action in value.KW)
+				foreach (KSY action in value.Actions)
 				{
-					actionSerializer = OGW.YE("Action", "http://schemas.microsoft.com/exchange/services/2006/types");
+					actionSerializer = OGW.GetWriter("Action", "http://schemas.microsoft.com/exchange/services/2006/types");
 					actionSerializer.Write(writer, action);
 				}
 				writer.WriteEndElement();
@@ -1222,11 +1222,11 @@ namespace Rebex.Exchange
 	internal class EmptyRequestSerializer4 : XmlObjectWriter<BHY>
 	{
 		
-		private TNW baseSerializer;
+		private BaseRequestXmlWriter baseSerializer;
 		public EmptyRequestSerializer4(string elementName, string xmlNamespace)
 			: base(elementName, xmlNamespace)
 		{
-			baseSerializer = TNW.YE(null, xmlNamespace);
+			baseSerializer = BaseRequestXmlWriter.GetWriter(null, xmlNamespace);
 		}
 		
 		public static EmptyRequestSerializer4 GetInstance(string elementName, string xmlNamespace)
@@ -1246,7 +1246,7 @@ namespace Rebex.Exchange
 			{
 				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
 			}
-			baseSerializer.WE(writer, value);
+			baseSerializer.Write(writer, value);
 			if (ElementName != null)
 			{
 				writer.WriteEndElement();
@@ -1260,14 +1260,14 @@ namespace Rebex.Exchange
 	internal class GetClientExtensionRequestSerializer : XmlObjectWriter<FHY>
 	{
 		
-		private TNW baseSerializer;
+		private BaseRequestXmlWriter baseSerializer;
 		
 		
 		private AGW userParametersSerializer;
 		public GetClientExtensionRequestSerializer(string elementName, string xmlNamespace)
 			: base(elementName, xmlNamespace)
 		{
-			baseSerializer = TNW.YE(null, xmlNamespace);
+			baseSerializer = BaseRequestXmlWriter.GetWriter(null, xmlNamespace);
 		}
 		
 		public static GetClientExtensionRequestSerializer GetInstance(string elementName, string xmlNamespace)
@@ -1287,13 +1287,13 @@ namespace Rebex.Exchange
 			{
 				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
 			}
-			baseSerializer.WE(writer, value);
-			if (value.UW != null)
+			baseSerializer.Write(writer, value);
+			if (value.RequestedExtensionIds != null)
 			{
 				writer.WriteStartElement("m", "RequestedExtensionIds", "http://schemas.microsoft.com/exchange/services/2006/messages");
 				// Each id becomes its own String element in the types namespace. A null entry is
 				// passed on to ValueWriter.C unchanged.
-				foreach (string extensionId in value.UW)
+				foreach (string extensionId in value.RequestedExtensionIds)
 				{
 					ValueWriter.Write(writer, extensionId, "String", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 				}
@@ -1301,14 +1301,14 @@ namespace Rebex.Exchange
 			}
 			if (value.GW != null)
 			{
-				userParametersSerializer = AGW.YE("UserParameters", "http://schemas.microsoft.com/exchange/services/2006/messages");
-				userParametersSerializer.WE(writer, value.GW);
+				userParametersSerializer = AGW.GetWriter("UserParameters", "http://schemas.microsoft.com/exchange/services/2006/messages");
+				userParametersSerializer.WriteObject(writer, value.GW);
 			}
 			// IsDebug is written only when NW is set. This lets a false value be sent explicitly,
 			// rather than being confused with the field not being set.
-			if (value.NW)
+			if (value.IsDebugSpecified)
 			{
-				ValueWriter.Write(writer, value.LW, "IsDebug", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
+				ValueWriter.Write(writer, value.IsDebug, "IsDebug", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
 			}
 			if (ElementName != null)
 			{
@@ -1324,10 +1324,10 @@ namespace Rebex.Exchange
 	internal class GetConversationItemsRequestSerializer : XmlObjectWriter<XHY>
 	{
 		
-		private TNW baseSerializer;
+		private BaseRequestXmlWriter baseSerializer;
 		
 		
-		private BLW itemShapeSerializer;
+		private ItemShapeXmlWriter itemShapeSerializer;
 		
 		private IBC distinguishedFolderSerializer;
 		
@@ -1337,7 +1337,7 @@ namespace Rebex.Exchange
 		public GetConversationItemsRequestSerializer(string elementName, string xmlNamespace)
 			: base(elementName, xmlNamespace)
 		{
-			baseSerializer = TNW.YE(null, xmlNamespace);
+			baseSerializer = BaseRequestXmlWriter.GetWriter(null, xmlNamespace);
 		}
 		
 		public static GetConversationItemsRequestSerializer GetInstance(string elementName, string xmlNamespace)
@@ -1357,28 +1357,28 @@ namespace Rebex.Exchange
 			{
 				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
 			}
-			baseSerializer.WE(writer, value);
+			baseSerializer.Write(writer, value);
 			// A null EW omits ItemShape, leaving the server to choose the shape.
-			if (value.EW != null)
+			if (value.ItemShape != null)
 			{
-				itemShapeSerializer = BLW.YE("ItemShape", "http://schemas.microsoft.com/exchange/services/2006/messages");
-				itemShapeSerializer.Write(writer, value.EW);
+				itemShapeSerializer = ItemShapeXmlWriter.GetWriter("ItemShape", "http://schemas.microsoft.com/exchange/services/2006/messages");
+				itemShapeSerializer.Write(writer, value.ItemShape);
 			}
-			if (value.SW != null)
+			if (value.FoldersToIgnore != null)
 			{
 				writer.WriteStartElement("m", "FoldersToIgnore", "http://schemas.microsoft.com/exchange/services/2006/messages");
-				foreach (XDY folderId in value.SW)
+				foreach (XDY folderId in value.FoldersToIgnore)
 				{
 					// Folder ids are matched by exact type. Only the two listed types produce
 					// output, and any other XDY type is skipped.
-					if (folderId.GetType() == typeof(CCY))
+					if (folderId.GetType() == typeof(DistinguishedFolderId))
 					{
-						distinguishedFolderSerializer = IBC.YE("DistinguishedFolderId", "http://schemas.microsoft.com/exchange/services/2006/types");
-						distinguishedFolderSerializer.Write(writer, (CCY)folderId);
+						distinguishedFolderSerializer = IBC.GetWriter("DistinguishedFolderId", "http://schemas.microsoft.com/exchange/services/2006/types");
+						distinguishedFolderSerializer.Write(writer, (DistinguishedFolderId)folderId);
 					}
 					if (folderId.GetType() == typeof(MDY))
 					{
-						folderSerializer = HBC.YE("FolderId", "http://schemas.microsoft.com/exchange/services/2006/types");
+						folderSerializer = HBC.GetWriter("FolderId", "http://schemas.microsoft.com/exchange/services/2006/types");
 						folderSerializer.Write(writer, (MDY)folderId);
 					}
 				}
@@ -1386,26 +1386,26 @@ namespace Rebex.Exchange
 			}
 			// Each of these three values is written only when its companion flag is true. A zero
 			// or default value is therefore sent only when the flag explicitly says to send it.
-			if (value.ZW)
+			if (value.MaxItemsToReturnSpecified)
 			{
-				ValueWriter.Write(writer, value.VW, "MaxItemsToReturn", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
+				ValueWriter.Write(writer, value.MaxItemsToReturn, "MaxItemsToReturn", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
 			}
-			if (value.PW)
+			if (value.SortOrderSpecified)
 			{
-				ValueWriter.Write(writer, value.HW, "SortOrder", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
+				ValueWriter.Write(writer, value.SortOrder, "SortOrder", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
 			}
-			if (value.BW)
+			if (value.MailboxScopeSpecified)
 			{
-				ValueWriter.Write(writer, value.IW, "MailboxScope", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
+				ValueWriter.Write(writer, value.MailboxScope, "MailboxScope", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
 			}
-			if (value.FW != null)
+			if (value.Conversations != null)
 			{
 				writer.WriteStartElement("m", "Conversations", "http://schemas.microsoft.com/exchange/services/2006/messages");
 				// Each conversation is written as a Conversation element in the types namespace. A
 				// null FW omits the wrapper, and an empty list writes an empty one.
-				foreach (GSY conversation in value.FW)
+				foreach (GSY conversation in value.Conversations)
 				{
-					conversationSerializer = TGW.YE("Conversation", "http://schemas.microsoft.com/exchange/services/2006/types");
+					conversationSerializer = TGW.GetWriter("Conversation", "http://schemas.microsoft.com/exchange/services/2006/types");
 					conversationSerializer.Write(writer, conversation);
 				}
 				writer.WriteEndElement();

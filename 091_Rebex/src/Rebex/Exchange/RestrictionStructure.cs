@@ -5,41 +5,41 @@ namespace Rebex.Exchange
 {
 		/// <summary>
 		/// Shared reader for comparison restrictions. It exposes no override, so the wrappers below
-		/// call it by passing their own targets as IKY.
+		/// call it by passing their own targets as TwoOperandExpression.
 		/// </summary>
-		internal class TWC : HE
+		internal class TwoOperandExpressionReader : XmlObjectReader
 		{
-			private FCC baseSerializer;
-			private CZ fieldUriSerializer;
-			private DZ indexedFieldUriSerializer;
-			private XV extendedFieldUriSerializer;
+			private SearchExpressionReader baseSerializer;
+			private PathToUnindexedFieldReader fieldUriSerializer;
+			private PathToIndexedFieldReader indexedFieldUriSerializer;
+			private PathToExtendedFieldReader extendedFieldUriSerializer;
 			/// <summary>
 			/// Kept apart from the path readers because its result goes to U, the right-hand side
 			/// of a comparison, rather than to C.
 			/// </summary>
-			private RWC fieldUriOrConstantSerializer;
+			private FieldURIOrConstantReader fieldUriOrConstantSerializer;
 
-			public TWC(string elementName) : base(elementName)
+			public TwoOperandExpressionReader(string elementName) : base(elementName)
 			{
-				this.baseSerializer = FCC.UE(null);
+				this.baseSerializer = SearchExpressionReader.GetReader(null);
 			}
 
-			public static TWC UE(string elementName)
+			public static TwoOperandExpressionReader GetReader(string elementName)
 			{
-				TWC instance = ZE.R<TWC>(elementName);
+				TwoOperandExpressionReader instance = XmlReaderCache.Find<TwoOperandExpressionReader>(elementName);
 				if (instance == null)
 				{
-					instance = new TWC(elementName);
-					ZE.Q(instance);
+					instance = new TwoOperandExpressionReader(elementName);
+					XmlReaderCache.Add(instance);
 				}
 				return instance;
 			}
 
-			public void WE(XmlReader reader, IKY target)
+			public void Read(XmlReader reader, TwoOperandExpression target)
 			{
-				if (OE(reader))
+				if (IsAtStart(reader))
 				{
-					AE(reader);
+					Advance(reader);
 				}
 				do
 				{
@@ -50,111 +50,111 @@ namespace Rebex.Exchange
 							// The three path forms all land in C, so a second path element
 							// replaces the first.
 							case "FieldURI":
-								this.fieldUriSerializer = CZ.UE("FieldURI");
-								target.LSD = this.fieldUriSerializer.WE(reader.ReadSubtree());
-								TE(reader, "FieldURI");
+								this.fieldUriSerializer = PathToUnindexedFieldReader.GetReader("FieldURI");
+								target.LSD = this.fieldUriSerializer.Read(reader.ReadSubtree());
+								SkipToEndElement(reader, "FieldURI");
 								break;
 
 							case "IndexedFieldURI":
-								this.indexedFieldUriSerializer = DZ.UE("IndexedFieldURI");
-								target.LSD = this.indexedFieldUriSerializer.WE(reader.ReadSubtree());
-								TE(reader, "IndexedFieldURI");
+								this.indexedFieldUriSerializer = PathToIndexedFieldReader.GetReader("IndexedFieldURI");
+								target.LSD = this.indexedFieldUriSerializer.Read(reader.ReadSubtree());
+								SkipToEndElement(reader, "IndexedFieldURI");
 								break;
 
 							case "ExtendedFieldURI":
-								this.extendedFieldUriSerializer = XV.UE("ExtendedFieldURI");
-								target.LSD = this.extendedFieldUriSerializer.WE(reader.ReadSubtree());
-								TE(reader, "ExtendedFieldURI");
+								this.extendedFieldUriSerializer = PathToExtendedFieldReader.GetReader("ExtendedFieldURI");
+								target.LSD = this.extendedFieldUriSerializer.Read(reader.ReadSubtree());
+								SkipToEndElement(reader, "ExtendedFieldURI");
 								break;
 
 							// The nested reader may return a path or a constant. Either way it is
 							// stored in U and never touches C.
 							case "FieldURIOrConstant":
-								this.fieldUriOrConstantSerializer = RWC.UE("FieldURIOrConstant");
-								target.RSD = this.fieldUriOrConstantSerializer.WE(reader.ReadSubtree());
-								TE(reader, "FieldURIOrConstant");
+								this.fieldUriOrConstantSerializer = FieldURIOrConstantReader.GetReader("FieldURIOrConstant");
+								target.FieldURIOrConstant = this.fieldUriOrConstantSerializer.Read(reader.ReadSubtree());
+								SkipToEndElement(reader, "FieldURIOrConstant");
 								break;
 
 							// Anything unrecognised goes to the base reader against the same
 							// target, so shared fields are still filled.
 							default:
-								this.baseSerializer.WE(reader, target);
+								this.baseSerializer.Read(reader, target);
 								break;
 						}
 					}
-					if (YE)
+					if (NeedsAdvance)
 					{
-						AE(reader);
+						Advance(reader);
 					}
-				} while (RE(reader));
+				} while (HasMoreNodes(reader));
 			}
 		}
 		/// <summary>
 		/// Thin wrapper that sends every element and attribute to the shared comparison reader. It
 		/// has no element names of its own.
 		/// </summary>
-		internal class JWC : BE<BKY>
+		internal class IsEqualToReader : XmlObjectReader<IsEqualTo>
 		{
-			private TWC baseSerializer;
+			private TwoOperandExpressionReader baseSerializer;
 
-			public JWC(string elementName) : base(elementName)
+			public IsEqualToReader(string elementName) : base(elementName)
 			{
-				this.baseSerializer = TWC.UE(null);
+				this.baseSerializer = TwoOperandExpressionReader.GetReader(null);
 			}
 
-			public static JWC UE(string elementName)
+			public static IsEqualToReader GetReader(string elementName)
 			{
-				JWC instance = ZE.R<JWC>(elementName);
+				IsEqualToReader instance = XmlReaderCache.Find<IsEqualToReader>(elementName);
 				if (instance == null)
 				{
-					instance = new JWC(elementName);
-					ZE.Q(instance);
+					instance = new IsEqualToReader(elementName);
+					XmlReaderCache.Add(instance);
 				}
 				return instance;
 			}
 
-			public override void WE(XmlReader reader, BKY target)
+			public override void Read(XmlReader reader, IsEqualTo target)
 			{
-				if (OE(reader))
+				if (IsAtStart(reader))
 				{
-					AE(reader);
+					Advance(reader);
 				}
 				do
 				{
 					if (reader.NodeType == XmlNodeType.Element || reader.NodeType == XmlNodeType.Attribute)
 					{
-						this.baseSerializer.WE(reader, target);
+						this.baseSerializer.Read(reader, target);
 					}
-					if (YE)
+					if (NeedsAdvance)
 					{
-						AE(reader);
+						Advance(reader);
 					}
-				} while (RE(reader));
+				} while (HasMoreNodes(reader));
 			}
 		}
 		/// <summary>
 		/// Reads the right-hand side of a comparison. Every form, including Constant, writes D, so
 		/// only the last one read survives.
 		/// </summary>
-		internal class RWC : BE<FieldURIOrConstant>
+		internal class FieldURIOrConstantReader : XmlObjectReader<FieldURIOrConstant>
 		{
-			private FV pathSerializer;
-			private XV extendedFieldUriSerializer;
-			private DZ indexedFieldUriSerializer;
-			private CZ fieldUriSerializer;
-			private CWC constantSerializer;
+			private BasePathToElementReader pathSerializer;
+			private PathToExtendedFieldReader extendedFieldUriSerializer;
+			private PathToIndexedFieldReader indexedFieldUriSerializer;
+			private PathToUnindexedFieldReader fieldUriSerializer;
+			private ConstantValueReader constantSerializer;
 
-			public RWC(string elementName) : base(elementName)
+			public FieldURIOrConstantReader(string elementName) : base(elementName)
 			{
 			}
 
-			public static RWC UE(string elementName)
+			public static FieldURIOrConstantReader GetReader(string elementName)
 			{
-				RWC instance = ZE.R<RWC>(elementName);
+				FieldURIOrConstantReader instance = XmlReaderCache.Find<FieldURIOrConstantReader>(elementName);
 				if (instance == null)
 				{
-					instance = new RWC(elementName);
-					ZE.Q(instance);
+					instance = new FieldURIOrConstantReader(elementName);
+					XmlReaderCache.Add(instance);
 				}
 				return instance;
 			}
@@ -163,11 +163,11 @@ namespace Rebex.Exchange
 			/// Unlike the readers above, there is no default branch here. Unknown names are skipped
 			/// silently and leave D unchanged.
 			/// </summary>
-			public override void WE(XmlReader reader, FieldURIOrConstant target)
+			public override void Read(XmlReader reader, FieldURIOrConstant target)
 			{
-				if (OE(reader))
+				if (IsAtStart(reader))
 				{
-					AE(reader);
+					Advance(reader);
 				}
 				do
 				{
@@ -176,320 +176,320 @@ namespace Rebex.Exchange
 						switch (reader.LocalName)
 						{
 							case "ExtendedFieldURI":
-								this.extendedFieldUriSerializer = XV.UE("ExtendedFieldURI");
-								target.D = this.extendedFieldUriSerializer.WE(reader.ReadSubtree());
-								TE(reader, "ExtendedFieldURI");
+								this.extendedFieldUriSerializer = PathToExtendedFieldReader.GetReader("ExtendedFieldURI");
+								target.D = this.extendedFieldUriSerializer.Read(reader.ReadSubtree());
+								SkipToEndElement(reader, "ExtendedFieldURI");
 								break;
 
 							case "IndexedFieldURI":
-								this.indexedFieldUriSerializer = DZ.UE("IndexedFieldURI");
-								target.D = this.indexedFieldUriSerializer.WE(reader.ReadSubtree());
-								TE(reader, "IndexedFieldURI");
+								this.indexedFieldUriSerializer = PathToIndexedFieldReader.GetReader("IndexedFieldURI");
+								target.D = this.indexedFieldUriSerializer.Read(reader.ReadSubtree());
+								SkipToEndElement(reader, "IndexedFieldURI");
 								break;
 
 							case "FieldURI":
-								this.fieldUriSerializer = CZ.UE("FieldURI");
-								target.D = this.fieldUriSerializer.WE(reader.ReadSubtree());
-								TE(reader, "FieldURI");
+								this.fieldUriSerializer = PathToUnindexedFieldReader.GetReader("FieldURI");
+								target.D = this.fieldUriSerializer.Read(reader.ReadSubtree());
+								SkipToEndElement(reader, "FieldURI");
 								break;
 
 							// A constant shares D with the path forms, so a consumer has to check
 							// the runtime type of D to tell them apart.
 							case "Constant":
-								this.constantSerializer = CWC.UE("Constant");
-								target.D = this.constantSerializer.WE(reader.ReadSubtree());
-								TE(reader, "Constant");
+								this.constantSerializer = ConstantValueReader.GetReader("Constant");
+								target.D = this.constantSerializer.Read(reader.ReadSubtree());
+								SkipToEndElement(reader, "Constant");
 								break;
 						}
 					}
-					if (YE)
+					if (NeedsAdvance)
 					{
-						AE(reader);
+						Advance(reader);
 					}
-				} while (RE(reader));
+				} while (HasMoreNodes(reader));
 			}
 		}
 		/// <summary>
 		/// Same wrapper pattern as above; every element goes to the shared comparison reader.
 		/// </summary>
-		internal class QWC : BE<IsLessThanOrEqualTo>
+		internal class IsLessThanOrEqualToReader : XmlObjectReader<IsLessThanOrEqualTo>
 		{
-			private TWC baseSerializer;
+			private TwoOperandExpressionReader baseSerializer;
 
-			public QWC(string elementName) : base(elementName)
+			public IsLessThanOrEqualToReader(string elementName) : base(elementName)
 			{
-				this.baseSerializer = TWC.UE(null);
+				this.baseSerializer = TwoOperandExpressionReader.GetReader(null);
 			}
 
-			public static QWC UE(string elementName)
+			public static IsLessThanOrEqualToReader GetReader(string elementName)
 			{
-				QWC instance = ZE.R<QWC>(elementName);
+				IsLessThanOrEqualToReader instance = XmlReaderCache.Find<IsLessThanOrEqualToReader>(elementName);
 				if (instance == null)
 				{
-					instance = new QWC(elementName);
-					ZE.Q(instance);
+					instance = new IsLessThanOrEqualToReader(elementName);
+					XmlReaderCache.Add(instance);
 				}
 				return instance;
 			}
 
-			public override void WE(XmlReader reader, IsLessThanOrEqualTo target)
+			public override void Read(XmlReader reader, IsLessThanOrEqualTo target)
 			{
-				if (OE(reader))
+				if (IsAtStart(reader))
 				{
-					AE(reader);
+					Advance(reader);
 				}
 				do
 				{
 					if (reader.NodeType == XmlNodeType.Element || reader.NodeType == XmlNodeType.Attribute)
 					{
-						this.baseSerializer.WE(reader, target);
+						this.baseSerializer.Read(reader, target);
 					}
-					if (YE)
+					if (NeedsAdvance)
 					{
-						AE(reader);
+						Advance(reader);
 					}
-				} while (RE(reader));
+				} while (HasMoreNodes(reader));
 			}
 		}
 		/// <summary>
 		/// Same wrapper pattern as above; every element goes to the shared comparison reader.
 		/// </summary>
-		internal class KWC : BE<IsLessThan>
+		internal class IsLessThanReader : XmlObjectReader<IsLessThan>
 		{
-			private TWC baseSerializer;
+			private TwoOperandExpressionReader baseSerializer;
 
-			public KWC(string elementName) : base(elementName)
+			public IsLessThanReader(string elementName) : base(elementName)
 			{
-				this.baseSerializer = TWC.UE(null);
+				this.baseSerializer = TwoOperandExpressionReader.GetReader(null);
 			}
 
-			public static KWC UE(string elementName)
+			public static IsLessThanReader GetReader(string elementName)
 			{
-				KWC instance = ZE.R<KWC>(elementName);
+				IsLessThanReader instance = XmlReaderCache.Find<IsLessThanReader>(elementName);
 				if (instance == null)
 				{
-					instance = new KWC(elementName);
-					ZE.Q(instance);
+					instance = new IsLessThanReader(elementName);
+					XmlReaderCache.Add(instance);
 				}
 				return instance;
 			}
 
-			public override void WE(XmlReader reader, IsLessThan target)
+			public override void Read(XmlReader reader, IsLessThan target)
 			{
-				if (OE(reader))
+				if (IsAtStart(reader))
 				{
-					AE(reader);
+					Advance(reader);
 				}
 				do
 				{
 					if (reader.NodeType == XmlNodeType.Element || reader.NodeType == XmlNodeType.Attribute)
 					{
-						this.baseSerializer.WE(reader, target);
+						this.baseSerializer.Read(reader, target);
 					}
-					if (YE)
+					if (NeedsAdvance)
 					{
-						AE(reader);
+						Advance(reader);
 					}
-				} while (RE(reader));
+				} while (HasMoreNodes(reader));
 			}
 		}
 		/// <summary>
 		/// Same wrapper pattern as above; every element goes to the shared comparison reader.
 		/// </summary>
-		internal class UWC : BE<IsGreaterThanOrEqualTo>
+		internal class IsGreaterThanOrEqualToReader : XmlObjectReader<IsGreaterThanOrEqualTo>
 		{
-			private TWC baseSerializer;
+			private TwoOperandExpressionReader baseSerializer;
 
-			public UWC(string elementName) : base(elementName)
+			public IsGreaterThanOrEqualToReader(string elementName) : base(elementName)
 			{
-				this.baseSerializer = TWC.UE(null);
+				this.baseSerializer = TwoOperandExpressionReader.GetReader(null);
 			}
 
-			public static UWC UE(string elementName)
+			public static IsGreaterThanOrEqualToReader GetReader(string elementName)
 			{
-				UWC instance = ZE.R<UWC>(elementName);
+				IsGreaterThanOrEqualToReader instance = XmlReaderCache.Find<IsGreaterThanOrEqualToReader>(elementName);
 				if (instance == null)
 				{
-					instance = new UWC(elementName);
-					ZE.Q(instance);
+					instance = new IsGreaterThanOrEqualToReader(elementName);
+					XmlReaderCache.Add(instance);
 				}
 				return instance;
 			}
 
-			public override void WE(XmlReader reader, IsGreaterThanOrEqualTo target)
+			public override void Read(XmlReader reader, IsGreaterThanOrEqualTo target)
 			{
-				if (OE(reader))
+				if (IsAtStart(reader))
 				{
-					AE(reader);
+					Advance(reader);
 				}
 				do
 				{
 					if (reader.NodeType == XmlNodeType.Element || reader.NodeType == XmlNodeType.Attribute)
 					{
-						this.baseSerializer.WE(reader, target);
+						this.baseSerializer.Read(reader, target);
 					}
-					if (YE)
+					if (NeedsAdvance)
 					{
-						AE(reader);
+						Advance(reader);
 					}
-				} while (RE(reader));
+				} while (HasMoreNodes(reader));
 			}
 		}
 		/// <summary>
 		/// Same wrapper pattern as above; every element goes to the shared comparison reader.
 		/// </summary>
-		internal class GWC : BE<CUY>
+		internal class IsGreaterThanReader : XmlObjectReader<IsGreaterThan>
 		{
-			private TWC baseSerializer;
+			private TwoOperandExpressionReader baseSerializer;
 
-			public GWC(string elementName) : base(elementName)
+			public IsGreaterThanReader(string elementName) : base(elementName)
 			{
-				this.baseSerializer = TWC.UE(null);
+				this.baseSerializer = TwoOperandExpressionReader.GetReader(null);
 			}
 
-			public static GWC UE(string elementName)
+			public static IsGreaterThanReader GetReader(string elementName)
 			{
-				GWC instance = ZE.R<GWC>(elementName);
+				IsGreaterThanReader instance = XmlReaderCache.Find<IsGreaterThanReader>(elementName);
 				if (instance == null)
 				{
-					instance = new GWC(elementName);
-					ZE.Q(instance);
+					instance = new IsGreaterThanReader(elementName);
+					XmlReaderCache.Add(instance);
 				}
 				return instance;
 			}
 
-			public override void WE(XmlReader reader, CUY target)
+			public override void Read(XmlReader reader, IsGreaterThan target)
 			{
-				if (OE(reader))
+				if (IsAtStart(reader))
 				{
-					AE(reader);
+					Advance(reader);
 				}
 				do
 				{
 					if (reader.NodeType == XmlNodeType.Element || reader.NodeType == XmlNodeType.Attribute)
 					{
-						this.baseSerializer.WE(reader, target);
+						this.baseSerializer.Read(reader, target);
 					}
-					if (YE)
+					if (NeedsAdvance)
 					{
-						AE(reader);
+						Advance(reader);
 					}
-				} while (RE(reader));
+				} while (HasMoreNodes(reader));
 			}
 		}
 		/// <summary>
 		/// Same wrapper pattern as above; every element goes to the shared comparison reader.
 		/// </summary>
-		internal class LWC : BE<WUY>
+		internal class IsNotEqualToReader : XmlObjectReader<IsNotEqualTo>
 		{
-			private TWC baseSerializer;
+			private TwoOperandExpressionReader baseSerializer;
 
-			public LWC(string elementName) : base(elementName)
+			public IsNotEqualToReader(string elementName) : base(elementName)
 			{
-				this.baseSerializer = TWC.UE(null);
+				this.baseSerializer = TwoOperandExpressionReader.GetReader(null);
 			}
 
-			public static LWC UE(string elementName)
+			public static IsNotEqualToReader GetReader(string elementName)
 			{
-				LWC instance = ZE.R<LWC>(elementName);
+				IsNotEqualToReader instance = XmlReaderCache.Find<IsNotEqualToReader>(elementName);
 				if (instance == null)
 				{
-					instance = new LWC(elementName);
-					ZE.Q(instance);
+					instance = new IsNotEqualToReader(elementName);
+					XmlReaderCache.Add(instance);
 				}
 				return instance;
 			}
 
-			public override void WE(XmlReader reader, WUY target)
+			public override void Read(XmlReader reader, IsNotEqualTo target)
 			{
-				if (OE(reader))
+				if (IsAtStart(reader))
 				{
-					AE(reader);
+					Advance(reader);
 				}
 				do
 				{
 					if (reader.NodeType == XmlNodeType.Element || reader.NodeType == XmlNodeType.Attribute)
 					{
-						this.baseSerializer.WE(reader, target);
+						this.baseSerializer.Read(reader, target);
 					}
-					if (YE)
+					if (NeedsAdvance)
 					{
-						AE(reader);
+						Advance(reader);
 					}
-				} while (RE(reader));
+				} while (HasMoreNodes(reader));
 			}
 		}
 		/// <summary>
 		/// Wrapper that sends every element to a different base reader rather than the comparison
 		/// reader.
 		/// </summary>
-		internal class NWC : BE<Or>
+		internal class OrReader : XmlObjectReader<Or>
 		{
-			private XCC baseSerializer;
+			private MultipleOperandExpressionReader baseSerializer;
 
-			public NWC(string elementName) : base(elementName)
+			public OrReader(string elementName) : base(elementName)
 			{
-				this.baseSerializer = XCC.UE(null);
+				this.baseSerializer = MultipleOperandExpressionReader.GetReader(null);
 			}
 
-			public static NWC UE(string elementName)
+			public static OrReader GetReader(string elementName)
 			{
-				NWC instance = ZE.R<NWC>(elementName);
+				OrReader instance = XmlReaderCache.Find<OrReader>(elementName);
 				if (instance == null)
 				{
-					instance = new NWC(elementName);
-					ZE.Q(instance);
+					instance = new OrReader(elementName);
+					XmlReaderCache.Add(instance);
 				}
 				return instance;
 			}
 
-			public override void WE(XmlReader reader, Or target)
+			public override void Read(XmlReader reader, Or target)
 			{
-				if (OE(reader))
+				if (IsAtStart(reader))
 				{
-					AE(reader);
+					Advance(reader);
 				}
 				do
 				{
 					if (reader.NodeType == XmlNodeType.Element || reader.NodeType == XmlNodeType.Attribute)
 					{
-						this.baseSerializer.WE(reader, target);
+						this.baseSerializer.Read(reader, target);
 					}
-					if (YE)
+					if (NeedsAdvance)
 					{
-						AE(reader);
+						Advance(reader);
 					}
-				} while (RE(reader));
+				} while (HasMoreNodes(reader));
 			}
 		}
 		/// <summary>
 		/// Keeps only FolderId. All other children are skipped, and a repeated FolderId replaces
 		/// the earlier one.
 		/// </summary>
-		internal class EWC : BE<OUY>
+		internal class EWC : XmlObjectReader<OUY>
 		{
-			private KZ folderIdSerializer;
+			private FolderIdReader folderIdSerializer;
 
 			public EWC(string elementName) : base(elementName)
 			{
 			}
 
-			public static EWC UE(string elementName)
+			public static EWC GetReader(string elementName)
 			{
-				EWC instance = ZE.R<EWC>(elementName);
+				EWC instance = XmlReaderCache.Find<EWC>(elementName);
 				if (instance == null)
 				{
 					instance = new EWC(elementName);
-					ZE.Q(instance);
+					XmlReaderCache.Add(instance);
 				}
 				return instance;
 			}
 
-			public override void WE(XmlReader reader, OUY target)
+			public override void Read(XmlReader reader, OUY target)
 			{
-				if (OE(reader))
+				if (IsAtStart(reader))
 				{
-					AE(reader);
+					Advance(reader);
 				}
 				do
 				{
@@ -497,16 +497,16 @@ namespace Rebex.Exchange
 					{
 						if (reader.LocalName == "FolderId")
 						{
-							this.folderIdSerializer = KZ.UE("FolderId");
-							target.D = this.folderIdSerializer.WE(reader.ReadSubtree());
-							TE(reader, "FolderId");
+							this.folderIdSerializer = FolderIdReader.GetReader("FolderId");
+							target.D = this.folderIdSerializer.Read(reader.ReadSubtree());
+							SkipToEndElement(reader, "FolderId");
 						}
 					}
-					if (YE)
+					if (NeedsAdvance)
 					{
-						AE(reader);
+						Advance(reader);
 					}
-				} while (RE(reader));
+				} while (HasMoreNodes(reader));
 			}
 		}
 	}

@@ -4,34 +4,34 @@ using System.Collections.Generic;
 using System.Xml;
 namespace Rebex.Exchange
 {
-	internal class WUC : BE<VHY>
+	internal class WUC : XmlObjectReader<VHY>
 	{
-		private FQC baseReader;
+		private BaseRequestReader baseReader;
 
 		private LS rangesReader;
 
 		private RS masterItemReader;
 
-		private JS itemIdReader;
+		private ItemIdReader itemIdReader;
 
 		private QS occurrenceReader;
 
 		public WUC(string name) : base(name)
 		{
-			this.baseReader = FQC.UE(null);
+			this.baseReader = BaseRequestReader.GetReader(null);
 		}
 
 		/// <summary>
 		/// Returns the reader registered under this name, creating and registering one on first
 		/// use, so repeated lookups by the same name share one instance.
 		/// </summary>
-		public static WUC UE(string name)
+		public static WUC GetReader(string name)
 		{
-			WUC wUC = ZE.R<WUC>(name);
+			WUC wUC = XmlReaderCache.Find<WUC>(name);
 			if (wUC == null)
 			{
 				wUC = new WUC(name);
-				ZE.Q(wUC);
+				XmlReaderCache.Add(wUC);
 			}
 			return wUC;
 		}
@@ -40,11 +40,11 @@ namespace Rebex.Exchange
 		/// Fills a move or junk-marking request from the current element and its siblings. Elements
 		/// without a branch here go to the shared fallback reader with the same target.
 		/// </summary>
-		public override void WE(XmlReader reader, VHY target)
+		public override void Read(XmlReader reader, VHY target)
 		{
-			if (OE(reader))
+			if (IsAtStart(reader))
 			{
-				AE(reader);
+				Advance(reader);
 			}
 			do
 			{
@@ -60,7 +60,7 @@ namespace Rebex.Exchange
 						// ItemIds element gives an empty array, while an absent one leaves the
 						// target's array unchanged.
 						List<XXW> list = new List<XXW>();
-						while (JE(xmlReader))
+						while (HasSubtreeNodes(xmlReader))
 						{
 							if (reader.NodeType == XmlNodeType.Element)
 							{
@@ -70,165 +70,165 @@ namespace Rebex.Exchange
 									// The reader is fetched by element name each time. The factory
 									// returns the registered instance, so the field only holds the
 									// most recent lookup.
-									this.rangesReader = LS.UE("RecurringMasterItemIdRanges");
+									this.rangesReader = LS.GetReader("RecurringMasterItemIdRanges");
 									// The cast to the shared id base type lets all four id kinds
 									// sit in one array.
-									list.Add((XXW)this.rangesReader.WE(xmlReader.ReadSubtree()));
-									TE(reader, "RecurringMasterItemIdRanges");
+									list.Add((XXW)this.rangesReader.Read(xmlReader.ReadSubtree()));
+									SkipToEndElement(reader, "RecurringMasterItemIdRanges");
 								}
 								else if (text == "RecurringMasterItemId")
 								{
-									this.masterItemReader = RS.UE("RecurringMasterItemId");
-									list.Add((XXW)this.masterItemReader.WE(xmlReader.ReadSubtree()));
-									TE(reader, "RecurringMasterItemId");
+									this.masterItemReader = RS.GetReader("RecurringMasterItemId");
+									list.Add((XXW)this.masterItemReader.Read(xmlReader.ReadSubtree()));
+									SkipToEndElement(reader, "RecurringMasterItemId");
 								}
 								else if (text == "ItemId")
 								{
-									this.itemIdReader = JS.UE("ItemId");
-									list.Add((XXW)this.itemIdReader.WE(xmlReader.ReadSubtree()));
-									TE(reader, "ItemId");
+									this.itemIdReader = ItemIdReader.GetReader("ItemId");
+									list.Add((XXW)this.itemIdReader.Read(xmlReader.ReadSubtree()));
+									SkipToEndElement(reader, "ItemId");
 								}
 								else if (text == "OccurrenceItemId")
 								{
-									this.occurrenceReader = QS.UE("OccurrenceItemId");
-									list.Add((XXW)this.occurrenceReader.WE(xmlReader.ReadSubtree()));
-									TE(reader, "OccurrenceItemId");
+									this.occurrenceReader = QS.GetReader("OccurrenceItemId");
+									list.Add((XXW)this.occurrenceReader.Read(xmlReader.ReadSubtree()));
+									SkipToEndElement(reader, "OccurrenceItemId");
 								}
 							}
-							AE(xmlReader);
+							Advance(xmlReader);
 						}
-						target.YW = list.ToArray();
+						target.ItemIds = list.ToArray();
 					}
 					else if (localName == "IsJunk")
 					{
 						// ReadContentAsBoolean follows XML Schema rules, so "1" and "0" are
 						// accepted as well as "true" and "false". Any other text throws.
-						target.OW = reader.ReadContentAsBoolean();
+						target.IsJunk = reader.ReadContentAsBoolean();
 					}
 					else if (localName == "MoveItem")
 					{
-						target.AW = reader.ReadContentAsBoolean();
+						target.MoveItem = reader.ReadContentAsBoolean();
 					}
 					else
 					{
-						this.baseReader.WE(reader, target);
+						this.baseReader.Read(reader, target);
 					}
 				}
-				if (YE)
+				if (NeedsAdvance)
 				{
-					AE(reader);
+					Advance(reader);
 				}
 			}
-			while (RE(reader));
+			while (HasMoreNodes(reader));
 		}
 	}
 
 	/// <summary>
 	/// Adds no fields of its own, so every element is handed to the shared fallback reader.
 	/// </summary>
-	internal class YUC : BE<ZHY>
+	internal class YUC : XmlObjectReader<ZHY>
 	{
-		private FQC baseReader;
+		private BaseRequestReader baseReader;
 
 		public YUC(string name) : base(name)
 		{
-			this.baseReader = FQC.UE(null);
+			this.baseReader = BaseRequestReader.GetReader(null);
 		}
 
-		public static YUC UE(string name)
+		public static YUC GetReader(string name)
 		{
-			YUC yUC = ZE.R<YUC>(name);
+			YUC yUC = XmlReaderCache.Find<YUC>(name);
 			if (yUC == null)
 			{
 				yUC = new YUC(name);
-				ZE.Q(yUC);
+				XmlReaderCache.Add(yUC);
 			}
 			return yUC;
 		}
 
-		public override void WE(XmlReader reader, ZHY target)
+		public override void Read(XmlReader reader, ZHY target)
 		{
-			if (OE(reader))
+			if (IsAtStart(reader))
 			{
-				AE(reader);
+				Advance(reader);
 			}
 			do
 			{
 				if (reader.NodeType == XmlNodeType.Element || reader.NodeType == XmlNodeType.Attribute)
 				{
-					this.baseReader.WE(reader, target);
+					this.baseReader.Read(reader, target);
 				}
-				if (YE)
+				if (NeedsAdvance)
 				{
-					AE(reader);
+					Advance(reader);
 				}
 			}
-			while (RE(reader));
+			while (HasMoreNodes(reader));
 		}
 	}
 
 	/// <summary>
 	/// Adds no fields of its own, so every element is handed to the shared fallback reader.
 	/// </summary>
-	internal class OUC : BE<HHY>
+	internal class OUC : XmlObjectReader<HHY>
 	{
-		private FQC baseReader;
+		private BaseRequestReader baseReader;
 
 		public OUC(string name) : base(name)
 		{
-			this.baseReader = FQC.UE(null);
+			this.baseReader = BaseRequestReader.GetReader(null);
 		}
 
-		public static OUC UE(string name)
+		public static OUC GetReader(string name)
 		{
-			OUC oUC = ZE.R<OUC>(name);
+			OUC oUC = XmlReaderCache.Find<OUC>(name);
 			if (oUC == null)
 			{
 				oUC = new OUC(name);
-				ZE.Q(oUC);
+				XmlReaderCache.Add(oUC);
 			}
 			return oUC;
 		}
 
-		public override void WE(XmlReader reader, HHY target)
+		public override void Read(XmlReader reader, HHY target)
 		{
-			if (OE(reader))
+			if (IsAtStart(reader))
 			{
-				AE(reader);
+				Advance(reader);
 			}
 			bool flag;
 			do
 			{
 				if (reader.NodeType == XmlNodeType.Element || reader.NodeType == XmlNodeType.Attribute)
 				{
-					this.baseReader.WE(reader, target);
+					this.baseReader.Read(reader, target);
 				}
-				if (YE)
+				if (NeedsAdvance)
 				{
-					AE(reader);
+					Advance(reader);
 				}
-				flag = RE(reader);
+				flag = HasMoreNodes(reader);
 			}
 			while (flag);
 		}
 	}
 
-	internal class AUC : BE<PHY>
+	internal class AUC : XmlObjectReader<PHY>
 	{
-		private FQC baseReader;
+		private BaseRequestReader baseReader;
 
 		public AUC(string name) : base(name)
 		{
-			this.baseReader = FQC.UE(null);
+			this.baseReader = BaseRequestReader.GetReader(null);
 		}
 
-		public static AUC UE(string name)
+		public static AUC GetReader(string name)
 		{
-			AUC aUC = ZE.R<AUC>(name);
+			AUC aUC = XmlReaderCache.Find<AUC>(name);
 			if (aUC == null)
 			{
 				aUC = new AUC(name);
-				ZE.Q(aUC);
+				XmlReaderCache.Add(aUC);
 			}
 			return aUC;
 		}
@@ -237,11 +237,11 @@ namespace Rebex.Exchange
 		/// Reads add-in settings text. Each field is set only when its element has content, so an
 		/// empty element leaves the previous value, which may be null.
 		/// </summary>
-		public override void WE(XmlReader reader, PHY target)
+		public override void Read(XmlReader reader, PHY target)
 		{
-			if (OE(reader))
+			if (IsAtStart(reader))
 			{
-				AE(reader);
+				Advance(reader);
 			}
 			do
 			{
@@ -256,7 +256,7 @@ namespace Rebex.Exchange
 							// it stands, with no trimming.
 							reader.Read();
 							string value = reader.Value;
-							target.TW = value;
+							target.ImageBase64 = value;
 						}
 					}
 					else if (localName == "EmailText")
@@ -265,7 +265,7 @@ namespace Rebex.Exchange
 						{
 							reader.Read();
 							string value2 = reader.Value;
-							target.JW = value2;
+							target.EmailText = value2;
 						}
 					}
 					else if (localName == "PortalText")
@@ -274,7 +274,7 @@ namespace Rebex.Exchange
 						{
 							reader.Read();
 							string value3 = reader.Value;
-							target.RW = value3;
+							target.PortalText = value3;
 						}
 					}
 					else if (localName == "DisclaimerText")
@@ -283,41 +283,41 @@ namespace Rebex.Exchange
 						{
 							reader.Read();
 							string value4 = reader.Value;
-							target.QW = value4;
+							target.DisclaimerText = value4;
 						}
 					}
 					else
 					{
-						this.baseReader.WE(reader, target);
+						this.baseReader.Read(reader, target);
 					}
 				}
-				if (YE)
+				if (NeedsAdvance)
 				{
-					AE(reader);
+					Advance(reader);
 				}
 			}
-			while (RE(reader));
+			while (HasMoreNodes(reader));
 		}
 	}
 
-	internal class TUC : BE<IHY>
+	internal class TUC : XmlObjectReader<IHY>
 	{
-		private FQC baseReader;
+		private BaseRequestReader baseReader;
 
 		private IJC actionReader;
 
 		public TUC(string name) : base(name)
 		{
-			this.baseReader = FQC.UE(null);
+			this.baseReader = BaseRequestReader.GetReader(null);
 		}
 
-		public static TUC UE(string name)
+		public static TUC GetReader(string name)
 		{
-			TUC tUC = ZE.R<TUC>(name);
+			TUC tUC = XmlReaderCache.Find<TUC>(name);
 			if (tUC == null)
 			{
 				tUC = new TUC(name);
-				ZE.Q(tUC);
+				XmlReaderCache.Add(tUC);
 			}
 			return tUC;
 		}
@@ -326,11 +326,11 @@ namespace Rebex.Exchange
 		/// Reads the action list. Only Action children are collected, and other children are
 		/// skipped.
 		/// </summary>
-		public override void WE(XmlReader reader, IHY target)
+		public override void Read(XmlReader reader, IHY target)
 		{
-			if (OE(reader))
+			if (IsAtStart(reader))
 			{
-				AE(reader);
+				Advance(reader);
 			}
 			bool flag;
 			do
@@ -342,34 +342,34 @@ namespace Rebex.Exchange
 					{
 						XmlReader xmlReader = reader.ReadSubtree();
 						List<KSY> list = new List<KSY>();
-						while (JE(xmlReader))
+						while (HasSubtreeNodes(xmlReader))
 						{
 							if (reader.NodeType == XmlNodeType.Element)
 							{
 								string text = xmlReader.LocalName;
 								if (text == "Action")
 								{
-									this.actionReader = IJC.UE("Action");
-									list.Add(this.actionReader.WE(xmlReader.ReadSubtree()));
-									TE(reader, "Action");
+									this.actionReader = IJC.GetReader("Action");
+									list.Add(this.actionReader.Read(xmlReader.ReadSubtree()));
+									SkipToEndElement(reader, "Action");
 								}
 							}
-							AE(xmlReader);
+							Advance(xmlReader);
 						}
 						// A present but empty Actions element gives an empty array rather than
 						// null.
-						target.KW = list.ToArray();
+						target.Actions = list.ToArray();
 					}
 					else
 					{
-						this.baseReader.WE(reader, target);
+						this.baseReader.Read(reader, target);
 					}
 				}
-				if (YE)
+				if (NeedsAdvance)
 				{
-					AE(reader);
+					Advance(reader);
 				}
-				flag = RE(reader);
+				flag = HasMoreNodes(reader);
 			}
 			while (flag);
 		}
@@ -378,67 +378,67 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// Adds no fields of its own, so every element is handed to the shared fallback reader.
 	/// </summary>
-	internal class JUC : BE<BHY>
+	internal class JUC : XmlObjectReader<BHY>
 	{
-		private FQC baseReader;
+		private BaseRequestReader baseReader;
 
 		public JUC(string name) : base(name)
 		{
-			this.baseReader = FQC.UE(null);
+			this.baseReader = BaseRequestReader.GetReader(null);
 		}
 
-		public static JUC UE(string name)
+		public static JUC GetReader(string name)
 		{
-			JUC jUC = ZE.R<JUC>(name);
+			JUC jUC = XmlReaderCache.Find<JUC>(name);
 			if (jUC == null)
 			{
 				jUC = new JUC(name);
-				ZE.Q(jUC);
+				XmlReaderCache.Add(jUC);
 			}
 			return jUC;
 		}
 
-		public override void WE(XmlReader reader, BHY target)
+		public override void Read(XmlReader reader, BHY target)
 		{
-			if (OE(reader))
+			if (IsAtStart(reader))
 			{
-				AE(reader);
+				Advance(reader);
 			}
 			bool flag;
 			do
 			{
 				if (reader.NodeType == XmlNodeType.Element || reader.NodeType == XmlNodeType.Attribute)
 				{
-					this.baseReader.WE(reader, target);
+					this.baseReader.Read(reader, target);
 				}
-				if (YE)
+				if (NeedsAdvance)
 				{
-					AE(reader);
+					Advance(reader);
 				}
-				flag = RE(reader);
+				flag = HasMoreNodes(reader);
 			}
 			while (flag);
 		}
 	}
 
-	internal class RUC : BE<FHY>
+	internal class RUC : XmlObjectReader<FHY>
 	{
-		private FQC baseReader;
+		private BaseRequestReader baseReader;
 
 		private BJC userParametersReader;
 
 		public RUC(string name) : base(name)
 		{
-			this.baseReader = FQC.UE(null);
+			this.baseReader = BaseRequestReader.GetReader(null);
 		}
 
-		public static RUC UE(string name)
+		public static RUC GetReader(string name)
 		{
-			RUC rUC = ZE.R<RUC>(name);
+			RUC rUC = XmlReaderCache.Find<RUC>(name);
 			if (rUC == null)
 			{
 				rUC = new RUC(name);
-				ZE.Q(rUC);
+				XmlReaderCache.Add(rUC);
 			}
 			return rUC;
 		}
@@ -447,11 +447,11 @@ namespace Rebex.Exchange
 		/// Reads add-in requests. Extension ids and user parameters have their own branches, and
 		/// everything else goes to the fallback reader.
 		/// </summary>
-		public override void WE(XmlReader reader, FHY target)
+		public override void Read(XmlReader reader, FHY target)
 		{
-			if (OE(reader))
+			if (IsAtStart(reader))
 			{
-				AE(reader);
+				Advance(reader);
 			}
 			bool flag;
 			do
@@ -463,7 +463,7 @@ namespace Rebex.Exchange
 					{
 						XmlReader xmlReader = reader.ReadSubtree();
 						List<string> list = new List<string>();
-						while (JE(xmlReader))
+						while (HasSubtreeNodes(xmlReader))
 						{
 							if (reader.NodeType == XmlNodeType.Element)
 							{
@@ -478,15 +478,15 @@ namespace Rebex.Exchange
 									list.Add(value2);
 								}
 							}
-							AE(xmlReader);
+							Advance(xmlReader);
 						}
-						target.UW = list.ToArray();
+						target.RequestedExtensionIds = list.ToArray();
 					}
 					else if (localName == "UserParameters")
 					{
-						this.userParametersReader = BJC.UE("UserParameters");
-						target.GW = this.userParametersReader.WE(reader.ReadSubtree());
-						TE(reader, "UserParameters");
+						this.userParametersReader = BJC.GetReader("UserParameters");
+						target.GW = this.userParametersReader.Read(reader.ReadSubtree());
+						SkipToEndElement(reader, "UserParameters");
 					}
 					else if (localName == "IsDebug")
 					{
@@ -497,51 +497,51 @@ namespace Rebex.Exchange
 							// Convert.ToBoolean accepts only "True" or "False", ignoring case and
 							// surrounding whitespace. "1" or "0" throws FormatException, unlike
 							// ReadContentAsBoolean above.
-							target.LW = Convert.ToBoolean(value);
+							target.IsDebug = Convert.ToBoolean(value);
 							// Marks that IsDebug was present with content, so a false value can be
 							// told apart from one never sent.
-							target.NW = true;
+							target.IsDebugSpecified = true;
 						}
 					}
 					else
 					{
-						this.baseReader.WE(reader, target);
+						this.baseReader.Read(reader, target);
 					}
 				}
-				if (YE)
+				if (NeedsAdvance)
 				{
-					AE(reader);
+					Advance(reader);
 				}
-				flag = RE(reader);
+				flag = HasMoreNodes(reader);
 			}
 			while (flag);
 		}
 	}
 
-	internal class QUC : BE<XHY>
+	internal class QUC : XmlObjectReader<XHY>
 	{
-		private FQC baseReader;
+		private BaseRequestReader baseReader;
 
 		private LQC itemShapeReader;
 
-		private GZ distinguishedFolderReader;
+		private DistinguishedFolderIdReader distinguishedFolderReader;
 
-		private KZ folderIdReader;
+		private FolderIdReader folderIdReader;
 
 		private FJC conversationReader;
 
 		public QUC(string name) : base(name)
 		{
-			this.baseReader = FQC.UE(null);
+			this.baseReader = BaseRequestReader.GetReader(null);
 		}
 
-		public static QUC UE(string name)
+		public static QUC GetReader(string name)
 		{
-			QUC qUC = ZE.R<QUC>(name);
+			QUC qUC = XmlReaderCache.Find<QUC>(name);
 			if (qUC == null)
 			{
 				qUC = new QUC(name);
-				ZE.Q(qUC);
+				XmlReaderCache.Add(qUC);
 			}
 			return qUC;
 		}
@@ -550,11 +550,11 @@ namespace Rebex.Exchange
 		/// Reads a conversation lookup. Each optional scalar is paired with a flag that is set only
 		/// when the element carried text.
 		/// </summary>
-		public override void WE(XmlReader reader, XHY target)
+		public override void Read(XmlReader reader, XHY target)
 		{
-			if (OE(reader))
+			if (IsAtStart(reader))
 			{
-				AE(reader);
+				Advance(reader);
 			}
 			bool flag;
 			do
@@ -565,9 +565,9 @@ namespace Rebex.Exchange
 					switch (localName)
 					{
 					case "ItemShape":
-						this.itemShapeReader = LQC.UE("ItemShape");
-						target.EW = this.itemShapeReader.WE(reader.ReadSubtree());
-						TE(reader, "ItemShape");
+						this.itemShapeReader = LQC.GetReader("ItemShape");
+						target.ItemShape = this.itemShapeReader.Read(reader.ReadSubtree());
+						SkipToEndElement(reader, "ItemShape");
 						break;
 					case "FoldersToIgnore":
 					{
@@ -575,27 +575,27 @@ namespace Rebex.Exchange
 						// document order.
 						XmlReader xmlReader = reader.ReadSubtree();
 						List<XDY> list = new List<XDY>();
-						while (JE(xmlReader))
+						while (HasSubtreeNodes(xmlReader))
 						{
 							if (reader.NodeType == XmlNodeType.Element)
 							{
 								string text = xmlReader.LocalName;
 								if (text == "DistinguishedFolderId")
 								{
-									this.distinguishedFolderReader = GZ.UE("DistinguishedFolderId");
-									list.Add((XDY)this.distinguishedFolderReader.WE(xmlReader.ReadSubtree()));
-									TE(reader, "DistinguishedFolderId");
+									this.distinguishedFolderReader = DistinguishedFolderIdReader.GetReader("DistinguishedFolderId");
+									list.Add((XDY)this.distinguishedFolderReader.Read(xmlReader.ReadSubtree()));
+									SkipToEndElement(reader, "DistinguishedFolderId");
 								}
 								else if (text == "FolderId")
 								{
-									this.folderIdReader = KZ.UE("FolderId");
-									list.Add((XDY)this.folderIdReader.WE(xmlReader.ReadSubtree()));
-									TE(reader, "FolderId");
+									this.folderIdReader = FolderIdReader.GetReader("FolderId");
+									list.Add((XDY)this.folderIdReader.Read(xmlReader.ReadSubtree()));
+									SkipToEndElement(reader, "FolderId");
 								}
 							}
-							AE(xmlReader);
+							Advance(xmlReader);
 						}
-						target.SW = list.ToArray();
+						target.FoldersToIgnore = list.ToArray();
 						break;
 					}
 					case "MaxItemsToReturn":
@@ -606,10 +606,10 @@ namespace Rebex.Exchange
 							string value = reader.Value;
 							// Convert.ToInt32 throws FormatException for non-numeric text and
 							// OverflowException outside the Int32 range, for example "2147483648".
-							target.VW = Convert.ToInt32(value);
+							target.MaxItemsToReturn = Convert.ToInt32(value);
 							// Set only after a successful parse, so a failed conversion leaves
 							// this flag unset.
-							target.ZW = true;
+							target.MaxItemsToReturnSpecified = true;
 						}
 						break;
 					}
@@ -621,8 +621,8 @@ namespace Rebex.Exchange
 							string value2 = reader.Value;
 							// The enum text is converted by a helper. ZW-style presence flags are
 							// set only after conversion returns.
-							target.HW = QHC.D(value2);
-							target.PW = true;
+							target.SortOrder = QHC.Parse(value2);
+							target.SortOrderSpecified = true;
 						}
 						break;
 					}
@@ -632,8 +632,8 @@ namespace Rebex.Exchange
 						{
 							reader.Read();
 							string value3 = reader.Value;
-							target.IW = OVC.D(value3);
-							target.BW = true;
+							target.MailboxScope = OVC.Parse(value3);
+							target.MailboxScopeSpecified = true;
 						}
 						break;
 					}
@@ -641,58 +641,58 @@ namespace Rebex.Exchange
 					{
 						XmlReader xmlReader2 = reader.ReadSubtree();
 						List<GSY> list2 = new List<GSY>();
-						while (JE(xmlReader2))
+						while (HasSubtreeNodes(xmlReader2))
 						{
 							if (reader.NodeType == XmlNodeType.Element)
 							{
 								string text2 = xmlReader2.LocalName;
 								if (text2 == "Conversation")
 								{
-									this.conversationReader = FJC.UE("Conversation");
-									list2.Add(this.conversationReader.WE(xmlReader2.ReadSubtree()));
-									TE(reader, "Conversation");
+									this.conversationReader = FJC.GetReader("Conversation");
+									list2.Add(this.conversationReader.Read(xmlReader2.ReadSubtree()));
+									SkipToEndElement(reader, "Conversation");
 								}
 							}
-							AE(xmlReader2);
+							Advance(xmlReader2);
 						}
-						target.FW = list2.ToArray();
+						target.Conversations = list2.ToArray();
 						break;
 					}
 					default:
-						this.baseReader.WE(reader, target);
+						this.baseReader.Read(reader, target);
 						break;
 					}
 				}
-				if (YE)
+				if (NeedsAdvance)
 				{
-					AE(reader);
+					Advance(reader);
 				}
-				flag = RE(reader);
+				flag = HasMoreNodes(reader);
 			}
 			while (flag);
 		}
 	}
 
-	internal class KUC : BE<MHY>
+	internal class KUC : XmlObjectReader<MHY>
 	{
-		private FQC baseReader;
+		private BaseRequestReader baseReader;
 
-		private GZ distinguishedFolderReader;
+		private DistinguishedFolderIdReader distinguishedFolderReader;
 
-		private KZ folderIdReader;
+		private FolderIdReader folderIdReader;
 
 		public KUC(string name) : base(name)
 		{
-			this.baseReader = FQC.UE(null);
+			this.baseReader = BaseRequestReader.GetReader(null);
 		}
 
-		public static KUC UE(string name)
+		public static KUC GetReader(string name)
 		{
-			KUC kUC = ZE.R<KUC>(name);
+			KUC kUC = XmlReaderCache.Find<KUC>(name);
 			if (kUC == null)
 			{
 				kUC = new KUC(name);
-				ZE.Q(kUC);
+				XmlReaderCache.Add(kUC);
 			}
 			return kUC;
 		}
@@ -701,11 +701,11 @@ namespace Rebex.Exchange
 		/// Reads a read-flag request. ReadFlag and SuppressReadReceipts have no presence flags, so
 		/// an empty element leaves them at their default.
 		/// </summary>
-		public override void WE(XmlReader reader, MHY target)
+		public override void Read(XmlReader reader, MHY target)
 		{
-			if (OE(reader))
+			if (IsAtStart(reader))
 			{
-				AE(reader);
+				Advance(reader);
 			}
 			bool flag;
 			do
@@ -720,7 +720,7 @@ namespace Rebex.Exchange
 							reader.Read();
 							string value2 = reader.Value;
 							// Convert.ToBoolean accepts only "True" or "False", ignoring case.
-							target.XW = Convert.ToBoolean(value2);
+							target.ReadFlag = Convert.ToBoolean(value2);
 						}
 					}
 					else if (localName == "SuppressReadReceipts")
@@ -729,66 +729,66 @@ namespace Rebex.Exchange
 						{
 							reader.Read();
 							string value = reader.Value;
-							target.MW = Convert.ToBoolean(value);
+							target.SuppressReadReceipts = Convert.ToBoolean(value);
 						}
 					}
 					else if (localName == "FolderIds")
 					{
 						XmlReader xmlReader = reader.ReadSubtree();
 						List<XDY> list = new List<XDY>();
-						while (JE(xmlReader))
+						while (HasSubtreeNodes(xmlReader))
 						{
 							if (reader.NodeType == XmlNodeType.Element)
 							{
 								string text = xmlReader.LocalName;
 								if (text == "DistinguishedFolderId")
 								{
-									this.distinguishedFolderReader = GZ.UE("DistinguishedFolderId");
-									list.Add((XDY)this.distinguishedFolderReader.WE(xmlReader.ReadSubtree()));
-									TE(reader, "DistinguishedFolderId");
+									this.distinguishedFolderReader = DistinguishedFolderIdReader.GetReader("DistinguishedFolderId");
+									list.Add((XDY)this.distinguishedFolderReader.Read(xmlReader.ReadSubtree()));
+									SkipToEndElement(reader, "DistinguishedFolderId");
 								}
 								else if (text == "FolderId")
 								{
-									this.folderIdReader = KZ.UE("FolderId");
-									list.Add((XDY)this.folderIdReader.WE(xmlReader.ReadSubtree()));
-									TE(reader, "FolderId");
+									this.folderIdReader = FolderIdReader.GetReader("FolderId");
+									list.Add((XDY)this.folderIdReader.Read(xmlReader.ReadSubtree()));
+									SkipToEndElement(reader, "FolderId");
 								}
 							}
-							AE(xmlReader);
+							Advance(xmlReader);
 						}
-						target.DY = list.ToArray();
+						target.FolderIds = list.ToArray();
 					}
 					else
 					{
-						this.baseReader.WE(reader, target);
+						this.baseReader.Read(reader, target);
 					}
 				}
-				if (YE)
+				if (NeedsAdvance)
 				{
-					AE(reader);
+					Advance(reader);
 				}
-				flag = RE(reader);
+				flag = HasMoreNodes(reader);
 			}
 			while (flag);
 		}
 	}
 
-	internal class UUC : BE<DPY>
+	internal class UUC : XmlObjectReader<DPY>
 	{
-		private FQC baseReader;
+		private BaseRequestReader baseReader;
 
 		public UUC(string name) : base(name)
 		{
-			this.baseReader = FQC.UE(null);
+			this.baseReader = BaseRequestReader.GetReader(null);
 		}
 
-		public static UUC UE(string name)
+		public static UUC GetReader(string name)
 		{
-			UUC uUC = ZE.R<UUC>(name);
+			UUC uUC = XmlReaderCache.Find<UUC>(name);
 			if (uUC == null)
 			{
 				uUC = new UUC(name);
-				ZE.Q(uUC);
+				XmlReaderCache.Add(uUC);
 			}
 			return uUC;
 		}
@@ -797,11 +797,11 @@ namespace Rebex.Exchange
 		/// Reads a discovery search page request. Mailboxes are legacy DN strings, and paging
 		/// values each carry a presence flag.
 		/// </summary>
-		public override void WE(XmlReader reader, DPY target)
+		public override void Read(XmlReader reader, DPY target)
 		{
-			if (OE(reader))
+			if (IsAtStart(reader))
 			{
-				AE(reader);
+				Advance(reader);
 			}
 			bool flag;
 			do
@@ -813,7 +813,7 @@ namespace Rebex.Exchange
 					{
 						XmlReader xmlReader = reader.ReadSubtree();
 						List<string> list = new List<string>();
-						while (JE(xmlReader))
+						while (HasSubtreeNodes(xmlReader))
 						{
 							if (reader.NodeType == XmlNodeType.Element)
 							{
@@ -825,9 +825,9 @@ namespace Rebex.Exchange
 									list.Add(value5);
 								}
 							}
-							AE(xmlReader);
+							Advance(xmlReader);
 						}
-						target.CY = list.ToArray();
+						target.Mailboxes = list.ToArray();
 					}
 					else if (localName == "PageSize")
 					{
@@ -837,8 +837,8 @@ namespace Rebex.Exchange
 							string value4 = reader.Value;
 							// Throws on non-numeric or out-of-range text. The presence flag below
 							// stays unset in that case.
-							target.WY = Convert.ToInt32(value4);
-							target.YY = true;
+							target.PageSize = Convert.ToInt32(value4);
+							target.PageSizeSpecified = true;
 						}
 					}
 					else if (localName == "PageItemReference")
@@ -847,7 +847,7 @@ namespace Rebex.Exchange
 						{
 							reader.Read();
 							string value3 = reader.Value;
-							target.OY = value3;
+							target.PageItemReference = value3;
 						}
 					}
 					else if (localName == "PageDirection")
@@ -856,8 +856,8 @@ namespace Rebex.Exchange
 						{
 							reader.Read();
 							string value2 = reader.Value;
-							target.AY = KHC.D(value2);
-							target.TY = true;
+							target.PageDirection = KHC.Parse(value2);
+							target.PageDirectionSpecified = true;
 						}
 					}
 					else if (localName == "SearchArchiveOnly")
@@ -866,41 +866,41 @@ namespace Rebex.Exchange
 						{
 							reader.Read();
 							string value = reader.Value;
-							target.JY = Convert.ToBoolean(value);
-							target.RY = true;
+							target.SearchArchiveOnly = Convert.ToBoolean(value);
+							target.SearchArchiveOnlySpecified = true;
 						}
 					}
 					else
 					{
-						this.baseReader.WE(reader, target);
+						this.baseReader.Read(reader, target);
 					}
 				}
-				if (YE)
+				if (NeedsAdvance)
 				{
-					AE(reader);
+					Advance(reader);
 				}
-				flag = RE(reader);
+				flag = HasMoreNodes(reader);
 			}
 			while (flag);
 		}
 	}
 
-	internal class GUC : BE<CPY>
+	internal class GUC : XmlObjectReader<CPY>
 	{
-		private FQC baseReader;
+		private BaseRequestReader baseReader;
 
 		public GUC(string name) : base(name)
 		{
-			this.baseReader = FQC.UE(null);
+			this.baseReader = BaseRequestReader.GetReader(null);
 		}
 
-		public static GUC UE(string name)
+		public static GUC GetReader(string name)
 		{
-			GUC gUC = ZE.R<GUC>(name);
+			GUC gUC = XmlReaderCache.Find<GUC>(name);
 			if (gUC == null)
 			{
 				gUC = new GUC(name);
-				ZE.Q(gUC);
+				XmlReaderCache.Add(gUC);
 			}
 			return gUC;
 		}
@@ -909,11 +909,11 @@ namespace Rebex.Exchange
 		/// The same mailbox and archive-only handling as the paging reader, without the paging
 		/// fields.
 		/// </summary>
-		public override void WE(XmlReader reader, CPY target)
+		public override void Read(XmlReader reader, CPY target)
 		{
-			if (OE(reader))
+			if (IsAtStart(reader))
 			{
-				AE(reader);
+				Advance(reader);
 			}
 			bool flag;
 			do
@@ -925,7 +925,7 @@ namespace Rebex.Exchange
 					{
 						XmlReader xmlReader = reader.ReadSubtree();
 						List<string> list = new List<string>();
-						while (JE(xmlReader))
+						while (HasSubtreeNodes(xmlReader))
 						{
 							if (reader.NodeType == XmlNodeType.Element)
 							{
@@ -937,9 +937,9 @@ namespace Rebex.Exchange
 									list.Add(value2);
 								}
 							}
-							AE(xmlReader);
+							Advance(xmlReader);
 						}
-						target.CY = list.ToArray();
+						target.Mailboxes = list.ToArray();
 					}
 					else if (localName == "SearchArchiveOnly")
 					{
@@ -947,41 +947,41 @@ namespace Rebex.Exchange
 						{
 							reader.Read();
 							string value = reader.Value;
-							target.JY = Convert.ToBoolean(value);
-							target.RY = true;
+							target.SearchArchiveOnly = Convert.ToBoolean(value);
+							target.SearchArchiveOnlySpecified = true;
 						}
 					}
 					else
 					{
-						this.baseReader.WE(reader, target);
+						this.baseReader.Read(reader, target);
 					}
 				}
-				if (YE)
+				if (NeedsAdvance)
 				{
-					AE(reader);
+					Advance(reader);
 				}
-				flag = RE(reader);
+				flag = HasMoreNodes(reader);
 			}
 			while (flag);
 		}
 	}
 
-	internal class LUC : BE<WPY>
+	internal class LUC : XmlObjectReader<WPY>
 	{
-		private FQC baseReader;
+		private BaseRequestReader baseReader;
 
 		public LUC(string name) : base(name)
 		{
-			this.baseReader = FQC.UE(null);
+			this.baseReader = BaseRequestReader.GetReader(null);
 		}
 
-		public static LUC UE(string name)
+		public static LUC GetReader(string name)
 		{
-			LUC lUC = ZE.R<LUC>(name);
+			LUC lUC = XmlReaderCache.Find<LUC>(name);
 			if (lUC == null)
 			{
 				lUC = new LUC(name);
-				ZE.Q(lUC);
+				XmlReaderCache.Add(lUC);
 			}
 			return lUC;
 		}
@@ -990,11 +990,11 @@ namespace Rebex.Exchange
 		/// Reads a mailbox hold request. Here mailboxes are String children rather than LegacyDN,
 		/// and string fields have no presence flags, so null means absent or empty.
 		/// </summary>
-		public override void WE(XmlReader reader, WPY target)
+		public override void Read(XmlReader reader, WPY target)
 		{
-			if (OE(reader))
+			if (IsAtStart(reader))
 			{
-				AE(reader);
+				Advance(reader);
 			}
 			do
 			{
@@ -1008,7 +1008,7 @@ namespace Rebex.Exchange
 						{
 							reader.Read();
 							string value = reader.Value;
-							target.QY = HoldActionTypeParser.Parse(value);
+							target.ActionType = HoldActionTypeParser.Parse(value);
 						}
 						break;
 					case "HoldId":
@@ -1017,7 +1017,7 @@ namespace Rebex.Exchange
 						{
 							reader.Read();
 							string value2 = reader.Value;
-							target.KY = value2;
+							target.HoldId = value2;
 						}
 						break;
 					}
@@ -1027,7 +1027,7 @@ namespace Rebex.Exchange
 						{
 							reader.Read();
 							string value3 = reader.Value;
-							target.UY = value3;
+							target.Query = value3;
 						}
 						break;
 					}
@@ -1035,7 +1035,7 @@ namespace Rebex.Exchange
 					{
 						XmlReader xmlReader = reader.ReadSubtree();
 						List<string> list = new List<string>();
-						while (JE(xmlReader))
+						while (HasSubtreeNodes(xmlReader))
 						{
 							if (reader.NodeType == XmlNodeType.Element)
 							{
@@ -1047,9 +1047,9 @@ namespace Rebex.Exchange
 									list.Add(value4);
 								}
 							}
-							AE(xmlReader);
+							Advance(xmlReader);
 						}
-						target.CY = list.ToArray();
+						target.Mailboxes = list.ToArray();
 						break;
 					}
 					case "Language":
@@ -1058,7 +1058,7 @@ namespace Rebex.Exchange
 						{
 							reader.Read();
 							string value5 = reader.Value;
-							target.GY = value5;
+							target.Language = value5;
 						}
 						break;
 					}
@@ -1068,8 +1068,8 @@ namespace Rebex.Exchange
 						{
 							reader.Read();
 							string value6 = reader.Value;
-							target.LY = Convert.ToBoolean(value6);
-							target.NY = true;
+							target.IncludeNonIndexableItems = Convert.ToBoolean(value6);
+							target.IncludeNonIndexableItemsSpecified = true;
 						}
 						break;
 					}
@@ -1079,8 +1079,8 @@ namespace Rebex.Exchange
 						{
 							reader.Read();
 							string value7 = reader.Value;
-							target.EY = Convert.ToBoolean(value7);
-							target.SY = true;
+							target.Deduplication = Convert.ToBoolean(value7);
+							target.DeduplicationSpecified = true;
 						}
 						break;
 					}
@@ -1090,7 +1090,7 @@ namespace Rebex.Exchange
 						{
 							reader.Read();
 							string value8 = reader.Value;
-							target.VY = value8;
+							target.InPlaceHoldIdentity = value8;
 						}
 						break;
 					}
@@ -1102,40 +1102,40 @@ namespace Rebex.Exchange
 							string value9 = reader.Value;
 							// The hold period is kept as raw text, with no parsing or validation
 							// here.
-							target.ZY = value9;
+							target.ItemHoldPeriod = value9;
 						}
 						break;
 					}
 					default:
-						this.baseReader.WE(reader, target);
+						this.baseReader.Read(reader, target);
 						break;
 					}
 				}
-				if (YE)
+				if (NeedsAdvance)
 				{
-					AE(reader);
+					Advance(reader);
 				}
 			}
-			while (RE(reader));
+			while (HasMoreNodes(reader));
 		}
 	}
 
-	internal class NUC : BE<YPY>
+	internal class NUC : XmlObjectReader<YPY>
 	{
-		private FQC baseReader;
+		private BaseRequestReader baseReader;
 
 		public NUC(string name) : base(name)
 		{
-			this.baseReader = FQC.UE(null);
+			this.baseReader = BaseRequestReader.GetReader(null);
 		}
 
-		public static NUC UE(string name)
+		public static NUC GetReader(string name)
 		{
-			NUC nUC = ZE.R<NUC>(name);
+			NUC nUC = XmlReaderCache.Find<NUC>(name);
 			if (nUC == null)
 			{
 				nUC = new NUC(name);
-				ZE.Q(nUC);
+				XmlReaderCache.Add(nUC);
 			}
 			return nUC;
 		}
@@ -1143,11 +1143,11 @@ namespace Rebex.Exchange
 		/// <summary>
 		/// Only HoldId is handled directly, and all other elements go to the fallback reader.
 		/// </summary>
-		public override void WE(XmlReader reader, YPY target)
+		public override void Read(XmlReader reader, YPY target)
 		{
-			if (OE(reader))
+			if (IsAtStart(reader))
 			{
-				AE(reader);
+				Advance(reader);
 			}
 			do
 			{
@@ -1160,39 +1160,39 @@ namespace Rebex.Exchange
 						{
 							reader.Read();
 							string value = reader.Value;
-							target.KY = value;
+							target.HoldId = value;
 						}
 					}
 					else
 					{
-						this.baseReader.WE(reader, target);
+						this.baseReader.Read(reader, target);
 					}
 				}
-				if (YE)
+				if (NeedsAdvance)
 				{
-					AE(reader);
+					Advance(reader);
 				}
 			}
-			while (RE(reader));
+			while (HasMoreNodes(reader));
 		}
 	}
 
-	internal class EUC : BE<OPY>
+	internal class EUC : XmlObjectReader<OPY>
 	{
-		private FQC baseReader;
+		private BaseRequestReader baseReader;
 
 		public EUC(string name) : base(name)
 		{
-			this.baseReader = FQC.UE(null);
+			this.baseReader = BaseRequestReader.GetReader(null);
 		}
 
-		public static EUC UE(string name)
+		public static EUC GetReader(string name)
 		{
-			EUC eUC = ZE.R<EUC>(name);
+			EUC eUC = XmlReaderCache.Find<EUC>(name);
 			if (eUC == null)
 			{
 				eUC = new EUC(name);
-				ZE.Q(eUC);
+				XmlReaderCache.Add(eUC);
 			}
 			return eUC;
 		}
@@ -1201,11 +1201,11 @@ namespace Rebex.Exchange
 		/// Reads a discovery search configuration request. The two booleans carry presence flags,
 		/// and SearchId does not.
 		/// </summary>
-		public override void WE(XmlReader reader, OPY target)
+		public override void Read(XmlReader reader, OPY target)
 		{
-			if (OE(reader))
+			if (IsAtStart(reader))
 			{
-				AE(reader);
+				Advance(reader);
 			}
 			bool flag;
 			do
@@ -1219,7 +1219,7 @@ namespace Rebex.Exchange
 						{
 							reader.Read();
 							string value3 = reader.Value;
-							target.HY = value3;
+							target.SearchId = value3;
 						}
 					}
 					else if (localName == "ExpandGroupMembership")
@@ -1228,8 +1228,8 @@ namespace Rebex.Exchange
 						{
 							reader.Read();
 							string value2 = reader.Value;
-							target.PY = Convert.ToBoolean(value2);
-							target.IY = true;
+							target.ExpandGroupMembership = Convert.ToBoolean(value2);
+							target.ExpandGroupMembershipSpecified = true;
 						}
 					}
 					else if (localName == "InPlaceHoldConfigurationOnly")
@@ -1238,47 +1238,47 @@ namespace Rebex.Exchange
 						{
 							reader.Read();
 							string value = reader.Value;
-							target.BY = Convert.ToBoolean(value);
-							target.FY = true;
+							target.InPlaceHoldConfigurationOnly = Convert.ToBoolean(value);
+							target.InPlaceHoldConfigurationOnlySpecified = true;
 						}
 					}
 					else
 					{
-						this.baseReader.WE(reader, target);
+						this.baseReader.Read(reader, target);
 					}
 				}
-				if (YE)
+				if (NeedsAdvance)
 				{
-					AE(reader);
+					Advance(reader);
 				}
-				flag = RE(reader);
+				flag = HasMoreNodes(reader);
 			}
 			while (flag);
 		}
 	}
 
-	internal class SUC : BE<APY>
+	internal class SUC : XmlObjectReader<APY>
 	{
-		private FQC baseReader;
+		private BaseRequestReader baseReader;
 
 		private YX mailboxQueryReader;
 
 		private XJC previewShapeReader;
 
-		private XRC sortByReader;
+		private FieldOrderReader sortByReader;
 
 		public SUC(string name) : base(name)
 		{
-			this.baseReader = FQC.UE(null);
+			this.baseReader = BaseRequestReader.GetReader(null);
 		}
 
-		public static SUC UE(string name)
+		public static SUC GetReader(string name)
 		{
-			SUC sUC = ZE.R<SUC>(name);
+			SUC sUC = XmlReaderCache.Find<SUC>(name);
 			if (sUC == null)
 			{
 				sUC = new SUC(name);
-				ZE.Q(sUC);
+				XmlReaderCache.Add(sUC);
 			}
 			return sUC;
 		}
@@ -1287,11 +1287,11 @@ namespace Rebex.Exchange
 		/// Reads a search preview request. The nested shape and sort elements are parsed by their
 		/// own readers from subtrees, and scalars are parsed inline.
 		/// </summary>
-		public override void WE(XmlReader reader, APY target)
+		public override void Read(XmlReader reader, APY target)
 		{
-			if (OE(reader))
+			if (IsAtStart(reader))
 			{
-				AE(reader);
+				Advance(reader);
 			}
 			bool flag;
 			do
@@ -1304,22 +1304,22 @@ namespace Rebex.Exchange
 					case "SearchQueries":
 					{
 						XmlReader xmlReader = reader.ReadSubtree();
-						List<VTY> list = new List<VTY>();
-						while (JE(xmlReader))
+						List<MailboxQuery> list = new List<MailboxQuery>();
+						while (HasSubtreeNodes(xmlReader))
 						{
 							if (reader.NodeType == XmlNodeType.Element)
 							{
 								string text = xmlReader.LocalName;
 								if (text == "MailboxQuery")
 								{
-									this.mailboxQueryReader = YX.UE("MailboxQuery");
-									list.Add(this.mailboxQueryReader.WE(xmlReader.ReadSubtree()));
-									TE(reader, "MailboxQuery");
+									this.mailboxQueryReader = YX.GetReader("MailboxQuery");
+									list.Add(this.mailboxQueryReader.Read(xmlReader.ReadSubtree()));
+									SkipToEndElement(reader, "MailboxQuery");
 								}
 							}
-							AE(xmlReader);
+							Advance(xmlReader);
 						}
-						target.XY = list.ToArray();
+						target.SearchQueries = list.ToArray();
 						break;
 					}
 					case "ResultType":
@@ -1329,25 +1329,25 @@ namespace Rebex.Exchange
 							string value6 = reader.Value;
 							// ResultType sets no presence flag, so an empty element leaves the
 							// default enum value.
-							target.MY = AVC.D(value6);
+							target.ResultType = AVC.Parse(value6);
 						}
 						break;
 					case "PreviewItemResponseShape":
-						this.previewShapeReader = XJC.UE("PreviewItemResponseShape");
-						target.DO = this.previewShapeReader.WE(reader.ReadSubtree());
-						TE(reader, "PreviewItemResponseShape");
+						this.previewShapeReader = XJC.GetReader("PreviewItemResponseShape");
+						target.PreviewItemResponseShape = this.previewShapeReader.Read(reader.ReadSubtree());
+						SkipToEndElement(reader, "PreviewItemResponseShape");
 						break;
 					case "SortBy":
-						this.sortByReader = XRC.UE("SortBy");
-						target.CO = this.sortByReader.WE(reader.ReadSubtree());
-						TE(reader, "SortBy");
+						this.sortByReader = FieldOrderReader.GetReader("SortBy");
+						target.SortBy = this.sortByReader.Read(reader.ReadSubtree());
+						SkipToEndElement(reader, "SortBy");
 						break;
 					case "Language":
 						if (!reader.IsEmptyElement)
 						{
 							reader.Read();
 							string value5 = reader.Value;
-							target.GY = value5;
+							target.Language = value5;
 						}
 						break;
 					case "Deduplication":
@@ -1355,8 +1355,8 @@ namespace Rebex.Exchange
 						{
 							reader.Read();
 							string value4 = reader.Value;
-							target.EY = Convert.ToBoolean(value4);
-							target.SY = true;
+							target.Deduplication = Convert.ToBoolean(value4);
+							target.DeduplicationSpecified = true;
 						}
 						break;
 					case "PageSize":
@@ -1366,8 +1366,8 @@ namespace Rebex.Exchange
 							string value3 = reader.Value;
 							// Throws on non-numeric or out-of-range page sizes, and the flag is
 							// set only after a successful parse.
-							target.WY = Convert.ToInt32(value3);
-							target.YY = true;
+							target.PageSize = Convert.ToInt32(value3);
+							target.PageSizeSpecified = true;
 						}
 						break;
 					case "PageItemReference":
@@ -1375,7 +1375,7 @@ namespace Rebex.Exchange
 						{
 							reader.Read();
 							string value2 = reader.Value;
-							target.OY = value2;
+							target.PageItemReference = value2;
 						}
 						break;
 					case "PageDirection":
@@ -1383,20 +1383,20 @@ namespace Rebex.Exchange
 						{
 							reader.Read();
 							string value = reader.Value;
-							target.AY = KHC.D(value);
-							target.TY = true;
+							target.PageDirection = KHC.Parse(value);
+							target.PageDirectionSpecified = true;
 						}
 						break;
 					default:
-						this.baseReader.WE(reader, target);
+						this.baseReader.Read(reader, target);
 						break;
 					}
 				}
-				if (YE)
+				if (NeedsAdvance)
 				{
-					AE(reader);
+					Advance(reader);
 				}
-				flag = RE(reader);
+				flag = HasMoreNodes(reader);
 			}
 			while (flag);
 		}

@@ -6,38 +6,38 @@ namespace Rebex.Exchange {
 	/// Fills a SubscribeRequest from XML. Push, pull and streaming children all write
 	/// SubscriptionRequest, so when several appear, the last one read wins.
 	/// </summary>
-	internal class SubscribeRequestReader : BE<NIY> {
-		FQC fallbackReader;
+	internal class SubscribeRequestReader : XmlObjectReader<NIY> {
+		BaseRequestReader fallbackReader;
 		PushSubscriptionRequestReader pushReader;
 		PullSubscriptionRequestReader pullReader;
 		StreamingSubscriptionRequestReader streamingReader;
 		
 		public SubscribeRequestReader(string elementName) : base(elementName) {
 			// The fallback reader is fetched once per instance, with a null element name.
-			this.fallbackReader = FQC.UE(null);
+			this.fallbackReader = BaseRequestReader.GetReader(null);
 		}
 		
 		/// <summary>
 		/// Returns the cached reader for this element name, or creates one and caches it on first
 		/// use.
 		/// </summary>
-		public static SubscribeRequestReader UE(string elementName) {
-			SubscribeRequestReader instance = ZE.R<SubscribeRequestReader>(elementName);
+		public static SubscribeRequestReader GetReader(string elementName) {
+			SubscribeRequestReader instance = XmlReaderCache.Find<SubscribeRequestReader>(elementName);
 			if (instance == null)
 			{
 				instance = new SubscribeRequestReader(elementName);
-				ZE.Q(instance);
+				XmlReaderCache.Add(instance);
 			}
 			return instance;
 		}
 		
-		public override void WE(XmlReader reader, NIY request)
+		public override void Read(XmlReader reader, NIY request)
 		{
 			// When positioned on the element's own start, step inside so the loop begins at its
 			// first child.
-			if (OE(reader))
+			if (IsAtStart(reader))
 			{
-				AE(reader);
+				Advance(reader);
 			}
 			do
 			{
@@ -46,36 +46,36 @@ namespace Rebex.Exchange {
 					switch (reader.LocalName)
 					{
 						case "PushSubscriptionRequest":
-							this.pushReader = PushSubscriptionRequestReader.UE("PushSubscriptionRequest");
+							this.pushReader = PushSubscriptionRequestReader.GetReader("PushSubscriptionRequest");
 							// The child reader gets its own subtree. SkipToEndElement then moves
 							// the outer reader past the closing tag so the loop resumes at the
 							// next sibling.
-							request.RJ = this.pushReader.WE(reader.ReadSubtree());
-							TE(reader, "PushSubscriptionRequest");
+							request.RJ = this.pushReader.Read(reader.ReadSubtree());
+							SkipToEndElement(reader, "PushSubscriptionRequest");
 							break;
 						case "PullSubscriptionRequest":
-							this.pullReader = PullSubscriptionRequestReader.UE("PullSubscriptionRequest");
-							request.RJ = this.pullReader.WE(reader.ReadSubtree());
-							TE(reader, "PullSubscriptionRequest");
+							this.pullReader = PullSubscriptionRequestReader.GetReader("PullSubscriptionRequest");
+							request.RJ = this.pullReader.Read(reader.ReadSubtree());
+							SkipToEndElement(reader, "PullSubscriptionRequest");
 							break;
 						case "StreamingSubscriptionRequest":
-							this.streamingReader = StreamingSubscriptionRequestReader.UE("StreamingSubscriptionRequest");
-							request.RJ = this.streamingReader.WE(reader.ReadSubtree());
-							TE(reader, "StreamingSubscriptionRequest");
+							this.streamingReader = StreamingSubscriptionRequestReader.GetReader("StreamingSubscriptionRequest");
+							request.RJ = this.streamingReader.Read(reader.ReadSubtree());
+							SkipToEndElement(reader, "StreamingSubscriptionRequest");
 							break;
 						default:
 							// Any name not listed is handed to the shared fallback on the same
 							// reader.
-							this.fallbackReader.WE(reader, request);
+							this.fallbackReader.Read(reader, request);
 							break;
 					}
 				}
 				
-				if (YE)
+				if (NeedsAdvance)
 				{
-					AE(reader);
+					Advance(reader);
 				}
-			} while (RE(reader));
+			} while (HasMoreNodes(reader));
 		}
 	}
 }

@@ -16,7 +16,7 @@ namespace Rebex.Exchange
 		/// Gets or sets Notification node.
 		/// </summary>
 		/// <value>The node.</value>
-		private DJW notificationNode;
+		private NotificationXmlWriter notificationNode;
 
 		/// <summary>
 		/// Initializes a new instance of the <see cref="TJW"/> class.
@@ -37,7 +37,7 @@ namespace Rebex.Exchange
 		/// <param name="ns">The namespace.</param>
 		/// <returns>An instance of a node with the specified name and namespace.</returns>
 		/// <value>An instance of a node with the specified name and namespace.</value>
-		public static TJW YE(String name, String ns)
+		public static TJW GetWriter(String name, String ns)
 		{
 			TJW node = XmlWriterCache.Find<TJW>(ns + "/" + name);
 			if (node == null)
@@ -59,12 +59,12 @@ namespace Rebex.Exchange
 			{
 				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(this.XmlNamespace), this.ElementName, this.XmlNamespace);
 			}
-			this.baseNode.Write(writer, ((HXW)(element)));
+			this.baseNode.Write(writer, ((ResponseMessage)(element)));
 			// The notification is written in the messages namespace, and it is skipped when QY is
 			// null.
 			if ((element.QY != null))
 			{
-				this.notificationNode = DJW.YE("Notification", "http://schemas.microsoft.com/exchange/services/2006/messages");
+				this.notificationNode = NotificationXmlWriter.GetWriter("Notification", "http://schemas.microsoft.com/exchange/services/2006/messages");
 				this.notificationNode.Write(writer, element.QY);
 			}
 			if ((this.ElementName != null))

@@ -6,28 +6,28 @@ namespace Rebex.Exchange {
 	/// Fills a TargetUserConfiguration. Only the external directory object id is read here; other
 	/// elements go to the fallback.
 	/// </summary>
-	internal class TargetUserConfigurationReader : BE<JBY> {
-		FQC fallbackReader;
+	internal class TargetUserConfigurationReader : XmlObjectReader<JBY> {
+		BaseRequestReader fallbackReader;
 		
 		public TargetUserConfigurationReader(string elementName) : base(elementName) {
-			this.fallbackReader = FQC.UE(null);
+			this.fallbackReader = BaseRequestReader.GetReader(null);
 		}
 		
-		public static TargetUserConfigurationReader UE(string elementName) {
-			TargetUserConfigurationReader instance = ZE.R<TargetUserConfigurationReader>(elementName);
+		public static TargetUserConfigurationReader GetReader(string elementName) {
+			TargetUserConfigurationReader instance = XmlReaderCache.Find<TargetUserConfigurationReader>(elementName);
 			if (instance == null)
 			{
 				instance = new TargetUserConfigurationReader(elementName);
-				ZE.Q(instance);
+				XmlReaderCache.Add(instance);
 			}
 			return instance;
 		}
 		
-		public override void WE(XmlReader reader, JBY request)
+		public override void Read(XmlReader reader, JBY request)
 		{
-			if (OE(reader))
+			if (IsAtStart(reader))
 			{
-				AE(reader);
+				Advance(reader);
 			}
 			do
 			{
@@ -45,20 +45,20 @@ namespace Rebex.Exchange {
 							// Moves from the start tag onto the text whose Value becomes the id.
 							reader.Read();
 							string externalDirectoryObjectId = reader.Value;
-							request.QR = externalDirectoryObjectId;
+							request.ExternalDirectoryObjectId = externalDirectoryObjectId;
 							break;
 						}
 						default:
-							this.fallbackReader.WE(reader, request);
+							this.fallbackReader.Read(reader, request);
 							break;
 					}
 				}
 				
-				if (YE)
+				if (NeedsAdvance)
 				{
-					AE(reader);
+					Advance(reader);
 				}
-			} while (RE(reader));
+			} while (HasMoreNodes(reader));
 		}
 	}
 }

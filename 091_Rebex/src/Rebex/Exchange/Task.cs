@@ -7,15 +7,15 @@ namespace Rebex.Exchange
 {
     /// <summary>
     /// Reads a task element into a ZOY. It handles the task-specific children itself and passes
-    /// every other element to a shared VH reader.
+    /// every other element to a shared ItemReader.
     /// </summary>
-    internal class OB: BE<ZOY> 
+    internal class OB: XmlObjectReader<ZOY> 
 	{
 		/// <summary>
-		/// This is the shared VH reader registered under a null name. The default branch sends it
+		/// This is the shared ItemReader registered under a null name. The default branch sends it
 		/// every element this class does not name.
 		/// </summary>
-		private VH inner;
+		private ItemReader inner;
 		/// <summary>
 		/// This field is reassigned on every Recurrence element. Because instances are cached and
 		/// shared, two parses running at once on the same OB would share this field.
@@ -24,31 +24,31 @@ namespace Rebex.Exchange
 
 		public OB(string name) : base(name)
 		{
-			this.inner = VH.UE(null);
+			this.inner = ItemReader.GetReader(null);
 		}
         
 		/// <summary>
-		/// Returns the instance cached in ZE under this name, creating and registering it on first
+		/// Returns the instance cached in XmlReaderCache under this name, creating and registering it on first
 		/// use. Every later call with the same name gets the same object, so instance fields must
 		/// not hold per-document state.
 		/// </summary>
-		public static OB UE(string name)
+		public static OB GetReader(string name)
 		{
-			OB instance = ZE.R<OB>(name);
+			OB instance = XmlReaderCache.Find<OB>(name);
 			if(instance == null)
 			{
 				instance = new OB(name);
-				ZE.Q(instance);   
+				XmlReaderCache.Add(instance);   
 			}
 			return(instance);
 		}
 		
 		public override void
-		WE(XmlReader reader, ZOY target)
+		Read(XmlReader reader, ZOY target)
 		{
-			if(OE(reader))
+			if(IsAtStart(reader))
 			{
-				AE(reader);
+				Advance(reader);
 			}
 
 			do
@@ -75,11 +75,11 @@ namespace Rebex.Exchange
 								// Convert.ToInt32 throws FormatException on non-numeric text and
 								// OverflowException outside the Int32 range. Either exception ends
 								// the whole read.
-								target.YK = Convert.ToInt32(value);
+								target.ActualWork = Convert.ToInt32(value);
 								// Each numeric, date or boolean value has a companion flag set to
 								// true. This lets callers tell a value the server sent from the
 								// type's default, for example 0 or DateTime.MinValue.
-								target.AK = true;
+								target.ActualWorkSpecified = true;
 							}
 							break;
 
@@ -94,8 +94,8 @@ namespace Rebex.Exchange
 								// Convert.ToDateTime parses with the current thread culture. A
 								// timestamp such as 2020-01-02T03:04:05Z is converted to local
 								// time because of its Z suffix.
-								target.TK = Convert.ToDateTime(value);
-								target.JK = true;
+								target.AssignedTime = Convert.ToDateTime(value);
+								target.AssignedTimeSpecified = true;
 							}
 							break;
 
@@ -109,7 +109,7 @@ namespace Rebex.Exchange
 								string value = reader.Value;
 								// String fields have no presence flag. A missing or empty element
 								// leaves the field as it was, which is null on a new target.
-								target.RK = value;
+								target.BillingInformation = value;
 							}
 							break;
 
@@ -121,8 +121,8 @@ namespace Rebex.Exchange
 							{
 								reader.Read();
 								string value = reader.Value;
-								target.QK = Convert.ToInt32(value);
-								target.KK = true;
+								target.ChangeCount = Convert.ToInt32(value);
+								target.ChangeCountSpecified = true;
 							}
 							break;
 
@@ -139,7 +139,7 @@ namespace Rebex.Exchange
 								// Other child names are ignored.
 								List<string> values = new List<string>();
 
-								while(JE(items))
+								while(HasSubtreeNodes(items))
 								{
 									if(reader.NodeType == XmlNodeType.Element) 
 									{
@@ -152,7 +152,7 @@ namespace Rebex.Exchange
 												break;
 										}
 									}
-									AE(items);
+									Advance(items);
 								}
 
 								// An array is always assigned, even when there are no String
@@ -169,8 +169,8 @@ namespace Rebex.Exchange
 							{
 								reader.Read();
 								string value = reader.Value;
-								target.UK = Convert.ToDateTime(value);
-								target.GK = true;
+								target.CompleteDate = Convert.ToDateTime(value);
+								target.CompleteDateSpecified = true;
 							}
 							break;
 
@@ -182,7 +182,7 @@ namespace Rebex.Exchange
 								System.Xml.XmlReader items = reader.ReadSubtree();
 								List<string> values = new List<string>();
 
-								while(JE(items))
+								while(HasSubtreeNodes(items))
 								{
 									if(reader.NodeType == XmlNodeType.Element) 
 									{
@@ -195,7 +195,7 @@ namespace Rebex.Exchange
 												break;
 										}
 									}
-									AE(items);
+									Advance(items);
 								}
 
 								// An array is always assigned, even when there are no String
@@ -214,8 +214,8 @@ namespace Rebex.Exchange
 								string value = reader.Value;
 								// The text is mapped through HSC.D instead of Convert, so what
 								// counts as valid text is decided there.
-								target.NK = HSC.D(value);
-								target.EK = true;
+								target.DelegationState = HSC.Parse(value);
+								target.DelegationStateSpecified = true;
 							}
 							break;
 
@@ -227,7 +227,7 @@ namespace Rebex.Exchange
 							{
 								reader.Read();
 								string value = reader.Value;
-								target.SK = value;
+								target.Delegator = value;
 							}
 							break;
 
@@ -239,8 +239,8 @@ namespace Rebex.Exchange
 							{
 								reader.Read();
 								string value = reader.Value;
-								target.VK = Convert.ToDateTime(value);
-								target.ZK = true;
+								target.DueDate = Convert.ToDateTime(value);
+								target.DueDateSpecified = true;
 							}
 							break;
 
@@ -252,8 +252,8 @@ namespace Rebex.Exchange
 							{
 								reader.Read();
 								string value = reader.Value;
-								target.HK = Convert.ToInt32(value);
-								target.PK = true;
+								target.IsAssignmentEditable = Convert.ToInt32(value);
+								target.IsAssignmentEditableSpecified = true;
 							}
 							break;
 
@@ -268,8 +268,8 @@ namespace Rebex.Exchange
 								// Convert.ToBoolean accepts only "True" or "False", ignoring case
 								// and surrounding white space. Text such as "1" throws
 								// FormatException.
-								target.IK = Convert.ToBoolean(value);
-								target.BK = true;
+								target.IsComplete = Convert.ToBoolean(value);
+								target.IsCompleteSpecified = true;
 							}
 							break;
 
@@ -281,8 +281,8 @@ namespace Rebex.Exchange
 							{
 								reader.Read();
 								string value = reader.Value;
-								target.LA = Convert.ToBoolean(value);
-								target.NA = true;
+								target.IsRecurring = Convert.ToBoolean(value);
+								target.IsRecurringSpecified = true;
 							}
 							break;
 
@@ -294,8 +294,8 @@ namespace Rebex.Exchange
 							{
 								reader.Read();
 								string value = reader.Value;
-								target.FK = Convert.ToBoolean(value);
-								target.XK = true;
+								target.IsTeamTask = Convert.ToBoolean(value);
+								target.IsTeamTaskSpecified = true;
 							}
 							break;
 
@@ -307,7 +307,7 @@ namespace Rebex.Exchange
 							{
 								reader.Read();
 								string value = reader.Value;
-								target.VR = value;
+								target.Mileage = value;
 							}
 							break;
 
@@ -319,7 +319,7 @@ namespace Rebex.Exchange
 							{
 								reader.Read();
 								string value = reader.Value;
-								target.MK = value;
+								target.Owner = value;
 							}
 							break;
 
@@ -331,8 +331,8 @@ namespace Rebex.Exchange
 							{
 								reader.Read();
 								string value = reader.Value;
-								target.DU = Convert.ToDouble(value, System.Globalization.CultureInfo.InvariantCulture);
-								target.CU = true;
+								target.PercentComplete = Convert.ToDouble(value, System.Globalization.CultureInfo.InvariantCulture);
+								target.PercentCompleteSpecified = true;
 							}
 							break;
 
@@ -342,11 +342,11 @@ namespace Rebex.Exchange
 						case "Recurrence":
 							// The Recurrence element is read as a whole by the cached AB reader.
 							// The result replaces anything LT held before.
-							recurrenceReader = AB.UE("Recurrence");
-							target.LT = recurrenceReader.WE(reader.ReadSubtree());
-							// TE is called with the same element name after the subtree has been
+							recurrenceReader = AB.GetReader("Recurrence");
+							target.Recurrence = recurrenceReader.Read(reader.ReadSubtree());
+							// SkipToEndElement is called with the same element name after the subtree has been
 							// consumed, before the main loop continues.
-							TE(reader, "Recurrence");
+							SkipToEndElement(reader, "Recurrence");
 							break;
 
 						//
@@ -357,8 +357,8 @@ namespace Rebex.Exchange
 							{
 								reader.Read();
 								string value = reader.Value;
-								target.WU = Convert.ToDateTime(value);
-								target.YU = true;
+								target.StartDate = Convert.ToDateTime(value);
+								target.StartDateSpecified = true;
 							}
 							break;
 
@@ -372,8 +372,8 @@ namespace Rebex.Exchange
 								string value = reader.Value;
 								// The text is mapped through PSC.D. The presence flag is set only
 								// if that call returns without throwing.
-								target.OU = PSC.D(value);
-								target.AU = true;
+								target.Status = PSC.Parse(value);
+								target.StatusSpecified = true;
 							}
 							break;
 
@@ -385,7 +385,7 @@ namespace Rebex.Exchange
 							{
 								reader.Read();
 								string value = reader.Value;
-								target.TU = value;
+								target.StatusDescription = value;
 							}
 							break;
 
@@ -397,26 +397,26 @@ namespace Rebex.Exchange
 							{
 								reader.Read();
 								string value = reader.Value;
-								target.JU = Convert.ToInt32(value);
-								target.RU = true;
+								target.TotalWork = Convert.ToInt32(value);
+								target.TotalWorkSpecified = true;
 							}
 							break;
 
 						// Every element not named above goes to the shared base reader. It fills
 						// fields common to more kinds of item.
 						default:
-							this.inner.WE(reader, target);
+							this.inner.Read(reader, target);
 							break;
 					}
 				}
 
-				if(YE)
+				if(NeedsAdvance)
 				{
-					AE(reader);
+					Advance(reader);
 				}
 							
 			}
-			while(RE(reader));
+			while(HasMoreNodes(reader));
                     
 		}
 	}
@@ -427,7 +427,7 @@ namespace Rebex.Exchange
     /// Reads a Recurrence element into a HOY. The pattern elements all write D and the range
     /// elements all write C, so each group keeps only the last matching child.
     /// </summary>
-    internal class AB: BE<HOY> 
+    internal class AB: XmlObjectReader<HOY> 
 	{
 		private AbsoluteYearlyRecurrenceReader absoluteYearlyReader;
 		private RelativeYearlyRecurrenceReader relativeYearlyReader;
@@ -448,23 +448,23 @@ namespace Rebex.Exchange
 		{
 		}
         
-		public static AB UE(string name)
+		public static AB GetReader(string name)
 		{
-			AB instance = ZE.R<AB>(name);
+			AB instance = XmlReaderCache.Find<AB>(name);
 			if(instance == null)
 			{
 				instance = new AB(name);
-				ZE.Q(instance);   
+				XmlReaderCache.Add(instance);   
 			}
 			return(instance);
 		}
 		
 		public override void
-		WE(XmlReader reader, HOY target)
+		Read(XmlReader reader, HOY target)
 		{
-			if(OE(reader))
+			if(IsAtStart(reader))
 			{
-				AE(reader);
+				Advance(reader);
 			}
 
 			do
@@ -481,132 +481,132 @@ namespace Rebex.Exchange
 						case "AbsoluteYearlyRecurrence":
 							// Each pattern reader is fetched from the cache by element name. The
 							// same instance is reused across documents.
-							absoluteYearlyReader = AbsoluteYearlyRecurrenceReader.UE("AbsoluteYearlyRecurrence");
+							absoluteYearlyReader = AbsoluteYearlyRecurrenceReader.GetReader("AbsoluteYearlyRecurrence");
 							// Any pattern element overwrites D. If a reply held two pattern
 							// elements, the earlier one would be lost.
-							target.D = absoluteYearlyReader.WE(reader.ReadSubtree());
-							TE(reader, "AbsoluteYearlyRecurrence");
+							target.D = absoluteYearlyReader.Read(reader.ReadSubtree());
+							SkipToEndElement(reader, "AbsoluteYearlyRecurrence");
 							break;
 
 						//
 						// element AB.ELEMENT.RelativeYearlyRecurrence
 						//
 						case "RelativeYearlyRecurrence":
-							relativeYearlyReader = RelativeYearlyRecurrenceReader.UE("RelativeYearlyRecurrence");
-							target.D = relativeYearlyReader.WE(reader.ReadSubtree());
-							TE(reader, "RelativeYearlyRecurrence");
+							relativeYearlyReader = RelativeYearlyRecurrenceReader.GetReader("RelativeYearlyRecurrence");
+							target.D = relativeYearlyReader.Read(reader.ReadSubtree());
+							SkipToEndElement(reader, "RelativeYearlyRecurrence");
 							break;
 
 						//
 						// element AB.ELEMENT.YearlyRegeneration
 						//
 						case "YearlyRegeneration":
-							yearlyRegenerationReader = IntervalPatternReader.UE("YearlyRegeneration");
-							target.D = yearlyRegenerationReader.WE(reader.ReadSubtree());
-							TE(reader, "YearlyRegeneration");
+							yearlyRegenerationReader = IntervalPatternReader.GetReader("YearlyRegeneration");
+							target.D = yearlyRegenerationReader.Read(reader.ReadSubtree());
+							SkipToEndElement(reader, "YearlyRegeneration");
 							break;
 
 						//
 						// element AB.ELEMENT.AbsoluteMonthlyRecurrence
 						//
 						case "AbsoluteMonthlyRecurrence":
-							absoluteMonthlyReader = AbsoluteMonthlyRecurrenceReader.UE("AbsoluteMonthlyRecurrence");
-							target.D = absoluteMonthlyReader.WE(reader.ReadSubtree());
-							TE(reader, "AbsoluteMonthlyRecurrence");
+							absoluteMonthlyReader = AbsoluteMonthlyRecurrenceReader.GetReader("AbsoluteMonthlyRecurrence");
+							target.D = absoluteMonthlyReader.Read(reader.ReadSubtree());
+							SkipToEndElement(reader, "AbsoluteMonthlyRecurrence");
 							break;
 
 						//
 						// element AB.ELEMENT.DailyRecurrence
 						//
 						case "DailyRecurrence":
-							dailyRecurrenceReader = DailyRecurrenceReader.UE("DailyRecurrence");
-							target.D = dailyRecurrenceReader.WE(reader.ReadSubtree());
-							TE(reader, "DailyRecurrence");
+							dailyRecurrenceReader = DailyRecurrenceReader.GetReader("DailyRecurrence");
+							target.D = dailyRecurrenceReader.Read(reader.ReadSubtree());
+							SkipToEndElement(reader, "DailyRecurrence");
 							break;
 
 						//
 						// element AB.ELEMENT.DailyRegeneration
 						//
 						case "DailyRegeneration":
-							dailyRegenerationReader = XP.UE("DailyRegeneration");
-							target.D = dailyRegenerationReader.WE(reader.ReadSubtree());
-							TE(reader, "DailyRegeneration");
+							dailyRegenerationReader = XP.GetReader("DailyRegeneration");
+							target.D = dailyRegenerationReader.Read(reader.ReadSubtree());
+							SkipToEndElement(reader, "DailyRegeneration");
 							break;
 
 						//
 						// element AB.ELEMENT.MonthlyRegeneration
 						//
 						case "MonthlyRegeneration":
-							monthlyRegenerationReader = BP.UE("MonthlyRegeneration");
-							target.D = monthlyRegenerationReader.WE(reader.ReadSubtree());
-							TE(reader, "MonthlyRegeneration");
+							monthlyRegenerationReader = BP.GetReader("MonthlyRegeneration");
+							target.D = monthlyRegenerationReader.Read(reader.ReadSubtree());
+							SkipToEndElement(reader, "MonthlyRegeneration");
 							break;
 
 						//
 						// element AB.ELEMENT.RelativeMonthlyRecurrence
 						//
 						case "RelativeMonthlyRecurrence":
-							relativeMonthlyReader = RelativeMonthlyRecurrenceReader.UE("RelativeMonthlyRecurrence");
-							target.D = relativeMonthlyReader.WE(reader.ReadSubtree());
-							TE(reader, "RelativeMonthlyRecurrence");
+							relativeMonthlyReader = RelativeMonthlyRecurrenceReader.GetReader("RelativeMonthlyRecurrence");
+							target.D = relativeMonthlyReader.Read(reader.ReadSubtree());
+							SkipToEndElement(reader, "RelativeMonthlyRecurrence");
 							break;
 
 						//
 						// element AB.ELEMENT.WeeklyRecurrence
 						//
 						case "WeeklyRecurrence":
-							weeklyRecurrenceReader = WeeklyRecurrenceReader.UE("WeeklyRecurrence");
-							target.D = weeklyRecurrenceReader.WE(reader.ReadSubtree());
-							TE(reader, "WeeklyRecurrence");
+							weeklyRecurrenceReader = WeeklyRecurrenceReader.GetReader("WeeklyRecurrence");
+							target.D = weeklyRecurrenceReader.Read(reader.ReadSubtree());
+							SkipToEndElement(reader, "WeeklyRecurrence");
 							break;
 
 						//
 						// element AB.ELEMENT.WeeklyRegeneration
 						//
 						case "WeeklyRegeneration":
-							weeklyRegenerationReader = FP.UE("WeeklyRegeneration");
-							target.D = weeklyRegenerationReader.WE(reader.ReadSubtree());
-							TE(reader, "WeeklyRegeneration");
+							weeklyRegenerationReader = FP.GetReader("WeeklyRegeneration");
+							target.D = weeklyRegenerationReader.Read(reader.ReadSubtree());
+							SkipToEndElement(reader, "WeeklyRegeneration");
 							break;
 
 						//
 						// element AB.ELEMENT.NoEndRecurrence
 						//
 						case "NoEndRecurrence":
-							noEndReader = WI.UE("NoEndRecurrence");
+							noEndReader = WI.GetReader("NoEndRecurrence");
 							// Any range element overwrites C. If a reply held two range elements,
 							// the earlier one would be lost.
-							target.C = noEndReader.WE(reader.ReadSubtree());
-							TE(reader, "NoEndRecurrence");
+							target.C = noEndReader.Read(reader.ReadSubtree());
+							SkipToEndElement(reader, "NoEndRecurrence");
 							break;
 
 						//
 						// element AB.ELEMENT.EndDateRecurrence
 						//
 						case "EndDateRecurrence":
-							endDateReader = DI.UE("EndDateRecurrence");
-							target.C = endDateReader.WE(reader.ReadSubtree());
-							TE(reader, "EndDateRecurrence");
+							endDateReader = DI.GetReader("EndDateRecurrence");
+							target.C = endDateReader.Read(reader.ReadSubtree());
+							SkipToEndElement(reader, "EndDateRecurrence");
 							break;
 
 						//
 						// element AB.ELEMENT.NumberedRecurrence
 						//
 						case "NumberedRecurrence":
-							numberedReader = CI.UE("NumberedRecurrence");
-							target.C = numberedReader.WE(reader.ReadSubtree());
-							TE(reader, "NumberedRecurrence");
+							numberedReader = CI.GetReader("NumberedRecurrence");
+							target.C = numberedReader.Read(reader.ReadSubtree());
+							SkipToEndElement(reader, "NumberedRecurrence");
 							break;
 					}
 				}
 				
-				if(YE)
+				if(NeedsAdvance)
 				{
-					AE(reader);
+					Advance(reader);
 				}
 							
 			}
-			while(RE(reader));
+			while(HasMoreNodes(reader));
                     
 		}
 	}
@@ -614,31 +614,31 @@ namespace Rebex.Exchange
 
 
     /// <summary>
-    /// Reads a header into a POY. The element named HeaderName sets D, and text content sets C.
+    /// Reads a header into an InternetMessageHeader. The element named HeaderName sets HeaderName, and text content sets C.
     /// </summary>
-    internal class TB: BE<POY> 
+    internal class TB: XmlObjectReader<InternetMessageHeader> 
 	{
 		public TB(string name) : base(name)
 		{
 		}
         
-		public static TB UE(string name)
+		public static TB GetReader(string name)
 		{
-			TB instance = ZE.R<TB>(name);
+			TB instance = XmlReaderCache.Find<TB>(name);
 			if(instance == null)
 			{
 				instance = new TB(name);
-				ZE.Q(instance);   
+				XmlReaderCache.Add(instance);   
 			}
 			return(instance);
 		}
 		
 		public override void
-		WE(XmlReader reader, POY target)
+		Read(XmlReader reader, InternetMessageHeader target)
 		{
-			if(OE(reader))
+			if(IsAtStart(reader))
 			{
-				AE(reader);
+				Advance(reader);
 			}
 
 			do
@@ -654,7 +654,7 @@ namespace Rebex.Exchange
 
 							// ReadContentAsString concatenates the text content at the current
 							// position and moves the reader past it.
-							target.D = reader.ReadContentAsString();
+							target.HeaderName = reader.ReadContentAsString();
                     
 						break;
 					}
@@ -670,13 +670,13 @@ namespace Rebex.Exchange
                     
 				}
 
-				if(YE)
+				if(NeedsAdvance)
 				{
-					AE(reader);
+					Advance(reader);
 				}
 							
 			}
-			while(RE(reader));
+			while(HasMoreNodes(reader));
                     
 		}
 	}
@@ -684,35 +684,35 @@ namespace Rebex.Exchange
 
 
     /// <summary>
-    /// Reads an identifier element into an IOY. Every element goes to the shared PH reader, so this
+    /// Reads an identifier element into a ReferenceItemResponse. Every element goes to the shared PH reader, so this
     /// class adds no fields of its own.
     /// </summary>
-    internal class JB: BE<IOY> 
+    internal class JB: XmlObjectReader<ReferenceItemResponse> 
 	{
 		private PH inner;
 
 		public JB(string name) : base(name)
 		{
-			this.inner = PH.UE(null);
+			this.inner = PH.GetReader(null);
 		}
         
-		public static JB UE(string name)
+		public static JB GetReader(string name)
 		{
-			JB instance = ZE.R<JB>(name);
+			JB instance = XmlReaderCache.Find<JB>(name);
 			if(instance == null)
 			{
 				instance = new JB(name);
-				ZE.Q(instance);   
+				XmlReaderCache.Add(instance);   
 			}
 			return(instance);
 		}
 		
 		public override void
-		WE(XmlReader reader, IOY target)
+		Read(XmlReader reader, ReferenceItemResponse target)
 		{
-			if(OE(reader))
+			if(IsAtStart(reader))
 			{
-				AE(reader);
+				Advance(reader);
 			}
 
 			do
@@ -722,16 +722,16 @@ namespace Rebex.Exchange
 					//
 					// element JB.ELEMENT.AnyIdentifier
 					//
-					this.inner.WE(reader, target);
+					this.inner.Read(reader, target);
 				}
 							
-				if(YE)
+				if(NeedsAdvance)
 				{
-					AE(reader);
+					Advance(reader);
 				}
 				
 			}
-			while(RE(reader));
+			while(HasMoreNodes(reader));
                     
 		}
 	}
@@ -742,31 +742,31 @@ namespace Rebex.Exchange
     /// Reads an account descriptor through JB. Every element is handled the same way as an
     /// identifier.
     /// </summary>
-    internal class RB: BE<BOY> 
+    internal class RB: XmlObjectReader<AcceptSharingInvitation> 
 	{
 		private JB inner;
 		public RB(string name) : base(name)
 		{
-			this.inner = JB.UE(null);
+			this.inner = JB.GetReader(null);
 		}
         
-		public static RB UE(string name)
+		public static RB GetReader(string name)
 		{
-			RB instance = ZE.R<RB>(name);
+			RB instance = XmlReaderCache.Find<RB>(name);
 			if(instance == null)
 			{
 				instance = new RB(name);
-				ZE.Q(instance);   
+				XmlReaderCache.Add(instance);   
 			}
 			return(instance);
 		}
 		
 		public override void
-		WE(XmlReader reader, BOY target)
+		Read(XmlReader reader, AcceptSharingInvitation target)
 		{
-			if(OE(reader))
+			if(IsAtStart(reader))
 			{
-				AE(reader);
+				Advance(reader);
 			}
 
 			do
@@ -776,16 +776,16 @@ namespace Rebex.Exchange
 					//
 					// element RB.ELEMENT.AccountDescriptor
 					//
-					this.inner.WE(reader, target);
+					this.inner.Read(reader, target);
 				}
 							
-				if(YE)
+				if(NeedsAdvance)
 				{
-					AE(reader);
+					Advance(reader);
 				}
 				
 			}
-			while(RE(reader));
+			while(HasMoreNodes(reader));
                     
 		}
 	}
@@ -796,31 +796,31 @@ namespace Rebex.Exchange
     /// Reads allowed response actions through JB. Every element is handled the same way as an
     /// identifier.
     /// </summary>
-    internal class QB: BE<FOY> 
+    internal class QB: XmlObjectReader<SuppressReadReceipt> 
 	{
 		private JB inner;
 		public QB(string name) : base(name)
 		{
-			this.inner = JB.UE(null);
+			this.inner = JB.GetReader(null);
 		}
         
-		public static QB UE(string name)
+		public static QB GetReader(string name)
 		{
-			QB instance = ZE.R<QB>(name);
+			QB instance = XmlReaderCache.Find<QB>(name);
 			if(instance == null)
 			{
 				instance = new QB(name);
-				ZE.Q(instance);   
+				XmlReaderCache.Add(instance);   
 			}
 			return(instance);
 		}
 		
 		public override void
-		WE(XmlReader reader, FOY target)
+		Read(XmlReader reader, SuppressReadReceipt target)
 		{
-			if(OE(reader))
+			if(IsAtStart(reader))
 			{
-				AE(reader);
+				Advance(reader);
 			}
 
 			do
@@ -830,16 +830,16 @@ namespace Rebex.Exchange
 					//
 					// element QB.ELEMENT.AllowedResponseActions
 					//
-					this.inner.WE(reader, target);
+					this.inner.Read(reader, target);
 				}
 							
-				if(YE)
+				if(NeedsAdvance)
 				{
-					AE(reader);
+					Advance(reader);
 				}
 				
 			}
-			while(RE(reader));
+			while(HasMoreNodes(reader));
                     
 		}
 	}
@@ -849,32 +849,32 @@ namespace Rebex.Exchange
     /// <summary>
     /// Reads excluded occurrences by passing every element to the shared PH reader.
     /// </summary>
-    internal class KB: BE<XOY> 
+    internal class KB: XmlObjectReader<AddItemToMyCalendar> 
 	{
 		private PH inner;
 
 		public KB(string name) : base(name)
 		{
-			this.inner = PH.UE(null);
+			this.inner = PH.GetReader(null);
 		}
         
-		public static KB UE(string name)
+		public static KB GetReader(string name)
 		{
-			KB instance = ZE.R<KB>(name);
+			KB instance = XmlReaderCache.Find<KB>(name);
 			if(instance == null)
 			{
 				instance = new KB(name);
-				ZE.Q(instance);   
+				XmlReaderCache.Add(instance);   
 			}
 			return(instance);
 		}
 		
 		public override void
-		WE(XmlReader reader, XOY target)
+		Read(XmlReader reader, AddItemToMyCalendar target)
 		{
-			if(OE(reader))
+			if(IsAtStart(reader))
 			{
-				AE(reader);
+				Advance(reader);
 			}
 
 			do
@@ -884,16 +884,16 @@ namespace Rebex.Exchange
 					//
 					// element KB.ELEMENT.ExcludedOccurrences
 					//
-					this.inner.WE(reader, target);
+					this.inner.Read(reader, target);
 				}
 				
-				if(YE)
+				if(NeedsAdvance)
 				{
-					AE(reader);
+					Advance(reader);
 				}
 				
 			}
-			while(RE(reader));
+			while(HasMoreNodes(reader));
                     
 		}
 	}
@@ -904,32 +904,32 @@ namespace Rebex.Exchange
     /// Reads a FileAs element by passing every element to the shared PH reader. GB relies on this
     /// class as its fallback.
     /// </summary>
-    internal class UB: BE<MOY> 
+    internal class UB: XmlObjectReader<SmartResponseBase> 
 	{
 		private PH inner;
 
 		public UB(string name) : base(name)
 		{
-			this.inner = PH.UE(null);
+			this.inner = PH.GetReader(null);
 		}
         
-		public static UB UE(string name)
+		public static UB GetReader(string name)
 		{
-			UB instance = ZE.R<UB>(name);
+			UB instance = XmlReaderCache.Find<UB>(name);
 			if(instance == null)
 			{
 				instance = new UB(name);
-				ZE.Q(instance);   
+				XmlReaderCache.Add(instance);   
 			}
 			return(instance);
 		}
 		
 		public override void
-		WE(XmlReader reader, MOY target)
+		Read(XmlReader reader, SmartResponseBase target)
 		{
-			if(OE(reader))
+			if(IsAtStart(reader))
 			{
-				AE(reader);
+				Advance(reader);
 			}
 
 			do
@@ -939,16 +939,16 @@ namespace Rebex.Exchange
 					//
 					// element UB.ELEMENT.FileAs
 					//
-					this.inner.WE(reader, target);
+					this.inner.Read(reader, target);
 				}
 				
-				if(YE)
+				if(NeedsAdvance)
 				{
-					AE(reader);
+					Advance(reader);
 				}
 				
 			}
-			while(RE(reader));
+			while(HasMoreNodes(reader));
                     
 		}
 	}
@@ -958,33 +958,33 @@ namespace Rebex.Exchange
     /// Reads an item whose NewBodyContent is read separately. All other elements go through UB and
     /// from there to PH.
     /// </summary>
-    internal class GB: BE<DAY> 
+    internal class GB: XmlObjectReader<SmartResponse> 
 	{
 		private UB inner;
-		private OP bodyContentReader;
+		private BodyReader bodyContentReader;
 
 		public GB(string name) : base(name)
 		{
-			this.inner = UB.UE(null);
+			this.inner = UB.GetReader(null);
 		}
         
-		public static GB UE(string name)
+		public static GB GetReader(string name)
 		{
-			GB instance = ZE.R<GB>(name);
+			GB instance = XmlReaderCache.Find<GB>(name);
 			if(instance == null)
 			{
 				instance = new GB(name);
-				ZE.Q(instance);   
+				XmlReaderCache.Add(instance);   
 			}
 			return(instance);
 		}
 		
 		public override void
-		WE(XmlReader reader, DAY target)
+		Read(XmlReader reader, SmartResponse target)
 		{
-			if(OE(reader))
+			if(IsAtStart(reader))
 			{
-				AE(reader);
+				Advance(reader);
 			}
 
 			do
@@ -998,25 +998,25 @@ namespace Rebex.Exchange
 	                {
 						
 						case "NewBodyContent":
-							bodyContentReader = OP.UE("NewBodyContent");
-							// The body is read as a whole subtree by the cached OP reader and
+							bodyContentReader = BodyReader.GetReader("NewBodyContent");
+							// The body is read as a whole subtree by the cached BodyReader and
 							// replaces QU.
-							target.QU = bodyContentReader.WE(reader.ReadSubtree());
-							TE(reader, "NewBodyContent");
+							target.NewBodyContent = bodyContentReader.Read(reader.ReadSubtree());
+							SkipToEndElement(reader, "NewBodyContent");
 							break;
 						default:
-							this.inner.WE(reader, target);
+							this.inner.Read(reader, target);
 							break;
 					}
 				}
 							
-				if(YE)
+				if(NeedsAdvance)
 				{
-					AE(reader);
+					Advance(reader);
 				}
 				
 			}
-			while(RE(reader));
+			while(HasMoreNodes(reader));
                     
 		}
 	}
@@ -1027,31 +1027,31 @@ namespace Rebex.Exchange
     /// Reads an Item through GB, so NewBodyContent is handled and everything else falls through to
     /// UB.
     /// </summary>
-    internal class LB: BE<CAY> 
+    internal class LB: XmlObjectReader<CancelCalendarItem> 
 	{
 		private GB inner;
 		public LB(string name) : base(name)
 		{
-			this.inner = GB.UE(null);
+			this.inner = GB.GetReader(null);
 		}
         
-		public static LB UE(string name)
+		public static LB GetReader(string name)
 		{
-			LB instance = ZE.R<LB>(name);
+			LB instance = XmlReaderCache.Find<LB>(name);
 			if(instance == null)
 			{
 				instance = new LB(name);
-				ZE.Q(instance);   
+				XmlReaderCache.Add(instance);   
 			}
 			return(instance);
 		}
 		
 		public override void
-		WE(XmlReader reader, CAY target)
+		Read(XmlReader reader, CancelCalendarItem target)
 		{
-			if(OE(reader))
+			if(IsAtStart(reader))
 			{
-				AE(reader);
+				Advance(reader);
 			}
 
 			do
@@ -1061,16 +1061,16 @@ namespace Rebex.Exchange
 					//
 					// element LB.ELEMENT.Item
 					//
-					this.inner.WE(reader, target);
+					this.inner.Read(reader, target);
 				}
 				
-				if(YE)
+				if(NeedsAdvance)
 				{
-					AE(reader);
+					Advance(reader);
 				}
 				
 			}
-			while(RE(reader));
+			while(HasMoreNodes(reader));
                     
 		}
 	}
@@ -1080,31 +1080,31 @@ namespace Rebex.Exchange
     /// <summary>
     /// Reads a Folder through GB, sharing the item handling including NewBodyContent.
     /// </summary>
-    internal class NB: BE<WAY> 
+    internal class NB: XmlObjectReader<ForwardItem> 
 	{
 		private GB inner;
 		public NB(string name) : base(name)
 		{
-			this.inner = GB.UE(null);
+			this.inner = GB.GetReader(null);
 		}
         
-		public static NB UE(string name)
+		public static NB GetReader(string name)
 		{
-			NB instance = ZE.R<NB>(name);
+			NB instance = XmlReaderCache.Find<NB>(name);
 			if(instance == null)
 			{
 				instance = new NB(name);
-				ZE.Q(instance);   
+				XmlReaderCache.Add(instance);   
 			}
 			return(instance);
 		}
 		
 		public override void
-		WE(XmlReader reader, WAY target)
+		Read(XmlReader reader, ForwardItem target)
 		{
-			if(OE(reader))
+			if(IsAtStart(reader))
 			{
-				AE(reader);
+				Advance(reader);
 			}
 
 			do
@@ -1114,16 +1114,16 @@ namespace Rebex.Exchange
 					//
 					// element NB.ELEMENT.Folder
 					//
-					this.inner.WE(reader, target);
+					this.inner.Read(reader, target);
 				}
 				
-				if(YE)
+				if(NeedsAdvance)
 				{
-					AE(reader);
+					Advance(reader);
 				}
 				
 			}
-			while(RE(reader));
+			while(HasMoreNodes(reader));
                     
 		}
 	}
@@ -1133,31 +1133,31 @@ namespace Rebex.Exchange
     /// <summary>
     /// Reads a Folder through GB, sharing the item handling including NewBodyContent.
     /// </summary>
-    internal class EB: BE<YAY> 
+    internal class EB: XmlObjectReader<ReplyAllToItem> 
 	{
 		private GB inner;
 		public EB(string name) : base(name)
 		{
-			this.inner = GB.UE(null);
+			this.inner = GB.GetReader(null);
 		}
         
-		public static EB UE(string name)
+		public static EB GetReader(string name)
 		{
-			EB instance = ZE.R<EB>(name);
+			EB instance = XmlReaderCache.Find<EB>(name);
 			if(instance == null)
 			{
 				instance = new EB(name);
-				ZE.Q(instance);   
+				XmlReaderCache.Add(instance);   
 			}
 			return(instance);
 		}
 		
 		public override void
-		WE(XmlReader reader, YAY target)
+		Read(XmlReader reader, ReplyAllToItem target)
 		{
-			if(OE(reader))
+			if(IsAtStart(reader))
 			{
-				AE(reader);
+				Advance(reader);
 			}
 
 			do
@@ -1167,16 +1167,16 @@ namespace Rebex.Exchange
 					//
 					// element EB.ELEMENT.Folder
 					//
-					this.inner.WE(reader, target);
+					this.inner.Read(reader, target);
 				}
 				
-				if(YE)
+				if(NeedsAdvance)
 				{
-					AE(reader);
+					Advance(reader);
 				}
 				
 			}
-			while(RE(reader));
+			while(HasMoreNodes(reader));
                     
 		}
 	}
@@ -1186,31 +1186,31 @@ namespace Rebex.Exchange
     /// <summary>
     /// Reads an Item through GB, sharing the item handling including NewBodyContent.
     /// </summary>
-    internal class SB: BE<OAY> 
+    internal class SB: XmlObjectReader<ReplyToItem> 
 	{
 		private GB inner;
 		public SB(string name) : base(name)
 		{
-			this.inner = GB.UE(null);
+			this.inner = GB.GetReader(null);
 		}
         
-		public static SB UE(string name)
+		public static SB GetReader(string name)
 		{
-			SB instance = ZE.R<SB>(name);
+			SB instance = XmlReaderCache.Find<SB>(name);
 			if(instance == null)
 			{
 				instance = new SB(name);
-				ZE.Q(instance);   
+				XmlReaderCache.Add(instance);   
 			}
 			return(instance);
 		}
 		
 		public override void
-		WE(XmlReader reader, OAY target)
+		Read(XmlReader reader, ReplyToItem target)
 		{
-			if(OE(reader))
+			if(IsAtStart(reader))
 			{
-				AE(reader);
+				Advance(reader);
 			}
 
 			do
@@ -1220,49 +1220,49 @@ namespace Rebex.Exchange
 					//
 					// element SB.ELEMENT.Item
 					//
-					this.inner.WE(reader, target);
+					this.inner.Read(reader, target);
 				}
 				
-				if(YE)
+				if(NeedsAdvance)
 				{
-					AE(reader);
+					Advance(reader);
 				}
 				
 			}
-			while(RE(reader));
+			while(HasMoreNodes(reader));
                     
 		}
 	}
 	
 
     /// <summary>
-    /// Reads required attendees by passing every element to the shared BH reader.
+    /// Reads required attendees by passing every element to the shared MeetingRegistrationResponseObjectReader.
     /// </summary>
-    internal class VB: BE<AAY> 
+    internal class VB: XmlObjectReader<AAY> 
 	{
-		private BH inner;
+		private MeetingRegistrationResponseObjectReader inner;
 		public VB(string name) : base(name)
 		{
-			this.inner = BH.UE(null);
+			this.inner = MeetingRegistrationResponseObjectReader.GetReader(null);
 		}
         
-		public static VB UE(string name)
+		public static VB GetReader(string name)
 		{
-			VB instance = ZE.R<VB>(name);
+			VB instance = XmlReaderCache.Find<VB>(name);
 			if(instance == null)
 			{
 				instance = new VB(name);
-				ZE.Q(instance);   
+				XmlReaderCache.Add(instance);   
 			}
 			return(instance);
 		}
 		
 		public override void
-		WE(XmlReader reader, AAY target)
+		Read(XmlReader reader, AAY target)
 		{
-			if(OE(reader))
+			if(IsAtStart(reader))
 			{
-				AE(reader);
+				Advance(reader);
 			}
 
 			do
@@ -1272,16 +1272,16 @@ namespace Rebex.Exchange
 					//
 					// element VB.ELEMENT.RequiredAttendees
 					//
-					this.inner.WE(reader, target);
+					this.inner.Read(reader, target);
 				}
 				
-				if(YE)
+				if(NeedsAdvance)
 				{
-					AE(reader);
+					Advance(reader);
 				}
 				
 			}
-			while(RE(reader));
+			while(HasMoreNodes(reader));
                     
 		}
 	}
@@ -1292,32 +1292,32 @@ namespace Rebex.Exchange
     /// Reads a Body element by passing every element to the shared PH reader. HB relies on this
     /// class as its fallback.
     /// </summary>
-    internal class ZB: BE<TAY> 
+    internal class ZB: XmlObjectReader<PostReplyItemBase> 
 	{
 		private PH inner;
 
 		public ZB(string name) : base(name)
 		{
-			this.inner = PH.UE(null);
+			this.inner = PH.GetReader(null);
 		}
         
-		public static ZB UE(string name)
+		public static ZB GetReader(string name)
 		{
-			ZB instance = ZE.R<ZB>(name);
+			ZB instance = XmlReaderCache.Find<ZB>(name);
 			if(instance == null)
 			{
 				instance = new ZB(name);
-				ZE.Q(instance);   
+				XmlReaderCache.Add(instance);   
 			}
 			return(instance);
 		}
 		
 		public override void
-		WE(XmlReader reader, TAY target)
+		Read(XmlReader reader, PostReplyItemBase target)
 		{
-			if(OE(reader))
+			if(IsAtStart(reader))
 			{
-				AE(reader);
+				Advance(reader);
 			}
 
 			do
@@ -1327,16 +1327,16 @@ namespace Rebex.Exchange
 					//
 					// element ZB.ELEMENT.Body
 					//
-					this.inner.WE(reader, target);
+					this.inner.Read(reader, target);
 				}
 				
-				if(YE)
+				if(NeedsAdvance)
 				{
-					AE(reader);
+					Advance(reader);
 				}
 				
 			}
-			while(RE(reader));
+			while(HasMoreNodes(reader));
                     
 		}
 	}
@@ -1347,33 +1347,33 @@ namespace Rebex.Exchange
     /// Works like GB, but its fallback is ZB instead of UB. NewBodyContent is still read here
     /// first.
     /// </summary>
-    internal class HB: BE<JAY> 
+    internal class HB: XmlObjectReader<PostReplyItem> 
 	{
 		private ZB inner;
-		private OP bodyContentReader;
+		private BodyReader bodyContentReader;
 
 		public HB(string name) : base(name)
 		{
-			this.inner = ZB.UE(null);
+			this.inner = ZB.GetReader(null);
 		}
         
-		public static HB UE(string name)
+		public static HB GetReader(string name)
 		{
-			HB instance = ZE.R<HB>(name);
+			HB instance = XmlReaderCache.Find<HB>(name);
 			if(instance == null)
 			{
 				instance = new HB(name);
-				ZE.Q(instance);   
+				XmlReaderCache.Add(instance);   
 			}
 			return(instance);
 		}
 		
 		public override void
-		WE(XmlReader reader, JAY target)
+		Read(XmlReader reader, PostReplyItem target)
 		{
-			if(OE(reader))
+			if(IsAtStart(reader))
 			{
-				AE(reader);
+				Advance(reader);
 			}
 
 			do
@@ -1387,23 +1387,23 @@ namespace Rebex.Exchange
 	                {
 						
 						case "NewBodyContent":
-							bodyContentReader = OP.UE("NewBodyContent");
-							target.QU = bodyContentReader.WE(reader.ReadSubtree());
-							TE(reader, "NewBodyContent");
+							bodyContentReader = BodyReader.GetReader("NewBodyContent");
+							target.NewBodyContent = bodyContentReader.Read(reader.ReadSubtree());
+							SkipToEndElement(reader, "NewBodyContent");
 							break;
 						default:
-							this.inner.WE(reader, target);
+							this.inner.Read(reader, target);
 							break;
 					}
 				}
 							
-				if(YE)
+				if(NeedsAdvance)
 				{
-					AE(reader);
+					Advance(reader);
 				}
 				
 			}
-			while(RE(reader));
+			while(HasMoreNodes(reader));
                     
 		}
 	}
@@ -1413,32 +1413,32 @@ namespace Rebex.Exchange
     /// <summary>
     /// Reads a Body element by passing every element to the shared PH reader.
     /// </summary>
-    internal class PB: BE<RAY> 
+    internal class PB: XmlObjectReader<ProposeNewTime> 
 	{
 		private PH inner;
 
 		public PB(string name) : base(name)
 		{
-			this.inner = PH.UE(null);
+			this.inner = PH.GetReader(null);
 		}
         
-		public static PB UE(string name)
+		public static PB GetReader(string name)
 		{
-			PB instance = ZE.R<PB>(name);
+			PB instance = XmlReaderCache.Find<PB>(name);
 			if(instance == null)
 			{
 				instance = new PB(name);
-				ZE.Q(instance);   
+				XmlReaderCache.Add(instance);   
 			}
 			return(instance);
 		}
 		
 		public override void
-		WE(XmlReader reader, RAY target)
+		Read(XmlReader reader, ProposeNewTime target)
 		{
-			if(OE(reader))
+			if(IsAtStart(reader))
 			{
-				AE(reader);
+				Advance(reader);
 			}
 
 			do
@@ -1448,16 +1448,16 @@ namespace Rebex.Exchange
 					//
 					// element PB.ELEMENT.Body
 					//
-					this.inner.WE(reader, target);
+					this.inner.Read(reader, target);
 				}
 				
-				if(YE)
+				if(NeedsAdvance)
 				{
-					AE(reader);
+					Advance(reader);
 				}
 				
 			}
-			while(RE(reader));
+			while(HasMoreNodes(reader));
                     
 		}
 	}
@@ -1467,32 +1467,32 @@ namespace Rebex.Exchange
     /// <summary>
     /// Reads a Body element by passing every element to the shared PH reader.
     /// </summary>
-    internal class IB: BE<QAY> 
+    internal class IB: XmlObjectReader<RemoveItem> 
 	{
 		private PH inner;
 
 		public IB(string name) : base(name)
 		{
-			this.inner = PH.UE(null);
+			this.inner = PH.GetReader(null);
 		}
         
-		public static IB UE(string name)
+		public static IB GetReader(string name)
 		{
-			IB instance = ZE.R<IB>(name);
+			IB instance = XmlReaderCache.Find<IB>(name);
 			if(instance == null)
 			{
 				instance = new IB(name);
-				ZE.Q(instance);   
+				XmlReaderCache.Add(instance);   
 			}
 			return(instance);
 		}
 		
 		public override void
-		WE(XmlReader reader, QAY target)
+		Read(XmlReader reader, RemoveItem target)
 		{
-			if(OE(reader))
+			if(IsAtStart(reader))
 			{
-				AE(reader);
+				Advance(reader);
 			}
 
 			do
@@ -1502,16 +1502,16 @@ namespace Rebex.Exchange
 					//
 					// element IB.ELEMENT.Body
 					//
-					this.inner.WE(reader, target);
+					this.inner.Read(reader, target);
 				}
 				
-				if(YE)
+				if(NeedsAdvance)
 				{
-					AE(reader);
+					Advance(reader);
 				}
 				
 			}
-			while(RE(reader));
+			while(HasMoreNodes(reader));
                     
 		}
 	}
@@ -1519,34 +1519,34 @@ namespace Rebex.Exchange
 
 
     /// <summary>
-    /// Reads a reference attachment by passing every element to the shared BH reader.
+    /// Reads a reference attachment by passing every element to the shared MeetingRegistrationResponseObjectReader.
     /// </summary>
-    internal class BB: BE<KAY> 
+    internal class BB: XmlObjectReader<TentativelyAcceptItem> 
 	{
-		private BH inner;
+		private MeetingRegistrationResponseObjectReader inner;
 
 		public BB(string name) : base(name)
 		{
-			this.inner = BH.UE(null);
+			this.inner = MeetingRegistrationResponseObjectReader.GetReader(null);
 		}
         
-		public static BB UE(string name)
+		public static BB GetReader(string name)
 		{
-			BB instance = ZE.R<BB>(name);
+			BB instance = XmlReaderCache.Find<BB>(name);
 			if(instance == null)
 			{
 				instance = new BB(name);
-				ZE.Q(instance);   
+				XmlReaderCache.Add(instance);   
 			}
 			return(instance);
 		}
 		
 		public override void
-		WE(XmlReader reader, KAY target)
+		Read(XmlReader reader, TentativelyAcceptItem target)
 		{
-			if(OE(reader))
+			if(IsAtStart(reader))
 			{
-				AE(reader);
+				Advance(reader);
 			}
 
 			do
@@ -1556,16 +1556,16 @@ namespace Rebex.Exchange
 					//
 					// element BB.ELEMENT.ReferenceAttachment
 					//
-					this.inner.WE(reader, target);
+					this.inner.Read(reader, target);
 				}
 							
-				if(YE)
+				if(NeedsAdvance)
 				{
-					AE(reader);
+					Advance(reader);
 				}
 				
 			}
-			while(RE(reader));
+			while(HasMoreNodes(reader));
                     
 		}
 	}
@@ -1573,32 +1573,32 @@ namespace Rebex.Exchange
 
 
     /// <summary>
-    /// Reads folder permission switches into a UAY. Only ViewPrivateItems records whether it was
+    /// Reads folder permission switches into an EffectiveRights. Only ViewPrivateItems records whether it was
     /// present. For the others, a missing element and "false" leave the target looking the same.
     /// </summary>
-    internal class FB: BE<UAY> 
+    internal class FB: XmlObjectReader<EffectiveRights> 
 	{
 		public FB(string name) : base(name)
 		{
 		}
         
-		public static FB UE(string name)
+		public static FB GetReader(string name)
 		{
-			FB instance = ZE.R<FB>(name);
+			FB instance = XmlReaderCache.Find<FB>(name);
 			if(instance == null)
 			{
 				instance = new FB(name);
-				ZE.Q(instance);   
+				XmlReaderCache.Add(instance);   
 			}
 			return(instance);
 		}
 		
 		public override void
-		WE(XmlReader reader, UAY target)
+		Read(XmlReader reader, EffectiveRights target)
 		{
-			if(OE(reader))
+			if(IsAtStart(reader))
 			{
-				AE(reader);
+				Advance(reader);
 			}
 
 			do
@@ -1617,7 +1617,7 @@ namespace Rebex.Exchange
 								string value = reader.Value;
 								// There is no presence flag here. An empty or missing element
 								// leaves D at whatever value the target already held.
-								target.D = Convert.ToBoolean(value);
+								target.CreateAssociated = Convert.ToBoolean(value);
 							}
 							break;
 
@@ -1629,7 +1629,7 @@ namespace Rebex.Exchange
 							{
 								reader.Read();
 								string value = reader.Value;
-								target.C = Convert.ToBoolean(value);
+								target.CreateContents = Convert.ToBoolean(value);
 							}
 							break;
 
@@ -1641,7 +1641,7 @@ namespace Rebex.Exchange
 							{
 								reader.Read();
 								string value = reader.Value;
-								target.O = Convert.ToBoolean(value);
+								target.CreateHierarchy = Convert.ToBoolean(value);
 							}
 							break;
 
@@ -1653,7 +1653,7 @@ namespace Rebex.Exchange
 							{
 								reader.Read();
 								string value = reader.Value;
-								target.A = Convert.ToBoolean(value);
+								target.Delete = Convert.ToBoolean(value);
 							}
 							break;
 
@@ -1665,7 +1665,7 @@ namespace Rebex.Exchange
 							{
 								reader.Read();
 								string value = reader.Value;
-								target.T = Convert.ToBoolean(value);
+								target.Modify = Convert.ToBoolean(value);
 							}
 							break;
 
@@ -1677,7 +1677,7 @@ namespace Rebex.Exchange
 							{
 								reader.Read();
 								string value = reader.Value;
-								target.J = Convert.ToBoolean(value);
+								target.Read = Convert.ToBoolean(value);
 							}
 							break;
 
@@ -1689,22 +1689,22 @@ namespace Rebex.Exchange
 							{                    
 								reader.Read();
 								string value = reader.Value;
-								target.R = Convert.ToBoolean(value);
+								target.ViewPrivateItems = Convert.ToBoolean(value);
 								// ViewPrivateItems alone sets a presence flag, Q. Callers can
 								// therefore tell a missing value from an explicit false.
-								target.Q = true;
+								target.ViewPrivateItemsSpecified = true;
 							}
 							break;
 					}
 				}
 				
-				if(YE)
+				if(NeedsAdvance)
 				{
-					AE(reader);
+					Advance(reader);
 				}
 							
 			}
-			while(RE(reader));
+			while(HasMoreNodes(reader));
                     
 		}
 	}
@@ -1712,32 +1712,32 @@ namespace Rebex.Exchange
 
 
     /// <summary>
-    /// Reads follow-up flag fields into a GAY. Each date sets its own presence flag, while
+    /// Reads follow-up flag fields into a Flag. Each date sets its own presence flag, while
     /// FlagStatus has none.
     /// </summary>
-    internal class XB: BE<GAY> 
+    internal class XB: XmlObjectReader<Flag> 
 	{
 		public XB(string name) : base(name)
 		{
 		}
         
-		public static XB UE(string name)
+		public static XB GetReader(string name)
 		{
-			XB instance = ZE.R<XB>(name);
+			XB instance = XmlReaderCache.Find<XB>(name);
 			if(instance == null)
 			{
 				instance = new XB(name);
-				ZE.Q(instance);   
+				XmlReaderCache.Add(instance);   
 			}
 			return(instance);
 		}
 		
 		public override void
-		WE(XmlReader reader, GAY target)
+		Read(XmlReader reader, Flag target)
 		{
-			if(OE(reader))
+			if(IsAtStart(reader))
 			{
-				AE(reader);
+				Advance(reader);
 			}
 
 			do
@@ -1756,7 +1756,7 @@ namespace Rebex.Exchange
 								string value = reader.Value;
 								// The status text is mapped through BSC.D, which decides what text
 								// is accepted.
-								target.D = BSC.D(value);
+								target.FlagStatus = BSC.Parse(value);
 							}
 							break;
 
@@ -1770,7 +1770,7 @@ namespace Rebex.Exchange
 								string value = reader.Value;
 								// The date is parsed with the current culture, and an explicit
 								// offset or Z suffix is converted to local time.
-								target.C = Convert.ToDateTime(value);
+								target.StartDate = Convert.ToDateTime(value);
 								target.O = true;
 							}
 							break;
@@ -1783,7 +1783,7 @@ namespace Rebex.Exchange
 							{
 								reader.Read();
 								string value = reader.Value;
-								target.A = Convert.ToDateTime(value);
+								target.DueDate = Convert.ToDateTime(value);
 								target.T = true;
 							}
 							break;
@@ -1796,20 +1796,20 @@ namespace Rebex.Exchange
 							{                    
 								reader.Read();
 								string value = reader.Value;
-								target.J = Convert.ToDateTime(value);
+								target.CompleteDate = Convert.ToDateTime(value);
 								target.R = true;
 							}
 							break;
 					}
 				}
 				
-				if(YE)
+				if(NeedsAdvance)
 				{
-					AE(reader);
+					Advance(reader);
 				}
 				
 			}
-			while(RE(reader));
+			while(HasMoreNodes(reader));
                     
 		}
 	}

@@ -2,38 +2,38 @@ using System;
 using System.Xml;
 namespace Rebex.Exchange
 {
-	internal class OS : BE<BXW>
+	internal class OS : XmlObjectReader<BXW>
 	{
-		private CS baseParser;
+		private ResponseMessageReader baseParser;
 		private AS intentParser;
 		public OS(string name) : base(name)
 		{
-			baseParser = CS.UE(null);
+			baseParser = ResponseMessageReader.GetReader(null);
 		}
 		/// <summary>
 		/// This returns the registered parser for the given name, creating and registering it on
 		/// first request. Every parser class in this file uses the same pattern.
 		/// </summary>
-		public static OS UE(string name)
+		public static OS GetReader(string name)
 		{
-			OS parser = ZE.R<OS>(name);
+			OS parser = XmlReaderCache.Find<OS>(name);
 			if (parser == null)
 			{
 				parser = new OS(name);
-				ZE.Q(parser);
+				XmlReaderCache.Add(parser);
 			}
 			return parser;
 		}
-		public override void WE(XmlReader reader, BXW target)
+		public override void Read(XmlReader reader, BXW target)
 		{
-			// When OE reports true, the reader is advanced once before the loop. The first pass
-			// then starts past the node OE examined.
-			if (OE(reader))
+			// When IsAtStart reports true, the reader is advanced once before the loop. The first pass
+			// then starts past the node IsAtStart examined.
+			if (IsAtStart(reader))
 			{
-				AE(reader);
+				Advance(reader);
 			}
-			// All parsers share this loop shape. The node is handled, then AE advances if YE is
-			// set, then RE decides whether to continue.
+			// All parsers share this loop shape. The node is handled, then Advance advances if NeedsAdvance is
+			// set, then HasMoreNodes decides whether to continue.
 			do
 			{
 				if (reader.NodeType == XmlNodeType.Element || reader.NodeType == XmlNodeType.Attribute)
@@ -41,52 +41,52 @@ namespace Rebex.Exchange
 					string localName;
 					if ((localName = reader.LocalName) != null && localName == "ClientIntent")
 					{
-						// The parser instance is fetched from the ZE registry by element name. It
+						// The parser instance is fetched from the XmlReaderCache registry by element name. It
 						// is created and registered on first use, so repeated calls reuse one
 						// instance.
-						intentParser = AS.UE("ClientIntent");
-						// The ClientIntent element is parsed through its own subtree reader. TE
+						intentParser = AS.GetReader("ClientIntent");
+						// The ClientIntent element is parsed through its own subtree reader. SkipToEndElement
 						// then realigns the outer reader at the element's end, so the outer loop
 						// does not re-enter its children.
-						target.I = intentParser.WE(reader.ReadSubtree());
-						TE(reader, "ClientIntent");
+						target.ClientIntent = intentParser.Read(reader.ReadSubtree());
+						SkipToEndElement(reader, "ClientIntent");
 					}
 					else
 					{
-						// Names not matched here go to the shared CS parser, which fills the
+						// Names not matched here go to the shared ResponseMessageReader, which fills the
 						// common part of the target.
-						baseParser.WE(reader, target);
+						baseParser.Read(reader, target);
 					}
 				}
-				if (YE)
+				if (NeedsAdvance)
 				{
-					AE(reader);
+					Advance(reader);
 				}
 			}
-			while (RE(reader));
+			while (HasMoreNodes(reader));
 		}
 	}
-	internal class AS : BE<FXW>
+	internal class AS : XmlObjectReader<FXW>
 	{
-		private JS itemIdParser;
+		private ItemIdReader itemIdParser;
 		public AS(string name) : base(name)
 		{
 		}
-		public static AS UE(string name)
+		public static AS GetReader(string name)
 		{
-			AS parser = ZE.R<AS>(name);
+			AS parser = XmlReaderCache.Find<AS>(name);
 			if (parser == null)
 			{
 				parser = new AS(name);
-				ZE.Q(parser);
+				XmlReaderCache.Add(parser);
 			}
 			return parser;
 		}
-		public override void WE(XmlReader reader, FXW target)
+		public override void Read(XmlReader reader, FXW target)
 		{
-			if (OE(reader))
+			if (IsAtStart(reader))
 			{
-				AE(reader);
+				Advance(reader);
 			}
 			do
 			{
@@ -95,9 +95,9 @@ namespace Rebex.Exchange
 					string localName = reader.LocalName;
 					if (localName == "ItemId")
 					{
-						itemIdParser = JS.UE("ItemId");
-						target.D = itemIdParser.WE(reader.ReadSubtree());
-						TE(reader, "ItemId");
+						itemIdParser = ItemIdReader.GetReader("ItemId");
+						target.D = itemIdParser.Read(reader.ReadSubtree());
+						SkipToEndElement(reader, "ItemId");
 					}
 					else if (localName == "Intent")
 					{
@@ -108,7 +108,7 @@ namespace Rebex.Exchange
 							// skipped, and the field keeps its prior value.
 							reader.Read();
 							string value = reader.Value;
-							target.C = Convert.ToInt32(value);
+							target.Intent = Convert.ToInt32(value);
 						}
 					}
 					else if (localName == "ItemVersion")
@@ -117,7 +117,7 @@ namespace Rebex.Exchange
 						{
 							reader.Read();
 							string value = reader.Value;
-							target.O = Convert.ToInt32(value);
+							target.ItemVersion = Convert.ToInt32(value);
 						}
 					}
 					else if (localName == "WouldRepair")
@@ -129,7 +129,7 @@ namespace Rebex.Exchange
 							// Convert.ToBoolean accepts only "True" or "False", case-insensitive,
 							// with surrounding whitespace allowed. XML's "1" and "0" would throw
 							// here.
-							target.A = Convert.ToBoolean(value);
+							target.WouldRepair = Convert.ToBoolean(value);
 						}
 					}
 					else if (localName == "PredictedAction")
@@ -140,31 +140,31 @@ namespace Rebex.Exchange
 							string value = reader.Value;
 							// The flag J is set only once a PredictedAction value has been parsed.
 							// This lets callers tell an absent action from a default enum value.
-							target.T = QEC.D(value);
+							target.PredictedAction = QEC.Parse(value);
 							target.J = true;
 						}
 					}
 				}
-				if (YE)
+				if (NeedsAdvance)
 				{
-					AE(reader);
+					Advance(reader);
 				}
 			}
-			while (RE(reader));
+			while (HasMoreNodes(reader));
 		}
 	}
-	internal class TS : HE
+	internal class TS : XmlObjectReader
 	{
 		public TS(string name) : base(name)
 		{
 		}
-		public static TS UE(string name)
+		public static TS GetReader(string name)
 		{
-			TS parser = ZE.R<TS>(name);
+			TS parser = XmlReaderCache.Find<TS>(name);
 			if (parser == null)
 			{
 				parser = new TS(name);
-				ZE.Q(parser);
+				XmlReaderCache.Add(parser);
 			}
 			return parser;
 		}
@@ -172,44 +172,44 @@ namespace Rebex.Exchange
 		/// This only walks the reader to the end of the current scope without reading anything into
 		/// the target. Fields the derived parsers do not match are consumed here.
 		/// </summary>
-		public void WE(XmlReader reader, XXW target)
+		public void Read(XmlReader reader, XXW target)
 		{
-			if (OE(reader))
+			if (IsAtStart(reader))
 			{
-				AE(reader);
+				Advance(reader);
 			}
 			do
 			{
-				if (YE)
+				if (NeedsAdvance)
 				{
-					AE(reader);
+					Advance(reader);
 				}
 			}
-			while (RE(reader));
+			while (HasMoreNodes(reader));
 		}
 	}
-	internal class JS : BE<MXW>
+	internal class ItemIdReader : XmlObjectReader<ItemId>
 	{
 		private TS baseParser;
-		public JS(string name) : base(name)
+		public ItemIdReader(string name) : base(name)
 		{
-			baseParser = TS.UE(null);
+			baseParser = TS.GetReader(null);
 		}
-		public static JS UE(string name)
+		public static ItemIdReader GetReader(string name)
 		{
-			JS parser = ZE.R<JS>(name);
+			ItemIdReader parser = XmlReaderCache.Find<ItemIdReader>(name);
 			if (parser == null)
 			{
-				parser = new JS(name);
-				ZE.Q(parser);
+				parser = new ItemIdReader(name);
+				XmlReaderCache.Add(parser);
 			}
 			return parser;
 		}
-		public override void WE(XmlReader reader, MXW target)
+		public override void Read(XmlReader reader, ItemId target)
 		{
-			if (OE(reader))
+			if (IsAtStart(reader))
 			{
-				AE(reader);
+				Advance(reader);
 			}
 			do
 			{
@@ -220,47 +220,47 @@ namespace Rebex.Exchange
 					{
 						// ReadContentAsString on an attribute node returns the attribute value.
 						// This covers Id arriving as an attribute of ItemId.
-						target.D = reader.ReadContentAsString();
+						target.Id = reader.ReadContentAsString();
 					}
 					else if (localName == "ChangeKey")
 					{
-						target.C = reader.ReadContentAsString();
+						target.ChangeKey = reader.ReadContentAsString();
 					}
 					else
 					{
-						baseParser.WE(reader, target);
+						baseParser.Read(reader, target);
 					}
 				}
-				if (YE)
+				if (NeedsAdvance)
 				{
-					AE(reader);
+					Advance(reader);
 				}
 			}
-			while (RE(reader));
+			while (HasMoreNodes(reader));
 		}
 	}
-	internal class RS : BE<DMW>
+	internal class RS : XmlObjectReader<DMW>
 	{
 		private TS baseParser;
 		public RS(string name) : base(name)
 		{
-			baseParser = TS.UE(null);
+			baseParser = TS.GetReader(null);
 		}
-		public static RS UE(string name)
+		public static RS GetReader(string name)
 		{
-			RS parser = ZE.R<RS>(name);
+			RS parser = XmlReaderCache.Find<RS>(name);
 			if (parser == null)
 			{
 				parser = new RS(name);
-				ZE.Q(parser);
+				XmlReaderCache.Add(parser);
 			}
 			return parser;
 		}
-		public override void WE(XmlReader reader, DMW target)
+		public override void Read(XmlReader reader, DMW target)
 		{
-			if (OE(reader))
+			if (IsAtStart(reader))
 			{
-				AE(reader);
+				Advance(reader);
 			}
 			do
 			{
@@ -269,47 +269,47 @@ namespace Rebex.Exchange
 					string localName = reader.LocalName;
 					if (localName == "OccurrenceId")
 					{
-						target.O = reader.ReadContentAsString();
+						target.OccurrenceId = reader.ReadContentAsString();
 					}
 					else if (localName == "ChangeKey")
 					{
-						target.C = reader.ReadContentAsString();
+						target.ChangeKey = reader.ReadContentAsString();
 					}
 					else
 					{
-						baseParser.WE(reader, target);
+						baseParser.Read(reader, target);
 					}
 				}
-				if (YE)
+				if (NeedsAdvance)
 				{
-					AE(reader);
+					Advance(reader);
 				}
 			}
-			while (RE(reader));
+			while (HasMoreNodes(reader));
 		}
 	}
-	internal class QS : BE<CMW>
+	internal class QS : XmlObjectReader<CMW>
 	{
 		private TS baseParser;
 		public QS(string name) : base(name)
 		{
-			baseParser = TS.UE(null);
+			baseParser = TS.GetReader(null);
 		}
-		public static QS UE(string name)
+		public static QS GetReader(string name)
 		{
-			QS parser = ZE.R<QS>(name);
+			QS parser = XmlReaderCache.Find<QS>(name);
 			if (parser == null)
 			{
 				parser = new QS(name);
-				ZE.Q(parser);
+				XmlReaderCache.Add(parser);
 			}
 			return parser;
 		}
-		public override void WE(XmlReader reader, CMW target)
+		public override void Read(XmlReader reader, CMW target)
 		{
-			if (OE(reader))
+			if (IsAtStart(reader))
 			{
-				AE(reader);
+				Advance(reader);
 			}
 			do
 			{
@@ -318,53 +318,53 @@ namespace Rebex.Exchange
 					string localName = reader.LocalName;
 					if (localName == "RecurringMasterId")
 					{
-						target.A = reader.ReadContentAsString();
+						target.RecurringMasterId = reader.ReadContentAsString();
 					}
 					else if (localName == "ChangeKey")
 					{
-						target.C = reader.ReadContentAsString();
+						target.ChangeKey = reader.ReadContentAsString();
 					}
 					else if (localName == "InstanceIndex")
 					{
 						// ReadContentAsInt throws XmlException or FormatException when the text is
 						// not a valid xs:int.
-						target.T = reader.ReadContentAsInt();
+						target.InstanceIndex = reader.ReadContentAsInt();
 					}
 					else
 					{
-						baseParser.WE(reader, target);
+						baseParser.Read(reader, target);
 					}
 				}
-				if (YE)
+				if (NeedsAdvance)
 				{
-					AE(reader);
+					Advance(reader);
 				}
 			}
-			while (RE(reader));
+			while (HasMoreNodes(reader));
 		}
 	}
-	internal class KS : BE<WMW>
+	internal class KS : XmlObjectReader<WMW>
 	{
 		private TS baseParser;
 		public KS(string name) : base(name)
 		{
-			baseParser = TS.UE(null);
+			baseParser = TS.GetReader(null);
 		}
-		public static KS UE(string name)
+		public static KS GetReader(string name)
 		{
-			KS parser = ZE.R<KS>(name);
+			KS parser = XmlReaderCache.Find<KS>(name);
 			if (parser == null)
 			{
 				parser = new KS(name);
-				ZE.Q(parser);
+				XmlReaderCache.Add(parser);
 			}
 			return parser;
 		}
-		public override void WE(XmlReader reader, WMW target)
+		public override void Read(XmlReader reader, WMW target)
 		{
-			if (OE(reader))
+			if (IsAtStart(reader))
 			{
-				AE(reader);
+				Advance(reader);
 			}
 			do
 			{
@@ -373,47 +373,47 @@ namespace Rebex.Exchange
 					string localName = reader.LocalName;
 					if (localName == "RootItemId")
 					{
-						target.J = reader.ReadContentAsString();
+						target.RootItemId = reader.ReadContentAsString();
 					}
 					else if (localName == "RootItemChangeKey")
 					{
-						target.R = reader.ReadContentAsString();
+						target.RootItemChangeKey = reader.ReadContentAsString();
 					}
 					else
 					{
-						baseParser.WE(reader, target);
+						baseParser.Read(reader, target);
 					}
 				}
-				if (YE)
+				if (NeedsAdvance)
 				{
-					AE(reader);
+					Advance(reader);
 				}
 			}
-			while (RE(reader));
+			while (HasMoreNodes(reader));
 		}
 	}
-	internal class US : BE<YMW>
+	internal class US : XmlObjectReader<YMW>
 	{
 		private TS baseParser;
 		public US(string name) : base(name)
 		{
-			baseParser = TS.UE(null);
+			baseParser = TS.GetReader(null);
 		}
-		public static US UE(string name)
+		public static US GetReader(string name)
 		{
-			US parser = ZE.R<US>(name);
+			US parser = XmlReaderCache.Find<US>(name);
 			if (parser == null)
 			{
 				parser = new US(name);
-				ZE.Q(parser);
+				XmlReaderCache.Add(parser);
 			}
 			return parser;
 		}
-		public override void WE(XmlReader reader, YMW target)
+		public override void Read(XmlReader reader, YMW target)
 		{
-			if (OE(reader))
+			if (IsAtStart(reader))
 			{
-				AE(reader);
+				Advance(reader);
 			}
 			do
 			{
@@ -424,43 +424,43 @@ namespace Rebex.Exchange
 					// be skipped.
 					if ((localName = reader.LocalName) == null || !(localName == "Id"))
 					{
-						baseParser.WE(reader, target);
+						baseParser.Read(reader, target);
 					}
 					else
 					{
-						target.D = reader.ReadContentAsString();
+						target.Id = reader.ReadContentAsString();
 					}
 				}
-				if (YE)
+				if (NeedsAdvance)
 				{
-					AE(reader);
+					Advance(reader);
 				}
 			}
-			while (RE(reader));
+			while (HasMoreNodes(reader));
 		}
 	}
-	internal class GS : BE<OMW>
+	internal class GS : XmlObjectReader<OMW>
 	{
 		private US baseParser;
 		public GS(string name) : base(name)
 		{
-			baseParser = US.UE(null);
+			baseParser = US.GetReader(null);
 		}
-		public static GS UE(string name)
+		public static GS GetReader(string name)
 		{
-			GS parser = ZE.R<GS>(name);
+			GS parser = XmlReaderCache.Find<GS>(name);
 			if (parser == null)
 			{
 				parser = new GS(name);
-				ZE.Q(parser);
+				XmlReaderCache.Add(parser);
 			}
 			return parser;
 		}
-		public override void WE(XmlReader reader, OMW target)
+		public override void Read(XmlReader reader, OMW target)
 		{
-			if (OE(reader))
+			if (IsAtStart(reader))
 			{
-				AE(reader);
+				Advance(reader);
 			}
 			do
 			{
@@ -469,50 +469,50 @@ namespace Rebex.Exchange
 					string localName = reader.LocalName;
 					if (localName == "RootItemId")
 					{
-						target.J = reader.ReadContentAsString();
+						target.RootItemId = reader.ReadContentAsString();
 					}
 					else if (localName == "RootItemChangeKey")
 					{
-						target.R = reader.ReadContentAsString();
+						target.RootItemChangeKey = reader.ReadContentAsString();
 					}
 					else
 					{
 						// Names other than the root item fields fall through to US. US still reads
 						// Id, so a single element supplies both the item id and its root id.
-						baseParser.WE(reader, target);
+						baseParser.Read(reader, target);
 					}
 				}
-				if (YE)
+				if (NeedsAdvance)
 				{
-					AE(reader);
+					Advance(reader);
 				}
 			}
-			while (RE(reader));
+			while (HasMoreNodes(reader));
 		}
 	}
-	internal class LS : BE<AMW>
+	internal class LS : XmlObjectReader<AMW>
 	{
-		private JS baseParser;
+		private ItemIdReader baseParser;
 		private NS rangeParser;
 		public LS(string name) : base(name)
 		{
-			baseParser = JS.UE(null);
+			baseParser = ItemIdReader.GetReader(null);
 		}
-		public static LS UE(string name)
+		public static LS GetReader(string name)
 		{
-			LS parser = ZE.R<LS>(name);
+			LS parser = XmlReaderCache.Find<LS>(name);
 			if (parser == null)
 			{
 				parser = new LS(name);
-				ZE.Q(parser);
+				XmlReaderCache.Add(parser);
 			}
 			return parser;
 		}
-		public override void WE(XmlReader reader, AMW target)
+		public override void Read(XmlReader reader, AMW target)
 		{
-			if (OE(reader))
+			if (IsAtStart(reader))
 			{
-				AE(reader);
+				Advance(reader);
 			}
 			do
 			{
@@ -523,7 +523,7 @@ namespace Rebex.Exchange
 					{
 						XmlReader xmlReader = reader.ReadSubtree();
 						System.Collections.Generic.List<TMW> list = new System.Collections.Generic.List<TMW>();
-						while (JE(xmlReader))
+						while (HasSubtreeNodes(xmlReader))
 						{
 							// This tests the outer reader's node type while the name and the
 							// advance use the subtree reader. The outer reader is positioned on
@@ -534,18 +534,18 @@ namespace Rebex.Exchange
 								string localName2 = xmlReader.LocalName;
 								if (localName2 != null && localName2 == "Range")
 								{
-									rangeParser = NS.UE("Range");
-									list.Add(rangeParser.WE(xmlReader.ReadSubtree()));
-									// TE receives the outer reader even though the Range element
+									rangeParser = NS.GetReader("Range");
+									list.Add(rangeParser.Read(xmlReader.ReadSubtree()));
+									// SkipToEndElement receives the outer reader even though the Range element
 									// was read through the subtree reader. Both readers sit on the
 									// same underlying stream position.
-									TE(reader, "Range");
+									SkipToEndElement(reader, "Range");
 								}
 							}
 							// The subtree reader is advanced once per loop pass whether or not a
 							// Range was matched. Non-Range children are passed over and not
 							// collected.
-							AE(xmlReader);
+							Advance(xmlReader);
 						}
 						// The array is always assigned, even when it is empty. A Ranges element
 						// with no Range children yields a zero-length array, not null.
@@ -553,39 +553,39 @@ namespace Rebex.Exchange
 					}
 					else
 					{
-						// Everything except Ranges is handed to JS, so Id and ChangeKey are read
+						// Everything except Ranges is handed to ItemIdReader, so Id and ChangeKey are read
 						// into the same target.
-						baseParser.WE(reader, target);
+						baseParser.Read(reader, target);
 					}
 				}
-				if (YE)
+				if (NeedsAdvance)
 				{
-					AE(reader);
+					Advance(reader);
 				}
 			}
-			while (RE(reader));
+			while (HasMoreNodes(reader));
 		}
 	}
-	internal class NS : BE<TMW>
+	internal class NS : XmlObjectReader<TMW>
 	{
 		public NS(string name) : base(name)
 		{
 		}
-		public static NS UE(string name)
+		public static NS GetReader(string name)
 		{
-			NS parser = ZE.R<NS>(name);
+			NS parser = XmlReaderCache.Find<NS>(name);
 			if (parser == null)
 			{
 				parser = new NS(name);
-				ZE.Q(parser);
+				XmlReaderCache.Add(parser);
 			}
 			return parser;
 		}
-		public override void WE(XmlReader reader, TMW target)
+		public override void Read(XmlReader reader, TMW target)
 		{
-			if (OE(reader))
+			if (IsAtStart(reader))
 			{
-				AE(reader);
+				Advance(reader);
 			}
 			do
 			{
@@ -606,46 +606,46 @@ namespace Rebex.Exchange
 					}
 					else if (localName == "Count")
 					{
-						target.T = reader.ReadContentAsInt();
+						target.Count = reader.ReadContentAsInt();
 						target.J = true;
 					}
 					else if (localName == "CompareOriginalStartTime")
 					{
-						target.R = reader.ReadContentAsBoolean();
+						target.CompareOriginalStartTime = reader.ReadContentAsBoolean();
 						target.Q = true;
 					}
 				}
-				if (YE)
+				if (NeedsAdvance)
 				{
-					AE(reader);
+					Advance(reader);
 				}
 			}
-			while (RE(reader));
+			while (HasMoreNodes(reader));
 		}
 	}
-	internal class ES : BE<JMW>
+	internal class ES : XmlObjectReader<JMW>
 	{
-		private CS baseParser;
+		private ResponseMessageReader baseParser;
 		private SS pinInfoParser;
 		public ES(string name) : base(name)
 		{
-			baseParser = CS.UE(null);
+			baseParser = ResponseMessageReader.GetReader(null);
 		}
-		public static ES UE(string name)
+		public static ES GetReader(string name)
 		{
-			ES parser = ZE.R<ES>(name);
+			ES parser = XmlReaderCache.Find<ES>(name);
 			if (parser == null)
 			{
 				parser = new ES(name);
-				ZE.Q(parser);
+				XmlReaderCache.Add(parser);
 			}
 			return parser;
 		}
-		public override void WE(XmlReader reader, JMW target)
+		public override void Read(XmlReader reader, JMW target)
 		{
-			if (OE(reader))
+			if (IsAtStart(reader))
 			{
-				AE(reader);
+				Advance(reader);
 			}
 			do
 			{
@@ -654,45 +654,45 @@ namespace Rebex.Exchange
 					string localName;
 					if ((localName = reader.LocalName) != null && localName == "PinInfo")
 					{
-						pinInfoParser = SS.UE("PinInfo");
-						// The PIN details are parsed into a separate object and stored on B. TE
+						pinInfoParser = SS.GetReader("PinInfo");
+						// The PIN details are parsed into a separate object and stored on B. SkipToEndElement
 						// then positions the outer reader past the PinInfo element.
-						target.B = pinInfoParser.WE(reader.ReadSubtree());
-						TE(reader, "PinInfo");
+						target.B = pinInfoParser.Read(reader.ReadSubtree());
+						SkipToEndElement(reader, "PinInfo");
 					}
 					else
 					{
-						baseParser.WE(reader, target);
+						baseParser.Read(reader, target);
 					}
 				}
-				if (YE)
+				if (NeedsAdvance)
 				{
-					AE(reader);
+					Advance(reader);
 				}
 			}
-			while (RE(reader));
+			while (HasMoreNodes(reader));
 		}
 	}
-	internal class SS : BE<RMW>
+	internal class SS : XmlObjectReader<RMW>
 	{
 		public SS(string name) : base(name)
 		{
 		}
-		public static SS UE(string name)
+		public static SS GetReader(string name)
 		{
-			SS parser = ZE.R<SS>(name);
+			SS parser = XmlReaderCache.Find<SS>(name);
 			if (parser == null)
 			{
 				parser = new SS(name);
-				ZE.Q(parser);
+				XmlReaderCache.Add(parser);
 			}
 			return parser;
 		}
-		public override void WE(XmlReader reader, RMW target)
+		public override void Read(XmlReader reader, RMW target)
 		{
-			if (OE(reader))
+			if (IsAtStart(reader))
 			{
-				AE(reader);
+				Advance(reader);
 			}
 			do
 			{
@@ -705,7 +705,7 @@ namespace Rebex.Exchange
 						{
 							reader.Read();
 							string value = reader.Value;
-							target.D = value;
+							target.PIN = value;
 						}
 					}
 					else if (localName == "IsValid")
@@ -716,7 +716,7 @@ namespace Rebex.Exchange
 							string value = reader.Value;
 							// As with all flags in this class, only "true" or "false" text
 							// converts. A schema-valid "1" or "0" throws FormatException.
-							target.C = Convert.ToBoolean(value);
+							target.IsValid = Convert.ToBoolean(value);
 						}
 					}
 					else if (localName == "PinExpired")
@@ -725,7 +725,7 @@ namespace Rebex.Exchange
 						{
 							reader.Read();
 							string value = reader.Value;
-							target.O = Convert.ToBoolean(value);
+							target.PinExpired = Convert.ToBoolean(value);
 						}
 					}
 					else if (localName == "LockedOut")
@@ -734,7 +734,7 @@ namespace Rebex.Exchange
 						{
 							reader.Read();
 							string value = reader.Value;
-							target.A = Convert.ToBoolean(value);
+							target.LockedOut = Convert.ToBoolean(value);
 						}
 					}
 					else if (localName == "FirstTimeUser")
@@ -743,80 +743,80 @@ namespace Rebex.Exchange
 						{
 							reader.Read();
 							string value = reader.Value;
-							target.T = Convert.ToBoolean(value);
+							target.FirstTimeUser = Convert.ToBoolean(value);
 						}
 					}
 				}
-				if (YE)
+				if (NeedsAdvance)
 				{
-					AE(reader);
+					Advance(reader);
 				}
 			}
-			while (RE(reader));
+			while (HasMoreNodes(reader));
 		}
 	}
-	internal class VS : BE<QMW>
+	internal class VS : XmlObjectReader<QMW>
 	{
-		private CS baseParser;
+		private ResponseMessageReader baseParser;
 		public VS(string name) : base(name)
 		{
-			baseParser = CS.UE(null);
+			baseParser = ResponseMessageReader.GetReader(null);
 		}
-		public static VS UE(string name)
+		public static VS GetReader(string name)
 		{
-			VS parser = ZE.R<VS>(name);
+			VS parser = XmlReaderCache.Find<VS>(name);
 			if (parser == null)
 			{
 				parser = new VS(name);
-				ZE.Q(parser);
+				XmlReaderCache.Add(parser);
 			}
 			return parser;
 		}
-		public override void WE(XmlReader reader, QMW target)
+		public override void Read(XmlReader reader, QMW target)
 		{
-			if (OE(reader))
+			if (IsAtStart(reader))
 			{
-				AE(reader);
+				Advance(reader);
 			}
 			do
 			{
 				if (reader.NodeType == XmlNodeType.Element || reader.NodeType == XmlNodeType.Attribute)
 				{
-					// Every element goes to the shared CS parser. This type adds no fields of its
+					// Every element goes to the shared ResponseMessageReader. This type adds no fields of its
 					// own.
-					baseParser.WE(reader, target);
+					baseParser.Read(reader, target);
 				}
-				if (YE)
+				if (NeedsAdvance)
 				{
-					AE(reader);
+					Advance(reader);
 				}
 			}
-			while (RE(reader));
+			while (HasMoreNodes(reader));
 		}
 	}
-	internal class ZS : BE<KMW>
+	internal class ZS : XmlObjectReader<KMW>
 	{
-		private CS baseParser;
+		private ResponseMessageReader baseParser;
 		private SS pinInfoParser;
 		public ZS(string name) : base(name)
 		{
-			baseParser = CS.UE(null);
+			baseParser = ResponseMessageReader.GetReader(null);
 		}
-		public static ZS UE(string name)
+		public static ZS GetReader(string name)
 		{
-			ZS parser = ZE.R<ZS>(name);
+			ZS parser = XmlReaderCache.Find<ZS>(name);
 			if (parser == null)
 			{
 				parser = new ZS(name);
-				ZE.Q(parser);
+				XmlReaderCache.Add(parser);
 			}
 			return parser;
 		}
-		public override void WE(XmlReader reader, KMW target)
+		public override void Read(XmlReader reader, KMW target)
 		{
-			if (OE(reader))
+			if (IsAtStart(reader))
 			{
-				AE(reader);
+				Advance(reader);
 			}
 			do
 			{
@@ -825,120 +825,120 @@ namespace Rebex.Exchange
 					string localName;
 					if ((localName = reader.LocalName) != null && localName == "PinInfo")
 					{
-						pinInfoParser = SS.UE("PinInfo");
-						target.B = pinInfoParser.WE(reader.ReadSubtree());
-						TE(reader, "PinInfo");
+						pinInfoParser = SS.GetReader("PinInfo");
+						target.B = pinInfoParser.Read(reader.ReadSubtree());
+						SkipToEndElement(reader, "PinInfo");
 					}
 					else
 					{
-						baseParser.WE(reader, target);
+						baseParser.Read(reader, target);
 					}
 				}
-				if (YE)
+				if (NeedsAdvance)
 				{
-					AE(reader);
+					Advance(reader);
 				}
 			}
-			while (RE(reader));
+			while (HasMoreNodes(reader));
 		}
 	}
-	internal class HS : BE<UMW>
+	internal class HS : XmlObjectReader<UMW>
 	{
-		private CS baseParser;
+		private ResponseMessageReader baseParser;
 		public HS(string name) : base(name)
 		{
-			baseParser = CS.UE(null);
+			baseParser = ResponseMessageReader.GetReader(null);
 		}
-		public static HS UE(string name)
+		public static HS GetReader(string name)
 		{
-			HS parser = ZE.R<HS>(name);
+			HS parser = XmlReaderCache.Find<HS>(name);
 			if (parser == null)
 			{
 				parser = new HS(name);
-				ZE.Q(parser);
+				XmlReaderCache.Add(parser);
 			}
 			return parser;
 		}
-		public override void WE(XmlReader reader, UMW target)
+		public override void Read(XmlReader reader, UMW target)
 		{
-			if (OE(reader))
+			if (IsAtStart(reader))
 			{
-				AE(reader);
+				Advance(reader);
 			}
 			do
 			{
 				if (reader.NodeType == XmlNodeType.Element || reader.NodeType == XmlNodeType.Attribute)
 				{
-					baseParser.WE(reader, target);
+					baseParser.Read(reader, target);
 				}
-				if (YE)
+				if (NeedsAdvance)
 				{
-					AE(reader);
+					Advance(reader);
 				}
 			}
-			while (RE(reader));
+			while (HasMoreNodes(reader));
 		}
 	}
-	internal class PS : BE<GMW>
+	internal class PS : XmlObjectReader<GMW>
 	{
-		private CS baseParser;
+		private ResponseMessageReader baseParser;
 		public PS(string name) : base(name)
 		{
-			baseParser = CS.UE(null);
+			baseParser = ResponseMessageReader.GetReader(null);
 		}
-		public static PS UE(string name)
+		public static PS GetReader(string name)
 		{
-			PS parser = ZE.R<PS>(name);
+			PS parser = XmlReaderCache.Find<PS>(name);
 			if (parser == null)
 			{
 				parser = new PS(name);
-				ZE.Q(parser);
+				XmlReaderCache.Add(parser);
 			}
 			return parser;
 		}
-		public override void WE(XmlReader reader, GMW target)
+		public override void Read(XmlReader reader, GMW target)
 		{
-			if (OE(reader))
+			if (IsAtStart(reader))
 			{
-				AE(reader);
+				Advance(reader);
 			}
 			do
 			{
 				if (reader.NodeType == XmlNodeType.Element || reader.NodeType == XmlNodeType.Attribute)
 				{
-					baseParser.WE(reader, target);
+					baseParser.Read(reader, target);
 				}
-				if (YE)
+				if (NeedsAdvance)
 				{
-					AE(reader);
+					Advance(reader);
 				}
 			}
-			while (RE(reader));
+			while (HasMoreNodes(reader));
 		}
 	}
-	internal class IS : BE<LMW>
+	internal class IS : XmlObjectReader<LMW>
 	{
-		private CS baseParser;
+		private ResponseMessageReader baseParser;
 		private FS countersParser;
 		public IS(string name) : base(name)
 		{
-			baseParser = CS.UE(null);
+			baseParser = ResponseMessageReader.GetReader(null);
 		}
-		public static IS UE(string name)
+		public static IS GetReader(string name)
 		{
-			IS parser = ZE.R<IS>(name);
+			IS parser = XmlReaderCache.Find<IS>(name);
 			if (parser == null)
 			{
 				parser = new IS(name);
-				ZE.Q(parser);
+				XmlReaderCache.Add(parser);
 			}
 			return parser;
 		}
-		public override void WE(XmlReader reader, LMW target)
+		public override void Read(XmlReader reader, LMW target)
 		{
-			if (OE(reader))
+			if (IsAtStart(reader))
 			{
-				AE(reader);
+				Advance(reader);
 			}
 			do
 			{
@@ -949,7 +949,7 @@ namespace Rebex.Exchange
 					{
 						XmlReader xmlReader = reader.ReadSubtree();
 						System.Collections.Generic.List<NMW> list = new System.Collections.Generic.List<NMW>();
-						while (JE(xmlReader))
+						while (HasSubtreeNodes(xmlReader))
 						{
 							// This has the same split as the Ranges loop. The node type comes from
 							// the outer reader, which shares its position with the subtree reader.
@@ -958,12 +958,12 @@ namespace Rebex.Exchange
 								string localName2;
 								if ((localName2 = xmlReader.LocalName) != null && localName2 == "UMReportRawCounters")
 								{
-									countersParser = FS.UE("UMReportRawCounters");
-									list.Add(countersParser.WE(xmlReader.ReadSubtree()));
-									TE(reader, "UMReportRawCounters");
+									countersParser = FS.GetReader("UMReportRawCounters");
+									list.Add(countersParser.Read(xmlReader.ReadSubtree()));
+									SkipToEndElement(reader, "UMReportRawCounters");
 								}
 							}
-							AE(xmlReader);
+							Advance(xmlReader);
 						}
 						// The array is always assigned. An empty collection yields a zero-length
 						// array.
@@ -971,38 +971,38 @@ namespace Rebex.Exchange
 					}
 					else
 					{
-						baseParser.WE(reader, target);
+						baseParser.Read(reader, target);
 					}
 				}
-				if (YE)
+				if (NeedsAdvance)
 				{
-					AE(reader);
+					Advance(reader);
 				}
 			}
-			while (RE(reader));
+			while (HasMoreNodes(reader));
 		}
 	}
-	internal class FS : BE<NMW>
+	internal class FS : XmlObjectReader<NMW>
 	{
 		private MS audioMetricsParser;
 		public FS(string name) : base(name)
 		{
 		}
-		public static FS UE(string name)
+		public static FS GetReader(string name)
 		{
-			FS parser = ZE.R<FS>(name);
+			FS parser = XmlReaderCache.Find<FS>(name);
 			if (parser == null)
 			{
 				parser = new FS(name);
-				ZE.Q(parser);
+				XmlReaderCache.Add(parser);
 			}
 			return parser;
 		}
-		public override void WE(XmlReader reader, NMW target)
+		public override void Read(XmlReader reader, NMW target)
 		{
-			if (OE(reader))
+			if (IsAtStart(reader))
 			{
-				AE(reader);
+				Advance(reader);
 			}
 			do
 			{
@@ -1017,7 +1017,7 @@ namespace Rebex.Exchange
 							string value = reader.Value;
 							// Counts are parsed as 64-bit values, so totals beyond Int32 range
 							// such as 3000000000 still fit.
-							target.D = Convert.ToInt64(value);
+							target.AutoAttendantCalls = Convert.ToInt64(value);
 						}
 						break;
 					case "FailedCalls":
@@ -1025,7 +1025,7 @@ namespace Rebex.Exchange
 						{
 							reader.Read();
 							string value = reader.Value;
-							target.C = Convert.ToInt64(value);
+							target.FailedCalls = Convert.ToInt64(value);
 						}
 						break;
 					case "FaxCalls":
@@ -1033,7 +1033,7 @@ namespace Rebex.Exchange
 						{
 							reader.Read();
 							string value = reader.Value;
-							target.O = Convert.ToInt64(value);
+							target.FaxCalls = Convert.ToInt64(value);
 						}
 						break;
 					case "MissedCalls":
@@ -1041,7 +1041,7 @@ namespace Rebex.Exchange
 						{
 							reader.Read();
 							string value = reader.Value;
-							target.A = Convert.ToInt64(value);
+							target.MissedCalls = Convert.ToInt64(value);
 						}
 						break;
 					case "OtherCalls":
@@ -1049,7 +1049,7 @@ namespace Rebex.Exchange
 						{
 							reader.Read();
 							string value = reader.Value;
-							target.T = Convert.ToInt64(value);
+							target.OtherCalls = Convert.ToInt64(value);
 						}
 						break;
 					case "OutboundCalls":
@@ -1057,7 +1057,7 @@ namespace Rebex.Exchange
 						{
 							reader.Read();
 							string value = reader.Value;
-							target.J = Convert.ToInt64(value);
+							target.OutboundCalls = Convert.ToInt64(value);
 						}
 						break;
 					case "SubscriberAccessCalls":
@@ -1065,7 +1065,7 @@ namespace Rebex.Exchange
 						{
 							reader.Read();
 							string value = reader.Value;
-							target.R = Convert.ToInt64(value);
+							target.SubscriberAccessCalls = Convert.ToInt64(value);
 						}
 						break;
 					case "VoiceMailCalls":
@@ -1073,7 +1073,7 @@ namespace Rebex.Exchange
 						{
 							reader.Read();
 							string value = reader.Value;
-							target.Q = Convert.ToInt64(value);
+							target.VoiceMailCalls = Convert.ToInt64(value);
 						}
 						break;
 					case "TotalCalls":
@@ -1081,7 +1081,7 @@ namespace Rebex.Exchange
 						{
 							reader.Read();
 							string value = reader.Value;
-							target.U = Convert.ToInt64(value);
+							target.TotalCalls = Convert.ToInt64(value);
 						}
 						break;
 					case "Date":
@@ -1092,47 +1092,47 @@ namespace Rebex.Exchange
 							// Convert.ToDateTime parses with the current culture. The same text
 							// may therefore convert differently on machines with different
 							// regional settings.
-							target.L = Convert.ToDateTime(value);
+							target.Date = Convert.ToDateTime(value);
 						}
 						break;
 					case "AudioMetricsAverages":
 						// The averages element is read through a subtree, and the outer reader is
 						// then moved past its end tag.
-						audioMetricsParser = MS.UE("AudioMetricsAverages");
-						target.N = audioMetricsParser.WE(reader.ReadSubtree());
-						TE(reader, "AudioMetricsAverages");
+						audioMetricsParser = MS.GetReader("AudioMetricsAverages");
+						target.AudioMetricsAverages = audioMetricsParser.Read(reader.ReadSubtree());
+						SkipToEndElement(reader, "AudioMetricsAverages");
 						break;
 					}
 				}
-				if (YE)
+				if (NeedsAdvance)
 				{
-					AE(reader);
+					Advance(reader);
 				}
 			}
-			while (RE(reader));
+			while (HasMoreNodes(reader));
 		}
 	}
-	internal class MS : BE<EMW>
+	internal class MS : XmlObjectReader<EMW>
 	{
 		private DV metricParser;
 		public MS(string name) : base(name)
 		{
 		}
-		public static MS UE(string name)
+		public static MS GetReader(string name)
 		{
-			MS parser = ZE.R<MS>(name);
+			MS parser = XmlReaderCache.Find<MS>(name);
 			if (parser == null)
 			{
 				parser = new MS(name);
-				ZE.Q(parser);
+				XmlReaderCache.Add(parser);
 			}
 			return parser;
 		}
-		public override void WE(XmlReader reader, EMW target)
+		public override void Read(XmlReader reader, EMW target)
 		{
-			if (OE(reader))
+			if (IsAtStart(reader))
 			{
-				AE(reader);
+				Advance(reader);
 			}
 			do
 			{
@@ -1143,34 +1143,34 @@ namespace Rebex.Exchange
 					switch (reader.LocalName)
 					{
 					case "NMOS":
-						metricParser = DV.UE("NMOS");
-						target.D = metricParser.WE(reader.ReadSubtree());
-						TE(reader, "NMOS");
+						metricParser = DV.GetReader("NMOS");
+						target.NMOS = metricParser.Read(reader.ReadSubtree());
+						SkipToEndElement(reader, "NMOS");
 						break;
 					case "NMOSDegradation":
-						metricParser = DV.UE("NMOSDegradation");
-						target.C = metricParser.WE(reader.ReadSubtree());
-						TE(reader, "NMOSDegradation");
+						metricParser = DV.GetReader("NMOSDegradation");
+						target.NMOSDegradation = metricParser.Read(reader.ReadSubtree());
+						SkipToEndElement(reader, "NMOSDegradation");
 						break;
 					case "Jitter":
-						metricParser = DV.UE("Jitter");
-						target.O = metricParser.WE(reader.ReadSubtree());
-						TE(reader, "Jitter");
+						metricParser = DV.GetReader("Jitter");
+						target.Jitter = metricParser.Read(reader.ReadSubtree());
+						SkipToEndElement(reader, "Jitter");
 						break;
 					case "PercentPacketLoss":
-						metricParser = DV.UE("PercentPacketLoss");
-						target.A = metricParser.WE(reader.ReadSubtree());
-						TE(reader, "PercentPacketLoss");
+						metricParser = DV.GetReader("PercentPacketLoss");
+						target.PercentPacketLoss = metricParser.Read(reader.ReadSubtree());
+						SkipToEndElement(reader, "PercentPacketLoss");
 						break;
 					case "RoundTrip":
-						metricParser = DV.UE("RoundTrip");
-						target.T = metricParser.WE(reader.ReadSubtree());
-						TE(reader, "RoundTrip");
+						metricParser = DV.GetReader("RoundTrip");
+						target.RoundTrip = metricParser.Read(reader.ReadSubtree());
+						SkipToEndElement(reader, "RoundTrip");
 						break;
 					case "BurstLossDuration":
-						metricParser = DV.UE("BurstLossDuration");
-						target.J = metricParser.WE(reader.ReadSubtree());
-						TE(reader, "BurstLossDuration");
+						metricParser = DV.GetReader("BurstLossDuration");
+						target.BurstLossDuration = metricParser.Read(reader.ReadSubtree());
+						SkipToEndElement(reader, "BurstLossDuration");
 						break;
 					// This is the number of calls whose audio quality was sampled. It is parsed as
 					// 64-bit, like the call counts.
@@ -1179,39 +1179,39 @@ namespace Rebex.Exchange
 						{
 							reader.Read();
 							string value = reader.Value;
-							target.R = Convert.ToInt64(value);
+							target.TotalAudioQualityCallsSampled = Convert.ToInt64(value);
 						}
 						break;
 					}
 				}
-				if (YE)
+				if (NeedsAdvance)
 				{
-					AE(reader);
+					Advance(reader);
 				}
 			}
-			while (RE(reader));
+			while (HasMoreNodes(reader));
 		}
 	}
-	internal class DV : BE<SMW>
+	internal class DV : XmlObjectReader<SMW>
 	{
 		public DV(string name) : base(name)
 		{
 		}
-		public static DV UE(string name)
+		public static DV GetReader(string name)
 		{
-			DV parser = ZE.R<DV>(name);
+			DV parser = XmlReaderCache.Find<DV>(name);
 			if (parser == null)
 			{
 				parser = new DV(name);
-				ZE.Q(parser);
+				XmlReaderCache.Add(parser);
 			}
 			return parser;
 		}
-		public override void WE(XmlReader reader, SMW target)
+		public override void Read(XmlReader reader, SMW target)
 		{
-			if (OE(reader))
+			if (IsAtStart(reader))
 			{
-				AE(reader);
+				Advance(reader);
 			}
 			do
 			{
@@ -1227,7 +1227,7 @@ namespace Rebex.Exchange
 						{
 							reader.Read();
 							string value = reader.Value;
-							target.D = Convert.ToDouble(value, System.Globalization.CultureInfo.InvariantCulture);
+							target.TotalValue = Convert.ToDouble(value, System.Globalization.CultureInfo.InvariantCulture);
 						}
 					}
 					else if (localName == "TotalCount")
@@ -1236,41 +1236,41 @@ namespace Rebex.Exchange
 						{
 							reader.Read();
 							string value = reader.Value;
-							target.C = Convert.ToDouble(value, System.Globalization.CultureInfo.InvariantCulture);
+							target.TotalCount = Convert.ToDouble(value, System.Globalization.CultureInfo.InvariantCulture);
 						}
 					}
 				}
-				if (YE)
+				if (NeedsAdvance)
 				{
-					AE(reader);
+					Advance(reader);
 				}
 			}
-			while (RE(reader));
+			while (HasMoreNodes(reader));
 		}
 	}
-	internal class CV : BE<VMW>
+	internal class CV : XmlObjectReader<VMW>
 	{
-		private CS baseParser;
+		private ResponseMessageReader baseParser;
 		private WV callRecordParser;
 		public CV(string name) : base(name)
 		{
-			baseParser = CS.UE(null);
+			baseParser = ResponseMessageReader.GetReader(null);
 		}
-		public static CV UE(string name)
+		public static CV GetReader(string name)
 		{
-			CV parser = ZE.R<CV>(name);
+			CV parser = XmlReaderCache.Find<CV>(name);
 			if (parser == null)
 			{
 				parser = new CV(name);
-				ZE.Q(parser);
+				XmlReaderCache.Add(parser);
 			}
 			return parser;
 		}
-		public override void WE(XmlReader reader, VMW target)
+		public override void Read(XmlReader reader, VMW target)
 		{
-			if (OE(reader))
+			if (IsAtStart(reader))
 			{
-				AE(reader);
+				Advance(reader);
 			}
 			do
 			{
@@ -1281,7 +1281,7 @@ namespace Rebex.Exchange
 					{
 						XmlReader xmlReader = reader.ReadSubtree();
 						System.Collections.Generic.List<ZMW> list = new System.Collections.Generic.List<ZMW>();
-						while (JE(xmlReader))
+						while (HasSubtreeNodes(xmlReader))
 						{
 							// This has the same split as the Ranges loop. The node type is read
 							// from the outer reader, and the name is read from the subtree reader.
@@ -1292,12 +1292,12 @@ namespace Rebex.Exchange
 								{
 									// Each CDRData child is parsed by the WV parser into a new
 									// record and appended in document order.
-									callRecordParser = WV.UE("CDRData");
-									list.Add(callRecordParser.WE(xmlReader.ReadSubtree()));
-									TE(reader, "CDRData");
+									callRecordParser = WV.GetReader("CDRData");
+									list.Add(callRecordParser.Read(xmlReader.ReadSubtree()));
+									SkipToEndElement(reader, "CDRData");
 								}
 							}
-							AE(xmlReader);
+							Advance(xmlReader);
 						}
 						// The array is always assigned. A CallDataRecords element with no CDRData
 						// children yields a zero-length array.
@@ -1305,15 +1305,15 @@ namespace Rebex.Exchange
 					}
 					else
 					{
-						baseParser.WE(reader, target);
+						baseParser.Read(reader, target);
 					}
 				}
-				if (YE)
+				if (NeedsAdvance)
 				{
-					AE(reader);
+					Advance(reader);
 				}
 			}
-			while (RE(reader));
+			while (HasMoreNodes(reader));
 		}
 	}
 }

@@ -11,7 +11,7 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// Parser for an element holding a mailbox, its status and a key.
 	/// </summary>
-	internal class LF : BE<DistributionListMember>
+	internal class LF : XmlObjectReader<DistributionListMember>
 	{	
 		/// <summary>
 		/// Holds the last parser fetched for a Mailbox child. It is fetched again for every
@@ -27,15 +27,15 @@ namespace Rebex.Exchange
 		/// <summary>
 		/// Getter for default instance.
 		/// </summary>
-		public static LF UE(string defaultNamespace)
+		public static LF GetReader(string defaultNamespace)
 		{
-			// The first call for a namespace creates a parser and registers it with ZE. Later
-			// calls get back whatever ZE.R returns for that namespace.
-			LF parser = ZE.R<LF>(defaultNamespace);
+			// The first call for a namespace creates a parser and registers it with XmlReaderCache. Later
+			// calls get back whatever XmlReaderCache.Find returns for that namespace.
+			LF parser = XmlReaderCache.Find<LF>(defaultNamespace);
 			if (parser == null)
 			{
 				parser = new LF(defaultNamespace);
-				ZE.Q(parser);
+				XmlReaderCache.Add(parser);
 			}
 			return parser;
 		}
@@ -43,14 +43,14 @@ namespace Rebex.Exchange
 		/// <summary>
 		/// Reads element for type CTY.
 		/// </summary>
-		public override void WE(XmlReader reader, DistributionListMember value)
+		public override void Read(XmlReader reader, DistributionListMember value)
 		{
-			// Each WE below starts the same way, then loops over nodes until RE returns false.
+			// Each Read below starts the same way, then loops over nodes until HasMoreNodes returns false.
 			// Child names are compared by LocalName only, so the namespace prefix in the reply
 			// does not matter.
-			if (OE(reader))
+			if (IsAtStart(reader))
 			{
-				AE(reader);
+				Advance(reader);
 			}
 			while (true)
 			{
@@ -61,12 +61,12 @@ namespace Rebex.Exchange
 					if (localName != null)
 					{
 						// The nested Mailbox is read through ReadSubtree, so JZ sees only that
-						// element. TE is then given the same name as the element just read.
+						// element. SkipToEndElement is then given the same name as the element just read.
 						if (localName == "Mailbox")
 						{
-							mailboxParser = JZ.UE("Mailbox");
-							value.Mailbox = mailboxParser.WE(reader.ReadSubtree());
-							TE(reader, "Mailbox");
+							mailboxParser = JZ.GetReader("Mailbox");
+							value.Mailbox = mailboxParser.Read(reader.ReadSubtree());
+							SkipToEndElement(reader, "Mailbox");
 						}
 						else if (localName == "Status")
 						{
@@ -77,7 +77,7 @@ namespace Rebex.Exchange
 							{
 								reader.Read();
 								string text = reader.Value;
-								value.Status = CVC.D(text);
+								value.Status = CVC.Parse(text);
 								// O marks that Status was present, so callers can tell a parsed
 								// value from the default of C.
 								value.StatusSpecified = true;
@@ -89,11 +89,11 @@ namespace Rebex.Exchange
 						}
 					}
 				}
-				if (YE)
+				if (NeedsAdvance)
 				{
-					AE(reader);
+					Advance(reader);
 				}
-				if (!RE(reader))
+				if (!HasMoreNodes(reader))
 				{
 					break;
 				}
@@ -103,33 +103,33 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// Parser for the response holding &quot;NonIndexableItemDetailsResult&quot;.
 	/// </summary>
-	internal class NF : BE<GetNonIndexableItemDetailsResponseMessage>
+	internal class GetNonIndexableItemDetailsResponseReader : XmlObjectReader<GetNonIndexableItemDetailsResponseMessage>
 	{	
-		private CS responseParser;
+		private ResponseMessageReader responseParser;
 	
 		/// <summary>
-		/// Replaced on every NonIndexableItemDetailsResult element. The instance comes from EF.UE,
+		/// Replaced on every NonIndexableItemDetailsResult element. The instance comes from EF.GetReader,
 		/// not from the constructor.
 		/// </summary>
 		private EF detailsParser;
 	
-		public NF(string defaultNamespace) : base(defaultNamespace)
+		public GetNonIndexableItemDetailsResponseReader(string defaultNamespace) : base(defaultNamespace)
 		{
-			// The response parser is fetched with a null namespace and shared through ZE. It fills
+			// The response parser is fetched with a null namespace and shared through XmlReaderCache. It fills
 			// the common response fields of the same value object.
-			this.responseParser = CS.UE(null);
+			this.responseParser = ResponseMessageReader.GetReader(null);
 		}
 	
 		/// <summary>
 		/// Getter for default instance.
 		/// </summary>
-		public static NF UE(string defaultNamespace)
+		public static GetNonIndexableItemDetailsResponseReader GetReader(string defaultNamespace)
 		{
-			NF parser = ZE.R<NF>(defaultNamespace);
+			GetNonIndexableItemDetailsResponseReader parser = XmlReaderCache.Find<GetNonIndexableItemDetailsResponseReader>(defaultNamespace);
 			if (parser == null)
 			{
-				parser = new NF(defaultNamespace);
-				ZE.Q(parser);
+				parser = new GetNonIndexableItemDetailsResponseReader(defaultNamespace);
+				XmlReaderCache.Add(parser);
 			}
 			return parser;
 		}
@@ -139,11 +139,11 @@ namespace Rebex.Exchange
 		/// </summary>
 		/// <param name="reader">XML reader.</param>
 		/// <param name="value">Instance where to store result of the operation.</param>
-		public override void WE(XmlReader reader, GetNonIndexableItemDetailsResponseMessage value)
+		public override void Read(XmlReader reader, GetNonIndexableItemDetailsResponseMessage value)
 		{
-			if (OE(reader))
+			if (IsAtStart(reader))
 			{
-				AE(reader);
+				Advance(reader);
 			}
 			while (true)
 			{
@@ -154,22 +154,22 @@ namespace Rebex.Exchange
 					// response parser, including unknown elements.
 					if (localName == "NonIndexableItemDetailsResult")
 					{
-						detailsParser = EF.UE("NonIndexableItemDetailsResult");
-						value.NonIndexableItemDetailsResult = detailsParser.WE(reader.ReadSubtree());
-						TE(reader, "NonIndexableItemDetailsResult");
+						detailsParser = EF.GetReader("NonIndexableItemDetailsResult");
+						value.NonIndexableItemDetailsResult = detailsParser.Read(reader.ReadSubtree());
+						SkipToEndElement(reader, "NonIndexableItemDetailsResult");
 					}
 					else
 					{
-						// The same WTY instance is passed on, so fields set here and by CS end up
+						// The same WTY instance is passed on, so fields set here and by ResponseMessageReader end up
 						// on one result.
-						responseParser.WE(reader, value);
+						responseParser.Read(reader, value);
 					}
 				}
-				if (YE)
+				if (NeedsAdvance)
 				{
-					AE(reader);
+					Advance(reader);
 				}
-				if (!RE(reader))
+				if (!HasMoreNodes(reader))
 				{
 					break;
 				}
@@ -179,7 +179,7 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// Parser for element &quot;NonIndexableItemDetailsResult&quot;.
 	/// </summary>
-	internal class EF : BE<NonIndexableItemDetailsResult>
+	internal class EF : XmlObjectReader<NonIndexableItemDetailsResult>
 	{	
 		private SF itemDetailParser;
 	
@@ -192,13 +192,13 @@ namespace Rebex.Exchange
 		/// <summary>
 		/// Getter for default instance.
 		/// </summary>
-		public static EF UE(string defaultNamespace)
+		public static EF GetReader(string defaultNamespace)
 		{
-			EF parser = ZE.R<EF>(defaultNamespace);
+			EF parser = XmlReaderCache.Find<EF>(defaultNamespace);
 			if (parser == null)
 			{
 				parser = new EF(defaultNamespace);
-				ZE.Q(parser);
+				XmlReaderCache.Add(parser);
 			}
 			return parser;
 		}
@@ -208,11 +208,11 @@ namespace Rebex.Exchange
 		/// </summary>
 		/// <param name="reader">XML reader.</param>
 		/// <param name="value">Instance where to store result of the operation.</param>
-		public override void WE(XmlReader reader, NonIndexableItemDetailsResult value)
+		public override void Read(XmlReader reader, NonIndexableItemDetailsResult value)
 		{
-			if (OE(reader))
+			if (IsAtStart(reader))
 			{
-				AE(reader);
+				Advance(reader);
 			}
 			while (true)
 			{
@@ -227,7 +227,7 @@ namespace Rebex.Exchange
 							// If Items is absent, D keeps its prior value.
 							XmlReader itemsReader = reader.ReadSubtree();
 							List<NonIndexableItemDetail> list = new List<NonIndexableItemDetail>();
-							while (JE(itemsReader))
+							while (HasSubtreeNodes(itemsReader))
 							{
 								if (reader.NodeType == XmlNodeType.Element)
 								{
@@ -238,13 +238,13 @@ namespace Rebex.Exchange
 										// are skipped without error.
 										if (localName2 == "NonIndexableItemDetail")
 										{
-											itemDetailParser = SF.UE("NonIndexableItemDetail");
-											list.Add(itemDetailParser.WE(itemsReader.ReadSubtree()));
-											TE(reader, "NonIndexableItemDetail");
+											itemDetailParser = SF.GetReader("NonIndexableItemDetail");
+											list.Add(itemDetailParser.Read(itemsReader.ReadSubtree()));
+											SkipToEndElement(reader, "NonIndexableItemDetail");
 										}
 									}
 								}
-								AE(itemsReader);
+								Advance(itemsReader);
 							}
 							// If Items appears twice, the second list replaces the first. The
 							// lists are not merged.
@@ -256,7 +256,7 @@ namespace Rebex.Exchange
 							// empty array, and a missing one leaves C untouched.
 							XmlReader mailboxesReader = reader.ReadSubtree();
 							List<FailedMailbox> list2 = new List<FailedMailbox>();
-							while (JE(mailboxesReader))
+							while (HasSubtreeNodes(mailboxesReader))
 							{
 								if (reader.NodeType == XmlNodeType.Element)
 								{
@@ -265,24 +265,24 @@ namespace Rebex.Exchange
 									{
 										if (localName3 == "FailedMailbox")
 										{
-											failedMailboxParser = VF.UE("FailedMailbox");
-											list2.Add(failedMailboxParser.WE(mailboxesReader.ReadSubtree()));
-											TE(reader, "FailedMailbox");
+											failedMailboxParser = VF.GetReader("FailedMailbox");
+											list2.Add(failedMailboxParser.Read(mailboxesReader.ReadSubtree()));
+											SkipToEndElement(reader, "FailedMailbox");
 										}
 									}
 								}
-								AE(mailboxesReader);
+								Advance(mailboxesReader);
 							}
 							// Failed mailboxes keep the order they have in the reply.
 							value.FailedMailboxes = list2.ToArray();
 						}
 					}
 				}
-				if (YE)
+				if (NeedsAdvance)
 				{
-					AE(reader);
+					Advance(reader);
 				}
-				if (!RE(reader))
+				if (!HasMoreNodes(reader))
 				{
 					break;
 				}
@@ -292,9 +292,9 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// Parser for element NonIndexableItemDetail.
 	/// </summary>
-	internal class SF : BE<NonIndexableItemDetail>
+	internal class SF : XmlObjectReader<NonIndexableItemDetail>
 	{	
-		private JS itemIdParser;
+		private ItemIdReader itemIdParser;
 	
 		public SF(string defaultNamespace) : base(defaultNamespace)
 		{
@@ -303,13 +303,13 @@ namespace Rebex.Exchange
 		/// <summary>
 		/// Getter for default instance.
 		/// </summary>
-		public static SF UE(string defaultNamespace)
+		public static SF GetReader(string defaultNamespace)
 		{
-			SF parser = ZE.R<SF>(defaultNamespace);
+			SF parser = XmlReaderCache.Find<SF>(defaultNamespace);
 			if (parser == null)
 			{
 				parser = new SF(defaultNamespace);
-				ZE.Q(parser);
+				XmlReaderCache.Add(parser);
 			}
 			return parser;
 		}
@@ -317,11 +317,11 @@ namespace Rebex.Exchange
 		/// <summary>
 		/// Reads element for type NonIndexableItemDetail.
 		/// </summary>
-		public override void WE(XmlReader reader, NonIndexableItemDetail value)
+		public override void Read(XmlReader reader, NonIndexableItemDetail value)
 		{
-			if (OE(reader))
+			if (IsAtStart(reader))
 			{
-				AE(reader);
+				Advance(reader);
 			}
 			while (true)
 			{
@@ -332,9 +332,9 @@ namespace Rebex.Exchange
 					switch (localName)
 					{
 						case "ItemId":
-							itemIdParser = JS.UE("ItemId");
-							value.ItemId = itemIdParser.WE(reader.ReadSubtree());
-							TE(reader, "ItemId");
+							itemIdParser = ItemIdReader.GetReader("ItemId");
+							value.ItemId = itemIdParser.Read(reader.ReadSubtree());
+							SkipToEndElement(reader, "ItemId");
 							break;
 						case "ErrorCode":
 							if (reader.IsEmptyElement)
@@ -348,7 +348,7 @@ namespace Rebex.Exchange
 							string text = reader.Value;
 							// The ErrorCode text is mapped to an enum-like value by WVC.D. Its
 							// behaviour on unknown text is not defined here.
-							value.ErrorCode = WVC.D(text);
+							value.ErrorCode = WVC.Parse(text);
 							break;
 						case "ErrorDescription":
 							if (reader.IsEmptyElement)
@@ -424,11 +424,11 @@ namespace Rebex.Exchange
 							break;
 					}
 				}
-				if (YE)
+				if (NeedsAdvance)
 				{
-					AE(reader);
+					Advance(reader);
 				}
-				if (!RE(reader))
+				if (!HasMoreNodes(reader))
 				{
 					break;
 				}
@@ -438,7 +438,7 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// Parser for element NonIndexableItemFailedMailbox.
 	/// </summary>
-	internal class VF : BE<FailedMailbox>
+	internal class VF : XmlObjectReader<FailedMailbox>
 	{	
 		public VF(string defaultNamespace) : base(defaultNamespace)
 		{
@@ -447,13 +447,13 @@ namespace Rebex.Exchange
 		/// <summary>
 		/// Getter for default instance.
 		/// </summary>
-		public static VF UE(string defaultNamespace)
+		public static VF GetReader(string defaultNamespace)
 		{
-			VF parser = ZE.R<VF>(defaultNamespace);
+			VF parser = XmlReaderCache.Find<VF>(defaultNamespace);
 			if (parser == null)
 			{
 				parser = new VF(defaultNamespace);
-				ZE.Q(parser);
+				XmlReaderCache.Add(parser);
 			}
 			return parser;
 		}
@@ -461,11 +461,11 @@ namespace Rebex.Exchange
 		/// <summary>
 		/// Reads element for type NonIndexableItemFailedMailbox.
 		/// </summary>
-		public override void WE(XmlReader reader, FailedMailbox value)
+		public override void Read(XmlReader reader, FailedMailbox value)
 		{
-			if (OE(reader))
+			if (IsAtStart(reader))
 			{
-				AE(reader);
+				Advance(reader);
 			}
 			while (true)
 			{
@@ -518,11 +518,11 @@ namespace Rebex.Exchange
 						}
 					}
 				}
-				if (YE)
+				if (NeedsAdvance)
 				{
-					AE(reader);
+					Advance(reader);
 				}
-				if (!RE(reader))
+				if (!HasMoreNodes(reader))
 				{
 					break;
 				}
@@ -532,28 +532,28 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// Parser for element NonIndexableItemsStatisticResult.
 	/// </summary>
-	internal class ZF : BE<GetNonIndexableItemStatisticsResponseMessage>
+	internal class GetNonIndexableItemStatisticsResponseReader : XmlObjectReader<GetNonIndexableItemStatisticsResponseMessage>
 	{	
-		private CS responseParser;
+		private ResponseMessageReader responseParser;
 	
 		private HF statisticParser;
 	
-		public ZF(string defaultNamespace) : base(defaultNamespace)
+		public GetNonIndexableItemStatisticsResponseReader(string defaultNamespace) : base(defaultNamespace)
 		{
 			// The common response parser handles every child except NonIndexableItemStatistics.
-			this.responseParser = CS.UE(null);
+			this.responseParser = ResponseMessageReader.GetReader(null);
 		}
 	
 		/// <summary>
 		/// Getter for default instance.
 		/// </summary>
-		public static ZF UE(string defaultNamespace)
+		public static GetNonIndexableItemStatisticsResponseReader GetReader(string defaultNamespace)
 		{
-			ZF parser = ZE.R<ZF>(defaultNamespace);
+			GetNonIndexableItemStatisticsResponseReader parser = XmlReaderCache.Find<GetNonIndexableItemStatisticsResponseReader>(defaultNamespace);
 			if (parser == null)
 			{
-				parser = new ZF(defaultNamespace);
-				ZE.Q(parser);
+				parser = new GetNonIndexableItemStatisticsResponseReader(defaultNamespace);
+				XmlReaderCache.Add(parser);
 			}
 			return parser;
 		}
@@ -561,11 +561,11 @@ namespace Rebex.Exchange
 		/// <summary>
 		/// Reads element for type NonIndexableItemsStatisticResult.
 		/// </summary>
-		public override void WE(XmlReader reader, GetNonIndexableItemStatisticsResponseMessage value)
+		public override void Read(XmlReader reader, GetNonIndexableItemStatisticsResponseMessage value)
 		{
-			if (OE(reader))
+			if (IsAtStart(reader))
 			{
-				AE(reader);
+				Advance(reader);
 			}
 			while (true)
 			{
@@ -578,7 +578,7 @@ namespace Rebex.Exchange
 						// one leaves IC unchanged.
 						XmlReader statisticsReader = reader.ReadSubtree();
 						List<NonIndexableItemStatistic> list = new List<NonIndexableItemStatistic>();
-						while (JE(statisticsReader))
+						while (HasSubtreeNodes(statisticsReader))
 						{
 							if (reader.NodeType == XmlNodeType.Element)
 							{
@@ -588,25 +588,25 @@ namespace Rebex.Exchange
 								// names are skipped.
 								if (localName2 != null && text == "NonIndexableItemStatistic")
 								{
-									statisticParser = HF.UE("NonIndexableItemStatistic");
-									list.Add(statisticParser.WE(statisticsReader.ReadSubtree()));
-									TE(reader, "NonIndexableItemStatistic");
+									statisticParser = HF.GetReader("NonIndexableItemStatistic");
+									list.Add(statisticParser.Read(statisticsReader.ReadSubtree()));
+									SkipToEndElement(reader, "NonIndexableItemStatistic");
 								}
 							}
-							AE(statisticsReader);
+							Advance(statisticsReader);
 						}
 						value.NonIndexableItemStatistics = list.ToArray();
 					}
 					else
 					{
-						responseParser.WE(reader, value);
+						responseParser.Read(reader, value);
 					}
 				}
-				if (YE)
+				if (NeedsAdvance)
 				{
-					AE(reader);
+					Advance(reader);
 				}
-				if (!RE(reader))
+				if (!HasMoreNodes(reader))
 				{
 					break;
 				}
@@ -616,7 +616,7 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// Parser for element NonIndexableItemStatistic.
 	/// </summary>
-	internal class HF : BE<NonIndexableItemStatistic>
+	internal class HF : XmlObjectReader<NonIndexableItemStatistic>
 	{	
 		public HF(string defaultNamespace) : base(defaultNamespace)
 		{
@@ -625,13 +625,13 @@ namespace Rebex.Exchange
 		/// <summary>
 		/// Getter for default instance.
 		/// </summary>
-		public static HF UE(string defaultNamespace)
+		public static HF GetReader(string defaultNamespace)
 		{
-			HF parser = ZE.R<HF>(defaultNamespace);
+			HF parser = XmlReaderCache.Find<HF>(defaultNamespace);
 			if (parser == null)
 			{
 				parser = new HF(defaultNamespace);
-				ZE.Q(parser);
+				XmlReaderCache.Add(parser);
 			}
 			return parser;
 		}
@@ -639,11 +639,11 @@ namespace Rebex.Exchange
 		/// <summary>
 		/// Reads element for type NonIndexableItemStatistic.
 		/// </summary>
-		public override void WE(XmlReader reader, NonIndexableItemStatistic value)
+		public override void Read(XmlReader reader, NonIndexableItemStatistic value)
 		{
-			if (OE(reader))
+			if (IsAtStart(reader))
 			{
-				AE(reader);
+				Advance(reader);
 			}
 			while (true)
 			{
@@ -683,11 +683,11 @@ namespace Rebex.Exchange
 						}
 					}
 				}
-				if (YE)
+				if (NeedsAdvance)
 				{
-					AE(reader);
+					Advance(reader);
 				}
-				if (!RE(reader))
+				if (!HasMoreNodes(reader))
 				{
 					break;
 				}
@@ -697,29 +697,29 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// Parser for element CreateMailboxHoldResult.
 	/// </summary>
-	internal class PF : BE<SetHoldOnMailboxesResponseMessage>
+	internal class SetHoldOnMailboxesResponseReader : XmlObjectReader<SetHoldOnMailboxesResponseMessage>
 	{	
-		private CS responseParser;
+		private ResponseMessageReader responseParser;
 	
 		private IF holdResultParser;
 	
-		public PF(string defaultNamespace) : base(defaultNamespace)
+		public SetHoldOnMailboxesResponseReader(string defaultNamespace) : base(defaultNamespace)
 		{
 			// Only MailboxHoldResult is read here. Every other child goes to the shared response
 			// parser.
-			this.responseParser = CS.UE(null);
+			this.responseParser = ResponseMessageReader.GetReader(null);
 		}
 	
 		/// <summary>
 		/// Getter for default instance.
 		/// </summary>
-		public static PF UE(string defaultNamespace)
+		public static SetHoldOnMailboxesResponseReader GetReader(string defaultNamespace)
 		{
-			PF parser = ZE.R<PF>(defaultNamespace);
+			SetHoldOnMailboxesResponseReader parser = XmlReaderCache.Find<SetHoldOnMailboxesResponseReader>(defaultNamespace);
 			if (parser == null)
 			{
-				parser = new PF(defaultNamespace);
-				ZE.Q(parser);
+				parser = new SetHoldOnMailboxesResponseReader(defaultNamespace);
+				XmlReaderCache.Add(parser);
 			}
 			return parser;
 		}
@@ -727,11 +727,11 @@ namespace Rebex.Exchange
 		/// <summary>
 		/// Reads element for type CreateMailboxHoldResult.
 		/// </summary>
-		public override void WE(XmlReader reader, SetHoldOnMailboxesResponseMessage value)
+		public override void Read(XmlReader reader, SetHoldOnMailboxesResponseMessage value)
 		{
-			if (OE(reader))
+			if (IsAtStart(reader))
 			{
-				AE(reader);
+				Advance(reader);
 			}
 			while (true)
 			{
@@ -740,21 +740,21 @@ namespace Rebex.Exchange
 					string localName = reader.LocalName;
 					if (localName == "MailboxHoldResult")
 					{
-						holdResultParser = IF.UE("MailboxHoldResult");
+						holdResultParser = IF.GetReader("MailboxHoldResult");
 						// A second MailboxHoldResult would replace BC with a new object.
-						value.MailboxHoldResult = holdResultParser.WE(reader.ReadSubtree());
-						TE(reader, "MailboxHoldResult");
+						value.MailboxHoldResult = holdResultParser.Read(reader.ReadSubtree());
+						SkipToEndElement(reader, "MailboxHoldResult");
 					}
 					else
 					{
-						responseParser.WE(reader, value);
+						responseParser.Read(reader, value);
 					}
 				}
-				if (YE)
+				if (NeedsAdvance)
 				{
-					AE(reader);
+					Advance(reader);
 				}
-				if (!RE(reader))
+				if (!HasMoreNodes(reader))
 				{
 					break;
 				}
@@ -764,7 +764,7 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// Parser for element MailboxHoldResult.
 	/// </summary>
-	internal class IF : BE<MailboxHoldResult>
+	internal class IF : XmlObjectReader<MailboxHoldResult>
 	{
 		private BF holdStatusParser;
 
@@ -776,13 +776,13 @@ namespace Rebex.Exchange
 		/// <summary>
 		/// Getter for default instance.
 		/// </summary>
-		public static IF UE(string defaultNamespace)
+		public static IF GetReader(string defaultNamespace)
 		{
-			IF parser = ZE.R<IF>(defaultNamespace);
+			IF parser = XmlReaderCache.Find<IF>(defaultNamespace);
 			if (parser == null)
 			{
 				parser = new IF(defaultNamespace);
-				ZE.Q(parser);
+				XmlReaderCache.Add(parser);
 			}
 			return parser;
 		}
@@ -790,11 +790,11 @@ namespace Rebex.Exchange
 		/// <summary>
 		/// Reads element for type MailboxHoldResult.
 		/// </summary>
-		public override void WE(XmlReader reader, MailboxHoldResult value)
+		public override void Read(XmlReader reader, MailboxHoldResult value)
 		{
-			if (OE(reader))
+			if (IsAtStart(reader))
 			{
-				AE(reader);
+				Advance(reader);
 			}
 			while (true)
 			{
@@ -828,7 +828,7 @@ namespace Rebex.Exchange
 							// leaves O as it was.
 							XmlReader statusesReader = reader.ReadSubtree();
 							List<MailboxHoldStatus> list = new List<MailboxHoldStatus>();
-							while (JE(statusesReader))
+							while (HasSubtreeNodes(statusesReader))
 							{
 								if (reader.NodeType == XmlNodeType.Element)
 								{
@@ -837,22 +837,22 @@ namespace Rebex.Exchange
 									// Each MailboxHoldStatus becomes one KTY, in document order.
 									if (localName2 != null && text3 == "MailboxHoldStatus")
 									{
-										holdStatusParser = BF.UE("MailboxHoldStatus");
-										list.Add(holdStatusParser.WE(statusesReader.ReadSubtree()));
-										TE(reader, "MailboxHoldStatus");
+										holdStatusParser = BF.GetReader("MailboxHoldStatus");
+										list.Add(holdStatusParser.Read(statusesReader.ReadSubtree()));
+										SkipToEndElement(reader, "MailboxHoldStatus");
 									}
 								}
-								AE(statusesReader);
+								Advance(statusesReader);
 							}
 							value.MailboxHoldStatuses = list.ToArray();
 						}
 					}
 				}
-				if (YE)
+				if (NeedsAdvance)
 				{
-					AE(reader);
+					Advance(reader);
 				}
-				if (!RE(reader))
+				if (!HasMoreNodes(reader))
 				{
 					break;
 				}
@@ -862,7 +862,7 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// Parser for element MailboxHoldStatus.
 	/// </summary>
-	internal class BF : BE<MailboxHoldStatus>
+	internal class BF : XmlObjectReader<MailboxHoldStatus>
 	{	
 		public BF(string defaultNamespace) : base(defaultNamespace)
 		{
@@ -871,13 +871,13 @@ namespace Rebex.Exchange
 		/// <summary>
 		/// Getter for default instance.
 		/// </summary>
-		public static BF UE(string defaultNamespace)
+		public static BF GetReader(string defaultNamespace)
 		{
-			BF parser = ZE.R<BF>(defaultNamespace);
+			BF parser = XmlReaderCache.Find<BF>(defaultNamespace);
 			if (parser == null)
 			{
 				parser = new BF(defaultNamespace);
-				ZE.Q(parser);
+				XmlReaderCache.Add(parser);
 			}
 			return parser;
 		}
@@ -885,11 +885,11 @@ namespace Rebex.Exchange
 		/// <summary>
 		/// Reads element for type MailboxHoldStatus.
 		/// </summary>
-		public override void WE(XmlReader reader, MailboxHoldStatus value)
+		public override void Read(XmlReader reader, MailboxHoldStatus value)
 		{
-			if (OE(reader))
+			if (IsAtStart(reader))
 			{
-				AE(reader);
+				Advance(reader);
 			}
 			while (true)
 			{
@@ -915,7 +915,7 @@ namespace Rebex.Exchange
 								string text2 = reader.Value;
 								// The Status text is mapped by YVC.D. This is a different mapping
 								// from the one CVC.D applies in LF.
-								value.Status = YVC.D(text2);
+								value.Status = YVC.Parse(text2);
 							}
 						}
 						else if (localName == "AdditionalInfo")
@@ -929,11 +929,11 @@ namespace Rebex.Exchange
 						}
 					}
 				}
-				if (YE)
+				if (NeedsAdvance)
 				{
-					AE(reader);
+					Advance(reader);
 				}
-				if (!RE(reader))
+				if (!HasMoreNodes(reader))
 				{
 					break;
 				}
@@ -943,30 +943,30 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// Parser for element GetInPlaceHoldConfigurationResult.
 	/// </summary>
-	internal class FF : BE<GetHoldOnMailboxesResponseMessage>
+	internal class GetHoldOnMailboxesResponseReader : XmlObjectReader<GetHoldOnMailboxesResponseMessage>
 	{	
-		private CS responseParser;
+		private ResponseMessageReader responseParser;
 	
 		/// <summary>
-		/// This reuses the MailboxHoldResult parser from PF, so both replies fill QTY the same way.
+		/// This reuses the MailboxHoldResult parser from SetHoldOnMailboxesResponseReader, so both replies fill QTY the same way.
 		/// </summary>
 		private IF holdResultParser;
 	
-		public FF(string defaultNamespace) : base(defaultNamespace)
+		public GetHoldOnMailboxesResponseReader(string defaultNamespace) : base(defaultNamespace)
 		{
-			this.responseParser = CS.UE(null);
+			this.responseParser = ResponseMessageReader.GetReader(null);
 		}
 	
 		/// <summary>
 		/// Getter for default instance.
 		/// </summary>
-		public static FF UE(string defaultNamespace)
+		public static GetHoldOnMailboxesResponseReader GetReader(string defaultNamespace)
 		{
-			FF parser = ZE.R<FF>(defaultNamespace);
+			GetHoldOnMailboxesResponseReader parser = XmlReaderCache.Find<GetHoldOnMailboxesResponseReader>(defaultNamespace);
 			if (parser == null)
 			{
-				parser = new FF(defaultNamespace);
-				ZE.Q(parser);
+				parser = new GetHoldOnMailboxesResponseReader(defaultNamespace);
+				XmlReaderCache.Add(parser);
 			}
 			return parser;
 		}
@@ -974,11 +974,11 @@ namespace Rebex.Exchange
 		/// <summary>
 		/// Reads element for type GetInPlaceHoldConfigurationResult.
 		/// </summary>
-		public override void WE(XmlReader reader, GetHoldOnMailboxesResponseMessage value)
+		public override void Read(XmlReader reader, GetHoldOnMailboxesResponseMessage value)
 		{
-			if (OE(reader))
+			if (IsAtStart(reader))
 			{
-				AE(reader);
+				Advance(reader);
 			}
 			while (true)
 			{
@@ -988,20 +988,20 @@ namespace Rebex.Exchange
 					// Anything other than MailboxHoldResult goes to the common response parser.
 					if (localName == "MailboxHoldResult")
 					{
-						holdResultParser = IF.UE("MailboxHoldResult");
-						value.MailboxHoldResult = holdResultParser.WE(reader.ReadSubtree());
-						TE(reader, "MailboxHoldResult");
+						holdResultParser = IF.GetReader("MailboxHoldResult");
+						value.MailboxHoldResult = holdResultParser.Read(reader.ReadSubtree());
+						SkipToEndElement(reader, "MailboxHoldResult");
 					}
 					else
 					{
-						responseParser.WE(reader, value);
+						responseParser.Read(reader, value);
 					}
 				}
-				if (YE)
+				if (NeedsAdvance)
 				{
-					AE(reader);
+					Advance(reader);
 				}
-				if (!RE(reader))
+				if (!HasMoreNodes(reader))
 				{
 					break;
 				}
@@ -1011,27 +1011,27 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// Parser for element GetDiscoverySearchConfigurationResult.
 	/// </summary>
-	internal class XF : BE<GetDiscoverySearchConfigurationResponseMessage>
+	internal class GetDiscoverySearchConfigurationResponseReader : XmlObjectReader<GetDiscoverySearchConfigurationResponseMessage>
 	{	
-		private CS responseParser;
+		private ResponseMessageReader responseParser;
 
 		private MF configurationParser;
 	
-		public XF(string defaultNamespace) : base(defaultNamespace)
+		public GetDiscoverySearchConfigurationResponseReader(string defaultNamespace) : base(defaultNamespace)
 		{
-			this.responseParser = CS.UE(null);
+			this.responseParser = ResponseMessageReader.GetReader(null);
 		}
 	
 		/// <summary>
 		/// Getter for default instance.
 		/// </summary>
-		public static XF UE(string defaultNamespace)
+		public static GetDiscoverySearchConfigurationResponseReader GetReader(string defaultNamespace)
 		{
-			XF parser = ZE.R<XF>(defaultNamespace);
+			GetDiscoverySearchConfigurationResponseReader parser = XmlReaderCache.Find<GetDiscoverySearchConfigurationResponseReader>(defaultNamespace);
 			if (parser == null)
 			{
-				parser = new XF(defaultNamespace);
-				ZE.Q(parser);
+				parser = new GetDiscoverySearchConfigurationResponseReader(defaultNamespace);
+				XmlReaderCache.Add(parser);
 			}
 			return parser;
 		}
@@ -1039,11 +1039,11 @@ namespace Rebex.Exchange
 		/// <summary>
 		/// Reads element for type GetDiscoverySearchConfigurationResult.
 		/// </summary>
-		public override void WE(XmlReader reader, GetDiscoverySearchConfigurationResponseMessage value)
+		public override void Read(XmlReader reader, GetDiscoverySearchConfigurationResponseMessage value)
 		{
-			if (OE(reader))
+			if (IsAtStart(reader))
 			{
-				AE(reader);
+				Advance(reader);
 			}
 			while (true)
 			{
@@ -1056,7 +1056,7 @@ namespace Rebex.Exchange
 						// gives FC an empty array.
 						XmlReader configurationsReader = reader.ReadSubtree();
 						List<DiscoverySearchConfiguration> list = new List<DiscoverySearchConfiguration>();
-						while (JE(configurationsReader))
+						while (HasSubtreeNodes(configurationsReader))
 						{
 							if (reader.NodeType == XmlNodeType.Element)
 							{
@@ -1065,26 +1065,26 @@ namespace Rebex.Exchange
 								{
 									if (localName2 == "DiscoverySearchConfiguration")
 									{
-										configurationParser = MF.UE("DiscoverySearchConfiguration");
-										list.Add(configurationParser.WE(configurationsReader.ReadSubtree()));
-										TE(reader, "DiscoverySearchConfiguration");
+										configurationParser = MF.GetReader("DiscoverySearchConfiguration");
+										list.Add(configurationParser.Read(configurationsReader.ReadSubtree()));
+										SkipToEndElement(reader, "DiscoverySearchConfiguration");
 									}
 								}
 							}
-							AE(configurationsReader);
+							Advance(configurationsReader);
 						}
 						value.DiscoverySearchConfigurations = list.ToArray();
 					}
 					else
 					{
-						responseParser.WE(reader, value);
+						responseParser.Read(reader, value);
 					}
 				}
-				if (YE)
+				if (NeedsAdvance)
 				{
-					AE(reader);
+					Advance(reader);
 				}
-				if (!RE(reader))
+				if (!HasMoreNodes(reader))
 				{
 					break;
 				}
@@ -1094,7 +1094,7 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// Parser for element DiscoverySearchConfiguration.
 	/// </summary>
-	internal class MF : BE<DiscoverySearchConfiguration>
+	internal class MF : XmlObjectReader<DiscoverySearchConfiguration>
 	{	
 		private DX searchableMailboxParser;
 	
@@ -1105,13 +1105,13 @@ namespace Rebex.Exchange
 		/// <summary>
 		/// Getter for default instance.
 		/// </summary>
-		public static MF UE(string defaultNamespace)
+		public static MF GetReader(string defaultNamespace)
 		{
-			MF parser = ZE.R<MF>(defaultNamespace);
+			MF parser = XmlReaderCache.Find<MF>(defaultNamespace);
 			if (parser == null)
 			{
 				parser = new MF(defaultNamespace);
-				ZE.Q(parser);
+				XmlReaderCache.Add(parser);
 			}
 			return parser;
 		}
@@ -1119,11 +1119,11 @@ namespace Rebex.Exchange
 		/// <summary>
 		/// Reads element for type DiscoverySearchConfiguration.
 		/// </summary>
-		public override void WE(XmlReader reader, DiscoverySearchConfiguration value)
+		public override void Read(XmlReader reader, DiscoverySearchConfiguration value)
 		{
-			if (OE(reader))
+			if (IsAtStart(reader))
 			{
-				AE(reader);
+				Advance(reader);
 			}
 			while (true)
 			{
@@ -1156,7 +1156,7 @@ namespace Rebex.Exchange
 							// leaves O unchanged.
 							XmlReader mailboxesReader = reader.ReadSubtree();
 							List<SearchableMailbox> list = new List<SearchableMailbox>();
-							while (JE(mailboxesReader))
+							while (HasSubtreeNodes(mailboxesReader))
 							{
 								if (reader.NodeType == XmlNodeType.Element)
 								{
@@ -1164,12 +1164,12 @@ namespace Rebex.Exchange
 									string text3 = localName2;
 									if (localName2 != null && text3 == "SearchableMailbox")
 									{
-										searchableMailboxParser = DX.UE("SearchableMailbox");
-										list.Add(searchableMailboxParser.WE(mailboxesReader.ReadSubtree()));
-										TE(reader, "SearchableMailbox");
+										searchableMailboxParser = DX.GetReader("SearchableMailbox");
+										list.Add(searchableMailboxParser.Read(mailboxesReader.ReadSubtree()));
+										SkipToEndElement(reader, "SearchableMailbox");
 									}
 								}
-								AE(mailboxesReader);
+								Advance(mailboxesReader);
 							}
 							// A repeated SearchableMailboxes replaces the earlier array rather
 							// than appending to it.
@@ -1204,11 +1204,11 @@ namespace Rebex.Exchange
 						}
 					}
 				}
-				if (YE)
+				if (NeedsAdvance)
 				{
-					AE(reader);
+					Advance(reader);
 				}
-				if (!RE(reader))
+				if (!HasMoreNodes(reader))
 				{
 					break;
 				}
@@ -1218,7 +1218,7 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// Parser for element SearchableMailbox.
 	/// </summary>
-	internal class DX : BE<SearchableMailbox>
+	internal class DX : XmlObjectReader<SearchableMailbox>
 	{	
 		public DX(string defaultNamespace) : base(defaultNamespace)
 		{
@@ -1227,13 +1227,13 @@ namespace Rebex.Exchange
 		/// <summary>
 		/// Getter for default instance.
 		/// </summary>
-		public static DX UE(string defaultNamespace)
+		public static DX GetReader(string defaultNamespace)
 		{
-			DX parser = ZE.R<DX>(defaultNamespace);
+			DX parser = XmlReaderCache.Find<DX>(defaultNamespace);
 			if (parser == null)
 			{
 				parser = new DX(defaultNamespace);
-				ZE.Q(parser);
+				XmlReaderCache.Add(parser);
 			}
 			return parser;
 		}
@@ -1241,11 +1241,11 @@ namespace Rebex.Exchange
 		/// <summary>
 		/// Reads element for type SearchableMailbox.
 		/// </summary>
-		public override void WE(XmlReader reader, SearchableMailbox value)
+		public override void Read(XmlReader reader, SearchableMailbox value)
 		{
-			if (OE(reader))
+			if (IsAtStart(reader))
 			{
-				AE(reader);
+				Advance(reader);
 			}
 			while (true)
 			{
@@ -1263,7 +1263,7 @@ namespace Rebex.Exchange
 							string text = reader.Value;
 							// Guid is kept as text and not parsed into System.Guid, so any value
 							// is accepted.
-							value.D = text;
+							value.Guid = text;
 							break;
 						case "PrimarySmtpAddress":
 							if (reader.IsEmptyElement)
@@ -1272,7 +1272,7 @@ namespace Rebex.Exchange
 							}
 							reader.Read();
 							string text2 = reader.Value;
-							value.C = text2;
+							value.PrimarySmtpAddress = text2;
 							break;
 						case "IsExternalMailbox":
 							if (reader.IsEmptyElement)
@@ -1283,7 +1283,7 @@ namespace Rebex.Exchange
 							string text3 = reader.Value;
 							// IsExternalMailbox follows the Convert.ToBoolean rule: "1" or "0"
 							// throws FormatException.
-							value.O = Convert.ToBoolean(text3);
+							value.IsExternalMailbox = Convert.ToBoolean(text3);
 							break;
 						case "ExternalEmailAddress":
 							if (reader.IsEmptyElement)
@@ -1292,7 +1292,7 @@ namespace Rebex.Exchange
 							}
 							reader.Read();
 							string text4 = reader.Value;
-							value.A = text4;
+							value.ExternalEmailAddress = text4;
 							break;
 						case "DisplayName":
 							if (reader.IsEmptyElement)
@@ -1301,7 +1301,7 @@ namespace Rebex.Exchange
 							}
 							reader.Read();
 							string text5 = reader.Value;
-							value.T = text5;
+							value.DisplayName = text5;
 							break;
 						case "IsMembershipGroup":
 							if (reader.IsEmptyElement)
@@ -1311,23 +1311,23 @@ namespace Rebex.Exchange
 							reader.Read();
 							string text6 = reader.Value;
 							// IsMembershipGroup follows the same rule as IsExternalMailbox.
-							value.J = Convert.ToBoolean(text6);
+							value.IsMembershipGroup = Convert.ToBoolean(text6);
 							break;
 						case "ReferenceId":
 							if (!reader.IsEmptyElement)
 							{
 								reader.Read();
 								string text7 = reader.Value;
-								value.R = text7;
+								value.ReferenceId = text7;
 							}
 							break;
 					}
 				}
-				if (YE)
+				if (NeedsAdvance)
 				{
-					AE(reader);
+					Advance(reader);
 				}
-				if (!RE(reader))
+				if (!HasMoreNodes(reader))
 				{
 					break;
 				}
@@ -1337,27 +1337,27 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// Parser for the response holding element SearchMailboxesResult.
 	/// </summary>
-	internal class CX : BE<ETY>
+	internal class CX : XmlObjectReader<ETY>
 	{	
-		private CS responseParser;
+		private ResponseMessageReader responseParser;
 	
 		private WX searchResultParser;
 	
 		public CX(string defaultNamespace) : base(defaultNamespace)
 		{
-			this.responseParser = CS.UE(null);
+			this.responseParser = ResponseMessageReader.GetReader(null);
 		}
 	
 		/// <summary>
 		/// Getter for default instance.
 		/// </summary>
-		public static CX UE(string defaultNamespace)
+		public static CX GetReader(string defaultNamespace)
 		{
-			CX parser = ZE.R<CX>(defaultNamespace);
+			CX parser = XmlReaderCache.Find<CX>(defaultNamespace);
 			if (parser == null)
 			{
 				parser = new CX(defaultNamespace);
-				ZE.Q(parser);
+				XmlReaderCache.Add(parser);
 			}
 			return parser;
 		}
@@ -1365,11 +1365,11 @@ namespace Rebex.Exchange
 		/// <summary>
 		/// Reads element for the response holding SearchMailboxesResult.
 		/// </summary>
-		public override void WE(XmlReader reader, ETY value)
+		public override void Read(XmlReader reader, ETY value)
 		{
-			if (OE(reader))
+			if (IsAtStart(reader))
 			{
-				AE(reader);
+				Advance(reader);
 			}
 			while (true)
 			{
@@ -1381,20 +1381,20 @@ namespace Rebex.Exchange
 					// unknown ones, goes to the common response parser with the same ETY.
 					if (localName != null && text == "SearchMailboxesResult")
 					{
-						searchResultParser = WX.UE("SearchMailboxesResult");
-						value.XC = searchResultParser.WE(reader.ReadSubtree());
-						TE(reader, "SearchMailboxesResult");
+						searchResultParser = WX.GetReader("SearchMailboxesResult");
+						value.XC = searchResultParser.Read(reader.ReadSubtree());
+						SkipToEndElement(reader, "SearchMailboxesResult");
 					}
 					else
 					{
-						responseParser.WE(reader, value);
+						responseParser.Read(reader, value);
 					}
 				}
-				if (YE)
+				if (NeedsAdvance)
 				{
-					AE(reader);
+					Advance(reader);
 				}
-				if (!RE(reader))
+				if (!HasMoreNodes(reader))
 				{
 					break;
 				}

@@ -4,69 +4,69 @@ namespace Rebex.Exchange {
     using System.Xml;
 
     /// <summary>
-    /// Reads extension settings: a ClientExtensions list into VC and RawMasterTableXml into ZC,
+    /// Reads extension settings: a ClientExtensions list into ClientExtensions and RawMasterTableXml into RawMasterTableXml,
     /// with all other children going to the shared response reader.
     /// </summary>
-    internal class UH : BE<MCY> {
+    internal class UH : XmlObjectReader<MCY> {
 
-        private CS responseReader;
+        private ResponseMessageReader responseReader;
 
-        private GH clientExtensionReader;
+        private ClientExtensionReader clientExtensionReader;
 
         public UH(string elementName) : base(elementName) {
-            this.responseReader = CS.UE(null);
+            this.responseReader = ResponseMessageReader.GetReader(null);
         }
 
-        public static UH UE(string elementName) {
-            UH instance = ZE.R<UH>(elementName);
+        public static UH GetReader(string elementName) {
+            UH instance = XmlReaderCache.Find<UH>(elementName);
             if (instance == null) {
                 instance = new UH(elementName);
-                ZE.Q(instance);
+                XmlReaderCache.Add(instance);
             }
             return instance;
         }
 
-        public override void WE(XmlReader reader, MCY item) {
-            if (OE(reader)) {
-                AE(reader);
+        public override void Read(XmlReader reader, MCY item) {
+            if (IsAtStart(reader)) {
+                Advance(reader);
             }
             do {
                 if (reader.NodeType == XmlNodeType.Element || reader.NodeType == XmlNodeType.Attribute) {
                     switch (reader.LocalName) {
                         case "ClientExtensions":
                             // The list is read through a subtree reader, and each ClientExtension
-                            // child is parsed by its own cached reader into one DWY.
+                            // child is parsed by its own cached reader into one ClientExtension.
                             XmlReader subtree = reader.ReadSubtree();
-                            List<DWY> extensions = new List<DWY>();
-                            while (JE(subtree)) {
+                            List<ClientExtension> extensions = new List<ClientExtension>();
+                            while (HasSubtreeNodes(subtree)) {
                                 if (reader.NodeType == XmlNodeType.Element && subtree.LocalName == "ClientExtension") {
-                                    this.clientExtensionReader = GH.UE("ClientExtension");
-                                    extensions.Add(this.clientExtensionReader.WE(subtree.ReadSubtree()));
-                                    TE(reader, "ClientExtension");
+                                    this.clientExtensionReader = ClientExtensionReader.GetReader("ClientExtension");
+                                    extensions.Add(this.clientExtensionReader.Read(subtree.ReadSubtree()));
+                                    SkipToEndElement(reader, "ClientExtension");
                                 }
-                                AE(subtree);
+                                Advance(subtree);
                             }
-                            // VC is always replaced, so an empty ClientExtensions element yields a
+                            // ClientExtensions is always replaced, so an empty ClientExtensions element yields a
                             // zero length array.
-                            item.VC = extensions.ToArray();
+                            item.ClientExtensions = extensions.ToArray();
                             break;
                         case "RawMasterTableXml":
-                            // An empty RawMasterTableXml element leaves ZC unchanged; otherwise
+                            // An empty RawMasterTableXml element leaves RawMasterTableXml unchanged; otherwise
                             // the text of its first child node is stored as is.
                             if (!reader.IsEmptyElement) {
                                 reader.Read();
-                                item.ZC = reader.Value;
+                                item.RawMasterTableXml = reader.Value;
                             }
                             break;
                         default:
-                            this.responseReader.WE(reader, (HXW)item);
+                            this.responseReader.Read(reader, (ResponseMessage)item);
                             break;
                     }
                 }
-                if (YE) {
-                    AE(reader);
+                if (NeedsAdvance) {
+                    Advance(reader);
                 }
-            } while (RE(reader));
+            } while (HasMoreNodes(reader));
         }
     }
 }

@@ -7,14 +7,14 @@ namespace Rebex.Exchange
     /// </summary>
     internal class UpdateFolderRequestSerializer : XmlObjectWriter<MBY>
     {
-        private TNW requestSerializer;
+        private BaseRequestXmlWriter requestSerializer;
 
-        private FLW folderChangeSerializer;
+        private FolderChangeXmlWriter folderChangeSerializer;
 
         public UpdateFolderRequestSerializer(string elementName, string xmlNamespace)
 		: base(elementName, xmlNamespace)
 		{
-            this.requestSerializer = TNW.YE(null, xmlNamespace);
+            this.requestSerializer = BaseRequestXmlWriter.GetWriter(null, xmlNamespace);
         }
 
         public static UpdateFolderRequestSerializer GetInstance(string elementName, string xmlNamespace)
@@ -34,15 +34,15 @@ namespace Rebex.Exchange
             {
                 writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(base.XmlNamespace), base.ElementName, base.XmlNamespace);
             }
-            this.requestSerializer.WE(writer, request);
+            this.requestSerializer.Write(writer, request);
             // Every element of the list is written as a FolderChange, with no type filter. A null
             // list leaves out FolderChanges entirely, while an empty list writes it empty.
-            if (request.MQ != null)
+            if (request.FolderChanges != null)
             {
                 writer.WriteStartElement("m", "FolderChanges", "http://schemas.microsoft.com/exchange/services/2006/messages");
-                foreach (YZY change in request.MQ)
+                foreach (YZY change in request.FolderChanges)
                 {
-                    this.folderChangeSerializer = FLW.YE("FolderChange", "http://schemas.microsoft.com/exchange/services/2006/types");
+                    this.folderChangeSerializer = FolderChangeXmlWriter.GetWriter("FolderChange", "http://schemas.microsoft.com/exchange/services/2006/types");
                     this.folderChangeSerializer.Write(writer, change);
                 }
                 writer.WriteEndElement();

@@ -8,15 +8,15 @@ namespace Rebex.Exchange
     /// </summary>
     internal class UpdateItemInRecoverableItemsRequestSerializer : XmlObjectWriter<PBY>
     {
-        private TNW requestSerializer;
+        private BaseRequestXmlWriter requestSerializer;
 
         private ItemIdXmlWriter itemIdSerializer;
 
         private ItemChangeDescriptionSerializer appendToItemFieldSerializer;
 
-        private PLW deleteItemFieldSerializer;
+        private DeleteItemFieldSerializer deleteItemFieldSerializer;
 
-        private ILW setItemFieldSerializer;
+        private SetItemFieldSerializer setItemFieldSerializer;
 
         private ItemAttachmentXmlWriter itemAttachmentSerializer;
 
@@ -25,7 +25,7 @@ namespace Rebex.Exchange
         public UpdateItemInRecoverableItemsRequestSerializer(string elementName, string xmlNamespace)
 		: base(elementName, xmlNamespace)
 		{
-            this.requestSerializer = TNW.YE(null, xmlNamespace);
+            this.requestSerializer = BaseRequestXmlWriter.GetWriter(null, xmlNamespace);
         }
 
         public static UpdateItemInRecoverableItemsRequestSerializer GetInstance(string elementName, string xmlNamespace)
@@ -48,20 +48,20 @@ namespace Rebex.Exchange
             {
                 writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(base.XmlNamespace), base.ElementName, base.XmlNamespace);
             }
-            this.requestSerializer.WE(writer, request);
-            if (request.ZJ != null)
+            this.requestSerializer.Write(writer, request);
+            if (request.ItemId != null)
             {
                 // This ItemId goes in the messages namespace, unlike the ItemIds inside lists,
                 // which use the types namespace.
                 this.itemIdSerializer = ItemIdXmlWriter.GetWriter("ItemId", "http://schemas.microsoft.com/exchange/services/2006/messages");
-                this.itemIdSerializer.Write(writer, request.ZJ);
+                this.itemIdSerializer.Write(writer, request.ItemId);
             }
-            if (request.GQ != null)
+            if (request.Updates != null)
             {
                 writer.WriteStartElement("m", "Updates", "http://schemas.microsoft.com/exchange/services/2006/messages");
                 // Only the exact IVY, DZY and CZY types are written, as append, delete and set;
                 // any other update is skipped. An empty list writes an empty Updates element.
-                foreach (PVY update in request.GQ)
+                foreach (PVY update in request.Updates)
                 {
                     if (update.GetType() == typeof(IVY))
                     {
@@ -70,23 +70,23 @@ namespace Rebex.Exchange
                     }
                     if (update.GetType() == typeof(DZY))
                     {
-                        this.deleteItemFieldSerializer = PLW.YE("DeleteItemField", "http://schemas.microsoft.com/exchange/services/2006/types");
+                        this.deleteItemFieldSerializer = DeleteItemFieldSerializer.GetWriter("DeleteItemField", "http://schemas.microsoft.com/exchange/services/2006/types");
                         this.deleteItemFieldSerializer.Write(writer, (DZY)update);
                     }
                     if (update.GetType() == typeof(CZY))
                     {
-                        this.setItemFieldSerializer = ILW.YE("SetItemField", "http://schemas.microsoft.com/exchange/services/2006/types");
+                        this.setItemFieldSerializer = SetItemFieldSerializer.GetWriter("SetItemField", "http://schemas.microsoft.com/exchange/services/2006/types");
                         this.setItemFieldSerializer.Write(writer, (CZY)update);
                     }
                 }
                 writer.WriteEndElement();
             }
-            if (request.JR != null)
+            if (request.Attachments != null)
             {
                 writer.WriteStartElement("m", "Attachments", "http://schemas.microsoft.com/exchange/services/2006/messages");
                 // Only the exact BWY and PWY types are written, as an item or a file attachment;
                 // others are skipped.
-                foreach (HWY attachment in request.JR)
+                foreach (HWY attachment in request.Attachments)
                 {
                     if (attachment.GetType() == typeof(BWY))
                     {
@@ -103,9 +103,9 @@ namespace Rebex.Exchange
             }
             // MakeItemImmutable is written only when this flag is true, and uses XmlValueKind.Element like
             // ReturnNewItemIds does.
-            if (request.NQ)
+            if (request.MakeItemImmutableSpecified)
             {
-                ValueWriter.Write(writer, request.LQ, "MakeItemImmutable", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
+                ValueWriter.Write(writer, request.MakeItemImmutable, "MakeItemImmutable", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
             }
             if (base.ElementName != null)
             {

@@ -9,7 +9,7 @@ namespace Rebex.Exchange
     /// </summary>
     internal class UpdateItemRequestSerializer : XmlObjectWriter<IBY>
     {
-        private TNW requestSerializer;
+        private BaseRequestXmlWriter requestSerializer;
 
         private TYW folderIdSerializer;
 
@@ -18,7 +18,7 @@ namespace Rebex.Exchange
         public UpdateItemRequestSerializer(string elementName, string xmlNamespace)
 		: base(elementName, xmlNamespace)
 		{
-            this.requestSerializer = TNW.YE(null, xmlNamespace);
+            this.requestSerializer = BaseRequestXmlWriter.GetWriter(null, xmlNamespace);
         }
 
         public static UpdateItemRequestSerializer GetInstance(string elementName, string xmlNamespace)
@@ -38,35 +38,35 @@ namespace Rebex.Exchange
             {
                 writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(base.XmlNamespace), base.ElementName, base.XmlNamespace);
             }
-            this.requestSerializer.WE(writer, request);
+            this.requestSerializer.Write(writer, request);
             // ConflictResolution is always written; the options after it depend on their flags.
-            ValueWriter.Write(writer, (Enum)request.SQ, "ConflictResolution", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Attribute);
+            ValueWriter.Write(writer, (Enum)request.ConflictResolution, "ConflictResolution", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Attribute);
             // Each flag decides on its own whether its value is written, and a value whose flag is
             // false is left out.
-            if (request.ZQ)
+            if (request.MessageDispositionSpecified)
             {
-                ValueWriter.Write(writer, (Enum)request.VQ, "MessageDisposition", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Attribute);
+                ValueWriter.Write(writer, (Enum)request.MessageDisposition, "MessageDisposition", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Attribute);
             }
-            if (request.PQ)
+            if (request.SendMeetingInvitationsOrCancellationsSpecified)
             {
-                ValueWriter.Write(writer, (Enum)request.HQ, "SendMeetingInvitationsOrCancellations", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Attribute);
+                ValueWriter.Write(writer, (Enum)request.SendMeetingInvitationsOrCancellations, "SendMeetingInvitationsOrCancellations", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Attribute);
             }
-            if (request.UQ)
+            if (request.SuppressReadReceiptsSpecified)
             {
-                ValueWriter.Write(writer, request.MW, "SuppressReadReceipts", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Attribute);
+                ValueWriter.Write(writer, request.SuppressReadReceipts, "SuppressReadReceipts", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Attribute);
             }
             // The save folder is written before ItemChanges and is left out when null.
-            if (request.DQ != null)
+            if (request.SavedItemFolderId != null)
             {
-                this.folderIdSerializer = TYW.YE("SavedItemFolderId", "http://schemas.microsoft.com/exchange/services/2006/messages");
-                this.folderIdSerializer.Write(writer, request.DQ);
+                this.folderIdSerializer = TYW.GetWriter("SavedItemFolderId", "http://schemas.microsoft.com/exchange/services/2006/messages");
+                this.folderIdSerializer.Write(writer, request.SavedItemFolderId);
             }
-            if (request.EQ != null)
+            if (request.ItemChanges != null)
             {
                 writer.WriteStartElement("m", "ItemChanges", "http://schemas.microsoft.com/exchange/services/2006/messages");
                 // Every element of the list is written as an ItemChange, with no type filter. An
                 // empty list writes an empty ItemChanges element.
-                foreach (ZVY change in request.EQ)
+                foreach (ZVY change in request.ItemChanges)
                 {
                     this.itemChangeSerializer = ItemChangeSerializer.GetInstance("ItemChange", "http://schemas.microsoft.com/exchange/services/2006/types");
                     this.itemChangeSerializer.Write(writer, change);

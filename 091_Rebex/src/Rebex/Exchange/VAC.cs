@@ -7,53 +7,53 @@ using System.Xml.Serialization;
 namespace Rebex.Exchange
 {
 	/// <summary>
-	/// Reads a TNY by handing the whole target to the shared SAC reader. This compiles only because
-	/// TNY can be passed where SAC expects an ANY.
+	/// Reads a TNY by handing the whole target to the shared BaseResponseMessageReader. This compiles only because
+	/// TNY can be passed where BaseResponseMessageReader expects a BaseResponseMessage.
 	/// </summary>
-	internal class VAC : BE<TNY>
+	internal class VAC : XmlObjectReader<TNY>
 	{
-		private SAC responseSerializer;
+		private BaseResponseMessageReader responseSerializer;
 
 		public VAC(string elementName)
 			: base(elementName)
 		{
-			// The SAC is obtained with a null element name, so every outer reader of this kind
-			// asks ZE.R for the same name.
-			responseSerializer = SAC.UE(null);
+			// The BaseResponseMessageReader is obtained with a null element name, so every outer reader of this kind
+			// asks XmlReaderCache.Find for the same name.
+			responseSerializer = BaseResponseMessageReader.GetReader(null);
 		}
 
-		public static VAC UE(string elementName)
+		public static VAC GetReader(string elementName)
 		{
-			VAC serializer = ZE.R<VAC>(elementName);
+			VAC serializer = XmlReaderCache.Find<VAC>(elementName);
 			if (serializer == null)
 			{
 				serializer = new VAC(elementName);
-				ZE.Q(serializer);
+				XmlReaderCache.Add(serializer);
 			}
 			return serializer;
 		}
 
-		public override void WE(XmlReader reader, TNY target)
+		public override void Read(XmlReader reader, TNY target)
 		{
-			if (OE(reader))
+			if (IsAtStart(reader))
 			{
-				AE(reader);
+				Advance(reader);
 			}
 			do
 			{
 				if (reader.NodeType == XmlNodeType.Element || reader.NodeType == XmlNodeType.Attribute)
 				{
 					_ = reader.LocalName;
-					// SAC reads from this same reader, not from a subtree, so SAC's own loop moves
+					// BaseResponseMessageReader reads from this same reader, not from a subtree, so BaseResponseMessageReader's own loop moves
 					// this reader forward before this loop continues.
-					responseSerializer.WE(reader, target);
+					responseSerializer.Read(reader, target);
 				}
-				if (YE)
+				if (NeedsAdvance)
 				{
-					AE(reader);
+					Advance(reader);
 				}
 			}
-			while (RE(reader));
+			while (HasMoreNodes(reader));
 		}
 	}
 }

@@ -3,17 +3,17 @@ namespace Rebex.Exchange {
 	/// <summary>
 	/// Deserializer for ArrayOfMessages.
 	/// </summary>
-	internal class WOC : BE<VGY> {
-		private ZH messageDeserializer;
+	internal class WOC : XmlObjectReader<VGY> {
+		private MessageReader messageDeserializer;
 		private GF distributionListDeserializer;
 		private CB meetingRequestDeserializer;
-		private XI meetingMessageDeserializer;
+		private MeetingMessageReader meetingMessageDeserializer;
 		private CalendarItemReader calendarItemDeserializer;
-		private MI meetingCancellationDeserializer;
+		private MeetingCancellationReader meetingCancellationDeserializer;
 		private YB postItemDeserializer;
 		private OB taskDeserializer;
-		private ZI contactDeserializer;
-		private VH itemDeserializer;
+		private ContactReader contactDeserializer;
+		private ItemReader itemDeserializer;
 		private DB meetingResponseDeserializer;
 
 		/// <summary>
@@ -22,18 +22,18 @@ namespace Rebex.Exchange {
 		public WOC(string D) : base(D) {
 		}
 
-		public static WOC UE(string D) {
-			WOC wOC = ZE.R<WOC>(D);
+		public static WOC GetReader(string D) {
+			WOC wOC = XmlReaderCache.Find<WOC>(D);
 			if (wOC == null) {
 				wOC = new WOC(D);
-				ZE.Q(wOC);
+				XmlReaderCache.Add(wOC);
 			}
 			return wOC;
 		}
 		
-		public override void WE(System.Xml.XmlReader D, VGY C)  {
-			if (OE(D)) {
-				AE(D);
+		public override void Read(System.Xml.XmlReader D, VGY C)  {
+			if (IsAtStart(D)) {
+				Advance(D);
 			}
 
 			// Starts from the items already in C.D, so repeated calls append rather than replace.
@@ -44,68 +44,68 @@ namespace Rebex.Exchange {
 				if ((D.NodeType == System.Xml.XmlNodeType.Element) || (D.NodeType == System.Xml.XmlNodeType.Attribute)) {
 					switch (D.LocalName) {
 					case "Message":
-						this.messageDeserializer = ZH.UE("Message");
-						list.Add(this.messageDeserializer.WE(D.ReadSubtree()));
-						this.TE(D, "Message");
+						this.messageDeserializer = MessageReader.GetReader("Message");
+						list.Add(this.messageDeserializer.Read(D.ReadSubtree()));
+						this.SkipToEndElement(D, "Message");
 						break;
 					case "DistributionList":
-						this.distributionListDeserializer = GF.UE("DistributionList");
-						list.Add(this.distributionListDeserializer.WE(D.ReadSubtree()));
-						this.TE(D, "DistributionList");
+						this.distributionListDeserializer = GF.GetReader("DistributionList");
+						list.Add(this.distributionListDeserializer.Read(D.ReadSubtree()));
+						this.SkipToEndElement(D, "DistributionList");
 						break;
 					case "MeetingRequest":
-						this.meetingRequestDeserializer = CB.UE("MeetingRequest");
-						list.Add(this.meetingRequestDeserializer.WE(D.ReadSubtree()));
-						this.TE(D, "MeetingRequest");
+						this.meetingRequestDeserializer = CB.GetReader("MeetingRequest");
+						list.Add(this.meetingRequestDeserializer.Read(D.ReadSubtree()));
+						this.SkipToEndElement(D, "MeetingRequest");
 						break;
 					case "MeetingMessage":
-						this.meetingMessageDeserializer = XI.UE("MeetingMessage");
-						list.Add(this.meetingMessageDeserializer.WE(D.ReadSubtree()));
-						this.TE(D, "MeetingMessage");
+						this.meetingMessageDeserializer = MeetingMessageReader.GetReader("MeetingMessage");
+						list.Add(this.meetingMessageDeserializer.Read(D.ReadSubtree()));
+						this.SkipToEndElement(D, "MeetingMessage");
 						break;
 					case "CalendarItem":
-						this.calendarItemDeserializer = CalendarItemReader.UE("CalendarItem");
-						list.Add(this.calendarItemDeserializer.WE(D.ReadSubtree()));
-						this.TE(D, "CalendarItem");
+						this.calendarItemDeserializer = CalendarItemReader.GetReader("CalendarItem");
+						list.Add(this.calendarItemDeserializer.Read(D.ReadSubtree()));
+						this.SkipToEndElement(D, "CalendarItem");
 						break;
 					case "MeetingCancellation":
-						this.meetingCancellationDeserializer = MI.UE("MeetingCancellation");
-						list.Add(this.meetingCancellationDeserializer.WE(D.ReadSubtree()));
-						this.TE(D, "MeetingCancellation");
+						this.meetingCancellationDeserializer = MeetingCancellationReader.GetReader("MeetingCancellation");
+						list.Add(this.meetingCancellationDeserializer.Read(D.ReadSubtree()));
+						this.SkipToEndElement(D, "MeetingCancellation");
 						break;
 					case "PostItem":
-						this.postItemDeserializer = YB.UE("PostItem");
-						list.Add(this.postItemDeserializer.WE(D.ReadSubtree()));
-						this.TE(D, "PostItem");
+						this.postItemDeserializer = YB.GetReader("PostItem");
+						list.Add(this.postItemDeserializer.Read(D.ReadSubtree()));
+						this.SkipToEndElement(D, "PostItem");
 						break;
 					case "Task":
-						this.taskDeserializer = OB.UE("Task");
-						list.Add(this.taskDeserializer.WE(D.ReadSubtree()));
-						this.TE(D, "Task");
+						this.taskDeserializer = OB.GetReader("Task");
+						list.Add(this.taskDeserializer.Read(D.ReadSubtree()));
+						this.SkipToEndElement(D, "Task");
 						break;
-					// Contact uses the same ZI deserializer that IYC uses for a mailbox contact.
+					// Contact uses the same ContactReader that IYC uses for a mailbox contact.
 					case "Contact":
-						this.contactDeserializer = ZI.UE("Contact");
-						list.Add(this.contactDeserializer.WE(D.ReadSubtree()));
-						this.TE(D, "Contact");
+						this.contactDeserializer = ContactReader.GetReader("Contact");
+						list.Add(this.contactDeserializer.Read(D.ReadSubtree()));
+						this.SkipToEndElement(D, "Contact");
 						break;
 					// Item is the generic kind, used when the reply names no more specific type.
 					case "Item":
-						this.itemDeserializer = VH.UE("Item");
-						list.Add(this.itemDeserializer.WE(D.ReadSubtree()));
-						this.TE(D, "Item");
+						this.itemDeserializer = ItemReader.GetReader("Item");
+						list.Add(this.itemDeserializer.Read(D.ReadSubtree()));
+						this.SkipToEndElement(D, "Item");
 						break;
 					case "MeetingResponse":
-						this.meetingResponseDeserializer = DB.UE("MeetingResponse");
-						list.Add(this.meetingResponseDeserializer.WE(D.ReadSubtree()));
-						this.TE(D, "MeetingResponse");
+						this.meetingResponseDeserializer = DB.GetReader("MeetingResponse");
+						list.Add(this.meetingResponseDeserializer.Read(D.ReadSubtree()));
+						this.SkipToEndElement(D, "MeetingResponse");
 						break;
 					}
 				}
-				if (YE) {
-					AE(D);
+				if (NeedsAdvance) {
+					Advance(D);
 				}
-			} while (RE(D));
+			} while (HasMoreNodes(D));
 			// With no matching elements, the result is still an array, not null.
 			C.D = list.ToArray();
 		}

@@ -4,40 +4,40 @@ using System.Collections.Generic;
 
 namespace Rebex.Exchange
 {
-	internal class WZ : BE<VDY>
+	internal class WZ : XmlObjectReader<VDY>
 	{
 		public WZ(string D) : base(D)
 		{
 		}
 
-		public static WZ UE(string D)
+		public static WZ GetReader(string D)
 		{
 			WZ instance;
-			instance = ZE.R<WZ>(D);
+			instance = XmlReaderCache.Find<WZ>(D);
 			if (instance == null)
 			{
 				instance = new WZ(D);
-				ZE.Q(instance);
+				XmlReaderCache.Add(instance);
 			}
 			return instance;
 		}
 
-		public override void WE(XmlReader reader, VDY target)
+		public override void Read(XmlReader reader, VDY target)
 		{
-			if (OE(reader))
+			if (IsAtStart(reader))
 			{
-				AE(reader);
+				Advance(reader);
 			}
-			// The list starts from any array already in D, so new values are appended to it and
+			// The list starts from any array already in Value, so new values are appended to it and
 			// earlier ones are kept.
 			List<string> list;
-			if (target.D == null)
+			if (target.Value == null)
 			{
 				list = new List<string>();
 			}
 			else
 			{
-				list = new List<string>(target.D);
+				list = new List<string>(target.Value);
 			}
 			bool hasNext;
 			do
@@ -62,16 +62,16 @@ namespace Rebex.Exchange
 						list.Add(value);
 					}
 				}
-				if (YE)
+				if (NeedsAdvance)
 				{
-					AE(reader);
+					Advance(reader);
 				}
-				hasNext = RE(reader);
+				hasNext = HasMoreNodes(reader);
 			}
 			while (hasNext);
-			// D is replaced by a new array; with no Value elements it keeps the earlier entries or
+			// Value is replaced by a new array; with no Value elements it keeps the earlier entries or
 			// becomes empty.
-			target.D = list.ToArray();
+			target.Value = list.ToArray();
 		}
 	}
 }

@@ -11,7 +11,7 @@ namespace Rebex.Exchange
 		/// <summary>
 		/// Shared writer for the base part; the same instance serves every call of this singleton.
 		/// </summary>
-		private TNW baseWriter;
+		private BaseRequestXmlWriter baseWriter;
 		private WLW associationWriter;
 		private XGW masterWriter;
 	
@@ -24,13 +24,13 @@ namespace Rebex.Exchange
 				base(qname, ns)
 		{
 			// Passes no element name, so the base part gets no element of its own.
-			this.baseWriter = TNW.YE(null, ns);
+			this.baseWriter = BaseRequestXmlWriter.GetWriter(null, ns);
 		}
 	
 		/// <summary>
 		/// Gets a singleton.
 		/// </summary>
-		public static WZW YE(string qname, string ns)
+		public static WZW GetWriter(string qname, string ns)
 		{
 			// The cache key joins namespace and element name, so the same type with another name
 			// gets a separate writer.
@@ -54,17 +54,17 @@ namespace Rebex.Exchange
 			// With no element name only the content is written, and the caller supplies the
 			// enclosing element.
 			if (this.ElementName != null) writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), this.ElementName, XmlNamespace);
-			this.baseWriter.WE(writer, value);
+			this.baseWriter.Write(writer, value);
 			// Association comes before Master, and either one is left out when it is null.
-			if (value.KR != null)
+			if (value.Association != null)
 			{
-				this.associationWriter = WLW.YE("Association", "http://schemas.microsoft.com/exchange/services/2006/messages");
-				this.associationWriter.WE(writer, value.KR);
+				this.associationWriter = WLW.GetWriter("Association", "http://schemas.microsoft.com/exchange/services/2006/messages");
+				this.associationWriter.WriteObject(writer, value.Association);
 			}
-			if (value.UR != null)
+			if (value.Master != null)
 			{
-				this.masterWriter = XGW.YE("Master", "http://schemas.microsoft.com/exchange/services/2006/messages");
-				this.masterWriter.WE(writer, value.UR);
+				this.masterWriter = XGW.GetWriter("Master", "http://schemas.microsoft.com/exchange/services/2006/messages");
+				this.masterWriter.WriteObject(writer, value.Master);
 			}
 			if (this.ElementName != null) writer.WriteEndElement();
 		}

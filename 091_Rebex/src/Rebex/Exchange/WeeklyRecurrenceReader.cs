@@ -6,32 +6,32 @@ namespace Rebex.Exchange
 	/// Weekly pattern: days of the week and first day of week, plus Interval via the interval
 	/// reader.
 	/// </summary>
-	internal class WeeklyRecurrenceReader : BE<TYY>
+	internal class WeeklyRecurrenceReader : XmlObjectReader<WeeklyRecurrence>
 	{
 		private IntervalRecurrencePatternReader baseReader;
 
 		public WeeklyRecurrenceReader(string name)
 			: base(name)
 		{
-			baseReader = IntervalRecurrencePatternReader.UE(null);
+			baseReader = IntervalRecurrencePatternReader.GetReader(null);
 		}
 
-		public static WeeklyRecurrenceReader UE(string name)
+		public static WeeklyRecurrenceReader GetReader(string name)
 		{
-			WeeklyRecurrenceReader instance = ZE.R<WeeklyRecurrenceReader>(name);
+			WeeklyRecurrenceReader instance = XmlReaderCache.Find<WeeklyRecurrenceReader>(name);
 			if (instance == null)
 			{
 				instance = new WeeklyRecurrenceReader(name);
-				ZE.Q(instance);
+				XmlReaderCache.Add(instance);
 			}
 			return instance;
 		}
 
-		public override void WE(XmlReader reader, TYY pattern)
+		public override void Read(XmlReader reader, WeeklyRecurrence pattern)
 		{
-			if (OE(reader))
+			if (IsAtStart(reader))
 			{
-				AE(reader);
+				Advance(reader);
 			}
 			bool more;
 			do
@@ -47,7 +47,7 @@ namespace Rebex.Exchange
 							reader.Read();
 							text = reader.Value;
 							// Both weekday values are stored as raw text without checking.
-							pattern.A = text;
+							pattern.DaysOfWeek = text;
 						}
 					}
 					else if (localName == "FirstDayOfWeek")
@@ -56,19 +56,19 @@ namespace Rebex.Exchange
 						{
 							reader.Read();
 							text = reader.Value;
-							pattern.J = text;
+							pattern.FirstDayOfWeek = text;
 						}
 					}
 					else
 					{
-						baseReader.WE(reader, pattern);
+						baseReader.Read(reader, pattern);
 					}
 				}
-				if (YE)
+				if (NeedsAdvance)
 				{
-					AE(reader);
+					Advance(reader);
 				}
-				more = RE(reader);
+				more = HasMoreNodes(reader);
 			}
 			while (more);
 		}

@@ -30,7 +30,7 @@ namespace Rebex.Exchange
 		/// <param name="ns">The namespace.</param>
 		/// <returns>An instance of a node with the specified name and namespace.</returns>
 		/// <value>An instance of a node with the specified name and namespace.</value>
-		public static XTW YE(String name, String ns)
+		public static XTW GetWriter(String name, String ns)
 		{
 			XTW node = XmlWriterCache.Find<XTW>(ns + "/" + name);
 			if (node == null)
@@ -60,7 +60,7 @@ namespace Rebex.Exchange
 			{
 				// The child namespace is fixed to the types schema, whatever namespace this node
 				// was created with.
-				this.folderIdNode = HBC.YE("FolderId", "http://schemas.microsoft.com/exchange/services/2006/types");
+				this.folderIdNode = HBC.GetWriter("FolderId", "http://schemas.microsoft.com/exchange/services/2006/types");
 				this.folderIdNode.Write(writer, element.D);
 			}
 			if ((this.ElementName != null))

@@ -9,10 +9,10 @@ namespace Rebex.Exchange
 	/// <remarks>	/// See XML reference for AttendeeConflictData documentation.
 	/// </remarks>
 	///<exclude/>
-	internal class XmlWriter_AttendeeConflictData : APC
+	internal class XmlWriter_AttendeeConflictData : XmlObjectWriter
 	{
 		/// <summary>
-		/// This writer derives from XmlWriterBase rather than XmlWriter&lt;T&gt;, so WriteObject
+		/// This writer derives from XmlObjectWriter rather than XmlObjectWriter&lt;T&gt;, so Write
 		/// here is a plain method, not an override.
 		/// </summary>
 		public XmlWriter_AttendeeConflictData(string elementName, string xmlNamespace)
@@ -20,7 +20,7 @@ namespace Rebex.Exchange
 		{
 		}
 
-		public static XmlWriter_AttendeeConflictData YE(string elementName, string xmlNamespace)
+		public static XmlWriter_AttendeeConflictData GetWriter(string elementName, string xmlNamespace)
 		{
 			// one instance for each elementName/xmlNamespace combination is cached
 			// and used for all serializations
@@ -43,7 +43,7 @@ namespace Rebex.Exchange
 		/// </remarks>
 		/// <param name="writer">XmlWriter to write to.</param>
 		/// <param name="value">Object to serialize.</param>
-		public void WE(System.Xml.XmlWriter writer, GLY value)
+		public void Write(System.Xml.XmlWriter writer, GLY value)
 		{
 			// Only the element wrapper is written, and no fields of the value are emitted here.
 			if (this.ElementName != null)

@@ -9,7 +9,7 @@ namespace Rebex.Exchange
 	/// <remarks>	/// See XML reference for CalendarEvent documentation.
 	/// </remarks>
 	///<exclude/>
-	internal class XmlWriter_CalendarEvent : XmlObjectWriter<MLY>
+	internal class XmlWriter_CalendarEvent : XmlObjectWriter<CalendarEvent>
 	{
 		/// <summary>
 		/// This field is overwritten on each call with the cached details writer.
@@ -21,7 +21,7 @@ namespace Rebex.Exchange
 		{
 		}
 
-		public static XmlWriter_CalendarEvent YE(string elementName, string xmlNamespace)
+		public static XmlWriter_CalendarEvent GetWriter(string elementName, string xmlNamespace)
 		{
 			// one instance for each elementName/xmlNamespace combination is cached
 			// and used for all serializations
@@ -44,22 +44,22 @@ namespace Rebex.Exchange
 		/// </remarks>
 		/// <param name="writer">XmlWriter to write to.</param>
 		/// <param name="value">Object to serialize.</param>
-		public override void Write(System.Xml.XmlWriter writer, MLY value)
+		public override void Write(System.Xml.XmlWriter writer, CalendarEvent value)
 		{
 			// The times and BusyType are written unconditionally, while Details appears only when
 			// it is present.
 			if (this.ElementName != null)
 				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(this.XmlNamespace), this.ElementName, this.XmlNamespace);
-			ValueWriter.Write(writer, value.D, "StartTime", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
-			ValueWriter.Write(writer, value.C, "EndTime", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
-			ValueWriter.Write(writer, value.O, "BusyType", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			ValueWriter.Write(writer, value.StartTime, "StartTime", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			ValueWriter.Write(writer, value.EndTime, "EndTime", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			ValueWriter.Write(writer, value.BusyType, "BusyType", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 			// Without details the event carries only its time span and busy status.
-			if (value.A != null)
+			if (value.CalendarEventDetails != null)
 			{
 				// The details element always uses the types namespace, whatever namespace this
 				// writer was created with.
-				detailsWriter = XmlWriter_CalendarEventDetails.YE("CalendarEventDetails", "http://schemas.microsoft.com/exchange/services/2006/types");
-				detailsWriter.Write(writer, value.A);
+				detailsWriter = XmlWriter_CalendarEventDetails.GetWriter("CalendarEventDetails", "http://schemas.microsoft.com/exchange/services/2006/types");
+				detailsWriter.Write(writer, value.CalendarEventDetails);
 			}
 			if (this.ElementName != null)
 				writer.WriteEndElement();

@@ -16,11 +16,11 @@ namespace Rebex.Exchange
 		/// instance used.
 		/// </summary>
 		private ResponseMessageXmlWriter responseMessageWriter;
-		private HAW calendarFolderWriter;
-		private MAW contactsFolderWriter;
-		private CTW foldersFolderWriter;
-		private YTW searchFolderWriter;
-		private WTW tasksFolderWriter;
+		private CalendarFolderXmlWriter calendarFolderWriter;
+		private ContactsFolderXmlWriter contactsFolderWriter;
+		private FolderXmlWriter foldersFolderWriter;
+		private SearchFolderXmlWriter searchFolderWriter;
+		private TasksFolderXmlWriter tasksFolderWriter;
 		public XmlWriter_CreateFolderResponseMessage(string elementName, string xmlNamespace)
 			: base(elementName, xmlNamespace)
 		{
@@ -29,7 +29,7 @@ namespace Rebex.Exchange
 			responseMessageWriter = ResponseMessageXmlWriter.GetWriter(null, xmlNamespace);
 		}
 
-		public static XmlWriter_CreateFolderResponseMessage YE(string elementName, string xmlNamespace)
+		public static XmlWriter_CreateFolderResponseMessage GetWriter(string elementName, string xmlNamespace)
 		{
 			// one instance for each elementName/xmlNamespace combination is cached
 			// and used for all serializations
@@ -59,43 +59,43 @@ namespace Rebex.Exchange
 			// The base response content is written first, ahead of Folders, so it keeps that
 			// position in the output.
 			responseMessageWriter.Write(writer, value);
-			if (value.YA != null)
+			if (value.Folders != null)
 			{
 				// The wrapper is in the messages namespace, while each folder inside it is in the
 				// types namespace.
 				writer.WriteStartElement("m", "Folders", "http://schemas.microsoft.com/exchange/services/2006/messages");
-				foreach (XQY baseValue in value.YA)
+				foreach (XQY baseValue in value.Folders)
 				{
 					// An exact type match is used, so derived folder types are dropped without
 					// error, and the order of the checks does not change the result.
 					if (baseValue.GetType() == typeof(JKY))
 					{
-						foldersFolderWriter = CTW.YE("Folder", "http://schemas.microsoft.com/exchange/services/2006/types");
+						foldersFolderWriter = FolderXmlWriter.GetWriter("Folder", "http://schemas.microsoft.com/exchange/services/2006/types");
 						foldersFolderWriter.Write(writer, (JKY)baseValue);
 						continue;
 					}
-					if (baseValue.GetType() == typeof(QKY))
+					if (baseValue.GetType() == typeof(SearchFolder))
 					{
-						searchFolderWriter = YTW.YE("SearchFolder", "http://schemas.microsoft.com/exchange/services/2006/types");
-						searchFolderWriter.Write(writer, (QKY)baseValue);
+						searchFolderWriter = SearchFolderXmlWriter.GetWriter("SearchFolder", "http://schemas.microsoft.com/exchange/services/2006/types");
+						searchFolderWriter.Write(writer, (SearchFolder)baseValue);
 						continue;
 					}
-					if (baseValue.GetType() == typeof(RKY))
+					if (baseValue.GetType() == typeof(TasksFolder))
 					{
-						tasksFolderWriter = WTW.YE("TasksFolder", "http://schemas.microsoft.com/exchange/services/2006/types");
-						tasksFolderWriter.Write(writer, (RKY)baseValue);
+						tasksFolderWriter = TasksFolderXmlWriter.GetWriter("TasksFolder", "http://schemas.microsoft.com/exchange/services/2006/types");
+						tasksFolderWriter.Write(writer, (TasksFolder)baseValue);
 						continue;
 					}
-					if (baseValue.GetType() == typeof(AKY))
+					if (baseValue.GetType() == typeof(ContactsFolder))
 					{
-						contactsFolderWriter = MAW.YE("ContactsFolder", "http://schemas.microsoft.com/exchange/services/2006/types");
-						contactsFolderWriter.Write(writer, (AKY)baseValue);
+						contactsFolderWriter = ContactsFolderXmlWriter.GetWriter("ContactsFolder", "http://schemas.microsoft.com/exchange/services/2006/types");
+						contactsFolderWriter.Write(writer, (ContactsFolder)baseValue);
 						continue;
 					}
-					if (baseValue.GetType() == typeof(MQY))
+					if (baseValue.GetType() == typeof(CalendarFolder))
 					{
-						calendarFolderWriter = HAW.YE("CalendarFolder", "http://schemas.microsoft.com/exchange/services/2006/types");
-						calendarFolderWriter.Write(writer, (MQY)baseValue);
+						calendarFolderWriter = CalendarFolderXmlWriter.GetWriter("CalendarFolder", "http://schemas.microsoft.com/exchange/services/2006/types");
+						calendarFolderWriter.Write(writer, (CalendarFolder)baseValue);
 						continue;
 					}
 				}

@@ -9,7 +9,7 @@ namespace Rebex.Exchange
 	/// <remarks>	/// See XML reference for DirectoryObject documentation.
 	/// </remarks>
 	///<exclude/>
-	internal class XmlWriter_DirectoryObject : XmlObjectWriter<YNY>
+	internal class XmlWriter_DirectoryObject : XmlObjectWriter<IdentityDetails>
 	{
 		/// <summary>
 		/// This writer keeps no state, so one cached instance can be shared.
@@ -19,7 +19,7 @@ namespace Rebex.Exchange
 		{
 		}
 
-		public static XmlWriter_DirectoryObject YE(string elementName, string xmlNamespace)
+		public static XmlWriter_DirectoryObject GetWriter(string elementName, string xmlNamespace)
 		{
 			// one instance for each elementName/xmlNamespace combination is cached
 			// and used for all serializations
@@ -42,14 +42,14 @@ namespace Rebex.Exchange
 		/// </remarks>
 		/// <param name="writer">XmlWriter to write to.</param>
 		/// <param name="value">Object to serialize.</param>
-		public override void Write(System.Xml.XmlWriter writer, YNY value)
+		public override void Write(System.Xml.XmlWriter writer, IdentityDetails value)
 		{
 			// A null element name writes only the child value.
 			if (this.ElementName != null)
 				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(this.XmlNamespace), this.ElementName, this.XmlNamespace);
 			// The identifier is written without a null check, so how a null value is handled
 			// depends on ValueWriter.
-			ValueWriter.Write(writer, value.D, "ExternalDirectoryObjectId", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			ValueWriter.Write(writer, value.ExternalDirectoryObjectId, "ExternalDirectoryObjectId", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 			if (this.ElementName != null)
 				writer.WriteEndElement();
 		}

@@ -24,7 +24,7 @@ namespace Rebex.Exchange
 			responseMessageWriter = ResponseMessageXmlWriter.GetWriter(null, xmlNamespace);
 		}
 
-		public static XmlWriter_ExportItemsResponseMessage YE(string elementName, string xmlNamespace)
+		public static XmlWriter_ExportItemsResponseMessage GetWriter(string elementName, string xmlNamespace)
 		{
 			// one instance for each elementName/xmlNamespace combination is cached
 			// and used for all serializations
@@ -53,13 +53,13 @@ namespace Rebex.Exchange
 				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(this.XmlNamespace), this.ElementName, this.XmlNamespace);
 			// The order is response fields, then ItemId, then Data.
 			responseMessageWriter.Write(writer, value);
-			if (value.OA != null)
+			if (value.ItemId != null)
 			{
 				itemIdWriter = ItemIdXmlWriter.GetWriter("ItemId", "http://schemas.microsoft.com/exchange/services/2006/messages");
-				itemIdWriter.Write(writer, value.OA);
+				itemIdWriter.Write(writer, value.ItemId);
 			}
 			// Data is written even when ItemId is null, with no check for whether it is present.
-			ValueWriter.Write(writer, value.AA, "Data", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
+			ValueWriter.Write(writer, value.Data, "Data", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
 			if (this.ElementName != null)
 				writer.WriteEndElement();
 		}

@@ -15,11 +15,11 @@ namespace Rebex.Exchange
 		/// Each nested writer is fetched from the shared cache per folder, so these fields only
 		/// hold the last instance used.
 		/// </summary>
-		private WTW tasksFolderWriter;
-		private HAW calendarFolderWriter;
-		private MAW contactsFolderWriter;
-		private CTW folderWriter;
-		private YTW searchFolderWriter;
+		private TasksFolderXmlWriter tasksFolderWriter;
+		private CalendarFolderXmlWriter calendarFolderWriter;
+		private ContactsFolderXmlWriter contactsFolderWriter;
+		private FolderXmlWriter folderWriter;
+		private SearchFolderXmlWriter searchFolderWriter;
 
 		public XmlWriter_FindFolderResponse_Folders(string elementName, string xmlNamespace)
 			: base(elementName, xmlNamespace)
@@ -30,7 +30,7 @@ namespace Rebex.Exchange
 		/// Repeated calls with the same element name and namespace return one shared instance, so
 		/// the writer must keep no per-call state that could leak between serializations.
 		/// </summary>
-		public static XmlWriter_FindFolderResponse_Folders YE(string elementName, string xmlNamespace)
+		public static XmlWriter_FindFolderResponse_Folders GetWriter(string elementName, string xmlNamespace)
 		{
 			// one instance for each elementName/xmlNamespace combination is cached
 			// and used for all serializations
@@ -61,53 +61,53 @@ namespace Rebex.Exchange
 				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(this.XmlNamespace), this.ElementName, this.XmlNamespace);
 			// The paging attributes must come before any child element, because an XmlWriter can
 			// only add attributes while the start tag is still open.
-			if (value.O)
-				ValueWriter.Write(writer, value.C, "IndexedPagingOffset", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
-			if (value.T)
-				ValueWriter.Write(writer, value.A, "NumeratorOffset", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
-			if (value.R)
-				ValueWriter.Write(writer, value.J, "AbsoluteDenominator", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
-			if (value.U)
-				ValueWriter.Write(writer, value.Q, "IncludesLastItemInRange", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
-			if (value.N)
-				ValueWriter.Write(writer, value.L, "TotalItemsInView", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
+			if (value.IndexedPagingOffsetSpecified)
+				ValueWriter.Write(writer, value.IndexedPagingOffset, "IndexedPagingOffset", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
+			if (value.NumeratorOffsetSpecified)
+				ValueWriter.Write(writer, value.NumeratorOffset, "NumeratorOffset", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
+			if (value.AbsoluteDenominatorSpecified)
+				ValueWriter.Write(writer, value.AbsoluteDenominator, "AbsoluteDenominator", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
+			if (value.IncludesLastItemInRangeSpecified)
+				ValueWriter.Write(writer, value.IncludesLastItemInRange, "IncludesLastItemInRange", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
+			if (value.TotalItemsInViewSpecified)
+				ValueWriter.Write(writer, value.TotalItemsInView, "TotalItemsInView", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
 			// A null collection omits the Folders element entirely, while an empty collection
 			// still writes an empty Folders element.
-			if (value.D != null)
+			if (value.Folders != null)
 			{
 				writer.WriteStartElement("t", "Folders", "http://schemas.microsoft.com/exchange/services/2006/types");
-				foreach (XQY baseValue in value.D)
+				foreach (XQY baseValue in value.Folders)
 				{
 					// Matching is by exact runtime type, so a subclass of any of these folder
 					// types matches no branch and is silently skipped.
-					if (baseValue.GetType() == typeof(MQY))
+					if (baseValue.GetType() == typeof(CalendarFolder))
 					{
-						calendarFolderWriter = HAW.YE("CalendarFolder", "http://schemas.microsoft.com/exchange/services/2006/types");
-						calendarFolderWriter.Write(writer, (MQY)baseValue);
+						calendarFolderWriter = CalendarFolderXmlWriter.GetWriter("CalendarFolder", "http://schemas.microsoft.com/exchange/services/2006/types");
+						calendarFolderWriter.Write(writer, (CalendarFolder)baseValue);
 						continue;
 					}
-					if (baseValue.GetType() == typeof(AKY))
+					if (baseValue.GetType() == typeof(ContactsFolder))
 					{
-						contactsFolderWriter = MAW.YE("ContactsFolder", "http://schemas.microsoft.com/exchange/services/2006/types");
-						contactsFolderWriter.Write(writer, (AKY)baseValue);
+						contactsFolderWriter = ContactsFolderXmlWriter.GetWriter("ContactsFolder", "http://schemas.microsoft.com/exchange/services/2006/types");
+						contactsFolderWriter.Write(writer, (ContactsFolder)baseValue);
 						continue;
 					}
 					if (baseValue.GetType() == typeof(JKY))
 					{
-						folderWriter = CTW.YE("Folder", "http://schemas.microsoft.com/exchange/services/2006/types");
+						folderWriter = FolderXmlWriter.GetWriter("Folder", "http://schemas.microsoft.com/exchange/services/2006/types");
 						folderWriter.Write(writer, (JKY)baseValue);
 						continue;
 					}
-					if (baseValue.GetType() == typeof(QKY))
+					if (baseValue.GetType() == typeof(SearchFolder))
 					{
-						searchFolderWriter = YTW.YE("SearchFolder", "http://schemas.microsoft.com/exchange/services/2006/types");
-						searchFolderWriter.Write(writer, (QKY)baseValue);
+						searchFolderWriter = SearchFolderXmlWriter.GetWriter("SearchFolder", "http://schemas.microsoft.com/exchange/services/2006/types");
+						searchFolderWriter.Write(writer, (SearchFolder)baseValue);
 						continue;
 					}
-					if (baseValue.GetType() == typeof(RKY))
+					if (baseValue.GetType() == typeof(TasksFolder))
 					{
-						tasksFolderWriter = WTW.YE("TasksFolder", "http://schemas.microsoft.com/exchange/services/2006/types");
-						tasksFolderWriter.Write(writer, (RKY)baseValue);
+						tasksFolderWriter = TasksFolderXmlWriter.GetWriter("TasksFolder", "http://schemas.microsoft.com/exchange/services/2006/types");
+						tasksFolderWriter.Write(writer, (TasksFolder)baseValue);
 						continue;
 					}
 				}

@@ -20,10 +20,10 @@ namespace Rebex.Exchange
 			: base(elementName, xmlNamespace)
 		{
 			// A null element name makes the base content merge inline.
-			conflictDataWriter = XmlWriter_AttendeeConflictData.YE(null, xmlNamespace);
+			conflictDataWriter = XmlWriter_AttendeeConflictData.GetWriter(null, xmlNamespace);
 		}
 
-		public static XmlWriter_FreeBusyAttendeeConflictData YE(string elementName, string xmlNamespace)
+		public static XmlWriter_FreeBusyAttendeeConflictData GetWriter(string elementName, string xmlNamespace)
 		{
 			// one instance for each elementName/xmlNamespace combination is cached
 			// and used for all serializations
@@ -51,9 +51,9 @@ namespace Rebex.Exchange
 			if (this.ElementName != null)
 				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(this.XmlNamespace), this.ElementName, this.XmlNamespace);
 			// The base part comes first and writes nothing, so BusyType is the only child.
-			conflictDataWriter.WE(writer, value);
+			conflictDataWriter.Write(writer, value);
 			// BusyType is always written, with no check for whether it was specified.
-			ValueWriter.Write(writer, value.T, "BusyType", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			ValueWriter.Write(writer, value.BusyType, "BusyType", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 			if (this.ElementName != null)
 				writer.WriteEndElement();
 		}

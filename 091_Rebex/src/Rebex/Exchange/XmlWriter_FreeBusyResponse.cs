@@ -9,7 +9,7 @@ namespace Rebex.Exchange
 	/// <remarks>	/// See XML reference for FreeBusyResponse documentation.
 	/// </remarks>
 	///<exclude/>
-	internal class XmlWriter_FreeBusyResponse : XmlObjectWriter<CNY>
+	internal class XmlWriter_FreeBusyResponse : XmlObjectWriter<FreeBusyResponse>
 	{
 		/// <summary>
 		/// These fields are filled lazily from the cache and hold no per-call data.
@@ -21,7 +21,7 @@ namespace Rebex.Exchange
 		{
 		}
 
-		public static XmlWriter_FreeBusyResponse YE(string elementName, string xmlNamespace)
+		public static XmlWriter_FreeBusyResponse GetWriter(string elementName, string xmlNamespace)
 		{
 			// one instance for each elementName/xmlNamespace combination is cached
 			// and used for all serializations
@@ -44,22 +44,22 @@ namespace Rebex.Exchange
 		/// </remarks>
 		/// <param name="writer">XmlWriter to write to.</param>
 		/// <param name="value">Object to serialize.</param>
-		public override void Write(System.Xml.XmlWriter writer, CNY value)
+		public override void Write(System.Xml.XmlWriter writer, FreeBusyResponse value)
 		{
 			if (this.ElementName != null)
 				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(this.XmlNamespace), this.ElementName, this.XmlNamespace);
 			// ResponseMessage is written before FreeBusyView, and a child that is null is skipped.
-			if (value.D != null)
+			if (value.ResponseMessage != null)
 			{
 				// Here the response message is written as its own named element, unlike the
 				// null-name merge used in the response message writers.
 				messageWriter = ResponseMessageXmlWriter.GetWriter("ResponseMessage", "http://schemas.microsoft.com/exchange/services/2006/messages");
-				messageWriter.Write(writer, value.D);
+				messageWriter.Write(writer, value.ResponseMessage);
 			}
-			if (value.C != null)
+			if (value.FreeBusyView != null)
 			{
-				viewWriter = XmlWriter_FreeBusyView.YE("FreeBusyView", "http://schemas.microsoft.com/exchange/services/2006/messages");
-				viewWriter.Write(writer, value.C);
+				viewWriter = XmlWriter_FreeBusyView.GetWriter("FreeBusyView", "http://schemas.microsoft.com/exchange/services/2006/messages");
+				viewWriter.Write(writer, value.FreeBusyView);
 			}
 			if (this.ElementName != null)
 				writer.WriteEndElement();

@@ -9,7 +9,7 @@ namespace Rebex.Exchange
 	/// <remarks>	/// See XML reference for GetOofSettings response documentation.
 	/// </remarks>
 	///<exclude/>
-	internal class XmlWriter_GetOofSettingsResponse : XmlObjectWriter<KLY>
+	internal class XmlWriter_GetOofSettingsResponse : XmlObjectWriter<GetUserOofSettingsResponse>
 	{
 		/// <summary>
 		/// These fields are reassigned from the cache on use.
@@ -22,7 +22,7 @@ namespace Rebex.Exchange
 		{
 		}
 
-		public static XmlWriter_GetOofSettingsResponse YE(string elementName, string xmlNamespace)
+		public static XmlWriter_GetOofSettingsResponse GetWriter(string elementName, string xmlNamespace)
 		{
 			// one instance for each elementName/xmlNamespace combination is cached
 			// and used for all serializations
@@ -45,16 +45,16 @@ namespace Rebex.Exchange
 		/// </remarks>
 		/// <param name="writer">XmlWriter to write to.</param>
 		/// <param name="value">Object to serialize.</param>
-		public override void Write(System.Xml.XmlWriter writer, KLY value)
+		public override void Write(System.Xml.XmlWriter writer, GetUserOofSettingsResponse value)
 		{
 			if (this.ElementName != null)
 				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(this.XmlNamespace), this.ElementName, this.XmlNamespace);
 			// The children are written in this order: ResponseMessage, OofSettings, then
 			// AllowExternalOof.
-			if (value.D != null)
+			if (value.ResponseMessage != null)
 			{
 				responseMessageWriter = ResponseMessageXmlWriter.GetWriter("ResponseMessage", "http://schemas.microsoft.com/exchange/services/2006/messages");
-				responseMessageWriter.Write(writer, value.D);
+				responseMessageWriter.Write(writer, value.ResponseMessage);
 			}
 			if (value.C != null)
 			{
@@ -62,14 +62,14 @@ namespace Rebex.Exchange
 				// silently.
 				if (value.C.GetType() == typeof(ULY))
 				{
-					oofSettingsWriter = XmlWriter_OofSettings.YE("OofSettings", "http://schemas.microsoft.com/exchange/services/2006/types");
+					oofSettingsWriter = XmlWriter_OofSettings.GetWriter("OofSettings", "http://schemas.microsoft.com/exchange/services/2006/types");
 					oofSettingsWriter.Write(writer, value.C);
 				}
 			}
 			// AllowExternalOof is written only when it was marked as specified, and it goes in the
 			// messages namespace.
-			if (value.A)
-				ValueWriter.Write(writer, value.O, "AllowExternalOof", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
+			if (value.AllowExternalOofSpecified)
+				ValueWriter.Write(writer, value.AllowExternalOof, "AllowExternalOof", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
 			if (this.ElementName != null)
 				writer.WriteEndElement();
 		}

@@ -9,7 +9,7 @@ namespace Rebex.Exchange
 	/// <remarks>	/// See XML reference for GetUserAvailability response documentation.
 	/// </remarks>
 	///<exclude/>
-	internal class XmlWriter_GetUserAvailabilityResponse : XmlObjectWriter<WNY>
+	internal class XmlWriter_GetUserAvailabilityResponse : XmlObjectWriter<GetUserAvailabilityResponse>
 	{
 		/// <summary>
 		/// Both fields are reassigned from the cache on each use and keep no other state.
@@ -22,7 +22,7 @@ namespace Rebex.Exchange
 		{
 		}
 
-		public static XmlWriter_GetUserAvailabilityResponse YE(string elementName, string xmlNamespace)
+		public static XmlWriter_GetUserAvailabilityResponse GetWriter(string elementName, string xmlNamespace)
 		{
 			// one instance for each elementName/xmlNamespace combination is cached
 			// and used for all serializations
@@ -45,29 +45,29 @@ namespace Rebex.Exchange
 		/// </remarks>
 		/// <param name="writer">XmlWriter to write to.</param>
 		/// <param name="value">Object to serialize.</param>
-		public override void Write(System.Xml.XmlWriter writer, WNY value)
+		public override void Write(System.Xml.XmlWriter writer, GetUserAvailabilityResponse value)
 		{
 			if (this.ElementName != null)
 				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(this.XmlNamespace), this.ElementName, this.XmlNamespace);
 			// A null collection omits FreeBusyResponseArray entirely, while an empty one writes an
 			// empty array.
-			if (value.D != null)
+			if (value.FreeBusyResponseArray != null)
 			{
 				writer.WriteStartElement("m", "FreeBusyResponseArray", "http://schemas.microsoft.com/exchange/services/2006/messages");
-				foreach (CNY item in value.D)
+				foreach (FreeBusyResponse item in value.FreeBusyResponseArray)
 				{
 					// The lookup runs on every iteration but returns the same cached instance each
 					// time.
-					freeBusyResponseWriter = XmlWriter_FreeBusyResponse.YE("FreeBusyResponse", "http://schemas.microsoft.com/exchange/services/2006/messages");
+					freeBusyResponseWriter = XmlWriter_FreeBusyResponse.GetWriter("FreeBusyResponse", "http://schemas.microsoft.com/exchange/services/2006/messages");
 					freeBusyResponseWriter.Write(writer, item);
 				}
 				writer.WriteEndElement();
 			}
 			// SuggestionsResponse follows the free/busy array, so the child order is fixed.
-			if (value.C != null)
+			if (value.SuggestionsResponse != null)
 			{
-				suggestionsResponseWriter = XmlWriter_SuggestionsResponse.YE("SuggestionsResponse", "http://schemas.microsoft.com/exchange/services/2006/messages");
-				suggestionsResponseWriter.Write(writer, value.C);
+				suggestionsResponseWriter = XmlWriter_SuggestionsResponse.GetWriter("SuggestionsResponse", "http://schemas.microsoft.com/exchange/services/2006/messages");
+				suggestionsResponseWriter.Write(writer, value.SuggestionsResponse);
 			}
 			if (this.ElementName != null)
 				writer.WriteEndElement();

@@ -20,10 +20,10 @@ namespace Rebex.Exchange
 			: base(elementName, xmlNamespace)
 		{
 			// A null name makes the base output merge into this element.
-			conflictDataWriter = XmlWriter_AttendeeConflictData.YE(null, xmlNamespace);
+			conflictDataWriter = XmlWriter_AttendeeConflictData.GetWriter(null, xmlNamespace);
 		}
 
-		public static XmlWriter_IndividualAttendeeConflictData YE(string elementName, string xmlNamespace)
+		public static XmlWriter_IndividualAttendeeConflictData GetWriter(string elementName, string xmlNamespace)
 		{
 			// one instance for each elementName/xmlNamespace combination is cached
 			// and used for all serializations
@@ -51,14 +51,14 @@ namespace Rebex.Exchange
 			if (this.ElementName != null)
 				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(this.XmlNamespace), this.ElementName, this.XmlNamespace);
 			// Base data comes first, then the four counts in a fixed order.
-			conflictDataWriter.WE(writer, value);
+			conflictDataWriter.Write(writer, value);
 			// The property names do not match the element names: NumberOfConflicts becomes
 			// NumberOfMembers, and the three below map to NumberOfMembersAvailable,
 			// NumberOfMembersWithConflict and NumberOfMembersWithNoData.
-			ValueWriter.Write(writer, value.D, "NumberOfMembers", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
-			ValueWriter.Write(writer, value.C, "NumberOfMembersAvailable", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
-			ValueWriter.Write(writer, value.O, "NumberOfMembersWithConflict", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
-			ValueWriter.Write(writer, value.A, "NumberOfMembersWithNoData", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			ValueWriter.Write(writer, value.NumberOfMembers, "NumberOfMembers", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			ValueWriter.Write(writer, value.NumberOfMembersAvailable, "NumberOfMembersAvailable", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			ValueWriter.Write(writer, value.NumberOfMembersWithConflict, "NumberOfMembersWithConflict", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			ValueWriter.Write(writer, value.NumberOfMembersWithNoData, "NumberOfMembersWithNoData", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 			if (this.ElementName != null)
 				writer.WriteEndElement();
 		}

@@ -26,7 +26,7 @@ namespace Rebex.Exchange
 		{
 		}
 
-		public static XmlWriter_OofSettings YE(string elementName, string xmlNamespace)
+		public static XmlWriter_OofSettings GetWriter(string elementName, string xmlNamespace)
 		{
 			// one instance for each elementName/xmlNamespace combination is cached
 			// and used for all serializations
@@ -55,25 +55,25 @@ namespace Rebex.Exchange
 				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(this.XmlNamespace), this.ElementName, this.XmlNamespace);
 			// OofState and ExternalAudience are always written, and the child elements after them
 			// are optional.
-			ValueWriter.Write(writer, (Enum)value.D, "OofState", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
-			ValueWriter.Write(writer, (Enum)value.C, "ExternalAudience", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
-			if (value.O != null)
+			ValueWriter.Write(writer, (Enum)value.OofState, "OofState", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			ValueWriter.Write(writer, (Enum)value.ExternalAudience, "ExternalAudience", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			if (value.Duration != null)
 			{
 				durationWriter = DurationSerializer.GetInstance("Duration", "http://schemas.microsoft.com/exchange/services/2006/types");
-				durationWriter.Write(writer, value.O);
+				durationWriter.Write(writer, value.Duration);
 			}
-			if (value.A != null)
+			if (value.InternalReply != null)
 			{
 				// The element name selects a separate cached instance for InternalReply and for
 				// ExternalReply.
 				replyWriter = ReplyBodySerializer.GetInstance("InternalReply", "http://schemas.microsoft.com/exchange/services/2006/types");
-				replyWriter.Write(writer, value.A);
+				replyWriter.Write(writer, value.InternalReply);
 			}
 			// A missing reply is omitted rather than written as an empty element.
-			if (value.T != null)
+			if (value.ExternalReply != null)
 			{
 				replyWriter = ReplyBodySerializer.GetInstance("ExternalReply", "http://schemas.microsoft.com/exchange/services/2006/types");
-				replyWriter.Write(writer, value.T);
+				replyWriter.Write(writer, value.ExternalReply);
 			}
 			if (this.ElementName != null)
 				writer.WriteEndElement();

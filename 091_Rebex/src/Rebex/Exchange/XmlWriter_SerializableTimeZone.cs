@@ -23,7 +23,7 @@ namespace Rebex.Exchange
 		{
 		}
 
-		public static XmlWriter_SerializableTimeZone YE(string elementName, string xmlNamespace)
+		public static XmlWriter_SerializableTimeZone GetWriter(string elementName, string xmlNamespace)
 		{
 			// one instance for each elementName/xmlNamespace combination is cached
 			// and used for all serializations
@@ -51,19 +51,19 @@ namespace Rebex.Exchange
 			if (this.ElementName != null)
 				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(this.XmlNamespace), this.ElementName, this.XmlNamespace);
 			// Bias is always written, before the optional transition elements.
-			ValueWriter.Write(writer, value.D, "Bias", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
-			if (value.C != null)
+			ValueWriter.Write(writer, value.Bias, "Bias", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			if (value.StandardTime != null)
 			{
 				// The element name selects a distinct cached instance, giving StandardTime here
 				// and DaylightTime below.
-				timeZoneTimeWriter = XmlWriter_SerializableTimeZoneTime.YE("StandardTime", "http://schemas.microsoft.com/exchange/services/2006/types");
-				timeZoneTimeWriter.Write(writer, value.C);
+				timeZoneTimeWriter = XmlWriter_SerializableTimeZoneTime.GetWriter("StandardTime", "http://schemas.microsoft.com/exchange/services/2006/types");
+				timeZoneTimeWriter.Write(writer, value.StandardTime);
 			}
 			// With no daylight part, only Bias and StandardTime are written.
-			if (value.O != null)
+			if (value.DaylightTime != null)
 			{
-				timeZoneTimeWriter = XmlWriter_SerializableTimeZoneTime.YE("DaylightTime", "http://schemas.microsoft.com/exchange/services/2006/types");
-				timeZoneTimeWriter.Write(writer, value.O);
+				timeZoneTimeWriter = XmlWriter_SerializableTimeZoneTime.GetWriter("DaylightTime", "http://schemas.microsoft.com/exchange/services/2006/types");
+				timeZoneTimeWriter.Write(writer, value.DaylightTime);
 			}
 			if (this.ElementName != null)
 				writer.WriteEndElement();

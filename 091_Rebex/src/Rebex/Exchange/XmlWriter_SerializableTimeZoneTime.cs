@@ -19,7 +19,7 @@ namespace Rebex.Exchange
 		{
 		}
 
-		public static XmlWriter_SerializableTimeZoneTime YE(string elementName, string xmlNamespace)
+		public static XmlWriter_SerializableTimeZoneTime GetWriter(string elementName, string xmlNamespace)
 		{
 			// one instance for each elementName/xmlNamespace combination is cached
 			// and used for all serializations
@@ -47,15 +47,15 @@ namespace Rebex.Exchange
 			if (this.ElementName != null)
 				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(this.XmlNamespace), this.ElementName, this.XmlNamespace);
 			// All six values are written unconditionally and in this order.
-			ValueWriter.Write(writer, value.D, "Bias", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
-			ValueWriter.Write(writer, value.C, "Time", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			ValueWriter.Write(writer, value.Bias, "Bias", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			ValueWriter.Write(writer, value.Time, "Time", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 			// DayOrder and Month are cast to int so that they are written as numbers rather than
 			// as enum names.
-			ValueWriter.Write(writer, (int)value.O, "DayOrder", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
-			ValueWriter.Write(writer, (int)value.A, "Month", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			ValueWriter.Write(writer, (int)value.DayOrder, "DayOrder", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			ValueWriter.Write(writer, (int)value.Month, "Month", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 			// DayOfWeek is passed without a cast, so ValueWriter decides how it is formatted.
-			ValueWriter.Write(writer, value.T, "DayOfWeek", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
-			ValueWriter.Write(writer, value.J, "Year", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			ValueWriter.Write(writer, value.DayOfWeek, "DayOfWeek", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			ValueWriter.Write(writer, value.Year, "Year", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 			if (this.ElementName != null)
 				writer.WriteEndElement();
 		}

@@ -21,7 +21,7 @@ namespace Rebex.Exchange
 		{
 		}
 
-		public static XmlWriter_Suggestions YE(string elementName, string xmlNamespace)
+		public static XmlWriter_Suggestions GetWriter(string elementName, string xmlNamespace)
 		{
 			// one instance for each elementName/xmlNamespace combination is cached
 			// and used for all serializations
@@ -49,18 +49,18 @@ namespace Rebex.Exchange
 			if (this.ElementName != null)
 				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(this.XmlNamespace), this.ElementName, this.XmlNamespace);
 			// Date and DayQuality are always written, before the suggestion array.
-			ValueWriter.Write(writer, value.D, "Date", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
-			ValueWriter.Write(writer, value.C, "DayQuality", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
-			if (value.O != null)
+			ValueWriter.Write(writer, value.Date, "Date", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			ValueWriter.Write(writer, value.DayQuality, "DayQuality", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			if (value.SuggestionArray != null)
 			{
 				// A null Suggestions list omits SuggestionArray, while an empty one writes an
 				// empty array.
 				writer.WriteStartElement("t", "SuggestionArray", "http://schemas.microsoft.com/exchange/services/2006/types");
-				foreach (VLY item in value.O)
+				foreach (VLY item in value.SuggestionArray)
 				{
 					// An empty name still makes the writer open an element, because only a null
 					// name suppresses it.
-					suggestionsViewWriter = XmlWriter_SuggestionsView.YE("", "http://schemas.microsoft.com/exchange/services/2006/types");
+					suggestionsViewWriter = XmlWriter_SuggestionsView.GetWriter("", "http://schemas.microsoft.com/exchange/services/2006/types");
 					suggestionsViewWriter.Write(writer, item);
 				}
 				writer.WriteEndElement();

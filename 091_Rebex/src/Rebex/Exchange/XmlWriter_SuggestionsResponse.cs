@@ -22,7 +22,7 @@ namespace Rebex.Exchange
 		{
 		}
 
-		public static XmlWriter_SuggestionsResponse YE(string elementName, string xmlNamespace)
+		public static XmlWriter_SuggestionsResponse GetWriter(string elementName, string xmlNamespace)
 		{
 			// one instance for each elementName/xmlNamespace combination is cached
 			// and used for all serializations
@@ -49,20 +49,20 @@ namespace Rebex.Exchange
 		{
 			if (this.ElementName != null)
 				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(this.XmlNamespace), this.ElementName, this.XmlNamespace);
-			if (value.D != null)
+			if (value.ResponseMessage != null)
 			{
 				messageWriter = ResponseMessageXmlWriter.GetWriter("ResponseMessage", "http://schemas.microsoft.com/exchange/services/2006/messages");
-				messageWriter.Write(writer, value.D);
+				messageWriter.Write(writer, value.ResponseMessage);
 			}
 			// A null list omits the array element, while an empty list yields an empty array.
-			if (value.C != null)
+			if (value.SuggestionDayResultArray != null)
 			{
 				writer.WriteStartElement("m", "SuggestionDayResultArray", "http://schemas.microsoft.com/exchange/services/2006/messages");
-				foreach (ZLY item in value.C)
+				foreach (ZLY item in value.SuggestionDayResultArray)
 				{
 					// An empty element name is not null, so the Suggestions writer still opens an
 					// element, named with an empty string, for each day.
-					suggestionsWriter = XmlWriter_Suggestions.YE("", "http://schemas.microsoft.com/exchange/services/2006/types");
+					suggestionsWriter = XmlWriter_Suggestions.GetWriter("", "http://schemas.microsoft.com/exchange/services/2006/types");
 					suggestionsWriter.Write(writer, item);
 				}
 				writer.WriteEndElement();

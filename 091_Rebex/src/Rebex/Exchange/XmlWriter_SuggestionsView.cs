@@ -24,7 +24,7 @@ namespace Rebex.Exchange
 		{
 		}
 
-		public static XmlWriter_SuggestionsView YE(string elementName, string xmlNamespace)
+		public static XmlWriter_SuggestionsView GetWriter(string elementName, string xmlNamespace)
 		{
 			// one instance for each elementName/xmlNamespace combination is cached
 			// and used for all serializations
@@ -52,15 +52,15 @@ namespace Rebex.Exchange
 			if (this.ElementName != null)
 				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(this.XmlNamespace), this.ElementName, this.XmlNamespace);
 			// The three scalar values are always written, ahead of the conflict array.
-			ValueWriter.Write(writer, value.D, "MeetingTime", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
-			ValueWriter.Write(writer, value.C, "IsWorkTime", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
-			ValueWriter.Write(writer, value.O, "SuggestionQuality", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			ValueWriter.Write(writer, value.MeetingTime, "MeetingTime", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			ValueWriter.Write(writer, value.IsWorkTime, "IsWorkTime", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			ValueWriter.Write(writer, value.SuggestionQuality, "SuggestionQuality", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 			// A null list omits AttendeeConflictDataArray, while an empty list writes an empty
 			// array.
-			if (value.A != null)
+			if (value.AttendeeConflictDataArray != null)
 			{
 				writer.WriteStartElement("t", "AttendeeConflictDataArray", "http://schemas.microsoft.com/exchange/services/2006/types");
-				foreach (GLY baseValue in value.A)
+				foreach (GLY baseValue in value.AttendeeConflictDataArray)
 				{
 					// Entries are matched by exact type, so subclasses and plain
 					// AttendeeConflictData match no branch and are skipped without output.
@@ -68,25 +68,25 @@ namespace Rebex.Exchange
 					{
 						// An empty name is not null, so each entry is written inside an element
 						// with an empty name.
-						individualDataWriter = XmlWriter_IndividualAttendeeConflictData.YE("", "http://schemas.microsoft.com/exchange/services/2006/types");
+						individualDataWriter = XmlWriter_IndividualAttendeeConflictData.GetWriter("", "http://schemas.microsoft.com/exchange/services/2006/types");
 						individualDataWriter.Write(writer, (LLY)baseValue);
 						continue;
 					}
 					if (baseValue.GetType() == typeof(ELY))
 					{
-						tooBigDataWriter = XmlWriter_TooBigAttendeeConflictData.YE("", "http://schemas.microsoft.com/exchange/services/2006/types");
+						tooBigDataWriter = XmlWriter_TooBigAttendeeConflictData.GetWriter("", "http://schemas.microsoft.com/exchange/services/2006/types");
 						tooBigDataWriter.Write(writer, (ELY)baseValue);
 						continue;
 					}
 					if (baseValue.GetType() == typeof(SLY))
 					{
-						unknownDataWriter = XmlWriter_UnknownAttendeeConflictData.YE("", "http://schemas.microsoft.com/exchange/services/2006/types");
+						unknownDataWriter = XmlWriter_UnknownAttendeeConflictData.GetWriter("", "http://schemas.microsoft.com/exchange/services/2006/types");
 						unknownDataWriter.Write(writer, (SLY)baseValue);
 						continue;
 					}
 					if (baseValue.GetType() == typeof(NLY))
 					{
-						freeBusyDataWriter = XmlWriter_FreeBusyAttendeeConflictData.YE("", "http://schemas.microsoft.com/exchange/services/2006/types");
+						freeBusyDataWriter = XmlWriter_FreeBusyAttendeeConflictData.GetWriter("", "http://schemas.microsoft.com/exchange/services/2006/types");
 						freeBusyDataWriter.Write(writer, (NLY)baseValue);
 						continue;
 					}

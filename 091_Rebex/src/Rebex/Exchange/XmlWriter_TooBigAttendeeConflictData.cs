@@ -20,10 +20,10 @@ namespace Rebex.Exchange
 			: base(elementName, xmlNamespace)
 		{
 			// A null element name merges the base conflict-data output into this element.
-			conflictDataWriter = XmlWriter_AttendeeConflictData.YE(null, xmlNamespace);
+			conflictDataWriter = XmlWriter_AttendeeConflictData.GetWriter(null, xmlNamespace);
 		}
 
-		public static XmlWriter_TooBigAttendeeConflictData YE(string elementName, string xmlNamespace)
+		public static XmlWriter_TooBigAttendeeConflictData GetWriter(string elementName, string xmlNamespace)
 		{
 			// one instance for each elementName/xmlNamespace combination is cached
 			// and used for all serializations
@@ -52,7 +52,7 @@ namespace Rebex.Exchange
 				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(this.XmlNamespace), this.ElementName, this.XmlNamespace);
 			// The base writer writes nothing when given a null name, so the output is only this
 			// element, with no children.
-			conflictDataWriter.WE(writer, value);
+			conflictDataWriter.Write(writer, value);
 			if (this.ElementName != null)
 				writer.WriteEndElement();
 		}

@@ -21,10 +21,10 @@ namespace Rebex.Exchange
 		{
 			// The base writer is cached with a null element name, so its output is inline and has
 			// no element of its own.
-			conflictDataWriter = XmlWriter_AttendeeConflictData.YE(null, xmlNamespace);
+			conflictDataWriter = XmlWriter_AttendeeConflictData.GetWriter(null, xmlNamespace);
 		}
 
-		public static XmlWriter_UnknownAttendeeConflictData YE(string elementName, string xmlNamespace)
+		public static XmlWriter_UnknownAttendeeConflictData GetWriter(string elementName, string xmlNamespace)
 		{
 			// one instance for each elementName/xmlNamespace combination is cached
 			// and used for all serializations
@@ -52,7 +52,7 @@ namespace Rebex.Exchange
 			if (this.ElementName != null)
 				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(this.XmlNamespace), this.ElementName, this.XmlNamespace);
 			// The base part emits nothing, which leaves this element empty.
-			conflictDataWriter.WE(writer, value);
+			conflictDataWriter.Write(writer, value);
 			if (this.ElementName != null)
 				writer.WriteEndElement();
 		}

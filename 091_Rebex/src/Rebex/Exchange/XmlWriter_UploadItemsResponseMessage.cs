@@ -25,7 +25,7 @@ namespace Rebex.Exchange
 			responseMessageWriter = ResponseMessageXmlWriter.GetWriter(null, xmlNamespace);
 		}
 
-		public static XmlWriter_UploadItemsResponseMessage YE(string elementName, string xmlNamespace)
+		public static XmlWriter_UploadItemsResponseMessage GetWriter(string elementName, string xmlNamespace)
 		{
 			// one instance for each elementName/xmlNamespace combination is cached
 			// and used for all serializations
@@ -55,10 +55,10 @@ namespace Rebex.Exchange
 			// The base response fields come before ItemId.
 			responseMessageWriter.Write(writer, value);
 			// A null ItemId is omitted rather than written as an empty element.
-			if (value.OA != null)
+			if (value.ItemId != null)
 			{
 				itemIdWriter = ItemIdXmlWriter.GetWriter("ItemId", "http://schemas.microsoft.com/exchange/services/2006/messages");
-				itemIdWriter.Write(writer, value.OA);
+				itemIdWriter.Write(writer, value.ItemId);
 			}
 			if (this.ElementName != null)
 				writer.WriteEndElement();

@@ -22,7 +22,7 @@ namespace Rebex.Exchange
 		{
 		}
 
-		public static XmlWriter_WorkingHours YE(string elementName, string xmlNamespace)
+		public static XmlWriter_WorkingHours GetWriter(string elementName, string xmlNamespace)
 		{
 			// one instance for each elementName/xmlNamespace combination is cached
 			// and used for all serializations
@@ -50,19 +50,19 @@ namespace Rebex.Exchange
 			if (this.ElementName != null)
 				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(this.XmlNamespace), this.ElementName, this.XmlNamespace);
 			// TimeZone comes before the working periods, and a null time zone is left out.
-			if (value.D != null)
+			if (value.TimeZone != null)
 			{
-				serializableTimeZoneWriter = XmlWriter_SerializableTimeZone.YE("TimeZone", "http://schemas.microsoft.com/exchange/services/2006/types");
-				serializableTimeZoneWriter.Write(writer, value.D);
+				serializableTimeZoneWriter = XmlWriter_SerializableTimeZone.GetWriter("TimeZone", "http://schemas.microsoft.com/exchange/services/2006/types");
+				serializableTimeZoneWriter.Write(writer, value.TimeZone);
 			}
 			// A null list drops WorkingPeriodArray, while an empty list writes an empty array.
-			if (value.C != null)
+			if (value.WorkingPeriodArray != null)
 			{
 				writer.WriteStartElement("t", "WorkingPeriodArray", "http://schemas.microsoft.com/exchange/services/2006/types");
-				foreach (PLY item in value.C)
+				foreach (PLY item in value.WorkingPeriodArray)
 				{
 					// An empty name is distinct from null, so each period still opens an element.
-					workingPeriodWriter = XmlWriter_WorkingPeriod.YE("", "http://schemas.microsoft.com/exchange/services/2006/types");
+					workingPeriodWriter = XmlWriter_WorkingPeriod.GetWriter("", "http://schemas.microsoft.com/exchange/services/2006/types");
 					workingPeriodWriter.Write(writer, item);
 				}
 				writer.WriteEndElement();

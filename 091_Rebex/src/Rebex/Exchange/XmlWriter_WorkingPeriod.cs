@@ -19,7 +19,7 @@ namespace Rebex.Exchange
 		{
 		}
 
-		public static XmlWriter_WorkingPeriod YE(string elementName, string xmlNamespace)
+		public static XmlWriter_WorkingPeriod GetWriter(string elementName, string xmlNamespace)
 		{
 			// one instance for each elementName/xmlNamespace combination is cached
 			// and used for all serializations
@@ -47,11 +47,11 @@ namespace Rebex.Exchange
 			if (this.ElementName != null)
 				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(this.XmlNamespace), this.ElementName, this.XmlNamespace);
 			// All three values are written unconditionally and in this order.
-			ValueWriter.Write(writer, value.D, "DayOfWeek", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			ValueWriter.Write(writer, value.DayOfWeek, "DayOfWeek", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 			// Start and end times are counted in minutes, for example 480 to 1020 for a period
 			// from 08:00 to 17:00.
-			ValueWriter.Write(writer, value.C, "StartTimeInMinutes", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
-			ValueWriter.Write(writer, value.O, "EndTimeInMinutes", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			ValueWriter.Write(writer, value.StartTimeInMinutes, "StartTimeInMinutes", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			ValueWriter.Write(writer, value.EndTimeInMinutes, "EndTimeInMinutes", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 			if (this.ElementName != null)
 				writer.WriteEndElement();
 		}

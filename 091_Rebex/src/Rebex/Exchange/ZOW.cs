@@ -13,7 +13,7 @@ namespace Rebex.Exchange
     /// Writes one response element. The shared base content comes first and this class adds no
     /// child elements of its own.
     /// </summary>
-    internal class ZOW : XmlObjectWriter<XRY> {
+    internal class ZOW : XmlObjectWriter<RefreshSharingFolderResponse> {
         private ResponseMessageXmlWriter baseSerializer;
         
         public ZOW(global::System.String elementName, global::System.String xmlNamespace) : 
@@ -27,7 +27,7 @@ namespace Rebex.Exchange
         /// name. A null name produces the same key text as an empty name, because concatenating
         /// null adds nothing.
         /// </summary>
-        public static ZOW YE(global::System.String elementName, global::System.String xmlNamespace) {
+        public static ZOW GetWriter(global::System.String elementName, global::System.String xmlNamespace) {
             ZOW serializer = ((ZOW)(XmlWriterCache.Find<ZOW>((xmlNamespace + ("/" + elementName)))));
             if ((serializer == null)) {
                 serializer = new ZOW(elementName, xmlNamespace);
@@ -41,7 +41,7 @@ namespace Rebex.Exchange
         /// into whatever element is currently open. Derived serializers rely on this to inline base
         /// content inside their own element.
         /// </summary>
-        public override void Write(System.Xml.XmlWriter writer, XRY value) {
+        public override void Write(System.Xml.XmlWriter writer, RefreshSharingFolderResponse value) {
             if ((ElementName != null)) {
                 writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
             }
@@ -58,7 +58,7 @@ namespace Rebex.Exchange
     /// Writes a sharing-data response: the base content, then the encrypted folder data collection,
     /// then the invalid recipients, in that fixed order.
     /// </summary>
-    internal class HOW : XmlObjectWriter<MRY> {
+    internal class HOW : XmlObjectWriter<GetSharingMetadataResponse> {
         private ResponseMessageXmlWriter baseSerializer;
         
         private POW encryptedDataSerializer;
@@ -70,7 +70,7 @@ namespace Rebex.Exchange
             this.baseSerializer = ResponseMessageXmlWriter.GetWriter(null, xmlNamespace);
         }
         
-        public static HOW YE(global::System.String elementName, global::System.String xmlNamespace) {
+        public static HOW GetWriter(global::System.String elementName, global::System.String xmlNamespace) {
             HOW serializer = ((HOW)(XmlWriterCache.Find<HOW>((xmlNamespace + ("/" + elementName)))));
             if ((serializer == null)) {
                 serializer = new HOW(elementName, xmlNamespace);
@@ -83,30 +83,30 @@ namespace Rebex.Exchange
         /// Each array is written only when it is non-null. A null array omits its wrapper element
         /// entirely, while an empty array still writes an empty wrapper.
         /// </summary>
-        public override void Write(System.Xml.XmlWriter writer, MRY value) {
+        public override void Write(System.Xml.XmlWriter writer, GetSharingMetadataResponse value) {
             if ((ElementName != null)) {
                 writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
             }
             this.baseSerializer.Write(writer, value);
-            if ((value.FW != null)) {
+            if ((value.EncryptedSharedFolderDataCollection != null)) {
                 // The collection wrapper is in the messages namespace with the "m" prefix, while
                 // each entry inside it uses the types namespace.
                 writer.WriteStartElement("m", "EncryptedSharedFolderDataCollection", "http://schemas.microsoft.com/exchange/services/2006/messages");
-                for (int i = 0; (i < value.FW.Length); i = (i + 1)) {
-                    // YE returns the cached instance after the first call, so reassigning the
+                for (int i = 0; (i < value.EncryptedSharedFolderDataCollection.Length); i = (i + 1)) {
+                    // GetWriter returns the cached instance after the first call, so reassigning the
                     // field inside the loop keeps reusing the same serializer.
-                    this.encryptedDataSerializer = POW.YE("EncryptedSharedFolderData", "http://schemas.microsoft.com/exchange/services/2006/types");
-                    this.encryptedDataSerializer.Write(writer, value.FW[i]);
+                    this.encryptedDataSerializer = POW.GetWriter("EncryptedSharedFolderData", "http://schemas.microsoft.com/exchange/services/2006/types");
+                    this.encryptedDataSerializer.Write(writer, value.EncryptedSharedFolderDataCollection[i]);
                 }
                 writer.WriteEndElement();
             }
             // Invalid recipients are written after the encrypted data, keeping the order of the
             // two collections fixed.
-            if ((value.XW != null)) {
+            if ((value.InvalidRecipients != null)) {
                 writer.WriteStartElement("m", "InvalidRecipients", "http://schemas.microsoft.com/exchange/services/2006/messages");
-                for (int i = 0; (i < value.XW.Length); i = (i + 1)) {
-                    this.invalidRecipientSerializer = IOW.YE("InvalidRecipient", "http://schemas.microsoft.com/exchange/services/2006/types");
-                    this.invalidRecipientSerializer.Write(writer, value.XW[i]);
+                for (int i = 0; (i < value.InvalidRecipients.Length); i = (i + 1)) {
+                    this.invalidRecipientSerializer = IOW.GetWriter("InvalidRecipient", "http://schemas.microsoft.com/exchange/services/2006/types");
+                    this.invalidRecipientSerializer.Write(writer, value.InvalidRecipients[i]);
                 }
                 writer.WriteEndElement();
             }
@@ -122,7 +122,7 @@ namespace Rebex.Exchange
                 base(elementName, xmlNamespace) {
         }
         
-        public static POW YE(global::System.String elementName, global::System.String xmlNamespace) {
+        public static POW GetWriter(global::System.String elementName, global::System.String xmlNamespace) {
             POW serializer = ((POW)(XmlWriterCache.Find<POW>((xmlNamespace + ("/" + elementName)))));
             if ((serializer == null)) {
                 serializer = new POW(elementName, xmlNamespace);
@@ -147,7 +147,7 @@ namespace Rebex.Exchange
                 base(elementName, xmlNamespace) {
         }
         
-        public static IOW YE(global::System.String elementName, global::System.String xmlNamespace) {
+        public static IOW GetWriter(global::System.String elementName, global::System.String xmlNamespace) {
             IOW serializer = ((IOW)(XmlWriterCache.Find<IOW>((xmlNamespace + ("/" + elementName)))));
             if ((serializer == null)) {
                 serializer = new IOW(elementName, xmlNamespace);
@@ -164,9 +164,9 @@ namespace Rebex.Exchange
             if ((ElementName != null)) {
                 writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
             }
-            ValueWriter.Write(writer, value.D, "SmtpAddress", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
-            ValueWriter.Write(writer, value.C, "ResponseCode", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
-            ValueWriter.Write(writer, value.O, "MessageText", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+            ValueWriter.Write(writer, value.SmtpAddress, "SmtpAddress", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+            ValueWriter.Write(writer, value.ResponseCode, "ResponseCode", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+            ValueWriter.Write(writer, value.MessageText, "MessageText", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             if ((ElementName != null)) {
                 writer.WriteEndElement();
             }
@@ -177,7 +177,7 @@ namespace Rebex.Exchange
     /// Writes the base content followed by a ResponseMessages list. Several response serializers
     /// below reuse this class with a null name to inline that list inside their own element.
     /// </summary>
-    internal class BOW : APC {
+    internal class BOW : XmlObjectWriter {
         private ResponseMessageXmlWriter baseSerializer;
         
         private FOW responseMessageSerializer;
@@ -187,7 +187,7 @@ namespace Rebex.Exchange
             this.baseSerializer = ResponseMessageXmlWriter.GetWriter(null, xmlNamespace);
         }
         
-        public static BOW YE(global::System.String elementName, global::System.String xmlNamespace) {
+        public static BOW GetWriter(global::System.String elementName, global::System.String xmlNamespace) {
             BOW serializer = ((BOW)(XmlWriterCache.Find<BOW>((xmlNamespace + ("/" + elementName)))));
             if ((serializer == null)) {
                 serializer = new BOW(elementName, xmlNamespace);
@@ -200,21 +200,21 @@ namespace Rebex.Exchange
         /// This method does not override a base method. Callers must hold a BOW reference to reach
         /// it.
         /// </summary>
-        public void WE(System.Xml.XmlWriter writer, WQY value) {
+        public void Write(System.Xml.XmlWriter writer, WQY value) {
             if ((ElementName != null)) {
                 writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
             }
             this.baseSerializer.Write(writer, value);
             // A null message array omits the ResponseMessages element. An empty array writes it
             // with no children.
-            if ((value.SW != null)) {
+            if ((value.ResponseMessages != null)) {
                 writer.WriteStartElement("m", "ResponseMessages", "http://schemas.microsoft.com/exchange/services/2006/messages");
-                for (int i = 0; (i < value.SW.Length); i = (i + 1)) {
+                for (int i = 0; (i < value.ResponseMessages.Length); i = (i + 1)) {
                     // Each message is written through a serializer built with an empty element
                     // name rather than null. An empty name is not null, so the ElementName checks
                     // in FOW still pass.
-                    this.responseMessageSerializer = FOW.YE("", "http://schemas.microsoft.com/exchange/services/2006/messages");
-                    this.responseMessageSerializer.Write(writer, value.SW[i]);
+                    this.responseMessageSerializer = FOW.GetWriter("", "http://schemas.microsoft.com/exchange/services/2006/messages");
+                    this.responseMessageSerializer.Write(writer, value.ResponseMessages[i]);
                 }
                 writer.WriteEndElement();
             }
@@ -238,7 +238,7 @@ namespace Rebex.Exchange
             this.baseSerializer = ResponseMessageXmlWriter.GetWriter(null, xmlNamespace);
         }
         
-        public static FOW YE(global::System.String elementName, global::System.String xmlNamespace) {
+        public static FOW GetWriter(global::System.String elementName, global::System.String xmlNamespace) {
             FOW serializer = ((FOW)(XmlWriterCache.Find<FOW>((xmlNamespace + ("/" + elementName)))));
             if ((serializer == null)) {
                 serializer = new FOW(elementName, xmlNamespace);
@@ -253,9 +253,9 @@ namespace Rebex.Exchange
             }
             this.baseSerializer.Write(writer, value);
             // The DelegateUser element is written only when a user is present.
-            if ((value.MW != null)) {
-                this.delegateUserSerializer = XOW.YE("DelegateUser", "http://schemas.microsoft.com/exchange/services/2006/messages");
-                this.delegateUserSerializer.Write(writer, value.MW);
+            if ((value.DelegateUser != null)) {
+                this.delegateUserSerializer = XOW.GetWriter("DelegateUser", "http://schemas.microsoft.com/exchange/services/2006/messages");
+                this.delegateUserSerializer.Write(writer, value.DelegateUser);
             }
             if ((ElementName != null)) {
                 writer.WriteEndElement();
@@ -276,7 +276,7 @@ namespace Rebex.Exchange
                 base(elementName, xmlNamespace) {
         }
         
-        public static XOW YE(global::System.String elementName, global::System.String xmlNamespace) {
+        public static XOW GetWriter(global::System.String elementName, global::System.String xmlNamespace) {
             XOW serializer = ((XOW)(XmlWriterCache.Find<XOW>((xmlNamespace + ("/" + elementName)))));
             if ((serializer == null)) {
                 serializer = new XOW(elementName, xmlNamespace);
@@ -289,21 +289,21 @@ namespace Rebex.Exchange
             if ((ElementName != null)) {
                 writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
             }
-            if ((value.D != null)) {
-                this.userIdSerializer = MOW.YE("UserId", "http://schemas.microsoft.com/exchange/services/2006/types");
-                this.userIdSerializer.Write(writer, value.D);
+            if ((value.UserId != null)) {
+                this.userIdSerializer = MOW.GetWriter("UserId", "http://schemas.microsoft.com/exchange/services/2006/types");
+                this.userIdSerializer.Write(writer, value.UserId);
             }
-            if ((value.C != null)) {
-                this.permissionsSerializer = DAW.YE("DelegatePermissions", "http://schemas.microsoft.com/exchange/services/2006/types");
-                this.permissionsSerializer.Write(writer, value.C);
+            if ((value.DelegatePermissions != null)) {
+                this.permissionsSerializer = DAW.GetWriter("DelegatePermissions", "http://schemas.microsoft.com/exchange/services/2006/types");
+                this.permissionsSerializer.Write(writer, value.DelegatePermissions);
             }
             // The two boolean settings are written only when their companion flags are set. An
             // unset flag omits the element, so the value's default is never sent.
-            if (value.A) {
-                ValueWriter.Write(writer, value.O, "ReceiveCopiesOfMeetingMessages", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+            if (value.ReceiveCopiesOfMeetingMessagesSpecified) {
+                ValueWriter.Write(writer, value.ReceiveCopiesOfMeetingMessages, "ReceiveCopiesOfMeetingMessages", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             }
-            if (value.J) {
-                ValueWriter.Write(writer, value.T, "ViewPrivateItems", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+            if (value.ViewPrivateItemsSpecified) {
+                ValueWriter.Write(writer, value.ViewPrivateItems, "ViewPrivateItems", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             }
             if ((ElementName != null)) {
                 writer.WriteEndElement();
@@ -317,7 +317,7 @@ namespace Rebex.Exchange
                 base(elementName, xmlNamespace) {
         }
         
-        public static MOW YE(global::System.String elementName, global::System.String xmlNamespace) {
+        public static MOW GetWriter(global::System.String elementName, global::System.String xmlNamespace) {
             MOW serializer = ((MOW)(XmlWriterCache.Find<MOW>((xmlNamespace + ("/" + elementName)))));
             if ((serializer == null)) {
                 serializer = new MOW(elementName, xmlNamespace);
@@ -335,13 +335,13 @@ namespace Rebex.Exchange
             if ((ElementName != null)) {
                 writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
             }
-            ValueWriter.Write(writer, value.D, "SID", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
-            ValueWriter.Write(writer, value.C, "PrimarySmtpAddress", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
-            ValueWriter.Write(writer, value.O, "DisplayName", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
-            if (value.T) {
-                ValueWriter.Write(writer, value.A, "DistinguishedUser", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+            ValueWriter.Write(writer, value.SID, "SID", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+            ValueWriter.Write(writer, value.PrimarySmtpAddress, "PrimarySmtpAddress", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+            ValueWriter.Write(writer, value.DisplayName, "DisplayName", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+            if (value.DistinguishedUserSpecified) {
+                ValueWriter.Write(writer, value.DistinguishedUser, "DistinguishedUser", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             }
-            ValueWriter.Write(writer, value.J, "ExternalUserIdentity", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+            ValueWriter.Write(writer, value.ExternalUserIdentity, "ExternalUserIdentity", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             if ((ElementName != null)) {
                 writer.WriteEndElement();
             }
@@ -354,7 +354,7 @@ namespace Rebex.Exchange
                 base(elementName, xmlNamespace) {
         }
         
-        public static DAW YE(global::System.String elementName, global::System.String xmlNamespace) {
+        public static DAW GetWriter(global::System.String elementName, global::System.String xmlNamespace) {
             DAW serializer = ((DAW)(XmlWriterCache.Find<DAW>((xmlNamespace + ("/" + elementName)))));
             if ((serializer == null)) {
                 serializer = new DAW(elementName, xmlNamespace);
@@ -372,23 +372,23 @@ namespace Rebex.Exchange
             if ((ElementName != null)) {
                 writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
             }
-            if (value.C) {
-                ValueWriter.Write(writer, value.D, "CalendarFolderPermissionLevel", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+            if (value.CalendarFolderPermissionLevelSpecified) {
+                ValueWriter.Write(writer, value.CalendarFolderPermissionLevel, "CalendarFolderPermissionLevel", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             }
-            if (value.A) {
-                ValueWriter.Write(writer, value.O, "TasksFolderPermissionLevel", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+            if (value.TasksFolderPermissionLevelSpecified) {
+                ValueWriter.Write(writer, value.TasksFolderPermissionLevel, "TasksFolderPermissionLevel", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             }
-            if (value.J) {
-                ValueWriter.Write(writer, value.T, "InboxFolderPermissionLevel", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+            if (value.InboxFolderPermissionLevelSpecified) {
+                ValueWriter.Write(writer, value.InboxFolderPermissionLevel, "InboxFolderPermissionLevel", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             }
-            if (value.Q) {
-                ValueWriter.Write(writer, value.R, "ContactsFolderPermissionLevel", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+            if (value.ContactsFolderPermissionLevelSpecified) {
+                ValueWriter.Write(writer, value.ContactsFolderPermissionLevel, "ContactsFolderPermissionLevel", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             }
-            if (value.L) {
-                ValueWriter.Write(writer, value.U, "NotesFolderPermissionLevel", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+            if (value.NotesFolderPermissionLevelSpecified) {
+                ValueWriter.Write(writer, value.NotesFolderPermissionLevel, "NotesFolderPermissionLevel", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             }
-            if (value.V) {
-                ValueWriter.Write(writer, value.N, "JournalFolderPermissionLevel", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+            if (value.JournalFolderPermissionLevelSpecified) {
+                ValueWriter.Write(writer, value.JournalFolderPermissionLevel, "JournalFolderPermissionLevel", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             }
             if ((ElementName != null)) {
                 writer.WriteEndElement();
@@ -400,15 +400,15 @@ namespace Rebex.Exchange
     /// This response adds nothing to the ResponseMessages list that BOW writes inline, using a null
     /// name.
     /// </summary>
-    internal class CAW : XmlObjectWriter<JQY> {
+    internal class CAW : XmlObjectWriter<UpdateDelegateResponse> {
         private BOW baseSerializer;
         
         public CAW(global::System.String elementName, global::System.String xmlNamespace) : 
                 base(elementName, xmlNamespace) {
-            this.baseSerializer = BOW.YE(null, xmlNamespace);
+            this.baseSerializer = BOW.GetWriter(null, xmlNamespace);
         }
         
-        public static CAW YE(global::System.String elementName, global::System.String xmlNamespace) {
+        public static CAW GetWriter(global::System.String elementName, global::System.String xmlNamespace) {
             CAW serializer = ((CAW)(XmlWriterCache.Find<CAW>((xmlNamespace + ("/" + elementName)))));
             if ((serializer == null)) {
                 serializer = new CAW(elementName, xmlNamespace);
@@ -417,11 +417,11 @@ namespace Rebex.Exchange
             return serializer;
         }
         
-        public override void Write(System.Xml.XmlWriter writer, JQY value) {
+        public override void Write(System.Xml.XmlWriter writer, UpdateDelegateResponse value) {
             if ((ElementName != null)) {
                 writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
             }
-            this.baseSerializer.WE(writer, value);
+            this.baseSerializer.Write(writer, value);
             if ((ElementName != null)) {
                 writer.WriteEndElement();
             }
@@ -431,15 +431,15 @@ namespace Rebex.Exchange
     /// <summary>
     /// This response adds nothing beyond the inline ResponseMessages list.
     /// </summary>
-    internal class WAW : XmlObjectWriter<RQY> {
+    internal class WAW : XmlObjectWriter<RemoveDelegateResponse> {
         private BOW baseSerializer;
         
         public WAW(global::System.String elementName, global::System.String xmlNamespace) : 
                 base(elementName, xmlNamespace) {
-            this.baseSerializer = BOW.YE(null, xmlNamespace);
+            this.baseSerializer = BOW.GetWriter(null, xmlNamespace);
         }
         
-        public static WAW YE(global::System.String elementName, global::System.String xmlNamespace) {
+        public static WAW GetWriter(global::System.String elementName, global::System.String xmlNamespace) {
             WAW serializer = ((WAW)(XmlWriterCache.Find<WAW>((xmlNamespace + ("/" + elementName)))));
             if ((serializer == null)) {
                 serializer = new WAW(elementName, xmlNamespace);
@@ -448,11 +448,11 @@ namespace Rebex.Exchange
             return serializer;
         }
         
-        public override void Write(System.Xml.XmlWriter writer, RQY value) {
+        public override void Write(System.Xml.XmlWriter writer, RemoveDelegateResponse value) {
             if ((ElementName != null)) {
                 writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
             }
-            this.baseSerializer.WE(writer, value);
+            this.baseSerializer.Write(writer, value);
             if ((ElementName != null)) {
                 writer.WriteEndElement();
             }
@@ -462,15 +462,15 @@ namespace Rebex.Exchange
     /// <summary>
     /// This response adds nothing beyond the inline ResponseMessages list.
     /// </summary>
-    internal class YAW : XmlObjectWriter<QQY> {
+    internal class YAW : XmlObjectWriter<AddDelegateResponse> {
         private BOW baseSerializer;
         
         public YAW(global::System.String elementName, global::System.String xmlNamespace) : 
                 base(elementName, xmlNamespace) {
-            this.baseSerializer = BOW.YE(null, xmlNamespace);
+            this.baseSerializer = BOW.GetWriter(null, xmlNamespace);
         }
         
-        public static YAW YE(global::System.String elementName, global::System.String xmlNamespace) {
+        public static YAW GetWriter(global::System.String elementName, global::System.String xmlNamespace) {
             YAW serializer = ((YAW)(XmlWriterCache.Find<YAW>((xmlNamespace + ("/" + elementName)))));
             if ((serializer == null)) {
                 serializer = new YAW(elementName, xmlNamespace);
@@ -479,11 +479,11 @@ namespace Rebex.Exchange
             return serializer;
         }
         
-        public override void Write(System.Xml.XmlWriter writer, QQY value) {
+        public override void Write(System.Xml.XmlWriter writer, AddDelegateResponse value) {
             if ((ElementName != null)) {
                 writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
             }
-            this.baseSerializer.WE(writer, value);
+            this.baseSerializer.Write(writer, value);
             if ((ElementName != null)) {
                 writer.WriteEndElement();
             }
@@ -493,15 +493,15 @@ namespace Rebex.Exchange
     /// <summary>
     /// Writes the inline ResponseMessages list, then the optional DeliverMeetingRequests element.
     /// </summary>
-    internal class OAW : XmlObjectWriter<KQY> {
+    internal class OAW : XmlObjectWriter<GetDelegateResponse> {
         private BOW baseSerializer;
         
         public OAW(global::System.String elementName, global::System.String xmlNamespace) : 
                 base(elementName, xmlNamespace) {
-            this.baseSerializer = BOW.YE(null, xmlNamespace);
+            this.baseSerializer = BOW.GetWriter(null, xmlNamespace);
         }
         
-        public static OAW YE(global::System.String elementName, global::System.String xmlNamespace) {
+        public static OAW GetWriter(global::System.String elementName, global::System.String xmlNamespace) {
             OAW serializer = ((OAW)(XmlWriterCache.Find<OAW>((xmlNamespace + ("/" + elementName)))));
             if ((serializer == null)) {
                 serializer = new OAW(elementName, xmlNamespace);
@@ -510,15 +510,15 @@ namespace Rebex.Exchange
             return serializer;
         }
         
-        public override void Write(System.Xml.XmlWriter writer, KQY value) {
+        public override void Write(System.Xml.XmlWriter writer, GetDelegateResponse value) {
             if ((ElementName != null)) {
                 writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
             }
-            this.baseSerializer.WE(writer, value);
+            this.baseSerializer.Write(writer, value);
             // DeliverMeetingRequests is written only when its companion flag is set, and it always
             // comes after the response messages.
-            if (value.CY) {
-                ValueWriter.Write(writer, value.DY, "DeliverMeetingRequests", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
+            if (value.DeliverMeetingRequestsSpecified) {
+                ValueWriter.Write(writer, value.DeliverMeetingRequests, "DeliverMeetingRequests", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
             }
             if ((ElementName != null)) {
                 writer.WriteEndElement();
@@ -530,7 +530,7 @@ namespace Rebex.Exchange
     /// Writes an identifier conversion response: the base content, then an optional AlternateId
     /// element in the messages namespace.
     /// </summary>
-    internal class AAW : XmlObjectWriter<UQY> {
+    internal class AAW : XmlObjectWriter<ConvertIdResponseMessage> {
         private ResponseMessageXmlWriter baseSerializer;
         
         private TAW alternateIdSerializer;
@@ -540,7 +540,7 @@ namespace Rebex.Exchange
             this.baseSerializer = ResponseMessageXmlWriter.GetWriter(null, xmlNamespace);
         }
         
-        public static AAW YE(global::System.String elementName, global::System.String xmlNamespace) {
+        public static AAW GetWriter(global::System.String elementName, global::System.String xmlNamespace) {
             AAW serializer = ((AAW)(XmlWriterCache.Find<AAW>((xmlNamespace + ("/" + elementName)))));
             if ((serializer == null)) {
                 serializer = new AAW(elementName, xmlNamespace);
@@ -549,14 +549,14 @@ namespace Rebex.Exchange
             return serializer;
         }
         
-        public override void Write(System.Xml.XmlWriter writer, UQY value) {
+        public override void Write(System.Xml.XmlWriter writer, ConvertIdResponseMessage value) {
             if ((ElementName != null)) {
                 writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
             }
             this.baseSerializer.Write(writer, value);
             if ((value.WY != null)) {
-                this.alternateIdSerializer = TAW.YE("AlternateId", "http://schemas.microsoft.com/exchange/services/2006/messages");
-                this.alternateIdSerializer.WE(writer, value.WY);
+                this.alternateIdSerializer = TAW.GetWriter("AlternateId", "http://schemas.microsoft.com/exchange/services/2006/messages");
+                this.alternateIdSerializer.Write(writer, value.WY);
             }
             if ((ElementName != null)) {
                 writer.WriteEndElement();
@@ -568,13 +568,13 @@ namespace Rebex.Exchange
     /// The base of the alternate-id chain. It writes only the Format value, and JAW, RAW and QAW
     /// each inline it first with a null name.
     /// </summary>
-    internal class TAW : APC {
+    internal class TAW : XmlObjectWriter {
         
         public TAW(global::System.String elementName, global::System.String xmlNamespace) : 
                 base(elementName, xmlNamespace) {
         }
         
-        public static TAW YE(global::System.String elementName, global::System.String xmlNamespace) {
+        public static TAW GetWriter(global::System.String elementName, global::System.String xmlNamespace) {
             TAW serializer = ((TAW)(XmlWriterCache.Find<TAW>((xmlNamespace + ("/" + elementName)))));
             if ((serializer == null)) {
                 serializer = new TAW(elementName, xmlNamespace);
@@ -587,11 +587,11 @@ namespace Rebex.Exchange
         /// This is a plain method rather than an override, so JAW and QAW call it through a TAW
         /// field.
         /// </summary>
-        public void WE(System.Xml.XmlWriter writer, GQY value) {
+        public void Write(System.Xml.XmlWriter writer, GQY value) {
             if ((ElementName != null)) {
                 writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
             }
-            ValueWriter.Write(writer, value.D, "Format", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
+            ValueWriter.Write(writer, value.Format, "Format", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
             if ((ElementName != null)) {
                 writer.WriteEndElement();
             }
@@ -603,10 +603,10 @@ namespace Rebex.Exchange
         
         public JAW(global::System.String elementName, global::System.String xmlNamespace) : 
                 base(elementName, xmlNamespace) {
-            this.baseSerializer = TAW.YE(null, xmlNamespace);
+            this.baseSerializer = TAW.GetWriter(null, xmlNamespace);
         }
         
-        public static JAW YE(global::System.String elementName, global::System.String xmlNamespace) {
+        public static JAW GetWriter(global::System.String elementName, global::System.String xmlNamespace) {
             JAW serializer = ((JAW)(XmlWriterCache.Find<JAW>((xmlNamespace + ("/" + elementName)))));
             if ((serializer == null)) {
                 serializer = new JAW(elementName, xmlNamespace);
@@ -622,8 +622,8 @@ namespace Rebex.Exchange
             if ((ElementName != null)) {
                 writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
             }
-            this.baseSerializer.WE(writer, value);
-            ValueWriter.Write(writer, value.C, "FolderId", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
+            this.baseSerializer.Write(writer, value);
+            ValueWriter.Write(writer, value.FolderId, "FolderId", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
             if ((ElementName != null)) {
                 writer.WriteEndElement();
             }
@@ -635,10 +635,10 @@ namespace Rebex.Exchange
         
         public RAW(global::System.String elementName, global::System.String xmlNamespace) : 
                 base(elementName, xmlNamespace) {
-            this.baseSerializer = JAW.YE(null, xmlNamespace);
+            this.baseSerializer = JAW.GetWriter(null, xmlNamespace);
         }
         
-        public static RAW YE(global::System.String elementName, global::System.String xmlNamespace) {
+        public static RAW GetWriter(global::System.String elementName, global::System.String xmlNamespace) {
             RAW serializer = ((RAW)(XmlWriterCache.Find<RAW>((xmlNamespace + ("/" + elementName)))));
             if ((serializer == null)) {
                 serializer = new RAW(elementName, xmlNamespace);
@@ -655,7 +655,7 @@ namespace Rebex.Exchange
                 writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
             }
             this.baseSerializer.Write(writer, value);
-            ValueWriter.Write(writer, value.O, "ItemId", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
+            ValueWriter.Write(writer, value.ItemId, "ItemId", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
             if ((ElementName != null)) {
                 writer.WriteEndElement();
             }
@@ -667,10 +667,10 @@ namespace Rebex.Exchange
         
         public QAW(global::System.String elementName, global::System.String xmlNamespace) : 
                 base(elementName, xmlNamespace) {
-            this.baseSerializer = TAW.YE(null, xmlNamespace);
+            this.baseSerializer = TAW.GetWriter(null, xmlNamespace);
         }
         
-        public static QAW YE(global::System.String elementName, global::System.String xmlNamespace) {
+        public static QAW GetWriter(global::System.String elementName, global::System.String xmlNamespace) {
             QAW serializer = ((QAW)(XmlWriterCache.Find<QAW>((xmlNamespace + ("/" + elementName)))));
             if ((serializer == null)) {
                 serializer = new QAW(elementName, xmlNamespace);
@@ -687,11 +687,11 @@ namespace Rebex.Exchange
             if ((ElementName != null)) {
                 writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
             }
-            this.baseSerializer.WE(writer, value);
-            ValueWriter.Write(writer, value.A, "Id", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
-            ValueWriter.Write(writer, value.T, "Mailbox", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
-            if (value.R) {
-                ValueWriter.Write(writer, value.J, "IsArchive", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
+            this.baseSerializer.Write(writer, value);
+            ValueWriter.Write(writer, value.Id, "Id", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
+            ValueWriter.Write(writer, value.Mailbox, "Mailbox", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
+            if (value.IsArchiveSpecified) {
+                ValueWriter.Write(writer, value.IsArchive, "IsArchive", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
             }
             if ((ElementName != null)) {
                 writer.WriteEndElement();
@@ -713,7 +713,7 @@ namespace Rebex.Exchange
             this.baseSerializer = ResponseMessageXmlWriter.GetWriter(null, xmlNamespace);
         }
         
-        public static KAW YE(global::System.String elementName, global::System.String xmlNamespace) {
+        public static KAW GetWriter(global::System.String elementName, global::System.String xmlNamespace) {
             KAW serializer = ((KAW)(XmlWriterCache.Find<KAW>((xmlNamespace + ("/" + elementName)))));
             if ((serializer == null)) {
                 serializer = new KAW(elementName, xmlNamespace);
@@ -727,14 +727,14 @@ namespace Rebex.Exchange
                 writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
             }
             this.baseSerializer.Write(writer, value);
-            ValueWriter.Write(writer, value.YY, "SyncState", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
+            ValueWriter.Write(writer, value.SyncState, "SyncState", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
             // IncludesLastItemInRange is written only when its companion flag is set.
-            if (value.AY) {
-                ValueWriter.Write(writer, value.OY, "IncludesLastItemInRange", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
+            if (value.IncludesLastItemInRangeSpecified) {
+                ValueWriter.Write(writer, value.IncludesLastItemInRange, "IncludesLastItemInRange", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
             }
             // A null change list omits the Changes element.
             if ((value.TY != null)) {
-                this.changesSerializer = UAW.YE("Changes", "http://schemas.microsoft.com/exchange/services/2006/messages");
+                this.changesSerializer = UAW.GetWriter("Changes", "http://schemas.microsoft.com/exchange/services/2006/messages");
                 this.changesSerializer.Write(writer, value.TY);
             }
             if ((ElementName != null)) {
@@ -758,7 +758,7 @@ namespace Rebex.Exchange
                 base(elementName, xmlNamespace) {
         }
         
-        public static UAW YE(global::System.String elementName, global::System.String xmlNamespace) {
+        public static UAW GetWriter(global::System.String elementName, global::System.String xmlNamespace) {
             UAW serializer = ((UAW)(XmlWriterCache.Find<UAW>((xmlNamespace + ("/" + elementName)))));
             if ((serializer == null)) {
                 serializer = new UAW(elementName, xmlNamespace);
@@ -791,21 +791,21 @@ namespace Rebex.Exchange
                             }
                             // Create and Update share one serializer class and differ only by
                             // element name, so both require the same object type.
-                            this.itemChangeSerializer = GAW.YE("Create", "http://schemas.microsoft.com/exchange/services/2006/types");
+                            this.itemChangeSerializer = GAW.GetWriter("Create", "http://schemas.microsoft.com/exchange/services/2006/types");
                             this.itemChangeSerializer.Write(writer, ((ZQY)(value.D[i])));
                             break;
                         case ItemsChoiceType2.Delete:
                             if ((value.D[i] is HQY == false)) {
                                 throw new System.InvalidOperationException("Element name does not match its type.");
                             }
-                            this.deleteSerializer = LAW.YE("Delete", "http://schemas.microsoft.com/exchange/services/2006/types");
+                            this.deleteSerializer = LAW.GetWriter("Delete", "http://schemas.microsoft.com/exchange/services/2006/types");
                             this.deleteSerializer.Write(writer, ((HQY)(value.D[i])));
                             break;
                         case ItemsChoiceType2.ReadFlagChange:
                             if ((value.D[i] is PQY == false)) {
                                 throw new System.InvalidOperationException("Element name does not match its type.");
                             }
-                            this.readFlagChangeSerializer = NAW.YE("ReadFlagChange", "http://schemas.microsoft.com/exchange/services/2006/types");
+                            this.readFlagChangeSerializer = NAW.GetWriter("ReadFlagChange", "http://schemas.microsoft.com/exchange/services/2006/types");
                             this.readFlagChangeSerializer.Write(writer, ((PQY)(value.D[i])));
                             break;
                         // Update is handled inside the default branch. Any other choice value
@@ -815,7 +815,7 @@ namespace Rebex.Exchange
                                 if ((value.D[i] is ZQY == false)) {
                                     throw new System.InvalidOperationException("Element name does not match its type.");
                                 }
-                                this.itemChangeSerializer = GAW.YE("Update", "http://schemas.microsoft.com/exchange/services/2006/types");
+                                this.itemChangeSerializer = GAW.GetWriter("Update", "http://schemas.microsoft.com/exchange/services/2006/types");
                                 this.itemChangeSerializer.Write(writer, ((ZQY)(value.D[i])));
                             }
                             break;
@@ -833,25 +833,25 @@ namespace Rebex.Exchange
     /// serializer.
     /// </summary>
     internal class GAW : XmlObjectWriter<ZQY> {
-        private JDW meetingCancellationSerializer;
+        private MeetingCancellationXmlWriter meetingCancellationSerializer;
         
-        private TDW meetingMessageSerializer;
+        private MeetingMessageXmlWriter meetingMessageSerializer;
         
-        private DDW contactSerializer;
+        private ContactXmlWriter contactSerializer;
         
-        private QDW meetingRequestSerializer;
+        private MeetingRequestXmlWriter meetingRequestSerializer;
         
-        private RDW meetingResponseSerializer;
+        private MeetingResponseXmlWriter meetingResponseSerializer;
         
         private CalendarItemXmlWriter calendarItemSerializer;
         
         private DistributionListXmlWriter distributionListSerializer;
         
-        private DXC messageSerializer;
+        private MessageXmlWriter messageSerializer;
         
-        private UDW postItemSerializer;
+        private PostItemXmlWriter postItemSerializer;
         
-        private GDW taskSerializer;
+        private TaskXmlWriter taskSerializer;
         
         private ItemXmlWriter itemSerializer;
         
@@ -859,7 +859,7 @@ namespace Rebex.Exchange
                 base(elementName, xmlNamespace) {
         }
         
-        public static GAW YE(global::System.String elementName, global::System.String xmlNamespace) {
+        public static GAW GetWriter(global::System.String elementName, global::System.String xmlNamespace) {
             GAW serializer = ((GAW)(XmlWriterCache.Find<GAW>((xmlNamespace + ("/" + elementName)))));
             if ((serializer == null)) {
                 serializer = new GAW(elementName, xmlNamespace);
@@ -877,44 +877,44 @@ namespace Rebex.Exchange
             if ((value.D != null)) {
                 // Each check compares against a different exact type, so at most one branch writes
                 // even though the checks are separate ifs rather than else-ifs.
-                if ((value.D.GetType() == typeof(LOY))) {
-                    this.meetingCancellationSerializer = JDW.YE("MeetingCancellation", "http://schemas.microsoft.com/exchange/services/2006/types");
-                    this.meetingCancellationSerializer.Write(writer, ((LOY)(value.D)));
+                if ((value.D.GetType() == typeof(MeetingCancellation))) {
+                    this.meetingCancellationSerializer = MeetingCancellationXmlWriter.GetWriter("MeetingCancellation", "http://schemas.microsoft.com/exchange/services/2006/types");
+                    this.meetingCancellationSerializer.Write(writer, ((MeetingCancellation)(value.D)));
                 }
-                if ((value.D.GetType() == typeof(GOY))) {
-                    this.meetingMessageSerializer = TDW.YE("MeetingMessage", "http://schemas.microsoft.com/exchange/services/2006/types");
-                    this.meetingMessageSerializer.Write(writer, ((GOY)(value.D)));
+                if ((value.D.GetType() == typeof(MeetingMessage))) {
+                    this.meetingMessageSerializer = MeetingMessageXmlWriter.GetWriter("MeetingMessage", "http://schemas.microsoft.com/exchange/services/2006/types");
+                    this.meetingMessageSerializer.Write(writer, ((MeetingMessage)(value.D)));
                 }
                 if ((value.D.GetType() == typeof(TOY))) {
-                    this.contactSerializer = DDW.YE("Contact", "http://schemas.microsoft.com/exchange/services/2006/types");
+                    this.contactSerializer = ContactXmlWriter.GetWriter("Contact", "http://schemas.microsoft.com/exchange/services/2006/types");
                     this.contactSerializer.Write(writer, ((TOY)(value.D)));
                 }
-                if ((value.D.GetType() == typeof(EOY))) {
-                    this.meetingRequestSerializer = QDW.YE("MeetingRequest", "http://schemas.microsoft.com/exchange/services/2006/types");
-                    this.meetingRequestSerializer.Write(writer, ((EOY)(value.D)));
+                if ((value.D.GetType() == typeof(MeetingRequest))) {
+                    this.meetingRequestSerializer = MeetingRequestXmlWriter.GetWriter("MeetingRequest", "http://schemas.microsoft.com/exchange/services/2006/types");
+                    this.meetingRequestSerializer.Write(writer, ((MeetingRequest)(value.D)));
                 }
-                if ((value.D.GetType() == typeof(NOY))) {
-                    this.meetingResponseSerializer = RDW.YE("MeetingResponse", "http://schemas.microsoft.com/exchange/services/2006/types");
-                    this.meetingResponseSerializer.Write(writer, ((NOY)(value.D)));
+                if ((value.D.GetType() == typeof(MeetingResponse))) {
+                    this.meetingResponseSerializer = MeetingResponseXmlWriter.GetWriter("MeetingResponse", "http://schemas.microsoft.com/exchange/services/2006/types");
+                    this.meetingResponseSerializer.Write(writer, ((MeetingResponse)(value.D)));
                 }
-                if ((value.D.GetType() == typeof(FWY))) {
+                if ((value.D.GetType() == typeof(CalendarItem))) {
                     this.calendarItemSerializer = CalendarItemXmlWriter.GetObjectXmlWriter("CalendarItem", "http://schemas.microsoft.com/exchange/services/2006/types");
-                    this.calendarItemSerializer.Write(writer, ((FWY)(value.D)));
+                    this.calendarItemSerializer.Write(writer, ((CalendarItem)(value.D)));
                 }
                 if ((value.D.GetType() == typeof(DistributionList))) {
                     this.distributionListSerializer = DistributionListXmlWriter.GetWriter("DistributionList", "http://schemas.microsoft.com/exchange/services/2006/types");
                     this.distributionListSerializer.Write(writer, ((DistributionList)(value.D)));
                 }
                 if ((value.D.GetType() == typeof(TWY))) {
-                    this.messageSerializer = DXC.YE("Message", "http://schemas.microsoft.com/exchange/services/2006/types");
+                    this.messageSerializer = MessageXmlWriter.GetWriter("Message", "http://schemas.microsoft.com/exchange/services/2006/types");
                     this.messageSerializer.Write(writer, ((TWY)(value.D)));
                 }
-                if ((value.D.GetType() == typeof(VOY))) {
-                    this.postItemSerializer = UDW.YE("PostItem", "http://schemas.microsoft.com/exchange/services/2006/types");
-                    this.postItemSerializer.Write(writer, ((VOY)(value.D)));
+                if ((value.D.GetType() == typeof(PostItem))) {
+                    this.postItemSerializer = PostItemXmlWriter.GetWriter("PostItem", "http://schemas.microsoft.com/exchange/services/2006/types");
+                    this.postItemSerializer.Write(writer, ((PostItem)(value.D)));
                 }
                 if ((value.D.GetType() == typeof(ZOY))) {
-                    this.taskSerializer = GDW.YE("Task", "http://schemas.microsoft.com/exchange/services/2006/types");
+                    this.taskSerializer = TaskXmlWriter.GetWriter("Task", "http://schemas.microsoft.com/exchange/services/2006/types");
                     this.taskSerializer.Write(writer, ((ZOY)(value.D)));
                 }
                 // This branch handles the generic item type and passes the value without a cast.
@@ -936,7 +936,7 @@ namespace Rebex.Exchange
                 base(elementName, xmlNamespace) {
         }
         
-        public static LAW YE(global::System.String elementName, global::System.String xmlNamespace) {
+        public static LAW GetWriter(global::System.String elementName, global::System.String xmlNamespace) {
             LAW serializer = ((LAW)(XmlWriterCache.Find<LAW>((xmlNamespace + ("/" + elementName)))));
             if ((serializer == null)) {
                 serializer = new LAW(elementName, xmlNamespace);
@@ -970,7 +970,7 @@ namespace Rebex.Exchange
                 base(elementName, xmlNamespace) {
         }
         
-        public static NAW YE(global::System.String elementName, global::System.String xmlNamespace) {
+        public static NAW GetWriter(global::System.String elementName, global::System.String xmlNamespace) {
             NAW serializer = ((NAW)(XmlWriterCache.Find<NAW>((xmlNamespace + ("/" + elementName)))));
             if ((serializer == null)) {
                 serializer = new NAW(elementName, xmlNamespace);
@@ -990,7 +990,7 @@ namespace Rebex.Exchange
                 this.itemIdSerializer = ItemIdXmlWriter.GetWriter("ItemId", "http://schemas.microsoft.com/exchange/services/2006/types");
                 this.itemIdSerializer.Write(writer, value.D);
             }
-            ValueWriter.Write(writer, value.C, "IsRead", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+            ValueWriter.Write(writer, value.IsRead, "IsRead", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             if ((ElementName != null)) {
                 writer.WriteEndElement();
             }
@@ -1011,7 +1011,7 @@ namespace Rebex.Exchange
             this.baseSerializer = ResponseMessageXmlWriter.GetWriter(null, xmlNamespace);
         }
         
-        public static EAW YE(global::System.String elementName, global::System.String xmlNamespace) {
+        public static EAW GetWriter(global::System.String elementName, global::System.String xmlNamespace) {
             EAW serializer = ((EAW)(XmlWriterCache.Find<EAW>((xmlNamespace + ("/" + elementName)))));
             if ((serializer == null)) {
                 serializer = new EAW(elementName, xmlNamespace);
@@ -1025,13 +1025,13 @@ namespace Rebex.Exchange
                 writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
             }
             this.baseSerializer.Write(writer, value);
-            ValueWriter.Write(writer, value.YY, "SyncState", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
+            ValueWriter.Write(writer, value.SyncState, "SyncState", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
             // IncludesLastFolderInRange is written only when its companion flag is set.
-            if (value.RY) {
-                ValueWriter.Write(writer, value.JY, "IncludesLastFolderInRange", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
+            if (value.IncludesLastFolderInRangeSpecified) {
+                ValueWriter.Write(writer, value.IncludesLastFolderInRange, "IncludesLastFolderInRange", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
             }
             if ((value.TY != null)) {
-                this.changesSerializer = SAW.YE("Changes", "http://schemas.microsoft.com/exchange/services/2006/messages");
+                this.changesSerializer = SAW.GetWriter("Changes", "http://schemas.microsoft.com/exchange/services/2006/messages");
                 this.changesSerializer.Write(writer, value.TY);
             }
             if ((ElementName != null)) {
@@ -1054,7 +1054,7 @@ namespace Rebex.Exchange
                 base(elementName, xmlNamespace) {
         }
         
-        public static SAW YE(global::System.String elementName, global::System.String xmlNamespace) {
+        public static SAW GetWriter(global::System.String elementName, global::System.String xmlNamespace) {
             SAW serializer = ((SAW)(XmlWriterCache.Find<SAW>((xmlNamespace + ("/" + elementName)))));
             if ((serializer == null)) {
                 serializer = new SAW(elementName, xmlNamespace);
@@ -1079,14 +1079,14 @@ namespace Rebex.Exchange
                             if ((value.D[i] is FQY == false)) {
                                 throw new System.InvalidOperationException("Element name does not match its type.");
                             }
-                            this.folderChangeSerializer = VAW.YE("Create", "http://schemas.microsoft.com/exchange/services/2006/types");
+                            this.folderChangeSerializer = VAW.GetWriter("Create", "http://schemas.microsoft.com/exchange/services/2006/types");
                             this.folderChangeSerializer.Write(writer, ((FQY)(value.D[i])));
                             break;
                         case ItemsChoiceType1.Delete:
                             if ((value.D[i] is OUY == false)) {
                                 throw new System.InvalidOperationException("Element name does not match its type.");
                             }
-                            this.deleteSerializer = XTW.YE("Delete", "http://schemas.microsoft.com/exchange/services/2006/types");
+                            this.deleteSerializer = XTW.GetWriter("Delete", "http://schemas.microsoft.com/exchange/services/2006/types");
                             this.deleteSerializer.Write(writer, ((OUY)(value.D[i])));
                             break;
                         // Update is handled in the default branch. Any other choice value is
@@ -1096,7 +1096,7 @@ namespace Rebex.Exchange
                                 if ((value.D[i] is FQY == false)) {
                                     throw new System.InvalidOperationException("Element name does not match its type.");
                                 }
-                                this.folderChangeSerializer = VAW.YE("Update", "http://schemas.microsoft.com/exchange/services/2006/types");
+                                this.folderChangeSerializer = VAW.GetWriter("Update", "http://schemas.microsoft.com/exchange/services/2006/types");
                                 this.folderChangeSerializer.Write(writer, ((FQY)(value.D[i])));
                             }
                             break;
@@ -1113,21 +1113,21 @@ namespace Rebex.Exchange
     /// Writes one created or updated folder, with the element picked by the exact runtime type.
     /// </summary>
     internal class VAW : XmlObjectWriter<FQY> {
-        private CTW folderSerializer;
+        private FolderXmlWriter folderSerializer;
         
-        private WTW tasksFolderSerializer;
+        private TasksFolderXmlWriter tasksFolderSerializer;
         
-        private HAW calendarFolderSerializer;
+        private CalendarFolderXmlWriter calendarFolderSerializer;
         
-        private MAW contactsFolderSerializer;
+        private ContactsFolderXmlWriter contactsFolderSerializer;
         
-        private YTW searchFolderSerializer;
+        private SearchFolderXmlWriter searchFolderSerializer;
         
         public VAW(global::System.String elementName, global::System.String xmlNamespace) : 
                 base(elementName, xmlNamespace) {
         }
         
-        public static VAW YE(global::System.String elementName, global::System.String xmlNamespace) {
+        public static VAW GetWriter(global::System.String elementName, global::System.String xmlNamespace) {
             VAW serializer = ((VAW)(XmlWriterCache.Find<VAW>((xmlNamespace + ("/" + elementName)))));
             if ((serializer == null)) {
                 serializer = new VAW(elementName, xmlNamespace);
@@ -1144,24 +1144,24 @@ namespace Rebex.Exchange
             // inside the element.
             if ((value.D != null)) {
                 if ((value.D.GetType() == typeof(JKY))) {
-                    this.folderSerializer = CTW.YE("Folder", "http://schemas.microsoft.com/exchange/services/2006/types");
+                    this.folderSerializer = FolderXmlWriter.GetWriter("Folder", "http://schemas.microsoft.com/exchange/services/2006/types");
                     this.folderSerializer.Write(writer, ((JKY)(value.D)));
                 }
-                if ((value.D.GetType() == typeof(RKY))) {
-                    this.tasksFolderSerializer = WTW.YE("TasksFolder", "http://schemas.microsoft.com/exchange/services/2006/types");
-                    this.tasksFolderSerializer.Write(writer, ((RKY)(value.D)));
+                if ((value.D.GetType() == typeof(TasksFolder))) {
+                    this.tasksFolderSerializer = TasksFolderXmlWriter.GetWriter("TasksFolder", "http://schemas.microsoft.com/exchange/services/2006/types");
+                    this.tasksFolderSerializer.Write(writer, ((TasksFolder)(value.D)));
                 }
-                if ((value.D.GetType() == typeof(MQY))) {
-                    this.calendarFolderSerializer = HAW.YE("CalendarFolder", "http://schemas.microsoft.com/exchange/services/2006/types");
-                    this.calendarFolderSerializer.Write(writer, ((MQY)(value.D)));
+                if ((value.D.GetType() == typeof(CalendarFolder))) {
+                    this.calendarFolderSerializer = CalendarFolderXmlWriter.GetWriter("CalendarFolder", "http://schemas.microsoft.com/exchange/services/2006/types");
+                    this.calendarFolderSerializer.Write(writer, ((CalendarFolder)(value.D)));
                 }
-                if ((value.D.GetType() == typeof(AKY))) {
-                    this.contactsFolderSerializer = MAW.YE("ContactsFolder", "http://schemas.microsoft.com/exchange/services/2006/types");
-                    this.contactsFolderSerializer.Write(writer, ((AKY)(value.D)));
+                if ((value.D.GetType() == typeof(ContactsFolder))) {
+                    this.contactsFolderSerializer = ContactsFolderXmlWriter.GetWriter("ContactsFolder", "http://schemas.microsoft.com/exchange/services/2006/types");
+                    this.contactsFolderSerializer.Write(writer, ((ContactsFolder)(value.D)));
                 }
-                if ((value.D.GetType() == typeof(QKY))) {
-                    this.searchFolderSerializer = YTW.YE("SearchFolder", "http://schemas.microsoft.com/exchange/services/2006/types");
-                    this.searchFolderSerializer.Write(writer, ((QKY)(value.D)));
+                if ((value.D.GetType() == typeof(SearchFolder))) {
+                    this.searchFolderSerializer = SearchFolderXmlWriter.GetWriter("SearchFolder", "http://schemas.microsoft.com/exchange/services/2006/types");
+                    this.searchFolderSerializer.Write(writer, ((SearchFolder)(value.D)));
                 }
             }
             if ((ElementName != null)) {

@@ -8,33 +8,33 @@ namespace Rebex.Exchange
 	/// Builds a mailbox search request from its child elements, collecting repeated children such
 	/// as UserMailbox, String and SmtpAddress into arrays.
 	/// </summary>
-	internal class ZUC : Rebex.Exchange.BE<Rebex.Exchange.JPY> // SearchMailboxesRequest
+	internal class ZUC : Rebex.Exchange.XmlObjectReader<Rebex.Exchange.JPY> // SearchMailboxesRequest
 	{
-		private Rebex.Exchange.FQC baseSerializer;
+		private Rebex.Exchange.BaseRequestReader baseSerializer;
 
 		private Rebex.Exchange.NX userMailboxSerializer;
 
 		public ZUC(string name) : base(name)
 		{
-			this.baseSerializer = Rebex.Exchange.FQC.UE(null);
+			this.baseSerializer = Rebex.Exchange.BaseRequestReader.GetReader(null);
 		}
 
-		public static Rebex.Exchange.ZUC UE(string name)
+		public static Rebex.Exchange.ZUC GetReader(string name)
 		{
-			Rebex.Exchange.ZUC instance = Rebex.Exchange.ZE.R<Rebex.Exchange.ZUC>(name);
+			Rebex.Exchange.ZUC instance = Rebex.Exchange.XmlReaderCache.Find<Rebex.Exchange.ZUC>(name);
 			if (instance == null)
 			{
 				instance = new Rebex.Exchange.ZUC(name);
-				Rebex.Exchange.ZE.Q(instance);
+				Rebex.Exchange.XmlReaderCache.Add(instance);
 			}
 			return instance;
 		}
 
-		public override void WE(XmlReader reader, Rebex.Exchange.JPY request)
+		public override void Read(XmlReader reader, Rebex.Exchange.JPY request)
 		{
-			if (base.OE(reader))
+			if (base.IsAtStart(reader))
 			{
-				base.AE(reader);
+				base.Advance(reader);
 			}
 			while (true)
 			{
@@ -79,31 +79,31 @@ namespace Rebex.Exchange
 						// ReadSubtree scopes reading to this element. The outer reader must not be
 						// moved by other code until the subtree reader is done with it.
 						XmlReader subtree = reader.ReadSubtree();
-						List<Rebex.Exchange.WJY> mailboxes = new List<Rebex.Exchange.WJY>();
-						while (JE(subtree))
+						List<Rebex.Exchange.UserMailbox> mailboxes = new List<Rebex.Exchange.UserMailbox>();
+						while (HasSubtreeNodes(subtree))
 						{
 							if (reader.NodeType == XmlNodeType.Element)
 							{
 								string childName;
 								if ((childName = subtree.LocalName) != null && childName == "UserMailbox")
 								{
-									this.userMailboxSerializer = Rebex.Exchange.NX.UE("UserMailbox");
-									mailboxes.Add(this.userMailboxSerializer.WE(subtree.ReadSubtree()));
-									base.TE(reader, "UserMailbox");
+									this.userMailboxSerializer = Rebex.Exchange.NX.GetReader("UserMailbox");
+									mailboxes.Add(this.userMailboxSerializer.Read(subtree.ReadSubtree()));
+									base.SkipToEndElement(reader, "UserMailbox");
 								}
 							}
-							base.AE(subtree);
+							base.Advance(subtree);
 						}
 						// When no matching children are found, the field gets an empty array
 						// rather than null.
-						request.CY = mailboxes.ToArray();
+						request.Mailboxes = mailboxes.ToArray();
 						break;
 					}
 					case 1:
 					{
 						XmlReader subtree = reader.ReadSubtree();
 						List<string> keywords = new List<string>();
-						while (JE(subtree))
+						while (HasSubtreeNodes(subtree))
 						{
 							if (reader.NodeType == XmlNodeType.Element)
 							{
@@ -115,11 +115,11 @@ namespace Rebex.Exchange
 									keywords.Add(text);
 								}
 							}
-							base.AE(subtree);
+							base.Advance(subtree);
 						}
 						// Each String child contributes its first text node. A child with no text
 						// adds whatever Value holds at the next node.
-						request.YO = keywords.ToArray();
+						request.Keywords = keywords.ToArray();
 						break;
 					}
 					case 2:
@@ -127,14 +127,14 @@ namespace Rebex.Exchange
 						{
 							reader.Read();
 							string text = reader.Value;
-							request.GY = text;
+							request.Language = text;
 						}
 						break;
 					case 3:
 					{
 						XmlReader subtree = reader.ReadSubtree();
 						List<string> senders = new List<string>();
-						while (JE(subtree))
+						while (HasSubtreeNodes(subtree))
 						{
 							if (reader.NodeType == XmlNodeType.Element)
 							{
@@ -146,16 +146,16 @@ namespace Rebex.Exchange
 									senders.Add(text);
 								}
 							}
-							base.AE(subtree);
+							base.Advance(subtree);
 						}
-						request.OO = senders.ToArray();
+						request.Senders = senders.ToArray();
 						break;
 					}
 					case 4:
 					{
 						XmlReader subtree = reader.ReadSubtree();
 						List<string> recipients = new List<string>();
-						while (JE(subtree))
+						while (HasSubtreeNodes(subtree))
 						{
 							if (reader.NodeType == XmlNodeType.Element)
 							{
@@ -167,9 +167,9 @@ namespace Rebex.Exchange
 									recipients.Add(text);
 								}
 							}
-							base.AE(subtree);
+							base.Advance(subtree);
 						}
-						request.AO = recipients.ToArray();
+						request.Recipients = recipients.ToArray();
 						break;
 					}
 					case 5:
@@ -180,10 +180,10 @@ namespace Rebex.Exchange
 							// Convert.ToDateTime parses with the current culture, so the same text
 							// can give different dates on differently configured hosts. Unparsable
 							// text throws FormatException.
-							request.TO = Convert.ToDateTime(text);
+							request.FromDate = Convert.ToDateTime(text);
 							// Marks the date as supplied so that the DateTime default is not
 							// mistaken for a real value.
-							request.JO = true;
+							request.FromDateSpecified = true;
 						}
 						break;
 					case 6:
@@ -191,15 +191,15 @@ namespace Rebex.Exchange
 						{
 							reader.Read();
 							string text = reader.Value;
-							request.RO = Convert.ToDateTime(text);
-							request.QO = true;
+							request.ToDate = Convert.ToDateTime(text);
+							request.ToDateSpecified = true;
 						}
 						break;
 					case 7:
 					{
 						XmlReader subtree = reader.ReadSubtree();
 						List<SearchItemKindType> messageTypes = new List<SearchItemKindType>();
-						while (JE(subtree))
+						while (HasSubtreeNodes(subtree))
 						{
 							if (reader.NodeType == XmlNodeType.Element)
 							{
@@ -212,9 +212,9 @@ namespace Rebex.Exchange
 									messageTypes.Add(SearchItemKindTypeParser.Parse(text));
 								}
 							}
-							base.AE(subtree);
+							base.Advance(subtree);
 						}
-						request.KO = messageTypes.ToArray();
+						request.MessageTypes = messageTypes.ToArray();
 						break;
 					}
 					case 8:
@@ -222,8 +222,8 @@ namespace Rebex.Exchange
 						{
 							reader.Read();
 							string text = reader.Value;
-							request.UO = Convert.ToBoolean(text);
-							request.GO = true;
+							request.SearchDumpster = Convert.ToBoolean(text);
+							request.SearchDumpsterSpecified = true;
 						}
 						break;
 					case 9:
@@ -231,8 +231,8 @@ namespace Rebex.Exchange
 						{
 							reader.Read();
 							string text = reader.Value;
-							request.LO = Convert.ToBoolean(text);
-							request.NO = true;
+							request.IncludePersonalArchive = Convert.ToBoolean(text);
+							request.IncludePersonalArchiveSpecified = true;
 						}
 						break;
 					case 10:
@@ -240,22 +240,22 @@ namespace Rebex.Exchange
 						{
 							reader.Read();
 							string text = reader.Value;
-							request.EO = Convert.ToBoolean(text);
-							request.SO = true;
+							request.IncludeUnsearchableItems = Convert.ToBoolean(text);
+							request.IncludeUnsearchableItemsSpecified = true;
 						}
 						break;
 					default:
 						// Names that are not in the table, including those mapped to -1, go to the
 						// shared base reader.
-						this.baseSerializer.WE(reader, request);
+						this.baseSerializer.Read(reader, request);
 						break;
 					}
 				}
-				if (YE)
+				if (NeedsAdvance)
 				{
-					base.AE(reader);
+					base.Advance(reader);
 				}
-				if (!base.RE(reader))
+				if (!base.HasMoreNodes(reader))
 				{
 					break;
 				}

@@ -10,20 +10,20 @@ namespace Rebex.Exchange
 	using Rebex;
 	using System.IO;
 	
-	internal class FDC : HE {
+	internal class FDC : XmlObjectReader {
 	
 		public FDC(string sNamespace) : base(sNamespace) { }
 	
 		/// <summary>
-		/// Instances are cached per namespace through ZE. A cached reader is returned rather than a
+		/// Instances are cached per namespace through XmlReaderCache. A cached reader is returned rather than a
 		/// new one being built, so reader fields hold only per-call scratch state.
 		/// </summary>
-		public static FDC UE(string sNamespace) {
+		public static FDC GetReader(string sNamespace) {
 	       
-			FDC ret = ZE.R<FDC>(sNamespace);
+			FDC ret = XmlReaderCache.Find<FDC>(sNamespace);
 			if(ret == null) {
 				ret = new FDC(sNamespace);
-				ZE.Q(ret);
+				XmlReaderCache.Add(ret);
 			}
 			return ret;
 		}
@@ -35,9 +35,9 @@ namespace Rebex.Exchange
 		/// Shared base reader. Elements other than Format are ignored here, which makes it the end
 		/// of the FolderId and ItemId chains.
 		/// </summary>
-		public void WE(XmlReader reader, GQY o) {
-			if( OE(reader))
-				AE(reader);
+		public void Read(XmlReader reader, GQY o) {
+			if( IsAtStart(reader))
+				Advance(reader);
 			do {
 				switch(reader.NodeType) {
 					case(XmlNodeType.Element):
@@ -45,28 +45,28 @@ namespace Rebex.Exchange
 						switch(reader.LocalName) {
 							case("Format"): {
 								string srValue = reader.ReadContentAsString();
-								o.D = ZVC.D(srValue);
+								o.Format = IdFormatTypeParser.Parse(srValue);
 								break;
 							}						}
 						break;				}
-				if(YE) AE(reader);			} while(RE(reader));		}	}
+				if(NeedsAdvance) Advance(reader);			} while(HasMoreNodes(reader));		}	}
 	
 	
-	internal class XDC : BE<LQY> {
+	internal class XDC : XmlObjectReader<LQY> {
 	
 		private FDC baseReader;
 		
 		public XDC(string sNamespace) : base(sNamespace) {
 			// The base reader is created with a null namespace, so all derived readers share one
 			// cached FDC instance.
-			this.baseReader = FDC.UE(null);	}
+			this.baseReader = FDC.GetReader(null);	}
 	
-		public static XDC UE(string sNamespace) {
+		public static XDC GetReader(string sNamespace) {
 	       
-			XDC ret = ZE.R<XDC>(sNamespace);
+			XDC ret = XmlReaderCache.Find<XDC>(sNamespace);
 			if(ret == null) {
 				ret = new XDC(sNamespace);
-				ZE.Q(ret);
+				XmlReaderCache.Add(ret);
 			}
 			return ret;
 		}
@@ -77,36 +77,36 @@ namespace Rebex.Exchange
 		/// FolderId is taken from the element's text. Everything else is passed down to FDC, so
 		/// Format is set on the same object.
 		/// </summary>
-		public override void WE(XmlReader reader, LQY o) {
-			if( OE(reader))
-				AE(reader);
+		public override void Read(XmlReader reader, LQY o) {
+			if( IsAtStart(reader))
+				Advance(reader);
 			do {
 				switch(reader.NodeType) {
 					case(XmlNodeType.Element):
 					case(XmlNodeType.Attribute):
 						switch(reader.LocalName) {
 							case("FolderId"): {
-								o.C = reader.ReadContentAsString();
+								o.FolderId = reader.ReadContentAsString();
 								break;							}						default:
-							baseReader.WE(reader, o);
+							baseReader.Read(reader, o);
 							break;						}
 						break;				}
-				if(YE) AE(reader);			} while(RE(reader));		}	}
+				if(NeedsAdvance) Advance(reader);			} while(HasMoreNodes(reader));		}	}
 	
 	
-	internal class MDC : BE<NQY> {
+	internal class MDC : XmlObjectReader<NQY> {
 	
 		private XDC baseReader;
 		
 		public MDC(string sNamespace) : base(sNamespace) {
-			this.baseReader = XDC.UE(null);	}
+			this.baseReader = XDC.GetReader(null);	}
 	
-		public static MDC UE(string sNamespace) {
+		public static MDC GetReader(string sNamespace) {
 	       
-			MDC ret = ZE.R<MDC>(sNamespace);
+			MDC ret = XmlReaderCache.Find<MDC>(sNamespace);
 			if(ret == null) {
 				ret = new MDC(sNamespace);
-				ZE.Q(ret);
+				XmlReaderCache.Add(ret);
 			}
 			return ret;
 		}
@@ -117,92 +117,92 @@ namespace Rebex.Exchange
 		/// Unknown names go to XDC and then FDC. The cast lets one object collect ItemId, FolderId
 		/// and Format.
 		/// </summary>
-		public override void WE(XmlReader reader, NQY o) {
-			if( OE(reader))
-				AE(reader);
+		public override void Read(XmlReader reader, NQY o) {
+			if( IsAtStart(reader))
+				Advance(reader);
 			do {
 				switch(reader.NodeType) {
 					case(XmlNodeType.Element):
 					case(XmlNodeType.Attribute):
 						switch(reader.LocalName) {
 							case("ItemId"): {
-								o.O = reader.ReadContentAsString();
+								o.ItemId = reader.ReadContentAsString();
 								break;							}						default:
-							baseReader.WE(reader, (LQY)o);
+							baseReader.Read(reader, (LQY)o);
 							break;						}
 						break;				}
-				if(YE) AE(reader);			} while(RE(reader));		}	}
+				if(NeedsAdvance) Advance(reader);			} while(HasMoreNodes(reader));		}	}
 	
 	
-	internal class DCC : BE<EQY> {
+	internal class DCC : XmlObjectReader<EQY> {
 	
 		private FDC baseReader;
 		
 		public DCC(string sNamespace) : base(sNamespace) {
-			this.baseReader = FDC.UE(null);	}
+			this.baseReader = FDC.GetReader(null);	}
 	
-		public static DCC UE(string sNamespace) {
+		public static DCC GetReader(string sNamespace) {
 	       
-			DCC ret = ZE.R<DCC>(sNamespace);
+			DCC ret = XmlReaderCache.Find<DCC>(sNamespace);
 			if(ret == null) {
 				ret = new DCC(sNamespace);
-				ZE.Q(ret);
+				XmlReaderCache.Add(ret);
 			}
 			return ret;
 		}
 		
 		#pragma warning disable 168
 		
-		public override void WE(XmlReader reader, EQY o) {
-			if( OE(reader))
-				AE(reader);
+		public override void Read(XmlReader reader, EQY o) {
+			if( IsAtStart(reader))
+				Advance(reader);
 			do {
 				switch(reader.NodeType) {
 					case(XmlNodeType.Element):
 					case(XmlNodeType.Attribute):
 						switch(reader.LocalName) {
 							case("Id"): {
-								o.A = reader.ReadContentAsString();
+								o.Id = reader.ReadContentAsString();
 								break;							}							case("Mailbox"): {
-								o.T = reader.ReadContentAsString();
+								o.Mailbox = reader.ReadContentAsString();
 								break;							}							case("IsArchive"): {
 								// o.R flags that IsArchive was present. ReadContentAsBoolean
 								// accepts the xsd forms, including "1" and "0", unlike the
 								// Convert.ToBoolean paths elsewhere.
-								o.J = reader.ReadContentAsBoolean();
-								o.R = true;
+								o.IsArchive = reader.ReadContentAsBoolean();
+								o.IsArchiveSpecified = true;
 								break;							}						default:
-							baseReader.WE(reader, o);
+							baseReader.Read(reader, o);
 							break;						}
 						break;				}
-				if(YE) AE(reader);			} while(RE(reader));		}	}
+				if(NeedsAdvance) Advance(reader);			} while(HasMoreNodes(reader));		}	}
 	
 	
 	// Deserializer [SyncFolderItemsResponse]
-	internal class CCC : BE<SQY> {
+	internal class CCC : XmlObjectReader<SQY> {
 	
-		private CS baseReader;
+		private ResponseMessageReader baseReader;
 		
 		private WCC changesReader;
 		
 		public CCC(string sNamespace) : base(sNamespace) {
-			this.baseReader = CS.UE(null);	}
+			this.baseReader = ResponseMessageReader.GetReader(null);	}
 	
-		public static CCC UE(string sNamespace) {
+		public static CCC GetReader(string sNamespace) {
 	       
-			CCC ret = ZE.R<CCC>(sNamespace);
+			CCC ret = XmlReaderCache.Find<CCC>(sNamespace);
 			if(ret == null) {
 				ret = new CCC(sNamespace);
-				ZE.Q(ret);
+				XmlReaderCache.Add(ret);
 			}
 			return ret;
 		}
 		
 		#pragma warning disable 168
 		
-		public override void WE(XmlReader reader, SQY o) {
-			if( OE(reader))
-				AE(reader);
+		public override void Read(XmlReader reader, SQY o) {
+			if( IsAtStart(reader))
+				Advance(reader);
 			do {
 				switch(reader.NodeType) {
 					case(XmlNodeType.Element):
@@ -214,38 +214,38 @@ namespace Rebex.Exchange
 								if(reader.IsEmptyElement) break;
 								reader.Read();
 								var srValue = reader.Value;
-								o.YY = srValue;
+								o.SyncState = srValue;
 								break;							}							case("IncludesLastItemInRange"): {
 								if(reader.IsEmptyElement) break;
 								reader.Read();
 								var srValue = reader.Value;
-								o.OY = Convert.ToBoolean(srValue);
+								o.IncludesLastItemInRange = Convert.ToBoolean(srValue);
 								// o.AY records that IncludesLastItemInRange was present, so a
 								// false value can be told apart from an absent one.
 								// Convert.ToBoolean throws FormatException on anything other than
 								// "True" or "False" in any letter case, with surrounding
 								// whitespace allowed. That means a schema value such as "1" fails.
-								o.AY = true;
+								o.IncludesLastItemInRangeSpecified = true;
 								break;							}							case("Changes"): {
 								// The reader is fetched from the cache on each element instead of
 								// once, so the field only reflects the most recent lookup.
-								changesReader = WCC.UE("Changes");
-								// ReadSubtree restricts the changes reader to this element. TE
+								changesReader = WCC.GetReader("Changes");
+								// ReadSubtree restricts the changes reader to this element. SkipToEndElement
 								// then advances the outer reader past its end, and skipping this
 								// step would make the loop reparse the inner nodes.
-								o.TY = changesReader.WE(reader.ReadSubtree());
-								TE(reader, "Changes");
+								o.TY = changesReader.Read(reader.ReadSubtree());
+								SkipToEndElement(reader, "Changes");
 								break;							}						default:
-							baseReader.WE(reader, o);
+							baseReader.Read(reader, o);
 							// Names not handled here, such as response-code fields, go to the
-							// shared CS reader.
+							// shared ResponseMessageReader.
 							break;						}
 						break;				}
-				if(YE) AE(reader);			} while(RE(reader));		}	}
+				if(NeedsAdvance) Advance(reader);			} while(HasMoreNodes(reader));		}	}
 	
 	
 	// Deserializer [SyncFolderItemsResponseMessage::Changes]
-	internal class WCC : BE<VQY> {
+	internal class WCC : XmlObjectReader<VQY> {
 	
 		private YCC itemChangeReader;
 		
@@ -255,21 +255,21 @@ namespace Rebex.Exchange
 		
 		public WCC(string sNamespace) : base(sNamespace) {        }
 	
-		public static WCC UE(string sNamespace) {
+		public static WCC GetReader(string sNamespace) {
 	       
-			WCC ret = ZE.R<WCC>(sNamespace);
+			WCC ret = XmlReaderCache.Find<WCC>(sNamespace);
 			if(ret == null) {
 				ret = new WCC(sNamespace);
-				ZE.Q(ret);
+				XmlReaderCache.Add(ret);
 			}
 			return ret;
 		}
 		
 		#pragma warning disable 168
 		
-		public override void WE(XmlReader reader, VQY o) {
-			if( OE(reader))
-				AE(reader);
+		public override void Read(XmlReader reader, VQY o) {
+			if( IsAtStart(reader))
+				Advance(reader);
 			// Items already on o.D and o.C are copied in first, so a second call on the same
 			// object appends to them. Both lists grow in step: items[i] is described by
 			// itemsChoiceType[i], and the arrays must stay equal in length and order for consumers
@@ -282,44 +282,44 @@ namespace Rebex.Exchange
 					case(XmlNodeType.Attribute):
 						switch(reader.LocalName) {
 							case("Update"): {
-								itemChangeReader = YCC.UE("Update");
-								items.Add(itemChangeReader.WE(reader.ReadSubtree()));
-								TE(reader, "Update");
+								itemChangeReader = YCC.GetReader("Update");
+								items.Add(itemChangeReader.Read(reader.ReadSubtree()));
+								SkipToEndElement(reader, "Update");
 								// The choice tag is added only after the subtree has been read and
-								// skipped with TE. If the inner deserializer throws, neither list
+								// skipped with SkipToEndElement. If the inner deserializer throws, neither list
 								// gets the entry, so the pairing stays intact.
 								itemsChoiceType.Add(ItemsChoiceType2.Update);
 								break;							}							case("Delete"): {
-								deleteReader = OCC.UE("Delete");
-								items.Add(deleteReader.WE(reader.ReadSubtree()));
-								TE(reader, "Delete");
+								deleteReader = OCC.GetReader("Delete");
+								items.Add(deleteReader.Read(reader.ReadSubtree()));
+								SkipToEndElement(reader, "Delete");
 								itemsChoiceType.Add(ItemsChoiceType2.Delete);
 								break;							}							case("Create"): {
-								itemChangeReader = YCC.UE("Create");
-								items.Add(itemChangeReader.WE(reader.ReadSubtree()));
-								TE(reader, "Create");
+								itemChangeReader = YCC.GetReader("Create");
+								items.Add(itemChangeReader.Read(reader.ReadSubtree()));
+								SkipToEndElement(reader, "Create");
 								itemsChoiceType.Add(ItemsChoiceType2.Create);
 								break;							}							case("ReadFlagChange"): {
-								readFlagReader = ACC.UE("ReadFlagChange");
-								items.Add(readFlagReader.WE(reader.ReadSubtree()));
-								TE(reader, "ReadFlagChange");
+								readFlagReader = ACC.GetReader("ReadFlagChange");
+								items.Add(readFlagReader.Read(reader.ReadSubtree()));
+								SkipToEndElement(reader, "ReadFlagChange");
 								itemsChoiceType.Add(ItemsChoiceType2.ReadFlagChange);
 								break;							}						}
 						break;				}
-				if(YE) AE(reader);			} while(RE(reader));
+				if(NeedsAdvance) Advance(reader);			} while(HasMoreNodes(reader));
 			o.D = items.ToArray();
 			o.C = itemsChoiceType.ToArray();
 		}	}
 	
 	
 	// Deserializer [SyncFolderItemsResponseMessage::Changes::Create]
-	internal class YCC : BE<ZQY> {
+	internal class YCC : XmlObjectReader<ZQY> {
 	
-		private MI meetingCancellationReader;
+		private MeetingCancellationReader meetingCancellationReader;
 		
-		private XI meetingMessageReader;
+		private MeetingMessageReader meetingMessageReader;
 		
-		private ZI contactReader;
+		private ContactReader contactReader;
 		
 		private CB meetingRequestReader;
 		
@@ -329,22 +329,22 @@ namespace Rebex.Exchange
 		
 		private GF distributionListReader;
 		
-		private ZH messageReader;
+		private MessageReader messageReader;
 		
 		private YB postItemReader;
 		
 		private OB taskReader;
 		
-		private VH itemReader;
+		private ItemReader itemReader;
 		
 		public YCC(string sNamespace) : base(sNamespace) {        }
 	
-		public static YCC UE(string sNamespace) {
+		public static YCC GetReader(string sNamespace) {
 	       
-			YCC ret = ZE.R<YCC>(sNamespace);
+			YCC ret = XmlReaderCache.Find<YCC>(sNamespace);
 			if(ret == null) {
 				ret = new YCC(sNamespace);
-				ZE.Q(ret);
+				XmlReaderCache.Add(ret);
 			}
 			return ret;
 		}
@@ -355,87 +355,87 @@ namespace Rebex.Exchange
 		/// Each recognised child overwrites o.D. If several item elements appear, only the last one
 		/// survives, and unknown element names are ignored.
 		/// </summary>
-		public override void WE(XmlReader reader, ZQY o) {
-			if( OE(reader))
-				AE(reader);
+		public override void Read(XmlReader reader, ZQY o) {
+			if( IsAtStart(reader))
+				Advance(reader);
 			do {
 				switch(reader.NodeType) {
 					case(XmlNodeType.Element):
 					case(XmlNodeType.Attribute):
 					switch(reader.LocalName) {
 					case("MeetingCancellation"):
-						meetingCancellationReader = MI.UE("MeetingCancellation");
-						o.D = meetingCancellationReader.WE(reader.ReadSubtree());
-						TE(reader, "MeetingCancellation");
+						meetingCancellationReader = MeetingCancellationReader.GetReader("MeetingCancellation");
+						o.D = meetingCancellationReader.Read(reader.ReadSubtree());
+						SkipToEndElement(reader, "MeetingCancellation");
 						break;
 					case("MeetingMessage"):
-						meetingMessageReader = XI.UE("MeetingMessage");
-						o.D = meetingMessageReader.WE(reader.ReadSubtree());
-						TE(reader, "MeetingMessage");
+						meetingMessageReader = MeetingMessageReader.GetReader("MeetingMessage");
+						o.D = meetingMessageReader.Read(reader.ReadSubtree());
+						SkipToEndElement(reader, "MeetingMessage");
 						break;
 					case("Contact"):
-						this.contactReader = ZI.UE("Contact");
-						o.D = this.contactReader.WE(reader.ReadSubtree());
-						TE(reader, "Contact");
+						this.contactReader = ContactReader.GetReader("Contact");
+						o.D = this.contactReader.Read(reader.ReadSubtree());
+						SkipToEndElement(reader, "Contact");
 						break;
 					case("MeetingRequest"):
-						meetingRequestReader = CB.UE("MeetingRequest");
-						o.D = meetingRequestReader.WE(reader.ReadSubtree());
-						TE(reader, "MeetingRequest");
+						meetingRequestReader = CB.GetReader("MeetingRequest");
+						o.D = meetingRequestReader.Read(reader.ReadSubtree());
+						SkipToEndElement(reader, "MeetingRequest");
 						break;
 					case("MeetingResponse"):
-						meetingResponseReader = DB.UE("MeetingResponse");
-						o.D = meetingResponseReader.WE(reader.ReadSubtree());
-						TE(reader, "MeetingResponse");
+						meetingResponseReader = DB.GetReader("MeetingResponse");
+						o.D = meetingResponseReader.Read(reader.ReadSubtree());
+						SkipToEndElement(reader, "MeetingResponse");
 						break;
 					case("CalendarItem"):
-						calendarItemReader = CalendarItemReader.UE("CalendarItem");
-						o.D = calendarItemReader.WE(reader.ReadSubtree());
-						TE(reader, "CalendarItem");
+						calendarItemReader = CalendarItemReader.GetReader("CalendarItem");
+						o.D = calendarItemReader.Read(reader.ReadSubtree());
+						SkipToEndElement(reader, "CalendarItem");
 						break;
 					case("DistributionList"):
-						distributionListReader = GF.UE("DistributionList");
-						o.D = distributionListReader.WE(reader.ReadSubtree());
-						TE(reader, "DistributionList");
+						distributionListReader = GF.GetReader("DistributionList");
+						o.D = distributionListReader.Read(reader.ReadSubtree());
+						SkipToEndElement(reader, "DistributionList");
 						break;
 					case("Message"):
-						messageReader = ZH.UE("Message");
-						o.D = messageReader.WE(reader.ReadSubtree());
-						TE(reader, "Message");
+						messageReader = MessageReader.GetReader("Message");
+						o.D = messageReader.Read(reader.ReadSubtree());
+						SkipToEndElement(reader, "Message");
 						break;
 					case("PostItem"):
-						postItemReader = YB.UE("PostItem");
-						o.D = postItemReader.WE(reader.ReadSubtree());
-						TE(reader, "PostItem");
+						postItemReader = YB.GetReader("PostItem");
+						o.D = postItemReader.Read(reader.ReadSubtree());
+						SkipToEndElement(reader, "PostItem");
 						break;
 					case("Task"):
-						taskReader = OB.UE("Task");
-						o.D = taskReader.WE(reader.ReadSubtree());
-						TE(reader, "Task");
+						taskReader = OB.GetReader("Task");
+						o.D = taskReader.Read(reader.ReadSubtree());
+						SkipToEndElement(reader, "Task");
 						break;
 					case("Item"):
-						itemReader = VH.UE("Item");
-						o.D = itemReader.WE(reader.ReadSubtree());
-						TE(reader, "Item");
+						itemReader = ItemReader.GetReader("Item");
+						o.D = itemReader.Read(reader.ReadSubtree());
+						SkipToEndElement(reader, "Item");
 						break;
 					}
 						break;				}
-				if(YE) AE(reader);			} while(RE(reader));		}	}
+				if(NeedsAdvance) Advance(reader);			} while(HasMoreNodes(reader));		}	}
 	
 	
 	// Deserializer [SyncFolderItemsResponseMessage::Changes::Delete]
-	internal class OCC : BE<HQY> {
+	internal class OCC : XmlObjectReader<HQY> {
 	
-		private JS itemIdReader;
+		private ItemIdReader itemIdReader;
 		
 		public OCC(string sNamespace) : base(sNamespace) {        }
 	
-		public static OCC UE(string sNamespace) {
+		public static OCC GetReader(string sNamespace) {
 	       
-			OCC ret = ZE.R<OCC>(sNamespace);
+			OCC ret = XmlReaderCache.Find<OCC>(sNamespace);
 			if(ret == null) {
 				ret = new OCC(sNamespace);
-				ZE.Q(ret);
+				XmlReaderCache.Add(ret);
 			}
 			return ret;
 		}
@@ -445,9 +445,9 @@ namespace Rebex.Exchange
 		/// <summary>
 		/// Only ItemId is read, and a repeated ItemId replaces the earlier one.
 		/// </summary>
-		public override void WE(XmlReader reader, HQY o) {
-			if( OE(reader))
-				AE(reader);
+		public override void Read(XmlReader reader, HQY o) {
+			if( IsAtStart(reader))
+				Advance(reader);
 			do {
 				switch(reader.NodeType) {
 					case(XmlNodeType.Element):
@@ -455,82 +455,82 @@ namespace Rebex.Exchange
 					string localName = reader.LocalName;
 					switch(localName) {
 					case("ItemId"):
-						itemIdReader = JS.UE("ItemId");
-						o.D = itemIdReader.WE(reader.ReadSubtree());
-						TE(reader, "ItemId");
+						itemIdReader = ItemIdReader.GetReader("ItemId");
+						o.D = itemIdReader.Read(reader.ReadSubtree());
+						SkipToEndElement(reader, "ItemId");
 						break;
 					}
 						break;				}
-				if(YE) AE(reader);			} while(RE(reader));		}	}
+				if(NeedsAdvance) Advance(reader);			} while(HasMoreNodes(reader));		}	}
 	
 	
 	// Deserializer [SyncFolderItemsResponseMessage::Changes::ReadFlagChange]
-	internal class ACC : BE<PQY> {
+	internal class ACC : XmlObjectReader<PQY> {
 	
-		private JS itemIdReader;
+		private ItemIdReader itemIdReader;
 		
 		public ACC(string sNamespace) : base(sNamespace) {        }
 	
-		public static ACC UE(string sNamespace) {
+		public static ACC GetReader(string sNamespace) {
 	       
-			ACC ret = ZE.R<ACC>(sNamespace);
+			ACC ret = XmlReaderCache.Find<ACC>(sNamespace);
 			if(ret == null) {
 				ret = new ACC(sNamespace);
-				ZE.Q(ret);
+				XmlReaderCache.Add(ret);
 			}
 			return ret;
 		}
 		
 		#pragma warning disable 168
 		
-		public override void WE(XmlReader reader, PQY o) {
-			if( OE(reader))
-				AE(reader);
+		public override void Read(XmlReader reader, PQY o) {
+			if( IsAtStart(reader))
+				Advance(reader);
 			do {
 				switch(reader.NodeType) {
 					case(XmlNodeType.Element):
 					case(XmlNodeType.Attribute):
 							switch(reader.LocalName) {
 							case("ItemId"):
-								itemIdReader = JS.UE("ItemId");
-								o.D = itemIdReader.WE(reader.ReadSubtree());
-								TE(reader, "ItemId");
+								itemIdReader = ItemIdReader.GetReader("ItemId");
+								o.D = itemIdReader.Read(reader.ReadSubtree());
+								SkipToEndElement(reader, "ItemId");
 								break;							case("IsRead"):
 								if (!reader.IsEmptyElement) {
 									reader.Read();
 									var value = reader.Value;
-									o.C = Convert.ToBoolean(value);
+									o.IsRead = Convert.ToBoolean(value);
 								}
 								break;						}
 						break;				}
-				if(YE) AE(reader);			} while(RE(reader));		}	}
+				if(NeedsAdvance) Advance(reader);			} while(HasMoreNodes(reader));		}	}
 	
 	
 	// Deserializer [SyncFolderHierarchyResponse]
-	internal class TCC : BE<IQY> {
+	internal class TCC : XmlObjectReader<IQY> {
 	
-		private CS baseReader;
+		private ResponseMessageReader baseReader;
 		
 		private JCC changesReader;
 		
 		public TCC(string sNamespace) : base(sNamespace) {
-			this.baseReader = CS.UE(null);	}
+			this.baseReader = ResponseMessageReader.GetReader(null);	}
 	
-		public static TCC UE(string sNamespace) {
+		public static TCC GetReader(string sNamespace) {
 	       
-			TCC ret = ZE.R<TCC>(sNamespace);
+			TCC ret = XmlReaderCache.Find<TCC>(sNamespace);
 			if(ret == null) {
 				ret = new TCC(sNamespace);
-				ZE.Q(ret);
+				XmlReaderCache.Add(ret);
 			}
 			return ret;
 		}
 		
 		#pragma warning disable 168
 		
-		public override void WE(XmlReader reader, IQY o) {
-			if( OE(reader))
-				AE(reader);
+		public override void Read(XmlReader reader, IQY o) {
+			if( IsAtStart(reader))
+				Advance(reader);
 			do {
 				switch(reader.NodeType) {
 					case(XmlNodeType.Element):
@@ -540,28 +540,28 @@ namespace Rebex.Exchange
 								if(reader.IsEmptyElement) break;
 								reader.Read();
 								var srValue = reader.Value;
-								o.YY = srValue;
+								o.SyncState = srValue;
 								break;							}							case("IncludesLastFolderInRange"): {
 								if(reader.IsEmptyElement) break;
 								reader.Read();
 								var srValue = reader.Value;
 								// Same conversion rules as IncludesLastItemInRange. o.RY marks
 								// that the element was present.
-								o.JY = Convert.ToBoolean(srValue);
-								o.RY = true;
+								o.IncludesLastFolderInRange = Convert.ToBoolean(srValue);
+								o.IncludesLastFolderInRangeSpecified = true;
 								break;							}							case("Changes"): {
-								changesReader = JCC.UE("Changes");
-								o.TY = changesReader.WE(reader.ReadSubtree());
-								TE(reader, "Changes");
+								changesReader = JCC.GetReader("Changes");
+								o.TY = changesReader.Read(reader.ReadSubtree());
+								SkipToEndElement(reader, "Changes");
 								break;							}						default:
-							baseReader.WE(reader, o);
+							baseReader.Read(reader, o);
 							break;						}
 						break;				}
-				if(YE) AE(reader);			} while(RE(reader));		}	}
+				if(NeedsAdvance) Advance(reader);			} while(HasMoreNodes(reader));		}	}
 	
 	
 	// Deserializer [SyncFolderHierarchyResponseMessage::Changes]
-	internal class JCC : BE<BQY> {
+	internal class JCC : XmlObjectReader<BQY> {
 	
 		private RCC folderChangeReader;
 		
@@ -569,21 +569,21 @@ namespace Rebex.Exchange
 		
 		public JCC(string sNamespace) : base(sNamespace) {        }
 	
-		public static JCC UE(string sNamespace) {
+		public static JCC GetReader(string sNamespace) {
 	       
-			JCC ret = ZE.R<JCC>(sNamespace);
+			JCC ret = XmlReaderCache.Find<JCC>(sNamespace);
 			if(ret == null) {
 				ret = new JCC(sNamespace);
-				ZE.Q(ret);
+				XmlReaderCache.Add(ret);
 			}
 			return ret;
 		}
 		
 		#pragma warning disable 168
 		
-		public override void WE(XmlReader reader, BQY o) {
-			if( OE(reader))
-				AE(reader);
+		public override void Read(XmlReader reader, BQY o) {
+			if( IsAtStart(reader))
+				Advance(reader);
 			// Same parallel-list scheme as for item changes, with ItemsChoiceType1. Create and
 			// Update share one reader type; only the choice tag tells them apart.
 			var items = o.D == null ? new List<object>() : new List<object>(o.D);
@@ -594,49 +594,49 @@ namespace Rebex.Exchange
 					case(XmlNodeType.Attribute):
 						switch(reader.LocalName) {
 							case("Create"): {
-								folderChangeReader = RCC.UE("Create");
-								items.Add(folderChangeReader.WE(reader.ReadSubtree()));
-								TE(reader, "Create");
+								folderChangeReader = RCC.GetReader("Create");
+								items.Add(folderChangeReader.Read(reader.ReadSubtree()));
+								SkipToEndElement(reader, "Create");
 								itemsChoiceType.Add(ItemsChoiceType1.Create);
 								break;							}							case("Delete"): {
-								deleteReader = EWC.UE("Delete");
-								items.Add(deleteReader.WE(reader.ReadSubtree()));
-								TE(reader, "Delete");
+								deleteReader = EWC.GetReader("Delete");
+								items.Add(deleteReader.Read(reader.ReadSubtree()));
+								SkipToEndElement(reader, "Delete");
 								itemsChoiceType.Add(ItemsChoiceType1.Delete);
 								break;							}							case("Update"): {
-								folderChangeReader = RCC.UE("Update");
-								items.Add(folderChangeReader.WE(reader.ReadSubtree()));
-								TE(reader, "Update");
+								folderChangeReader = RCC.GetReader("Update");
+								items.Add(folderChangeReader.Read(reader.ReadSubtree()));
+								SkipToEndElement(reader, "Update");
 								itemsChoiceType.Add(ItemsChoiceType1.Update);
 								break;							}						}
 						break;				}
-				if(YE) AE(reader);			} while(RE(reader));
+				if(NeedsAdvance) Advance(reader);			} while(HasMoreNodes(reader));
 			o.D = items.ToArray();
 			o.C = itemsChoiceType.ToArray();
 		}	}
 	
 	
 	// Deserializer [SyncFolderHierarchyResponseMessage::Changes::Create]
-	internal class RCC : BE<FQY> {
+	internal class RCC : XmlObjectReader<FQY> {
 	
-		private ZCC folderReader;
+		private FolderReader folderReader;
 		
-		private HCC tasksFolderReader;
+		private TasksFolderReader tasksFolderReader;
 		
 		private KCC calendarFolderReader;
 		
-		private SCC contactsFolderReader;
+		private ContactsFolderReader contactsFolderReader;
 		
-		private PCC searchFolderReader;
+		private SearchFolderReader searchFolderReader;
 		
 		public RCC(string sNamespace) : base(sNamespace) {        }
 	
-		public static RCC UE(string sNamespace) {
+		public static RCC GetReader(string sNamespace) {
 	       
-			RCC ret = ZE.R<RCC>(sNamespace);
+			RCC ret = XmlReaderCache.Find<RCC>(sNamespace);
 			if(ret == null) {
 				ret = new RCC(sNamespace);
-				ZE.Q(ret);
+				XmlReaderCache.Add(ret);
 			}
 			return ret;
 		}
@@ -647,52 +647,52 @@ namespace Rebex.Exchange
 		/// As with item creation, o.D holds only the last recognised folder element. Folder kinds
 		/// not listed are skipped.
 		/// </summary>
-		public override void WE(XmlReader reader, FQY o) {
-			if( OE(reader))
-				AE(reader);
+		public override void Read(XmlReader reader, FQY o) {
+			if( IsAtStart(reader))
+				Advance(reader);
 			do {
 				switch(reader.NodeType) {
 					case(XmlNodeType.Element):
 					case(XmlNodeType.Attribute):
 					switch(reader.LocalName) {
 					case("Folder"):
-						folderReader = ZCC.UE("Folder");
-						o.D = folderReader.WE(reader.ReadSubtree());
-						TE(reader, "Folder");
+						folderReader = FolderReader.GetReader("Folder");
+						o.D = folderReader.Read(reader.ReadSubtree());
+						SkipToEndElement(reader, "Folder");
 						break;
 					case("TasksFolder"):
-						tasksFolderReader = HCC.UE("TasksFolder");
-						o.D = tasksFolderReader.WE(reader.ReadSubtree());
-						TE(reader, "TasksFolder");
+						tasksFolderReader = TasksFolderReader.GetReader("TasksFolder");
+						o.D = tasksFolderReader.Read(reader.ReadSubtree());
+						SkipToEndElement(reader, "TasksFolder");
 						break;
 					case("CalendarFolder"):
-						calendarFolderReader = KCC.UE("CalendarFolder");
-						o.D = calendarFolderReader.WE(reader.ReadSubtree());
-						TE(reader, "CalendarFolder");
+						calendarFolderReader = KCC.GetReader("CalendarFolder");
+						o.D = calendarFolderReader.Read(reader.ReadSubtree());
+						SkipToEndElement(reader, "CalendarFolder");
 						break;
 					case("ContactsFolder"):
-						contactsFolderReader = SCC.UE("ContactsFolder");
-						o.D = contactsFolderReader.WE(reader.ReadSubtree());
-						TE(reader, "ContactsFolder");
+						contactsFolderReader = ContactsFolderReader.GetReader("ContactsFolder");
+						o.D = contactsFolderReader.Read(reader.ReadSubtree());
+						SkipToEndElement(reader, "ContactsFolder");
 						break;
 					case("SearchFolder"):
-						searchFolderReader = PCC.UE("SearchFolder");
-						o.D = searchFolderReader.WE(reader.ReadSubtree());
-						TE(reader, "SearchFolder");
+						searchFolderReader = SearchFolderReader.GetReader("SearchFolder");
+						o.D = searchFolderReader.Read(reader.ReadSubtree());
+						SkipToEndElement(reader, "SearchFolder");
 						break;
 					}
 						break;				}
-				if(YE) AE(reader);			} while(RE(reader));		}	}
+				if(NeedsAdvance) Advance(reader);			} while(HasMoreNodes(reader));		}	}
 	
 	
 	// Deserializer [BaseFolderType]
-	internal class QCC : HE {
+	internal class QCC : XmlObjectReader {
 	
-		private KZ folderIdReader;
+		private FolderIdReader folderIdReader;
 		
 		private BV extendedPropertyReader;
 		
-		private ECC managedFolderReader;
+		private ManagedFolderInformationReader managedFolderReader;
 		
 		private FB effectiveRightsReader;
 		
@@ -700,12 +700,12 @@ namespace Rebex.Exchange
 		
 		public QCC(string sNamespace) : base(sNamespace) {        }
 	
-		public static QCC UE(string sNamespace) {
+		public static QCC GetReader(string sNamespace) {
 	       
-			QCC ret = ZE.R<QCC>(sNamespace);
+			QCC ret = XmlReaderCache.Find<QCC>(sNamespace);
 			if(ret == null) {
 				ret = new QCC(sNamespace);
-				ZE.Q(ret);
+				XmlReaderCache.Add(ret);
 			}
 			return ret;
 		}
@@ -716,9 +716,9 @@ namespace Rebex.Exchange
 		/// This method is not an override. Derived-folder readers such as KCC call it from their
 		/// default branch for every element they do not handle themselves.
 		/// </summary>
-		public void WE(XmlReader reader, XQY o) {
-			if( OE(reader))
-				AE(reader);
+		public void Read(XmlReader reader, XQY o) {
+			if( IsAtStart(reader))
+				Advance(reader);
 			// ExtendedProperty elements accumulate here and are written back to o.U once the loop
 			// ends. Existing entries are kept and new ones follow them.
 			var items = o.U == null ? new List<UDY>() : new List<UDY>(o.U);
@@ -729,26 +729,26 @@ namespace Rebex.Exchange
 					string localName = reader.LocalName;
 					switch(localName) {
 					case("FolderId"):
-						this.folderIdReader = KZ.UE("FolderId");
-						o.D = this.folderIdReader.WE(reader.ReadSubtree());
-						TE(reader, "FolderId");
+						this.folderIdReader = FolderIdReader.GetReader("FolderId");
+						o.FolderId = this.folderIdReader.Read(reader.ReadSubtree());
+						SkipToEndElement(reader, "FolderId");
 						break;
 					case("ParentFolderId"):
-						this.folderIdReader = KZ.UE("ParentFolderId");
-						o.C = this.folderIdReader.WE(reader.ReadSubtree());
-						TE(reader, "ParentFolderId");
+						this.folderIdReader = FolderIdReader.GetReader("ParentFolderId");
+						o.ParentFolderId = this.folderIdReader.Read(reader.ReadSubtree());
+						SkipToEndElement(reader, "ParentFolderId");
 						break;
 					case("FolderClass"):
 						if (reader.IsEmptyElement) break;
 						reader.Read();
 						var folderClass = reader.Value;
-						o.O = folderClass;
+						o.FolderClass = folderClass;
 						break;
 					case("DisplayName"):
 						if (reader.IsEmptyElement) break;
 						reader.Read();
 						var displayName = reader.Value;
-						o.A = displayName;
+						o.DisplayName = displayName;
 						break;
 					case("TotalCount"):
 						if (reader.IsEmptyElement) break;
@@ -757,8 +757,8 @@ namespace Rebex.Exchange
 						// Convert.ToInt32 throws on non-numeric text or on values outside Int32
 						// range. o.J is set only after a successful parse, so a failed count
 						// leaves the flag false.
-						o.T = Convert.ToInt32(totalCount);
-						o.J = true;
+						o.TotalCount = Convert.ToInt32(totalCount);
+						o.TotalCountSpecified = true;
 						break;
 					case("ChildFolderCount"):
 						if (reader.IsEmptyElement) break;
@@ -766,46 +766,46 @@ namespace Rebex.Exchange
 						var childFolderCount = reader.Value;
 						// o.Q marks that ChildFolderCount was present. A count of 0 is stored with
 						// the flag true.
-						o.R = Convert.ToInt32(childFolderCount);
-						o.Q = true;
+						o.ChildFolderCount = Convert.ToInt32(childFolderCount);
+						o.ChildFolderCountSpecified = true;
 						break;
 					case("ExtendedProperty"):
-						extendedPropertyReader = BV.UE("ExtendedProperty");
-						items.Add(extendedPropertyReader.WE(reader.ReadSubtree()));
-						TE(reader, "ExtendedProperty");
+						extendedPropertyReader = BV.GetReader("ExtendedProperty");
+						items.Add(extendedPropertyReader.Read(reader.ReadSubtree()));
+						SkipToEndElement(reader, "ExtendedProperty");
 						break;
 					case("ManagedFolderInformation"):
-						managedFolderReader = ECC.UE("ManagedFolderInformation");
-						o.L = managedFolderReader.WE(reader.ReadSubtree());
-						TE(reader, "ManagedFolderInformation");
+						managedFolderReader = ManagedFolderInformationReader.GetReader("ManagedFolderInformation");
+						o.ManagedFolderInformation = managedFolderReader.Read(reader.ReadSubtree());
+						SkipToEndElement(reader, "ManagedFolderInformation");
 						break;
 					case("EffectiveRights"):
-						effectiveRightsReader = FB.UE("EffectiveRights");
-						o.N = effectiveRightsReader.WE(reader.ReadSubtree());
-						TE(reader, "EffectiveRights");
+						effectiveRightsReader = FB.GetReader("EffectiveRights");
+						o.EffectiveRights = effectiveRightsReader.Read(reader.ReadSubtree());
+						SkipToEndElement(reader, "EffectiveRights");
 						break;
 					case("DistinguishedFolderId"):
 						if (reader.IsEmptyElement) break;
 						reader.Read();
 						var distinguishedFolderId = reader.Value;
-						// o.Z is set only after HEC.D returns, so it never signals a value whose
+						// o.Z is set only after HEC.Parse returns, so it never signals a value whose
 						// conversion threw.
-						o.V = HEC.D(distinguishedFolderId);
-						o.Z = true;
+						o.DistinguishedFolderId = HEC.Parse(distinguishedFolderId);
+						o.DistinguishedFolderIdSpecified = true;
 						break;
 					case("PolicyTag"):
-						retentionTagReader = KF.UE("PolicyTag");
-						o.I = retentionTagReader.WE(reader.ReadSubtree());
-						TE(reader, "PolicyTag");
+						retentionTagReader = KF.GetReader("PolicyTag");
+						o.PolicyTag = retentionTagReader.Read(reader.ReadSubtree());
+						SkipToEndElement(reader, "PolicyTag");
 						break;
 					case("ArchiveTag"):
-						retentionTagReader = KF.UE("ArchiveTag");
-						o.B = retentionTagReader.WE(reader.ReadSubtree());
-						TE(reader, "ArchiveTag");
+						retentionTagReader = KF.GetReader("ArchiveTag");
+						o.ArchiveTag = retentionTagReader.Read(reader.ReadSubtree());
+						SkipToEndElement(reader, "ArchiveTag");
 						break;
 					}
 						break;				}
-				if(YE) AE(reader);			} while(RE(reader));
+				if(NeedsAdvance) Advance(reader);			} while(HasMoreNodes(reader));
 			// o.U is assigned even when no ExtendedProperty appears. An object that started with
 			// null therefore ends with an empty array, not null.
 			o.U = items.ToArray();
@@ -813,30 +813,30 @@ namespace Rebex.Exchange
 	
 	
 	// Deserializer [CalendarFolder]
-	internal class KCC : BE<MQY> {
+	internal class KCC : XmlObjectReader<CalendarFolder> {
 	
 		private QCC baseReader;
 		
 		private UCC permissionSetReader;
 		
 		public KCC(string sNamespace) : base(sNamespace) {
-			this.baseReader = QCC.UE(null);	}
+			this.baseReader = QCC.GetReader(null);	}
 	
-		public static KCC UE(string sNamespace) {
+		public static KCC GetReader(string sNamespace) {
 	       
-			KCC ret = ZE.R<KCC>(sNamespace);
+			KCC ret = XmlReaderCache.Find<KCC>(sNamespace);
 			if(ret == null) {
 				ret = new KCC(sNamespace);
-				ZE.Q(ret);
+				XmlReaderCache.Add(ret);
 			}
 			return ret;
 		}
 		
 		#pragma warning disable 168
 		
-		public override void WE(XmlReader reader, MQY o) {
-			if( OE(reader))
-				AE(reader);
+		public override void Read(XmlReader reader, CalendarFolder o) {
+			if( IsAtStart(reader))
+				Advance(reader);
 			do {
 				switch(reader.NodeType) {
 					case(XmlNodeType.Element):
@@ -846,43 +846,43 @@ namespace Rebex.Exchange
 								if(reader.IsEmptyElement) break;
 								reader.Read();
 								var srValue = reader.Value;
-								o.M = PVC.D(srValue);
+								o.SharingEffectiveRights = CalendarPermissionReadAccessTypeParser.Parse(srValue);
 								// o.DC marks that SharingEffectiveRights was present. Elements not
 								// named here fall through to the BaseFolderType reader QCC.
-								o.DC = true;
+								o.SharingEffectiveRightsSpecified = true;
 								break;							}							case("PermissionSet"): {
-								permissionSetReader = UCC.UE("PermissionSet");
-								o.WC = permissionSetReader.WE(reader.ReadSubtree());
-								TE(reader, "PermissionSet");
+								permissionSetReader = UCC.GetReader("PermissionSet");
+								o.PermissionSet = permissionSetReader.Read(reader.ReadSubtree());
+								SkipToEndElement(reader, "PermissionSet");
 								break;							}						default:
-							baseReader.WE(reader, o);
+							baseReader.Read(reader, o);
 							break;						}
 						break;				}
-				if(YE) AE(reader);			} while(RE(reader));		}	}
+				if(NeedsAdvance) Advance(reader);			} while(HasMoreNodes(reader));		}	}
 	
 	
 	// Deserializer [CalendarFolder::PermissionSet]
-	internal class UCC : BE<DKY> {
+	internal class UCC : XmlObjectReader<CalendarPermissionSet> {
 	
 		private LCC permissionReader;
 		
 		public UCC(string sNamespace) : base(sNamespace) {        }
 	
-		public static UCC UE(string sNamespace) {
+		public static UCC GetReader(string sNamespace) {
 	       
-			UCC ret = ZE.R<UCC>(sNamespace);
+			UCC ret = XmlReaderCache.Find<UCC>(sNamespace);
 			if(ret == null) {
 				ret = new UCC(sNamespace);
-				ZE.Q(ret);
+				XmlReaderCache.Add(ret);
 			}
 			return ret;
 		}
 		
 		#pragma warning disable 168
 		
-		public override void WE(XmlReader reader, DKY o) {
-			if( OE(reader))
-				AE(reader);
+		public override void Read(XmlReader reader, CalendarPermissionSet o) {
+			if( IsAtStart(reader))
+				Advance(reader);
 			do {
 				switch(reader.NodeType) {
 					case(XmlNodeType.Element):
@@ -890,42 +890,42 @@ namespace Rebex.Exchange
 					string localName = reader.LocalName;
 					switch(localName) {
 					case("CalendarPermissions"):
-						// ReadSubtree gives a reader bounded by this element. JE drives it and AE
+						// ReadSubtree gives a reader bounded by this element. HasSubtreeNodes drives it and Advance
 						// advances it after each node, so an unrecognised child is stepped over
 						// rather than looped on.
 						XmlReader permissionsReader = reader.ReadSubtree();
-						List<WKY> list = new List<WKY>();
+						List<CalendarPermission> list = new List<CalendarPermission>();
 						// The CalendarPermissions subtree is walked by hand instead of through a
-						// nested deserializer. Each CalendarPermission child becomes one WKY in
+						// nested deserializer. Each CalendarPermission child becomes one CalendarPermission in
 						// document order, and an element with no such children yields an empty
 						// array rather than null.
-						while(JE(permissionsReader)) {
+						while(HasSubtreeNodes(permissionsReader)) {
 							switch(permissionsReader.NodeType) {
 								case(XmlNodeType.Element):
 								var permissionName = permissionsReader.LocalName;
 								switch(permissionName) {
 								case("CalendarPermission"):
-									permissionReader = LCC.UE("CalendarPermission");
-									list.Add(permissionReader.WE(permissionsReader.ReadSubtree()));
-									// The cursor passed to TE here is the outer reader, not
+									permissionReader = LCC.GetReader("CalendarPermission");
+									list.Add(permissionReader.Read(permissionsReader.ReadSubtree()));
+									// The cursor passed to SkipToEndElement here is the outer reader, not
 									// permissionsReader, which is the one actually positioned on
 									// the CalendarPermission element. Keep this argument as it
-									// stands unless TE's handling of a reader other than the one
+									// stands unless SkipToEndElement's handling of a reader other than the one
 									// being stepped is understood.
-									TE(reader, "CalendarPermission");
+									SkipToEndElement(reader, "CalendarPermission");
 									break;
 								}
 									break;							}
-							AE(permissionsReader);
+							Advance(permissionsReader);
 						}
-						o.D = list.ToArray();
+						o.CalendarPermissions = list.ToArray();
 						break;
 					case("UnknownEntries"):
 						XmlReader entriesReader = reader.ReadSubtree();
 						List<string> entries = new List<string>();
 						// Only UnknownEntry children are collected. Any other element inside the
-						// list is skipped by the AE step.
-						while(JE(entriesReader)) {
+						// list is skipped by the Advance step.
+						while(HasSubtreeNodes(entriesReader)) {
 							switch(entriesReader.NodeType) {
 								case(XmlNodeType.Element):
 								var entryName = entriesReader.LocalName;
@@ -939,29 +939,29 @@ namespace Rebex.Exchange
 									entries.Add(entryValue);
 									break;								}
 									break;							}
-							AE(entriesReader);
+							Advance(entriesReader);
 						}
 						// UnknownEntries replaces any earlier array in o.C; it is not merged with
 						// it. The same holds for CalendarPermissions and o.D.
-						o.C = entries.ToArray();
+						o.UnknownEntries = entries.ToArray();
 						break;					}
 						break;				}
-				if(YE) AE(reader);			} while(RE(reader));		}	}
+				if(NeedsAdvance) Advance(reader);			} while(HasMoreNodes(reader));		}	}
 	
 	
 	// Deserializer [CalendarPermission common fields]
-	internal class GCC : HE {
+	internal class GCC : XmlObjectReader {
 	
 		private VDC userIdReader;
 		
 		public GCC(string sNamespace) : base(sNamespace) {        }
 	
-		public static GCC UE(string sNamespace) {
+		public static GCC GetReader(string sNamespace) {
 	       
-			GCC ret = ZE.R<GCC>(sNamespace);
+			GCC ret = XmlReaderCache.Find<GCC>(sNamespace);
 			if(ret == null) {
 				ret = new GCC(sNamespace);
-				ZE.Q(ret);
+				XmlReaderCache.Add(ret);
 			}
 			return ret;
 		}
@@ -970,11 +970,11 @@ namespace Rebex.Exchange
 		
 		/// <summary>
 		/// Every boolean here is paired with a presence flag set after conversion. EditItems and
-		/// DeleteItems go through BVC.D the same way.
+		/// DeleteItems go through PermissionActionTypeParser.Parse the same way.
 		/// </summary>
-		public void WE(XmlReader reader, CKY o) {
-			if( OE(reader))
-				AE(reader);
+		public void Read(XmlReader reader, CKY o) {
+			if( IsAtStart(reader))
+				Advance(reader);
 			do {
 				switch(reader.NodeType) {
 					case(XmlNodeType.Element):
@@ -982,9 +982,9 @@ namespace Rebex.Exchange
 					string localName = reader.LocalName;
 					switch(localName) {
 					case("UserId"):
-						userIdReader = VDC.UE("UserId");
-						o.D = userIdReader.WE(reader.ReadSubtree());
-						TE(reader, "UserId");
+						userIdReader = VDC.GetReader("UserId");
+						o.UserId = userIdReader.Read(reader.ReadSubtree());
+						SkipToEndElement(reader, "UserId");
 						break;
 					case("CanCreateItems"):
 						if (reader.IsEmptyElement) break;
@@ -992,79 +992,79 @@ namespace Rebex.Exchange
 						var canCreateItems = reader.Value;
 						// Convert.ToBoolean rejects "1" and "0". A server sending xsd numeric
 						// booleans would throw here.
-						o.C = Convert.ToBoolean(canCreateItems);
-						o.O = true;
+						o.CanCreateItems = Convert.ToBoolean(canCreateItems);
+						o.CanCreateItemsSpecified = true;
 						break;
 					case("CanCreateSubFolders"):
 						if (reader.IsEmptyElement) break;
 						reader.Read();
 						var canCreateSubFolders = reader.Value;
-						o.A = Convert.ToBoolean(canCreateSubFolders);
-						o.T = true;
+						o.CanCreateSubFolders = Convert.ToBoolean(canCreateSubFolders);
+						o.CanCreateSubFoldersSpecified = true;
 						break;
 					case("IsFolderOwner"):
 						if (reader.IsEmptyElement) break;
 						reader.Read();
 						var isFolderOwner = reader.Value;
-						o.J = Convert.ToBoolean(isFolderOwner);
-						o.R = true;
+						o.IsFolderOwner = Convert.ToBoolean(isFolderOwner);
+						o.IsFolderOwnerSpecified = true;
 						break;
 					case("IsFolderVisible"):
 						if (reader.IsEmptyElement) break;
 						reader.Read();
 						var isFolderVisible = reader.Value;
-						o.Q = Convert.ToBoolean(isFolderVisible);
-						o.U = true;
+						o.IsFolderVisible = Convert.ToBoolean(isFolderVisible);
+						o.IsFolderVisibleSpecified = true;
 						break;
 					case("IsFolderContact"):
 						if (reader.IsEmptyElement) break;
 						reader.Read();
 						var isFolderContact = reader.Value;
-						o.L = Convert.ToBoolean(isFolderContact);
-						o.N = true;
+						o.IsFolderContact = Convert.ToBoolean(isFolderContact);
+						o.IsFolderContactSpecified = true;
 						break;
 					case("EditItems"):
 						if (reader.IsEmptyElement) break;
 						reader.Read();
 						var editItems = reader.Value;
-						o.V = BVC.D(editItems);
-						o.Z = true;
+						o.EditItems = PermissionActionTypeParser.Parse(editItems);
+						o.EditItemsSpecified = true;
 						break;
 					case("DeleteItems"):
 						if (reader.IsEmptyElement) break;
 						reader.Read();
 						var deleteItems = reader.Value;
-						o.I = BVC.D(deleteItems);
-						o.B = true;
+						o.DeleteItems = PermissionActionTypeParser.Parse(deleteItems);
+						o.DeleteItemsSpecified = true;
 						break;
 					}
 						break;				}
-				if(YE) AE(reader);			} while(RE(reader));		}	}
+				if(NeedsAdvance) Advance(reader);			} while(HasMoreNodes(reader));		}	}
 	
 	
 	// Deserializer [CalendarPermission]
-	internal class LCC : BE<WKY> {
+	internal class LCC : XmlObjectReader<CalendarPermission> {
 	
 		private GCC baseReader;
 		
 		public LCC(string sNamespace) : base(sNamespace) {
-			this.baseReader = GCC.UE(null);	}
+			this.baseReader = GCC.GetReader(null);	}
 	
-		public static LCC UE(string sNamespace) {
+		public static LCC GetReader(string sNamespace) {
 	       
-			LCC ret = ZE.R<LCC>(sNamespace);
+			LCC ret = XmlReaderCache.Find<LCC>(sNamespace);
 			if(ret == null) {
 				ret = new LCC(sNamespace);
-				ZE.Q(ret);
+				XmlReaderCache.Add(ret);
 			}
 			return ret;
 		}
 		
 		#pragma warning disable 168
 		
-		public override void WE(XmlReader reader, WKY o) {
-			if( OE(reader))
-				AE(reader);
+		public override void Read(XmlReader reader, CalendarPermission o) {
+			if( IsAtStart(reader))
+				Advance(reader);
 			do {
 				switch(reader.NodeType) {
 					case(XmlNodeType.Element):
@@ -1074,19 +1074,19 @@ namespace Rebex.Exchange
 								if(reader.IsEmptyElement) break;
 								reader.Read();
 								var srValue = reader.Value;
-								o.M = PVC.D(srValue);
+								o.ReadItems = CalendarPermissionReadAccessTypeParser.Parse(srValue);
 								// Same presence flag as on folders. CalendarPermissionLevel has no
 								// flag of its own, so its default value cannot be told from an
 								// explicit one.
-								o.DC = true;
+								o.ReadItemsSpecified = true;
 								break;							}							case("CalendarPermissionLevel"): {
 								if(reader.IsEmptyElement) break;
 								reader.Read();
 								var srValue = reader.Value;
-								o.WC = IVC.D(srValue);
+								o.CalendarPermissionLevel = CalendarPermissionLevelTypeParser.Parse(srValue);
 								break;							}						default:
-							baseReader.WE(reader, o);
+							baseReader.Read(reader, o);
 							break;						}
 						break;				}
-				if(YE) AE(reader);			} while(RE(reader));		}	}
+				if(NeedsAdvance) Advance(reader);			} while(HasMoreNodes(reader));		}	}
 	}

@@ -16,12 +16,12 @@ namespace Rebex.Exchange {
 	/// writes, then ReadFlag, SuppressReadReceipts and FolderIds. Reordering the calls changes the
 	/// emitted document.
 	/// </summary>
-	internal class HEW : XmlObjectWriter<MHY> {
-		private TNW Note;
+	internal class MarkAllItemsAsReadRequestSerializer : XmlObjectWriter<MHY> {
+		private BaseRequestXmlWriter Note;
 			private IBC DistinguishedFolderId;
 			private HBC FolderId;
-		public HEW(string name, string ns) : base(name, ns) {
-			this.Note = TNW.YE(null, ns);
+		public MarkAllItemsAsReadRequestSerializer(string name, string ns) : base(name, ns) {
+			this.Note = BaseRequestXmlWriter.GetWriter(null, ns);
 		}
 		/// <summary>
 		/// Returns the binding registered under the key namespace + "/" + name, creating and
@@ -29,10 +29,10 @@ namespace Rebex.Exchange {
 		/// looked up as "urn:a/X". A given pair therefore always maps to the same instance after
 		/// the first call.
 		/// </summary>
-		public static HEW YE(string name, string ns) {
-			HEW binding = XmlWriterCache.Find<HEW>(ns + "/" + name);
+		public static MarkAllItemsAsReadRequestSerializer GetWriter(string name, string ns) {
+			MarkAllItemsAsReadRequestSerializer binding = XmlWriterCache.Find<MarkAllItemsAsReadRequestSerializer>(ns + "/" + name);
 			if (binding == null) {
-				binding = new HEW(name, ns);
+				binding = new MarkAllItemsAsReadRequestSerializer(name, ns);
 				XmlWriterCache.Add(binding);
 			}
 			return binding;
@@ -46,25 +46,25 @@ namespace Rebex.Exchange {
 			}
 			// Note is run before any child element, so its output always comes first inside the
 			// wrapper.
-			this.Note.WE(s, o);
-			ValueWriter.Write(s, o.XW, "ReadFlag", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
-			ValueWriter.Write(s, o.MW, "SuppressReadReceipts", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
+			this.Note.Write(s, o);
+			ValueWriter.Write(s, o.ReadFlag, "ReadFlag", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
+			ValueWriter.Write(s, o.SuppressReadReceipts, "SuppressReadReceipts", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
 			// A null list omits FolderIds entirely. An empty list still writes an empty FolderIds
 			// element.
-			if (o.DY != null) {
+			if (o.FolderIds != null) {
 				s.WriteStartElement("m", "FolderIds", "http://schemas.microsoft.com/exchange/services/2006/messages");
-				foreach (XDY value in o.DY) {
+				foreach (XDY value in o.FolderIds) {
 					// The match is on the exact runtime type, not on assignability. An item whose
-					// type is neither CCY nor MDY, including a subclass of either, writes nothing,
+					// type is neither DistinguishedFolderId nor MDY, including a subclass of either, writes nothing,
 					// while the FolderIds wrapper is still written.
-					if (value.GetType() == typeof(CCY)) {
+					if (value.GetType() == typeof(DistinguishedFolderId)) {
 						// The child binding is fetched from the registry on each item. The field
 						// only keeps the last one used.
-						this.DistinguishedFolderId = IBC.YE("DistinguishedFolderId", "http://schemas.microsoft.com/exchange/services/2006/types");
-						this.DistinguishedFolderId.Write(s, (CCY)value);
+						this.DistinguishedFolderId = IBC.GetWriter("DistinguishedFolderId", "http://schemas.microsoft.com/exchange/services/2006/types");
+						this.DistinguishedFolderId.Write(s, (DistinguishedFolderId)value);
 						}
 					if (value.GetType() == typeof(MDY)) {
-						this.FolderId = HBC.YE("FolderId", "http://schemas.microsoft.com/exchange/services/2006/types");
+						this.FolderId = HBC.GetWriter("FolderId", "http://schemas.microsoft.com/exchange/services/2006/types");
 						this.FolderId.Write(s, (MDY)value);
 						}
 						}
@@ -81,15 +81,15 @@ namespace Rebex.Exchange {
 	/// Writer for a request that lists mailboxes by LegacyDN, with paging options and an
 	/// archive-only switch.
 	/// </summary>
-	internal class PEW : XmlObjectWriter<DPY> {
-		private TNW Note;
-		public PEW(string name, string ns) : base(name, ns) {
-			this.Note = TNW.YE(null, ns);
+	internal class GetNonIndexableItemDetailsRequestSerializer : XmlObjectWriter<DPY> {
+		private BaseRequestXmlWriter Note;
+		public GetNonIndexableItemDetailsRequestSerializer(string name, string ns) : base(name, ns) {
+			this.Note = BaseRequestXmlWriter.GetWriter(null, ns);
 		}
-		public static PEW YE(string name, string ns) {
-			PEW binding = XmlWriterCache.Find<PEW>(ns + "/" + name);
+		public static GetNonIndexableItemDetailsRequestSerializer GetWriter(string name, string ns) {
+			GetNonIndexableItemDetailsRequestSerializer binding = XmlWriterCache.Find<GetNonIndexableItemDetailsRequestSerializer>(ns + "/" + name);
 			if (binding == null) {
-				binding = new PEW(name, ns);
+				binding = new GetNonIndexableItemDetailsRequestSerializer(name, ns);
 				XmlWriterCache.Add(binding);
 			}
 			return binding;
@@ -98,31 +98,31 @@ namespace Rebex.Exchange {
 			if (this.ElementName != null) {
 				s.WriteStartElement(XmlNamespacePrefixes.GetPrefix(base.XmlNamespace), this.ElementName, base.XmlNamespace);
 			}
-			this.Note.WE(s, o);
+			this.Note.Write(s, o);
 			// A null CY omits the Mailboxes element. An empty list writes an empty one. Each
 			// string becomes its own LegacyDN element in the types namespace.
-			if (o.CY != null) {
+			if (o.Mailboxes != null) {
 				s.WriteStartElement("m", "Mailboxes", "http://schemas.microsoft.com/exchange/services/2006/messages");
-				foreach (string value in o.CY) {
+				foreach (string value in o.Mailboxes) {
 					ValueWriter.Write(s, value, "LegacyDN", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 						}
 				s.WriteEndElement();
 				}
 			// PageSize is written only when YY is set. The value of WY alone never decides whether
 			// it is sent, so a zero page size is written if YY is true.
-			if (o.YY) {
-				ValueWriter.Write(s, o.WY, "PageSize", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
+			if (o.PageSizeSpecified) {
+				ValueWriter.Write(s, o.PageSize, "PageSize", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
 				}
 			// PageItemReference has no guard flag here. Whether it is emitted is left to
 			// ValueWriter.C.
-			ValueWriter.Write(s, o.OY, "PageItemReference", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
+			ValueWriter.Write(s, o.PageItemReference, "PageItemReference", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
 			// PageDirection is written only when TY is set, and is passed as Enum so ValueWriter.C
 			// writes it from the enum value.
-			if (o.TY) {
-				ValueWriter.Write(s, (Enum)o.AY, "PageDirection", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
+			if (o.PageDirectionSpecified) {
+				ValueWriter.Write(s, (Enum)o.PageDirection, "PageDirection", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
 				}
-			if (o.RY) {
-				ValueWriter.Write(s, o.JY, "SearchArchiveOnly", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
+			if (o.SearchArchiveOnlySpecified) {
+				ValueWriter.Write(s, o.SearchArchiveOnly, "SearchArchiveOnly", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
 				}
 			if (this.ElementName != null) {
 				s.WriteEndElement();
@@ -130,17 +130,17 @@ namespace Rebex.Exchange {
 		}
 	}
 	/// <summary>
-	/// Same mailbox list as PEW, without paging. Only the archive-only switch is optional.
+	/// Same mailbox list as GetNonIndexableItemDetailsRequestSerializer, without paging. Only the archive-only switch is optional.
 	/// </summary>
-	internal class IEW : XmlObjectWriter<CPY> {
-		private TNW Note;
-		public IEW(string name, string ns) : base(name, ns) {
-			this.Note = TNW.YE(null, ns);
+	internal class GetNonIndexableItemStatisticsRequestSerializer : XmlObjectWriter<CPY> {
+		private BaseRequestXmlWriter Note;
+		public GetNonIndexableItemStatisticsRequestSerializer(string name, string ns) : base(name, ns) {
+			this.Note = BaseRequestXmlWriter.GetWriter(null, ns);
 		}
-		public static IEW YE(string name, string ns) {
-			IEW binding = XmlWriterCache.Find<IEW>(ns + "/" + name);
+		public static GetNonIndexableItemStatisticsRequestSerializer GetWriter(string name, string ns) {
+			GetNonIndexableItemStatisticsRequestSerializer binding = XmlWriterCache.Find<GetNonIndexableItemStatisticsRequestSerializer>(ns + "/" + name);
 			if (binding == null) {
-				binding = new IEW(name, ns);
+				binding = new GetNonIndexableItemStatisticsRequestSerializer(name, ns);
 				XmlWriterCache.Add(binding);
 			}
 			return binding;
@@ -149,18 +149,18 @@ namespace Rebex.Exchange {
 			if (this.ElementName != null) {
 				s.WriteStartElement(XmlNamespacePrefixes.GetPrefix(base.XmlNamespace), this.ElementName, base.XmlNamespace);
 			}
-			this.Note.WE(s, o);
-			if (o.CY != null) {
+			this.Note.Write(s, o);
+			if (o.Mailboxes != null) {
 				s.WriteStartElement("m", "Mailboxes", "http://schemas.microsoft.com/exchange/services/2006/messages");
-				foreach (string value in o.CY) {
+				foreach (string value in o.Mailboxes) {
 					ValueWriter.Write(s, value, "LegacyDN", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 						}
 				s.WriteEndElement();
 				}
 			// SearchArchiveOnly appears only when RY is set. Otherwise the element is left out
 			// regardless of JY.
-			if (o.RY) {
-				ValueWriter.Write(s, o.JY, "SearchArchiveOnly", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
+			if (o.SearchArchiveOnlySpecified) {
+				ValueWriter.Write(s, o.SearchArchiveOnly, "SearchArchiveOnly", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
 				}
 			if (this.ElementName != null) {
 				s.WriteEndElement();
@@ -172,15 +172,15 @@ namespace Rebex.Exchange {
 	/// emission is left to ValueWriter.C. The mailbox list uses String elements rather than
 	/// LegacyDN.
 	/// </summary>
-	internal class BEW : XmlObjectWriter<WPY> {
-		private TNW Note;
-		public BEW(string name, string ns) : base(name, ns) {
-			this.Note = TNW.YE(null, ns);
+	internal class SetHoldOnMailboxesRequestSerializer : XmlObjectWriter<WPY> {
+		private BaseRequestXmlWriter Note;
+		public SetHoldOnMailboxesRequestSerializer(string name, string ns) : base(name, ns) {
+			this.Note = BaseRequestXmlWriter.GetWriter(null, ns);
 		}
-		public static BEW YE(string name, string ns) {
-			BEW binding = XmlWriterCache.Find<BEW>(ns + "/" + name);
+		public static SetHoldOnMailboxesRequestSerializer GetWriter(string name, string ns) {
+			SetHoldOnMailboxesRequestSerializer binding = XmlWriterCache.Find<SetHoldOnMailboxesRequestSerializer>(ns + "/" + name);
 			if (binding == null) {
-				binding = new BEW(name, ns);
+				binding = new SetHoldOnMailboxesRequestSerializer(name, ns);
 				XmlWriterCache.Add(binding);
 			}
 			return binding;
@@ -189,28 +189,28 @@ namespace Rebex.Exchange {
 			if (this.ElementName != null) {
 				s.WriteStartElement(XmlNamespacePrefixes.GetPrefix(base.XmlNamespace), this.ElementName, base.XmlNamespace);
 			}
-			this.Note.WE(s, o);
-			ValueWriter.Write(s, (Enum)o.QY, "ActionType", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
-			ValueWriter.Write(s, o.KY, "HoldId", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
-			ValueWriter.Write(s, o.UY, "Query", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
-			if (o.CY != null) {
+			this.Note.Write(s, o);
+			ValueWriter.Write(s, (Enum)o.ActionType, "ActionType", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
+			ValueWriter.Write(s, o.HoldId, "HoldId", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
+			ValueWriter.Write(s, o.Query, "Query", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
+			if (o.Mailboxes != null) {
 				s.WriteStartElement("m", "Mailboxes", "http://schemas.microsoft.com/exchange/services/2006/messages");
-				foreach (string value in o.CY) {
+				foreach (string value in o.Mailboxes) {
 					ValueWriter.Write(s, value, "String", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 						}
 				s.WriteEndElement();
 				}
-			ValueWriter.Write(s, o.GY, "Language", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
+			ValueWriter.Write(s, o.Language, "Language", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
 			// Each boolean option here is paired with a flag: LY is sent only if NY is set, and EY
 			// only if SY is set. This keeps a default false distinct from an explicit false.
-			if (o.NY) {
-				ValueWriter.Write(s, o.LY, "IncludeNonIndexableItems", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
+			if (o.IncludeNonIndexableItemsSpecified) {
+				ValueWriter.Write(s, o.IncludeNonIndexableItems, "IncludeNonIndexableItems", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
 				}
-			if (o.SY) {
-				ValueWriter.Write(s, o.EY, "Deduplication", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
+			if (o.DeduplicationSpecified) {
+				ValueWriter.Write(s, o.Deduplication, "Deduplication", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
 				}
-			ValueWriter.Write(s, o.VY, "InPlaceHoldIdentity", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
-			ValueWriter.Write(s, o.ZY, "ItemHoldPeriod", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
+			ValueWriter.Write(s, o.InPlaceHoldIdentity, "InPlaceHoldIdentity", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
+			ValueWriter.Write(s, o.ItemHoldPeriod, "ItemHoldPeriod", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
 			if (this.ElementName != null) {
 				s.WriteEndElement();
 			}
@@ -219,15 +219,15 @@ namespace Rebex.Exchange {
 	/// <summary>
 	/// Writer whose only own child is HoldId.
 	/// </summary>
-	internal class FEW : XmlObjectWriter<YPY> {
-		private TNW Note;
-		public FEW(string name, string ns) : base(name, ns) {
-			this.Note = TNW.YE(null, ns);
+	internal class GetHoldOnMailboxesRequestSerializer : XmlObjectWriter<YPY> {
+		private BaseRequestXmlWriter Note;
+		public GetHoldOnMailboxesRequestSerializer(string name, string ns) : base(name, ns) {
+			this.Note = BaseRequestXmlWriter.GetWriter(null, ns);
 		}
-		public static FEW YE(string name, string ns) {
-			FEW binding = XmlWriterCache.Find<FEW>(ns + "/" + name);
+		public static GetHoldOnMailboxesRequestSerializer GetWriter(string name, string ns) {
+			GetHoldOnMailboxesRequestSerializer binding = XmlWriterCache.Find<GetHoldOnMailboxesRequestSerializer>(ns + "/" + name);
 			if (binding == null) {
-				binding = new FEW(name, ns);
+				binding = new GetHoldOnMailboxesRequestSerializer(name, ns);
 				XmlWriterCache.Add(binding);
 			}
 			return binding;
@@ -236,8 +236,8 @@ namespace Rebex.Exchange {
 			if (this.ElementName != null) {
 				s.WriteStartElement(XmlNamespacePrefixes.GetPrefix(base.XmlNamespace), this.ElementName, base.XmlNamespace);
 			}
-			this.Note.WE(s, o);
-			ValueWriter.Write(s, o.KY, "HoldId", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
+			this.Note.Write(s, o);
+			ValueWriter.Write(s, o.HoldId, "HoldId", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
 			if (this.ElementName != null) {
 				s.WriteEndElement();
 			}
@@ -247,15 +247,15 @@ namespace Rebex.Exchange {
 	/// Writer for a request keyed by SearchId, with two optional booleans each gated by its own
 	/// flag (IY for PY, FY for BY).
 	/// </summary>
-	internal class XEW : XmlObjectWriter<OPY> {
-		private TNW Note;
-		public XEW(string name, string ns) : base(name, ns) {
-			this.Note = TNW.YE(null, ns);
+	internal class GetDiscoverySearchConfigurationRequestSerializer : XmlObjectWriter<OPY> {
+		private BaseRequestXmlWriter Note;
+		public GetDiscoverySearchConfigurationRequestSerializer(string name, string ns) : base(name, ns) {
+			this.Note = BaseRequestXmlWriter.GetWriter(null, ns);
 		}
-		public static XEW YE(string name, string ns) {
-			XEW binding = XmlWriterCache.Find<XEW>(ns + "/" + name);
+		public static GetDiscoverySearchConfigurationRequestSerializer GetWriter(string name, string ns) {
+			GetDiscoverySearchConfigurationRequestSerializer binding = XmlWriterCache.Find<GetDiscoverySearchConfigurationRequestSerializer>(ns + "/" + name);
 			if (binding == null) {
-				binding = new XEW(name, ns);
+				binding = new GetDiscoverySearchConfigurationRequestSerializer(name, ns);
 				XmlWriterCache.Add(binding);
 			}
 			return binding;
@@ -264,13 +264,13 @@ namespace Rebex.Exchange {
 			if (this.ElementName != null) {
 				s.WriteStartElement(XmlNamespacePrefixes.GetPrefix(base.XmlNamespace), this.ElementName, base.XmlNamespace);
 			}
-			this.Note.WE(s, o);
-			ValueWriter.Write(s, o.HY, "SearchId", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
-			if (o.IY) {
-				ValueWriter.Write(s, o.PY, "ExpandGroupMembership", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
+			this.Note.Write(s, o);
+			ValueWriter.Write(s, o.SearchId, "SearchId", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
+			if (o.ExpandGroupMembershipSpecified) {
+				ValueWriter.Write(s, o.ExpandGroupMembership, "ExpandGroupMembership", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
 				}
-			if (o.FY) {
-				ValueWriter.Write(s, o.BY, "InPlaceHoldConfigurationOnly", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
+			if (o.InPlaceHoldConfigurationOnlySpecified) {
+				ValueWriter.Write(s, o.InPlaceHoldConfigurationOnly, "InPlaceHoldConfigurationOnly", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
 				}
 			if (this.ElementName != null) {
 				s.WriteEndElement();
@@ -282,18 +282,18 @@ namespace Rebex.Exchange {
 	/// PreviewItemResponseShape, SortBy, Language, Deduplication, PageSize, PageItemReference,
 	/// PageDirection. Each nested object is written only when it is non-null.
 	/// </summary>
-	internal class MEW : XmlObjectWriter<APY> {
-		private TNW Note;
+	internal class SearchMailboxesRequestSerializer : XmlObjectWriter<APY> {
+		private BaseRequestXmlWriter Note;
 			private MailboxQuerySerializer SearchQuery;
 			private JGW PreviewItemResponseShape;
 			private FieldOrderSerializer SortBy;
-		public MEW(string name, string ns) : base(name, ns) {
-			this.Note = TNW.YE(null, ns);
+		public SearchMailboxesRequestSerializer(string name, string ns) : base(name, ns) {
+			this.Note = BaseRequestXmlWriter.GetWriter(null, ns);
 		}
-		public static MEW YE(string name, string ns) {
-			MEW binding = XmlWriterCache.Find<MEW>(ns + "/" + name);
+		public static SearchMailboxesRequestSerializer GetWriter(string name, string ns) {
+			SearchMailboxesRequestSerializer binding = XmlWriterCache.Find<SearchMailboxesRequestSerializer>(ns + "/" + name);
 			if (binding == null) {
-				binding = new MEW(name, ns);
+				binding = new SearchMailboxesRequestSerializer(name, ns);
 				XmlWriterCache.Add(binding);
 			}
 			return binding;
@@ -302,10 +302,10 @@ namespace Rebex.Exchange {
 			if (this.ElementName != null) {
 				s.WriteStartElement(XmlNamespacePrefixes.GetPrefix(base.XmlNamespace), this.ElementName, base.XmlNamespace);
 			}
-			this.Note.WE(s, o);
-			if (o.XY != null) {
+			this.Note.Write(s, o);
+			if (o.SearchQueries != null) {
 				s.WriteStartElement("m", "SearchQueries", "http://schemas.microsoft.com/exchange/services/2006/messages");
-				foreach (VTY value in o.XY) {
+				foreach (MailboxQuery value in o.SearchQueries) {
 					// Each query is written as a MailboxQuery element in the types namespace,
 					// inside the SearchQueries wrapper in the messages namespace.
 					this.SearchQuery = MailboxQuerySerializer.GetInstance("MailboxQuery", "http://schemas.microsoft.com/exchange/services/2006/types");
@@ -314,25 +314,25 @@ namespace Rebex.Exchange {
 				s.WriteEndElement();
 				}
 			// ResultType is always passed, with no null or flag check.
-			ValueWriter.Write(s, (Enum)o.MY, "ResultType", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
-			if (o.DO != null) {
-				this.PreviewItemResponseShape = JGW.YE("PreviewItemResponseShape", "http://schemas.microsoft.com/exchange/services/2006/messages");
-				this.PreviewItemResponseShape.WE(s, o.DO);
+			ValueWriter.Write(s, (Enum)o.ResultType, "ResultType", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
+			if (o.PreviewItemResponseShape != null) {
+				this.PreviewItemResponseShape = JGW.GetWriter("PreviewItemResponseShape", "http://schemas.microsoft.com/exchange/services/2006/messages");
+				this.PreviewItemResponseShape.WriteObject(s, o.PreviewItemResponseShape);
 				}
-			if (o.CO != null) {
+			if (o.SortBy != null) {
 				this.SortBy = FieldOrderSerializer.GetInstance("SortBy", "http://schemas.microsoft.com/exchange/services/2006/messages");
-				this.SortBy.WE(s, o.CO);
+				this.SortBy.WriteObject(s, o.SortBy);
 				}
-			ValueWriter.Write(s, o.GY, "Language", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
-			if (o.SY) {
-				ValueWriter.Write(s, o.EY, "Deduplication", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
+			ValueWriter.Write(s, o.Language, "Language", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
+			if (o.DeduplicationSpecified) {
+				ValueWriter.Write(s, o.Deduplication, "Deduplication", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
 				}
-			if (o.YY) {
-				ValueWriter.Write(s, o.WY, "PageSize", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
+			if (o.PageSizeSpecified) {
+				ValueWriter.Write(s, o.PageSize, "PageSize", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
 				}
-			ValueWriter.Write(s, o.OY, "PageItemReference", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
-			if (o.TY) {
-				ValueWriter.Write(s, (Enum)o.AY, "PageDirection", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
+			ValueWriter.Write(s, o.PageItemReference, "PageItemReference", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
+			if (o.PageDirectionSpecified) {
+				ValueWriter.Write(s, (Enum)o.PageDirection, "PageDirection", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
 				}
 			if (this.ElementName != null) {
 				s.WriteEndElement();
@@ -343,15 +343,15 @@ namespace Rebex.Exchange {
 	/// Writer for a request whose own children are SearchFilter and, when IY is set,
 	/// ExpandGroupMembership.
 	/// </summary>
-	internal class DSW : XmlObjectWriter<TPY> {
-		private TNW Note;
-		public DSW(string name, string ns) : base(name, ns) {
-			this.Note = TNW.YE(null, ns);
+	internal class GetSearchableMailboxesRequestSerializer : XmlObjectWriter<TPY> {
+		private BaseRequestXmlWriter Note;
+		public GetSearchableMailboxesRequestSerializer(string name, string ns) : base(name, ns) {
+			this.Note = BaseRequestXmlWriter.GetWriter(null, ns);
 		}
-		public static DSW YE(string name, string ns) {
-			DSW binding = XmlWriterCache.Find<DSW>(ns + "/" + name);
+		public static GetSearchableMailboxesRequestSerializer GetWriter(string name, string ns) {
+			GetSearchableMailboxesRequestSerializer binding = XmlWriterCache.Find<GetSearchableMailboxesRequestSerializer>(ns + "/" + name);
 			if (binding == null) {
-				binding = new DSW(name, ns);
+				binding = new GetSearchableMailboxesRequestSerializer(name, ns);
 				XmlWriterCache.Add(binding);
 			}
 			return binding;
@@ -360,10 +360,10 @@ namespace Rebex.Exchange {
 			if (this.ElementName != null) {
 				s.WriteStartElement(XmlNamespacePrefixes.GetPrefix(base.XmlNamespace), this.ElementName, base.XmlNamespace);
 			}
-			this.Note.WE(s, o);
-			ValueWriter.Write(s, o.WO, "SearchFilter", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
-			if (o.IY) {
-				ValueWriter.Write(s, o.PY, "ExpandGroupMembership", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
+			this.Note.Write(s, o);
+			ValueWriter.Write(s, o.SearchFilter, "SearchFilter", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
+			if (o.ExpandGroupMembershipSpecified) {
+				ValueWriter.Write(s, o.ExpandGroupMembership, "ExpandGroupMembership", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
 				}
 			if (this.ElementName != null) {
 				s.WriteEndElement();
@@ -375,12 +375,12 @@ namespace Rebex.Exchange {
 	/// Every list is omitted when null and written as an empty wrapper when empty.
 	/// </summary>
 	internal class CSW : XmlObjectWriter<JPY> {
-		private TNW Note;
+		private BaseRequestXmlWriter Note;
 			private BWW UserMailbox;
 		public CSW(string name, string ns) : base(name, ns) {
-			this.Note = TNW.YE(null, ns);
+			this.Note = BaseRequestXmlWriter.GetWriter(null, ns);
 		}
-		public static CSW YE(string name, string ns) {
+		public static CSW GetWriter(string name, string ns) {
 			CSW binding = XmlWriterCache.Find<CSW>(ns + "/" + name);
 			if (binding == null) {
 				binding = new CSW(name, ns);
@@ -392,65 +392,65 @@ namespace Rebex.Exchange {
 			if (this.ElementName != null) {
 				s.WriteStartElement(XmlNamespacePrefixes.GetPrefix(base.XmlNamespace), this.ElementName, base.XmlNamespace);
 			}
-			this.Note.WE(s, o);
-			if (o.CY != null) {
+			this.Note.Write(s, o);
+			if (o.Mailboxes != null) {
 				s.WriteStartElement("m", "Mailboxes", "http://schemas.microsoft.com/exchange/services/2006/messages");
-				foreach (WJY value in o.CY) {
-					this.UserMailbox = BWW.YE("UserMailbox", "http://schemas.microsoft.com/exchange/services/2006/types");
+				foreach (UserMailbox value in o.Mailboxes) {
+					this.UserMailbox = BWW.GetWriter("UserMailbox", "http://schemas.microsoft.com/exchange/services/2006/types");
 					this.UserMailbox.Write(s, value);
 						}
 				s.WriteEndElement();
 				}
-			if (o.YO != null) {
+			if (o.Keywords != null) {
 				s.WriteStartElement("m", "Keywords", "http://schemas.microsoft.com/exchange/services/2006/messages");
-				foreach (string value in o.YO) {
+				foreach (string value in o.Keywords) {
 					ValueWriter.Write(s, value, "String", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 						}
 				s.WriteEndElement();
 				}
-			ValueWriter.Write(s, o.GY, "Language", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
-			if (o.OO != null) {
+			ValueWriter.Write(s, o.Language, "Language", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
+			if (o.Senders != null) {
 				// Senders and Recipients both use SmtpAddress items, one element per string, with
 				// order kept from the list.
 				s.WriteStartElement("m", "Senders", "http://schemas.microsoft.com/exchange/services/2006/messages");
-				foreach (string value in o.OO) {
+				foreach (string value in o.Senders) {
 					ValueWriter.Write(s, value, "SmtpAddress", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 						}
 				s.WriteEndElement();
 				}
-			if (o.AO != null) {
+			if (o.Recipients != null) {
 				s.WriteStartElement("m", "Recipients", "http://schemas.microsoft.com/exchange/services/2006/messages");
-				foreach (string value in o.AO) {
+				foreach (string value in o.Recipients) {
 					ValueWriter.Write(s, value, "SmtpAddress", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 						}
 				s.WriteEndElement();
 				}
 			// FromDate and ToDate each have their own flag (JO, QO). Either bound can be sent
 			// without the other.
-			if (o.JO) {
-				ValueWriter.Write(s, o.TO, "FromDate", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
+			if (o.FromDateSpecified) {
+				ValueWriter.Write(s, o.FromDate, "FromDate", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
 				}
-			if (o.QO) {
-				ValueWriter.Write(s, o.RO, "ToDate", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
+			if (o.ToDateSpecified) {
+				ValueWriter.Write(s, o.ToDate, "ToDate", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
 				}
-			if (o.KO != null) {
+			if (o.MessageTypes != null) {
 				s.WriteStartElement("m", "MessageTypes", "http://schemas.microsoft.com/exchange/services/2006/messages");
 				// Each item kind is written as its own SearchItemKind element from the enum value.
-				foreach (SearchItemKindType value in o.KO) {
+				foreach (SearchItemKindType value in o.MessageTypes) {
 					ValueWriter.Write(s, (Enum)value, "SearchItemKind", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 						}
 				s.WriteEndElement();
 				}
 			// The three trailing booleans are each gated by a separate flag: GO for UO, NO for LO
 			// and SO for EO.
-			if (o.GO) {
-				ValueWriter.Write(s, o.UO, "SearchDumpster", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
+			if (o.SearchDumpsterSpecified) {
+				ValueWriter.Write(s, o.SearchDumpster, "SearchDumpster", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
 				}
-			if (o.NO) {
-				ValueWriter.Write(s, o.LO, "IncludePersonalArchive", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
+			if (o.IncludePersonalArchiveSpecified) {
+				ValueWriter.Write(s, o.IncludePersonalArchive, "IncludePersonalArchive", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
 				}
-			if (o.SO) {
-				ValueWriter.Write(s, o.EO, "IncludeUnsearchableItems", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
+			if (o.IncludeUnsearchableItemsSpecified) {
+				ValueWriter.Write(s, o.IncludeUnsearchableItems, "IncludeUnsearchableItems", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
 				}
 			if (this.ElementName != null) {
 				s.WriteEndElement();
@@ -461,18 +461,18 @@ namespace Rebex.Exchange {
 	/// Writer for an inbox-rule update. It writes the target mailbox address, an optional
 	/// RemoveOutlookRuleBlob switch, then the operations in list order.
 	/// </summary>
-	internal class WSW : XmlObjectWriter<RPY> {
-		private TNW Note;
+	internal class UpdateInboxRulesRequestSerializer : XmlObjectWriter<RPY> {
+		private BaseRequestXmlWriter Note;
 			private QGW DeleteRuleOperation;
 			private KGW SetRuleOperation;
 			private UGW CreateRuleOperation;
-		public WSW(string name, string ns) : base(name, ns) {
-			this.Note = TNW.YE(null, ns);
+		public UpdateInboxRulesRequestSerializer(string name, string ns) : base(name, ns) {
+			this.Note = BaseRequestXmlWriter.GetWriter(null, ns);
 		}
-		public static WSW YE(string name, string ns) {
-			WSW binding = XmlWriterCache.Find<WSW>(ns + "/" + name);
+		public static UpdateInboxRulesRequestSerializer GetWriter(string name, string ns) {
+			UpdateInboxRulesRequestSerializer binding = XmlWriterCache.Find<UpdateInboxRulesRequestSerializer>(ns + "/" + name);
 			if (binding == null) {
-				binding = new WSW(name, ns);
+				binding = new UpdateInboxRulesRequestSerializer(name, ns);
 				XmlWriterCache.Add(binding);
 			}
 			return binding;
@@ -481,27 +481,27 @@ namespace Rebex.Exchange {
 			if (this.ElementName != null) {
 				s.WriteStartElement(XmlNamespacePrefixes.GetPrefix(base.XmlNamespace), this.ElementName, base.XmlNamespace);
 			}
-			this.Note.WE(s, o);
-			ValueWriter.Write(s, o.VO, "MailboxSmtpAddress", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
-			if (o.HO) {
-				ValueWriter.Write(s, o.ZO, "RemoveOutlookRuleBlob", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
+			this.Note.Write(s, o);
+			ValueWriter.Write(s, o.MailboxSmtpAddress, "MailboxSmtpAddress", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
+			if (o.RemoveOutlookRuleBlobSpecified) {
+				ValueWriter.Write(s, o.RemoveOutlookRuleBlob, "RemoveOutlookRuleBlob", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
 				}
-			if (o.PO != null) {
+			if (o.Operations != null) {
 				s.WriteStartElement("m", "Operations", "http://schemas.microsoft.com/exchange/services/2006/messages");
 				// Operations are dispatched on the exact runtime type to DeleteRuleOperation,
 				// SetRuleOperation or CreateRuleOperation. An item of any other type, including a
 				// subclass, writes no element, but the Operations wrapper is still written.
-				foreach (NSY value in o.PO) {
+				foreach (NSY value in o.Operations) {
 					if (value.GetType() == typeof(ESY)) {
-						this.DeleteRuleOperation = QGW.YE("DeleteRuleOperation", "http://schemas.microsoft.com/exchange/services/2006/types");
+						this.DeleteRuleOperation = QGW.GetWriter("DeleteRuleOperation", "http://schemas.microsoft.com/exchange/services/2006/types");
 						this.DeleteRuleOperation.Write(s, (ESY)value);
 						}
 					if (value.GetType() == typeof(SSY)) {
-						this.SetRuleOperation = KGW.YE("SetRuleOperation", "http://schemas.microsoft.com/exchange/services/2006/types");
+						this.SetRuleOperation = KGW.GetWriter("SetRuleOperation", "http://schemas.microsoft.com/exchange/services/2006/types");
 						this.SetRuleOperation.Write(s, (SSY)value);
 						}
 					if (value.GetType() == typeof(VSY)) {
-						this.CreateRuleOperation = UGW.YE("CreateRuleOperation", "http://schemas.microsoft.com/exchange/services/2006/types");
+						this.CreateRuleOperation = UGW.GetWriter("CreateRuleOperation", "http://schemas.microsoft.com/exchange/services/2006/types");
 						this.CreateRuleOperation.Write(s, (VSY)value);
 						}
 						}
@@ -515,15 +515,15 @@ namespace Rebex.Exchange {
 	/// <summary>
 	/// Writer whose only own child is MailboxSmtpAddress.
 	/// </summary>
-	internal class YSW : XmlObjectWriter<QPY> {
-		private TNW Note;
-		public YSW(string name, string ns) : base(name, ns) {
-			this.Note = TNW.YE(null, ns);
+	internal class GetInboxRulesRequestSerializer : XmlObjectWriter<QPY> {
+		private BaseRequestXmlWriter Note;
+		public GetInboxRulesRequestSerializer(string name, string ns) : base(name, ns) {
+			this.Note = BaseRequestXmlWriter.GetWriter(null, ns);
 		}
-		public static YSW YE(string name, string ns) {
-			YSW binding = XmlWriterCache.Find<YSW>(ns + "/" + name);
+		public static GetInboxRulesRequestSerializer GetWriter(string name, string ns) {
+			GetInboxRulesRequestSerializer binding = XmlWriterCache.Find<GetInboxRulesRequestSerializer>(ns + "/" + name);
 			if (binding == null) {
-				binding = new YSW(name, ns);
+				binding = new GetInboxRulesRequestSerializer(name, ns);
 				XmlWriterCache.Add(binding);
 			}
 			return binding;
@@ -532,8 +532,8 @@ namespace Rebex.Exchange {
 			if (this.ElementName != null) {
 				s.WriteStartElement(XmlNamespacePrefixes.GetPrefix(base.XmlNamespace), this.ElementName, base.XmlNamespace);
 			}
-			this.Note.WE(s, o);
-			ValueWriter.Write(s, o.VO, "MailboxSmtpAddress", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
+			this.Note.Write(s, o);
+			ValueWriter.Write(s, o.MailboxSmtpAddress, "MailboxSmtpAddress", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
 			if (this.ElementName != null) {
 				s.WriteEndElement();
 			}
@@ -543,17 +543,17 @@ namespace Rebex.Exchange {
 	/// Writer for a tracking-report request. RecipientFilter is written through the address binding
 	/// under that element name, only when FO is non-null.
 	/// </summary>
-	internal class OSW : XmlObjectWriter<KPY> {
-		private TNW Note;
+	internal class GetMessageTrackingReportRequestSerializer : XmlObjectWriter<KPY> {
+		private BaseRequestXmlWriter Note;
 			private EmailAddressXmlWriter RecipientAddress;
 			private UYW AnyPropertyReference;
-		public OSW(string name, string ns) : base(name, ns) {
-			this.Note = TNW.YE(null, ns);
+		public GetMessageTrackingReportRequestSerializer(string name, string ns) : base(name, ns) {
+			this.Note = BaseRequestXmlWriter.GetWriter(null, ns);
 		}
-		public static OSW YE(string name, string ns) {
-			OSW binding = XmlWriterCache.Find<OSW>(ns + "/" + name);
+		public static GetMessageTrackingReportRequestSerializer GetWriter(string name, string ns) {
+			GetMessageTrackingReportRequestSerializer binding = XmlWriterCache.Find<GetMessageTrackingReportRequestSerializer>(ns + "/" + name);
 			if (binding == null) {
-				binding = new OSW(name, ns);
+				binding = new GetMessageTrackingReportRequestSerializer(name, ns);
 				XmlWriterCache.Add(binding);
 			}
 			return binding;
@@ -562,25 +562,25 @@ namespace Rebex.Exchange {
 			if (this.ElementName != null) {
 				s.WriteStartElement(XmlNamespacePrefixes.GetPrefix(base.XmlNamespace), this.ElementName, base.XmlNamespace);
 			}
-			this.Note.WE(s, o);
-			ValueWriter.Write(s, o.IO, "Scope", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
+			this.Note.Write(s, o);
+			ValueWriter.Write(s, o.Scope, "Scope", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
 			ValueWriter.Write(s, (Enum)o.BO, "ReportTemplate", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
 			if (o.FO != null) {
 				this.RecipientAddress = EmailAddressXmlWriter.GetWriter("RecipientFilter", "http://schemas.microsoft.com/exchange/services/2006/messages");
-				this.RecipientAddress.WE(s, o.FO);
+				this.RecipientAddress.WriteObject(s, o.FO);
 				}
-			ValueWriter.Write(s, o.XO, "MessageTrackingReportId", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
+			ValueWriter.Write(s, o.MessageTrackingReportId, "MessageTrackingReportId", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
 			// ReturnQueueEvents is sent only when DA is set.
-			if (o.DA) {
-				ValueWriter.Write(s, o.MO, "ReturnQueueEvents", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
+			if (o.ReturnQueueEventsSpecified) {
+				ValueWriter.Write(s, o.ReturnQueueEvents, "ReturnQueueEvents", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
 				}
-			ValueWriter.Write(s, o.WA, "DiagnosticsLevel", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
-			if (o.YA != null) {
+			ValueWriter.Write(s, o.DiagnosticsLevel, "DiagnosticsLevel", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
+			if (o.Properties != null) {
 				s.WriteStartElement("m", "Properties", "http://schemas.microsoft.com/exchange/services/2006/messages");
-				foreach (VJY value in o.YA) {
+				foreach (VJY value in o.Properties) {
 					// A binding is fetched per property, and every property in YA is written
 					// inside a single Properties wrapper.
-					this.AnyPropertyReference = UYW.YE("", "http://schemas.microsoft.com/exchange/services/2006/types");
+					this.AnyPropertyReference = UYW.GetWriter("", "http://schemas.microsoft.com/exchange/services/2006/types");
 					this.AnyPropertyReference.Write(s, value);
 						}
 				s.WriteEndElement();
@@ -596,17 +596,17 @@ namespace Rebex.Exchange {
 	/// each only when non-null. The field ends up holding whichever address binding was fetched
 	/// last.
 	/// </summary>
-	internal class ASW : XmlObjectWriter<UPY> {
-		private TNW Note;
+	internal class FindMessageTrackingReportRequestSerializer : XmlObjectWriter<UPY> {
+		private BaseRequestXmlWriter Note;
 			private EmailAddressXmlWriter RecipientAddress;
 			private UYW AnyPropertyReference;
-		public ASW(string name, string ns) : base(name, ns) {
-			this.Note = TNW.YE(null, ns);
+		public FindMessageTrackingReportRequestSerializer(string name, string ns) : base(name, ns) {
+			this.Note = BaseRequestXmlWriter.GetWriter(null, ns);
 		}
-		public static ASW YE(string name, string ns) {
-			ASW binding = XmlWriterCache.Find<ASW>(ns + "/" + name);
+		public static FindMessageTrackingReportRequestSerializer GetWriter(string name, string ns) {
+			FindMessageTrackingReportRequestSerializer binding = XmlWriterCache.Find<FindMessageTrackingReportRequestSerializer>(ns + "/" + name);
 			if (binding == null) {
-				binding = new ASW(name, ns);
+				binding = new FindMessageTrackingReportRequestSerializer(name, ns);
 				XmlWriterCache.Add(binding);
 			}
 			return binding;
@@ -615,41 +615,41 @@ namespace Rebex.Exchange {
 			if (this.ElementName != null) {
 				s.WriteStartElement(XmlNamespacePrefixes.GetPrefix(base.XmlNamespace), this.ElementName, base.XmlNamespace);
 			}
-			this.Note.WE(s, o);
-			ValueWriter.Write(s, o.IO, "Scope", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
-			ValueWriter.Write(s, o.OA, "Domain", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
+			this.Note.Write(s, o);
+			ValueWriter.Write(s, o.Scope, "Scope", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
+			ValueWriter.Write(s, o.Domain, "Domain", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
 			if (o.AA != null) {
 				this.RecipientAddress = EmailAddressXmlWriter.GetWriter("Sender", "http://schemas.microsoft.com/exchange/services/2006/messages");
-				this.RecipientAddress.WE(s, o.AA);
+				this.RecipientAddress.WriteObject(s, o.AA);
 				}
 			if (o.TA != null) {
 				this.RecipientAddress = EmailAddressXmlWriter.GetWriter("PurportedSender", "http://schemas.microsoft.com/exchange/services/2006/messages");
-				this.RecipientAddress.WE(s, o.TA);
+				this.RecipientAddress.WriteObject(s, o.TA);
 				}
 			if (o.JA != null) {
 				this.RecipientAddress = EmailAddressXmlWriter.GetWriter("Recipient", "http://schemas.microsoft.com/exchange/services/2006/messages");
-				this.RecipientAddress.WE(s, o.JA);
+				this.RecipientAddress.WriteObject(s, o.JA);
 				}
-			ValueWriter.Write(s, o.RA, "Subject", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
+			ValueWriter.Write(s, o.Subject, "Subject", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
 			// StartDateTime and EndDateTime are gated by N and Z independently, so an open-ended
 			// range is possible.
-			if (o.N) {
-				ValueWriter.Write(s, o.L, "StartDateTime", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
+			if (o.StartDateTimeSpecified) {
+				ValueWriter.Write(s, o.StartDateTime, "StartDateTime", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
 				}
-			if (o.Z) {
-				ValueWriter.Write(s, o.V, "EndDateTime", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
+			if (o.EndDateTimeSpecified) {
+				ValueWriter.Write(s, o.EndDateTime, "EndDateTime", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
 				}
-			ValueWriter.Write(s, o.QA, "MessageId", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
+			ValueWriter.Write(s, o.MessageId, "MessageId", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
 			if (o.KA != null) {
 				this.RecipientAddress = EmailAddressXmlWriter.GetWriter("FederatedDeliveryMailbox", "http://schemas.microsoft.com/exchange/services/2006/messages");
-				this.RecipientAddress.WE(s, o.KA);
+				this.RecipientAddress.WriteObject(s, o.KA);
 				}
-			ValueWriter.Write(s, o.WA, "DiagnosticsLevel", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
-			ValueWriter.Write(s, o.UA, "ServerHint", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
-			if (o.YA != null) {
+			ValueWriter.Write(s, o.DiagnosticsLevel, "DiagnosticsLevel", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
+			ValueWriter.Write(s, o.ServerHint, "ServerHint", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
+			if (o.Properties != null) {
 				s.WriteStartElement("m", "Properties", "http://schemas.microsoft.com/exchange/services/2006/messages");
-				foreach (VJY value in o.YA) {
-					this.AnyPropertyReference = UYW.YE("", "http://schemas.microsoft.com/exchange/services/2006/types");
+				foreach (VJY value in o.Properties) {
+					this.AnyPropertyReference = UYW.GetWriter("", "http://schemas.microsoft.com/exchange/services/2006/types");
 					this.AnyPropertyReference.Write(s, value);
 						}
 				s.WriteEndElement();
@@ -663,17 +663,17 @@ namespace Rebex.Exchange {
 	/// Writer for a service-configuration request. ActingAs, RequestedConfiguration and
 	/// ConfigurationRequestDetails are each omitted when null.
 	/// </summary>
-	internal class TSW : XmlObjectWriter<GPY> {
-		private TNW Note;
+	internal class GetServiceConfigurationRequestSerializer : XmlObjectWriter<GPY> {
+		private BaseRequestXmlWriter Note;
 			private EmailAddressXmlWriter RecipientAddress;
 			private GGW ConfigurationRequestDetails;
-		public TSW(string name, string ns) : base(name, ns) {
-			this.Note = TNW.YE(null, ns);
+		public GetServiceConfigurationRequestSerializer(string name, string ns) : base(name, ns) {
+			this.Note = BaseRequestXmlWriter.GetWriter(null, ns);
 		}
-		public static TSW YE(string name, string ns) {
-			TSW binding = XmlWriterCache.Find<TSW>(ns + "/" + name);
+		public static GetServiceConfigurationRequestSerializer GetWriter(string name, string ns) {
+			GetServiceConfigurationRequestSerializer binding = XmlWriterCache.Find<GetServiceConfigurationRequestSerializer>(ns + "/" + name);
 			if (binding == null) {
-				binding = new TSW(name, ns);
+				binding = new GetServiceConfigurationRequestSerializer(name, ns);
 				XmlWriterCache.Add(binding);
 			}
 			return binding;
@@ -682,23 +682,23 @@ namespace Rebex.Exchange {
 			if (this.ElementName != null) {
 				s.WriteStartElement(XmlNamespacePrefixes.GetPrefix(base.XmlNamespace), this.ElementName, base.XmlNamespace);
 			}
-			this.Note.WE(s, o);
+			this.Note.Write(s, o);
 			if (o.GA != null) {
 				this.RecipientAddress = EmailAddressXmlWriter.GetWriter("ActingAs", "http://schemas.microsoft.com/exchange/services/2006/messages");
-				this.RecipientAddress.WE(s, o.GA);
+				this.RecipientAddress.WriteObject(s, o.GA);
 				}
-			if (o.LA != null) {
+			if (o.RequestedConfiguration != null) {
 				s.WriteStartElement("m", "RequestedConfiguration", "http://schemas.microsoft.com/exchange/services/2006/messages");
 				// Each requested configuration becomes one ConfigurationName element, written from
 				// the enum value in the messages namespace.
-				foreach (ServiceConfigurationType value in o.LA) {
+				foreach (ServiceConfigurationType value in o.RequestedConfiguration) {
 					ValueWriter.Write(s, (Enum)value, "ConfigurationName", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
 						}
 				s.WriteEndElement();
 				}
 			if (o.NA != null) {
-				this.ConfigurationRequestDetails = GGW.YE("ConfigurationRequestDetails", "http://schemas.microsoft.com/exchange/services/2006/messages");
-				this.ConfigurationRequestDetails.WE(s, o.NA);
+				this.ConfigurationRequestDetails = GGW.GetWriter("ConfigurationRequestDetails", "http://schemas.microsoft.com/exchange/services/2006/messages");
+				this.ConfigurationRequestDetails.WriteObject(s, o.NA);
 				}
 			if (this.ElementName != null) {
 				s.WriteEndElement();
@@ -710,12 +710,12 @@ namespace Rebex.Exchange {
 	/// single ReminderItemActions wrapper.
 	/// </summary>
 	internal class JSW : XmlObjectWriter<LPY> {
-		private TNW Note;
+		private BaseRequestXmlWriter Note;
 			private LGW ReminderItemAction;
 		public JSW(string name, string ns) : base(name, ns) {
-			this.Note = TNW.YE(null, ns);
+			this.Note = BaseRequestXmlWriter.GetWriter(null, ns);
 		}
-		public static JSW YE(string name, string ns) {
+		public static JSW GetWriter(string name, string ns) {
 			JSW binding = XmlWriterCache.Find<JSW>(ns + "/" + name);
 			if (binding == null) {
 				binding = new JSW(name, ns);
@@ -727,11 +727,11 @@ namespace Rebex.Exchange {
 			if (this.ElementName != null) {
 				s.WriteStartElement(XmlNamespacePrefixes.GetPrefix(base.XmlNamespace), this.ElementName, base.XmlNamespace);
 			}
-			this.Note.WE(s, o);
-			if (o.EA != null) {
+			this.Note.Write(s, o);
+			if (o.ReminderItemActions != null) {
 				s.WriteStartElement("m", "ReminderItemActions", "http://schemas.microsoft.com/exchange/services/2006/messages");
-				foreach (HSY value in o.EA) {
-					this.ReminderItemAction = LGW.YE("ReminderItemAction", "http://schemas.microsoft.com/exchange/services/2006/types");
+				foreach (HSY value in o.ReminderItemActions) {
+					this.ReminderItemAction = LGW.GetWriter("ReminderItemAction", "http://schemas.microsoft.com/exchange/services/2006/types");
 					this.ReminderItemAction.Write(s, value);
 						}
 				s.WriteEndElement();
@@ -747,11 +747,11 @@ namespace Rebex.Exchange {
 	/// A zero MaxItems is therefore sent only when IA is true.
 	/// </summary>
 	internal class RSW : XmlObjectWriter<NPY> {
-		private TNW Note;
+		private BaseRequestXmlWriter Note;
 		public RSW(string name, string ns) : base(name, ns) {
-			this.Note = TNW.YE(null, ns);
+			this.Note = BaseRequestXmlWriter.GetWriter(null, ns);
 		}
-		public static RSW YE(string name, string ns) {
+		public static RSW GetWriter(string name, string ns) {
 			RSW binding = XmlWriterCache.Find<RSW>(ns + "/" + name);
 			if (binding == null) {
 				binding = new RSW(name, ns);
@@ -763,15 +763,15 @@ namespace Rebex.Exchange {
 			if (this.ElementName != null) {
 				s.WriteStartElement(XmlNamespacePrefixes.GetPrefix(base.XmlNamespace), this.ElementName, base.XmlNamespace);
 			}
-			this.Note.WE(s, o);
-			if (o.VA) {
-				ValueWriter.Write(s, o.SA, "BeginTime", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
+			this.Note.Write(s, o);
+			if (o.BeginTimeSpecified) {
+				ValueWriter.Write(s, o.BeginTime, "BeginTime", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
 				}
-			if (o.HA) {
-				ValueWriter.Write(s, o.ZA, "EndTime", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
+			if (o.EndTimeSpecified) {
+				ValueWriter.Write(s, o.EndTime, "EndTime", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
 				}
-			if (o.IA) {
-				ValueWriter.Write(s, o.PA, "MaxItems", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
+			if (o.MaxItemsSpecified) {
+				ValueWriter.Write(s, o.MaxItems, "MaxItems", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
 				}
 			if (o.FA) {
 				ValueWriter.Write(s, (Enum)o.BA, "ReminderType", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
@@ -784,16 +784,16 @@ namespace Rebex.Exchange {
 	/// <summary>
 	/// Writer whose only own child is RoomList, omitted when XA is null.
 	/// </summary>
-	internal class QSW : XmlObjectWriter<EPY> {
-		private TNW Note;
+	internal class GetRoomsRequestSerializer : XmlObjectWriter<EPY> {
+		private BaseRequestXmlWriter Note;
 			private EmailAddressXmlWriter RecipientAddress;
-		public QSW(string name, string ns) : base(name, ns) {
-			this.Note = TNW.YE(null, ns);
+		public GetRoomsRequestSerializer(string name, string ns) : base(name, ns) {
+			this.Note = BaseRequestXmlWriter.GetWriter(null, ns);
 		}
-		public static QSW YE(string name, string ns) {
-			QSW binding = XmlWriterCache.Find<QSW>(ns + "/" + name);
+		public static GetRoomsRequestSerializer GetWriter(string name, string ns) {
+			GetRoomsRequestSerializer binding = XmlWriterCache.Find<GetRoomsRequestSerializer>(ns + "/" + name);
 			if (binding == null) {
-				binding = new QSW(name, ns);
+				binding = new GetRoomsRequestSerializer(name, ns);
 				XmlWriterCache.Add(binding);
 			}
 			return binding;
@@ -802,10 +802,10 @@ namespace Rebex.Exchange {
 			if (this.ElementName != null) {
 				s.WriteStartElement(XmlNamespacePrefixes.GetPrefix(base.XmlNamespace), this.ElementName, base.XmlNamespace);
 			}
-			this.Note.WE(s, o);
+			this.Note.Write(s, o);
 			if (o.XA != null) {
 				this.RecipientAddress = EmailAddressXmlWriter.GetWriter("RoomList", "http://schemas.microsoft.com/exchange/services/2006/messages");
-				this.RecipientAddress.WE(s, o.XA);
+				this.RecipientAddress.WriteObject(s, o.XA);
 				}
 			if (this.ElementName != null) {
 				s.WriteEndElement();
@@ -816,15 +816,15 @@ namespace Rebex.Exchange {
 	/// Writer with no own children. Only the wrapper, when named, and the output of Note are
 	/// written.
 	/// </summary>
-	internal class KSW : XmlObjectWriter<SPY> {
-		private TNW Note;
-		public KSW(string name, string ns) : base(name, ns) {
-			this.Note = TNW.YE(null, ns);
+	internal class GetRoomListsRequestSerializer : XmlObjectWriter<SPY> {
+		private BaseRequestXmlWriter Note;
+		public GetRoomListsRequestSerializer(string name, string ns) : base(name, ns) {
+			this.Note = BaseRequestXmlWriter.GetWriter(null, ns);
 		}
-		public static KSW YE(string name, string ns) {
-			KSW binding = XmlWriterCache.Find<KSW>(ns + "/" + name);
+		public static GetRoomListsRequestSerializer GetWriter(string name, string ns) {
+			GetRoomListsRequestSerializer binding = XmlWriterCache.Find<GetRoomListsRequestSerializer>(ns + "/" + name);
 			if (binding == null) {
-				binding = new KSW(name, ns);
+				binding = new GetRoomListsRequestSerializer(name, ns);
 				XmlWriterCache.Add(binding);
 			}
 			return binding;
@@ -833,7 +833,7 @@ namespace Rebex.Exchange {
 			if (this.ElementName != null) {
 				s.WriteStartElement(XmlNamespacePrefixes.GetPrefix(base.XmlNamespace), this.ElementName, base.XmlNamespace);
 			}
-			this.Note.WE(s, o);
+			this.Note.Write(s, o);
 			if (this.ElementName != null) {
 				s.WriteEndElement();
 			}
@@ -842,16 +842,16 @@ namespace Rebex.Exchange {
 	/// <summary>
 	/// Writer whose only own child is EmailAddress, omitted when MA is null.
 	/// </summary>
-	internal class USW : XmlObjectWriter<VPY> {
-		private TNW Note;
+	internal class UnpinTeamMailboxRequestSerializer : XmlObjectWriter<VPY> {
+		private BaseRequestXmlWriter Note;
 			private EmailAddressXmlWriter EmailAddress;
-		public USW(string name, string ns) : base(name, ns) {
-			this.Note = TNW.YE(null, ns);
+		public UnpinTeamMailboxRequestSerializer(string name, string ns) : base(name, ns) {
+			this.Note = BaseRequestXmlWriter.GetWriter(null, ns);
 		}
-		public static USW YE(string name, string ns) {
-			USW binding = XmlWriterCache.Find<USW>(ns + "/" + name);
+		public static UnpinTeamMailboxRequestSerializer GetWriter(string name, string ns) {
+			UnpinTeamMailboxRequestSerializer binding = XmlWriterCache.Find<UnpinTeamMailboxRequestSerializer>(ns + "/" + name);
 			if (binding == null) {
-				binding = new USW(name, ns);
+				binding = new UnpinTeamMailboxRequestSerializer(name, ns);
 				XmlWriterCache.Add(binding);
 			}
 			return binding;
@@ -860,10 +860,10 @@ namespace Rebex.Exchange {
 			if (this.ElementName != null) {
 				s.WriteStartElement(XmlNamespacePrefixes.GetPrefix(base.XmlNamespace), this.ElementName, base.XmlNamespace);
 			}
-			this.Note.WE(s, o);
+			this.Note.Write(s, o);
 			if (o.MA != null) {
 				this.EmailAddress = EmailAddressXmlWriter.GetWriter("EmailAddress", "http://schemas.microsoft.com/exchange/services/2006/messages");
-				this.EmailAddress.WE(s, o.MA);
+				this.EmailAddress.WriteObject(s, o.MA);
 				}
 			if (this.ElementName != null) {
 				s.WriteEndElement();
@@ -874,16 +874,16 @@ namespace Rebex.Exchange {
 	/// Writer for a mailbox connection. EmailAddress is optional, while SharePointSiteUrl and State
 	/// are always passed to ValueWriter.C.
 	/// </summary>
-	internal class GSW : XmlObjectWriter<ZPY> {
-		private TNW Note;
+	internal class SetTeamMailboxRequestSerializer : XmlObjectWriter<ZPY> {
+		private BaseRequestXmlWriter Note;
 			private EmailAddressXmlWriter EmailAddress;
-		public GSW(string name, string ns) : base(name, ns) {
-			this.Note = TNW.YE(null, ns);
+		public SetTeamMailboxRequestSerializer(string name, string ns) : base(name, ns) {
+			this.Note = BaseRequestXmlWriter.GetWriter(null, ns);
 		}
-		public static GSW YE(string name, string ns) {
-			GSW binding = XmlWriterCache.Find<GSW>(ns + "/" + name);
+		public static SetTeamMailboxRequestSerializer GetWriter(string name, string ns) {
+			SetTeamMailboxRequestSerializer binding = XmlWriterCache.Find<SetTeamMailboxRequestSerializer>(ns + "/" + name);
 			if (binding == null) {
-				binding = new GSW(name, ns);
+				binding = new SetTeamMailboxRequestSerializer(name, ns);
 				XmlWriterCache.Add(binding);
 			}
 			return binding;
@@ -892,12 +892,12 @@ namespace Rebex.Exchange {
 			if (this.ElementName != null) {
 				s.WriteStartElement(XmlNamespacePrefixes.GetPrefix(base.XmlNamespace), this.ElementName, base.XmlNamespace);
 			}
-			this.Note.WE(s, o);
+			this.Note.Write(s, o);
 			if (o.MA != null) {
 				this.EmailAddress = EmailAddressXmlWriter.GetWriter("EmailAddress", "http://schemas.microsoft.com/exchange/services/2006/messages");
-				this.EmailAddress.WE(s, o.MA);
+				this.EmailAddress.WriteObject(s, o.MA);
 				}
-			ValueWriter.Write(s, o.DT, "SharePointSiteUrl", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
+			ValueWriter.Write(s, o.SharePointSiteUrl, "SharePointSiteUrl", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
 			ValueWriter.Write(s, (Enum)o.CT, "State", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
 			if (this.ElementName != null) {
 				s.WriteEndElement();
@@ -907,16 +907,16 @@ namespace Rebex.Exchange {
 	/// <summary>
 	/// Writer whose only own child is UserConfiguration, omitted when WT is null.
 	/// </summary>
-	internal class LSW : XmlObjectWriter<HPY> {
-		private TNW Note;
+	internal class UpdateUserConfigurationRequestSerializer : XmlObjectWriter<HPY> {
+		private BaseRequestXmlWriter Note;
 			private NOW UserConfiguration;
-		public LSW(string name, string ns) : base(name, ns) {
-			this.Note = TNW.YE(null, ns);
+		public UpdateUserConfigurationRequestSerializer(string name, string ns) : base(name, ns) {
+			this.Note = BaseRequestXmlWriter.GetWriter(null, ns);
 		}
-		public static LSW YE(string name, string ns) {
-			LSW binding = XmlWriterCache.Find<LSW>(ns + "/" + name);
+		public static UpdateUserConfigurationRequestSerializer GetWriter(string name, string ns) {
+			UpdateUserConfigurationRequestSerializer binding = XmlWriterCache.Find<UpdateUserConfigurationRequestSerializer>(ns + "/" + name);
 			if (binding == null) {
-				binding = new LSW(name, ns);
+				binding = new UpdateUserConfigurationRequestSerializer(name, ns);
 				XmlWriterCache.Add(binding);
 			}
 			return binding;
@@ -925,10 +925,10 @@ namespace Rebex.Exchange {
 			if (this.ElementName != null) {
 				s.WriteStartElement(XmlNamespacePrefixes.GetPrefix(base.XmlNamespace), this.ElementName, base.XmlNamespace);
 			}
-			this.Note.WE(s, o);
+			this.Note.Write(s, o);
 			if (o.WT != null) {
-				this.UserConfiguration = NOW.YE("UserConfiguration", "http://schemas.microsoft.com/exchange/services/2006/messages");
-				this.UserConfiguration.WE(s, o.WT);
+				this.UserConfiguration = NOW.GetWriter("UserConfiguration", "http://schemas.microsoft.com/exchange/services/2006/messages");
+				this.UserConfiguration.WriteObject(s, o.WT);
 				}
 			if (this.ElementName != null) {
 				s.WriteEndElement();

@@ -6,11 +6,11 @@ namespace Rebex.Exchange {
     /// paging values, then the DLExpansion child. Callers get instances through GetInstance rather
     /// than the constructor, so each element name and namespace pair shares one writer.
     /// </summary>
-    internal class ExpandDLResponseMessageSerializer : XmlObjectWriter<SUY> {
+    internal class ExpandDLResponseMessageSerializer : XmlObjectWriter<ExpandDLResponseMessage> {
         private ResponseMessageXmlWriter responseMessageSerializer;
         private DLExpansionSerializer dlExpansionSerializer;
         public ExpandDLResponseMessageSerializer(string elementName, string xmlNamespace) : base(elementName, xmlNamespace) {
-            // The shared response writer is created with a null element name. In WE below, a null
+            // The shared response writer is created with a null element name. In Write below, a null
             // ElementName means no wrapping start or end element is written, so the values go
             // straight into whatever element is open on the writer.
             responseMessageSerializer = ResponseMessageXmlWriter.GetWriter(null, xmlNamespace);
@@ -27,7 +27,7 @@ namespace Rebex.Exchange {
         /// The output order follows the order of the calls below. Moving a call reorders the XML
         /// elements, and readers that expect a fixed sequence would then fail.
         /// </summary>
-        public override void Write(XmlWriter writer, SUY value) {
+        public override void Write(XmlWriter writer, ExpandDLResponseMessage value) {
             // This check and the matching check before WriteEndElement must stay identical, or
             // start and end elements become unbalanced.
             if (ElementName != null) {
@@ -37,31 +37,31 @@ namespace Rebex.Exchange {
             }
             // The cast makes the common response fields go first, before any type-specific
             // element.
-            responseMessageSerializer.Write(writer, (HXW)value);
+            responseMessageSerializer.Write(writer, (ResponseMessage)value);
             // Each paging value is written only when its flag is set, so an unset value leaves no
             // element at all rather than a default such as 0 or false. These five are written in
             // the messages namespace, unlike the types namespace that DLExpansionSerializer uses
             // for the same names.
-            if (value.HY) {
-                ValueWriter.Write(writer, value.ZY, "IndexedPagingOffset", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Attribute);
+            if (value.IndexedPagingOffsetSpecified) {
+                ValueWriter.Write(writer, value.IndexedPagingOffset, "IndexedPagingOffset", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Attribute);
             }
-            if (value.IY) {
-                ValueWriter.Write(writer, value.PY, "NumeratorOffset", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Attribute);
+            if (value.NumeratorOffsetSpecified) {
+                ValueWriter.Write(writer, value.NumeratorOffset, "NumeratorOffset", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Attribute);
             }
-            if (value.FY) {
-                ValueWriter.Write(writer, value.BY, "AbsoluteDenominator", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Attribute);
+            if (value.AbsoluteDenominatorSpecified) {
+                ValueWriter.Write(writer, value.AbsoluteDenominator, "AbsoluteDenominator", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Attribute);
             }
-            if (value.AY) {
-                ValueWriter.Write(writer, value.OY, "IncludesLastItemInRange", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Attribute);
+            if (value.IncludesLastItemInRangeSpecified) {
+                ValueWriter.Write(writer, value.IncludesLastItemInRange, "IncludesLastItemInRange", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Attribute);
             }
-            if (value.MY) {
-                ValueWriter.Write(writer, value.XY, "TotalItemsInView", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Attribute);
+            if (value.TotalItemsInViewSpecified) {
+                ValueWriter.Write(writer, value.TotalItemsInView, "TotalItemsInView", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Attribute);
             }
             // A null expansion writes nothing. The serializer is fetched again on every call, so
             // the field only holds the one used last.
-            if (value.VY != null) {
+            if (value.DLExpansion != null) {
                 this.dlExpansionSerializer = DLExpansionSerializer.GetInstance("DLExpansion", "http://schemas.microsoft.com/exchange/services/2006/messages");
-                this.dlExpansionSerializer.Write(writer, value.VY);
+                this.dlExpansionSerializer.Write(writer, value.DLExpansion);
             }
             if (ElementName != null) {
                 writer.WriteEndElement();
@@ -72,7 +72,7 @@ namespace Rebex.Exchange {
     /// Writes a DLExpansion element: optional paging values in the types namespace, then one
     /// Mailbox element per member.
     /// </summary>
-    internal class DLExpansionSerializer : XmlObjectWriter<VUY> {
+    internal class DLExpansionSerializer : XmlObjectWriter<DLExpansion> {
         private EmailAddressXmlWriter mailboxSerializer;
         public DLExpansionSerializer(string elementName, string xmlNamespace) : base(elementName, xmlNamespace) {
         }
@@ -84,25 +84,25 @@ namespace Rebex.Exchange {
             }
             return serializer;
         }
-        public override void Write(XmlWriter writer, VUY value) {
+        public override void Write(XmlWriter writer, DLExpansion value) {
             if (ElementName != null) {
                 writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
             }
             // The bool flags gate each value, so only values marked as present are written.
-            if (value.O) {
-                ValueWriter.Write(writer, value.C, "IndexedPagingOffset", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
+            if (value.IndexedPagingOffsetSpecified) {
+                ValueWriter.Write(writer, value.IndexedPagingOffset, "IndexedPagingOffset", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
             }
-            if (value.T) {
-                ValueWriter.Write(writer, value.A, "NumeratorOffset", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
+            if (value.NumeratorOffsetSpecified) {
+                ValueWriter.Write(writer, value.NumeratorOffset, "NumeratorOffset", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
             }
-            if (value.R) {
-                ValueWriter.Write(writer, value.J, "AbsoluteDenominator", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
+            if (value.AbsoluteDenominatorSpecified) {
+                ValueWriter.Write(writer, value.AbsoluteDenominator, "AbsoluteDenominator", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
             }
-            if (value.U) {
-                ValueWriter.Write(writer, value.Q, "IncludesLastItemInRange", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
+            if (value.IncludesLastItemInRangeSpecified) {
+                ValueWriter.Write(writer, value.IncludesLastItemInRange, "IncludesLastItemInRange", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
             }
-            if (value.N) {
-                ValueWriter.Write(writer, value.L, "TotalItemsInView", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
+            if (value.TotalItemsInViewSpecified) {
+                ValueWriter.Write(writer, value.TotalItemsInView, "TotalItemsInView", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
             }
             // A null member list writes no Mailbox elements. An empty list does the same.
             if (value.D != null) {
@@ -123,7 +123,7 @@ namespace Rebex.Exchange {
     /// <summary>
     /// Writes a GetUMPrompt response: the common response fields followed by AudioData.
     /// </summary>
-    internal class GetUMPromptResponseMessageSerializer : XmlObjectWriter<ZUY> {
+    internal class GetUMPromptResponseMessageSerializer : XmlObjectWriter<GetUMPromptResponseMessage> {
         private ResponseMessageXmlWriter responseMessageSerializer;
         public GetUMPromptResponseMessageSerializer(string elementName, string xmlNamespace) : base(elementName, xmlNamespace) {
             responseMessageSerializer = ResponseMessageXmlWriter.GetWriter(null, xmlNamespace);
@@ -136,14 +136,14 @@ namespace Rebex.Exchange {
             }
             return serializer;
         }
-        public override void Write(XmlWriter writer, ZUY value) {
+        public override void Write(XmlWriter writer, GetUMPromptResponseMessage value) {
             if (ElementName != null) {
                 writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
             }
-            responseMessageSerializer.Write(writer, (HXW)value);
+            responseMessageSerializer.Write(writer, (ResponseMessage)value);
             // AudioData is written without a presence check. What happens for a null value is left
             // to ValueWriter.C.
-            ValueWriter.Write(writer, value.DO, "AudioData", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
+            ValueWriter.Write(writer, value.AudioData, "AudioData", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
             if (ElementName != null) {
                 writer.WriteEndElement();
             }
@@ -152,7 +152,7 @@ namespace Rebex.Exchange {
     /// <summary>
     /// Writes a GetUMPromptNames response with an optional PromptNames list.
     /// </summary>
-    internal class GetUMPromptNamesResponseMessageSerializer : XmlObjectWriter<HUY> {
+    internal class GetUMPromptNamesResponseMessageSerializer : XmlObjectWriter<GetUMPromptNamesResponseMessage> {
         private ResponseMessageXmlWriter responseMessageSerializer;
         public GetUMPromptNamesResponseMessageSerializer(string elementName, string xmlNamespace) : base(elementName, xmlNamespace) {
             responseMessageSerializer = ResponseMessageXmlWriter.GetWriter(null, xmlNamespace);
@@ -165,18 +165,18 @@ namespace Rebex.Exchange {
             }
             return serializer;
         }
-        public override void Write(XmlWriter writer, HUY value) {
+        public override void Write(XmlWriter writer, GetUMPromptNamesResponseMessage value) {
             if (ElementName != null) {
                 writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
             }
-            responseMessageSerializer.Write(writer, (HXW)value);
+            responseMessageSerializer.Write(writer, (ResponseMessage)value);
             // A non-null but empty list still writes an empty PromptNames element. Only null omits
             // it.
-            if (value.CO != null) {
+            if (value.PromptNames != null) {
                 // The wrapper uses the literal prefix "m" and the messages namespace. Each entry
                 // inside it is a String element in the types namespace.
                 writer.WriteStartElement("m", "PromptNames", "http://schemas.microsoft.com/exchange/services/2006/messages");
-                foreach (string item in value.CO) {
+                foreach (string item in value.PromptNames) {
                     ValueWriter.Write(writer, item, "String", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
                 }
                 writer.WriteEndElement();
@@ -190,7 +190,7 @@ namespace Rebex.Exchange {
     /// Writes only the common response fields. The create response has no type-specific content
     /// here.
     /// </summary>
-    internal class CreateUMPromptResponseMessageSerializer : XmlObjectWriter<PUY> {
+    internal class CreateUMPromptResponseMessageSerializer : XmlObjectWriter<CreateUMPromptResponseMessage> {
         private ResponseMessageXmlWriter responseMessageSerializer;
         public CreateUMPromptResponseMessageSerializer(string elementName, string xmlNamespace) : base(elementName, xmlNamespace) {
             responseMessageSerializer = ResponseMessageXmlWriter.GetWriter(null, xmlNamespace);
@@ -203,11 +203,11 @@ namespace Rebex.Exchange {
             }
             return serializer;
         }
-        public override void Write(XmlWriter writer, PUY value) {
+        public override void Write(XmlWriter writer, CreateUMPromptResponseMessage value) {
             if (ElementName != null) {
                 writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
             }
-            responseMessageSerializer.Write(writer, (HXW)value);
+            responseMessageSerializer.Write(writer, (ResponseMessage)value);
             if (ElementName != null) {
                 writer.WriteEndElement();
             }
@@ -216,7 +216,7 @@ namespace Rebex.Exchange {
     /// <summary>
     /// Writes only the common response fields, the same shape as the create-prompt response.
     /// </summary>
-    internal class DeleteUMPromptsResponseMessageSerializer : XmlObjectWriter<IUY> {
+    internal class DeleteUMPromptsResponseMessageSerializer : XmlObjectWriter<DeleteUMPromptsResponseMessage> {
         private ResponseMessageXmlWriter responseMessageSerializer;
         public DeleteUMPromptsResponseMessageSerializer(string elementName, string xmlNamespace) : base(elementName, xmlNamespace) {
             responseMessageSerializer = ResponseMessageXmlWriter.GetWriter(null, xmlNamespace);
@@ -229,11 +229,11 @@ namespace Rebex.Exchange {
             }
             return serializer;
         }
-        public override void Write(XmlWriter writer, IUY value) {
+        public override void Write(XmlWriter writer, DeleteUMPromptsResponseMessage value) {
             if (ElementName != null) {
                 writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
             }
-            responseMessageSerializer.Write(writer, (HXW)value);
+            responseMessageSerializer.Write(writer, (ResponseMessage)value);
             if (ElementName != null) {
                 writer.WriteEndElement();
             }
@@ -242,7 +242,7 @@ namespace Rebex.Exchange {
     /// <summary>
     /// Writes only the common response fields for a disconnected call.
     /// </summary>
-    internal class DisconnectPhoneCallResponseMessageSerializer : XmlObjectWriter<BUY> {
+    internal class DisconnectPhoneCallResponseMessageSerializer : XmlObjectWriter<DisconnectPhoneCallResponse> {
         private ResponseMessageXmlWriter responseMessageSerializer;
         public DisconnectPhoneCallResponseMessageSerializer(string elementName, string xmlNamespace) : base(elementName, xmlNamespace) {
             responseMessageSerializer = ResponseMessageXmlWriter.GetWriter(null, xmlNamespace);
@@ -255,11 +255,11 @@ namespace Rebex.Exchange {
             }
             return serializer;
         }
-        public override void Write(XmlWriter writer, BUY value) {
+        public override void Write(XmlWriter writer, DisconnectPhoneCallResponse value) {
             if (ElementName != null) {
                 writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
             }
-            responseMessageSerializer.Write(writer, (HXW)value);
+            responseMessageSerializer.Write(writer, (ResponseMessage)value);
             if (ElementName != null) {
                 writer.WriteEndElement();
             }
@@ -269,7 +269,7 @@ namespace Rebex.Exchange {
     /// Writes a phone call information response: the common fields, then an optional
     /// PhoneCallInformation child.
     /// </summary>
-    internal class GetPhoneCallInformationResponseMessageSerializer : XmlObjectWriter<FUY> {
+    internal class GetPhoneCallInformationResponseMessageSerializer : XmlObjectWriter<GetPhoneCallInformationResponse> {
         private ResponseMessageXmlWriter responseMessageSerializer;
         private PhoneCallInformationSerializer phoneCallInformationSerializer;
         public GetPhoneCallInformationResponseMessageSerializer(string elementName, string xmlNamespace) : base(elementName, xmlNamespace) {
@@ -283,15 +283,15 @@ namespace Rebex.Exchange {
             }
             return serializer;
         }
-        public override void Write(XmlWriter writer, FUY value) {
+        public override void Write(XmlWriter writer, GetPhoneCallInformationResponse value) {
             if (ElementName != null) {
                 writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
             }
-            responseMessageSerializer.Write(writer, (HXW)value);
+            responseMessageSerializer.Write(writer, (ResponseMessage)value);
             // A null value omits the whole PhoneCallInformation element.
-            if (value.WO != null) {
+            if (value.PhoneCallInformation != null) {
                 phoneCallInformationSerializer = PhoneCallInformationSerializer.GetInstance("PhoneCallInformation", "http://schemas.microsoft.com/exchange/services/2006/messages");
-                phoneCallInformationSerializer.Write(writer, value.WO);
+                phoneCallInformationSerializer.Write(writer, value.PhoneCallInformation);
             }
             if (ElementName != null) {
                 writer.WriteEndElement();
@@ -302,7 +302,7 @@ namespace Rebex.Exchange {
     /// Writes the state of a call. The two enum values and the response text are always written.
     /// The response code appears only when its flag is set.
     /// </summary>
-    internal class PhoneCallInformationSerializer : XmlObjectWriter<XUY> {
+    internal class PhoneCallInformationSerializer : XmlObjectWriter<PhoneCallInformation> {
         public PhoneCallInformationSerializer(string elementName, string xmlNamespace) : base(elementName, xmlNamespace) {
         }
         public static PhoneCallInformationSerializer GetInstance(string elementName, string xmlNamespace) {
@@ -313,18 +313,18 @@ namespace Rebex.Exchange {
             }
             return serializer;
         }
-        public override void Write(XmlWriter writer, XUY value) {
+        public override void Write(XmlWriter writer, PhoneCallInformation value) {
             if (ElementName != null) {
                 writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
             }
             // The cast to Enum picks the enum form of ValueWriter.C rather than a numeric one.
-            ValueWriter.Write(writer, (Enum)value.D, "PhoneCallState", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
-            ValueWriter.Write(writer, (Enum)value.C, "ConnectionFailureCause", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
-            ValueWriter.Write(writer, value.O, "SIPResponseText", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+            ValueWriter.Write(writer, (Enum)value.PhoneCallState, "PhoneCallState", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+            ValueWriter.Write(writer, (Enum)value.ConnectionFailureCause, "ConnectionFailureCause", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+            ValueWriter.Write(writer, value.SIPResponseText, "SIPResponseText", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             // The response code is a value that needs a separate presence flag, so the flag, not
             // the value, decides whether the element is written.
-            if (value.T) {
-                ValueWriter.Write(writer, value.A, "SIPResponseCode", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+            if (value.SIPResponseCodeSpecified) {
+                ValueWriter.Write(writer, value.SIPResponseCode, "SIPResponseCode", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             }
             if (ElementName != null) {
                 writer.WriteEndElement();
@@ -334,7 +334,7 @@ namespace Rebex.Exchange {
     /// <summary>
     /// Writes a play-on-phone response with an optional PhoneCallId child.
     /// </summary>
-    internal class PlayOnPhoneResponseMessageSerializer : XmlObjectWriter<MUY> {
+    internal class PlayOnPhoneResponseMessageSerializer : XmlObjectWriter<PlayOnPhoneResponse> {
         private ResponseMessageXmlWriter responseMessageSerializer;
         private PhoneCallIdSerializer phoneCallIdSerializer;
         public PlayOnPhoneResponseMessageSerializer(string elementName, string xmlNamespace) : base(elementName, xmlNamespace) {
@@ -348,14 +348,14 @@ namespace Rebex.Exchange {
             }
             return serializer;
         }
-        public override void Write(XmlWriter writer, MUY value) {
+        public override void Write(XmlWriter writer, PlayOnPhoneResponse value) {
             if (ElementName != null) {
                 writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
             }
-            responseMessageSerializer.Write(writer, (HXW)value);
-            if (value.YO != null) {
+            responseMessageSerializer.Write(writer, (ResponseMessage)value);
+            if (value.PhoneCallId != null) {
                 this.phoneCallIdSerializer = PhoneCallIdSerializer.GetInstance("PhoneCallId", "http://schemas.microsoft.com/exchange/services/2006/messages");
-                this.phoneCallIdSerializer.Write(writer, value.YO);
+                this.phoneCallIdSerializer.Write(writer, value.PhoneCallId);
             }
             if (ElementName != null) {
                 writer.WriteEndElement();
@@ -366,7 +366,7 @@ namespace Rebex.Exchange {
     /// Writes a PhoneCallId element holding a single Id value. Id goes through the XmlValueKind.Attribute form of
     /// ValueWriter.C, the same form the paging values use, rather than XmlValueKind.Element.
     /// </summary>
-    internal class PhoneCallIdSerializer : XmlObjectWriter<DGY> {
+    internal class PhoneCallIdSerializer : XmlObjectWriter<PhoneCallId> {
         public PhoneCallIdSerializer(string elementName, string xmlNamespace) : base(elementName, xmlNamespace) {
         }
         public static PhoneCallIdSerializer GetInstance(string elementName, string xmlNamespace) {
@@ -377,11 +377,11 @@ namespace Rebex.Exchange {
             }
             return serializer;
         }
-        public override void Write(XmlWriter writer, DGY value) {
+        public override void Write(XmlWriter writer, PhoneCallId value) {
             if (ElementName != null) {
                 writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
             }
-            ValueWriter.Write(writer, value.D, "Id", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
+            ValueWriter.Write(writer, value.Id, "Id", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
             if (ElementName != null) {
                 writer.WriteEndElement();
             }
@@ -391,7 +391,7 @@ namespace Rebex.Exchange {
     /// Writes one mail tips response: the common fields and an optional MailTips child. This is
     /// also the per-recipient writer used inside GetMailTipsResponseMessageSerializer.
     /// </summary>
-    internal class MailTipsResponseMessageSerializer : XmlObjectWriter<CGY> {
+    internal class MailTipsResponseMessageSerializer : XmlObjectWriter<MailTipsResponseMessage> {
         private ResponseMessageXmlWriter responseMessageSerializer;
         private MailTipsSerializer mailTipsSerializer;
         public MailTipsResponseMessageSerializer(string elementName, string xmlNamespace) : base(elementName, xmlNamespace) {
@@ -405,14 +405,14 @@ namespace Rebex.Exchange {
             }
             return serializer;
         }
-        public override void Write(XmlWriter writer, CGY value) {
+        public override void Write(XmlWriter writer, MailTipsResponseMessage value) {
             if (ElementName != null) {
                 writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
             }
-            responseMessageSerializer.Write(writer, (HXW)value);
-            if (value.OO != null) {
+            responseMessageSerializer.Write(writer, (ResponseMessage)value);
+            if (value.MailTips != null) {
                 this.mailTipsSerializer = MailTipsSerializer.GetInstance("MailTips", "http://schemas.microsoft.com/exchange/services/2006/messages");
-                this.mailTipsSerializer.Write(writer, value.OO);
+                this.mailTipsSerializer.Write(writer, value.MailTips);
             }
             if (ElementName != null) {
                 writer.WriteEndElement();
@@ -424,7 +424,7 @@ namespace Rebex.Exchange {
     /// they are not null. PendingMailTips and CustomMailTip are always written. Every other value
     /// depends on its own flag.
     /// </summary>
-    internal class MailTipsSerializer : XmlObjectWriter<WGY> {
+    internal class MailTipsSerializer : XmlObjectWriter<MailTips> {
         private EmailAddressXmlWriter mailboxSerializer;
         private OutOfOfficeMailTipSerializer outOfOfficeSerializer;
         public MailTipsSerializer(string elementName, string xmlNamespace) : base(elementName, xmlNamespace) {
@@ -437,48 +437,48 @@ namespace Rebex.Exchange {
             }
             return serializer;
         }
-        public override void Write(XmlWriter writer, WGY value) {
+        public override void Write(XmlWriter writer, MailTips value) {
             if (ElementName != null) {
                 writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
             }
-            if (value.D != null) {
+            if (value.RecipientAddress != null) {
                 // RecipientAddress is written through the SBC writer, the same writer used for
                 // Mailbox elements elsewhere, only under another element name.
                 mailboxSerializer = EmailAddressXmlWriter.GetWriter("RecipientAddress", "http://schemas.microsoft.com/exchange/services/2006/types");
-                mailboxSerializer.Write(writer, value.D);
+                mailboxSerializer.Write(writer, value.RecipientAddress);
             }
             // PendingMailTips is written on every call, even when no other tip is present.
-            ValueWriter.Write(writer, (Enum)value.C, "PendingMailTips", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
-            if (value.O != null) {
+            ValueWriter.Write(writer, (Enum)value.PendingMailTips, "PendingMailTips", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+            if (value.OutOfOffice != null) {
                 this.outOfOfficeSerializer = OutOfOfficeMailTipSerializer.GetInstance("OutOfOffice", "http://schemas.microsoft.com/exchange/services/2006/types");
-                this.outOfOfficeSerializer.Write(writer, value.O);
+                this.outOfOfficeSerializer.Write(writer, value.OutOfOffice);
             }
             // Each flag and value pair is separate. Setting a value without its flag drops that
             // element from the output.
-            if (value.T) {
-                ValueWriter.Write(writer, value.A, "MailboxFull", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+            if (value.MailboxFullSpecified) {
+                ValueWriter.Write(writer, value.MailboxFull, "MailboxFull", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             }
-            ValueWriter.Write(writer, value.J, "CustomMailTip", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
-            if (value.Q) {
-                ValueWriter.Write(writer, value.R, "TotalMemberCount", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+            ValueWriter.Write(writer, value.CustomMailTip, "CustomMailTip", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+            if (value.TotalMemberCountSpecified) {
+                ValueWriter.Write(writer, value.TotalMemberCount, "TotalMemberCount", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             }
-            if (value.L) {
-                ValueWriter.Write(writer, value.U, "ExternalMemberCount", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+            if (value.ExternalMemberCountSpecified) {
+                ValueWriter.Write(writer, value.ExternalMemberCount, "ExternalMemberCount", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             }
-            if (value.V) {
-                ValueWriter.Write(writer, value.N, "MaxMessageSize", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+            if (value.MaxMessageSizeSpecified) {
+                ValueWriter.Write(writer, value.MaxMessageSize, "MaxMessageSize", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             }
-            if (value.I) {
-                ValueWriter.Write(writer, value.Z, "DeliveryRestricted", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+            if (value.DeliveryRestrictedSpecified) {
+                ValueWriter.Write(writer, value.DeliveryRestricted, "DeliveryRestricted", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             }
-            if (value.M) {
-                ValueWriter.Write(writer, value.B, "IsModerated", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+            if (value.IsModeratedSpecified) {
+                ValueWriter.Write(writer, value.IsModerated, "IsModerated", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             }
-            if (value.WC) {
-                ValueWriter.Write(writer, value.DC, "InvalidRecipient", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+            if (value.InvalidRecipientSpecified) {
+                ValueWriter.Write(writer, value.InvalidRecipient, "InvalidRecipient", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             }
-            if (value.OC) {
-                ValueWriter.Write(writer, value.YC, "Scope", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+            if (value.ScopeSpecified) {
+                ValueWriter.Write(writer, value.Scope, "Scope", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             }
             if (ElementName != null) {
                 writer.WriteEndElement();
@@ -489,7 +489,7 @@ namespace Rebex.Exchange {
     /// Writes the OutOfOffice tip. Both children are optional, so an instance with both null
     /// produces an empty OutOfOffice element.
     /// </summary>
-    internal class OutOfOfficeMailTipSerializer : XmlObjectWriter<YGY> {
+    internal class OutOfOfficeMailTipSerializer : XmlObjectWriter<OutOfOfficeMailTip> {
         private ReplyBodySerializer replyBodySerializer;
         private DurationSerializer durationSerializer;
         public OutOfOfficeMailTipSerializer(string elementName, string xmlNamespace) : base(elementName, xmlNamespace) {
@@ -502,17 +502,17 @@ namespace Rebex.Exchange {
             }
             return serializer;
         }
-        public override void Write(XmlWriter writer, YGY value) {
+        public override void Write(XmlWriter writer, OutOfOfficeMailTip value) {
             if (ElementName != null) {
                 writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
             }
-            if (value.D != null) {
+            if (value.ReplyBody != null) {
                 this.replyBodySerializer = ReplyBodySerializer.GetInstance("ReplyBody", "http://schemas.microsoft.com/exchange/services/2006/types");
-                this.replyBodySerializer.Write(writer, value.D);
+                this.replyBodySerializer.Write(writer, value.ReplyBody);
             }
-            if (value.C != null) {
+            if (value.Duration != null) {
                 this.durationSerializer = DurationSerializer.GetInstance("Duration", "http://schemas.microsoft.com/exchange/services/2006/types");
-                this.durationSerializer.Write(writer, value.C);
+                this.durationSerializer.Write(writer, value.Duration);
             }
             if (ElementName != null) {
                 writer.WriteEndElement();
@@ -523,7 +523,7 @@ namespace Rebex.Exchange {
     /// Writes a ReplyBody as lang followed by Message. lang uses the XmlValueKind.Attribute form of ValueWriter.C
     /// and Message uses XmlValueKind.Element.
     /// </summary>
-    internal class ReplyBodySerializer : XmlObjectWriter<OGY> {
+    internal class ReplyBodySerializer : XmlObjectWriter<ReplyBody> {
         public ReplyBodySerializer(string elementName, string xmlNamespace) : base(elementName, xmlNamespace) {
         }
         public static ReplyBodySerializer GetInstance(string elementName, string xmlNamespace) {
@@ -534,12 +534,12 @@ namespace Rebex.Exchange {
             }
             return serializer;
         }
-        public override void Write(XmlWriter writer, OGY value) {
+        public override void Write(XmlWriter writer, ReplyBody value) {
             if (ElementName != null) {
                 writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
             }
-            ValueWriter.Write(writer, value.C, "lang", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
-            ValueWriter.Write(writer, value.D, "Message", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+            ValueWriter.Write(writer, value.Lang, "lang", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
+            ValueWriter.Write(writer, value.Message, "Message", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             if (ElementName != null) {
                 writer.WriteEndElement();
             }
@@ -548,7 +548,7 @@ namespace Rebex.Exchange {
     /// <summary>
     /// Writes a Duration as StartTime then EndTime, both unconditionally and in that fixed order.
     /// </summary>
-    internal class DurationSerializer : XmlObjectWriter<AGY> {
+    internal class DurationSerializer : XmlObjectWriter<Duration> {
         public DurationSerializer(string elementName, string xmlNamespace) : base(elementName, xmlNamespace) {
         }
         public static DurationSerializer GetInstance(string elementName, string xmlNamespace) {
@@ -559,12 +559,12 @@ namespace Rebex.Exchange {
             }
             return serializer;
         }
-        public override void Write(XmlWriter writer, AGY value) {
+        public override void Write(XmlWriter writer, Duration value) {
             if (ElementName != null) {
                 writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
             }
-            ValueWriter.Write(writer, value.D, "StartTime", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
-            ValueWriter.Write(writer, value.C, "EndTime", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+            ValueWriter.Write(writer, value.StartTime, "StartTime", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+            ValueWriter.Write(writer, value.EndTime, "EndTime", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             if (ElementName != null) {
                 writer.WriteEndElement();
             }
@@ -574,7 +574,7 @@ namespace Rebex.Exchange {
     /// Writes a GetMailTips response: the common fields, then a ResponseMessages list with one
     /// entry per recipient.
     /// </summary>
-    internal class GetMailTipsResponseMessageSerializer : XmlObjectWriter<TGY> {
+    internal class GetMailTipsResponseMessageSerializer : XmlObjectWriter<GetMailTipsResponse> {
         private ResponseMessageXmlWriter responseMessageSerializer;
         private MailTipsResponseMessageSerializer mailTipsResponseSerializer;
         public GetMailTipsResponseMessageSerializer(string elementName, string xmlNamespace) : base(elementName, xmlNamespace) {
@@ -588,18 +588,18 @@ namespace Rebex.Exchange {
             }
             return serializer;
         }
-        public override void Write(XmlWriter writer, TGY value) {
+        public override void Write(XmlWriter writer, GetMailTipsResponse value) {
             if (ElementName != null) {
                 writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
             }
-            responseMessageSerializer.Write(writer, (HXW)value);
+            responseMessageSerializer.Write(writer, (ResponseMessage)value);
             // A null list omits ResponseMessages. An empty list writes an empty wrapper.
-            if (value.SW != null) {
+            if (value.ResponseMessages != null) {
                 writer.WriteStartElement("m", "ResponseMessages", "http://schemas.microsoft.com/exchange/services/2006/messages");
-                foreach (CGY item in value.SW) {
+                foreach (MailTipsResponseMessage item in value.ResponseMessages) {
                     // The per-recipient writer is registered under an empty element name, which is
                     // not the same as null. The ElementName != null check in
-                    // MailTipsResponseMessageSerializer.WE therefore passes for it.
+                    // MailTipsResponseMessageSerializer.Write therefore passes for it.
                     mailTipsResponseSerializer = MailTipsResponseMessageSerializer.GetInstance("", "http://schemas.microsoft.com/exchange/services/2006/messages");
                     mailTipsResponseSerializer.Write(writer, item);
                 }
@@ -614,7 +614,7 @@ namespace Rebex.Exchange {
     /// Writes a password expiration response: the common fields, then PasswordExpirationDate, which
     /// has no presence check.
     /// </summary>
-    internal class GetPasswordExpirationDateResponseMessageSerializer : XmlObjectWriter<JGY> {
+    internal class GetPasswordExpirationDateResponseMessageSerializer : XmlObjectWriter<GetPasswordExpirationDateResponse> {
         private ResponseMessageXmlWriter responseMessageSerializer;
         public GetPasswordExpirationDateResponseMessageSerializer(string elementName, string xmlNamespace) : base(elementName, xmlNamespace) {
             responseMessageSerializer = ResponseMessageXmlWriter.GetWriter(null, xmlNamespace);
@@ -627,12 +627,12 @@ namespace Rebex.Exchange {
             }
             return serializer;
         }
-        public override void Write(XmlWriter writer, JGY value) {
+        public override void Write(XmlWriter writer, GetPasswordExpirationDateResponse value) {
             if (ElementName != null) {
                 writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
             }
-            responseMessageSerializer.Write(writer, (HXW)value);
-            ValueWriter.Write(writer, value.AO, "PasswordExpirationDate", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
+            responseMessageSerializer.Write(writer, (ResponseMessage)value);
+            ValueWriter.Write(writer, value.PasswordExpirationDate, "PasswordExpirationDate", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
             if (ElementName != null) {
                 writer.WriteEndElement();
             }
@@ -641,7 +641,7 @@ namespace Rebex.Exchange {
     /// <summary>
     /// Writes a ResolveNames response with an optional ResolutionSet child.
     /// </summary>
-    internal class ResolveNamesResponseMessageSerializer : XmlObjectWriter<RGY> {
+    internal class ResolveNamesResponseMessageSerializer : XmlObjectWriter<ResolveNamesResponseMessage> {
         private ResponseMessageXmlWriter responseMessageSerializer;
         private ResolutionSetSerializer resolutionSetSerializer;
         public ResolveNamesResponseMessageSerializer(string elementName, string xmlNamespace) : base(elementName, xmlNamespace) {
@@ -655,14 +655,14 @@ namespace Rebex.Exchange {
             }
             return serializer;
         }
-        public override void Write(XmlWriter writer, RGY value) {
+        public override void Write(XmlWriter writer, ResolveNamesResponseMessage value) {
             if (ElementName != null) {
                 writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
             }
-            responseMessageSerializer.Write(writer, (HXW)value);
-            if (value.TO != null) {
+            responseMessageSerializer.Write(writer, (ResponseMessage)value);
+            if (value.ResolutionSet != null) {
                 resolutionSetSerializer = ResolutionSetSerializer.GetInstance("ResolutionSet", "http://schemas.microsoft.com/exchange/services/2006/messages");
-                resolutionSetSerializer.Write(writer, value.TO);
+                resolutionSetSerializer.Write(writer, value.ResolutionSet);
             }
             if (ElementName != null) {
                 writer.WriteEndElement();
@@ -673,7 +673,7 @@ namespace Rebex.Exchange {
     /// Writes a ResolutionSet: the paging values in the types namespace, then one Resolution per
     /// entry.
     /// </summary>
-    internal class ResolutionSetSerializer : XmlObjectWriter<QGY> {
+    internal class ResolutionSetSerializer : XmlObjectWriter<ResolutionSet> {
         private ResolutionSerializer resolutionSerializer;
         public ResolutionSetSerializer(string elementName, string xmlNamespace) : base(elementName, xmlNamespace) {
         }
@@ -685,30 +685,30 @@ namespace Rebex.Exchange {
             }
             return serializer;
         }
-        public override void Write(XmlWriter writer, QGY value) {
+        public override void Write(XmlWriter writer, ResolutionSet value) {
             if (ElementName != null) {
                 writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
             }
-            if (value.O) {
-                ValueWriter.Write(writer, value.C, "IndexedPagingOffset", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
+            if (value.IndexedPagingOffsetSpecified) {
+                ValueWriter.Write(writer, value.IndexedPagingOffset, "IndexedPagingOffset", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
             }
-            if (value.T) {
-                ValueWriter.Write(writer, value.A, "NumeratorOffset", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
+            if (value.NumeratorOffsetSpecified) {
+                ValueWriter.Write(writer, value.NumeratorOffset, "NumeratorOffset", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
             }
-            if (value.R) {
-                ValueWriter.Write(writer, value.J, "AbsoluteDenominator", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
+            if (value.AbsoluteDenominatorSpecified) {
+                ValueWriter.Write(writer, value.AbsoluteDenominator, "AbsoluteDenominator", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
             }
-            if (value.U) {
-                ValueWriter.Write(writer, value.Q, "IncludesLastItemInRange", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
+            if (value.IncludesLastItemInRangeSpecified) {
+                ValueWriter.Write(writer, value.IncludesLastItemInRange, "IncludesLastItemInRange", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
             }
-            if (value.N) {
-                ValueWriter.Write(writer, value.L, "TotalItemsInView", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
+            if (value.TotalItemsInViewSpecified) {
+                ValueWriter.Write(writer, value.TotalItemsInView, "TotalItemsInView", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
             }
             if (value.D != null) {
-                foreach (KGY item in value.D) {
-                    // Only entries whose type is exactly KGY are written. Subclass instances are
+                foreach (Resolution item in value.D) {
+                    // Only entries whose type is exactly Resolution are written. Subclass instances are
                     // skipped, and a null entry would throw at GetType.
-                    if (item.GetType() == typeof(KGY)) {
+                    if (item.GetType() == typeof(Resolution)) {
                         resolutionSerializer = ResolutionSerializer.GetInstance("Resolution", "http://schemas.microsoft.com/exchange/services/2006/types");
                         resolutionSerializer.Write(writer, item);
                     }
@@ -723,9 +723,9 @@ namespace Rebex.Exchange {
     /// Writes one Resolution. Mailbox comes before Contact, and each one is skipped when it is
     /// null.
     /// </summary>
-    internal class ResolutionSerializer : XmlObjectWriter<KGY> {
+    internal class ResolutionSerializer : XmlObjectWriter<Resolution> {
         private EmailAddressXmlWriter mailboxSerializer;
-        private DDW contactSerializer;
+        private ContactXmlWriter contactSerializer;
         public ResolutionSerializer(string elementName, string xmlNamespace) : base(elementName, xmlNamespace) {
         }
         public static ResolutionSerializer GetInstance(string elementName, string xmlNamespace) {
@@ -736,17 +736,17 @@ namespace Rebex.Exchange {
             }
             return serializer;
         }
-        public override void Write(XmlWriter writer, KGY value) {
+        public override void Write(XmlWriter writer, Resolution value) {
             if (ElementName != null) {
                 writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
             }
-            if (value.D != null) {
+            if (value.Mailbox != null) {
                 mailboxSerializer = EmailAddressXmlWriter.GetWriter("Mailbox", "http://schemas.microsoft.com/exchange/services/2006/types");
-                mailboxSerializer.Write(writer, value.D);
+                mailboxSerializer.Write(writer, value.Mailbox);
             }
-            if (value.C != null) {
-                contactSerializer = DDW.YE("Contact", "http://schemas.microsoft.com/exchange/services/2006/types");
-                contactSerializer.Write(writer, value.C);
+            if (value.Contact != null) {
+                contactSerializer = ContactXmlWriter.GetWriter("Contact", "http://schemas.microsoft.com/exchange/services/2006/types");
+                contactSerializer.Write(writer, value.Contact);
             }
             if (ElementName != null) {
                 writer.WriteEndElement();
@@ -756,7 +756,7 @@ namespace Rebex.Exchange {
     /// <summary>
     /// Writes a client access token response with an optional Token child.
     /// </summary>
-    internal class GetClientAccessTokenResponseMessageSerializer : XmlObjectWriter<UGY> {
+    internal class GetClientAccessTokenResponseMessageSerializer : XmlObjectWriter<GetClientAccessTokenResponseMessage> {
         private ResponseMessageXmlWriter responseMessageSerializer;
         private ClientAccessTokenSerializer tokenSerializer;
         public GetClientAccessTokenResponseMessageSerializer(string elementName, string xmlNamespace) : base(elementName, xmlNamespace) {
@@ -770,14 +770,14 @@ namespace Rebex.Exchange {
             }
             return serializer;
         }
-        public override void Write(XmlWriter writer, UGY value) {
+        public override void Write(XmlWriter writer, GetClientAccessTokenResponseMessage value) {
             if (ElementName != null) {
                 writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
             }
-            responseMessageSerializer.Write(writer, (HXW)value);
-            if (value.JO != null) {
+            responseMessageSerializer.Write(writer, (ResponseMessage)value);
+            if (value.Token != null) {
                 this.tokenSerializer = ClientAccessTokenSerializer.GetInstance("Token", "http://schemas.microsoft.com/exchange/services/2006/messages");
-                this.tokenSerializer.Write(writer, value.JO);
+                this.tokenSerializer.Write(writer, value.Token);
             }
             if (ElementName != null) {
                 writer.WriteEndElement();
@@ -788,7 +788,7 @@ namespace Rebex.Exchange {
     /// Writes a token's four values in a fixed order: Id, TokenType, TokenValue, TTL. None of them
     /// has a presence check.
     /// </summary>
-    internal class ClientAccessTokenSerializer : XmlObjectWriter<GGY> {
+    internal class ClientAccessTokenSerializer : XmlObjectWriter<ClientAccessToken> {
         public ClientAccessTokenSerializer(string elementName, string xmlNamespace) : base(elementName, xmlNamespace) {
         }
         public static ClientAccessTokenSerializer GetInstance(string elementName, string xmlNamespace) {
@@ -799,14 +799,14 @@ namespace Rebex.Exchange {
             }
             return serializer;
         }
-        public override void Write(XmlWriter writer, GGY value) {
+        public override void Write(XmlWriter writer, ClientAccessToken value) {
             if (ElementName != null) {
                 writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
             }
-            ValueWriter.Write(writer, value.D, "Id", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
-            ValueWriter.Write(writer, (Enum)value.C, "TokenType", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
-            ValueWriter.Write(writer, value.O, "TokenValue", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
-            ValueWriter.Write(writer, value.A, "TTL", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+            ValueWriter.Write(writer, value.Id, "Id", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+            ValueWriter.Write(writer, (Enum)value.TokenType, "TokenType", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+            ValueWriter.Write(writer, value.TokenValue, "TokenValue", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+            ValueWriter.Write(writer, value.TTL, "TTL", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             if (ElementName != null) {
                 writer.WriteEndElement();
             }
@@ -816,7 +816,7 @@ namespace Rebex.Exchange {
     /// Writes a FindItem response: the common fields, then an optional RootFolder, then an optional
     /// HighlightTerms list.
     /// </summary>
-    internal class FindItemResponseMessageSerializer : XmlObjectWriter<LGY> {
+    internal class FindItemResponseMessageSerializer : XmlObjectWriter<FindItemResponseMessage> {
         private ResponseMessageXmlWriter responseMessageSerializer;
         private FindItemParentSerializer rootFolderSerializer;
         private GRW termSerializer;
@@ -831,20 +831,20 @@ namespace Rebex.Exchange {
             }
             return serializer;
         }
-        public override void Write(XmlWriter writer, LGY value) {
+        public override void Write(XmlWriter writer, FindItemResponseMessage value) {
             if (ElementName != null) {
                 writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
             }
-            responseMessageSerializer.Write(writer, (HXW)value);
-            if (value.RO != null) {
+            responseMessageSerializer.Write(writer, (ResponseMessage)value);
+            if (value.RootFolder != null) {
                 this.rootFolderSerializer = FindItemParentSerializer.GetInstance("RootFolder", "http://schemas.microsoft.com/exchange/services/2006/messages");
-                this.rootFolderSerializer.Write(writer, value.RO);
+                this.rootFolderSerializer.Write(writer, value.RootFolder);
             }
             // A non-null empty term list still writes an empty HighlightTerms element.
-            if (value.QO != null) {
+            if (value.HighlightTerms != null) {
                 writer.WriteStartElement("m", "HighlightTerms", "http://schemas.microsoft.com/exchange/services/2006/messages");
-                foreach (ZGY item in value.QO) {
-                    termSerializer = GRW.YE("Term", "http://schemas.microsoft.com/exchange/services/2006/types");
+                foreach (HighlightTerm item in value.HighlightTerms) {
+                    termSerializer = GRW.GetWriter("Term", "http://schemas.microsoft.com/exchange/services/2006/types");
                     termSerializer.Write(writer, item);
                 }
                 writer.WriteEndElement();
@@ -858,7 +858,7 @@ namespace Rebex.Exchange {
     /// Writes the RootFolder of a FindItem result: the paging values, then either Groups or Items,
     /// chosen by the exact runtime type of the content.
     /// </summary>
-    internal class FindItemParentSerializer : XmlObjectWriter<NGY> {
+    internal class FindItemParentSerializer : XmlObjectWriter<FindItemParent> {
         private GroupsSerializer groupsSerializer;
         private URW itemsSerializer;
         public FindItemParentSerializer(string elementName, string xmlNamespace) : base(elementName, xmlNamespace) {
@@ -871,24 +871,24 @@ namespace Rebex.Exchange {
             }
             return serializer;
         }
-        public override void Write(XmlWriter writer, NGY value) {
+        public override void Write(XmlWriter writer, FindItemParent value) {
             if (ElementName != null) {
                 writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
             }
-            if (value.O) {
-                ValueWriter.Write(writer, value.C, "IndexedPagingOffset", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
+            if (value.IndexedPagingOffsetSpecified) {
+                ValueWriter.Write(writer, value.IndexedPagingOffset, "IndexedPagingOffset", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
             }
-            if (value.T) {
-                ValueWriter.Write(writer, value.A, "NumeratorOffset", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
+            if (value.NumeratorOffsetSpecified) {
+                ValueWriter.Write(writer, value.NumeratorOffset, "NumeratorOffset", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
             }
-            if (value.R) {
-                ValueWriter.Write(writer, value.J, "AbsoluteDenominator", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
+            if (value.AbsoluteDenominatorSpecified) {
+                ValueWriter.Write(writer, value.AbsoluteDenominator, "AbsoluteDenominator", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
             }
-            if (value.U) {
-                ValueWriter.Write(writer, value.Q, "IncludesLastItemInRange", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
+            if (value.IncludesLastItemInRangeSpecified) {
+                ValueWriter.Write(writer, value.IncludesLastItemInRange, "IncludesLastItemInRange", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
             }
-            if (value.N) {
-                ValueWriter.Write(writer, value.L, "TotalItemsInView", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
+            if (value.TotalItemsInViewSpecified) {
+                ValueWriter.Write(writer, value.TotalItemsInView, "TotalItemsInView", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
             }
             // The two type checks are independent and compare exact types. Content of any other
             // type, including a subclass of either one, writes nothing after the paging values.
@@ -898,7 +898,7 @@ namespace Rebex.Exchange {
                     groupsSerializer.Write(writer, (EGY)value.D);
                 }
                 if (value.D.GetType() == typeof(VGY)) {
-                    this.itemsSerializer = URW.YE("Items", "http://schemas.microsoft.com/exchange/services/2006/types");
+                    this.itemsSerializer = URW.GetWriter("Items", "http://schemas.microsoft.com/exchange/services/2006/types");
                     this.itemsSerializer.Write(writer, (VGY)value.D);
                 }
             }
@@ -908,7 +908,7 @@ namespace Rebex.Exchange {
         }
     }
     /// <summary>
-    /// Writes the Groups element, with one GroupedItems child per group whose type is exactly SGY.
+    /// Writes the Groups element, with one GroupedItems child per group whose type is exactly GroupedItems.
     /// </summary>
     internal class GroupsSerializer : XmlObjectWriter<EGY> {
         private GroupedItemsSerializer groupedItemsSerializer;
@@ -926,9 +926,9 @@ namespace Rebex.Exchange {
             if (ElementName != null) {
                 writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
             }
-            if (value.D != null) {
-                foreach (SGY item in value.D) {
-                    if (item.GetType() == typeof(SGY)) {
+            if (value.GroupedItems != null) {
+                foreach (GroupedItems item in value.GroupedItems) {
+                    if (item.GetType() == typeof(GroupedItems)) {
                         this.groupedItemsSerializer = GroupedItemsSerializer.GetInstance("GroupedItems", "http://schemas.microsoft.com/exchange/services/2006/types");
                         this.groupedItemsSerializer.Write(writer, item);
                     }
@@ -943,7 +943,7 @@ namespace Rebex.Exchange {
     /// Writes one group: GroupIndex is always written first, then an Items element when the item
     /// list is not null.
     /// </summary>
-    internal class GroupedItemsSerializer : XmlObjectWriter<SGY> {
+    internal class GroupedItemsSerializer : XmlObjectWriter<GroupedItems> {
         private URW itemsSerializer;
         public GroupedItemsSerializer(string elementName, string xmlNamespace) : base(elementName, xmlNamespace) {
         }
@@ -955,14 +955,14 @@ namespace Rebex.Exchange {
             }
             return serializer;
         }
-        public override void Write(XmlWriter writer, SGY value) {
+        public override void Write(XmlWriter writer, GroupedItems value) {
             if (ElementName != null) {
                 writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
             }
-            ValueWriter.Write(writer, value.D, "GroupIndex", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
-            if (value.C != null) {
-                this.itemsSerializer = URW.YE("Items", "http://schemas.microsoft.com/exchange/services/2006/types");
-                this.itemsSerializer.Write(writer, value.C);
+            ValueWriter.Write(writer, value.GroupIndex, "GroupIndex", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+            if (value.Items != null) {
+                this.itemsSerializer = URW.GetWriter("Items", "http://schemas.microsoft.com/exchange/services/2006/types");
+                this.itemsSerializer.Write(writer, value.Items);
             }
             if (ElementName != null) {
                 writer.WriteEndElement();

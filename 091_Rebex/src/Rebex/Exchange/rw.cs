@@ -8,17 +8,17 @@ namespace Rebex.Exchange
     /// </summary>
     internal class URW : XmlObjectWriter<VGY>
     {
-        DXC messageWriter;
+        MessageXmlWriter messageWriter;
         DistributionListXmlWriter distributionListWriter;
-        QDW meetingRequestWriter;
-        TDW meetingMessageWriter;
+        MeetingRequestXmlWriter meetingRequestWriter;
+        MeetingMessageXmlWriter meetingMessageWriter;
         CalendarItemXmlWriter calendarItemWriter;
-        JDW meetingCancellationWriter;
-        UDW postItemWriter;
-        GDW taskWriter;
-        DDW contactWriter;
+        MeetingCancellationXmlWriter meetingCancellationWriter;
+        PostItemXmlWriter postItemWriter;
+        TaskXmlWriter taskWriter;
+        ContactXmlWriter contactWriter;
         ItemXmlWriter itemWriter;
-        RDW meetingResponseWriter;
+        MeetingResponseXmlWriter meetingResponseWriter;
         public URW(String elementName, String elementNamespace) : base(elementName, elementNamespace)
         {
         }
@@ -28,7 +28,7 @@ namespace Rebex.Exchange
         /// same pair. A null name gives the key "namespace/", which is how the unwrapped base
         /// writers are shared.
         /// </summary>
-        public static URW YE(String elementName, String elementNamespace)
+        public static URW GetWriter(String elementName, String elementNamespace)
         {
             URW w;
             w = XmlWriterCache.Find<URW>(elementNamespace + "/" + elementName);
@@ -71,7 +71,7 @@ namespace Rebex.Exchange
                     {
                         // The writer is fetched from the shared cache on every element. The field
                         // only holds the last writer fetched and carries no state between calls.
-                        this.messageWriter = DXC.YE("Message", "http://schemas.microsoft.com/exchange/services/2006/types");
+                        this.messageWriter = MessageXmlWriter.GetWriter("Message", "http://schemas.microsoft.com/exchange/services/2006/types");
                         this.messageWriter.Write(writer, ((TWY)(obj.D[i])));
                     }
                     if ((obj.D[i].GetType() == typeof(DistributionList)))
@@ -79,39 +79,39 @@ namespace Rebex.Exchange
                         this.distributionListWriter = DistributionListXmlWriter.GetWriter("DistributionList", "http://schemas.microsoft.com/exchange/services/2006/types");
                         this.distributionListWriter.Write(writer, ((DistributionList)(obj.D[i])));
                     }
-                    if ((obj.D[i].GetType() == typeof(EOY)))
+                    if ((obj.D[i].GetType() == typeof(MeetingRequest)))
                     {
-                        this.meetingRequestWriter = QDW.YE("MeetingRequest", "http://schemas.microsoft.com/exchange/services/2006/types");
-                        this.meetingRequestWriter.Write(writer, ((EOY)(obj.D[i])));
+                        this.meetingRequestWriter = MeetingRequestXmlWriter.GetWriter("MeetingRequest", "http://schemas.microsoft.com/exchange/services/2006/types");
+                        this.meetingRequestWriter.Write(writer, ((MeetingRequest)(obj.D[i])));
                     }
-                    if ((obj.D[i].GetType() == typeof(GOY)))
+                    if ((obj.D[i].GetType() == typeof(MeetingMessage)))
                     {
-                        this.meetingMessageWriter = TDW.YE("MeetingMessage", "http://schemas.microsoft.com/exchange/services/2006/types");
-                        this.meetingMessageWriter.Write(writer, ((GOY)(obj.D[i])));
+                        this.meetingMessageWriter = MeetingMessageXmlWriter.GetWriter("MeetingMessage", "http://schemas.microsoft.com/exchange/services/2006/types");
+                        this.meetingMessageWriter.Write(writer, ((MeetingMessage)(obj.D[i])));
                     }
-                    if ((obj.D[i].GetType() == typeof(FWY)))
+                    if ((obj.D[i].GetType() == typeof(CalendarItem)))
                     {
                         this.calendarItemWriter = CalendarItemXmlWriter.GetObjectXmlWriter("CalendarItem", "http://schemas.microsoft.com/exchange/services/2006/types");
-                        this.calendarItemWriter.Write(writer, ((FWY)(obj.D[i])));
+                        this.calendarItemWriter.Write(writer, ((CalendarItem)(obj.D[i])));
                     }
-                    if ((obj.D[i].GetType() == typeof(LOY)))
+                    if ((obj.D[i].GetType() == typeof(MeetingCancellation)))
                     {
-                        this.meetingCancellationWriter = JDW.YE("MeetingCancellation", "http://schemas.microsoft.com/exchange/services/2006/types");
-                        this.meetingCancellationWriter.Write(writer, ((LOY)(obj.D[i])));
+                        this.meetingCancellationWriter = MeetingCancellationXmlWriter.GetWriter("MeetingCancellation", "http://schemas.microsoft.com/exchange/services/2006/types");
+                        this.meetingCancellationWriter.Write(writer, ((MeetingCancellation)(obj.D[i])));
                     }
-                    if ((obj.D[i].GetType() == typeof(VOY)))
+                    if ((obj.D[i].GetType() == typeof(PostItem)))
                     {
-                        this.postItemWriter = UDW.YE("PostItem", "http://schemas.microsoft.com/exchange/services/2006/types");
-                        this.postItemWriter.Write(writer, ((VOY)(obj.D[i])));
+                        this.postItemWriter = PostItemXmlWriter.GetWriter("PostItem", "http://schemas.microsoft.com/exchange/services/2006/types");
+                        this.postItemWriter.Write(writer, ((PostItem)(obj.D[i])));
                     }
                     if ((obj.D[i].GetType() == typeof(ZOY)))
                     {
-                        this.taskWriter = GDW.YE("Task", "http://schemas.microsoft.com/exchange/services/2006/types");
+                        this.taskWriter = TaskXmlWriter.GetWriter("Task", "http://schemas.microsoft.com/exchange/services/2006/types");
                         this.taskWriter.Write(writer, ((ZOY)(obj.D[i])));
                     }
                     if ((obj.D[i].GetType() == typeof(TOY)))
                     {
-                        this.contactWriter = DDW.YE("Contact", "http://schemas.microsoft.com/exchange/services/2006/types");
+                        this.contactWriter = ContactXmlWriter.GetWriter("Contact", "http://schemas.microsoft.com/exchange/services/2006/types");
                         this.contactWriter.Write(writer, ((TOY)(obj.D[i])));
                     }
                     if ((obj.D[i].GetType() == typeof(AWY)))
@@ -121,10 +121,10 @@ namespace Rebex.Exchange
                         // is the exact base item type.
                         this.itemWriter.Write(writer, obj.D[i]);
                     }
-                    if ((obj.D[i].GetType() == typeof(NOY)))
+                    if ((obj.D[i].GetType() == typeof(MeetingResponse)))
                     {
-                        this.meetingResponseWriter = RDW.YE("MeetingResponse", "http://schemas.microsoft.com/exchange/services/2006/types");
-                        this.meetingResponseWriter.Write(writer, ((NOY)(obj.D[i])));
+                        this.meetingResponseWriter = MeetingResponseXmlWriter.GetWriter("MeetingResponse", "http://schemas.microsoft.com/exchange/services/2006/types");
+                        this.meetingResponseWriter.Write(writer, ((MeetingResponse)(obj.D[i])));
                     }
                 }
             }
@@ -140,12 +140,12 @@ namespace Rebex.Exchange
     /// Writes a two-field term as Scope then Value. The order of these calls sets the child order
     /// in the output.
     /// </summary>
-    internal class GRW : XmlObjectWriter<ZGY>
+    internal class GRW : XmlObjectWriter<HighlightTerm>
     {
         public GRW(String elementName, String elementNamespace) : base(elementName, elementNamespace)
         {
         }
-        public static GRW YE(String elementName, String elementNamespace)
+        public static GRW GetWriter(String elementName, String elementNamespace)
         {
             GRW w;
             w = XmlWriterCache.Find<GRW>(elementNamespace + "/" + elementName);
@@ -160,14 +160,14 @@ namespace Rebex.Exchange
                 return w;
             }
         }
-        public override void Write(XmlWriter writer, ZGY obj)
+        public override void Write(XmlWriter writer, HighlightTerm obj)
         {
             if ((ElementName != null))
             {
                 writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
             }
-            ValueWriter.Write(writer, obj.D, "Scope", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
-            ValueWriter.Write(writer, obj.C, "Value", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+            ValueWriter.Write(writer, obj.Scope, "Scope", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+            ValueWriter.Write(writer, obj.Value, "Value", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             if ((ElementName != null))
             {
                 writer.WriteEndElement();
@@ -189,7 +189,7 @@ namespace Rebex.Exchange
             // child order.
             this.baseWriter = ResponseMessageXmlWriter.GetWriter(null, elementNamespace);
         }
-        public static LRW YE(String elementName, String elementNamespace)
+        public static LRW GetWriter(String elementName, String elementNamespace)
         {
             LRW w;
             w = XmlWriterCache.Find<LRW>(elementNamespace + "/" + elementName);
@@ -211,20 +211,20 @@ namespace Rebex.Exchange
                 writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
             }
             this.baseWriter.Write(writer, obj);
-            if ((obj.KO != null))
+            if ((obj.Groups != null))
             {
                 // The wrapper uses the fixed prefix "m" and the messages namespace whatever this
                 // writer's own namespace is. A null list omits the wrapper; an empty list writes
                 // an empty one.
                 writer.WriteStartElement("m", "Groups", "http://schemas.microsoft.com/exchange/services/2006/messages");
-                for (int i = 0; (i < obj.KO.Length); i = (i + 1))
+                for (int i = 0; (i < obj.Groups.Length); i = (i + 1))
                 {
-                    this.groupWriter = NRW.YE("Group", "http://schemas.microsoft.com/exchange/services/2006/types");
-                    this.groupWriter.Write(writer, obj.KO[i]);
+                    this.groupWriter = NRW.GetWriter("Group", "http://schemas.microsoft.com/exchange/services/2006/types");
+                    this.groupWriter.Write(writer, obj.Groups[i]);
                 }
                 writer.WriteEndElement();
             }
-            ValueWriter.Write(writer, obj.UO, "PhotoUrl", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
+            ValueWriter.Write(writer, obj.PhotoUrl, "PhotoUrl", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
             if ((ElementName != null))
             {
                 writer.WriteEndElement();
@@ -240,7 +240,7 @@ namespace Rebex.Exchange
         public NRW(String elementName, String elementNamespace) : base(elementName, elementNamespace)
         {
         }
-        public static NRW YE(String elementName, String elementNamespace)
+        public static NRW GetWriter(String elementName, String elementNamespace)
         {
             NRW w;
             w = XmlWriterCache.Find<NRW>(elementNamespace + "/" + elementName);
@@ -261,35 +261,35 @@ namespace Rebex.Exchange
             {
                 writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
             }
-            ValueWriter.Write(writer, obj.D, "Alias", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
-            ValueWriter.Write(writer, obj.C, "CalendarUrl", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
-            ValueWriter.Write(writer, obj.O, "DisplayName", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
-            ValueWriter.Write(writer, obj.A, "ExternalDirectoryObjectId", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+            ValueWriter.Write(writer, obj.Alias, "Alias", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+            ValueWriter.Write(writer, obj.CalendarUrl, "CalendarUrl", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+            ValueWriter.Write(writer, obj.DisplayName, "DisplayName", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+            ValueWriter.Write(writer, obj.ExternalDirectoryObjectId, "ExternalDirectoryObjectId", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             // GroupType is emitted only when J is true. A false J omits the element even if T
             // holds a value.
-            if (obj.J)
+            if (obj.GroupTypeSpecified)
             {
-                ValueWriter.Write(writer, obj.T, "GroupType", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+                ValueWriter.Write(writer, obj.GroupType, "GroupType", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             }
-            ValueWriter.Write(writer, obj.R, "InboxUrl", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+            ValueWriter.Write(writer, obj.InboxUrl, "InboxUrl", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             // IsMember, IsPinned and JoinDate each follow the same rule, gated by U, N and Z
             // respectively.
-            if (obj.U)
+            if (obj.IsMemberSpecified)
             {
-                ValueWriter.Write(writer, obj.Q, "IsMember", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+                ValueWriter.Write(writer, obj.IsMember, "IsMember", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             }
-            if (obj.N)
+            if (obj.IsPinnedSpecified)
             {
-                ValueWriter.Write(writer, obj.L, "IsPinned", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+                ValueWriter.Write(writer, obj.IsPinned, "IsPinned", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             }
-            if (obj.Z)
+            if (obj.JoinDateSpecified)
             {
-                ValueWriter.Write(writer, obj.V, "JoinDate", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+                ValueWriter.Write(writer, obj.JoinDate, "JoinDate", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             }
-            ValueWriter.Write(writer, obj.I, "LegacyDn", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
-            ValueWriter.Write(writer, obj.B, "PeopleUrl", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
-            ValueWriter.Write(writer, obj.M, "PhotoUrl", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
-            ValueWriter.Write(writer, obj.DC, "SmtpAddress", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+            ValueWriter.Write(writer, obj.LegacyDn, "LegacyDn", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+            ValueWriter.Write(writer, obj.PeopleUrl, "PeopleUrl", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+            ValueWriter.Write(writer, obj.PhotoUrl, "PhotoUrl", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+            ValueWriter.Write(writer, obj.SmtpAddress, "SmtpAddress", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             if ((ElementName != null))
             {
                 writer.WriteEndElement();
@@ -299,15 +299,15 @@ namespace Rebex.Exchange
     /// <summary>
     /// Writes a response that carries one optional persona after the common fields.
     /// </summary>
-    internal class ERW : XmlObjectWriter<IGY>
+    internal class ERW : XmlObjectWriter<GetPersonaResponse>
     {
         ResponseMessageXmlWriter baseWriter;
-        GBC personaWriter;
+        PersonaXmlWriter personaWriter;
         public ERW(String elementName, String elementNamespace) : base(elementName, elementNamespace)
         {
             this.baseWriter = ResponseMessageXmlWriter.GetWriter(null, elementNamespace);
         }
-        public static ERW YE(String elementName, String elementNamespace)
+        public static ERW GetWriter(String elementName, String elementNamespace)
         {
             ERW w;
             w = XmlWriterCache.Find<ERW>(elementNamespace + "/" + elementName);
@@ -322,20 +322,20 @@ namespace Rebex.Exchange
                 return w;
             }
         }
-        public override void Write(XmlWriter writer, IGY obj)
+        public override void Write(XmlWriter writer, GetPersonaResponse obj)
         {
             if ((ElementName != null))
             {
                 writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
             }
             this.baseWriter.Write(writer, obj);
-            if ((obj.QC != null))
+            if ((obj.Persona != null))
             {
                 // The single persona here is written in the messages namespace. The personas
                 // inside the People list further down are written in the types namespace, so the
                 // two calls fetch different cached writers.
-                this.personaWriter = GBC.YE("Persona", "http://schemas.microsoft.com/exchange/services/2006/messages");
-                this.personaWriter.Write(writer, obj.QC);
+                this.personaWriter = PersonaXmlWriter.GetWriter("Persona", "http://schemas.microsoft.com/exchange/services/2006/messages");
+                this.personaWriter.Write(writer, obj.Persona);
             }
             if ((ElementName != null))
             {
@@ -346,15 +346,15 @@ namespace Rebex.Exchange
     /// <summary>
     /// Writes a response holding a list of personas and optional paging counters.
     /// </summary>
-    internal class SRW : XmlObjectWriter<BGY>
+    internal class SRW : XmlObjectWriter<FindPeopleResponse>
     {
         ResponseMessageXmlWriter baseWriter;
-        GBC personaWriter;
+        PersonaXmlWriter personaWriter;
         public SRW(String elementName, String elementNamespace) : base(elementName, elementNamespace)
         {
             this.baseWriter = ResponseMessageXmlWriter.GetWriter(null, elementNamespace);
         }
-        public static SRW YE(String elementName, String elementNamespace)
+        public static SRW GetWriter(String elementName, String elementNamespace)
         {
             SRW w;
             w = XmlWriterCache.Find<SRW>(elementNamespace + "/" + elementName);
@@ -369,36 +369,36 @@ namespace Rebex.Exchange
                 return w;
             }
         }
-        public override void Write(XmlWriter writer, BGY obj)
+        public override void Write(XmlWriter writer, FindPeopleResponse obj)
         {
             if ((ElementName != null))
             {
                 writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
             }
             this.baseWriter.Write(writer, obj);
-            if ((obj.GO != null))
+            if ((obj.People != null))
             {
                 writer.WriteStartElement("m", "People", "http://schemas.microsoft.com/exchange/services/2006/messages");
-                for (int i = 0; (i < obj.GO.Length); i = (i + 1))
+                for (int i = 0; (i < obj.People.Length); i = (i + 1))
                 {
-                    this.personaWriter = GBC.YE("Persona", "http://schemas.microsoft.com/exchange/services/2006/types");
-                    this.personaWriter.Write(writer, obj.GO[i]);
+                    this.personaWriter = PersonaXmlWriter.GetWriter("Persona", "http://schemas.microsoft.com/exchange/services/2006/types");
+                    this.personaWriter.Write(writer, obj.People[i]);
                 }
                 writer.WriteEndElement();
             }
             // Each counter is written only when its flag is set. This keeps a genuine zero
             // distinct from a counter that was not supplied.
-            if (obj.NO)
+            if (obj.TotalNumberOfPeopleInViewSpecified)
             {
-                ValueWriter.Write(writer, obj.LO, "TotalNumberOfPeopleInView", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
+                ValueWriter.Write(writer, obj.TotalNumberOfPeopleInView, "TotalNumberOfPeopleInView", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
             }
-            if (obj.SO)
+            if (obj.FirstMatchingRowIndexSpecified)
             {
-                ValueWriter.Write(writer, obj.EO, "FirstMatchingRowIndex", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
+                ValueWriter.Write(writer, obj.FirstMatchingRowIndex, "FirstMatchingRowIndex", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
             }
-            if (obj.ZO)
+            if (obj.FirstLoadedRowIndexSpecified)
             {
-                ValueWriter.Write(writer, obj.VO, "FirstLoadedRowIndex", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
+                ValueWriter.Write(writer, obj.FirstLoadedRowIndex, "FirstLoadedRowIndex", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
             }
             if ((ElementName != null))
             {
@@ -410,7 +410,7 @@ namespace Rebex.Exchange
     /// Writes a conversation view response: the common fields, then Conversations, HighlightTerms,
     /// and the optional totals, in that order.
     /// </summary>
-    internal class VRW : XmlObjectWriter<FGY>
+    internal class VRW : XmlObjectWriter<FindConversationResponse>
     {
         ResponseMessageXmlWriter baseWriter;
         ZRW conversationWriter;
@@ -419,7 +419,7 @@ namespace Rebex.Exchange
         {
             this.baseWriter = ResponseMessageXmlWriter.GetWriter(null, elementNamespace);
         }
-        public static VRW YE(String elementName, String elementNamespace)
+        public static VRW GetWriter(String elementName, String elementNamespace)
         {
             VRW w;
             w = XmlWriterCache.Find<VRW>(elementNamespace + "/" + elementName);
@@ -434,42 +434,42 @@ namespace Rebex.Exchange
                 return w;
             }
         }
-        public override void Write(XmlWriter writer, FGY obj)
+        public override void Write(XmlWriter writer, FindConversationResponse obj)
         {
             if ((ElementName != null))
             {
                 writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
             }
             this.baseWriter.Write(writer, obj);
-            if ((obj.HO != null))
+            if ((obj.Conversations != null))
             {
                 writer.WriteStartElement("m", "Conversations", "http://schemas.microsoft.com/exchange/services/2006/messages");
-                for (int i = 0; (i < obj.HO.Length); i = (i + 1))
+                for (int i = 0; (i < obj.Conversations.Length); i = (i + 1))
                 {
-                    this.conversationWriter = ZRW.YE("Conversation", "http://schemas.microsoft.com/exchange/services/2006/types");
-                    this.conversationWriter.Write(writer, obj.HO[i]);
+                    this.conversationWriter = ZRW.GetWriter("Conversation", "http://schemas.microsoft.com/exchange/services/2006/types");
+                    this.conversationWriter.Write(writer, obj.Conversations[i]);
                 }
                 writer.WriteEndElement();
             }
             // A null term list omits HighlightTerms; an empty list writes the element with no
             // children.
-            if (obj.QO != null)
+            if (obj.HighlightTerms != null)
             {
                 writer.WriteStartElement("m", "HighlightTerms", "http://schemas.microsoft.com/exchange/services/2006/messages");
-                for (int i = 0; (i < obj.QO.Length); i = (i + 1))
+                for (int i = 0; (i < obj.HighlightTerms.Length); i = (i + 1))
                 {
-                    this.termWriter = GRW.YE("Term", "http://schemas.microsoft.com/exchange/services/2006/types");
-                    this.termWriter.Write(writer, obj.QO[i]);
+                    this.termWriter = GRW.GetWriter("Term", "http://schemas.microsoft.com/exchange/services/2006/types");
+                    this.termWriter.Write(writer, obj.HighlightTerms[i]);
                 }
                 writer.WriteEndElement();
             }
-            if (obj.IO)
+            if (obj.TotalConversationsInViewSpecified)
             {
-                ValueWriter.Write(writer, obj.PO, "TotalConversationsInView", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
+                ValueWriter.Write(writer, obj.TotalConversationsInView, "TotalConversationsInView", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
             }
-            if (obj.FO)
+            if (obj.IndexedOffsetSpecified)
             {
-                ValueWriter.Write(writer, obj.BO, "IndexedOffset", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
+                ValueWriter.Write(writer, obj.IndexedOffset, "IndexedOffset", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
             }
             if ((ElementName != null))
             {
@@ -491,7 +491,7 @@ namespace Rebex.Exchange
         public ZRW(String elementName, String elementNamespace) : base(elementName, elementNamespace)
         {
         }
-        public static ZRW YE(String elementName, String elementNamespace)
+        public static ZRW GetWriter(String elementName, String elementNamespace)
         {
             ZRW w;
             w = XmlWriterCache.Find<ZRW>(elementNamespace + "/" + elementName);
@@ -512,15 +512,15 @@ namespace Rebex.Exchange
             {
                 writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
             }
-            if ((obj.D != null))
+            if ((obj.ConversationId != null))
             {
                 // The same field is used for ConversationId and for ItemId entries below. Each
                 // call fetches the writer for its own element name, so reusing the field does not
                 // mix the two names.
                 this.itemIdWriter = ItemIdXmlWriter.GetWriter("ConversationId", "http://schemas.microsoft.com/exchange/services/2006/types");
-                this.itemIdWriter.Write(writer, obj.D);
+                this.itemIdWriter.Write(writer, obj.ConversationId);
             }
-            ValueWriter.Write(writer, obj.C, "ConversationTopic", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+            ValueWriter.Write(writer, obj.ConversationTopic, "ConversationTopic", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             if ((obj.O != null))
             {
                 // Each string list becomes a wrapper with the fixed prefix "t" and one String
@@ -580,13 +580,13 @@ namespace Rebex.Exchange
             }
             // Each of the paired plain and Global counters has its own flag, so either can be
             // present without the other.
-            if (obj.L)
+            if (obj.LastDeliveryTimeSpecified)
             {
-                ValueWriter.Write(writer, obj.U, "LastDeliveryTime", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+                ValueWriter.Write(writer, obj.LastDeliveryTime, "LastDeliveryTime", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             }
-            if (obj.V)
+            if (obj.GlobalLastDeliveryTimeSpecified)
             {
-                ValueWriter.Write(writer, obj.N, "GlobalLastDeliveryTime", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+                ValueWriter.Write(writer, obj.GlobalLastDeliveryTime, "GlobalLastDeliveryTime", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             }
             if ((obj.Z != null))
             {
@@ -606,45 +606,45 @@ namespace Rebex.Exchange
                 }
                 writer.WriteEndElement();
             }
-            if (obj.M)
+            if (obj.FlagStatusSpecified)
             {
-                ValueWriter.Write(writer, obj.B, "FlagStatus", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+                ValueWriter.Write(writer, obj.FlagStatus, "FlagStatus", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             }
-            if (obj.WC)
+            if (obj.GlobalFlagStatusSpecified)
             {
-                ValueWriter.Write(writer, obj.DC, "GlobalFlagStatus", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+                ValueWriter.Write(writer, obj.GlobalFlagStatus, "GlobalFlagStatus", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             }
-            if (obj.OC)
+            if (obj.HasAttachmentsSpecified)
             {
-                ValueWriter.Write(writer, obj.YC, "HasAttachments", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+                ValueWriter.Write(writer, obj.HasAttachments, "HasAttachments", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             }
-            if (obj.TC)
+            if (obj.GlobalHasAttachmentsSpecified)
             {
-                ValueWriter.Write(writer, obj.AC, "GlobalHasAttachments", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+                ValueWriter.Write(writer, obj.GlobalHasAttachments, "GlobalHasAttachments", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             }
-            if (obj.RC)
+            if (obj.MessageCountSpecified)
             {
-                ValueWriter.Write(writer, obj.JC, "MessageCount", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+                ValueWriter.Write(writer, obj.MessageCount, "MessageCount", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             }
-            if (obj.KC)
+            if (obj.GlobalMessageCountSpecified)
             {
-                ValueWriter.Write(writer, obj.QC, "GlobalMessageCount", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+                ValueWriter.Write(writer, obj.GlobalMessageCount, "GlobalMessageCount", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             }
-            if (obj.GC)
+            if (obj.UnreadCountSpecified)
             {
-                ValueWriter.Write(writer, obj.UC, "UnreadCount", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+                ValueWriter.Write(writer, obj.UnreadCount, "UnreadCount", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             }
-            if (obj.NC)
+            if (obj.GlobalUnreadCountSpecified)
             {
-                ValueWriter.Write(writer, obj.LC, "GlobalUnreadCount", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+                ValueWriter.Write(writer, obj.GlobalUnreadCount, "GlobalUnreadCount", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             }
-            if (obj.SC)
+            if (obj.SizeSpecified)
             {
-                ValueWriter.Write(writer, obj.EC, "Size", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+                ValueWriter.Write(writer, obj.Size, "Size", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             }
-            if (obj.ZC)
+            if (obj.GlobalSizeSpecified)
             {
-                ValueWriter.Write(writer, obj.VC, "GlobalSize", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+                ValueWriter.Write(writer, obj.GlobalSize, "GlobalSize", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             }
             if ((obj.HC != null))
             {
@@ -665,139 +665,139 @@ namespace Rebex.Exchange
                 }
                 writer.WriteEndElement();
             }
-            if (obj.BC)
+            if (obj.ImportanceSpecified)
             {
-                ValueWriter.Write(writer, obj.IC, "Importance", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+                ValueWriter.Write(writer, obj.Importance, "Importance", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             }
-            if (obj.XC)
+            if (obj.GlobalImportanceSpecified)
             {
-                ValueWriter.Write(writer, obj.FC, "GlobalImportance", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+                ValueWriter.Write(writer, obj.GlobalImportance, "GlobalImportance", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             }
             // Each id entry is dispatched on its exact runtime type, as with the items collection.
             // An entry of any other type, or a subclass of one of these types, produces no output
             // inside ItemIds.
-            if (obj.MC != null)
+            if (obj.ItemIds != null)
             {
                 writer.WriteStartElement("t", "ItemIds", "http://schemas.microsoft.com/exchange/services/2006/types");
-                for (int i = 0; (i < obj.MC.Length); i = (i + 1))
+                for (int i = 0; (i < obj.ItemIds.Length); i = (i + 1))
                 {
-                    if ((obj.MC[i].GetType() == typeof(DMW)))
+                    if ((obj.ItemIds[i].GetType() == typeof(DMW)))
                     {
-                        this.recurringMasterItemIdWriter = HPC.YE("RecurringMasterItemId", "http://schemas.microsoft.com/exchange/services/2006/types");
-                        this.recurringMasterItemIdWriter.Write(writer, ((DMW)(obj.MC[i])));
+                        this.recurringMasterItemIdWriter = HPC.GetWriter("RecurringMasterItemId", "http://schemas.microsoft.com/exchange/services/2006/types");
+                        this.recurringMasterItemIdWriter.Write(writer, ((DMW)(obj.ItemIds[i])));
                     }
-                    if ((obj.MC[i].GetType() == typeof(AMW)))
+                    if ((obj.ItemIds[i].GetType() == typeof(AMW)))
                     {
-                        this.recurringMasterItemIdRangesWriter = XPC.YE("RecurringMasterItemIdRanges", "http://schemas.microsoft.com/exchange/services/2006/types");
-                        this.recurringMasterItemIdRangesWriter.Write(writer, ((AMW)(obj.MC[i])));
+                        this.recurringMasterItemIdRangesWriter = XPC.GetWriter("RecurringMasterItemIdRanges", "http://schemas.microsoft.com/exchange/services/2006/types");
+                        this.recurringMasterItemIdRangesWriter.Write(writer, ((AMW)(obj.ItemIds[i])));
                     }
-                    if ((obj.MC[i].GetType() == typeof(MXW)))
+                    if ((obj.ItemIds[i].GetType() == typeof(ItemId)))
                     {
                         this.itemIdWriter = ItemIdXmlWriter.GetWriter("ItemId", "http://schemas.microsoft.com/exchange/services/2006/types");
-                        this.itemIdWriter.Write(writer, ((MXW)(obj.MC[i])));
+                        this.itemIdWriter.Write(writer, ((ItemId)(obj.ItemIds[i])));
                     }
-                    if ((obj.MC[i].GetType() == typeof(CMW)))
+                    if ((obj.ItemIds[i].GetType() == typeof(CMW)))
                     {
-                        this.occurrenceItemIdWriter = PPC.YE("OccurrenceItemId", "http://schemas.microsoft.com/exchange/services/2006/types");
-                        this.occurrenceItemIdWriter.Write(writer, ((CMW)(obj.MC[i])));
+                        this.occurrenceItemIdWriter = PPC.GetWriter("OccurrenceItemId", "http://schemas.microsoft.com/exchange/services/2006/types");
+                        this.occurrenceItemIdWriter.Write(writer, ((CMW)(obj.ItemIds[i])));
                     }
                 }
                 writer.WriteEndElement();
             }
             // The checks run in a different order than in ItemIds. Since the type matches are
             // exclusive, the order does not affect the output.
-            if ((obj.DW != null))
+            if ((obj.GlobalItemIds != null))
             {
                 writer.WriteStartElement("t", "GlobalItemIds", "http://schemas.microsoft.com/exchange/services/2006/types");
-                for (int i = 0; (i < obj.DW.Length); i = (i + 1))
+                for (int i = 0; (i < obj.GlobalItemIds.Length); i = (i + 1))
                 {
-                    if ((obj.DW[i].GetType() == typeof(AMW)))
+                    if ((obj.GlobalItemIds[i].GetType() == typeof(AMW)))
                     {
-                        this.recurringMasterItemIdRangesWriter = XPC.YE("RecurringMasterItemIdRanges", "http://schemas.microsoft.com/exchange/services/2006/types");
-                        this.recurringMasterItemIdRangesWriter.Write(writer, ((AMW)(obj.DW[i])));
+                        this.recurringMasterItemIdRangesWriter = XPC.GetWriter("RecurringMasterItemIdRanges", "http://schemas.microsoft.com/exchange/services/2006/types");
+                        this.recurringMasterItemIdRangesWriter.Write(writer, ((AMW)(obj.GlobalItemIds[i])));
                     }
-                    if ((obj.DW[i].GetType() == typeof(MXW)))
+                    if ((obj.GlobalItemIds[i].GetType() == typeof(ItemId)))
                     {
                         this.itemIdWriter = ItemIdXmlWriter.GetWriter("ItemId", "http://schemas.microsoft.com/exchange/services/2006/types");
-                        this.itemIdWriter.Write(writer, ((MXW)(obj.DW[i])));
+                        this.itemIdWriter.Write(writer, ((ItemId)(obj.GlobalItemIds[i])));
                     }
-                    if ((obj.DW[i].GetType() == typeof(CMW)))
+                    if ((obj.GlobalItemIds[i].GetType() == typeof(CMW)))
                     {
-                        this.occurrenceItemIdWriter = PPC.YE("OccurrenceItemId", "http://schemas.microsoft.com/exchange/services/2006/types");
-                        this.occurrenceItemIdWriter.Write(writer, ((CMW)(obj.DW[i])));
+                        this.occurrenceItemIdWriter = PPC.GetWriter("OccurrenceItemId", "http://schemas.microsoft.com/exchange/services/2006/types");
+                        this.occurrenceItemIdWriter.Write(writer, ((CMW)(obj.GlobalItemIds[i])));
                     }
-                    if ((obj.DW[i].GetType() == typeof(DMW)))
+                    if ((obj.GlobalItemIds[i].GetType() == typeof(DMW)))
                     {
-                        this.recurringMasterItemIdWriter = HPC.YE("RecurringMasterItemId", "http://schemas.microsoft.com/exchange/services/2006/types");
-                        this.recurringMasterItemIdWriter.Write(writer, ((DMW)(obj.DW[i])));
+                        this.recurringMasterItemIdWriter = HPC.GetWriter("RecurringMasterItemId", "http://schemas.microsoft.com/exchange/services/2006/types");
+                        this.recurringMasterItemIdWriter.Write(writer, ((DMW)(obj.GlobalItemIds[i])));
                     }
                 }
                 writer.WriteEndElement();
             }
-            if (obj.WW)
+            if (obj.LastModifiedTimeSpecified)
             {
-                ValueWriter.Write(writer, obj.CW, "LastModifiedTime", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+                ValueWriter.Write(writer, obj.LastModifiedTime, "LastModifiedTime", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             }
             // InstanceKey and Preview have no flag and are written whenever ValueWriter.C writes
             // them.
-            ValueWriter.Write(writer, obj.YW, "InstanceKey", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
-            ValueWriter.Write(writer, obj.OW, "Preview", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
-            if (obj.TW)
+            ValueWriter.Write(writer, obj.InstanceKey, "InstanceKey", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+            ValueWriter.Write(writer, obj.Preview, "Preview", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+            if (obj.NextPredictedActionSpecified)
             {
-                ValueWriter.Write(writer, obj.AW, "NextPredictedAction", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+                ValueWriter.Write(writer, obj.NextPredictedAction, "NextPredictedAction", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             }
-            if (obj.RW)
+            if (obj.GroupingActionSpecified)
             {
-                ValueWriter.Write(writer, obj.JW, "GroupingAction", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+                ValueWriter.Write(writer, obj.GroupingAction, "GroupingAction", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             }
-            if (obj.KW)
+            if (obj.MailboxScopeSpecified)
             {
-                ValueWriter.Write(writer, obj.QW, "MailboxScope", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+                ValueWriter.Write(writer, obj.MailboxScope, "MailboxScope", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             }
-            if (obj.GW)
+            if (obj.IconIndexSpecified)
             {
-                ValueWriter.Write(writer, obj.UW, "IconIndex", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+                ValueWriter.Write(writer, obj.IconIndex, "IconIndex", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             }
-            if (obj.NW)
+            if (obj.GlobalIconIndexSpecified)
             {
-                ValueWriter.Write(writer, obj.LW, "GlobalIconIndex", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+                ValueWriter.Write(writer, obj.GlobalIconIndex, "GlobalIconIndex", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             }
             // DraftItemIds uses the same exact-type dispatch as the other id lists.
-            if ((obj.EW != null))
+            if ((obj.DraftItemIds != null))
             {
                 writer.WriteStartElement("t", "DraftItemIds", "http://schemas.microsoft.com/exchange/services/2006/types");
-                for (int i = 0; (i < obj.EW.Length); i = (i + 1))
+                for (int i = 0; (i < obj.DraftItemIds.Length); i = (i + 1))
                 {
-                    if ((obj.EW[i].GetType() == typeof(AMW)))
+                    if ((obj.DraftItemIds[i].GetType() == typeof(AMW)))
                     {
-                        this.recurringMasterItemIdRangesWriter = XPC.YE("RecurringMasterItemIdRanges", "http://schemas.microsoft.com/exchange/services/2006/types");
-                        this.recurringMasterItemIdRangesWriter.Write(writer, ((AMW)(obj.EW[i])));
+                        this.recurringMasterItemIdRangesWriter = XPC.GetWriter("RecurringMasterItemIdRanges", "http://schemas.microsoft.com/exchange/services/2006/types");
+                        this.recurringMasterItemIdRangesWriter.Write(writer, ((AMW)(obj.DraftItemIds[i])));
                     }
-                    if ((obj.EW[i].GetType() == typeof(CMW)))
+                    if ((obj.DraftItemIds[i].GetType() == typeof(CMW)))
                     {
-                        this.occurrenceItemIdWriter = PPC.YE("OccurrenceItemId", "http://schemas.microsoft.com/exchange/services/2006/types");
-                        this.occurrenceItemIdWriter.Write(writer, ((CMW)(obj.EW[i])));
+                        this.occurrenceItemIdWriter = PPC.GetWriter("OccurrenceItemId", "http://schemas.microsoft.com/exchange/services/2006/types");
+                        this.occurrenceItemIdWriter.Write(writer, ((CMW)(obj.DraftItemIds[i])));
                     }
-                    if ((obj.EW[i].GetType() == typeof(MXW)))
+                    if ((obj.DraftItemIds[i].GetType() == typeof(ItemId)))
                     {
                         this.itemIdWriter = ItemIdXmlWriter.GetWriter("ItemId", "http://schemas.microsoft.com/exchange/services/2006/types");
-                        this.itemIdWriter.Write(writer, ((MXW)(obj.EW[i])));
+                        this.itemIdWriter.Write(writer, ((ItemId)(obj.DraftItemIds[i])));
                     }
-                    if ((obj.EW[i].GetType() == typeof(DMW)))
+                    if ((obj.DraftItemIds[i].GetType() == typeof(DMW)))
                     {
-                        this.recurringMasterItemIdWriter = HPC.YE("RecurringMasterItemId", "http://schemas.microsoft.com/exchange/services/2006/types");
-                        this.recurringMasterItemIdWriter.Write(writer, ((DMW)(obj.EW[i])));
+                        this.recurringMasterItemIdWriter = HPC.GetWriter("RecurringMasterItemId", "http://schemas.microsoft.com/exchange/services/2006/types");
+                        this.recurringMasterItemIdWriter.Write(writer, ((DMW)(obj.DraftItemIds[i])));
                     }
                 }
                 writer.WriteEndElement();
             }
-            if (obj.VW)
+            if (obj.HasIrmSpecified)
             {
-                ValueWriter.Write(writer, obj.SW, "HasIrm", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+                ValueWriter.Write(writer, obj.HasIrm, "HasIrm", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             }
-            if (obj.HW)
+            if (obj.GlobalHasIrmSpecified)
             {
-                ValueWriter.Write(writer, obj.ZW, "GlobalHasIrm", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+                ValueWriter.Write(writer, obj.GlobalHasIrm, "GlobalHasIrm", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             }
             if ((ElementName != null))
             {
@@ -816,7 +816,7 @@ namespace Rebex.Exchange
         {
             this.baseWriter = ResponseMessageXmlWriter.GetWriter(null, elementNamespace);
         }
-        public static HRW YE(String elementName, String elementNamespace)
+        public static HRW GetWriter(String elementName, String elementNamespace)
         {
             HRW w;
             w = XmlWriterCache.Find<HRW>(elementNamespace + "/" + elementName);
@@ -838,10 +838,10 @@ namespace Rebex.Exchange
                 writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
             }
             this.baseWriter.Write(writer, obj);
-            if ((obj.XO != null))
+            if ((obj.RootItemId != null))
             {
-                this.rootItemIdWriter = IPC.YE("RootItemId", "http://schemas.microsoft.com/exchange/services/2006/messages");
-                this.rootItemIdWriter.Write(writer, obj.XO);
+                this.rootItemIdWriter = IPC.GetWriter("RootItemId", "http://schemas.microsoft.com/exchange/services/2006/messages");
+                this.rootItemIdWriter.Write(writer, obj.RootItemId);
             }
             if ((ElementName != null))
             {
@@ -862,7 +862,7 @@ namespace Rebex.Exchange
         {
             this.baseWriter = ResponseMessageXmlWriter.GetWriter(null, elementNamespace);
         }
-        public static PRW YE(String elementName, String elementNamespace)
+        public static PRW GetWriter(String elementName, String elementNamespace)
         {
             PRW w;
             w = XmlWriterCache.Find<PRW>(elementNamespace + "/" + elementName);
@@ -884,20 +884,20 @@ namespace Rebex.Exchange
                 writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
             }
             this.baseWriter.Write(writer, obj);
-            if ((obj.MO != null))
+            if ((obj.Attachments != null))
             {
                 writer.WriteStartElement("m", "Attachments", "http://schemas.microsoft.com/exchange/services/2006/messages");
-                for (int i = 0; (i < obj.MO.Length); i = (i + 1))
+                for (int i = 0; (i < obj.Attachments.Length); i = (i + 1))
                 {
-                    if ((obj.MO[i].GetType() == typeof(PWY)))
+                    if ((obj.Attachments[i].GetType() == typeof(PWY)))
                     {
                         this.fileAttachmentWriter = FileAttachmentXmlWriter.GetObjectXmlWriter("FileAttachment", "http://schemas.microsoft.com/exchange/services/2006/types");
-                        this.fileAttachmentWriter.Write(writer, ((PWY)(obj.MO[i])));
+                        this.fileAttachmentWriter.Write(writer, ((PWY)(obj.Attachments[i])));
                     }
-                    if ((obj.MO[i].GetType() == typeof(BWY)))
+                    if ((obj.Attachments[i].GetType() == typeof(BWY)))
                     {
                         this.itemAttachmentWriter = ItemAttachmentXmlWriter.GetObjectXmlWriter("ItemAttachment", "http://schemas.microsoft.com/exchange/services/2006/types");
-                        this.itemAttachmentWriter.Write(writer, ((BWY)(obj.MO[i])));
+                        this.itemAttachmentWriter.Write(writer, ((BWY)(obj.Attachments[i])));
                     }
                 }
                 writer.WriteEndElement();
@@ -919,7 +919,7 @@ namespace Rebex.Exchange
         {
             this.baseWriter = ResponseMessageXmlWriter.GetWriter(null, elementNamespace);
         }
-        public static IRW YE(String elementName, String elementNamespace)
+        public static IRW GetWriter(String elementName, String elementNamespace)
         {
             IRW w;
             w = XmlWriterCache.Find<IRW>(elementNamespace + "/" + elementName);
@@ -941,10 +941,10 @@ namespace Rebex.Exchange
                 writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
             }
             this.baseWriter.Write(writer, obj);
-            if ((obj.DA != null))
+            if ((obj.Items != null))
             {
-                this.itemsWriter = URW.YE("Items", "http://schemas.microsoft.com/exchange/services/2006/messages");
-                this.itemsWriter.Write(writer, obj.DA);
+                this.itemsWriter = URW.GetWriter("Items", "http://schemas.microsoft.com/exchange/services/2006/messages");
+                this.itemsWriter.Write(writer, obj.Items);
             }
             if ((ElementName != null))
             {
@@ -966,9 +966,9 @@ namespace Rebex.Exchange
         {
             // The base writer is an unwrapped IRW, not GPC, so the Items element comes before
             // Attachments in the output.
-            this.baseWriter = IRW.YE(null, elementNamespace);
+            this.baseWriter = IRW.GetWriter(null, elementNamespace);
         }
-        public static BRW YE(String elementName, String elementNamespace)
+        public static BRW GetWriter(String elementName, String elementNamespace)
         {
             BRW w;
             w = XmlWriterCache.Find<BRW>(elementNamespace + "/" + elementName);
@@ -990,28 +990,28 @@ namespace Rebex.Exchange
                 writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
             }
             this.baseWriter.Write(writer, obj);
-            if ((obj.MO != null))
+            if ((obj.Attachments != null))
             {
                 writer.WriteStartElement("m", "Attachments", "http://schemas.microsoft.com/exchange/services/2006/messages");
-                for (int i = 0; (i < obj.MO.Length); i = (i + 1))
+                for (int i = 0; (i < obj.Attachments.Length); i = (i + 1))
                 {
-                    if ((obj.MO[i].GetType() == typeof(BWY)))
+                    if ((obj.Attachments[i].GetType() == typeof(BWY)))
                     {
                         this.itemAttachmentWriter = ItemAttachmentXmlWriter.GetObjectXmlWriter("ItemAttachment", "http://schemas.microsoft.com/exchange/services/2006/types");
-                        this.itemAttachmentWriter.Write(writer, ((BWY)(obj.MO[i])));
+                        this.itemAttachmentWriter.Write(writer, ((BWY)(obj.Attachments[i])));
                     }
-                    if ((obj.MO[i].GetType() == typeof(PWY)))
+                    if ((obj.Attachments[i].GetType() == typeof(PWY)))
                     {
                         this.fileAttachmentWriter = FileAttachmentXmlWriter.GetObjectXmlWriter("FileAttachment", "http://schemas.microsoft.com/exchange/services/2006/types");
-                        this.fileAttachmentWriter.Write(writer, ((PWY)(obj.MO[i])));
+                        this.fileAttachmentWriter.Write(writer, ((PWY)(obj.Attachments[i])));
                     }
                 }
                 writer.WriteEndElement();
             }
-            if ((obj.WA != null))
+            if ((obj.ConflictResults != null))
             {
-                this.conflictResultsWriter = FRW.YE("ConflictResults", "http://schemas.microsoft.com/exchange/services/2006/messages");
-                this.conflictResultsWriter.Write(writer, obj.WA);
+                this.conflictResultsWriter = FRW.GetWriter("ConflictResults", "http://schemas.microsoft.com/exchange/services/2006/messages");
+                this.conflictResultsWriter.Write(writer, obj.ConflictResults);
             }
             if ((ElementName != null))
             {
@@ -1027,7 +1027,7 @@ namespace Rebex.Exchange
         public FRW(String elementName, String elementNamespace) : base(elementName, elementNamespace)
         {
         }
-        public static FRW YE(String elementName, String elementNamespace)
+        public static FRW GetWriter(String elementName, String elementNamespace)
         {
             FRW w;
             w = XmlWriterCache.Find<FRW>(elementNamespace + "/" + elementName);
@@ -1048,7 +1048,7 @@ namespace Rebex.Exchange
             {
                 writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
             }
-            ValueWriter.Write(writer, obj.D, "Count", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+            ValueWriter.Write(writer, obj.Count, "Count", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             if ((ElementName != null))
             {
                 writer.WriteEndElement();
@@ -1064,9 +1064,9 @@ namespace Rebex.Exchange
         FRW conflictResultsWriter;
         public XRW(String elementName, String elementNamespace) : base(elementName, elementNamespace)
         {
-            this.baseWriter = IRW.YE(null, elementNamespace);
+            this.baseWriter = IRW.GetWriter(null, elementNamespace);
         }
-        public static XRW YE(String elementName, String elementNamespace)
+        public static XRW GetWriter(String elementName, String elementNamespace)
         {
             XRW w;
             w = XmlWriterCache.Find<XRW>(elementNamespace + "/" + elementName);
@@ -1088,10 +1088,10 @@ namespace Rebex.Exchange
                 writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
             }
             this.baseWriter.Write(writer, obj);
-            if ((obj.WA != null))
+            if ((obj.ConflictResults != null))
             {
-                this.conflictResultsWriter = FRW.YE("ConflictResults", "http://schemas.microsoft.com/exchange/services/2006/messages");
-                this.conflictResultsWriter.Write(writer, obj.WA);
+                this.conflictResultsWriter = FRW.GetWriter("ConflictResults", "http://schemas.microsoft.com/exchange/services/2006/messages");
+                this.conflictResultsWriter.Write(writer, obj.ConflictResults);
             }
             if ((ElementName != null))
             {
@@ -1110,7 +1110,7 @@ namespace Rebex.Exchange
         {
             this.baseWriter = ResponseMessageXmlWriter.GetWriter(null, elementNamespace);
         }
-        public static MRW YE(String elementName, String elementNamespace)
+        public static MRW GetWriter(String elementName, String elementNamespace)
         {
             MRW w;
             w = XmlWriterCache.Find<MRW>(elementNamespace + "/" + elementName);
@@ -1132,10 +1132,10 @@ namespace Rebex.Exchange
                 writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
             }
             this.baseWriter.Write(writer, obj);
-            if ((obj.RO != null))
+            if ((obj.RootFolder != null))
             {
                 this.rootFolderWriter = FindItemParentSerializer.GetInstance("RootFolder", "http://schemas.microsoft.com/exchange/services/2006/messages");
-                this.rootFolderWriter.WE(writer, obj.RO);
+                this.rootFolderWriter.WriteObject(writer, obj.RootFolder);
             }
             if ((ElementName != null))
             {

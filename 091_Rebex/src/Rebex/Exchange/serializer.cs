@@ -5,47 +5,47 @@ using System.Text;
 namespace Rebex.Exchange {
 	#region Serializer classes
 
-	abstract class BE<TValue> : HE where TValue : new()
+	abstract class XmlObjectReader<TValue> : XmlObjectReader where TValue : new()
 	{
-		public abstract void WE(XmlReader reader, TValue value);
-		public BE(string name) : base(name)
+		public abstract void Read(XmlReader reader, TValue value);
+		public XmlObjectReader(string name) : base(name)
 		{
 		}
-		public override object CE(XmlReader reader)
+		public override object ReadObject(XmlReader reader)
 		{
-			return WE(reader);
+			return Read(reader);
 		}
-		public TValue WE(XmlReader reader)
+		public TValue Read(XmlReader reader)
 		{
 			// For reference types default(TValue) is null, so a new instance is created; for value
 			// types the zero value is used directly. The new() constraint guarantees a public
 			// parameterless constructor exists.
 			TValue value = default(TValue) == null ? Activator.CreateInstance<TValue>() : default(TValue);
-			WE(reader, value);
+			Read(reader, value);
 			return value;
 		}
 	}
-	class FE : BE<UQY>
+	class ConvertIdResponseMessageReader : XmlObjectReader<ConvertIdResponseMessage>
 	{
-		private CS responseMessageSerializer;
+		private ResponseMessageReader responseMessageSerializer;
 		private XDC publicFolderIdSerializer;
 		private MDC publicFolderItemIdSerializer;
 		private DCC alternateIdSerializer;
-		public FE(string name) : base(name)
+		public ConvertIdResponseMessageReader(string name) : base(name)
 		{
 			// Built once with no element name, so it reads fields of the current element rather
 			// than expecting its own wrapper.
-			this.responseMessageSerializer = CS.UE(null);
+			this.responseMessageSerializer = ResponseMessageReader.GetReader(null);
 		}
-		public static FE UE(string name)
+		public static ConvertIdResponseMessageReader GetReader(string name)
 		{
 			// Writers are cached by name; a new one is created and registered only on the first
 			// request for that name.
-			FE fe = ZE.R<FE>(name);
+			ConvertIdResponseMessageReader fe = XmlReaderCache.Find<ConvertIdResponseMessageReader>(name);
 			if (fe == null)
 			{
-				fe = new FE(name);
-				ZE.Q(fe);
+				fe = new ConvertIdResponseMessageReader(name);
+				XmlReaderCache.Add(fe);
 			}
 			return fe;
 		}
@@ -53,11 +53,11 @@ namespace Rebex.Exchange {
 		/// Reads an alternate identifier reply, picking the identifier reader by the xsi:type of
 		/// the AlternateId element.
 		/// </summary>
-		public override void WE(XmlReader reader, UQY message)
+		public override void Read(XmlReader reader, ConvertIdResponseMessage message)
 		{
-			if (this.OE(reader))
+			if (this.IsAtStart(reader))
 			{
-				this.AE(reader);
+				this.Advance(reader);
 			}
 			do
 			{
@@ -81,53 +81,53 @@ namespace Rebex.Exchange {
 						switch (typeName)
 						{
 						case "AlternatePublicFolderIdType":
-							this.publicFolderIdSerializer = XDC.UE("AlternateId");
-							message.WY = this.publicFolderIdSerializer.WE(reader.ReadSubtree());
+							this.publicFolderIdSerializer = XDC.GetReader("AlternateId");
+							message.WY = this.publicFolderIdSerializer.Read(reader.ReadSubtree());
 							break;
 						case "AlternatePublicFolderItemIdType":
-							this.publicFolderItemIdSerializer = MDC.UE("AlternateId");
-							message.WY = this.publicFolderItemIdSerializer.WE(reader.ReadSubtree());
+							this.publicFolderItemIdSerializer = MDC.GetReader("AlternateId");
+							message.WY = this.publicFolderItemIdSerializer.Read(reader.ReadSubtree());
 							break;
 						case "AlternateIdType":
-							this.alternateIdSerializer = DCC.UE("AlternateId");
-							message.WY = this.alternateIdSerializer.WE(reader.ReadSubtree());
+							this.alternateIdSerializer = DCC.GetReader("AlternateId");
+							message.WY = this.alternateIdSerializer.Read(reader.ReadSubtree());
 							break;
 						}
 						// ReadSubtree leaves the outer reader on the AlternateId start tag; this
 						// step moves past the element so the loop does not read it twice.
-						this.TE(reader, "AlternateId");
+						this.SkipToEndElement(reader, "AlternateId");
 					}
 					else
 					{
 						// Any element other than AlternateId goes to the shared response message
 						// reader, which fills status, code and message details on the same object.
-						this.responseMessageSerializer.WE(reader, message);
+						this.responseMessageSerializer.Read(reader, message);
 					}
 				}
-				if (this.YE)
+				if (this.NeedsAdvance)
 				{
-					this.AE(reader);
+					this.Advance(reader);
 				}
 			}
-			while (this.RE(reader));
+			while (this.HasMoreNodes(reader));
 		}
 	}
-	class XE : HE
+	class XmlElementReader : XmlObjectReader
 	{
-		private XE(string name) : base(name)
+		private XmlElementReader(string name) : base(name)
 		{
 		}
-		public static XE UE(string name)
+		public static XmlElementReader GetReader(string name)
 		{
-			XE xe = ZE.R<XE>(name);
+			XmlElementReader xe = XmlReaderCache.Find<XmlElementReader>(name);
 			if (xe == null)
 			{
-				xe = new XE(name);
-				ZE.Q(xe);
+				xe = new XmlElementReader(name);
+				XmlReaderCache.Add(xe);
 			}
 			return xe;
 		}
-		public XmlElement WE(XmlReader reader)
+		public XmlElement Read(XmlReader reader)
 		{
 			XmlDocument xmlDocument = new XmlDocument();
 			// ReadOuterXml consumes the whole current element, including its children, and
@@ -137,29 +137,29 @@ namespace Rebex.Exchange {
 			return xmlDocument.DocumentElement;
 		}
 	}
-	class ME : BE<VXW>
+	class MailboxCultureReader : XmlObjectReader<MailboxCultureType>
 	{
-		public ME(string name) : base(name)
+		public MailboxCultureReader(string name) : base(name)
 		{
 		}
-		public static ME UE(string name)
+		public static MailboxCultureReader GetReader(string name)
 		{
-			ME me = ZE.R<ME>(name);
+			MailboxCultureReader me = XmlReaderCache.Find<MailboxCultureReader>(name);
 			if (me == null)
 			{
-				me = new ME(name);
-				ZE.Q(me);
+				me = new MailboxCultureReader(name);
+				XmlReaderCache.Add(me);
 			}
 			return me;
 		}
 		/// <summary>
 		/// Reads the mailbox culture as the text content of its element.
 		/// </summary>
-		public override void WE(XmlReader reader, VXW culture)
+		public override void Read(XmlReader reader, MailboxCultureType culture)
 		{
-			if (this.OE(reader))
+			if (this.IsAtStart(reader))
 			{
-				this.AE(reader);
+				this.Advance(reader);
 			}
 			bool more;
 			do
@@ -170,28 +170,28 @@ namespace Rebex.Exchange {
 					// last one wins.
 					culture.C = reader.Value;
 				}
-				if (this.YE)
+				if (this.NeedsAdvance)
 				{
-					this.AE(reader);
+					this.Advance(reader);
 				}
-				more = this.RE(reader);
+				more = this.HasMoreNodes(reader);
 			}
 			while (more);
 		}
 	}
-	class DS : BE<ZXW>
+	class SetUserOofSettingsResponseReader : XmlObjectReader<SetUserOofSettingsResponse>
 	{
-		private CS responseMessageSerializer;
-		public DS(string name) : base(name)
+		private ResponseMessageReader responseMessageSerializer;
+		public SetUserOofSettingsResponseReader(string name) : base(name)
 		{
 		}
-		public static DS UE(string name)
+		public static SetUserOofSettingsResponseReader GetReader(string name)
 		{
-			DS ds = ZE.R<DS>(name);
+			SetUserOofSettingsResponseReader ds = XmlReaderCache.Find<SetUserOofSettingsResponseReader>(name);
 			if (ds == null)
 			{
-				ds = new DS(name);
-				ZE.Q(ds);
+				ds = new SetUserOofSettingsResponseReader(name);
+				XmlReaderCache.Add(ds);
 			}
 			return ds;
 		}
@@ -199,11 +199,11 @@ namespace Rebex.Exchange {
 		/// Reads a reply whose only field of interest is the nested ResponseMessage element; other
 		/// elements are passed over.
 		/// </summary>
-		public override void WE(XmlReader reader, ZXW response)
+		public override void Read(XmlReader reader, SetUserOofSettingsResponse response)
 		{
-			if (this.OE(reader))
+			if (this.IsAtStart(reader))
 			{
-				this.AE(reader);
+				this.Advance(reader);
 			}
 			bool more;
 			do
@@ -215,38 +215,38 @@ namespace Rebex.Exchange {
 					{
 						if (localName == "ResponseMessage")
 						{
-							this.responseMessageSerializer = CS.UE("ResponseMessage");
+							this.responseMessageSerializer = ResponseMessageReader.GetReader("ResponseMessage");
 							// Only the last ResponseMessage element read is kept; an earlier one
 							// is overwritten.
-							response.D = this.responseMessageSerializer.WE(reader.ReadSubtree());
+							response.D = this.responseMessageSerializer.Read(reader.ReadSubtree());
 							// Moves the outer reader past the element consumed through
 							// ReadSubtree, so the next sibling is examined.
-							this.TE(reader, "ResponseMessage");
+							this.SkipToEndElement(reader, "ResponseMessage");
 						}
 					}
 				}
-				if (this.YE)
+				if (this.NeedsAdvance)
 				{
-					this.AE(reader);
+					this.Advance(reader);
 				}
-				more = this.RE(reader);
+				more = this.HasMoreNodes(reader);
 			}
 			while (more);
 		}
 	}
-	class CS : BE<HXW>
+	class ResponseMessageReader : XmlObjectReader<ResponseMessage>
 	{
-		private WS messageXmlSerializer;
-		public CS(string name) : base(name)
+		private MessageXmlReader messageXmlSerializer;
+		public ResponseMessageReader(string name) : base(name)
 		{
 		}
-		public static CS UE(string name)
+		public static ResponseMessageReader GetReader(string name)
 		{
-			CS cs = ZE.R<CS>(name);
+			ResponseMessageReader cs = XmlReaderCache.Find<ResponseMessageReader>(name);
 			if (cs == null)
 			{
-				cs = new CS(name);
-				ZE.Q(cs);
+				cs = new ResponseMessageReader(name);
+				XmlReaderCache.Add(cs);
 			}
 			return cs;
 		}
@@ -254,11 +254,11 @@ namespace Rebex.Exchange {
 		/// Reads status fields of a response message: text, code, link key, class and any raw
 		/// detail XML.
 		/// </summary>
-		public override void WE(XmlReader reader, HXW message)
+		public override void Read(XmlReader reader, ResponseMessage message)
 		{
-			if (this.OE(reader))
+			if (this.IsAtStart(reader))
 			{
-				this.AE(reader);
+				this.Advance(reader);
 			}
 			bool more;
 			do
@@ -274,7 +274,7 @@ namespace Rebex.Exchange {
 						{
 							reader.Read();
 							string messageText = reader.Value;
-							message.D = messageText;
+							message.MessageText = messageText;
 						}
 						break;
 					case "ResponseCode":
@@ -284,8 +284,8 @@ namespace Rebex.Exchange {
 							string responseCode = reader.Value;
 							// The presence flag is set only when a code was actually read, so
 							// callers can tell an absent code from a default enum value.
-							message.C = TEC.D(responseCode);
-							message.O = true;
+							message.ResponseCode = ResponseCodeTypeParser.Parse(responseCode);
+							message.ResponseCodeSpecified = true;
 						}
 						break;
 					case "DescriptiveLinkKey":
@@ -295,68 +295,68 @@ namespace Rebex.Exchange {
 							string linkKey = reader.Value;
 							// Convert.ToInt32 throws on non-numeric text, so a malformed link key
 							// aborts reading the whole message.
-							message.A = Convert.ToInt32(linkKey);
-							message.T = true;
+							message.DescriptiveLinkKey = Convert.ToInt32(linkKey);
+							message.DescriptiveLinkKeySpecified = true;
 						}
 						break;
 					case "MessageXml":
-						this.messageXmlSerializer = WS.UE("MessageXml");
-						message.J = this.messageXmlSerializer.WE(reader.ReadSubtree());
+						this.messageXmlSerializer = MessageXmlReader.GetReader("MessageXml");
+						message.MessageXml = this.messageXmlSerializer.Read(reader.ReadSubtree());
 						// ReadSubtree does not advance the outer reader; this step skips the
 						// MessageXml element so its children are not parsed again as message
 						// fields.
-						this.TE(reader, "MessageXml");
+						this.SkipToEndElement(reader, "MessageXml");
 						break;
 					case "ResponseClass":
 						// ReadContentAsString is used here because ResponseClass is read where the
 						// reader stands, which includes when it is positioned on an attribute.
 						string responseClass = reader.ReadContentAsString();
-						message.R = JEC.D(responseClass);
+						message.ResponseClass = JEC.Parse(responseClass);
 						break;
 					}
 				}
-				if (this.YE)
+				if (this.NeedsAdvance)
 				{
-					this.AE(reader);
+					this.Advance(reader);
 				}
-				more = this.RE(reader);
+				more = this.HasMoreNodes(reader);
 			}
 			while (more);
 		}
 	}
-	class WS : BE<PXW>
+	class MessageXmlReader : XmlObjectReader<MessageXml>
 	{
-		private XE elementSerializer;
-		public WS(string name) : base(name)
+		private XmlElementReader elementSerializer;
+		public MessageXmlReader(string name) : base(name)
 		{
-			this.elementSerializer = XE.UE(null);
+			this.elementSerializer = XmlElementReader.GetReader(null);
 		}
-		public static WS UE(string name)
+		public static MessageXmlReader GetReader(string name)
 		{
-			WS ws = ZE.R<WS>(name);
+			MessageXmlReader ws = XmlReaderCache.Find<MessageXmlReader>(name);
 			if (ws == null)
 			{
-				ws = new WS(name);
-				ZE.Q(ws);
+				ws = new MessageXmlReader(name);
+				XmlReaderCache.Add(ws);
 			}
 			return ws;
 		}
-		public override void WE(XmlReader reader, PXW messageXml)
+		public override void Read(XmlReader reader, MessageXml messageXml)
 		{
-			if (this.OE(reader))
+			if (this.IsAtStart(reader))
 			{
-				this.AE(reader);
+				this.Advance(reader);
 			}
 			List<XmlElement> list;
 			// Elements already present on the object are kept and new ones are appended after
 			// them, so reading into the same object twice accumulates rather than replaces.
-			if (messageXml.D == null)
+			if (messageXml.Elements == null)
 			{
 				list = new List<XmlElement>();
 			}
 			else
 			{
-				list = new List<XmlElement>(messageXml.D);
+				list = new List<XmlElement>(messageXml.Elements);
 			}
 			bool more;
 			do
@@ -369,34 +369,34 @@ namespace Rebex.Exchange {
 					// the advance below moves to the next sibling without skipping it.
 					XmlReader subtree = reader.ReadSubtree();
 					subtree.MoveToContent();
-					list.Add(this.elementSerializer.WE(subtree));
+					list.Add(this.elementSerializer.Read(subtree));
 					subtree.Close();
 				}
-				if (this.YE)
+				if (this.NeedsAdvance)
 				{
-					this.AE(reader);
+					this.Advance(reader);
 				}
-				more = this.RE(reader);
+				more = this.HasMoreNodes(reader);
 			}
 			while (more);
 			// The array is rebuilt on each read; an element with no child elements adds nothing.
-			messageXml.D = list.ToArray();
+			messageXml.Elements = list.ToArray();
 		}
 	}
-	class YS : BE<IXW>
+	class UnifiedMessagingResponseReader : XmlObjectReader<UnifiedMessagingResponse>
 	{
-		private CS responseMessageSerializer;
-		public YS(string name) : base(name)
+		private ResponseMessageReader responseMessageSerializer;
+		public UnifiedMessagingResponseReader(string name) : base(name)
 		{
-			this.responseMessageSerializer = CS.UE(null);
+			this.responseMessageSerializer = ResponseMessageReader.GetReader(null);
 		}
-		public static YS UE(string name)
+		public static UnifiedMessagingResponseReader GetReader(string name)
 		{
-			YS ys = ZE.R<YS>(name);
+			UnifiedMessagingResponseReader ys = XmlReaderCache.Find<UnifiedMessagingResponseReader>(name);
 			if (ys == null)
 			{
-				ys = new YS(name);
-				ZE.Q(ys);
+				ys = new UnifiedMessagingResponseReader(name);
+				XmlReaderCache.Add(ys);
 			}
 			return ys;
 		}
@@ -404,11 +404,11 @@ namespace Rebex.Exchange {
 		/// Reads voicemail and out-of-office flags and the greeting, passing every other element to
 		/// the response message reader.
 		/// </summary>
-		public override void WE(XmlReader reader, IXW response)
+		public override void Read(XmlReader reader, UnifiedMessagingResponse response)
 		{
-			if (this.OE(reader))
+			if (this.IsAtStart(reader))
 			{
-				this.AE(reader);
+				this.Advance(reader);
 			}
 			bool more;
 			do
@@ -423,7 +423,7 @@ namespace Rebex.Exchange {
 							reader.Read();
 							// Convert.ToBoolean accepts only "True" or "False" in any case; the
 							// XML schema forms "1" and "0" make it throw.
-							response.Q = Convert.ToBoolean(reader.Value);
+							response.IsOOF = Convert.ToBoolean(reader.Value);
 						}
 						break;
 					case "IsTranscriptionEnabledInMailboxConfig":
@@ -431,14 +431,14 @@ namespace Rebex.Exchange {
 						{
 							reader.Read();
 							string value = reader.Value;
-							response.U = UMMailboxTranscriptionEnabledSettingParser.Parse(value);
+							response.IsTranscriptionEnabledInMailboxConfig = UMMailboxTranscriptionEnabledSettingParser.Parse(value);
 						}
 						break;
 					case "IsMailboxQuotaExceeded":
 						if (!reader.IsEmptyElement)
 						{
 							reader.Read();
-							response.L = Convert.ToBoolean(reader.Value);
+							response.IsMailboxQuotaExceeded = Convert.ToBoolean(reader.Value);
 						}
 						break;
 					case "Greeting":
@@ -447,7 +447,7 @@ namespace Rebex.Exchange {
 							reader.Read();
 							// The greeting arrives as base64 text; invalid base64 throws a
 							// FormatException and stops the read.
-							response.N = Convert.FromBase64String(reader.Value);
+							response.Greeting = Convert.FromBase64String(reader.Value);
 						}
 						break;
 					case "GreetingName":
@@ -455,28 +455,28 @@ namespace Rebex.Exchange {
 						{
 							reader.Read();
 							string value2 = reader.Value;
-							response.V = value2;
+							response.GreetingName = value2;
 						}
 						break;
 					case "TaskTimedOut":
 						if (!reader.IsEmptyElement)
 						{
 							reader.Read();
-							response.Z = Convert.ToBoolean(reader.Value);
+							response.TaskTimedOut = Convert.ToBoolean(reader.Value);
 						}
 						break;
 					default:
 						// Unrecognised elements fall through to the shared response message
 						// reader, so status, code and message text are read onto the same object.
-						this.responseMessageSerializer.WE(reader, response);
+						this.responseMessageSerializer.Read(reader, response);
 						break;
 					}
 				}
-				if (this.YE)
+				if (this.NeedsAdvance)
 				{
-					this.AE(reader);
+					this.Advance(reader);
 				}
-				more = this.RE(reader);
+				more = this.HasMoreNodes(reader);
 			}
 			while (more);
 		}

@@ -4,16 +4,16 @@ namespace Rebex.Exchange {
 	/// Reader for GNY. The switch has no named cases, so every element and attribute in scope is
 	/// passed to the shared fallback reader.
 	/// </summary>
-	internal class FAC : BE<GNY> {
+	internal class FAC : XmlObjectReader<GNY> {
 
 		/// <summary>
 		/// Created with a null namespace, so every reader in this file shares the fallback that
-		/// SAC.UE returns for null.
+		/// BaseResponseMessageReader.GetReader returns for null.
 		/// </summary>
-		SAC fallback;
+		BaseResponseMessageReader fallback;
 
 		public FAC(string namespaceUri) : base(namespaceUri) {
-			fallback = SAC.UE(null);
+			fallback = BaseResponseMessageReader.GetReader(null);
 		}
 
 		/// <summary>
@@ -21,22 +21,22 @@ namespace Rebex.Exchange {
 		/// Later calls with the same key get the same object back, so instances must not hold
 		/// per-call state.
 		/// </summary>
-		public static FAC UE(string namespaceUri) {
-			FAC instance = ZE.R<FAC>(namespaceUri);
+		public static FAC GetReader(string namespaceUri) {
+			FAC instance = XmlReaderCache.Find<FAC>(namespaceUri);
 			if (instance == null) {
 				instance = new FAC(namespaceUri);
-				ZE.Q(instance);
+				XmlReaderCache.Add(instance);
 			}
 			return instance;
 		}
 
 		/// <summary>
 		/// Fills target in place and returns nothing. The loop runs the body for the current node
-		/// first and checks RE only afterwards, so the starting node is always examined once.
+		/// first and checks HasMoreNodes only afterwards, so the starting node is always examined once.
 		/// </summary>
-		public override void WE(System.Xml.XmlReader sources, GNY target) {
+		public override void Read(System.Xml.XmlReader sources, GNY target) {
 
-			if (OE(sources)) AE(sources);
+			if (IsAtStart(sources)) Advance(sources);
 			while (true) {
 				// Both element and attribute nodes are dispatched by LocalName. The prefix and
 				// namespace play no part in the match.
@@ -46,1063 +46,1063 @@ namespace Rebex.Exchange {
 						// No named cases, so unknown and known names alike go to the fallback with
 						// the same target.
 						default:
-							this.fallback.WE(sources, target);
+							this.fallback.Read(sources, target);
 							break;
 					}
 				}
 				// Runs for every node, including those that are neither elements nor attributes,
 				// before the loop test.
-				if (YE) AE(sources);
-				// This is the only exit from the loop. If RE never returns false, the loop does
+				if (NeedsAdvance) Advance(sources);
+				// This is the only exit from the loop. If HasMoreNodes never returns false, the loop does
 				// not end.
-				if (!RE(sources)) break;
+				if (!HasMoreNodes(sources)) break;
 			}
 		}
 
 	}
 
-	internal class XAC : BE<LNY> {
+	internal class UpdateUserConfigurationResponseReader : XmlObjectReader<UpdateUserConfigurationResponse> {
 
-		SAC fallback;
+		BaseResponseMessageReader fallback;
 
-		public XAC(string namespaceUri) : base(namespaceUri) {
-			fallback = SAC.UE(null);
+		public UpdateUserConfigurationResponseReader(string namespaceUri) : base(namespaceUri) {
+			fallback = BaseResponseMessageReader.GetReader(null);
 		}
 
-		public static XAC UE(string namespaceUri) {
-			XAC instance = ZE.R<XAC>(namespaceUri);
+		public static UpdateUserConfigurationResponseReader GetReader(string namespaceUri) {
+			UpdateUserConfigurationResponseReader instance = XmlReaderCache.Find<UpdateUserConfigurationResponseReader>(namespaceUri);
 			if (instance == null) {
-				instance = new XAC(namespaceUri);
-				ZE.Q(instance);
+				instance = new UpdateUserConfigurationResponseReader(namespaceUri);
+				XmlReaderCache.Add(instance);
 			}
 			return instance;
 		}
 
-		public override void WE(System.Xml.XmlReader sources, LNY target) {
+		public override void Read(System.Xml.XmlReader sources, UpdateUserConfigurationResponse target) {
 
-			if (OE(sources)) AE(sources);
+			if (IsAtStart(sources)) Advance(sources);
 			while (true) {
 				if (sources.NodeType == System.Xml.XmlNodeType.Element || sources.NodeType == System.Xml.XmlNodeType.Attribute) {
 					string name = sources.LocalName;
 					switch (name) {
 						default:
-							this.fallback.WE(sources, target);
+							this.fallback.Read(sources, target);
 							break;
 					}
 				}
-				if (YE) AE(sources);
-				if (!RE(sources)) break;
+				if (NeedsAdvance) Advance(sources);
+				if (!HasMoreNodes(sources)) break;
 			}
 		}
 
 	}
 
-	internal class MAC : BE<NNY> {
+	internal class GetUserConfigurationResponseReader : XmlObjectReader<GetUserConfigurationResponse> {
 
-		SAC fallback;
+		BaseResponseMessageReader fallback;
 
-		public MAC(string namespaceUri) : base(namespaceUri) {
-			fallback = SAC.UE(null);
+		public GetUserConfigurationResponseReader(string namespaceUri) : base(namespaceUri) {
+			fallback = BaseResponseMessageReader.GetReader(null);
 		}
 
-		public static MAC UE(string namespaceUri) {
-			MAC instance = ZE.R<MAC>(namespaceUri);
+		public static GetUserConfigurationResponseReader GetReader(string namespaceUri) {
+			GetUserConfigurationResponseReader instance = XmlReaderCache.Find<GetUserConfigurationResponseReader>(namespaceUri);
 			if (instance == null) {
-				instance = new MAC(namespaceUri);
-				ZE.Q(instance);
+				instance = new GetUserConfigurationResponseReader(namespaceUri);
+				XmlReaderCache.Add(instance);
 			}
 			return instance;
 		}
 
-		public override void WE(System.Xml.XmlReader sources, NNY target) {
+		public override void Read(System.Xml.XmlReader sources, GetUserConfigurationResponse target) {
 
-			if (OE(sources)) AE(sources);
+			if (IsAtStart(sources)) Advance(sources);
 			while (true) {
 				if (sources.NodeType == System.Xml.XmlNodeType.Element || sources.NodeType == System.Xml.XmlNodeType.Attribute) {
 					string name = sources.LocalName;
 					switch (name) {
 						default:
-							this.fallback.WE(sources, target);
+							this.fallback.Read(sources, target);
 							break;
 					}
 				}
-				if (YE) AE(sources);
-				if (!RE(sources)) break;
+				if (NeedsAdvance) Advance(sources);
+				if (!HasMoreNodes(sources)) break;
 			}
 		}
 
 	}
 
-	internal class DTC : BE<ENY> {
+	internal class DeleteUserConfigurationResponseReader : XmlObjectReader<DeleteUserConfigurationResponse> {
 
-		SAC fallback;
+		BaseResponseMessageReader fallback;
 
-		public DTC(string namespaceUri) : base(namespaceUri) {
-			fallback = SAC.UE(null);
+		public DeleteUserConfigurationResponseReader(string namespaceUri) : base(namespaceUri) {
+			fallback = BaseResponseMessageReader.GetReader(null);
 		}
 
-		public static DTC UE(string namespaceUri) {
-			DTC instance = ZE.R<DTC>(namespaceUri);
+		public static DeleteUserConfigurationResponseReader GetReader(string namespaceUri) {
+			DeleteUserConfigurationResponseReader instance = XmlReaderCache.Find<DeleteUserConfigurationResponseReader>(namespaceUri);
 			if (instance == null) {
-				instance = new DTC(namespaceUri);
-				ZE.Q(instance);
+				instance = new DeleteUserConfigurationResponseReader(namespaceUri);
+				XmlReaderCache.Add(instance);
 			}
 			return instance;
 		}
 
-		public override void WE(System.Xml.XmlReader sources, ENY target) {
+		public override void Read(System.Xml.XmlReader sources, DeleteUserConfigurationResponse target) {
 
-			if (OE(sources)) AE(sources);
+			if (IsAtStart(sources)) Advance(sources);
 			while (true) {
 				if (sources.NodeType == System.Xml.XmlNodeType.Element || sources.NodeType == System.Xml.XmlNodeType.Attribute) {
 					string name = sources.LocalName;
 					switch (name) {
 						default:
-							this.fallback.WE(sources, target);
+							this.fallback.Read(sources, target);
 							break;
 					}
 				}
-				if (YE) AE(sources);
-				if (!RE(sources)) break;
+				if (NeedsAdvance) Advance(sources);
+				if (!HasMoreNodes(sources)) break;
 			}
 		}
 
 	}
 
-	internal class CTC : BE<SNY> {
+	internal class CreateUserConfigurationResponseReader : XmlObjectReader<CreateUserConfigurationResponse> {
 
-		SAC fallback;
+		BaseResponseMessageReader fallback;
 
-		public CTC(string namespaceUri) : base(namespaceUri) {
-			fallback = SAC.UE(null);
+		public CreateUserConfigurationResponseReader(string namespaceUri) : base(namespaceUri) {
+			fallback = BaseResponseMessageReader.GetReader(null);
 		}
 
-		public static CTC UE(string namespaceUri) {
-			CTC instance = ZE.R<CTC>(namespaceUri);
+		public static CreateUserConfigurationResponseReader GetReader(string namespaceUri) {
+			CreateUserConfigurationResponseReader instance = XmlReaderCache.Find<CreateUserConfigurationResponseReader>(namespaceUri);
 			if (instance == null) {
-				instance = new CTC(namespaceUri);
-				ZE.Q(instance);
+				instance = new CreateUserConfigurationResponseReader(namespaceUri);
+				XmlReaderCache.Add(instance);
 			}
 			return instance;
 		}
 
-		public override void WE(System.Xml.XmlReader sources, SNY target) {
+		public override void Read(System.Xml.XmlReader sources, CreateUserConfigurationResponse target) {
 
-			if (OE(sources)) AE(sources);
+			if (IsAtStart(sources)) Advance(sources);
 			while (true) {
 				if (sources.NodeType == System.Xml.XmlNodeType.Element || sources.NodeType == System.Xml.XmlNodeType.Attribute) {
 					string name = sources.LocalName;
 					switch (name) {
 						default:
-							this.fallback.WE(sources, target);
+							this.fallback.Read(sources, target);
 							break;
 					}
 				}
-				if (YE) AE(sources);
-				if (!RE(sources)) break;
+				if (NeedsAdvance) Advance(sources);
+				if (!HasMoreNodes(sources)) break;
 			}
 		}
 
 	}
 
-	internal class WTC : BE<VNY> {
+	internal class ConvertIdResponseReader : XmlObjectReader<ConvertIdResponse> {
 
-		SAC fallback;
+		BaseResponseMessageReader fallback;
 
-		public WTC(string namespaceUri) : base(namespaceUri) {
-			fallback = SAC.UE(null);
+		public ConvertIdResponseReader(string namespaceUri) : base(namespaceUri) {
+			fallback = BaseResponseMessageReader.GetReader(null);
 		}
 
-		public static WTC UE(string namespaceUri) {
-			WTC instance = ZE.R<WTC>(namespaceUri);
+		public static ConvertIdResponseReader GetReader(string namespaceUri) {
+			ConvertIdResponseReader instance = XmlReaderCache.Find<ConvertIdResponseReader>(namespaceUri);
 			if (instance == null) {
-				instance = new WTC(namespaceUri);
-				ZE.Q(instance);
+				instance = new ConvertIdResponseReader(namespaceUri);
+				XmlReaderCache.Add(instance);
 			}
 			return instance;
 		}
 
-		public override void WE(System.Xml.XmlReader sources, VNY target) {
+		public override void Read(System.Xml.XmlReader sources, ConvertIdResponse target) {
 
-			if (OE(sources)) AE(sources);
+			if (IsAtStart(sources)) Advance(sources);
 			while (true) {
 				if (sources.NodeType == System.Xml.XmlNodeType.Element || sources.NodeType == System.Xml.XmlNodeType.Attribute) {
 					string name = sources.LocalName;
 					switch (name) {
 						default:
-							this.fallback.WE(sources, target);
+							this.fallback.Read(sources, target);
 							break;
 					}
 				}
-				if (YE) AE(sources);
-				if (!RE(sources)) break;
+				if (NeedsAdvance) Advance(sources);
+				if (!HasMoreNodes(sources)) break;
 			}
 		}
 
 	}
 
-	internal class YTC : BE<ZNY> {
+	internal class SyncFolderItemsResponseReader : XmlObjectReader<SyncFolderItemsResponse> {
 
-		SAC fallback;
+		BaseResponseMessageReader fallback;
 
-		public YTC(string namespaceUri) : base(namespaceUri) {
-			fallback = SAC.UE(null);
+		public SyncFolderItemsResponseReader(string namespaceUri) : base(namespaceUri) {
+			fallback = BaseResponseMessageReader.GetReader(null);
 		}
 
-		public static YTC UE(string namespaceUri) {
-			YTC instance = ZE.R<YTC>(namespaceUri);
+		public static SyncFolderItemsResponseReader GetReader(string namespaceUri) {
+			SyncFolderItemsResponseReader instance = XmlReaderCache.Find<SyncFolderItemsResponseReader>(namespaceUri);
 			if (instance == null) {
-				instance = new YTC(namespaceUri);
-				ZE.Q(instance);
+				instance = new SyncFolderItemsResponseReader(namespaceUri);
+				XmlReaderCache.Add(instance);
 			}
 			return instance;
 		}
 
-		public override void WE(System.Xml.XmlReader sources, ZNY target) {
+		public override void Read(System.Xml.XmlReader sources, SyncFolderItemsResponse target) {
 
-			if (OE(sources)) AE(sources);
+			if (IsAtStart(sources)) Advance(sources);
 			while (true) {
 				if (sources.NodeType == System.Xml.XmlNodeType.Element || sources.NodeType == System.Xml.XmlNodeType.Attribute) {
 					string name = sources.LocalName;
 					switch (name) {
 						default:
-							this.fallback.WE(sources, target);
+							this.fallback.Read(sources, target);
 							break;
 					}
 				}
-				if (YE) AE(sources);
-				if (!RE(sources)) break;
+				if (NeedsAdvance) Advance(sources);
+				if (!HasMoreNodes(sources)) break;
 			}
 		}
 
 	}
 
-	internal class OTC : BE<HNY> {
+	internal class SyncFolderHierarchyResponseReader : XmlObjectReader<SyncFolderHierarchyResponse> {
 
-		SAC fallback;
+		BaseResponseMessageReader fallback;
 
-		public OTC(string namespaceUri) : base(namespaceUri) {
-			fallback = SAC.UE(null);
+		public SyncFolderHierarchyResponseReader(string namespaceUri) : base(namespaceUri) {
+			fallback = BaseResponseMessageReader.GetReader(null);
 		}
 
-		public static OTC UE(string namespaceUri) {
-			OTC instance = ZE.R<OTC>(namespaceUri);
+		public static SyncFolderHierarchyResponseReader GetReader(string namespaceUri) {
+			SyncFolderHierarchyResponseReader instance = XmlReaderCache.Find<SyncFolderHierarchyResponseReader>(namespaceUri);
 			if (instance == null) {
-				instance = new OTC(namespaceUri);
-				ZE.Q(instance);
+				instance = new SyncFolderHierarchyResponseReader(namespaceUri);
+				XmlReaderCache.Add(instance);
 			}
 			return instance;
 		}
 
-		public override void WE(System.Xml.XmlReader sources, HNY target) {
+		public override void Read(System.Xml.XmlReader sources, SyncFolderHierarchyResponse target) {
 
-			if (OE(sources)) AE(sources);
+			if (IsAtStart(sources)) Advance(sources);
 			while (true) {
 				if (sources.NodeType == System.Xml.XmlNodeType.Element || sources.NodeType == System.Xml.XmlNodeType.Attribute) {
 					string name = sources.LocalName;
 					switch (name) {
 						default:
-							this.fallback.WE(sources, target);
+							this.fallback.Read(sources, target);
 							break;
 					}
 				}
-				if (YE) AE(sources);
-				if (!RE(sources)) break;
+				if (NeedsAdvance) Advance(sources);
+				if (!HasMoreNodes(sources)) break;
 			}
 		}
 
 	}
 
-	internal class ATC : BE<PNY> {
+	internal class ATC : XmlObjectReader<PNY> {
 
-		SAC fallback;
+		BaseResponseMessageReader fallback;
 
 		public ATC(string namespaceUri) : base(namespaceUri) {
-			fallback = SAC.UE(null);
+			fallback = BaseResponseMessageReader.GetReader(null);
 		}
 
-		public static ATC UE(string namespaceUri) {
-			ATC instance = ZE.R<ATC>(namespaceUri);
+		public static ATC GetReader(string namespaceUri) {
+			ATC instance = XmlReaderCache.Find<ATC>(namespaceUri);
 			if (instance == null) {
 				instance = new ATC(namespaceUri);
-				ZE.Q(instance);
+				XmlReaderCache.Add(instance);
 			}
 			return instance;
 		}
 
-		public override void WE(System.Xml.XmlReader sources, PNY target) {
+		public override void Read(System.Xml.XmlReader sources, PNY target) {
 
-			if (OE(sources)) AE(sources);
+			if (IsAtStart(sources)) Advance(sources);
 			while (true) {
 				if (sources.NodeType == System.Xml.XmlNodeType.Element || sources.NodeType == System.Xml.XmlNodeType.Attribute) {
 					string name = sources.LocalName;
 					switch (name) {
 						default:
-							this.fallback.WE(sources, target);
+							this.fallback.Read(sources, target);
 							break;
 					}
 				}
-				if (YE) AE(sources);
-				if (!RE(sources)) break;
+				if (NeedsAdvance) Advance(sources);
+				if (!HasMoreNodes(sources)) break;
 			}
 		}
 
 	}
 
-	internal class TTC : BE<INY> {
+	internal class GetStreamingEventsResponseReader : XmlObjectReader<GetStreamingEventsResponse> {
 
-		SAC fallback;
+		BaseResponseMessageReader fallback;
 
-		public TTC(string namespaceUri) : base(namespaceUri) {
-			fallback = SAC.UE(null);
+		public GetStreamingEventsResponseReader(string namespaceUri) : base(namespaceUri) {
+			fallback = BaseResponseMessageReader.GetReader(null);
 		}
 
-		public static TTC UE(string namespaceUri) {
-			TTC instance = ZE.R<TTC>(namespaceUri);
+		public static GetStreamingEventsResponseReader GetReader(string namespaceUri) {
+			GetStreamingEventsResponseReader instance = XmlReaderCache.Find<GetStreamingEventsResponseReader>(namespaceUri);
 			if (instance == null) {
-				instance = new TTC(namespaceUri);
-				ZE.Q(instance);
+				instance = new GetStreamingEventsResponseReader(namespaceUri);
+				XmlReaderCache.Add(instance);
 			}
 			return instance;
 		}
 
-		public override void WE(System.Xml.XmlReader sources, INY target) {
+		public override void Read(System.Xml.XmlReader sources, GetStreamingEventsResponse target) {
 
-			if (OE(sources)) AE(sources);
+			if (IsAtStart(sources)) Advance(sources);
 			while (true) {
 				if (sources.NodeType == System.Xml.XmlNodeType.Element || sources.NodeType == System.Xml.XmlNodeType.Attribute) {
 					string name = sources.LocalName;
 					switch (name) {
 						default:
-							this.fallback.WE(sources, target);
+							this.fallback.Read(sources, target);
 							break;
 					}
 				}
-				if (YE) AE(sources);
-				if (!RE(sources)) break;
+				if (NeedsAdvance) Advance(sources);
+				if (!HasMoreNodes(sources)) break;
 			}
 		}
 
 	}
 
-	internal class JTC : BE<BNY> {
+	internal class GetEventsResponseReader : XmlObjectReader<GetEventsResponse> {
 
-		SAC fallback;
+		BaseResponseMessageReader fallback;
 
-		public JTC(string namespaceUri) : base(namespaceUri) {
-			fallback = SAC.UE(null);
+		public GetEventsResponseReader(string namespaceUri) : base(namespaceUri) {
+			fallback = BaseResponseMessageReader.GetReader(null);
 		}
 
-		public static JTC UE(string namespaceUri) {
-			JTC instance = ZE.R<JTC>(namespaceUri);
+		public static GetEventsResponseReader GetReader(string namespaceUri) {
+			GetEventsResponseReader instance = XmlReaderCache.Find<GetEventsResponseReader>(namespaceUri);
 			if (instance == null) {
-				instance = new JTC(namespaceUri);
-				ZE.Q(instance);
+				instance = new GetEventsResponseReader(namespaceUri);
+				XmlReaderCache.Add(instance);
 			}
 			return instance;
 		}
 
-		public override void WE(System.Xml.XmlReader sources, BNY target) {
+		public override void Read(System.Xml.XmlReader sources, GetEventsResponse target) {
 
-			if (OE(sources)) AE(sources);
+			if (IsAtStart(sources)) Advance(sources);
 			while (true) {
 				if (sources.NodeType == System.Xml.XmlNodeType.Element || sources.NodeType == System.Xml.XmlNodeType.Attribute) {
 					string name = sources.LocalName;
 					switch (name) {
 						default:
-							this.fallback.WE(sources, target);
+							this.fallback.Read(sources, target);
 							break;
 					}
 				}
-				if (YE) AE(sources);
-				if (!RE(sources)) break;
+				if (NeedsAdvance) Advance(sources);
+				if (!HasMoreNodes(sources)) break;
 			}
 		}
 
 	}
 
-	internal class RTC : BE<FNY> {
+	internal class UnsubscribeResponseReader : XmlObjectReader<UnsubscribeResponse> {
 
-		SAC fallback;
+		BaseResponseMessageReader fallback;
 
-		public RTC(string namespaceUri) : base(namespaceUri) {
-			fallback = SAC.UE(null);
+		public UnsubscribeResponseReader(string namespaceUri) : base(namespaceUri) {
+			fallback = BaseResponseMessageReader.GetReader(null);
 		}
 
-		public static RTC UE(string namespaceUri) {
-			RTC instance = ZE.R<RTC>(namespaceUri);
+		public static UnsubscribeResponseReader GetReader(string namespaceUri) {
+			UnsubscribeResponseReader instance = XmlReaderCache.Find<UnsubscribeResponseReader>(namespaceUri);
 			if (instance == null) {
-				instance = new RTC(namespaceUri);
-				ZE.Q(instance);
+				instance = new UnsubscribeResponseReader(namespaceUri);
+				XmlReaderCache.Add(instance);
 			}
 			return instance;
 		}
 
-		public override void WE(System.Xml.XmlReader sources, FNY target) {
+		public override void Read(System.Xml.XmlReader sources, UnsubscribeResponse target) {
 
-			if (OE(sources)) AE(sources);
+			if (IsAtStart(sources)) Advance(sources);
 			while (true) {
 				if (sources.NodeType == System.Xml.XmlNodeType.Element || sources.NodeType == System.Xml.XmlNodeType.Attribute) {
 					string name = sources.LocalName;
 					switch (name) {
 						default:
-							this.fallback.WE(sources, target);
+							this.fallback.Read(sources, target);
 							break;
 					}
 				}
-				if (YE) AE(sources);
-				if (!RE(sources)) break;
+				if (NeedsAdvance) Advance(sources);
+				if (!HasMoreNodes(sources)) break;
 			}
 		}
 
 	}
 
-	internal class QTC : BE<XNY> {
+	internal class SubscribeResponseReader : XmlObjectReader<SubscribeResponse> {
 
-		SAC fallback;
+		BaseResponseMessageReader fallback;
 
-		public QTC(string namespaceUri) : base(namespaceUri) {
-			fallback = SAC.UE(null);
+		public SubscribeResponseReader(string namespaceUri) : base(namespaceUri) {
+			fallback = BaseResponseMessageReader.GetReader(null);
 		}
 
-		public static QTC UE(string namespaceUri) {
-			QTC instance = ZE.R<QTC>(namespaceUri);
+		public static SubscribeResponseReader GetReader(string namespaceUri) {
+			SubscribeResponseReader instance = XmlReaderCache.Find<SubscribeResponseReader>(namespaceUri);
 			if (instance == null) {
-				instance = new QTC(namespaceUri);
-				ZE.Q(instance);
+				instance = new SubscribeResponseReader(namespaceUri);
+				XmlReaderCache.Add(instance);
 			}
 			return instance;
 		}
 
-		public override void WE(System.Xml.XmlReader sources, XNY target) {
+		public override void Read(System.Xml.XmlReader sources, SubscribeResponse target) {
 
-			if (OE(sources)) AE(sources);
+			if (IsAtStart(sources)) Advance(sources);
 			while (true) {
 				if (sources.NodeType == System.Xml.XmlNodeType.Element || sources.NodeType == System.Xml.XmlNodeType.Attribute) {
 					string name = sources.LocalName;
 					switch (name) {
 						default:
-							this.fallback.WE(sources, target);
+							this.fallback.Read(sources, target);
 							break;
 					}
 				}
-				if (YE) AE(sources);
-				if (!RE(sources)) break;
+				if (NeedsAdvance) Advance(sources);
+				if (!HasMoreNodes(sources)) break;
 			}
 		}
 
 	}
 
-	internal class KTC : BE<MNY> {
+	internal class CreateManagedFolderResponseReader : XmlObjectReader<CreateManagedFolderResponse> {
 
-		SAC fallback;
+		BaseResponseMessageReader fallback;
 
-		public KTC(string namespaceUri) : base(namespaceUri) {
-			fallback = SAC.UE(null);
+		public CreateManagedFolderResponseReader(string namespaceUri) : base(namespaceUri) {
+			fallback = BaseResponseMessageReader.GetReader(null);
 		}
 
-		public static KTC UE(string namespaceUri) {
-			KTC instance = ZE.R<KTC>(namespaceUri);
+		public static CreateManagedFolderResponseReader GetReader(string namespaceUri) {
+			CreateManagedFolderResponseReader instance = XmlReaderCache.Find<CreateManagedFolderResponseReader>(namespaceUri);
 			if (instance == null) {
-				instance = new KTC(namespaceUri);
-				ZE.Q(instance);
+				instance = new CreateManagedFolderResponseReader(namespaceUri);
+				XmlReaderCache.Add(instance);
 			}
 			return instance;
 		}
 
-		public override void WE(System.Xml.XmlReader sources, MNY target) {
+		public override void Read(System.Xml.XmlReader sources, CreateManagedFolderResponse target) {
 
-			if (OE(sources)) AE(sources);
+			if (IsAtStart(sources)) Advance(sources);
 			while (true) {
 				if (sources.NodeType == System.Xml.XmlNodeType.Element || sources.NodeType == System.Xml.XmlNodeType.Attribute) {
 					string name = sources.LocalName;
 					switch (name) {
 						default:
-							this.fallback.WE(sources, target);
+							this.fallback.Read(sources, target);
 							break;
 					}
 				}
-				if (YE) AE(sources);
-				if (!RE(sources)) break;
+				if (NeedsAdvance) Advance(sources);
+				if (!HasMoreNodes(sources)) break;
 			}
 		}
 
 	}
 
-	internal class UTC : BE<DEY> {
+	internal class GetServerTimeZonesResponseReader : XmlObjectReader<GetServerTimeZonesResponse> {
 
-		SAC fallback;
+		BaseResponseMessageReader fallback;
 
-		public UTC(string namespaceUri) : base(namespaceUri) {
-			fallback = SAC.UE(null);
+		public GetServerTimeZonesResponseReader(string namespaceUri) : base(namespaceUri) {
+			fallback = BaseResponseMessageReader.GetReader(null);
 		}
 
-		public static UTC UE(string namespaceUri) {
-			UTC instance = ZE.R<UTC>(namespaceUri);
+		public static GetServerTimeZonesResponseReader GetReader(string namespaceUri) {
+			GetServerTimeZonesResponseReader instance = XmlReaderCache.Find<GetServerTimeZonesResponseReader>(namespaceUri);
 			if (instance == null) {
-				instance = new UTC(namespaceUri);
-				ZE.Q(instance);
+				instance = new GetServerTimeZonesResponseReader(namespaceUri);
+				XmlReaderCache.Add(instance);
 			}
 			return instance;
 		}
 
-		public override void WE(System.Xml.XmlReader sources, DEY target) {
+		public override void Read(System.Xml.XmlReader sources, GetServerTimeZonesResponse target) {
 
-			if (OE(sources)) AE(sources);
+			if (IsAtStart(sources)) Advance(sources);
 			while (true) {
 				if (sources.NodeType == System.Xml.XmlNodeType.Element || sources.NodeType == System.Xml.XmlNodeType.Attribute) {
 					string name = sources.LocalName;
 					switch (name) {
 						default:
-							this.fallback.WE(sources, target);
+							this.fallback.Read(sources, target);
 							break;
 					}
 				}
-				if (YE) AE(sources);
-				if (!RE(sources)) break;
+				if (NeedsAdvance) Advance(sources);
+				if (!HasMoreNodes(sources)) break;
 			}
 		}
 
 	}
 
-	internal class GTC : BE<CEY> {
+	internal class ExpandDLResponseReader : XmlObjectReader<ExpandDLResponse> {
 
-		SAC fallback;
+		BaseResponseMessageReader fallback;
 
-		public GTC(string namespaceUri) : base(namespaceUri) {
-			fallback = SAC.UE(null);
+		public ExpandDLResponseReader(string namespaceUri) : base(namespaceUri) {
+			fallback = BaseResponseMessageReader.GetReader(null);
 		}
 
-		public static GTC UE(string namespaceUri) {
-			GTC instance = ZE.R<GTC>(namespaceUri);
+		public static ExpandDLResponseReader GetReader(string namespaceUri) {
+			ExpandDLResponseReader instance = XmlReaderCache.Find<ExpandDLResponseReader>(namespaceUri);
 			if (instance == null) {
-				instance = new GTC(namespaceUri);
-				ZE.Q(instance);
+				instance = new ExpandDLResponseReader(namespaceUri);
+				XmlReaderCache.Add(instance);
 			}
 			return instance;
 		}
 
-		public override void WE(System.Xml.XmlReader sources, CEY target) {
+		public override void Read(System.Xml.XmlReader sources, ExpandDLResponse target) {
 
-			if (OE(sources)) AE(sources);
+			if (IsAtStart(sources)) Advance(sources);
 			// Same order as the while (true) form elsewhere in this file: the body runs once, then
-			// RE decides whether to go on. Only the layout differs, not the behaviour.
+			// HasMoreNodes decides whether to go on. Only the layout differs, not the behaviour.
 			do {
 				if (sources.NodeType == System.Xml.XmlNodeType.Element || sources.NodeType == System.Xml.XmlNodeType.Attribute) {
 					string name = sources.LocalName;
 					switch (name) {
 						default:
-							this.fallback.WE(sources, target);
+							this.fallback.Read(sources, target);
 							break;
 					}
 				}
-				if (YE) AE(sources);
-			} while (RE(sources));
+				if (NeedsAdvance) Advance(sources);
+			} while (HasMoreNodes(sources));
 		}
 
 	}
 
-	internal class LTC : BE<WEY> {
+	internal class ResolveNamesResponseReader : XmlObjectReader<ResolveNamesResponse> {
 
-		SAC fallback;
+		BaseResponseMessageReader fallback;
 
-		public LTC(string namespaceUri) : base(namespaceUri) {
-			fallback = SAC.UE(null);
+		public ResolveNamesResponseReader(string namespaceUri) : base(namespaceUri) {
+			fallback = BaseResponseMessageReader.GetReader(null);
 		}
 
-		public static LTC UE(string namespaceUri) {
-			LTC instance = ZE.R<LTC>(namespaceUri);
+		public static ResolveNamesResponseReader GetReader(string namespaceUri) {
+			ResolveNamesResponseReader instance = XmlReaderCache.Find<ResolveNamesResponseReader>(namespaceUri);
 			if (instance == null) {
-				instance = new LTC(namespaceUri);
-				ZE.Q(instance);
+				instance = new ResolveNamesResponseReader(namespaceUri);
+				XmlReaderCache.Add(instance);
 			}
 			return instance;
 		}
 
-		public override void WE(System.Xml.XmlReader sources, WEY target) {
+		public override void Read(System.Xml.XmlReader sources, ResolveNamesResponse target) {
 
-			if (OE(sources)) AE(sources);
+			if (IsAtStart(sources)) Advance(sources);
 			// Do-while form, equal in effect to the while (true) loops: the body runs at least
-			// once before RE is tested.
+			// once before HasMoreNodes is tested.
 			do {
 				if (sources.NodeType == System.Xml.XmlNodeType.Element || sources.NodeType == System.Xml.XmlNodeType.Attribute) {
 					string name = sources.LocalName;
 					switch (name) {
 						default:
-							this.fallback.WE(sources, target);
+							this.fallback.Read(sources, target);
 							break;
 					}
 				}
-				if (YE) AE(sources);
-			} while (RE(sources));
+				if (NeedsAdvance) Advance(sources);
+			} while (HasMoreNodes(sources));
 		}
 
 	}
 
-	internal class NTC : BE<YEY> {
+	internal class GetClientAccessTokenResponseReader : XmlObjectReader<GetClientAccessTokenResponse> {
 
-		SAC fallback;
+		BaseResponseMessageReader fallback;
 
-		public NTC(string namespaceUri) : base(namespaceUri) {
-			fallback = SAC.UE(null);
+		public GetClientAccessTokenResponseReader(string namespaceUri) : base(namespaceUri) {
+			fallback = BaseResponseMessageReader.GetReader(null);
 		}
 
-		public static NTC UE(string namespaceUri) {
-			NTC instance = ZE.R<NTC>(namespaceUri);
+		public static GetClientAccessTokenResponseReader GetReader(string namespaceUri) {
+			GetClientAccessTokenResponseReader instance = XmlReaderCache.Find<GetClientAccessTokenResponseReader>(namespaceUri);
 			if (instance == null) {
-				instance = new NTC(namespaceUri);
-				ZE.Q(instance);
+				instance = new GetClientAccessTokenResponseReader(namespaceUri);
+				XmlReaderCache.Add(instance);
 			}
 			return instance;
 		}
 
-		public override void WE(System.Xml.XmlReader sources, YEY target) {
+		public override void Read(System.Xml.XmlReader sources, GetClientAccessTokenResponse target) {
 
-			if (OE(sources)) AE(sources);
+			if (IsAtStart(sources)) Advance(sources);
 			while (true) {
 				if (sources.NodeType == System.Xml.XmlNodeType.Element || sources.NodeType == System.Xml.XmlNodeType.Attribute) {
 					string name = sources.LocalName;
 					switch (name) {
 						default:
-							this.fallback.WE(sources, target);
+							this.fallback.Read(sources, target);
 							break;
 					}
 				}
-				if (YE) AE(sources);
-				if (!RE(sources)) break;
+				if (NeedsAdvance) Advance(sources);
+				if (!HasMoreNodes(sources)) break;
 			}
 		}
 
 	}
 
-	internal class ETC : BE<OEY> {
+	internal class ArchiveItemResponseReader : XmlObjectReader<ArchiveItemResponse> {
 
-		SAC fallback;
+		BaseResponseMessageReader fallback;
 
-		public ETC(string namespaceUri) : base(namespaceUri) {
-			fallback = SAC.UE(null);
+		public ArchiveItemResponseReader(string namespaceUri) : base(namespaceUri) {
+			fallback = BaseResponseMessageReader.GetReader(null);
 		}
 
-		public static ETC UE(string namespaceUri) {
-			ETC instance = ZE.R<ETC>(namespaceUri);
+		public static ArchiveItemResponseReader GetReader(string namespaceUri) {
+			ArchiveItemResponseReader instance = XmlReaderCache.Find<ArchiveItemResponseReader>(namespaceUri);
 			if (instance == null) {
-				instance = new ETC(namespaceUri);
-				ZE.Q(instance);
+				instance = new ArchiveItemResponseReader(namespaceUri);
+				XmlReaderCache.Add(instance);
 			}
 			return instance;
 		}
 
-		public override void WE(System.Xml.XmlReader sources, OEY target) {
+		public override void Read(System.Xml.XmlReader sources, ArchiveItemResponse target) {
 
-			if (OE(sources)) AE(sources);
+			if (IsAtStart(sources)) Advance(sources);
 			while (true) {
 				if (sources.NodeType == System.Xml.XmlNodeType.Element || sources.NodeType == System.Xml.XmlNodeType.Attribute) {
 					string name = sources.LocalName;
 					switch (name) {
 						default:
-							this.fallback.WE(sources, target);
+							this.fallback.Read(sources, target);
 							break;
 					}
 				}
-				if (YE) AE(sources);
-				if (!RE(sources)) break;
+				if (NeedsAdvance) Advance(sources);
+				if (!HasMoreNodes(sources)) break;
 			}
 		}
 
 	}
 
-	internal class STC : BE<AEY> {
+	internal class FindItemResponseReader : XmlObjectReader<FindItemResponse> {
 
-		SAC fallback;
+		BaseResponseMessageReader fallback;
 
-		public STC(string namespaceUri) : base(namespaceUri) {
-			fallback = SAC.UE(null);
+		public FindItemResponseReader(string namespaceUri) : base(namespaceUri) {
+			fallback = BaseResponseMessageReader.GetReader(null);
 		}
 
-		public static STC UE(string namespaceUri) {
-			STC instance = ZE.R<STC>(namespaceUri);
+		public static FindItemResponseReader GetReader(string namespaceUri) {
+			FindItemResponseReader instance = XmlReaderCache.Find<FindItemResponseReader>(namespaceUri);
 			if (instance == null) {
-				instance = new STC(namespaceUri);
-				ZE.Q(instance);
+				instance = new FindItemResponseReader(namespaceUri);
+				XmlReaderCache.Add(instance);
 			}
 			return instance;
 		}
 
-		public override void WE(System.Xml.XmlReader sources, AEY target) {
+		public override void Read(System.Xml.XmlReader sources, FindItemResponse target) {
 
-			if (OE(sources)) AE(sources);
+			if (IsAtStart(sources)) Advance(sources);
 			while (true) {
 				if (sources.NodeType == System.Xml.XmlNodeType.Element || sources.NodeType == System.Xml.XmlNodeType.Attribute) {
 					string name = sources.LocalName;
 					switch (name) {
 						default:
-							this.fallback.WE(sources, target);
+							this.fallback.Read(sources, target);
 							break;
 					}
 				}
-				if (YE) AE(sources);
-				if (!RE(sources)) break;
+				if (NeedsAdvance) Advance(sources);
+				if (!HasMoreNodes(sources)) break;
 			}
 		}
 
 	}
 
-	internal class VTC : BE<TEY> {
+	internal class DeleteItemResponseReader : XmlObjectReader<DeleteItemResponse> {
 
-		SAC fallback;
+		BaseResponseMessageReader fallback;
 
-		public VTC(string namespaceUri) : base(namespaceUri) {
-			fallback = SAC.UE(null);
+		public DeleteItemResponseReader(string namespaceUri) : base(namespaceUri) {
+			fallback = BaseResponseMessageReader.GetReader(null);
 		}
 
-		public static VTC UE(string namespaceUri) {
-			VTC instance = ZE.R<VTC>(namespaceUri);
+		public static DeleteItemResponseReader GetReader(string namespaceUri) {
+			DeleteItemResponseReader instance = XmlReaderCache.Find<DeleteItemResponseReader>(namespaceUri);
 			if (instance == null) {
-				instance = new VTC(namespaceUri);
-				ZE.Q(instance);
+				instance = new DeleteItemResponseReader(namespaceUri);
+				XmlReaderCache.Add(instance);
 			}
 			return instance;
 		}
 
-		public override void WE(System.Xml.XmlReader sources, TEY target) {
+		public override void Read(System.Xml.XmlReader sources, DeleteItemResponse target) {
 
-			if (OE(sources)) AE(sources);
+			if (IsAtStart(sources)) Advance(sources);
 			while (true) {
 				if (sources.NodeType == System.Xml.XmlNodeType.Element || sources.NodeType == System.Xml.XmlNodeType.Attribute) {
 					string name = sources.LocalName;
 					switch (name) {
 						default:
-							this.fallback.WE(sources, target);
+							this.fallback.Read(sources, target);
 							break;
 					}
 				}
-				if (YE) AE(sources);
-				if (!RE(sources)) break;
+				if (NeedsAdvance) Advance(sources);
+				if (!HasMoreNodes(sources)) break;
 			}
 		}
 
 	}
 
-	internal class ZTC : BE<JEY> {
+	internal class CopyItemResponseReader : XmlObjectReader<CopyItemResponse> {
 
-		SAC fallback;
+		BaseResponseMessageReader fallback;
 
-		public ZTC(string namespaceUri) : base(namespaceUri) {
-			fallback = SAC.UE(null);
+		public CopyItemResponseReader(string namespaceUri) : base(namespaceUri) {
+			fallback = BaseResponseMessageReader.GetReader(null);
 		}
 
-		public static ZTC UE(string namespaceUri) {
-			ZTC instance = ZE.R<ZTC>(namespaceUri);
+		public static CopyItemResponseReader GetReader(string namespaceUri) {
+			CopyItemResponseReader instance = XmlReaderCache.Find<CopyItemResponseReader>(namespaceUri);
 			if (instance == null) {
-				instance = new ZTC(namespaceUri);
-				ZE.Q(instance);
+				instance = new CopyItemResponseReader(namespaceUri);
+				XmlReaderCache.Add(instance);
 			}
 			return instance;
 		}
 
-		public override void WE(System.Xml.XmlReader sources, JEY target) {
+		public override void Read(System.Xml.XmlReader sources, CopyItemResponse target) {
 
-			if (OE(sources)) AE(sources);
+			if (IsAtStart(sources)) Advance(sources);
 			while (true) {
 				if (sources.NodeType == System.Xml.XmlNodeType.Element || sources.NodeType == System.Xml.XmlNodeType.Attribute) {
 					string name = sources.LocalName;
 					switch (name) {
 						default:
-							this.fallback.WE(sources, target);
+							this.fallback.Read(sources, target);
 							break;
 					}
 				}
-				if (YE) AE(sources);
-				if (!RE(sources)) break;
+				if (NeedsAdvance) Advance(sources);
+				if (!HasMoreNodes(sources)) break;
 			}
 		}
 
 	}
 
-	internal class HTC : BE<REY> {
+	internal class MoveItemResponseReader : XmlObjectReader<MoveItemResponse> {
 
-		SAC fallback;
+		BaseResponseMessageReader fallback;
 
-		public HTC(string namespaceUri) : base(namespaceUri) {
-			fallback = SAC.UE(null);
+		public MoveItemResponseReader(string namespaceUri) : base(namespaceUri) {
+			fallback = BaseResponseMessageReader.GetReader(null);
 		}
 
-		public static HTC UE(string namespaceUri) {
-			HTC instance = ZE.R<HTC>(namespaceUri);
+		public static MoveItemResponseReader GetReader(string namespaceUri) {
+			MoveItemResponseReader instance = XmlReaderCache.Find<MoveItemResponseReader>(namespaceUri);
 			if (instance == null) {
-				instance = new HTC(namespaceUri);
-				ZE.Q(instance);
+				instance = new MoveItemResponseReader(namespaceUri);
+				XmlReaderCache.Add(instance);
 			}
 			return instance;
 		}
 
-		public override void WE(System.Xml.XmlReader sources, REY target) {
+		public override void Read(System.Xml.XmlReader sources, MoveItemResponse target) {
 
-			if (OE(sources)) AE(sources);
+			if (IsAtStart(sources)) Advance(sources);
 			while (true) {
 				if (sources.NodeType == System.Xml.XmlNodeType.Element || sources.NodeType == System.Xml.XmlNodeType.Attribute) {
 					string name = sources.LocalName;
 					switch (name) {
 						default:
-							this.fallback.WE(sources, target);
+							this.fallback.Read(sources, target);
 							break;
 					}
 				}
-				if (YE) AE(sources);
-				if (!RE(sources)) break;
+				if (NeedsAdvance) Advance(sources);
+				if (!HasMoreNodes(sources)) break;
 			}
 		}
 
 	}
 
-	internal class PTC : BE<QEY> {
+	internal class GetItemResponseReader : XmlObjectReader<GetItemResponse> {
 
-		SAC fallback;
+		BaseResponseMessageReader fallback;
 
-		public PTC(string namespaceUri) : base(namespaceUri) {
-			fallback = SAC.UE(null);
+		public GetItemResponseReader(string namespaceUri) : base(namespaceUri) {
+			fallback = BaseResponseMessageReader.GetReader(null);
 		}
 
-		public static PTC UE(string namespaceUri) {
-			PTC instance = ZE.R<PTC>(namespaceUri);
+		public static GetItemResponseReader GetReader(string namespaceUri) {
+			GetItemResponseReader instance = XmlReaderCache.Find<GetItemResponseReader>(namespaceUri);
 			if (instance == null) {
-				instance = new PTC(namespaceUri);
-				ZE.Q(instance);
+				instance = new GetItemResponseReader(namespaceUri);
+				XmlReaderCache.Add(instance);
 			}
 			return instance;
 		}
 
-		public override void WE(System.Xml.XmlReader sources, QEY target) {
+		public override void Read(System.Xml.XmlReader sources, GetItemResponse target) {
 
-			if (OE(sources)) AE(sources);
+			if (IsAtStart(sources)) Advance(sources);
 			while (true) {
 				if (sources.NodeType == System.Xml.XmlNodeType.Element || sources.NodeType == System.Xml.XmlNodeType.Attribute) {
 					string name = sources.LocalName;
 					switch (name) {
 						default:
-							this.fallback.WE(sources, target);
+							this.fallback.Read(sources, target);
 							break;
 					}
 				}
-				if (YE) AE(sources);
-				if (!RE(sources)) break;
+				if (NeedsAdvance) Advance(sources);
+				if (!HasMoreNodes(sources)) break;
 			}
 		}
 
 	}
 
-	internal class ITC : BE<KEY> {
+	internal class UpdateItemInRecoverableItemsResponseReader : XmlObjectReader<UpdateItemInRecoverableItemsResponse> {
 
-		SAC fallback;
+		BaseResponseMessageReader fallback;
 
-		public ITC(string namespaceUri) : base(namespaceUri) {
-			fallback = SAC.UE(null);
+		public UpdateItemInRecoverableItemsResponseReader(string namespaceUri) : base(namespaceUri) {
+			fallback = BaseResponseMessageReader.GetReader(null);
 		}
 
-		public static ITC UE(string namespaceUri) {
-			ITC instance = ZE.R<ITC>(namespaceUri);
+		public static UpdateItemInRecoverableItemsResponseReader GetReader(string namespaceUri) {
+			UpdateItemInRecoverableItemsResponseReader instance = XmlReaderCache.Find<UpdateItemInRecoverableItemsResponseReader>(namespaceUri);
 			if (instance == null) {
-				instance = new ITC(namespaceUri);
-				ZE.Q(instance);
+				instance = new UpdateItemInRecoverableItemsResponseReader(namespaceUri);
+				XmlReaderCache.Add(instance);
 			}
 			return instance;
 		}
 
-		public override void WE(System.Xml.XmlReader sources, KEY target) {
+		public override void Read(System.Xml.XmlReader sources, UpdateItemInRecoverableItemsResponse target) {
 
-			if (OE(sources)) AE(sources);
+			if (IsAtStart(sources)) Advance(sources);
 			while (true) {
 				if (sources.NodeType == System.Xml.XmlNodeType.Element || sources.NodeType == System.Xml.XmlNodeType.Attribute) {
 					string name = sources.LocalName;
 					switch (name) {
 						default:
-							this.fallback.WE(sources, target);
+							this.fallback.Read(sources, target);
 							break;
 					}
 				}
-				if (YE) AE(sources);
-				if (!RE(sources)) break;
+				if (NeedsAdvance) Advance(sources);
+				if (!HasMoreNodes(sources)) break;
 			}
 		}
 
 	}
 
-	internal class BTC : BE<UEY> {
+	internal class UpdateItemResponseReader : XmlObjectReader<UpdateItemResponse> {
 
-		SAC fallback;
+		BaseResponseMessageReader fallback;
 
-		public BTC(string namespaceUri) : base(namespaceUri) {
-			fallback = SAC.UE(null);
+		public UpdateItemResponseReader(string namespaceUri) : base(namespaceUri) {
+			fallback = BaseResponseMessageReader.GetReader(null);
 		}
 
-		public static BTC UE(string namespaceUri) {
-			BTC instance = ZE.R<BTC>(namespaceUri);
+		public static UpdateItemResponseReader GetReader(string namespaceUri) {
+			UpdateItemResponseReader instance = XmlReaderCache.Find<UpdateItemResponseReader>(namespaceUri);
 			if (instance == null) {
-				instance = new BTC(namespaceUri);
-				ZE.Q(instance);
+				instance = new UpdateItemResponseReader(namespaceUri);
+				XmlReaderCache.Add(instance);
 			}
 			return instance;
 		}
 
-		public override void WE(System.Xml.XmlReader sources, UEY target) {
+		public override void Read(System.Xml.XmlReader sources, UpdateItemResponse target) {
 
-			if (OE(sources)) AE(sources);
+			if (IsAtStart(sources)) Advance(sources);
 			while (true) {
 				if (sources.NodeType == System.Xml.XmlNodeType.Element || sources.NodeType == System.Xml.XmlNodeType.Attribute) {
 					string name = sources.LocalName;
 					switch (name) {
 						default:
-							this.fallback.WE(sources, target);
+							this.fallback.Read(sources, target);
 							break;
 					}
 				}
-				if (YE) AE(sources);
-				if (!RE(sources)) break;
+				if (NeedsAdvance) Advance(sources);
+				if (!HasMoreNodes(sources)) break;
 			}
 		}
 
 	}
 
-	internal class FTC : BE<GEY> {
+	internal class CreateItemResponseReader : XmlObjectReader<CreateItemResponse> {
 
-		SAC fallback;
+		BaseResponseMessageReader fallback;
 
-		public FTC(string namespaceUri) : base(namespaceUri) {
-			fallback = SAC.UE(null);
+		public CreateItemResponseReader(string namespaceUri) : base(namespaceUri) {
+			fallback = BaseResponseMessageReader.GetReader(null);
 		}
 
-		public static FTC UE(string namespaceUri) {
-			FTC instance = ZE.R<FTC>(namespaceUri);
+		public static CreateItemResponseReader GetReader(string namespaceUri) {
+			CreateItemResponseReader instance = XmlReaderCache.Find<CreateItemResponseReader>(namespaceUri);
 			if (instance == null) {
-				instance = new FTC(namespaceUri);
-				ZE.Q(instance);
+				instance = new CreateItemResponseReader(namespaceUri);
+				XmlReaderCache.Add(instance);
 			}
 			return instance;
 		}
 
-		public override void WE(System.Xml.XmlReader sources, GEY target) {
+		public override void Read(System.Xml.XmlReader sources, CreateItemResponse target) {
 
-			if (OE(sources)) AE(sources);
+			if (IsAtStart(sources)) Advance(sources);
 			while (true) {
 				if (sources.NodeType == System.Xml.XmlNodeType.Element || sources.NodeType == System.Xml.XmlNodeType.Attribute) {
 					string name = sources.LocalName;
 					switch (name) {
 						default:
-							this.fallback.WE(sources, target);
+							this.fallback.Read(sources, target);
 							break;
 					}
 				}
-				if (YE) AE(sources);
-				if (!RE(sources)) break;
+				if (NeedsAdvance) Advance(sources);
+				if (!HasMoreNodes(sources)) break;
 			}
 		}
 
 	}
 
-	internal class XTC : BE<LEY> {
+	internal class GetAttachmentResponseReader : XmlObjectReader<GetAttachmentResponse> {
 
-		SAC fallback;
+		BaseResponseMessageReader fallback;
 
-		public XTC(string namespaceUri) : base(namespaceUri) {
-			fallback = SAC.UE(null);
+		public GetAttachmentResponseReader(string namespaceUri) : base(namespaceUri) {
+			fallback = BaseResponseMessageReader.GetReader(null);
 		}
 
-		public static XTC UE(string namespaceUri) {
-			XTC instance = ZE.R<XTC>(namespaceUri);
+		public static GetAttachmentResponseReader GetReader(string namespaceUri) {
+			GetAttachmentResponseReader instance = XmlReaderCache.Find<GetAttachmentResponseReader>(namespaceUri);
 			if (instance == null) {
-				instance = new XTC(namespaceUri);
-				ZE.Q(instance);
+				instance = new GetAttachmentResponseReader(namespaceUri);
+				XmlReaderCache.Add(instance);
 			}
 			return instance;
 		}
 
-		public override void WE(System.Xml.XmlReader sources, LEY target) {
+		public override void Read(System.Xml.XmlReader sources, GetAttachmentResponse target) {
 
-			if (OE(sources)) AE(sources);
+			if (IsAtStart(sources)) Advance(sources);
 			while (true) {
 				if (sources.NodeType == System.Xml.XmlNodeType.Element || sources.NodeType == System.Xml.XmlNodeType.Attribute) {
 					string name = sources.LocalName;
 					switch (name) {
 						default:
-							this.fallback.WE(sources, target);
+							this.fallback.Read(sources, target);
 							break;
 					}
 				}
-				if (YE) AE(sources);
-				if (!RE(sources)) break;
+				if (NeedsAdvance) Advance(sources);
+				if (!HasMoreNodes(sources)) break;
 			}
 		}
 
 	}
 
-	internal class MTC : BE<NEY> {
+	internal class DeleteAttachmentResponseReader : XmlObjectReader<DeleteAttachmentResponse> {
 
-		SAC fallback;
+		BaseResponseMessageReader fallback;
 
-		public MTC(string namespaceUri) : base(namespaceUri) {
-			fallback = SAC.UE(null);
+		public DeleteAttachmentResponseReader(string namespaceUri) : base(namespaceUri) {
+			fallback = BaseResponseMessageReader.GetReader(null);
 		}
 
-		public static MTC UE(string namespaceUri) {
-			MTC instance = ZE.R<MTC>(namespaceUri);
+		public static DeleteAttachmentResponseReader GetReader(string namespaceUri) {
+			DeleteAttachmentResponseReader instance = XmlReaderCache.Find<DeleteAttachmentResponseReader>(namespaceUri);
 			if (instance == null) {
-				instance = new MTC(namespaceUri);
-				ZE.Q(instance);
+				instance = new DeleteAttachmentResponseReader(namespaceUri);
+				XmlReaderCache.Add(instance);
 			}
 			return instance;
 		}
 
-		public override void WE(System.Xml.XmlReader sources, NEY target) {
+		public override void Read(System.Xml.XmlReader sources, DeleteAttachmentResponse target) {
 
-			if (OE(sources)) AE(sources);
+			if (IsAtStart(sources)) Advance(sources);
 			// Do-while form, equal in effect to the while (true) loops: the body runs at least
-			// once before RE is tested.
+			// once before HasMoreNodes is tested.
 			do {
 				if (sources.NodeType == System.Xml.XmlNodeType.Element || sources.NodeType == System.Xml.XmlNodeType.Attribute) {
 					string name = sources.LocalName;
 					switch (name) {
 						default:
-							this.fallback.WE(sources, target);
+							this.fallback.Read(sources, target);
 							break;
 					}
 				}
-				if (YE) AE(sources);
-			} while (RE(sources));
+				if (NeedsAdvance) Advance(sources);
+			} while (HasMoreNodes(sources));
 		}
 
 	}
 
-	internal class DJC : BE<EEY> {
+	internal class CreateAttachmentResponseReader : XmlObjectReader<CreateAttachmentResponse> {
 
-		SAC fallback;
+		BaseResponseMessageReader fallback;
 
-		public DJC(string namespaceUri) : base(namespaceUri) {
-			fallback = SAC.UE(null);
+		public CreateAttachmentResponseReader(string namespaceUri) : base(namespaceUri) {
+			fallback = BaseResponseMessageReader.GetReader(null);
 		}
 
-		public static DJC UE(string namespaceUri) {
-			DJC instance = ZE.R<DJC>(namespaceUri);
+		public static CreateAttachmentResponseReader GetReader(string namespaceUri) {
+			CreateAttachmentResponseReader instance = XmlReaderCache.Find<CreateAttachmentResponseReader>(namespaceUri);
 			if (instance == null) {
-				instance = new DJC(namespaceUri);
-				ZE.Q(instance);
+				instance = new CreateAttachmentResponseReader(namespaceUri);
+				XmlReaderCache.Add(instance);
 			}
 			return instance;
 		}
 
-		public override void WE(System.Xml.XmlReader sources, EEY target) {
+		public override void Read(System.Xml.XmlReader sources, CreateAttachmentResponse target) {
 
-			if (OE(sources)) AE(sources);
+			if (IsAtStart(sources)) Advance(sources);
 			while (true) {
 				if (sources.NodeType == System.Xml.XmlNodeType.Element || sources.NodeType == System.Xml.XmlNodeType.Attribute) {
 					string name = sources.LocalName;
 					switch (name) {
 						default:
-							this.fallback.WE(sources, target);
+							this.fallback.Read(sources, target);
 							break;
 					}
 				}
-				if (YE) AE(sources);
-				if (!RE(sources)) break;
+				if (NeedsAdvance) Advance(sources);
+				if (!HasMoreNodes(sources)) break;
 			}
 		}
 
@@ -1113,28 +1113,28 @@ namespace Rebex.Exchange {
 	/// IdentityDetails children. Every other element or attribute goes to the shared fallback
 	/// reader.
 	/// </summary>
-	internal class CJC : BE<SEY> {
+	internal class CJC : XmlObjectReader<SEY> {
 
-		SAC fallback;
+		BaseResponseMessageReader fallback;
 		/// <summary>
 		/// Reassigned before each IdentityDetails item is read, so it holds whatever instance
-		/// NAC.UE last returned.
+		/// IdentityDetailsReader.GetReader last returned.
 		/// </summary>
-		NAC identityReader;
+		IdentityDetailsReader identityReader;
 
 		public CJC(string namespaceUri) : base(namespaceUri) {
-			fallback = SAC.UE(null);
+			fallback = BaseResponseMessageReader.GetReader(null);
 		}
 
 		/// <summary>
 		/// The cache is keyed by namespaceUri. Two calls with different URIs give separate CJC
 		/// instances, each with its own identityReader field.
 		/// </summary>
-		public static CJC UE(string namespaceUri) {
-			CJC instance = ZE.R<CJC>(namespaceUri);
+		public static CJC GetReader(string namespaceUri) {
+			CJC instance = XmlReaderCache.Find<CJC>(namespaceUri);
 			if (instance == null) {
 				instance = new CJC(namespaceUri);
-				ZE.Q(instance);
+				XmlReaderCache.Add(instance);
 			}
 			return instance;
 		}
@@ -1144,9 +1144,9 @@ namespace Rebex.Exchange {
 		/// replace their array on target rather than append to it, so a repeated element keeps only
 		/// its last list.
 		/// </summary>
-		public override void WE(System.Xml.XmlReader sources, SEY target) {
+		public override void Read(System.Xml.XmlReader sources, SEY target) {
 
-			if (OE(sources)) AE(sources);
+			if (IsAtStart(sources)) Advance(sources);
 			while (true) {
 				if (sources.NodeType == System.Xml.XmlNodeType.Element || sources.NodeType == System.Xml.XmlNodeType.Attribute) {
 					string name = sources.LocalName;
@@ -1160,11 +1160,11 @@ namespace Rebex.Exchange {
 								// subtree sit on the same node while this block runs. The check
 								// below relies on that.
 								System.Xml.XmlReader subtree = sources.ReadSubtree();
-								var items = new System.Collections.Generic.List<YNY>();
+								var items = new System.Collections.Generic.List<IdentityDetails>();
 								// The list starts empty on each visit. A Members element with no
 								// IdentityDetails children still sets target.C, to an empty array
 								// rather than null.
-								while (JE(subtree)) {
+								while (HasSubtreeNodes(subtree)) {
 									// Only element nodes are read as list items. Text, whitespace
 									// and end tags fall through to the advance at the end of the
 									// loop.
@@ -1175,347 +1175,347 @@ namespace Rebex.Exchange {
 											case "IdentityDetails":
 												// The key passed here is the element name, not
 												// namespaceUri. All IdentityDetails items share the
-												// one instance that UE returns for that key.
-												this.identityReader = NAC.UE("IdentityDetails");
+												// one instance that GetReader returns for that key.
+												this.identityReader = IdentityDetailsReader.GetReader("IdentityDetails");
 												// A nested subtree reader limits the item reader to
 												// this one IdentityDetails element.
-												items.Add(this.identityReader.WE(subtree.ReadSubtree()));
-												TE(sources, "IdentityDetails");
+												items.Add(this.identityReader.Read(subtree.ReadSubtree()));
+												SkipToEndElement(sources, "IdentityDetails");
 												break;
 										}
 									}
-									AE(subtree);
+									Advance(subtree);
 								}
 								// Converted once, after the whole subtree has been read, so
 								// target.C never holds a partly filled list.
-								target.C = items.ToArray();
+								target.Members = items.ToArray();
 							}
 							break;
 						// Same steps as Members, but the result goes to target.O.
 						case "Owners":
 							{
 								System.Xml.XmlReader subtree = sources.ReadSubtree();
-								var items = new System.Collections.Generic.List<YNY>();
-								while (JE(subtree)) {
+								var items = new System.Collections.Generic.List<IdentityDetails>();
+								while (HasSubtreeNodes(subtree)) {
 									if (sources.NodeType == System.Xml.XmlNodeType.Element) {
 										switch (subtree.LocalName) {
 											case "IdentityDetails":
-												this.identityReader = NAC.UE("IdentityDetails");
-												items.Add(this.identityReader.WE(subtree.ReadSubtree()));
-												TE(sources, "IdentityDetails");
+												this.identityReader = IdentityDetailsReader.GetReader("IdentityDetails");
+												items.Add(this.identityReader.Read(subtree.ReadSubtree()));
+												SkipToEndElement(sources, "IdentityDetails");
 												break;
 										}
 									}
-									AE(subtree);
+									Advance(subtree);
 								}
 								// Replaces any earlier Owners array. An Owners element with no
 								// IdentityDetails children gives an empty array.
-								target.O = items.ToArray();
+								target.Owners = items.ToArray();
 							}
 							break;
 						// Any name other than Members or Owners is handed to the fallback with the
 						// same target. The fallback then sees only the fields this class does not
 						// handle itself.
 						default:
-							this.fallback.WE(sources, target);
+							this.fallback.Read(sources, target);
 							break;
 					}
 				}
-				if (YE) AE(sources);
-				if (!RE(sources)) break;
+				if (NeedsAdvance) Advance(sources);
+				if (!HasMoreNodes(sources)) break;
 			}
 		}
 
 	}
 
-	internal class WJC : BE<VEY> {
+	internal class WJC : XmlObjectReader<VEY> {
 
-		SAC fallback;
+		BaseResponseMessageReader fallback;
 
 		public WJC(string namespaceUri) : base(namespaceUri) {
-			fallback = SAC.UE(null);
+			fallback = BaseResponseMessageReader.GetReader(null);
 		}
 
-		public static WJC UE(string namespaceUri) {
-			WJC instance = ZE.R<WJC>(namespaceUri);
+		public static WJC GetReader(string namespaceUri) {
+			WJC instance = XmlReaderCache.Find<WJC>(namespaceUri);
 			if (instance == null) {
 				instance = new WJC(namespaceUri);
-				ZE.Q(instance);
+				XmlReaderCache.Add(instance);
 			}
 			return instance;
 		}
 
-		public override void WE(System.Xml.XmlReader sources, VEY target) {
+		public override void Read(System.Xml.XmlReader sources, VEY target) {
 
-			if (OE(sources)) AE(sources);
+			if (IsAtStart(sources)) Advance(sources);
 			// Do-while form, equal in effect to the while (true) loops: the body runs at least
-			// once before RE is tested.
+			// once before HasMoreNodes is tested.
 			do {
 				if (sources.NodeType == System.Xml.XmlNodeType.Element || sources.NodeType == System.Xml.XmlNodeType.Attribute) {
 					string name = sources.LocalName;
 					switch (name) {
 						default:
-							this.fallback.WE(sources, target);
+							this.fallback.Read(sources, target);
 							break;
 					}
 				}
-				if (YE) AE(sources);
-			} while (RE(sources));
+				if (NeedsAdvance) Advance(sources);
+			} while (HasMoreNodes(sources));
 		}
 
 	}
 
-	internal class YJC : BE<ZEY> {
+	internal class ApplyConversationActionResponseReader : XmlObjectReader<ApplyConversationActionResponse> {
 
-		SAC fallback;
+		BaseResponseMessageReader fallback;
 
-		public YJC(string namespaceUri) : base(namespaceUri) {
-			fallback = SAC.UE(null);
+		public ApplyConversationActionResponseReader(string namespaceUri) : base(namespaceUri) {
+			fallback = BaseResponseMessageReader.GetReader(null);
 		}
 
-		public static YJC UE(string namespaceUri) {
-			YJC instance = ZE.R<YJC>(namespaceUri);
+		public static ApplyConversationActionResponseReader GetReader(string namespaceUri) {
+			ApplyConversationActionResponseReader instance = XmlReaderCache.Find<ApplyConversationActionResponseReader>(namespaceUri);
 			if (instance == null) {
-				instance = new YJC(namespaceUri);
-				ZE.Q(instance);
+				instance = new ApplyConversationActionResponseReader(namespaceUri);
+				XmlReaderCache.Add(instance);
 			}
 			return instance;
 		}
 
-		public override void WE(System.Xml.XmlReader sources, ZEY target) {
+		public override void Read(System.Xml.XmlReader sources, ApplyConversationActionResponse target) {
 
-			if (OE(sources)) AE(sources);
+			if (IsAtStart(sources)) Advance(sources);
 			// Do-while form, equal in effect to the while (true) loops: the body runs at least
-			// once before RE is tested.
+			// once before HasMoreNodes is tested.
 			do {
 				if (sources.NodeType == System.Xml.XmlNodeType.Element || sources.NodeType == System.Xml.XmlNodeType.Attribute) {
 					string name = sources.LocalName;
 					switch (name) {
 						default:
-							this.fallback.WE(sources, target);
+							this.fallback.Read(sources, target);
 							break;
 					}
 				}
-				if (YE) AE(sources);
-			} while (RE(sources));
+				if (NeedsAdvance) Advance(sources);
+			} while (HasMoreNodes(sources));
 		}
 
 	}
 
-	internal class OJC : BE<HEY> {
+	internal class SendItemResponseReader : XmlObjectReader<SendItemResponse> {
 
-		SAC fallback;
+		BaseResponseMessageReader fallback;
 
-		public OJC(string namespaceUri) : base(namespaceUri) {
-			fallback = SAC.UE(null);
+		public SendItemResponseReader(string namespaceUri) : base(namespaceUri) {
+			fallback = BaseResponseMessageReader.GetReader(null);
 		}
 
-		public static OJC UE(string namespaceUri) {
-			OJC instance = ZE.R<OJC>(namespaceUri);
+		public static SendItemResponseReader GetReader(string namespaceUri) {
+			SendItemResponseReader instance = XmlReaderCache.Find<SendItemResponseReader>(namespaceUri);
 			if (instance == null) {
-				instance = new OJC(namespaceUri);
-				ZE.Q(instance);
+				instance = new SendItemResponseReader(namespaceUri);
+				XmlReaderCache.Add(instance);
 			}
 			return instance;
 		}
 
-		public override void WE(System.Xml.XmlReader sources, HEY target) {
+		public override void Read(System.Xml.XmlReader sources, SendItemResponse target) {
 
-			if (OE(sources)) AE(sources);
+			if (IsAtStart(sources)) Advance(sources);
 			while (true) {
 				if (sources.NodeType == System.Xml.XmlNodeType.Element || sources.NodeType == System.Xml.XmlNodeType.Attribute) {
 					string name = sources.LocalName;
 					switch (name) {
 						default:
-							this.fallback.WE(sources, target);
+							this.fallback.Read(sources, target);
 							break;
 					}
 				}
-				if (YE) AE(sources);
-				if (!RE(sources)) break;
+				if (NeedsAdvance) Advance(sources);
+				if (!HasMoreNodes(sources)) break;
 			}
 		}
 
 	}
 
-	internal class AJC : BE<PEY> {
+	internal class CreateFolderPathResponseReader : XmlObjectReader<CreateFolderPathResponse> {
 
-		SAC fallback;
+		BaseResponseMessageReader fallback;
 
-		public AJC(string namespaceUri) : base(namespaceUri) {
-			fallback = SAC.UE(null);
+		public CreateFolderPathResponseReader(string namespaceUri) : base(namespaceUri) {
+			fallback = BaseResponseMessageReader.GetReader(null);
 		}
 
-		public static AJC UE(string namespaceUri) {
-			AJC instance = ZE.R<AJC>(namespaceUri);
+		public static CreateFolderPathResponseReader GetReader(string namespaceUri) {
+			CreateFolderPathResponseReader instance = XmlReaderCache.Find<CreateFolderPathResponseReader>(namespaceUri);
 			if (instance == null) {
-				instance = new AJC(namespaceUri);
-				ZE.Q(instance);
+				instance = new CreateFolderPathResponseReader(namespaceUri);
+				XmlReaderCache.Add(instance);
 			}
 			return instance;
 		}
 
-		public override void WE(System.Xml.XmlReader sources, PEY target) {
+		public override void Read(System.Xml.XmlReader sources, CreateFolderPathResponse target) {
 
-			if (OE(sources)) AE(sources);
+			if (IsAtStart(sources)) Advance(sources);
 			while (true) {
 				if (sources.NodeType == System.Xml.XmlNodeType.Element || sources.NodeType == System.Xml.XmlNodeType.Attribute) {
 					string name = sources.LocalName;
 					switch (name) {
 						default:
-							this.fallback.WE(sources, target);
+							this.fallback.Read(sources, target);
 							break;
 					}
 				}
-				if (YE) AE(sources);
-				if (!RE(sources)) break;
+				if (NeedsAdvance) Advance(sources);
+				if (!HasMoreNodes(sources)) break;
 			}
 		}
 
 	}
 
-	internal class TJC : BE<IEY> {
+	internal class CopyFolderResponseReader : XmlObjectReader<CopyFolderResponse> {
 
-		SAC fallback;
+		BaseResponseMessageReader fallback;
 
-		public TJC(string namespaceUri) : base(namespaceUri) {
-			fallback = SAC.UE(null);
+		public CopyFolderResponseReader(string namespaceUri) : base(namespaceUri) {
+			fallback = BaseResponseMessageReader.GetReader(null);
 		}
 
-		public static TJC UE(string namespaceUri) {
-			TJC instance = ZE.R<TJC>(namespaceUri);
+		public static CopyFolderResponseReader GetReader(string namespaceUri) {
+			CopyFolderResponseReader instance = XmlReaderCache.Find<CopyFolderResponseReader>(namespaceUri);
 			if (instance == null) {
-				instance = new TJC(namespaceUri);
-				ZE.Q(instance);
+				instance = new CopyFolderResponseReader(namespaceUri);
+				XmlReaderCache.Add(instance);
 			}
 			return instance;
 		}
 
-		public override void WE(System.Xml.XmlReader sources, IEY target) {
+		public override void Read(System.Xml.XmlReader sources, CopyFolderResponse target) {
 
-			if (OE(sources)) AE(sources);
+			if (IsAtStart(sources)) Advance(sources);
 			while (true) {
 				if (sources.NodeType == System.Xml.XmlNodeType.Element || sources.NodeType == System.Xml.XmlNodeType.Attribute) {
 					string name = sources.LocalName;
 					switch (name) {
 						default:
-							this.fallback.WE(sources, target);
+							this.fallback.Read(sources, target);
 							break;
 					}
 				}
-				if (YE) AE(sources);
-				if (!RE(sources)) break;
+				if (NeedsAdvance) Advance(sources);
+				if (!HasMoreNodes(sources)) break;
 			}
 		}
 
 	}
 
-	internal class JJC : BE<BEY> {
+	internal class MoveFolderResponseReader : XmlObjectReader<MoveFolderResponse> {
 
-		SAC fallback;
+		BaseResponseMessageReader fallback;
 
-		public JJC(string namespaceUri) : base(namespaceUri) {
-			fallback = SAC.UE(null);
+		public MoveFolderResponseReader(string namespaceUri) : base(namespaceUri) {
+			fallback = BaseResponseMessageReader.GetReader(null);
 		}
 
-		public static JJC UE(string namespaceUri) {
-			JJC instance = ZE.R<JJC>(namespaceUri);
+		public static MoveFolderResponseReader GetReader(string namespaceUri) {
+			MoveFolderResponseReader instance = XmlReaderCache.Find<MoveFolderResponseReader>(namespaceUri);
 			if (instance == null) {
-				instance = new JJC(namespaceUri);
-				ZE.Q(instance);
+				instance = new MoveFolderResponseReader(namespaceUri);
+				XmlReaderCache.Add(instance);
 			}
 			return instance;
 		}
 
-		public override void WE(System.Xml.XmlReader sources, BEY target) {
+		public override void Read(System.Xml.XmlReader sources, MoveFolderResponse target) {
 
-			if (OE(sources)) AE(sources);
+			if (IsAtStart(sources)) Advance(sources);
 			while (true) {
 				if (sources.NodeType == System.Xml.XmlNodeType.Element || sources.NodeType == System.Xml.XmlNodeType.Attribute) {
 					string name = sources.LocalName;
 					switch (name) {
 						default:
-							this.fallback.WE(sources, target);
+							this.fallback.Read(sources, target);
 							break;
 					}
 				}
-				if (YE) AE(sources);
-				if (!RE(sources)) break;
+				if (NeedsAdvance) Advance(sources);
+				if (!HasMoreNodes(sources)) break;
 			}
 		}
 
 	}
 
-	internal class RJC : BE<FEY> {
+	internal class UpdateFolderResponseReader : XmlObjectReader<UpdateFolderResponse> {
 
-		SAC fallback;
+		BaseResponseMessageReader fallback;
 
-		public RJC(string namespaceUri) : base(namespaceUri) {
-			fallback = SAC.UE(null);
+		public UpdateFolderResponseReader(string namespaceUri) : base(namespaceUri) {
+			fallback = BaseResponseMessageReader.GetReader(null);
 		}
 
-		public static RJC UE(string namespaceUri) {
-			RJC instance = ZE.R<RJC>(namespaceUri);
+		public static UpdateFolderResponseReader GetReader(string namespaceUri) {
+			UpdateFolderResponseReader instance = XmlReaderCache.Find<UpdateFolderResponseReader>(namespaceUri);
 			if (instance == null) {
-				instance = new RJC(namespaceUri);
-				ZE.Q(instance);
+				instance = new UpdateFolderResponseReader(namespaceUri);
+				XmlReaderCache.Add(instance);
 			}
 			return instance;
 		}
 
-		public override void WE(System.Xml.XmlReader sources, FEY target) {
+		public override void Read(System.Xml.XmlReader sources, UpdateFolderResponse target) {
 
-			if (OE(sources)) AE(sources);
+			if (IsAtStart(sources)) Advance(sources);
 			// Do-while form, equal in effect to the while (true) loops: the body runs at least
-			// once before RE is tested.
+			// once before HasMoreNodes is tested.
 			do {
 				if (sources.NodeType == System.Xml.XmlNodeType.Element || sources.NodeType == System.Xml.XmlNodeType.Attribute) {
 					string name = sources.LocalName;
 					switch (name) {
 						default:
-							this.fallback.WE(sources, target);
+							this.fallback.Read(sources, target);
 							break;
 					}
 				}
-				if (YE) AE(sources);
-			} while (RE(sources));
+				if (NeedsAdvance) Advance(sources);
+			} while (HasMoreNodes(sources));
 		}
 
 	}
 
-	internal class QJC : BE<XEY> {
+	internal class GetFolderResponseReader : XmlObjectReader<GetFolderResponse> {
 
-		SAC fallback;
+		BaseResponseMessageReader fallback;
 
-		public QJC(string namespaceUri) : base(namespaceUri) {
-			fallback = SAC.UE(null);
+		public GetFolderResponseReader(string namespaceUri) : base(namespaceUri) {
+			fallback = BaseResponseMessageReader.GetReader(null);
 		}
 
-		public static QJC UE(string namespaceUri) {
-			QJC instance = ZE.R<QJC>(namespaceUri);
+		public static GetFolderResponseReader GetReader(string namespaceUri) {
+			GetFolderResponseReader instance = XmlReaderCache.Find<GetFolderResponseReader>(namespaceUri);
 			if (instance == null) {
-				instance = new QJC(namespaceUri);
-				ZE.Q(instance);
+				instance = new GetFolderResponseReader(namespaceUri);
+				XmlReaderCache.Add(instance);
 			}
 			return instance;
 		}
 
-		public override void WE(System.Xml.XmlReader sources, XEY target) {
+		public override void Read(System.Xml.XmlReader sources, GetFolderResponse target) {
 
-			if (OE(sources)) AE(sources);
+			if (IsAtStart(sources)) Advance(sources);
 			// Do-while form, equal in effect to the while (true) loops: the body runs at least
-			// once before RE is tested.
+			// once before HasMoreNodes is tested.
 			do {
 				if (sources.NodeType == System.Xml.XmlNodeType.Element || sources.NodeType == System.Xml.XmlNodeType.Attribute) {
 					string name = sources.LocalName;
 					switch (name) {
 						default:
-							this.fallback.WE(sources, target);
+							this.fallback.Read(sources, target);
 							break;
 					}
 				}
-				if (YE) AE(sources);
-			} while (RE(sources));
+				if (NeedsAdvance) Advance(sources);
+			} while (HasMoreNodes(sources));
 		}
 
 	}

@@ -1,0 +1,49 @@
+using Rebex;
+using System.Runtime.CompilerServices;
+using System.Xml;
+
+namespace Rebex.Exchange
+{
+    /// <summary>
+    /// Adds no fields; it writes the base fields, wrapped only if a name is set.
+    /// </summary>
+    internal class AddItemToMyCalendarXmlWriter : XmlObjectWriter<AddItemToMyCalendar>
+    {
+        private ResponseObjectXmlWriter baseWriter;
+
+        /// <summary>
+        /// The unnamed base writer emits its content inline.
+        /// </summary>
+        public AddItemToMyCalendarXmlWriter(string name, string ns) : base(name, ns)
+        {
+            baseWriter = ResponseObjectXmlWriter.GetObjectXmlWriter(null, ns);
+        }
+
+        /// <summary>
+        /// Cached per ns + "/" + name.
+        /// </summary>
+        public static AddItemToMyCalendarXmlWriter GetWriter(string name, string ns)
+        {
+            AddItemToMyCalendarXmlWriter instance = (AddItemToMyCalendarXmlWriter)XmlWriterCache.Find<AddItemToMyCalendarXmlWriter>(ns + "/" + name);
+            if (instance == null)
+            {
+                instance = new AddItemToMyCalendarXmlWriter(name, ns);
+                XmlWriterCache.Add(instance);
+            }
+            return instance;
+        }
+
+        public override void Write(XmlWriter writer, AddItemToMyCalendar value)
+        {
+            if (ElementName != null)
+            {
+                writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
+            }
+            baseWriter.Write(writer, value);
+            if (ElementName != null)
+            {
+                writer.WriteEndElement();
+            }
+        }
+    }
+}

@@ -1,0 +1,125 @@
+using System;
+using System.Xml;
+namespace Rebex.Exchange
+{
+	/// <summary>
+	/// Reads an append update: the field reference, plus one item payload whose element name picks
+	/// the reader.
+	/// </summary>
+	internal class AppendToItemFieldReader : XmlObjectReader<IVY>
+	{
+		private ItemChangeDescriptionReader baseReader;
+		private OB taskReader;
+		private YB postItemReader;
+		private ItemReader itemReader;
+		private MeetingCancellationReader meetingCancellationReader;
+		private MessageReader messageReader;
+		private CalendarItemReader calendarItemReader;
+		private ContactReader contactReader;
+		private GF distributionListReader;
+		private MeetingMessageReader meetingMessageReader;
+		private CB meetingRequestReader;
+		private DB meetingResponseReader;
+		public AppendToItemFieldReader(string name) : base(name)
+		{
+			this.baseReader = ItemChangeDescriptionReader.GetReader(null);
+		}
+		public static AppendToItemFieldReader GetReader(string name)
+		{
+			AppendToItemFieldReader a = XmlReaderCache.Find<AppendToItemFieldReader>(name);
+			if (a == null)
+			{
+				a = new AppendToItemFieldReader(name);
+				XmlReaderCache.Add(a);
+			}
+			return a;
+		}
+		public override void Read(System.Xml.XmlReader reader, IVY target)
+		{
+			if (IsAtStart(reader))
+			{
+				Advance(reader);
+			}
+			bool more;
+			do
+			{
+				if (reader.NodeType == System.Xml.XmlNodeType.Element || reader.NodeType == System.Xml.XmlNodeType.Attribute)
+				{
+					// Every item type writes target.C; if more than one appears, the last one read
+					// is kept.
+					switch (reader.LocalName)
+					{
+					case "Task":
+						taskReader = OB.GetReader("Task");
+						target.C = taskReader.Read(reader.ReadSubtree());
+						SkipToEndElement(reader, "Task");
+						break;
+					case "PostItem":
+						postItemReader = YB.GetReader("PostItem");
+						target.C = postItemReader.Read(reader.ReadSubtree());
+						SkipToEndElement(reader, "PostItem");
+						break;
+					case "Item":
+						itemReader = ItemReader.GetReader("Item");
+						target.C = itemReader.Read(reader.ReadSubtree());
+						SkipToEndElement(reader, "Item");
+						break;
+					case "MeetingCancellation":
+						meetingCancellationReader = MeetingCancellationReader.GetReader("MeetingCancellation");
+						target.C = meetingCancellationReader.Read(reader.ReadSubtree());
+						SkipToEndElement(reader, "MeetingCancellation");
+						break;
+					case "Message":
+						messageReader = MessageReader.GetReader("Message");
+						target.C = messageReader.Read(reader.ReadSubtree());
+						SkipToEndElement(reader, "Message");
+						break;
+					case "CalendarItem":
+						calendarItemReader = CalendarItemReader.GetReader("CalendarItem");
+						target.C = calendarItemReader.Read(reader.ReadSubtree());
+						SkipToEndElement(reader, "CalendarItem");
+						break;
+					case "Contact":
+						this.contactReader = ContactReader.GetReader("Contact");
+						target.C = this.contactReader.Read(reader.ReadSubtree());
+						SkipToEndElement(reader, "Contact");
+						break;
+					case "DistributionList":
+						distributionListReader = GF.GetReader("DistributionList");
+						target.C = distributionListReader.Read(reader.ReadSubtree());
+						SkipToEndElement(reader, "DistributionList");
+						break;
+					case "MeetingMessage":
+						meetingMessageReader = MeetingMessageReader.GetReader("MeetingMessage");
+						target.C = meetingMessageReader.Read(reader.ReadSubtree());
+						SkipToEndElement(reader, "MeetingMessage");
+						break;
+					case "MeetingRequest":
+						meetingRequestReader = CB.GetReader("MeetingRequest");
+						target.C = meetingRequestReader.Read(reader.ReadSubtree());
+						SkipToEndElement(reader, "MeetingRequest");
+						break;
+					case "MeetingResponse":
+						meetingResponseReader = DB.GetReader("MeetingResponse");
+						target.C = meetingResponseReader.Read(reader.ReadSubtree());
+						SkipToEndElement(reader, "MeetingResponse");
+						break;
+					// Anything that is not an item payload is treated as part of the field
+					// reference and passed to the base reader as PVY.
+					default:
+						// The cast needs IVY to derive from PVY, because the shared update reader
+						// works on that base type.
+						this.baseReader.Read(reader, (PVY)target);
+						break;
+					}
+				}
+				if (NeedsAdvance)
+				{
+					Advance(reader);
+				}
+				more = HasMoreNodes(reader);
+			}
+			while (more);
+		}
+	}
+}

@@ -1,0 +1,220 @@
+namespace Rebex.Exchange {
+    using System;
+    using System.Collections.Generic;
+    using System.Xml;
+
+    /// <summary>
+    /// Reads an Items list, dispatching each child element by name to the cached reader for that
+    /// item type and collecting the results as AWY.
+    /// </summary>
+    internal class ArrayOfItemsReader : XmlObjectReader<ArrayOfItems> {
+
+        private MeetingMessageReader meetingMessageReader;
+
+        private CalendarItemReader calendarItemReader;
+
+        private RB acceptSharingInvitationReader;
+
+        private DB meetingResponseReader;
+
+        private MessageReader messageReader;
+
+        private YB postItemReader;
+
+        private HB postReplyItemReader;
+
+        private IB removeItemReader;
+
+        private EB replyAllToItemReader;
+
+        private SB replyToItemReader;
+
+        private QB suppressReadReceiptReader;
+
+        private OB taskReader;
+
+        private BB tentativelyAcceptItemReader;
+
+        private ContactReader contactReader;
+
+        private CB meetingRequestReader;
+
+        private LB cancelCalendarItemReader;
+
+        private VB declineItemReader;
+
+        private GF distributionListReader;
+
+        private NB forwardItemReader;
+
+        private ItemReader itemReader;
+
+        private MeetingCancellationReader meetingCancellationReader;
+
+        private AcceptItemReader acceptItemReader;
+
+        public ArrayOfItemsReader(string elementName) : base(elementName) {
+        }
+
+        /// <summary>
+        /// Returns the reader cached for this element name, creating and registering one on first
+        /// use.
+        /// </summary>
+        public static ArrayOfItemsReader GetReader(string elementName) {
+            ArrayOfItemsReader instance = XmlReaderCache.Find<ArrayOfItemsReader>(elementName);
+            if (instance == null) {
+                instance = new ArrayOfItemsReader(elementName);
+                XmlReaderCache.Add(instance);
+            }
+            return instance;
+        }
+
+        /// <summary>
+        /// Items already in D are kept and new ones are appended after them, so reading into the
+        /// same object twice adds to the list rather than replacing it.
+        /// </summary>
+        public override void Read(XmlReader reader, ArrayOfItems item) {
+            if (IsAtStart(reader)) {
+                Advance(reader);
+            }
+            List<AWY> items;
+            // A null D starts an empty list, so the result is never null, even when no child
+            // element matches.
+            if (item.D == null) {
+                items = new List<AWY>();
+            } else {
+                items = new List<AWY>((IEnumerable<AWY>)item.D);
+            }
+            do {
+                // Children are handled in document order, so the resulting array keeps the order
+                // the server sent.
+                if (reader.NodeType == XmlNodeType.Element || reader.NodeType == XmlNodeType.Attribute) {
+                    switch (reader.LocalName) {
+                        case "MeetingMessage":
+                            // Each case reads its element through a subtree, and SkipToEndElement then moves the
+                            // outer reader past that element so the next item is not skipped.
+                            this.meetingMessageReader = MeetingMessageReader.GetReader("MeetingMessage");
+                            // The typed result is cast to AWY; a reader whose item type does not
+                            // derive from AWY throws here.
+                            items.Add((AWY)this.meetingMessageReader.Read(reader.ReadSubtree()));
+                            SkipToEndElement(reader, "MeetingMessage");
+                            break;
+                        case "CalendarItem":
+                            this.calendarItemReader = CalendarItemReader.GetReader("CalendarItem");
+                            items.Add((AWY)this.calendarItemReader.Read(reader.ReadSubtree()));
+                            SkipToEndElement(reader, "CalendarItem");
+                            break;
+                        case "AcceptSharingInvitation":
+                            this.acceptSharingInvitationReader = RB.GetReader("AcceptSharingInvitation");
+                            items.Add((AWY)this.acceptSharingInvitationReader.Read(reader.ReadSubtree()));
+                            SkipToEndElement(reader, "AcceptSharingInvitation");
+                            break;
+                        case "MeetingResponse":
+                            this.meetingResponseReader = DB.GetReader("MeetingResponse");
+                            items.Add((AWY)this.meetingResponseReader.Read(reader.ReadSubtree()));
+                            SkipToEndElement(reader, "MeetingResponse");
+                            break;
+                        case "Message":
+                            this.messageReader = MessageReader.GetReader("Message");
+                            items.Add((AWY)this.messageReader.Read(reader.ReadSubtree()));
+                            SkipToEndElement(reader, "Message");
+                            break;
+                        case "PostItem":
+                            this.postItemReader = YB.GetReader("PostItem");
+                            items.Add((AWY)this.postItemReader.Read(reader.ReadSubtree()));
+                            SkipToEndElement(reader, "PostItem");
+                            break;
+                        case "PostReplyItem":
+                            this.postReplyItemReader = HB.GetReader("PostReplyItem");
+                            items.Add((AWY)this.postReplyItemReader.Read(reader.ReadSubtree()));
+                            SkipToEndElement(reader, "PostReplyItem");
+                            break;
+                        case "RemoveItem":
+                            this.removeItemReader = IB.GetReader("RemoveItem");
+                            items.Add((AWY)this.removeItemReader.Read(reader.ReadSubtree()));
+                            SkipToEndElement(reader, "RemoveItem");
+                            break;
+                        case "ReplyAllToItem":
+                            this.replyAllToItemReader = EB.GetReader("ReplyAllToItem");
+                            items.Add((AWY)this.replyAllToItemReader.Read(reader.ReadSubtree()));
+                            SkipToEndElement(reader, "ReplyAllToItem");
+                            break;
+                        case "ReplyToItem":
+                            this.replyToItemReader = SB.GetReader("ReplyToItem");
+                            items.Add((AWY)this.replyToItemReader.Read(reader.ReadSubtree()));
+                            SkipToEndElement(reader, "ReplyToItem");
+                            break;
+                        case "SuppressReadReceipt":
+                            this.suppressReadReceiptReader = QB.GetReader("SuppressReadReceipt");
+                            items.Add((AWY)this.suppressReadReceiptReader.Read(reader.ReadSubtree()));
+                            SkipToEndElement(reader, "SuppressReadReceipt");
+                            break;
+                        case "Task":
+                            this.taskReader = OB.GetReader("Task");
+                            items.Add((AWY)this.taskReader.Read(reader.ReadSubtree()));
+                            SkipToEndElement(reader, "Task");
+                            break;
+                        case "TentativelyAcceptItem":
+                            this.tentativelyAcceptItemReader = BB.GetReader("TentativelyAcceptItem");
+                            items.Add((AWY)this.tentativelyAcceptItemReader.Read(reader.ReadSubtree()));
+                            SkipToEndElement(reader, "TentativelyAcceptItem");
+                            break;
+                        case "Contact":
+                            this.contactReader = ContactReader.GetReader("Contact");
+                            items.Add((AWY)this.contactReader.Read(reader.ReadSubtree()));
+                            SkipToEndElement(reader, "Contact");
+                            break;
+                        case "MeetingRequest":
+                            this.meetingRequestReader = CB.GetReader("MeetingRequest");
+                            items.Add((AWY)this.meetingRequestReader.Read(reader.ReadSubtree()));
+                            SkipToEndElement(reader, "MeetingRequest");
+                            break;
+                        case "CancelCalendarItem":
+                            this.cancelCalendarItemReader = LB.GetReader("CancelCalendarItem");
+                            items.Add((AWY)this.cancelCalendarItemReader.Read(reader.ReadSubtree()));
+                            SkipToEndElement(reader, "CancelCalendarItem");
+                            break;
+                        case "DeclineItem":
+                            this.declineItemReader = VB.GetReader("DeclineItem");
+                            items.Add((AWY)this.declineItemReader.Read(reader.ReadSubtree()));
+                            SkipToEndElement(reader, "DeclineItem");
+                            break;
+                        case "DistributionList":
+                            this.distributionListReader = GF.GetReader("DistributionList");
+                            items.Add((AWY)this.distributionListReader.Read(reader.ReadSubtree()));
+                            SkipToEndElement(reader, "DistributionList");
+                            break;
+                        case "ForwardItem":
+                            this.forwardItemReader = NB.GetReader("ForwardItem");
+                            items.Add((AWY)this.forwardItemReader.Read(reader.ReadSubtree()));
+                            SkipToEndElement(reader, "ForwardItem");
+                            break;
+                        case "Item":
+                            // Item is the generic item type, and its reader already returns AWY,
+                            // so no cast is needed.
+                            this.itemReader = ItemReader.GetReader("Item");
+                            items.Add(this.itemReader.Read(reader.ReadSubtree()));
+                            SkipToEndElement(reader, "Item");
+                            break;
+                        case "MeetingCancellation":
+                            this.meetingCancellationReader = MeetingCancellationReader.GetReader("MeetingCancellation");
+                            items.Add((AWY)this.meetingCancellationReader.Read(reader.ReadSubtree()));
+                            SkipToEndElement(reader, "MeetingCancellation");
+                            break;
+                        case "AcceptItem":
+                            this.acceptItemReader = AcceptItemReader.GetReader("AcceptItem");
+                            items.Add((AWY)this.acceptItemReader.Read(reader.ReadSubtree()));
+                            SkipToEndElement(reader, "AcceptItem");
+                            break;
+                    }
+                }
+                if (NeedsAdvance) {
+                    Advance(reader);
+                }
+            } while (HasMoreNodes(reader));
+            // D is written once, after the loop, so an exception part way through leaves D exactly
+            // as it was before the call.
+            item.D = items.ToArray();
+        }
+    }
+}

@@ -1,0 +1,130 @@
+using System;
+using System.Collections.Generic;
+using System.Xml;
+
+namespace Rebex.Exchange
+{
+	/// <summary>
+	/// Reads a folder-creation element into a TFY: the parent folder id and the folders to create.
+	/// </summary>
+	internal class CreateFolderRequestReader : XmlObjectReader<TFY>
+	{
+		// Fields
+		private BaseRequestReader baseReader;
+		private XX parentFolderReader;
+		private FolderReader folderReader;
+		private ContactsFolderReader contactsFolderReader;
+		private KCC calendarFolderReader;
+		private SearchFolderReader searchFolderReader;
+		private TasksFolderReader tasksFolderReader;
+
+		public CreateFolderRequestReader(String elementName) : base(elementName)
+		{
+			this.baseReader = BaseRequestReader.GetReader(null);
+		}
+
+		public new static CreateFolderRequestReader GetReader(String elementName)
+		{
+			CreateFolderRequestReader instance = XmlReaderCache.Find<CreateFolderRequestReader>(elementName);
+			if (instance == null)
+			{
+				instance = new CreateFolderRequestReader(elementName);
+				XmlReaderCache.Add(instance);
+			}
+			return instance;
+		}
+
+		public override void Read(XmlReader reader, TFY target)
+		{
+			if (IsAtStart(reader))
+				Advance(reader);
+
+			do
+			{
+				if (reader.NodeType == XmlNodeType.Element || reader.NodeType == XmlNodeType.Attribute)
+				{
+					switch(reader.LocalName)
+					{
+						case "ParentFolderId":
+						{
+							parentFolderReader = XX.GetReader("ParentFolderId");
+							target.ParentFolderId = parentFolderReader.Read(reader.ReadSubtree());
+							SkipToEndElement(reader, "ParentFolderId");
+							break;
+						}
+
+						case "Folders":
+						{
+							XmlReader foldersReader = reader.ReadSubtree();
+							// The five folder kinds are cast to XQY and kept in one array in
+							// document order.
+							List<XQY> folders = new List<XQY>();
+							while (HasSubtreeNodes(foldersReader))
+							{
+								if (reader.NodeType == XmlNodeType.Element)
+								{
+									// Folder elements with other names add no entry.
+									switch(foldersReader.LocalName)
+									{
+										case "Folder":
+										{
+											folderReader = FolderReader.GetReader("Folder");
+											folders.Add((XQY)folderReader.Read(foldersReader.ReadSubtree()));
+											SkipToEndElement(reader, "Folder");
+											break;
+										}
+
+										case "ContactsFolder":
+										{
+											contactsFolderReader = ContactsFolderReader.GetReader("ContactsFolder");
+											folders.Add((XQY)contactsFolderReader.Read(foldersReader.ReadSubtree()));
+											SkipToEndElement(reader, "ContactsFolder");
+											break;
+										}
+
+										case "CalendarFolder":
+										{
+											calendarFolderReader = KCC.GetReader("CalendarFolder");
+											folders.Add((XQY)calendarFolderReader.Read(foldersReader.ReadSubtree()));
+											SkipToEndElement(reader, "CalendarFolder");
+											break;
+										}
+
+										case "SearchFolder":
+										{
+											searchFolderReader = SearchFolderReader.GetReader("SearchFolder");
+											folders.Add((XQY)searchFolderReader.Read(foldersReader.ReadSubtree()));
+											SkipToEndElement(reader, "SearchFolder");
+											break;
+										}
+
+										case "TasksFolder":
+										{
+											tasksFolderReader = TasksFolderReader.GetReader("TasksFolder");
+											folders.Add((XQY)tasksFolderReader.Read(foldersReader.ReadSubtree()));
+											SkipToEndElement(reader, "TasksFolder");
+											break;
+										}
+									}
+								}
+								Advance(foldersReader);
+							}
+							// Folders is replaced whenever Folders is read. An empty Folders element
+							// gives an empty array.
+							target.Folders = folders.ToArray();
+							break;
+						}
+
+						default:
+						{
+							baseReader.Read(reader, target);
+							break;
+						}
+					}
+				}
+				if (NeedsAdvance)
+					Advance(reader);
+			} while (HasMoreNodes(reader));
+		}
+	} // (class) CreateFolderRequestReader
+} // (ns) Rebex.Exchange

@@ -1,0 +1,98 @@
+using System;
+using System.Xml;
+using System.Collections.Generic;
+namespace Rebex.Exchange {
+internal class DeleteItemRequestReader:XmlObjectReader<HBY> {
+private BaseRequestReader baseReader;
+private QS occurrenceReader;
+private ItemIdReader itemIdReader;
+private RS recurringMasterReader;
+private LS recurringRangesReader;
+public DeleteItemRequestReader(string name):base(name) {
+baseReader=BaseRequestReader.GetReader(null);
+}
+public static DeleteItemRequestReader GetReader(string name) {
+DeleteItemRequestReader instance=XmlReaderCache.Find<DeleteItemRequestReader>(name);
+if(instance==null) {
+instance=new DeleteItemRequestReader(name);
+XmlReaderCache.Add(instance);
+}
+return instance;
+}
+/// <summary>
+/// Delete request: item ids plus enumerated options, each parsed from the element's text.
+/// </summary>
+public override void Read(XmlReader reader,HBY target) {
+if(IsAtStart(reader)) {
+Advance(reader);
+}
+bool more;
+do {
+if(reader.NodeType==XmlNodeType.Element||reader.NodeType==XmlNodeType.Attribute) {
+switch(reader.LocalName) {
+case "ItemIds":
+XmlReader idsReader=reader.ReadSubtree();
+List<XXW> itemIds=new List<XXW>();
+while(HasSubtreeNodes(idsReader)) {
+if(reader.NodeType==XmlNodeType.Element) {
+switch(idsReader.LocalName) {
+case "OccurrenceItemId":
+occurrenceReader=QS.GetReader("OccurrenceItemId");
+itemIds.Add((XXW)occurrenceReader.Read(idsReader.ReadSubtree()));
+SkipToEndElement(reader,"OccurrenceItemId");
+break;
+case "ItemId":
+itemIdReader=ItemIdReader.GetReader("ItemId");
+itemIds.Add((XXW)itemIdReader.Read(idsReader.ReadSubtree()));
+SkipToEndElement(reader,"ItemId");
+break;
+case "RecurringMasterItemId":
+recurringMasterReader=RS.GetReader("RecurringMasterItemId");
+itemIds.Add((XXW)recurringMasterReader.Read(idsReader.ReadSubtree()));
+SkipToEndElement(reader,"RecurringMasterItemId");
+break;
+case "RecurringMasterItemIdRanges":
+recurringRangesReader=LS.GetReader("RecurringMasterItemIdRanges");
+itemIds.Add((XXW)recurringRangesReader.Read(idsReader.ReadSubtree()));
+SkipToEndElement(reader,"RecurringMasterItemIdRanges");
+break;
+}
+}
+Advance(idsReader);
+}
+target.ItemIds=itemIds.ToArray();
+break;
+case "DeleteType":
+string deleteType=reader.ReadContentAsString();
+// DeleteType has no presence flag, unlike the three options below it.
+target.DeleteType=XZC.Parse(deleteType);
+break;
+case "SendMeetingCancellations":
+string cancellations=reader.ReadContentAsString();
+target.SendMeetingCancellations=CalendarItemCreateOrDeleteOperationTypeParser.Parse(cancellations);
+target.SendMeetingCancellationsSpecified=true;
+break;
+case "AffectedTaskOccurrences":
+string taskOccurrences=reader.ReadContentAsString();
+target.AffectedTaskOccurrences=MHC.Parse(taskOccurrences);
+target.AffectedTaskOccurrencesSpecified=true;
+break;
+case "SuppressReadReceipts":
+// ReadContentAsBoolean accepts "1", "0", "true" and "false"; SuppressReadReceiptsSpecified records that the value was sent.
+target.SuppressReadReceipts=reader.ReadContentAsBoolean();
+target.SuppressReadReceiptsSpecified=true;
+break;
+default:
+baseReader.Read(reader,target);
+break;
+}
+}
+if(NeedsAdvance) {
+Advance(reader);
+}
+more=HasMoreNodes(reader);
+}
+while(more);
+}
+}
+}

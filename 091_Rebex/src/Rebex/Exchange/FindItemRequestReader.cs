@@ -1,0 +1,153 @@
+using System;
+using System.Xml;
+using System.Collections.Generic;
+namespace Rebex.Exchange {
+internal class FindItemRequestReader:XmlObjectReader<LBY> {
+private BaseRequestReader baseReader;
+private LQC itemShapeReader;
+private HQC fractionalViewReader;
+private PQC indexedViewReader;
+private SQC contactsViewReader;
+private VQC calendarViewReader;
+private ZQC seekViewReader;
+private GroupByReader groupByReader;
+private DistinguishedGroupByReader distinguishedGroupByReader;
+private RestrictionReader restrictionReader;
+private FieldOrderReader fieldOrderReader;
+private DistinguishedFolderIdReader distinguishedFolderIdReader;
+private FolderIdReader folderIdReader;
+private QueryStringReader queryStringReader;
+public FindItemRequestReader(string name):base(name) {
+baseReader=BaseRequestReader.GetReader(null);
+}
+public static FindItemRequestReader GetReader(string name) {
+FindItemRequestReader instance=XmlReaderCache.Find<FindItemRequestReader>(name);
+if(instance==null) {
+instance=new FindItemRequestReader(name);
+XmlReaderCache.Add(instance);
+}
+return instance;
+}
+/// <summary>
+/// Item search: six view elements and two grouping elements share RJ and MR, so the last one in the
+/// document decides.
+/// </summary>
+public override void Read(XmlReader reader,LBY target) {
+if(IsAtStart(reader)) {
+Advance(reader);
+}
+bool more;
+do {
+if(reader.NodeType==XmlNodeType.Element||reader.NodeType==XmlNodeType.Attribute) {
+switch(reader.LocalName) {
+case "ItemShape":
+itemShapeReader=LQC.GetReader("ItemShape");
+target.ItemShape=itemShapeReader.Read(reader.ReadSubtree());
+SkipToEndElement(reader,"ItemShape");
+break;
+case "FractionalPageItemView":
+fractionalViewReader=HQC.GetReader("FractionalPageItemView");
+target.RJ=fractionalViewReader.Read(reader.ReadSubtree());
+SkipToEndElement(reader,"FractionalPageItemView");
+break;
+case "IndexedPageItemView":
+indexedViewReader=PQC.GetReader("IndexedPageItemView");
+target.RJ=indexedViewReader.Read(reader.ReadSubtree());
+SkipToEndElement(reader,"IndexedPageItemView");
+break;
+case "ContactsView":
+contactsViewReader=SQC.GetReader("ContactsView");
+target.RJ=contactsViewReader.Read(reader.ReadSubtree());
+SkipToEndElement(reader,"ContactsView");
+break;
+case "CalendarView":
+calendarViewReader=VQC.GetReader("CalendarView");
+target.RJ=calendarViewReader.Read(reader.ReadSubtree());
+SkipToEndElement(reader,"CalendarView");
+break;
+case "SeekToConditionPageItemView":
+seekViewReader=ZQC.GetReader("SeekToConditionPageItemView");
+target.RJ=seekViewReader.Read(reader.ReadSubtree());
+SkipToEndElement(reader,"SeekToConditionPageItemView");
+break;
+case "GroupBy":
+groupByReader=GroupByReader.GetReader("GroupBy");
+target.MR=groupByReader.Read(reader.ReadSubtree());
+SkipToEndElement(reader,"GroupBy");
+break;
+case "DistinguishedGroupBy":
+distinguishedGroupByReader=DistinguishedGroupByReader.GetReader("DistinguishedGroupBy");
+target.MR=distinguishedGroupByReader.Read(reader.ReadSubtree());
+SkipToEndElement(reader,"DistinguishedGroupBy");
+break;
+case "Restriction":
+restrictionReader=RestrictionReader.GetReader("Restriction");
+target.Restriction=restrictionReader.Read(reader.ReadSubtree());
+SkipToEndElement(reader,"Restriction");
+break;
+case "SortOrder":
+XmlReader sortReader=reader.ReadSubtree();
+List<LVY> fieldOrders=new List<LVY>();
+while(HasSubtreeNodes(sortReader)) {
+if(reader.NodeType==XmlNodeType.Element) {
+switch(sortReader.LocalName) {
+case "FieldOrder":
+fieldOrderReader=FieldOrderReader.GetReader("FieldOrder");
+fieldOrders.Add(fieldOrderReader.Read(sortReader.ReadSubtree()));
+SkipToEndElement(reader,"FieldOrder");
+break;
+}
+}
+Advance(sortReader);
+}
+target.SortOrder=fieldOrders.ToArray();
+break;
+case "ParentFolderIds":
+XmlReader foldersReader=reader.ReadSubtree();
+// Distinguished and ordinary folder ids are collected into one XDY array in document order; casts
+// assume each parser returns an XDY.
+List<XDY> folderIds=new List<XDY>();
+while(HasSubtreeNodes(foldersReader)) {
+if(reader.NodeType==XmlNodeType.Element) {
+switch(foldersReader.LocalName) {
+case "DistinguishedFolderId":
+distinguishedFolderIdReader=DistinguishedFolderIdReader.GetReader("DistinguishedFolderId");
+folderIds.Add((XDY)distinguishedFolderIdReader.Read(foldersReader.ReadSubtree()));
+SkipToEndElement(reader,"DistinguishedFolderId");
+break;
+case "FolderId":
+folderIdReader=FolderIdReader.GetReader("FolderId");
+folderIds.Add((XDY)folderIdReader.Read(foldersReader.ReadSubtree()));
+SkipToEndElement(reader,"FolderId");
+break;
+}
+}
+Advance(foldersReader);
+}
+// An empty ParentFolderIds still replaces ParentFolderIds, with an empty array.
+target.ParentFolderIds=folderIds.ToArray();
+break;
+case "QueryString":
+queryStringReader=QueryStringReader.GetReader("QueryString");
+target.QueryString=queryStringReader.Read(reader.ReadSubtree());
+SkipToEndElement(reader,"QueryString");
+break;
+// Unlike the conversation search, there is no flag here recording that Traversal was present.
+case "Traversal":
+string traversal=reader.ReadContentAsString();
+target.Traversal=ItemQueryTraversalTypeParser.Parse(traversal);
+break;
+default:
+baseReader.Read(reader,target);
+break;
+}
+}
+if(NeedsAdvance) {
+Advance(reader);
+}
+more=HasMoreNodes(reader);
+}
+while(more);
+}
+}
+}

@@ -1,0 +1,159 @@
+namespace Rebex.Exchange
+{
+	
+	/// <summary>
+	/// Writes an item query with traversal, item shape, view, grouping, restriction, sort order, parent folders and query string.
+	/// </summary>
+	internal class FindItemRequestSerializer : XmlObjectWriter<LBY>
+	{
+
+	
+		/// <summary>
+		/// Shared writer for the base part; the same instance serves every call of this singleton.
+		/// </summary>
+		private BaseRequestXmlWriter baseWriter;
+		private ItemShapeXmlWriter itemShapeWriter;
+		private FractionalPageViewXmlWriter fractionalPageItemViewWriter;
+		private IndexedPageViewXmlWriter indexedPageItemViewWriter;
+		private ContactsViewXmlWriter contactsViewWriter;
+		private CalendarViewXmlWriter calendarViewWriter;
+		private SeekToConditionPageViewXmlWriter seekToConditionPageItemViewWriter;
+		private GroupBySerializer groupByWriter;
+		private DistinguishedGroupBySerializer distinguishedGroupByWriter;
+		private RestrictionXmlWriter restrictionWriter;
+		private FieldOrderSerializer fieldOrderWriter;
+		private IBC distinguishedFolderIdWriter;
+		private HBC folderIdWriter;
+		private SearchOptionsSerializer queryStringWriter;
+	
+		/// <summary>
+		/// Initializes a new instance of the  <see cref="FindItemRequestSerializer"/> class.
+		/// </summary>
+		/// <param name="qname">qname</param>
+		/// <param name="ns">XML namespace.</param>
+		public FindItemRequestSerializer(string qname, string ns) : 
+				base(qname, ns)
+		{
+			// Passes no element name, so the base part gets no element of its own.
+			this.baseWriter = BaseRequestXmlWriter.GetWriter(null, ns);
+		}
+	
+		/// <summary>
+		/// Gets a singleton.
+		/// </summary>
+		public static FindItemRequestSerializer GetWriter(string qname, string ns)
+		{
+			// The cache key joins namespace and element name, so the same type with another name
+			// gets a separate writer.
+			var singletonId = $"{ns}/{qname}";
+			var singleton = XmlWriterCache.Find<FindItemRequestSerializer>(singletonId);
+			if (singleton == null)
+			{
+				singleton = new FindItemRequestSerializer(qname, ns);
+				XmlWriterCache.Add(singleton);
+			}
+			return singleton;
+		}
+	
+		/// <summary>
+		/// Writes the specified object to XML.
+		/// </summary>
+		/// <param name="writer">An <see cref="T:System.Xml.XmlWriter">XmlWriter</see> instance to write with..</param>
+		/// <param name="value">The object to write.</param>
+		public override void Write(System.Xml.XmlWriter writer, LBY value)
+		{
+			// With no element name only the content is written, and the caller supplies the
+			// enclosing element.
+			if (this.ElementName != null) writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), this.ElementName, XmlNamespace);
+			this.baseWriter.Write(writer, value);
+			// Unlike in FindConversationRequestSerializer, Traversal has no flag here and is always written, even when it holds
+			// the default value.
+			ValueWriter.Write(writer, (System.Enum)value.Traversal, "Traversal", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Attribute);
+			if (value.ItemShape != null)
+			{
+				this.itemShapeWriter = ItemShapeXmlWriter.GetWriter("ItemShape", "http://schemas.microsoft.com/exchange/services/2006/messages");
+				this.itemShapeWriter.Write(writer, value.ItemShape);
+			}
+			// The view is chosen by exact runtime type among five kinds; any other type, a
+			// subclass included, writes no view element. At most one of them matches.
+			if (value.RJ != null)
+			{
+				if (value.RJ.GetType() == typeof(RZY)) {
+					this.fractionalPageItemViewWriter = FractionalPageViewXmlWriter.GetWriter("FractionalPageItemView", "http://schemas.microsoft.com/exchange/services/2006/messages");
+					this.fractionalPageItemViewWriter.Write(writer, (RZY)(object)value.RJ);
+				}
+				if (value.RJ.GetType() == typeof(QZY)) {
+					this.indexedPageItemViewWriter = IndexedPageViewXmlWriter.GetWriter("IndexedPageItemView", "http://schemas.microsoft.com/exchange/services/2006/messages");
+					this.indexedPageItemViewWriter.Write(writer, (QZY)(object)value.RJ);
+				}
+				if (value.RJ.GetType() == typeof(AZY)) {
+					this.contactsViewWriter = ContactsViewXmlWriter.GetWriter("ContactsView", "http://schemas.microsoft.com/exchange/services/2006/messages");
+					this.contactsViewWriter.Write(writer, (AZY)(object)value.RJ);
+				}
+				if (value.RJ.GetType() == typeof(TZY)) {
+					this.calendarViewWriter = CalendarViewXmlWriter.GetWriter("CalendarView", "http://schemas.microsoft.com/exchange/services/2006/messages");
+					this.calendarViewWriter.Write(writer, (TZY)(object)value.RJ);
+				}
+				if (value.RJ.GetType() == typeof(JZY)) {
+					this.seekToConditionPageItemViewWriter = SeekToConditionPageViewXmlWriter.GetWriter("SeekToConditionPageItemView", "http://schemas.microsoft.com/exchange/services/2006/messages");
+					this.seekToConditionPageItemViewWriter.Write(writer, (JZY)(object)value.RJ);
+				}
+			}
+			// Grouping is written as either GroupBy or DistinguishedGroupBy, by exact type; any
+			// other type writes nothing.
+			if (value.MR != null)
+			{
+				if (value.MR.GetType() == typeof(GroupBy)) {
+					this.groupByWriter = GroupBySerializer.GetInstance("GroupBy", "http://schemas.microsoft.com/exchange/services/2006/messages");
+					this.groupByWriter.Write(writer, (GroupBy)(object)value.MR);
+				}
+				if (value.MR.GetType() == typeof(SVY)) {
+					this.distinguishedGroupByWriter = DistinguishedGroupBySerializer.GetInstance("DistinguishedGroupBy", "http://schemas.microsoft.com/exchange/services/2006/messages");
+					this.distinguishedGroupByWriter.Write(writer, (SVY)(object)value.MR);
+				}
+			}
+			if (value.Restriction != null)
+			{
+				this.restrictionWriter = RestrictionXmlWriter.GetWriter("Restriction", "http://schemas.microsoft.com/exchange/services/2006/messages");
+				this.restrictionWriter.Write(writer, value.Restriction);
+			}
+			// Sort keys are written in list order, so the position in the list sets their
+			// priority.
+			if (value.SortOrder != null)
+			{
+				writer.WriteStartElement("m", "SortOrder", "http://schemas.microsoft.com/exchange/services/2006/messages");
+				foreach (LVY item in value.SortOrder)
+				{
+					this.fieldOrderWriter = FieldOrderSerializer.GetInstance("FieldOrder", "http://schemas.microsoft.com/exchange/services/2006/types");
+					this.fieldOrderWriter.Write(writer, item);
+				}
+				writer.WriteEndElement();
+			}
+			// Only the exact types DistinguishedFolderId and MDY are written inside ParentFolderIds; any other item
+			// writes nothing.
+			if (value.ParentFolderIds != null)
+			{
+				writer.WriteStartElement("m", "ParentFolderIds", "http://schemas.microsoft.com/exchange/services/2006/messages");
+				foreach (XDY item in value.ParentFolderIds)
+				{
+					if (item.GetType() == typeof(DistinguishedFolderId)) {
+						this.distinguishedFolderIdWriter = IBC.GetWriter("DistinguishedFolderId", "http://schemas.microsoft.com/exchange/services/2006/types");
+						this.distinguishedFolderIdWriter.Write(writer, (DistinguishedFolderId)(object)item);
+					}
+					if (item.GetType() == typeof(MDY)) {
+						this.folderIdWriter = HBC.GetWriter("FolderId", "http://schemas.microsoft.com/exchange/services/2006/types");
+						this.folderIdWriter.Write(writer, (MDY)(object)item);
+					}
+				}
+				writer.WriteEndElement();
+			}
+			if (value.QueryString != null)
+			{
+				this.queryStringWriter = SearchOptionsSerializer.GetInstance("QueryString", "http://schemas.microsoft.com/exchange/services/2006/messages");
+				this.queryStringWriter.Write(writer, value.QueryString);
+			}
+			if (this.ElementName != null) writer.WriteEndElement();
+		}
+	}
+
+}

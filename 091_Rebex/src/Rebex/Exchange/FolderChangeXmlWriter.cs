@@ -1,0 +1,79 @@
+using System.Xml;
+namespace Rebex.Exchange
+{
+	/// <summary>
+	/// Writes a folder change: first the target folder id, then the ordered list of field updates.
+	/// </summary>
+	internal class FolderChangeXmlWriter : XmlObjectWriter<YZY>
+	{
+		private HBC folderIdWriter;
+		private IBC distinguishedFolderIdWriter;
+		private FolderChangeDescriptionSerializer deleteFieldWriter;
+		private SetFolderFieldSerializer appendFieldWriter;
+		private HLW setFieldWriter;
+		public FolderChangeXmlWriter(string elementName, string xmlNamespace) : base(elementName, xmlNamespace)
+		{
+		}
+		public static FolderChangeXmlWriter GetWriter(string elementName, string xmlNamespace)
+		{
+			FolderChangeXmlWriter instance = XmlWriterCache.Find<FolderChangeXmlWriter>(xmlNamespace + "/" + elementName);
+			if (instance == null)
+			{
+				instance = new FolderChangeXmlWriter(elementName, xmlNamespace);
+				XmlWriterCache.Add(instance);
+			}
+			return instance;
+		}
+		public override void Write(XmlWriter writer, YZY value)
+		{
+			if (ElementName != null)
+			{
+				writer.WriteStartElement(Rebex.Exchange.XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
+			}
+			// Exactly one of the two id forms is written, chosen by the exact runtime type of D.
+			if (value.D != null)
+			{
+				if (value.D.GetType() == typeof(MDY))
+				{
+					folderIdWriter = HBC.GetWriter("FolderId", "http://schemas.microsoft.com/exchange/services/2006/types");
+					folderIdWriter.Write(writer, (MDY)(object)value.D);
+				}
+				if (value.D.GetType() == typeof(DistinguishedFolderId))
+				{
+					distinguishedFolderIdWriter = IBC.GetWriter("DistinguishedFolderId", "http://schemas.microsoft.com/exchange/services/2006/types");
+					distinguishedFolderIdWriter.Write(writer, (DistinguishedFolderId)(object)value.D);
+				}
+			}
+			// A null Updates leaves out Updates, while an empty list writes an empty Updates element.
+			if (value.Updates != null)
+			{
+				writer.WriteStartElement("t", "Updates", "http://schemas.microsoft.com/exchange/services/2006/types");
+				// Updates keep their list order, and any update whose exact type is not listed is
+				// skipped.
+				foreach (BVY update in value.Updates)
+				{
+					if (update.GetType() == typeof(XVY))
+					{
+						deleteFieldWriter = FolderChangeDescriptionSerializer.GetInstance("DeleteFolderField", "http://schemas.microsoft.com/exchange/services/2006/types");
+						deleteFieldWriter.Write(writer, (XVY)(object)update);
+					}
+					if (update.GetType() == typeof(FVY))
+					{
+						appendFieldWriter = SetFolderFieldSerializer.GetInstance("AppendToFolderField", "http://schemas.microsoft.com/exchange/services/2006/types");
+						appendFieldWriter.Write(writer, (FVY)(object)update);
+					}
+					if (update.GetType() == typeof(MVY))
+					{
+						setFieldWriter = HLW.GetWriter("SetFolderField", "http://schemas.microsoft.com/exchange/services/2006/types");
+						setFieldWriter.Write(writer, (MVY)(object)update);
+					}
+				}
+				writer.WriteEndElement();
+			}
+			if (ElementName != null)
+			{
+				writer.WriteEndElement();
+			}
+		}
+	}
+}

@@ -1,0 +1,79 @@
+namespace Rebex.Exchange
+{
+	
+	/// <summary>
+	/// Writes an attachment shape and attachment identifiers.
+	/// </summary>
+	internal class GetAttachmentRequestSerializer : XmlObjectWriter<YBY>
+	{
+
+	
+		/// <summary>
+		/// Shared writer for the base part; the same instance serves every call of this singleton.
+		/// </summary>
+		private BaseRequestXmlWriter baseWriter;
+		private FGW attachmentShapeWriter;
+		private BPC attachmentIdWriter;
+	
+		/// <summary>
+		/// Initializes a new instance of the  <see cref="GetAttachmentRequestSerializer"/> class.
+		/// </summary>
+		/// <param name="qname">qname</param>
+		/// <param name="ns">XML namespace.</param>
+		public GetAttachmentRequestSerializer(string qname, string ns) : 
+				base(qname, ns)
+		{
+			// Passes no element name, so the base part gets no element of its own.
+			this.baseWriter = BaseRequestXmlWriter.GetWriter(null, ns);
+		}
+	
+		/// <summary>
+		/// Gets a singleton.
+		/// </summary>
+		public static GetAttachmentRequestSerializer GetWriter(string qname, string ns)
+		{
+			// The cache key joins namespace and element name, so the same type with another name
+			// gets a separate writer.
+			var singletonId = $"{ns}/{qname}";
+			var singleton = XmlWriterCache.Find<GetAttachmentRequestSerializer>(singletonId);
+			if (singleton == null)
+			{
+				singleton = new GetAttachmentRequestSerializer(qname, ns);
+				XmlWriterCache.Add(singleton);
+			}
+			return singleton;
+		}
+	
+		/// <summary>
+		/// Writes the specified object to XML.
+		/// </summary>
+		/// <param name="writer">An <see cref="T:System.Xml.XmlWriter">XmlWriter</see> instance to write with..</param>
+		/// <param name="value">The object to write.</param>
+		public override void Write(System.Xml.XmlWriter writer, YBY value)
+		{
+			// With no element name only the content is written, and the caller supplies the
+			// enclosing element.
+			if (this.ElementName != null) writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), this.ElementName, XmlNamespace);
+			this.baseWriter.Write(writer, value);
+			// The shape must come before the identifiers; a null shape leaves it out.
+			if (value.AttachmentShape != null)
+			{
+				this.attachmentShapeWriter = FGW.GetWriter("AttachmentShape", "http://schemas.microsoft.com/exchange/services/2006/messages");
+				this.attachmentShapeWriter.Write(writer, value.AttachmentShape);
+			}
+			// A null list leaves out AttachmentIds, while an empty list writes an empty wrapper.
+			if (value.AttachmentIds != null)
+			{
+				writer.WriteStartElement("m", "AttachmentIds", "http://schemas.microsoft.com/exchange/services/2006/messages");
+				foreach (YMW item in value.AttachmentIds)
+				{
+					this.attachmentIdWriter = BPC.GetWriter("AttachmentId", "http://schemas.microsoft.com/exchange/services/2006/types");
+					this.attachmentIdWriter.Write(writer, item);
+				}
+				writer.WriteEndElement();
+			}
+			if (this.ElementName != null) writer.WriteEndElement();
+		}
+	}
+
+}

@@ -1,0 +1,73 @@
+namespace Rebex.Exchange
+{
+	
+	/// <summary>
+	/// Writes a list of token requests.
+	/// </summary>
+	internal class GetClientAccessTokenRequestSerializer : XmlObjectWriter<WBY>
+	{
+
+	
+		/// <summary>
+		/// Shared writer for the base part; the same instance serves every call of this singleton.
+		/// </summary>
+		private BaseRequestXmlWriter baseWriter;
+		private BGW tokenRequestWriter;
+	
+		/// <summary>
+		/// Initializes a new instance of the  <see cref="GetClientAccessTokenRequestSerializer"/> class.
+		/// </summary>
+		/// <param name="qname">qname</param>
+		/// <param name="ns">XML namespace.</param>
+		public GetClientAccessTokenRequestSerializer(string qname, string ns) : 
+				base(qname, ns)
+		{
+			// Passes no element name, so the base part gets no element of its own.
+			this.baseWriter = BaseRequestXmlWriter.GetWriter(null, ns);
+		}
+	
+		/// <summary>
+		/// Gets a singleton.
+		/// </summary>
+		public static GetClientAccessTokenRequestSerializer GetWriter(string qname, string ns)
+		{
+			// The cache key joins namespace and element name, so the same type with another name
+			// gets a separate writer.
+			var singletonId = $"{ns}/{qname}";
+			var singleton = XmlWriterCache.Find<GetClientAccessTokenRequestSerializer>(singletonId);
+			if (singleton == null)
+			{
+				singleton = new GetClientAccessTokenRequestSerializer(qname, ns);
+				XmlWriterCache.Add(singleton);
+			}
+			return singleton;
+		}
+	
+		/// <summary>
+		/// Writes the specified object to XML.
+		/// </summary>
+		/// <param name="writer">An <see cref="T:System.Xml.XmlWriter">XmlWriter</see> instance to write with..</param>
+		/// <param name="value">The object to write.</param>
+		public override void Write(System.Xml.XmlWriter writer, WBY value)
+		{
+			// With no element name only the content is written, and the caller supplies the
+			// enclosing element.
+			if (this.ElementName != null) writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), this.ElementName, XmlNamespace);
+			this.baseWriter.Write(writer, value);
+			// A null list leaves out TokenRequests, while an empty list writes an empty wrapper;
+			// each entry is a TokenRequest in the types namespace.
+			if (value.TokenRequests != null)
+			{
+				writer.WriteStartElement("m", "TokenRequests", "http://schemas.microsoft.com/exchange/services/2006/messages");
+				foreach (WVY item in value.TokenRequests)
+				{
+					this.tokenRequestWriter = BGW.GetWriter("TokenRequest", "http://schemas.microsoft.com/exchange/services/2006/types");
+					this.tokenRequestWriter.Write(writer, item);
+				}
+				writer.WriteEndElement();
+			}
+			if (this.ElementName != null) writer.WriteEndElement();
+		}
+	}
+
+}

@@ -1,0 +1,122 @@
+using System;
+using System.Collections.Generic;
+using System.Xml;
+
+namespace Rebex.Exchange
+{
+	/// <summary>
+	/// Reads an item lookup into a BBY-like FBY: the shape plus a mixed list of item identifiers.
+	/// </summary>
+	internal class GetItemRequestReader : XmlObjectReader<FBY>
+	{
+		// Fields
+		private BaseRequestReader baseReader;
+		private LQC itemShapeReader;
+		private QS occurrenceItemIdReader;
+		private RS recurringMasterItemIdReader;
+		private LS recurringMasterRangesReader;
+		private ItemIdReader itemIdReader;
+
+		public GetItemRequestReader(String elementName) : base(elementName)
+		{
+			this.baseReader = BaseRequestReader.GetReader(null);
+		}
+
+		public new static GetItemRequestReader GetReader(String elementName)
+		{
+			GetItemRequestReader instance = XmlReaderCache.Find<GetItemRequestReader>(elementName);
+			if (instance == null)
+			{
+				instance = new GetItemRequestReader(elementName);
+				XmlReaderCache.Add(instance);
+			}
+			return instance;
+		}
+
+		public override void Read(XmlReader reader, FBY target)
+		{
+			if (IsAtStart(reader))
+				Advance(reader);
+
+			do
+			{
+				if (reader.NodeType == XmlNodeType.Element || reader.NodeType == XmlNodeType.Attribute)
+				{
+					switch(reader.LocalName)
+					{
+						case "ItemShape":
+						{
+							itemShapeReader = LQC.GetReader("ItemShape");
+							target.ItemShape = itemShapeReader.Read(reader.ReadSubtree());
+							SkipToEndElement(reader, "ItemShape");
+							break;
+						}
+
+						case "ItemIds":
+						{
+							XmlReader idsReader = reader.ReadSubtree();
+							// All four id kinds are cast to XXW and kept in one array in document
+							// order. A consumer has to check each entry's runtime type.
+							List<XXW> ids = new List<XXW>();
+							while (HasSubtreeNodes(idsReader))
+							{
+								if (reader.NodeType == XmlNodeType.Element)
+								{
+									// Unknown id elements inside ItemIds are skipped without
+									// adding an entry.
+									switch(idsReader.LocalName)
+									{
+										case "OccurrenceItemId":
+										{
+											occurrenceItemIdReader = QS.GetReader("OccurrenceItemId");
+											ids.Add((XXW)occurrenceItemIdReader.Read(idsReader.ReadSubtree()));
+											SkipToEndElement(reader, "OccurrenceItemId");
+											break;
+										}
+
+										case "RecurringMasterItemId":
+										{
+											recurringMasterItemIdReader = RS.GetReader("RecurringMasterItemId");
+											ids.Add((XXW)recurringMasterItemIdReader.Read(idsReader.ReadSubtree()));
+											SkipToEndElement(reader, "RecurringMasterItemId");
+											break;
+										}
+
+										case "RecurringMasterItemIdRanges":
+										{
+											recurringMasterRangesReader = LS.GetReader("RecurringMasterItemIdRanges");
+											ids.Add((XXW)recurringMasterRangesReader.Read(idsReader.ReadSubtree()));
+											SkipToEndElement(reader, "RecurringMasterItemIdRanges");
+											break;
+										}
+
+										case "ItemId":
+										{
+											itemIdReader = ItemIdReader.GetReader("ItemId");
+											ids.Add((XXW)itemIdReader.Read(idsReader.ReadSubtree()));
+											SkipToEndElement(reader, "ItemId");
+											break;
+										}
+									}
+								}
+								Advance(idsReader);
+							}
+							// An empty ItemIds yields an empty array. If the element is absent, ItemIds
+							// keeps its earlier value.
+							target.ItemIds = ids.ToArray();
+							break;
+						}
+
+						default:
+						{
+							baseReader.Read(reader, target);
+							break;
+						}
+					}
+				}
+				if (NeedsAdvance)
+					Advance(reader);
+			} while (HasMoreNodes(reader));
+		}
+	} // (class) GetItemRequestReader
+} // (ns) Rebex.Exchange

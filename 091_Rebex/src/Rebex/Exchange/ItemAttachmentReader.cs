@@ -1,0 +1,114 @@
+using System;
+using System.Xml;
+
+namespace Rebex.Exchange {
+
+	/// <summary>
+	/// Reads an item attachment: the embedded item of whichever kind appears, otherwise common
+	/// attachment fields via AttachmentReader.
+	/// </summary>
+	internal class ItemAttachmentReader : XmlObjectReader<BWY> {
+		private  AttachmentReader baseParser;
+		private  MeetingMessageReader meetingMessageParser;
+		private  MeetingCancellationReader meetingCancellationParser;
+		private  CalendarItemReader calendarItemParser;
+		private  ContactReader contactParser;
+		private  ItemReader itemParser;
+		private  DB meetingResponseParser;
+		private  CB meetingRequestParser;
+		private  MessageReader messageParser;
+		private  YB postItemParser;
+		private  OB taskParser;
+
+		// Constructor
+
+		public ItemAttachmentReader(string name) : base(name) {
+			this.baseParser = AttachmentReader.GetReader(null);
+		}
+		
+		// Static factory method
+
+		public static ItemAttachmentReader GetReader(string name) {
+			ItemAttachmentReader parser = (ItemAttachmentReader)XmlReaderCache.Find<ItemAttachmentReader>(name);
+			if (parser == null) {
+				parser = new ItemAttachmentReader(name);
+				XmlReaderCache.Add(parser);
+			}
+			return parser;
+		}
+
+		// Attribute mapping
+
+		public override void Read(XmlReader reader, BWY target) {
+
+			if (IsAtStart(reader)) Advance(reader);
+			do {
+				if (reader.NodeType == XmlNodeType.Element || reader.NodeType == XmlNodeType.Attribute) {
+					// Every item kind writes the same field M, so if several appear the last one
+					// read wins.
+					switch (reader.LocalName) {
+					case "MeetingMessage":
+						meetingMessageParser = MeetingMessageReader.GetReader("MeetingMessage");
+					    // Each kind is read from its own subtree by the cached reader for that
+					    // element name; SkipToEndElement then moves past the end tag so sibling elements are
+					    // still seen.
+					    target.M = meetingMessageParser.Read(reader.ReadSubtree());
+                        SkipToEndElement(reader, "MeetingMessage");						
+						break;
+					case "MeetingCancellation":
+						meetingCancellationParser = MeetingCancellationReader.GetReader("MeetingCancellation");
+					    target.M = meetingCancellationParser.Read(reader.ReadSubtree());
+                        SkipToEndElement(reader, "MeetingCancellation");						
+						break;
+					case "CalendarItem":
+						calendarItemParser = CalendarItemReader.GetReader("CalendarItem");
+					    target.M = calendarItemParser.Read(reader.ReadSubtree());
+                        SkipToEndElement(reader, "CalendarItem");						
+						break;
+					case "Contact":
+						this.contactParser = ContactReader.GetReader("Contact");
+					    target.M = this.contactParser.Read(reader.ReadSubtree());
+                        SkipToEndElement(reader, "Contact");						
+						break;
+					case "Item":
+						itemParser = ItemReader.GetReader("Item");
+					    target.M = itemParser.Read(reader.ReadSubtree());
+                        SkipToEndElement(reader, "Item");						
+						break;
+					case "MeetingResponse":
+						meetingResponseParser = DB.GetReader("MeetingResponse");
+					    target.M = meetingResponseParser.Read(reader.ReadSubtree());
+                        SkipToEndElement(reader, "MeetingResponse");						
+						break;
+					case "MeetingRequest":
+						meetingRequestParser = CB.GetReader("MeetingRequest");
+					    target.M = meetingRequestParser.Read(reader.ReadSubtree());
+                        SkipToEndElement(reader, "MeetingRequest");						
+						break;
+					case "Message":
+						messageParser = MessageReader.GetReader("Message");
+					    target.M = messageParser.Read(reader.ReadSubtree());
+                        SkipToEndElement(reader, "Message");						
+						break;
+					case "PostItem":
+						postItemParser = YB.GetReader("PostItem");
+					    target.M = postItemParser.Read(reader.ReadSubtree());
+                        SkipToEndElement(reader, "PostItem");						
+						break;
+					case "Task":
+						taskParser = OB.GetReader("Task");
+					    target.M = taskParser.Read(reader.ReadSubtree());
+                        SkipToEndElement(reader, "Task");						
+						break;
+					// Names not listed as item kinds are treated as common attachment fields such
+					// as Name or Size.
+					default:
+						baseParser.Read(reader, target);
+						break;
+					}
+				}
+				if (NeedsAdvance) Advance(reader);
+			} while (HasMoreNodes(reader));
+		}
+	}
+}

@@ -1,0 +1,101 @@
+using System.Xml;
+using System.Xml.Serialization;
+
+namespace Rebex.Exchange
+{
+    /// <summary>
+    /// Reads a rule condition as a single choice: D holds the value and C records which element it
+    /// came from.
+    /// </summary>
+    internal class ProtectionRuleConditionReader : XmlObjectReader<ProtectionRuleCondition>
+    {
+        private ProtectionRuleSenderDepartmentsReader senderDepartmentsReader;
+        private ProtectionRuleAndReader andReader;
+        private ProtectionRuleRecipientIsReader recipientIsReader;
+
+        public ProtectionRuleConditionReader(string elementName)
+            : base(elementName)
+        {
+        }
+
+        public static ProtectionRuleConditionReader GetReader(string elementName)
+        {
+            ProtectionRuleConditionReader instance = XmlReaderCache.Find<ProtectionRuleConditionReader>(elementName);
+            if (instance == null)
+            {
+                instance = new ProtectionRuleConditionReader(elementName);
+                XmlReaderCache.Add(instance);
+            }
+            return instance;
+        }
+
+        public override void Read(XmlReader reader, ProtectionRuleCondition target)
+        {
+            if (IsAtStart(reader))
+            {
+                Advance(reader);
+            }
+            do
+            {
+                if (reader.NodeType == XmlNodeType.Element || reader.NodeType == XmlNodeType.Attribute)
+                {
+                    string localName;
+                    if ((localName = reader.LocalName) != null)
+                    {
+                        // If several choice elements appear, the last one wins, because each
+                        // branch overwrites both D and C.
+                        if (localName == "True")
+                        {
+                            // An empty True or AllInternal element leaves both D and C unchanged,
+                            // so the choice stays unset.
+                            if (!reader.IsEmptyElement)
+                            {
+                                reader.Read();
+                                string value = reader.Value;
+                                target.D = value;
+                                target.C = ItemChoiceType.True;
+                            }
+                        }
+                        else if (localName == "SenderDepartments")
+                        {
+                            senderDepartmentsReader = ProtectionRuleSenderDepartmentsReader.GetReader("SenderDepartments");
+                            target.D = senderDepartmentsReader.Read(reader.ReadSubtree());
+                            SkipToEndElement(reader, "SenderDepartments");
+                            // The choice kind is set only after the sub-reader has returned.
+                            target.C = ItemChoiceType.SenderDepartments;
+                        }
+                        else if (localName == "AllInternal")
+                        {
+                            if (!reader.IsEmptyElement)
+                            {
+                                reader.Read();
+                                string value2 = reader.Value;
+                                target.D = value2;
+                                target.C = ItemChoiceType.AllInternal;
+                            }
+                        }
+                        else if (localName == "And")
+                        {
+                            andReader = ProtectionRuleAndReader.GetReader("And");
+                            target.D = andReader.Read(reader.ReadSubtree());
+                            SkipToEndElement(reader, "And");
+                            target.C = ItemChoiceType.And;
+                        }
+                        else if (localName == "RecipientIs")
+                        {
+                            recipientIsReader = ProtectionRuleRecipientIsReader.GetReader("RecipientIs");
+                            target.D = recipientIsReader.Read(reader.ReadSubtree());
+                            SkipToEndElement(reader, "RecipientIs");
+                            target.C = ItemChoiceType.RecipientIs;
+                        }
+                    }
+                }
+                if (NeedsAdvance)
+                {
+                    Advance(reader);
+                }
+            }
+            while (HasMoreNodes(reader));
+        }
+    }
+}

@@ -1,0 +1,153 @@
+using Rebex;
+using System.Runtime.CompilerServices;
+using System.Xml;
+
+namespace Rebex.Exchange
+{
+    /// <summary>
+    /// Writes a recurrence as one pattern element followed by one range element. Each branch is
+    /// chosen by an exact runtime type match.
+    /// </summary>
+    internal class RecurrenceXmlWriter : XmlObjectWriter<HOY>
+    {
+        private AbsoluteYearlyRecurrenceSerializer absoluteYearlyWriter;
+
+        private RelativeYearlyRecurrenceSerializer relativeYearlyWriter;
+
+        private FirstRegeneratingPatternSerializer yearlyRegenerationWriter;
+
+        private AbsoluteMonthlyRecurrenceSerializer absoluteMonthlyWriter;
+
+        private DailyRecurrenceSerializer dailyWriter;
+
+        private FourthRegeneratingPatternSerializer dailyRegenerationWriter;
+
+        private SecondRegeneratingPatternSerializer monthlyRegenerationWriter;
+
+        private RelativeMonthlyRecurrenceSerializer relativeMonthlyWriter;
+
+        private WeeklyRecurrenceSerializer weeklyWriter;
+
+        private ThirdRegeneratingPatternSerializer weeklyRegenerationWriter;
+
+        private NoEndRecurrenceSerializer noEndWriter;
+
+        private EndDateRecurrenceSerializer endDateWriter;
+
+        private NumberedRecurrenceSerializer numberedWriter;
+
+        /// <summary>
+        /// No sub-writers are built here; each one is fetched from the cache when its branch runs.
+        /// </summary>
+        public RecurrenceXmlWriter(string name, string ns) : base(name, ns)
+        {
+        }
+
+        /// <summary>
+        /// Cached per ns + "/" + name.
+        /// </summary>
+        public static RecurrenceXmlWriter GetWriter(string name, string ns)
+        {
+            RecurrenceXmlWriter instance = (RecurrenceXmlWriter)XmlWriterCache.Find<RecurrenceXmlWriter>(ns + "/" + name);
+            if (instance == null)
+            {
+                instance = new RecurrenceXmlWriter(name, ns);
+                XmlWriterCache.Add(instance);
+            }
+            return instance;
+        }
+
+        public override void Write(XmlWriter writer, HOY value)
+        {
+            if (ElementName != null)
+            {
+                writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
+            }
+            // A null pattern writes no pattern element, and the range can still be written.
+            if (value.property_Recurrence != null)
+            {
+                // GetType() == typeof(...) matches exact types only, so a subclass of any listed
+                // type matches no branch and writes nothing. At most one branch fires, because a
+                // value has a single runtime type.
+                if (value.property_Recurrence.GetType() == typeof(AbsoluteYearlyRecurrence))
+                {
+                    absoluteYearlyWriter = AbsoluteYearlyRecurrenceSerializer.GetInstance("AbsoluteYearlyRecurrence", "http://schemas.microsoft.com/exchange/services/2006/types");
+                    // The cast through object compiles regardless of the property's declared type.
+                    // It always succeeds here because the type was just checked.
+                    absoluteYearlyWriter.Write(writer, (AbsoluteYearlyRecurrence)(object)value.property_Recurrence);
+                }
+                if (value.property_Recurrence.GetType() == typeof(RelativeYearlyRecurrence))
+                {
+                    relativeYearlyWriter = RelativeYearlyRecurrenceSerializer.GetInstance("RelativeYearlyRecurrence", "http://schemas.microsoft.com/exchange/services/2006/types");
+                    relativeYearlyWriter.Write(writer, (RelativeYearlyRecurrence)(object)value.property_Recurrence);
+                }
+                if (value.property_Recurrence.GetType() == typeof(QYY))
+                {
+                    yearlyRegenerationWriter = FirstRegeneratingPatternSerializer.GetInstance("YearlyRegeneration", "http://schemas.microsoft.com/exchange/services/2006/types");
+                    yearlyRegenerationWriter.Write(writer, (QYY)(object)value.property_Recurrence);
+                }
+                if (value.property_Recurrence.GetType() == typeof(AbsoluteMonthlyRecurrence))
+                {
+                    absoluteMonthlyWriter = AbsoluteMonthlyRecurrenceSerializer.GetInstance("AbsoluteMonthlyRecurrence", "http://schemas.microsoft.com/exchange/services/2006/types");
+                    absoluteMonthlyWriter.Write(writer, (AbsoluteMonthlyRecurrence)(object)value.property_Recurrence);
+                }
+                if (value.property_Recurrence.GetType() == typeof(DailyRecurrence))
+                {
+                    dailyWriter = DailyRecurrenceSerializer.GetInstance("DailyRecurrence", "http://schemas.microsoft.com/exchange/services/2006/types");
+                    dailyWriter.Write(writer, (DailyRecurrence)(object)value.property_Recurrence);
+                }
+                if (value.property_Recurrence.GetType() == typeof(GYY))
+                {
+                    dailyRegenerationWriter = FourthRegeneratingPatternSerializer.GetInstance("DailyRegeneration", "http://schemas.microsoft.com/exchange/services/2006/types");
+                    dailyRegenerationWriter.Write(writer, (GYY)(object)value.property_Recurrence);
+                }
+                if (value.property_Recurrence.GetType() == typeof(KYY))
+                {
+                    monthlyRegenerationWriter = SecondRegeneratingPatternSerializer.GetInstance("MonthlyRegeneration", "http://schemas.microsoft.com/exchange/services/2006/types");
+                    monthlyRegenerationWriter.Write(writer, (KYY)(object)value.property_Recurrence);
+                }
+                if (value.property_Recurrence.GetType() == typeof(RelativeMonthlyRecurrence))
+                {
+                    relativeMonthlyWriter = RelativeMonthlyRecurrenceSerializer.GetInstance("RelativeMonthlyRecurrence", "http://schemas.microsoft.com/exchange/services/2006/types");
+                    relativeMonthlyWriter.Write(writer, (RelativeMonthlyRecurrence)(object)value.property_Recurrence);
+                }
+                if (value.property_Recurrence.GetType() == typeof(WeeklyRecurrence))
+                {
+                    weeklyWriter = WeeklyRecurrenceSerializer.GetInstance("WeeklyRecurrence", "http://schemas.microsoft.com/exchange/services/2006/types");
+                    weeklyWriter.Write(writer, (WeeklyRecurrence)(object)value.property_Recurrence);
+                }
+                if (value.property_Recurrence.GetType() == typeof(UYY))
+                {
+                    weeklyRegenerationWriter = ThirdRegeneratingPatternSerializer.GetInstance("WeeklyRegeneration", "http://schemas.microsoft.com/exchange/services/2006/types");
+                    weeklyRegenerationWriter.Write(writer, (UYY)(object)value.property_Recurrence);
+                }
+            }
+            // The range is written after the pattern, and this order matches the element sequence.
+            // A null range writes no range element.
+            if (value.property_RecurrenceRange != null)
+            {
+                // The same exact-type rule applies: a type not listed writes no range element.
+                if (value.property_RecurrenceRange.GetType() == typeof(NoEndRecurrence))
+                {
+                    noEndWriter = NoEndRecurrenceSerializer.GetInstance("NoEndRecurrence", "http://schemas.microsoft.com/exchange/services/2006/types");
+                    noEndWriter.Write(writer, (NoEndRecurrence)(object)value.property_RecurrenceRange);
+                }
+                if (value.property_RecurrenceRange.GetType() == typeof(EndDateRecurrence))
+                {
+                    endDateWriter = EndDateRecurrenceSerializer.GetInstance("EndDateRecurrence", "http://schemas.microsoft.com/exchange/services/2006/types");
+                    endDateWriter.Write(writer, (EndDateRecurrence)(object)value.property_RecurrenceRange);
+                }
+                if (value.property_RecurrenceRange.GetType() == typeof(NumberedRecurrence))
+                {
+                    numberedWriter = NumberedRecurrenceSerializer.GetInstance("NumberedRecurrence", "http://schemas.microsoft.com/exchange/services/2006/types");
+                    numberedWriter.Write(writer, (NumberedRecurrence)(object)value.property_RecurrenceRange);
+                }
+            }
+            // Closes only what was opened above.
+            if (ElementName != null)
+            {
+                writer.WriteEndElement();
+            }
+        }
+    }
+}

@@ -1,0 +1,49 @@
+using Rebex;
+using System.Runtime.CompilerServices;
+using System.Xml;
+
+namespace Rebex.Exchange
+{
+    /// <summary>
+    /// Adds no fields; it writes the base fields, wrapped only if a name is set.
+    /// </summary>
+    internal class RemoveItemXmlWriter : XmlObjectWriter<RemoveItem>
+    {
+        private ResponseObjectXmlWriter baseWriter;
+
+        /// <summary>
+        /// The unnamed base writer emits its content inline.
+        /// </summary>
+        public RemoveItemXmlWriter(string name, string ns) : base(name, ns)
+        {
+            baseWriter = ResponseObjectXmlWriter.GetObjectXmlWriter(null, ns);
+        }
+
+        /// <summary>
+        /// Cached per ns + "/" + name.
+        /// </summary>
+        public static RemoveItemXmlWriter GetWriter(string name, string ns)
+        {
+            RemoveItemXmlWriter instance = (RemoveItemXmlWriter)XmlWriterCache.Find<RemoveItemXmlWriter>(ns + "/" + name);
+            if (instance == null)
+            {
+                instance = new RemoveItemXmlWriter(name, ns);
+                XmlWriterCache.Add(instance);
+            }
+            return instance;
+        }
+
+        public override void Write(XmlWriter writer, RemoveItem value)
+        {
+            if (ElementName != null)
+            {
+                writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
+            }
+            baseWriter.Write(writer, value);
+            if (ElementName != null)
+            {
+                writer.WriteEndElement();
+            }
+        }
+    }
+}

@@ -1,0 +1,87 @@
+using System.Xml;
+using System.Collections.Generic;
+namespace Rebex.Exchange {
+internal class SendItemRequestReader:XmlObjectReader<NBY> {
+private BaseRequestReader baseReader;
+private RS recurringMasterReader;
+private LS recurringRangesReader;
+private ItemIdReader itemIdReader;
+private QS occurrenceReader;
+private XX savedFolderReader;
+public SendItemRequestReader(string name):base(name) {
+baseReader=BaseRequestReader.GetReader(null);
+}
+public static SendItemRequestReader GetReader(string name) {
+SendItemRequestReader instance=XmlReaderCache.Find<SendItemRequestReader>(name);
+if(instance==null) {
+instance=new SendItemRequestReader(name);
+XmlReaderCache.Add(instance);
+}
+return instance;
+}
+/// <summary>
+/// Send request: the four id kinds are collected into one XXW array, keeping their mixed document
+/// order.
+/// </summary>
+public override void Read(XmlReader reader,NBY target) {
+if(IsAtStart(reader)) {
+Advance(reader);
+}
+do {
+if(reader.NodeType==XmlNodeType.Element||reader.NodeType==XmlNodeType.Attribute) {
+switch(reader.LocalName) {
+case "ItemIds":
+XmlReader idsReader=reader.ReadSubtree();
+List<XXW> itemIds=new List<XXW>();
+while(HasSubtreeNodes(idsReader)) {
+if(reader.NodeType==XmlNodeType.Element) {
+switch(idsReader.LocalName) {
+case "RecurringMasterItemId":
+recurringMasterReader=RS.GetReader("RecurringMasterItemId");
+itemIds.Add((XXW)recurringMasterReader.Read(idsReader.ReadSubtree()));
+SkipToEndElement(reader,"RecurringMasterItemId");
+break;
+case "RecurringMasterItemIdRanges":
+recurringRangesReader=LS.GetReader("RecurringMasterItemIdRanges");
+itemIds.Add((XXW)recurringRangesReader.Read(idsReader.ReadSubtree()));
+SkipToEndElement(reader,"RecurringMasterItemIdRanges");
+break;
+case "ItemId":
+itemIdReader=ItemIdReader.GetReader("ItemId");
+itemIds.Add((XXW)itemIdReader.Read(idsReader.ReadSubtree()));
+SkipToEndElement(reader,"ItemId");
+break;
+case "OccurrenceItemId":
+occurrenceReader=QS.GetReader("OccurrenceItemId");
+itemIds.Add((XXW)occurrenceReader.Read(idsReader.ReadSubtree()));
+SkipToEndElement(reader,"OccurrenceItemId");
+break;
+}
+}
+Advance(idsReader);
+}
+target.ItemIds=itemIds.ToArray();
+break;
+case "SavedItemFolderId":
+savedFolderReader=XX.GetReader("SavedItemFolderId");
+target.SavedItemFolderId=savedFolderReader.Read(reader.ReadSubtree());
+SkipToEndElement(reader,"SavedItemFolderId");
+break;
+case "SaveItemToFolder":
+// ReadContentAsBoolean follows XML Schema rules, so both "1" and "true" set CQ, and any other text
+// throws.
+target.SaveItemToFolder=reader.ReadContentAsBoolean();
+break;
+default:
+baseReader.Read(reader,target);
+break;
+}
+}
+if(NeedsAdvance) {
+Advance(reader);
+}
+}
+while(HasMoreNodes(reader));
+}
+}
+}

@@ -1,0 +1,113 @@
+using System.Xml;
+namespace Rebex.Exchange
+{
+	/// <summary>
+	/// Writes an item set-field update: the base update fields come first, then the single item
+	/// element that matches.
+	/// </summary>
+	internal class SetItemFieldSerializer : XmlObjectWriter<CZY>
+	{
+		private ItemChangeDescriptionSerializer baseWriter;
+		private MessageXmlWriter messageWriter;
+		private CalendarItemXmlWriter calendarItemWriter;
+		private ContactXmlWriter contactWriter;
+		private DistributionListXmlWriter distributionListWriter;
+		private ItemXmlWriter itemWriter;
+		private MeetingCancellationXmlWriter meetingCancellationWriter;
+		private MeetingMessageXmlWriter meetingMessageWriter;
+		private MeetingRequestXmlWriter meetingRequestWriter;
+		private MeetingResponseXmlWriter meetingResponseWriter;
+		private PostItemXmlWriter postItemWriter;
+		private TaskXmlWriter taskWriter;
+		public SetItemFieldSerializer(string elementName, string xmlNamespace) : base(elementName, xmlNamespace)
+		{
+			baseWriter = ItemChangeDescriptionSerializer.GetInstance(null, xmlNamespace);
+		}
+		public static SetItemFieldSerializer GetWriter(string elementName, string xmlNamespace)
+		{
+			SetItemFieldSerializer instance = XmlWriterCache.Find<SetItemFieldSerializer>(xmlNamespace + "/" + elementName);
+			if (instance == null)
+			{
+				instance = new SetItemFieldSerializer(elementName, xmlNamespace);
+				XmlWriterCache.Add(instance);
+			}
+			return instance;
+		}
+		public override void Write(XmlWriter writer, CZY value)
+		{
+			if (ElementName != null)
+			{
+				writer.WriteStartElement(Rebex.Exchange.XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
+			}
+			// Base fields must come before the item element, because the child order in the XML
+			// follows the call order.
+			baseWriter.Write(writer, (PVY)value);
+			if (value.C != null)
+			{
+				// Only an exact type match writes the item, so a derived type that is not listed
+				// produces no item element.
+				if (value.C.GetType() == typeof(TWY))
+				{
+					messageWriter = MessageXmlWriter.GetWriter("Message", "http://schemas.microsoft.com/exchange/services/2006/types");
+					messageWriter.Write(writer, (TWY)(object)value.C);
+				}
+				if (value.C.GetType() == typeof(CalendarItem))
+				{
+					calendarItemWriter = CalendarItemXmlWriter.GetObjectXmlWriter("CalendarItem", "http://schemas.microsoft.com/exchange/services/2006/types");
+					calendarItemWriter.Write(writer, (CalendarItem)(object)value.C);
+				}
+				if (value.C.GetType() == typeof(TOY))
+				{
+					contactWriter = ContactXmlWriter.GetWriter("Contact", "http://schemas.microsoft.com/exchange/services/2006/types");
+					contactWriter.Write(writer, (TOY)(object)value.C);
+				}
+				if (value.C.GetType() == typeof(DistributionList))
+				{
+					distributionListWriter = DistributionListXmlWriter.GetWriter("DistributionList", "http://schemas.microsoft.com/exchange/services/2006/types");
+					distributionListWriter.Write(writer, (DistributionList)(object)value.C);
+				}
+				// This is the plain item type, so it needs no cast, because C is already of that
+				// type.
+				if (value.C.GetType() == typeof(AWY))
+				{
+					itemWriter = ItemXmlWriter.GetWriter("Item", "http://schemas.microsoft.com/exchange/services/2006/types");
+					itemWriter.WriteObject(writer, value.C);
+				}
+				if (value.C.GetType() == typeof(MeetingCancellation))
+				{
+					meetingCancellationWriter = MeetingCancellationXmlWriter.GetWriter("MeetingCancellation", "http://schemas.microsoft.com/exchange/services/2006/types");
+					meetingCancellationWriter.Write(writer, (MeetingCancellation)(object)value.C);
+				}
+				if (value.C.GetType() == typeof(MeetingMessage))
+				{
+					meetingMessageWriter = MeetingMessageXmlWriter.GetWriter("MeetingMessage", "http://schemas.microsoft.com/exchange/services/2006/types");
+					meetingMessageWriter.Write(writer, (MeetingMessage)(object)value.C);
+				}
+				if (value.C.GetType() == typeof(MeetingRequest))
+				{
+					meetingRequestWriter = MeetingRequestXmlWriter.GetWriter("MeetingRequest", "http://schemas.microsoft.com/exchange/services/2006/types");
+					meetingRequestWriter.Write(writer, (MeetingRequest)(object)value.C);
+				}
+				if (value.C.GetType() == typeof(MeetingResponse))
+				{
+					meetingResponseWriter = MeetingResponseXmlWriter.GetWriter("MeetingResponse", "http://schemas.microsoft.com/exchange/services/2006/types");
+					meetingResponseWriter.Write(writer, (MeetingResponse)(object)value.C);
+				}
+				if (value.C.GetType() == typeof(PostItem))
+				{
+					postItemWriter = PostItemXmlWriter.GetWriter("PostItem", "http://schemas.microsoft.com/exchange/services/2006/types");
+					postItemWriter.Write(writer, (PostItem)(object)value.C);
+				}
+				if (value.C.GetType() == typeof(ZOY))
+				{
+					taskWriter = TaskXmlWriter.GetWriter("Task", "http://schemas.microsoft.com/exchange/services/2006/types");
+					taskWriter.Write(writer, (ZOY)(object)value.C);
+				}
+			}
+			if (ElementName != null)
+			{
+				writer.WriteEndElement();
+			}
+		}
+	}
+}

@@ -1,0 +1,66 @@
+using System;
+using System.Xml;
+
+namespace Rebex.Exchange
+{
+	/// <summary>
+	/// Reads a request whose single own element is EmailAddress.
+	/// </summary>
+	internal class UnpinTeamMailboxRequestReader : Rebex.Exchange.XmlObjectReader<Rebex.Exchange.VPY>
+	{
+		private Rebex.Exchange.BaseRequestReader baseSerializer;
+
+		private Rebex.Exchange.JZ emailAddressSerializer;
+
+		public UnpinTeamMailboxRequestReader(string name) : base(name)
+		{
+			this.baseSerializer = Rebex.Exchange.BaseRequestReader.GetReader(null);
+		}
+
+		public static Rebex.Exchange.UnpinTeamMailboxRequestReader GetReader(string name)
+		{
+			Rebex.Exchange.UnpinTeamMailboxRequestReader instance = Rebex.Exchange.XmlReaderCache.Find<Rebex.Exchange.UnpinTeamMailboxRequestReader>(name);
+			if (instance == null)
+			{
+				instance = new Rebex.Exchange.UnpinTeamMailboxRequestReader(name);
+				Rebex.Exchange.XmlReaderCache.Add(instance);
+			}
+			return instance;
+		}
+
+		public override void Read(XmlReader reader, Rebex.Exchange.VPY request)
+		{
+			if (base.IsAtStart(reader))
+			{
+				base.Advance(reader);
+			}
+			while (true)
+			{
+				if (reader.NodeType == XmlNodeType.Element || reader.NodeType == XmlNodeType.Attribute)
+				{
+					string localName;
+					if ((localName = reader.LocalName) != null && localName == "EmailAddress")
+					{
+						this.emailAddressSerializer = Rebex.Exchange.JZ.GetReader("EmailAddress");
+						// EmailAddress is parsed from its own subtree by the JZ reader registered
+						// under that name; any other element goes to BaseRequestReader.
+						request.MA = this.emailAddressSerializer.Read(reader.ReadSubtree());
+						base.SkipToEndElement(reader, "EmailAddress");
+					}
+					else
+					{
+						this.baseSerializer.Read(reader, request);
+					}
+				}
+				if (NeedsAdvance)
+				{
+					base.Advance(reader);
+				}
+				if (!base.HasMoreNodes(reader))
+				{
+					break;
+				}
+			}
+		}
+	}
+}
