@@ -41,14 +41,14 @@ namespace Rebex.Net
                 // The client public value is mpint-formatted once. The same bytes are sent to the
                 // server and later written into the exchange hash.
                 clientContrib = FormatMpInt(bf_dh.Encrypt(new byte[0]));
-                AEO initPacket = new AEO(clientContrib);
+                KexDhInitMessage initPacket = new KexDhInitMessage(clientContrib);
                 session.WritePacket(initPacket, true);
 
-                byte[] responsePacket = session.ReadPacket((byte)BNO.L);
-                TEO reply = new TEO(responsePacket, 0, responsePacket.Length, EncodingTools.ASCII);
-                sshSignResult = reply.BO();
-                hostKeyBytes = reply.FO();
-                serverContrib = reply.IO();
+                byte[] responsePacket = session.ReadPacket((byte)SshMessageNumber.L);
+                KexDhReplyMessage reply = new KexDhReplyMessage(responsePacket, 0, responsePacket.Length, EncodingTools.ASCII);
+                sshSignResult = reply.GetSignature();
+                hostKeyBytes = reply.GetHostKey();
+                serverContrib = reply.GetServerValue();
                 // Decrypting the server value yields the shared secret, which is mpint-formatted
                 // before it seeds the deriver.
                 byte[] serverContribResult = FormatMpInt(bf_dh.Decrypt(serverContrib));

@@ -35,14 +35,14 @@ namespace Rebex.Net
                 // The public point is sent as a plain string, not an mpint, and enters the
                 // exchange hash unformatted.
                 clientContrib = bf_ecdh.GetPublicKey();
-                AEO initPacket = new AEO(clientContrib);
+                KexDhInitMessage initPacket = new KexDhInitMessage(clientContrib);
                 session.WritePacket(initPacket, true);
 
-                byte[] responsePacket = session.ReadPacket((byte)BNO.L);
-                TEO reply = new TEO(responsePacket, 0, responsePacket.Length, EncodingTools.ASCII);
-                sshHostKey = reply.FO();
-                serverContrib = reply.IO();
-                sshSignResult = reply.BO();
+                byte[] responsePacket = session.ReadPacket((byte)SshMessageNumber.L);
+                KexDhReplyMessage reply = new KexDhReplyMessage(responsePacket, 0, responsePacket.Length, EncodingTools.ASCII);
+                sshHostKey = reply.GetHostKey();
+                serverContrib = reply.GetServerValue();
+                sshSignResult = reply.GetSignature();
 
                 KeyMaterialDeriver deriver = bf_ecdh.GetKeyMaterialDeriver(serverContrib);
 				// Two derivers are possible. One exposes the raw shared secret, which is fed to

@@ -17,9 +17,9 @@ namespace Rebex.Net
 	/// </para>
 	/// </summary>
 	// The *Impl methods below (readable names: O.FindItem, _helper, RunInTransaction) repeat the *Core methods of
-	// Ews.5.cs, which are built: they stay out under EWS_READABLE_IMPL and the public methods call the *Core ones
-	// inside WG. Built from the readable part: UnpackItemChanges, UnpackFolderChange, CopyPageViewInfo, QueryFolderInfo
-	// and FindFolderImpl (4 arguments), the helpers Ews.5.cs calls as IG, UL, CL, QL and JL. SearchItems/Search stay out under EWS_SEARCH_EXPRESSIONS (EwsSearchParameter, ews.7.cs).
+	// Ews.CoreMethods.cs, which are built: they stay out under EWS_READABLE_IMPL and the public methods call the *Core ones
+	// inside RunOperation. Built from the readable part: UnpackItemChanges, UnpackFolderChange, CopyPageViewInfo, QueryFolderInfo
+	// and FindFolderImpl (4 arguments), the helpers Ews.CoreMethods.cs calls. SearchItems/Search stay out under EWS_SEARCH_EXPRESSIONS (EwsSearchParameter.cs).
 	public partial class Ews : NetworkSession, ISslNetworkSession
 	{
 #if EWS_READABLE_IMPL
@@ -48,8 +48,8 @@ namespace Rebex.Net
 
 			// Every public entry point checks arguments before CheckComputational, so bad
 			// arguments throw before the session state is checked.
-			CU();
-			return WG("GetItemInfo", () => GetItemInfoCore(itemId, fields));
+			CheckAuthenticated();
+			return RunOperation("GetItemInfo", () => GetItemInfoCore(itemId, fields));
 		}
 
 #if EWS_READABLE_IMPL
@@ -75,8 +75,8 @@ namespace Rebex.Net
 		{
 			if (itemId == null) { throw new ArgumentNullException("itemId", "Id cannot be null."); }
 
-			CU();
-			return WG("GetMessageInfo", () => GetMessageInfoCore(itemId));
+			CheckAuthenticated();
+			return RunOperation("GetMessageInfo", () => GetMessageInfoCore(itemId));
 		}
 
 #if EWS_READABLE_IMPL
@@ -105,8 +105,8 @@ namespace Rebex.Net
 		{
 			if (itemId == null) { throw new ArgumentNullException("itemId", "Id cannot be null."); }
 
-			CU();
-			return WG("GetMessageInfo", () => GetMessageInfoCore(itemId, fields));
+			CheckAuthenticated();
+			return RunOperation("GetMessageInfo", () => GetMessageInfoCore(itemId, fields));
 		}
 
 #if EWS_READABLE_IMPL
@@ -140,8 +140,8 @@ namespace Rebex.Net
 			// maxChangesCount has to be at least 1, and zero or negative values are rejected here.
 			if (maxChangesCount <= 0) { throw new ArgumentOutOfRangeException("maxChangesCount", "MaxChangesCount have to be greater than zero."); }
 
-			CU();
-			return WG("GetUpdatedItems", () => GetItemsUpdatedCore(folderId, fields, maxChangesCount, checkpoint));
+			CheckAuthenticated();
+			return RunOperation("GetUpdatedItems", () => GetItemsUpdatedCore(folderId, fields, maxChangesCount, checkpoint));
 		}
 
 #if EWS_READABLE_IMPL
@@ -214,14 +214,14 @@ namespace Rebex.Net
 
 					case Exchange.ItemsChoiceType2.Delete:
 						Exchange.HQY deleted = (Exchange.HQY)changes.D[i];
-						info.Deleted.Add(new EwsItemId(deleted.D.D, deleted.D.C));
+						info.Deleted.Add(new EwsItemId(deleted.D.Id, deleted.D.ChangeKey));
 						break;
 
 					case Exchange.ItemsChoiceType2.ReadFlagChange:
 						Exchange.PQY readFlagMessage = (Exchange.PQY)changes.D[i];
 						// A read-flag change carries only the id and the new flag value, not a
 						// full item.
-						info.ReadFlagChanged.Add(new EwsItemReadFlagInfo(new EwsItemId(readFlagMessage.D.D, readFlagMessage.D.C), readFlagMessage.C));
+						info.ReadFlagChanged.Add(new EwsItemReadFlagInfo(new EwsItemId(readFlagMessage.D.Id, readFlagMessage.D.ChangeKey), readFlagMessage.IsRead));
 						break;
 
 					// An unknown change kind fails the whole batch instead of being dropped
@@ -245,8 +245,8 @@ namespace Rebex.Net
 			if (filePath == null) { throw new ArgumentNullException("filePath", "Path cannot be null."); }
 			if (filePath.Length == 0) { throw new ArgumentException("Path cannot be empty.", "filePath"); }
 
-			CU();
-			WG("GetItem", () => ExportItemToFileCore(itemId, filePath, format));
+			CheckAuthenticated();
+			RunOperation("GetItem", () => ExportItemToFileCore(itemId, filePath, format));
 		}
 
 #if EWS_READABLE_IMPL
@@ -288,7 +288,7 @@ namespace Rebex.Net
 					}
 
 					Exchange.NETr props = _helper.EwsPropertyElement(format);
-					Exchange.YSY item = (Exchange.YSY)GetItems(_helper.EwsItemId(id), Exchange.DefaultShapeNamesType.IdOnly, props).C[0];
+					Exchange.ExportItemsResponse item = (Exchange.ExportItemsResponse)GetItems(_helper.EwsItemId(id), Exchange.DefaultShapeNamesType.IdOnly, props).C[0];
 
 					// extract message body from response
 					if (props.A.Length == 0)
@@ -332,8 +332,8 @@ namespace Rebex.Net
 			if (itemId == null) { throw new ArgumentNullException("itemId", "Id cannot be null."); }
 			if (output == null) { throw new ArgumentNullException("output", "Stream cannot be null."); }
 			if (!output.CanWrite) { throw new ArgumentException("Stream is not writable.", "output"); }
-			CU();
-			WG("GetItem", () => ExportItemToStreamCore(itemId, output, format));
+			CheckAuthenticated();
+			RunOperation("GetItem", () => ExportItemToStreamCore(itemId, output, format));
 		}
 
 #if EWS_READABLE_IMPL
@@ -352,8 +352,8 @@ namespace Rebex.Net
 					else
 					{
 						Exchange.NETr props = _helper.EwsPropertyElement(format);
-						Exchange.YSY item =
-							(Exchange.YSY)GetItems(_helper.EwsItemId(id), Exchange.DefaultShapeNamesType.IdOnly, props).C[0];
+						Exchange.ExportItemsResponse item =
+							(Exchange.ExportItemsResponse)GetItems(_helper.EwsItemId(id), Exchange.DefaultShapeNamesType.IdOnly, props).C[0];
 
 						// extract message body from response
 						if (props.A.Length == 0)
@@ -396,8 +396,8 @@ namespace Rebex.Net
 			if (filePath == null) { throw new ArgumentNullException("filePath", "Path cannot be null."); }
 			if (filePath.Length == 0) { throw new ArgumentException("Path cannot be empty.", "filePath"); }
 
-			CU();
-			WG("GetMessage", () => ExportMimeMessageCore(itemId, filePath));
+			CheckAuthenticated();
+			RunOperation("GetMessage", () => ExportMimeMessageCore(itemId, filePath));
 		}
 
 #if EWS_READABLE_IMPL
@@ -433,7 +433,7 @@ namespace Rebex.Net
 
 				// IdOnly plus an explicit MIME content property keeps the response down to the id
 				// and the MIME body.
-				Exchange.YSY msg = (Exchange.YSY)GetItems(_helper.EwsItemId(id), Exchange.DefaultShapeNamesType.IdOnly, Exchange.NETr.CreateMimeContent(Exchange.DefaultShapeNamesType.AllProperties)).C[0];
+				Exchange.ExportItemsResponse msg = (Exchange.ExportItemsResponse)GetItems(_helper.EwsItemId(id), Exchange.DefaultShapeNamesType.IdOnly, Exchange.NETr.CreateMimeContent(Exchange.DefaultShapeNamesType.AllProperties)).C[0];
 
 				// extract mime data from response
 				if (msg.f == null)
@@ -473,8 +473,8 @@ namespace Rebex.Net
 			if (output == null) { throw new ArgumentNullException("output", "Stream cannot be null."); }
 			if (!output.CanWrite) { throw new ArgumentException("Stream is not writable.", "output"); }
 
-			CU();
-			WG("GetMessage", () => ExportMimeMessageCore(itemId, output));
+			CheckAuthenticated();
+			RunOperation("GetMessage", () => ExportMimeMessageCore(itemId, output));
 		}
 
 #if EWS_READABLE_IMPL
@@ -489,7 +489,7 @@ namespace Rebex.Net
 				}
 				else
 				{
-					Exchange.YSY msg = (Exchange.YSY)GetItems(_helper.EwsItemId(id), Exchange.DefaultShapeNamesType.IdOnly, Exchange.NETr.CreateMimeContent(Exchange.DefaultShapeNamesType.AllProperties)).C[0];
+					Exchange.ExportItemsResponse msg = (Exchange.ExportItemsResponse)GetItems(_helper.EwsItemId(id), Exchange.DefaultShapeNamesType.IdOnly, Exchange.NETr.CreateMimeContent(Exchange.DefaultShapeNamesType.AllProperties)).C[0];
 
 					// extract mime data from response
 					if (msg.f == null)
@@ -527,8 +527,8 @@ namespace Rebex.Net
 		{
 			if (itemId == null) { throw new ArgumentNullException("itemId"); }
 
-			CU();
-			return WG("GetMailMessage", () => GetMailMessageCore(itemId));
+			CheckAuthenticated();
+			return RunOperation("GetMailMessage", () => GetMailMessageCore(itemId));
 		}
 
 #if EWS_READABLE_IMPL
@@ -544,7 +544,7 @@ namespace Rebex.Net
 					}
 
 					// get message with mime body
-					Exchange.YSY msg = (Exchange.YSY)GetItems(_helper.EwsItemId(id), Exchange.DefaultShapeNamesType.IdOnly, Exchange.NETr.CreateMimeContent(Exchange.DefaultShapeNamesType.AllProperties)).C[0];
+					Exchange.ExportItemsResponse msg = (Exchange.ExportItemsResponse)GetItems(_helper.EwsItemId(id), Exchange.DefaultShapeNamesType.IdOnly, Exchange.NETr.CreateMimeContent(Exchange.DefaultShapeNamesType.AllProperties)).C[0];
 
 					// extract mime data
 					string mime;
@@ -581,8 +581,8 @@ namespace Rebex.Net
 		{
 			if (itemId == null) { throw new ArgumentNullException("itemId"); }
 
-			CU();
-			return WG("GetMimeMessage", () => GetMimeMessageCore(itemId));
+			CheckAuthenticated();
+			return RunOperation("GetMimeMessage", () => GetMimeMessageCore(itemId));
 		}
 
 #if EWS_READABLE_IMPL
@@ -597,8 +597,8 @@ namespace Rebex.Net
 						return GetItemsMimeContent(id, _helper.GetMimeMessage);
 					}
 
-					Exchange.YSY msg =
-						(Exchange.YSY)GetItems(_helper.EwsItemId(id), Exchange.DefaultShapeNamesType.IdOnly, Exchange.NETr.CreateMimeContent(Exchange.DefaultShapeNamesType.AllProperties)).C[0];
+					Exchange.ExportItemsResponse msg =
+						(Exchange.ExportItemsResponse)GetItems(_helper.EwsItemId(id), Exchange.DefaultShapeNamesType.IdOnly, Exchange.NETr.CreateMimeContent(Exchange.DefaultShapeNamesType.AllProperties)).C[0];
 
 					string mime;
 
@@ -695,8 +695,8 @@ namespace Rebex.Net
 				}
 			}
 
-			CU();
-			return WG("GetItemList", () => GetItemsCore(folderId, fields, pageView));
+			CheckAuthenticated();
+			return RunOperation("GetItemList", () => GetItemsCore(folderId, fields, pageView));
 		}
 
 #if EWS_READABLE_IMPL
@@ -832,29 +832,29 @@ namespace Rebex.Net
 		}
 #endif
 
-		private static void CopyPageViewInfo(EwsPageViewResult result, Exchange.NGY info)
+		private static void CopyPageViewInfo(EwsPageViewResult result, Exchange.FindItemParent info)
 		{
 			// Each value is copied only when its presence flag is set. A value the server did not
 			// send keeps the default of EwsPageViewResult.
-			if (info.R)
+			if (info.AbsoluteDenominatorSpecified)
 			{
-				result.NextDenominator = info.J;
+				result.NextDenominator = info.AbsoluteDenominator;
 			}
-			if (info.O)
+			if (info.IndexedPagingOffsetSpecified)
 			{
-				result.NextOffset = info.C;
+				result.NextOffset = info.IndexedPagingOffset;
 			}
-			if (info.U)
+			if (info.IncludesLastItemInRangeSpecified)
 			{
-				result.IsLastPage = info.Q;
+				result.IsLastPage = info.IncludesLastItemInRange;
 			}
-			if (info.T)
+			if (info.NumeratorOffsetSpecified)
 			{
-				result.NextNumerator = info.A;
+				result.NextNumerator = info.NumeratorOffset;
 			}
-			if (info.N)
+			if (info.TotalItemsInViewSpecified)
 			{
-				result.ItemsTotal = info.L;
+				result.ItemsTotal = info.TotalItemsInView;
 			}
 		}
 
@@ -924,8 +924,8 @@ namespace Rebex.Net
 				}
 			}
 
-			CU();
-			return WG("GetMessageList", () => GetMessagesCore(folderId, fields, pageView));
+			CheckAuthenticated();
+			return RunOperation("GetMessageList", () => GetMessagesCore(folderId, fields, pageView));
 		}
 
 #if EWS_READABLE_IMPL
@@ -1097,8 +1097,8 @@ namespace Rebex.Net
 				throw new ArgumentNullException("condition");
 			}
 
-			CU();
-			return WG("SearchItems", () => GetItemsCore(folderId, fields, pageView, condition));
+			CheckAuthenticated();
+			return RunOperation("SearchItems", () => GetItemsCore(folderId, fields, pageView, condition));
 		}
 #endif
 
@@ -1292,8 +1292,8 @@ namespace Rebex.Net
 				throw new ArgumentNullException("condition");
 			}
 
-			CU();
-			return WG("Search", () => GetMessagesCore(folderId, fields, pageView, condition));
+			CheckAuthenticated();
+			return RunOperation("Search", () => GetMessagesCore(folderId, fields, pageView, condition));
 		}
 #endif
 #if EWS_READABLE_IMPL
@@ -1406,8 +1406,8 @@ namespace Rebex.Net
 			if (parentId == null) { throw new ArgumentNullException("parentId"); }
 			if (string.IsNullOrEmpty(name)) { throw new ArgumentException("Folder name cannot be null or empty.", "name"); }
 
-			CU();
-			return WG("FolderExists", () => FolderExistsCore(parentId, name));
+			CheckAuthenticated();
+			return RunOperation("FolderExists", () => FolderExistsCore(parentId, name));
 		}
 
 #if EWS_READABLE_IMPL
@@ -1431,7 +1431,7 @@ namespace Rebex.Net
 			if (id == null) { throw new ArgumentNullException("id"); }
 
 			// This overload checks only for null before running the query.
-			return WG("FolderExists", () => CheckFolderExistsCore(id));
+			return RunOperation("FolderExists", () => CheckFolderExistsCore(id));
 		}
 
 #if EWS_READABLE_IMPL
@@ -1457,8 +1457,8 @@ namespace Rebex.Net
 			if (parentId == null) { throw new ArgumentNullException("parentId"); }
 			if (string.IsNullOrEmpty(name)) { throw new ArgumentException("Folder name cannot be null or empty.", "name"); }
 
-			CU();
-			return WG("FindFolder", () => GetFolderInfoCore(parentId, EwsTraversalScope.Shallow, name));
+			CheckAuthenticated();
+			return RunOperation("FindFolder", () => GetFolderInfoCore(parentId, EwsTraversalScope.Shallow, name));
 		}
 
 #if EWS_READABLE_IMPL
@@ -1473,36 +1473,36 @@ namespace Rebex.Net
 		private EwsFolderInfo FindFolderImpl(EwsFolderId id, EwsTraversalScope traversal, string name, Exchange.DefaultShapeNamesType datails)
 		{
 			// set to get only matching folders
-			Exchange.UZY folderDetails = new Exchange.UZY
+			Exchange.ResponseShape folderDetails = new Exchange.ResponseShape
 			{
-				D = datails,
+				BaseShape = datails,
 			};
 
 			// define what to search and how to filter out results
 			Exchange.AFY request = new Exchange.AFY()
 			{
-				BJ = OU(id),
-				YJ = folderDetails,
-				IR = Rebex.Net.KE.D(traversal),
+				ParentFolderIds = ToNativeFolderIds(id),
+				FolderShape = folderDetails,
+				Traversal = Rebex.Net.EwsEnumConversions.ToFolderTraversal(traversal),
 			};
 			// The search is restricted to folders whose display name matches name, so a shallow
 			// search returns at most that one child.
 			Exchange.PathToUnindexedField displayNameField = EwsSearchParameterHelper.CreateLeftSide(Exchange.UnindexedFieldURIType.folderDisplayName);
 			Exchange.ConstantValue nameConstant = EwsSearchParameterHelper.CreateConstant(name);
-			request.ER = new Exchange.UKY();
-			request.ER.D = EwsSearchParameterHelper.Equal(displayNameField, nameConstant);
+			request.Restriction = new Exchange.Restriction();
+			request.Restriction.D = EwsSearchParameterHelper.Equal(displayNameField, nameConstant);
 
 			// do the search
-			Exchange.ALY response = PU<Exchange.ALY>(O.VO(request));
+			Exchange.ALY response = GetResponseMessage<Exchange.ALY>(soapClient.FindFolder(request));
 
 			// check whether there is any results
-			if (response.RO == null)
+			if (response.RootFolder == null)
 			{
 				// seam that the response is empty
 				return null;
 			}
 
-			Exchange.XQY[] folders = response.RO.D;
+			Exchange.XQY[] folders = response.RootFolder.Folders;
 
 			// No match returns null, which FolderExists relies on. More than one match counts as
 			// an unexpected response.
@@ -1517,7 +1517,7 @@ namespace Rebex.Net
 			else
 			{
 				Exchange.XQY info = folders[0];
-				return new EwsFolderInfo(info.A, info);
+				return new EwsFolderInfo(info.DisplayName, info);
 			}
 		}
 
@@ -1531,8 +1531,8 @@ namespace Rebex.Net
 		{
 			if (folderId == null) { throw new ArgumentNullException("folderId"); }
 
-			CU();
-			return WG("GetFolderInfo", () => GetFolderInfoCore(folderId, Exchange.DefaultShapeNamesType.AllProperties));
+			CheckAuthenticated();
+			return RunOperation("GetFolderInfo", () => GetFolderInfoCore(folderId, Exchange.DefaultShapeNamesType.AllProperties));
 		}
 
 #if EWS_READABLE_IMPL
@@ -1546,33 +1546,33 @@ namespace Rebex.Net
 
 		private EwsFolderInfo QueryFolderInfo(EwsFolderId id, Exchange.DefaultShapeNamesType details)
 		{
-			Exchange.UZY folderDetails = new Exchange.UZY
+			Exchange.ResponseShape folderDetails = new Exchange.ResponseShape
 			{
-				D = details,
+				BaseShape = details,
 			};
 
 			Exchange.QFY request = new Exchange.QFY
 			{
-				DY = OU(id),
-				YJ = folderDetails,
+				FolderIds = ToNativeFolderIds(id),
+				FolderShape = folderDetails,
 			};
 
-			Exchange.JLY response = PU<Exchange.JLY>(O.HO(request));
+			Exchange.JLY response = GetResponseMessage<Exchange.JLY>(soapClient.GetFolder(request));
 
 			// GetFolder has to return exactly one folder, and zero or several both throw. A
 			// missing folder therefore surfaces as an exception, not null.
-			if (response.YA == null || response.YA.Length == 0)
+			if (response.Folders == null || response.Folders.Length == 0)
 			{
 				throw new EwsException("No folder in response.", EwsExceptionStatus.UnexpectedResponse);
 			}
-			else if (response.YA.Length > 1)
+			else if (response.Folders.Length > 1)
 			{
 				throw new EwsException("Too many folders in response.", EwsExceptionStatus.UnexpectedResponse);
 			}
 			else
 			{
-				Exchange.XQY info = response.YA[0];
-				return new EwsFolderInfo(info.A, info);
+				Exchange.XQY info = response.Folders[0];
+				return new EwsFolderInfo(info.DisplayName, info);
 			}
 		}
 
@@ -1589,8 +1589,8 @@ namespace Rebex.Net
 		{
 			if (folderId == null) { throw new ArgumentNullException("folderId"); }
 
-			CU();
-			return WG("GetUpdatedFolders", () => GetFoldersUpdatedCore(folderId, checkpoint));
+			CheckAuthenticated();
+			return RunOperation("GetUpdatedFolders", () => GetFoldersUpdatedCore(folderId, checkpoint));
 		}
 
 #if EWS_READABLE_IMPL
@@ -1633,7 +1633,7 @@ namespace Rebex.Net
 					case Exchange.ItemsChoiceType1.Create:
 					case Exchange.ItemsChoiceType1.Update:
 						Exchange.FQY innerInfo = (Exchange.FQY)changes.D[i];
-						EwsFolderInfo folder = new EwsFolderInfo(innerInfo.D.A, innerInfo.D);
+						EwsFolderInfo folder = new EwsFolderInfo(innerInfo.D.DisplayName, innerInfo.D);
 						// Created and updated folders are unpacked the same way, and only the
 						// destination list differs.
 						if (changes.C[i] == Exchange.ItemsChoiceType1.Create)
@@ -1648,7 +1648,7 @@ namespace Rebex.Net
 
 					case Exchange.ItemsChoiceType1.Delete:
 						Exchange.OUY deleted = (Exchange.OUY)changes.D[i];
-						info.Deleted.Add(new EwsFolderId(deleted.D.D, deleted.D.C));
+						info.Deleted.Add(new EwsFolderId(deleted.D.Id, deleted.D.ChangeKey));
 						break;
 
 					default:
@@ -1691,8 +1691,8 @@ namespace Rebex.Net
 		{
 			if (folderId == null) { throw new ArgumentNullException("folderId"); }
 
-			CU();
-			return WG("GetFolderList", () => (IList<EwsFolderInfo>)ListSubFoldersCore(folderId, traversingMode));
+			CheckAuthenticated();
+			return RunOperation("GetFolderList", () => (IList<EwsFolderInfo>)ListSubFoldersCore(folderId, traversingMode));
 		}
 
 #if EWS_READABLE_IMPL
@@ -1741,10 +1741,10 @@ namespace Rebex.Net
 					{
 						BJ = _helper.FolderIds(null, restricted, id),
 						YJ = folderDetails,
-						IR = Rebex.Net.KE.D(traversingMode),
+						IR = Rebex.Net.EwsEnumConversions.D(traversingMode),
 					};
 
-					Exchange.ALY response = PU<Exchange.ALY>(O.VO(request));
+					Exchange.ALY response = GetResponseMessage<Exchange.ALY>(O.VO(request));
 
 					// A response without a folder container throws. An empty container gives an
 					// empty list.
@@ -1789,8 +1789,8 @@ namespace Rebex.Net
 		public EwsFolderId GetFolderId(EwsFolderId folderId)
 		{
 			if (folderId == null) { throw new ArgumentNullException("folderId"); }
-			CU();
-			return WG("GetFolderId", () => GetFolderIdCore(folderId));
+			CheckAuthenticated();
+			return RunOperation("GetFolderId", () => GetFolderIdCore(folderId));
 		}
 
 #if EWS_READABLE_IMPL
@@ -1823,11 +1823,11 @@ namespace Rebex.Net
 				// 'real' folder: get its id
 				Exchange.QFY request = new Exchange.QFY()
 				{
-					DY = OU(id),
+					DY = ToNativeFolderIds(id),
 					YJ = new Exchange.UZY() { D = Exchange.DefaultShapeNamesType.IdOnly },
 				};
 
-				Exchange.JLY response = PU<Exchange.JLY>(O.HO(request));
+				Exchange.JLY response = GetResponseMessage<Exchange.JLY>(O.HO(request));
 
 				if (response.YA == null || response.YA.Length == 0)
 				{
@@ -1860,8 +1860,8 @@ namespace Rebex.Net
 			if (folderId == null) { throw new ArgumentNullException("folderId"); }
 			if (item == null) { throw new ArgumentNullException("info"); }
 
-			CU();
-			return WG("StoreItem", () => CreateItemCore(folderId, item));
+			CheckAuthenticated();
+			return RunOperation("StoreItem", () => CreateItemCore(folderId, item));
 		}
 
 #if EWS_READABLE_IMPL
@@ -1913,8 +1913,8 @@ namespace Rebex.Net
 			if (folderId == null) { throw new ArgumentNullException("folderId"); }
 			if (message == null) { throw new ArgumentNullException("message"); }
 
-			CU();
-			return WG("StoreMessage", () => StoreMailMessageCore(folderId, message));
+			CheckAuthenticated();
+			return RunOperation("StoreMessage", () => StoreMailMessageCore(folderId, message));
 		}
 
 #if EWS_READABLE_IMPL
@@ -1984,8 +1984,8 @@ namespace Rebex.Net
 			if (folderId == null) { throw new ArgumentNullException("folderId"); }
 			if (message == null) { throw new ArgumentNullException("message"); }
 
-			CU();
-			return WG("StoreMessage", () => StoreMimeMessageCore(folderId, message));
+			CheckAuthenticated();
+			return RunOperation("StoreMessage", () => StoreMimeMessageCore(folderId, message));
 		}
 
 #if EWS_READABLE_IMPL
@@ -2062,7 +2062,7 @@ namespace Rebex.Net
 				}
 			}
 
-			WG("ProvisionHeaders", () => CheckProvisioning(headers));
+			RunOperation("ProvisionHeaders", () => CheckProvisioning(headers));
 		}
 
 #if EWS_READABLE_IMPL
@@ -2149,8 +2149,8 @@ namespace Rebex.Net
 		{
 			if (message == null) { throw new ArgumentNullException("message", "Message to send cannot be null."); }
 
-			CU();
-			WG("SendMessage", () => SendMailMessageCore(message, saveFolderId));
+			CheckAuthenticated();
+			RunOperation("SendMessage", () => SendMailMessageCore(message, saveFolderId));
 		}
 
 #if EWS_READABLE_IMPL
@@ -2234,8 +2234,8 @@ namespace Rebex.Net
 		{
 			if (message == null) { throw new ArgumentNullException("message", "Message to send cannot be null."); }
 
-			CU();
-			WG("SendMessage", () => SendMimeMessageCore(message, saveFolderId));
+			CheckAuthenticated();
+			RunOperation("SendMessage", () => SendMimeMessageCore(message, saveFolderId));
 		}
 
 #if EWS_READABLE_IMPL
@@ -2344,14 +2344,14 @@ namespace Rebex.Net
 			if (to == null) { throw new ArgumentNullException("to"); }
 			if (to.Length == 0) { throw new ArgumentException("String cannot have zero length.", "to"); }
 
-			CU();
+			CheckAuthenticated();
 
 			// A null subject or body is replaced by an empty one, so the send path never receives
 			// null.
 			if (subject == null) { subject = ""; }
 			if (body == null) { body = (EwsMessageBody)""; }
 
-			WG("SendMessage", () => SendMessageHelper(to, subject, body, folderId));
+			RunOperation("SendMessage", () => SendMessageHelper(to, subject, body, folderId));
 		}
 
 #if EWS_READABLE_IMPL
@@ -2433,12 +2433,12 @@ namespace Rebex.Net
 			if (from.Length == 0) { throw new ArgumentException("String cannot have zero length.", "from"); }
 			if (to.Length == 0) { throw new ArgumentException("String cannot have zero length.", "to"); }
 
-			CU();
+			CheckAuthenticated();
 
 			if (subject == null) { subject = ""; }
 			if (body == null) { body = (EwsMessageBody)""; }
 
-			WG("SendMessage", () => SendMessageHelper(from, to, subject, body, folderId));
+			RunOperation("SendMessage", () => SendMessageHelper(from, to, subject, body, folderId));
 		}
 
 #if EWS_READABLE_IMPL
@@ -2487,8 +2487,8 @@ namespace Rebex.Net
 			{
 				throw new ArgumentNullException("itemId", "Id of a message to send cannot be null.");
 			}
-			CU();
-			WG("SendMessage", () => SendItemCore(itemId, saveFolderId));
+			CheckAuthenticated();
+			RunOperation("SendMessage", () => SendItemCore(itemId, saveFolderId));
 		}
 
 #if EWS_READABLE_IMPL
@@ -2550,9 +2550,9 @@ namespace Rebex.Net
 				throw new ArgumentNullException("itemId");
 			}
 
-			CU();
+			CheckAuthenticated();
 			// The deletion uses the session's current DeleteMode.
-			WG("DeleteItem", () => DeleteItemCore(itemId, DeleteMode));
+			RunOperation("DeleteItem", () => DeleteItemCore(itemId, DeleteMode));
 		}
 	}
 }

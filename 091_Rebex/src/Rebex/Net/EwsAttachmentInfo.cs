@@ -21,18 +21,18 @@ namespace Rebex.Net
 		/// </summary>
 		internal EwsAttachmentInfo(HWY attachment)
 		{
-			this.Id = new EwsAttachmentId(attachment.D.D);
-			this.Name = attachment.C;
-			this.ContentType = attachment.O;
+			this.Id = new EwsAttachmentId(attachment.AttachmentId.Id);
+			this.Name = attachment.Name;
+			this.ContentType = attachment.ContentType;
 			// -1 marks a size the server did not report, so it differs from a real zero-byte
 			// attachment.
-			this.Size = attachment.R ? (long)attachment.J : -1L;
+			this.Size = attachment.SizeSpecified ? (long)attachment.Size : -1L;
 			// An unreported inline flag is read as not inline.
-			this.IsInline = attachment.N && attachment.L;
+			this.IsInline = attachment.IsInlineSpecified && attachment.IsInline;
 			// Left null when the server sent no time, so callers can tell "unknown" apart from a
 			// real value.
-			if (attachment.U)
-				this.LastModifiedTime = attachment.Q;
+			if (attachment.LastModifiedTimeSpecified)
+				this.LastModifiedTime = attachment.LastModifiedTime;
 		}
 
 		/// <summary>

@@ -10,18 +10,18 @@ namespace Rebex.Net
 	/// <summary>
 	/// Operation lock of an Ews session: one operation at a time; a second one fails instead of waiting.
 	/// </summary>
-	internal sealed class JK
+	internal sealed class EwsOperationLock
 	{
 		private bool _held;
 
 		/// <summary>True while an operation holds the lock.</summary>
-		public bool O
+		public bool IsHeld
 		{
 			get { lock (this) return _held; }
 		}
 
 		/// <summary>Takes the lock; false when it is held. Disposing the handle releases it.</summary>
-		public bool T(out IDisposable handle)
+		public bool TryAcquire(out IDisposable handle)
 		{
 			lock (this)
 			{
@@ -38,13 +38,13 @@ namespace Rebex.Net
 
 		private sealed class Release : IDisposable
 		{
-			private JK _owner;
+			private EwsOperationLock _owner;
 
-			public Release(JK owner) { _owner = owner; }
+			public Release(EwsOperationLock owner) { _owner = owner; }
 
 			public void Dispose()
 			{
-				JK owner = _owner;
+				EwsOperationLock owner = _owner;
 				if (owner == null)
 					return;
 				_owner = null;
@@ -56,9 +56,9 @@ namespace Rebex.Net
 	/// <summary>
 	/// Log writer of a session part: null without a writer, else the writer tagged with the session.
 	/// </summary>
-	internal static class QK
+	internal static class SessionLogWriter
 	{
-		public static ILogWriter OC(ILogWriter writer, Type ownerType, int ownerId, bool transport)
+		public static ILogWriter Create(ILogWriter writer, Type ownerType, int ownerId, bool transport)
 		{
 			return writer == null ? null : new NestedLogWriter(writer, ownerType, ownerId, null);
 		}
@@ -67,9 +67,9 @@ namespace Rebex.Net
 	/// <summary>
 	/// Conversions of the public EWS enums to the schema values.
 	/// </summary>
-	internal static class KE
+	internal static class EwsEnumConversions
 	{
-		public static DistinguishedFolderIdNameType A(EwsSpecialFolder folder)
+		public static DistinguishedFolderIdNameType ToDistinguishedFolderId(EwsSpecialFolder folder)
 		{
 			switch (folder)
 			{
@@ -88,12 +88,12 @@ namespace Rebex.Net
 			}
 		}
 
-		public static FolderQueryTraversalType D(EwsTraversalScope scope)
+		public static FolderQueryTraversalType ToFolderTraversal(EwsTraversalScope scope)
 		{
 			return scope == EwsTraversalScope.Deep ? FolderQueryTraversalType.Deep : FolderQueryTraversalType.Shallow;
 		}
 
-		public static DisposalType Q(EwsDeleteMode mode)
+		public static DisposalType ToDisposalType(EwsDeleteMode mode)
 		{
 			return mode == EwsDeleteMode.Permanent ? DisposalType.HardDelete : DisposalType.MoveToDeletedItems;
 		}
@@ -120,12 +120,12 @@ namespace Rebex.Net
 		}
 
 		/// <summary>The restriction "field is equal to constant".</summary>
-		public static BKY Equal(GDY field, ConstantValue constant)
+		public static IsEqualTo Equal(GDY field, ConstantValue constant)
 		{
-			BKY isEqualTo = new BKY();
+			IsEqualTo isEqualTo = new IsEqualTo();
 			isEqualTo.LSD = field;
-			isEqualTo.RSD = new FieldURIOrConstant();
-			isEqualTo.RSD.D = constant;
+			isEqualTo.FieldURIOrConstant = new FieldURIOrConstant();
+			isEqualTo.FieldURIOrConstant.D = constant;
 			return isEqualTo;
 		}
 
@@ -149,22 +149,22 @@ namespace Rebex.Net
 	}
 
 	/// <summary>
-	/// Item field groups of a field set. KW and UW pick the Default and AllProperties base shape, D and QW
-	/// the id only; the others stand for the EwsItemFields group YU adds them under and request that
+	/// Item field groups of a field set. Default and AllProperties pick the Default and AllProperties base shape, D and QW
+	/// the id only; the others stand for the EwsItemFields group CreateFieldSet adds them under and request that
 	/// group's properties: Fast (ids, size, dates, flags), Envelope (addresses, subject), Info (the other
-	/// item properties), Body, TextBody, attachments; the unnamed values are the ones YU adds by number.
+	/// item properties), Body, TextBody, attachments; the unnamed values are the ones CreateFieldSet adds by number.
 	/// </summary>
-	internal enum TE
+	internal enum EwsItemFieldGroup
 	{
 		D = 0,
 		QW = 1,
-		KW = 2,
-		UW = 3,
-		OC = 4,
-		PC = 5,
-		A = 6,
-		J = 7,
-		YW = 8,
+		Default = 2,
+		AllProperties = 3,
+		Body = 4,
+		TextBody = 5,
+		Attachments = 6,
+		Fast = 7,
+		Envelope = 8,
 		AW = 9,
 		TW = 10,
 		JW = 11,
@@ -179,28 +179,28 @@ namespace Rebex.Net
 	/// <summary>
 	/// Set of item fields to fetch: the base shape markers and the property paths of the groups.
 	/// </summary>
-	internal sealed class JE
+	internal sealed class EwsItemFieldSet
 	{
-		public readonly List<TE> C = new List<TE>();
+		public readonly List<EwsItemFieldGroup> Groups = new List<EwsItemFieldGroup>();
 
-		public JE(TE first)
+		public EwsItemFieldSet(EwsItemFieldGroup first)
 		{
-			C.Add(first);
+			Groups.Add(first);
 		}
 
-		public void O(params TE[] fields)
+		public void Add(params EwsItemFieldGroup[] fields)
 		{
-			foreach (TE field in fields)
+			foreach (EwsItemFieldGroup field in fields)
 			{
-				if (!C.Contains(field))
-					C.Add(field);
+				if (!Groups.Contains(field))
+					Groups.Add(field);
 			}
 		}
 
 		/// <summary>
 		/// The additional property paths for a server of the version.
 		/// </summary>
-		public IEnumerable<GDY> A(ExchangeVersion version)
+		public IEnumerable<GDY> GetPropertyPaths(ExchangeVersion version)
 		{
 			var fast = new[] { UnindexedFieldURIType.itemSize, UnindexedFieldURIType.itemDateTimeReceived,
 				UnindexedFieldURIType.itemDateTimeSent, UnindexedFieldURIType.messageIsRead };
@@ -215,42 +215,42 @@ namespace Rebex.Net
 			UnindexedFieldURIType textBody = version >= ExchangeVersion.Exchange2013 ? UnindexedFieldURIType.itemTextBody : UnindexedFieldURIType.itemBody;
 
 			var fields = new List<UnindexedFieldURIType>();
-			foreach (TE field in C)
+			foreach (EwsItemFieldGroup field in Groups)
 			{
 				switch (field)
 				{
-					case (TE)22:
-					case TE.J:
+					case (EwsItemFieldGroup)22:
+					case EwsItemFieldGroup.Fast:
 						fields.AddRange(fast);
 						if (version >= ExchangeVersion.Exchange2013)
 							fields.Add(UnindexedFieldURIType.itemFlag);
 						break;
-					case (TE)20:
-					case TE.YW:
+					case (EwsItemFieldGroup)20:
+					case EwsItemFieldGroup.Envelope:
 						fields.AddRange(envelope);
 						break;
-					case (TE)83:
-					case TE.AW:
-					case TE.TW:
-					case TE.JW:
-					case TE.WC:
-					case TE.L:
-					case TE.RW:
-					case TE.Q:
-					case TE.FC:
-					case TE.Z:
+					case (EwsItemFieldGroup)83:
+					case EwsItemFieldGroup.AW:
+					case EwsItemFieldGroup.TW:
+					case EwsItemFieldGroup.JW:
+					case EwsItemFieldGroup.WC:
+					case EwsItemFieldGroup.L:
+					case EwsItemFieldGroup.RW:
+					case EwsItemFieldGroup.Q:
+					case EwsItemFieldGroup.FC:
+					case EwsItemFieldGroup.Z:
 						fields.AddRange(info);
 						break;
-					case TE.OC:
+					case EwsItemFieldGroup.Body:
 						fields.Add(UnindexedFieldURIType.itemBody);
 						break;
-					case TE.PC:
+					case EwsItemFieldGroup.TextBody:
 						fields.Add(textBody);
 						break;
-					case TE.A:
+					case EwsItemFieldGroup.Attachments:
 						fields.Add(UnindexedFieldURIType.itemAttachments);
 						break;
-					case (TE)134217728:
+					case (EwsItemFieldGroup)134217728:
 						// Full: every group
 						fields.AddRange(fast);
 						fields.AddRange(envelope);
@@ -274,63 +274,63 @@ namespace Rebex.Net
 	public partial class Ews
 	{
 		/// <summary>
-		/// Fields of the CreateFolder closure (Ews.6.cs): D the session, C the parent, O the name.
+		/// Fields of the CreateFolder closure (Ews.OperationClosures.cs): Owner the session, ParentId the parent, FolderName the name.
 		/// </summary>
-		private sealed partial class mq
+		private sealed partial class CreateFolderState
 		{
-			public Ews D;
-			public EwsFolderId C;
-			public string O;
+			public Ews Owner;
+			public EwsFolderId ParentId;
+			public string FolderName;
 		}
 
-		// Targets of the dispatcher GN (Ews.2.cs): each runs its operation's *Core (Ews.5.cs) inside WG, as the
+		// Targets of the dispatcher RunAsyncOperation (Ews.ItemAndFolderMethods.cs): each runs its operation's *Core (Ews.CoreMethods.cs) inside RunOperation, as the
 		// public methods do.
-		private EwsItemInfo ZG(EwsItemId itemId) { return WG("GetItemInfo", () => GetItemInfoCore(itemId)); }
-		private EwsItemInfo ZG(EwsItemId itemId, EwsItemFields fields) { return WG("GetItemInfo", () => GetItemInfoCore(itemId, fields)); }
-		private EwsMessageInfo HG(EwsItemId itemId) { return WG("GetMessageInfo", () => GetMessageInfoCore(itemId)); }
-		private EwsMessageInfo HG(EwsItemId itemId, EwsItemFields fields) { return WG("GetMessageInfo", () => GetMessageInfoCore(itemId, fields)); }
-		private EwsUpdatedItemsInfo PG(EwsFolderId folderId, EwsItemFields fields, int maxChanges, string checkpoint) { return WG("GetUpdatedItems", () => GetItemsUpdatedCore(folderId, fields, maxChanges, checkpoint)); }
-		private void BG(EwsItemId itemId, string filePath, EwsItemFormat format) { WG("GetItem", () => ExportItemToFileCore(itemId, filePath, format)); }
-		private void BG(EwsItemId itemId, Stream output, EwsItemFormat format) { WG("GetItem", () => ExportItemToStreamCore(itemId, output, format)); }
-		private void FG(EwsItemId itemId, string filePath) { WG("GetMessage", () => ExportMimeMessageCore(itemId, filePath)); }
-		private void FG(EwsItemId itemId, Stream output) { WG("GetMessage", () => ExportMimeMessageCore(itemId, output)); }
-		private MailMessage XG(EwsItemId itemId) { return WG("GetMailMessage", () => GetMailMessageCore(itemId)); }
-		private MimeMessage MG(EwsItemId itemId) { return WG("GetMimeMessage", () => GetMimeMessageCore(itemId)); }
-		private EwsItemCollection DL(EwsFolderId folderId, EwsItemFields fields, EwsPageView pageView) { return WG("GetItemList", () => GetItemsCore(folderId, fields, pageView)); }
-		private EwsMessageCollection WL(EwsFolderId folderId, EwsItemFields fields, EwsPageView pageView) { return WG("GetMessageList", () => GetMessagesCore(folderId, fields, pageView)); }
-		private EwsItemCollection YL(EwsFolderId folderId, EwsItemFields fields, EwsPageView pageView, EwsSearchParameter[] condition) { return WG("SearchItems", () => GetItemsCore(folderId, fields, pageView, condition)); }
-		private EwsMessageCollection OL(EwsFolderId folderId, EwsItemFields fields, EwsPageView pageView, EwsSearchParameter[] condition) { return WG("Search", () => GetMessagesCore(folderId, fields, pageView, condition)); }
-		private bool AL(EwsFolderId parentId, string name) { return WG("FolderExists", () => FolderExistsCore(parentId, name)); }
-		private bool AL(EwsFolderId folderId) { return WG("FolderExists", () => CheckFolderExistsCore(folderId)); }
-		private EwsFolderInfo TL(EwsFolderId parentId, EwsTraversalScope scope, string name) { return WG("FindFolder", () => GetFolderInfoCore(parentId, scope, name)); }
-		private EwsFolderInfo RL(EwsFolderId folderId, DefaultShapeNamesType shape) { return WG("GetFolderInfo", () => GetFolderInfoCore(folderId, shape)); }
-		private EwsUpdatedFoldersInfo KL(EwsFolderId folderId, string checkpoint) { return WG("GetUpdatedFolders", () => GetFoldersUpdatedCore(folderId, checkpoint)); }
-		private IList<EwsFolderInfo> GL(EwsFolderId folderId, EwsTraversalScope scope) { return WG("GetFolderList", () => (IList<EwsFolderInfo>)ListSubFoldersCore(folderId, scope)); }
-		private EwsFolderId LL(EwsFolderId folderId) { return WG("GetFolderId", () => GetFolderIdCore(folderId)); }
-		private EwsItemId NL(EwsFolderId folderId, EwsItemInfo item) { return WG("StoreItem", () => CreateItemCore(folderId, item)); }
-		private EwsItemId EL(EwsFolderId folderId, MailMessage message) { return WG("StoreMessage", () => StoreMailMessageCore(folderId, message)); }
-		private EwsItemId EL(EwsFolderId folderId, MimeMessage message) { return WG("StoreMessage", () => StoreMimeMessageCore(folderId, message)); }
-		private void SL(IEnumerable<string> headers) { WG("ProvisionHeaders", () => CheckProvisioning(headers)); }
-		private void VL(MailMessage message, EwsFolderId folderId) { WG("SendMessage", () => SendMailMessageCore(message, folderId)); }
-		private void VL(MimeMessage message, EwsFolderId folderId) { WG("SendMessage", () => SendMimeMessageCore(message, folderId)); }
-		private void VL(string to, string subject, EwsMessageBody body, EwsFolderId folderId) { WG("SendMessage", () => SendMessageHelper(to, subject, body, folderId)); }
-		private void VL(string from, string to, string subject, EwsMessageBody body, EwsFolderId folderId) { WG("SendMessage", () => SendMessageHelper(from, to, subject, body, folderId)); }
-		private void VL(EwsItemId itemId, EwsFolderId folderId) { WG("SendMessage", () => SendItemCore(itemId, folderId)); }
+		private EwsItemInfo GetItemInfoOperation(EwsItemId itemId) { return RunOperation("GetItemInfo", () => GetItemInfoCore(itemId)); }
+		private EwsItemInfo GetItemInfoOperation(EwsItemId itemId, EwsItemFields fields) { return RunOperation("GetItemInfo", () => GetItemInfoCore(itemId, fields)); }
+		private EwsMessageInfo GetMessageInfoOperation(EwsItemId itemId) { return RunOperation("GetMessageInfo", () => GetMessageInfoCore(itemId)); }
+		private EwsMessageInfo GetMessageInfoOperation(EwsItemId itemId, EwsItemFields fields) { return RunOperation("GetMessageInfo", () => GetMessageInfoCore(itemId, fields)); }
+		private EwsUpdatedItemsInfo GetUpdatedItemsOperation(EwsFolderId folderId, EwsItemFields fields, int maxChanges, string checkpoint) { return RunOperation("GetUpdatedItems", () => GetItemsUpdatedCore(folderId, fields, maxChanges, checkpoint)); }
+		private void GetItemOperation(EwsItemId itemId, string filePath, EwsItemFormat format) { RunOperation("GetItem", () => ExportItemToFileCore(itemId, filePath, format)); }
+		private void GetItemOperation(EwsItemId itemId, Stream output, EwsItemFormat format) { RunOperation("GetItem", () => ExportItemToStreamCore(itemId, output, format)); }
+		private void GetMessageOperation(EwsItemId itemId, string filePath) { RunOperation("GetMessage", () => ExportMimeMessageCore(itemId, filePath)); }
+		private void GetMessageOperation(EwsItemId itemId, Stream output) { RunOperation("GetMessage", () => ExportMimeMessageCore(itemId, output)); }
+		private MailMessage GetMailMessageOperation(EwsItemId itemId) { return RunOperation("GetMailMessage", () => GetMailMessageCore(itemId)); }
+		private MimeMessage GetMimeMessageOperation(EwsItemId itemId) { return RunOperation("GetMimeMessage", () => GetMimeMessageCore(itemId)); }
+		private EwsItemCollection GetItemListOperation(EwsFolderId folderId, EwsItemFields fields, EwsPageView pageView) { return RunOperation("GetItemList", () => GetItemsCore(folderId, fields, pageView)); }
+		private EwsMessageCollection GetMessageListOperation(EwsFolderId folderId, EwsItemFields fields, EwsPageView pageView) { return RunOperation("GetMessageList", () => GetMessagesCore(folderId, fields, pageView)); }
+		private EwsItemCollection SearchItemsOperation(EwsFolderId folderId, EwsItemFields fields, EwsPageView pageView, EwsSearchParameter[] condition) { return RunOperation("SearchItems", () => GetItemsCore(folderId, fields, pageView, condition)); }
+		private EwsMessageCollection SearchOperation(EwsFolderId folderId, EwsItemFields fields, EwsPageView pageView, EwsSearchParameter[] condition) { return RunOperation("Search", () => GetMessagesCore(folderId, fields, pageView, condition)); }
+		private bool FolderExistsOperation(EwsFolderId parentId, string name) { return RunOperation("FolderExists", () => FolderExistsCore(parentId, name)); }
+		private bool FolderExistsOperation(EwsFolderId folderId) { return RunOperation("FolderExists", () => CheckFolderExistsCore(folderId)); }
+		private EwsFolderInfo FindFolderOperation(EwsFolderId parentId, EwsTraversalScope scope, string name) { return RunOperation("FindFolder", () => GetFolderInfoCore(parentId, scope, name)); }
+		private EwsFolderInfo GetFolderInfoOperation(EwsFolderId folderId, DefaultShapeNamesType shape) { return RunOperation("GetFolderInfo", () => GetFolderInfoCore(folderId, shape)); }
+		private EwsUpdatedFoldersInfo GetUpdatedFoldersOperation(EwsFolderId folderId, string checkpoint) { return RunOperation("GetUpdatedFolders", () => GetFoldersUpdatedCore(folderId, checkpoint)); }
+		private IList<EwsFolderInfo> GetFolderListOperation(EwsFolderId folderId, EwsTraversalScope scope) { return RunOperation("GetFolderList", () => (IList<EwsFolderInfo>)ListSubFoldersCore(folderId, scope)); }
+		private EwsFolderId GetFolderIdOperation(EwsFolderId folderId) { return RunOperation("GetFolderId", () => GetFolderIdCore(folderId)); }
+		private EwsItemId StoreItemOperation(EwsFolderId folderId, EwsItemInfo item) { return RunOperation("StoreItem", () => CreateItemCore(folderId, item)); }
+		private EwsItemId StoreMessageOperation(EwsFolderId folderId, MailMessage message) { return RunOperation("StoreMessage", () => StoreMailMessageCore(folderId, message)); }
+		private EwsItemId StoreMessageOperation(EwsFolderId folderId, MimeMessage message) { return RunOperation("StoreMessage", () => StoreMimeMessageCore(folderId, message)); }
+		private void ProvisionHeadersOperation(IEnumerable<string> headers) { RunOperation("ProvisionHeaders", () => CheckProvisioning(headers)); }
+		private void SendMessageOperation(MailMessage message, EwsFolderId folderId) { RunOperation("SendMessage", () => SendMailMessageCore(message, folderId)); }
+		private void SendMessageOperation(MimeMessage message, EwsFolderId folderId) { RunOperation("SendMessage", () => SendMimeMessageCore(message, folderId)); }
+		private void SendMessageOperation(string to, string subject, EwsMessageBody body, EwsFolderId folderId) { RunOperation("SendMessage", () => SendMessageHelper(to, subject, body, folderId)); }
+		private void SendMessageOperation(string from, string to, string subject, EwsMessageBody body, EwsFolderId folderId) { RunOperation("SendMessage", () => SendMessageHelper(from, to, subject, body, folderId)); }
+		private void SendMessageOperation(EwsItemId itemId, EwsFolderId folderId) { RunOperation("SendMessage", () => SendItemCore(itemId, folderId)); }
 
 		/// <summary>
 		/// The single response message of a response; a message of class Error becomes an EwsException
 		/// with the response code as its protocol code.
 		/// </summary>
-		private T PU<T>(ANY response) where T : HXW
+		private T GetResponseMessage<T>(BaseResponseMessage response) where T : ResponseMessage
 		{
-			HXW message = XU(response);
-			if (message.R == ResponseClassType.Error)
+			ResponseMessage message = GetSingleResponseMessage(response);
+			if (message.ResponseClass == ResponseClassType.Error)
 			{
-				string text = BU(message);
-				string[] fields = FU(message);
+				string text = GetMessageText(message);
+				string[] fields = GetFieldUris(message);
 				if (fields != null)
 					text += " (" + string.Join(", ", fields) + ")";
-				throw new EwsException(text + ".", EwsExceptionStatus.ProtocolError, IU(message));
+				throw new EwsException(text + ".", EwsExceptionStatus.ProtocolError, GetResponseCode(message));
 			}
 			return (T)message;
 		}
@@ -338,7 +338,7 @@ namespace Rebex.Net
 		/// <summary>
 		/// The first item of a response, which must be of the type asked for.
 		/// </summary>
-		private static TItem MU<TItem>(AWY[] items)
+		private static TItem GetFirstItem<TItem>(AWY[] items)
 		{
 			object item = items[0];
 			if (!(item is TItem))

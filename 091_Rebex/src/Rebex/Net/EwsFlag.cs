@@ -17,8 +17,8 @@ namespace Rebex.Net
 		{
 			return new PathToExtendedField()
 			{
-				A = PropTag,
-				Q = PropType
+				PropertyTag = PropTag,
+				PropertyType = PropType
 			};
 		}
 

@@ -23,17 +23,17 @@ namespace Rebex.Net
 		{
 			this.RelativePath = relativePath;
 
-			if (folder.D != null)
-				this._id = new EwsFolderId(folder.D.D, folder.D.C);
+			if (folder.FolderId != null)
+				this._id = new EwsFolderId(folder.FolderId.Id, folder.FolderId.ChangeKey);
 
-			if (folder.C != null)
-				this._parentId = new EwsFolderId(folder.C.D, folder.C.C);
+			if (folder.ParentFolderId != null)
+				this._parentId = new EwsFolderId(folder.ParentFolderId.Id, folder.ParentFolderId.ChangeKey);
 
-			this.ExchangeClass = folder.O;
-			this.Name = folder.A;
+			this.ExchangeClass = folder.FolderClass;
+			this.Name = folder.DisplayName;
 			// Counts the server did not report read as 0, so zero can mean unknown.
-			this.ChildFolderCount = folder.Q ? folder.R : 0;
-			this.ItemsTotal = folder.J ? folder.T : 0;
+			this.ChildFolderCount = folder.ChildFolderCountSpecified ? folder.ChildFolderCount : 0;
+			this.ItemsTotal = folder.TotalCountSpecified ? folder.TotalCount : 0;
 		}
 
 		/// <summary>

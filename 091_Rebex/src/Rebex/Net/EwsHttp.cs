@@ -13,13 +13,13 @@ namespace Rebex.Net
 	/// HTTP authentication schemes; the bits match EwsAuthentication (Basic 1, NTLM 2, Kerberos 4, Negotiate 8).
 	/// </summary>
 	[Flags]
-	internal enum PGO
+	internal enum HttpAuthenticationSchemes
 	{
-		C = 1,
-		O = 2,
-		A = 4,
-		T = 8,
-		J = C | O | A | T,
+		Basic = 1,
+		Ntlm = 2,
+		Kerberos = 4,
+		Negotiate = 8,
+		All = Basic | Ntlm | Kerberos | Negotiate,
 	}
 
 	/// <summary>
@@ -40,15 +40,15 @@ namespace Rebex.Net
 	/// <summary>
 	/// An HTTP response: status, headers and the buffered body.
 	/// </summary>
-	internal class FGO : WebResponse
+	internal class EwsHttpResponse : WebResponse
 	{
 		private readonly WebHeaderCollection _headers = new WebHeaderCollection();
 		private readonly byte[] _body;
 
-		public FGO(HttpResponseMessage message)
+		public EwsHttpResponse(HttpResponseMessage message)
 		{
-			V = message.StatusCode;
-			L = (int)message.StatusCode + " " + message.ReasonPhrase;
+			StatusCode = message.StatusCode;
+			StatusLine = (int)message.StatusCode + " " + message.ReasonPhrase;
 			foreach (KeyValuePair<string, IEnumerable<string>> header in message.Headers)
 				_headers.Add(header.Key, string.Join(", ", header.Value));
 			foreach (KeyValuePair<string, IEnumerable<string>> header in message.Content.Headers)
@@ -57,10 +57,10 @@ namespace Rebex.Net
 		}
 
 		/// <summary>Status code.</summary>
-		public HttpStatusCode V { get; private set; }
+		public HttpStatusCode StatusCode { get; private set; }
 
 		/// <summary>Status line ("401 Unauthorized").</summary>
-		public string L { get; private set; }
+		public string StatusLine { get; private set; }
 
 		public override WebHeaderCollection Headers { get { return _headers; } }
 
@@ -76,7 +76,7 @@ namespace Rebex.Net
 	/// socket factory (direct or proxy) and, for https, secured by TlsSocket with the TLS parameters
 	/// (certificate verifier); credentials go to the handler for Basic, NTLM, Kerberos or Negotiate.
 	/// </summary>
-	internal class BGO : IDisposable
+	internal class EwsHttpClient : IDisposable
 	{
 		private readonly string _host;
 		private readonly int _port;
@@ -85,77 +85,77 @@ namespace Rebex.Net
 		private HttpClient _client;
 		private string _path;
 		private MemoryStream _body;
-		private PGO _authenticationMethods;
+		private HttpAuthenticationSchemes _authenticationMethods;
 		private string _userName;
 		private string _password;
 		private bool _preAuthenticate;
 		private int _timeout;
 
-		public BGO(string host, int port, bool secure, ISocketFactory factory)
+		public EwsHttpClient(string host, int port, bool secure, ISocketFactory factory)
 		{
 			_host = host;
 			_port = port;
 			_secure = secure;
 			_factory = factory;
 			_timeout = 120000;
-			PC = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
+			RequestHeaders = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
 		}
 
 		/// <summary>Timeout in milliseconds.</summary>
-		public int MC
+		public int Timeout
 		{
 			get { return _timeout; }
-			set { _timeout = value; TW(); }
+			set { _timeout = value; ResetConnection(); }
 		}
 
 		/// <summary>TLS parameters of https connections.</summary>
 		public TlsParameters Parameters { get; set; }
 
 		/// <summary>Log writer of the HTTP exchange.</summary>
-		public ILogWriter LC { get; set; }
+		public ILogWriter LogWriter { get; set; }
 
 		/// <summary>The TLS socket of the last https connection.</summary>
-		public TlsSocket SW { get; private set; }
+		public TlsSocket ActiveTlsSocket { get; private set; }
 
 		/// <summary>Headers of the next request.</summary>
-		public Dictionary<string, string> PC { get; private set; }
+		public Dictionary<string, string> RequestHeaders { get; private set; }
 
 		public string Method { get; set; }
 
 		/// <summary>Schemes the server offered in its last challenge.</summary>
-		public PGO SupportedAuthenticationMethods { get; private set; }
+		public HttpAuthenticationSchemes SupportedAuthenticationMethods { get; private set; }
 
 		/// <summary>True when the last request was sent with credentials.</summary>
-		public bool FC { get; private set; }
+		public bool SentCredentials { get; private set; }
 
-		public PGO AuthenticationMethods
+		public HttpAuthenticationSchemes AuthenticationMethods
 		{
 			get { return _authenticationMethods; }
-			set { _authenticationMethods = value; TW(); }
+			set { _authenticationMethods = value; ResetConnection(); }
 		}
 
 		public string UserName
 		{
 			get { return _userName; }
-			set { _userName = value; TW(); }
+			set { _userName = value; ResetConnection(); }
 		}
 
 		public string Password
 		{
 			get { return _password; }
-			set { _password = value; TW(); }
+			set { _password = value; ResetConnection(); }
 		}
 
 		public bool PreAuthenticate
 		{
 			get { return _preAuthenticate; }
-			set { _preAuthenticate = value; TW(); }
+			set { _preAuthenticate = value; ResetConnection(); }
 		}
 
 		/// <summary>
 		/// Drops the current connection; the next request opens a new one with the current settings.
 		/// </summary>
-		public void TW()
+		public void ResetConnection()
 		{
 			if (_client != null)
 			{
@@ -167,10 +167,10 @@ namespace Rebex.Net
 		/// <summary>
 		/// Starts a new request to the path: no headers, no body, GET.
 		/// </summary>
-		public void OW(string path)
+		public void BeginRequest(string path)
 		{
 			_path = path;
-			PC.Clear();
+			RequestHeaders.Clear();
 			Method = "GET";
 			_body = null;
 		}
@@ -178,7 +178,7 @@ namespace Rebex.Net
 		/// <summary>
 		/// The stream the request body is written to.
 		/// </summary>
-		public Stream AW()
+		public Stream GetRequestStream()
 		{
 			_body = new MemoryStream();
 			return _body;
@@ -187,7 +187,7 @@ namespace Rebex.Net
 		/// <summary>
 		/// Sends the request and reads the response.
 		/// </summary>
-		public FGO KW()
+		public EwsHttpResponse GetResponse()
 		{
 			if (_client == null)
 				_client = CreateClient();
@@ -198,7 +198,7 @@ namespace Rebex.Net
 				request.Headers.Host = _host;
 			if (_body != null)
 				request.Content = new ByteArrayContent(_body.ToArray());
-			foreach (KeyValuePair<string, string> header in PC)
+			foreach (KeyValuePair<string, string> header in RequestHeaders)
 			{
 				if (!request.Headers.TryAddWithoutValidation(header.Key, header.Value) && request.Content != null)
 				{
@@ -226,26 +226,26 @@ namespace Rebex.Net
 
 			using (message)
 			{
-				FC = message.RequestMessage != null && message.RequestMessage.Headers.Authorization != null;
-				PGO offered = 0;
+				SentCredentials = message.RequestMessage != null && message.RequestMessage.Headers.Authorization != null;
+				HttpAuthenticationSchemes offered = 0;
 				foreach (AuthenticationHeaderValue challenge in message.Headers.WwwAuthenticate)
 					offered |= ToMethod(challenge.Scheme);
 				if (offered != 0)
 					SupportedAuthenticationMethods = offered;
-				var response = new FGO(message);
-				Log(LogLevel.Debug, "Response: {0}", response.L);
+				var response = new EwsHttpResponse(message);
+				Log(LogLevel.Debug, "Response: {0}", response.StatusLine);
 				return response;
 			}
 		}
 
-		private static PGO ToMethod(string scheme)
+		private static HttpAuthenticationSchemes ToMethod(string scheme)
 		{
 			switch (scheme.ToLowerInvariant())
 			{
-				case "basic": return PGO.C;
-				case "ntlm": return PGO.O;
-				case "kerberos": return PGO.A;
-				case "negotiate": return PGO.T;
+				case "basic": return HttpAuthenticationSchemes.Basic;
+				case "ntlm": return HttpAuthenticationSchemes.Ntlm;
+				case "kerberos": return HttpAuthenticationSchemes.Kerberos;
+				case "negotiate": return HttpAuthenticationSchemes.Negotiate;
 				default: return 0;
 			}
 		}
@@ -261,10 +261,10 @@ namespace Rebex.Net
 				var credential = new NetworkCredential(_userName, _password);
 				var cache = new CredentialCache();
 				Uri prefix = new UriBuilder("http", _host, _port).Uri;
-				if ((_authenticationMethods & PGO.C) != 0) cache.Add(prefix, "Basic", credential);
-				if ((_authenticationMethods & PGO.O) != 0) cache.Add(prefix, "NTLM", credential);
-				if ((_authenticationMethods & PGO.A) != 0) cache.Add(prefix, "Kerberos", credential);
-				if ((_authenticationMethods & PGO.T) != 0) cache.Add(prefix, "Negotiate", credential);
+				if ((_authenticationMethods & HttpAuthenticationSchemes.Basic) != 0) cache.Add(prefix, "Basic", credential);
+				if ((_authenticationMethods & HttpAuthenticationSchemes.Ntlm) != 0) cache.Add(prefix, "NTLM", credential);
+				if ((_authenticationMethods & HttpAuthenticationSchemes.Kerberos) != 0) cache.Add(prefix, "Kerberos", credential);
+				if ((_authenticationMethods & HttpAuthenticationSchemes.Negotiate) != 0) cache.Add(prefix, "Negotiate", credential);
 				handler.Credentials = cache;
 			}
 			else if (_authenticationMethods != 0)
@@ -272,21 +272,21 @@ namespace Rebex.Net
 				// single sign-on with the credentials of the process
 				handler.Credentials = CredentialCache.DefaultNetworkCredentials;
 			}
-			return new HttpClient(handler) { Timeout = TimeSpan.FromMilliseconds(MC) };
+			return new HttpClient(handler) { Timeout = TimeSpan.FromMilliseconds(Timeout) };
 		}
 
 		private ValueTask<Stream> Connect(SocketsHttpConnectionContext context, CancellationToken cancellationToken)
 		{
 			ISocket socket = (_factory ?? new Proxy()).CreateSocket();
-			socket.Timeout = MC;
+			socket.Timeout = Timeout;
 			socket.Connect(_host, _port);
 			if (_secure)
 			{
 				var tls = new TlsSocket(socket);
 				tls.Parameters = Parameters ?? new TlsParameters { CommonName = _host };
-				tls.LogWriter = LC;
+				tls.LogWriter = LogWriter;
 				tls.Negotiate();
-				SW = tls;
+				ActiveTlsSocket = tls;
 				socket = tls;
 			}
 			return new ValueTask<Stream>(new TlsSocket.SocketStream(socket));
@@ -294,7 +294,7 @@ namespace Rebex.Net
 
 		private void Log(LogLevel level, string format, params object[] args)
 		{
-			ILogWriter writer = LC;
+			ILogWriter writer = LogWriter;
 			if (writer == null || writer.Level > level)
 				return;
 			writer.Write(level, GetType(), 0, "HTTP", string.Format(format, args));
@@ -302,7 +302,7 @@ namespace Rebex.Net
 
 		public void Dispose()
 		{
-			TW();
+			ResetConnection();
 		}
 	}
 }

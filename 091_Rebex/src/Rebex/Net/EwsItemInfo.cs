@@ -24,7 +24,7 @@ namespace Rebex.Net
 		/// <summary>
 		/// The item in its serializer form (ItemType; MessageType for messages).
 		/// </summary>
-		internal AWY GC
+		internal AWY NativeItem
 		{
 			get { return _item; }
 		}
@@ -34,12 +34,12 @@ namespace Rebex.Net
 		/// </summary>
 		public EwsItemId Id
 		{
-			get { return _item.C == null ? null : new EwsItemId(_item.C.D, _item.C.C); }
+			get { return _item.ItemId == null ? null : new EwsItemId(_item.ItemId.Id, _item.ItemId.ChangeKey); }
 		}
 
 		public string Subject
 		{
-			get { return _item.T; }
+			get { return _item.Subject; }
 		}
 
 		/// <summary>
@@ -51,7 +51,7 @@ namespace Rebex.Net
 			using (XmlWriter writer = XmlWriter.Create(xml, new XmlWriterSettings { OmitXmlDeclaration = true }))
 			{
 				if (_item is TWY)
-					DXC.YE("Message", TypesNamespace).Write(writer, (TWY)_item);
+					MessageXmlWriter.GetWriter("Message", TypesNamespace).Write(writer, (TWY)_item);
 				else
 					ItemXmlWriter.GetWriter("Item", TypesNamespace).Write(writer, _item);
 			}
@@ -78,7 +78,7 @@ namespace Rebex.Net
 		/// <summary>
 		/// Wraps an item that is no message, so that lists of messages keep one element type.
 		/// </summary>
-		internal static EwsMessageInfo EC(AWY item)
+		internal static EwsMessageInfo WrapAsMessage(AWY item)
 		{
 			return new EwsMessageInfo(item);
 		}

@@ -15,13 +15,13 @@ namespace Rebex.Net
 		public EwsFlag Flag { get; set; }
 
 		/// <summary>True when there is anything to change.</summary>
-		internal bool R
+		internal bool HasChanges
 		{
 			get { return Flag != null; }
 		}
 
 		/// <summary>The item changes (SetItemField / DeleteItemField) of the UpdateItem request.</summary>
-		internal List<PVY> Q()
+		internal List<PVY> GetItemChanges()
 		{
 			List<PVY> changes = new List<PVY>();
 			if (Flag != null)
@@ -36,7 +36,7 @@ namespace Rebex.Net
 				else
 				{
 					UDY property = new UDY();
-					property.D = EwsFlag.GetMapiProperty();
+					property.ExtendedFieldURI = EwsFlag.GetMapiProperty();
 					property.C = Flag.Status.ConvertToEws();
 					TWY message = new TWY();
 					message.YW = new UDY[] { property };

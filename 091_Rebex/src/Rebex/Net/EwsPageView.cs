@@ -101,10 +101,10 @@ namespace Rebex.Net
 		internal OZY ToEws()
 		{
 			var ewsPaging = CreateEwsPagingType();
-			ewsPaging.D = this.count;
+			ewsPaging.MaxEntriesReturned = this.count;
 			// Without the Specified flag the serializer leaves out MaxEntriesReturned, and the
 			// count would be lost.
-			ewsPaging.C = true;
+			ewsPaging.MaxEntriesReturnedSpecified = true;
 			return ewsPaging;
 		}
 	}
@@ -136,8 +136,8 @@ namespace Rebex.Net
 		internal override OZY CreateEwsPagingType()
 		{
 			var indexedPaging = new QZY();
-			indexedPaging.Q = this.basePoint;
-			indexedPaging.N = this.offset;
+			indexedPaging.BasePoint = this.basePoint;
+			indexedPaging.Offset = this.offset;
 			return indexedPaging;
 		}
 	}
@@ -167,8 +167,8 @@ namespace Rebex.Net
 		internal override OZY CreateEwsPagingType()
 		{
 			var fractionalPaging = new RZY();
-			fractionalPaging.U = this.numerator;
-			fractionalPaging.L = this.denominator;
+			fractionalPaging.Numerator = this.numerator;
+			fractionalPaging.Denominator = this.denominator;
 			return fractionalPaging;
 		}
 	}

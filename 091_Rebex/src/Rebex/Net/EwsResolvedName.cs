@@ -13,10 +13,10 @@ namespace Rebex.Net
 		/// Reads response.Mailbox without a null check, so a resolution that carries no mailbox
 		/// throws here.
 		/// </summary>
-		internal EwsResolvedName(Rebex.Exchange.KGY response)
+		internal EwsResolvedName(Rebex.Exchange.Resolution response)
 		{
-			this.Name = response.D.D;
-			this.EmailAddress = response.D.C;
+			this.Name = response.Mailbox.Name;
+			this.EmailAddress = response.Mailbox.EmailAddress;
 		}
 
 

@@ -27,10 +27,10 @@ namespace Rebex.Net
 			return new ContainsExpression
 			{
 				Constant = new ConstantValue { Value = value },
-				J = comparison,
-				R = true,
-				A = ContainmentModeType.Substring,
-				T = true,
+				ContainmentComparison = comparison,
+				ContainmentComparisonSpecified = true,
+				ContainmentMode = ContainmentModeType.Substring,
+				ContainmentModeSpecified = true,
 				Field = EwsRestriction.Property(field)
 			};
 		}
@@ -64,7 +64,7 @@ namespace Rebex.Net
 
 			var secondaryContains = EwsRestriction.Contains(requiredText);
 			// Contains already sets Substring, so this line repeats what the factory did.
-			secondaryContains.A = ContainmentModeType.Substring;
+			secondaryContains.ContainmentMode = ContainmentModeType.Substring;
 			secondaryContains.Field = EwsRestriction.Property(secondaryField.Value);
 
 			return new Or { Items = new SearchExpression[] { mainContains, secondaryContains } };
@@ -75,10 +75,10 @@ namespace Rebex.Net
 			// set ignore-case by default
 			return new ContainsExpression
 			{
-				J = ContainmentComparisonType.IgnoreCase,
-				R = true,
-				A = ContainmentModeType.Substring,
-				T = true,
+				ContainmentComparison = ContainmentComparisonType.IgnoreCase,
+				ContainmentComparisonSpecified = true,
+				ContainmentMode = ContainmentModeType.Substring,
+				ContainmentModeSpecified = true,
 				Constant = new ConstantValue { Value = requiredText }
 			};
 		}
@@ -108,18 +108,18 @@ namespace Rebex.Net
 			// Date >= dayStart
 			var isGreaterOrEqual = new IsGreaterThanOrEqualTo();
 			isGreaterOrEqual.LSD = EwsRestriction.Property(dayProperty);
-			isGreaterOrEqual.RSD = new FieldURIOrConstant();
+			isGreaterOrEqual.FieldURIOrConstant = new FieldURIOrConstant();
 			// Lower bound is local midnight of dayDate, sent as UTC. For example, 2020-03-05 14:30
 			// gives 2020-03-05 00:00 local.
-			isGreaterOrEqual.RSD.D = EwsRestriction.Constant(dayDate.Date);
+			isGreaterOrEqual.FieldURIOrConstant.D = EwsRestriction.Constant(dayDate.Date);
 
 			// Date <= dayEnd
 			var isLessOrEqual = new IsLessThanOrEqualTo();
 			isLessOrEqual.LSD = EwsRestriction.Property(dayProperty);
-			isLessOrEqual.RSD = new FieldURIOrConstant();
+			isLessOrEqual.FieldURIOrConstant = new FieldURIOrConstant();
 			// Upper bound is the next midnight and is inclusive, so an item stamped exactly at the
 			// start of the following day also matches.
-			isLessOrEqual.RSD.D = EwsRestriction.Constant(dayDate.Date.AddDays(1));
+			isLessOrEqual.FieldURIOrConstant.D = EwsRestriction.Constant(dayDate.Date.AddDays(1));
 
 			// Date >= dayStart && Date <= dayEnd
 			var isEqual = new And();
@@ -135,11 +135,11 @@ namespace Rebex.Net
 			return new ConstantValue { Value = value.ToUniversalTime().ToString(EwsRestriction.EwsDateFormat, CultureInfo.InvariantCulture) };
 		}
 
-		internal static BKY IsEqual(GDY path, ConstantValue value)
+		internal static IsEqualTo IsEqual(GDY path, ConstantValue value)
 		{
-			var equals = new BKY();
-			equals.RSD = new FieldURIOrConstant();
-			equals.RSD.D = value;
+			var equals = new IsEqualTo();
+			equals.FieldURIOrConstant = new FieldURIOrConstant();
+			equals.FieldURIOrConstant.D = value;
 			equals.LSD = path;
 
 			return equals;
@@ -147,9 +147,9 @@ namespace Rebex.Net
 
 		internal static SearchExpression IsNotEqual(GDY path, ConstantValue value)
 		{
-			var notEquals = new WUY();
-			notEquals.RSD = new FieldURIOrConstant();
-			notEquals.RSD.D = value;
+			var notEquals = new IsNotEqualTo();
+			notEquals.FieldURIOrConstant = new FieldURIOrConstant();
+			notEquals.FieldURIOrConstant.D = value;
 			notEquals.LSD = path;
 
 			return notEquals;

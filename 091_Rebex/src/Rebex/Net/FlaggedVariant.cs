@@ -1,6 +1,6 @@
 namespace Rebex.Net
 {
-  internal class FlaggedVariant : GNO
+  internal class FlaggedVariant : FlagVariant
   {
     /// <summary>
     /// Passes true to the base constructor; otherwise identical to UnflaggedVariant.

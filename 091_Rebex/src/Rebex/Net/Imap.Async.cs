@@ -42,7 +42,7 @@ namespace Rebex.Net
 			// Arguments are passed in the order sequenceNumber, fileName. The handler for
 			// GetMessageToFileBySequenceNumber reads them in that order, and GetMessageAsync
 			// passes the same order.
-			return BeginOperation(false, this, AsyncMethod.EC, callback, state, sequenceNumber, fileName);
+			return BeginOperation(false, this, AsyncMethod.GetMessageToFile, callback, state, sequenceNumber, fileName);
 		}
 
 		/// <summary>
@@ -70,7 +70,7 @@ namespace Rebex.Net
 
 			// The task's result is the long produced by the GetMessageToFile operation. The
 			// callback path reports it from EndGetMessage as the number of bytes transferred.
-			Task<long> task = LN<long>(this, AsyncMethod.EC, state, sequenceNumber, fileName);
+			Task<long> task = CreateTask<long>(this, AsyncMethod.GetMessageToFile, state, sequenceNumber, fileName);
 
 			return task;
 		}
@@ -101,7 +101,7 @@ namespace Rebex.Net
 			// as the other.
 			ImapMessageSet.CheckUniqueId(uniqueId);
 
-			return BeginOperation(false, this, AsyncMethod.SC, callback, state, uniqueId, fileName);
+			return BeginOperation(false, this, AsyncMethod.GetMessageToFileByUniqueId, callback, state, uniqueId, fileName);
 		}
 
 		/// <summary>
@@ -124,7 +124,7 @@ namespace Rebex.Net
 
 			ImapMessageSet.CheckUniqueId(uniqueId);
 
-			Task<long> task = LN<long>(this, AsyncMethod.SC, state, uniqueId, fileName);
+			Task<long> task = CreateTask<long>(this, AsyncMethod.GetMessageToFileByUniqueId, state, uniqueId, fileName);
 
 			return task;
 		}
@@ -147,7 +147,7 @@ namespace Rebex.Net
 			// or to file, each by sequence number or by unique id. An IAsyncResult from any of
 			// them is accepted here. The cast to long assumes every one of these operations
 			// produces a boxed long.
-			return (long)EndOperationChecked(asyncJob, this, "GetMessage", AsyncMethod.UC, AsyncMethod.GC, AsyncMethod.LC, AsyncMethod.NC, AsyncMethod.EC, AsyncMethod.SC);
+			return (long)EndOperationChecked(asyncJob, this, "GetMessage", AsyncMethod.GetMessageRangeToStream, AsyncMethod.GetMessageRangeToStreamByUniqueId, AsyncMethod.GetMessageRangeToFile, AsyncMethod.GetMessageRangeToFileByUniqueId, AsyncMethod.GetMessageToFile, AsyncMethod.GetMessageToFileByUniqueId);
 		}
 
 		/// <summary>
@@ -176,7 +176,7 @@ namespace Rebex.Net
 			}
 
 			// The sequence number is passed through without a ValidateId call in this method.
-			return BeginOperation(false, this, AsyncMethod.IC, callback, state, sequenceNumber, output);
+			return BeginOperation(false, this, AsyncMethod.GetMessageHeaders, callback, state, sequenceNumber, output);
 		}
 
 		/// <summary>
@@ -199,7 +199,7 @@ namespace Rebex.Net
 
 			// The result is a long, like in GetMessageAsync. Callers of EndGetMessageHeaders
 			// receive it as the number of bytes transferred.
-			Task<long> task = LN<long>(this, AsyncMethod.IC, state, sequenceNumber, output);
+			Task<long> task = CreateTask<long>(this, AsyncMethod.GetMessageHeaders, state, sequenceNumber, output);
 
 			return task;
 		}
@@ -225,7 +225,7 @@ namespace Rebex.Net
 				throw new IOException("Stream is not writable.");
 			}
 
-			return BeginOperation(false, this, AsyncMethod.BC, callback, state, uniqueId, output);
+			return BeginOperation(false, this, AsyncMethod.GetMessageHeadersByUniqueId, callback, state, uniqueId, output);
 		}
 
 		/// <summary>
@@ -246,7 +246,7 @@ namespace Rebex.Net
 				throw new IOException("Stream is not writable.");
 			}
 
-			Task<long> task = LN<long>(this, AsyncMethod.BC, state, uniqueId, output);
+			Task<long> task = CreateTask<long>(this, AsyncMethod.GetMessageHeadersByUniqueId, state, uniqueId, output);
 
 			return task;
 		}
@@ -263,7 +263,7 @@ namespace Rebex.Net
 		{
 			// Only the two header operations are accepted. An IAsyncResult from another Begin
 			// method is rejected by the shared helper, not cast here.
-			return (long)EndOperationChecked(asyncJob, this, "GetMessageHeaders", AsyncMethod.IC, AsyncMethod.BC);
+			return (long)EndOperationChecked(asyncJob, this, "GetMessageHeaders", AsyncMethod.GetMessageHeaders, AsyncMethod.GetMessageHeadersByUniqueId);
 		}
 
 		/// <summary>
@@ -280,7 +280,7 @@ namespace Rebex.Net
 			// The single id is wrapped in a message set, unlike the GetMessage methods, which pass
 			// the raw id. The null output with a false flag selects the mode where the part comes
 			// back as bytes rather than being written to a stream.
-			return BeginOperation(false, this, AsyncMethod.FC, callback, state, ImapMessageSet.FromSequenceNumber(sequenceNumber), partId, null, false);
+			return BeginOperation(false, this, AsyncMethod.GetMessagePart, callback, state, ImapMessageSet.FromSequenceNumber(sequenceNumber), partId, null, false);
 		}
 
 		/// <summary>
@@ -293,7 +293,7 @@ namespace Rebex.Net
 		{
 			// Same arguments as BeginGetMessagePart, so both paths reach the one GetMessagePart
 			// handler. The byte array becomes the task result.
-			Task<byte[]> task = LN<byte[]>(this, AsyncMethod.FC, state, ImapMessageSet.FromSequenceNumber(sequenceNumber), partId, null, false);
+			Task<byte[]> task = CreateTask<byte[]>(this, AsyncMethod.GetMessagePart, state, ImapMessageSet.FromSequenceNumber(sequenceNumber), partId, null, false);
 
 			return task;
 		}
@@ -311,7 +311,7 @@ namespace Rebex.Net
 		{
 			// FromSingleId gets the unique id here. Both kinds of id share the GetMessagePart
 			// operation value, and the message set carries the difference.
-			return BeginOperation(false, this, AsyncMethod.FC, callback, state, ImapMessageSet.FromUniqueId(uniqueId), partId, null, false);
+			return BeginOperation(false, this, AsyncMethod.GetMessagePart, callback, state, ImapMessageSet.FromUniqueId(uniqueId), partId, null, false);
 		}
 
 		/// <summary>
@@ -322,7 +322,7 @@ namespace Rebex.Net
 		/// <param name="state">A state object you can specify when calling asynchronous methods.</param>
 		public Task<byte[]> GetMessagePartAsync(string uniqueId, string partId, object state = null)
 		{
-			Task<byte[]> task = LN<byte[]>(this, AsyncMethod.FC, state, ImapMessageSet.FromUniqueId(uniqueId), partId, null, false);
+			Task<byte[]> task = CreateTask<byte[]>(this, AsyncMethod.GetMessagePart, state, ImapMessageSet.FromUniqueId(uniqueId), partId, null, false);
 
 			return task;
 		}
@@ -342,7 +342,7 @@ namespace Rebex.Net
 			// Passing the caller's stream with the flag true selects writing the part to output
 			// instead of returning bytes. The output stream is not checked here, unlike in the
 			// header methods.
-			return BeginOperation(false, this, AsyncMethod.FC, callback, state, ImapMessageSet.FromSequenceNumber(sequenceNumber), partId, output, true);
+			return BeginOperation(false, this, AsyncMethod.GetMessagePart, callback, state, ImapMessageSet.FromSequenceNumber(sequenceNumber), partId, output, true);
 		}
 
 		/// <summary>
@@ -356,7 +356,7 @@ namespace Rebex.Net
 		{
 			// Started as Task<object> but returned as a plain Task, because the stream variant
 			// produces no useful value for the caller.
-			var task = LN<object>(this, AsyncMethod.FC, state, ImapMessageSet.FromSequenceNumber(sequenceNumber), partId, output, true);
+			var task = CreateTask<object>(this, AsyncMethod.GetMessagePart, state, ImapMessageSet.FromSequenceNumber(sequenceNumber), partId, output, true);
 
 			return task;
 		}
@@ -373,7 +373,7 @@ namespace Rebex.Net
 		/// if the method ended synchronously in which case the delegate 'callback' is not called.</returns>
 		internal IAsyncResult BeginGetMessagePart(string uniqueId, string partId, System.IO.Stream output, AsyncCallback callback, object state)
 		{
-			return BeginOperation(false, this, AsyncMethod.FC, callback, state, ImapMessageSet.FromUniqueId(uniqueId), partId, output, true);
+			return BeginOperation(false, this, AsyncMethod.GetMessagePart, callback, state, ImapMessageSet.FromUniqueId(uniqueId), partId, output, true);
 		}
 
 		/// <summary>
@@ -387,7 +387,7 @@ namespace Rebex.Net
 		{
 			// Same pairing as the sequence-number stream overload: the output stream and the flag
 			// true, with the unique id wrapped in a single-id message set.
-			var task = LN<object>(this, AsyncMethod.FC, state, ImapMessageSet.FromUniqueId(uniqueId), partId, output, true);
+			var task = CreateTask<object>(this, AsyncMethod.GetMessagePart, state, ImapMessageSet.FromUniqueId(uniqueId), partId, output, true);
 
 			return task;
 		}
@@ -404,7 +404,7 @@ namespace Rebex.Net
 		{
 			// The cast to byte[] is also used for the stream overloads (output given, flag true).
 			// For those the result may carry no bytes, since the data goes to the stream.
-			return (byte[])EndOperationChecked(asyncJob, this, "GetMessagePart", AsyncMethod.FC);
+			return (byte[])EndOperationChecked(asyncJob, this, "GetMessagePart", AsyncMethod.GetMessagePart);
 		}
 
 		/// <summary>
@@ -433,7 +433,7 @@ namespace Rebex.Net
 
 			// The caller's message set is passed on as it is, with no copy made here. Changing it
 			// before the operation ends may affect what is requested.
-			return BeginOperation(false, this, AsyncMethod.XC, callback, state, messageSet, fields);
+			return BeginOperation(false, this, AsyncMethod.GetMessageList, callback, state, messageSet, fields);
 		}
 
 		/// <summary>
@@ -456,7 +456,7 @@ namespace Rebex.Net
 				throw new ArgumentNullException("messageSet");
 			}
 
-			Task<ImapMessageCollection> task = LN<ImapMessageCollection>(this, AsyncMethod.XC, state, messageSet, fields);
+			Task<ImapMessageCollection> task = CreateTask<ImapMessageCollection>(this, AsyncMethod.GetMessageList, state, messageSet, fields);
 
 			return task;
 		}
@@ -478,7 +478,7 @@ namespace Rebex.Net
 
 			// With no set given, ImapMessageSet.All is used. This overload therefore requests
 			// every message in the selected folder and can return a large collection.
-			return BeginOperation(false, this, AsyncMethod.XC, callback, state, ImapMessageSet.All, fields);
+			return BeginOperation(false, this, AsyncMethod.GetMessageList, callback, state, ImapMessageSet.All, fields);
 		}
 
 		/// <summary>
@@ -495,7 +495,7 @@ namespace Rebex.Net
 
 			// Same default as BeginGetMessageList(fields, ...): every message in the selected
 			// folder is requested.
-			Task<ImapMessageCollection> task = LN<ImapMessageCollection>(this, AsyncMethod.XC, state, ImapMessageSet.All, fields);
+			Task<ImapMessageCollection> task = CreateTask<ImapMessageCollection>(this, AsyncMethod.GetMessageList, state, ImapMessageSet.All, fields);
 
 			return task;
 		}
@@ -514,7 +514,7 @@ namespace Rebex.Net
 		{
 			// Both BeginGetMessageList overloads use the same operation value, so one End method
 			// covers the explicit-set call and the all-messages call.
-			return (ImapMessageCollection)EndOperationChecked(asyncJob, this, "GetMessageList", AsyncMethod.XC);
+			return (ImapMessageCollection)EndOperationChecked(asyncJob, this, "GetMessageList", AsyncMethod.GetMessageList);
 		}
 
 		/// <summary>
@@ -530,7 +530,7 @@ namespace Rebex.Net
 		{
 			// Neither the sequence number nor fields is checked here. Unlike GetMessageList, a
 			// zero fields value is passed through to the operation.
-			return BeginOperation(false, this, AsyncMethod.MC, callback, state, sequenceNumber, fields);
+			return BeginOperation(false, this, AsyncMethod.GetMessageInfo, callback, state, sequenceNumber, fields);
 		}
 
 		/// <summary>
@@ -543,7 +543,7 @@ namespace Rebex.Net
 		{
 			// Matches BeginGetMessageInfo: no argument checks, and any error surfaces from the
 			// operation through the task.
-			Task<ImapMessageInfo> task = LN<ImapMessageInfo>(this, AsyncMethod.MC, state, sequenceNumber, fields);
+			Task<ImapMessageInfo> task = CreateTask<ImapMessageInfo>(this, AsyncMethod.GetMessageInfo, state, sequenceNumber, fields);
 
 			return task;
 		}
@@ -559,7 +559,7 @@ namespace Rebex.Net
 		/// synchronously in which case the delegate 'callback' is not called.</returns>
 		internal IAsyncResult BeginGetMessageInfo(string uniqueId, ImapListFields fields, AsyncCallback callback, object state)
 		{
-			return BeginOperation(false, this, AsyncMethod.DW, callback, state, uniqueId, fields);
+			return BeginOperation(false, this, AsyncMethod.GetMessageInfoByUniqueId, callback, state, uniqueId, fields);
 		}
 
 		/// <summary>
@@ -570,7 +570,7 @@ namespace Rebex.Net
 		/// <param name="state">A state object you can specify when calling asynchronous methods.</param>
 		public Task<ImapMessageInfo> GetMessageInfoAsync(string uniqueId, ImapListFields fields, object state = null)
 		{
-			Task<ImapMessageInfo> task = LN<ImapMessageInfo>(this, AsyncMethod.DW, state, uniqueId, fields);
+			Task<ImapMessageInfo> task = CreateTask<ImapMessageInfo>(this, AsyncMethod.GetMessageInfoByUniqueId, state, uniqueId, fields);
 
 			return task;
 		}
@@ -590,7 +590,7 @@ namespace Rebex.Net
 		{
 			// The cast to ImapMessageInfo relies on both GetMessageInfo operations producing that
 			// type.
-			return (ImapMessageInfo)EndOperationChecked(asyncJob, this, "GetMessageInfo", AsyncMethod.MC, AsyncMethod.DW);
+			return (ImapMessageInfo)EndOperationChecked(asyncJob, this, "GetMessageInfo", AsyncMethod.GetMessageInfo, AsyncMethod.GetMessageInfoByUniqueId);
 		}
 
 		/// <summary>
@@ -605,7 +605,7 @@ namespace Rebex.Net
 		{
 			// Only the sequence number is passed. Any checking and the parsing into a MimeMessage
 			// happen in the operation, and the result is cast in EndGetMimeMessage.
-			return BeginOperation(false, this, AsyncMethod.VC, callback, state, sequenceNumber);
+			return BeginOperation(false, this, AsyncMethod.GetMimeMessage, callback, state, sequenceNumber);
 		}
 
 		/// <summary>
@@ -615,7 +615,7 @@ namespace Rebex.Net
 		/// <param name="state">A state object you can specify when calling asynchronous methods.</param>
 		public Task<MimeMessage> GetMimeMessageAsync(int sequenceNumber, object state = null)
 		{
-			Task<MimeMessage> task = LN<MimeMessage>(this, AsyncMethod.VC, state, sequenceNumber);
+			Task<MimeMessage> task = CreateTask<MimeMessage>(this, AsyncMethod.GetMimeMessage, state, sequenceNumber);
 
 			return task;
 		}
@@ -630,7 +630,7 @@ namespace Rebex.Net
 		/// synchronously in which case the delegate 'callback' is not called.</returns>
 		internal IAsyncResult BeginGetMimeMessage(string uniqueId, AsyncCallback callback, object state)
 		{
-			return BeginOperation(false, this, AsyncMethod.ZC, callback, state, uniqueId);
+			return BeginOperation(false, this, AsyncMethod.GetMimeMessageByUniqueId, callback, state, uniqueId);
 		}
 
 		/// <summary>
@@ -640,7 +640,7 @@ namespace Rebex.Net
 		/// <param name="state">A state object you can specify when calling asynchronous methods.</param>
 		public Task<MimeMessage> GetMimeMessageAsync(string uniqueId, object state = null)
 		{
-			Task<MimeMessage> task = LN<MimeMessage>(this, AsyncMethod.ZC, state, uniqueId);
+			Task<MimeMessage> task = CreateTask<MimeMessage>(this, AsyncMethod.GetMimeMessageByUniqueId, state, uniqueId);
 
 			return task;
 		}
@@ -660,7 +660,7 @@ namespace Rebex.Net
 			// The result of either GetMimeMessage operation is cast to MimeMessage. An
 			// IAsyncResult from GetMailMessage is not accepted here, because its operation values
 			// differ.
-			return (MimeMessage)EndOperationChecked(asyncJob, this, "GetMimeMessage", AsyncMethod.VC, AsyncMethod.ZC);
+			return (MimeMessage)EndOperationChecked(asyncJob, this, "GetMimeMessage", AsyncMethod.GetMimeMessage, AsyncMethod.GetMimeMessageByUniqueId);
 		}
 
 		/// <summary>
@@ -675,7 +675,7 @@ namespace Rebex.Net
 		{
 			// Separate operation values are used for MailMessage and MimeMessage, so each End
 			// method accepts only its own kind of result.
-			return BeginOperation(false, this, AsyncMethod.HC, callback, state, sequenceNumber);
+			return BeginOperation(false, this, AsyncMethod.GetMailMessage, callback, state, sequenceNumber);
 		}
 
 		/// <summary>
@@ -685,7 +685,7 @@ namespace Rebex.Net
 		/// <param name="state">A state object you can specify when calling asynchronous methods.</param>
 		public Task<MailMessage> GetMailMessageAsync(int sequenceNumber, object state = null)
 		{
-			Task<MailMessage> task = LN<MailMessage>(this, AsyncMethod.HC, state, sequenceNumber);
+			Task<MailMessage> task = CreateTask<MailMessage>(this, AsyncMethod.GetMailMessage, state, sequenceNumber);
 
 			return task;
 		}
@@ -700,7 +700,7 @@ namespace Rebex.Net
 		/// synchronously in which case the delegate 'callback' is not called.</returns>
 		internal IAsyncResult BeginGetMailMessage(string uniqueId, AsyncCallback callback, object state)
 		{
-			return BeginOperation(false, this, AsyncMethod.PC, callback, state, uniqueId);
+			return BeginOperation(false, this, AsyncMethod.GetMailMessageByUniqueId, callback, state, uniqueId);
 		}
 
 		/// <summary>
@@ -710,7 +710,7 @@ namespace Rebex.Net
 		/// <param name="state">A state object you can specify when calling asynchronous methods.</param>
 		public Task<MailMessage> GetMailMessageAsync(string uniqueId, object state = null)
 		{
-			Task<MailMessage> task = LN<MailMessage>(this, AsyncMethod.PC, state, uniqueId);
+			Task<MailMessage> task = CreateTask<MailMessage>(this, AsyncMethod.GetMailMessageByUniqueId, state, uniqueId);
 
 			return task;
 		}
@@ -729,7 +729,7 @@ namespace Rebex.Net
 		{
 			// Accepts only the two GetMailMessage operation values and casts the result to
 			// MailMessage.
-			return (MailMessage)EndOperationChecked(asyncJob, this, "GetMailMessage", AsyncMethod.HC, AsyncMethod.PC);
+			return (MailMessage)EndOperationChecked(asyncJob, this, "GetMailMessage", AsyncMethod.GetMailMessage, AsyncMethod.GetMailMessageByUniqueId);
 		}
 		#endregion
 

@@ -537,7 +537,7 @@ namespace Rebex.Net
 			}
 			if (serverPort < 1 || serverPort > 65535)
 			{
-				throw UK.CY("serverPort", (object)serverPort,
+				throw ArgumentExceptionHelper.CreateOutOfRange("serverPort", (object)serverPort,
 					"Port is out of range of valid values.");
 			}
 			return ConnectCore(serverName, serverPort, parameters, security);
@@ -1145,12 +1145,12 @@ namespace Rebex.Net
 			properties, long maxDownloadSize)
 		{
 			ImapResponse response = GetParts(set, parts, partStart, allowMissingData, properties);
-			JWC(messages, response, parts, partStart, encoding, maxDownloadSize);
+			ParseMessages(messages, response, parts, partStart, encoding, maxDownloadSize);
 			set = messages.GetUnknownIds(parts);
 			if (set != null)
 			{
 				response = GetParts(set, parts, partStart, allowMissingData, properties);
-				JWC(messages, response, parts, partStart, encoding, maxDownloadSize);
+				ParseMessages(messages, response, parts, partStart, encoding, maxDownloadSize);
 			}
 			set = messages.GetUnknownIds(parts);
 			if ((set != null) && !allowMissingData)
@@ -1225,7 +1225,7 @@ namespace Rebex.Net
 					if (dataRemoved)
 						break;
 
-					TWC(message, part, response, encoding);					
+					ParseMessageBody(message, part, response, encoding);					
 				}
 				// the server has removed the data
 				if (dataRemoved)

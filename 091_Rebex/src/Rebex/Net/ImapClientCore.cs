@@ -61,7 +61,7 @@ namespace Rebex.Net
 		/// </summary>
 		private static bool ShouldObserveException(Imap imap, AsyncMethod method)
 		{
-			return method == AsyncMethod.O;
+			return method == AsyncMethod.Disconnect;
 		}
 
 		/// <summary>
@@ -90,8 +90,8 @@ namespace Rebex.Net
 	/// </summary>
 	internal enum AsyncMethod
 	{
-		D, C, O, A, T, J, R, Q, U, L, N, V, Z, I, B, M,
-		DC, WC, YC, OC, AC, TC, JC, RC, QC, KC, UC, GC, LC, NC, EC, SC, VC, ZC, HC, PC, IC, BC, FC, XC, MC, DW,
+		WriteCommand, Connect, Disconnect, Secure, Login, LoginWithGssApi, LoginWithCredentials, CheckForUpdates, FolderExists, GetFolderList, UnselectFolder, SelectFolder, GetFolderInfo, RequestCheckpoint, Purge, Search,
+		SetMessageFlags, CopyMessage, StoreMimeMessage, StoreMailMessage, StoreNewMessage, StoreMessageFromStream, StoreRawMessage, StoreMessageFromFile, SendCommand, ReadResponse, GetMessageRangeToStream, GetMessageRangeToStreamByUniqueId, GetMessageRangeToFile, GetMessageRangeToFileByUniqueId, GetMessageToFile, GetMessageToFileByUniqueId, GetMimeMessage, GetMimeMessageByUniqueId, GetMailMessage, GetMailMessageByUniqueId, GetMessageHeaders, GetMessageHeadersByUniqueId, GetMessagePart, GetMessageList, GetMessageInfo, GetMessageInfoByUniqueId,
 	}
 
 	/// <summary>Servers whose greeting asks for a workaround.</summary>

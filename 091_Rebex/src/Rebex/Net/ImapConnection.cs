@@ -17,8 +17,8 @@ namespace Rebex.Net
 		private TlsSocket secureSocket;
 		private TlsDebugEventHandler debugHandler;
 		private TlsDebugEventHandler debugHandler_;
-		private Rebex.IO.Compression.R compressor;
-		private Rebex.IO.Compression.U decompressor;
+		private Rebex.IO.Compression.DeflateCompressor compressor;
+		private Rebex.IO.Compression.DeflateDecompressor decompressor;
 		private byte[] decompressBuffer;
 		private byte[] compressionBuffer;
 		private byte[] receiveBuffer = new byte[InitialBufferSize];
@@ -258,8 +258,8 @@ namespace Rebex.Net
 
 		public void SetupCompression()
 		{
-			compressor = new Rebex.IO.Compression.R();
-			decompressor = new Rebex.IO.Compression.U();
+			compressor = new Rebex.IO.Compression.DeflateCompressor();
+			decompressor = new Rebex.IO.Compression.DeflateDecompressor();
 			decompressBuffer = new byte[48 * 1024];
 			compressionBuffer = new byte[4 * 1024];
 		}
@@ -269,7 +269,7 @@ namespace Rebex.Net
 			int received;
 			while (true)
 			{
-				if (this.decompressor == null || this.decompressor.NO != Rebex.IO.Compression.V.C)
+				if (this.decompressor == null || this.decompressor.State != Rebex.IO.Compression.CompressionState.C)
 				{
 					// wait for new data
 					while (true)
@@ -295,7 +295,7 @@ namespace Rebex.Net
 					break;
 				}
 
-				if (this.decompressor.NO == Rebex.IO.Compression.V.D)
+				if (this.decompressor.State == Rebex.IO.Compression.CompressionState.D)
 				{
 					// fill decompression buffer
 					while (true)
@@ -311,21 +311,21 @@ namespace Rebex.Net
 						if (received == 0) // connection closed
 							break;
 
-						decompressor.EO(decompressBuffer, 0, received, Rebex.IO.Compression.N.D);
-						if (this.decompressor.NO != Rebex.IO.Compression.V.D)
+						decompressor.PushInput(decompressBuffer, 0, received, Rebex.IO.Compression.CompressionFlush.D);
+						if (this.decompressor.State != Rebex.IO.Compression.CompressionState.D)
 							break;
 
 						client.CheckTimeout();
 					}
 				}
 
-				Rebex.IO.Compression.V state = decompressor.NO;
-				if (state == Rebex.IO.Compression.V.C)
+				Rebex.IO.Compression.CompressionState state = decompressor.State;
+				if (state == Rebex.IO.Compression.CompressionState.C)
 				{
-					received = decompressor.SO(buf, offset, count);
+					received = decompressor.TakeOutput(buf, offset, count);
 					break;
 				}
-				if (state == Rebex.IO.Compression.V.D)
+				if (state == Rebex.IO.Compression.CompressionState.D)
 				{
 					// no more input available
 					received = 0;
@@ -351,10 +351,10 @@ namespace Rebex.Net
 				return;
 			}
 
-			compressor.EO(buf, offset, count, Rebex.IO.Compression.N.C);
-			while (compressor.NO == Rebex.IO.Compression.V.C)
+			compressor.PushInput(buf, offset, count, Rebex.IO.Compression.CompressionFlush.C);
+			while (compressor.State == Rebex.IO.Compression.CompressionState.C)
 			{
-				int received = compressor.SO(compressionBuffer, 0, compressionBuffer.Length);
+				int received = compressor.TakeOutput(compressionBuffer, 0, compressionBuffer.Length);
 				SendInternal(compressionBuffer, 0, received);
 			}
 		}

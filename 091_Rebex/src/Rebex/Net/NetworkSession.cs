@@ -169,7 +169,7 @@ namespace Rebex.Net
 		/// </summary>
 		public static IPEndPoint ToEndPoint(IPHostEntry host, int port)
 		{
-			return DNO.N(host, port);
+			return HostAddressHelper.GetEndPoint(host, port);
 		}
 
 		public int Timeout

@@ -4,7 +4,7 @@ namespace Rebex.Net
 {
 	internal class OperationState
 	{
-		private Threading.IR handle;
+		private Threading.SynchronizationContextNotifier handle;
 
 		private readonly object state;
 
@@ -32,7 +32,7 @@ namespace Rebex.Net
 			}
 		}
 
-		public Threading.IR Handle
+		public Threading.SynchronizationContextNotifier Handle
 		{
 			get
 			{

@@ -1978,7 +1978,7 @@ namespace Rebex.Net
 				case Pop3Authentication.Ntlm:
 				case Pop3Authentication.GssApi:
 					{
-						if (LQ.KC)
+						if (PlatformHelper.IsNonWindows)
 							throw new Pop3Exception("SSPI authentication is not supported on non-Windows systems.", Pop3ExceptionStatus.OperationFailure);
 
 						WriteLog(LogLevel.Debug, "Info", "Attempting {0} authentication.", method.ToString().ToUpper(CultureInfo.InvariantCulture));
@@ -2743,7 +2743,7 @@ namespace Rebex.Net
 						// objects are not changed by this caller's field choice.
 						info = new Pop3MessageInfo(info.SequenceNumber, info.UniqueId, info.Length);
 						info.VerifyCollected(fields);
-						collection.R(info, allowDuplicates);
+						collection.AddFromServer(info, allowDuplicates);
 					}
 
 					return collection;
@@ -2788,7 +2788,7 @@ namespace Rebex.Net
 						}
 
 						info.VerifyCollected(fields);
-						collection.R(info, allowDuplicates);
+						collection.AddFromServer(info, allowDuplicates);
 						uniqueIdIndex++;
 						lengthIndex++;
 					}

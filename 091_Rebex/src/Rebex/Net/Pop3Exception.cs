@@ -87,7 +87,7 @@ namespace Rebex.Net
 		/// exception.
 		/// </summary>
 		internal Pop3Exception(SocketException socketException, Pop3ExceptionStatus status)
-			: this(DNO.C(socketException), socketException, status)
+			: this(HostAddressHelper.FormatErrorMessage(socketException), socketException, status)
 		{
 		}
 

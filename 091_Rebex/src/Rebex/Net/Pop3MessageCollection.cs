@@ -130,7 +130,7 @@ namespace Rebex.Net
 		{
 			// Wraps the untyped list enumerator as a typed one. Enumeration does not take the
 			// lock.
-			return MQ.D<Pop3MessageInfo>(((IEnumerable)this).GetEnumerator());
+			return EnumeratorHelper.CastEnumerator<Pop3MessageInfo>(((IEnumerable)this).GetEnumerator());
 		}
 
 		public object SyncRoot => _list;
@@ -139,7 +139,7 @@ namespace Rebex.Net
 		/// Adds an item parsed from the server. Duplicates are reported as ServerProtocolViolation
 		/// with details in Data, not as ArgumentException.
 		/// </summary>
-		internal void R(Pop3MessageInfo item, bool ignoreDuplicateUniqueId)
+		internal void AddFromServer(Pop3MessageInfo item, bool ignoreDuplicateUniqueId)
 		{
 			bool lockTaken = false;
 			object obj = default(object);
@@ -362,7 +362,7 @@ namespace Rebex.Net
 				// Checked up front so that neither the list nor the indexes change on a bad index.
 				if (index < 0 || index >= _list.Count)
 				{
-					throw UK.CY("index", index, "Index is out of the bounds of an array.");
+					throw ArgumentExceptionHelper.CreateOutOfRange("index", index, "Index is out of the bounds of an array.");
 				}
 				Pop3MessageInfo pop3MessageInfo = (Pop3MessageInfo)_list[index];
 				_list.RemoveAt(index);

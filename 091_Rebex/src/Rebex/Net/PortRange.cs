@@ -32,7 +32,7 @@ namespace Rebex.Net
 		/// Binds the socket to the address and a free port of the range, trying the ports from a
 		/// random one on.
 		/// </summary>
-		internal void R(Socket socket, IPAddress address)
+		internal void Bind(Socket socket, IPAddress address)
 		{
 			if (socket.AddressFamily == AddressFamily.InterNetworkV6 && address.Equals(IPAddress.Any))
 				address = IPAddress.IPv6Any;

@@ -8,12 +8,12 @@ using System.Threading;
 
 namespace Rebex
 {
-	internal static partial class LQ
+	internal static partial class PlatformHelper
 	{
 		/// <summary>
 		/// True where the socket buffer sizes cannot be set; .NET sets them on every platform it runs on.
 		/// </summary>
-		public static bool UC { get { return false; } }
+		public static bool CannotSetSocketBufferSize { get { return false; } }
 	}
 }
 
@@ -138,12 +138,12 @@ namespace Rebex.Net
 
 		protected void ConnectToProxy()
 		{
-			IPEndPoint endPoint = DNO.N(proxyHost, proxyPort);
+			IPEndPoint endPoint = HostAddressHelper.GetEndPoint(proxyHost, proxyPort);
 			if (endPoint == null)
 			{
 				try
 				{
-					endPoint = DNO.N(DNO.R(proxyHost), proxyPort);
+					endPoint = HostAddressHelper.GetEndPoint(HostAddressHelper.GetHostEntry(proxyHost), proxyPort);
 				}
 				catch (SocketException e)
 				{
@@ -192,12 +192,12 @@ namespace Rebex.Net
 		/// </summary>
 		protected static IPAddress ResolveIPv4(string host)
 		{
-			IPEndPoint endPoint = DNO.N(host, 0);
+			IPEndPoint endPoint = HostAddressHelper.GetEndPoint(host, 0);
 			if (endPoint == null)
 			{
 				try
 				{
-					endPoint = DNO.N(DNO.R(host), 0);
+					endPoint = HostAddressHelper.GetEndPoint(HostAddressHelper.GetHostEntry(host), 0);
 				}
 				catch (SocketException e)
 				{
@@ -223,7 +223,7 @@ namespace Rebex.Net
 	/// <summary>
 	/// SOCKS4 connector: the client resolves the server's address.
 	/// </summary>
-	internal class LNO : ProxyTunnelImpl
+	internal class Socks4Tunnel : ProxyTunnelImpl
 	{
 		protected virtual bool SendsHostName
 		{
@@ -246,7 +246,7 @@ namespace Rebex.Net
 		private IPEndPoint Request(byte command, string host, int port)
 		{
 			// SOCKS4a marks a name to be resolved by the proxy with the address 0.0.0.1.
-			bool sendName = SendsHostName && DNO.N(host, 0) == null;
+			bool sendName = SendsHostName && HostAddressHelper.GetEndPoint(host, 0) == null;
 			byte[] address = sendName ? new byte[] { 0, 0, 0, 1 } : ResolveIPv4(host).GetAddressBytes();
 			MemoryStream request = new MemoryStream();
 			request.WriteByte(4);
@@ -279,7 +279,7 @@ namespace Rebex.Net
 	/// <summary>
 	/// SOCKS4a connector: the proxy resolves server names.
 	/// </summary>
-	internal class NNO : LNO
+	internal class Socks4aTunnel : Socks4Tunnel
 	{
 		protected override bool SendsHostName
 		{
@@ -290,7 +290,7 @@ namespace Rebex.Net
 	/// <summary>
 	/// SOCKS5 connector (RFC 1928), with user name and password authentication (RFC 1929).
 	/// </summary>
-	internal class ENO : ProxyTunnelImpl
+	internal class Socks5Tunnel : ProxyTunnelImpl
 	{
 		protected override void Connect(string host, int port)
 		{
@@ -338,7 +338,7 @@ namespace Rebex.Net
 			request.WriteByte(5);
 			request.WriteByte(command);
 			request.WriteByte(0);
-			IPEndPoint literal = DNO.N(host, 0);
+			IPEndPoint literal = HostAddressHelper.GetEndPoint(host, 0);
 			if (literal == null)
 			{
 				byte[] name = Encoding.ASCII.GetBytes(host);
@@ -403,11 +403,11 @@ namespace Rebex.Net
 	/// HTTP proxy connector: a tunnel opened with the CONNECT method (RFC 7231 4.3.6). An HTTP proxy
 	/// cannot take incoming connections.
 	/// </summary>
-	internal class TNO : ProxyTunnelImpl
+	internal class HttpConnectTunnel : ProxyTunnelImpl
 	{
 		protected override void Connect(string host, int port)
 		{
-			string authority = (DNO.N(host, 0) != null && host.IndexOf(':') >= 0 ? "[" + host + "]" : host) + ":" + port.ToString(CultureInfo.InvariantCulture);
+			string authority = (HostAddressHelper.GetEndPoint(host, 0) != null && host.IndexOf(':') >= 0 ? "[" + host + "]" : host) + ":" + port.ToString(CultureInfo.InvariantCulture);
 			StringBuilder request = new StringBuilder();
 			request.Append("CONNECT ").Append(authority).Append(" HTTP/1.1\r\n");
 			request.Append("Host: ").Append(authority).Append("\r\n");

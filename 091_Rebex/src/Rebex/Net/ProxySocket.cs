@@ -242,7 +242,7 @@ namespace Rebex.Net
                 internal Socket CreateSocket( AddressFamily addressFamily )
                 {
                         Socket newSocket = new Socket( addressFamily, SocketType.Stream, ProtocolType.Tcp );
-                        if( !LQ.UC )
+                        if( !PlatformHelper.CannotSetSocketBufferSize )
                         {
                                 newSocket.ReceiveBufferSize = receiveBufferSize;
                                 newSocket.SendBufferSize = sendBufferSize;
@@ -291,21 +291,21 @@ namespace Rebex.Net
                                 // Binding is skipped entirely when any local port is allowed.
                                 if( localPortRange != PortRange.Any )
                                 {
-                                        localPortRange.R( newSocket, IPAddress.Any );
+                                        localPortRange.Bind( newSocket, IPAddress.Any );
                                 }
                         }
                 }
                 /// <summary>
                 /// Copies settings from an existing connector. The timeout and port range always
-                /// come from the arguments, not from the template. For a KNO template only the
+                /// come from the arguments, not from the template. For a DirectSocketImpl template only the
                 /// buffer sizes are copied. Other types must have a parameterless constructor.
                 /// </summary>
                 public static ProxySocketImpl Create( ProxySocketImpl template, int timeout, PortRange portRange )
                 {
                         ProxySocketImpl instance;
-                        if( template is KNO )
+                        if( template is DirectSocketImpl )
                         {
-                                instance = new KNO();
+                                instance = new DirectSocketImpl();
                                 instance.sendBufferSize = template.sendBufferSize;
                                 instance.receiveBufferSize = template.receiveBufferSize;
                         }
@@ -350,21 +350,21 @@ namespace Rebex.Net
                         switch( proxyType )
                         {
                                 case ProxyType.Socks4:
-                                        instance = new LNO();
+                                        instance = new Socks4Tunnel();
                                         break;
                                 case ProxyType.Socks4a:
-                                        instance = new NNO();
+                                        instance = new Socks4aTunnel();
                                         break;
                                 case ProxyType.Socks5:
-                                        instance = new ENO();
+                                        instance = new Socks5Tunnel();
                                         break;
                                 case ProxyType.HttpConnect:
-                                        instance = new TNO();
+                                        instance = new HttpConnectTunnel();
                                         break;
                                 // ProxyType.None, the direct override and any unlisted type all
-                                // use KNO.
+                                // use DirectSocketImpl.
                                 default:
-                                        instance = new KNO();
+                                        instance = new DirectSocketImpl();
                                         break;
                         }
                         instance.localPortRange = proxy.LocalPortRange;

@@ -18,11 +18,11 @@ namespace Rebex.Net
 		/// </summary>
 		internal bool EndItemExists(IAsyncResult asyncResult)
 		{
-			return (bool)QG(asyncResult, this, "ItemExists", new Enum[] { Ews.kz.T });
+			return (bool)EndAsyncOperation(asyncResult, this, "ItemExists", new Enum[] { Ews.AsyncOperation.ItemExists });
 		}
 
 		/// <summary>
-		/// Each Begin method and its Task twin pass the same kz value and the same argument array
+		/// Each Begin method and its Task twin pass the same AsyncOperation value and the same argument array
 		/// in the same order; changing one without the other makes the two forms run different
 		/// operations.
 		/// </summary>
@@ -35,11 +35,11 @@ namespace Rebex.Net
 
 			// Arguments are checked before this call, so a bad argument throws without touching
 			// session state.
-			CU();
+			CheckAuthenticated();
 
 			// Arguments are boxed into an object array in a fixed order: item id only. The
-			// overload taking fields uses a different kz value because its array is longer.
-			return JG(false, this, (Ews.kz)5, callback, state, new object[] { itemId });
+			// overload taking fields uses a different AsyncOperation value because its array is longer.
+			return BeginAsyncOperation(false, this, Ews.AsyncOperation.GetItemInfo, callback, state, new object[] { itemId });
 		}
 		public Task<EwsItemInfo> GetItemInfoAsync(EwsItemId itemId, object state = null)
 		{
@@ -48,9 +48,9 @@ namespace Rebex.Net
 				throw new ArgumentNullException("itemId", "ID cannot be null.");
 			}
 
-			CU();
+			CheckAuthenticated();
 
-			return LN<EwsItemInfo>(this, (Ews.kz)5, state, new object[] { itemId });
+			return CreateEapTask<EwsItemInfo>(this, Ews.AsyncOperation.GetItemInfo, state, new object[] { itemId });
 		}
 
 		/// <summary>
@@ -64,9 +64,9 @@ namespace Rebex.Net
 				throw new ArgumentNullException("itemId", "Id cannot be null.");
 			}
 
-			CU();
+			CheckAuthenticated();
 
-			return JG(false, this, (Ews.kz)6, callback, state, new object[] { itemId, fields });
+			return BeginAsyncOperation(false, this, Ews.AsyncOperation.GetItemInfoWithFields, callback, state, new object[] { itemId, fields });
 		}
 		public Task<EwsItemInfo> GetItemInfoAsync(EwsItemId itemId, EwsItemFields fields, object state = null)
 		{
@@ -75,9 +75,9 @@ namespace Rebex.Net
 				throw new ArgumentNullException("itemId", "Id cannot be null.");
 			}
 
-			CU();
+			CheckAuthenticated();
 
-			return LN<EwsItemInfo>(this, (Ews.kz)6, state, new object[] { itemId, fields });
+			return CreateEapTask<EwsItemInfo>(this, Ews.AsyncOperation.GetItemInfoWithFields, state, new object[] { itemId, fields });
 		}
 
 		/// <summary>
@@ -86,7 +86,7 @@ namespace Rebex.Net
 		/// </summary>
 		internal EwsItemInfo EndGetItemInfo(IAsyncResult asyncResult)
 		{
-			return (EwsItemInfo)QG(asyncResult, this, "GetItemInfo", new Enum[] { Ews.kz.J, Ews.kz.R });
+			return (EwsItemInfo)EndAsyncOperation(asyncResult, this, "GetItemInfo", new Enum[] { Ews.AsyncOperation.GetItemInfo, Ews.AsyncOperation.GetItemInfoWithFields });
 		}
 
 		internal IAsyncResult BeginGetMessageInfo(EwsItemId itemId, AsyncCallback callback, object state)
@@ -96,9 +96,9 @@ namespace Rebex.Net
 				throw new ArgumentNullException("itemId", "Id cannot be null.");
 			}
 
-			CU();
+			CheckAuthenticated();
 
-			return JG(false, this, (Ews.kz)7, callback, state, new object[] { itemId });
+			return BeginAsyncOperation(false, this, Ews.AsyncOperation.GetMessageInfo, callback, state, new object[] { itemId });
 		}
 		public Task<EwsMessageInfo> GetMessageInfoAsync(EwsItemId itemId, object state = null)
 		{
@@ -107,9 +107,9 @@ namespace Rebex.Net
 				throw new ArgumentNullException("itemId", "Id cannot be null.");
 			}
 
-			CU();
+			CheckAuthenticated();
 
-			return LN<EwsMessageInfo>(this, (Ews.kz)7, state, new object[] { itemId });
+			return CreateEapTask<EwsMessageInfo>(this, Ews.AsyncOperation.GetMessageInfo, state, new object[] { itemId });
 		}
 
 		internal IAsyncResult BeginGetMessageInfo(EwsItemId itemId, EwsItemFields fields, AsyncCallback callback, object state)
@@ -119,9 +119,9 @@ namespace Rebex.Net
 				throw new ArgumentNullException("itemId", "Id cannot be null.");
 			}
 
-			CU();
+			CheckAuthenticated();
 
-			return JG(false, this, (Ews.kz)8, callback, state, new object[] { itemId, fields });
+			return BeginAsyncOperation(false, this, Ews.AsyncOperation.GetMessageInfoWithFields, callback, state, new object[] { itemId, fields });
 		}
 		public Task<EwsMessageInfo> GetMessageInfoAsync(EwsItemId itemId, EwsItemFields fields, object state = null)
 		{
@@ -130,9 +130,9 @@ namespace Rebex.Net
 				throw new ArgumentNullException("itemId", "Id cannot be null.");
 			}
 
-			CU();
+			CheckAuthenticated();
 
-			return LN<EwsMessageInfo>(this, (Ews.kz)8, state, new object[] { itemId, fields });
+			return CreateEapTask<EwsMessageInfo>(this, Ews.AsyncOperation.GetMessageInfoWithFields, state, new object[] { itemId, fields });
 		}
 
 		/// <summary>
@@ -140,7 +140,7 @@ namespace Rebex.Net
 		/// </summary>
 		internal EwsMessageInfo EndGetMessageInfo(IAsyncResult asyncResult)
 		{
-			return (EwsMessageInfo)QG(asyncResult, this, "GetMessageInfo", new Enum[] { Ews.kz.Q, Ews.kz.U });
+			return (EwsMessageInfo)EndAsyncOperation(asyncResult, this, "GetMessageInfo", new Enum[] { Ews.AsyncOperation.GetMessageInfo, Ews.AsyncOperation.GetMessageInfoWithFields });
 		}
 
 		internal IAsyncResult BeginGetUpdatedItems(EwsFolderId folderId, EwsItemFields fields, int maxChangesCount, string checkpoint, AsyncCallback callback, object state)
@@ -156,9 +156,9 @@ namespace Rebex.Net
 				throw new ArgumentOutOfRangeException("maxChangesCount", "MaxChangesCount have to be greater than zero.");
 			}
 
-			CU();
+			CheckAuthenticated();
 
-			return JG(false, this, (Ews.kz)9, callback, state, new object[] { folderId, fields, maxChangesCount, checkpoint });
+			return BeginAsyncOperation(false, this, Ews.AsyncOperation.GetUpdatedItems, callback, state, new object[] { folderId, fields, maxChangesCount, checkpoint });
 		}
 		public Task<EwsUpdatedItemsInfo> GetUpdatedItemsAsync(EwsFolderId folderId, EwsItemFields fields, int maxChangesCount, string checkpoint, object state = null)
 		{
@@ -172,14 +172,14 @@ namespace Rebex.Net
 				throw new ArgumentOutOfRangeException("maxChangesCount", "MaxChangesCount have to be greater than zero.");
 			}
 
-			CU();
+			CheckAuthenticated();
 
-			return LN<EwsUpdatedItemsInfo>(this, (Ews.kz)9, state, new object[] { folderId, fields, maxChangesCount, checkpoint });
+			return CreateEapTask<EwsUpdatedItemsInfo>(this, Ews.AsyncOperation.GetUpdatedItems, state, new object[] { folderId, fields, maxChangesCount, checkpoint });
 		}
 
 		internal EwsUpdatedItemsInfo EndGetUpdatedItems(IAsyncResult asyncResult)
 		{
-			return (EwsUpdatedItemsInfo)QG(asyncResult, this, "GetUpdatedItems", new Enum[] { Ews.kz.L });
+			return (EwsUpdatedItemsInfo)EndAsyncOperation(asyncResult, this, "GetUpdatedItems", new Enum[] { Ews.AsyncOperation.GetUpdatedItems });
 		}
 
 		/// <summary>
@@ -202,9 +202,9 @@ namespace Rebex.Net
 				throw new ArgumentException("Path cannot be empty.", "filePath");
 			}
 
-			CU();
+			CheckAuthenticated();
 
-			return JG(false, this, (Ews.kz)10, callback, state, new object[] { itemId, filePath, format });
+			return BeginAsyncOperation(false, this, Ews.AsyncOperation.GetItemToFile, callback, state, new object[] { itemId, filePath, format });
 		}
 		public Task GetItemAsync(EwsItemId itemId, string filePath, EwsItemFormat format, object state = null)
 		{
@@ -221,9 +221,9 @@ namespace Rebex.Net
 				throw new ArgumentException("Path cannot be empty.", "filePath");
 			}
 
-			CU();
+			CheckAuthenticated();
 
-			return LN<object>(this, (Ews.kz)10, state, new object[] { itemId, filePath, format });
+			return CreateEapTask<object>(this, Ews.AsyncOperation.GetItemToFile, state, new object[] { itemId, filePath, format });
 		}
 
 		/// <summary>
@@ -247,9 +247,9 @@ namespace Rebex.Net
 				throw new ArgumentException("Stream is not writable.", "output");
 			}
 
-			CU();
+			CheckAuthenticated();
 
-			return JG(false, this, (Ews.kz)11, callback, state, new object[] { itemId, output, format });
+			return BeginAsyncOperation(false, this, Ews.AsyncOperation.GetItemToStream, callback, state, new object[] { itemId, output, format });
 		}
 		public Task GetItemAsync(EwsItemId itemId, Stream output, EwsItemFormat format, object state = null)
 		{
@@ -266,9 +266,9 @@ namespace Rebex.Net
 				throw new ArgumentException("Stream is not writable.", "output");
 			}
 
-			CU();
+			CheckAuthenticated();
 
-			return LN<object>(this, (Ews.kz)11, state, new object[] { itemId, output, format });
+			return CreateEapTask<object>(this, Ews.AsyncOperation.GetItemToStream, state, new object[] { itemId, output, format });
 		}
 
 		/// <summary>
@@ -277,7 +277,7 @@ namespace Rebex.Net
 		/// </summary>
 		internal void EndGetItem(IAsyncResult asyncResult)
 		{
-			QG(asyncResult, this, "GetItem", new Enum[] { Ews.kz.N, Ews.kz.V });
+			EndAsyncOperation(asyncResult, this, "GetItem", new Enum[] { Ews.AsyncOperation.GetItemToFile, Ews.AsyncOperation.GetItemToStream });
 		}
 
 		internal IAsyncResult BeginGetMessage(EwsItemId itemId, string filePath, AsyncCallback callback, object state)
@@ -295,9 +295,9 @@ namespace Rebex.Net
 				throw new ArgumentException("Path cannot be empty.", "filePath");
 			}
 
-			CU();
+			CheckAuthenticated();
 
-			return JG(false, this, (Ews.kz)12, callback, state, new object[] { itemId, filePath });
+			return BeginAsyncOperation(false, this, Ews.AsyncOperation.GetMessageToFile, callback, state, new object[] { itemId, filePath });
 		}
 		public Task GetMessageAsync(EwsItemId itemId, string filePath, object state = null)
 		{
@@ -314,9 +314,9 @@ namespace Rebex.Net
 				throw new ArgumentException("Path cannot be empty.", "filePath");
 			}
 
-			CU();
+			CheckAuthenticated();
 
-			return LN<object>(this, (Ews.kz)12, state, new object[] { itemId, filePath });
+			return CreateEapTask<object>(this, Ews.AsyncOperation.GetMessageToFile, state, new object[] { itemId, filePath });
 		}
 
 		internal IAsyncResult BeginGetMessage(EwsItemId itemId, Stream output, AsyncCallback callback, object state)
@@ -334,9 +334,9 @@ namespace Rebex.Net
 				throw new ArgumentException("Stream is not writable.", "output");
 			}
 
-			CU();
+			CheckAuthenticated();
 
-			return JG(false, this, (Ews.kz)13, callback, state, new object[] { itemId, output });
+			return BeginAsyncOperation(false, this, Ews.AsyncOperation.GetMessageToStream, callback, state, new object[] { itemId, output });
 		}
 		public Task GetMessageAsync(EwsItemId itemId, Stream output, object state = null)
 		{
@@ -353,9 +353,9 @@ namespace Rebex.Net
 				throw new ArgumentException("Stream is not writable.", "output");
 			}
 
-			CU();
+			CheckAuthenticated();
 
-			return LN<object>(this, (Ews.kz)13, state, new object[] { itemId, output });
+			return CreateEapTask<object>(this, Ews.AsyncOperation.GetMessageToStream, state, new object[] { itemId, output });
 		}
 
 		/// <summary>
@@ -363,7 +363,7 @@ namespace Rebex.Net
 		/// </summary>
 		internal void EndGetMessage(IAsyncResult asyncResult)
 		{
-			QG(asyncResult, this, "GetMessage", new Enum[] { Ews.kz.Z, Ews.kz.I });
+			EndAsyncOperation(asyncResult, this, "GetMessage", new Enum[] { Ews.AsyncOperation.GetMessageToFile, Ews.AsyncOperation.GetMessageToStream });
 		}
 
 		/// <summary>
@@ -377,9 +377,9 @@ namespace Rebex.Net
 				throw new ArgumentNullException("itemId");
 			}
 
-			CU();
+			CheckAuthenticated();
 
-			return JG(false, this, (Ews.kz)14, callback, state, new object[] { itemId });
+			return BeginAsyncOperation(false, this, Ews.AsyncOperation.GetMailMessage, callback, state, new object[] { itemId });
 		}
 		public Task<MailMessage> GetMailMessageAsync(EwsItemId itemId, object state = null)
 		{
@@ -388,14 +388,14 @@ namespace Rebex.Net
 				throw new ArgumentNullException("itemId");
 			}
 
-			CU();
+			CheckAuthenticated();
 
-			return LN<MailMessage>(this, (Ews.kz)14, state, new object[] { itemId });
+			return CreateEapTask<MailMessage>(this, Ews.AsyncOperation.GetMailMessage, state, new object[] { itemId });
 		}
 
 		internal MailMessage EndGetMailMessage(IAsyncResult asyncResult)
 		{
-			return (MailMessage)QG(asyncResult, this, "GetMailMessage", new Enum[] { Ews.kz.B });
+			return (MailMessage)EndAsyncOperation(asyncResult, this, "GetMailMessage", new Enum[] { Ews.AsyncOperation.GetMailMessage });
 		}
 
 		internal IAsyncResult BeginGetMimeMessage(EwsItemId itemId, AsyncCallback callback, object state)
@@ -405,9 +405,9 @@ namespace Rebex.Net
 				throw new ArgumentNullException("itemId");
 			}
 
-			CU();
+			CheckAuthenticated();
 
-			return JG(false, this, (Ews.kz)15, callback, state, new object[] { itemId });
+			return BeginAsyncOperation(false, this, Ews.AsyncOperation.GetMimeMessage, callback, state, new object[] { itemId });
 		}
 		public Task<MimeMessage> GetMimeMessageAsync(EwsItemId itemId, object state = null)
 		{
@@ -416,14 +416,14 @@ namespace Rebex.Net
 				throw new ArgumentNullException("itemId");
 			}
 
-			CU();
+			CheckAuthenticated();
 
-			return LN<MimeMessage>(this, (Ews.kz)15, state, new object[] { itemId });
+			return CreateEapTask<MimeMessage>(this, Ews.AsyncOperation.GetMimeMessage, state, new object[] { itemId });
 		}
 
 		internal MimeMessage EndGetMimeMessage(IAsyncResult asyncResult)
 		{
-			return (MimeMessage)QG(asyncResult, this, "GetMimeMessage", new Enum[] { Ews.kz.M });
+			return (MimeMessage)EndAsyncOperation(asyncResult, this, "GetMimeMessage", new Enum[] { Ews.AsyncOperation.GetMimeMessage });
 		}
 
 		/// <summary>
@@ -489,9 +489,9 @@ namespace Rebex.Net
 				}
 			}
 
-			CU();
+			CheckAuthenticated();
 
-			return JG(false, this, (Ews.kz)16, callback, state, new object[] { folderId, fields, pageView });
+			return BeginAsyncOperation(false, this, Ews.AsyncOperation.GetItemList, callback, state, new object[] { folderId, fields, pageView });
 		}
 		public Task<EwsItemCollection> GetItemListAsync(EwsFolderId folderId, EwsItemFields fields, EwsPageView pageView, object state = null)
 		{
@@ -518,9 +518,9 @@ namespace Rebex.Net
 				}
 			}
 
-			CU();
+			CheckAuthenticated();
 
-			return LN<EwsItemCollection>(this, (Ews.kz)16, state, new object[] { folderId, fields, pageView });
+			return CreateEapTask<EwsItemCollection>(this, Ews.AsyncOperation.GetItemList, state, new object[] { folderId, fields, pageView });
 		}
 
 		/// <summary>
@@ -529,7 +529,7 @@ namespace Rebex.Net
 		/// </summary>
 		internal EwsItemCollection EndGetItemList(IAsyncResult asyncResult)
 		{
-			return (EwsItemCollection)QG(asyncResult, this, "GetItemList", new Enum[] { Ews.kz.DC });
+			return (EwsItemCollection)EndAsyncOperation(asyncResult, this, "GetItemList", new Enum[] { Ews.AsyncOperation.GetItemList });
 		}
 
 		internal IAsyncResult BeginGetMessageList(EwsFolderId folderId, AsyncCallback callback, object state)
@@ -584,9 +584,9 @@ namespace Rebex.Net
 				}
 			}
 
-			CU();
+			CheckAuthenticated();
 
-			return JG(false, this, (Ews.kz)17, callback, state, new object[] { folderId, fields, pageView });
+			return BeginAsyncOperation(false, this, Ews.AsyncOperation.GetMessageList, callback, state, new object[] { folderId, fields, pageView });
 		}
 		public Task<EwsMessageCollection> GetMessageListAsync(EwsFolderId folderId, EwsItemFields fields, EwsPageView pageView, object state = null)
 		{
@@ -613,9 +613,9 @@ namespace Rebex.Net
 				}
 			}
 
-			CU();
+			CheckAuthenticated();
 
-			return LN<EwsMessageCollection>(this, (Ews.kz)17, state, new object[] { folderId, fields, pageView });
+			return CreateEapTask<EwsMessageCollection>(this, Ews.AsyncOperation.GetMessageList, state, new object[] { folderId, fields, pageView });
 		}
 
 		/// <summary>
@@ -623,7 +623,7 @@ namespace Rebex.Net
 		/// </summary>
 		internal EwsMessageCollection EndGetMessageList(IAsyncResult asyncResult)
 		{
-			return (EwsMessageCollection)QG(asyncResult, this, "GetMessageList", new Enum[] { Ews.kz.WC });
+			return (EwsMessageCollection)EndAsyncOperation(asyncResult, this, "GetMessageList", new Enum[] { Ews.AsyncOperation.GetMessageList });
 		}
 
 #if EWS_SEARCH_EXPRESSIONS
@@ -685,11 +685,11 @@ namespace Rebex.Net
 				throw new ArgumentNullException("condition");
 			}
 
-			CU();
+			CheckAuthenticated();
 
 			// The condition is the last array element, after the page view, in both this method
 			// and SearchItemsAsync.
-			return JG(false, this, (Ews.kz)18, callback, state, new object[] { folderId, fields, pageView, condition });
+			return BeginAsyncOperation(false, this, Ews.AsyncOperation.SearchItems, callback, state, new object[] { folderId, fields, pageView, condition });
 		}
 #endif
 #if EWS_SEARCH_EXPRESSIONS
@@ -704,16 +704,16 @@ namespace Rebex.Net
 				throw new ArgumentNullException("condition");
 			}
 
-			CU();
+			CheckAuthenticated();
 
-			return LN<EwsItemCollection>(this, (Ews.kz)18, state, new object[] { folderId, fields, pageView, condition });
+			return CreateEapTask<EwsItemCollection>(this, Ews.AsyncOperation.SearchItems, state, new object[] { folderId, fields, pageView, condition });
 		}
 #endif
 
 #if EWS_SEARCH_EXPRESSIONS
 		internal EwsItemCollection EndSearchItems(IAsyncResult asyncResult)
 		{
-			return (EwsItemCollection)QG(asyncResult, this, "SearchItems", new Enum[] { Ews.kz.YC });
+			return (EwsItemCollection)EndAsyncOperation(asyncResult, this, "SearchItems", new Enum[] { Ews.AsyncOperation.SearchItems });
 		}
 #endif
 
@@ -758,7 +758,7 @@ namespace Rebex.Net
 
 #if EWS_SEARCH_EXPRESSIONS
 		/// <summary>
-		/// Same checks as SearchItems; the two differ only in the kz value and the collection type
+		/// Same checks as SearchItems; the two differ only in the AsyncOperation value and the collection type
 		/// returned.
 		/// </summary>
 		internal IAsyncResult BeginSearch(EwsFolderId folderId, EwsItemFields fields, EwsPageView pageView, EwsSearchParameter[] condition, AsyncCallback callback, object state)
@@ -772,9 +772,9 @@ namespace Rebex.Net
 				throw new ArgumentNullException("condition");
 			}
 
-			CU();
+			CheckAuthenticated();
 
-			return JG(false, this, (Ews.kz)19, callback, state, new object[] { folderId, fields, pageView, condition });
+			return BeginAsyncOperation(false, this, Ews.AsyncOperation.Search, callback, state, new object[] { folderId, fields, pageView, condition });
 		}
 #endif
 #if EWS_SEARCH_EXPRESSIONS
@@ -789,16 +789,16 @@ namespace Rebex.Net
 				throw new ArgumentNullException("condition");
 			}
 
-			CU();
+			CheckAuthenticated();
 
-			return LN<EwsMessageCollection>(this, (Ews.kz)19, state, new object[] { folderId, fields, pageView, condition });
+			return CreateEapTask<EwsMessageCollection>(this, Ews.AsyncOperation.Search, state, new object[] { folderId, fields, pageView, condition });
 		}
 #endif
 
 #if EWS_SEARCH_EXPRESSIONS
 		internal EwsMessageCollection EndSearch(IAsyncResult asyncResult)
 		{
-			return (EwsMessageCollection)QG(asyncResult, this, "Search", new Enum[] { Ews.kz.OC });
+			return (EwsMessageCollection)EndAsyncOperation(asyncResult, this, "Search", new Enum[] { Ews.AsyncOperation.Search });
 		}
 #endif
 
@@ -817,9 +817,9 @@ namespace Rebex.Net
 				throw new ArgumentException("Folder name cannot be null or empty.", "name");
 			}
 
-			CU();
+			CheckAuthenticated();
 
-			return JG(false, this, (Ews.kz)20, callback, state, new object[] { parentId, name });
+			return BeginAsyncOperation(false, this, Ews.AsyncOperation.FolderExistsByName, callback, state, new object[] { parentId, name });
 		}
 		public Task<bool> FolderExistsAsync(EwsFolderId parentId, string name, object state = null)
 		{
@@ -832,13 +832,13 @@ namespace Rebex.Net
 				throw new ArgumentException("Folder name cannot be null or empty.", "name");
 			}
 
-			CU();
+			CheckAuthenticated();
 
-			return LN<bool>(this, (Ews.kz)20, state, new object[] { parentId, name });
+			return CreateEapTask<bool>(this, Ews.AsyncOperation.FolderExistsByName, state, new object[] { parentId, name });
 		}
 
 		/// <summary>
-		/// Unlike the other Begin methods, this one does not call CU before JG.
+		/// Unlike the other Begin methods, this one does not call CheckAuthenticated before BeginAsyncOperation.
 		/// </summary>
 		internal IAsyncResult BeginFolderExists(EwsFolderId id, AsyncCallback callback, object state)
 		{
@@ -847,7 +847,7 @@ namespace Rebex.Net
 				throw new ArgumentNullException("id");
 			}
 
-			return JG(false, this, (Ews.kz)21, callback, state, new object[] { id });
+			return BeginAsyncOperation(false, this, Ews.AsyncOperation.FolderExists, callback, state, new object[] { id });
 		}
 		public Task<bool> FolderExistsAsync(EwsFolderId id, object state = null)
 		{
@@ -856,7 +856,7 @@ namespace Rebex.Net
 				throw new ArgumentNullException("id");
 			}
 
-			return LN<bool>(this, (Ews.kz)21, state, new object[] { id });
+			return CreateEapTask<bool>(this, Ews.AsyncOperation.FolderExists, state, new object[] { id });
 		}
 
 		/// <summary>
@@ -865,7 +865,7 @@ namespace Rebex.Net
 		/// </summary>
 		internal bool EndFolderExists(IAsyncResult asyncResult)
 		{
-			return (bool)QG(asyncResult, this, "FolderExists", new Enum[] { Ews.kz.AC, Ews.kz.TC });
+			return (bool)EndAsyncOperation(asyncResult, this, "FolderExists", new Enum[] { Ews.AsyncOperation.FolderExistsByName, Ews.AsyncOperation.FolderExists });
 		}
 	}
 }

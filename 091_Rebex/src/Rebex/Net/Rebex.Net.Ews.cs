@@ -30,75 +30,75 @@ namespace Rebex.Net
 	{
 		/// <summary>
 		/// Name string used as the object name when a disposed session raises
-		/// ObjectDisposedException in JG.
+		/// ObjectDisposedException in BeginAsyncOperation.
 		/// </summary>
-		internal const string D = "Ews";
+		internal const string ObjectName = "Ews";
 
-		private BGO C;		//  EWS transport stream
-		private Rebex.Exchange.NXW O;	//  EWS client
+		private EwsHttpClient httpTransport;		//  EWS transport stream
+		private Rebex.Exchange.EwsSoapClient soapClient;	//  EWS client
 
-		private bool A;			//  is authenticated?
+		private bool isAuthenticated;			//  is authenticated?
 
-		private EwsSettings T;
-		private PGO? J;		//  last successful authentication method
+		private EwsSettings sessionSettings;
+		private HttpAuthenticationSchemes? supportedAuthenticationMethods;		//  authentication methods the server offers
 
-		private bool R = false;	//  already disposed?
-		private System.Version Q;	//  server version within Exchange
+		private bool oauthEnabled = false;	//  server supports OAuth 2.0?
+		private System.Version serverVersion;	//  server version within Exchange
 
-		private EwsServerInfo U;	//  server info (version, ...)
+		private EwsServerInfo serverInfo;	//  server info (version, ...)
 
-		private JK L = new JK();//  lock object
-		private IAsyncResultNoResult N;			//  async operation info object
-		private Rebex.Threading.IR V;//  synchronization context; conditionally created at BeginXXX() methods only
+		private EwsOperationLock operationLock = new EwsOperationLock();//  lock object
+		private IAsyncResultNoResult pendingOperation;			//  async operation info object
+		private Rebex.Threading.SynchronizationContextNotifier contextNotifier;//  synchronization context; conditionally created at BeginXXX() methods only
 
-		private ISocketFactory Z;//  socket factory (may be proxy)
-		private int I = 120000;	//  timeout
+		private ISocketFactory socketFactory;//  socket factory (may be proxy)
+		private int timeoutMilliseconds = 120000;	//  timeout
 
-		private bool B;			//  object was disposed?
+		private bool isDisposed;			//  object was disposed?
 
-		private EventHandler<SslCertificateValidationEventArgs> M;
+		private EventHandler<SslCertificateValidationEventArgs> validatingCertificate;
 
 		/// <summary>
 		/// Initializes a new instance of the <see cref="Ews"/> class.
 		/// </summary>
 		public Ews()
 		{
-			T = new EwsSettings();
+			sessionSettings = new EwsSettings();
 			DeleteMode = EwsDeleteMode.MoveToDeletedItems;
 		}
 
-		private EwsDeleteMode DC;
+		private EwsDeleteMode currentDeleteMode;
 
 		/// <summary>
 		/// Occurs when the server presents SSL or TLS certificate that requires validation.
 		/// </summary>
 		public event EventHandler<SslCertificateValidationEventArgs> ValidatingCertificate
 		{
-			// Lock-free add: the combined delegate is stored only if M is still the value it was
+			// Lock-free add: the combined delegate is stored only if validatingCertificate is still the value it was
 			// read from. Otherwise the loop retries with the newer value, so handlers added from
 			// two threads at once are both kept.
 			add
 			{
-				EventHandler<SslCertificateValidationEventArgs> current = M;
+				EventHandler<SslCertificateValidationEventArgs> current = validatingCertificate;
 				EventHandler<SslCertificateValidationEventArgs> previous;
 				do
 				{
 					previous = current;
 					EventHandler<SslCertificateValidationEventArgs> combined = (EventHandler<SslCertificateValidationEventArgs>)Delegate.Combine(previous, value);
-					current = Interlocked.CompareExchange(ref M, combined, previous);
+					current = Interlocked.CompareExchange(ref validatingCertificate, combined, previous);
 				} while(current != previous);
 			}
-			// Same compare-and-swap loop as add. Removing a handler that was never added leaves M
+			// Same compare-and-swap loop as add. Removing a handler that was never added leaves validatingCertificate
 			// unchanged and the loop ends on the first pass.
 			remove
 			{
-				EventHandler<SslCertificateValidationEventArgs> current = M;
+				EventHandler<SslCertificateValidationEventArgs> current = validatingCertificate;
 				EventHandler<SslCertificateValidationEventArgs> previous;
 				do
 				{
 					previous = current;
 					EventHandler<SslCertificateValidationEventArgs> reduced = (EventHandler<SslCertificateValidationEventArgs>)Delegate.Remove(previous, value);
-					current = Interlocked.CompareExchange(ref M, reduced, previous);
+					current = Interlocked.CompareExchange(ref validatingCertificate, reduced, previous);
 				} while(current != previous);
 			}
 		}
@@ -115,13 +115,13 @@ namespace Rebex.Net
 			set
 			{
 				base.LogWriter = value;
-				// Before Connect there is no transport or client to update. YG later reads
+				// Before Connect there is no transport or client to update. CreateSoapClient later reads
 				// LogWriter when it builds the client, so the value set here still takes effect.
-				if(C != null)
+				if(httpTransport != null)
 				{
-					C.LC = QK.OC(value, this.GetType(), InstanceId, true);
+					httpTransport.LogWriter = SessionLogWriter.Create(value, this.GetType(), InstanceId, true);
 
-					O.LogWriter = QK.OC(value, this.GetType(), InstanceId, false);
+					soapClient.LogWriter = SessionLogWriter.Create(value, this.GetType(), InstanceId, false);
 				}
 			}
 		}
@@ -133,11 +133,11 @@ namespace Rebex.Net
 		{
 			get
 			{
-				lock(L)
+				lock(operationLock)
 				{
-					// Busy when an asynchronous operation is registered (N) or a synchronous
+					// Busy when an asynchronous operation is registered (pendingOperation) or a synchronous
 					// operation holds the operation lock.
-					return N != null || L.O;
+					return pendingOperation != null || operationLock.IsHeld;
 				}
 			}
 		}
@@ -149,7 +149,7 @@ namespace Rebex.Net
 		{
 			get
 			{
-				return A;
+				return isAuthenticated;
 			}
 		}
 
@@ -160,7 +160,7 @@ namespace Rebex.Net
 		{
 			get
 			{
-				return C != null;
+				return httpTransport != null;
 			}
 		}
 
@@ -171,18 +171,18 @@ namespace Rebex.Net
 		{
 			get
 			{
-				return T;
+				return sessionSettings;
 			}
 			set
 			{
 				// Null is rejected because settings are read without null checks, for example
-				// T.ConvertToParameters(), Settings.CultureOrInvariant and Settings.Impersonation.
+				// sessionSettings.ConvertToParameters(), Settings.CultureOrInvariant and Settings.Impersonation.
 				if(value == null)
 				{
 					throw new ArgumentNullException("value");
 				}
 
-				T = value;
+				sessionSettings = value;
 			}
 		}
 
@@ -193,11 +193,11 @@ namespace Rebex.Net
 		{
 			get
 			{
-				return DC;
+				return currentDeleteMode;
 			}
 			set
 			{
-				DC = value;
+				currentDeleteMode = value;
 			}
 		}
 
@@ -210,17 +210,17 @@ namespace Rebex.Net
 		{
 			get
 			{
-				// kw.C skips the connected check in CG, so the proxy can be read and changed
+				// ConnectionCheck.Skipped skips the connected check in EnterOperation, so the proxy can be read and changed
 				// before Connect. It still fails while another operation is pending.
-				using(CG(kw.C))
+				using(EnterOperation(ConnectionCheck.Skipped))
 				{
-					if(Z == null)
+					if(socketFactory == null)
 					{
-						Z = new Proxy();
+						socketFactory = new Proxy();
 					}
-					// The as-cast returns null when Z holds a factory set through SetSocketFactory
+					// The as-cast returns null when socketFactory holds a factory set through SetSocketFactory
 					// that is not a Proxy.
-					return Z as Proxy;
+					return socketFactory as Proxy;
 				}
 			}
 			set
@@ -230,9 +230,9 @@ namespace Rebex.Net
 					throw new ArgumentNullException("value");
 				}
 
-				using(CG(kw.C))
+				using(EnterOperation(ConnectionCheck.Skipped))
 				{
-					Z = value;
+					socketFactory = value;
 				}
 			}
 		}
@@ -244,9 +244,9 @@ namespace Rebex.Net
 		{
 			get
 			{
-				lock(L)
+				lock(operationLock)
 				{
-					return C == null ? null : C.SW;
+					return httpTransport == null ? null : httpTransport.ActiveTlsSocket;
 				}
 			}
 		}
@@ -258,9 +258,9 @@ namespace Rebex.Net
 		/// <seealso cref="Ews.Proxy"/>
 		public void SetSocketFactory(ISocketFactory factory)
 		{
-			using(CG(kw.C))
+			using(EnterOperation(ConnectionCheck.Skipped))
 			{
-				Z = factory;
+				socketFactory = factory;
 			}
 		}
 
@@ -271,12 +271,12 @@ namespace Rebex.Net
 		{
 			get
 			{
-				// Throws unless the session is both connected and authenticated. U is filled by SG
+				// Throws unless the session is both connected and authenticated. serverInfo is filled by CompleteLogin
 				// during login.
-				this.CU();
+				this.CheckAuthenticated();
 
 				//  return cached value
-				return U;
+				return serverInfo;
 			}
 		}
 
@@ -287,7 +287,7 @@ namespace Rebex.Net
 		{
 			get
 			{
-				return I;
+				return timeoutMilliseconds;
 			}
 			set
 			{
@@ -295,7 +295,7 @@ namespace Rebex.Net
 				// example, 250 becomes 1000 and 5000 stays 5000.
 				if(value < 1)
 				{
-					throw UK.CY("value", value, "Timeout is out of range of valid values.");
+					throw ArgumentExceptionHelper.CreateOutOfRange("value", value, "Timeout is out of range of valid values.");
 				}
 
 				if(value < 1000)
@@ -303,47 +303,47 @@ namespace Rebex.Net
 					value = 1000;
 				}
 
-				I = value;
+				timeoutMilliseconds = value;
 
 				// The new value reaches a live transport at once. Before Connect it is only stored
-				// in I.
-				if(C != null)
+				// in timeoutMilliseconds.
+				if(httpTransport != null)
 				{
 					//  apply timeout immediatelly
-					C.MC = value;
+					httpTransport.Timeout = value;
 				}
 			}
 		}
 
-		private void MK()
+		private void CheckDisposed()
 		{
-			if(B)
+			if(isDisposed)
 			{
 				throw new ObjectDisposedException(this.GetType().Name);
 			}
 		}
 
-		private void DU()
+		private void CheckConnected()
 		{
-			if(C == null)
+			if(httpTransport == null)
 			{
 				throw new InvalidOperationException("Not connected to the server.");
 			}
 		}
 
-		private void CU()
+		private void CheckAuthenticated()
 		{
-			this.DU();
+			this.CheckConnected();
 
-			if(!A)
+			if(!isAuthenticated)
 			{
 				throw new InvalidOperationException("Not authenticated to the server.");
 			}
 		}
 
-		private TlsParameters WU(string serverName)
+		private TlsParameters GetTlsParameters(string serverName)
 		{
-			TlsParameters parameters = T.ConvertToParameters();
+			TlsParameters parameters = sessionSettings.ConvertToParameters();
 
 			NetworkHelper.CheckTlsParameters<EwsException>(parameters, EwsExceptionStatus.OperationFailure);
 
@@ -361,14 +361,14 @@ namespace Rebex.Net
 			return parameters;
 		}
 
-		private static JE YU(EwsItemFields itemFields)
+		private static EwsItemFieldSet CreateFieldSet(EwsItemFields itemFields)
 		{
-			JE fieldSet = new JE(TE.D);
+			EwsItemFieldSet fieldSet = new EwsItemFieldSet(EwsItemFieldGroup.D);
 
 			// Full returns at once, and any other flags in the same mask are ignored.
 			if((itemFields & EwsItemFields.Full) == EwsItemFields.Full)
 			{
-				fieldSet.O((TE)134217728, TE.RW);
+				fieldSet.Add((EwsItemFieldGroup)134217728, EwsItemFieldGroup.RW);
 
 				return fieldSet;
 			}
@@ -377,50 +377,50 @@ namespace Rebex.Net
 			// adds its fields only when all of its bits are set.
 			if((itemFields & EwsItemFields.Default) == EwsItemFields.Default)
 			{
-				fieldSet.O(TE.KW);
+				fieldSet.Add(EwsItemFieldGroup.Default);
 			}
 
 			if((itemFields & EwsItemFields.Body) == EwsItemFields.Body)
 			{
-				fieldSet.O(TE.OC);
+				fieldSet.Add(EwsItemFieldGroup.Body);
 			}
 
 			if((itemFields & EwsItemFields.TextBody) == EwsItemFields.TextBody)
 			{
-				fieldSet.O(TE.PC);
+				fieldSet.Add(EwsItemFieldGroup.TextBody);
 			}
 
 			if((itemFields & EwsItemFields.AttachmentInfo) == EwsItemFields.AttachmentInfo)
 			{
-				fieldSet.O(TE.A);
+				fieldSet.Add(EwsItemFieldGroup.Attachments);
 			}
 
 			if((itemFields & EwsItemFields.Fast) == EwsItemFields.Fast)
 			{
-				fieldSet.O((TE)22, TE.J);
+				fieldSet.Add((EwsItemFieldGroup)22, EwsItemFieldGroup.Fast);
 			}
 
 			if((itemFields & EwsItemFields.Envelope) == EwsItemFields.Envelope)
 			{
-				fieldSet.O((TE)20, TE.YW);
+				fieldSet.Add((EwsItemFieldGroup)20, EwsItemFieldGroup.Envelope);
 			}
 
 			if((itemFields & EwsItemFields.Info) == EwsItemFields.Info)
 			{
-				fieldSet.O((TE)83, TE.AW, TE.TW, TE.JW, TE.WC, TE.L, TE.RW, TE.Q, TE.FC, TE.Z, TE.A);
+				fieldSet.Add((EwsItemFieldGroup)83, EwsItemFieldGroup.AW, EwsItemFieldGroup.TW, EwsItemFieldGroup.JW, EwsItemFieldGroup.WC, EwsItemFieldGroup.L, EwsItemFieldGroup.RW, EwsItemFieldGroup.Q, EwsItemFieldGroup.FC, EwsItemFieldGroup.Z, EwsItemFieldGroup.Attachments);
 			}
 
 			return fieldSet;
 		}
 
-		private Rebex.Exchange.XDY[] OU(EwsFolderId folderId)
+		private Rebex.Exchange.XDY[] ToNativeFolderIds(EwsFolderId folderId)
 		{
 			return new Rebex.Exchange.XDY[] {
-				AU(folderId)
+				ToNativeFolderId(folderId)
 			};
 		}
 
-		private Rebex.Exchange.XDY AU(EwsFolderId folderId)
+		private Rebex.Exchange.XDY ToNativeFolderId(EwsFolderId folderId)
 		{
 			Rebex.Exchange.XDY result;
 
@@ -429,18 +429,18 @@ namespace Rebex.Net
 			if(!folderId.IsSpecial)
 			{
 				Rebex.Exchange.MDY plainId = new Rebex.Exchange.MDY();
-				plainId.D = folderId.GetNativeValue();
-				plainId.C = folderId.GetNativeChangeKey();
+				plainId.Id = folderId.GetNativeValue();
+				plainId.ChangeKey = folderId.GetNativeChangeKey();
 				result = plainId;
 			}
 			else
 			{
-				Rebex.Exchange.CCY specialId = new Rebex.Exchange.CCY();
-				specialId.D = KE.A(folderId.SpecialFolder);
+				Rebex.Exchange.DistinguishedFolderId specialId = new Rebex.Exchange.DistinguishedFolderId();
+				specialId.Id = EwsEnumConversions.ToDistinguishedFolderId(folderId.SpecialFolder);
 				if(folderId.Mailbox != null)
 				{
-					specialId.O = new Rebex.Exchange.BDY();
-					specialId.O.C = folderId.Mailbox;
+					specialId.Mailbox = new Rebex.Exchange.BDY();
+					specialId.Mailbox.EmailAddress = folderId.Mailbox;
 				}
 				result = specialId;
 			}
@@ -448,83 +448,83 @@ namespace Rebex.Net
 			return result;
 		}
 
-		private static Rebex.Exchange.MXW TU(EwsItemId itemId)
+		private static Rebex.Exchange.ItemId ToNativeItemId(EwsItemId itemId)
 		{
-			Rebex.Exchange.MXW result = new Rebex.Exchange.MXW();
-			result.D = itemId.GetNativeValue();
-			result.C = itemId.GetNativeChangeKey();
+			Rebex.Exchange.ItemId result = new Rebex.Exchange.ItemId();
+			result.Id = itemId.GetNativeValue();
+			result.ChangeKey = itemId.GetNativeChangeKey();
 
 			return result;
 		}
 
-		private Rebex.Exchange.GJY JU(EwsFolderId folderId)
+		private Rebex.Exchange.GJY ToTargetFolderId(EwsFolderId folderId)
 		{
 			Rebex.Exchange.GJY target = new Rebex.Exchange.GJY();
-			target.D = AU(folderId);
+			target.D = ToNativeFolderId(folderId);
 
 			return target;
 		}
 
-		private static Rebex.Exchange.DefaultShapeNamesType RU(JE fieldSet)
+		private static Rebex.Exchange.DefaultShapeNamesType GetShape(EwsItemFieldSet fieldSet)
 		{
-			// Later checks override earlier ones, so TE.UW wins over TE.KW. With neither present,
+			// Later checks override earlier ones, so EwsItemFieldGroup.AllProperties wins over EwsItemFieldGroup.Default. With neither present,
 			// only IDs are requested.
 			Rebex.Exchange.DefaultShapeNamesType shape = Rebex.Exchange.DefaultShapeNamesType.IdOnly;
-			if(fieldSet.C.Contains(TE.KW))
+			if(fieldSet.Groups.Contains(EwsItemFieldGroup.Default))
 			{
 				shape = Rebex.Exchange.DefaultShapeNamesType.Default;
 			}
-			if(fieldSet.C.Contains(TE.UW))
+			if(fieldSet.Groups.Contains(EwsItemFieldGroup.AllProperties))
 			{
 				shape = Rebex.Exchange.DefaultShapeNamesType.AllProperties;
 			}
 			return shape;
 		}
 
-		private static Rebex.Exchange.YBY QU(EwsAttachmentId attachmentId)
+		private static Rebex.Exchange.YBY CreateGetAttachmentRequest(EwsAttachmentId attachmentId)
 		{
 			Rebex.Exchange.YMW nativeId = new Rebex.Exchange.YMW();
-			nativeId.D = attachmentId.GetNativeValue();
+			nativeId.Id = attachmentId.GetNativeValue();
 
 			Rebex.Exchange.YBY request = new Rebex.Exchange.YBY();
-			request.AR = new Rebex.Exchange.YMW[] {
+			request.AttachmentIds = new Rebex.Exchange.YMW[] {
 				nativeId
 			};
-			request.OR = new Rebex.Exchange.YVY();
+			request.AttachmentShape = new Rebex.Exchange.YVY();
 			// Both options of the attachment shape are switched on for every attachment fetch.
-			request.OR.D = true;
-			request.OR.C = true;
+			request.AttachmentShape.D = true;
+			request.AttachmentShape.C = true;
 
 			return request;
 		}
 
-		private EwsAttachmentId KU(Rebex.Exchange.ABY request)
+		private EwsAttachmentId CreateAttachmentCore(Rebex.Exchange.ABY request)
 		{
-			Rebex.Exchange.DLY response = this.PU<Rebex.Exchange.DLY>(O.YO(request));
+			Rebex.Exchange.DLY response = this.GetResponseMessage<Rebex.Exchange.DLY>(soapClient.CreateAttachment(request));
 
 			// Exactly one attachment is sent per request, so only the first returned attachment is
 			// read. Its ID is the result.
-			if(response.MO == null || response.MO.Length == 0)
+			if(response.Attachments == null || response.Attachments.Length == 0)
 			{
 				throw new EwsException("Attachment was not created.", EwsExceptionStatus.UnexpectedResponse);
 			}
 
-			Rebex.Exchange.HWY attachment = response.MO[0];
+			Rebex.Exchange.HWY attachment = response.Attachments[0];
 
-			if(attachment.D == null)
+			if(attachment.AttachmentId == null)
 			{
 				throw new EwsException("ID have not been assigned to the attachment.", EwsExceptionStatus.UnexpectedResponse);
 			}
 
-			return new EwsAttachmentId(attachment.D.D);
+			return new EwsAttachmentId(attachment.AttachmentId.Id);
 		}
 
-		private static byte[] UU(string path)
+		private static byte[] ReadFileData(string path)
 		{
 			return File.ReadAllBytes(path);
 		}
 
-		private static byte[] GU(Stream stream)
+		private static byte[] ReadStreamData(Stream stream)
 		{
 			MemoryStream buffer = new MemoryStream();
 
@@ -548,7 +548,7 @@ namespace Rebex.Net
 			return buffer.ToArray();
 		}
 
-		private Rebex.Exchange.CLY LU(EwsFolderId folderId, Rebex.Exchange.AWY item, Rebex.Exchange.MessageDispositionType disposition)
+		private Rebex.Exchange.CLY CreateNativeItem(EwsFolderId folderId, Rebex.Exchange.AWY item, Rebex.Exchange.MessageDispositionType disposition)
 		{
 			Rebex.Exchange.GJY target = null;
 			// A null folderId leaves the target unset, so the request is sent without a
@@ -556,60 +556,60 @@ namespace Rebex.Net
 			if(folderId != null)
 			{
 				target = new Rebex.Exchange.GJY();
-				target.D = AU(folderId);
+				target.D = ToNativeFolderId(folderId);
 			}
 
 			Rebex.Exchange.BBY request = new Rebex.Exchange.BBY();
-			request.VQ = disposition;
-			request.ZQ = true;
-			request.DQ = target;
+			request.MessageDisposition = disposition;
+			request.MessageDispositionSpecified = true;
+			request.SavedItemFolderId = target;
 
 			// This type is the only one given these two extra settings: no invitations are sent,
 			// and the second option is turned on.
-			if(item is Rebex.Exchange.FWY)
+			if(item is Rebex.Exchange.CalendarItem)
 			{
-				request.BQ = Rebex.Exchange.CalendarItemCreateOrDeleteOperationType.SendToNone;
-				request.FQ = true;
+				request.SendMeetingInvitations = Rebex.Exchange.CalendarItemCreateOrDeleteOperationType.SendToNone;
+				request.SendMeetingInvitationsSpecified = true;
 			}
 
-			request.IQ = new Rebex.Exchange.OWY();
-			request.IQ.D = new Rebex.Exchange.AWY[] { item };
+			request.Items = new Rebex.Exchange.ArrayOfItems();
+			request.Items.D = new Rebex.Exchange.AWY[] { item };
 
-			return this.PU<Rebex.Exchange.CLY>(this.O.HW(request));
+			return this.GetResponseMessage<Rebex.Exchange.CLY>(this.soapClient.CreateItem(request));
 		}
 
-		private Rebex.Exchange.CLY NU(EwsFolderId folderId, byte[] mime, Rebex.Exchange.MessageDispositionType disposition)
+		private Rebex.Exchange.CLY CreateMimeItem(EwsFolderId folderId, byte[] mime, Rebex.Exchange.MessageDispositionType disposition)
 		{
 			Rebex.Exchange.GJY target = null;
 			if(folderId != null)
 			{
 				target = new Rebex.Exchange.GJY();
-				target.D = AU(folderId);
+				target.D = ToNativeFolderId(folderId);
 			}
 
-			Rebex.Exchange.VWY content = new Rebex.Exchange.VWY();
+			Rebex.Exchange.MimeContent content = new Rebex.Exchange.MimeContent();
 			// The MIME bytes are sent Base64-encoded. An empty array produces an empty string and
 			// is not rejected here.
 			content.C = Convert.ToBase64String(mime, 0, mime.Length);
 
 			Rebex.Exchange.TWY message = new Rebex.Exchange.TWY();
-			message.D = content;
+			message.MimeContent = content;
 
 			Rebex.Exchange.BBY request = new Rebex.Exchange.BBY();
-			request.VQ = disposition;
-			request.ZQ = true;
-			request.DQ = target;
-			request.IQ = new Rebex.Exchange.OWY();
-			request.IQ.D = new Rebex.Exchange.AWY[] { message };
+			request.MessageDisposition = disposition;
+			request.MessageDispositionSpecified = true;
+			request.SavedItemFolderId = target;
+			request.Items = new Rebex.Exchange.ArrayOfItems();
+			request.Items.D = new Rebex.Exchange.AWY[] { message };
 
-			return this.PU<Rebex.Exchange.CLY>(this.O.HW(request));
+			return this.GetResponseMessage<Rebex.Exchange.CLY>(this.soapClient.CreateItem(request));
 		}
 
-		private byte[] EU(EwsItemId itemId)
+		private byte[] GetMimeContent(EwsItemId itemId)
 		{
-			Rebex.Exchange.TWY message = this.HU<Rebex.Exchange.TWY>(itemId, Rebex.Exchange.DefaultShapeNamesType.IdOnly, true, null);
+			Rebex.Exchange.TWY message = this.GetNativeItem<Rebex.Exchange.TWY>(itemId, Rebex.Exchange.DefaultShapeNamesType.IdOnly, true, null);
 
-			Rebex.Exchange.VWY content = message.D;
+			Rebex.Exchange.MimeContent content = message.MimeContent;
 			if(content == null)
 			{
 				throw new EwsException("Missing MIME content.", EwsExceptionStatus.UnexpectedResponse);
@@ -617,7 +617,7 @@ namespace Rebex.Net
 
 			string base64 = content.C;
 
-			// A malformed Base64 string from the server throws FormatException. WG wraps it as an
+			// A malformed Base64 string from the server throws FormatException. RunOperation wraps it as an
 			// UnclassifiableError.
 			byte[] data = Convert.FromBase64String(base64);
 
@@ -625,24 +625,24 @@ namespace Rebex.Net
 		}
 
 #if EWS_SEARCH_EXPRESSIONS
-		private Rebex.Exchange.NGY SU(EwsFolderId folderId, EwsItemFields fields, EwsPageView pageView, EwsSearchParameter search)
+		private Rebex.Exchange.FindItemParent FindNativeItems(EwsFolderId folderId, EwsItemFields fields, EwsPageView pageView, EwsSearchParameter search)
 #else
-		// EwsSearchParameter stays out (ews.7.cs): the callers built pass null.
-		private Rebex.Exchange.NGY SU(EwsFolderId folderId, EwsItemFields fields, EwsPageView pageView, object search)
+		// EwsSearchParameter stays out (EwsSearchParameter.cs): the callers built pass null.
+		private Rebex.Exchange.FindItemParent FindNativeItems(EwsFolderId folderId, EwsItemFields fields, EwsPageView pageView, object search)
 #endif
 		{
-			JE fieldSet = YU(fields);
+			EwsItemFieldSet fieldSet = CreateFieldSet(fields);
 
 			Rebex.Exchange.LBY request = new Rebex.Exchange.LBY();
-			request.BJ = OU(folderId);
-			request.EW = new Rebex.Exchange.WZY();
-			request.EW.D = RU(fieldSet);
-			request.EW.AC = fieldSet.A(U.ExchangeVersion).ToArray();
-			request.IR = Rebex.Exchange.ItemQueryTraversalType.Shallow;
+			request.ParentFolderIds = ToNativeFolderIds(folderId);
+			request.ItemShape = new Rebex.Exchange.ItemShape();
+			request.ItemShape.BaseShape = GetShape(fieldSet);
+			request.ItemShape.AdditionalProperties = fieldSet.GetPropertyPaths(serverInfo.ExchangeVersion).ToArray();
+			request.Traversal = Rebex.Exchange.ItemQueryTraversalType.Shallow;
 
 			// Servers below this version number cap a single page at 1000 items. A missing page
-			// view gets the default, and a larger one is replaced through EwsPageView.N.
-			if((int)U.ExchangeVersion < 9)
+			// view gets the default, and a larger one is replaced through EwsPageView.Update.
+			if((int)serverInfo.ExchangeVersion < 9)
 			{
 				if(pageView == null)
 				{
@@ -665,33 +665,33 @@ namespace Rebex.Net
 			{
 				// The search is prepared against the current settings before its condition is
 				// attached. Doing this mutates the search object passed in.
-				search.Optimize(T.CultureOrInvariant);
+				search.Optimize(sessionSettings.CultureOrInvariant);
 
-				request.ER = new Rebex.Exchange.UKY();
-				request.ER.D = search.InternalValue;
+				request.Restriction = new Rebex.Exchange.Restriction();
+				request.Restriction.D = search.InternalValue;
 			}
 #endif
 
-			Rebex.Exchange.LGY response = this.PU<Rebex.Exchange.LGY>(this.O.GO(request));
+			Rebex.Exchange.FindItemResponseMessage response = this.GetResponseMessage<Rebex.Exchange.FindItemResponseMessage>(this.soapClient.FindItem(request));
 
-			if(response.RO == null)
+			if(response.RootFolder == null)
 			{
 				throw new EwsException("Folder missing in response.", EwsExceptionStatus.UnexpectedResponse);
 			}
 
 			// Only an item list is accepted as the folder content. Any other result type is
 			// treated as an unexpected response.
-			Rebex.Exchange.VGY items = response.RO.D as Rebex.Exchange.VGY;
+			Rebex.Exchange.VGY items = response.RootFolder.D as Rebex.Exchange.VGY;
 
 			if(items == null)
 			{
 				throw new EwsException("Items missing in response.", EwsExceptionStatus.UnexpectedResponse);
 			}
 
-			return response.RO;
+			return response.RootFolder;
 		}
 
-		private Rebex.Exchange.LVY[] VU()
+		private Rebex.Exchange.LVY[] GetDefaultSortOrder()
 		{
 			Rebex.Exchange.LVY byReceived = new Rebex.Exchange.LVY();
 			byReceived.D = EwsSearchParameterHelper.CreateLeftSide(Rebex.Exchange.UnindexedFieldURIType.itemDateTimeReceived);
@@ -707,7 +707,7 @@ namespace Rebex.Net
 			return order;
 		}
 
-		private TResult ZU<TNative, TResult>(EwsItemId itemId, JE fieldSet, ky<TResult> fallback, kx<TNative, TResult> convert)
+		private TResult GetItemInfoWithFallback<TNative, TResult>(EwsItemId itemId, EwsItemFieldSet fieldSet, ItemInfoFallback<TResult> fallback, ItemInfoConverter<TNative, TResult> convert)
 			where TNative : Rebex.Exchange.AWY where TResult : EwsItemInfo
 		{
 			// A null field set skips the server request and returns the fallback result for the
@@ -717,79 +717,79 @@ namespace Rebex.Net
 				return fallback(itemId);
 			}
 
-			Rebex.Exchange.GDY[] properties = fieldSet.A(U.ExchangeVersion).ToArray();
+			Rebex.Exchange.GDY[] properties = fieldSet.GetPropertyPaths(serverInfo.ExchangeVersion).ToArray();
 
 			TNative native;
 
 			// A field set holding just the ID field is requested as IdOnly, with no property list.
-			if(fieldSet.C.Count == 1 && (fieldSet.C[0] == TE.QW || fieldSet.C[0] == TE.D))
+			if(fieldSet.Groups.Count == 1 && (fieldSet.Groups[0] == EwsItemFieldGroup.QW || fieldSet.Groups[0] == EwsItemFieldGroup.D))
 			{
-				native = HU<TNative>(itemId, Rebex.Exchange.DefaultShapeNamesType.IdOnly, false, null);
+				native = GetNativeItem<TNative>(itemId, Rebex.Exchange.DefaultShapeNamesType.IdOnly, false, null);
 			}
 			else
 			{
-				native = HU<TNative>(itemId, RU(fieldSet), false, properties);
+				native = GetNativeItem<TNative>(itemId, GetShape(fieldSet), false, properties);
 			}
 
 			return convert(native);
 		}
 
-		private TNative HU<TNative>(EwsItemId itemId, Rebex.Exchange.DefaultShapeNamesType shape, bool includeMime, Rebex.Exchange.GDY[] properties)
+		private TNative GetNativeItem<TNative>(EwsItemId itemId, Rebex.Exchange.DefaultShapeNamesType shape, bool includeMime, Rebex.Exchange.GDY[] properties)
 		{
-			Rebex.Exchange.MXW nativeId = TU(itemId);
-			Rebex.Exchange.WZY shapeType = new Rebex.Exchange.WZY();
-			shapeType.C = includeMime;
+			Rebex.Exchange.ItemId nativeId = ToNativeItemId(itemId);
+			Rebex.Exchange.ItemShape shapeType = new Rebex.Exchange.ItemShape();
+			shapeType.IncludeMimeContent = includeMime;
 			// This flag is always set on item fetches. MIME content is included only when
-			// includeMime is true, as in EU.
-			shapeType.O = true;
-			shapeType.D = shape;
-			shapeType.AC = properties;
+			// includeMime is true, as in GetMimeContent.
+			shapeType.IncludeMimeContentSpecified = true;
+			shapeType.BaseShape = shape;
+			shapeType.AdditionalProperties = properties;
 
 			Rebex.Exchange.FBY request = new Rebex.Exchange.FBY();
-			request.YW = new Rebex.Exchange.XXW[] {
+			request.ItemIds = new Rebex.Exchange.XXW[] {
 				nativeId
 			};
-			request.EW = shapeType;
+			request.ItemShape = shapeType;
 
-			Rebex.Exchange.CLY response = this.PU<Rebex.Exchange.CLY>(this.O.WW(request));
+			Rebex.Exchange.CLY response = this.GetResponseMessage<Rebex.Exchange.CLY>(this.soapClient.GetItem(request));
 
-			TNative item = MU<TNative>(response.DA);
+			TNative item = GetFirstItem<TNative>(response.Items);
 
 			return item;
 		}
 
-		private static string IU(Rebex.Exchange.HXW response)
+		private static string GetResponseCode(Rebex.Exchange.ResponseMessage response)
 		{
-			if(!response.O)
+			if(!response.ResponseCodeSpecified)
 			{
 				return null;
 			}
 
 			// Returns null when the server set no value. Otherwise it returns the value's text.
-			return response.C.ToString();
+			return response.ResponseCode.ToString();
 		}
 
-		private static string BU(Rebex.Exchange.HXW response)
+		private static string GetMessageText(Rebex.Exchange.ResponseMessage response)
 		{
-			if(!string.IsNullOrEmpty(response.D))
+			if(!string.IsNullOrEmpty(response.MessageText))
 			{
 				// Trailing periods are stripped, for example "Access is denied." becomes "Access
 				// is denied". A missing or empty message becomes "Unspecified error".
-				return response.D.TrimEnd('.');
+				return response.MessageText.TrimEnd('.');
 			}
 
 			return "Unspecified error";
 		}
 
-		private static string[] FU(Rebex.Exchange.HXW response)
+		private static string[] GetFieldUris(Rebex.Exchange.ResponseMessage response)
 		{
-			if(response.J == null || response.J.D == null)
+			if(response.MessageXml == null || response.MessageXml.Elements == null)
 			{
 				return null;
 			}
 
 			List<string> fieldUris = new List<string>();
-			foreach(System.Xml.XmlElement element in response.J.D)
+			foreach(System.Xml.XmlElement element in response.MessageXml.Elements)
 			{
 				System.Xml.XmlAttribute attribute = element.Attributes["FieldURI"];
 				if(attribute != null)
@@ -806,14 +806,14 @@ namespace Rebex.Net
 			return fieldUris.ToArray();
 		}
 
-		private static Rebex.Exchange.HXW XU(Rebex.Exchange.ANY response)
+		private static Rebex.Exchange.ResponseMessage GetSingleResponseMessage(Rebex.Exchange.BaseResponseMessage response)
 		{
 			if(response.D == null)
 			{
 				throw new EwsException("Empty response.", EwsExceptionStatus.UnexpectedResponse);
 			}
 
-			Rebex.Exchange.HXW[] messages = response.D.D;
+			Rebex.Exchange.ResponseMessage[] messages = response.D.D;
 			// A reply is accepted only with exactly one response message. Zero messages and more
 			// than one both throw.
 			if(messages.Length == 0)
@@ -825,50 +825,50 @@ namespace Rebex.Net
 				throw new EwsException("Too many responses.", EwsExceptionStatus.UnexpectedResponse);
 			}
 
-			Rebex.Exchange.HXW message = messages[0];
+			Rebex.Exchange.ResponseMessage message = messages[0];
 
 			return message;
 		}
 
-		private static TItem MU<TItem>(Rebex.Exchange.VGY items)
+		private static TItem GetFirstItem<TItem>(Rebex.Exchange.VGY items)
 		{
 			if(items.D == null || items.D.Length == 0)
 			{
 				throw new EwsException("Empty item array.", EwsExceptionStatus.UnexpectedResponse);
 			}
 
-			return MU<TItem>(items.D);
+			return GetFirstItem<TItem>(items.D);
 		}
 
 		/// <summary>
-		/// Same as MU, except an empty or missing item array returns default(TItem) instead of
+		/// Same as GetFirstItem, except an empty or missing item array returns default(TItem) instead of
 		/// throwing.
 		/// </summary>
-		private static TItem DG<TItem>(Rebex.Exchange.VGY items)
+		private static TItem GetFirstItemOrDefault<TItem>(Rebex.Exchange.VGY items)
 		{
 			if(items.D == null || items.D.Length == 0)
 			{
 				return default(TItem);
 			}
 
-			return MU<TItem>(items.D);
+			return GetFirstItem<TItem>(items.D);
 		}
 
-		private IDisposable CG(kw kind)
+		private IDisposable EnterOperation(ConnectionCheck kind)
 		{
-			lock(L)
+			lock(operationLock)
 			{
-				this.MK();
+				this.CheckDisposed();
 
 				//  check that we are connected, if needed
 				if((int)kind == 0)
 				{
-					this.DU();
+					this.CheckConnected();
 				}
 
 				//  new asynchronous operation cannot be started from within one that is currently in progress
 				// allow this, but throw an error later, if operation lock cannot be acquired
-				if(N != null && N.CallerThreadId != Thread.CurrentThread.ManagedThreadId)
+				if(pendingOperation != null && pendingOperation.CallerThreadId != Thread.CurrentThread.ManagedThreadId)
 				{
 					throw new EwsException("Another operation is pending.", EwsExceptionStatus.Pending);
 				}
@@ -877,7 +877,7 @@ namespace Rebex.Net
 
 				// The operation lock is not reentrant here. A nested call on the same thread fails
 				// as Pending rather than blocking.
-				if(!L.T(out handle))
+				if(!operationLock.TryAcquire(out handle))
 				{
 					throw new EwsException("Another operation is pending.", EwsExceptionStatus.Pending);
 				}
@@ -886,35 +886,35 @@ namespace Rebex.Net
 			}
 		}
 
-		private TResult WG<TResult>(string methodName, Func<TResult> action, kw kind = kw.D)
+		private TResult RunOperation<TResult>(string methodName, Func<TResult> action, ConnectionCheck kind = ConnectionCheck.Required)
 		{
-			UN(LogLevel.Debug, "Executing {0} method.", methodName);
+			WriteLogMessage(LogLevel.Debug, "Executing {0} method.", methodName);
 			bool succeeded = false;
 			try
 			{
-				using(CG(kind))
+				using(EnterOperation(kind))
 				{
 					// Before each call, the client's shared header state is reset from the current
 					// settings. Impersonation is set or cleared each time, so a value left from an
 					// earlier call never persists.
-					if(this.O != null)
+					if(this.soapClient != null)
 					{
-						OG(this.O);
+						ApplyMailboxCulture(this.soapClient);
 
 						if(Settings.Impersonation != null)
 						{
 							Rebex.Exchange.UFY userId = new Rebex.Exchange.UFY();
 							userId.D = Settings.Impersonation.SmtpAddress;
 
-							Rebex.Exchange.VFY impersonation = new Rebex.Exchange.VFY();
-							impersonation.Z = new Rebex.Exchange.NFY();
-							impersonation.Z.D = userId;
+							Rebex.Exchange.ExchangeImpersonationType impersonation = new Rebex.Exchange.ExchangeImpersonationType();
+							impersonation.ConnectingSID = new Rebex.Exchange.NFY();
+							impersonation.ConnectingSID.D = userId;
 
-							this.O.J = impersonation;
+							this.soapClient.ExchangeImpersonation = impersonation;
 						}
 						else
 						{
-							this.O.J = null;
+							this.soapClient.ExchangeImpersonation = null;
 						}
 					}
 
@@ -936,14 +936,14 @@ namespace Rebex.Net
 				EwsException ewsEx = ex as EwsException;
 				if(ewsEx == null)
 				{
-					UN(LogLevel.Error, "{0} failed: {1}", methodName, ex);
+					WriteLogMessage(LogLevel.Error, "{0} failed: {1}", methodName, ex);
 					throw new EwsException(ex.Message, ex, EwsExceptionStatus.UnclassifiableError);
 				}
 				else
 				{
 					if(ewsEx.LogException)
 					{
-						UN(LogLevel.Error, "{0} failed: {1}", methodName, ex);
+						WriteLogMessage(LogLevel.Error, "{0} failed: {1}", methodName, ex);
 					}
 
 					throw new EwsException(ewsEx);
@@ -954,40 +954,40 @@ namespace Rebex.Net
 				// Success is logged only after the operation lock has been released.
 				if(succeeded)
 				{
-					UN(LogLevel.Debug, "{0} succeeded.", methodName);
+					WriteLogMessage(LogLevel.Debug, "{0} succeeded.", methodName);
 				}
 			}
 		}
 
-		private Rebex.Exchange.NXW YG(BGO transport)
+		private Rebex.Exchange.EwsSoapClient CreateSoapClient(EwsHttpClient transport)
 		{
-			Rebex.Exchange.NXW client = new Rebex.Exchange.NXW(transport, "/EWS/Exchange.asmx");
-			client.Q = new Rebex.Exchange.ZFY();
-			// Requests start with the Exchange2007 version header. SG raises it to the detected
+			Rebex.Exchange.EwsSoapClient client = new Rebex.Exchange.EwsSoapClient(transport, "/EWS/Exchange.asmx");
+			client.RequestServerVersion = new Rebex.Exchange.RequestServerVersion();
+			// Requests start with the Exchange2007 version header. CompleteLogin raises it to the detected
 			// server version after login.
-			client.Q.N = Rebex.Exchange.ExchangeVersionType.Exchange2007;
+			client.RequestServerVersion.Version = Rebex.Exchange.ExchangeVersionType.Exchange2007;
 
-			OG(client);
+			ApplyMailboxCulture(client);
 
-			client.LogWriter = QK.OC(LogWriter, GetType(), InstanceId, false);
+			client.LogWriter = SessionLogWriter.Create(LogWriter, GetType(), InstanceId, false);
 
 			return client;
 		}
 
-		private void OG(Rebex.Exchange.NXW client)
+		private void ApplyMailboxCulture(Rebex.Exchange.EwsSoapClient client)
 		{
 			if(!string.IsNullOrEmpty(Settings.CultureOrInvariant.Name))
 			{
-				client.R = new Rebex.Exchange.VXW();
-				client.R.C = Settings.CultureOrInvariant.Name;
+				client.MailboxCulture = new Rebex.Exchange.MailboxCultureType();
+				client.MailboxCulture.C = Settings.CultureOrInvariant.Name;
 			}
 			else
 			{
-				client.R = null;
+				client.MailboxCulture = null;
 			}
 		}
 
-		private void AG()
+		private void ProbeAuthentication()
 		{
 			try
 			{
@@ -1002,74 +1002,74 @@ namespace Rebex.Net
 					throw;
 				}
 
-				FGO response = webEx.Response as FGO;
+				EwsHttpResponse response = webEx.Response as EwsHttpResponse;
 				if(response == null)
 				{
 					throw;
 				}
 
 				//  Exchange returns 401 Unauthorized if we are not authenticated
-				if(response.V != HttpStatusCode.Unauthorized)
+				if(response.StatusCode != HttpStatusCode.Unauthorized)
 				{
 					throw;
 				}
 			}
 		}
 
-		private void TG()
+		private void CloseTransport()
 		{
 			// The client is disposed before the transport it uses. The authenticated flag is
 			// cleared, so a later login must start over.
-			if(this.O != null)
+			if(this.soapClient != null)
 			{
-				this.O.Dispose();
-				this.O = null;
+				this.soapClient.Dispose();
+				this.soapClient = null;
 			}
 
-			if(this.C != null)
+			if(this.httpTransport != null)
 			{
-				this.C.Dispose();
-				this.C = null;
+				this.httpTransport.Dispose();
+				this.httpTransport = null;
 			}
 
-			this.A = false;
+			this.isAuthenticated = false;
 		}
 
-		private static IAsyncResult JG(bool flag, Ews session, kz operation, AsyncCallback callback, object state, params object[] args)
+		private static IAsyncResult BeginAsyncOperation(bool flag, Ews session, AsyncOperation operation, AsyncCallback callback, object state, params object[] args)
 		{
 			// With no session, the operation is started without being registered as pending.
 			if(session != null)
 			{
-				return session.JG(flag, operation, callback, state, args);
+				return session.BeginAsyncOperation(flag, operation, callback, state, args);
 			}
 
-			IAsyncResultNoResult info = new IAsyncResultNoResult(flag, GN, null, operation, null, callback, state, args);
+			IAsyncResultNoResult info = new IAsyncResultNoResult(flag, RunAsyncOperation, null, operation, null, callback, state, args);
 			info.Execute();
 
 			return info;
 		}
 
-		private IAsyncResult JG(bool flag, kz operation, AsyncCallback callback, object state, params object[] args)
+		private IAsyncResult BeginAsyncOperation(bool flag, AsyncOperation operation, AsyncCallback callback, object state, params object[] args)
 		{
-			lock(L)
+			lock(operationLock)
 			{
 				// Only one asynchronous operation may be registered at a time, and none may start
 				// while a synchronous one holds the lock.
-				if(N != null || L.O)
+				if(pendingOperation != null || operationLock.IsHeld)
 				{
 					throw new EwsException("Another operation is pending.", EwsExceptionStatus.Pending);
 				}
 
-				if(B)
+				if(isDisposed)
 				{
-					throw new ObjectDisposedException(Ews.D, "Ews object was disposed.");
+					throw new ObjectDisposedException(Ews.ObjectName, "Ews object was disposed.");
 				}
 
-				IAsyncResultNoResult info = new IAsyncResultNoResult(flag, GN, this, operation, null, callback, state, args);
-				N = info;
-				// The synchronization context is created only here. UG and GG raise events
-				// directly when V is null.
-				V = new Rebex.Threading.IR();
+				IAsyncResultNoResult info = new IAsyncResultNoResult(flag, RunAsyncOperation, this, operation, null, callback, state, args);
+				pendingOperation = info;
+				// The synchronization context is created only here. RaiseLogData and RaiseProgress raise events
+				// directly when contextNotifier is null.
+				contextNotifier = new Rebex.Threading.SynchronizationContextNotifier();
 
 				info.Execute();
 
@@ -1077,7 +1077,7 @@ namespace Rebex.Net
 			}
 		}
 
-		private static object RG(IAsyncResult asyncResult, Ews session, string methodName, out Exception error, params Enum[] operations)
+		private static object EndAsyncOperation(IAsyncResult asyncResult, Ews session, string methodName, out Exception error, params Enum[] operations)
 		{
 			IAsyncResultNoResult info = IAsyncResultNoResult.Unwrap(asyncResult, session, methodName, operations);
 
@@ -1085,15 +1085,15 @@ namespace Rebex.Net
 			{
 				// The pending operation is cleared under the lock, so IsBusy and the next Begin
 				// call see the session as free.
-				lock(session.L)
+				lock(session.operationLock)
 				{
-					if(session.V != null)
+					if(session.contextNotifier != null)
 					{
-						session.V.Dispose();
+						session.contextNotifier.Dispose();
 					}
 
-					session.N = null;
-					session.V = null;
+					session.pendingOperation = null;
+					session.contextNotifier = null;
 				}
 			}
 
@@ -1102,11 +1102,11 @@ namespace Rebex.Net
 			return info.AsyncResult;
 		}
 
-		private static object QG(IAsyncResult asyncResult, Ews session, string methodName, params Enum[] operations)
+		private static object EndAsyncOperation(IAsyncResult asyncResult, Ews session, string methodName, params Enum[] operations)
 		{
 			Exception error;
 
-			object result = RG(asyncResult, session, methodName, out error, operations);
+			object result = EndAsyncOperation(asyncResult, session, methodName, out error, operations);
 
 			if(error != null)
 			{
@@ -1124,34 +1124,34 @@ namespace Rebex.Net
 			return result;
 		}
 
-		private static bool KG(object state, kz operation)
+		private static bool RaiseEventAsync(object state, AsyncOperation operation)
 		{
 			return false;
 		}
 
-		private void UG<TArgs>(Rebex.Threading.HR<TArgs> handler, TArgs args)
+		private void RaiseLogData<TArgs>(Rebex.Threading.AsyncDataHandler<TArgs> handler, TArgs args)
 		{
 			// Events run inline for synchronous calls, or when RaiseEventsFromCurrentThread is
 			// set. Otherwise they are handed to the context created by the Begin call.
-			if(V == null || Settings.RaiseEventsFromCurrentThread)
+			if(contextNotifier == null || Settings.RaiseEventsFromCurrentThread)
 			{
 				handler(args);
 			}
 			else
 			{
-				V.SendLogData<TArgs>(handler, args);
+				contextNotifier.SendLogData<TArgs>(handler, args);
 			}
 		}
 
-		private void GG<TArgs>(Rebex.Threading.HR<TArgs> handler, TArgs args)
+		private void RaiseProgress<TArgs>(Rebex.Threading.AsyncDataHandler<TArgs> handler, TArgs args)
 		{
-			if(V == null || Settings.RaiseEventsFromCurrentThread)
+			if(contextNotifier == null || Settings.RaiseEventsFromCurrentThread)
 			{
 				handler(args);
 			}
 			else
 			{
-				V.SendProgress<TArgs>(handler, args);
+				contextNotifier.SendProgress<TArgs>(handler, args);
 			}
 		}
 
@@ -1193,15 +1193,15 @@ namespace Rebex.Net
 					scheme = "https";
 					break;
 				case SslMode.Explicit:
-					throw UK.CY("mode", mode, "Explicit TLS/SSL not supported, use implicit TLS/SSL instead.");
+					throw ArgumentExceptionHelper.CreateOutOfRange("mode", mode, "Explicit TLS/SSL not supported, use implicit TLS/SSL instead.");
 				default:
 					throw new InvalidOperationException("Unsupported protocol.");
 			}
 
-			LG(serverName, serverPort, mode, scheme);
+			ConnectOperation(serverName, serverPort, mode, scheme);
 		}
 
-		private void LG(string serverName, int serverPort, SslMode mode, string scheme)
+		private void ConnectOperation(string serverName, int serverPort, SslMode mode, string scheme)
 		{
 			Ews.ConnectState closure = new Ews.ConnectState();
 			closure.ServerName = serverName;
@@ -1209,23 +1209,23 @@ namespace Rebex.Net
 			closure.Security = mode;
 			closure.Scheme = scheme;
 			closure.Owner = this;
-			bool connected = WG<bool>("Connect", closure.Connect, kw.C);
+			bool connected = RunOperation<bool>("Connect", closure.Connect, ConnectionCheck.Skipped);
 		}
 
 		[EQ]
 		public void Disconnect()
 		{
-			NG();
+			DisconnectOperation();
 		}
 
-		private void NG()
+		private void DisconnectOperation()
 		{
-			if(C == null)
+			if(httpTransport == null)
 			{
 				return;
 			}
 
-			bool result = WG<bool>("Disconnect", DisconnectCore, kw.C);
+			bool result = RunOperation<bool>("Disconnect", DisconnectCore, ConnectionCheck.Skipped);
 		}
 
 		[EQ]
@@ -1252,7 +1252,7 @@ namespace Rebex.Net
 				throw new EwsException(string.Format("Authentication method {0} is not token-based.", method), EwsExceptionStatus.OperationFailure);
 			}
 
-			EG(token);
+			LoginOperation(token);
 		}
 
 		[EQ]
@@ -1277,18 +1277,18 @@ namespace Rebex.Net
 				throw new ArgumentException("User name specified, but password missing.", "password");
 			}
 
-			PGO methods;
+			HttpAuthenticationSchemes methods;
 
 			switch(method)
 			{
 				case EwsAuthentication.Auto:
-					methods = PGO.J;
+					methods = HttpAuthenticationSchemes.All;
 
 					if(userName == null)
 					{
 						// Without credentials, Auto drops the lowest method bit, leaving only the
 						// methods that can sign in without a user name.
-						methods &= (PGO)(-2);
+						methods &= (HttpAuthenticationSchemes)(-2);
 					}
 
 					break;
@@ -1298,63 +1298,63 @@ namespace Rebex.Net
 					{
 						throw new ArgumentException("'Basic' authentication requires user name and password.", "method");
 					}
-					methods = (PGO)method;
+					methods = (HttpAuthenticationSchemes)method;
 					break;
 
 				case EwsAuthentication.Ntlm:
 				case EwsAuthentication.Kerberos:
 				case EwsAuthentication.Negotiate:
-					methods = (PGO)method;
+					methods = (HttpAuthenticationSchemes)method;
 					break;
 
 				default:
-					throw UK.CY("method", method, "Unsupported authentication method.");
+					throw ArgumentExceptionHelper.CreateOutOfRange("method", method, "Unsupported authentication method.");
 			}
 
 			//  i.e. running on non-Windows, userName is null
-			if(LQ.KC && userName == null)
+			if(PlatformHelper.IsNonWindows && userName == null)
 			{
 				throw new EwsException("Single sign-on authentication is not supported on non-Windows systems.", EwsExceptionStatus.OperationFailure);
 			}
 
-			DU();
+			CheckConnected();
 
-			EG(userName, password, methods);
+			LoginOperation(userName, password, methods);
 		}
 
-		private void EG(string token)
+		private void LoginOperation(string token)
 		{
 			Ews.OAuthLoginState closure = new Ews.OAuthLoginState();
 			closure.AccessToken = token;
 			closure.Owner = this;
-			bool result = WG<bool>("Login", closure.Login, kw.D);
+			bool result = RunOperation<bool>("Login", closure.Login, ConnectionCheck.Required);
 		}
 
-		private void EG(string userName, string password, PGO methods)
+		private void LoginOperation(string userName, string password, HttpAuthenticationSchemes methods)
 		{
 			Ews.LoginState closure = new Ews.LoginState();
 			closure.UserName = userName;
 			closure.Password = password;
 			closure.Methods = methods;
 			closure.Owner = this;
-			bool result = WG<bool>("Login", closure.Login, kw.D);
+			bool result = RunOperation<bool>("Login", closure.Login, ConnectionCheck.Required);
 		}
 
-		private void SG()
+		private void CompleteLogin()
 		{
-			Rebex.Exchange.EFY version = O.U;
-			Q = new System.Version(version.O, version.T, version.R, version.U);
-			U = new EwsServerInfo(Q);
+			Rebex.Exchange.ServerVersionInfo version = soapClient.ServerVersionInfo;
+			serverVersion = new System.Version(version.MajorVersion, version.MinorVersion, version.MajorBuildNumber, version.MinorBuildNumber);
+			serverInfo = new EwsServerInfo(serverVersion);
 
 			//  EWS client will use version within each request's SOAP header
-			O.Q.N = U.ConvertToEws();
+			soapClient.RequestServerVersion.Version = serverInfo.ConvertToEws();
 
-			UN(LogLevel.Info, "Authenticated to {0}.", U.ProductName);
+			WriteLogMessage(LogLevel.Info, "Authenticated to {0}.", serverInfo.ProductName);
 
 			//  user logged in
-			UserName = C.UserName;
-			A = true;
-			O.IsAuthenticated = true;
+			UserName = httpTransport.UserName;
+			isAuthenticated = true;
+			soapClient.IsAuthenticated = true;
 		}
 
 		/// <summary>
@@ -1363,9 +1363,9 @@ namespace Rebex.Net
 		/// <returns>Array of supported authentication methods.</returns>
 		public EwsAuthentication[] GetSupportedAuthenticationMethods()
 		{
-			this.DU();
+			this.CheckConnected();
 
-			return WG<EwsAuthentication[]>("GetSupportedAuthenticationMethods", ListAuthenticationMethods, kw.D);
+			return RunOperation<EwsAuthentication[]>("GetSupportedAuthenticationMethods", ListAuthenticationMethods, ConnectionCheck.Required);
 		}
 
 		/// <summary>
@@ -1379,17 +1379,17 @@ namespace Rebex.Net
 				throw new ArgumentNullException("itemId", "ID cannot be null.");
 			}
 
-			this.CU();
+			this.CheckAuthenticated();
 
-			return VG(itemId);
+			return ItemExistsOperation(itemId);
 		}
 
-		private bool VG(EwsItemId itemId)
+		private bool ItemExistsOperation(EwsItemId itemId)
 		{
 			Ews.ItemExistsState closure = new Ews.ItemExistsState();
 			closure.ItemId = itemId;
 			closure.Owner = this;
-			return WG<bool>("ItemExists", closure.ItemExists, kw.D);
+			return RunOperation<bool>("ItemExists", closure.ItemExists, ConnectionCheck.Required);
 		}
 
 		[EQ]
@@ -1400,9 +1400,9 @@ namespace Rebex.Net
 				throw new ArgumentNullException("itemId", "ID cannot be null.");
 			}
 
-			this.CU();
+			this.CheckAuthenticated();
 
-			return WG("GetItemInfo", () => GetItemInfoCore(itemId));
+			return RunOperation("GetItemInfo", () => GetItemInfoCore(itemId));
 		}
 	}
 }

@@ -8,21 +8,21 @@ using Rebex.Security.Cryptography;
 
 namespace Rebex.Net
 {
-	internal class TLS_HelloRequest : YZO
+	internal class TLS_HelloRequest : TLS_Handshake
 	{
-		public TLS_HelloRequest(byte[] buffer, int offset, int length): base(BVO.D)
+		public TLS_HelloRequest(byte[] buffer, int offset, int length): base(Handshake.HelloRequest)
 		{
 		}
 
-		public TLS_HelloRequest() : base(BVO.D)
+		public TLS_HelloRequest() : base(Handshake.HelloRequest)
 		{
 		}
 
 		public override int Length => 4;
 
-		public override void BC(byte[] buffer, int offset)
+		public override void Write(byte[] buffer, int offset)
 		{
-			base.BC(buffer, offset);
+			base.Write(buffer, offset);
 		}
 	}
 
@@ -38,7 +38,7 @@ namespace Rebex.Net
 		byte[] extensionSNI;
 
 		public
-		TLS_ClientHello(byte[] buffer, int offset, int length) : base(BVO.C)
+		TLS_ClientHello(byte[] buffer, int offset, int length) : base(Handshake.ClientHello)
 		{
 			if (buffer[offset + 1] >= 2)
 			{
@@ -97,7 +97,7 @@ namespace Rebex.Net
 		public
 		TLS_ClientHello(TlsProtocol version, TlsCipherSuite suite, bool includeRenegExtension, TlsParameters parms,
 			byte[] sessionId, string serverName, byte[] renegotiationInfo)
-			: base(BVO.C)
+			: base(Handshake.ClientHello)
 		{
 			this.version = (int) version;
 			DateTime tmp = DateTime.Now;
@@ -126,7 +126,7 @@ namespace Rebex.Net
 			}
 			if (includeRenegExtension && version >= TlsProtocol.TLS10)
 			{
-				int ise = (int) EC.EMPTY_RENEGOTIATION_INFO_SCSV;
+				int ise = (int) CipherSuiteCode.EMPTY_RENEGOTIATION_INFO_SCSV;
 				ms.WriteByte((byte) (ise >> 8));
 				ms.WriteByte((byte) (ise & 0xff));
 			}
@@ -188,19 +188,19 @@ namespace Rebex.Net
 				return ext;
 			for (int i = 0; i < cipherSpecs.Length; i += 2)
 			{
-				var actual = (EC)((cipherSpecs[i] << 8) + cipherSpecs[i + 1]);
-				if (actual == EC.EMPTY_RENEGOTIATION_INFO_SCSV)
+				var actual = (CipherSuiteCode)((cipherSpecs[i] << 8) + cipherSpecs[i + 1]);
+				if (actual == CipherSuiteCode.EMPTY_RENEGOTIATION_INFO_SCSV)
 					return new byte[1];
 			}
 			return null;
 		}
 
-		public Dictionary<TlsCipherSuite, EC> CipherSuites()
+		public Dictionary<TlsCipherSuite, CipherSuiteCode> CipherSuites()
 		{
-			Dictionary<TlsCipherSuite, EC> list = new Dictionary<TlsCipherSuite, EC>();
+			Dictionary<TlsCipherSuite, CipherSuiteCode> list = new Dictionary<TlsCipherSuite, CipherSuiteCode>();
 			for (int i = 0; i < cipherSpecs.Length; i += 2)
 			{
-				var ec = (EC)((cipherSpecs[i] << 8) + cipherSpecs[i + 1]);
+				var ec = (CipherSuiteCode)((cipherSpecs[i] << 8) + cipherSpecs[i + 1]);
 				TlsCipherSuite suite = TlsCipher.CipherSuiteOf(ec);
 				if (suite != TlsCipherSuite.None)
 					list.Add(suite, ec);
@@ -208,9 +208,9 @@ namespace Rebex.Net
 			return list;
 		}
 
-		public override void BC(byte[] buffer, int offset)
+		public override void Write(byte[] buffer, int offset)
 		{
-			base.BC(buffer, offset);
+			base.Write(buffer, offset);
 			buffer[offset + 4] = (byte)((version >> 8) & 0xff);
 			buffer[offset + 5] = (byte)(version & 0xff);
 			offset += 6;
@@ -293,13 +293,13 @@ namespace Rebex.Net
 	}
 
 	internal
-	class TLS_Certificate : YZO
+	class TLS_Certificate : TLS_Handshake
 	{
 		CertificateChain certs;
 		int certslen;
 
 		public
-		TLS_Certificate(byte[] buffer, int offset, int length): base(BVO.A)
+		TLS_Certificate(byte[] buffer, int offset, int length): base(Handshake.Certificate)
 		{
 			int o = offset + 4;
 			if (offset + length < o + 3)
@@ -330,7 +330,7 @@ namespace Rebex.Net
 		}
 
 		public
-		TLS_Certificate(CertificateChain certs) : base(BVO.A)
+		TLS_Certificate(CertificateChain certs) : base(Handshake.Certificate)
 		{
 			this.certs = certs;
 			this.certslen = 0;
@@ -342,9 +342,9 @@ namespace Rebex.Net
 
 		public override int Length { get { return certslen + 7; } }
 
-		public override void BC(byte[] buffer, int offset)
+		public override void Write(byte[] buffer, int offset)
 		{
-			base.BC(buffer, offset);
+			base.Write(buffer, offset);
 			offset += 4;
 			buffer[offset] = (byte)((certslen >> 16) & 0xff);
 			buffer[offset + 1] = (byte)((certslen >> 8) & 0xff);
@@ -366,13 +366,13 @@ namespace Rebex.Net
 	}
 
 	internal
-	class TLS_CertificateRequest : YZO
+	class TLS_CertificateRequest : TLS_Handshake
 	{
 		byte[] types;
 		ushort[] algs;
 		DistinguishedName[] names;
 
-		public TLS_CertificateRequest(DistinguishedName[] names, TlsProtocol version): base(BVO.J)
+		public TLS_CertificateRequest(DistinguishedName[] names, TlsProtocol version): base(Handshake.CertificateRequest)
 		{
 			this.names = names;
 
@@ -386,7 +386,7 @@ namespace Rebex.Net
 			}
 		}
 
-		public TLS_CertificateRequest(byte[] buffer, int offset, int length, TlsProtocol version): base(BVO.J)
+		public TLS_CertificateRequest(byte[] buffer, int offset, int length, TlsProtocol version): base(Handshake.CertificateRequest)
 		{
 			int o = offset + 4;
 			if (offset + length < o + 1)
@@ -463,9 +463,9 @@ namespace Rebex.Net
 			}
 		}
 
-		public override void BC(byte[] buffer, int offset)
+		public override void Write(byte[] buffer, int offset)
 		{
-			base.BC(buffer, offset);
+			base.Write(buffer, offset);
 			offset += 4;
 			buffer[offset] = (byte)types.Length;
 			offset += 1;

@@ -5,10 +5,10 @@ namespace Rebex.Net
     [System.Runtime.InteropServices.ComVisible(false)]
     public class TlsSession
     {
-        internal TlsSession(string sessionId, byte[] serverDerivedKey, byte[] clientDerivedKey, RZO SDKEx, RZO CDKEx)
+        internal TlsSession(string sessionId, byte[] serverDerivedKey, byte[] clientDerivedKey, DerivedKeyExtension SDKEx, DerivedKeyExtension CDKEx)
         {
-            this.N_ = sessionId;
-            this.V_ = this.Z_ = System.Environment.TickCount;
+            this.sessionId_ = sessionId;
+            this.lastUsed_ = this.created_ = System.Environment.TickCount;
 
             SDK = serverDerivedKey;
             CDK = clientDerivedKey;
@@ -20,59 +20,59 @@ namespace Rebex.Net
         static private System.Collections.Hashtable hotList_ = new System.Collections.Hashtable();
         static private int lastGC_ = System.Environment.TickCount;
         #region properties
-        internal string N
+        internal string SessionId
         {
             get
             {
-                return N_;
+                return sessionId_;
             }
         }
-        internal int V
+        internal int LastUsed
         {
             get
             {
-                return V_;
+                return lastUsed_;
             }
         }
-        internal int Z
+        internal int Created
         {
             get
             {
-                return Z_;
+                return created_;
             }
         }
         #endregion
 
-        internal void I()
+        internal void MarkRestored()
         {
             // Saturates instead of wrapping, so a resumed session never returns to a count of 0.
             if (restores_ < int.MaxValue)
                 restores_++;
-            V_ = System.Environment.TickCount;
+            lastUsed_ = System.Environment.TickCount;
         }
-        internal static object B { get { return hotList_.SyncRoot; } }
-        internal static bool M(string sessionId)
+        internal static object SyncRoot { get { return hotList_.SyncRoot; } }
+        internal static bool Contains(string sessionId)
         {
-            lock (B)
+            lock (SyncRoot)
             {
                 return hotList_.ContainsKey(sessionId);
             }
         }
-        internal static void DC(string sessionId, TlsSession session)
+        internal static void Add(string sessionId, TlsSession session)
         {
-            lock (B)
+            lock (SyncRoot)
             {
                 TlsSession old_session = hotList_[sessionId] as TlsSession;
-                // A placeholder from WC has a null N, so it may be replaced; a real session under
+                // A placeholder from Reserve has a null SessionId, so it may be replaced; a real session under
                 // the same ID throws.
-                if (old_session != null && old_session.N != null)
+                if (old_session != null && old_session.SessionId != null)
                     throw new System.ArgumentException("This session was already added into session cache.");
                 hotList_[sessionId] = session;
             }
         }
-        internal static void WC(string sessionId) // used to avoid another tls handshake from thread
+        internal static void Reserve(string sessionId) // used to avoid another tls handshake from thread
         {
-            lock (B)
+            lock (SyncRoot)
             {
                 // Add throws on a duplicate key, so only one caller can reserve a given session
                 // ID.
@@ -81,13 +81,13 @@ namespace Rebex.Net
         }
         /// <summary>
         /// Each lookup counts as a resume and refreshes the last-used time; the result may be a
-        /// placeholder with null N and keys.
+        /// placeholder with null SessionId and keys.
         /// </summary>
-        internal static TlsSession YC(string sessionId)
+        internal static TlsSession Restore(string sessionId)
         {
             TlsSession session = hotList_[sessionId] as TlsSession;
             if (session != null)
-                session.I();
+                session.MarkRestored();
             return session;
         }
         #region helper functions
@@ -95,7 +95,7 @@ namespace Rebex.Net
         /// Padding is stripped: one zero byte gives "AA" rather than "AA==". Null or empty input
         /// gives null.
         /// </summary>
-        internal static string OC(byte[] data)
+        internal static string ToSessionId(byte[] data)
         {
             if (data == null || data.Length == 0)
                 return null;
@@ -103,9 +103,9 @@ namespace Rebex.Net
                 return System.Convert.ToBase64String(data, 0, data.Length).TrimEnd(new char[] { '=' });
         }
         #endregion
-        internal static void AC()
+        internal static void RemoveExpired()
         {
-            lock (B)
+            lock (SyncRoot)
             {
                 int gc_actual = System.Environment.TickCount;
                 // TickCount wraps about every 24.9 days; int subtraction still gives the elapsed
@@ -124,11 +124,11 @@ namespace Rebex.Net
                 while (tlssessions.MoveNext())
                 {
                     TlsSession tlssession = (TlsSession)tlssessions.Value;
-                    int actual = gc_actual - tlssession.V;
-                    // Entries never resumed, including placeholders from WC, expire after 5
+                    int actual = gc_actual - tlssession.LastUsed;
+                    // Entries never resumed, including placeholders from Reserve, expire after 5
                     // minutes idle; resumed ones after 1,800,000 ms idle, or 86,400,000 ms after
                     // creation, whichever comes first.
-                    if (tlssession.KC == 0) // temporary TlsSession in hotList_ to avoid next tls connection - is valid for 5 minutes only 
+                    if (tlssession.Restores == 0) // temporary TlsSession in hotList_ to avoid next tls connection - is valid for 5 minutes only 
                     {
                            if (actual > 300000) // not used from last time (5 minutes)
                                _ = expired.Add(tlssessions.Key);
@@ -136,7 +136,7 @@ namespace Rebex.Net
                         _ = expired.Add(tlssessions.Key);
                     else
                     {
-                        int stay_time = gc_actual - tlssession.Z;
+                        int stay_time = gc_actual - tlssession.Created;
                         if (stay_time > 24 * 3600 * 1000) // too long in the cache already - 24 hours maximally
                             expired.Add(tlssessions.Key);
                     }
@@ -153,35 +153,35 @@ namespace Rebex.Net
         #endregion
 
         #region TlsSessionData
-        internal byte[] TC
+        internal byte[] ServerDerivedKey
         {
             get
             {
                 return SDK;
             }
         }
-        internal byte[] JC
+        internal byte[] ClientDerivedKey
         {
             get
             {
                 return CDK;
             }
         }
-        internal RZO RC
+        internal DerivedKeyExtension ClientDerivedKeyEx
         {
             get
             {
                 return CDKEx_;
             }
         }
-        internal RZO QC
+        internal DerivedKeyExtension ServerDerivedKeyEx
         {
             get
             {
                 return SDKEx_;
             }
         }
-        internal int KC
+        internal int Restores
         {
             get
             {
@@ -191,13 +191,13 @@ namespace Rebex.Net
         #endregion
 
         #region members
-        private string N_ = null; // tls session ID
-        private int V_ = 0; // last used
-        private int Z_ = 0; // created
+        private string sessionId_ = null; // tls session ID
+        private int lastUsed_ = 0; // last used
+        private int created_ = 0; // created
         private byte[] SDK = null; // server derived key
         private byte[] CDK = null; // client derived key
-        private RZO SDKEx_ = null;
-        private RZO CDKEx_ = null;
+        private DerivedKeyExtension SDKEx_ = null;
+        private DerivedKeyExtension CDKEx_ = null;
         private int restores_ = 0;
         #endregion
     }

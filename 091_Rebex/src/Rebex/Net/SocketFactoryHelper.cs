@@ -65,7 +65,7 @@ namespace Rebex.Net
                 {
                         // When this yields an endpoint, its address alone is returned and no
                         // lookup is done.
-                        IPEndPoint endPoint = DNO.N( host, port );
+                        IPEndPoint endPoint = HostAddressHelper.GetEndPoint( host, port );
                         if( endPoint != null )
                         {
                                 IPAddress[] single = new IPAddress[ 1 ];
@@ -74,7 +74,7 @@ namespace Rebex.Net
                         }
                         try
                         {
-                                IPHostEntry entry = DNO.R( host );
+                                IPHostEntry entry = HostAddressHelper.GetHostEntry( host );
                                 IList<IPAddress> addresses = OrderAddresses( entry );
                                 // A lookup that yields only non-IP families counts as a failure,
                                 // not as an empty success.

@@ -26,7 +26,7 @@ namespace Rebex.Net
 		/// </summary>
 		public const int DefaultPort = 22;
 
-		internal const string D = "Ssh";
+		internal const string ObjectName = "Ssh";
 
 		private const int DefaultScriptingColumns = 80;
 		private const int DefaultScriptingRows = 25;
@@ -41,7 +41,7 @@ namespace Rebex.Net
 		private bool _forwardingEventHandlerIsDefault;
 		private List<SshTunnel> _tunnels;
 		private List<SshTunnel> _incomingTunnels;
-		private List<EFO> _incomingChannels;
+		private List<ChannelSocketRelay> _incomingChannels;
 		private Encoding _encoding = EncodingTools.Default;
 		private int _timeout = 60000;
 		private object _sync = new object();
@@ -161,7 +161,7 @@ namespace Rebex.Net
 		private void DemandUndisposed()
 		{
 			if (_disposed)
-				throw new ObjectDisposedException(D);
+				throw new ObjectDisposedException(ObjectName);
 		}
 
 		private void DemandConnection()
@@ -307,7 +307,7 @@ namespace Rebex.Net
 				UserName = null;
 				_tunnels = new List<SshTunnel>();
 				_incomingTunnels = new List<SshTunnel>();
-				_incomingChannels = new List<EFO>();
+				_incomingChannels = new List<ChannelSocketRelay>();
 				_forwardingEventHandlerIsDefault = true;
 			}
 		}
@@ -458,7 +458,7 @@ namespace Rebex.Net
 					if (parameters == null)
 						parameters = Settings.SshParameters;
 
-					WriteLog(LogLevel.Info, "Info", "Connecting to {0}:{1} using {2} {3}.", serverName, serverPort, D, ComponentInfo.GetVersion(GetType()));
+					WriteLog(LogLevel.Info, "Info", "Connecting to {0}:{1} using {2} {3}.", serverName, serverPort, ObjectName, ComponentInfo.GetVersion(GetType()));
 					if (_factory != null)
 						WriteLog(LogLevel.Info, "Info", "Using proxy {0}.", _factory);
 
@@ -785,10 +785,10 @@ namespace Rebex.Net
 		[AsyncVariant]
 		public SshTunnel StartOutgoingTunnel(string localHostName, int localPort, string targetHostName, int targetPort)
 		{
-			IPEndPoint localEndPoint = DNO.N(localHostName, localPort);
+			IPEndPoint localEndPoint = HostAddressHelper.GetEndPoint(localHostName, localPort);
 			if (localEndPoint == null)
 			{
-				IPHostEntry entry = DNO.R(localHostName);
+				IPHostEntry entry = HostAddressHelper.GetHostEntry(localHostName);
 				localEndPoint = ProxySocket.ToEndPoint(entry, localPort);
 			}
 
@@ -926,7 +926,7 @@ namespace Rebex.Net
 		private void _CloseForwarding(bool notify)
 		{
 			SshTunnel[] tunnels;
-			EFO[] channels;
+			ChannelSocketRelay[] channels;
 
 			lock (_sync)
 			{
@@ -944,14 +944,14 @@ namespace Rebex.Net
 
 			// close sockets
 			foreach (SshTunnel tunnel in tunnels)
-				tunnel.KC(notify);
+				tunnel.Close(notify);
 
 			// close orphaned channels
-			foreach (EFO channel in channels)
+			foreach (ChannelSocketRelay channel in channels)
 			{
-				channel.TC();
+				channel.ShutdownChannel();
 
-				WriteLog(LogLevel.Info, "SSH", "Closing tunnel {0}.", channel.Z);
+				WriteLog(LogLevel.Info, "SSH", "Closing tunnel {0}.", channel.Id);
 			}
 		}
 
@@ -959,7 +959,7 @@ namespace Rebex.Net
 		{
 			SshTunnel tunnel = e.Handle.Tag as SshTunnel;
 			if (tunnel != null)
-				tunnel.PC(e);
+				tunnel.HandleForwardingRequest(e);
 		}
 
 		internal void _RegisterTunnel(SshTunnel tunnel, bool incoming)
@@ -983,7 +983,7 @@ namespace Rebex.Net
 			}
 		}
 
-		internal void _RegisterIncomingChannel(EFO channel)
+		internal void _RegisterIncomingChannel(ChannelSocketRelay channel)
 		{
 			lock (_sync)
 			{
@@ -992,7 +992,7 @@ namespace Rebex.Net
 			}
 		}
 
-		internal void _UnregisterIncomingChannel(EFO channel)
+		internal void _UnregisterIncomingChannel(ChannelSocketRelay channel)
 		{
 			lock (_sync)
 			{
@@ -1001,7 +1001,7 @@ namespace Rebex.Net
 					return;
 			}
 
-			WriteLog(LogLevel.Info, "SSH", "Closing tunnel {0}.", channel.Z);
+			WriteLog(LogLevel.Info, "SSH", "Closing tunnel {0}.", channel.Id);
 		}
 
 		#endregion
@@ -1391,7 +1391,7 @@ namespace Rebex.Net
 		/// </returns>
 		public override string ToString()
 		{
-			return string.Format("{0}({1})", D, InstanceId);
+			return string.Format("{0}({1})", ObjectName, InstanceId);
 		}
 
 		#endregion
@@ -2097,10 +2097,10 @@ namespace Rebex.Net
 		internal IAsyncResult BeginStartOutgoingTunnel(string localHostName, int localPort, string targetHostName, int targetPort,
 			AsyncCallback callback, object state)
 		{
-			IPEndPoint localEndPoint = DNO.N(localHostName, localPort);
+			IPEndPoint localEndPoint = HostAddressHelper.GetEndPoint(localHostName, localPort);
 			if (localEndPoint == null)
 			{
-				IPHostEntry entry = DNO.R(localHostName);
+				IPHostEntry entry = HostAddressHelper.GetHostEntry(localHostName);
 				localEndPoint = ProxySocket.ToEndPoint(entry, localPort);
 			}
 
@@ -2113,10 +2113,10 @@ namespace Rebex.Net
 		/// </summary>
 		public Task<SshTunnel> StartOutgoingTunnelAsync(string localHostName, int localPort, string targetHostName, int targetPort, object state = null)
 		{
-			IPEndPoint localEndPoint = DNO.N(localHostName, localPort);
+			IPEndPoint localEndPoint = HostAddressHelper.GetEndPoint(localHostName, localPort);
 			if (localEndPoint == null)
 			{
-				IPHostEntry entry = DNO.R(localHostName);
+				IPHostEntry entry = HostAddressHelper.GetHostEntry(localHostName);
 				localEndPoint = ProxySocket.ToEndPoint(entry, localPort);
 			}
 

@@ -43,7 +43,7 @@ namespace Rebex.Net
 
 		public SshChannelState State { get { return _state; } }
 
-		internal SshSession EC { get { return _session; } }
+		internal SshSession Session { get { return _session; } }
 
 		internal uint LocalChannelNumber { get { return _localNumber; } }
 
@@ -101,7 +101,7 @@ namespace Rebex.Net
 		/// Waits up to the time-out (in milliseconds) for data; returns the bytes available, or -1
 		/// when the channel has ended and nothing is left to read.
 		/// </summary>
-		internal int WW(int timeout)
+		internal int WaitForData(int timeout)
 		{
 			Poll(timeout * 1000, SocketSelectMode.SelectRead);
 			int available = GetAvailable();
@@ -126,12 +126,12 @@ namespace Rebex.Net
 			switch ((PacketType)payload[0])
 			{
 				case PacketType.ChannelOpenConfirmation:
-					var confirmation = new WSO(payload, 0, payload.Length, _session.Encoding);
+					var confirmation = new ChannelOpenConfirmationPacket(payload, 0, payload.Length, _session.Encoding);
 					Accept(confirmation.SenderChannel, confirmation.InitialWindowSize, (uint)confirmation.MaximumPacketSize);
 					break;
 
 				case PacketType.ChannelOpenFailure:
-					OpenFailure = new CSO(payload, 0, payload.Length, _session.Encoding).ReasonDescription;
+					OpenFailure = new ChannelOpenFailurePacket(payload, 0, payload.Length, _session.Encoding).ReasonDescription;
 					_state = SshChannelState.Closed;
 					break;
 
@@ -200,7 +200,7 @@ namespace Rebex.Net
 				ExitStatus.SetExitSignal(reader.ReadString(), reader.ReadBoolean(), reader.ReadString());
 			}
 			if (wantReply)
-				_session.SendChannelPacket(new ASO(PacketType.ChannelFailure, _remoteNumber));
+				_session.SendChannelPacket(new RecipientChannelPacket(PacketType.ChannelFailure, _remoteNumber));
 		}
 
 		private void Append(byte[] data)
@@ -223,7 +223,7 @@ namespace Rebex.Net
 			_consumed += count;
 			if (_consumed >= _localWindowSize / 2 && _state == SshChannelState.Connected)
 			{
-				_session.SendChannelPacket(new OSO(_remoteNumber, (uint)_consumed));
+				_session.SendChannelPacket(new ChannelWindowAdjustPacket(_remoteNumber, (uint)_consumed));
 				_consumed = 0;
 			}
 		}
@@ -340,7 +340,7 @@ namespace Rebex.Net
 				int chunk = (int)Math.Min(Math.Min(count - sent, _remoteMaximumPacket - 64), _remoteWindow);
 				if (chunk <= 0)
 					continue;
-				_session.SendChannelPacket(new TSO(_remoteNumber, buffer, offset + sent, chunk));
+				_session.SendChannelPacket(new ChannelDataPacket(_remoteNumber, buffer, offset + sent, chunk));
 				_remoteWindow -= chunk;
 				sent += chunk;
 			}
@@ -392,7 +392,7 @@ namespace Rebex.Net
 			if (_eofSent || _state != SshChannelState.Connected)
 				return;
 			_eofSent = true;
-			_session.SendChannelPacket(new ASO(PacketType.ChannelEof, _remoteNumber));
+			_session.SendChannelPacket(new RecipientChannelPacket(PacketType.ChannelEof, _remoteNumber));
 		}
 
 		private void SendClose()
@@ -402,7 +402,7 @@ namespace Rebex.Net
 			_closeSent = true;
 			try
 			{
-				_session.SendChannelPacket(new ASO(PacketType.ChannelClose, _remoteNumber));
+				_session.SendChannelPacket(new RecipientChannelPacket(PacketType.ChannelClose, _remoteNumber));
 			}
 			catch (Exception e) when (e is SocketException || e is SshException)
 			{

@@ -269,9 +269,9 @@ namespace Rebex.Net
 	{
 		private SshSession _session;
 
-		private DSO _info;
+		private ChannelOpenPacket _info;
 
-		internal ForwardingRequestEventArgs(SshSession sessionRef, SshForwardingHandle handle, DSO info)
+		internal ForwardingRequestEventArgs(SshSession sessionRef, SshForwardingHandle handle, ChannelOpenPacket info)
 		{
 			_session = sessionRef;
 			Handle = handle;
@@ -300,7 +300,7 @@ namespace Rebex.Net
 			// Set before calling into the session, so if that call throws, the request still
 			// counts as decided and cannot be retried.
 			Accepted = true;
-			return _session.VAC(_info);
+			return _session.AcceptChannel(_info);
 		}
 
 		/// <summary>
@@ -311,7 +311,7 @@ namespace Rebex.Net
 		{
 			if (Accepted != null) throw new InvalidOperationException("Already accepted or rejected.");
 			Accepted = false;
-			_session.SAC(_info);
+			_session.RejectChannel(_info);
 		}
 	}
 

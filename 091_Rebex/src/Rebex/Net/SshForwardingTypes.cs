@@ -24,7 +24,7 @@ namespace Rebex.Net
 	/// <summary>
 	/// Outcome of a global request (such as "tcpip-forward"); only Success carries data, the port.
 	/// </summary>
-	internal enum FEO
+	internal enum GlobalRequestOutcome
 	{
 		Rejected,
 		Failure,

@@ -231,67 +231,53 @@ namespace Rebex.Net
 	/// <summary>
 	/// Writer of the transport-layer messages.
 	/// </summary>
-	internal class NK : PacketWriter
+	internal class TransportMessageWriter : PacketWriter
 	{
-		public NK(Encoding encoding) : base(encoding) { }
+		public TransportMessageWriter(Encoding encoding) : base(encoding) { }
 	}
 
 	/// <summary>
 	/// Reader of the transport-layer messages.
 	/// </summary>
-	internal class LK : PacketReader
+	internal class TransportMessageReader : PacketReader
 	{
-		public LK(byte[] data, int offset, int count, Encoding encoding) : base(data, offset, count, encoding) { }
-
-		public byte N() { return ReadByte(); }
-
-		public bool V() { return ReadBoolean(); }
-
-		public uint Z() { return ReadUInt32(); }
-
-		public byte[] B(int count) { return ReadBytes(count); }
-
-		public byte[] B() { return ReadStringRaw(); }
-
-		public string DC() { return ReadString(); }
-
-		public string[] WC() { return ReadNameList(); }
+		public TransportMessageReader(byte[] data, int offset, int count, Encoding encoding) : base(data, offset, count, encoding) { }
 	}
 
 	/// <summary>
 	/// A transport-layer message.
 	/// </summary>
-	internal abstract class EK
+	internal abstract class TransportMessage
 	{
 		/// <summary>
 		/// Writes the message; messages that are only ever received don't override it.
 		/// </summary>
-		public virtual void XY(NK writer)
+		public virtual void Write(TransportMessageWriter writer)
 		{
 			throw new NotSupportedException("This message is only received.");
 		}
 
 		public byte[] ToArray(Encoding encoding)
 		{
-			var writer = new NK(encoding);
-			XY(writer);
+			var writer = new TransportMessageWriter(encoding);
+			Write(writer);
 			return writer.ToArray();
 		}
 
-		public static void XY(NK writer, byte value) { writer.WriteByte(value); }
+		public static void WriteValue(TransportMessageWriter writer, byte value) { writer.WriteByte(value); }
 
-		public static void XY(NK writer, uint value) { writer.WriteUInt32(value); }
+		public static void WriteValue(TransportMessageWriter writer, uint value) { writer.WriteUInt32(value); }
 
-		public static void XY(NK writer, bool value) { writer.WriteBoolean(value); }
+		public static void WriteValue(TransportMessageWriter writer, bool value) { writer.WriteBoolean(value); }
 
-		public static void XY(NK writer, string value) { writer.WriteString(value); }
+		public static void WriteValue(TransportMessageWriter writer, string value) { writer.WriteString(value); }
 
-		public static void XY(NK writer, string[] names) { writer.WriteNameList(names); }
+		public static void WriteValue(TransportMessageWriter writer, string[] names) { writer.WriteNameList(names); }
 
 		/// <summary>
 		/// Writes the bytes, as a string (length first) unless raw is set.
 		/// </summary>
-		public static void XY(NK writer, byte[] data, bool raw)
+		public static void WriteValue(TransportMessageWriter writer, byte[] data, bool raw)
 		{
 			if (raw)
 				writer.WriteRaw(data, 0, data.Length);

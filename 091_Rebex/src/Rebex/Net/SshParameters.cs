@@ -79,7 +79,7 @@ namespace Rebex.Net
 		/// Host key algorithm names, limited to HostKeyAlgorithms and the two given masks; with
 		/// supportedOnly, names this platform cannot verify are left out.
 		/// </summary>
-		internal string[] GC(bool supportedOnly, SshHostKeyAlgorithm allowed, SshHostKeyAlgorithm allowed2)
+		internal string[] GetHostKeyAlgorithmNames(bool supportedOnly, SshHostKeyAlgorithm allowed, SshHostKeyAlgorithm allowed2)
 		{
 			return Select(supportedOnly, HostKeyAlgorithms & allowed & allowed2,
 				new[] { "ecdsa-sha2-nistp256", "ecdsa-sha2-nistp384", "ecdsa-sha2-nistp521", "ssh-ed25519", "rsa-sha2-512", "rsa-sha2-256", "ssh-rsa", "ssh-dss", "x509v3-sign-rsa" },
@@ -89,7 +89,7 @@ namespace Rebex.Net
 		/// <summary>
 		/// Key exchange names in the order of preference.
 		/// </summary>
-		internal string[] KC(bool supportedOnly)
+		internal string[] GetKeyExchangeAlgorithmNames(bool supportedOnly)
 		{
 			return Select(supportedOnly, KeyExchangeAlgorithms,
 				new[] { "curve25519-sha256@libssh.org", "ecdh-sha2-nistp256", "ecdh-sha2-nistp384", "ecdh-sha2-nistp521", "diffie-hellman-group14-sha256", "diffie-hellman-group16-sha512", "diffie-hellman-group18-sha512", "diffie-hellman-group15-sha512", "diffie-hellman-group17-sha512", "diffie-hellman-group14-sha1", "diffie-hellman-group1-sha1" },
@@ -99,7 +99,7 @@ namespace Rebex.Net
 		/// <summary>
 		/// MAC names in the order of preference.
 		/// </summary>
-		internal string[] JC(bool supportedOnly)
+		internal string[] GetMacAlgorithmNames(bool supportedOnly)
 		{
 			return Select(supportedOnly, MacAlgorithms,
 				new[] { "hmac-sha2-256", "hmac-sha2-512", "hmac-sha1", "hmac-sha1-96", "hmac-md5", "hmac-md5-96" },

@@ -44,7 +44,7 @@ namespace Rebex.Net
         /// shallow clone is enough because string elements are immutable. A null list in info
         /// throws NullReferenceException at its Clone call.
         /// </summary>
-        internal SshServerInfo(YEO info)
+        internal SshServerInfo(KexInitMessage info)
         {
             CompressionAlgorithmsClientToServer = (string[])info.CompressionAlgorithmsClientToServer.Clone();
             CompressionAlgorithmsServerToClient = (string[])info.CompressionAlgorithmsServerToClient.Clone();

@@ -25,8 +25,8 @@ namespace Rebex.Net
 		private readonly object _receiveLock = new object();
 		private readonly Dictionary<uint, SshChannel> _channels = new Dictionary<uint, SshChannel>();
 		private readonly List<SshForwardingHandle> _forwardings = new List<SshForwardingHandle>();
-		private VNO _encoder;
-		private VNO _decoder;
+		private SshPacketCodec _encoder;
+		private SshPacketCodec _decoder;
 		private byte[] _receiveBuffer = new byte[64];
 		private byte[] _sessionId;
 		private byte[] _clientIdentification;
@@ -47,10 +47,10 @@ namespace Rebex.Net
 			Encoding = EncodingTools.Default;
 			Parameters = new SshParameters();
 			var start = new SshPacketCounterStart();
-			var none = new LLO("none", true);
-			var noMac = new ULO(null, HashingAlgorithmId.SHA1, SshMacAlgorithm.None, 0, 0);
-			_encoder = new PNO(start, noMac.CreateTransform(null), none.CreateTransform(null, null), false);
-			_decoder = new INO(start, noMac.CreateTransform(null), none.CreateTransform(null, null), false);
+			var none = new SshCipher("none", true);
+			var noMac = new SshMac(null, HashingAlgorithmId.SHA1, SshMacAlgorithm.None, 0, 0);
+			_encoder = new SshPacketEncoder(start, noMac.CreateTransform(null), none.CreateTransform(null, null), false);
+			_decoder = new SshPacketDecoder(start, noMac.CreateTransform(null), none.CreateTransform(null, null), false);
 		}
 
 		public event SshMessageEventHandler BannerReceived;
@@ -187,9 +187,9 @@ namespace Rebex.Net
 				throw new SshException(SshExceptionCode.HostKeyNotVerifiable, "Host key was rejected.");
 			}
 
-			WritePacket(new CEO("ssh-userauth"), true);
+			WritePacket(new ServiceRequestMessage("ssh-userauth"), true);
 			byte[] accept = ReceivePacket();
-			new DEO(accept, 0, accept.Length, Encoding);
+			new ServiceAcceptMessage(accept, 0, accept.Length, Encoding);
 			_state = SshState.Ready;
 		}
 
@@ -220,33 +220,33 @@ namespace Rebex.Net
 		{
 			SshState previous = _state;
 			_state = SshState.KeyExchange;
-			var local = new YEO(Parameters, ServerIdentification);
+			var local = new KexInitMessage(Parameters, ServerIdentification);
 			byte[] localBytes = local.ToArray(Encoding);
 			SendPayload(localBytes);
 
 			if (serverKexInit == null)
 				serverKexInit = ReadPacket((byte)PacketType.KexInit);
-			var remote = new YEO(serverKexInit, 0, serverKexInit.Length, Encoding);
+			var remote = new KexInitMessage(serverKexInit, 0, serverKexInit.Length, Encoding);
 
 			SshKeyExchangeAlgorithm kexAlgorithm;
 			SshHostKeyAlgorithm hostKeyAlgorithm;
 			string kexName, hostKeyName;
-			SshKeyExchanger exchanger = remote.KO(local, out kexAlgorithm, out kexName, out hostKeyAlgorithm, out hostKeyName);
-			LLO cipherOut = remote.UO(local);
-			LLO cipherIn = remote.GO(local);
-			ULO macOut = remote.LO(local);
-			ULO macIn = remote.NO(local);
+			SshKeyExchanger exchanger = remote.CreateKeyExchanger(local, out kexAlgorithm, out kexName, out hostKeyAlgorithm, out hostKeyName);
+			SshCipher cipherOut = remote.GetClientToServerCipher(local);
+			SshCipher cipherIn = remote.GetServerToClientCipher(local);
+			SshMac macOut = remote.GetClientToServerMac(local);
+			SshMac macIn = remote.GetServerToClientMac(local);
 			if (exchanger == null)
 				throw new SshException(SshExceptionCode.KeyExchangeFailed, "Cannot negotiate key exchange algorithm.");
 			if (cipherOut == null || cipherIn == null)
 				throw new SshException(SshExceptionCode.KeyExchangeFailed, "Cannot negotiate encryption algorithm.");
 			if (macOut == null || macIn == null)
 				throw new SshException(SshExceptionCode.KeyExchangeFailed, "Cannot negotiate MAC algorithm.");
-			string compressOut = remote.EO(local);
-			string compressIn = remote.SO(local);
+			string compressOut = remote.GetClientToServerCompression(local);
+			string compressIn = remote.GetServerToClientCompression(local);
 
 			// a guessed key exchange packet that does not match the agreed method is ignored
-			if (remote.JO && !remote.RO(local))
+			if (remote.FirstKexPacketFollows && !remote.FirstGuessMatches(local))
 				ReceivePacket();
 
 			SshKeyHasher hasher;
@@ -257,23 +257,23 @@ namespace Rebex.Net
 				_sessionId = exchangeHash;
 			SshKeyDeriver deriver = hasher.CreateDeriver(exchangeHash, _sessionId);
 
-			WritePacket(new OEO(), true);
+			WritePacket(new NewKeysMessage(), true);
 			byte[] ivOut = deriver.DeriveKey('A', cipherOut.BlockSize);
 			byte[] keyOut = deriver.DeriveKey('C', Math.Max(cipherOut.KeySize, 1));
 			byte[] macKeyOut = deriver.DeriveKey('E', Math.Max(macOut.KeyLength, 1));
-			VNO old = _encoder;
-			_encoder = new PNO(old, macOut.CreateTransform(macKeyOut), cipherOut.CreateTransform(keyOut, ivOut), compressOut != null);
+			SshPacketCodec old = _encoder;
+			_encoder = new SshPacketEncoder(old, macOut.CreateTransform(macKeyOut), cipherOut.CreateTransform(keyOut, ivOut), compressOut != null);
 			if (compressOut == "zlib" || (compressOut != null && IsAuthenticated))
 				_encoder.SetCompressing();
 			old.DestroyState();
 
 			byte[] newKeys = ReadPacket((byte)PacketType.NewKeys);
-			new OEO(newKeys, 0, newKeys.Length, Encoding);
+			new NewKeysMessage(newKeys, 0, newKeys.Length, Encoding);
 			byte[] ivIn = deriver.DeriveKey('B', cipherIn.BlockSize);
 			byte[] keyIn = deriver.DeriveKey('D', Math.Max(cipherIn.KeySize, 1));
 			byte[] macKeyIn = deriver.DeriveKey('F', Math.Max(macIn.KeyLength, 1));
-			VNO oldDecoder = _decoder;
-			_decoder = new INO(oldDecoder, macIn.CreateTransform(macKeyIn), cipherIn.CreateTransform(keyIn, ivIn), compressIn != null);
+			SshPacketCodec oldDecoder = _decoder;
+			_decoder = new SshPacketDecoder(oldDecoder, macIn.CreateTransform(macKeyIn), cipherIn.CreateTransform(keyIn, ivIn), compressIn != null);
 			if (compressIn == "zlib" || (compressIn != null && IsAuthenticated))
 				_decoder.SetCompressing();
 			oldDecoder.DestroyState();
@@ -329,7 +329,7 @@ namespace Rebex.Net
 		/// <summary>
 		/// Sends a transport-layer message.
 		/// </summary>
-		internal void WritePacket(EK packet, bool flush)
+		internal void WritePacket(TransportMessage packet, bool flush)
 		{
 			SendPayload(packet.ToArray(Encoding));
 		}
@@ -371,10 +371,10 @@ namespace Rebex.Net
 						case PacketType.ExtInfo:
 							continue;
 						case PacketType.Debug:
-							Log(LogLevel.Debug, "Server debug message: {0}", new MNO(payload, 0, length, Encoding).Message);
+							Log(LogLevel.Debug, "Server debug message: {0}", new DebugMessage(payload, 0, length, Encoding).Message);
 							continue;
 						case PacketType.Disconnect:
-							var disconnect = new FNO(payload, 0, length, Encoding);
+							var disconnect = new DisconnectMessage(payload, 0, length, Encoding);
 							_state = SshState.Closed;
 							throw new SshException(disconnect.ReasonCode, true, "Disconnected by the server: " + disconnect.Description + ".", null);
 					}
@@ -455,7 +455,7 @@ namespace Rebex.Net
 					return;
 
 				case PacketType.UserauthBanner:
-					OnBannerReceived(new SshMessageEventArgs(new EEO(payload, 0, payload.Length, Encoding).Banner));
+					OnBannerReceived(new SshMessageEventArgs(new UserauthBannerPacket(payload, 0, payload.Length, Encoding).Banner));
 					return;
 			}
 
@@ -476,7 +476,7 @@ namespace Rebex.Net
 				return;
 			}
 
-			SendPayload(new WEO(_decoder.PacketCount).ToArray(Encoding));
+			SendPayload(new UnimplementedMessage(_decoder.PacketCount).ToArray(Encoding));
 		}
 
 		private Thread _backgroundReader;
@@ -532,7 +532,7 @@ namespace Rebex.Net
 				return;
 			try
 			{
-				WritePacket(new FNO((uint)reason, description), true);
+				WritePacket(new DisconnectMessage((uint)reason, description), true);
 			}
 			catch (Exception e)
 			{
@@ -698,7 +698,7 @@ namespace Rebex.Net
 			}
 			if (reply[0] != (byte)PacketType.UserauthFailure)
 				throw new SshException(SshExceptionCode.ProtocolError, string.Format(CultureInfo.InvariantCulture, "Unexpected packet {0}.", reply[0]));
-			allowed = new SEO(reply, 0, reply.Length, Encoding).AuthenticationsAllowed;
+			allowed = new UserauthFailurePacket(reply, 0, reply.Length, Encoding).AuthenticationsAllowed;
 			return false;
 		}
 
@@ -715,7 +715,7 @@ namespace Rebex.Net
 			}));
 			while (reply[0] == (byte)PacketType.UserauthInfoRequest)
 			{
-				var info = new VEO(reply, 0, reply.Length, Encoding);
+				var info = new UserauthInfoRequestPacket(reply, 0, reply.Length, Encoding);
 				string[] responses;
 				if (password != null)
 				{
@@ -734,7 +734,7 @@ namespace Rebex.Net
 					}
 					responses = e.Items.GetResponses();
 				}
-				reply = SendAuthRequest(new ZEO(responses).ToArray(Encoding));
+				reply = SendAuthRequest(new UserauthInfoResponsePacket(responses).ToArray(Encoding));
 			}
 			string[] allowed = null;
 			return IsSuccess(userName, reply, ref allowed);
@@ -811,7 +811,7 @@ namespace Rebex.Net
 		{
 			DemandAuthenticated();
 			SshChannel channel = CreateChannel(type);
-			WritePacket(new DSO(channel, maximumPacketSize, extra));
+			WritePacket(new ChannelOpenPacket(channel, maximumPacketSize, extra));
 			WaitFor(() => channel.State != SshChannelState.None);
 			if (channel.State != SshChannelState.Connected)
 			{
@@ -879,21 +879,21 @@ namespace Rebex.Net
 
 		private void OnChannelOpen(byte[] payload)
 		{
-			DSO open;
+			ChannelOpenPacket open;
 			try
 			{
-				open = new DSO(payload, 0, payload.Length, Encoding);
+				open = new ChannelOpenPacket(payload, 0, payload.Length, Encoding);
 			}
 			catch (NotSupportedException)
 			{
 				var reader = new PacketReader(payload, 1, payload.Length - 1, Encoding);
 				reader.ReadString();
-				WritePacket(new CSO(reader.ReadUInt32(), 3, "Unknown channel type"));
+				WritePacket(new ChannelOpenFailurePacket(reader.ReadUInt32(), 3, "Unknown channel type"));
 				return;
 			}
 
 			SshForwardingHandle handle = null;
-			if (open.ChannelType == DSO.ForwardedTcpIpChannelName)
+			if (open.ChannelType == ChannelOpenPacket.ForwardedTcpIpChannelName)
 			{
 				uint port = (uint)open.Extra[1];
 				lock (_forwardings)
@@ -902,32 +902,32 @@ namespace Rebex.Net
 			var handler = ForwardingRequest;
 			if (handle == null || handler == null)
 			{
-				SAC(open);
+				RejectChannel(open);
 				return;
 			}
 			var e = new ForwardingRequestEventArgs(this, handle, open);
 			handler(this, e);
 			if (e.Accepted == null)
-				SAC(open);
+				RejectChannel(open);
 		}
 
 		/// <summary>
 		/// Accepts a channel the server opened.
 		/// </summary>
-		internal SshChannel VAC(DSO open)
+		internal SshChannel AcceptChannel(ChannelOpenPacket open)
 		{
 			SshChannel channel = CreateChannel(SshChannelType.ForwardedTcpIp);
 			channel.Accept(open.SenderChannel, open.InitialWindowSize, open.MaximumPacketSize);
-			WritePacket(new WSO(open.SenderChannel, channel.LocalChannelNumber, (uint)channel.LocalWindowSize, DefaultMaximumPacketSize));
+			WritePacket(new ChannelOpenConfirmationPacket(open.SenderChannel, channel.LocalChannelNumber, (uint)channel.LocalWindowSize, DefaultMaximumPacketSize));
 			return channel;
 		}
 
 		/// <summary>
 		/// Refuses a channel the server opened.
 		/// </summary>
-		internal void SAC(DSO open)
+		internal void RejectChannel(ChannelOpenPacket open)
 		{
-			WritePacket(new CSO(open.SenderChannel, 1, "Administratively prohibited"));
+			WritePacket(new ChannelOpenFailurePacket(open.SenderChannel, 1, "Administratively prohibited"));
 		}
 
 		#endregion

@@ -8,7 +8,7 @@ namespace Rebex.Net
 	/// An SSH encryption algorithm by its name (RFC 4253 section 6.3, RFC 4344): AES and 3DES in
 	/// CTR or CBC mode, and "none" before the first key exchange. Q is null for an unsupported name.
 	/// </summary>
-	internal class LLO
+	internal class SshCipher
 	{
 		private readonly string _name;
 		private readonly bool _clientToServer;
@@ -17,7 +17,7 @@ namespace Rebex.Net
 		private readonly bool _ctr;
 		private readonly bool _tripleDes;
 
-		public LLO(string name, bool clientToServer)
+		public SshCipher(string name, bool clientToServer)
 		{
 			_name = name;
 			_clientToServer = clientToServer;
@@ -35,13 +35,13 @@ namespace Rebex.Net
 				default: return;
 			}
 			_blockSize = _tripleDes ? 8 : name == "none" ? 8 : 16;
-			Q = name;
+			Name = name;
 		}
 
 		/// <summary>
 		/// The algorithm name when supported, else null.
 		/// </summary>
-		public string Q { get; private set; }
+		public string Name { get; private set; }
 
 		public int KeySize { get { return _keySize; } }
 
@@ -142,13 +142,13 @@ namespace Rebex.Net
 	/// An SSH MAC algorithm (RFC 4253 section 6.4, RFC 6668): HMAC with the key length and the
 	/// number of bytes sent; "none" (no name) before the first key exchange.
 	/// </summary>
-	internal class ULO
+	internal class SshMac
 	{
 		private readonly HashingAlgorithmId _hash;
 		private readonly int _keyLength;
 		private readonly int _macLength;
 
-		public ULO(string name, HashingAlgorithmId hash, SshMacAlgorithm algorithm, int keyLength, int macLength)
+		public SshMac(string name, HashingAlgorithmId hash, SshMacAlgorithm algorithm, int keyLength, int macLength)
 		{
 			Name = name;
 			_hash = hash;
@@ -205,7 +205,7 @@ namespace Rebex.Net
 	/// <summary>
 	/// Packet counter of a direction before its first coder: the first packet gets number 0.
 	/// </summary>
-	internal class SshPacketCounterStart : VNO
+	internal class SshPacketCounterStart : SshPacketCodec
 	{
 		public override uint PacketCount { get { return uint.MaxValue; } }
 		public override int BlockLength { get { return 8; } }

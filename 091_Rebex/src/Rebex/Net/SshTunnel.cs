@@ -20,7 +20,7 @@ namespace Rebex.Net
 	/// remote channels, or a remote forwarding handle connecting to a local endpoint.
 	/// </summary>
 	[ComVisible(false)]
-	public class SshTunnel : OLO, IDisposable
+	public class SshTunnel : IListenerOwner, IDisposable
 	{
 
 		private readonly Ssh ssh;
@@ -28,7 +28,7 @@ namespace Rebex.Net
 		private readonly IPEndPoint localEndPoint;
 		private readonly string remoteHost;
 		private readonly int remotePort;
-		private readonly ALO listener;
+		private readonly TunnelListener listener;
 		private readonly SshForwardingHandle forwardingHandle;
 		private bool closed;
 
@@ -49,9 +49,9 @@ namespace Rebex.Net
 			this.remotePort = remotePort;
 
 			// Local forwarding only; the remote-forwarding constructor leaves the listener null,
-			// which KC uses to tell the two modes apart.
-			listener = new ALO(localEndPoint, null, this);
-			listener.V();
+			// which Close uses to tell the two modes apart.
+			listener = new TunnelListener(localEndPoint, null, this);
+			listener.Start();
 			ssh._RegisterTunnel(this, false);
 
 			ssh.WriteLog(LogLevel.Info, "SSH", "Started tunneling from local {0} to remote {1}:{2}.",
@@ -78,10 +78,10 @@ namespace Rebex.Net
 			this.remotePort = remotePort;
 			// If the host is not a literal address, it falls back to resolving the name and
 			// building the endpoint from the lookup result.
-			localEndPoint = DNO.N(localHost, localPort);
+			localEndPoint = HostAddressHelper.GetEndPoint(localHost, localPort);
 			if (localEndPoint == null)
 			{
-				IPHostEntry host = DNO.R(localHost);
+				IPHostEntry host = HostAddressHelper.GetHostEntry(localHost);
 				localEndPoint = ProxySocket.ToEndPoint(host, localPort);
 			}
 
@@ -94,7 +94,7 @@ namespace Rebex.Net
 				 this.remoteHost, this.remotePort, localEndPoint);
 		}
 
-		void OLO.GC(LogLevel level, string message, Exception error)
+		void IListenerOwner.WriteLog(LogLevel level, string message, Exception error)
 		{
 			Log(level, message, error);
 		}
@@ -104,7 +104,7 @@ namespace Rebex.Net
 			ssh.WriteLog(level, "SSH", "{0}: {1}", message, error);
 		}
 
-		void OLO.UC(Socket socket)
+		void IListenerOwner.AcceptConnection(Socket socket)
 		{
 			try
 			{
@@ -119,12 +119,12 @@ namespace Rebex.Net
 				// A failure here or in the relay constructor is caught below, and the accepted
 				// socket is closed so it does not leak.
 				SshChannel channel = session.OpenTcpIpTunnel(remoteHost, remotePort);
-				EFO tunnel = new EFO(ssh, socket, channel);
+				ChannelSocketRelay tunnel = new ChannelSocketRelay(ssh, socket, channel);
 
 				ssh._RegisterIncomingChannel(tunnel);
 
 				ssh.WriteLog(LogLevel.Info, "SSH", "Started tunnel {0} from local {1} to remote {2}:{3}.",
-					tunnel.Z, localEndPoint, remoteHost, remotePort);
+					tunnel.Id, localEndPoint, remoteHost, remotePort);
 			}
 			catch (Exception error)
 			{
@@ -137,7 +137,7 @@ namespace Rebex.Net
 		/// Handles one incoming remote connection: it connects to the local endpoint first and only
 		/// then accepts the channel, so a failed local connect rejects the request.
 		/// </summary>
-		internal void PC(ForwardingRequestEventArgs e)
+		internal void HandleForwardingRequest(ForwardingRequestEventArgs e)
 		{
 			if (closed)
 			{
@@ -180,7 +180,7 @@ namespace Rebex.Net
 				// timeout needs to be armed.
 				if (!connectResult.CompletedSynchronously)
 				{
-					LQ.VC(
+					PlatformHelper.RunAfterDelay(
 						() => {
 							lock (socket)
 							{
@@ -208,12 +208,12 @@ namespace Rebex.Net
 		{
 			try
 			{
-				EFO tunnel = new EFO(ssh, socket, channel);
+				ChannelSocketRelay tunnel = new ChannelSocketRelay(ssh, socket, channel);
 
 				ssh._RegisterIncomingChannel(tunnel);
 
 				ssh.WriteLog(LogLevel.Info, "SSH", "Started tunnel {0} from remote {1}:{2} to local {3}.",
-					 tunnel.Z, remoteHost, remotePort, localEndPoint);
+					 tunnel.Id, remoteHost, remotePort, localEndPoint);
 			}
 			catch (Exception error)
 			{
@@ -230,14 +230,14 @@ namespace Rebex.Net
 		/// </summary>
 		public void Close()
 		{
-			KC(true);
+			Close(true);
 		}
 
 		/// <summary>
 		/// Idempotent: later calls return at once. Disposal passes false, so the remote forwarding
 		/// stays registered and the tunnel stays registered with the parent.
 		/// </summary>
-		internal void KC(bool stopForwarding)
+		internal void Close(bool stopForwarding)
 		{
 			if (closed)
 			{
@@ -274,7 +274,7 @@ namespace Rebex.Net
 
 		void IDisposable.Dispose()
 		{
-			KC(false);
+			Close(false);
 		}
 
 	}
@@ -283,7 +283,7 @@ namespace Rebex.Net
 	/// Relays bytes in both directions between one socket and one SSH channel, with a single send
 	/// in flight toward the socket at any time.
 	/// </summary>
-	internal class EFO
+	internal class ChannelSocketRelay
 	{
 		private static int lastId;
 		private readonly int id;
@@ -298,7 +298,7 @@ namespace Rebex.Net
 		private bool sending;
 		private bool channelEof;
 
-		public EFO(Ssh ssh, Socket socket, SshChannel channel)
+		public ChannelSocketRelay(Ssh ssh, Socket socket, SshChannel channel)
 		{
 			// Interlocked gives each relay a distinct id even when tunnels start on different
 			// threads.
@@ -327,7 +327,7 @@ namespace Rebex.Net
 			}
 		}
 
-		public int Z
+		public int Id
 		{
 			get
 			{
@@ -372,7 +372,7 @@ namespace Rebex.Net
 					{
 						LogError("Error while proxying data", error);
 					}
-					AC();
+					CloseSocket();
 				}
 				catch (Exception closeError)
 				{
@@ -438,7 +438,7 @@ namespace Rebex.Net
 				{
 					LogError("Error while proxying data", error);
 				}
-				AC();
+				CloseSocket();
 			}
 		}
 
@@ -500,7 +500,7 @@ namespace Rebex.Net
 				catch
 				{ }
 
-				TC();
+				ShutdownChannel();
 
 			}
 			catch (Exception error)
@@ -509,7 +509,7 @@ namespace Rebex.Net
 				{
 					LogError("Error while proxying data", error);
 				}
-				TC();
+				ShutdownChannel();
 			}
 		}
 
@@ -546,7 +546,7 @@ namespace Rebex.Net
 			return expected;
 		}
 
-		internal void AC()
+		internal void CloseSocket()
 		{
 			try
 			{
@@ -560,7 +560,7 @@ namespace Rebex.Net
             }
 		}
 
-		internal void TC()
+		internal void ShutdownChannel()
 		{
 			try
 			{

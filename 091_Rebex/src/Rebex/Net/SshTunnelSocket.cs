@@ -22,13 +22,13 @@ namespace Rebex.Net {
         }
 
         internal SshTunnelSocket(SshChannel channel) {
-            this._session = channel.EC;
+            this._session = channel.Session;
             this._channel = channel;
         }
 
         /// <summary>
         /// Looks up the public Connect overloads by exact signature so BeginConnect can run them
-        /// through BK. Renaming them or changing their parameter types leaves these fields null.
+        /// through AsyncMethodCall. Renaming them or changing their parameter types leaves these fields null.
         /// </summary>
         static SshTunnelSocket() {
             Type endPointOwner = typeof(SshTunnelSocket);
@@ -68,7 +68,7 @@ namespace Rebex.Net {
                 {
                     return available;
                 }
-                return Math.Max(0, this._channel.WW(0));
+                return Math.Max(0, this._channel.WaitForData(0));
             }
         }
 
@@ -142,26 +142,26 @@ namespace Rebex.Net {
 
         public IAsyncResult BeginConnect(EndPoint remoteEP, AsyncCallback callback, object state) {
             IPEndPoint iPEndPoint = remoteEP as IPEndPoint;
-            // The type is checked before BK starts, so a wrong end point throws from BeginConnect
+            // The type is checked before AsyncMethodCall starts, so a wrong end point throws from BeginConnect
             // itself, not later from EndConnect.
             if (iPEndPoint == null) {
                 throw new ArgumentException("Only IPEndPoint is supported at the moment.");
             }
-            BK operation = new BK(this, SshTunnelSocket.ConnectEndPointMethod, callback, state, new object[]
+            AsyncMethodCall operation = new AsyncMethodCall(this, SshTunnelSocket.ConnectEndPointMethod, callback, state, new object[]
             {
                 remoteEP
             });
-            operation.B();
+            operation.Start();
             return operation;
         }
 
         public IAsyncResult BeginConnect(string serverName, int serverPort, AsyncCallback callback, object state) {
-            BK operation = new BK(this, SshTunnelSocket.ConnectHostMethod, callback, state, new object[]
+            AsyncMethodCall operation = new AsyncMethodCall(this, SshTunnelSocket.ConnectHostMethod, callback, state, new object[]
             {
                 serverName,
                 serverPort
             });
-            operation.B();
+            operation.Start();
             return operation;
         }
 
@@ -243,12 +243,12 @@ namespace Rebex.Net {
         }
 
         /// <summary>
-        /// BK.M returns either the call's result or the exception it raised. Exceptions are
+        /// AsyncMethodCall.End returns either the call's result or the exception it raised. Exceptions are
         /// rethrown as SshException with the original as the inner exception. An SshException keeps
         /// its Reason and Remote values; anything else gets SSO.Z with Remote false.
         /// </summary>
         private static object EndInvoke(object target, IAsyncResult asyncResult, MethodInfo method) {
-            object result = (asyncResult as BK).M(target, method);
+            object result = (asyncResult as AsyncMethodCall).End(target, method);
             Exception ex = result as Exception;
             if (ex != null) {
                 SshException sshEx = ex as SshException;

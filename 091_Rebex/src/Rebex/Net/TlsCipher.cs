@@ -2,7 +2,7 @@ namespace Rebex.Net
 {
 	/// <summary>
 	/// The negotiated cipher as the handshake messages read it: its key exchange and whether it is an export
-	/// suite. Its caller is the ServerKeyExchange message UZO.
+	/// suite. Its caller is the ServerKeyExchange message TLS_ServerKeyExchange.
 	/// </summary>
 	internal partial class TlsCipher
 	{

@@ -9,11 +9,11 @@ using System.Security.Cryptography;
 namespace Rebex.Net
 {
 	/// <summary>A hello message: its extensions block kept as it stands (type, length, data of each).</summary>
-	internal abstract class TLS_HelloHandshake : YZO
+	internal abstract class TLS_HelloHandshake : TLS_Handshake
 	{
 		protected byte[] extensions;
 
-		protected TLS_HelloHandshake(BVO type) : base(type)
+		protected TLS_HelloHandshake(Handshake type) : base(type)
 		{
 		}
 
@@ -56,7 +56,7 @@ namespace Rebex.Net
 	}
 
 	/// <summary>The two-byte code of each cipher suite on the wire.</summary>
-	internal enum EC
+	internal enum CipherSuiteCode
 	{
 		RSA_EXPORT_WITH_RC4_40_MD5 = 0x0003,
 		RSA_WITH_RC4_128_MD5 = 0x0004,
@@ -123,13 +123,13 @@ namespace Rebex.Net
 			TlsCipherSuite.DHE_DSS_WITH_3DES_EDE_CBC_SHA, TlsCipherSuite.RSA_WITH_3DES_EDE_CBC_SHA
 		};
 
-		private static readonly Dictionary<TlsCipherSuite, EC> codes = CreateCodes();
+		private static readonly Dictionary<TlsCipherSuite, CipherSuiteCode> codes = CreateCodes();
 
-		private static Dictionary<TlsCipherSuite, EC> CreateCodes()
+		private static Dictionary<TlsCipherSuite, CipherSuiteCode> CreateCodes()
 		{
 			// the two enums name each suite alike
-			var result = new Dictionary<TlsCipherSuite, EC>();
-			foreach (EC code in Enum.GetValues(typeof(EC)))
+			var result = new Dictionary<TlsCipherSuite, CipherSuiteCode>();
+			foreach (CipherSuiteCode code in Enum.GetValues(typeof(CipherSuiteCode)))
 			{
 				TlsCipherSuite suite;
 				if (Enum.TryParse(code.ToString(), out suite))
@@ -138,18 +138,18 @@ namespace Rebex.Net
 			return result;
 		}
 
-		public static EC CipherCodeOf(TlsCipherSuite suite)
+		public static CipherSuiteCode CipherCodeOf(TlsCipherSuite suite)
 		{
-			EC code;
+			CipherSuiteCode code;
 			if (!codes.TryGetValue(suite, out code))
 				throw new TlsException(AlertDescription.InternalError, "Unsupported cipher suite.");
 			return code;
 		}
 
 		/// <summary>The suite of the code; None for a code TlsCipherSuite doesn't name.</summary>
-		public static TlsCipherSuite CipherSuiteOf(EC code)
+		public static TlsCipherSuite CipherSuiteOf(CipherSuiteCode code)
 		{
-			foreach (KeyValuePair<TlsCipherSuite, EC> pair in codes)
+			foreach (KeyValuePair<TlsCipherSuite, CipherSuiteCode> pair in codes)
 			{
 				if (pair.Value == code)
 					return pair.Key;
@@ -194,7 +194,7 @@ namespace Rebex.Net
 		/// <summary>True when the code is of a suite these parameters offer for the protocol.</summary>
 		internal bool SupportsCipher(int cipher, TlsProtocol protocol)
 		{
-			TlsCipherSuite suite = TlsCipher.CipherSuiteOf((EC)cipher);
+			TlsCipherSuite suite = TlsCipher.CipherSuiteOf((CipherSuiteCode)cipher);
 			return suite != TlsCipherSuite.None && GetPreferredSuites().Contains(suite)
 				&& (protocol >= TlsProtocol.TLS12 || !TlsCipher.NeedsTls12(suite));
 		}

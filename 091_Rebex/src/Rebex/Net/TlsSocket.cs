@@ -250,7 +250,7 @@ namespace Rebex.Net
 				throw new TlsException(e.Message, e);
 			}
 			OnDebug(TlsDebugEventGroup.StateChange, "TLS/SSL negotiation finished (" + _ssl.SslProtocol + ", " + _ssl.NegotiatedCipherSuite + ").");
-			_session = new TlsSession(TlsSession.OC(GetUniqueBinding()), null, null, null, null);
+			_session = new TlsSession(TlsSession.ToSessionId(GetUniqueBinding()), null, null, null, null);
 		}
 
 		private byte[] GetUniqueBinding()

@@ -5,27 +5,27 @@ using System.Net.Sockets;
 namespace Rebex.Net
 {
 	/// <summary>
-	/// Owner of a listener: logs its errors (GC) and takes each accepted connection (UC).
+	/// Owner of a listener: logs its errors (WriteLog) and takes each accepted connection (AcceptConnection).
 	/// </summary>
-	internal interface OLO
+	internal interface IListenerOwner
 	{
-		void GC(LogLevel level, string message, Exception error);
+		void WriteLog(LogLevel level, string message, Exception error);
 
-		void UC(Socket socket);
+		void AcceptConnection(Socket socket);
 	}
 
 	/// <summary>
 	/// Listens on a local end point and hands every accepted socket to its owner until disposed.
 	/// </summary>
-	internal class ALO : IDisposable
+	internal class TunnelListener : IDisposable
 	{
 		private readonly IPEndPoint _endPoint;
 		private readonly ILogWriter _logWriter;
-		private readonly OLO _owner;
+		private readonly IListenerOwner _owner;
 		private Socket _socket;
 		private volatile bool _closed;
 
-		public ALO(IPEndPoint endPoint, ILogWriter logWriter, OLO owner)
+		public TunnelListener(IPEndPoint endPoint, ILogWriter logWriter, IListenerOwner owner)
 		{
 			_endPoint = endPoint;
 			_logWriter = logWriter;
@@ -35,7 +35,7 @@ namespace Rebex.Net
 		/// <summary>
 		/// Starts listening and accepting.
 		/// </summary>
-		public void V()
+		public void Start()
 		{
 			_socket = new Socket(_endPoint.AddressFamily, SocketType.Stream, ProtocolType.Tcp);
 			_socket.Bind(_endPoint);
@@ -53,7 +53,7 @@ namespace Rebex.Net
 			catch (Exception e)
 			{
 				if (!_closed)
-					_owner.GC(LogLevel.Error, "Error while accepting connection", e);
+					_owner.WriteLog(LogLevel.Error, "Error while accepting connection", e);
 				return;
 			}
 			try
@@ -63,9 +63,9 @@ namespace Rebex.Net
 			catch (Exception e)
 			{
 				if (!_closed)
-					_owner.GC(LogLevel.Error, "Error while accepting connection", e);
+					_owner.WriteLog(LogLevel.Error, "Error while accepting connection", e);
 			}
-			_owner.UC(accepted);
+			_owner.AcceptConnection(accepted);
 		}
 
 		public void Dispose()
@@ -78,12 +78,12 @@ namespace Rebex.Net
 	/// <summary>
 	/// Host name and address helpers.
 	/// </summary>
-	internal static class DNO
+	internal static class HostAddressHelper
 	{
 		/// <summary>
 		/// The end point when the host is an IP address literal, else null.
 		/// </summary>
-		public static IPEndPoint N(string host, int port)
+		public static IPEndPoint GetEndPoint(string host, int port)
 		{
 			IPAddress address;
 			return IPAddress.TryParse(host, out address) ? new IPEndPoint(address, port) : null;
@@ -92,7 +92,7 @@ namespace Rebex.Net
 		/// <summary>
 		/// The end point of the first IPv4 address of the entry, else its first address.
 		/// </summary>
-		public static IPEndPoint N(IPHostEntry entry, int port)
+		public static IPEndPoint GetEndPoint(IPHostEntry entry, int port)
 		{
 			foreach (IPAddress address in entry.AddressList)
 			{
@@ -104,22 +104,22 @@ namespace Rebex.Net
 			return new IPEndPoint(entry.AddressList[0], port);
 		}
 
-		public static IPHostEntry R(string host)
+		public static IPHostEntry GetHostEntry(string host)
 		{
 			return Dns.GetHostEntry(host);
 		}
 
-		public static IAsyncResult Q(string host, AsyncCallback callback)
+		public static IAsyncResult BeginGetHostEntry(string host, AsyncCallback callback)
 		{
 			return Dns.BeginGetHostEntry(host, callback, null);
 		}
 
-		public static IPHostEntry U(IAsyncResult ar)
+		public static IPHostEntry EndGetHostEntry(IAsyncResult ar)
 		{
 			return Dns.EndGetHostEntry(ar);
 		}
 
-		public static string C(SocketException e)
+		public static string FormatErrorMessage(SocketException e)
 		{
 			return DnsHelper.FormatErrorMessage(e);
 		}

@@ -1,6 +1,6 @@
 namespace Rebex.Net
 {
-  internal class UnflaggedVariant : GNO
+  internal class UnflaggedVariant : FlagVariant
   {
     /// <summary>
     /// Passes false to the base constructor; otherwise identical to FlaggedVariant.

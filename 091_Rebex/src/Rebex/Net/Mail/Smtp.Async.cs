@@ -77,7 +77,7 @@ namespace Rebex.Net
 		{
 			CheckReady();
 			if (_authenticated) throw new InvalidOperationException(SmtpMessages.AlreadyAuthenticated);
-			if (LQ.KC)
+			if (PlatformHelper.IsNonWindows)
 				throw new SmtpException("SSPI authentication is not supported on non-Windows systems.", SmtpExceptionStatus.OperationFailure);
 
 			string mechanism = "NTLM", targetName = null, domain = null;

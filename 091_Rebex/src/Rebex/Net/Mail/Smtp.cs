@@ -439,7 +439,7 @@ namespace Rebex.Net
 		}
 
 		/// <summary>Readies a message for sending: a Date and a Message-ID where it has none.</summary>
-		internal static void MQC(MimeMessage message)
+		internal static void PrepareMessage(MimeMessage message)
 		{
 			if (message.Date == null)
 				message.Date = new MailDateTime(DateTime.Now);
