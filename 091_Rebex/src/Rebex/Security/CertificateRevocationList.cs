@@ -8,12 +8,12 @@ namespace Rebex.Security
 	/// <summary>
 	/// A certificate revocation list (RFC 5280 5.1):
 	/// SEQUENCE { tbsCertList TBSCertList, signatureAlgorithm AlgorithmIdentifier, signatureValue BIT STRING }.
-	/// The list body is UA.
+	/// The list body is TbsCertList.
 	/// </summary>
 	[ComVisible(false)]
-	public class CertificateRevocationList : WW
+	public class CertificateRevocationList : IAsn1Node
 	{
-		private UA tbsCertList;
+		private TbsCertList tbsCertList;
 
 		private AlgorithmIdentifier signatureAlgorithm;
 
@@ -26,26 +26,26 @@ namespace Rebex.Security
 		/// <summary>
 		/// Called once the enclosing set is read: locks the signed entries and extensions read-only.
 		/// </summary>
-		internal void SL()
+		internal void LockProperties()
 		{
-			this.tbsCertList.RN.LockProperties();
-			this.tbsCertList.QN.LockProperties();
+			this.tbsCertList.RevokedCertificates.LockProperties();
+			this.tbsCertList.Extensions.LockProperties();
 		}
 
-		void WW.UK(Asn1Type type, bool isConstructed, int index)
+		void IAsn1Node.LoadHeader(Asn1Type type, bool isConstructed, int index)
 		{
-			HO.IT(Asn1Type.Sequence, type, isConstructed);
+			BerDecoder.CheckType(Asn1Type.Sequence, type, isConstructed);
 			this.tbsCertList = null;
 			this.signatureAlgorithm = null;
 			this.signature = null;
 		}
 
-		WW WW.GK(Asn1Type type, bool isConstructed, int index)
+		IAsn1Node IAsn1Node.GetChild(Asn1Type type, bool isConstructed, int index)
 		{
 			switch (index)
 			{
 				case 0:
-					this.tbsCertList = new UA();
+					this.tbsCertList = new TbsCertList();
 					return this.tbsCertList;
 				case 1:
 					this.signatureAlgorithm = new AlgorithmIdentifier();
@@ -57,11 +57,11 @@ namespace Rebex.Security
 			return null;
 		}
 
-		void WW.LK(byte[] buffer, int offset, int count)
+		void IAsn1Node.LoadContents(byte[] buffer, int offset, int count)
 		{
 		}
 
-		void WW.NK()
+		void IAsn1Node.EndLoading()
 		{
 			if (this.tbsCertList == null)
 			{
@@ -77,9 +77,9 @@ namespace Rebex.Security
 			}
 		}
 
-		void WW.EK(PO encoder)
+		void IAsn1Node.EncodeTo(DerEncoder encoder)
 		{
-			encoder.U(new WW[] { this.tbsCertList, this.signatureAlgorithm, this.signature });
+			encoder.WriteSequence(new IAsn1Node[] { this.tbsCertList, this.signatureAlgorithm, this.signature });
 		}
 	}
 }

@@ -8,7 +8,7 @@ namespace Rebex.Security
 	/// <summary>
 	/// A SEQUENCE OF or SET OF nodes of one type.
 	/// </summary>
-	internal abstract class NodeList<T> : WW where T : WW, new()
+	internal abstract class NodeList<T> : IAsn1Node where T : IAsn1Node, new()
 	{
 		private readonly Asn1Type type;
 
@@ -29,99 +29,99 @@ namespace Rebex.Security
 			get { return items[index]; }
 		}
 
-		void WW.UK(Asn1Type asnType, bool isConstructed, int index)
+		void IAsn1Node.LoadHeader(Asn1Type asnType, bool isConstructed, int index)
 		{
-			HO.IT(type, asnType, isConstructed);
+			BerDecoder.CheckType(type, asnType, isConstructed);
 		}
 
-		WW WW.GK(Asn1Type asnType, bool isConstructed, int index)
+		IAsn1Node IAsn1Node.GetChild(Asn1Type asnType, bool isConstructed, int index)
 		{
 			T item = new T();
 			items.Add(item);
 			return item;
 		}
 
-		void WW.LK(byte[] buffer, int offset, int count)
+		void IAsn1Node.LoadContents(byte[] buffer, int offset, int count)
 		{
 		}
 
-		void WW.NK()
+		void IAsn1Node.EndLoading()
 		{
 		}
 
-		void WW.EK(PO encoder)
+		void IAsn1Node.EncodeTo(DerEncoder encoder)
 		{
-			encoder.L(type, items.ToArray());
-		}
-	}
-
-	/// <summary>
-	/// A distinguished name as VT reads it (RFC 5280 4.1.2.4): SEQUENCE OF relative distinguished names KJ.
-	/// </summary>
-	internal class QJ : NodeList<KJ>
-	{
-		public QJ() : base(Asn1Type.Sequence)
-		{
+			encoder.WriteConstructed(type, items.ToArray());
 		}
 	}
 
 	/// <summary>
-	/// A relative distinguished name: SET OF attribute type and value UJ.
+	/// A distinguished name as DistinguishedNameFormatter reads it (RFC 5280 4.1.2.4): SEQUENCE OF relative distinguished names RelativeDistinguishedName.
 	/// </summary>
-	internal class KJ : NodeList<UJ>
+	internal class RdnSequence : NodeList<RelativeDistinguishedName>
 	{
-		public KJ() : base(Asn1Type.Set)
+		public RdnSequence() : base(Asn1Type.Sequence)
 		{
 		}
 	}
 
 	/// <summary>
-	/// An attribute type and value: SEQUENCE { type OBJECT IDENTIFIER (JS), value ANY (R, its encoding) }.
+	/// A relative distinguished name: SET OF attribute type and value AttributeTypeAndValue.
 	/// </summary>
-	internal class UJ : WW
+	internal class RelativeDistinguishedName : NodeList<AttributeTypeAndValue>
 	{
-		private YR type;
-
-		private EO value;
-
-		public ObjectIdentifier JS
+		public RelativeDistinguishedName() : base(Asn1Type.Set)
 		{
-			get { return type.XV; }
+		}
+	}
+
+	/// <summary>
+	/// An attribute type and value: SEQUENCE { type OBJECT IDENTIFIER (Type), value ANY (Value, its encoding) }.
+	/// </summary>
+	internal class AttributeTypeAndValue : IAsn1Node
+	{
+		private OBJECT_IDENTIFIER type;
+
+		private EncodedValue value;
+
+		public ObjectIdentifier Type
+		{
+			get { return type.Oid; }
 		}
 
-		public byte[] R
+		public byte[] Value
 		{
-			get { return value.R; }
+			get { return value.Encoded; }
 		}
 
-		void WW.UK(Asn1Type asnType, bool isConstructed, int index)
+		void IAsn1Node.LoadHeader(Asn1Type asnType, bool isConstructed, int index)
 		{
-			HO.IT(Asn1Type.Sequence, asnType, isConstructed);
+			BerDecoder.CheckType(Asn1Type.Sequence, asnType, isConstructed);
 		}
 
-		WW WW.GK(Asn1Type asnType, bool isConstructed, int index)
+		IAsn1Node IAsn1Node.GetChild(Asn1Type asnType, bool isConstructed, int index)
 		{
 			switch (index)
 			{
-				case 0: type = new YR(); return type;
-				case 1: value = new EO(); return value;
+				case 0: type = new OBJECT_IDENTIFIER(); return type;
+				case 1: value = new EncodedValue(); return value;
 				default: return null;
 			}
 		}
 
-		void WW.LK(byte[] buffer, int offset, int count)
+		void IAsn1Node.LoadContents(byte[] buffer, int offset, int count)
 		{
 		}
 
-		void WW.NK()
+		void IAsn1Node.EndLoading()
 		{
 			if (type == null || value == null)
 				throw new CryptographicException("Invalid attribute type and value.");
 		}
 
-		void WW.EK(PO encoder)
+		void IAsn1Node.EncodeTo(DerEncoder encoder)
 		{
-			encoder.U(new WW[] { type, value });
+			encoder.WriteSequence(new IAsn1Node[] { type, value });
 		}
 	}
 
@@ -129,7 +129,7 @@ namespace Rebex.Security
 	/// The name of an attribute type in a distinguished name string: the RFC 4514 3 short names (with E for the
 	/// e-mail address), else "OID." and the dotted number.
 	/// </summary>
-	internal class AO
+	internal class AttributeTypeName
 	{
 		private static readonly Dictionary<string, string> Names = new Dictionary<string, string>
 		{
@@ -140,7 +140,7 @@ namespace Rebex.Security
 
 		private readonly string friendlyName;
 
-		private AO(string friendlyName)
+		private AttributeTypeName(string friendlyName)
 		{
 			this.friendlyName = friendlyName;
 		}
@@ -150,10 +150,10 @@ namespace Rebex.Security
 			get { return friendlyName; }
 		}
 
-		public static AO L(string oid)
+		public static AttributeTypeName FromOid(string oid)
 		{
 			string name;
-			return new AO(Names.TryGetValue(oid, out name) ? name : "OID." + oid);
+			return new AttributeTypeName(Names.TryGetValue(oid, out name) ? name : "OID." + oid);
 		}
 	}
 }

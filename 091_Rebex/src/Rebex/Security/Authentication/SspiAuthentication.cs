@@ -96,11 +96,11 @@ namespace Rebex.Security.Authentication
 
 		/// <summary>DeleteSecurityContext (secur32): releases a raw SSPI context handle (SecurityContextHandle); Windows only.</summary>
 		[DllImport("secur32.dll", EntryPoint = "DeleteSecurityContext")]
-		internal static extern uint GC(IntPtr context);
+		internal static extern uint DeleteSecurityContext(IntPtr context);
 
 		/// <summary>FreeCredentialsHandle (secur32): releases a raw SSPI credentials handle (CredentialsHandle); Windows only.</summary>
 		[DllImport("secur32.dll", EntryPoint = "FreeCredentialsHandle")]
-		internal static extern uint LC(IntPtr credentials);
+		internal static extern uint FreeCredentialsHandle(IntPtr credentials);
 	}
 
 	public class SspiException : Exception

@@ -99,7 +99,7 @@ namespace Rebex.Security.Certificates
 		/// <summary>
 		/// The log writer of the current certificate engine (null when it has none).
 		/// </summary>
-		internal static ILogWriter C()
+		internal static ILogWriter GetLogWriter()
 		{
 			return CertificateEngine.GetEngineOrDefault().LogWriter;
 		}

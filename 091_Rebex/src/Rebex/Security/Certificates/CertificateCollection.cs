@@ -9,10 +9,10 @@ namespace Rebex.Security.Certificates
 	/// 10.2.3). Of the choices only the plain certificate is read; the tagged older forms are skipped.
 	/// </summary>
 	[ComVisible(false)]
-	public class CertificateCollection : WW, IEnumerable<Certificate>
+	public class CertificateCollection : IAsn1Node, IEnumerable<Certificate>
 	{
 		private readonly List<Certificate> _certificates = new List<Certificate>();
-		private List<EO> _parsed;
+		private List<EncodedValue> _parsed;
 
 		public int Count
 		{
@@ -41,39 +41,39 @@ namespace Rebex.Security.Certificates
 			return GetEnumerator();
 		}
 
-		void WW.UK(Asn1Type type, bool isConstructed, int index)
+		void IAsn1Node.LoadHeader(Asn1Type type, bool isConstructed, int index)
 		{
-			HO.IT(Asn1Type.Set, type, isConstructed);
+			BerDecoder.CheckType(Asn1Type.Set, type, isConstructed);
 			_certificates.Clear();
-			_parsed = new List<EO>();
+			_parsed = new List<EncodedValue>();
 		}
 
-		WW WW.GK(Asn1Type type, bool isConstructed, int index)
+		IAsn1Node IAsn1Node.GetChild(Asn1Type type, bool isConstructed, int index)
 		{
 			if (index >= 0x10000)
 				return null;
-			EO node = new EO();
+			EncodedValue node = new EncodedValue();
 			_parsed.Add(node);
 			return node;
 		}
 
-		void WW.LK(byte[] buffer, int offset, int count)
+		void IAsn1Node.LoadContents(byte[] buffer, int offset, int count)
 		{
 		}
 
-		void WW.NK()
+		void IAsn1Node.EndLoading()
 		{
-			foreach (EO node in _parsed)
-				_certificates.Add(new Certificate(node.R));
+			foreach (EncodedValue node in _parsed)
+				_certificates.Add(new Certificate(node.Encoded));
 			_parsed = null;
 		}
 
-		void WW.EK(PO encoder)
+		void IAsn1Node.EncodeTo(DerEncoder encoder)
 		{
-			List<WW> items = new List<WW>();
+			List<IAsn1Node> items = new List<IAsn1Node>();
 			foreach (Certificate certificate in _certificates)
-				items.Add(new EO(certificate.GetRawCertData()));
-			encoder.L(Asn1Type.Set, items);
+				items.Add(new EncodedValue(certificate.GetRawCertData()));
+			encoder.WriteConstructed(Asn1Type.Set, items);
 		}
 	}
 }

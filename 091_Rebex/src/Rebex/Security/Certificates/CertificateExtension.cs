@@ -11,10 +11,10 @@ namespace Rebex.Security.Certificates
 	/// DEFAULT FALSE, extnValue OCTET STRING }; Value is the contents of extnValue.
 	/// </summary>
 	[ComVisible(false)]
-	public class CertificateExtension : WW
+	public class CertificateExtension : IAsn1Node
 	{
-		private YR _oid;
-		private AA _critical;
+		private OBJECT_IDENTIFIER _oid;
+		private BOOLEAN _critical;
 		private OCTET_STRING _value;
 
 		internal CertificateExtension()
@@ -27,8 +27,8 @@ namespace Rebex.Security.Certificates
 				throw new ArgumentNullException("oid");
 			if (value == null)
 				throw new ArgumentNullException("value");
-			_oid = new YR(oid);
-			_critical = new AA(critical);
+			_oid = new OBJECT_IDENTIFIER(oid);
+			_critical = new BOOLEAN(critical);
 			_value = new OCTET_STRING(value);
 		}
 
@@ -39,52 +39,52 @@ namespace Rebex.Security.Certificates
 
 		public ObjectIdentifier Oid
 		{
-			get { return _oid.XV; }
+			get { return _oid.Oid; }
 		}
 
 		public bool Critical
 		{
-			get { return _critical != null && _critical.RG(); }
+			get { return _critical != null && _critical.IsTrue(); }
 		}
 
 		public byte[] Value
 		{
-			get { return _value.R; }
+			get { return _value.Contents; }
 		}
 
-		void WW.UK(Asn1Type type, bool isConstructed, int length)
+		void IAsn1Node.LoadHeader(Asn1Type type, bool isConstructed, int length)
 		{
-			HO.IT(Asn1Type.Sequence, type, isConstructed);
+			BerDecoder.CheckType(Asn1Type.Sequence, type, isConstructed);
 			_oid = null;
 			_critical = null;
 			_value = null;
 		}
 
-		WW WW.GK(Asn1Type type, bool isConstructed, int index)
+		IAsn1Node IAsn1Node.GetChild(Asn1Type type, bool isConstructed, int index)
 		{
 			if (index == 0)
-				return _oid = new YR();
+				return _oid = new OBJECT_IDENTIFIER();
 			if (type == Asn1Type.Boolean && _critical == null && _value == null)
-				return _critical = new AA();
+				return _critical = new BOOLEAN();
 			if (_value == null)
 				return _value = new OCTET_STRING();
 			return null;
 		}
 
-		void WW.LK(byte[] buffer, int offset, int count)
+		void IAsn1Node.LoadContents(byte[] buffer, int offset, int count)
 		{
 		}
 
-		void WW.NK()
+		void IAsn1Node.EndLoading()
 		{
 			if (_oid == null || _value == null)
 				throw new CryptographicException("Invalid certificate extension.");
 		}
 
-		void WW.EK(PO encoder)
+		void IAsn1Node.EncodeTo(DerEncoder encoder)
 		{
 			// critical is DEFAULT FALSE, so only a true value is written (DER).
-			encoder.U(new WW[] { _oid, Critical ? _critical : null, _value });
+			encoder.WriteSequence(new IAsn1Node[] { _oid, Critical ? _critical : null, _value });
 		}
 	}
 
@@ -92,7 +92,7 @@ namespace Rebex.Security.Certificates
 	/// The Extensions of a certificate, a CRL or a CRL entry: SEQUENCE OF Extension.
 	/// </summary>
 	[ComVisible(false)]
-	public class CertificateExtensionCollection : CryptographicCollection, WW
+	public class CertificateExtensionCollection : CryptographicCollection, IAsn1Node
 	{
 		public CertificateExtensionCollection()
 			: base(Asn1Type.Sequence)
@@ -103,13 +103,13 @@ namespace Rebex.Security.Certificates
 		internal CertificateExtensionCollection(byte[] extensions)
 			: this()
 		{
-			HO.HT(this, extensions);
+			BerDecoder.Decode(this, extensions);
 		}
 
-		WW WW.GK(Asn1Type type, bool isConstructed, int index)
+		IAsn1Node IAsn1Node.GetChild(Asn1Type type, bool isConstructed, int index)
 		{
 			CertificateExtension extension = new CertificateExtension();
-			ZL(extension);
+			AddItem(extension);
 			return extension;
 		}
 
@@ -140,7 +140,7 @@ namespace Rebex.Security.Certificates
 		{
 			if (extension == null)
 				throw new ArgumentNullException("extension");
-			ZL(extension);
+			AddItem(extension);
 		}
 	}
 }

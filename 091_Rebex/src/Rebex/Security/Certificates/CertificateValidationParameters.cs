@@ -9,14 +9,14 @@ namespace Rebex.Security.Certificates
 	public class CertificateValidationParameters
 	{
 		ValidationOptions _options;
-		ER _revocationMode;
+		RevocationCheckMode _revocationMode;
 
 		/// <summary>
 		/// Initializes a new instance of the <see cref="CertificateValidationParameters"/> class.
 		/// </summary>
 		/// <param name="options">Validation options.</param>
 		/// <param name="revocationMode">Revocation mode for revocation check options.</param>
-		internal CertificateValidationParameters(ValidationOptions options, ER revocationMode)
+		internal CertificateValidationParameters(ValidationOptions options, RevocationCheckMode revocationMode)
 		{
 			Options = options;
 			RevocationMode = revocationMode;
@@ -26,7 +26,7 @@ namespace Rebex.Security.Certificates
 		/// Initializes a new instance of the <see cref="CertificateValidationParameters"/> class.
 		/// </summary>
 		public CertificateValidationParameters()
-			: this(ValidationOptions.None, ER.O)
+			: this(ValidationOptions.None, RevocationCheckMode.O)
 		{
 		}
 
@@ -45,7 +45,7 @@ namespace Rebex.Security.Certificates
 		/// Gets or sets revocation check mode.
 		/// </summary>
 		/// <value>The revocation mode.</value>
-		internal ER RevocationMode
+		internal RevocationCheckMode RevocationMode
 		{
 			get { return _revocationMode; }
 			set { _revocationMode = value; }

@@ -8,16 +8,16 @@ namespace Rebex.Security.Certificates
 	/// Represents a CRL distribution point which can be given as an attribute value to identify a new CRL distribution point.
 	/// </summary>
 	[ComVisible(false)]
-	public class CrlDistributionPoint : WW
+	public class CrlDistributionPoint : IAsn1Node
 	{
-		private HT _distributionPointName;
+		private DistributionPointName _distributionPointName;
 
-		private EO _reasonFlags;
+		private EncodedValue _reasonFlags;
 
-		private EO _cRLIssuer;
+		private EncodedValue _cRLIssuer;
 
 		/// <summary>
-		/// Used by the collection while decoding. The fields are filled later through GK.
+		/// Used by the collection while decoding. The fields are filled later through GetChild.
 		/// </summary>
 		internal CrlDistributionPoint()
 		{
@@ -34,8 +34,8 @@ namespace Rebex.Security.Certificates
 		{
 			// A point created from a URL holds only a full name. Reason flags and issuer stay
 			// null.
-			this._distributionPointName = new HT();
-			this._distributionPointName.ZN = url;
+			this._distributionPointName = new DistributionPointName();
+			this._distributionPointName.Uri = url;
 		}
 
 		/// <summary>
@@ -50,11 +50,11 @@ namespace Rebex.Security.Certificates
 				{
 					return null;
 				}
-				return this._distributionPointName.ZN;
+				return this._distributionPointName.Uri;
 			}
 		}
 
-		internal DistinguishedName VN
+		internal DistinguishedName DirectoryName
 		{
 			get
 			{
@@ -62,16 +62,16 @@ namespace Rebex.Security.Certificates
 				{
 					return null;
 				}
-				return this._distributionPointName.VN;
+				return this._distributionPointName.DirectoryName;
 			}
 		}
 
-		void WW.UK(Asn1Type type, bool constructed, int context)
+		void IAsn1Node.LoadHeader(Asn1Type type, bool constructed, int context)
 		{
-			HO.IT(Asn1Type.Sequence, type, constructed);
+			BerDecoder.CheckType(Asn1Type.Sequence, type, constructed);
 		}
 
-		WW WW.GK(Asn1Type type, bool constructed, int context)
+		IAsn1Node IAsn1Node.GetChild(Asn1Type type, bool constructed, int context)
 		{
 			int num = context;
 			// Context 65536, 65537 and 65538 correspond to tags [0], [1] and [2]. Each one creates
@@ -79,36 +79,36 @@ namespace Rebex.Security.Certificates
 			switch (num)
 			{
 				case 65536:
-					this._distributionPointName = new HT();
-					return new LO(this._distributionPointName, 0);
+					this._distributionPointName = new DistributionPointName();
+					return new ExplicitTaggedNode(this._distributionPointName, 0);
 
 				case 65537:
-					_reasonFlags = new EO();
-					return new LO(_reasonFlags, 1);
+					_reasonFlags = new EncodedValue();
+					return new ExplicitTaggedNode(_reasonFlags, 1);
 
 				case 65538:
-					_cRLIssuer = new EO();
-					return new LO(_cRLIssuer, 2);
+					_cRLIssuer = new EncodedValue();
+					return new ExplicitTaggedNode(_cRLIssuer, 2);
 
 				default:
 					return null;
 			}
 		}
 
-		void WW.LK(byte[] buffer, int offset, int count)
+		void IAsn1Node.LoadContents(byte[] buffer, int offset, int count)
 		{
 		}
 
-		void WW.NK()
+		void IAsn1Node.EndLoading()
 		{
 		}
 
-		void WW.EK(PO encoder)
+		void IAsn1Node.EncodeTo(DerEncoder encoder)
 		{
             // Only the name is written, as tag [0].
-            PO target = encoder;
-            var items = new WW[] { new LO(_distributionPointName, 0) };
-            target.U(items);
+            DerEncoder target = encoder;
+            var items = new IAsn1Node[] { new ExplicitTaggedNode(_distributionPointName, 0) };
+            target.WriteSequence(items);
 		}
     }
 }

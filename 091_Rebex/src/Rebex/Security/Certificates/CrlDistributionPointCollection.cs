@@ -10,7 +10,7 @@ namespace Rebex.Security.Certificates
 	/// Represents a collection of distribution points for a certificate revocation list.
 	/// </summary>
 	[ComVisible(false)]
-	public class CrlDistributionPointCollection : CryptographicCollection, WW
+	public class CrlDistributionPointCollection : CryptographicCollection, IAsn1Node
 	{
 		/// <overloads>
 		/// Initializes a new instance of the <b>CrlDistributionPointCollection</b>
@@ -28,10 +28,10 @@ namespace Rebex.Security.Certificates
 		/// Called for each element while decoding. A new point is added to the collection before it
 		/// is filled and then returned, so the decoder fills it in place.
 		/// </summary>
-		WW WW.GK(Asn1Type type, bool constructed, int context)
+		IAsn1Node IAsn1Node.GetChild(Asn1Type type, bool constructed, int context)
 		{
-			WW ew = new CrlDistributionPoint();
-			this.ZL(ew);
+			IAsn1Node ew = new CrlDistributionPoint();
+			this.AddItem(ew);
 			return ew;
 		}
 
@@ -46,7 +46,7 @@ namespace Rebex.Security.Certificates
 			{
 				throw new ArgumentNullException("distributionPoint");
 			}
-			this.ZL(distributionPoint);
+			this.AddItem(distributionPoint);
 		}
 
 		/// <summary>
@@ -60,7 +60,7 @@ namespace Rebex.Security.Certificates
 				throw new ArgumentNullException("distributionPoint");
 			}
 			// Null is rejected here as well, as it is in Add.
-			this.HL(distributionPoint);
+			this.RemoveItem(distributionPoint);
 		}
 
 		/// <summary>
@@ -68,7 +68,7 @@ namespace Rebex.Security.Certificates
 		/// </summary>
 		public void Clear()
 		{
-			this.IL();
+			this.ClearItems();
 		}
 
 		/// <summary>
@@ -91,7 +91,7 @@ namespace Rebex.Security.Certificates
 		{
 			get
 			{
-				// Add and GK insert only CrlDistributionPoint instances, so the cast holds for
+				// Add and GetChild insert only CrlDistributionPoint instances, so the cast holds for
 				// items added through them.
 				CrlDistributionPoint distributionPoint = (CrlDistributionPoint)base[index];
 				return distributionPoint;
@@ -102,7 +102,7 @@ namespace Rebex.Security.Certificates
 		/// Nothing is left to finish after decoding, because elements are added as they are
 		/// created.
 		/// </summary>
-		void WW.NK()
+		void IAsn1Node.EndLoading()
 		{
 		}
 	}

@@ -30,7 +30,7 @@ namespace Rebex.Security.Certificates
 
 			// A null extraStore is passed on as a null store, not as an empty one.
 			var extraStoreStore = extraStore == null ? null : new CertificateStore(extraStore);
-			return CertificateChain.BuildFrom(certificate, extraStoreStore, CertificateChain.C());
+			return CertificateChain.BuildFrom(certificate, extraStoreStore, CertificateChain.GetLogWriter());
 		}
 
 		/// <inheritdoc />
@@ -42,7 +42,7 @@ namespace Rebex.Security.Certificates
 			// Null parameters mean no validation options. Only Options is read here, and
 			// RevocationMode is not passed on.
 			ValidationOptions options = parameters != null ? parameters.Options : 0;
-			return chain.Validate((string)null, options, CertificateChain.C());
+			return chain.Validate((string)null, options, CertificateChain.GetLogWriter());
 		}
 	}
 }

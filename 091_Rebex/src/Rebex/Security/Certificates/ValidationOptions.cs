@@ -15,7 +15,7 @@ namespace Rebex.Security.Certificates
 	/// <summary>
 	/// Revocation mode of CertificateValidationParameters; O is the default and the only one.
 	/// </summary>
-	internal enum ER
+	internal enum RevocationCheckMode
 	{
 		O = 0,
 	}

@@ -36,13 +36,13 @@ namespace Rebex.Security.Cryptography
 	/// The ArcFour key stream (key scheduling and generation as in RC4) XORed onto the data; the
 	/// same transform encrypts and decrypts.
 	/// </summary>
-	internal sealed class CT : ICryptoTransform
+	internal sealed class ArcFourTransform : ICryptoTransform
 	{
 		private readonly byte[] _state = new byte[256];
 		private int _i;
 		private int _j;
 
-		public CT(byte[] key)
+		public ArcFourTransform(byte[] key)
 		{
 			if (key == null)
 				throw new ArgumentNullException("key");

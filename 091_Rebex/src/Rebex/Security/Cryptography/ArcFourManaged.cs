@@ -25,7 +25,7 @@ namespace Rebex.Security.Cryptography
 
 		public override ICryptoTransform CreateDecryptor(byte[] rgbKey, byte[] rgbIV)
 		{
-			return new CT(rgbKey);
+			return new ArcFourTransform(rgbKey);
 		}
 
 		/// <summary>

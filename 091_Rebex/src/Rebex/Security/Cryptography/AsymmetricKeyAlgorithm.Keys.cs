@@ -177,7 +177,7 @@ namespace Rebex.Security.Cryptography
 		protected virtual void ImportPublicKey(byte[] publicKey, AsymmetricKeyUsage usage)
 		{
 			PublicKeyInfo info = new PublicKeyInfo();
-			HO.HT(info, publicKey);
+			BerDecoder.Decode(info, publicKey);
 			ImportKey(info);
 		}
 

@@ -10,7 +10,7 @@ namespace Rebex.Security.Cryptography
 	/// <summary>
 	/// An RSA or DSA key pair over the managed .NET algorithms: generated, imported from PKCS#8 or
 	/// SubjectPublicKeyInfo, signing and checking hashes. (Rebex.cs's abstract byte-array key class of this
-	/// name is built as XW; the CNG key classes' API is in AsymmetricKeyAlgorithm.Keys.cs.)
+	/// name is built as ByteArrayKeyAlgorithm; the CNG key classes' API is in AsymmetricKeyAlgorithm.Keys.cs.)
 	/// </summary>
 	[ComVisible(false)]
 	public partial class AsymmetricKeyAlgorithm : IDisposable
@@ -98,7 +98,7 @@ namespace Rebex.Security.Cryptography
 		public PublicKeyInfo GetPublicKey()
 		{
 			PublicKeyInfo info = new PublicKeyInfo();
-			HO.HT(info, ExportPublicKey());
+			BerDecoder.Decode(info, ExportPublicKey());
 			return info;
 		}
 

@@ -33,14 +33,14 @@ namespace Rebex.Security.Cryptography
 			// changed.
 			Array.Copy(magicText, result, magicText.Length);
 
-			TT cipher = TT.RW(key, salt, cost);
+			EksBlowfish cipher = EksBlowfish.Setup(key, salt, cost);
 			for (int round = 0; round < 64; round++)
 			{
 				// magicText length must be a multiple of 8. The default 24 bytes gives three
 				// blocks in each of the 64 passes.
 				for (int offset = 0; offset < result.Length; offset += 8)
 				{
-					cipher.WW(result, offset, result, offset);
+					cipher.EncryptBlock(result, offset, result, offset);
 				}
 			}
 

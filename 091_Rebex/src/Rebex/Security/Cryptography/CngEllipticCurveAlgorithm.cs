@@ -187,16 +187,16 @@ namespace Rebex.Security.Cryptography
 		private static byte[] RepackToCngBlob(byte[] pkcs8)
 		{
 			// Parse the PKCS8-Blob:
-			var keyStructure = new SW();
-			HO.HT(keyStructure, pkcs8);
+			var keyStructure = new PrivateKeyInfoNode();
+			BerDecoder.Decode(keyStructure, pkcs8);
 
-			if (keyStructure.D == null)
+			if (keyStructure.Algorithm == null)
 				throw new NotSupportedException("Unsupported key format.");
 
 			// Set when the algorithm identifier holds a signature OID instead of a curve OID.
 			bool isShortName = false;
 
-			ObjectIdentifier curveName = keyStructure.D.Oid;
+			ObjectIdentifier curveName = keyStructure.Algorithm.Oid;
 			string keyAlg;
 			// The first three cases are curve OIDs, each mapped to its matching signature OID. The
 			// last three arrive as that signature OID and are mapped back to the curve. Any other
@@ -242,8 +242,8 @@ namespace Rebex.Security.Cryptography
 			{
 				// The inner private key is re-encoded carrying the curve OID, so CNG reads the
 				// curve from it.
-				keyStructure = new SW(keyStructure.Version, keyStructure.C, curveName);
-				pkcs8 = PO.M(keyStructure);
+				keyStructure = new PrivateKeyInfoNode(keyStructure.Version, keyStructure.PrivateKey, curveName);
+				pkcs8 = DerEncoder.Encode(keyStructure);
 			}
 
 			// The outer wrapper takes the signature OID as the algorithm and the curve as its

@@ -10,7 +10,7 @@ namespace Rebex.Security.Cryptography
 	/// The curve-independent part of a CNG ECC key blob magic (Rebex.Security.Cryptography.cs's EcCngAlgorithm):
 	/// "ECS" (ECDSA) or "ECK" (ECDH) read big-endian, the low byte left for the size digit.
 	/// </summary>
-	internal enum IY
+	internal enum CngEccBlobMagic
 	{
 		C = 0x45435300,
 		O = 0x45434B00,
@@ -20,40 +20,40 @@ namespace Rebex.Security.Cryptography
 	/// One parameter of a CNG key derivation (BCryptBuffer): its type and value bytes (a string as null-terminated
 	/// UTF-16, a number as 4 bytes little-endian), as CngKeyMaterialDeriver passes it.
 	/// </summary>
-	internal class WO
+	internal class CngKdfParameter
 	{
 		public readonly CngNative.KdfBufferType Type;
 
 		public readonly byte[] Data;
 
-		public WO(CngNative.KdfBufferType type, byte[] data)
+		public CngKdfParameter(CngNative.KdfBufferType type, byte[] data)
 		{
 			Type = type;
 			Data = data;
 		}
 
-		public WO(CngNative.KdfBufferType type, string value)
+		public CngKdfParameter(CngNative.KdfBufferType type, string value)
 			: this(type, Encoding.Unicode.GetBytes(value + "\0"))
 		{
 		}
 
-		public WO(CngNative.KdfBufferType type, int value)
+		public CngKdfParameter(CngNative.KdfBufferType type, int value)
 			: this(type, BitConverter.GetBytes(value))
 		{
 		}
 	}
 
 	/// <summary>
-	/// The parameter list of a CNG key derivation in unmanaged memory (BCryptBufferDesc); R gives its descriptor,
+	/// The parameter list of a CNG key derivation in unmanaged memory (BCryptBufferDesc); GetDescriptor gives its descriptor,
 	/// Dispose frees it.
 	/// </summary>
-	internal sealed class OO : IDisposable
+	internal sealed class CngKdfParameterList : IDisposable
 	{
 		private readonly List<IntPtr> allocations = new List<IntPtr>();
 
 		private readonly CngNative.BufferDesc descriptor;
 
-		public OO(List<WO> parameters)
+		public CngKdfParameterList(List<CngKdfParameter> parameters)
 		{
 			int size = Marshal.SizeOf(typeof(CngNative.Buffer));
 			IntPtr buffers = Allocate(size * Math.Max(1, parameters.Count));
@@ -69,7 +69,7 @@ namespace Rebex.Security.Cryptography
 			descriptor = new CngNative.BufferDesc { Version = 0, Count = parameters.Count, Buffers = buffers };
 		}
 
-		public CngNative.BufferDesc R()
+		public CngNative.BufferDesc GetDescriptor()
 		{
 			return descriptor;
 		}
@@ -91,38 +91,38 @@ namespace Rebex.Security.Cryptography
 
 	/// <summary>
 	/// The methods of a key object's type that AsymmetricKeyAlgorithmWrapper calls (Rebex.cs), found by their names
-	/// and parameters: N Dispose, A FromPublicKey, T FromPrivateKey, R GetPrivateKey, J GetPublicKey, Q SignHash,
-	/// U VerifyHash, L GetSharedSecret; null where the type has none.
+	/// and parameters (DisposeMethod, FromPublicKeyMethod, FromPrivateKeyMethod, GetPrivateKeyMethod, GetPublicKeyMethod, SignHashMethod,
+	/// VerifyHashMethod, GetSharedSecretMethod); null where the type has none.
 	/// </summary>
-	internal sealed class CY
+	internal sealed class KeyObjectMethods
 	{
-		public MethodBase N;
-		public MethodBase A;
-		public MethodBase T;
-		public MethodBase R;
-		public MethodBase J;
-		public MethodBase Q;
-		public MethodBase U;
-		public MethodBase L;
+		public MethodBase DisposeMethod;
+		public MethodBase FromPublicKeyMethod;
+		public MethodBase FromPrivateKeyMethod;
+		public MethodBase GetPrivateKeyMethod;
+		public MethodBase GetPublicKeyMethod;
+		public MethodBase SignHashMethod;
+		public MethodBase VerifyHashMethod;
+		public MethodBase GetSharedSecretMethod;
 
-		private static readonly Dictionary<Type, CY> bindings = new Dictionary<Type, CY>();
+		private static readonly Dictionary<Type, KeyObjectMethods> bindings = new Dictionary<Type, KeyObjectMethods>();
 
-		public static CY I(Type type)
+		public static KeyObjectMethods Get(Type type)
 		{
 			lock (bindings)
 			{
-				CY binding;
+				KeyObjectMethods binding;
 				if (!bindings.TryGetValue(type, out binding))
 				{
-					binding = new CY();
-					binding.N = Find(type, "Dispose");
-					binding.A = Find(type, "FromPublicKey", typeof(byte[]));
-					binding.T = Find(type, "FromPrivateKey", typeof(byte[]));
-					binding.R = Find(type, "GetPrivateKey");
-					binding.J = Find(type, "GetPublicKey");
-					binding.Q = Find(type, "SignHash", typeof(byte[]));
-					binding.U = Find(type, "VerifyHash", typeof(byte[]), typeof(byte[]));
-					binding.L = Find(type, "GetSharedSecret", typeof(byte[]));
+					binding = new KeyObjectMethods();
+					binding.DisposeMethod = Find(type, "Dispose");
+					binding.FromPublicKeyMethod = Find(type, "FromPublicKey", typeof(byte[]));
+					binding.FromPrivateKeyMethod = Find(type, "FromPrivateKey", typeof(byte[]));
+					binding.GetPrivateKeyMethod = Find(type, "GetPrivateKey");
+					binding.GetPublicKeyMethod = Find(type, "GetPublicKey");
+					binding.SignHashMethod = Find(type, "SignHash", typeof(byte[]));
+					binding.VerifyHashMethod = Find(type, "VerifyHash", typeof(byte[]), typeof(byte[]));
+					binding.GetSharedSecretMethod = Find(type, "GetSharedSecret", typeof(byte[]));
 					bindings.Add(type, binding);
 				}
 				return binding;
@@ -132,7 +132,7 @@ namespace Rebex.Security.Cryptography
 		/// <summary>
 		/// Calls method on instance; an exception it throws is rethrown as it is.
 		/// </summary>
-		public object WC(object instance, MethodBase method, object[] args)
+		public object Invoke(object instance, MethodBase method, object[] args)
 		{
 			try
 			{
@@ -157,12 +157,12 @@ namespace Rebex
 	/// <summary>
 	/// Loads optional assemblies by name (MonoPosix's Mono.Posix).
 	/// </summary>
-	internal static class D
+	internal static class AssemblyLoader
 	{
 		/// <summary>
 		/// The assembly of that full name, or null when it can't be loaded.
 		/// </summary>
-		public static Assembly C(string assemblyName)
+		public static Assembly TryLoad(string assemblyName)
 		{
 			try
 			{

@@ -32,7 +32,7 @@ namespace Rebex.Security.Cryptography
 		/// </summary>
 		internal static ObjectIdentifier Parse(byte[] encoded)
 		{
-			return Pkcs.YR.XU(encoded).XV;
+			return Pkcs.OBJECT_IDENTIFIER.Decode(encoded).Oid;
 		}
 
 		public static explicit operator ObjectIdentifier(string value)

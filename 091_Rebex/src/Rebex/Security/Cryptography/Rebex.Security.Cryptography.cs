@@ -467,7 +467,7 @@ namespace Rebex.Security
         {
             using (CngNative.SecretHandle agreedSecret = this.GetSecret())
             {
-                List<WO> list = new List<WO>();
+                List<CngKdfParameter> list = new List<CngKdfParameter>();
                 AddHashAlgorithm(options, list);
                 AddSecretPrepend(options, list);
                 AddSecretAppend(options, list);
@@ -475,7 +475,7 @@ namespace Rebex.Security
                 {
                     if (options.HmacKey.Length != 0)
                     {
-                        WO item = new WO(CngNative.KdfBufferType.HmacKey, options.HmacKey);
+                        CngKdfParameter item = new CngKdfParameter(CngNative.KdfBufferType.HmacKey, options.HmacKey);
                         list.Add(item);
                     }
                 }
@@ -501,10 +501,10 @@ namespace Rebex.Security
             }
             using (CngNative.SecretHandle agreedSecret = this.GetSecret())
             {
-                List<WO> list = new List<WO>();
-                WO item = new WO(CngNative.KdfBufferType.TlsPrfLabel, options.Data);
-                WO item2 = new WO(CngNative.KdfBufferType.TlsPrfSeed, options.Secret);
-                list.AddRange(new WO[]
+                List<CngKdfParameter> list = new List<CngKdfParameter>();
+                CngKdfParameter item = new CngKdfParameter(CngNative.KdfBufferType.TlsPrfLabel, options.Data);
+                CngKdfParameter item2 = new CngKdfParameter(CngNative.KdfBufferType.TlsPrfSeed, options.Secret);
+                list.AddRange(new CngKdfParameter[]
                 {
                     item,
                     item2
@@ -513,7 +513,7 @@ namespace Rebex.Security
                 // the choice to CNG's default.
                 if (options.Version != 0)
                 {
-                    WO item3 = new WO(CngNative.KdfBufferType.TlsPrfProtocol, options.Version);
+                    CngKdfParameter item3 = new CngKdfParameter(CngNative.KdfBufferType.TlsPrfProtocol, options.Version);
                     list.Add(item3);
                 }
                 // The hash algorithm buffer is added after the label, seed and protocol, and only
@@ -531,13 +531,13 @@ namespace Rebex.Security
         /// the descriptor points into its unmanaged memory; it is released only in the finally
         /// block.
         /// </summary>
-        private static byte[] DeriveFromSecret(List<WO> parameters, CngNative.SecretHandle agreedSecret, string kdf)
+        private static byte[] DeriveFromSecret(List<CngKdfParameter> parameters, CngNative.SecretHandle agreedSecret, string kdf)
         {
-            OO bufferList = new OO(parameters);
+            CngKdfParameterList bufferList = new CngKdfParameterList(parameters);
             byte[] result;
             try
             {
-                CngNative.BufferDesc desc = bufferList.R();
+                CngNative.BufferDesc desc = bufferList.GetDescriptor();
                 uint size;
                 // A null output with length 0 is the size query; the status must still be checked,
                 // since a failure here leaves "size" meaningless.
@@ -566,7 +566,7 @@ namespace Rebex.Security
             byte[] result;
             try
             {
-                List<WO> list = new List<WO>();
+                List<CngKdfParameter> list = new List<CngKdfParameter>();
                 AddHashAlgorithm(options, list);
                 AddSecretPrepend(options, list);
                 AddSecretAppend(options, list);
@@ -582,25 +582,25 @@ namespace Rebex.Security
             return result;
         }
 
-        private static void AddSecretAppend(KeyDerivationOptions options, List<WO> list)
+        private static void AddSecretAppend(KeyDerivationOptions options, List<CngKdfParameter> list)
         {
             if (options.SecretAppend != null)
             {
                 if (options.SecretAppend.Length != 0)
                 {
-                    WO item = new WO(CngNative.KdfBufferType.SecretAppend, options.SecretAppend);
+                    CngKdfParameter item = new CngKdfParameter(CngNative.KdfBufferType.SecretAppend, options.SecretAppend);
                     list.Add(item);
                 }
             }
         }
 
-        private static void AddSecretPrepend(KeyDerivationOptions options, List<WO> list)
+        private static void AddSecretPrepend(KeyDerivationOptions options, List<CngKdfParameter> list)
         {
             if (options.SecretPrepend != null)
             {
                 if (options.SecretPrepend.Length != 0)
                 {
-                    WO item = new WO(CngNative.KdfBufferType.SecretPrepend, options.SecretPrepend);
+                    CngKdfParameter item = new CngKdfParameter(CngNative.KdfBufferType.SecretPrepend, options.SecretPrepend);
                     list.Add(item);
                 }
             }
@@ -610,11 +610,11 @@ namespace Rebex.Security
         /// The hash algorithm travels to CNG as its name string (ToString of the value), so the
         /// enum member names must match CNG algorithm identifiers such as "SHA256".
         /// </summary>
-        private static void AddHashAlgorithm(KeyDerivationOptions options, List<WO> list)
+        private static void AddHashAlgorithm(KeyDerivationOptions options, List<CngKdfParameter> list)
         {
             if (options.HashAlgorithm != 0)
             {
-                WO item = new WO(CngNative.KdfBufferType.HashAlgorithm, options.HashAlgorithm.ToString());
+                CngKdfParameter item = new CngKdfParameter(CngNative.KdfBufferType.HashAlgorithm, options.HashAlgorithm.ToString());
                 list.Add(item);
             }
         }
@@ -659,7 +659,7 @@ namespace Rebex.Security
 
 namespace Rebex.Security.Cryptography
 {
-    internal abstract class EcCngAlgorithm : XW
+    internal abstract class EcCngAlgorithm : ByteArrayKeyAlgorithm
     {
         private bool hasPrivateKey;
 
@@ -667,15 +667,15 @@ namespace Rebex.Security.Cryptography
 
         private byte[] privateKeyData;
 
-        private readonly IY blobTag;
+        private readonly CngEccBlobMagic blobTag;
 
         private readonly int keyLength;
 
         private string algorithmName = null;
 
-        protected abstract void ImportPrivateKeyCore(byte[] data, IY tag);
+        protected abstract void ImportPrivateKeyCore(byte[] data, CngEccBlobMagic tag);
 
-        protected abstract void ImportPublicKeyCore(byte[] data, IY tag);
+        protected abstract void ImportPublicKeyCore(byte[] data, CngEccBlobMagic tag);
 
         protected abstract byte[] ExportKeyCore();
 
@@ -687,7 +687,7 @@ namespace Rebex.Security.Cryptography
         /// A zero tag is refused because the tag forms the high part of every blob magic written by
         /// this class.
         /// </summary>
-        protected EcCngAlgorithm(string name, IY tag, int keySize, int length)
+        protected EcCngAlgorithm(string name, CngEccBlobMagic tag, int keySize, int length)
         {
             if (tag == 0)
             {
@@ -752,7 +752,7 @@ namespace Rebex.Security.Cryptography
             }
         }
 
-        internal IY BlobTag
+        internal CngEccBlobMagic BlobTag
         {
             get
             {
@@ -782,7 +782,7 @@ namespace Rebex.Security.Cryptography
         /// A public import leaves the instance with HasPublicKey true and HasPrivateKey false.
         /// Private operations then fail in EnsurePrivateKey instead of generating a new key.
         /// </summary>
-        public void QC(byte[] data, IY tag)
+        public void QC(byte[] data, CngEccBlobMagic tag)
         {
             this.ThrowIfDisposed();
             if (this.HasKey())
@@ -805,7 +805,7 @@ namespace Rebex.Security.Cryptography
         /// Import is allowed only once. Any existing key, public or private, makes this throw, so
         /// an instance never mixes two keys.
         /// </summary>
-        public void RC(byte[] data, IY tag)
+        public void RC(byte[] data, CngEccBlobMagic tag)
         {
             this.ThrowIfDisposed();
             if (this.HasKey())
@@ -912,11 +912,11 @@ namespace Rebex.Security.Cryptography
             return (byte)(num2 + 48);
         }
 
-        protected byte[] EncodePrivateKeyBlob(byte[] data, IY tag)
+        protected byte[] EncodePrivateKeyBlob(byte[] data, CngEccBlobMagic tag)
         {
-            GJ keyInfo = new GJ();
-            HO.HT(keyInfo, data);
-            byte[] privateValue = keyInfo.QS.R;
+            EcPrivateKey keyInfo = new EcPrivateKey();
+            BerDecoder.Decode(keyInfo, data);
+            byte[] privateValue = keyInfo.PrivateKey.Contents;
             int num = privateValue.Length;
             // The suffix is computed before the KeyLength check, so a curve size outside 32, 48 or
             // 66 fails with "Invalid EC key size." rather than "Unsupported EC key size.".
@@ -925,7 +925,7 @@ namespace Rebex.Security.Cryptography
             {
                 throw new CryptographicException("Unsupported EC key size.");
             }
-            byte[] publicPoint = keyInfo.KS.Contents;
+            byte[] publicPoint = keyInfo.PublicKey.Contents;
             if (publicPoint.Length == 0)
             {
                 throw new CryptographicException("Invalid EC public key.");
@@ -940,36 +940,36 @@ namespace Rebex.Security.Cryptography
             {
                 throw new CryptographicException("Unexpected EC public key size.");
             }
-            ZK writer = new ZK();
+            SshDataBuffer writer = new SshDataBuffer();
             // The header is the curve tag ORed with the digit suffix, so the tag's low byte must
             // be zero. The constructor rejects a zero tag for the same reason.
-            writer.RC((int)tag | (int)suffix);
+            writer.WriteInt32((int)tag | (int)suffix);
             // The key size field is written as the length byte followed by three zero bytes. This
             // holds only while the length stays below 256, which 32, 48 and 66 all do.
-            writer.RC((byte)privateValue.Length);
-            writer.RC((byte)0);
-            writer.RC((byte)0);
-            writer.RC((byte)0);
+            writer.WriteByte((byte)privateValue.Length);
+            writer.WriteByte((byte)0);
+            writer.WriteByte((byte)0);
+            writer.WriteByte((byte)0);
             // The leading 0x04 uncompressed-point marker is skipped, so the blob holds X then Y. A
             // P-256 private blob therefore carries 64 bytes of point followed by the 32-byte
             // private value.
-            writer.QC(publicPoint, 1, publicPoint.Length - 1);
-            writer.QC(privateValue, 0, privateValue.Length);
-            return writer.Q();
+            writer.WriteBytes(publicPoint, 1, publicPoint.Length - 1);
+            writer.WriteBytes(privateValue, 0, privateValue.Length);
+            return writer.ToArray();
         }
 
         protected byte[] DecodePrivateKeyBlob(byte[] blob)
         {
-            ZK reader = new ZK(blob);
-            int header = reader.VC();
+            SshDataBuffer reader = new SshDataBuffer(blob);
+            int header = reader.ReadInt32();
             // The low byte of the magic holds the size digit and the rest is the tag. Only the
-            // IY.C and IY.O tags are accepted.
-            IY tag = (IY)(header & ~0xFF);
-            if (tag != IY.C && tag != IY.O)
+            // CngEccBlobMagic.C and CngEccBlobMagic.O tags are accepted.
+            CngEccBlobMagic tag = (CngEccBlobMagic)(header & ~0xFF);
+            if (tag != CngEccBlobMagic.C && tag != CngEccBlobMagic.O)
             {
                 throw new CryptographicException("Unsupported EC private key blob.");
             }
-            int length = reader.WC();
+            int length = reader.ReadByte();
             byte suffix = EcCngAlgorithm.GetBlobMagicSuffix(length, true);
             // The digit in the magic must agree with the stored length. A public blob, or a blob
             // for another curve size, fails here.
@@ -978,7 +978,7 @@ namespace Rebex.Security.Cryptography
                 throw new CryptographicException("Unsupported EC private key blob.");
             }
             // Skips the three zero bytes that follow the length byte in the key size field.
-            reader.M(3);
+            reader.Skip(3);
             string curveOid;
             switch (length)
             {
@@ -1000,42 +1000,42 @@ namespace Rebex.Security.Cryptography
             // and Y read from the blob.
             byte[] publicPoint = new byte[1 + length * 2];
             publicPoint[0] = 4;
-            reader.YC(publicPoint, 1, length * 2);
+            reader.ReadBytes(publicPoint, 1, length * 2);
             byte[] privateValue = new byte[length];
-            reader.YC(privateValue, 0, length);
+            reader.ReadBytes(privateValue, 0, length);
             // The blob must be consumed exactly; trailing bytes are rejected, not ignored.
-            if (reader.V != reader.N)
+            if (reader.Position != reader.Length)
             {
                 throw new CryptographicException("Unexpected EC private key blob data.");
             }
-            GJ keyInfo = new GJ(privateValue, publicPoint, (ObjectIdentifier)curveOid);
-            return PO.M(keyInfo);
+            EcPrivateKey keyInfo = new EcPrivateKey(privateValue, publicPoint, (ObjectIdentifier)curveOid);
+            return DerEncoder.Encode(keyInfo);
         }
 
-        protected byte[] EncodePublicKeyBlob(byte[] publicKey, IY tag)
+        protected byte[] EncodePublicKeyBlob(byte[] publicKey, CngEccBlobMagic tag)
         {
             int num = this.GetPublicKeyCoordinateLength(publicKey);
             byte suffix = EcCngAlgorithm.GetBlobMagicSuffix(num, false);
-            ZK writer = new ZK();
-            writer.RC((int)tag | (int)suffix);
-            writer.RC((byte)num);
-            writer.RC((byte)0);
-            writer.RC((byte)0);
-            writer.RC((byte)0);
-            writer.QC(publicKey, 1, publicKey.Length - 1);
-            return writer.Q();
+            SshDataBuffer writer = new SshDataBuffer();
+            writer.WriteInt32((int)tag | (int)suffix);
+            writer.WriteByte((byte)num);
+            writer.WriteByte((byte)0);
+            writer.WriteByte((byte)0);
+            writer.WriteByte((byte)0);
+            writer.WriteBytes(publicKey, 1, publicKey.Length - 1);
+            return writer.ToArray();
         }
 
         protected byte[] DecodePublicKeyBlob(byte[] blob)
         {
-            ZK reader = new ZK(blob);
-            int header = reader.VC();
-            IY tag = (IY)(header & ~0xFF);
-            if (tag != IY.C && tag != IY.O)
+            SshDataBuffer reader = new SshDataBuffer(blob);
+            int header = reader.ReadInt32();
+            CngEccBlobMagic tag = (CngEccBlobMagic)(header & ~0xFF);
+            if (tag != CngEccBlobMagic.C && tag != CngEccBlobMagic.O)
             {
                 throw new CryptographicException("Unsupported EC public key blob.");
             }
-            int length = reader.WC();
+            int length = reader.ReadByte();
             byte suffix = EcCngAlgorithm.GetBlobMagicSuffix(length, false);
             if ((header & 0xFF) != suffix)
             {
@@ -1043,12 +1043,12 @@ namespace Rebex.Security.Cryptography
             }
             // Skips the three zero bytes of the key size field; the public blob has no private
             // value after the point.
-            reader.M(3);
+            reader.Skip(3);
             byte[] publicPoint = new byte[1 + length * 2];
             publicPoint[0] = 4;
-            reader.YC(publicPoint, 1, length * 2);
+            reader.ReadBytes(publicPoint, 1, length * 2);
             // The same exact-length rule applies as for private blobs: X and Y must end the blob.
-            if (reader.V != reader.N)
+            if (reader.Position != reader.Length)
             {
                 throw new CryptographicException("Unexpected EC public key blob data.");
             }

@@ -16,7 +16,7 @@ namespace Rebex.Security.Cryptography
 		/// <summary>
 		/// The OID of an SSH curve name (RFC 5656 10.1: "nistp256" ...).
 		/// </summary>
-		public static ObjectIdentifier M(string curveName)
+		public static ObjectIdentifier GetCurveOid(string curveName)
 		{
 			for (int i = 0; i < Curves.GetLength(0); i++)
 			{
@@ -29,12 +29,12 @@ namespace Rebex.Security.Cryptography
 		/// <summary>
 		/// The SSH curve name of an EC key's algorithm identifier (id-ecPublicKey with the curve as parameters).
 		/// </summary>
-		public static string Z(AlgorithmIdentifier algorithm)
+		public static string GetCurveName(AlgorithmIdentifier algorithm)
 		{
 			byte[] parameters = algorithm.GetParameters();
 			if (parameters != null)
 			{
-				string oid = YR.XU(parameters).XV.Value;
+				string oid = OBJECT_IDENTIFIER.Decode(parameters).Oid.Value;
 				for (int i = 0; i < Curves.GetLength(0); i++)
 				{
 					if (Curves[i, 1] == oid)

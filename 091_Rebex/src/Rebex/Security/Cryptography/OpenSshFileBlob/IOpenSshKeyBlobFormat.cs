@@ -9,9 +9,9 @@ namespace Rebex.Security.Cryptography.OpenSshFileBlob
 	/// </summary>
 	internal interface IOpenSshKeyBlobFormat
 	{
-		Rebex.Security.Cryptography.Pkcs.SW Load(Rebex.IO.ZK reader, string password);
+		Rebex.Security.Cryptography.Pkcs.PrivateKeyInfoNode Load(Rebex.IO.SshDataBuffer reader, string password);
 
-		LW Save(Rebex.Security.Cryptography.Pkcs.PrivateKeyInfo privateKey);
+		OpenSshKeyBlobPair Save(Rebex.Security.Cryptography.Pkcs.PrivateKeyInfo privateKey);
 	}
 	#endregion
 }

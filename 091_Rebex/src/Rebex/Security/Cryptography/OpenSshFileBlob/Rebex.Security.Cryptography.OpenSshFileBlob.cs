@@ -3,149 +3,149 @@ using System.Security.Cryptography;
 
 namespace Rebex.Security.Cryptography.OpenSshFileBlob
 {
-	internal class KW : QW
+	internal class EcdsaKeyBlob : IOpenSshKeyBlobType
 	{
-		public KW()
+		public EcdsaKeyBlob()
 		{
 		}
 
-		public Rebex.Security.Cryptography.Pkcs.SW O(Rebex.IO.ZK reader, string curveName)
+		public Rebex.Security.Cryptography.Pkcs.PrivateKeyInfoNode ReadPrivateKey(Rebex.IO.SshDataBuffer reader, string curveName)
 		{
-			reader.DC();
-			byte[] publicKey = reader.IC();
-			byte[] privateKey = reader.IC();
-			ObjectIdentifier curveOid = (ObjectIdentifier)SR.M(curveName);
-			Rebex.Security.Cryptography.Pkcs.GJ privateKeyInfo = new Rebex.Security.Cryptography.Pkcs.GJ(privateKey, publicKey, curveOid);
-			byte[] keyValue = Rebex.Security.Cryptography.Pkcs.PO.M(privateKeyInfo);
-			return EW.V(keyValue, curveOid);
+			reader.ReadString();
+			byte[] publicKey = reader.ReadBinaryString();
+			byte[] privateKey = reader.ReadBinaryString();
+			ObjectIdentifier curveOid = (ObjectIdentifier)SR.GetCurveOid(curveName);
+			Rebex.Security.Cryptography.Pkcs.EcPrivateKey privateKeyInfo = new Rebex.Security.Cryptography.Pkcs.EcPrivateKey(privateKey, publicKey, curveOid);
+			byte[] keyValue = Rebex.Security.Cryptography.Pkcs.DerEncoder.Encode(privateKeyInfo);
+			return OpenSshPkcs8Key.Create(keyValue, curveOid);
 		}
 
-		public LW A(Rebex.Security.Cryptography.Pkcs.PrivateKeyInfo keyInfo)
+		public OpenSshKeyBlobPair WriteKey(Rebex.Security.Cryptography.Pkcs.PrivateKeyInfo keyInfo)
 		{
 			byte[] publicKey = keyInfo.GetPublicKey().GetPublicKey();
 
-			Rebex.IO.ZK privateBlob = new Rebex.IO.ZK();
-			string curveName = SR.Z(keyInfo.KeyAlgorithm);
-			privateBlob.RC(curveName);
-			privateBlob.GC(publicKey);
+			Rebex.IO.SshDataBuffer privateBlob = new Rebex.IO.SshDataBuffer();
+			string curveName = SR.GetCurveName(keyInfo.KeyAlgorithm);
+			privateBlob.WriteString(curveName);
+			privateBlob.WriteString(publicKey);
 			byte[] privateKey = keyInfo.GetPrivateKey();
-			Rebex.Security.Cryptography.Pkcs.GJ ecKey = new Rebex.Security.Cryptography.Pkcs.GJ();
-			Rebex.Security.Cryptography.Pkcs.HO.HT((Rebex.Security.Cryptography.Pkcs.WW)ecKey, privateKey);
-			privateBlob.LC(ecKey.QS.R);
-			Rebex.IO.ZK publicBlob = new Rebex.IO.ZK();
-			publicBlob.RC(keyInfo.SshAlgorithmName);
-			publicBlob.RC(curveName);
-			publicBlob.GC(publicKey);
-			return new LW(publicBlob.Q(), privateBlob.Q());
+			Rebex.Security.Cryptography.Pkcs.EcPrivateKey ecKey = new Rebex.Security.Cryptography.Pkcs.EcPrivateKey();
+			Rebex.Security.Cryptography.Pkcs.BerDecoder.Decode((Rebex.Security.Cryptography.Pkcs.IAsn1Node)ecKey, privateKey);
+			privateBlob.WriteMpint(ecKey.PrivateKey.Contents);
+			Rebex.IO.SshDataBuffer publicBlob = new Rebex.IO.SshDataBuffer();
+			publicBlob.WriteString(keyInfo.SshAlgorithmName);
+			publicBlob.WriteString(curveName);
+			publicBlob.WriteString(publicKey);
+			return new OpenSshKeyBlobPair(publicBlob.ToArray(), privateBlob.ToArray());
 		}
 	}
-	internal class UW : QW
+	internal class DsaKeyBlob : IOpenSshKeyBlobType
 	{
-		public UW()
+		public DsaKeyBlob()
 		{
 		}
 
-		public Rebex.Security.Cryptography.Pkcs.SW O(Rebex.IO.ZK reader, string curveName)
+		public Rebex.Security.Cryptography.Pkcs.PrivateKeyInfoNode ReadPrivateKey(Rebex.IO.SshDataBuffer reader, string curveName)
 		{
 			DSAParameters parameters = default(DSAParameters);
-			parameters.P = reader.IC();
-			parameters.Q = reader.IC();
-			parameters.G = reader.IC();
-			parameters.Y = reader.IC();
-			parameters.X = reader.IC();
-			Rebex.Security.Cryptography.Pkcs.BJ dsaKey = new Rebex.Security.Cryptography.Pkcs.BJ(parameters);
-			Rebex.Security.Cryptography.Pkcs.SW result = new Rebex.Security.Cryptography.Pkcs.SW();
-			result.C = dsaKey.VV();
-			result.D = dsaKey.ZV();
+			parameters.P = reader.ReadBinaryString();
+			parameters.Q = reader.ReadBinaryString();
+			parameters.G = reader.ReadBinaryString();
+			parameters.Y = reader.ReadBinaryString();
+			parameters.X = reader.ReadBinaryString();
+			Rebex.Security.Cryptography.Pkcs.DsaPrivateKey dsaKey = new Rebex.Security.Cryptography.Pkcs.DsaPrivateKey(parameters);
+			Rebex.Security.Cryptography.Pkcs.PrivateKeyInfoNode result = new Rebex.Security.Cryptography.Pkcs.PrivateKeyInfoNode();
+			result.PrivateKey = dsaKey.GetPrivateKey();
+			result.Algorithm = dsaKey.GetAlgorithm();
 			return result;
 		}
 
-		public LW A(Rebex.Security.Cryptography.Pkcs.PrivateKeyInfo keyInfo)
+		public OpenSshKeyBlobPair WriteKey(Rebex.Security.Cryptography.Pkcs.PrivateKeyInfo keyInfo)
 		{
 			DSAParameters parameters = keyInfo.GetDSAParameters();
-			Rebex.IO.ZK privateBlob = new Rebex.IO.ZK();
-			privateBlob.LC(parameters.P);
-			privateBlob.LC(parameters.Q);
-			privateBlob.LC(parameters.G);
-			privateBlob.LC(parameters.Y);
-			privateBlob.LC(parameters.X);
-			Rebex.IO.ZK publicBlob = new Rebex.IO.ZK();
-			publicBlob.RC("");
-			publicBlob.LC(parameters.P);
-			publicBlob.LC(parameters.Q);
-			publicBlob.LC(parameters.G);
-			publicBlob.LC(parameters.Y);
-			return new LW(publicBlob.Q(), privateBlob.Q());
+			Rebex.IO.SshDataBuffer privateBlob = new Rebex.IO.SshDataBuffer();
+			privateBlob.WriteMpint(parameters.P);
+			privateBlob.WriteMpint(parameters.Q);
+			privateBlob.WriteMpint(parameters.G);
+			privateBlob.WriteMpint(parameters.Y);
+			privateBlob.WriteMpint(parameters.X);
+			Rebex.IO.SshDataBuffer publicBlob = new Rebex.IO.SshDataBuffer();
+			publicBlob.WriteString("");
+			publicBlob.WriteMpint(parameters.P);
+			publicBlob.WriteMpint(parameters.Q);
+			publicBlob.WriteMpint(parameters.G);
+			publicBlob.WriteMpint(parameters.Y);
+			return new OpenSshKeyBlobPair(publicBlob.ToArray(), privateBlob.ToArray());
 		}
 	}
-	internal class GW : QW
+	internal class Ed25519KeyBlob : IOpenSshKeyBlobType
 	{
-		public const int D = 32;
+		public const int PublicKeyLength = 32;
 
-		public const int C = 64;
+		public const int PrivateKeyLength = 64;
 
-		public GW()
+		public Ed25519KeyBlob()
 		{
 		}
 
-		public Rebex.Security.Cryptography.Pkcs.SW O(Rebex.IO.ZK reader, string curveName)
+		public Rebex.Security.Cryptography.Pkcs.PrivateKeyInfoNode ReadPrivateKey(Rebex.IO.SshDataBuffer reader, string curveName)
 		{
-			byte[] publicKey = reader.IC();
-			if (publicKey.Length != 32)
+			byte[] publicKey = reader.ReadBinaryString();
+			if (publicKey.Length != PublicKeyLength)
 			{
 				throw new ArgumentException();
 			}
-			byte[] privateKey = reader.IC();
-			if (privateKey.Length != 64)
+			byte[] privateKey = reader.ReadBinaryString();
+			if (privateKey.Length != PrivateKeyLength)
 			{
 				throw new ArgumentException();
 			}
             else
             {
                 ObjectIdentifier ed25519Oid = new ObjectIdentifier("1.3.6.1.4.1.11591.15.1");
-                return EW.V(privateKey, ed25519Oid);
+                return OpenSshPkcs8Key.Create(privateKey, ed25519Oid);
             }
                 
 		}
 
-		public LW A(Rebex.Security.Cryptography.Pkcs.PrivateKeyInfo keyInfo)
+		public OpenSshKeyBlobPair WriteKey(Rebex.Security.Cryptography.Pkcs.PrivateKeyInfo keyInfo)
 		{
 			byte[] publicKey = keyInfo.GetPublicKey().GetPublicKey();
-			Rebex.IO.ZK privateBlob = new Rebex.IO.ZK();
-			privateBlob.GC(publicKey);
-			privateBlob.GC(keyInfo.GetPrivateKey());
-			Rebex.IO.ZK publicBlob = new Rebex.IO.ZK();
-			publicBlob.RC("ssh-ed25519");
-			publicBlob.GC(publicKey);
-			return new LW(publicBlob.Q(), privateBlob.Q());
+			Rebex.IO.SshDataBuffer privateBlob = new Rebex.IO.SshDataBuffer();
+			privateBlob.WriteString(publicKey);
+			privateBlob.WriteString(keyInfo.GetPrivateKey());
+			Rebex.IO.SshDataBuffer publicBlob = new Rebex.IO.SshDataBuffer();
+			publicBlob.WriteString("ssh-ed25519");
+			publicBlob.WriteString(publicKey);
+			return new OpenSshKeyBlobPair(publicBlob.ToArray(), privateBlob.ToArray());
 		}
 	}
-	internal struct LW
+	internal struct OpenSshKeyBlobPair
 	{
-		public byte[] D;
+		public byte[] PublicBlob;
 
-		public byte[] C;
+		public byte[] PrivateBlob;
 
-		public LW(byte[] publicBlob, byte[] privateBlob)
+		public OpenSshKeyBlobPair(byte[] publicBlob, byte[] privateBlob)
 		{
-			this.D = publicBlob;
-			this.C = privateBlob;
+			this.PublicBlob = publicBlob;
+			this.PrivateBlob = privateBlob;
 		}
 	}
-	internal class NW : QW
+	internal class RsaKeyBlob : IOpenSshKeyBlobType
 	{
-		public NW()
+		public RsaKeyBlob()
 		{
 		}
 
-		public Rebex.Security.Cryptography.Pkcs.SW O(Rebex.IO.ZK reader, string curveName)
+		public Rebex.Security.Cryptography.Pkcs.PrivateKeyInfoNode ReadPrivateKey(Rebex.IO.SshDataBuffer reader, string curveName)
 		{
-			byte[] modulus = reader.DW();
-			byte[] exponent = reader.DW();
-			byte[] d = reader.DW();
-			byte[] inverseQ = reader.DW();
-			byte[] p = reader.DW();
-			byte[] q = reader.DW();
+			byte[] modulus = reader.ReadMpint();
+			byte[] exponent = reader.ReadMpint();
+			byte[] d = reader.ReadMpint();
+			byte[] inverseQ = reader.ReadMpint();
+			byte[] p = reader.ReadMpint();
+			byte[] q = reader.ReadMpint();
 			RSAParameters parameters = new RSAParameters()
 			{
 				Modulus = modulus,
@@ -155,22 +155,22 @@ namespace Rebex.Security.Cryptography.OpenSshFileBlob
 				P = p,
 				Q = q
 			};
-			Rebex.Security.Cryptography.Pkcs.XJ rsaKey = new Rebex.Security.Cryptography.Pkcs.XJ(parameters);
-			byte[] keyValue = Rebex.Security.Cryptography.Pkcs.PO.M(rsaKey);
-			return EW.V(keyValue, new ObjectIdentifier("1.2.840.113549.1.1.1"));
+			Rebex.Security.Cryptography.Pkcs.RsaPrivateKey rsaKey = new Rebex.Security.Cryptography.Pkcs.RsaPrivateKey(parameters);
+			byte[] keyValue = Rebex.Security.Cryptography.Pkcs.DerEncoder.Encode(rsaKey);
+			return OpenSshPkcs8Key.Create(keyValue, new ObjectIdentifier("1.2.840.113549.1.1.1"));
 		}
 
-		public LW A(Rebex.Security.Cryptography.Pkcs.PrivateKeyInfo keyInfo)
+		public OpenSshKeyBlobPair WriteKey(Rebex.Security.Cryptography.Pkcs.PrivateKeyInfo keyInfo)
 		{
 			RSAParameters rsaParameters = keyInfo.GetRSAParameters();
-			Rebex.IO.ZK privateBlob = new Rebex.IO.ZK();
-			privateBlob.LC(rsaParameters.Modulus);
-			privateBlob.LC(rsaParameters.Exponent);
-			privateBlob.LC(rsaParameters.D);
-			privateBlob.LC(rsaParameters.InverseQ);
-			privateBlob.LC(rsaParameters.P);
-			privateBlob.LC(rsaParameters.Q);
-			return new LW(keyInfo.GetPublicKey().GetPublicKey(), privateBlob.Q());
+			Rebex.IO.SshDataBuffer privateBlob = new Rebex.IO.SshDataBuffer();
+			privateBlob.WriteMpint(rsaParameters.Modulus);
+			privateBlob.WriteMpint(rsaParameters.Exponent);
+			privateBlob.WriteMpint(rsaParameters.D);
+			privateBlob.WriteMpint(rsaParameters.InverseQ);
+			privateBlob.WriteMpint(rsaParameters.P);
+			privateBlob.WriteMpint(rsaParameters.Q);
+			return new OpenSshKeyBlobPair(keyInfo.GetPublicKey().GetPublicKey(), privateBlob.ToArray());
 		}
 	}
 }

@@ -9,10 +9,10 @@ namespace Rebex.Security.Cryptography.Pkcs
 	/// SEQUENCE { algorithm OBJECT IDENTIFIER, parameters ANY DEFINED BY algorithm OPTIONAL }.
 	/// </summary>
 	[ComVisible(false)]
-	public class AlgorithmIdentifier : WW
+	public class AlgorithmIdentifier : IAsn1Node
 	{
-		private YR _algorithm;
-		private EO _parameters;
+		private OBJECT_IDENTIFIER _algorithm;
+		private EncodedValue _parameters;
 
 		internal AlgorithmIdentifier()
 		{
@@ -23,14 +23,14 @@ namespace Rebex.Security.Cryptography.Pkcs
 		/// </summary>
 		public AlgorithmIdentifier(ObjectIdentifier oid, byte[] parameters)
 		{
-			_algorithm = new YR(oid);
+			_algorithm = new OBJECT_IDENTIFIER(oid);
 			if (parameters != null)
-				_parameters = new EO(parameters);
+				_parameters = new EncodedValue(parameters);
 		}
 
 		public ObjectIdentifier Oid
 		{
-			get { return _algorithm.XV; }
+			get { return _algorithm.Oid; }
 		}
 
 		/// <summary>
@@ -38,7 +38,7 @@ namespace Rebex.Security.Cryptography.Pkcs
 		/// </summary>
 		internal byte[] GetParameters()
 		{
-			return _parameters == null ? null : _parameters.R;
+			return _parameters == null ? null : _parameters.Encoded;
 		}
 
 		/// <summary>
@@ -66,7 +66,7 @@ namespace Rebex.Security.Cryptography.Pkcs
 			}
 			if (_parameters == null)
 				throw new CryptographicException("Encryption algorithm identifier does not contain an IV.");
-			return new SymmetricKeyAlgorithm(id, OCTET_STRING.Decode(_parameters.R).R);
+			return new SymmetricKeyAlgorithm(id, OCTET_STRING.Decode(_parameters.Encoded).Contents);
 		}
 
 		/// <summary>
@@ -79,18 +79,18 @@ namespace Rebex.Security.Cryptography.Pkcs
 			{
 				switch (hashAlgorithm)
 				{
-					case SignatureHashAlgorithm.MD5: oid = YR.MA; break;
-					case SignatureHashAlgorithm.SHA1: oid = YR.DT; break;
-					case SignatureHashAlgorithm.SHA256: oid = YR.CT; break;
-					case SignatureHashAlgorithm.SHA384: oid = YR.WT; break;
-					case SignatureHashAlgorithm.SHA512: oid = YR.YT; break;
+					case SignatureHashAlgorithm.MD5: oid = OBJECT_IDENTIFIER.MA; break;
+					case SignatureHashAlgorithm.SHA1: oid = OBJECT_IDENTIFIER.DT; break;
+					case SignatureHashAlgorithm.SHA256: oid = OBJECT_IDENTIFIER.CT; break;
+					case SignatureHashAlgorithm.SHA384: oid = OBJECT_IDENTIFIER.WT; break;
+					case SignatureHashAlgorithm.SHA512: oid = OBJECT_IDENTIFIER.YT; break;
 				}
 				if (oid != null)
-					return new AlgorithmIdentifier(new ObjectIdentifier(oid), PO.M(new NULL()));
+					return new AlgorithmIdentifier(new ObjectIdentifier(oid), DerEncoder.Encode(new NULL()));
 			}
 			else if (keyAlgorithm == KeyAlgorithm.DSA && hashAlgorithm == SignatureHashAlgorithm.SHA1)
 			{
-				return new AlgorithmIdentifier(new ObjectIdentifier(YR.TT), null);
+				return new AlgorithmIdentifier(new ObjectIdentifier(OBJECT_IDENTIFIER.TT), null);
 			}
 			throw new CryptographicException("Unsupported signature algorithm.");
 		}
@@ -103,14 +103,14 @@ namespace Rebex.Security.Cryptography.Pkcs
 			string oid;
 			switch (hashAlgorithm)
 			{
-				case SignatureHashAlgorithm.MD5: oid = YR.JT; break;
-				case SignatureHashAlgorithm.SHA1: oid = YR.RT; break;
-				case SignatureHashAlgorithm.SHA256: oid = YR.QT; break;
-				case SignatureHashAlgorithm.SHA384: oid = YR.KT; break;
-				case SignatureHashAlgorithm.SHA512: oid = YR.UT; break;
+				case SignatureHashAlgorithm.MD5: oid = OBJECT_IDENTIFIER.JT; break;
+				case SignatureHashAlgorithm.SHA1: oid = OBJECT_IDENTIFIER.RT; break;
+				case SignatureHashAlgorithm.SHA256: oid = OBJECT_IDENTIFIER.QT; break;
+				case SignatureHashAlgorithm.SHA384: oid = OBJECT_IDENTIFIER.KT; break;
+				case SignatureHashAlgorithm.SHA512: oid = OBJECT_IDENTIFIER.UT; break;
 				default: return null;
 			}
-			return new AlgorithmIdentifier(new ObjectIdentifier(oid), PO.M(new NULL()));
+			return new AlgorithmIdentifier(new ObjectIdentifier(oid), DerEncoder.Encode(new NULL()));
 		}
 
 		/// <summary>
@@ -120,16 +120,16 @@ namespace Rebex.Security.Cryptography.Pkcs
 		{
 			switch (Oid.Value)
 			{
-				case YR.JT: case YR.MA: return SignatureHashAlgorithm.MD5;
-				case YR.RT: case YR.DT: case YR.TT: return SignatureHashAlgorithm.SHA1;
-				case YR.QT: case YR.CT: return SignatureHashAlgorithm.SHA256;
-				case YR.KT: case YR.WT: return SignatureHashAlgorithm.SHA384;
-				case YR.UT: case YR.YT: return SignatureHashAlgorithm.SHA512;
+				case OBJECT_IDENTIFIER.JT: case OBJECT_IDENTIFIER.MA: return SignatureHashAlgorithm.MD5;
+				case OBJECT_IDENTIFIER.RT: case OBJECT_IDENTIFIER.DT: case OBJECT_IDENTIFIER.TT: return SignatureHashAlgorithm.SHA1;
+				case OBJECT_IDENTIFIER.QT: case OBJECT_IDENTIFIER.CT: return SignatureHashAlgorithm.SHA256;
+				case OBJECT_IDENTIFIER.KT: case OBJECT_IDENTIFIER.WT: return SignatureHashAlgorithm.SHA384;
+				case OBJECT_IDENTIFIER.UT: case OBJECT_IDENTIFIER.YT: return SignatureHashAlgorithm.SHA512;
 				default: return SignatureHashAlgorithm.Unsupported;
 			}
 		}
 
-		internal HashingAlgorithmId MN()
+		internal HashingAlgorithmId GetHashingAlgorithmId()
 		{
 			switch (GetHashAlgorithmType())
 			{
@@ -147,41 +147,41 @@ namespace Rebex.Security.Cryptography.Pkcs
 		/// </summary>
 		internal HashingAlgorithm GetHashingAlgorithm()
 		{
-			return GetHashAlgorithmType() == SignatureHashAlgorithm.Unsupported ? null : new HashingAlgorithm(MN());
+			return GetHashAlgorithmType() == SignatureHashAlgorithm.Unsupported ? null : new HashingAlgorithm(GetHashingAlgorithmId());
 		}
 
-		void WW.UK(Asn1Type type, bool isConstructed, int length)
+		void IAsn1Node.LoadHeader(Asn1Type type, bool isConstructed, int length)
 		{
-			HO.IT(Asn1Type.Sequence, type, isConstructed);
+			BerDecoder.CheckType(Asn1Type.Sequence, type, isConstructed);
 		}
 
-		WW WW.GK(Asn1Type type, bool isConstructed, int index)
+		IAsn1Node IAsn1Node.GetChild(Asn1Type type, bool isConstructed, int index)
 		{
 			switch (index)
 			{
 				case 0:
-					_algorithm = new YR();
+					_algorithm = new OBJECT_IDENTIFIER();
 					return _algorithm;
 				case 1:
-					_parameters = new EO();
+					_parameters = new EncodedValue();
 					return _parameters;
 			}
 			return null;
 		}
 
-		void WW.LK(byte[] buffer, int offset, int count)
+		void IAsn1Node.LoadContents(byte[] buffer, int offset, int count)
 		{
 		}
 
-		void WW.NK()
+		void IAsn1Node.EndLoading()
 		{
 			if (_algorithm == null)
 				throw new CryptographicException("Algorithm identifier does not contain an identifier.");
 		}
 
-		void WW.EK(PO encoder)
+		void IAsn1Node.EncodeTo(DerEncoder encoder)
 		{
-			encoder.U(new WW[] { _algorithm, _parameters });
+			encoder.WriteSequence(new IAsn1Node[] { _algorithm, _parameters });
 		}
 	}
 }

@@ -3,7 +3,7 @@ namespace Rebex.Security.Cryptography.Pkcs
 	/// <summary>
 	/// Represents a collection of <see cref="AlgorithmIdentifier"/> objects.
 	/// </summary>
-	internal class AlgorithmIdentifierCollection : CryptographicCollection, WW
+	internal class AlgorithmIdentifierCollection : CryptographicCollection, IAsn1Node
 	{
 		/// <summary>
 		/// Initializes a new instance of the <see cref="AlgorithmIdentifierCollection"/> class.
@@ -17,7 +17,7 @@ namespace Rebex.Security.Cryptography.Pkcs
 		/// instance, whatever the type, tag or index. So every child requested grows the collection
 		/// by one.
 		/// </summary>
-		WW WW.GK(Asn1Type type, bool explicitTag, int index)
+		IAsn1Node IAsn1Node.GetChild(Asn1Type type, bool explicitTag, int index)
 		{
 			var node = new AlgorithmIdentifier();
 			Add(node);
@@ -41,7 +41,7 @@ namespace Rebex.Security.Cryptography.Pkcs
 		/// <param name="node">The node.</param>
 		public void Add(AlgorithmIdentifier node)
 		{
-			base.ZL(node);
+			base.AddItem(node);
 		}
 
 		/// <summary>
@@ -50,7 +50,7 @@ namespace Rebex.Security.Cryptography.Pkcs
 		/// <param name="index">The node index.</param>
 		public void RemoveAt(int index)
 		{
-			PL(index);
+			RemoveItemAt(index);
 		}
 	}
 }

@@ -7,7 +7,7 @@ namespace Rebex.Security.Cryptography.Pkcs
     /// <summary>
     /// ASN.1 BIT STRING primitive.
     /// </summary>
-    internal class BIT_STRING : WW
+    internal class BIT_STRING : IAsn1Node
     {
         /// <summary>
         /// These bytes exclude the leading unused-bits byte of the encoded form. Write adds that
@@ -47,25 +47,25 @@ namespace Rebex.Security.Cryptography.Pkcs
         }
 
 
-        public virtual void UK(Asn1Type typeTag, bool constructed, int contentsLength)
+        public virtual void LoadHeader(Asn1Type typeTag, bool constructed, int contentsLength)
         {
             m_Stream = new MemoryStream();
 
             // A constructed bit string gets a helper that collects its segments.
-            // GK returns that helper, or null if no constructed header created
+            // GetChild returns that helper, or null if no constructed header created
             // it.
             if (constructed)
                 m_Contenter = new ContentsNode(this);
         }
 
 
-        public virtual WW GK(Asn1Type typeTag, bool constructed, int contentsLength)
+        public virtual IAsn1Node GetChild(Asn1Type typeTag, bool constructed, int contentsLength)
         {
             return m_Contenter;
         }
 
 
-        public virtual void LK(byte[] data, int offset, int count)
+        public virtual void LoadContents(byte[] data, int offset, int count)
         {
             if(count > 0)
             {
@@ -82,7 +82,7 @@ namespace Rebex.Security.Cryptography.Pkcs
         }
 
 
-        public virtual void NK()
+        public virtual void EndLoading()
         {
             m_Contents = m_Stream.ToArray();
             m_Stream = null;
@@ -116,24 +116,24 @@ namespace Rebex.Security.Cryptography.Pkcs
         }
 
 
-        protected virtual void InternalWrite(PO encoder, byte unusedBits)
+        protected virtual void InternalWrite(DerEncoder encoder, byte unusedBits)
         {
         }
 
 
-        void WW.EK(PO encoder)
+        void IAsn1Node.EncodeTo(DerEncoder encoder)
         {
             byte[] cont = new byte[m_Contents.Length + 1];
             // The cast keeps only the low 8 bits of m_UnusedBits.
             cont[0] = (byte)m_UnusedBits;
             m_Contents.CopyTo(cont, 1);
-            encoder.B(Asn1Type.BitString, cont);
+            encoder.WritePrimitive(Asn1Type.BitString, cont);
         }
 
 
         public byte[] GetEncoded()
         {
-            return PO.M(this);
+            return DerEncoder.Encode(this);
         }
 
 
@@ -163,7 +163,7 @@ namespace Rebex.Security.Cryptography.Pkcs
         }
 
 
-        private class ContentsNode : WW
+        private class ContentsNode : IAsn1Node
         {
             private readonly BIT_STRING m_Parent;
             private MemoryStream m_Stream;
@@ -174,7 +174,7 @@ namespace Rebex.Security.Cryptography.Pkcs
             }
 
 
-            public void UK(Asn1Type typeTag, bool constructed, int contentsLength)
+            public void LoadHeader(Asn1Type typeTag, bool constructed, int contentsLength)
             {
                 // this constructed string already set the value of UnusedBits ...
                 if (m_Parent.UnusedBits != 0)
@@ -184,20 +184,20 @@ namespace Rebex.Security.Cryptography.Pkcs
             }
 
 
-            public WW GK(Asn1Type typeTag, bool constructed, int contentsLength)
+            public IAsn1Node GetChild(Asn1Type typeTag, bool constructed, int contentsLength)
             {
                 // Only one level of nesting is accepted.
                 throw new CryptographicException("Constructed node encountered within constructed primitive node.");
             }
 
 
-            public void LK(byte[] data, int offset, int count)
+            public void LoadContents(byte[] data, int offset, int count)
             {
                 m_Stream.Write(data, offset, count);
             }
 
 
-            public void NK()
+            public void EndLoading()
             {
                 // A segment must at least carry its unused-bits byte.
                 if (m_Stream.Length == 0)
@@ -208,13 +208,13 @@ namespace Rebex.Security.Cryptography.Pkcs
                 byte[] data = m_Stream.GetBuffer();
 
                 m_Parent.UnusedBits = data[0];
-                m_Parent.LK(data, 0, (int)m_Stream.Length);
+                m_Parent.LoadContents(data, 0, (int)m_Stream.Length);
             }
 
             /// <summary>
             /// The helper only loads, so it writes nothing.
             /// </summary>
-            void WW.EK(PO encoder)
+            void IAsn1Node.EncodeTo(DerEncoder encoder)
             {
             }
         }

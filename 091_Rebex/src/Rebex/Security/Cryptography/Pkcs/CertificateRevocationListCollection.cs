@@ -5,7 +5,7 @@ namespace Rebex.Security.Cryptography.Pkcs
 {
 	/// <summary>Represents a collection of <see cref="T:Rebex.Security.Cryptography.Pkcs.CertificateRevocationList" /> objects.</summary>
 	[ComVisible(false)]
-	public class CertificateRevocationListCollection : CryptographicCollection, WW
+	public class CertificateRevocationListCollection : CryptographicCollection, IAsn1Node
 	{
 		/// <summary>
 		/// Unlike revoked entries, the lists are encoded as a SET.
@@ -18,7 +18,7 @@ namespace Rebex.Security.Cryptography.Pkcs
 		/// <param name="crl">The crl to add to the <see cref="T:Rebex.Security.Cryptography.Pkcs.CertificateRevocationListCollection" />.</param>
 		public void Add(CertificateRevocationList crl)
 		{
-			this.ZL(crl);
+			this.AddItem(crl);
 		}
 
 		/// <summary>Removes a certificate listed in a <see cref="T:Rebex.Security.Cryptography.Pkcs.CertificateRevocationList" /> from <see cref="T:Rebex.Security.Cryptography.Pkcs.CertificateRevocationListCollection" />.</summary>
@@ -29,22 +29,22 @@ namespace Rebex.Security.Cryptography.Pkcs
 			{
 				throw new ArgumentNullException("list");
 			}
-			this.HL(list);
+			this.RemoveItem(list);
 		}
 
 		/// <summary>Removes all crls from the collection.</summary>
 		public void Clear()
 		{
-			this.IL();
+			this.ClearItems();
 		}
 
 		/// <summary>
 		/// Each parsed element becomes a new list appended in parse order.
 		/// </summary>
-		WW WW.GK(Asn1Type type, bool constructed, int index)
+		IAsn1Node IAsn1Node.GetChild(Asn1Type type, bool constructed, int index)
 		{
-			WW ww = new CertificateRevocationList();
-			this.ZL(ww);
+			IAsn1Node ww = new CertificateRevocationList();
+			this.AddItem(ww);
 			return ww;
 		}
 
@@ -63,7 +63,7 @@ namespace Rebex.Security.Cryptography.Pkcs
 		/// New collection with the same entries in the same order; adding or removing in the copy
 		/// leaves this one unchanged.
 		/// </summary>
-		internal CertificateRevocationListCollection RU()
+		internal CertificateRevocationListCollection Copy()
 		{
 			CertificateRevocationListCollection copy = new CertificateRevocationListCollection();
 			for (int i = 0; i < this.Count; i++)
@@ -74,14 +74,14 @@ namespace Rebex.Security.Cryptography.Pkcs
 		}
 
 		/// <summary>
-		/// Runs after the whole set has been read, calling SL on each list in order.
+		/// Runs after the whole set has been read, calling LockProperties on each list in order.
 		/// </summary>
-		void WW.NK()
+		void IAsn1Node.EndLoading()
 		{
 			for (int i = 0; i < this.Count; i++)
 			{
 				CertificateRevocationList certificateRevocationList = this[i];
-				certificateRevocationList.SL();
+				certificateRevocationList.LockProperties();
 			}
 		}
 	}

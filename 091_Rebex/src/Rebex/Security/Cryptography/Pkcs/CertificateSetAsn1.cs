@@ -12,7 +12,7 @@ namespace Rebex.Security.Cryptography.Pkcs {
 	/// objects in CMS format. Such collection can be found for example in signed CMS messages.
 	/// </para>
 	/// </remarks>
-	internal class CertificateSetAsn1 : WW {
+	internal class CertificateSetAsn1 : IAsn1Node {
 		// a collection of X509 certificates
 		Rebex.Security.Certificates.CertificateCollection x509;
 
@@ -75,8 +75,8 @@ namespace Rebex.Security.Cryptography.Pkcs {
 		 *				crls          [1] SET OF CRLs OPTIONAL }
 		 */
 
-		void WW.UK (Asn1Type tag, bool constructed, int index) {
-			HO.IT (Asn1Type.Sequence, tag, constructed);
+		void IAsn1Node.LoadHeader (Asn1Type tag, bool constructed, int index) {
+			BerDecoder.CheckType (Asn1Type.Sequence, tag, constructed);
 		}
 
 
@@ -84,14 +84,14 @@ namespace Rebex.Security.Cryptography.Pkcs {
 		/// Only the two indexes below get a handler. Any other element yields null, so its content
 		/// is not stored in either collection.
 		/// </summary>
-		WW WW.GK (Asn1Type tag, bool constructed, int index) {
+		IAsn1Node IAsn1Node.GetChild (Asn1Type tag, bool constructed, int index) {
 			switch (index) {
 				case 65536:
-					return new GO (x509, 0, Asn1Type.Set);
+					return new ImplicitTaggedNode (x509, 0, Asn1Type.Set);
 					// no break needed - unreachable code
 
 				case 65537:
-					return new GO (crl, 1, Asn1Type.Set);
+					return new ImplicitTaggedNode (crl, 1, Asn1Type.Set);
 					// no break needed - unreachable code
 
 				default:
@@ -100,11 +100,11 @@ namespace Rebex.Security.Cryptography.Pkcs {
 		}
 
 
-		void WW.LK (byte[] data, int start, int length) {
+		void IAsn1Node.LoadContents (byte[] data, int start, int length) {
 		}
 
 
-		void WW.NK () {
+		void IAsn1Node.EndLoading () {
 		}
 
 
@@ -112,18 +112,18 @@ namespace Rebex.Security.Cryptography.Pkcs {
 		/// An empty collection is left out, since both fields are OPTIONAL. With both empty, an
 		/// empty SEQUENCE is still written.
 		/// </summary>
-		void WW.EK (PO encoder) {
+		void IAsn1Node.EncodeTo (DerEncoder encoder) {
 			ArrayList list = new ArrayList ();
 
 			// Certificates go in before CRLs so the elements keep the order of the structure: [0]
 			// first, then [1].
 			if (x509 != null && (x509.Count > 0))
-				list.Add (new GO (x509, 0, Asn1Type.Set));
+				list.Add (new ImplicitTaggedNode (x509, 0, Asn1Type.Set));
 
 			if (crl != null && (crl.Count > 0))
-				list.Add (new GO (crl, 1, Asn1Type.Set));
+				list.Add (new ImplicitTaggedNode (crl, 1, Asn1Type.Set));
 
-			encoder.L (Asn1Type.Sequence, list);
+			encoder.WriteConstructed (Asn1Type.Sequence, list);
 		}
 
 

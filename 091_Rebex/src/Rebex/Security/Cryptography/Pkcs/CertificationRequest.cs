@@ -12,10 +12,10 @@ namespace Rebex.Security.Cryptography.Pkcs
 	/// An object representing a request for a certificate.
 	/// </summary>
 	[System.Runtime.InteropServices.ComVisible(false)]
-	public class CertificationRequest : WW
+	public class CertificationRequest : IAsn1Node
 	{
 
-		private EO info;
+		private EncodedValue info;
 		private AlgorithmIdentifier signatureAlgorithm;
 		private BIT_STRING signature;
 		private CertificationRequestInfoData infoData;
@@ -60,7 +60,7 @@ namespace Rebex.Security.Cryptography.Pkcs
 			if (request[0] != 0x30)
 				request = ReadFromBase64(request);
 
-			HO.HT(this, request);
+			BerDecoder.Decode(this, request);
 		}
 
 		private static byte[] ReadFromBase64(byte[] data)
@@ -142,7 +142,7 @@ namespace Rebex.Security.Cryptography.Pkcs
 			HashingAlgorithm hashingAlgorithm = this.GetHashingAlgorithm(out signatureAlgorithm);
 			// The hash covers the exact encoded info bytes as received, not a re-encoding, so any
 			// change to them fails verification.
-			byte[] hash = hashingAlgorithm.ComputeHash(this.info.R);
+			byte[] hash = hashingAlgorithm.ComputeHash(this.info.Encoded);
 			using (AsymmetricKeyAlgorithm algorithm = new AsymmetricKeyAlgorithm())
 			{
 				algorithm.ImportKey(this.infoData.publicKey);
@@ -247,7 +247,7 @@ namespace Rebex.Security.Cryptography.Pkcs
 			{
 				// add X509 extensions attribute to the request
 
-				attributes = PO.M(this.certificateExtensions);
+				attributes = DerEncoder.Encode(this.certificateExtensions);
 				byte[][] items = new byte[][] { attributes };
 				// This OID is the PKCS#9 extensionRequest attribute.
 				AttributeNode extensionsAttribute = new AttributeNode(new ObjectIdentifier("1.2.840.113549.1.9.14"), items);
@@ -261,8 +261,8 @@ namespace Rebex.Security.Cryptography.Pkcs
 
 			// The info is encoded once and the same bytes are both stored and hashed, so Encode
 			// later emits exactly what was signed.
-			byte[] infoData = PO.M(this.infoData);
-			info = new EO(
+			byte[] infoData = DerEncoder.Encode(this.infoData);
+			info = new EncodedValue(
 				infoData
 				);
 
@@ -346,7 +346,7 @@ namespace Rebex.Security.Cryptography.Pkcs
 			// does the entry contain something interesting?
 
 			AttributeTypeCollection dc = new AttributeTypeCollection();
-			HO.HT(dc, ext.Value);
+			BerDecoder.Decode(dc, ext.Value);
 			ArrayList names = new ArrayList();
 			foreach (string name in dc.ToStringArray(AttributeType.DnsName))
 			{
@@ -391,24 +391,24 @@ namespace Rebex.Security.Cryptography.Pkcs
 			if (this.signature == null)
 				throw new InvalidOperationException("The request has not been signed yet.");
 
-			return PO.M(this);
+			return DerEncoder.Encode(this);
 		}
 
-		#region WW methods
+		#region IAsn1Node methods
 
-		void WW.UK(Asn1Type nodeType, bool constructed, int context)
+		void IAsn1Node.LoadHeader(Asn1Type nodeType, bool constructed, int context)
 		{
-			HO.IT(Asn1Type.Sequence, nodeType, constructed);
+			BerDecoder.CheckType(Asn1Type.Sequence, nodeType, constructed);
 		}
 
-		WW WW.GK(Asn1Type nodeType, bool constructed, int context)
+		IAsn1Node IAsn1Node.GetChild(Asn1Type nodeType, bool constructed, int context)
 		{
 			// Context is the position of the element within the outer SEQUENCE: info, algorithm,
 			// signature.
 			switch (context)
 			{
 				case 0:
-					this.info = new EO();
+					this.info = new EncodedValue();
 					return this.info;
 				case 1:
 					this.signatureAlgorithm = new AlgorithmIdentifier();
@@ -421,11 +421,11 @@ namespace Rebex.Security.Cryptography.Pkcs
 			}
 		}
 
-		void WW.LK(byte[] data, int offset, int length)
+		void IAsn1Node.LoadContents(byte[] data, int offset, int length)
 		{
 		}
 
-		void WW.NK()
+		void IAsn1Node.EndLoading()
 		{
 			// All three top-level elements are required; a shorter sequence is rejected here.
 			if (this.info == null)
@@ -440,7 +440,7 @@ namespace Rebex.Security.Cryptography.Pkcs
 			this.infoData = new CertificationRequestInfoData();
 			// The info bytes are kept as received in this.info for hashing and parsed separately
 			// here.
-			HO.HT(this.infoData, this.info.R);
+			BerDecoder.Decode(this.infoData, this.info.Encoded);
 
 			// Subject keeps the simplified form while Validate compares against the parsed,
 			// unsimplified subject.
@@ -464,9 +464,9 @@ namespace Rebex.Security.Cryptography.Pkcs
 			}
 		}
 
-		void WW.EK(PO writer)
+		void IAsn1Node.EncodeTo(DerEncoder writer)
 		{
-			writer.U(new WW[] { this.info, this.signatureAlgorithm, this.signature });
+			writer.WriteSequence(new IAsn1Node[] { this.info, this.signatureAlgorithm, this.signature });
 		}
 		#endregion
 	}

@@ -8,7 +8,7 @@ namespace Rebex.Security.Cryptography.Pkcs
 	/// Object that represents an octet string in the parsed tree.
 	/// </summary>
 	[Serializable]
-	internal class ChunkedOctetStringNode : DataNodeBase, WW
+	internal class ChunkedOctetStringNode : DataNodeBase, IAsn1Node
 	{
 		SmartMemoryStream _content;
 
@@ -52,26 +52,26 @@ namespace Rebex.Security.Cryptography.Pkcs
 		}
 
 		/// <inheritdoc />
-		public override void UK(Asn1Type type, bool isConstructed, int sizeOrIndeterminate)
+		public override void LoadHeader(Asn1Type type, bool isConstructed, int sizeOrIndeterminate)
 		{
 			// throws exception if given parameters differ from what OctetString represents.
-			HO.IT(Asn1Type.OctetString, type, isConstructed);
-			// Parsing starts from an empty stream, so any previous content is dropped before LK
+			BerDecoder.CheckType(Asn1Type.OctetString, type, isConstructed);
+			// Parsing starts from an empty stream, so any previous content is dropped before LoadContents
 			// appends segments.
 			_content = new SmartMemoryStream();
 
-			base.UK(type, isConstructed, sizeOrIndeterminate);
+			base.LoadHeader(type, isConstructed, sizeOrIndeterminate);
 		}
 
 		/// <inheritdoc />
-		public override void LK(byte[] buffer, int offset, int count)
+		public override void LoadContents(byte[] buffer, int offset, int count)
 		{
 			// no backup required - buffer content will not be touched.
 			_content.Write(buffer, offset, count);
 		}
 
 		/// <inheritdoc />
-		public override void NK()
+		public override void EndLoading()
 		{
 		}
 
@@ -79,9 +79,9 @@ namespace Rebex.Security.Cryptography.Pkcs
 		public override int Length => (int)_content.Length;
 
 		/// <inheritdoc />
-		public override void EK(PO encoder)
+		public override void EncodeTo(DerEncoder encoder)
 		{
-			encoder.B(Type, _content);
+			encoder.WritePrimitive(Type, _content);
 		}
 
 		/// <summary>
@@ -106,7 +106,7 @@ namespace Rebex.Security.Cryptography.Pkcs
 		/// </summary>
 		internal void ForEachChunk(Action<byte[], int> action) => _content.ReadAllChunks(action);
 
-		internal C AsByteSource() { return _content; }
+		internal IByteReadable AsByteSource() { return _content; }
 
 		/// <summary>
 		/// The range covers the length at the time of the call.

@@ -120,7 +120,7 @@ namespace Rebex.Security.Cryptography.Pkcs
 			content.CopyTo(output);
 		}
 
-		internal C GetChunks()
+		internal IByteReadable GetChunks()
 		{
 			// Each accessor that hands out the underlying content clears the cache, because the
 			// caller may change or consume the content and the cached copy would go stale.

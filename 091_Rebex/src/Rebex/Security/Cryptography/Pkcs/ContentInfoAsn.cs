@@ -9,9 +9,9 @@ namespace Rebex.Security.Cryptography.Pkcs
 	/// Represents the content info defined by the
 	/// RSA Cryptographic Message Standard (CMS / PKCS#7).
 	/// </summary>
-	class ContentInfoAsn : WW
+	class ContentInfoAsn : IAsn1Node
 	{
-		private YR contentType;
+		private OBJECT_IDENTIFIER contentType;
 		private ChunkedOctetStringNode content;
 
 		/// <summary>
@@ -33,11 +33,11 @@ namespace Rebex.Security.Cryptography.Pkcs
 			{
 				// With no content info given, the type defaults to PKCS#7 "data" and no content is
 				// written.
-				this.contentType = new YR("1.2.840.113549.1.7.1");
+				this.contentType = new OBJECT_IDENTIFIER("1.2.840.113549.1.7.1");
 			}
 			else
 			{
-				this.contentType = new YR(info.ContentType);
+				this.contentType = new OBJECT_IDENTIFIER(info.ContentType);
 				// Compact mode writes only the type, leaving the content out as detached.
 				if (!compact)
 				{
@@ -49,7 +49,7 @@ namespace Rebex.Security.Cryptography.Pkcs
 		/// <summary>
 		/// Gets the type field of PKCS#7's ContentInfo structure.
 		/// </summary>
-		public YR ContentType
+		public OBJECT_IDENTIFIER ContentType
 		{
 			get { return this.contentType; }
 		}
@@ -88,33 +88,33 @@ namespace Rebex.Security.Cryptography.Pkcs
 			return result;
 		}
 
-		void WW.UK(Asn1Type nodeType, bool constructed, int context)
+		void IAsn1Node.LoadHeader(Asn1Type nodeType, bool constructed, int context)
 		{
-			HO.IT(Asn1Type.Sequence, nodeType, constructed);
+			BerDecoder.CheckType(Asn1Type.Sequence, nodeType, constructed);
 		}
 
-		WW WW.GK(Asn1Type nodeType, bool constructed, int context)
+		IAsn1Node IAsn1Node.GetChild(Asn1Type nodeType, bool constructed, int context)
 		{
 			switch (context)
 			{
 				case 0:
-					this.contentType = new YR();
+					this.contentType = new OBJECT_IDENTIFIER();
 					return this.contentType;
 				// 65536 appears to mark the first context-specific tag, [0], which wraps the
 				// content.
 				case 65536:
 					this.content = new ChunkedOctetStringNode();
-					return new LO(this.content, 0);
+					return new ExplicitTaggedNode(this.content, 0);
 			}
 
 			return null;
 		}
 
-		void WW.LK(byte[] data, int offset, int length)
+		void IAsn1Node.LoadContents(byte[] data, int offset, int length)
 		{
 		}
 
-		void WW.NK()
+		void IAsn1Node.EndLoading()
 		{
 			// The content is optional, but the type is required.
 			if (this.contentType == null)
@@ -122,21 +122,21 @@ namespace Rebex.Security.Cryptography.Pkcs
 				throw new CryptographicException("Content info does not contain a type.");
 			}
 		}
-		void WW.EK(PO writer)
+		void IAsn1Node.EncodeTo(DerEncoder writer)
 		{
 			if (this.content == null)
 			{
-				writer.U(new WW[] { this.contentType });
+				writer.WriteSequence(new IAsn1Node[] { this.contentType });
 				return;
 			}
-			writer.U(new WW[] { this.contentType, new LO(this.content, 0) });
+			writer.WriteSequence(new IAsn1Node[] { this.contentType, new ExplicitTaggedNode(this.content, 0) });
 		}
 	}
 
 	/// <summary>
 	/// Wrapper node for content
 	/// </summary>
-	class TieNode : WW
+	class TieNode : IAsn1Node
 	{
 		readonly ChunkedOctetStringNode content;
 
@@ -145,30 +145,30 @@ namespace Rebex.Security.Cryptography.Pkcs
 			this.content = content;
 		}
 
-		void WW.UK(Asn1Type nodeType, bool constructed, int context)
+		void IAsn1Node.LoadHeader(Asn1Type nodeType, bool constructed, int context)
 		{
 			// This node is only ever written, never decoded.
 			throw new System.NotSupportedException();
 		}
 
-		WW WW.GK(Asn1Type nodeType, bool constructed, int context)
+		IAsn1Node IAsn1Node.GetChild(Asn1Type nodeType, bool constructed, int context)
 		{
 			throw new System.NotSupportedException();
 		}
 
-		void WW.LK(byte[] data, int offset, int length)
+		void IAsn1Node.LoadContents(byte[] data, int offset, int length)
 		{
 			throw new System.NotSupportedException();
 		}
 
-		void WW.NK()
+		void IAsn1Node.EndLoading()
 		{
 			throw new System.NotSupportedException();
 		}
 
-		void WW.EK(PO writer)
+		void IAsn1Node.EncodeTo(DerEncoder writer)
 		{
-			writer.U(new WW[] { this.content });
+			writer.WriteSequence(new IAsn1Node[] { this.content });
 		}
 	}
 
@@ -178,9 +178,9 @@ namespace Rebex.Security.Cryptography.Pkcs
 	/// Represents the data of PKCS#7 EncryptedData structure
 	/// used for decoding and encoding to and from byte[].
 	/// </summary>
-	class EnvelopedDataStruct : WW
+	class EnvelopedDataStruct : IAsn1Node
 	{
-		private YR contentType;
+		private OBJECT_IDENTIFIER contentType;
 		private AlgorithmIdentifier encryptionAlgorithm;
 		private ChunkedOctetStringNode encryptedContent;
 
@@ -197,7 +197,7 @@ namespace Rebex.Security.Cryptography.Pkcs
 		public EnvelopedDataStruct(ContentInfo info, AlgorithmIdentifier identifier)
 		{
 			// The content node is shared with the ContentInfo, not copied.
-			contentType = new YR(info.ContentType);
+			contentType = new OBJECT_IDENTIFIER(info.ContentType);
 			this.encryptedContent = info.GetChunkedOctetStringNode();
 			this.encryptionAlgorithm = identifier;
 		}
@@ -220,7 +220,7 @@ namespace Rebex.Security.Cryptography.Pkcs
 		/// <summary>
 		/// Gets the PKCS#7's ContentInfo data Type field.
 		/// </summary>
-		public YR ContentType
+		public OBJECT_IDENTIFIER ContentType
 		{
 			get { return this.contentType; }
 		}
@@ -245,17 +245,17 @@ namespace Rebex.Security.Cryptography.Pkcs
 			return this.encryptedContent;
 		}
 
-		void WW.UK(Asn1Type nodeType, bool constructed, int context)
+		void IAsn1Node.LoadHeader(Asn1Type nodeType, bool constructed, int context)
 		{
-			HO.IT(Asn1Type.Sequence, nodeType, constructed);
+			BerDecoder.CheckType(Asn1Type.Sequence, nodeType, constructed);
 		}
 
-		WW WW.GK(Asn1Type nodeType, bool constructed, int context)
+		IAsn1Node IAsn1Node.GetChild(Asn1Type nodeType, bool constructed, int context)
 		{
 			switch (context)
 			{
 				case 0:
-					this.contentType = new YR();
+					this.contentType = new OBJECT_IDENTIFIER();
 					return this.contentType;
 				case 1:
 					this.encryptionAlgorithm = new AlgorithmIdentifier();
@@ -264,17 +264,17 @@ namespace Rebex.Security.Cryptography.Pkcs
 					this.encryptedContent = new ChunkedOctetStringNode();
 					// The decoder expects the [0] content to be an OCTET STRING, yet encoding
 					// writes it wrapped as a constructed node.
-					return new GO(this.encryptedContent, 0, Asn1Type.OctetString);
+					return new ImplicitTaggedNode(this.encryptedContent, 0, Asn1Type.OctetString);
 			}
 
 			return null;
 		}
 
-		void WW.LK(byte[] data, int offset, int length)
+		void IAsn1Node.LoadContents(byte[] data, int offset, int length)
 		{
 		}
 
-		void WW.NK()
+		void IAsn1Node.EndLoading()
 		{
 			if (this.contentType == null)
 			{
@@ -286,14 +286,14 @@ namespace Rebex.Security.Cryptography.Pkcs
 				throw new CryptographicException("Content info does not contain an encryption algorithm.");
 			}
 		}
-		void WW.EK(PO writer)
+		void IAsn1Node.EncodeTo(DerEncoder writer)
 		{
 			if (this.encryptedContent == null)
 			{
-				writer.U(new WW[] { this.contentType, this.encryptionAlgorithm });
+				writer.WriteSequence(new IAsn1Node[] { this.contentType, this.encryptionAlgorithm });
 				return;
 			}
-			writer.U(new WW[] { this.contentType, this.encryptionAlgorithm, new GO(new TieNode(this.encryptedContent), 0, Asn1Type.Sequence) });
+			writer.WriteSequence(new IAsn1Node[] { this.contentType, this.encryptionAlgorithm, new ImplicitTaggedNode(new TieNode(this.encryptedContent), 0, Asn1Type.Sequence) });
 		}
 
 		internal SymmetricKeyAlgorithm GetEncryptionAlgorithm()

@@ -7,20 +7,20 @@ namespace Rebex.Security.Cryptography.Pkcs
     /// A collection of <see cref="AttributeNode"/>s.
     /// </summary>
     [ComVisible(false)]
-    public class CryptographicAttributeCollection : CryptographicCollection, WW
+    public class CryptographicAttributeCollection : CryptographicCollection, IAsn1Node
     {
         internal CryptographicAttributeCollection()
             : base(Asn1Type.Set)
         {}
 
         /// <summary>
-        /// Each call creates a new AttributeNode, passes it to ZL and returns that
+        /// Each call creates a new AttributeNode, passes it to AddItem and returns that
         /// instance, ignoring type, tag and index.
         /// </summary>
-        WW WW.GK(Asn1Type type, bool explicitTag, int index)
+        IAsn1Node IAsn1Node.GetChild(Asn1Type type, bool explicitTag, int index)
         {
-            WW node = new AttributeNode();
-            ZL(node);
+            IAsn1Node node = new AttributeNode();
+            AddItem(node);
             return node;
         }
 
@@ -58,9 +58,9 @@ namespace Rebex.Security.Cryptography.Pkcs
         /// <param name="attribute">The <see cref="AttributeNode"/>.</param>
         public new void Add(AttributeNode attribute)
         {
-            // A null attribute is rejected here before it reaches ZL.
+            // A null attribute is rejected here before it reaches AddItem.
             if (attribute == null) throw new System.ArgumentNullException("attribute");
-            ZL(attribute);
+            AddItem(attribute);
         }
 
         /// <summary>
@@ -70,7 +70,7 @@ namespace Rebex.Security.Cryptography.Pkcs
         public new void Remove(AttributeNode attribute)
         {
             if (attribute == null) throw new System.ArgumentNullException("attribute");
-            base.HL(attribute);
+            base.RemoveItem(attribute);
         }
 
         /// <summary>
@@ -84,8 +84,8 @@ namespace Rebex.Security.Cryptography.Pkcs
             for (int i = 0; i < Count; i++)
             if (this[i].ObjectIdentifier.Value == oid)
             {
-                PL(i);
-                // Stepping i back means the same position is tested again after PL, so the loop
+                RemoveItemAt(i);
+                // Stepping i back means the same position is tested again after RemoveItemAt, so the loop
                 // examines whatever now sits at index i.
                 i--;
             }

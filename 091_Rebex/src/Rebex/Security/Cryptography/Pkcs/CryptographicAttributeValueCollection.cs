@@ -4,10 +4,10 @@ using System.Runtime.InteropServices;
 namespace Rebex.Security.Cryptography.Pkcs
 {
     /// <summary>
-    /// A collection of <see cref="EO"/>es.
+    /// A collection of <see cref="EncodedValue"/>es.
     /// </summary>
     [ComVisible(false)]
-    public class CryptographicAttributeValueCollection : CryptographicCollection, WW
+    public class CryptographicAttributeValueCollection : CryptographicCollection, IAsn1Node
     {
         /// <summary>
         /// Internal constructor, so only code in this assembly creates instances.
@@ -17,25 +17,25 @@ namespace Rebex.Security.Cryptography.Pkcs
         {}
 
         /// <summary>
-        /// Each call creates a new EO, passes it to ZL and returns that same instance, ignoring
+        /// Each call creates a new EncodedValue, passes it to AddItem and returns that same instance, ignoring
         /// type, tag and index.
         /// </summary>
-        WW WW.GK(Asn1Type type, bool explicitTag, int index)
+        IAsn1Node IAsn1Node.GetChild(Asn1Type type, bool explicitTag, int index)
         {
-            WW node = new EO();
-            base.ZL(node);
+            IAsn1Node node = new EncodedValue();
+            base.AddItem(node);
             return node;
         }
 
         /// <summary>
-        /// Gets the <see cref="EO"/> at the specified index.
+        /// Gets the <see cref="EncodedValue"/> at the specified index.
         /// </summary>
-        /// <value>The <see cref="EO"/>.</value>
+        /// <value>The <see cref="EncodedValue"/>.</value>
         public byte[] this[int index]
         {
-            // Returns the R of the element rather than the EO itself. The cast throws if the
-            // element at index is not an EO.
-            get { return ((EO)base[index]).R; }
+            // Returns the Encoded of the element rather than the EncodedValue itself. The cast throws if the
+            // element at index is not an EncodedValue.
+            get { return ((EncodedValue)base[index]).Encoded; }
         }
 
         /// <summary>
@@ -45,7 +45,7 @@ namespace Rebex.Security.Cryptography.Pkcs
         /// <param name="index">The zero-based index in the destination array at which copying begins.</param>
         public new void CopyTo(byte[][] array, int index)
         {
-            // the elements are EO nodes: their encodings are copied
+            // the elements are EncodedValue nodes: their encodings are copied
             for (int i = 0; i < Count; i++)
                 array[index + i] = this[i];
         }

@@ -5,10 +5,10 @@ using System.Runtime.InteropServices;
 namespace Rebex.Security.Cryptography.Pkcs
 {
 	/// <summary>
-	/// A SEQUENCE OF or SET OF ASN.1 nodes. Derived collections create their elements in WW.GK.
+	/// A SEQUENCE OF or SET OF ASN.1 nodes. Derived collections create their elements in IAsn1Node.GetChild.
 	/// </summary>
 	[ComVisible(false)]
-	public abstract class CryptographicCollection : WW
+	public abstract class CryptographicCollection : IAsn1Node
 	{
 		private readonly Asn1Type _type;
 		private readonly ArrayList _items = new ArrayList();
@@ -30,25 +30,25 @@ namespace Rebex.Security.Cryptography.Pkcs
 			set { CheckWritable(); _items[index] = value; }
 		}
 
-		internal void ZL(WW node)
+		internal void AddItem(IAsn1Node node)
 		{
 			CheckWritable();
 			_items.Add(node);
 		}
 
-		internal void HL(WW node)
+		internal void RemoveItem(IAsn1Node node)
 		{
 			CheckWritable();
 			_items.Remove(node);
 		}
 
-		internal void PL(int index)
+		internal void RemoveItemAt(int index)
 		{
 			CheckWritable();
 			_items.RemoveAt(index);
 		}
 
-		internal void IL()
+		internal void ClearItems()
 		{
 			CheckWritable();
 			_items.Clear();
@@ -79,31 +79,31 @@ namespace Rebex.Security.Cryptography.Pkcs
 			_items.CopyTo(array, index);
 		}
 
-		void WW.UK(Asn1Type type, bool isConstructed, int length)
+		void IAsn1Node.LoadHeader(Asn1Type type, bool isConstructed, int length)
 		{
-			HO.IT(_type, type, isConstructed);
+			BerDecoder.CheckType(_type, type, isConstructed);
 			_items.Clear();
 		}
 
 		/// <summary>
 		/// Elements of a collection that does not say what they are skipped.
 		/// </summary>
-		WW WW.GK(Asn1Type type, bool isConstructed, int index)
+		IAsn1Node IAsn1Node.GetChild(Asn1Type type, bool isConstructed, int index)
 		{
 			return null;
 		}
 
-		void WW.LK(byte[] buffer, int offset, int count)
+		void IAsn1Node.LoadContents(byte[] buffer, int offset, int count)
 		{
 		}
 
-		void WW.NK()
+		void IAsn1Node.EndLoading()
 		{
 		}
 
-		void WW.EK(PO encoder)
+		void IAsn1Node.EncodeTo(DerEncoder encoder)
 		{
-			encoder.L(_type, _items);
+			encoder.WriteConstructed(_type, _items);
 		}
 	}
 }

@@ -7,16 +7,16 @@ namespace Rebex.Security.Cryptography.Pkcs
 	/// Object that represents any ASN.1 node in the parsed tree.
 	/// </summary>
 	[Serializable]
-	internal abstract class DataNodeBase : WW
+	internal abstract class DataNodeBase : IAsn1Node
 	{
 		/// <summary>
-		/// Set by the constructor, then overwritten by UK with the type actually parsed.
+		/// Set by the constructor, then overwritten by LoadHeader with the type actually parsed.
 		/// </summary>
 		Asn1Type _type;
 
 		/// <summary>
-		/// Not serialized, so after deserialization it is null and GK answers as for a primitive
-		/// node until UK runs again.
+		/// Not serialized, so after deserialization it is null and GetChild answers as for a primitive
+		/// node until LoadHeader runs again.
 		/// </summary>
 		[NonSerialized]
 		DataManager _sink;
@@ -31,16 +31,16 @@ namespace Rebex.Security.Cryptography.Pkcs
 		/// <summary>
 		/// Returns the handler for nested nodes of a constructed node, or null for a primitive one.
 		/// </summary>
-		public virtual WW GK(Asn1Type type, bool isConstructed, int sizeOrIndeterminate)
+		public virtual IAsn1Node GetChild(Asn1Type type, bool isConstructed, int sizeOrIndeterminate)
 		{
-			// Null unless UK saw a constructed encoding.
+			// Null unless LoadHeader saw a constructed encoding.
 			return _sink;
 		}
 
 		/// <summary>
 		/// Passes data of nested primitive nodes to the owning node.
 		/// </summary>
-		protected class DataManager : WW
+		protected class DataManager : IAsn1Node
 		{
 			private readonly DataNodeBase _node;
 
@@ -49,34 +49,34 @@ namespace Rebex.Security.Cryptography.Pkcs
 				_node = node;
 			}
 
-			public void UK(Asn1Type type, bool isConstructed, int sizeOrIndeterminate)
+			public void LoadHeader(Asn1Type type, bool isConstructed, int sizeOrIndeterminate)
 			{
 			}
 
-			public WW GK(Asn1Type type, bool isConstructed, int sizeOrIndeterminate)
+			public IAsn1Node GetChild(Asn1Type type, bool isConstructed, int sizeOrIndeterminate)
 			{
 				// Segments of a constructed primitive node may only be primitive, so only one
 				// level of nesting is accepted.
 				throw new CryptographicException("Constructed node encountered within constructed primitive node.");
 			}
 
-			public void LK(byte[] buffer, int offset, int count)
+			public void LoadContents(byte[] buffer, int offset, int count)
 			{
 				// Each segment is appended to the owning node, which ends up holding the
 				// concatenated value.
-				_node.LK(buffer, offset, count);
+				_node.LoadContents(buffer, offset, count);
 			}
 
-			public void NK()
+			public void EndLoading()
 			{
 			}
 
-			void WW.EK(PO encoder)
+			void IAsn1Node.EncodeTo(DerEncoder encoder)
 			{
 			}
 		}
 
-		public virtual void UK(Asn1Type type, bool isConstructed, int sizeOrIndeterminate)
+		public virtual void LoadHeader(Asn1Type type, bool isConstructed, int sizeOrIndeterminate)
 		{
 			_type = type;
 			if (isConstructed)
@@ -89,12 +89,12 @@ namespace Rebex.Security.Cryptography.Pkcs
 		/// <param name="buffer"> Buffer containing more data. </param>
 		/// <param name="offset"> Offset of data in given byte buffer. </param>
 		/// <param name="count"> Count of bytes to copy. </param>
-		public abstract void LK(byte[] buffer, int offset, int count);
+		public abstract void LoadContents(byte[] buffer, int offset, int count);
 
-		public abstract void NK();
+		public abstract void EndLoading();
 
 		public abstract int Length { get; }
-		public abstract void EK(PO encoder);
+		public abstract void EncodeTo(DerEncoder encoder);
 
 		/// <summary>
 		/// Adds one tag byte plus the length octets: one below 128, otherwise a prefix byte plus 1

@@ -13,7 +13,7 @@ namespace Rebex.Security.Cryptography.Pkcs
 	/// </summary>
 	[Serializable]
 	[ComVisible(false)]
-	public class EnvelopedData : PkcsBase, WW
+	public class EnvelopedData : PkcsBase, IAsn1Node
 	{
 		private const string EnvelopedDataOid = "1.2.840.113549.1.7.3";
 
@@ -66,7 +66,7 @@ namespace Rebex.Security.Cryptography.Pkcs
 		/// <summary>
 		/// Prepares the instance to be filled by the ContentInfo reader that found it.
 		/// </summary>
-		internal void NS(KA reader)
+		internal void BeginReading(ContentInfoNode reader)
 		{
 			Reset();
 		}
@@ -89,7 +89,7 @@ namespace Rebex.Security.Cryptography.Pkcs
 			if (_recipients.Count == 0)
 				throw new CryptographicException("No recipient was specified.");
 			byte[] key = CryptoHelper.GenerateRandomBytes(32);
-			AlgorithmIdentifier algorithm = new AlgorithmIdentifier(new ObjectIdentifier(Aes256CbcOid), PO.M(new OCTET_STRING(CryptoHelper.GenerateRandomBytes(16))));
+			AlgorithmIdentifier algorithm = new AlgorithmIdentifier(new ObjectIdentifier(Aes256CbcOid), DerEncoder.Encode(new OCTET_STRING(CryptoHelper.GenerateRandomBytes(16))));
 			byte[] encrypted = algorithm.GetEncryptionAlgorithm().Transform(key, _contentInfo.ToArray(), true);
 			foreach (KeyTransRecipientInfo recipient in _recipients)
 				recipient.EncryptKey(key);
@@ -106,14 +106,14 @@ namespace Rebex.Security.Cryptography.Pkcs
 				throw new CryptographicException("There is no encrypted content.");
 			foreach (RecipientInfo recipient in _recipients)
 			{
-				recipient.WU(store, CertificateFinder);
-				if (!recipient.OU(true))
+				recipient.FindCertificate(store, CertificateFinder);
+				if (!recipient.HasPrivateKey(true))
 					continue;
-				byte[] key = recipient.YU(Silent);
+				byte[] key = recipient.DecryptKey(Silent);
 				if (key == null)
 					continue;
 				byte[] content = _encryptedContent.GetEncryptionAlgorithm().Transform(key, _encryptedContent.GetEncryptedContentNode().GetData(), false);
-				_contentInfo = new ContentInfo(_encryptedContent.ContentType.XV, content);
+				_contentInfo = new ContentInfo(_encryptedContent.ContentType.Oid, content);
 				return;
 			}
 			throw new CryptographicException("No recipient's private key is available.");
@@ -123,7 +123,7 @@ namespace Rebex.Security.Cryptography.Pkcs
 		{
 			if (_encryptedContent == null)
 				throw new CryptographicException("The content has not been encrypted yet.");
-			return PO.M(new KA(this, new ObjectIdentifier(EnvelopedDataOid)));
+			return DerEncoder.Encode(new ContentInfoNode(this, new ObjectIdentifier(EnvelopedDataOid)));
 		}
 
 		public void Save(Stream output)
@@ -134,30 +134,30 @@ namespace Rebex.Security.Cryptography.Pkcs
 			output.Write(data, 0, data.Length);
 		}
 
-		internal override void FK(SafeSerializer serializer)
+		internal override void SaveState(SafeSerializer serializer)
 		{
 			if (_encryptedContent != null)
-				serializer.N("data", Encode());
+				serializer.SetValue("data", Encode());
 		}
 
-		internal override void XK(SafeSerializer serializer)
+		internal override void RestoreState(SafeSerializer serializer)
 		{
 			Reset();
-			byte[] data = (byte[])serializer.V("data", typeof(byte[]));
+			byte[] data = (byte[])serializer.GetValue("data", typeof(byte[]));
 			if (data != null)
-				HO.HT(new KA(this, new ObjectIdentifier(EnvelopedDataOid)), data);
+				BerDecoder.Decode(new ContentInfoNode(this, new ObjectIdentifier(EnvelopedDataOid)), data);
 		}
 
-		void WW.UK(Asn1Type type, bool isConstructed, int index)
+		void IAsn1Node.LoadHeader(Asn1Type type, bool isConstructed, int index)
 		{
-			HO.IT(Asn1Type.Sequence, type, isConstructed);
+			BerDecoder.CheckType(Asn1Type.Sequence, type, isConstructed);
 		}
 
 		/// <summary>
 		/// version, [0] originator info (not read), recipient infos, encrypted content info, [1] unprotected
 		/// attributes (not read).
 		/// </summary>
-		WW WW.GK(Asn1Type type, bool isConstructed, int index)
+		IAsn1Node IAsn1Node.GetChild(Asn1Type type, bool isConstructed, int index)
 		{
 			switch (index)
 			{
@@ -173,19 +173,19 @@ namespace Rebex.Security.Cryptography.Pkcs
 			return null;
 		}
 
-		void WW.LK(byte[] buffer, int offset, int count)
+		void IAsn1Node.LoadContents(byte[] buffer, int offset, int count)
 		{
 		}
 
-		void WW.NK()
+		void IAsn1Node.EndLoading()
 		{
 			if (_encryptedContent == null)
 				throw new CryptographicException("Enveloped data does not contain encrypted content info.");
 		}
 
-		void WW.EK(PO encoder)
+		void IAsn1Node.EncodeTo(DerEncoder encoder)
 		{
-			encoder.U(new WW[] { _version, _recipients, _encryptedContent });
+			encoder.WriteSequence(new IAsn1Node[] { _version, _recipients, _encryptedContent });
 		}
 	}
 
@@ -193,7 +193,7 @@ namespace Rebex.Security.Cryptography.Pkcs
 	/// The recipients of an <see cref="EnvelopedData"/> (SET OF RecipientInfo; the key transport ones are read).
 	/// </summary>
 	[ComVisible(false)]
-	public class RecipientInfoCollection : CryptographicCollection, WW
+	public class RecipientInfoCollection : CryptographicCollection, IAsn1Node
 	{
 		private readonly EnvelopedData _owner;
 
@@ -211,18 +211,18 @@ namespace Rebex.Security.Cryptography.Pkcs
 		{
 			if (recipient == null)
 				throw new ArgumentNullException("recipient");
-			recipient.JU(_owner);
-			ZL(recipient);
+			recipient.SetMessage(_owner);
+			AddItem(recipient);
 		}
 
-		WW WW.GK(Asn1Type type, bool isConstructed, int index)
+		IAsn1Node IAsn1Node.GetChild(Asn1Type type, bool isConstructed, int index)
 		{
 			// the tagged kinds (key agreement, KEK, password, other) are skipped: only key transport is read
 			if (index >= 0x10000)
 				return null;
 			KeyTransRecipientInfo recipient = new KeyTransRecipientInfo();
-			recipient.JU(_owner);
-			ZL(recipient);
+			recipient.SetMessage(_owner);
+			AddItem(recipient);
 			return recipient;
 		}
 	}
@@ -232,7 +232,7 @@ namespace Rebex.Security.Cryptography.Pkcs
 	/// recipient certificate's RSA key.
 	/// </summary>
 	[ComVisible(false)]
-	public class KeyTransRecipientInfo : RecipientInfo, WW
+	public class KeyTransRecipientInfo : RecipientInfo, IAsn1Node
 	{
 		private const string RsaEncryptionOid = "1.2.840.113549.1.1.1";
 
@@ -259,7 +259,7 @@ namespace Rebex.Security.Cryptography.Pkcs
 			_version = new INTEGER(0);
 			_issuerAndSerialNumber = new UniqueIdentifier(certificate.GetIssuer(), certificate.GetSerialNumber());
 			_recipientIdentifier = new SubjectIdentifier(_issuerAndSerialNumber);
-			_keyEncryptionAlgorithm = new AlgorithmIdentifier(new ObjectIdentifier(RsaEncryptionOid), PO.M(new NULL()));
+			_keyEncryptionAlgorithm = new AlgorithmIdentifier(new ObjectIdentifier(RsaEncryptionOid), DerEncoder.Encode(new NULL()));
 		}
 
 		public override SubjectIdentifier RecipientIdentifier
@@ -274,7 +274,7 @@ namespace Rebex.Security.Cryptography.Pkcs
 
 		public override byte[] EncryptedKey
 		{
-			get { return _encryptedKey == null ? null : _encryptedKey.R; }
+			get { return _encryptedKey == null ? null : _encryptedKey.Contents; }
 		}
 
 		public override Certificate Certificate
@@ -295,7 +295,7 @@ namespace Rebex.Security.Cryptography.Pkcs
 		/// <summary>
 		/// Finds the recipient's certificate: in the store, else through the finder.
 		/// </summary>
-		internal override void WU(CertificateStore store, ICertificateFinder finder)
+		internal override void FindCertificate(CertificateStore store, ICertificateFinder finder)
 		{
 			if (_certificate != null)
 				return;
@@ -319,15 +319,15 @@ namespace Rebex.Security.Cryptography.Pkcs
 		/// <summary>
 		/// The decrypted content-encryption key; when silent, null instead of an exception.
 		/// </summary>
-		internal override byte[] YU(bool silent)
+		internal override byte[] DecryptKey(bool silent)
 		{
 			try
 			{
 				if (_keyEncryptionAlgorithm.Oid.Value != RsaEncryptionOid)
 					throw new CryptographicException("Unsupported key encryption algorithm.");
-				if (!OU(false))
+				if (!HasPrivateKey(false))
 					throw new CryptographicException("The recipient's private key is not available.");
-				return _certificate.Decrypt(_encryptedKey.R);
+				return _certificate.Decrypt(_encryptedKey.Contents);
 			}
 			catch (CryptographicException)
 			{
@@ -341,7 +341,7 @@ namespace Rebex.Security.Cryptography.Pkcs
 		/// Whether the recipient's certificate with its private key is at hand; when not silent, a missing
 		/// certificate throws.
 		/// </summary>
-		internal override bool OU(bool silent)
+		internal override bool HasPrivateKey(bool silent)
 		{
 			if (_certificate == null)
 			{
@@ -355,7 +355,7 @@ namespace Rebex.Security.Cryptography.Pkcs
 		/// <summary>
 		/// Whether the key has been encrypted for this recipient.
 		/// </summary>
-		internal override bool AU
+		internal override bool IsKeyEncrypted
 		{
 			get { return _encryptedKey != null; }
 		}
@@ -363,12 +363,12 @@ namespace Rebex.Security.Cryptography.Pkcs
 		/// <summary>
 		/// The CMS version: 0 for an issuer and serial number, 2 for a subject key identifier.
 		/// </summary>
-		internal override int TU
+		internal override int CmsVersion
 		{
 			get { return _issuerAndSerialNumber != null ? 0 : 2; }
 		}
 
-		internal override RecipientInfo RU()
+		internal override RecipientInfo Copy()
 		{
 			KeyTransRecipientInfo copy = new KeyTransRecipientInfo();
 			copy._version = _version;
@@ -382,12 +382,12 @@ namespace Rebex.Security.Cryptography.Pkcs
 			return copy;
 		}
 
-		void WW.UK(Asn1Type type, bool isConstructed, int index)
+		void IAsn1Node.LoadHeader(Asn1Type type, bool isConstructed, int index)
 		{
-			HO.IT(Asn1Type.Sequence, type, isConstructed);
+			BerDecoder.CheckType(Asn1Type.Sequence, type, isConstructed);
 		}
 
-		WW WW.GK(Asn1Type type, bool isConstructed, int index)
+		IAsn1Node IAsn1Node.GetChild(Asn1Type type, bool isConstructed, int index)
 		{
 			switch (index)
 			{
@@ -396,7 +396,7 @@ namespace Rebex.Security.Cryptography.Pkcs
 					return _version;
 				case 0x10000:
 					_subjectKeyIdentifier = new OCTET_STRING();
-					return new GO(_subjectKeyIdentifier, 0, Asn1Type.OctetString);
+					return new ImplicitTaggedNode(_subjectKeyIdentifier, 0, Asn1Type.OctetString);
 			}
 			if (_issuerAndSerialNumber == null && _subjectKeyIdentifier == null)
 			{
@@ -416,11 +416,11 @@ namespace Rebex.Security.Cryptography.Pkcs
 			return null;
 		}
 
-		void WW.LK(byte[] buffer, int offset, int count)
+		void IAsn1Node.LoadContents(byte[] buffer, int offset, int count)
 		{
 		}
 
-		void WW.NK()
+		void IAsn1Node.EndLoading()
 		{
 			if (_keyEncryptionAlgorithm == null || _encryptedKey == null)
 				throw new CryptographicException("Invalid key transport recipient info.");
@@ -429,14 +429,14 @@ namespace Rebex.Security.Cryptography.Pkcs
 				: new SubjectIdentifier(_subjectKeyIdentifier);
 		}
 
-		void WW.EK(PO encoder)
+		void IAsn1Node.EncodeTo(DerEncoder encoder)
 		{
 			if (_encryptedKey == null)
 				throw new CryptographicException("The key has not been encrypted for the recipient yet.");
-			encoder.U(new WW[]
+			encoder.WriteSequence(new IAsn1Node[]
 			{
-				new INTEGER(TU),
-				_issuerAndSerialNumber != null ? (WW)_issuerAndSerialNumber : new GO(_subjectKeyIdentifier, 0, Asn1Type.OctetString),
+				new INTEGER(CmsVersion),
+				_issuerAndSerialNumber != null ? (IAsn1Node)_issuerAndSerialNumber : new ImplicitTaggedNode(_subjectKeyIdentifier, 0, Asn1Type.OctetString),
 				_keyEncryptionAlgorithm,
 				_encryptedKey
 			});

@@ -49,10 +49,10 @@ namespace Rebex.Security.Cryptography.Pkcs
         }
 
 
-        public override void UK(Asn1Type typeTag, bool constructed, int contentsLength)
+        public override void LoadHeader(Asn1Type typeTag, bool constructed, int contentsLength)
         {
-            HO.IT(Asn1Type.Integer, typeTag, constructed);
-            base.UK(typeTag, constructed, contentsLength);
+            BerDecoder.CheckType(Asn1Type.Integer, typeTag, constructed);
+            base.LoadHeader(typeTag, constructed, contentsLength);
         }
 
 
@@ -62,14 +62,14 @@ namespace Rebex.Security.Cryptography.Pkcs
         /// <returns>Integer stored in the structure.</returns>
 		public int GetValueInt32()
 		{
-            return new BigNumber(R, true).ToInt32();
+            return new BigNumber(Contents, true).ToInt32();
 		}
 
 
         public static INTEGER Decode(byte[] data)
         {
             INTEGER result = new INTEGER();
-            HO.HT(result, data, 0, data.Length);
+            BerDecoder.Decode(result, data, 0, data.Length);
             return result;
         }
 

@@ -21,7 +21,7 @@ namespace Rebex.Security.Cryptography.Pkcs
         private MessageSigner(SignatureHashAlgorithm hashAlgorithm, KeyAlgorithm keyAlgorithm)
         {
             // The hash and key algorithms are combined once, at construction. Sign reads its hash
-            // inputs back from this identifier through MN and IN, not from the constructor
+            // inputs back from this identifier through GetHashingAlgorithmId and IN, not from the constructor
             // arguments.
             _algorithm = AlgorithmIdentifier.CreateSignatureAlgorithmIdentifier(hashAlgorithm, keyAlgorithm);
         }
@@ -79,7 +79,7 @@ namespace Rebex.Security.Cryptography.Pkcs
                     break;
 
                 default:
-                    throw UK.CY("keyAlgorithm", keyAlgorithm, "Unsupported key algorithm.");
+                    throw ArgumentExceptionHelper.CreateOutOfRange("keyAlgorithm", keyAlgorithm, "Unsupported key algorithm.");
             }
 
             this._key.GenerateKey(id, keySize);
@@ -112,7 +112,7 @@ namespace Rebex.Security.Cryptography.Pkcs
                     return KeyAlgorithm.DSA;
 
                 default:
-                    throw UK.CY("keyAlgorithm", keyAlgorithm.Algorithm, "Unsupported key algorithm.");
+                    throw ArgumentExceptionHelper.CreateOutOfRange("keyAlgorithm", keyAlgorithm.Algorithm, "Unsupported key algorithm.");
             }
         }
 
@@ -144,7 +144,7 @@ namespace Rebex.Security.Cryptography.Pkcs
         {
             // The whole message is hashed here, so callers pass the content or signed attributes
             // themselves, never a precomputed digest.
-            var hash = HashingAlgorithm.ComputeHash(this._algorithm.MN(), message);
+            var hash = HashingAlgorithm.ComputeHash(this._algorithm.GetHashingAlgorithmId(), message);
             SignatureHashAlgorithm hashAlgorithm = this._algorithm.GetHashAlgorithmType();
 
             // When a certificate was supplied it always takes precedence over _key.

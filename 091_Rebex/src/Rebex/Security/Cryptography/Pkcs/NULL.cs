@@ -13,11 +13,11 @@ namespace Rebex.Security.Cryptography.Pkcs
         }
 
 
-        public override void UK(Asn1Type typeTag, bool constructed, int contentsLength)
+        public override void LoadHeader(Asn1Type typeTag, bool constructed, int contentsLength)
         {
             // Any tag other than universal NULL is rejected before loading.
-            HO.IT(Asn1Type.Null, typeTag, constructed);
-            base.UK(typeTag, constructed, contentsLength);
+            BerDecoder.CheckType(Asn1Type.Null, typeTag, constructed);
+            base.LoadHeader(typeTag, constructed, contentsLength);
         }
 
 

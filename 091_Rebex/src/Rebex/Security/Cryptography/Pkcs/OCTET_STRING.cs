@@ -43,10 +43,10 @@ namespace Rebex.Security.Cryptography.Pkcs
         }
 
 
-        public override void UK(Asn1Type typeTag, bool constructed, int contentsLength)
+        public override void LoadHeader(Asn1Type typeTag, bool constructed, int contentsLength)
         {
-            HO.IT(Asn1Type.OctetString, typeTag, constructed);
-            base.UK(typeTag, constructed, contentsLength);
+            BerDecoder.CheckType(Asn1Type.OctetString, typeTag, constructed);
+            base.LoadHeader(typeTag, constructed, contentsLength);
         }
 
 
@@ -56,7 +56,7 @@ namespace Rebex.Security.Cryptography.Pkcs
         public static OCTET_STRING Decode(byte[] data)
         {
             OCTET_STRING result = new OCTET_STRING();
-            HO.HT(result, data, 0, data.Length);
+            BerDecoder.Decode(result, data, 0, data.Length);
             return result;
         }
     }

@@ -5,29 +5,29 @@ using System.Security.Cryptography;
 namespace Rebex.Security.Cryptography.Pkcs
 {
 	/// <summary>
-	/// A PKCS#8 private key (RFC 5208 5): SEQUENCE { version 0, algorithm D, privateKey OCTET STRING C }, as the
+	/// A PKCS#8 private key (RFC 5208 5): SEQUENCE { version 0, algorithm Algorithm, privateKey OCTET STRING PrivateKey }, as the
 	/// OpenSSH key blob readers (OpenSshFileBlob) give it.
 	/// </summary>
-	internal class SW : WW
+	internal class PrivateKeyInfoNode : IAsn1Node
 	{
 		private INTEGER version = new INTEGER(0);
 
-		public OCTET_STRING C;
+		public OCTET_STRING PrivateKey;
 
-		public AlgorithmIdentifier D;
+		public AlgorithmIdentifier Algorithm;
 
-		public SW()
+		public PrivateKeyInfoNode()
 		{
 		}
 
 		/// <summary>
 		/// A key of the given version and private key under an algorithm with no parameters.
 		/// </summary>
-		public SW(INTEGER version, OCTET_STRING privateKey, ObjectIdentifier algorithm)
+		public PrivateKeyInfoNode(INTEGER version, OCTET_STRING privateKey, ObjectIdentifier algorithm)
 		{
 			this.version = version;
-			C = privateKey;
-			D = new AlgorithmIdentifier(algorithm, null);
+			PrivateKey = privateKey;
+			Algorithm = new AlgorithmIdentifier(algorithm, null);
 		}
 
 		public INTEGER Version
@@ -40,59 +40,59 @@ namespace Rebex.Security.Cryptography.Pkcs
 		/// </summary>
 		public PrivateKeyInfo ToPrivateKeyInfo()
 		{
-			return new PrivateKeyInfo(PO.M(this));
+			return new PrivateKeyInfo(DerEncoder.Encode(this));
 		}
 
-		void WW.UK(Asn1Type type, bool isConstructed, int index)
+		void IAsn1Node.LoadHeader(Asn1Type type, bool isConstructed, int index)
 		{
-			HO.IT(Asn1Type.Sequence, type, isConstructed);
+			BerDecoder.CheckType(Asn1Type.Sequence, type, isConstructed);
 		}
 
-		WW WW.GK(Asn1Type type, bool isConstructed, int index)
+		IAsn1Node IAsn1Node.GetChild(Asn1Type type, bool isConstructed, int index)
 		{
 			switch (index)
 			{
 				case 0: version = new INTEGER(); return version;
-				case 1: D = new AlgorithmIdentifier(); return D;
-				case 2: C = new OCTET_STRING(); return C;
+				case 1: Algorithm = new AlgorithmIdentifier(); return Algorithm;
+				case 2: PrivateKey = new OCTET_STRING(); return PrivateKey;
 				default: return null;
 			}
 		}
 
-		void WW.LK(byte[] buffer, int offset, int count)
+		void IAsn1Node.LoadContents(byte[] buffer, int offset, int count)
 		{
 		}
 
-		void WW.NK()
+		void IAsn1Node.EndLoading()
 		{
-			if (D == null || C == null)
+			if (Algorithm == null || PrivateKey == null)
 				throw new CryptographicException("Invalid private key info.");
 		}
 
-		void WW.EK(PO encoder)
+		void IAsn1Node.EncodeTo(DerEncoder encoder)
 		{
-			encoder.U(new WW[] { version, D, C });
+			encoder.WriteSequence(new IAsn1Node[] { version, Algorithm, PrivateKey });
 		}
 	}
 
 	/// <summary>
-	/// An EC private key (RFC 5915 3): SEQUENCE { version 1, privateKey OCTET STRING QS, [0] curve OPTIONAL,
+	/// An EC private key (RFC 5915 3): SEQUENCE { version 1, privateKey OCTET STRING PrivateKey, [0] curve OPTIONAL,
 	/// [1] publicKey BIT STRING OPTIONAL }.
 	/// </summary>
-	internal class GJ : WW
+	internal class EcPrivateKey : IAsn1Node
 	{
 		private INTEGER version = new INTEGER(1);
 
-		public OCTET_STRING QS;
+		public OCTET_STRING PrivateKey;
 
-		private YR curve;
+		private OBJECT_IDENTIFIER curve;
 
 		/// <summary>
 		/// The public key (the uncompressed point), when present.
 		/// </summary>
-		public BIT_STRING KS;
+		public BIT_STRING PublicKey;
 
-		public GJ()
+		public EcPrivateKey()
 		{
 		}
 
@@ -100,44 +100,44 @@ namespace Rebex.Security.Cryptography.Pkcs
 		/// The private key is stored at the curve's size (RFC 5915 3), the size of a coordinate of the uncompressed
 		/// public point; an mpint's sign byte or lost leading zeros are undone.
 		/// </summary>
-		public GJ(byte[] privateKey, byte[] publicKey, ObjectIdentifier curve)
+		public EcPrivateKey(byte[] privateKey, byte[] publicKey, ObjectIdentifier curve)
 		{
 			int size = (publicKey.Length - 1) / 2;
-			QS = new OCTET_STRING(INTEGER.ToBinary(privateKey, size, size));
-			this.curve = new YR(curve);
-			KS = new BIT_STRING(publicKey, 0);
+			PrivateKey = new OCTET_STRING(INTEGER.ToBinary(privateKey, size, size));
+			this.curve = new OBJECT_IDENTIFIER(curve);
+			PublicKey = new BIT_STRING(publicKey, 0);
 		}
 
-		void WW.UK(Asn1Type type, bool isConstructed, int index)
+		void IAsn1Node.LoadHeader(Asn1Type type, bool isConstructed, int index)
 		{
-			HO.IT(Asn1Type.Sequence, type, isConstructed);
+			BerDecoder.CheckType(Asn1Type.Sequence, type, isConstructed);
 		}
 
-		WW WW.GK(Asn1Type type, bool isConstructed, int index)
+		IAsn1Node IAsn1Node.GetChild(Asn1Type type, bool isConstructed, int index)
 		{
 			switch (index)
 			{
 				case 0: version = new INTEGER(); return version;
-				case 1: QS = new OCTET_STRING(); return QS;
-				case 0x10000: curve = new YR(); return new LO(curve, 0);
-				case 0x10001: KS = new BIT_STRING(); return new LO(KS, 1);
+				case 1: PrivateKey = new OCTET_STRING(); return PrivateKey;
+				case 0x10000: curve = new OBJECT_IDENTIFIER(); return new ExplicitTaggedNode(curve, 0);
+				case 0x10001: PublicKey = new BIT_STRING(); return new ExplicitTaggedNode(PublicKey, 1);
 				default: return null;
 			}
 		}
 
-		void WW.LK(byte[] buffer, int offset, int count)
+		void IAsn1Node.LoadContents(byte[] buffer, int offset, int count)
 		{
 		}
 
-		void WW.NK()
+		void IAsn1Node.EndLoading()
 		{
-			if (QS == null)
+			if (PrivateKey == null)
 				throw new CryptographicException("Invalid EC private key.");
 		}
 
-		void WW.EK(PO encoder)
+		void IAsn1Node.EncodeTo(DerEncoder encoder)
 		{
-			encoder.U(new WW[] { version, QS, curve == null ? null : new LO(curve, 0), KS == null ? null : new LO(KS, 1) });
+			encoder.WriteSequence(new IAsn1Node[] { version, PrivateKey, curve == null ? null : new ExplicitTaggedNode(curve, 0), PublicKey == null ? null : new ExplicitTaggedNode(PublicKey, 1) });
 		}
 	}
 
@@ -145,11 +145,11 @@ namespace Rebex.Security.Cryptography.Pkcs
 	/// An RSA private key (RFC 8017 A.1.2): SEQUENCE { version 0, n, e, d, p, q, d mod (p-1), d mod (q-1), qInv };
 	/// the two exponents are computed when the parameters lack them.
 	/// </summary>
-	internal class XJ : WW
+	internal class RsaPrivateKey : IAsn1Node
 	{
 		private readonly INTEGER[] values;
 
-		public XJ(RSAParameters parameters)
+		public RsaPrivateKey(RSAParameters parameters)
 		{
 			byte[] dp = parameters.DP ?? Reduce(parameters.D, parameters.P);
 			byte[] dq = parameters.DQ ?? Reduce(parameters.D, parameters.Q);
@@ -168,27 +168,27 @@ namespace Rebex.Security.Cryptography.Pkcs
 			return value.ToByteArray(true, true);
 		}
 
-		void WW.UK(Asn1Type type, bool isConstructed, int index)
+		void IAsn1Node.LoadHeader(Asn1Type type, bool isConstructed, int index)
 		{
-			HO.IT(Asn1Type.Sequence, type, isConstructed);
+			BerDecoder.CheckType(Asn1Type.Sequence, type, isConstructed);
 		}
 
-		WW WW.GK(Asn1Type type, bool isConstructed, int index)
+		IAsn1Node IAsn1Node.GetChild(Asn1Type type, bool isConstructed, int index)
 		{
 			return index < values.Length ? values[index] : null;
 		}
 
-		void WW.LK(byte[] buffer, int offset, int count)
+		void IAsn1Node.LoadContents(byte[] buffer, int offset, int count)
 		{
 		}
 
-		void WW.NK()
+		void IAsn1Node.EndLoading()
 		{
 		}
 
-		void WW.EK(PO encoder)
+		void IAsn1Node.EncodeTo(DerEncoder encoder)
 		{
-			encoder.U(values);
+			encoder.WriteSequence(values);
 		}
 	}
 }

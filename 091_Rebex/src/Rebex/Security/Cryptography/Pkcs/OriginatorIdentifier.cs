@@ -13,7 +13,7 @@ namespace Rebex.Security.Cryptography.Pkcs
     /// S/MIME capability collection. Collection item is of type SecureMimeCapability.
     /// </summary>
     [ComVisible(false)]
-    public class	SecureMimeCapabilityCollection : CryptographicCollection, WW
+    public class	SecureMimeCapabilityCollection : CryptographicCollection, IAsn1Node
     {
         internal SecureMimeCapabilityCollection() : base ( Asn1Type.Sequence )
         {
@@ -24,12 +24,12 @@ namespace Rebex.Security.Cryptography.Pkcs
         /// collection; the type and index are ignored, so decoding into a non-empty collection adds
         /// to the existing items.
         /// </summary>
-        WW WW.GK ( Asn1Type type , bool constructed , int cindex )
+        IAsn1Node IAsn1Node.GetChild ( Asn1Type type , bool constructed , int cindex )
         {
-            WW
+            IAsn1Node
             retVal = new SecureMimeCapability( );
 
-            ZL( retVal );
+            AddItem( retVal );
             return retVal;
         }
         /// <summary>
@@ -84,7 +84,7 @@ namespace Rebex.Security.Cryptography.Pkcs
             if ( capability == null )
                 throw new ArgumentNullException ( "capability" );
 
-            ZL( capability );
+            AddItem( capability );
         }
         /// <summary>
         /// Removes the specified capability from the collection.
@@ -95,7 +95,7 @@ namespace Rebex.Security.Cryptography.Pkcs
             if ( capability == null )
                 throw new ArgumentNullException ( "capability" );
 
-            HL( capability );
+            RemoveItem( capability );
         }
 
         /// <summary>
@@ -112,7 +112,7 @@ namespace Rebex.Security.Cryptography.Pkcs
     /// <summary>
     /// Collection of attributes.
     /// </summary>
-    internal class	AttributeTypeCollection : CryptographicCollection, WW
+    internal class	AttributeTypeCollection : CryptographicCollection, IAsn1Node
     {
         /// <summary>
         /// Matches the context index given to distinguished-name entries on decoding (0x10004 -
@@ -123,9 +123,9 @@ namespace Rebex.Security.Cryptography.Pkcs
         internal AttributeTypeCollection ( ) : base ( Asn1Type.Sequence )
         {
         }
-        WW WW.GK ( Asn1Type type , bool constructed, int cindex )
+        IAsn1Node IAsn1Node.GetChild ( Asn1Type type , bool constructed, int cindex )
         {
-            WW
+            IAsn1Node
             retVal;
 
             // Decoded indices carry 0x10000 above the context tag; subtracting it gives the index
@@ -138,15 +138,15 @@ namespace Rebex.Security.Cryptography.Pkcs
                 case 0x10001:
                 case 0x10002:
                 case 0x10006:
-                    retVal = new GO ( new StringIO ( ), cindex - 0x10000, Asn1Type.IA5String );
+                    retVal = new ImplicitTaggedNode ( new StringIO ( ), cindex - 0x10000, Asn1Type.IA5String );
                     break;
                 case 0x10004:
-                    retVal = new GO ( new TrDistinguishedName ( ), cindex - 0x10000, Asn1Type.Sequence );
+                    retVal = new ImplicitTaggedNode ( new TrDistinguishedName ( ), cindex - 0x10000, Asn1Type.Sequence );
                     break;
                 default:
                     return null;
             }
-            ZL( retVal );
+            AddItem( retVal );
             return retVal;
         }
 
@@ -159,12 +159,12 @@ namespace Rebex.Security.Cryptography.Pkcs
         {
             // The entry's context index is the numeric value of attributeType, which is what
             // ToStringArray filters on, so values added here are found there.
-            ZL( new GO ( new StringIO ( Asn1Type.IA5String , EncodingTools.ASCII.GetBytes ( value ) ) , ( int ) attributeType , Asn1Type.IA5String ) );
+            AddItem( new ImplicitTaggedNode ( new StringIO ( Asn1Type.IA5String , EncodingTools.ASCII.GetBytes ( value ) ) , ( int ) attributeType , Asn1Type.IA5String ) );
         }
 
         /// <summary>
         /// Returns the matching values in collection order, or an empty array when none match;
-        /// every item must be a GO, and matching ones must hold a
+        /// every item must be an ImplicitTaggedNode, and matching ones must hold a
         /// StringIO.
         /// </summary>
         internal string [ ] ToStringArray ( AttributeType type )
@@ -174,7 +174,7 @@ namespace Rebex.Security.Cryptography.Pkcs
             ArrayList
             retVal = new ArrayList();
 
-            foreach ( GO es in this )
+            foreach ( ImplicitTaggedNode es in this )
             {
                 if ( es.ContextIndex == cindex )
                 {
@@ -193,7 +193,7 @@ namespace Rebex.Security.Cryptography.Pkcs
         {
             List<X509.DistinguishedName> names = new List<X509.DistinguishedName>();
 
-            foreach ( GO es in this )
+            foreach ( ImplicitTaggedNode es in this )
             {
                 if ( es.ContextIndex == c_cindex_contentType )
                 {
@@ -208,7 +208,7 @@ namespace Rebex.Security.Cryptography.Pkcs
     /// <summary>
     /// Wrapper class for issuer and serial number fields.
     /// </summary>
-    internal class	UniqueIdentifier : WW
+    internal class	UniqueIdentifier : IAsn1Node
     {
         /// <summary>
         /// Used for decoding; both fields stay null until GetChildByIndex fills them, and
@@ -250,7 +250,7 @@ namespace Rebex.Security.Cryptography.Pkcs
         {
             get
             {
-                return mSerialNumber.R;
+                return mSerialNumber.Contents;
             }
         }
 
@@ -268,11 +268,11 @@ namespace Rebex.Security.Cryptography.Pkcs
             this.mSerialNumber = new INTEGER ( serial );
         }
 
-        void WW.UK ( Asn1Type type , bool constructed , int cindex )
+        void IAsn1Node.LoadHeader ( Asn1Type type , bool constructed , int cindex )
         {
-            HO.IT ( Asn1Type.Sequence , type , constructed );
+            BerDecoder.CheckType ( Asn1Type.Sequence , type , constructed );
         }
-        WW WW.GK ( Asn1Type type , bool constructed , int cindex )
+        IAsn1Node IAsn1Node.GetChild ( Asn1Type type , bool constructed , int cindex )
         {
             // Child 0 is the issuer and child 1 the serial number, the same order DataDump writes;
             // changing either side breaks round-tripping.
@@ -290,11 +290,11 @@ namespace Rebex.Security.Cryptography.Pkcs
         /// <summary>
         /// The raw encoded bytes are not kept; only the decoded fields are.
         /// </summary>
-        void WW.LK ( byte [] buffer , int offset , int count )
+        void IAsn1Node.LoadContents ( byte [] buffer , int offset , int count )
         {
             // not used here...
         }
-        void WW.NK ( )
+        void IAsn1Node.EndLoading ( )
         {
             if ( this.mIssuerName == null )
             {
@@ -306,13 +306,13 @@ namespace Rebex.Security.Cryptography.Pkcs
             }
         }
 
-        void WW.EK(PO sendTo)
+        void IAsn1Node.EncodeTo(DerEncoder sendTo)
         {
-            sendTo.L(Asn1Type.Sequence, new WW[] { this.mIssuerName , this.mSerialNumber } );
+            sendTo.WriteConstructed(Asn1Type.Sequence, new IAsn1Node[] { this.mIssuerName , this.mSerialNumber } );
         }
     }
 
-    internal class OriginatorPublicKey : WW
+    internal class OriginatorPublicKey : IAsn1Node
     {
         AlgorithmIdentifier mAlgorithmId;
         OCTET_STRING mOctetStringStructure;
@@ -332,18 +332,18 @@ namespace Rebex.Security.Cryptography.Pkcs
         {
             get
             {
-                return this.mOctetStringStructure.R;
+                return this.mOctetStringStructure.Contents;
             }
         }
 
-        void WW.UK(Asn1Type type, bool constructed, int cindex)
+        void IAsn1Node.LoadHeader(Asn1Type type, bool constructed, int cindex)
         {
-            HO.IT(Asn1Type.Sequence, type, constructed);
+            BerDecoder.CheckType(Asn1Type.Sequence, type, constructed);
         }
         /// <summary>
         /// Child 0 is the algorithm and child 1 the key, matching the order written by DataDump.
         /// </summary>
-        WW WW.GK(Asn1Type type, bool constructed, int cindex)
+        IAsn1Node IAsn1Node.GetChild(Asn1Type type, bool constructed, int cindex)
         {
             switch (cindex)
             {
@@ -357,14 +357,14 @@ namespace Rebex.Security.Cryptography.Pkcs
                     return null;
             }
         }
-        void WW.LK(byte[] buffer, int offset, int count)
+        void IAsn1Node.LoadContents(byte[] buffer, int offset, int count)
         {
             // not used here...
         }
         /// <summary>
         /// Both parts are required; decoding fails when either child never appeared.
         /// </summary>
-        void WW.NK()
+        void IAsn1Node.EndLoading()
         {
             if (this.mAlgorithmId == null)
                 throw new CryptographicException("Originator identifier does not contain an algorithm.");
@@ -372,9 +372,9 @@ namespace Rebex.Security.Cryptography.Pkcs
                 throw new CryptographicException("Originator identifier does not contain a public key.");
         }
 
-        void WW.EK(PO sendTo)
+        void IAsn1Node.EncodeTo(DerEncoder sendTo)
         {
-            sendTo.L(Asn1Type.Sequence, new WW[2] 
+            sendTo.WriteConstructed(Asn1Type.Sequence, new IAsn1Node[2] 
             {
                 this.mAlgorithmId,
                 this.mOctetStringStructure
@@ -391,7 +391,7 @@ namespace Rebex.Security.Cryptography.Pkcs
         mID;
         private OCTET_STRING
         mKeyIdentifier;
-        private WW
+        private IAsn1Node
         mSubstructure;
 
         /// <summary>
@@ -403,7 +403,7 @@ namespace Rebex.Security.Cryptography.Pkcs
             // Encoded as context tag 0 holding a sequence.
             this.mID = id;
             this.mSubstructure =
-                new GO ( this.mID , 0 , Asn1Type.Sequence );
+                new ImplicitTaggedNode ( this.mID , 0 , Asn1Type.Sequence );
         }
 
         /// <summary>
@@ -415,7 +415,7 @@ namespace Rebex.Security.Cryptography.Pkcs
             // Encoded as context tag 2 holding an octet string.
             this.mKeyIdentifier = keyIdentifier;
             this.mSubstructure =
-                new GO ( this.mKeyIdentifier , 2 , Asn1Type.OctetString );
+                new ImplicitTaggedNode ( this.mKeyIdentifier , 2 , Asn1Type.OctetString );
         }
 
         /// <summary>
@@ -434,12 +434,12 @@ namespace Rebex.Security.Cryptography.Pkcs
                 case 0x10000:
                     this.mID = new UniqueIdentifier();
                     this.mSubstructure =
-                    new GO (this.mID, 0, Asn1Type.Sequence);
+                    new ImplicitTaggedNode (this.mID, 0, Asn1Type.Sequence);
                     break;
                 case 0x10002:
                     this.mKeyIdentifier = new OCTET_STRING();
                     this.mSubstructure =
-                    new GO (this.mKeyIdentifier, 2, Asn1Type.OctetString);
+                    new ImplicitTaggedNode (this.mKeyIdentifier, 2, Asn1Type.OctetString);
                     break;
                 default:
                     this.mSubstructure = WrapperNull.Null;
@@ -458,7 +458,7 @@ namespace Rebex.Security.Cryptography.Pkcs
                 return new SubjectIdentifier(mKeyIdentifier);
             return null;
         }
-        internal WW GetStructure()
+        internal IAsn1Node GetStructure()
         {
             return this.mSubstructure;
         }
@@ -467,7 +467,7 @@ namespace Rebex.Security.Cryptography.Pkcs
     /// <summary>
     /// Subject identifier.
     /// </summary>
-    internal class	SubjectIdentifierStructure : WW
+    internal class	SubjectIdentifierStructure : IAsn1Node
     {
         UniqueIdentifier
         m_issuerAndSerialNumber;
@@ -478,7 +478,7 @@ namespace Rebex.Security.Cryptography.Pkcs
         OriginatorPublicKey
         mOriginatorPublicKey;
 
-        WW
+        IAsn1Node
         mSubstructure;
 
         internal SubjectIdentifierStructure ( ) : base ( )
@@ -501,9 +501,9 @@ namespace Rebex.Security.Cryptography.Pkcs
             return null;
         }
 
-        void WW.UK ( Asn1Type type , bool constructed , int cindex )
+        void IAsn1Node.LoadHeader ( Asn1Type type , bool constructed , int cindex )
         {
-            HO.IT ( Asn1Type.Tagged , type , constructed );
+            BerDecoder.CheckType ( Asn1Type.Tagged , type , constructed );
             // The decoder's index picks the alternative: 0 is issuer and serial directly, 0x10000
             // a key identifier under tag 0, 0x10001 an originator public key under tag 1, anything
             // else an empty structure.
@@ -514,11 +514,11 @@ namespace Rebex.Security.Cryptography.Pkcs
                     break;
                 case 0x10000:
                     this.mSubjectKeyIdentifier = new OCTET_STRING( );
-                    this.mSubstructure = new GO ( this.mSubjectKeyIdentifier , 0 , Asn1Type.OctetString );
+                    this.mSubstructure = new ImplicitTaggedNode ( this.mSubjectKeyIdentifier , 0 , Asn1Type.OctetString );
                     break;
                 case 0x10001:
                     this.mOriginatorPublicKey = new OriginatorPublicKey();
-                    this.mSubstructure = new GO(this.mOriginatorPublicKey, 1, Asn1Type.Sequence);
+                    this.mSubstructure = new ImplicitTaggedNode(this.mOriginatorPublicKey, 1, Asn1Type.Sequence);
                     break;
                 default:
                     this.mSubstructure = WrapperNull.Null;
@@ -526,33 +526,33 @@ namespace Rebex.Security.Cryptography.Pkcs
             }
             // The chosen substructure must see the same type information, because every later call
             // is forwarded to it.
-            this.mSubstructure.UK(type , constructed , cindex);
+            this.mSubstructure.LoadHeader(type , constructed , cindex);
         }
-        WW WW.GK ( Asn1Type type , bool constructed , int cindex )
+        IAsn1Node IAsn1Node.GetChild ( Asn1Type type , bool constructed , int cindex )
         {
             if ( this.mSubstructure != null )
-                return this.mSubstructure.GK( type , constructed , cindex );
+                return this.mSubstructure.GetChild( type , constructed , cindex );
             return null;
         }
 
-        void WW.LK ( byte [ ] buffer , int offset , int count )
+        void IAsn1Node.LoadContents ( byte [ ] buffer , int offset , int count )
         {
             if ( this.mSubstructure != null )
-                this.mSubstructure.LK( buffer , offset , count );
+                this.mSubstructure.LoadContents( buffer , offset , count );
         }
 
-        void WW.NK ( )
+        void IAsn1Node.EndLoading ( )
         {
             if ( this.mSubstructure != null )
-                this.mSubstructure.NK( );
+                this.mSubstructure.EndLoading( );
         }
 
         /// <summary>
         /// Requires a substructure to have been chosen by ReadTypeInformation first.
         /// </summary>
-        void WW.EK(PO writer)
+        void IAsn1Node.EncodeTo(DerEncoder writer)
         {
-            this.mSubstructure.EK( writer );
+            this.mSubstructure.EncodeTo( writer );
         }
     }
 }

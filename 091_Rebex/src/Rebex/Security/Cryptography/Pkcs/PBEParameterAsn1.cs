@@ -8,7 +8,7 @@ namespace Rebex.Security.Cryptography.Pkcs
 	/// <remarks>
 	/// This class contains all information about <b>PBEParameter</b>.
 	/// </remarks>
-	internal class PBEParameterAsn1 : WW
+	internal class PBEParameterAsn1 : IAsn1Node
 	{
         private bool parsing = false;
 		private readonly OCTET_STRING salt = new OCTET_STRING ();
@@ -38,7 +38,7 @@ namespace Rebex.Security.Cryptography.Pkcs
 		/// <returns>A copy of the salt.</returns>
 		public byte[] GetPBESalt() {
 			// A copy is returned so callers cannot change the stored salt.
-			return (byte[])salt.R.Clone();
+			return (byte[])salt.Contents.Clone();
 		}
 
 		/// <summary>
@@ -51,7 +51,7 @@ namespace Rebex.Security.Cryptography.Pkcs
 		}
 
 
-		#region WW members
+		#region IAsn1Node members
 
 		/*
 		 * This is the ASN1 representation of a PBEParameter structure:
@@ -61,18 +61,18 @@ namespace Rebex.Security.Cryptography.Pkcs
 		 *		iterationCount   INTEGER }
 		 */
 
-		void WW.UK(Asn1Type tag, bool constructed, int index) {
-			HO.IT(Asn1Type.Sequence, tag, constructed);
+		void IAsn1Node.LoadHeader(Asn1Type tag, bool constructed, int index) {
+			BerDecoder.CheckType(Asn1Type.Sequence, tag, constructed);
 		}
 
-		WW WW.GK(Asn1Type tag, bool constructed, int index) {
+		IAsn1Node IAsn1Node.GetChild(Asn1Type tag, bool constructed, int index) {
 			switch(index) {
 				case 0:
 					return salt;
 
 				case 1:
                     // The flag is set only once the second element, the iteration count, is
-                    // reached. A sequence holding only a salt fails NK.
+                    // reached. A sequence holding only a salt fails EndLoading.
                     parsing = true;
 					return iterations;
 
@@ -81,17 +81,17 @@ namespace Rebex.Security.Cryptography.Pkcs
 			}
 		}
 
-		void WW.LK(byte[] data, int start, int length) {
+		void IAsn1Node.LoadContents(byte[] data, int start, int length) {
 		}
 
-		void WW.NK() {
+		void IAsn1Node.EndLoading() {
 			if(!parsing)
 				throw new System.Security.Cryptography.CryptographicException("Invalid PBEParameter.");
 		}
 
-		void WW.EK(PO encoder) {
+		void IAsn1Node.EncodeTo(DerEncoder encoder) {
 			// Salt comes first and the iteration count second, matching PBEParameter.
-			encoder.U(new WW[] { salt, iterations });
+			encoder.WriteSequence(new IAsn1Node[] { salt, iterations });
 		}
 
 		#endregion

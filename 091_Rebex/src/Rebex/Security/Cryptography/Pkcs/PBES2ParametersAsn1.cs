@@ -16,7 +16,7 @@ namespace Rebex.Security.Cryptography.Pkcs
 	/// <b>PBES2Parameters</b>.
 	/// </para>
 	/// </remarks>
-	internal class PBES2ParametersAsn1 : WW {
+	internal class PBES2ParametersAsn1 : IAsn1Node {
 		private AlgorithmIdentifier keyDerivationAlg, keyEncryptionAlg;
 
 
@@ -54,7 +54,7 @@ namespace Rebex.Security.Cryptography.Pkcs
 			}
 		}
 
-		#region WW members
+		#region IAsn1Node members
 
 		/*
 		 * This is the ASN1 representation of a PBES2Parameters structure:
@@ -64,15 +64,15 @@ namespace Rebex.Security.Cryptography.Pkcs
 		 *		encryptionScheme   AlgorithmIdentifier }
 		 */
 
-		void WW.UK ( Asn1Type tag, bool constructed, int index ) {
-			HO.IT ( Asn1Type.Sequence, tag, constructed );
+		void IAsn1Node.LoadHeader ( Asn1Type tag, bool constructed, int index ) {
+			BerDecoder.CheckType ( Asn1Type.Sequence, tag, constructed );
 		}
 
 		/// <summary>
 		/// Element 0 is the key derivation function and element 1 is the encryption scheme. Each
 		/// gets a fresh identifier for the decoder to fill, which replaces any earlier value.
 		/// </summary>
-		WW WW.GK ( Asn1Type tag, bool constructed, int index ) {
+		IAsn1Node IAsn1Node.GetChild ( Asn1Type tag, bool constructed, int index ) {
 			switch ( index ) {
 				case 0:
 					keyDerivationAlg = new AlgorithmIdentifier ();
@@ -91,19 +91,19 @@ namespace Rebex.Security.Cryptography.Pkcs
 		/// The SEQUENCE has no primitive content of its own. All data arrives through the child
 		/// identifiers.
 		/// </summary>
-		void WW.LK ( byte[] data, int start, int length ) {
+		void IAsn1Node.LoadContents ( byte[] data, int start, int length ) {
 		}
 
-		void WW.NK () {
+		void IAsn1Node.EndLoading () {
 			if ( keyDerivationAlg == null )
 				throw new System.Security.Cryptography.CryptographicException ( "Key derivation algorithm not found in PBES2Parameters." );
 			if ( keyEncryptionAlg == null )
 				throw new System.Security.Cryptography.CryptographicException ( "Key encryption algorithm not found in PBES2Parameters." );
 		}
 
-		void WW.EK ( PO encoder ) {
+		void IAsn1Node.EncodeTo ( DerEncoder encoder ) {
 			// The order is fixed by the structure: key derivation first, then encryption scheme.
-			encoder.U ( new WW[] { keyDerivationAlg, keyEncryptionAlg } );
+			encoder.WriteSequence ( new IAsn1Node[] { keyDerivationAlg, keyEncryptionAlg } );
 		}
 
 		#endregion

@@ -403,7 +403,7 @@ namespace Rebex.Security.Cryptography.Pkcs
 
 		void End();
 
-		void WriteObject(PO value);
+		void WriteObject(DerEncoder value);
 	}
 	#endregion
 }

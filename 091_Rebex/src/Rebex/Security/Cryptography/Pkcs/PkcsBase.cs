@@ -13,7 +13,7 @@ namespace Rebex.Security.Cryptography.Pkcs
 	/// </summary>
 	[Serializable]
 	[ComVisible(false)]
-	public abstract class PkcsBase : RA, IDeserializationCallback
+	public abstract class PkcsBase : ISafeSerializable, IDeserializationCallback
 	{
 		/// <summary>
 		/// Each instance gets its own SafeSerializer tied to this object; OnDeserialization
@@ -41,7 +41,7 @@ namespace Rebex.Security.Cryptography.Pkcs
 			// The reader builds the result as a side effect of parsing, so it is kept in a local
 			// to read Result afterwards.
 			PkcsBase.ContentInfoReader reader = new PkcsBase.ContentInfoReader(finder, silent);
-			Stream stream = new HO(reader);
+			Stream stream = new BerDecoder(reader);
 			Rebex.IO.StreamUtil.Copy(input, stream);
 			// Keep this order: the parser stream is closed before Result is read. The caller's
 			// input is also closed, so it cannot be reused after Load.
@@ -53,30 +53,30 @@ namespace Rebex.Security.Cryptography.Pkcs
 		}
 
 		/// <summary>
-		/// Rebinds the serializer through R once the object graph is rebuilt.
+		/// Rebinds the serializer through Restore once the object graph is rebuilt.
 		/// </summary>
 		void IDeserializationCallback.OnDeserialization(object o)
 		{
-			this._serializer = this._serializer.R(this);
+			this._serializer = this._serializer.Restore(this);
 		}
 
-		void RA.FK(SafeSerializer serializer)
+		void ISafeSerializable.SaveState(SafeSerializer serializer)
 		{
-			this.FK(serializer);
+			this.SaveState(serializer);
 		}
 
-		void RA.XK(SafeSerializer serializer)
+		void ISafeSerializable.RestoreState(SafeSerializer serializer)
 		{
-			this.XK(serializer);
+			this.RestoreState(serializer);
 		}
 
-		internal abstract void FK(SafeSerializer serializer);
+		internal abstract void SaveState(SafeSerializer serializer);
 
-		internal abstract void XK(SafeSerializer serializer);
+		internal abstract void RestoreState(SafeSerializer serializer);
 
 		private SafeSerializer _serializer;
 
-		private class ContentInfoReader : KA
+		private class ContentInfoReader : ContentInfoNode
 		{
 			public ContentInfoReader(ICertificateFinder finder, bool silent) : base(false)
 			{
@@ -92,20 +92,20 @@ namespace Rebex.Security.Cryptography.Pkcs
 				}
 			}
 
-			protected override WW CU()
+			protected override IAsn1Node CreateContent()
 			{
 				string contentType;
 				// A missing content type skips both branches and yields null.
-				if ((contentType = this.LA.Value) != null)
+				if ((contentType = this.ContentType.Value) != null)
 				{
 					if (contentType == "1.2.840.113549.1.7.2")
 					{
-						// Finder and Silent are set before NS so they are in place when the nested
+						// Finder and Silent are set before BeginReading so they are in place when the nested
 						// content is parsed.
 						SignedData signedData = new SignedData();
 						signedData.CertificateFinder = this.finder;
 						signedData.Silent = this.silent;
-						signedData.NS(this);
+						signedData.BeginReading(this);
 						this.result = signedData;
 						return signedData;
 					}
@@ -114,7 +114,7 @@ namespace Rebex.Security.Cryptography.Pkcs
 						EnvelopedData envelopedData = new EnvelopedData();
 						envelopedData.CertificateFinder = this.finder;
 						envelopedData.Silent = this.silent;
-						envelopedData.NS(this);
+						envelopedData.BeginReading(this);
 						this.result = envelopedData;
 						return envelopedData;
 					}

@@ -10,7 +10,7 @@ namespace Rebex.Security.Cryptography.Pkcs
     {
         /// <summary>
         /// Only the first m_ContentsLength bytes are valid. While loading, the array can be larger.
-        /// EndLoadingContents trims it to the exact size.
+        /// EndLoading trims it to the exact size.
         /// </summary>
         private byte[] m_Contents;
         private int m_ContentsLength;
@@ -32,7 +32,7 @@ namespace Rebex.Security.Cryptography.Pkcs
         }
 
 
-        public byte[] R
+        public byte[] Contents
         {
             get { return m_Contents; }
         }
@@ -40,16 +40,16 @@ namespace Rebex.Security.Cryptography.Pkcs
 
         #region ASN.1 data loading routines
 
-        public override void UK(Asn1Type typeTag, bool constructed, int contentsLength)
+        public override void LoadHeader(Asn1Type typeTag, bool constructed, int contentsLength)
         {
             // Clear the old state so that a reused node starts loading from empty.
             m_Contents = null;
             m_ContentsLength = 0;
-            base.UK(typeTag, constructed, contentsLength);
+            base.LoadHeader(typeTag, constructed, contentsLength);
         }
 
 
-        public override void LK(byte[] data, int offset, int count)
+        public override void LoadContents(byte[] data, int offset, int count)
         {
             if (m_Contents == null)
             {
@@ -82,7 +82,7 @@ namespace Rebex.Security.Cryptography.Pkcs
         }
 
 
-        public override void NK()
+        public override void EndLoading()
         {
             // No chunk arrived (zero-length contents), so Contents is an empty array rather than
             // null.
@@ -110,15 +110,15 @@ namespace Rebex.Security.Cryptography.Pkcs
         }
 
 
-        public override void EK(PO encoder)
+        public override void EncodeTo(DerEncoder encoder)
         {
-            encoder.B(Type, m_Contents);
+            encoder.WritePrimitive(Type, m_Contents);
         }
 
 
         public byte[] GetEncoded()
         {
-            return PO.M(this);
+            return DerEncoder.Encode(this);
         }
     }
 }

@@ -4,14 +4,14 @@ using System.Security.Cryptography;
 namespace Rebex.Security.Cryptography.Pkcs
 {
 	/// <summary>
-	/// A private key. FJ.HV tells its encodings apart by shape.
+	/// A private key. KeyEncodingDetector.Detect tells its encodings apart by shape.
 	/// </summary>
 	[ComVisible(false)]
 	public class PrivateKeyInfo
 	{
 		private byte[] _encoded;
 
-		/// <param name="encoded">The key as PKCS#8 PrivateKeyInfo (IJ.O).</param>
+		/// <param name="encoded">The key as PKCS#8 PrivateKeyInfo (KeyEncoding.O).</param>
 		internal PrivateKeyInfo(byte[] encoded)
 		{
 			_encoded = encoded;
@@ -30,10 +30,10 @@ namespace Rebex.Security.Cryptography.Pkcs
 		/// </summary>
 		internal PrivateKeyInfo(ObjectIdentifier algorithm, ObjectIdentifier parameters, byte[] privateKey)
 		{
-			SW key = new SW();
-			key.D = new AlgorithmIdentifier(algorithm, PO.M(new YR(parameters)));
-			key.C = new OCTET_STRING(privateKey);
-			_encoded = PO.M(key);
+			PrivateKeyInfoNode key = new PrivateKeyInfoNode();
+			key.Algorithm = new AlgorithmIdentifier(algorithm, DerEncoder.Encode(new OBJECT_IDENTIFIER(parameters)));
+			key.PrivateKey = new OCTET_STRING(privateKey);
+			_encoded = DerEncoder.Encode(key);
 		}
 
 		/// <summary>
@@ -129,7 +129,7 @@ namespace Rebex.Security.Cryptography.Pkcs
 		/// </summary>
 		internal AlgorithmIdentifier KeyAlgorithm
 		{
-			get { return Decode().D; }
+			get { return Decode().Algorithm; }
 		}
 
 		/// <summary>
@@ -142,9 +142,9 @@ namespace Rebex.Security.Cryptography.Pkcs
 				AlgorithmIdentifier algorithm = KeyAlgorithm;
 				switch (algorithm.Oid.Value)
 				{
-					case YR.BA: return "ssh-rsa";
-					case YR.AT: return "ssh-dss";
-					case EcPublicKey: return "ecdsa-sha2-" + SR.Z(algorithm);
+					case OBJECT_IDENTIFIER.BA: return "ssh-rsa";
+					case OBJECT_IDENTIFIER.AT: return "ssh-dss";
+					case EcPublicKey: return "ecdsa-sha2-" + SR.GetCurveName(algorithm);
 					case Ed25519: case Ed25519Legacy: return "ssh-ed25519";
 					default: throw new CryptographicException("Unsupported key algorithm.");
 				}
@@ -156,7 +156,7 @@ namespace Rebex.Security.Cryptography.Pkcs
 		/// </summary>
 		internal byte[] GetPrivateKey()
 		{
-			return (byte[])Decode().C.R.Clone();
+			return (byte[])Decode().PrivateKey.Contents.Clone();
 		}
 
 		/// <summary>
@@ -167,10 +167,10 @@ namespace Rebex.Security.Cryptography.Pkcs
 			byte[] encoded;
 			switch (KeyAlgorithm.Oid.Value)
 			{
-				case YR.BA:
+				case OBJECT_IDENTIFIER.BA:
 					using (RSA rsa = RSA.Create()) { rsa.ImportPkcs8PrivateKey(_encoded, out _); encoded = rsa.ExportSubjectPublicKeyInfo(); }
 					break;
-				case YR.AT:
+				case OBJECT_IDENTIFIER.AT:
 					using (DSA dsa = DSA.Create()) { dsa.ImportPkcs8PrivateKey(_encoded, out _); encoded = dsa.ExportSubjectPublicKeyInfo(); }
 					break;
 				case EcPublicKey:
@@ -183,7 +183,7 @@ namespace Rebex.Security.Cryptography.Pkcs
 					throw new CryptographicException("Unsupported key algorithm.");
 			}
 			PublicKeyInfo info = new PublicKeyInfo();
-			HO.HT(info, encoded);
+			BerDecoder.Decode(info, encoded);
 			return info;
 		}
 
@@ -209,15 +209,15 @@ namespace Rebex.Security.Cryptography.Pkcs
 		private const string Ed25519 = "1.3.101.112";
 		private const string Ed25519Legacy = "1.3.6.1.4.1.11591.15.1";
 
-		private SW Decode()
+		private PrivateKeyInfoNode Decode()
 		{
 			return Decode(_encoded);
 		}
 
-		private static SW Decode(byte[] encoded)
+		private static PrivateKeyInfoNode Decode(byte[] encoded)
 		{
-			SW key = new SW();
-			HO.HT(key, encoded);
+			PrivateKeyInfoNode key = new PrivateKeyInfoNode();
+			BerDecoder.Decode(key, encoded);
 			return key;
 		}
 
@@ -250,7 +250,7 @@ namespace Rebex.Security.Cryptography.Pkcs
 		/// <summary>
 		/// Encoding of a key, as told by its outer SEQUENCE.
 		/// </summary>
-		internal enum IJ
+		internal enum KeyEncoding
 		{
 			/// <summary>EncryptedPrivateKeyInfo (PKCS#8): { AlgorithmIdentifier, OCTET STRING }.</summary>
 			A,

@@ -10,10 +10,10 @@ namespace Rebex.Security.Cryptography.Pkcs
 	/// </summary>
 	[Serializable]
 	[ComVisible(false)]
-	public class PublicKeyInfo : WW
+	public class PublicKeyInfo : IAsn1Node
 	{
 		private AlgorithmIdentifier _algorithm;
-		private EO _publicKey;
+		private EncodedValue _publicKey;
 
 		public PublicKeyInfo()
 		{
@@ -24,7 +24,7 @@ namespace Rebex.Security.Cryptography.Pkcs
 			using (RSA rsa = RSA.Create())
 			{
 				rsa.ImportParameters(parameters);
-				HO.HT(this, rsa.ExportSubjectPublicKeyInfo());
+				BerDecoder.Decode(this, rsa.ExportSubjectPublicKeyInfo());
 			}
 		}
 
@@ -33,7 +33,7 @@ namespace Rebex.Security.Cryptography.Pkcs
 			using (DSA dsa = DSA.Create())
 			{
 				dsa.ImportParameters(parameters);
-				HO.HT(this, dsa.ExportSubjectPublicKeyInfo());
+				BerDecoder.Decode(this, dsa.ExportSubjectPublicKeyInfo());
 			}
 		}
 
@@ -46,13 +46,13 @@ namespace Rebex.Security.Cryptography.Pkcs
 		internal byte[] GetPublicKey()
 		{
 			BIT_STRING key = new BIT_STRING();
-			HO.HT(key, _publicKey.R);
+			BerDecoder.Decode(key, _publicKey.Encoded);
 			return key.Contents;
 		}
 
 		public byte[] Encode()
 		{
-			return PO.M(this);
+			return DerEncoder.Encode(this);
 		}
 
 		public Rebex.Security.Certificates.KeyAlgorithm GetKeyAlgorithm()
@@ -80,16 +80,16 @@ namespace Rebex.Security.Cryptography.Pkcs
 		internal SubjectPublicKeyInfo Export()
 		{
 			SubjectPublicKeyInfo info = new SubjectPublicKeyInfo(true);
-			HO.HT(info, Encode());
+			BerDecoder.Decode(info, Encode());
 			return info;
 		}
 
-		void WW.UK(Asn1Type type, bool isConstructed, int length)
+		void IAsn1Node.LoadHeader(Asn1Type type, bool isConstructed, int length)
 		{
-			HO.IT(Asn1Type.Sequence, type, isConstructed);
+			BerDecoder.CheckType(Asn1Type.Sequence, type, isConstructed);
 		}
 
-		WW WW.GK(Asn1Type type, bool isConstructed, int index)
+		IAsn1Node IAsn1Node.GetChild(Asn1Type type, bool isConstructed, int index)
 		{
 			switch (index)
 			{
@@ -97,26 +97,26 @@ namespace Rebex.Security.Cryptography.Pkcs
 					_algorithm = new AlgorithmIdentifier();
 					return _algorithm;
 				case 1:
-					HO.IT(Asn1Type.BitString, type, isConstructed);
-					_publicKey = new EO();
+					BerDecoder.CheckType(Asn1Type.BitString, type, isConstructed);
+					_publicKey = new EncodedValue();
 					return _publicKey;
 			}
 			return null;
 		}
 
-		void WW.LK(byte[] buffer, int offset, int count)
+		void IAsn1Node.LoadContents(byte[] buffer, int offset, int count)
 		{
 		}
 
-		void WW.NK()
+		void IAsn1Node.EndLoading()
 		{
 			if (_algorithm == null || _publicKey == null)
 				throw new CryptographicException("Invalid public key info.");
 		}
 
-		void WW.EK(PO encoder)
+		void IAsn1Node.EncodeTo(DerEncoder encoder)
 		{
-			encoder.U(new WW[] { _algorithm, _publicKey });
+			encoder.WriteSequence(new IAsn1Node[] { _algorithm, _publicKey });
 		}
 	}
 }

@@ -5,7 +5,7 @@ namespace Rebex.Security.Cryptography.Pkcs
 	/// <summary>
 	/// Represents the RC2 cipher parameters: the encoded effective key length and the parameter bytes.
 	/// </summary>
-	internal class Rc2Parameters : WW
+	internal class Rc2Parameters : IAsn1Node
 	{
 		readonly INTEGER _reader;
 		readonly OCTET_STRING _parameters;
@@ -78,7 +78,7 @@ namespace Rebex.Security.Cryptography.Pkcs
         /// <value>The parameters.</value>
         public byte[] Parameters
 		{
-			get { return _parameters.R; }
+			get { return _parameters.Contents; }
 		}
 
         /// <summary>
@@ -87,16 +87,16 @@ namespace Rebex.Security.Cryptography.Pkcs
         /// <param name="type">The object type.</param>
         /// <param name="explicitTag">if set to <c>true</c> the object has been explicitly tagged.</param>
         /// <param name="length">The object length.</param>
-        void WW.UK(Asn1Type type, bool explicitTag, int length)
+        void IAsn1Node.LoadHeader(Asn1Type type, bool explicitTag, int length)
 		{
-			HO.IT(Asn1Type.Sequence, type, explicitTag);
+			BerDecoder.CheckType(Asn1Type.Sequence, type, explicitTag);
 		}
 
         /// <summary>
         /// Index 0 is the key length field and index 1 the parameter bytes. Any other index returns
-        /// null. This order must match the order written in EK.
+        /// null. This order must match the order written in EncodeTo.
         /// </summary>
-        WW WW.GK(Asn1Type type, bool explicitTag, int index)
+        IAsn1Node IAsn1Node.GetChild(Asn1Type type, bool explicitTag, int index)
 		{
 			switch (index)
 			{
@@ -110,18 +110,18 @@ namespace Rebex.Security.Cryptography.Pkcs
 			return null;
 		}
 
-        void WW.LK(byte[] buffer, int offset, int index)
+        void IAsn1Node.LoadContents(byte[] buffer, int offset, int index)
 		{
 		}
 
-        void WW.NK()
+        void IAsn1Node.EndLoading()
         {
         }
 
-        void WW.EK(PO dER)
+        void IAsn1Node.EncodeTo(DerEncoder dER)
         {
-            // Key length first, then parameters, matching the GK indices.
-            dER.U(new WW[] {
+            // Key length first, then parameters, matching the GetChild indices.
+            dER.WriteSequence(new IAsn1Node[] {
                 _reader,
                 _parameters });
         }

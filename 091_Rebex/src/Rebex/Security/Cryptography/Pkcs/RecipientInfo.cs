@@ -43,9 +43,9 @@ namespace Rebex.Security.Cryptography.Pkcs
 		}
 
 		/// <summary>
-		/// Null until JU has been given a non-null message.
+		/// Null until SetMessage has been given a non-null message.
 		/// </summary>
-		internal EnvelopedData YZ
+		internal EnvelopedData Message
 		{
 			get
 			{
@@ -57,7 +57,7 @@ namespace Rebex.Security.Cryptography.Pkcs
 		/// A recipient belongs to at most one message. Null is ignored, and any second non-null
 		/// message throws, even the same instance.
 		/// </summary>
-		internal virtual void JU(EnvelopedData message)
+		internal virtual void SetMessage(EnvelopedData message)
 		{
 			if (message != null)
 			{
@@ -70,16 +70,16 @@ namespace Rebex.Security.Cryptography.Pkcs
 			}
 		}
 
-		internal abstract void WU(CertificateStore store, ICertificateFinder finder);
+		internal abstract void FindCertificate(CertificateStore store, ICertificateFinder finder);
 
-		internal abstract byte[] YU(bool flag);
+		internal abstract byte[] DecryptKey(bool flag);
 
-		internal abstract bool OU(bool flag);
+		internal abstract bool HasPrivateKey(bool flag);
 
-		internal abstract bool AU { get; }
+		internal abstract bool IsKeyEncrypted { get; }
 
-		internal abstract int TU { get; }
+		internal abstract int CmsVersion { get; }
 
-		internal abstract RecipientInfo RU();
+		internal abstract RecipientInfo Copy();
 	}
 }

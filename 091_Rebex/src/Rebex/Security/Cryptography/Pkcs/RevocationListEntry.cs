@@ -8,57 +8,57 @@ namespace Rebex.Security.Cryptography.Pkcs
 	/// <summary>
 	/// ThisUpdate and NextUpdate info.
 	/// </summary>
-	internal class MT : WW
+	internal class MT : IAsn1Node
 	{
-		private XO effectiveDate;
-		private XO expirationDate;
+		private Asn1Time effectiveDate;
+		private Asn1Time expirationDate;
 
 		internal MT() { }
 
 		internal MT(DateTime effectiveDate, DateTime expirationDate)
 		{
-			this.effectiveDate = new XO(effectiveDate);
-			this.expirationDate = new XO(expirationDate);
+			this.effectiveDate = new Asn1Time(effectiveDate);
+			this.expirationDate = new Asn1Time(expirationDate);
 		}
 
-		public DateTime NE { get { return effectiveDate.YG(); } }
-        public DateTime EE { get { return expirationDate.YG(); } }
+		public DateTime EffectiveDate { get { return effectiveDate.ToDateTime(); } }
+        public DateTime ExpirationDate { get { return expirationDate.ToDateTime(); } }
 
 		/// <summary>
-		/// The element must be a sequence; the tag and constructed flag are handed to HO.IT for the
+		/// The element must be a sequence; the tag and constructed flag are handed to BerDecoder.CheckType for the
 		/// check.
 		/// </summary>
-		void WW.UK(Asn1Type tag, bool constructed, int length)
+		void IAsn1Node.LoadHeader(Asn1Type tag, bool constructed, int length)
 		{
-			HO.IT(Asn1Type.Sequence, tag, constructed);
+			BerDecoder.CheckType(Asn1Type.Sequence, tag, constructed);
 		}
 
-		WW WW.GK(Asn1Type tag, bool constructed, int length)
+		IAsn1Node IAsn1Node.GetChild(Asn1Type tag, bool constructed, int length)
 		{
 			// Here length is the child's position in the sequence. Position 0 is the effective
 			// date and 1 the expiration date, and any further child gets null.
 			switch (length)
 			{
                 case 0x00:
-                    effectiveDate = new XO();
+                    effectiveDate = new Asn1Time();
                     return effectiveDate;
 
                 case 0x01:
-                    expirationDate = new XO();
+                    expirationDate = new Asn1Time();
                     return expirationDate;
 			}
 			return null;
 		}
 
-		void WW.LK(byte[] data, int length, int level)
+		void IAsn1Node.LoadContents(byte[] data, int length, int level)
 		{
 		}
 
 		/// <summary>
 		/// Both dates are required, so a sequence missing either one fails while it is read rather
-		/// than later, when NE or EE is accessed.
+		/// than later, when EffectiveDate or ExpirationDate is accessed.
 		/// </summary>
-		void WW.NK()
+		void IAsn1Node.EndLoading()
 		{
 			if (effectiveDate == null)
 			{
@@ -71,32 +71,32 @@ namespace Rebex.Security.Cryptography.Pkcs
 		}
 
 		/// <summary>
-		/// Children are written in the order GK reads them: effective date, then expiration date.
+		/// Children are written in the order GetChild reads them: effective date, then expiration date.
 		/// </summary>
-		void WW.EK(PO writer)
+		void IAsn1Node.EncodeTo(DerEncoder writer)
 		{
-			PO writer2 = writer;   
-			WW[] array = new WW[2];
+			DerEncoder writer2 = writer;   
+			IAsn1Node[] array = new IAsn1Node[2];
 			int constructed = 0;
-			WW wW = this.effectiveDate;
+			IAsn1Node wW = this.effectiveDate;
 			array[constructed] = wW;
-			WW wW2 = this.expirationDate;
+			IAsn1Node wW2 = this.expirationDate;
 			array[1] = wW2;
-			writer2.U(array);
+			writer2.WriteSequence(array);
 		}
 	}
 
-    internal class DJ : CryptographicCollection, WW
+    internal class ObjectIdentifierCollection : CryptographicCollection, IAsn1Node
     {
-		internal DJ() : base(Asn1Type.Sequence) { }
+		internal ObjectIdentifierCollection() : base(Asn1Type.Sequence) { }
 
 		/// <summary>
-		/// Every child becomes a YR appended in arrival order, whatever its tag or index.
+		/// Every child becomes an OBJECT_IDENTIFIER appended in arrival order, whatever its tag or index.
 		/// </summary>
-		WW WW.GK(Asn1Type tag, bool constructed, int index)
+		IAsn1Node IAsn1Node.GetChild(Asn1Type tag, bool constructed, int index)
 		{
-			YR item = new YR();
-			base.ZL(item);
+			OBJECT_IDENTIFIER item = new OBJECT_IDENTIFIER();
+			base.AddItem(item);
 			return item;
 		}
 
@@ -105,27 +105,27 @@ namespace Rebex.Security.Cryptography.Pkcs
 		{
 			get
 			{
-				YR item = (YR)base[index];
-				return item.XV;
+				OBJECT_IDENTIFIER item = (OBJECT_IDENTIFIER)base[index];
+				return item.Oid;
 			}
-			// Null is rejected so that every item stays a YR and the cast in the getter holds.
+			// Null is rejected so that every item stays an OBJECT_IDENTIFIER and the cast in the getter holds.
 			set
 			{
 				if (value == null)
 				{
 					throw new ArgumentNullException("value");
 				}
-				base[index] = new YR(value);
+				base[index] = new OBJECT_IDENTIFIER(value);
 			}
 		}
 
-		public void ZL(ObjectIdentifier value)
+		public void Add(ObjectIdentifier value)
 		{
 			if (value == null)
 			{
 				throw new ArgumentNullException("oid");
 			}
-			base.ZL(new YR(value));
+			base.AddItem(new OBJECT_IDENTIFIER(value));
 		}
 	}
 }

@@ -7,7 +7,7 @@ namespace Rebex.Security.Cryptography.Pkcs
 {
 	/// <summary>Represents a structure of revoked certificate data contained by <see cref="T:Rebex.Security.CertificateRevocationList" />.</summary>
 	[ComVisible(false)]
-	public class RevokedCertificate : WW
+	public class RevokedCertificate : IAsn1Node
 	{
 		internal RevokedCertificate()
 		{
@@ -22,7 +22,7 @@ namespace Rebex.Security.Cryptography.Pkcs
 			// The reason is stored as a non-critical extension under ReasonCodeOid, built by OCTET_STRING
 			// from the single reason byte.
 			this.serial = new INTEGER(serialNumber);
-			this.revokedAt = new XO(revocationDate);
+			this.revokedAt = new Asn1Time(revocationDate);
 			CertificateExtensionCollection m = this.extensions;
 			ObjectIdentifier objectIdentifier = new ObjectIdentifier("2.5.29.21");
 			byte[] bytes = new OCTET_STRING(new byte[]
@@ -36,7 +36,7 @@ namespace Rebex.Security.Cryptography.Pkcs
 		/// <param name="serialNumber">The serial number of the revoked certificate.</param>
 		/// <param name="revocationDate">The revocation date for the certificate.</param>
 		/// <param name="reason"> Reason for a certificate revocation.</param>
-		public RevokedCertificate(int serialNumber, DateTime revocationDate, RevocationReason reason) : this(new INTEGER(serialNumber).R, revocationDate, reason)
+		public RevokedCertificate(int serialNumber, DateTime revocationDate, RevocationReason reason) : this(new INTEGER(serialNumber).Contents, revocationDate, reason)
 		{
 		}
 
@@ -44,7 +44,7 @@ namespace Rebex.Security.Cryptography.Pkcs
 		/// <returns>The serial number of the revoked certificate.</returns>
 		public byte[] GetSerialNumber()
 		{
-			return this.serial.R;
+			return this.serial.Contents;
 		}
 
 		/// <summary>Gets the revocation date.</summary>
@@ -53,7 +53,7 @@ namespace Rebex.Security.Cryptography.Pkcs
 		{
 			get
 			{
-				return this.revokedAt.YG();
+				return this.revokedAt.ToDateTime();
 			}
 		}
 
@@ -90,7 +90,7 @@ namespace Rebex.Security.Cryptography.Pkcs
 		/// <returns>Revocation reason.</returns>
 		public RevocationReason GetRevocationReason()
 		{
-			// A cached reason came from NK and wins over reading the extensions.
+			// A cached reason came from EndLoading and wins over reading the extensions.
 			if (this.cachedReason != null)
 			{
 				return this.cachedReason.Value;
@@ -125,9 +125,9 @@ namespace Rebex.Security.Cryptography.Pkcs
 			return null;
 		}
 
-		void WW.UK(Asn1Type type, bool constructed, int index)
+		void IAsn1Node.LoadHeader(Asn1Type type, bool constructed, int index)
 		{
-			HO.IT(Asn1Type.Sequence, type, constructed);
+			BerDecoder.CheckType(Asn1Type.Sequence, type, constructed);
 			// Cleared so a reused instance keeps no values from an earlier parse. Extensions stay
 			// null when the entry has none.
 			this.serial = null;
@@ -135,7 +135,7 @@ namespace Rebex.Security.Cryptography.Pkcs
 			this.extensions = null;
 		}
 
-		WW WW.GK(Asn1Type type, bool constructed, int index)
+		IAsn1Node IAsn1Node.GetChild(Asn1Type type, bool constructed, int index)
 		{
 			int num = index;
 			if (num == 0)
@@ -145,7 +145,7 @@ namespace Rebex.Security.Cryptography.Pkcs
 			}
 			if (num == 1)
 			{
-				this.revokedAt = new XO();
+				this.revokedAt = new Asn1Time();
 				return this.revokedAt;
 			}
 			if (num != 2)
@@ -156,11 +156,11 @@ namespace Rebex.Security.Cryptography.Pkcs
 			return this.extensions;
 		}
 
-		void WW.LK(byte[] buffer, int offset, int count)
+		void IAsn1Node.LoadContents(byte[] buffer, int offset, int count)
 		{
 		}
 
-		void WW.NK()
+		void IAsn1Node.EndLoading()
 		{
 			if (this.serial == null)
 			{
@@ -184,7 +184,7 @@ namespace Rebex.Security.Cryptography.Pkcs
 			}
 		}
 
-		void WW.EK(PO writer)
+		void IAsn1Node.EncodeTo(DerEncoder writer)
 		{
 			// Goes through the property so a reason held only in cachedReason is rebuilt before
 			// writing.
@@ -192,14 +192,14 @@ namespace Rebex.Security.Cryptography.Pkcs
 			// An empty extension collection is left out of the encoding.
 			if (extensions.Count == 0)
 			{
-				writer.U(new WW[]
+				writer.WriteSequence(new IAsn1Node[]
 				{
 					this.serial,
 					this.revokedAt
 				});
 				return;
 			}
-			writer.U(new WW[]
+			writer.WriteSequence(new IAsn1Node[]
 			{
 				this.serial,
 				this.revokedAt,
@@ -211,7 +211,7 @@ namespace Rebex.Security.Cryptography.Pkcs
 
 		private INTEGER serial;
 
-		private XO revokedAt;
+		private Asn1Time revokedAt;
 
 		private RevocationReason? cachedReason;
 

@@ -5,7 +5,7 @@ namespace Rebex.Security.Cryptography.Pkcs
 {
 	/// <summary>Represents a collection of <see cref="T:Rebex.Security.Cryptography.Pkcs.RevokedCertificate" /> objects.</summary>
 	[ComVisible(false)]
-	public class RevokedCertificateCollection : CryptographicCollection, WW
+	public class RevokedCertificateCollection : CryptographicCollection, IAsn1Node
 	{
 		/// <summary>
 		/// Entries are encoded as a SEQUENCE.
@@ -18,10 +18,10 @@ namespace Rebex.Security.Cryptography.Pkcs
 		/// Each nested element creates a new entry and appends it before its content is parsed, so
 		/// parse order is kept.
 		/// </summary>
-		WW WW.GK(Asn1Type type, bool constructed, int index)
+		IAsn1Node IAsn1Node.GetChild(Asn1Type type, bool constructed, int index)
 		{
-			WW ww = new RevokedCertificate();
-			this.ZL(ww);
+			IAsn1Node ww = new RevokedCertificate();
+			this.AddItem(ww);
 			return ww;
 		}
 
@@ -34,7 +34,7 @@ namespace Rebex.Security.Cryptography.Pkcs
 			{
 				throw new ArgumentNullException("certificate");
 			}
-			this.ZL(certificate);
+			this.AddItem(certificate);
 		}
 
 		/// <summary>Removes a certificate listed in a <see cref="T:Rebex.Security.Cryptography.Pkcs.RevokedCertificate" /> structure from <see cref="T:Rebex.Security.Cryptography.Pkcs.RevokedCertificateCollection" />.</summary>
@@ -45,14 +45,14 @@ namespace Rebex.Security.Cryptography.Pkcs
 			{
 				throw new ArgumentNullException("certificate");
 			}
-			this.HL(certificate);
+			this.RemoveItem(certificate);
 		}
 
 		/// <summary>Removes all certificates from the collection.</summary>
 		public void Clear()
 		{
 			// Removes entries only; it does not change the encoding type set in the constructor.
-			this.IL();
+			this.ClearItems();
 		}
 
 		/// <summary>Gets the certificate located in the collection at the specified <see cref="T:System.Int32" /> index position.</summary>

@@ -9,7 +9,7 @@ namespace Rebex.Security.Cryptography.Pkcs
 	/// <summary>
 	/// Distinguished name node.
 	/// </summary>
-	class TrDistinguishedName : EO
+	class TrDistinguishedName : EncodedValue
 	{
 		private DistinguishedName name;
 
@@ -38,8 +38,8 @@ namespace Rebex.Security.Cryptography.Pkcs
 			get
 			{
 				// After decoding, the name is rebuilt from the raw encoded bytes of this node.
-				if (this.name == null && R != null)
-					this.name = new DistinguishedName(R);
+				if (this.name == null && Encoded != null)
+					this.name = new DistinguishedName(Encoded);
 				return this.name;
 			}
 		}
@@ -50,18 +50,18 @@ namespace Rebex.Security.Cryptography.Pkcs
 	/// <summary>
 	/// Sequence of attribute sets.
 	/// </summary>
-	class AttributeSetSequence : CryptographicCollection, WW
+	class AttributeSetSequence : CryptographicCollection, IAsn1Node
 	{
 		internal AttributeSetSequence() : base(Asn1Type.Sequence)
 		{
 		}
 
-		WW WW.GK(Asn1Type nodeType, bool constructed, int context)
+		IAsn1Node IAsn1Node.GetChild(Asn1Type nodeType, bool constructed, int context)
 		{
 			// Every child is taken as an attribute set regardless of tag, and kept in decode
 			// order.
-			WW node = new AttributeSet();
-			this.ZL(node);
+			IAsn1Node node = new AttributeSet();
+			this.AddItem(node);
 			return node;
 		}
 
@@ -79,17 +79,17 @@ namespace Rebex.Security.Cryptography.Pkcs
 	/// <summary>
 	/// Used for decoding ASN.1 attribute set
 	/// </summary>
-	class AttributeSet : CryptographicCollection, WW
+	class AttributeSet : CryptographicCollection, IAsn1Node
 	{
 		internal AttributeSet() : base(Asn1Type.Set)
 		{
 		}
 
-		WW WW.GK(Asn1Type nodeType, bool constructed, int context)
+		IAsn1Node IAsn1Node.GetChild(Asn1Type nodeType, bool constructed, int context)
 		{
 			// Every child is taken as an attribute regardless of tag.
-			WW node = new AttributeNode();
-			this.ZL(node);
+			IAsn1Node node = new AttributeNode();
+			this.AddItem(node);
 			return node;
 		}
 
@@ -105,24 +105,24 @@ namespace Rebex.Security.Cryptography.Pkcs
 	}
 
 	[System.Runtime.InteropServices.ComVisible(false)]
-	public class AttributeNode : WW
+	public class AttributeNode : IAsn1Node
 	{
-		private readonly YR objectIdentifier;
+		private readonly OBJECT_IDENTIFIER objectIdentifier;
 		/// <summary>
 		/// The attribute values are kept as raw encoded bytes, not parsed.
 		/// </summary>
-		private readonly EO values;
+		private readonly EncodedValue values;
 
 		internal AttributeNode()
 		{
-			this.objectIdentifier = new YR();
-			this.values = new EO();
+			this.objectIdentifier = new OBJECT_IDENTIFIER();
+			this.values = new EncodedValue();
 		}
 
-		internal AttributeNode(ObjectIdentifier oid, WW item)
+		internal AttributeNode(ObjectIdentifier oid, IAsn1Node item)
 		{
-			this.objectIdentifier = new YR(oid);
-			this.values = new EO(PO.M(item));
+			this.objectIdentifier = new OBJECT_IDENTIFIER(oid);
+			this.values = new EncodedValue(DerEncoder.Encode(item));
 		}
 
 		/// <param name="values">The encoded values of the attribute's SET.</param>
@@ -130,14 +130,14 @@ namespace Rebex.Security.Cryptography.Pkcs
 		{
 			CryptographicAttributeValueCollection set = new CryptographicAttributeValueCollection();
 			foreach (byte[] value in values)
-				set.ZL(new EO(value));
-			this.objectIdentifier = new YR(oid);
-			this.values = new EO(PO.M(set));
+				set.AddItem(new EncodedValue(value));
+			this.objectIdentifier = new OBJECT_IDENTIFIER(oid);
+			this.values = new EncodedValue(DerEncoder.Encode(set));
 		}
 
 		public ObjectIdentifier ObjectIdentifier
 		{
-			get { return this.objectIdentifier.XV; }
+			get { return this.objectIdentifier.Oid; }
 		}
 
 		/// <summary>The encoded values of the attribute's SET.</summary>
@@ -146,22 +146,22 @@ namespace Rebex.Security.Cryptography.Pkcs
 			get
 			{
 				CryptographicAttributeValueCollection set = new CryptographicAttributeValueCollection();
-				HO.HT(set, this.values.R);
+				BerDecoder.Decode(set, this.values.Encoded);
 				return set;
 			}
 		}
 
 		public byte[] Value
 		{
-			get { return this.values.R; }
+			get { return this.values.Encoded; }
 		}
 
-		void WW.UK(Asn1Type nodeType, bool constructed, int context)
+		void IAsn1Node.LoadHeader(Asn1Type nodeType, bool constructed, int context)
 		{
-			HO.IT(Asn1Type.Sequence, nodeType, constructed);
+			BerDecoder.CheckType(Asn1Type.Sequence, nodeType, constructed);
 		}
 
-		WW WW.GK(Asn1Type nodeType, bool constructed, int context)
+		IAsn1Node IAsn1Node.GetChild(Asn1Type nodeType, bool constructed, int context)
 		{
 			switch (context)
 			{
@@ -173,17 +173,17 @@ namespace Rebex.Security.Cryptography.Pkcs
 			return null;
 		}
 
-		void WW.LK(byte[] data, int offset, int length)
+		void IAsn1Node.LoadContents(byte[] data, int offset, int length)
 		{
 		}
 
-		void WW.NK()
+		void IAsn1Node.EndLoading()
 		{
 		}
 
-		void WW.EK(PO writer)
+		void IAsn1Node.EncodeTo(DerEncoder writer)
 		{
-			writer.U(new WW[] { this.objectIdentifier, this.values });
+			writer.WriteSequence(new IAsn1Node[] { this.objectIdentifier, this.values });
 		}
 	}
 	#endregion

@@ -5,12 +5,12 @@ using Rebex.Security.Certificates;
 
 namespace Rebex.Security.Cryptography.Pkcs
 {
-	internal class RR : WW
+	internal class DsaSignature : IAsn1Node
 	{
 		private INTEGER rValue;
 		private INTEGER sValue;
-		public RR() { }
-		public RR(byte[] signature)
+		public DsaSignature() { }
+		public DsaSignature(byte[] signature)
 		{
 			// Only a 40-byte signature is accepted; any other length throws ArgumentException.
 			if (signature.Length != 40)
@@ -28,21 +28,21 @@ namespace Rebex.Security.Cryptography.Pkcs
 			this.rValue = new INTEGER(rBytes);
 			this.sValue = new INTEGER(sBytes);
 		}
-		public byte[] FZ()
+		public byte[] ToRawSignature()
 		{
-			byte[] rBytes = INTEGER.ToBinary(this.rValue.R, 20, 20);
-			byte[] sBytes = INTEGER.ToBinary(this.sValue.R, 20, 20);
+			byte[] rBytes = INTEGER.ToBinary(this.rValue.Contents, 20, 20);
+			byte[] sBytes = INTEGER.ToBinary(this.sValue.Contents, 20, 20);
 			// Output mirrors the constructor's layout: r in bytes 0-19, s in bytes 20-39.
 			byte[] result = new byte[40];
 			Array.Copy(rBytes, 0, result, 0, 20);
 			Array.Copy(sBytes, 0, result, 20, 20);
 			return result;
 		}
-		void WW.UK(Asn1Type type, bool constructed, int length)
+		void IAsn1Node.LoadHeader(Asn1Type type, bool constructed, int length)
 		{
-			HO.IT(Asn1Type.Sequence, type, constructed);
+			BerDecoder.CheckType(Asn1Type.Sequence, type, constructed);
 		}
-		WW WW.GK(Asn1Type type, bool constructed, int index)
+		IAsn1Node IAsn1Node.GetChild(Asn1Type type, bool constructed, int index)
 		{
 			// Element 0 fills r and element 1 fills s; any later index gets null.
 			int position = index;
@@ -58,11 +58,11 @@ namespace Rebex.Security.Cryptography.Pkcs
 					return null;
 			}
 		}
-		void WW.LK(byte[] buffer, int offset, int count) { }
+		void IAsn1Node.LoadContents(byte[] buffer, int offset, int count) { }
 		/// <summary>
 		/// Both r and s must have been decoded, otherwise CryptographicException.
 		/// </summary>
-		void WW.NK()
+		void IAsn1Node.EndLoading()
 		{
 			if (this.rValue == null)
 			{
@@ -73,13 +73,13 @@ namespace Rebex.Security.Cryptography.Pkcs
 				throw new System.Security.Cryptography.CryptographicException("S value not found in DSS signature.");
 			}
 		}
-		void WW.EK(PO writer)
+		void IAsn1Node.EncodeTo(DerEncoder writer)
 		{
-			PO output = writer;
-			WW[] items = new WW[2];
+			DerEncoder output = writer;
+			IAsn1Node[] items = new IAsn1Node[2];
 			items[0] = this.rValue;
 			items[1] = this.sValue;
-			output.U(items);
+			output.WriteSequence(items);
 		}
 	}
 
@@ -99,12 +99,12 @@ namespace Rebex.Security.Cryptography.Pkcs
 		/// </summary>
 		public bool Valid => this.status == 0;
 
-		internal void O(SignatureValidationStatus value)
+		internal void AddStatus(SignatureValidationStatus value)
 		{
 			this.status |= value;
 		}
 
-		internal void A(SignatureValidationResult other)
+		internal void Merge(SignatureValidationResult other)
 		{
 			this.status |= other.status;
 			this.certificateStatus |= other.certificateStatus;
@@ -114,7 +114,7 @@ namespace Rebex.Security.Cryptography.Pkcs
 		/// An invalid certificate also sets CertificateNotValid on the signature status, besides
 		/// merging its certificate flags.
 		/// </summary>
-		internal void T(ValidationResult result)
+		internal void AddCertificateResult(ValidationResult result)
 		{
 			this.certificateStatus |= result.Status;
 			if (!result.Valid)
@@ -125,25 +125,25 @@ namespace Rebex.Security.Cryptography.Pkcs
 	}
 
 	[System.Runtime.InteropServices.ComVisible(false)]
-	public class SecureMimeCapability : WW
+	public class SecureMimeCapability : IAsn1Node
 	{
-		private YR identifier;
-		private EO parametersValue;
+		private OBJECT_IDENTIFIER identifier;
+		private EncodedValue parametersValue;
 		internal SecureMimeCapability() { }
 		public SecureMimeCapability(ObjectIdentifier oid)
 			: this(oid, null) { }
 		public SecureMimeCapability(ObjectIdentifier oid, byte[] parameters)
 		{
-			identifier = new YR(oid);
+			identifier = new OBJECT_IDENTIFIER(oid);
 			// Null parameters leave the optional element absent, so Parameters then returns null.
 			if (parameters != null)
 			{
-				EO value = new EO();
-				HO.HT(value, parameters);
+				EncodedValue value = new EncodedValue();
+				BerDecoder.Decode(value, parameters);
 				this.parametersValue = value;
 			}
 		}
-		public ObjectIdentifier Oid => identifier.XV;
+		public ObjectIdentifier Oid => identifier.Oid;
 		public byte[] Parameters
 		{
 			get
@@ -152,64 +152,64 @@ namespace Rebex.Security.Cryptography.Pkcs
 				{
 					return null;
 				}
-				return this.parametersValue.R;
+				return this.parametersValue.Encoded;
 			}
 		}
-		internal SecureMimeCapability RU()
+		internal SecureMimeCapability Copy()
 		{
 			SecureMimeCapability capability = new SecureMimeCapability();
-			// The identifier object is shared with the copy; only the parameters go through RU.
+			// The identifier object is shared with the copy; only the parameters go through Clone.
 			capability.identifier = this.identifier;
 			if (this.parametersValue != null)
 			{
-				capability.parametersValue = this.parametersValue.RU();
+				capability.parametersValue = this.parametersValue.Clone();
 			}
 			return capability;
 		}
-		void WW.UK(Asn1Type type, bool constructed, int length)
+		void IAsn1Node.LoadHeader(Asn1Type type, bool constructed, int length)
 		{
-			HO.IT(Asn1Type.Sequence, type, constructed);
+			BerDecoder.CheckType(Asn1Type.Sequence, type, constructed);
 		}
-		WW WW.GK(Asn1Type type, bool constructed, int index)
+		IAsn1Node IAsn1Node.GetChild(Asn1Type type, bool constructed, int index)
 		{
 			int position = index;
 			switch (position)
 			{
 				case 0:
-					identifier = new YR();
+					identifier = new OBJECT_IDENTIFIER();
 					return identifier;
 				case 1:
-					this.parametersValue = new EO();
+					this.parametersValue = new EncodedValue();
 					return this.parametersValue;
 				default:
 					return null;
 			}
 		}
-		void WW.LK(byte[] buffer, int offset, int count) { }
-		void WW.NK()
+		void IAsn1Node.LoadContents(byte[] buffer, int offset, int count) { }
+		void IAsn1Node.EndLoading()
 		{
 			if (this.identifier == null)
 			{
 				throw new CryptographicException("S/MIME capability does not contain an identifier.");
 			}
 		}
-		void WW.EK(PO writer)
+		void IAsn1Node.EncodeTo(DerEncoder writer)
 		{
-			WW[] single;
+			IAsn1Node[] single;
 			// Without parameters a one-element sequence is written.
 			if (this.parametersValue == null)
 			{
-				PO output = writer;
-				single = new WW[1];
+				DerEncoder output = writer;
+				single = new IAsn1Node[1];
 				single[0] = this.identifier;
-				output.U(single);
+				output.WriteSequence(single);
 				return;
 			}
-			PO target = writer;
-			WW[] pair = new WW[2];
+			DerEncoder target = writer;
+			IAsn1Node[] pair = new IAsn1Node[2];
 			pair[0] = this.identifier;
 			pair[1] = this.parametersValue;
-			target.U(pair);
+			target.WriteSequence(pair);
 		}
 	}
 }

@@ -5,11 +5,11 @@ using Rebex.Security.Certificates;
 
 namespace Rebex.Security.Cryptography.Pkcs
 {
-	class SerialKeyNode : WW
+	class SerialKeyNode : IAsn1Node
 	{
 		private readonly INTEGER version;
 		private readonly OCTET_STRING serialNumber;
-		private YR algorithmOID;
+		private OBJECT_IDENTIFIER algorithmOID;
 		private OCTET_STRING publicKey;
 
 		public SerialKeyNode()
@@ -30,7 +30,7 @@ namespace Rebex.Security.Cryptography.Pkcs
 			this.serialNumber = serialNumber;
 			if (mdAlgorithmOid != null)
 			{
-				this.algorithmOID = new YR(mdAlgorithmOid);
+				this.algorithmOID = new OBJECT_IDENTIFIER(mdAlgorithmOid);
 			}
 			if (publicKey != null)
 			{
@@ -43,7 +43,7 @@ namespace Rebex.Security.Cryptography.Pkcs
 			get { return serialNumber; }
 		}
 
-		public YR HashingAlgorithmOID
+		public OBJECT_IDENTIFIER HashingAlgorithmOID
 		{
 			get { return algorithmOID; }
 		}
@@ -53,12 +53,12 @@ namespace Rebex.Security.Cryptography.Pkcs
 			get { return publicKey; }
 		}
 
-		void WW.UK(Asn1Type nodeType, bool constructed, int context)
+		void IAsn1Node.LoadHeader(Asn1Type nodeType, bool constructed, int context)
 		{
-			HO.IT(Asn1Type.Sequence, nodeType, constructed);
+			BerDecoder.CheckType(Asn1Type.Sequence, nodeType, constructed);
 		}
 
-		WW WW.GK(Asn1Type nodeType, bool constructed, int context)
+		IAsn1Node IAsn1Node.GetChild(Asn1Type nodeType, bool constructed, int context)
 		{
 			switch (context)
 			{
@@ -69,27 +69,27 @@ namespace Rebex.Security.Cryptography.Pkcs
 				// The optional [0] and [1] fields are created only when present, so their
 				// properties stay null otherwise.
 				case 65536:
-					this.algorithmOID = new YR();
-					return new LO(this.algorithmOID, 0);
+					this.algorithmOID = new OBJECT_IDENTIFIER();
+					return new ExplicitTaggedNode(this.algorithmOID, 0);
 				case 65537:
 					this.publicKey = new OCTET_STRING();
-					return new LO(this.publicKey, 1);
+					return new ExplicitTaggedNode(this.publicKey, 1);
 				default:
 					return null;
 			}
 		}
 
-		void WW.LK(byte[] data, int offset, int length)
+		void IAsn1Node.LoadContents(byte[] data, int offset, int length)
 		{
 		}
 
-		void WW.NK()
+		void IAsn1Node.EndLoading()
 		{
 		}
 
-		void WW.EK(PO writer)
+		void IAsn1Node.EncodeTo(DerEncoder writer)
 		{
-			List<WW> nodes = new List<WW>();
+			List<IAsn1Node> nodes = new List<IAsn1Node>();
 
 			nodes.Add(this.version);
 			nodes.Add(this.serialNumber);
@@ -98,13 +98,13 @@ namespace Rebex.Security.Cryptography.Pkcs
 			// expects.
 			if (this.algorithmOID != null)
 			{
-				nodes.Add(new LO(this.algorithmOID, 0));
+				nodes.Add(new ExplicitTaggedNode(this.algorithmOID, 0));
 			}
 			if (this.publicKey != null)
 			{
-				nodes.Add(new LO(this.publicKey, 1));
+				nodes.Add(new ExplicitTaggedNode(this.publicKey, 1));
 			}
-			writer.U(nodes.ToArray());
+			writer.WriteSequence(nodes.ToArray());
 		}
 	}
 }

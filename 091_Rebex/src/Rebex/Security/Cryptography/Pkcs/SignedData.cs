@@ -13,7 +13,7 @@ namespace Rebex.Security.Cryptography.Pkcs
 	/// </summary>
 	[Serializable]
 	[ComVisible(false)]
-	public class SignedData : PkcsBase, WW
+	public class SignedData : PkcsBase, IAsn1Node
 	{
 		private const string SignedDataOid = "1.2.840.113549.1.7.2";
 
@@ -56,7 +56,7 @@ namespace Rebex.Security.Cryptography.Pkcs
 
 		public ContentInfo ContentInfo
 		{
-			get { return new ContentInfo(_content.ContentType.XV, _content.GetContentNode() ?? new ChunkedOctetStringNode(new byte[0])); }
+			get { return new ContentInfo(_content.ContentType.Oid, _content.GetContentNode() ?? new ChunkedOctetStringNode(new byte[0])); }
 		}
 
 		public CertificateCollection Certificates
@@ -77,7 +77,7 @@ namespace Rebex.Security.Cryptography.Pkcs
 		/// <summary>
 		/// Prepares the instance to be filled by the ContentInfo reader that found it.
 		/// </summary>
-		internal void NS(KA reader)
+		internal void BeginReading(ContentInfoNode reader)
 		{
 			Reset();
 		}
@@ -104,7 +104,7 @@ namespace Rebex.Security.Cryptography.Pkcs
 			{
 				if (signer.Signed)
 					continue;
-				signer.Sign(_content.ContentType.XV, content);
+				signer.Sign(_content.ContentType.Oid, content);
 				bool found = false;
 				foreach (AlgorithmIdentifier digest in _digestAlgorithms)
 					found |= digest.Oid.Value == signer.DigestAlgorithm.Oid.Value;
@@ -123,18 +123,18 @@ namespace Rebex.Security.Cryptography.Pkcs
 			SignatureValidationResult result = new SignatureValidationResult();
 			if (_signers.Count == 0)
 			{
-				result.O(SignatureValidationStatus.CertificateNotAvailable);
+				result.AddStatus(SignatureValidationStatus.CertificateNotAvailable);
 				return result;
 			}
 			byte[] content = ContentInfo.ToArray();
 			foreach (SignerInfo signer in _signers)
-				result.A(signer.Validate(_content.ContentType.XV, content));
+				result.Merge(signer.Validate(_content.ContentType.Oid, content));
 			return result;
 		}
 
 		public byte[] Encode()
 		{
-			return PO.M(new KA(this, new ObjectIdentifier(SignedDataOid)));
+			return DerEncoder.Encode(new ContentInfoNode(this, new ObjectIdentifier(SignedDataOid)));
 		}
 
 		public void Save(Stream output)
@@ -160,23 +160,23 @@ namespace Rebex.Security.Cryptography.Pkcs
 			return chain == null ? null : chain.LeafCertificate;
 		}
 
-		internal override void FK(SafeSerializer serializer)
+		internal override void SaveState(SafeSerializer serializer)
 		{
-			serializer.N("data", Encode());
+			serializer.SetValue("data", Encode());
 		}
 
-		internal override void XK(SafeSerializer serializer)
+		internal override void RestoreState(SafeSerializer serializer)
 		{
 			Reset();
-			HO.HT(new KA(this, new ObjectIdentifier(SignedDataOid)), (byte[])serializer.V("data", typeof(byte[])));
+			BerDecoder.Decode(new ContentInfoNode(this, new ObjectIdentifier(SignedDataOid)), (byte[])serializer.GetValue("data", typeof(byte[])));
 		}
 
-		void WW.UK(Asn1Type type, bool isConstructed, int index)
+		void IAsn1Node.LoadHeader(Asn1Type type, bool isConstructed, int index)
 		{
-			HO.IT(Asn1Type.Sequence, type, isConstructed);
+			BerDecoder.CheckType(Asn1Type.Sequence, type, isConstructed);
 		}
 
-		WW WW.GK(Asn1Type type, bool isConstructed, int index)
+		IAsn1Node IAsn1Node.GetChild(Asn1Type type, bool isConstructed, int index)
 		{
 			switch (index)
 			{
@@ -191,35 +191,35 @@ namespace Rebex.Security.Cryptography.Pkcs
 				case 3:
 					return _signers;
 				case 0x10000:
-					return new GO(_certificates, 0, Asn1Type.Set);
+					return new ImplicitTaggedNode(_certificates, 0, Asn1Type.Set);
 				case 0x10001:
-					return new GO(_crls, 1, Asn1Type.Set);
+					return new ImplicitTaggedNode(_crls, 1, Asn1Type.Set);
 			}
 			return null;
 		}
 
-		void WW.LK(byte[] buffer, int offset, int count)
+		void IAsn1Node.LoadContents(byte[] buffer, int offset, int count)
 		{
 		}
 
-		void WW.NK()
+		void IAsn1Node.EndLoading()
 		{
 			if (_content == null)
 				throw new CryptographicException("Signed data does not contain content info.");
 		}
 
-		void WW.EK(PO encoder)
+		void IAsn1Node.EncodeTo(DerEncoder encoder)
 		{
 			ArrayList items = new ArrayList();
 			items.Add(_version);
 			items.Add(_digestAlgorithms);
 			items.Add(_content);
 			if (_certificates.Count > 0)
-				items.Add(new GO(_certificates, 0, Asn1Type.Set));
+				items.Add(new ImplicitTaggedNode(_certificates, 0, Asn1Type.Set));
 			if (_crls.Count > 0)
-				items.Add(new GO(_crls, 1, Asn1Type.Set));
+				items.Add(new ImplicitTaggedNode(_crls, 1, Asn1Type.Set));
 			items.Add(_signers);
-			encoder.L(Asn1Type.Sequence, items);
+			encoder.WriteConstructed(Asn1Type.Sequence, items);
 		}
 	}
 
@@ -227,7 +227,7 @@ namespace Rebex.Security.Cryptography.Pkcs
 	/// The signers of a <see cref="SignedData"/> (SET OF SignerInfo).
 	/// </summary>
 	[ComVisible(false)]
-	public class SignerInfoCollection : CryptographicCollection, WW
+	public class SignerInfoCollection : CryptographicCollection, IAsn1Node
 	{
 		private readonly SignedData _owner;
 
@@ -246,14 +246,14 @@ namespace Rebex.Security.Cryptography.Pkcs
 			if (signer == null)
 				throw new ArgumentNullException("signer");
 			signer.Owner = _owner;
-			ZL(signer);
+			AddItem(signer);
 		}
 
-		WW WW.GK(Asn1Type type, bool isConstructed, int index)
+		IAsn1Node IAsn1Node.GetChild(Asn1Type type, bool isConstructed, int index)
 		{
 			SignerInfo signer = new SignerInfo();
 			signer.Owner = _owner;
-			ZL(signer);
+			AddItem(signer);
 			return signer;
 		}
 	}
@@ -264,7 +264,7 @@ namespace Rebex.Security.Cryptography.Pkcs
 	/// digest) and the signature over them.
 	/// </summary>
 	[ComVisible(false)]
-	public class SignerInfo : WW
+	public class SignerInfo : IAsn1Node
 	{
 		private INTEGER _version;
 		private UniqueIdentifier _issuerAndSerialNumber;
@@ -341,12 +341,12 @@ namespace Rebex.Security.Cryptography.Pkcs
 
 		internal void Sign(ObjectIdentifier contentType, byte[] content)
 		{
-			byte[] digest = HashingAlgorithm.ComputeHash(_digestAlgorithm.MN(), content);
+			byte[] digest = HashingAlgorithm.ComputeHash(_digestAlgorithm.GetHashingAlgorithmId(), content);
 			_signedAttributes = new CryptographicAttributeCollection();
-			_signedAttributes.Add(new AttributeNode(new ObjectIdentifier(YR.LA), SingleValue(new YR(contentType))));
-			_signedAttributes.Add(new AttributeNode(new ObjectIdentifier(YR.NA), SingleValue(new OCTET_STRING(digest))));
+			_signedAttributes.Add(new AttributeNode(new ObjectIdentifier(OBJECT_IDENTIFIER.LA), SingleValue(new OBJECT_IDENTIFIER(contentType))));
+			_signedAttributes.Add(new AttributeNode(new ObjectIdentifier(OBJECT_IDENTIFIER.NA), SingleValue(new OCTET_STRING(digest))));
 			_signatureAlgorithm = _signer.Algorithm;
-			_signature = new OCTET_STRING(_signer.Sign(PO.M(_signedAttributes)));
+			_signature = new OCTET_STRING(_signer.Sign(DerEncoder.Encode(_signedAttributes)));
 		}
 
 		internal SignatureValidationResult Validate(ObjectIdentifier contentType, byte[] content)
@@ -354,64 +354,64 @@ namespace Rebex.Security.Cryptography.Pkcs
 			SignatureValidationResult result = new SignatureValidationResult();
 			if (_digestAlgorithm.GetHashingAlgorithm() == null)
 			{
-				result.O(SignatureValidationStatus.UnsupportedDigestAlgorithm);
+				result.AddStatus(SignatureValidationStatus.UnsupportedDigestAlgorithm);
 				return result;
 			}
-			byte[] digest = HashingAlgorithm.ComputeHash(_digestAlgorithm.MN(), content);
+			byte[] digest = HashingAlgorithm.ComputeHash(_digestAlgorithm.GetHashingAlgorithmId(), content);
 			byte[] signed = content;
 			if (_signedAttributes != null)
 			{
-				AttributeNode type = _signedAttributes[YR.LA];
-				AttributeNode messageDigest = _signedAttributes[YR.NA];
-				if (type == null || ReadValue(type, new YR()).XV.Value != contentType.Value)
-					result.O(SignatureValidationStatus.ContentTypeMismatch);
-				if (messageDigest == null || !INTEGER.Compare(ReadValue(messageDigest, new OCTET_STRING()).R, digest))
-					result.O(SignatureValidationStatus.InvalidSignature);
-				signed = PO.M(_signedAttributes);
+				AttributeNode type = _signedAttributes[OBJECT_IDENTIFIER.LA];
+				AttributeNode messageDigest = _signedAttributes[OBJECT_IDENTIFIER.NA];
+				if (type == null || ReadValue(type, new OBJECT_IDENTIFIER()).Oid.Value != contentType.Value)
+					result.AddStatus(SignatureValidationStatus.ContentTypeMismatch);
+				if (messageDigest == null || !INTEGER.Compare(ReadValue(messageDigest, new OCTET_STRING()).Contents, digest))
+					result.AddStatus(SignatureValidationStatus.InvalidSignature);
+				signed = DerEncoder.Encode(_signedAttributes);
 			}
 
 			Certificate certificate = Certificate;
 			if (certificate == null)
 			{
-				result.O(SignatureValidationStatus.CertificateNotAvailable);
+				result.AddStatus(SignatureValidationStatus.CertificateNotAvailable);
 				return result;
 			}
 			string algorithm = _signatureAlgorithm.Oid.Value;
 			SignatureHashAlgorithm hashAlgorithm = _digestAlgorithm.GetHashAlgorithmType();
-			if (algorithm != YR.BA && algorithm != YR.AT && _signatureAlgorithm.GetHashAlgorithmType() != hashAlgorithm)
+			if (algorithm != OBJECT_IDENTIFIER.BA && algorithm != OBJECT_IDENTIFIER.AT && _signatureAlgorithm.GetHashAlgorithmType() != hashAlgorithm)
 			{
-				result.O(SignatureValidationStatus.UnsupportedSignatureAlgorithm);
+				result.AddStatus(SignatureValidationStatus.UnsupportedSignatureAlgorithm);
 				return result;
 			}
-			byte[] hash = HashingAlgorithm.ComputeHash(_digestAlgorithm.MN(), signed);
-			if (!certificate.VerifyHash(hash, hashAlgorithm, _signature.R))
-				result.O(SignatureValidationStatus.InvalidSignature);
+			byte[] hash = HashingAlgorithm.ComputeHash(_digestAlgorithm.GetHashingAlgorithmId(), signed);
+			if (!certificate.VerifyHash(hash, hashAlgorithm, _signature.Contents))
+				result.AddStatus(SignatureValidationStatus.InvalidSignature);
 			return result;
 		}
 
 		/// <summary>
 		/// An attribute value set holding one value.
 		/// </summary>
-		private static WW SingleValue(WW value)
+		private static IAsn1Node SingleValue(IAsn1Node value)
 		{
 			CryptographicAttributeValueCollection values = new CryptographicAttributeValueCollection();
-			values.ZL(value);
+			values.AddItem(value);
 			return values;
 		}
 
-		private static T ReadValue<T>(AttributeNode attribute, T node) where T : WW
+		private static T ReadValue<T>(AttributeNode attribute, T node) where T : IAsn1Node
 		{
 			CryptographicAttributeValueCollection values = new CryptographicAttributeValueCollection();
-			HO.HT(values, attribute.Value);
+			BerDecoder.Decode(values, attribute.Value);
 			if (values.Count != 1)
 				throw new CryptographicException("Signed attribute must have a single value.");
-			HO.HT(node, values[0]);
+			BerDecoder.Decode(node, values[0]);
 			return node;
 		}
 
-		void WW.UK(Asn1Type type, bool isConstructed, int index)
+		void IAsn1Node.LoadHeader(Asn1Type type, bool isConstructed, int index)
 		{
-			HO.IT(Asn1Type.Sequence, type, isConstructed);
+			BerDecoder.CheckType(Asn1Type.Sequence, type, isConstructed);
 		}
 
 		/// <summary>
@@ -419,22 +419,22 @@ namespace Rebex.Security.Cryptography.Pkcs
 		/// is the [0] subject key identifier), digest algorithm, signature algorithm, signature; [0] after the
 		/// digest algorithm is the signed attributes, [1] the unsigned ones.
 		/// </summary>
-		WW WW.GK(Asn1Type type, bool isConstructed, int index)
+		IAsn1Node IAsn1Node.GetChild(Asn1Type type, bool isConstructed, int index)
 		{
 			if (index == 0x10000 && _digestAlgorithm == null)
 			{
 				_subjectKeyIdentifier = new OCTET_STRING();
-				return new GO(_subjectKeyIdentifier, 0, Asn1Type.OctetString);
+				return new ImplicitTaggedNode(_subjectKeyIdentifier, 0, Asn1Type.OctetString);
 			}
 			if (index == 0x10000)
 			{
 				_signedAttributes = new CryptographicAttributeCollection();
-				return new GO(_signedAttributes, 0, Asn1Type.Set);
+				return new ImplicitTaggedNode(_signedAttributes, 0, Asn1Type.Set);
 			}
 			if (index == 0x10001)
 			{
 				_unsignedAttributes = new CryptographicAttributeCollection();
-				return new GO(_unsignedAttributes, 1, Asn1Type.Set);
+				return new ImplicitTaggedNode(_unsignedAttributes, 1, Asn1Type.Set);
 			}
 			if (index == 0)
 			{
@@ -464,11 +464,11 @@ namespace Rebex.Security.Cryptography.Pkcs
 			return null;
 		}
 
-		void WW.LK(byte[] buffer, int offset, int count)
+		void IAsn1Node.LoadContents(byte[] buffer, int offset, int count)
 		{
 		}
 
-		void WW.NK()
+		void IAsn1Node.EndLoading()
 		{
 			if (_digestAlgorithm == null || _signatureAlgorithm == null || _signature == null)
 				throw new CryptographicException("Invalid signer info.");
@@ -477,21 +477,21 @@ namespace Rebex.Security.Cryptography.Pkcs
 				: new SubjectIdentifier(_subjectKeyIdentifier);
 		}
 
-		void WW.EK(PO encoder)
+		void IAsn1Node.EncodeTo(DerEncoder encoder)
 		{
 			if (_signature == null)
 				throw new CryptographicException("The signer has not signed yet.");
 			ArrayList items = new ArrayList();
 			items.Add(_version);
-			items.Add(_issuerAndSerialNumber != null ? (WW)_issuerAndSerialNumber : new GO(_subjectKeyIdentifier, 0, Asn1Type.OctetString));
+			items.Add(_issuerAndSerialNumber != null ? (IAsn1Node)_issuerAndSerialNumber : new ImplicitTaggedNode(_subjectKeyIdentifier, 0, Asn1Type.OctetString));
 			items.Add(_digestAlgorithm);
 			if (_signedAttributes != null)
-				items.Add(new GO(_signedAttributes, 0, Asn1Type.Set));
+				items.Add(new ImplicitTaggedNode(_signedAttributes, 0, Asn1Type.Set));
 			items.Add(_signatureAlgorithm);
 			items.Add(_signature);
 			if (_unsignedAttributes != null)
-				items.Add(new GO(_unsignedAttributes, 1, Asn1Type.Set));
-			encoder.L(Asn1Type.Sequence, items);
+				items.Add(new ImplicitTaggedNode(_unsignedAttributes, 1, Asn1Type.Set));
+			encoder.WriteConstructed(Asn1Type.Sequence, items);
 		}
 	}
 }

@@ -9,18 +9,18 @@ namespace Rebex.Security.Cryptography.Pkcs
 	/// Contains SignedPublicKeyAndChallenge structure.
 	/// </summary>
 	[System.Runtime.InteropServices.ComVisible(false)]
-	public class SignedPublicKeyAndChallenge : WW
+	public class SignedPublicKeyAndChallenge : IAsn1Node
 	{
 		/// <summary>
 		/// The signature covers these exact bytes, so they are kept as read rather than rebuilt
 		/// from the parsed form.
 		/// </summary>
-		private EO publicKeyAndChallenge;
+		private EncodedValue publicKeyAndChallenge;
 		private AlgorithmIdentifier signatureAlgorithm;
 		private BIT_STRING signature;
 
 		// parsed from publicKeyAndChallenge
-		private YJ parsedPublicKeyAndChallenge;
+		private PublicKeyAndChallenge parsedPublicKeyAndChallenge;
 
 		/// <summary>
 		/// Creates a new instance that will represent the specified data.
@@ -30,7 +30,7 @@ namespace Rebex.Security.Cryptography.Pkcs
 		{
 			// Every field that Validate and PublicKey rely on is filled while reading request
 			// here.
-			HO.HT(this, request);
+			BerDecoder.Decode(this, request);
 		}
 
 		/// <summary>
@@ -51,12 +51,12 @@ namespace Rebex.Security.Cryptography.Pkcs
 			}
 			// The hash is taken over the raw bytes of the signed content, the same bytes parsed
 			// into parsedPublicKeyAndChallenge.
-			byte[] bytes = hasher.ComputeHash(publicKeyAndChallenge.R);
+			byte[] bytes = hasher.ComputeHash(publicKeyAndChallenge.Encoded);
 
 			// The key comes from the request itself. This proves the request was signed by the
 			// holder of the key it carries, not who that holder is.
 			using (AsymmetricKeyAlgorithm key = new AsymmetricKeyAlgorithm()) {
-				key.ImportKey(parsedPublicKeyAndChallenge.ZE);
+				key.ImportKey(parsedPublicKeyAndChallenge.PublicKeyInfo);
 				// The signature is checked first; the challenge is compared only when the
 				// signature is valid.
 				if (!key.VerifyHash(bytes, hashAlgorithm, signature.Contents)) {
@@ -64,7 +64,7 @@ namespace Rebex.Security.Cryptography.Pkcs
 				}
 			}
 			// Exact, case-sensitive string comparison of the challenge text.
-			if (parsedPublicKeyAndChallenge.FE != challenge)
+			if (parsedPublicKeyAndChallenge.Challenge != challenge)
 			{
 				return false;
 			}
@@ -79,7 +79,7 @@ namespace Rebex.Security.Cryptography.Pkcs
 		/// </remarks>
 		public PublicKeyInfo PublicKey
 		{
-			get { return parsedPublicKeyAndChallenge.ZE; }
+			get { return parsedPublicKeyAndChallenge.PublicKeyInfo; }
 		}
 
 		/// <summary>
@@ -91,25 +91,25 @@ namespace Rebex.Security.Cryptography.Pkcs
 		[Obsolete("This property is deprecated. Use PublicKey property instead.")]
 		public SubjectPublicKeyInfo PublicKeyInfo
 		{
-			get { return parsedPublicKeyAndChallenge.ZE.Export(); }
+			get { return parsedPublicKeyAndChallenge.PublicKeyInfo.Export(); }
 		}
 
-		void WW.UK(Asn1Type tag, bool constructed, int length)
+		void IAsn1Node.LoadHeader(Asn1Type tag, bool constructed, int length)
 		{
-			HO.IT(Asn1Type.Sequence, tag, constructed);
+			BerDecoder.CheckType(Asn1Type.Sequence, tag, constructed);
 		}
 
 		/// <summary>
 		/// Position 0 is the signed content, 1 the signature algorithm and 2 the signature; any
 		/// other child gets null.
 		/// </summary>
-		WW WW.GK(Asn1Type tag, bool constructed, int index)
+		IAsn1Node IAsn1Node.GetChild(Asn1Type tag, bool constructed, int index)
 		{
-			WW wW;
+			IAsn1Node wW;
 			switch (index)
 			{
 				case 0x00:
-					publicKeyAndChallenge = new EO();
+					publicKeyAndChallenge = new EncodedValue();
 					wW = publicKeyAndChallenge;
 					break;
 				case 0x01:
@@ -127,11 +127,11 @@ namespace Rebex.Security.Cryptography.Pkcs
 			return wW;
 		}
 
-		void WW.LK(byte[] data, int length, int level)
+		void IAsn1Node.LoadContents(byte[] data, int length, int level)
 		{
 		}
 
-		void WW.NK()
+		void IAsn1Node.EndLoading()
 		{
 			if (publicKeyAndChallenge == null)
 			{
@@ -147,25 +147,25 @@ namespace Rebex.Security.Cryptography.Pkcs
 			}
 			// The inner structure is parsed only after all three parts are confirmed, and from the
 			// same bytes that Validate hashes.
-			parsedPublicKeyAndChallenge = new YJ();
-			HO.HT(parsedPublicKeyAndChallenge, this.publicKeyAndChallenge.R);
+			parsedPublicKeyAndChallenge = new PublicKeyAndChallenge();
+			BerDecoder.Decode(parsedPublicKeyAndChallenge, this.publicKeyAndChallenge.Encoded);
 		}
 
 		/// <summary>
-		/// Written in the order GK reads them.
+		/// Written in the order GetChild reads them.
 		/// </summary>
-		void WW.EK(PO output)
+		void IAsn1Node.EncodeTo(DerEncoder output)
 		{
-			PO writer = output;
-			WW[] array = new WW[3];
+			DerEncoder writer = output;
+			IAsn1Node[] array = new IAsn1Node[3];
 			int constructed = 0;
-			WW wW = this.publicKeyAndChallenge;
+			IAsn1Node wW = this.publicKeyAndChallenge;
 			array[constructed] = wW;
-			WW wW2 = this.signatureAlgorithm;
+			IAsn1Node wW2 = this.signatureAlgorithm;
 			array[1] = wW2;
-			WW wW3 = this.signature;
+			IAsn1Node wW3 = this.signature;
 			array[2] = wW3;
-			writer.U(array);
+			writer.WriteSequence(array);
 		}
 	}
 }

@@ -33,10 +33,10 @@ namespace Rebex.Security.Cryptography.Pkcs
         }
 
 
-        public override void UK(Asn1Type typeTag, bool constructed, int contentsLength)
+        public override void LoadHeader(Asn1Type typeTag, bool constructed, int contentsLength)
         {
             // The tag is checked before a decoder is chosen.
-            HO.IT(Asn1Type.AnyString, typeTag, constructed);
+            BerDecoder.CheckType(Asn1Type.AnyString, typeTag, constructed);
 
             switch (typeTag)
             {
@@ -58,22 +58,22 @@ namespace Rebex.Security.Cryptography.Pkcs
                     m_Encoder = EncodingTools.GetEncoding("iso-8859-1");
                     break;
                 default:
-                    // String types without a mapping keep only the raw bytes in R, and
+                    // String types without a mapping keep only the raw bytes in Contents, and
                     // Value stays null.
                     m_Encoder = null;
                     break;
             }
 
-            base.UK(typeTag, constructed, contentsLength);
+            base.LoadHeader(typeTag, constructed, contentsLength);
         }
 
 
-        public override void NK()
+        public override void EndLoading()
         {
-            // The base trims R first, so decoding sees only the loaded bytes.
-            base.NK();
+            // The base trims Contents first, so decoding sees only the loaded bytes.
+            base.EndLoading();
             if (m_Encoder != null)
-                m_Value = m_Encoder.GetString(R, 0, R.Length);
+                m_Value = m_Encoder.GetString(Contents, 0, Contents.Length);
         }
 
 
@@ -95,7 +95,7 @@ namespace Rebex.Security.Cryptography.Pkcs
         public static StringIO Decode(byte[] data)
         {
             StringIO result = new StringIO();
-            HO.HT(result, data, 0, data.Length);
+            BerDecoder.Decode(result, data, 0, data.Length);
             return result;
         }
     }

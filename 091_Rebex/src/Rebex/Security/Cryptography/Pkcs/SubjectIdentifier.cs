@@ -28,7 +28,7 @@ namespace Rebex.Security.Cryptography.Pkcs
 			if (subjectKeyIdentifier == null)
 				throw new ArgumentNullException("subjectKeyIdentifier");
 			_type = SubjectIdentifierType.SubjectKeyIdentifier;
-			_subjectKeyIdentifier = subjectKeyIdentifier.R;
+			_subjectKeyIdentifier = subjectKeyIdentifier.Contents;
 		}
 
 		internal SubjectIdentifier(UniqueIdentifier issuerAndSerialNumber)
@@ -70,15 +70,15 @@ namespace Rebex.Security.Cryptography.Pkcs
 		/// <summary>
 		/// The IssuerAndSerialNumber node (RFC 5652 10.2.4) that reads into and writes this identifier.
 		/// </summary>
-		internal WW DH()
+		internal IAsn1Node CreateIssuerAndSerialNumberNode()
 		{
 			return new IssuerAndSerialNumber(this);
 		}
 
-		private class IssuerAndSerialNumber : WW
+		private class IssuerAndSerialNumber : IAsn1Node
 		{
 			private readonly SubjectIdentifier _owner;
-			private EO _issuer;
+			private EncodedValue _issuer;
 			private INTEGER _serialNumber;
 
 			public IssuerAndSerialNumber(SubjectIdentifier owner)
@@ -86,17 +86,17 @@ namespace Rebex.Security.Cryptography.Pkcs
 				_owner = owner;
 			}
 
-			void WW.UK(Asn1Type type, bool isConstructed, int length)
+			void IAsn1Node.LoadHeader(Asn1Type type, bool isConstructed, int length)
 			{
-				HO.IT(Asn1Type.Sequence, type, isConstructed);
+				BerDecoder.CheckType(Asn1Type.Sequence, type, isConstructed);
 			}
 
-			WW WW.GK(Asn1Type type, bool isConstructed, int index)
+			IAsn1Node IAsn1Node.GetChild(Asn1Type type, bool isConstructed, int index)
 			{
 				switch (index)
 				{
 					case 0:
-						_issuer = new EO();
+						_issuer = new EncodedValue();
 						return _issuer;
 					case 1:
 						_serialNumber = new INTEGER();
@@ -105,21 +105,21 @@ namespace Rebex.Security.Cryptography.Pkcs
 				return null;
 			}
 
-			void WW.LK(byte[] buffer, int offset, int count)
+			void IAsn1Node.LoadContents(byte[] buffer, int offset, int count)
 			{
 			}
 
-			void WW.NK()
+			void IAsn1Node.EndLoading()
 			{
 				if (_issuer == null || _serialNumber == null)
 					throw new CryptographicException("Invalid issuer and serial number.");
-				_owner._issuer = new DistinguishedName(_issuer.R);
-				_owner._serialNumber = _serialNumber.R;
+				_owner._issuer = new DistinguishedName(_issuer.Encoded);
+				_owner._serialNumber = _serialNumber.Contents;
 			}
 
-			void WW.EK(PO encoder)
+			void IAsn1Node.EncodeTo(DerEncoder encoder)
 			{
-				encoder.U(new WW[] { new EO(_owner._issuer.ToArray()), new INTEGER(_owner._serialNumber) });
+				encoder.WriteSequence(new IAsn1Node[] { new EncodedValue(_owner._issuer.ToArray()), new INTEGER(_owner._serialNumber) });
 			}
 		}
 	}

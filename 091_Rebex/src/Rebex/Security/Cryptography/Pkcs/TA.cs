@@ -25,18 +25,18 @@ namespace Rebex.Security.Cryptography.Pkcs
             return (byte[])data.Clone();
         }
 
-        public override void UK(Asn1Type tag, bool constructed, int length)
+        public override void LoadHeader(Asn1Type tag, bool constructed, int length)
         {
             // The tag is checked against OctetString before the base class takes the header.
-            HO.IT(Asn1Type.OctetString, tag, constructed);
-            base.UK(tag, constructed, length);
+            BerDecoder.CheckType(Asn1Type.OctetString, tag, constructed);
+            base.LoadHeader(tag, constructed, length);
         }
 
         public static TA XU(byte[] data)
         {
             var result = new TA();
             // The whole array, from offset 0, is parsed as one value.
-            HO.HT(result, data, 0, data.Length);
+            BerDecoder.Decode(result, data, 0, data.Length);
             return result;
         }
     }

@@ -7,11 +7,11 @@ namespace Rebex.Security.Cryptography.Pkcs
 	/// <summary>
 	/// Collects a node's content bytes in memory, and orders instances by those bytes.
 	/// </summary>
-	internal class WrapperMemoryStream : WW, IComparable<WrapperMemoryStream>
+	internal class WrapperMemoryStream : IAsn1Node, IComparable<WrapperMemoryStream>
 	{
 		private byte[] m_data;
 		private System.IO.MemoryStream m_formattingStream;
-		private WW m_formattingBaseStream;
+		private IAsn1Node m_formattingBaseStream;
 
 
 		public WrapperMemoryStream(byte[] data)
@@ -28,7 +28,7 @@ namespace Rebex.Security.Cryptography.Pkcs
 		public WrapperMemoryStream Clone()
 		{
 			// Only the stored bytes are copied. An open node's buffer is not, so the clone holds
-			// what the last NK saved.
+			// what the last EndLoading saved.
 			WrapperMemoryStream z = new WrapperMemoryStream();
 
 			if (m_data != null)
@@ -37,16 +37,16 @@ namespace Rebex.Security.Cryptography.Pkcs
 			return z;
 		}
 
-		#region WW implementation
+		#region IAsn1Node implementation
 
-		public void UK(Asn1Type type, bool constructed, int length)
+		public void LoadHeader(Asn1Type type, bool constructed, int length)
 		{
-			// Each UK starts an empty buffer, dropping any content not yet saved by
-			// NK. LK needs UK first.
+			// Each LoadHeader starts an empty buffer, dropping any content not yet saved by
+			// EndLoading. LoadContents needs LoadHeader first.
 			m_formattingStream = new MemoryStream();
 		}
 
-		public WW GK(Asn1Type type, bool constructed, int length)
+		public IAsn1Node GetChild(Asn1Type type, bool constructed, int length)
 		{
 			// All descendants share one NestedStream, which writes only their content bytes into
 			// this buffer. Their own type and length are not kept.
@@ -56,14 +56,14 @@ namespace Rebex.Security.Cryptography.Pkcs
 			return m_formattingBaseStream;
 		}
 
-		public void LK(byte[] buffer, int offset, int length)
+		public void LoadContents(byte[] buffer, int offset, int length)
 		{
 			m_formattingStream.Write(buffer, offset, length);
 		}
 
-		public virtual void NK()
+		public virtual void EndLoading()
 		{
-			// Saves the buffered bytes and ends formatting. A later UK creates a new
+			// Saves the buffered bytes and ends formatting. A later LoadHeader creates a new
 			// NestedStream.
 			m_data = m_formattingStream.ToArray();
 			m_formattingStream = null;
@@ -83,7 +83,7 @@ namespace Rebex.Security.Cryptography.Pkcs
 			}
 		}
 
-		void WW.EK(PO encoder)
+		void IAsn1Node.EncodeTo(DerEncoder encoder)
 		{
 			encoder.WriteEncoded(m_data);
 		}
@@ -121,7 +121,7 @@ namespace Rebex.Security.Cryptography.Pkcs
 
 		#endregion
 
-		private class NestedStream : WW
+		private class NestedStream : IAsn1Node
 		{
 			private readonly WrapperMemoryStream m_owner;
 
@@ -130,25 +130,25 @@ namespace Rebex.Security.Cryptography.Pkcs
 				m_owner = owner;
 			}
 
-			public void UK(Asn1Type type, bool constructed, int length)
+			public void LoadHeader(Asn1Type type, bool constructed, int length)
 			{
 			}
 
-			public WW GK(Asn1Type type, bool constructed, int length)
+			public IAsn1Node GetChild(Asn1Type type, bool constructed, int length)
 			{
 				return this;
 			}
 
-			public void LK(byte[] buffer, int offset, int length)
+			public void LoadContents(byte[] buffer, int offset, int length)
 			{
-				m_owner.LK(buffer, offset, length);
+				m_owner.LoadContents(buffer, offset, length);
 			}
 
-			public void NK()
+			public void EndLoading()
 			{
 			}
 
-			void WW.EK(PO encoder)
+			void IAsn1Node.EncodeTo(DerEncoder encoder)
 			{
 			}
 		}

@@ -3,7 +3,7 @@ namespace Rebex.Security.Cryptography.Pkcs
 	/// <summary>
 	/// No-op implementation of the <see cref="IWrapperNodeFormatter"/> interface.
 	/// </summary>
-	internal sealed class WrapperNull : WW
+	internal sealed class WrapperNull : IAsn1Node
 	{
 		/// <summary>
 		/// The constructor is private, so the shared Null instance is the only one.
@@ -23,7 +23,7 @@ namespace Rebex.Security.Cryptography.Pkcs
 		/// <param name="type">Type of the node.</param>
 		/// <param name="constructed">Determines whether the current node is constructed.</param>
 		/// <param name="length">ASN.1 length.</param>
-		public void UK(Asn1Type type, bool constructed, int length)
+		public void LoadHeader(Asn1Type type, bool constructed, int length)
 		{
 		}
 
@@ -33,7 +33,7 @@ namespace Rebex.Security.Cryptography.Pkcs
 		/// <param name="type">Type of the node.</param>
 		/// <param name="constructed">Determines whether the current node is constructed.</param>
 		/// <param name="length">ASN.1 length.</param>
-		public WW GK(Asn1Type type, bool constructed, int length)
+		public IAsn1Node GetChild(Asn1Type type, bool constructed, int length)
 		{
 			// Returning itself means every nested node, however deep, is discarded by this same
 			// instance.
@@ -46,14 +46,14 @@ namespace Rebex.Security.Cryptography.Pkcs
 		/// <param name="buffer">Buffer holding the data.</param>
 		/// <param name="offset">Offset into the buffer where the logical portion begins.</param>
 		/// <param name="length">Number of bytes to be written from buffer at the specified offset.</param>
-		public void LK(byte[] buffer, int offset, int length)
+		public void LoadContents(byte[] buffer, int offset, int length)
 		{
 		}
 
 		/// <summary>
 		/// Processes closing the ASN.1 node.
 		/// </summary>
-		public void NK()
+		public void EndLoading()
 		{
 		}
 
@@ -61,7 +61,7 @@ namespace Rebex.Security.Cryptography.Pkcs
 		/// Appends nothing, so a node handled by this formatter leaves no bytes in the encoder's
 		/// output.
 		/// </summary>
-		void WW.EK(PO encoder)
+		void IAsn1Node.EncodeTo(DerEncoder encoder)
 		{
 		}
 	}
