@@ -48,7 +48,7 @@ namespace Rebex
 	/// <summary>
 	/// Calls a method of an object with the given arguments on a pool thread, as an IAsyncResult.
 	/// </summary>
-	internal sealed class BK : IAsyncResult
+	internal sealed class AsyncMethodCall : IAsyncResult
 	{
 		private readonly object _target;
 		private readonly System.Reflection.MethodInfo _method;
@@ -58,7 +58,7 @@ namespace Rebex
 		private object _result;
 		private volatile bool _completed;
 
-		public BK(object target, System.Reflection.MethodInfo method, AsyncCallback callback, object state, object[] arguments)
+		public AsyncMethodCall(object target, System.Reflection.MethodInfo method, AsyncCallback callback, object state, object[] arguments)
 		{
 			_target = target;
 			_method = method;
@@ -78,7 +78,7 @@ namespace Rebex
 		/// <summary>
 		/// Starts the call.
 		/// </summary>
-		public void B()
+		public void Start()
 		{
 			ThreadPool.QueueUserWorkItem(_ =>
 			{
@@ -104,7 +104,7 @@ namespace Rebex
 		/// Waits for the call and returns its result, or the exception it threw; the target and
 		/// method must be those the call was started with.
 		/// </summary>
-		public object M(object target, System.Reflection.MethodInfo method)
+		public object End(object target, System.Reflection.MethodInfo method)
 		{
 			if (target != _target || method.Name != _method.Name)
 				throw new ArgumentException("The IAsyncResult object was not returned from the corresponding method on this object.", "asyncResult");

@@ -103,7 +103,7 @@ namespace Rebex
 	/// <summary>
 	/// Platform facts and small scheduling helpers.
 	/// </summary>
-	internal static partial class LQ
+	internal static partial class PlatformHelper
 	{
 		/// <summary>
 		/// True on platforms other than Windows (no SSPI, no Windows certificate stores).
@@ -111,19 +111,19 @@ namespace Rebex
 		/// <summary>
 		/// The culture used to format messages.
 		/// </summary>
-		public static System.Globalization.CultureInfo L { get { return System.Globalization.CultureInfo.InvariantCulture; } }
+		public static System.Globalization.CultureInfo MessageCulture { get { return System.Globalization.CultureInfo.InvariantCulture; } }
 
-		public static bool KC { get { return !RuntimeInformation.IsOSPlatform(OSPlatform.Windows); } }
+		public static bool IsNonWindows { get { return !RuntimeInformation.IsOSPlatform(OSPlatform.Windows); } }
 
 		/// <summary>
 		/// Line separator of log and error texts.
 		/// </summary>
-		public static string DC { get { return Environment.NewLine; } }
+		public static string NewLine { get { return Environment.NewLine; } }
 
 		/// <summary>
 		/// Checks a buffer argument: not null, and offset and count within it.
 		/// </summary>
-		public static void Z(byte[] buffer, int offset, int count)
+		public static void CheckBufferArguments(byte[] buffer, int offset, int count)
 		{
 			if (buffer == null)
 				throw new ArgumentNullException("buffer");
@@ -136,7 +136,7 @@ namespace Rebex
 		/// <summary>
 		/// Runs the action once after the delay on a pool thread; an exception goes to the error handler.
 		/// </summary>
-		public static void VC(Action action, Action<Exception> onError, int delay)
+		public static void RunAfterDelay(Action action, Action<Exception> onError, int delay)
 		{
 			Timer timer = null;
 			timer = new Timer(_ =>

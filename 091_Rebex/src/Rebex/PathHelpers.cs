@@ -2,28 +2,28 @@ using System.IO;
 
 namespace Rebex
 {
-	internal static partial class LQ
+	internal static partial class PlatformHelper
 	{
 		/// <summary>
 		/// The drive separator of Windows paths ("C:").
 		/// </summary>
-		public const char OC = ':';
+		public const char DriveSeparator = ':';
 
 		/// <summary>
 		/// The wildcard characters of file masks.
 		/// </summary>
-		public static readonly char[] T = new char[] { '*', '?' };
+		public static readonly char[] WildcardChars = new char[] { '*', '?' };
 	}
 
 	/// <summary>
 	/// String searches of the path helpers.
 	/// </summary>
-	internal static class DU
+	internal static class StringHelper
 	{
 		/// <summary>
 		/// Position of the last of the given characters in text, or -1.
 		/// </summary>
-		public static int R(string text, char[] chars)
+		public static int LastIndexOfAny(string text, char[] chars)
 		{
 			return text.LastIndexOfAny(chars);
 		}
@@ -31,7 +31,7 @@ namespace Rebex
 		/// <summary>
 		/// Position of the last c in text, or -1.
 		/// </summary>
-		public static int J(string text, char c)
+		public static int LastIndexOf(string text, char c)
 		{
 			return text.LastIndexOf(c);
 		}
@@ -39,7 +39,7 @@ namespace Rebex
 		/// <summary>
 		/// Parses a decimal number (the numeric HTML entities).
 		/// </summary>
-		public static bool DC(string text, out int value)
+		public static bool TryParseInt32(string text, out int value)
 		{
 			return int.TryParse(text, System.Globalization.NumberStyles.Integer, System.Globalization.CultureInfo.InvariantCulture, out value);
 		}
@@ -48,12 +48,12 @@ namespace Rebex
 	/// <summary>
 	/// Local file system paths.
 	/// </summary>
-	internal static class YK
+	internal static class LocalPathHelper
 	{
 		/// <summary>
 		/// The full path of a local path; a bare drive ("C:") gives that drive's current directory.
 		/// </summary>
-		public static string T(string path)
+		public static string GetFullPath(string path)
 		{
 			return Path.GetFullPath(path);
 		}
@@ -61,7 +61,7 @@ namespace Rebex
 		/// <summary>
 		/// The file name of a file stream, or null for another stream.
 		/// </summary>
-		public static string C(Stream stream)
+		public static string GetFileName(Stream stream)
 		{
 			FileStream file = stream as FileStream;
 			return file == null ? null : Path.GetFileName(file.Name);

@@ -12,7 +12,7 @@ namespace Rebex
     {
       // Loaded on first access and kept in the field. If the load returns null, nothing is cached
       // and the next access tries again.
-      get => MonoPosix.assembly ?? (MonoPosix.assembly = Rebex.D.C("Mono.Posix, Version=2.0.0.0, Culture=neutral, PublicKeyToken=0738eb9f132ed756"));
+      get => MonoPosix.assembly ?? (MonoPosix.assembly = Rebex.AssemblyLoader.TryLoad("Mono.Posix, Version=2.0.0.0, Culture=neutral, PublicKeyToken=0738eb9f132ed756"));
     }
 
     public class UnixSymbolicLinkInfo
@@ -134,7 +134,7 @@ namespace Rebex.Security.Cryptography
   /// export, key-size listing and key agreement throw NotSupportedException unless a subclass
   /// overrides them.
   /// </summary>
-  internal abstract class XW : AsymmetricAlgorithm
+  internal abstract class ByteArrayKeyAlgorithm : AsymmetricAlgorithm
   {
     private bool disposed;
 
@@ -152,7 +152,7 @@ namespace Rebex.Security.Cryptography
 
     public abstract bool VerifyHash(byte[] hash, byte[] signature);
 
-    public XW() => this.disposed = false;
+    public ByteArrayKeyAlgorithm() => this.disposed = false;
 
     public virtual byte[] GetSharedSecret(byte[] otherPublicKey)
     {
@@ -193,10 +193,10 @@ namespace Rebex.Security.Cryptography
   /// Adapts any object by calling methods resolved from its runtime type through the binding. An
   /// operation with no resolved method throws NotSupportedException.
   /// </summary>
-  internal class AsymmetricKeyAlgorithmWrapper : XW
+  internal class AsymmetricKeyAlgorithmWrapper : ByteArrayKeyAlgorithm
   {
     private readonly AlgorithmInfo info;
-    private readonly CY binding;
+    private readonly KeyObjectMethods binding;
     private readonly object inner;
     private bool disposed;
 
@@ -210,7 +210,7 @@ namespace Rebex.Security.Cryptography
       // Keeps the base KeySizeValue field equal to the fixed size from the info.
       this.KeySizeValue = this.info.KeySize;
       this.inner = inner;
-      this.binding = CY.I(inner.GetType());
+      this.binding = KeyObjectMethods.Get(inner.GetType());
     }
 
     public override string AlgorithmName => this.info.Name;
@@ -227,7 +227,7 @@ namespace Rebex.Security.Cryptography
         // The size is fixed by the info. Assigning the same value does nothing, and any other
         // value throws.
         if (value != this.info.KeySize)
-          throw UK.CY(nameof (value), (object) value, "Unsupported key size.");
+          throw ArgumentExceptionHelper.CreateOutOfRange(nameof (value), (object) value, "Unsupported key size.");
       }
     }
 
@@ -238,9 +238,9 @@ namespace Rebex.Security.Cryptography
         return;
       this.disposed = true;
       // The inner object is disposed only on explicit disposal, never on the finalizer path.
-      if (!disposing || this.binding.N == (MethodBase) null)
+      if (!disposing || this.binding.DisposeMethod == (MethodBase) null)
         return;
-      object obj = this.binding.N.Invoke(this.inner, new object[0]);
+      object obj = this.binding.DisposeMethod.Invoke(this.inner, new object[0]);
     }
 
     private object Invoke(MethodBase method, params object[] args)
@@ -251,25 +251,25 @@ namespace Rebex.Security.Cryptography
         throw new ObjectDisposedException(this.info.Name);
       if (method == (MethodBase) null)
         throw new NotSupportedException("This method is not supported.");
-      return this.binding.WC(this.inner, method, args);
+      return this.binding.Invoke(this.inner, method, args);
     }
 
-    public override void FromPublicKey(byte[] publicKey) => this.Invoke(this.binding.A, (object) publicKey);
+    public override void FromPublicKey(byte[] publicKey) => this.Invoke(this.binding.FromPublicKeyMethod, (object) publicKey);
 
     public override void FromPrivateKey(byte[] privateKey)
     {
-      object obj = this.Invoke(this.binding.T, (object) privateKey);
+      object obj = this.Invoke(this.binding.FromPrivateKeyMethod, (object) privateKey);
     }
 
-    public override byte[] GetPrivateKey() => (byte[]) this.Invoke(this.binding.R);
+    public override byte[] GetPrivateKey() => (byte[]) this.Invoke(this.binding.GetPrivateKeyMethod);
 
-    public override byte[] GetPublicKey() => (byte[]) this.Invoke(this.binding.J);
+    public override byte[] GetPublicKey() => (byte[]) this.Invoke(this.binding.GetPublicKeyMethod);
 
-    public override byte[] SignHash(byte[] hash) => (byte[]) this.Invoke(this.binding.Q, (object) hash);
+    public override byte[] SignHash(byte[] hash) => (byte[]) this.Invoke(this.binding.SignHashMethod, (object) hash);
 
-    public override bool VerifyHash(byte[] hash, byte[] signature) => (bool) this.Invoke(this.binding.U, (object) hash, (object) signature);
+    public override bool VerifyHash(byte[] hash, byte[] signature) => (bool) this.Invoke(this.binding.VerifyHashMethod, (object) hash, (object) signature);
 
-    public override byte[] GetSharedSecret(byte[] otherPublicKey) => (byte[]) this.Invoke(this.binding.L, (object) otherPublicKey);
+    public override byte[] GetSharedSecret(byte[] otherPublicKey) => (byte[]) this.Invoke(this.binding.GetSharedSecretMethod, (object) otherPublicKey);
   }
   internal class AlgorithmInfo
   {

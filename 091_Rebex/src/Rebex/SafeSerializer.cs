@@ -5,14 +5,14 @@ using System.Runtime.Serialization;
 namespace Rebex
 {
 	/// <summary>
-	/// An object whose state is kept by a <see cref="SafeSerializer"/>: FK stores the state into it
-	/// (before serialization), XK restores the state from it (after deserialization).
+	/// An object whose state is kept by a <see cref="SafeSerializer"/>: SaveState stores the state into it
+	/// (before serialization), RestoreState restores the state from it (after deserialization).
 	/// </summary>
-	internal interface RA
+	internal interface ISafeSerializable
 	{
-		void FK(SafeSerializer serializer);
+		void SaveState(SafeSerializer serializer);
 
-		void XK(SafeSerializer serializer);
+		void RestoreState(SafeSerializer serializer);
 	}
 
 	/// <summary>
@@ -25,21 +25,21 @@ namespace Rebex
 		private readonly Dictionary<string, object> _values = new Dictionary<string, object>();
 
 		[NonSerialized]
-		private RA _owner;
+		private ISafeSerializable _owner;
 
-		public SafeSerializer(RA owner)
+		public SafeSerializer(ISafeSerializable owner)
 		{
 			_owner = owner;
 		}
 
 		/// <summary>Stores a value.</summary>
-		public void N(string name, object value)
+		public void SetValue(string name, object value)
 		{
 			_values[name] = value;
 		}
 
 		/// <summary>Reads a stored value of the given type (null when absent).</summary>
-		public object V(string name, Type type)
+		public object GetValue(string name, Type type)
 		{
 			object value;
 			if (!_values.TryGetValue(name, out value) || value == null)
@@ -50,10 +50,10 @@ namespace Rebex
 		}
 
 		/// <summary>After deserialization: gives the state back to the owner and serves it from now on.</summary>
-		public SafeSerializer R(RA owner)
+		public SafeSerializer Restore(ISafeSerializable owner)
 		{
 			_owner = owner;
-			owner.XK(this);
+			owner.RestoreState(this);
 			_values.Clear();
 			return this;
 		}
@@ -62,7 +62,7 @@ namespace Rebex
 		private void OnSerializing(StreamingContext context)
 		{
 			_values.Clear();
-			_owner?.FK(this);
+			_owner?.SaveState(this);
 		}
 	}
 }

@@ -4,14 +4,14 @@ using System.IO;
 namespace Rebex
 {
 	/// <summary>
-	/// Base of the library's streams: UA releases the stream's resources, once, when it is
+	/// Base of the library's streams: ReleaseResources releases the stream's resources, once, when it is
 	/// closed or disposed.
 	/// </summary>
-	internal abstract class VC : Stream
+	internal abstract class StreamBase : Stream
 	{
 		private bool _released;
 
-		protected abstract void UA();
+		protected abstract void ReleaseResources();
 
 		protected override void Dispose(bool disposing)
 		{
@@ -20,7 +20,7 @@ namespace Rebex
 				if (disposing && !_released)
 				{
 					_released = true;
-					UA();
+					ReleaseResources();
 				}
 			}
 			finally

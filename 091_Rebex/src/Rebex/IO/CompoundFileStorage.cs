@@ -35,11 +35,11 @@ namespace Rebex.IO
 		// stream that is used to access compound file
 		internal abstract Stream BaseStream { get; }
 		// compound file header
-		internal abstract ZJO Header { get; }
+		internal abstract CompoundFileEntryStream Header { get; }
 		// entry table (flat tree)
-		internal abstract Dictionary<string, NJO> Entries { get; }
+		internal abstract Dictionary<string, CompoundFileEntry> Entries { get; }
 		// root entry
-		internal abstract NJO RootEntry { get; }
+		internal abstract CompoundFileEntry RootEntry { get; }
 		// SAT chain
 		internal abstract List<int> Sat { get; }
 		// MSAT chain
@@ -110,13 +110,13 @@ namespace Rebex.IO
 		/// <returns>File header.</returns>
 		/// <exception cref="ArgumentNullException"><paramref name="path"/> is null.</exception>
 		/// <exception cref="InvalidOperationException">Specified path not found.</exception>
-		public ZJO GetHeader(string path)
+		public CompoundFileEntryStream GetHeader(string path)
 		{
 			// Passing true turns a missing path into InvalidOperationException instead of a null
 			// dereference on the next line.
 			var entry = GetEntry(path, true);
 
-			return entry.FC();
+			return entry.GetData();
 		}
 
 		/// <summary>
@@ -126,11 +126,11 @@ namespace Rebex.IO
 		/// <returns>List of subentries.</returns>
 		/// <exception cref="ArgumentNullException"><paramref name="path"/> is null.</exception>
 		/// <exception cref="InvalidOperationException">Specified path not found.</exception>
-		public NJO[] GetEntries(string path)
+		public CompoundFileEntry[] GetEntries(string path)
 		{
 			var entry = GetEntry(path, true);
 
-			return entry.XC();
+			return entry.GetChildren();
 		}
 
 		/// <summary>
@@ -139,7 +139,7 @@ namespace Rebex.IO
 		/// <param name="path">Path to fetch from.</param>
 		/// <returns>Matched directory entry or <c>null</c> if not found.</returns>
 		/// <exception cref="ArgumentNullException"><paramref name="path"/> is null.</exception>
-		public NJO GetEntry(string path)
+		public CompoundFileEntry GetEntry(string path)
 		{
 			// Unlike GetHeader and GetEntries, a missing path yields null here.
 			return GetEntry(path, false);
@@ -155,7 +155,7 @@ namespace Rebex.IO
 		/// <param name="path">Path to fetch from.</param>
 		/// <returns>Matched directory entry or <c>null</c> if not found.</returns>
 		/// <exception cref="ArgumentNullException"><paramref name="path"/> is null.</exception>
-		public NJO this[string path]
+		public CompoundFileEntry this[string path]
 		{
 			get { return GetEntry(path); }
 		}
@@ -168,7 +168,7 @@ namespace Rebex.IO
 		/// Outer separators are trimmed first, so "/a/b/" and "a/b" find the same key, and "" or
 		/// "/" give the root. Inner doubled separators are kept, so "a//b" is a different key.
 		/// </summary>
-		internal NJO GetEntry(string path, bool throwOnNotFound)
+		internal CompoundFileEntry GetEntry(string path, bool throwOnNotFound)
 		{
 			if (path == null)
 				throw new ArgumentNullException("path", "Path cannot be null.");
@@ -181,7 +181,7 @@ namespace Rebex.IO
 				return this.RootEntry;
 
 			// fetch the entry
-			NJO result;
+			CompoundFileEntry result;
 			// Entries must be keyed by the normalized full path.
 			if (this.Entries.TryGetValue(path, out result))
 				return result;
@@ -309,7 +309,7 @@ namespace Rebex.IO
 		// Return the part of path after the separator.
 		internal static string GetFileName(string path)
 		{
-			var pos = DU.J(path, CompoundFileStorage.PathSeparator);
+			var pos = StringHelper.LastIndexOf(path, CompoundFileStorage.PathSeparator);
 			// A negative position means there is no separator, so the whole path is the name.
 			if (pos < 0)
 				return path;
@@ -320,7 +320,7 @@ namespace Rebex.IO
 		// Return the part of path before the separator.
 		internal static string GetDirectoryName(string path)
 		{
-			var pos = DU.J(path, CompoundFileStorage.PathSeparator);
+			var pos = StringHelper.LastIndexOf(path, CompoundFileStorage.PathSeparator);
 			if (pos < 0)
 				return string.Empty;
 

@@ -7,12 +7,12 @@ namespace Rebex.IO
 	/// An item of the local file system, over FileInfo/DirectoryInfo, shown under the path it was
 	/// given by.
 	/// </summary>
-	internal class OQ : FileSystemItem
+	internal class LocalFileSystemItem : FileSystemItem
 	{
 		private readonly FileSystemInfo _info;
 		private readonly string _path;
 
-		protected OQ(FileSystemInfo info, string path)
+		protected LocalFileSystemItem(FileSystemInfo info, string path)
 		{
 			_info = info;
 			_path = path;
@@ -21,10 +21,10 @@ namespace Rebex.IO
 		/// <summary>
 		/// The item at fullPath (a directory when one stands there, else a file), shown as path.
 		/// </summary>
-		public static OQ YC(string fullPath, string path)
+		public static LocalFileSystemItem Create(string fullPath, string path)
 		{
 			FileSystemInfo info = Directory.Exists(fullPath) ? (FileSystemInfo)new DirectoryInfo(fullPath) : new FileInfo(fullPath);
-			return new OQ(info, path);
+			return new LocalFileSystemItem(info, path);
 		}
 
 		internal FileSystemInfo Info
@@ -81,7 +81,7 @@ namespace Rebex.IO
 	/// <summary>
 	/// A local item known by its full path.
 	/// </summary>
-	internal class LocalItem : OQ
+	internal class LocalItem : LocalFileSystemItem
 	{
 		public LocalItem(FileSystemInfo info) : base(info, info.FullName)
 		{

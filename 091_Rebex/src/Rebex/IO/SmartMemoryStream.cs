@@ -10,7 +10,7 @@ namespace Rebex.IO
 	/// <summary>
 	/// Memory stream that does not preallocate memory block for entire content.
 	/// </summary>
-	internal class SmartMemoryStream : VC, C
+	internal class SmartMemoryStream : StreamBase, IByteReadable
 	{
 	#region Constant Declarations
 
@@ -57,9 +57,9 @@ namespace Rebex.IO
 
 		SmartMemoryStream(SafeSerializer sso, string label)
 		{
-			_chunks = (List<byte[]>)sso.V(label + ".chunks", typeof(List<byte[]>));
-			_chunkSizeInBytes = (int)sso.V(label + ".chunkSize", typeof(int));
-			_length = (long)sso.V(label + ".length", typeof(long));
+			_chunks = (List<byte[]>)sso.GetValue(label + ".chunks", typeof(List<byte[]>));
+			_chunkSizeInBytes = (int)sso.GetValue(label + ".chunkSize", typeof(int));
+			_length = (long)sso.GetValue(label + ".length", typeof(long));
 		}
 
 		#region Abstract properties overriding
@@ -375,9 +375,9 @@ namespace Rebex.IO
 		/// <param name="from">The inclusive start index of parts to be copied.</param>
 		/// <param name="to">The exclusive end index of parts to be copied.</param>
 		/// <returns>Streem from desired offset to desired length.</returns>
-		public DW CreateReadingStream(long from, long to)
+		public MemoryWindowStream CreateReadingStream(long from, long to)
 		{
-			return new DW(this, from, to, DW.FC.C);
+			return new MemoryWindowStream(this, from, to, MemoryWindowStream.WindowMode.C);
 		}
 
 		/// <summary>
@@ -386,9 +386,9 @@ namespace Rebex.IO
 		/// <param name="from">The inclusive start index of parts to be copied.</param>
 		/// <param name="to">The exclusive end index of parts to be copied.</param>
 		/// <returns>Streem from desired offset to desired length.</returns>
-		public DW CreateWritingStream(long from, long to)
+		public MemoryWindowStream CreateWritingStream(long from, long to)
 		{
-			return new DW(this, from, to, DW.FC.O);
+			return new MemoryWindowStream(this, from, to, MemoryWindowStream.WindowMode.O);
 		}
 
 		#endregion
@@ -417,7 +417,7 @@ namespace Rebex.IO
 		/// </summary>
 		void RemoveAllChunks() { _chunks.Clear(); }
 
-		protected override void UA()
+		protected override void ReleaseResources()
 		{
 			RemoveAllChunks();
 			_length = 0;
@@ -525,15 +525,15 @@ namespace Rebex.IO
 
 #region ISerializable Members
 
-		int C.KA => (int)_length;
+		int IByteReadable.Length => (int)_length;
 
-		byte C.QA(int position) => GetByteAt(position);
+		byte IByteReadable.GetByteAt(int position) => GetByteAt(position);
 
 		public void Serialize(SafeSerializer sso, string label)
 		{
-			sso.N(label + ".chunks", _chunks);
-			sso.N(label + ".chunkSize", _chunkSizeInBytes);
-			sso.N(label + ".length", _length);
+			sso.SetValue(label + ".chunks", _chunks);
+			sso.SetValue(label + ".chunkSize", _chunkSizeInBytes);
+			sso.SetValue(label + ".length", _length);
 		}
 
 		public static SmartMemoryStream Deserialize(SafeSerializer sso, string label)

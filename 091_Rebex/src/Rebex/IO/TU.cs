@@ -1,7 +1,7 @@
 namespace Rebex.IO
 {
     /// <summary>
-    /// Explicit values 1 to 5; 0 has no member, unlike AU and UJO.
+    /// Explicit values 1 to 5; 0 has no member, unlike FileMoveMethod and UJO.
     /// </summary>
     internal enum TU
     {

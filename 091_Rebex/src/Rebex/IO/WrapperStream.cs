@@ -8,7 +8,7 @@ namespace Rebex.IO
 	/// <summary>
 	/// Wraps a stream
 	/// </summary>
-	internal class WrapperStream : VC
+	internal class WrapperStream : StreamBase
 	{
 		private Stream _inner;
 
@@ -205,7 +205,7 @@ namespace Rebex.IO
 		/// Releases resources held by the stream.
 		/// </summary>
 		/// <filterpriority>2</filterpriority>
-		protected override void UA()
+		protected override void ReleaseResources()
 		{
 			if (_inner != null)
 			{

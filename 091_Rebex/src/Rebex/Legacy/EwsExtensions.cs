@@ -322,7 +322,7 @@ namespace Rebex.Legacy
 
         #region SearchItems
 
-#if EWS_SEARCH_EXPRESSIONS // EwsSearchParameter stays out (ews.7.cs)
+#if EWS_SEARCH_EXPRESSIONS // EwsSearchParameter stays out (EwsSearchParameter.cs)
         /// <summary>
         /// condition is an array passed by reference. The caller should not change it until the
         /// paired End call has returned. pageView, when present, comes before condition, mirroring
@@ -334,28 +334,28 @@ namespace Rebex.Legacy
         }
 #endif
 
-#if EWS_SEARCH_EXPRESSIONS // EwsSearchParameter stays out (ews.7.cs)
+#if EWS_SEARCH_EXPRESSIONS // EwsSearchParameter stays out (EwsSearchParameter.cs)
         public static IAsyncResult BeginSearchItems(this Ews instance, EwsFolderId folderId, EwsPageView pageView, EwsSearchParameter[] condition, AsyncCallback callback, object state)
         {
             return instance.BeginSearchItems(folderId, pageView, condition, callback, state);
         }
 #endif
 
-#if EWS_SEARCH_EXPRESSIONS // EwsSearchParameter stays out (ews.7.cs)
+#if EWS_SEARCH_EXPRESSIONS // EwsSearchParameter stays out (EwsSearchParameter.cs)
         public static IAsyncResult BeginSearchItems(this Ews instance, EwsFolderId folderId, EwsItemFields fields, EwsSearchParameter[] condition, AsyncCallback callback, object state)
         {
             return instance.BeginSearchItems(folderId, fields, condition, callback, state);
         }
 #endif
 
-#if EWS_SEARCH_EXPRESSIONS // EwsSearchParameter stays out (ews.7.cs)
+#if EWS_SEARCH_EXPRESSIONS // EwsSearchParameter stays out (EwsSearchParameter.cs)
         public static IAsyncResult BeginSearchItems(this Ews instance, EwsFolderId folderId, EwsItemFields fields, EwsPageView pageView, EwsSearchParameter[] condition, AsyncCallback callback, object state)
         {
             return instance.BeginSearchItems(folderId, fields, pageView, condition, callback, state);
         }
 #endif
 
-#if EWS_SEARCH_EXPRESSIONS // EwsSearchParameter stays out (ews.7.cs)
+#if EWS_SEARCH_EXPRESSIONS // EwsSearchParameter stays out (EwsSearchParameter.cs)
         /// <summary>
         /// SearchItems completes with EwsItemCollection, while Search below completes with
         /// EwsMessageCollection. Pair each Begin with its own End.
@@ -370,7 +370,7 @@ namespace Rebex.Legacy
 
         #region Search
 
-#if EWS_SEARCH_EXPRESSIONS // EwsSearchParameter stays out (ews.7.cs)
+#if EWS_SEARCH_EXPRESSIONS // EwsSearchParameter stays out (EwsSearchParameter.cs)
         /// <summary>
         /// The parameter shapes match BeginSearchItems, but this is a different Ews operation with
         /// a different result type.
@@ -381,28 +381,28 @@ namespace Rebex.Legacy
         }
 #endif
 
-#if EWS_SEARCH_EXPRESSIONS // EwsSearchParameter stays out (ews.7.cs)
+#if EWS_SEARCH_EXPRESSIONS // EwsSearchParameter stays out (EwsSearchParameter.cs)
         public static IAsyncResult BeginSearch(this Ews instance, EwsFolderId folderId, EwsPageView pageView, EwsSearchParameter[] condition, AsyncCallback callback, object state)
         {
             return instance.BeginSearch(folderId, pageView, condition, callback, state);
         }
 #endif
 
-#if EWS_SEARCH_EXPRESSIONS // EwsSearchParameter stays out (ews.7.cs)
+#if EWS_SEARCH_EXPRESSIONS // EwsSearchParameter stays out (EwsSearchParameter.cs)
         public static IAsyncResult BeginSearch(this Ews instance, EwsFolderId folderId, EwsItemFields fields, EwsSearchParameter[] condition, AsyncCallback callback, object state)
         {
             return instance.BeginSearch(folderId, fields, condition, callback, state);
         }
 #endif
 
-#if EWS_SEARCH_EXPRESSIONS // EwsSearchParameter stays out (ews.7.cs)
+#if EWS_SEARCH_EXPRESSIONS // EwsSearchParameter stays out (EwsSearchParameter.cs)
         public static IAsyncResult BeginSearch(this Ews instance, EwsFolderId folderId, EwsItemFields fields, EwsPageView pageView, EwsSearchParameter[] condition, AsyncCallback callback, object state)
         {
             return instance.BeginSearch(folderId, fields, pageView, condition, callback, state);
         }
 #endif
 
-#if EWS_SEARCH_EXPRESSIONS // EwsSearchParameter stays out (ews.7.cs)
+#if EWS_SEARCH_EXPRESSIONS // EwsSearchParameter stays out (EwsSearchParameter.cs)
         public static EwsMessageCollection EndSearch(this Ews instance, IAsyncResult asyncResult)
         {
             return instance.EndSearch(asyncResult);

@@ -177,7 +177,7 @@ namespace Rebex.Mail
 
 			// O() runs only after the entity call returns, so if loading the content throws, O()
 			// is skipped.
-			O();
+			OnContentChanged();
 		}
 
 		/// <summary>
@@ -223,7 +223,7 @@ namespace Rebex.Mail
 			// to either must be made in all four setters.
 			this.Entity.SetContentFromFile(fileName, null, "text/plain");
 
-			O();
+			OnContentChanged();
 		}
 
 		/// <summary>
@@ -269,7 +269,7 @@ namespace Rebex.Mail
 			// it.
 			this.Entity.SetContent(contentStream, null, mediaType);
 
-			O();
+			OnContentChanged();
 		}
 
 		/// <summary>
@@ -309,7 +309,7 @@ namespace Rebex.Mail
 			}
 			this.Entity.SetContent(contentStream, null, "text/plain");
 
-			O();
+			OnContentChanged();
 		}
 	}
 }

@@ -30,7 +30,7 @@ namespace Rebex.Mail
 			Entity.SetContent(contentStream, fileName, mediaType ?? MediaTypes.FromFileName(fileName));
 			Entity.ContentDisposition = new ContentDisposition("attachment");
 			if (fileName != null) FileName = fileName;
-			O();
+			OnContentChanged();
 		}
 
 		public Attachment(string path) : this(path, Path.GetFileName(path), null)
@@ -47,7 +47,7 @@ namespace Rebex.Mail
 				Entity.SetContent(fs, fileName, mediaType ?? MediaTypes.FromFileName(fileName));
 			Entity.ContentDisposition = new ContentDisposition("attachment");
 			if (fileName != null) FileName = fileName;
-			O();
+			OnContentChanged();
 		}
 
 		/// <summary>An attached mail message (message/rfc822).</summary>
@@ -58,7 +58,7 @@ namespace Rebex.Mail
 			string subject = message.Subject;
 			Entity.ContentDisposition = new ContentDisposition("attachment");
 			FileName = (string.IsNullOrEmpty(subject) ? "message" : subject) + ".eml";
-			O();
+			OnContentChanged();
 		}
 
 		public static Attachment CreateFromStream(Stream contentStream, string fileName)

@@ -87,7 +87,7 @@ namespace Rebex.Mail
 		}
 
 		/// <summary>The content was set: a raw copy kept from parsing no longer stands for the part.</summary>
-		protected void O()
+		protected void OnContentChanged()
 		{
 			_entity.DropRaw();
 		}

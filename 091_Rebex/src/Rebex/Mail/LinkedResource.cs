@@ -20,7 +20,7 @@ namespace Rebex.Mail
 			Entity.SetContent(contentStream, fileName, mediaType ?? MediaTypes.FromFileName(fileName));
 			Entity.ContentDisposition = new ContentDisposition("inline");
 			if (fileName != null) FileName = fileName;
-			O();
+			OnContentChanged();
 		}
 
 		public LinkedResource(string path, string mediaType)
@@ -29,7 +29,7 @@ namespace Rebex.Mail
 				Entity.SetContent(fs, Path.GetFileName(path), mediaType ?? MediaTypes.FromFileName(path));
 			Entity.ContentDisposition = new ContentDisposition("inline");
 			FileName = Path.GetFileName(path);
-			O();
+			OnContentChanged();
 		}
 	}
 }

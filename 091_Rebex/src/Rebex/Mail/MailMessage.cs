@@ -54,7 +54,7 @@ namespace Rebex.Mail
 		/// </summary>
 		private MailAddressCollection Writable(string name, MailAddressCollection list)
 		{
-			if (!((Rebex.Mime.Headers.WRO)list).QU) return list;
+			if (!((Rebex.Mime.Headers.ITrackedCollection)list).IsReadOnly) return list;
 			var copy = new MailAddressCollection();
 			foreach (MailAddress a in list)
 				if (!a.IsGroup) copy.Add(a);

@@ -28,13 +28,13 @@ namespace Rebex.Mail
 	}
 
 	/// <summary>Header names a message may carry on to System.Net.Mail.</summary>
-	internal static class CRO
+	internal static class MailHeaderNames
 	{
 		/// <summary>
 		/// True for a header field name of RFC 5322 2.2: printable US-ASCII but the colon (non-ASCII letters
 		/// pass too when allowed), the names System.Net.Mail takes without a FormatException.
 		/// </summary>
-		public static bool D(string name, bool allowNonAscii)
+		public static bool IsValidName(string name, bool allowNonAscii)
 		{
 			if (name == null)
 				return false;

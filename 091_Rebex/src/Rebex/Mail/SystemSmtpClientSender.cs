@@ -56,7 +56,7 @@ namespace Rebex.Mail
 			MimeMessage mimeMessage = new MimeMessage();
 			mimeMessage.Options = MimeOptions.DoNotParseMimeTree;
 			mimeMessage.Load(stream);
-			Smtp.MQC(mimeMessage);
+			Smtp.PrepareMessage(mimeMessage);
 			System.Net.Mail.MailMessage mailMessage = new System.Net.Mail.MailMessage();
 			this.Log(LogLevel.Verbose, "Info", "Converting message headers.", new object[0]);
 			// With no From the configured From is required, more than one From is refused, and
@@ -163,7 +163,7 @@ namespace Rebex.Mail
 																{
 																	if (!mimeHeader.Name.Equals("priority", StringComparison.OrdinalIgnoreCase))
 																	{
-																		if (CRO.D(mimeHeader.Name, false) && !string.IsNullOrEmpty(mimeHeader.Name) && !string.IsNullOrEmpty(mimeHeader.Raw))
+																		if (MailHeaderNames.IsValidName(mimeHeader.Name, false) && !string.IsNullOrEmpty(mimeHeader.Name) && !string.IsNullOrEmpty(mimeHeader.Raw))
 																		{
 																			mailMessage.Headers.Add(mimeHeader.Name, mimeHeader.Raw);
 																		}

@@ -242,7 +242,7 @@ namespace Rebex.Mime
 		public void Load(Stream input)
 		{
 			if (input == null) throw new ArgumentNullException(nameof(input));
-			OF(input, false);
+			Parse(input, false);
 		}
 
 		public void Load(string path)
@@ -258,7 +258,7 @@ namespace Rebex.Mime
 		}
 
 		/// <summary>Parses the entity from the stream; with nested, the stream holds an embedded message.</summary>
-		internal void OF(Stream input, bool nested)
+		internal void Parse(Stream input, bool nested)
 		{
 			var parser = new MimeParser(this);
 			parser.StopAfterHeaders = (Options & MimeOptions.OnlyParseHeaders) != 0;
@@ -270,7 +270,7 @@ namespace Rebex.Mime
 		}
 
 		/// <summary>Parser: the entity is emptied before it is parsed.</summary>
-		internal void YH()
+		internal void ResetForParse()
 		{
 			_headers = new MimeHeaderCollection();
 			_parts.ClearCore();
@@ -285,19 +285,19 @@ namespace Rebex.Mime
 		}
 
 		/// <summary>Parser: the entity takes its options and charset from the given one.</summary>
-		internal void ZI(MimeEntity owner)
+		internal void SetOwner(MimeEntity owner)
 		{
 			_owner = owner;
 		}
 
 		/// <summary>Parser: the headers of the entity start.</summary>
-		internal void CB()
+		internal void BeginHeaders()
 		{
 			_headers = new MimeHeaderCollection();
 		}
 
 		/// <summary>Parser: one (unfolded with LF) header line.</summary>
-		internal void WB(byte[] bytes, int index, int count, Encoding headerEncoding)
+		internal void AddHeaderLine(byte[] bytes, int index, int count, Encoding headerEncoding)
 		{
 			string line = DecodeHeaderBytes(bytes, index, count, headerEncoding);
 			int colon = line.IndexOf(':');
@@ -352,25 +352,25 @@ namespace Rebex.Mime
 		}
 
 		/// <summary>Parser: the headers are complete.</summary>
-		internal void YB(Encoding headerEncoding)
+		internal void EndHeaders(Encoding headerEncoding)
 		{
 		}
 
 		/// <summary>Parser: the body starts.</summary>
-		internal void JB()
+		internal void BeginBody()
 		{
 			_encodedBody = new MemoryStream();
 		}
 
 		/// <summary>Parser: body bytes (still transfer-encoded).</summary>
-		internal void RB(byte[] bytes, int index, int count)
+		internal void AddBodyBytes(byte[] bytes, int index, int count)
 		{
 			if (_encodedBody == null) _encodedBody = new MemoryStream();
 			_encodedBody.Write(bytes, index, count);
 		}
 
 		/// <summary>Parser: the body is complete; it is decoded into the content.</summary>
-		internal void QB(Encoding headerEncoding)
+		internal void EndBody(Encoding headerEncoding)
 		{
 			var content = new EntityContent();
 			var ws = content.GetWriteStream();
@@ -385,19 +385,19 @@ namespace Rebex.Mime
 		}
 
 		/// <summary>Parser: raw capture of the entity's lines starts (signed content).</summary>
-		internal void GB()
+		internal void BeginRaw()
 		{
 			_raw = new MemoryStream();
 		}
 
 		/// <summary>Parser: a raw line (or line break) of the entity.</summary>
-		internal void LB(byte[] bytes, int index, int count)
+		internal void AddRawBytes(byte[] bytes, int index, int count)
 		{
 			_raw?.Write(bytes, index, count);
 		}
 
 		/// <summary>Parser: raw capture ends; the last line break belongs to the boundary.</summary>
-		internal void NB()
+		internal void EndRaw()
 		{
 			if (_raw == null) return;
 			byte[] data = _raw.ToArray();
@@ -409,28 +409,28 @@ namespace Rebex.Mime
 		}
 
 		/// <summary>Parser: the embedded message or the signed content.</summary>
-		internal void TB(MimeEntity content)
+		internal void SetContentMessage(MimeEntity content)
 		{
 			_contentMessage = content;
 			content._owner = this;
 		}
 
 		/// <summary>Parser: the signature of a multipart/signed entity.</summary>
-		internal void UB(MimeEntity signature)
+		internal void SetSignature(MimeEntity signature)
 		{
 			_signature = signature;
 			signature._owner = this;
 		}
 
 		/// <summary>Parser: the preamble of a multipart entity.</summary>
-		internal void OB(byte[] bytes, int index, int count)
+		internal void SetPreamble(byte[] bytes, int index, int count)
 		{
 			_preamble = new byte[count];
 			Buffer.BlockCopy(bytes, index, _preamble, 0, count);
 		}
 
 		/// <summary>Parser: the epilogue of a multipart entity.</summary>
-		internal void AB(byte[] bytes, int index, int count)
+		internal void SetEpilogue(byte[] bytes, int index, int count)
 		{
 			_epilogue = new byte[count];
 			Buffer.BlockCopy(bytes, index, _epilogue, 0, count);

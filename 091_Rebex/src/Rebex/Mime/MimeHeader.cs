@@ -79,7 +79,7 @@ namespace Rebex.Mime
 		{
 			writer.Write(_name);
 			writer.Write(": ");
-			var hw = new HRO(writer, charset, _name.Length + 2);
+			var hw = new HeaderLineWriter(writer, charset, _name.Length + 2);
 			_value.Encode(hw);
 			writer.Write("\r\n");
 		}
@@ -134,7 +134,7 @@ namespace Rebex.Mime
 				case "content-transfer-encoding":
 					return ContentTransferEncoding.Parse(reader);
 				case "content-location":
-					return ContentLocation.XU(reader);
+					return ContentLocation.Parse(reader);
 				case "mime-version":
 					return MimeVersion.Parse(reader);
 				case "return-path":

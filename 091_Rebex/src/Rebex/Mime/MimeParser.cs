@@ -7,7 +7,7 @@ namespace Rebex.Mime
     /// <summary>
     /// Parses the lines of a MIME message into a tree of entities.
     /// </summary>
-    internal class MimeParser : Rebex.Mime.Util.AK
+    internal class MimeParser : Rebex.Mime.Util.LineStream
     {
         private System.IO.MemoryStream lineBuffer;
         private MimeParser.State state;
@@ -36,7 +36,7 @@ namespace Rebex.Mime
             this.lineBuffer = new System.IO.MemoryStream();
             this.root = root;
             this.currentPart = root;
-            this.currentPart.YH();
+            this.currentPart.ResetForParse();
             this.InitPart();
             this.atStart = true;
         }
@@ -75,7 +75,7 @@ namespace Rebex.Mime
             }
         }
         /// <summary>
-        /// Drops the entry at index and every deeper one. Entries that capture raw data get NB
+        /// Drops the entry at index and every deeper one. Entries that capture raw data get EndRaw
         /// called before they are removed.
         /// </summary>
         private void RemoveBoundaries(int index)
@@ -85,7 +85,7 @@ namespace Rebex.Mime
                 MimeParser.BoundaryEntry entry = this.boundaries[i];
                 if(entry.CapturesRawData)
                 {
-                    entry.Entity.NB();
+                    entry.Entity.EndRaw();
                 }
             }
             this.boundaries.RemoveRange(index, this.boundaries.Count - index);
@@ -151,7 +151,7 @@ namespace Rebex.Mime
                                 }
                                 this.WriteRawLine(bytes, index, count, true);
                                 this.currentPart = new MimeEntity();
-                                this.currentPart.YH();
+                                this.currentPart.ResetForParse();
                                 // In multipart/signed, the first part gets a raw capture entry and
                                 // becomes the content. The second part becomes the signature if
                                 // none is set yet. Any later part gets neither.
@@ -160,14 +160,14 @@ namespace Rebex.Mime
                                     if(this.container.ContentMessage == null)
                                     {
                                         this.boundaries.Add(new MimeParser.BoundaryEntry(this.currentPart, null, true));
-                                        this.currentPart.GB();
-                                        this.container.TB(this.currentPart);
+                                        this.currentPart.BeginRaw();
+                                        this.container.SetContentMessage(this.currentPart);
                                     }
                                     else
                                     {
                                         if(this.container.Signature == null)
                                         {
-                                            this.container.UB(this.currentPart);
+                                            this.container.SetSignature(this.currentPart);
                                         }
                                     }
                                 }
@@ -175,7 +175,7 @@ namespace Rebex.Mime
                                 {
                                     this.currentPart.Parent = this.container;
                                 }
-                                this.currentPart.ZI(this.container);
+                                this.currentPart.SetOwner(this.container);
                                 this.InitPart();
                                 this.state = MimeParser.State.Headers;
                             }
@@ -225,7 +225,7 @@ namespace Rebex.Mime
             this.lineBuffer.Write(bytes, index, count);
         }
         /// <summary>
-        /// Same joining rule, but the bytes go straight to the current part through RB.
+        /// Same joining rule, but the bytes go straight to the current part through AddBodyBytes.
         /// </summary>
         private void ProcessBody(byte[] bytes, int index, int count, bool partialLine)
         {
@@ -237,10 +237,10 @@ namespace Rebex.Mime
             {
                 if(!partialLine)
                 {
-                    this.currentPart.RB(MimeParser.LineBreak, 0, MimeParser.LineBreak.Length);
+                    this.currentPart.AddBodyBytes(MimeParser.LineBreak, 0, MimeParser.LineBreak.Length);
                 }
             }
-            this.currentPart.RB(bytes, index, count);
+            this.currentPart.AddBodyBytes(bytes, index, count);
         }
         /// <summary>
         /// An empty line (count 0) ends the headers. Any other line is held in lineBuffer until the
@@ -256,7 +256,7 @@ namespace Rebex.Mime
                     this.lineBuffer.SetLength(0L);
                 }
                 this.FinishHeaders();
-                // This only sets the flag. The rest of this line is still processed, and VA
+                // This only sets the flag. The rest of this line is still processed, and ProcessLine
                 // ignores all later chunks.
                 if(this.stopAfterHeaders)
                 {
@@ -287,16 +287,16 @@ namespace Rebex.Mime
                             {
                                 this.container = this.currentPart;
                                 this.currentPart = new MimeMessage();
-                                this.container.TB(this.currentPart);
-                                this.currentPart.YH();
-                                this.currentPart.ZI(this.container);
+                                this.container.SetContentMessage(this.currentPart);
+                                this.currentPart.ResetForParse();
+                                this.currentPart.SetOwner(this.container);
                                 this.InitPart();
                                 this.state = MimeParser.State.Headers;
                                 break;
                             }
                             default:
                             {
-                                this.currentPart.JB();
+                                this.currentPart.BeginBody();
                                 this.state = MimeParser.State.Body;
                                 this.skipLineBreak = true;
                                 break;
@@ -305,14 +305,14 @@ namespace Rebex.Mime
                     }
                     else
                     {
-                        this.currentPart.JB();
+                        this.currentPart.BeginBody();
                         this.state = MimeParser.State.Body;
                         this.skipLineBreak = true;
-                        // MT is set here for a binary body and cleared in FinishPart when the body
+                        // BinaryMode is set here for a binary body and cleared in FinishPart when the body
                         // ends.
                         if(this.currentPart.ContentTransferEncoding.Encoding == Rebex.Mime.Headers.TransferEncoding.Binary)
                         {
-                            MT = true;
+                            BinaryMode = true;
                         }
                     }
                 }
@@ -349,7 +349,7 @@ namespace Rebex.Mime
         /// Handles one chunk. lineEnded is false when the chunk stops before a line end; the next
         /// chunk then continues the same line.
         /// </summary>
-        protected override void VA(byte[] bytes, int index, int count, bool lineEnded)
+        protected override void ProcessLine(byte[] bytes, int index, int count, bool lineEnded)
         {
             if(this.finished)
             {
@@ -404,11 +404,11 @@ namespace Rebex.Mime
                 }
                 case MimeParser.State.Headers:
                 {
-                    // An unterminated header line longer than ZY / 2 always throws. A shorter one
+                    // An unterminated header line longer than LineBufferSize / 2 always throws. A shorter one
                     // is accepted only with OnlyParseHeaders.
                     if(!lineEnded)
                     {
-                        if(count > ZY / 2)
+                        if(count > LineBufferSize / 2)
                         {
                             throw new MimeException("Unable to parse mail message, headers contains a line that is too long.", MimeExceptionStatus.MessageParserError);
                         }
@@ -444,11 +444,11 @@ namespace Rebex.Mime
             {
                 case MimeParser.State.Preamble:
                 {
-                    // OB is called only if at least one line arrived (skipLineBreak cleared) or
+                    // SetPreamble is called only if at least one line arrived (skipLineBreak cleared) or
                     // data is buffered. A section with no lines stores nothing.
                     if(this.container != null && (!this.skipLineBreak || this.lineBuffer.Length > 0L))
                     {
-                        this.container.OB(this.lineBuffer.GetBuffer(), 0, (int)this.lineBuffer.Length);
+                        this.container.SetPreamble(this.lineBuffer.GetBuffer(), 0, (int)this.lineBuffer.Length);
                     }
                     this.lineBuffer.SetLength(0L);
                     return;
@@ -457,15 +457,15 @@ namespace Rebex.Mime
                 {
                     if(this.container != null && (!this.skipLineBreak || this.lineBuffer.Length > 0L))
                     {
-                        this.container.AB(this.lineBuffer.GetBuffer(), 0, (int)this.lineBuffer.Length);
+                        this.container.SetEpilogue(this.lineBuffer.GetBuffer(), 0, (int)this.lineBuffer.Length);
                     }
                     this.lineBuffer.SetLength(0L);
                     return;
                 }
                 case MimeParser.State.Body:
                 {
-                    this.currentPart.QB(this.headerEncoding);
-                    MT = false;
+                    this.currentPart.EndBody(this.headerEncoding);
+                    BinaryMode = false;
                     if(this.currentPart.IsMessage)
                     {
                         Rebex.Mime.Headers.TransferEncoding encoding = this.currentPart.ContentTransferEncoding.Encoding;
@@ -483,13 +483,13 @@ namespace Rebex.Mime
                             case Rebex.Mime.Headers.TransferEncoding.Base64:
                             {
                                 MimeMessage mimeMessage = new MimeMessage();
-                                mimeMessage.YH();
-                                mimeMessage.ZI(this.currentPart);
+                                mimeMessage.ResetForParse();
+                                mimeMessage.SetOwner(this.currentPart);
                                 try
                                 {
                                     using(System.IO.Stream stream = this.currentPart.GetContentStream())
                                     {
-                                        mimeMessage.OF(stream, true);
+                                        mimeMessage.Parse(stream, true);
                                     }
                                 }
                                 catch(MimeException ex)
@@ -564,7 +564,7 @@ namespace Rebex.Mime
             {
                 this.headerEncoding = null;
             }
-            this.currentPart.CB();
+            this.currentPart.BeginHeaders();
         }
         private void AddHeader(byte[] bytes, int index, int count)
         {
@@ -579,11 +579,11 @@ namespace Rebex.Mime
                     count -= 3;
                 }
             }
-            this.currentPart.WB(bytes, index, count, this.headerEncoding);
+            this.currentPart.AddHeaderLine(bytes, index, count, this.headerEncoding);
         }
         private void FinishHeaders()
         {
-            this.currentPart.YB(this.headerEncoding);
+            this.currentPart.EndHeaders(this.headerEncoding);
         }
         /// <summary>
         /// Copies a line into every entry that captures raw data and restores CRLF when the line
@@ -599,11 +599,11 @@ namespace Rebex.Mime
                     MimeEntity mimeEntity = entry.Entity;
                     if(count > 0)
                     {
-                        mimeEntity.LB(bytes, index, count);
+                        mimeEntity.AddRawBytes(bytes, index, count);
                     }
                     if(lineEnded)
                     {
-                        mimeEntity.LB(MimeParser.LineBreak, 0, MimeParser.LineBreak.Length);
+                        mimeEntity.AddRawBytes(MimeParser.LineBreak, 0, MimeParser.LineBreak.Length);
                     }
                 }
             }

@@ -43,13 +43,13 @@ namespace Rebex.OutlookMessages
 						// The container is opened from the offset where the signature was found,
 						// so bytes before it are skipped.
 						using (var innerStream = new MemoryStream(fileContents, 0, fileContents.Length, false, false) { Position = i })
-						using (var compoundFile = new EJO(innerStream, false))
+						using (var compoundFile = new CompoundFileReader(innerStream, false))
 						{
 							var contentsStream = compoundFile.GetEntry("CONTENTS");
 							if (contentsStream == null)
 								throw new CompoundFileException("Compound file doesn't contain the 'CONTENTS' stream.");
 
-							var embeddedStream = contentsStream.FC();
+							var embeddedStream = contentsStream.GetData();
 
 							// i is reused as the fill count, so the whole CONTENTS stream is
 							// copied before the compound file is disposed.

@@ -6,9 +6,9 @@ using Rebex.IO;
 namespace Rebex.OutlookMessages
 {
 	/// <summary>
-	/// The Outlook message (MS-OXMSG) as the .msg collections (TQO, JQO, RecipientCollection) read it: the message
-	/// (TKO), its attachments (RQO), recipients (GKO) and MAPI properties (KKO, MessagePropertyCollection),
-	/// read from the compound file (EJO) streams "__properties_version1.0" and "__substg1.0_TTTTTTTT".
+	/// The Outlook message (MS-OXMSG) as the .msg collections (MessageItemCollection, MessageAttachmentCollection, RecipientCollection) read it: the message
+	/// (OutlookMessage), its attachments (MessageAttachment), recipients (MessageRecipient) and MAPI properties (MessageProperty, MessagePropertyCollection),
+	/// read from the compound file (CompoundFileReader) streams "__properties_version1.0" and "__substg1.0_TTTTTTTT".
 	/// </summary>
 	internal enum PropertyTag
 	{
@@ -45,7 +45,7 @@ namespace Rebex.OutlookMessages
 	/// <summary>
 	/// Recipient type (PidTagRecipientType).
 	/// </summary>
-	internal enum QQO
+	internal enum MessageRecipientType
 	{
 		To = 1,
 		Cc = 2,
@@ -53,66 +53,66 @@ namespace Rebex.OutlookMessages
 	}
 
 	/// <summary>
-	/// A MAPI property: its tag and value (PC).
+	/// A MAPI property: its Tag and Value.
 	/// </summary>
-	internal class KKO
+	internal class MessageProperty
 	{
-		public KKO(PropertyTag tag, object value)
+		public MessageProperty(PropertyTag tag, object value)
 		{
 			this.Tag = tag;
-			this.PC = value;
+			this.Value = value;
 		}
 
 		public PropertyTag Tag { get; private set; }
 
-		public object PC { get; internal set; }
+		public object Value { get; internal set; }
 
 		public override string ToString()
 		{
-			return string.Format("{0:X8}={1}", (int)this.Tag, this.PC);
+			return string.Format("{0:X8}={1}", (int)this.Tag, this.Value);
 		}
 	}
 
 	/// <summary>
 	/// The properties of a message, recipient or attachment.
 	/// </summary>
-	internal class MessagePropertyCollection : TQO<KKO>
+	internal class MessagePropertyCollection : MessageItemCollection<MessageProperty>
 	{
 		private const string PropertiesStream = "__properties_version1.0";
 		private const string ValueStreamPrefix = "__substg1.0_";
 
-		internal MessagePropertyCollection(TKO owner) : base(owner)
+		internal MessagePropertyCollection(OutlookMessage owner) : base(owner)
 		{
 		}
 
 		/// <summary>
 		/// Sets the property, replacing its former value.
 		/// </summary>
-		public KKO U(PropertyTag tag, object value)
+		public MessageProperty Set(PropertyTag tag, object value)
 		{
-			foreach (KKO property in this.V)
+			foreach (MessageProperty property in this.Items)
 			{
 				if (property.Tag == tag)
 				{
-					property.PC = value;
+					property.Value = value;
 					this.IsChanged = true;
 					return property;
 				}
 			}
-			return this.U(new KKO(tag, value));
+			return this.Add(new MessageProperty(tag, value));
 		}
 
 		/// <summary>
 		/// The properties of the given tag.
 		/// </summary>
-		public TQO<KKO> Find(PropertyTag tag)
+		public MessageItemCollection<MessageProperty> Find(PropertyTag tag)
 		{
-			TQO<KKO> found = new TQO<KKO>(this.N);
-			foreach (KKO property in this.V)
+			MessageItemCollection<MessageProperty> found = new MessageItemCollection<MessageProperty>(this.Owner);
+			foreach (MessageProperty property in this.Items)
 			{
 				if (property.Tag == tag)
 				{
-					found.U(property);
+					found.Add(property);
 				}
 			}
 			return found;
@@ -120,13 +120,13 @@ namespace Rebex.OutlookMessages
 
 		public string GetString(PropertyTag tag)
 		{
-			return TQO<KKO>.I(this.Find(tag));
+			return MessageItemCollection<MessageProperty>.GetFirstString(this.Find(tag));
 		}
 
 		public object GetValue(PropertyTag tag)
 		{
-			KKO property = TQO<KKO>.Z(this.Find(tag));
-			return property == null ? null : property.PC;
+			MessageProperty property = MessageItemCollection<MessageProperty>.GetFirst(this.Find(tag));
+			return property == null ? null : property.Value;
 		}
 
 		/// <summary>
@@ -135,26 +135,26 @@ namespace Rebex.OutlookMessages
 		/// and the value, or for the variable-size types the value's length, the value in its own stream.
 		/// Multi-valued and object properties are not read into the list.
 		/// </summary>
-		internal void Load(EJO storage, string path, int headerSize)
+		internal void Load(CompoundFileReader storage, string path, int headerSize)
 		{
-			NJO entry = storage.GetEntry(CompoundFileStorage.CombinePath(path, PropertiesStream));
+			CompoundFileEntry entry = storage.GetEntry(CompoundFileStorage.CombinePath(path, PropertiesStream));
 			if (entry == null)
 			{
 				throw new CompoundFileException("The '{0}' storage has no property stream.", path);
 			}
 			byte[] data;
-			using (ZJO stream = entry.FC())
+			using (CompoundFileEntryStream stream = entry.GetData())
 			{
 				data = stream.ToArray();
 			}
 			for (int offset = headerSize; offset + 16 <= data.Length; offset += 16)
 			{
-				int tag = (int)DKO.A(data, offset);
+				int tag = (int)LittleEndianReader.ReadUInt32(data, offset);
 				int type = tag & 0xFFFF;
 				object value;
 				switch (type)
 				{
-					case 0x0002: value = DKO.O(data, offset + 8); break;
+					case 0x0002: value = LittleEndianReader.ReadInt16(data, offset + 8); break;
 					case 0x0003:
 					case 0x000A: value = BitConverter.ToInt32(data, offset + 8); break;
 					case 0x0004: value = BitConverter.ToSingle(data, offset + 8); break;
@@ -175,20 +175,20 @@ namespace Rebex.OutlookMessages
 				}
 				if (value != null)
 				{
-					this.U(new KKO((PropertyTag)tag, value));
+					this.Add(new MessageProperty((PropertyTag)tag, value));
 				}
 			}
 		}
 
-		private static object ReadValue(EJO storage, string path, int tag, int type)
+		private static object ReadValue(CompoundFileReader storage, string path, int tag, int type)
 		{
-			NJO entry = storage.GetEntry(CompoundFileStorage.CombinePath(path, ValueStreamPrefix + tag.ToString("X8")));
+			CompoundFileEntry entry = storage.GetEntry(CompoundFileStorage.CombinePath(path, ValueStreamPrefix + tag.ToString("X8")));
 			if (entry == null)
 			{
 				return null;
 			}
 			byte[] data;
-			using (ZJO stream = entry.FC())
+			using (CompoundFileEntryStream stream = entry.GetData())
 			{
 				data = stream.ToArray();
 			}
@@ -205,28 +205,28 @@ namespace Rebex.OutlookMessages
 	/// <summary>
 	/// An Outlook message.
 	/// </summary>
-	internal class TKO
+	internal class OutlookMessage
 	{
 		private const string RecipientPrefix = "__recip_version1.0_#";
 		private const string AttachmentPrefix = "__attach_version1.0_#";
 
 		private readonly MessagePropertyCollection properties;
 		private readonly RecipientCollection recipients;
-		private readonly JQO attachments;
+		private readonly MessageAttachmentCollection attachments;
 
-		public TKO()
+		public OutlookMessage()
 		{
 			this.properties = new MessagePropertyCollection(this);
 			this.recipients = new RecipientCollection(this);
-			this.attachments = new JQO(this);
+			this.attachments = new MessageAttachmentCollection(this);
 		}
 
 		/// <summary>
 		/// Reads a .msg file.
 		/// </summary>
-		public TKO(string path) : this()
+		public OutlookMessage(string path) : this()
 		{
-			using (EJO storage = new EJO(path))
+			using (CompoundFileReader storage = new CompoundFileReader(path))
 			{
 				this.Load(storage, string.Empty, 32);
 			}
@@ -235,188 +235,188 @@ namespace Rebex.OutlookMessages
 		/// <summary>
 		/// Reads a .msg from the stream's position; the stream stays open.
 		/// </summary>
-		public TKO(Stream stream) : this()
+		public OutlookMessage(Stream stream) : this()
 		{
-			using (EJO storage = new EJO(stream, true))
+			using (CompoundFileReader storage = new CompoundFileReader(stream, true))
 			{
 				this.Load(storage, string.Empty, 32);
 			}
 		}
 
-		internal TKO(EJO storage, string path) : this()
+		internal OutlookMessage(CompoundFileReader storage, string path) : this()
 		{
 			this.Load(storage, path, 24);
 		}
 
-		public MessagePropertyCollection N { get { return this.properties; } }
+		public MessagePropertyCollection Properties { get { return this.properties; } }
 		public RecipientCollection Recipients { get { return this.recipients; } }
-		public JQO Attachments { get { return this.attachments; } }
+		public MessageAttachmentCollection Attachments { get { return this.attachments; } }
 
-		public string Subject { get { return this.N.GetString(PropertyTag.Subject); } }
-		public string Body { get { return this.N.GetString(PropertyTag.Body); } }
-		public byte[] BodyHtml { get { return this.N.GetValue(PropertyTag.BodyHtml) as byte[]; } }
-		public string SenderName { get { return this.N.GetString(PropertyTag.SenderName); } }
-		public string SenderEmailAddress { get { return this.N.GetString(PropertyTag.SenderEmailAddress); } }
+		public string Subject { get { return this.Properties.GetString(PropertyTag.Subject); } }
+		public string Body { get { return this.Properties.GetString(PropertyTag.Body); } }
+		public byte[] BodyHtml { get { return this.Properties.GetValue(PropertyTag.BodyHtml) as byte[]; } }
+		public string SenderName { get { return this.Properties.GetString(PropertyTag.SenderName); } }
+		public string SenderEmailAddress { get { return this.Properties.GetString(PropertyTag.SenderEmailAddress); } }
 
-		private void Load(EJO storage, string path, int headerSize)
+		private void Load(CompoundFileReader storage, string path, int headerSize)
 		{
-			this.N.Load(storage, path, headerSize);
-			foreach (NJO entry in storage.GetEntries(path))
+			this.Properties.Load(storage, path, headerSize);
+			foreach (CompoundFileEntry entry in storage.GetEntries(path))
 			{
-				string entryPath = CompoundFileStorage.CombinePath(path, entry.YC);
-				if (entry.YC.StartsWith(RecipientPrefix, StringComparison.Ordinal))
+				string entryPath = CompoundFileStorage.CombinePath(path, entry.Name);
+				if (entry.Name.StartsWith(RecipientPrefix, StringComparison.Ordinal))
 				{
-					this.recipients.U(new GKO(this, storage, entryPath));
+					this.recipients.Add(new MessageRecipient(this, storage, entryPath));
 				}
-				else if (entry.YC.StartsWith(AttachmentPrefix, StringComparison.Ordinal))
+				else if (entry.Name.StartsWith(AttachmentPrefix, StringComparison.Ordinal))
 				{
-					this.attachments.U(new RQO(this, storage, entryPath));
+					this.attachments.Add(new MessageAttachment(this, storage, entryPath));
 				}
 			}
-			this.N.IsChanged = false;
+			this.Properties.IsChanged = false;
 			this.recipients.IsChanged = false;
 			this.attachments.IsChanged = false;
 		}
 	}
 
 	/// <summary>
-	/// A recipient: Q is its type, L its display name.
+	/// A recipient: Type is its type, DisplayName its display name.
 	/// </summary>
-	internal class GKO
+	internal class MessageRecipient
 	{
-		private readonly TKO owner;
+		private readonly OutlookMessage owner;
 		private readonly MessagePropertyCollection properties;
 
-		public GKO(TKO owner, QQO type, string addressType, string name, string address, int index)
+		public MessageRecipient(OutlookMessage owner, MessageRecipientType type, string addressType, string name, string address, int index)
 		{
 			this.owner = owner;
 			this.properties = new MessagePropertyCollection(owner);
-			this.N.U(PropertyTag.RowId, index);
-			this.N.U(PropertyTag.RecipientType, (int)type);
-			SetString(this.N, PropertyTag.AddressType, addressType);
-			SetString(this.N, PropertyTag.DisplayName, name);
-			SetString(this.N, PropertyTag.EmailAddress, address);
+			this.Properties.Set(PropertyTag.RowId, index);
+			this.Properties.Set(PropertyTag.RecipientType, (int)type);
+			SetString(this.Properties, PropertyTag.AddressType, addressType);
+			SetString(this.Properties, PropertyTag.DisplayName, name);
+			SetString(this.Properties, PropertyTag.EmailAddress, address);
 		}
 
-		internal GKO(TKO owner, EJO storage, string path)
+		internal MessageRecipient(OutlookMessage owner, CompoundFileReader storage, string path)
 		{
 			this.owner = owner;
 			this.properties = new MessagePropertyCollection(owner);
-			this.N.Load(storage, path, 8);
+			this.Properties.Load(storage, path, 8);
 		}
 
 		internal static void SetString(MessagePropertyCollection properties, PropertyTag tag, string value)
 		{
 			if (value != null)
 			{
-				properties.U(tag, value);
+				properties.Set(tag, value);
 			}
 		}
 
-		public TKO Owner { get { return this.owner; } }
-		public MessagePropertyCollection N { get { return this.properties; } }
+		public OutlookMessage Owner { get { return this.owner; } }
+		public MessagePropertyCollection Properties { get { return this.properties; } }
 
-		public QQO Q
+		public MessageRecipientType Type
 		{
 			get
 			{
-				object type = this.N.GetValue(PropertyTag.RecipientType);
+				object type = this.Properties.GetValue(PropertyTag.RecipientType);
 				// the high bits carry flags (e.g. 0x10000000 for a resent recipient)
-				return type is int ? (QQO)((int)type & 0xF) : QQO.To;
+				return type is int ? (MessageRecipientType)((int)type & 0xF) : MessageRecipientType.To;
 			}
 		}
 
-		public string L { get { return this.N.GetString(PropertyTag.DisplayName); } }
-		public string Address { get { return this.N.GetString(PropertyTag.EmailAddress); } }
-		public string AddressType { get { return this.N.GetString(PropertyTag.AddressType); } }
+		public string DisplayName { get { return this.Properties.GetString(PropertyTag.DisplayName); } }
+		public string Address { get { return this.Properties.GetString(PropertyTag.EmailAddress); } }
+		public string AddressType { get { return this.Properties.GetString(PropertyTag.AddressType); } }
 
 		public override string ToString()
 		{
-			return this.L;
+			return this.DisplayName;
 		}
 	}
 
 	/// <summary>
 	/// An attachment: a file (its data in AttachDataBinary) or an embedded message (AttachMethod 5).
 	/// </summary>
-	internal class RQO
+	internal class MessageAttachment
 	{
 		private const int AttachByValue = 1;
 		private const int AttachEmbeddedMessage = 5;
 
-		private readonly TKO owner;
+		private readonly OutlookMessage owner;
 		private readonly MessagePropertyCollection properties;
-		private TKO message;
+		private OutlookMessage message;
 
-		private RQO(TKO owner, int index)
+		private MessageAttachment(OutlookMessage owner, int index)
 		{
 			this.owner = owner;
 			this.properties = new MessagePropertyCollection(owner);
-			this.N.U(PropertyTag.AttachNumber, index);
+			this.Properties.Set(PropertyTag.AttachNumber, index);
 		}
 
-		public RQO(TKO owner, TKO message, int index, string displayName) : this(owner, index)
+		public MessageAttachment(OutlookMessage owner, OutlookMessage message, int index, string displayName) : this(owner, index)
 		{
 			this.message = message;
-			this.N.U(PropertyTag.AttachMethod, AttachEmbeddedMessage);
-			GKO.SetString(this.N, PropertyTag.DisplayName, displayName);
+			this.Properties.Set(PropertyTag.AttachMethod, AttachEmbeddedMessage);
+			MessageRecipient.SetString(this.Properties, PropertyTag.DisplayName, displayName);
 		}
 
-		public RQO(TKO owner, Stream data, int index, string fileName, string displayName)
+		public MessageAttachment(OutlookMessage owner, Stream data, int index, string fileName, string displayName)
 			: this(owner, data, index, fileName, displayName, null, null, null, null)
 		{
 		}
 
-		public RQO(TKO owner, Stream data, int index, string fileName, string displayName, string mimeTag, string contentId, string contentLocation)
+		public MessageAttachment(OutlookMessage owner, Stream data, int index, string fileName, string displayName, string mimeTag, string contentId, string contentLocation)
 			: this(owner, data, index, fileName, displayName, mimeTag, contentId, contentLocation, null)
 		{
 		}
 
-		public RQO(TKO owner, Stream data, int index, string fileName, string displayName, string mimeTag, string contentId, string contentLocation, string contentBase)
+		public MessageAttachment(OutlookMessage owner, Stream data, int index, string fileName, string displayName, string mimeTag, string contentId, string contentLocation, string contentBase)
 			: this(owner, index)
 		{
 			MemoryStream copy = new MemoryStream();
 			data.CopyTo(copy);
-			this.N.U(PropertyTag.AttachMethod, AttachByValue);
-			this.N.U(PropertyTag.AttachDataBinary, copy.ToArray());
-			GKO.SetString(this.N, PropertyTag.AttachLongFilename, fileName);
-			GKO.SetString(this.N, PropertyTag.DisplayName, displayName ?? fileName);
-			GKO.SetString(this.N, PropertyTag.AttachMimeTag, mimeTag);
-			GKO.SetString(this.N, PropertyTag.AttachContentId, contentId);
-			GKO.SetString(this.N, PropertyTag.AttachContentLocation, contentLocation);
-			GKO.SetString(this.N, PropertyTag.AttachContentBase, contentBase);
+			this.Properties.Set(PropertyTag.AttachMethod, AttachByValue);
+			this.Properties.Set(PropertyTag.AttachDataBinary, copy.ToArray());
+			MessageRecipient.SetString(this.Properties, PropertyTag.AttachLongFilename, fileName);
+			MessageRecipient.SetString(this.Properties, PropertyTag.DisplayName, displayName ?? fileName);
+			MessageRecipient.SetString(this.Properties, PropertyTag.AttachMimeTag, mimeTag);
+			MessageRecipient.SetString(this.Properties, PropertyTag.AttachContentId, contentId);
+			MessageRecipient.SetString(this.Properties, PropertyTag.AttachContentLocation, contentLocation);
+			MessageRecipient.SetString(this.Properties, PropertyTag.AttachContentBase, contentBase);
 		}
 
-		internal RQO(TKO owner, EJO storage, string path)
+		internal MessageAttachment(OutlookMessage owner, CompoundFileReader storage, string path)
 		{
 			this.owner = owner;
 			this.properties = new MessagePropertyCollection(owner);
-			this.N.Load(storage, path, 8);
+			this.Properties.Load(storage, path, 8);
 			string embedded = CompoundFileStorage.CombinePath(path, "__substg1.0_3701000D");
 			if (storage.GetEntry(embedded) != null)
 			{
-				this.message = new TKO(storage, embedded);
+				this.message = new OutlookMessage(storage, embedded);
 			}
 		}
 
-		public TKO Owner { get { return this.owner; } }
-		public MessagePropertyCollection N { get { return this.properties; } }
+		public OutlookMessage Owner { get { return this.owner; } }
+		public MessagePropertyCollection Properties { get { return this.properties; } }
 
 		/// <summary>
 		/// The embedded message, or null for a file attachment.
 		/// </summary>
-		public TKO Message { get { return this.message; } }
+		public OutlookMessage Message { get { return this.message; } }
 
-		public string FileName { get { return this.N.GetString(PropertyTag.AttachLongFilename); } }
-		public string DisplayName { get { return this.N.GetString(PropertyTag.DisplayName); } }
-		public string ContentId { get { return this.N.GetString(PropertyTag.AttachContentId); } }
-		public byte[] Data { get { return this.N.GetValue(PropertyTag.AttachDataBinary) as byte[]; } }
+		public string FileName { get { return this.Properties.GetString(PropertyTag.AttachLongFilename); } }
+		public string DisplayName { get { return this.Properties.GetString(PropertyTag.DisplayName); } }
+		public string ContentId { get { return this.Properties.GetString(PropertyTag.AttachContentId); } }
+		public byte[] Data { get { return this.Properties.GetValue(PropertyTag.AttachDataBinary) as byte[]; } }
 
 		public bool Hidden
 		{
 			get
 			{
-				object hidden = this.N.GetValue(PropertyTag.AttachmentHidden);
+				object hidden = this.Properties.GetValue(PropertyTag.AttachmentHidden);
 				return hidden is bool && (bool)hidden;
 			}
 		}

@@ -14,7 +14,7 @@ namespace Rebex.TerminalEmulation
 		readonly object syncRoot;
 		protected readonly HCA C;
 		protected readonly PCA O;
-		protected readonly EXO A;
+		protected readonly IShellChannelReader A;
 		protected readonly bool T;
 		protected readonly Action<LogLevel, string> J;
 
@@ -24,7 +24,7 @@ namespace Rebex.TerminalEmulation
 		protected int U;
 		protected int L;
 
-		public DMO(NXO channel, EXO settings, Action<LogLevel, string> log, bool option)
+		public DMO(IShellChannelWriter channel, IShellChannelReader settings, Action<LogLevel, string> log, bool option)
 		{
 			this.syncRoot = new object();
 			this.C = new HCA();

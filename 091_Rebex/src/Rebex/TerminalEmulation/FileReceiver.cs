@@ -36,7 +36,7 @@ namespace Rebex.TerminalEmulation
 		long? length;
 		DateTime? lastWriteTime;
 
-		internal FileReceiver(FileTransfers transfers, NXO channel, EXO settings, IDisposable resource)
+		internal FileReceiver(FileTransfers transfers, IShellChannelWriter channel, IShellChannelReader settings, IDisposable resource)
 		{
 			this.transfers = transfers;
 			this.resource = resource;
@@ -249,7 +249,7 @@ namespace Rebex.TerminalEmulation
 				// Runs after EnterState, so a header must already have been read by ReadNext.
 				CheckReadyToReceive();
 				// FileMode.Create overwrites any existing file at the path.
-				using (Stream s = YK.V(path, FileMode.Create, FileAccess.Write, FileShare.Read))
+				using (Stream s = LocalPathHelper.V(path, FileMode.Create, FileAccess.Write, FileShare.Read))
 					ReceiveCore(s);
 			}
 		}

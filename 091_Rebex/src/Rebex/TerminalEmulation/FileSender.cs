@@ -32,7 +32,7 @@ namespace Rebex.TerminalEmulation
 		long? sourceLength;
 		DateTime? sourceLastWriteTime;
 
-		internal FileSender(FileTransfers transfers, NXO channel, EXO settings, IDisposable resource)
+		internal FileSender(FileTransfers transfers, IShellChannelWriter channel, IShellChannelReader settings, IDisposable resource)
 		{
 			this.transfers = transfers;
 			this.resource = resource;
@@ -153,7 +153,7 @@ namespace Rebex.TerminalEmulation
 			}
 
 			using (EnterState(SenderState.Sending))
-				using (Stream s = YK.V(path, FileMode.Open, FileAccess.Read, FileShare.Read))
+				using (Stream s = LocalPathHelper.V(path, FileMode.Open, FileAccess.Read, FileShare.Read))
 				 {
 					// The name is reduced to its file-name part, and the last-write time is in
 					// UTC.

@@ -11,11 +11,11 @@ namespace Rebex.TerminalEmulation
 
         private readonly VMO terminal;
 
-        private readonly NXO output;
+        private readonly IShellChannelWriter output;
 
-        private readonly EXO input;
+        private readonly IShellChannelReader input;
 
-        private readonly SXO settings;
+        private readonly IShellChannelSettings settings;
 
         private PXO currentTransfer;
 
@@ -27,7 +27,7 @@ namespace Rebex.TerminalEmulation
 
         private FileTransferBlockSize blockSize;
 
-        internal SXO V
+        internal IShellChannelSettings V
         {
             get
             {
@@ -84,7 +84,7 @@ namespace Rebex.TerminalEmulation
             {
                 if (value < -1)
                 {
-                    throw UK.CY("value", (object)value, "Timeout is out of range of valid values.");
+                    throw ArgumentExceptionHelper.CY("value", (object)value, "Timeout is out of range of valid values.");
                 }
 
                 if (value < 1)
@@ -161,7 +161,7 @@ namespace Rebex.TerminalEmulation
             return false;
         }
 
-        internal FileTransfers(VMO terminal, NXO output, EXO input, SXO settings)
+        internal FileTransfers(VMO terminal, IShellChannelWriter output, IShellChannelReader input, IShellChannelSettings settings)
         {
             this.terminal = terminal;
             this.output = output;
@@ -213,7 +213,7 @@ namespace Rebex.TerminalEmulation
                         throw;
                     }
                 default:
-                    throw UK.CY("protocol", (object)protocol, "Argument is out of range of valid values.");
+                    throw ArgumentExceptionHelper.CY("protocol", (object)protocol, "Argument is out of range of valid values.");
             }
         }
 

@@ -10,7 +10,7 @@ namespace Rebex.TerminalEmulation
 	{
 		private readonly string[] passwordChallenges;
 
-		private readonly OCA parser;
+		private readonly EscapeSequenceRecognizer parser;
 
 		/// <summary>
 		/// Ctor.
@@ -21,7 +21,7 @@ namespace Rebex.TerminalEmulation
 		{
 			// The copy decouples the detector from later changes to the caller's array; the
 			// strings themselves are shared.
-			this.parser = new OCA(options);
+			this.parser = new EscapeSequenceRecognizer(options);
 			this.passwordChallenges = new string[passwordChallenges.Length];
 			for (int i = 0; i < this.passwordChallenges.Length; i++)
 			{

@@ -1723,7 +1723,7 @@ namespace Rebex.TerminalEmulation
 						break;
 						
 					default:
-						throw UK.CY("feature", feature, "Argument is out of range of valid values.");
+						throw ArgumentExceptionHelper.CY("feature", feature, "Argument is out of range of valid values.");
 				}
 			}
 		}
@@ -1753,7 +1753,7 @@ namespace Rebex.TerminalEmulation
 						break;
 						
 					default:
-						throw UK.CY("feature", operation, "Argument is out of range of valid values.");
+						throw ArgumentExceptionHelper.CY("feature", operation, "Argument is out of range of valid values.");
 				}
 			}
 		}
@@ -3281,7 +3281,7 @@ namespace Rebex.TerminalEmulation
 						break;
 
 					default:
-						throw UK.CY("buffer", capture, "Argument is out of range of valid values.");
+						throw ArgumentExceptionHelper.CY("buffer", capture, "Argument is out of range of valid values.");
 				}
 
 				// The cursor is hidden for the capture unless DoNotHideCursor is set. The previous
@@ -3333,7 +3333,7 @@ namespace Rebex.TerminalEmulation
 							break;
 
 						default:
-							throw UK.CY("format", format, "Unknown capture format.");
+							throw ArgumentExceptionHelper.CY("format", format, "Unknown capture format.");
 					}
 				}
 				finally

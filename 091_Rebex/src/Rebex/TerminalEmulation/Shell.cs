@@ -36,15 +36,15 @@ namespace Rebex.TerminalEmulation
 
         private bool connected;
 
-        private readonly VXO channel;
+        private readonly ShellChannelAdapter channel;
 
         private readonly TerminalOptions options;
 
         private ShellMode mode;
 
-        private readonly OCA responseFilter;
+        private readonly EscapeSequenceRecognizer responseFilter;
 
-        private readonly OCA echoFilter;
+        private readonly EscapeSequenceRecognizer echoFilter;
 
         private int lastDataTick;
 
@@ -653,12 +653,12 @@ namespace Rebex.TerminalEmulation
         {
             syncRoot = new object();
             connected = true;
-            this.channel = new VXO();
+            this.channel = new ShellChannelAdapter();
             this.channel.OW(channel);
             options = new TerminalOptions();
             this.channel.TW(options);
-            responseFilter = new OCA(options);
-            echoFilter = new OCA(options);
+            responseFilter = new EscapeSequenceRecognizer(options);
+            echoFilter = new EscapeSequenceRecognizer(options);
             if ((channel.Options & ShellChannelOptions.AwaitingPrompt) != 0)
             {
                 responseEnd = -3;
@@ -828,7 +828,7 @@ namespace Rebex.TerminalEmulation
         /// restarts on a carriage return. A redrawn line that ends with the same text after a
         /// prompt is accepted as the echo.
         /// </summary>
-        private void ParseEcho(OCA filter, StringBuilder output, string data)
+        private void ParseEcho(EscapeSequenceRecognizer filter, StringBuilder output, string data)
         {
             filter.VW();
             output.Length = 0;
@@ -946,7 +946,7 @@ namespace Rebex.TerminalEmulation
         private int Receive(bool strip)
         {
             bool stripNow = stripEscapeSequences && strip;
-            ((EXO)channel).UC();
+            ((IShellChannelReader)channel).UC();
             int received = channel.AC(1000);
             if (received > 0)
             {
@@ -995,7 +995,7 @@ namespace Rebex.TerminalEmulation
         /// and 0 or more is the buffer index where the response ends. promptLength is the number of
         /// characters after that index that belong to the prompt or marker.
         /// </summary>
-        private bool FindResponseEnd(SMO questionPrompts)
+        private bool FindResponseEnd(PromptMatcher questionPrompts)
         {
             if (responseEnd >= 0)
             {
@@ -1400,7 +1400,7 @@ namespace Rebex.TerminalEmulation
                 {
                     return null;
                 }
-                SMO matcher = SMO.O(options, questionPrompts);
+                PromptMatcher matcher = PromptMatcher.O(options, questionPrompts);
                 lastDataTick = Environment.TickCount;
                 int position = 0;
                 while (true)

@@ -7,7 +7,7 @@ namespace Rebex.TerminalEmulation
 	/// <summary>
 	/// Writes text or bytes to the remote end of a shell channel.
 	/// </summary>
-	internal interface NXO
+	internal interface IShellChannelWriter
 	{
 		void DC(string data);
 
@@ -18,7 +18,7 @@ namespace Rebex.TerminalEmulation
 	/// Reads from a shell channel: waiting (AC), reading bytes (TC) or characters (RC), putting
 	/// bytes back (JC), the encoding (GC) and whether the channel is bound (M) or still open (UC).
 	/// </summary>
-	internal interface EXO
+	internal interface IShellChannelReader
 	{
 		int OC { get; }
 
@@ -40,7 +40,7 @@ namespace Rebex.TerminalEmulation
 	/// <summary>
 	/// Channel setting: whether extended data is treated as normal data.
 	/// </summary>
-	internal interface SXO
+	internal interface IShellChannelSettings
 	{
 		bool LC { get; set; }
 	}
@@ -49,27 +49,27 @@ namespace Rebex.TerminalEmulation
 	/// How bytes are decoded: D through a 256-entry table (single-byte encodings), C as UTF-8,
 	/// O with the encoding's decoder.
 	/// </summary>
-	internal enum IQ
+	internal enum DecodingMode
 	{
 		D,
 		C,
 		O,
 	}
 
-	internal static class BQ
+	internal static class DecodingModeHelper
 	{
 		/// <summary>
 		/// Picks the decoding mode of the encoding; for single-byte encodings the table gets the
 		/// character of every byte value.
 		/// </summary>
-		public static IQ N(Encoding encoding, char[] table)
+		public static DecodingMode N(Encoding encoding, char[] table)
 		{
 			if (encoding.CodePage == Encoding.UTF8.CodePage)
-				return IQ.C;
+				return DecodingMode.C;
 			if (!encoding.IsSingleByte)
-				return IQ.O;
+				return DecodingMode.O;
 			EncodingTools.GetChars(encoding, table);
-			return IQ.D;
+			return DecodingMode.D;
 		}
 	}
 
@@ -77,7 +77,7 @@ namespace Rebex.TerminalEmulation
 	/// Terminal mode flags: A application cursor keys, C DOS-style wrapping, D auto-wrap, O VT52.
 	/// </summary>
 	[Flags]
-	internal enum SDA
+	internal enum TerminalModes
 	{
 		None = 0,
 		A = 1,
@@ -92,7 +92,7 @@ namespace Rebex.TerminalEmulation
 	/// cursor movement the flags tell which: KW cursor up by UW lines, GW forward by LW columns,
 	/// NW back by EW columns. A sequence split between two reads is carried over (QW).
 	/// </summary>
-	internal class OCA
+	internal class EscapeSequenceRecognizer
 	{
 		private const char Esc = '\x1b';
 
@@ -101,7 +101,7 @@ namespace Rebex.TerminalEmulation
 		private State _state;
 		private readonly StringBuilder _parameters = new StringBuilder();
 
-		public OCA(TerminalOptions options)
+		public EscapeSequenceRecognizer(TerminalOptions options)
 		{
 		}
 
@@ -249,11 +249,11 @@ namespace Rebex.TerminalEmulation
 	/// <summary>
 	/// Matches question prompts (e.g. "Password:") at the end of the received text.
 	/// </summary>
-	internal class SMO
+	internal class PromptMatcher
 	{
 		private readonly string[] _prompts;
 
-		private SMO(string[] prompts)
+		private PromptMatcher(string[] prompts)
 		{
 			_prompts = prompts;
 		}
@@ -261,7 +261,7 @@ namespace Rebex.TerminalEmulation
 		/// <summary>
 		/// A matcher for the prompts, or null when there are none.
 		/// </summary>
-		public static SMO O(TerminalOptions options, string[] prompts)
+		public static PromptMatcher O(TerminalOptions options, string[] prompts)
 		{
 			if (prompts == null || prompts.Length == 0)
 				return null;
@@ -271,7 +271,7 @@ namespace Rebex.TerminalEmulation
 				if (!string.IsNullOrEmpty(prompt))
 					list.Add(prompt.Replace("\r", "").Replace("\n", ""));
 			}
-			return new SMO(list.ToArray());
+			return new PromptMatcher(list.ToArray());
 		}
 
 		/// <summary>

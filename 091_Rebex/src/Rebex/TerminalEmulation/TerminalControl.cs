@@ -176,7 +176,7 @@ namespace Rebex.TerminalEmulation
       /// recreated window.
       /// </summary>
       private volatile IntPtr lastHandle;
-      private readonly VXO channel;
+      private readonly ShellChannelAdapter channel;
       private readonly QDA renderer;
       private readonly Scripting scripting;
       private readonly FileTransfers transfers;
@@ -231,7 +231,7 @@ namespace Rebex.TerminalEmulation
       private const bool DefaultScrollbackResetOnDisplayActivity = true;
       private const int MainThreadInvokeTimeout = 60 * 1000;
       private ILogWriterProvider logWriterProvider;
-      private readonly WMO mainThreadInvoker;
+      private readonly ActionQueue mainThreadInvoker;
       private bool updatingScrollBar;
       /// <summary>
       /// Incremented on every focus loss. Key handlers compare it before and after calling base,
@@ -284,13 +284,13 @@ namespace Rebex.TerminalEmulation
          renderer = new QDA(KXO.AC(this), null, this, 80, 25, TerminalFont.LC);
          lastHandle = Handle;
          handleUpdating = false;
-         channel = new VXO();
+         channel = new ShellChannelAdapter();
          scripting = new Scripting(channel, this, renderer);
          transfers = new FileTransfers(this, channel, channel, channel);
          screen = new TerminalScreen(renderer, scripting.EC.I);
          Options = new TerminalOptions();
          this.scrollBar = new VScrollBar();
-         this.mainThreadInvoker = new WMO();
+         this.mainThreadInvoker = new ActionQueue();
          this.scrollbackResetOnActivity = true;
          // Text area in pixels is columns times cell width by rows times cell height. The scroll
          // bar sits just to the right of it.
@@ -532,7 +532,7 @@ namespace Rebex.TerminalEmulation
             // Negative values throw. Values above 99999 are clamped rather than rejected.
             if (value < 0)
             {
-               throw Rebex.UK.CY("value", value, "Argument is out of range of valid values.");
+               throw Rebex.ArgumentExceptionHelper.CY("value", value, "Argument is out of range of valid values.");
             }
             if (value > 99999)
             {
@@ -2171,11 +2171,11 @@ namespace Rebex.TerminalEmulation
       {
          if (columns <= 0 || columns >= 1024)
          {
-            throw Rebex.UK.CY("columns", columns, "Argument is out of range of valid values.");
+            throw Rebex.ArgumentExceptionHelper.CY("columns", columns, "Argument is out of range of valid values.");
          }
          if (rows <= 0 || rows >= 1024)
          {
-            throw Rebex.UK.CY("rows", rows, "Argument is out of range of valid values.");
+            throw Rebex.ArgumentExceptionHelper.CY("rows", rows, "Argument is out of range of valid values.");
          }
          this.EnsureNotDisposed();
          this.Size = this.GetControlSize(columns, rows);

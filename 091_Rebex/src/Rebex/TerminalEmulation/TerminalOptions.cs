@@ -122,7 +122,7 @@ namespace Rebex.TerminalEmulation
         private SelectGraphicRendition1 _selectGraphicRendition1 = selectGraphicRendition1Default;
 		private ColorScheme _colorScheme;
 
-        SDA _mode;
+        TerminalModes _mode;
 		
 		private BreakSequence _breakSequence;
 
@@ -165,7 +165,7 @@ namespace Rebex.TerminalEmulation
         /// </summary>
         public TerminalOptions()
         {
-			// Setting through the properties rather than the fields keeps the SDA mode flags in
+			// Setting through the properties rather than the fields keeps the TerminalModes flags in
 			// step with the auto wrap and cursor key modes.
 			Encoding = EncodingTools.GetEncoding("iso-8859-1");
             AutoWrapMode = AutoWrapMode.On;
@@ -290,7 +290,7 @@ namespace Rebex.TerminalEmulation
             get { return _autoWrapMode; }
             // Keeps the mode flags in step: D is set for On and Dos, C only for Dos. IsAutoWrap
             // and IsDosWrap read these flags, not the stored value.
-            set { _autoWrapMode = value; SetModeFlag(SDA.D, value != AutoWrapMode.Off); SetModeFlag(SDA.C, value == AutoWrapMode.Dos); }
+            set { _autoWrapMode = value; SetModeFlag(TerminalModes.D, value != AutoWrapMode.Off); SetModeFlag(TerminalModes.C, value == AutoWrapMode.Dos); }
         }
         /// <summary>
         /// The field initializer sets the value but not the mode flags; the constructor assigns
@@ -509,7 +509,7 @@ namespace Rebex.TerminalEmulation
 			set
 			{
 				_cursorKeyMode = value;
-				SetModeFlag(SDA.A, value == CursorKeyMode.Application);
+				SetModeFlag(TerminalModes.A, value == CursorKeyMode.Application);
 			}
 		}
 
@@ -628,7 +628,7 @@ namespace Rebex.TerminalEmulation
 			set { _selectGraphicRendition1 = value; }
 		}
 
-		internal void SetModeFlag(SDA flag, bool value)
+		internal void SetModeFlag(TerminalModes flag, bool value)
 		{
             if (value) _mode |= flag;
             else _mode &= ~flag;
@@ -636,12 +636,12 @@ namespace Rebex.TerminalEmulation
 
 		internal bool IsAutoWrap
 		{
-			get { return (_mode & SDA.D) != 0; }
+			get { return (_mode & TerminalModes.D) != 0; }
 		}
 
 		internal bool IsDosWrap
 		{
-			get { return (_mode & SDA.C) != 0; }
+			get { return (_mode & TerminalModes.C) != 0; }
 		}
 		
 		internal bool IsBackspaceWrap
@@ -667,21 +667,21 @@ namespace Rebex.TerminalEmulation
 
 		internal bool IsVT52
 		{
-			// SDA.O forces VT52 whatever the type; an Ansi type also counts when the terminal name
+			// TerminalModes.O forces VT52 whatever the type; an Ansi type also counts when the terminal name
 			// is VT5 plus one digit.
-			get { return ((_mode & SDA.O) != 0) || _terminalType == TerminalType.VT52 || (_terminalType == TerminalType.Ansi && IsVTxxx(_terminalName)); }
+			get { return ((_mode & TerminalModes.O) != 0) || _terminalType == TerminalType.VT52 || (_terminalType == TerminalType.Ansi && IsVTxxx(_terminalName)); }
 		}
 
 		internal bool IsVT52KeyMode
 		{
-			get { return (_mode & SDA.O) != 0 || _functionKeysMode == FunctionKeysMode.VT52; }
+			get { return (_mode & TerminalModes.O) != 0 || _functionKeysMode == FunctionKeysMode.VT52; }
 		}
 
 		internal bool IsCursorKeyApplication
 		{
-			// When mode changes are ignored, application cursor mode is reported off even if SDA.A
+			// When mode changes are ignored, application cursor mode is reported off even if TerminalModes.A
 			// is set.
-			get { return !_ignoreCursorKeyModeChange && ((_mode & SDA.A) != 0); }
+			get { return !_ignoreCursorKeyModeChange && ((_mode & TerminalModes.A) != 0); }
 		}
 
     	internal string SendCRString()

@@ -64,8 +64,8 @@ namespace Rebex.TerminalEmulation
 		#region Constructors and destructors
 
 		public XCA(
-			NXO transferState,
-			EXO packetBuilder,
+			IShellChannelWriter transferState,
+			IShellChannelReader packetBuilder,
 			HXO filesToSendingProvider,
 			Action<LogLevel, string> log,
 			bool extendedPacketLength,
@@ -314,7 +314,7 @@ namespace Rebex.TerminalEmulation
 									throw new TerminalException(
 										TerminalExceptionStatus.Timeout,
 										string.Format(
-											LQ.L,
+											PlatformHelper.MessageCulture,
 											"Receiver didn’t finish the Ymodem transfer after {0} attempts.",
 											c_transmissionLimit));
 								}
@@ -376,7 +376,7 @@ namespace Rebex.TerminalEmulation
 								throw new TerminalException(
 									TerminalExceptionStatus.Timeout,
 									string.Format(
-										LQ.L,
+										PlatformHelper.MessageCulture,
 										"Receiver didn’t ACKed the Ymodem packet for {0} consecutive attempts.",
 										c_retransmissionLimit));
 							}
@@ -486,7 +486,7 @@ namespace Rebex.TerminalEmulation
 									throw new TerminalException(
 										TerminalExceptionStatus.Timeout,
 										string.Format(
-											LQ.L,
+											PlatformHelper.MessageCulture,
 											"Receiver didn’t ACKed the Ymodem packet for {0} consecutive attempts.",
 											c_retransmissionLimit));
 								}
@@ -808,7 +808,7 @@ namespace Rebex.TerminalEmulation
 				// c_transferCloseTimeLimit passes, wouldBlock reports that the receiver went
 				// quiet.
 				int restTimeLimit = c_transferCloseTimeLimit - (Environment.TickCount - this.O.LastSend);
-				timeout = (millisecondsTimeout > 0 && restTimeLimit > 0) ? LQ.ZC(100, millisecondsTimeout, restTimeLimit) * 1000 : 1;
+				timeout = (millisecondsTimeout > 0 && restTimeLimit > 0) ? PlatformHelper.ZC(100, millisecondsTimeout, restTimeLimit) * 1000 : 1;
 			}
 			else
 			{

@@ -6,7 +6,7 @@ using System.Text;
 
 namespace Rebex.TerminalEmulation {
 	internal class XMO {
-		private readonly EXO m_valueBuffering;
+		private readonly IShellChannelReader m_valueBuffering;
 		private TMO m_activeTerminal;
 
 		private readonly JMO m_terminalStateMachine;
@@ -25,7 +25,7 @@ namespace Rebex.TerminalEmulation {
 		private int? m_lastTick;
 		private readonly Queue<string> m_sequencerQueue;
 
-		public XMO(NXO inputValueReader, EXO outputValueWriter, RDA dataBus, DDA sequencer) {
+		public XMO(IShellChannelWriter inputValueReader, IShellChannelReader outputValueWriter, RDA dataBus, DDA sequencer) {
 			m_terminalStateMachine = new FMO(this, dataBus);
 			m_valueBuffering = outputValueWriter;
 			m_sequencer = sequencer;

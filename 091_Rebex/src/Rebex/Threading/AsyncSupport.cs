@@ -40,10 +40,10 @@ namespace Rebex.Threading
 	/// <summary>
 	/// Called when an asynchronous operation completes.
 	/// </summary>
-	internal delegate void PR<D>(D data);
+	internal delegate void AsyncCompletedHandler<D>(D data);
 
 	/// <summary>
 	/// Called with progress or log data of an asynchronous operation.
 	/// </summary>
-	internal delegate void HR<D>(D data);
+	internal delegate void AsyncDataHandler<D>(D data);
 }

@@ -87,7 +87,7 @@ namespace PrineMex.Domain.Lec
                 try
                 {
                     // Blank text or a decrypted value that is not a GUID gives a null key.
-                    _clientKey = string.IsNullOrWhiteSpace(_clientKeyInternal) ? null : Guid.TryParse(Encryption.Decrypt(_clientKeyInternal), out Guid clientKey) ? (Guid?) clientKey : null;
+                    _clientKey = string.IsNullOrWhiteSpace(_clientKeyInternal) ? null : Guid.TryParse(Encryption.Decrypt(_clientKeyInternal), out Guid clientKey) ? clientKey : null;
                 }
                 catch (Exception ex)
                 {
@@ -133,7 +133,7 @@ namespace PrineMex.Domain.Lec
                 _installKeyInternal = value;
                 try
                 {
-                    _installKey = string.IsNullOrWhiteSpace(_installKeyInternal) ? null : Guid.TryParse(Encryption.Decrypt(_installKeyInternal), out Guid installKey) ? (Guid?)installKey : null;
+                    _installKey = string.IsNullOrWhiteSpace(_installKeyInternal) ? null : Guid.TryParse(Encryption.Decrypt(_installKeyInternal), out Guid installKey) ? installKey : null;
                 }
                 catch (Exception ex)
                 {

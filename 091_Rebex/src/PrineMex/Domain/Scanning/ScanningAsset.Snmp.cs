@@ -48,7 +48,7 @@ namespace PrineMex.Domain.Scanning
         public void FillDataRow(DataRow row)
         {
             foreach (var property in GetType().GetProperties())
-                row[property.Name] = (object)property.GetValue(this) ?? DBNull.Value;
+                row[property.Name] = property.GetValue(this) ?? DBNull.Value;
         }
     }
 }

@@ -195,7 +195,7 @@ namespace PrineMex.Utilities.Collections
         public KeyValuePair<K, V>? Peek()
         {
             return (_smallestRoot == null)
-                ? (KeyValuePair<K, V>?)null
+                ? null
                 : new KeyValuePair<K, V>(_smallestRoot.key, _smallestRoot.value);
         }
 

@@ -28,7 +28,7 @@ namespace PrineMex.Utilities.Credentials
 
         public void AddAll(KeyRing keyRing)
         {
-            Add((IEnumerable<ICredential>)keyRing);
+            Add(keyRing);
         }
 
         /// <summary>

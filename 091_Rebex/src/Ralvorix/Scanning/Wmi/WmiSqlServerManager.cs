@@ -187,12 +187,12 @@ namespace Ralvorix.Scanning.Wmi
                     // SpLevel, Language and IsWow64 stay null when the property is absent, so a
                     // missing value is distinguishable from zero; a non-numeric value throws and
                     // drops this instance.
-                    sqlInstance.SpLevel = advancedServiceProperties.GetValueOrNull("splevel") != null ? int.Parse(advancedServiceProperties.GetValueOrNull("splevel")) : (int?) null;
+                    sqlInstance.SpLevel = advancedServiceProperties.GetValueOrNull("splevel") != null ? int.Parse(advancedServiceProperties.GetValueOrNull("splevel")) : null;
                     sqlInstance.InstallPath = advancedServiceProperties.GetValueOrNull("installpath");
-                    sqlInstance.Language = advancedServiceProperties.GetValueOrNull("language") != null ? int.Parse(advancedServiceProperties.GetValueOrNull("language")) : (int?) null;
+                    sqlInstance.Language = advancedServiceProperties.GetValueOrNull("language") != null ? int.Parse(advancedServiceProperties.GetValueOrNull("language")) : null;
                     sqlInstance.FileVersion = advancedServiceProperties.GetValueOrNull("fileversion");
                     sqlInstance.SkuName = advancedServiceProperties.GetValueOrNull("skuname");
-                    sqlInstance.IsWow64 = advancedServiceProperties.GetValueOrNull("iswow64") != null ? int.Parse(advancedServiceProperties.GetValueOrNull("iswow64")) : (int?) null;
+                    sqlInstance.IsWow64 = advancedServiceProperties.GetValueOrNull("iswow64") != null ? int.Parse(advancedServiceProperties.GetValueOrNull("iswow64")) : null;
                     sqlInstance.IsClustered = advancedServiceProperties.GetValueOrNull("clustered") != null && int.Parse(advancedServiceProperties.GetValueOrNull("clustered")) == 1;
                     sqlInstance.InstanceId = advancedServiceProperties.GetValueOrNull("instanceid");
                     sqlInstance.InstanceName = advancedServiceProperties.GetValueOrNull("vsname");

@@ -62,7 +62,7 @@ namespace Rebex.Mime.Headers
 			{
 				if (!MailCharsOctets.IsAtext(c) && c != '.' && c < 128)
 				{
-					local = WQO.R(local, '"', '"');
+					local = HeaderCharHelper.Quote(local, '"', '"');
 					break;
 				}
 			}
@@ -125,7 +125,7 @@ namespace Rebex.Mime.Headers
 				{
 					while (!parser.IsFinished)
 					{
-						char c = parser.A();
+						char c = parser.ReadChar();
 						dom.Append(c);
 						if (c == ']') break;
 					}
@@ -133,7 +133,7 @@ namespace Rebex.Mime.Headers
 				else
 				{
 					while (!parser.IsFinished && (MailCharsOctets.IsAtext(parser.Char) || parser.Char == '.' || parser.Char > 127))
-						dom.Append(parser.A());
+						dom.Append(parser.ReadChar());
 				}
 				domain = dom.ToString();
 			}

@@ -39,7 +39,7 @@ namespace Rebex.Mime.Headers
 			if (location == null)
 				throw new ArgumentNullException("location");
 			if (validate)
-				WQO.OC(location, "location", false);
+				HeaderCharHelper.CheckHeaderValue(location, "location", false);
 			_loc = location;
 		}
 
@@ -85,7 +85,7 @@ namespace Rebex.Mime.Headers
 			if (writer == null)
 				throw new ArgumentNullException("writer");
 
-			ORO.D(writer, _loc, true, false, 256);
+			HeaderEncoder.EncodeUnstructured(writer, _loc, true, false, 256);
 		}
 
 		/// <summary>
@@ -115,16 +115,16 @@ namespace Rebex.Mime.Headers
 		/// </summary>
 		/// <param name="context">Context.</param>
 		/// <returns>Load result.</returns>
-		internal static IHeader XU(ARO context)
+		internal static IHeader Parse(HeaderValueReader context)
 		{
 			StringBuilder locSB = new StringBuilder();
 
 			// load until '('
-			context.L();
+			context.SkipWhitespace();
 			char ch;
 			while (!context.T)
 			{
-				ch = context.A();
+				ch = context.ReadChar();
 				if (ch == '(')
 					break;
 				if (ch == '\t')
@@ -133,7 +133,7 @@ namespace Rebex.Mime.Headers
 			}
 
 			string locStr = locSB.ToString();
-			locStr = WQO.L(locStr);
+			locStr = HeaderCharHelper.TrimWhitespace(locStr);
 
 			if (locStr.Length > 2)
 			{

@@ -18,7 +18,7 @@ namespace Rebex.Mime.Headers
 		{
 			_encoding = encoding;
 			_name = GetName(encoding);
-			if (_name == null) throw new ArgumentException(YQO.T, nameof(encoding));
+			if (_name == null) throw new ArgumentException(MimeErrorTexts.UnknownTransferEncoding, nameof(encoding));
 		}
 
 		private ContentTransferEncoding(TransferEncoding encoding, string name)
@@ -54,7 +54,7 @@ namespace Rebex.Mime.Headers
 			switch (_encoding)
 			{
 				case TransferEncoding.Base64: return new Base64Decoder(output, true);
-				case TransferEncoding.QuotedPrintable: return new OQO(output, true);
+				case TransferEncoding.QuotedPrintable: return new QuotedPrintableDecoder(output, true);
 				default: return output;
 			}
 		}
@@ -68,7 +68,7 @@ namespace Rebex.Mime.Headers
 			switch (_encoding)
 			{
 				case TransferEncoding.Base64: return new Base64Encoder(new NonClosingStream(output));
-				case TransferEncoding.QuotedPrintable: return new AQO(new NonClosingStream(output), binaryContent, false);
+				case TransferEncoding.QuotedPrintable: return new QuotedPrintableEncoder(new NonClosingStream(output), binaryContent, false);
 				default: return new NonClosingStream(output);
 			}
 		}

@@ -21,7 +21,7 @@ namespace Rebex.Mime.Headers
 			var parser = new StringParser(mediaType);
 			_parameters = new ParameterCollection();
 			_mediaType = ReadMediaType(parser);
-			if (_mediaType.IndexOf('/') <= 0) throw new ArgumentException(YQO.C, nameof(mediaType));
+			if (_mediaType.IndexOf('/') <= 0) throw new ArgumentException(MimeErrorTexts.InvalidMediaType, nameof(mediaType));
 			_parameters.Parse(parser);
 		}
 

@@ -12,7 +12,7 @@ namespace Rebex.Mime.Headers
 #if !NET_1_0
 	[System.Runtime.InteropServices.ComVisible(false)]
 #endif
-	abstract public class HeaderValueCollection : ICollection, IHeader, WRO, RA, IDeserializationCallback
+	abstract public class HeaderValueCollection : ICollection, IHeader, ITrackedCollection, ISafeSerializable, IDeserializationCallback
 	{
 		/// <summary>
 		/// serializer holding the state of the collection
@@ -30,7 +30,7 @@ namespace Rebex.Mime.Headers
 		/// <summary>
 		/// Determines whether the specified type is the item type or derives from it.
 		/// </summary>
-		internal bool DI(Type type)
+		internal bool IsItemType(Type type)
 		{
 			if (type == _itemType)
 				return true;
@@ -52,9 +52,9 @@ namespace Rebex.Mime.Headers
 
 		// list proxy
 		[NonSerialized]
-		private HeaderValueCollection.TRO _listproxy
+		private HeaderValueCollection.ListProxy _listproxy
 				;
-		internal HeaderValueCollection.TRO CI()
+		internal HeaderValueCollection.ListProxy GetListProxy()
 		{
 			return _listproxy;
 		}
@@ -63,7 +63,7 @@ namespace Rebex.Mime.Headers
 		[NonSerialized]
 		private bool _lisvosProxy; 
 
-		bool WRO.QU
+		bool ITrackedCollection.IsReadOnly
 		{
 			get { return _lisvosProxy; }
 			set { _lisvosProxy = value; }
@@ -73,7 +73,7 @@ namespace Rebex.Mime.Headers
 		long modificationCount
 				;
 
-		long WRO.TU
+		long ITrackedCollection.ModificationCount
 		{
 			get { return modificationCount; }
 		}
@@ -89,31 +89,31 @@ namespace Rebex.Mime.Headers
 
 		void IDeserializationCallback.OnDeserialization(object sender)
 		{
-			_serializer = _serializer.R(this);
+			_serializer = _serializer.Restore(this);
 		}
 
-		void RA.FK(SafeSerializer info)
+		void ISafeSerializable.SaveState(SafeSerializer info)
 		{
-			this.FK(info);
+			this.SaveState(info);
 		}
 
 
 
-		void RA.XK(SafeSerializer info)
+		void ISafeSerializable.RestoreState(SafeSerializer info)
 		{
-			this.XK(info);
+			this.RestoreState(info);
 		}
 
-		internal virtual void FK(SafeSerializer info)
+		internal virtual void SaveState(SafeSerializer info)
 		{
-			info.N("list", _list);
-			info.N("itemType", _itemType);
+			info.SetValue("list", _list);
+			info.SetValue("itemType", _itemType);
 		}
 
-		internal virtual void XK(SafeSerializer info)
+		internal virtual void RestoreState(SafeSerializer info)
 		{
-			this._list = (ArrayList)info.V("list", typeof(ArrayList));
-			this._itemType = (Type)info.V("itemType", typeof(Type));
+			this._list = (ArrayList)info.GetValue("list", typeof(ArrayList));
+			this._itemType = (Type)info.GetValue("itemType", typeof(Type));
 		}
 
 		#endregion
@@ -130,7 +130,7 @@ namespace Rebex.Mime.Headers
 			{
 				// proxy
 				if (_listproxy != null)
-					return _listproxy.R;
+					return _listproxy.Count;
 
 				return _list.Count;
 			}
@@ -146,7 +146,7 @@ namespace Rebex.Mime.Headers
 
 			// proxy
 			if (_listproxy != null)
-				_listproxy.L();
+				_listproxy.Clear();
 			else
 				_list.Clear();
 
@@ -165,7 +165,7 @@ namespace Rebex.Mime.Headers
 
 			// proxy
 			if (_listproxy != null)
-				_listproxy.U(index);
+				_listproxy.RemoveAt(index);
 			else
 				_list.RemoveAt(index);
 
@@ -191,7 +191,7 @@ namespace Rebex.Mime.Headers
 
 			// proxy
 			if (_listproxy != null) {
-				res = _listproxy.Q(value);
+				res = _listproxy.Add(value);
 			}
 			else
 				res = _list.Add(value);
@@ -277,13 +277,13 @@ namespace Rebex.Mime.Headers
 		internal void SetReadOnly() => _lisvosProxy = true;
 
 		// for initialization only!!!
-		internal void WI() => modificationCount = 0;
+		internal void ResetModificationCount() => modificationCount = 0;
 
 		#endregion
 
 		#region Proxy
 
-		internal void YI(HeaderValueCollection.TRO p)
+		internal void SetListProxy(HeaderValueCollection.ListProxy p)
 		{
 			// proxy is nullable
 			_listproxy = p;
@@ -298,7 +298,7 @@ namespace Rebex.Mime.Headers
 		}
 
 		// internal only!
-		internal abstract class TRO : IEnumerable
+		internal abstract class ListProxy : IEnumerable
 		{
 			[System.Runtime.CompilerServices.IndexerName("N")]
 			abstract public object this[int index]
@@ -307,14 +307,14 @@ namespace Rebex.Mime.Headers
 				set;
 			}
 
-			abstract public int R
+			abstract public int Count
 			{
 				get;
 			}
 
-			abstract public int Q(object value);
-			abstract public void U(int index);
-			abstract public void L();
+			abstract public int Add(object value);
+			abstract public void RemoveAt(int index);
+			abstract public void Clear();
 
 			abstract public IEnumerator GetEnumerator();
 		}

@@ -34,7 +34,7 @@ namespace Rebex.Mime.Headers
 			if (url == null)
 				throw new ArgumentNullException("url");
 			string b64 = url.AbsoluteUri;
-			WQO.OC(b64, "url", false);
+			HeaderCharHelper.CheckHeaderValue(b64, "url", false);
 			_url = b64;
 		}
 
@@ -55,7 +55,7 @@ namespace Rebex.Mime.Headers
 			{
 				if (url == null)
 					throw new ArgumentNullException("url");
-				WQO.OC(url, "url", false);
+				HeaderCharHelper.CheckHeaderValue(url, "url", false);
 			}
 			_url = url;
 		}
@@ -110,14 +110,14 @@ namespace Rebex.Mime.Headers
 			writer.Write("<" + _url + ">");
 		}
 
-		internal static ListCommandUrl XU(ARO context)
+		internal static ListCommandUrl Parse(HeaderValueReader context)
 		{
-			context.L();
+			context.SkipWhitespace();
 			StringBuilder str = new StringBuilder();
 
 			while (!context.T)
 			{
-				char ch = context.A();
+				char ch = context.ReadChar();
 				if (ch == '>')
 					break;
 				if (ch == '\t')

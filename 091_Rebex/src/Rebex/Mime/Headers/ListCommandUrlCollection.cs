@@ -33,7 +33,7 @@ namespace Rebex.Mime.Headers
                 parser.SkipWhite(',', ';', '<');
                 if (parser.IsFinished) break;
 
-                ListCommandUrl item = ListCommandUrl.XU(parser);
+                ListCommandUrl item = ListCommandUrl.Parse(parser);
                 Add(item);
             }
         }
@@ -130,10 +130,10 @@ namespace Rebex.Mime.Headers
             {
                 if (!first)
                 {
-                    // Encoded items are separated by a comma plus ORO.A (a space or a fold), not by the
+                    // Encoded items are separated by a comma plus HeaderEncoder.WriteFold (a space or a fold), not by the
                     // literal ", " used in ToString.
                     writer.Write(",");
-                    ORO.A(writer);
+                    HeaderEncoder.WriteFold(writer);
                 }
                 first = false;
 

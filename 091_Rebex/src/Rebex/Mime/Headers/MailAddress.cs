@@ -238,7 +238,7 @@ namespace Rebex.Mime.Headers
                 _displayName.EncodeInternal(writer, true);
                 if (!_address.IsEmpty)
                 {
-                    ORO.A(writer);
+                    HeaderEncoder.WriteFold(writer);
                     _address.Encode(writer, true);
                 }
             }

@@ -137,9 +137,9 @@ namespace Rebex.Mime.Headers
                 if (!first)
                 {
                     writer.Write(",");
-                    // Encoded entries are separated by a comma plus ORO.A (a space or a fold), not by the
+                    // Encoded entries are separated by a comma plus HeaderEncoder.WriteFold (a space or a fold), not by the
                     // literal ", " used in ToString.
-                    ORO.A(writer);
+                    HeaderEncoder.WriteFold(writer);
                 }
                 first = false;
 

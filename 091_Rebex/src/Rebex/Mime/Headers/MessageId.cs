@@ -25,7 +25,7 @@ namespace Rebex.Mime.Headers
 			if (id == null) throw new ArgumentNullException(nameof(id));
 			id = id.Trim();
 			if (id.StartsWith("<") && id.EndsWith(">")) id = id.Substring(1, id.Length - 2);
-			WQO.OC(id, nameof(id), true);
+			HeaderCharHelper.CheckHeaderValue(id, nameof(id), true);
 			_id = id;
 		}
 

@@ -132,7 +132,7 @@ namespace Rebex.Mime.Headers
             foreach (MessageId messageId in this)
             {
                 if (!first)
-                    ORO.A(writer);
+                    HeaderEncoder.WriteFold(writer);
                 first = false;
 
                 messageId.Encode(writer);

@@ -44,8 +44,8 @@ namespace Rebex.Mime.Headers
 		{
 			if (name == null) throw new ArgumentNullException(nameof(name));
 			if (value == null) throw new ArgumentNullException(nameof(value));
-			if (name.Length == 0) throw new ArgumentException(YQO.U, nameof(name));
-			if (IndexOf(name) >= 0) throw new ArgumentException(string.Format(YQO.L, name), nameof(name));
+			if (name.Length == 0) throw new ArgumentException(MimeErrorTexts.EmptyParameterName, nameof(name));
+			if (IndexOf(name) >= 0) throw new ArgumentException(string.Format(MimeErrorTexts.DuplicateParameter, name), nameof(name));
 			_list.Add(new KeyValuePair<string, string>(name, value));
 		}
 
@@ -82,7 +82,7 @@ namespace Rebex.Mime.Headers
 			foreach (var p in _list)
 			{
 				writer.Write(';');
-				ORO.A(writer);
+				HeaderEncoder.WriteFold(writer);
 				bool ascii = true;
 				foreach (char c in p.Value)
 					if (c > 126 || (c < ' ' && c != '\t')) { ascii = false; break; }
@@ -92,15 +92,15 @@ namespace Rebex.Mime.Headers
 					writer.Write('=');
 					bool token = p.Value.Length > 0;
 					foreach (char c in p.Value)
-						if (!WQO.A(c)) { token = false; break; }
-					writer.Write(token ? p.Value : WQO.R(p.Value, '"', '"'));
+						if (!HeaderCharHelper.IsTokenChar(c)) { token = false; break; }
+					writer.Write(token ? p.Value : HeaderCharHelper.Quote(p.Value, '"', '"'));
 				}
 				else
 				{
 					var sb = new StringBuilder("utf-8''");
 					foreach (byte b in Encoding.UTF8.GetBytes(p.Value))
 					{
-						if (b < 127 && WQO.A((char)b) && b != '%' && b != '*' && b != '\'')
+						if (b < 127 && HeaderCharHelper.IsTokenChar((char)b) && b != '%' && b != '*' && b != '\'')
 							sb.Append((char)b);
 						else
 							sb.Append('%').Append(b.ToString("X2"));
@@ -209,9 +209,9 @@ namespace Rebex.Mime.Headers
 					}
 					for (int i = 0; i < v.Length; i++)
 					{
-						if (v[i] == '%' && i + 2 < v.Length && WQO.U((byte)v[i + 1]) >= 0 && WQO.U((byte)v[i + 2]) >= 0)
+						if (v[i] == '%' && i + 2 < v.Length && HeaderCharHelper.HexValue((byte)v[i + 1]) >= 0 && HeaderCharHelper.HexValue((byte)v[i + 2]) >= 0)
 						{
-							bytes.WriteByte((byte)(WQO.U((byte)v[i + 1]) * 16 + WQO.U((byte)v[i + 2])));
+							bytes.WriteByte((byte)(HeaderCharHelper.HexValue((byte)v[i + 1]) * 16 + HeaderCharHelper.HexValue((byte)v[i + 2])));
 							i += 2;
 						}
 						else

@@ -123,7 +123,7 @@ namespace Rebex.Mime.Headers
 				return;
 
 			string str = ToString();
-			ORO.D(writer, str, false, encodeQuestionMarks, 76);
+			HeaderEncoder.EncodeUnstructured(writer, str, false, encodeQuestionMarks, 76);
 		}
 		#endregion
 

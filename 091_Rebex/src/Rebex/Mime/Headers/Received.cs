@@ -87,7 +87,7 @@ namespace Rebex.Mime.Headers
 
 			// The value is written as given rather than as encoded words, with 76 passed here
 			// where Unparsed passes 256.
-			ORO.T(writer, _data, 76);
+			HeaderEncoder.WriteFolded(writer, _data, 76);
 		}
 
 		#endregion
@@ -99,7 +99,7 @@ namespace Rebex.Mime.Headers
 		{
 			// Takes the raw value straight from the underlying source reader. It is stored without
 			// the ASCII check.
-			string str = ORO.O(reader.SourceReader);
+			string str = HeaderEncoder.Unfold(reader.SourceReader);
 			return new Received(str, false);
 		}
 

@@ -89,7 +89,7 @@ namespace Rebex.Mime.Headers
 				throw new ArgumentNullException("writer");
 
 			// Written unencoded, with 256 passed where Received passes 76.
-			ORO.T(writer, _data, 256);
+			HeaderEncoder.WriteFolded(writer, _data, 256);
 		}
 
 		#endregion
@@ -100,7 +100,7 @@ namespace Rebex.Mime.Headers
 		internal static IHeader Parse(ColumnSeparatedSourceTextReader reader)
 		{
 			// The raw value is kept as read, without the ASCII check.
-			string str = ORO.O(reader.SourceReader);
+			string str = HeaderEncoder.Unfold(reader.SourceReader);
 			return new Unparsed(str, false);
 		}
 

@@ -94,7 +94,7 @@ namespace Rebex.Mime.Headers
 			if (writer == null)
 				throw new ArgumentNullException("writer");
 
-			ORO.D(writer, _val, true, false, 108);
+			HeaderEncoder.EncodeUnstructured(writer, _val, true, false, 108);
 		}
 
 		#endregion

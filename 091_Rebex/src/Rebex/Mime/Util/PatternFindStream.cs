@@ -6,7 +6,7 @@ namespace Rebex.Mime.Util
     /// Collects lines that look like MIME boundaries.
     /// </summary>
     /// <exclude />
-    internal class PatternFindStream : Rebex.Mime.Util.AK
+    internal class PatternFindStream : Rebex.Mime.Util.LineStream
     {
         /// <summary>
         /// seen keeps each candidate only once; found keeps them in first-seen order for
@@ -28,7 +28,7 @@ namespace Rebex.Mime.Util
         /// capped at 80 bytes, and both the leading "--" and the last two bytes are dropped:
         /// "--abc--" (7 bytes) yields "abc".
         /// </summary>
-        protected override void VA(byte[] bytes, int index, int count, bool lineEnded)
+        protected override void ProcessLine(byte[] bytes, int index, int count, bool lineEnded)
         {
             if (lineEnded)
             {

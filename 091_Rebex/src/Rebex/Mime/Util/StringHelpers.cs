@@ -110,9 +110,9 @@ namespace Rebex.Mime.Util
 				char c = data[i];
 				if (c == '_')
 					ms.WriteByte(32);
-				else if (c == '=' && i + 2 < data.Length && WQO.U((byte)data[i + 1]) >= 0 && WQO.U((byte)data[i + 2]) >= 0)
+				else if (c == '=' && i + 2 < data.Length && HeaderCharHelper.HexValue((byte)data[i + 1]) >= 0 && HeaderCharHelper.HexValue((byte)data[i + 2]) >= 0)
 				{
-					ms.WriteByte((byte)(WQO.U((byte)data[i + 1]) * 16 + WQO.U((byte)data[i + 2])));
+					ms.WriteByte((byte)(HeaderCharHelper.HexValue((byte)data[i + 1]) * 16 + HeaderCharHelper.HexValue((byte)data[i + 2])));
 					i += 2;
 				}
 				else
@@ -183,7 +183,7 @@ namespace Rebex.Mime.Util
 
 		public static string Quote(string text, char open, char close)
 		{
-			return WQO.R(text, open, close);
+			return HeaderCharHelper.Quote(text, open, close);
 		}
 	}
 

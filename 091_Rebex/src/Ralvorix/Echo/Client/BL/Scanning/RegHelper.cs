@@ -121,7 +121,7 @@ namespace Ralvorix.Echo.Client.BL.Scanning
                 var guid = key.GetValue(valueName);
                 // Stored text must be in a format Guid accepts; anything else is logged and
                 // reported as null.
-                return guid == null ? (Guid?)null : new Guid(guid.ToString());
+                return guid == null ? null : new Guid(guid.ToString());
             }
             catch (Exception e)
             {

@@ -1,0 +1,7 @@
+namespace Rebex.IO
+{
+    internal interface ISshDataWritable
+    {
+        void WriteTo(SshDataBuffer D);
+    }
+}

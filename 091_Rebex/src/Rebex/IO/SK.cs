@@ -1,7 +1,0 @@
-namespace Rebex.IO
-{
-    internal interface SK
-    {
-        void MW(ZK D);
-    }
-}

@@ -1,0 +1,13 @@
+namespace Rebex.Mail
+{
+    /// <summary>
+    /// Four members valued 0 to 3 in declaration order.
+    /// </summary>
+    internal enum HtmlTokenKind
+    {
+        D,
+        C,
+        O,
+        A
+    }
+}

@@ -1,0 +1,16 @@
+namespace Rebex.Mime.Headers
+{
+    internal interface ITrackedCollection
+    {
+        long ModificationCount
+        {
+            get;
+        }
+
+        bool IsReadOnly
+        {
+            get;
+            set;
+        }
+    }
+}
