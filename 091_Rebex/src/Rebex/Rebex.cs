@@ -26,10 +26,10 @@ namespace Rebex
           throw new ArgumentNullException(nameof (path));
         // The type is created by name through reflection, so this code has no compile-time
         // reference to Mono.Posix. The path is the only constructor argument.
-        this.instance = MonoPosix.Assembly.CreateInstance("Mono.Unix.UnixSymbolicLinkInfo", false, BindingFlags.Instance | BindingFlags.Public | BindingFlags.CreateInstance, (Binder) null, new object[1]
+        this.instance = MonoPosix.Assembly.CreateInstance("Mono.Unix.UnixSymbolicLinkInfo", false, BindingFlags.Instance | BindingFlags.Public | BindingFlags.CreateInstance, null, new object[1]
         {
-          (object) path
-        }, (CultureInfo) null, (object[]) null);
+           path
+        }, null, (object[]) null);
         // Property lookups go against the runtime type of the created object.
         this.type = this.instance.GetType();
       }
@@ -38,7 +38,7 @@ namespace Rebex
       /// The property is looked up by name on every read. If it is missing, this throws
       /// InvalidOperationException instead of a NullReferenceException.
       /// </summary>
-      public string ContentsPath => (string) ((PropertyInfo) this.type.GetProperty("ContentsPath") ?? throw new InvalidOperationException("Cannot find the 'ContentsPath' property.")).GetValue(this.instance, (object[]) null);
+      public string ContentsPath => (string) (this.type.GetProperty("ContentsPath") ?? throw new InvalidOperationException("Cannot find the 'ContentsPath' property.")).GetValue(this.instance, (object[]) null);
     }
   }
 }
@@ -227,7 +227,7 @@ namespace Rebex.Security.Cryptography
         // The size is fixed by the info. Assigning the same value does nothing, and any other
         // value throws.
         if (value != this.info.KeySize)
-          throw ArgumentExceptionHelper.CreateOutOfRange(nameof (value), (object) value, "Unsupported key size.");
+          throw ArgumentExceptionHelper.CreateOutOfRange(nameof (value), value, "Unsupported key size.");
       }
     }
 
@@ -238,7 +238,7 @@ namespace Rebex.Security.Cryptography
         return;
       this.disposed = true;
       // The inner object is disposed only on explicit disposal, never on the finalizer path.
-      if (!disposing || this.binding.DisposeMethod == (MethodBase) null)
+      if (!disposing || this.binding.DisposeMethod == null)
         return;
       object obj = this.binding.DisposeMethod.Invoke(this.inner, new object[0]);
     }
@@ -249,27 +249,27 @@ namespace Rebex.Security.Cryptography
       // for unsupported operations.
       if (this.disposed)
         throw new ObjectDisposedException(this.info.Name);
-      if (method == (MethodBase) null)
+      if (method == null)
         throw new NotSupportedException("This method is not supported.");
       return this.binding.Invoke(this.inner, method, args);
     }
 
-    public override void FromPublicKey(byte[] publicKey) => this.Invoke(this.binding.FromPublicKeyMethod, (object) publicKey);
+    public override void FromPublicKey(byte[] publicKey) => this.Invoke(this.binding.FromPublicKeyMethod, publicKey);
 
     public override void FromPrivateKey(byte[] privateKey)
     {
-      object obj = this.Invoke(this.binding.FromPrivateKeyMethod, (object) privateKey);
+      object obj = this.Invoke(this.binding.FromPrivateKeyMethod, privateKey);
     }
 
     public override byte[] GetPrivateKey() => (byte[]) this.Invoke(this.binding.GetPrivateKeyMethod);
 
     public override byte[] GetPublicKey() => (byte[]) this.Invoke(this.binding.GetPublicKeyMethod);
 
-    public override byte[] SignHash(byte[] hash) => (byte[]) this.Invoke(this.binding.SignHashMethod, (object) hash);
+    public override byte[] SignHash(byte[] hash) => (byte[]) this.Invoke(this.binding.SignHashMethod, hash);
 
-    public override bool VerifyHash(byte[] hash, byte[] signature) => (bool) this.Invoke(this.binding.VerifyHashMethod, (object) hash, (object) signature);
+    public override bool VerifyHash(byte[] hash, byte[] signature) => (bool) this.Invoke(this.binding.VerifyHashMethod, hash, signature);
 
-    public override byte[] GetSharedSecret(byte[] otherPublicKey) => (byte[]) this.Invoke(this.binding.GetSharedSecretMethod, (object) otherPublicKey);
+    public override byte[] GetSharedSecret(byte[] otherPublicKey) => (byte[]) this.Invoke(this.binding.GetSharedSecretMethod, otherPublicKey);
   }
   internal class AlgorithmInfo
   {
@@ -302,7 +302,7 @@ namespace Rebex.Security.Cryptography
 
     public CngAlgorithmProvider(CngAlgorithm algorithm, uint flags)
     {
-      uint hr = CngNative.OpenAlgorithmProvider(out this.handle, algorithm.Algorithm, (string) null, flags);
+      uint hr = CngNative.OpenAlgorithmProvider(out this.handle, algorithm.Algorithm, null, flags);
       CngNative.CheckStatus(hr);
       this.disposed = false;
     }
@@ -360,7 +360,7 @@ namespace Rebex.Security.Cryptography
       using (CngAlgorithmProvider provider = new CngAlgorithmProvider(this.algorithm))
       {
         CngNative.HashHandle hashHandle;
-        uint hr1 = CngNative.CreateHash((CngNative.AlgorithmHandle) provider, out hashHandle, (byte[]) null, 0, (byte[]) null, 0, 0U);
+        uint hr1 = CngNative.CreateHash((CngNative.AlgorithmHandle) provider, out hashHandle, null, 0, null, 0, 0U);
         CngNative.CheckStatus(hr1);
         // The using blocks are nested, so the hash object is released before the provider that
         // created it.

@@ -20,7 +20,7 @@ namespace Rebex.Exchange {
 		// Static factory method
 
 		public static AcceptItemReader GetReader(string name) {
-			AcceptItemReader parser = (AcceptItemReader)XmlReaderCache.Find<AcceptItemReader>(name);
+			AcceptItemReader parser = XmlReaderCache.Find<AcceptItemReader>(name);
 			if (parser == null) {
 				parser = new AcceptItemReader(name);
 				XmlReaderCache.Add(parser);

@@ -24,7 +24,7 @@ namespace Rebex.Exchange
         /// </summary>
         public static AcceptSharingInvitationXmlWriter GetWriter(string name, string ns)
         {
-            AcceptSharingInvitationXmlWriter instance = (AcceptSharingInvitationXmlWriter)XmlWriterCache.Find<AcceptSharingInvitationXmlWriter>(ns + "/" + name);
+            AcceptSharingInvitationXmlWriter instance = XmlWriterCache.Find<AcceptSharingInvitationXmlWriter>(ns + "/" + name);
             if (instance == null)
             {
                 instance = new AcceptSharingInvitationXmlWriter(name, ns);

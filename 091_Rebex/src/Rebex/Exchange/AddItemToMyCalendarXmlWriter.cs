@@ -24,7 +24,7 @@ namespace Rebex.Exchange
         /// </summary>
         public static AddItemToMyCalendarXmlWriter GetWriter(string name, string ns)
         {
-            AddItemToMyCalendarXmlWriter instance = (AddItemToMyCalendarXmlWriter)XmlWriterCache.Find<AddItemToMyCalendarXmlWriter>(ns + "/" + name);
+            AddItemToMyCalendarXmlWriter instance = XmlWriterCache.Find<AddItemToMyCalendarXmlWriter>(ns + "/" + name);
             if (instance == null)
             {
                 instance = new AddItemToMyCalendarXmlWriter(name, ns);

@@ -38,7 +38,7 @@ namespace Rebex.Exchange {
                         item.Persona = this.personaReader.Read(reader.ReadSubtree());
                         SkipToEndElement(reader, "Persona");
                     } else {
-                        this.responseReader.Read(reader, (ResponseMessage)item);
+                        this.responseReader.Read(reader, item);
                     }
                 }
                 if (NeedsAdvance) {

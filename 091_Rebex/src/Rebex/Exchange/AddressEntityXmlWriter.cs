@@ -24,7 +24,7 @@ namespace Rebex.Exchange
         /// </summary>
         public static AddressEntityXmlWriter GetWriter(string name, string ns)
         {
-            AddressEntityXmlWriter instance = (AddressEntityXmlWriter)XmlWriterCache.Find<AddressEntityXmlWriter>(ns + "/" + name);
+            AddressEntityXmlWriter instance = XmlWriterCache.Find<AddressEntityXmlWriter>(ns + "/" + name);
             if (instance == null)
             {
                 instance = new AddressEntityXmlWriter(name, ns);

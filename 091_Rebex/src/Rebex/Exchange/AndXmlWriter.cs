@@ -25,7 +25,7 @@ namespace Rebex.Exchange
         }
         public static AndXmlWriter GetWriter(string ElementName, string XmlNamespace)
         {
-            AndXmlWriter serializer = (AndXmlWriter)XmlWriterCache.Find<AndXmlWriter>(XmlNamespace + "/" + ElementName);
+            AndXmlWriter serializer = XmlWriterCache.Find<AndXmlWriter>(XmlNamespace + "/" + ElementName);
             if (serializer == null)
             {
                 serializer = new AndXmlWriter(ElementName, XmlNamespace);

@@ -109,7 +109,7 @@ namespace Rebex.Exchange
 					default:
 						// The cast needs IVY to derive from PVY, because the shared update reader
 						// works on that base type.
-						this.baseReader.Read(reader, (PVY)target);
+						this.baseReader.Read(reader, target);
 						break;
 					}
 				}

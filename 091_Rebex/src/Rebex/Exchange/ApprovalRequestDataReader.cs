@@ -16,7 +16,7 @@ namespace Rebex.Exchange {
 		// Static factory method
 
 		public static ApprovalRequestDataReader GetReader(string name) {
-			ApprovalRequestDataReader parser = (ApprovalRequestDataReader)XmlReaderCache.Find<ApprovalRequestDataReader>(name);
+			ApprovalRequestDataReader parser = XmlReaderCache.Find<ApprovalRequestDataReader>(name);
 			if (parser == null) {
 				parser = new ApprovalRequestDataReader(name);
 				XmlReaderCache.Add(parser);

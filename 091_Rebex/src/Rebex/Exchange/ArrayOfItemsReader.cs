@@ -83,7 +83,7 @@ namespace Rebex.Exchange {
             if (item.D == null) {
                 items = new List<AWY>();
             } else {
-                items = new List<AWY>((IEnumerable<AWY>)item.D);
+                items = new List<AWY>(item.D);
             }
             do {
                 // Children are handled in document order, so the resulting array keeps the order
@@ -96,97 +96,97 @@ namespace Rebex.Exchange {
                             this.meetingMessageReader = MeetingMessageReader.GetReader("MeetingMessage");
                             // The typed result is cast to AWY; a reader whose item type does not
                             // derive from AWY throws here.
-                            items.Add((AWY)this.meetingMessageReader.Read(reader.ReadSubtree()));
+                            items.Add(this.meetingMessageReader.Read(reader.ReadSubtree()));
                             SkipToEndElement(reader, "MeetingMessage");
                             break;
                         case "CalendarItem":
                             this.calendarItemReader = CalendarItemReader.GetReader("CalendarItem");
-                            items.Add((AWY)this.calendarItemReader.Read(reader.ReadSubtree()));
+                            items.Add(this.calendarItemReader.Read(reader.ReadSubtree()));
                             SkipToEndElement(reader, "CalendarItem");
                             break;
                         case "AcceptSharingInvitation":
                             this.acceptSharingInvitationReader = RB.GetReader("AcceptSharingInvitation");
-                            items.Add((AWY)this.acceptSharingInvitationReader.Read(reader.ReadSubtree()));
+                            items.Add(this.acceptSharingInvitationReader.Read(reader.ReadSubtree()));
                             SkipToEndElement(reader, "AcceptSharingInvitation");
                             break;
                         case "MeetingResponse":
                             this.meetingResponseReader = DB.GetReader("MeetingResponse");
-                            items.Add((AWY)this.meetingResponseReader.Read(reader.ReadSubtree()));
+                            items.Add(this.meetingResponseReader.Read(reader.ReadSubtree()));
                             SkipToEndElement(reader, "MeetingResponse");
                             break;
                         case "Message":
                             this.messageReader = MessageReader.GetReader("Message");
-                            items.Add((AWY)this.messageReader.Read(reader.ReadSubtree()));
+                            items.Add(this.messageReader.Read(reader.ReadSubtree()));
                             SkipToEndElement(reader, "Message");
                             break;
                         case "PostItem":
                             this.postItemReader = YB.GetReader("PostItem");
-                            items.Add((AWY)this.postItemReader.Read(reader.ReadSubtree()));
+                            items.Add(this.postItemReader.Read(reader.ReadSubtree()));
                             SkipToEndElement(reader, "PostItem");
                             break;
                         case "PostReplyItem":
                             this.postReplyItemReader = HB.GetReader("PostReplyItem");
-                            items.Add((AWY)this.postReplyItemReader.Read(reader.ReadSubtree()));
+                            items.Add(this.postReplyItemReader.Read(reader.ReadSubtree()));
                             SkipToEndElement(reader, "PostReplyItem");
                             break;
                         case "RemoveItem":
                             this.removeItemReader = IB.GetReader("RemoveItem");
-                            items.Add((AWY)this.removeItemReader.Read(reader.ReadSubtree()));
+                            items.Add(this.removeItemReader.Read(reader.ReadSubtree()));
                             SkipToEndElement(reader, "RemoveItem");
                             break;
                         case "ReplyAllToItem":
                             this.replyAllToItemReader = EB.GetReader("ReplyAllToItem");
-                            items.Add((AWY)this.replyAllToItemReader.Read(reader.ReadSubtree()));
+                            items.Add(this.replyAllToItemReader.Read(reader.ReadSubtree()));
                             SkipToEndElement(reader, "ReplyAllToItem");
                             break;
                         case "ReplyToItem":
                             this.replyToItemReader = SB.GetReader("ReplyToItem");
-                            items.Add((AWY)this.replyToItemReader.Read(reader.ReadSubtree()));
+                            items.Add(this.replyToItemReader.Read(reader.ReadSubtree()));
                             SkipToEndElement(reader, "ReplyToItem");
                             break;
                         case "SuppressReadReceipt":
                             this.suppressReadReceiptReader = QB.GetReader("SuppressReadReceipt");
-                            items.Add((AWY)this.suppressReadReceiptReader.Read(reader.ReadSubtree()));
+                            items.Add(this.suppressReadReceiptReader.Read(reader.ReadSubtree()));
                             SkipToEndElement(reader, "SuppressReadReceipt");
                             break;
                         case "Task":
                             this.taskReader = OB.GetReader("Task");
-                            items.Add((AWY)this.taskReader.Read(reader.ReadSubtree()));
+                            items.Add(this.taskReader.Read(reader.ReadSubtree()));
                             SkipToEndElement(reader, "Task");
                             break;
                         case "TentativelyAcceptItem":
                             this.tentativelyAcceptItemReader = BB.GetReader("TentativelyAcceptItem");
-                            items.Add((AWY)this.tentativelyAcceptItemReader.Read(reader.ReadSubtree()));
+                            items.Add(this.tentativelyAcceptItemReader.Read(reader.ReadSubtree()));
                             SkipToEndElement(reader, "TentativelyAcceptItem");
                             break;
                         case "Contact":
                             this.contactReader = ContactReader.GetReader("Contact");
-                            items.Add((AWY)this.contactReader.Read(reader.ReadSubtree()));
+                            items.Add(this.contactReader.Read(reader.ReadSubtree()));
                             SkipToEndElement(reader, "Contact");
                             break;
                         case "MeetingRequest":
                             this.meetingRequestReader = CB.GetReader("MeetingRequest");
-                            items.Add((AWY)this.meetingRequestReader.Read(reader.ReadSubtree()));
+                            items.Add(this.meetingRequestReader.Read(reader.ReadSubtree()));
                             SkipToEndElement(reader, "MeetingRequest");
                             break;
                         case "CancelCalendarItem":
                             this.cancelCalendarItemReader = LB.GetReader("CancelCalendarItem");
-                            items.Add((AWY)this.cancelCalendarItemReader.Read(reader.ReadSubtree()));
+                            items.Add(this.cancelCalendarItemReader.Read(reader.ReadSubtree()));
                             SkipToEndElement(reader, "CancelCalendarItem");
                             break;
                         case "DeclineItem":
                             this.declineItemReader = VB.GetReader("DeclineItem");
-                            items.Add((AWY)this.declineItemReader.Read(reader.ReadSubtree()));
+                            items.Add(this.declineItemReader.Read(reader.ReadSubtree()));
                             SkipToEndElement(reader, "DeclineItem");
                             break;
                         case "DistributionList":
                             this.distributionListReader = GF.GetReader("DistributionList");
-                            items.Add((AWY)this.distributionListReader.Read(reader.ReadSubtree()));
+                            items.Add(this.distributionListReader.Read(reader.ReadSubtree()));
                             SkipToEndElement(reader, "DistributionList");
                             break;
                         case "ForwardItem":
                             this.forwardItemReader = NB.GetReader("ForwardItem");
-                            items.Add((AWY)this.forwardItemReader.Read(reader.ReadSubtree()));
+                            items.Add(this.forwardItemReader.Read(reader.ReadSubtree()));
                             SkipToEndElement(reader, "ForwardItem");
                             break;
                         case "Item":
@@ -198,12 +198,12 @@ namespace Rebex.Exchange {
                             break;
                         case "MeetingCancellation":
                             this.meetingCancellationReader = MeetingCancellationReader.GetReader("MeetingCancellation");
-                            items.Add((AWY)this.meetingCancellationReader.Read(reader.ReadSubtree()));
+                            items.Add(this.meetingCancellationReader.Read(reader.ReadSubtree()));
                             SkipToEndElement(reader, "MeetingCancellation");
                             break;
                         case "AcceptItem":
                             this.acceptItemReader = AcceptItemReader.GetReader("AcceptItem");
-                            items.Add((AWY)this.acceptItemReader.Read(reader.ReadSubtree()));
+                            items.Add(this.acceptItemReader.Read(reader.ReadSubtree()));
                             SkipToEndElement(reader, "AcceptItem");
                             break;
                     }

@@ -177,31 +177,31 @@ namespace Rebex.Exchange
 						break;
 					case "FindPeopleResponseMessage":
 						findPeopleSerializer = FindPeopleResponseReader.GetReader("FindPeopleResponseMessage");
-						list.Add((ResponseMessage)findPeopleSerializer.Read(reader.ReadSubtree()));
+						list.Add(findPeopleSerializer.Read(reader.ReadSubtree()));
 						SkipToEndElement(reader, "FindPeopleResponseMessage");
 						list2.Add(ItemsChoiceType4.FindPeopleResponseMessage);
 						break;
 					case "GetNonIndexableItemStatisticsResponseMessage":
 						nonIndexableItemStatisticsSerializer = GetNonIndexableItemStatisticsResponseReader.GetReader("GetNonIndexableItemStatisticsResponseMessage");
-						list.Add((ResponseMessage)nonIndexableItemStatisticsSerializer.Read(reader.ReadSubtree()));
+						list.Add(nonIndexableItemStatisticsSerializer.Read(reader.ReadSubtree()));
 						SkipToEndElement(reader, "GetNonIndexableItemStatisticsResponseMessage");
 						list2.Add(ItemsChoiceType4.GetNonIndexableItemStatisticsResponseMessage);
 						break;
 					case "GetPasswordExpirationDateResponse":
 						passwordExpirationDateSerializer = GetPasswordExpirationDateResponseReader.GetReader("GetPasswordExpirationDateResponse");
-						list.Add((ResponseMessage)passwordExpirationDateSerializer.Read(reader.ReadSubtree()));
+						list.Add(passwordExpirationDateSerializer.Read(reader.ReadSubtree()));
 						SkipToEndElement(reader, "GetPasswordExpirationDateResponse");
 						list2.Add(ItemsChoiceType4.GetPasswordExpirationDateResponse);
 						break;
 					case "GetRemindersResponse":
 						remindersSerializer = GetRemindersResponseReader.GetReader("GetRemindersResponse");
-						list.Add((ResponseMessage)remindersSerializer.Read(reader.ReadSubtree()));
+						list.Add(remindersSerializer.Read(reader.ReadSubtree()));
 						SkipToEndElement(reader, "GetRemindersResponse");
 						list2.Add(ItemsChoiceType4.GetRemindersResponse);
 						break;
 					case "GetRoomListsResponse":
 						roomListsSerializer = GetRoomListsResponseReader.GetReader("GetRoomListsResponse");
-						list.Add((ResponseMessage)roomListsSerializer.Read(reader.ReadSubtree()));
+						list.Add(roomListsSerializer.Read(reader.ReadSubtree()));
 						SkipToEndElement(reader, "GetRoomListsResponse");
 						list2.Add(ItemsChoiceType4.GetRoomListsResponse);
 						break;
@@ -209,13 +209,13 @@ namespace Rebex.Exchange
 					// Only the element name and the recorded kind tell them apart.
 					case "ArchiveItemResponseMessage":
 						itemInfoSerializer = GOC.GetReader("ArchiveItemResponseMessage");
-						list.Add((ResponseMessage)itemInfoSerializer.Read(reader.ReadSubtree()));
+						list.Add(itemInfoSerializer.Read(reader.ReadSubtree()));
 						SkipToEndElement(reader, "ArchiveItemResponseMessage");
 						list2.Add(ItemsChoiceType4.ArchiveItemResponseMessage);
 						break;
 					case "ConvertIdResponseMessage":
 						convertIdSerializer = ConvertIdResponseMessageReader.GetReader("ConvertIdResponseMessage");
-						list.Add((ResponseMessage)convertIdSerializer.Read(reader.ReadSubtree()));
+						list.Add(convertIdSerializer.Read(reader.ReadSubtree()));
 						SkipToEndElement(reader, "ConvertIdResponseMessage");
 						list2.Add(ItemsChoiceType4.ConvertIdResponseMessage);
 						break;
@@ -223,44 +223,44 @@ namespace Rebex.Exchange
 					// MoveFolder and UpdateFolder all go through ZOC.
 					case "CopyFolderResponseMessage":
 						folderInfoSerializer = ZOC.GetReader("CopyFolderResponseMessage");
-						list.Add((ResponseMessage)folderInfoSerializer.Read(reader.ReadSubtree()));
+						list.Add(folderInfoSerializer.Read(reader.ReadSubtree()));
 						SkipToEndElement(reader, "CopyFolderResponseMessage");
 						list2.Add(ItemsChoiceType4.CopyFolderResponseMessage);
 						break;
 					case "CopyItemResponseMessage":
 						itemInfoSerializer = GOC.GetReader("CopyItemResponseMessage");
-						list.Add((ResponseMessage)itemInfoSerializer.Read(reader.ReadSubtree()));
+						list.Add(itemInfoSerializer.Read(reader.ReadSubtree()));
 						SkipToEndElement(reader, "CopyItemResponseMessage");
 						list2.Add(ItemsChoiceType4.CopyItemResponseMessage);
 						break;
 					// CreateAttachment and GetAttachment share UOC.
 					case "CreateAttachmentResponseMessage":
 						attachmentInfoSerializer = UOC.GetReader("CreateAttachmentResponseMessage");
-						list.Add((ResponseMessage)attachmentInfoSerializer.Read(reader.ReadSubtree()));
+						list.Add(attachmentInfoSerializer.Read(reader.ReadSubtree()));
 						SkipToEndElement(reader, "CreateAttachmentResponseMessage");
 						list2.Add(ItemsChoiceType4.CreateAttachmentResponseMessage);
 						break;
 					case "CreateFolderPathResponseMessage":
 						folderInfoSerializer = ZOC.GetReader("CreateFolderPathResponseMessage");
-						list.Add((ResponseMessage)folderInfoSerializer.Read(reader.ReadSubtree()));
+						list.Add(folderInfoSerializer.Read(reader.ReadSubtree()));
 						SkipToEndElement(reader, "CreateFolderPathResponseMessage");
 						list2.Add(ItemsChoiceType4.CreateFolderPathResponseMessage);
 						break;
 					case "CreateFolderResponseMessage":
 						folderInfoSerializer = ZOC.GetReader("CreateFolderResponseMessage");
-						list.Add((ResponseMessage)folderInfoSerializer.Read(reader.ReadSubtree()));
+						list.Add(folderInfoSerializer.Read(reader.ReadSubtree()));
 						SkipToEndElement(reader, "CreateFolderResponseMessage");
 						list2.Add(ItemsChoiceType4.CreateFolderResponseMessage);
 						break;
 					case "CreateItemResponseMessage":
 						itemInfoSerializer = GOC.GetReader("CreateItemResponseMessage");
-						list.Add((ResponseMessage)itemInfoSerializer.Read(reader.ReadSubtree()));
+						list.Add(itemInfoSerializer.Read(reader.ReadSubtree()));
 						SkipToEndElement(reader, "CreateItemResponseMessage");
 						list2.Add(ItemsChoiceType4.CreateItemResponseMessage);
 						break;
 					case "CreateManagedFolderResponseMessage":
 						folderInfoSerializer = ZOC.GetReader("CreateManagedFolderResponseMessage");
-						list.Add((ResponseMessage)folderInfoSerializer.Read(reader.ReadSubtree()));
+						list.Add(folderInfoSerializer.Read(reader.ReadSubtree()));
 						SkipToEndElement(reader, "CreateManagedFolderResponseMessage");
 						list2.Add(ItemsChoiceType4.CreateManagedFolderResponseMessage);
 						break;
@@ -274,7 +274,7 @@ namespace Rebex.Exchange
 						break;
 					case "DeleteAttachmentResponseMessage":
 						deleteAttachmentSerializer = KOC.GetReader("DeleteAttachmentResponseMessage");
-						list.Add((ResponseMessage)deleteAttachmentSerializer.Read(reader.ReadSubtree()));
+						list.Add(deleteAttachmentSerializer.Read(reader.ReadSubtree()));
 						SkipToEndElement(reader, "DeleteAttachmentResponseMessage");
 						list2.Add(ItemsChoiceType4.DeleteAttachmentResponseMessage);
 						break;
@@ -298,31 +298,31 @@ namespace Rebex.Exchange
 						break;
 					case "ExpandDLResponseMessage":
 						expandDLSerializer = ExpandDLResponseMessageReader.GetReader("ExpandDLResponseMessage");
-						list.Add((ResponseMessage)expandDLSerializer.Read(reader.ReadSubtree()));
+						list.Add(expandDLSerializer.Read(reader.ReadSubtree()));
 						SkipToEndElement(reader, "ExpandDLResponseMessage");
 						list2.Add(ItemsChoiceType4.ExpandDLResponseMessage);
 						break;
 					case "ExportItemsResponseMessage":
 						exportItemsSerializer = HOC.GetReader("ExportItemsResponseMessage");
-						list.Add((ResponseMessage)exportItemsSerializer.Read(reader.ReadSubtree()));
+						list.Add(exportItemsSerializer.Read(reader.ReadSubtree()));
 						SkipToEndElement(reader, "ExportItemsResponseMessage");
 						list2.Add(ItemsChoiceType4.ExportItemsResponseMessage);
 						break;
 					case "FindFolderResponseMessage":
 						findFolderSerializer = SOC.GetReader("FindFolderResponseMessage");
-						list.Add((ResponseMessage)findFolderSerializer.Read(reader.ReadSubtree()));
+						list.Add(findFolderSerializer.Read(reader.ReadSubtree()));
 						SkipToEndElement(reader, "FindFolderResponseMessage");
 						list2.Add(ItemsChoiceType4.FindFolderResponseMessage);
 						break;
 					case "FindItemResponseMessage":
 						findItemSerializer = FindItemResponseMessageReader.GetReader("FindItemResponseMessage");
-						list.Add((ResponseMessage)findItemSerializer.Read(reader.ReadSubtree()));
+						list.Add(findItemSerializer.Read(reader.ReadSubtree()));
 						SkipToEndElement(reader, "FindItemResponseMessage");
 						list2.Add(ItemsChoiceType4.FindItemResponseMessage);
 						break;
 					case "FindMailboxStatisticsByKeywordsResponseMessage":
 						findMailboxStatisticsSerializer = GX.GetReader("FindMailboxStatisticsByKeywordsResponseMessage");
-						list.Add((ResponseMessage)findMailboxStatisticsSerializer.Read(reader.ReadSubtree()));
+						list.Add(findMailboxStatisticsSerializer.Read(reader.ReadSubtree()));
 						SkipToEndElement(reader, "FindMailboxStatisticsByKeywordsResponseMessage");
 						list2.Add(ItemsChoiceType4.FindMailboxStatisticsByKeywordsResponseMessage);
 						break;
@@ -334,13 +334,13 @@ namespace Rebex.Exchange
 						break;
 					case "GetAttachmentResponseMessage":
 						attachmentInfoSerializer = UOC.GetReader("GetAttachmentResponseMessage");
-						list.Add((ResponseMessage)attachmentInfoSerializer.Read(reader.ReadSubtree()));
+						list.Add(attachmentInfoSerializer.Read(reader.ReadSubtree()));
 						SkipToEndElement(reader, "GetAttachmentResponseMessage");
 						list2.Add(ItemsChoiceType4.GetAttachmentResponseMessage);
 						break;
 					case "GetClientAccessTokenResponseMessage":
 						clientAccessTokenSerializer = GetClientAccessTokenResponseMessageReader.GetReader("GetClientAccessTokenResponseMessage");
-						list.Add((ResponseMessage)clientAccessTokenSerializer.Read(reader.ReadSubtree()));
+						list.Add(clientAccessTokenSerializer.Read(reader.ReadSubtree()));
 						SkipToEndElement(reader, "GetClientAccessTokenResponseMessage");
 						list2.Add(ItemsChoiceType4.GetClientAccessTokenResponseMessage);
 						break;
@@ -352,13 +352,13 @@ namespace Rebex.Exchange
 						break;
 					case "GetConversationItemsResponseMessage":
 						conversationItemsSerializer = GetConversationItemsResponseMessageReader.GetReader("GetConversationItemsResponseMessage");
-						list.Add((ResponseMessage)conversationItemsSerializer.Read(reader.ReadSubtree()));
+						list.Add(conversationItemsSerializer.Read(reader.ReadSubtree()));
 						SkipToEndElement(reader, "GetConversationItemsResponseMessage");
 						list2.Add(ItemsChoiceType4.GetConversationItemsResponseMessage);
 						break;
 					case "GetDiscoverySearchConfigurationResponseMessage":
 						discoverySearchConfigurationSerializer = GetDiscoverySearchConfigurationResponseReader.GetReader("GetDiscoverySearchConfigurationResponseMessage");
-						list.Add((ResponseMessage)discoverySearchConfigurationSerializer.Read(reader.ReadSubtree()));
+						list.Add(discoverySearchConfigurationSerializer.Read(reader.ReadSubtree()));
 						SkipToEndElement(reader, "GetDiscoverySearchConfigurationResponseMessage");
 						list2.Add(ItemsChoiceType4.GetDiscoverySearchConfigurationResponseMessage);
 						break;
@@ -370,37 +370,37 @@ namespace Rebex.Exchange
 						break;
 					case "GetEventsResponseMessage":
 						eventsSerializer = FWC.GetReader("GetEventsResponseMessage");
-						list.Add((ResponseMessage)eventsSerializer.Read(reader.ReadSubtree()));
+						list.Add(eventsSerializer.Read(reader.ReadSubtree()));
 						SkipToEndElement(reader, "GetEventsResponseMessage");
 						list2.Add(ItemsChoiceType4.GetEventsResponseMessage);
 						break;
 					case "GetFolderResponseMessage":
 						folderInfoSerializer = ZOC.GetReader("GetFolderResponseMessage");
-						list.Add((ResponseMessage)folderInfoSerializer.Read(reader.ReadSubtree()));
+						list.Add(folderInfoSerializer.Read(reader.ReadSubtree()));
 						SkipToEndElement(reader, "GetFolderResponseMessage");
 						list2.Add(ItemsChoiceType4.GetFolderResponseMessage);
 						break;
 					case "GetHoldOnMailboxesResponseMessage":
 						holdOnMailboxesSerializer = GetHoldOnMailboxesResponseReader.GetReader("GetHoldOnMailboxesResponseMessage");
-						list.Add((ResponseMessage)holdOnMailboxesSerializer.Read(reader.ReadSubtree()));
+						list.Add(holdOnMailboxesSerializer.Read(reader.ReadSubtree()));
 						SkipToEndElement(reader, "GetHoldOnMailboxesResponseMessage");
 						list2.Add(ItemsChoiceType4.GetHoldOnMailboxesResponseMessage);
 						break;
 					case "GetItemResponseMessage":
 						itemInfoSerializer = GOC.GetReader("GetItemResponseMessage");
-						list.Add((ResponseMessage)itemInfoSerializer.Read(reader.ReadSubtree()));
+						list.Add(itemInfoSerializer.Read(reader.ReadSubtree()));
 						SkipToEndElement(reader, "GetItemResponseMessage");
 						list2.Add(ItemsChoiceType4.GetItemResponseMessage);
 						break;
 					case "GetNonIndexableItemDetailsResponseMessage":
 						nonIndexableItemDetailsSerializer = GetNonIndexableItemDetailsResponseReader.GetReader("GetNonIndexableItemDetailsResponseMessage");
-						list.Add((ResponseMessage)nonIndexableItemDetailsSerializer.Read(reader.ReadSubtree()));
+						list.Add(nonIndexableItemDetailsSerializer.Read(reader.ReadSubtree()));
 						SkipToEndElement(reader, "GetNonIndexableItemDetailsResponseMessage");
 						list2.Add(ItemsChoiceType4.GetNonIndexableItemDetailsResponseMessage);
 						break;
 					case "GetPersonaResponseMessage":
 						personaSerializer = GetPersonaResponseReader.GetReader("GetPersonaResponseMessage");
-						list.Add((ResponseMessage)personaSerializer.Read(reader.ReadSubtree()));
+						list.Add(personaSerializer.Read(reader.ReadSubtree()));
 						SkipToEndElement(reader, "GetPersonaResponseMessage");
 						list2.Add(ItemsChoiceType4.GetPersonaResponseMessage);
 						break;
@@ -412,55 +412,55 @@ namespace Rebex.Exchange
 						break;
 					case "GetRoomsResponse":
 						roomsSerializer = GetRoomsResponseReader.GetReader("GetRoomsResponse");
-						list.Add((ResponseMessage)roomsSerializer.Read(reader.ReadSubtree()));
+						list.Add(roomsSerializer.Read(reader.ReadSubtree()));
 						SkipToEndElement(reader, "GetRoomsResponse");
 						list2.Add(ItemsChoiceType4.GetRoomsResponse);
 						break;
 					case "GetSearchableMailboxesResponseMessage":
 						searchableMailboxesSerializer = GetSearchableMailboxesResponseReader.GetReader("GetSearchableMailboxesResponseMessage");
-						list.Add((ResponseMessage)searchableMailboxesSerializer.Read(reader.ReadSubtree()));
+						list.Add(searchableMailboxesSerializer.Read(reader.ReadSubtree()));
 						SkipToEndElement(reader, "GetSearchableMailboxesResponseMessage");
 						list2.Add(ItemsChoiceType4.GetSearchableMailboxesResponseMessage);
 						break;
 					case "GetServerTimeZonesResponseMessage":
 						serverTimeZonesSerializer = GetServerTimeZonesResponseMessageReader.GetReader("GetServerTimeZonesResponseMessage");
-						list.Add((ResponseMessage)serverTimeZonesSerializer.Read(reader.ReadSubtree()));
+						list.Add(serverTimeZonesSerializer.Read(reader.ReadSubtree()));
 						SkipToEndElement(reader, "GetServerTimeZonesResponseMessage");
 						list2.Add(ItemsChoiceType4.GetServerTimeZonesResponseMessage);
 						break;
 					case "GetSharingFolderResponseMessage":
 						sharingFolderSerializer = GetSharingFolderResponseReader.GetReader("GetSharingFolderResponseMessage");
-						list.Add((ResponseMessage)sharingFolderSerializer.Read(reader.ReadSubtree()));
+						list.Add(sharingFolderSerializer.Read(reader.ReadSubtree()));
 						SkipToEndElement(reader, "GetSharingFolderResponseMessage");
 						list2.Add(ItemsChoiceType4.GetSharingFolderResponseMessage);
 						break;
 					case "GetSharingMetadataResponseMessage":
 						sharingMetadataSerializer = GetSharingMetadataResponseReader.GetReader("GetSharingMetadataResponseMessage");
-						list.Add((ResponseMessage)sharingMetadataSerializer.Read(reader.ReadSubtree()));
+						list.Add(sharingMetadataSerializer.Read(reader.ReadSubtree()));
 						SkipToEndElement(reader, "GetSharingMetadataResponseMessage");
 						list2.Add(ItemsChoiceType4.GetSharingMetadataResponseMessage);
 						break;
 					case "GetStreamingEventsResponseMessage":
 						streamingEventsSerializer = BWC.GetReader("GetStreamingEventsResponseMessage");
-						list.Add((ResponseMessage)streamingEventsSerializer.Read(reader.ReadSubtree()));
+						list.Add(streamingEventsSerializer.Read(reader.ReadSubtree()));
 						SkipToEndElement(reader, "GetStreamingEventsResponseMessage");
 						list2.Add(ItemsChoiceType4.GetStreamingEventsResponseMessage);
 						break;
 					case "GetUserConfigurationResponseMessage":
 						userConfigurationSerializer = ADC.GetReader("GetUserConfigurationResponseMessage");
-						list.Add((ResponseMessage)userConfigurationSerializer.Read(reader.ReadSubtree()));
+						list.Add(userConfigurationSerializer.Read(reader.ReadSubtree()));
 						SkipToEndElement(reader, "GetUserConfigurationResponseMessage");
 						list2.Add(ItemsChoiceType4.GetUserConfigurationResponseMessage);
 						break;
 					case "GetUserPhotoResponseMessage":
 						userPhotoSerializer = GetUserPhotoResponseReader.GetReader("GetUserPhotoResponseMessage");
-						list.Add((ResponseMessage)userPhotoSerializer.Read(reader.ReadSubtree()));
+						list.Add(userPhotoSerializer.Read(reader.ReadSubtree()));
 						SkipToEndElement(reader, "GetUserPhotoResponseMessage");
 						list2.Add(ItemsChoiceType4.GetUserPhotoResponseMessage);
 						break;
 					case "GetUserRetentionPolicyTagsResponseMessage":
 						retentionPolicyTagsSerializer = GetUserRetentionPolicyTagsResponseReader.GetReader("GetUserRetentionPolicyTagsResponseMessage");
-						list.Add((ResponseMessage)retentionPolicyTagsSerializer.Read(reader.ReadSubtree()));
+						list.Add(retentionPolicyTagsSerializer.Read(reader.ReadSubtree()));
 						SkipToEndElement(reader, "GetUserRetentionPolicyTagsResponseMessage");
 						list2.Add(ItemsChoiceType4.GetUserRetentionPolicyTagsResponseMessage);
 						break;
@@ -472,43 +472,43 @@ namespace Rebex.Exchange
 						break;
 					case "MarkAsJunkResponseMessage":
 						markAsJunkSerializer = MarkAsJunkResponseMessageReader.GetReader("MarkAsJunkResponseMessage");
-						list.Add((ResponseMessage)markAsJunkSerializer.Read(reader.ReadSubtree()));
+						list.Add(markAsJunkSerializer.Read(reader.ReadSubtree()));
 						SkipToEndElement(reader, "MarkAsJunkResponseMessage");
 						list2.Add(ItemsChoiceType4.MarkAsJunkResponseMessage);
 						break;
 					case "MoveFolderResponseMessage":
 						folderInfoSerializer = ZOC.GetReader("MoveFolderResponseMessage");
-						list.Add((ResponseMessage)folderInfoSerializer.Read(reader.ReadSubtree()));
+						list.Add(folderInfoSerializer.Read(reader.ReadSubtree()));
 						SkipToEndElement(reader, "MoveFolderResponseMessage");
 						list2.Add(ItemsChoiceType4.MoveFolderResponseMessage);
 						break;
 					case "MoveItemResponseMessage":
 						itemInfoSerializer = GOC.GetReader("MoveItemResponseMessage");
-						list.Add((ResponseMessage)itemInfoSerializer.Read(reader.ReadSubtree()));
+						list.Add(itemInfoSerializer.Read(reader.ReadSubtree()));
 						SkipToEndElement(reader, "MoveItemResponseMessage");
 						list2.Add(ItemsChoiceType4.MoveItemResponseMessage);
 						break;
 					case "PerformReminderActionResponse":
 						reminderActionSerializer = PerformReminderActionResponseReader.GetReader("PerformReminderActionResponse");
-						list.Add((ResponseMessage)reminderActionSerializer.Read(reader.ReadSubtree()));
+						list.Add(reminderActionSerializer.Read(reader.ReadSubtree()));
 						SkipToEndElement(reader, "PerformReminderActionResponse");
 						list2.Add(ItemsChoiceType4.PerformReminderActionResponse);
 						break;
 					case "RefreshSharingFolderResponseMessage":
 						refreshSharingFolderSerializer = RefreshSharingFolderResponseReader.GetReader("RefreshSharingFolderResponseMessage");
-						list.Add((ResponseMessage)refreshSharingFolderSerializer.Read(reader.ReadSubtree()));
+						list.Add(refreshSharingFolderSerializer.Read(reader.ReadSubtree()));
 						SkipToEndElement(reader, "RefreshSharingFolderResponseMessage");
 						list2.Add(ItemsChoiceType4.RefreshSharingFolderResponseMessage);
 						break;
 					case "ResolveNamesResponseMessage":
 						resolveNamesSerializer = ResolveNamesResponseMessageReader.GetReader("ResolveNamesResponseMessage");
-						list.Add((ResponseMessage)resolveNamesSerializer.Read(reader.ReadSubtree()));
+						list.Add(resolveNamesSerializer.Read(reader.ReadSubtree()));
 						SkipToEndElement(reader, "ResolveNamesResponseMessage");
 						list2.Add(ItemsChoiceType4.ResolveNamesResponseMessage);
 						break;
 					case "SearchMailboxesResponseMessage":
 						searchMailboxesSerializer = CX.GetReader("SearchMailboxesResponseMessage");
-						list.Add((ResponseMessage)searchMailboxesSerializer.Read(reader.ReadSubtree()));
+						list.Add(searchMailboxesSerializer.Read(reader.ReadSubtree()));
 						SkipToEndElement(reader, "SearchMailboxesResponseMessage");
 						list2.Add(ItemsChoiceType4.SearchMailboxesResponseMessage);
 						break;
@@ -520,7 +520,7 @@ namespace Rebex.Exchange
 						break;
 					case "SendNotificationResponseMessage":
 						sendNotificationSerializer = SWC.GetReader("SendNotificationResponseMessage");
-						list.Add((ResponseMessage)sendNotificationSerializer.Read(reader.ReadSubtree()));
+						list.Add(sendNotificationSerializer.Read(reader.ReadSubtree()));
 						SkipToEndElement(reader, "SendNotificationResponseMessage");
 						list2.Add(ItemsChoiceType4.SendNotificationResponseMessage);
 						break;
@@ -538,25 +538,25 @@ namespace Rebex.Exchange
 						break;
 					case "SetHoldOnMailboxesResponseMessage":
 						setHoldOnMailboxesSerializer = SetHoldOnMailboxesResponseReader.GetReader("SetHoldOnMailboxesResponseMessage");
-						list.Add((ResponseMessage)setHoldOnMailboxesSerializer.Read(reader.ReadSubtree()));
+						list.Add(setHoldOnMailboxesSerializer.Read(reader.ReadSubtree()));
 						SkipToEndElement(reader, "SetHoldOnMailboxesResponseMessage");
 						list2.Add(ItemsChoiceType4.SetHoldOnMailboxesResponseMessage);
 						break;
 					case "SubscribeResponseMessage":
 						subscribeSerializer = XWC.GetReader("SubscribeResponseMessage");
-						list.Add((ResponseMessage)subscribeSerializer.Read(reader.ReadSubtree()));
+						list.Add(subscribeSerializer.Read(reader.ReadSubtree()));
 						SkipToEndElement(reader, "SubscribeResponseMessage");
 						list2.Add(ItemsChoiceType4.SubscribeResponseMessage);
 						break;
 					case "SyncFolderHierarchyResponseMessage":
 						syncFolderHierarchySerializer = TCC.GetReader("SyncFolderHierarchyResponseMessage");
-						list.Add((ResponseMessage)syncFolderHierarchySerializer.Read(reader.ReadSubtree()));
+						list.Add(syncFolderHierarchySerializer.Read(reader.ReadSubtree()));
 						SkipToEndElement(reader, "SyncFolderHierarchyResponseMessage");
 						list2.Add(ItemsChoiceType4.SyncFolderHierarchyResponseMessage);
 						break;
 					case "SyncFolderItemsResponseMessage":
 						syncFolderItemsSerializer = CCC.GetReader("SyncFolderItemsResponseMessage");
-						list.Add((ResponseMessage)syncFolderItemsSerializer.Read(reader.ReadSubtree()));
+						list.Add(syncFolderItemsSerializer.Read(reader.ReadSubtree()));
 						SkipToEndElement(reader, "SyncFolderItemsResponseMessage");
 						list2.Add(ItemsChoiceType4.SyncFolderItemsResponseMessage);
 						break;
@@ -568,19 +568,19 @@ namespace Rebex.Exchange
 						break;
 					case "UpdateFolderResponseMessage":
 						folderInfoSerializer = ZOC.GetReader("UpdateFolderResponseMessage");
-						list.Add((ResponseMessage)folderInfoSerializer.Read(reader.ReadSubtree()));
+						list.Add(folderInfoSerializer.Read(reader.ReadSubtree()));
 						SkipToEndElement(reader, "UpdateFolderResponseMessage");
 						list2.Add(ItemsChoiceType4.UpdateFolderResponseMessage);
 						break;
 					case "UpdateItemInRecoverableItemsResponseMessage":
 						updateItemInRecoverableItemsSerializer = LOC.GetReader("UpdateItemInRecoverableItemsResponseMessage");
-						list.Add((ResponseMessage)updateItemInRecoverableItemsSerializer.Read(reader.ReadSubtree()));
+						list.Add(updateItemInRecoverableItemsSerializer.Read(reader.ReadSubtree()));
 						SkipToEndElement(reader, "UpdateItemInRecoverableItemsResponseMessage");
 						list2.Add(ItemsChoiceType4.UpdateItemInRecoverableItemsResponseMessage);
 						break;
 					case "UpdateItemResponseMessage":
 						updateItemSerializer = EOC.GetReader("UpdateItemResponseMessage");
-						list.Add((ResponseMessage)updateItemSerializer.Read(reader.ReadSubtree()));
+						list.Add(updateItemSerializer.Read(reader.ReadSubtree()));
 						SkipToEndElement(reader, "UpdateItemResponseMessage");
 						list2.Add(ItemsChoiceType4.UpdateItemResponseMessage);
 						break;
@@ -598,7 +598,7 @@ namespace Rebex.Exchange
 						break;
 					case "UploadItemsResponseMessage":
 						uploadItemsSerializer = POC.GetReader("UploadItemsResponseMessage");
-						list.Add((ResponseMessage)uploadItemsSerializer.Read(reader.ReadSubtree()));
+						list.Add(uploadItemsSerializer.Read(reader.ReadSubtree()));
 						SkipToEndElement(reader, "UploadItemsResponseMessage");
 						list2.Add(ItemsChoiceType4.UploadItemsResponseMessage);
 						break;

@@ -16,7 +16,7 @@ namespace Rebex.Exchange {
 		// Static factory method
 
 		public static AttachmentReader GetReader(string name) {
-			AttachmentReader parser = (AttachmentReader)XmlReaderCache.Find<AttachmentReader>(name);
+			AttachmentReader parser = XmlReaderCache.Find<AttachmentReader>(name);
 			if (parser == null) {
 				parser = new AttachmentReader(name);
 				XmlReaderCache.Add(parser);

@@ -37,7 +37,7 @@ namespace Rebex.Exchange
         /// </summary>
         public static BaseFolderXmlWriter GetWriter(string ElementName, string XmlNamespace)
         {
-            BaseFolderXmlWriter serializer = (BaseFolderXmlWriter)XmlWriterCache.Find<BaseFolderXmlWriter>(XmlNamespace + "/" + ElementName);
+            BaseFolderXmlWriter serializer = XmlWriterCache.Find<BaseFolderXmlWriter>(XmlNamespace + "/" + ElementName);
             if (serializer == null)
             {
                 serializer = new BaseFolderXmlWriter(ElementName, XmlNamespace);
@@ -84,7 +84,7 @@ namespace Rebex.Exchange
                     if (o.GetType() == typeof(UDY))
                     {
                         JC = ABC.GetWriter("ExtendedProperty", "http://schemas.microsoft.com/exchange/services/2006/types");
-                        JC.Write(xw, (UDY)o);
+                        JC.Write(xw, o);
                     }
                 }
             }

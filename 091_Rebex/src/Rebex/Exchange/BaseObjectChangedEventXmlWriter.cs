@@ -66,7 +66,7 @@ namespace Rebex.Exchange
 			}
 			// Watermark, then TimeStamp, then the item or folder id, then ParentFolderId, in that
 			// order.
-			this.baseNode.Write(writer, ((BaseNotificationEvent)(element)));
+			this.baseNode.Write(writer, element);
 			ValueWriter.Write(writer, element.TimeStamp, "TimeStamp", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 			if ((element.O != null))
 			{

@@ -24,7 +24,7 @@ namespace Rebex.Exchange
         }
         public static BasePermissionXmlWriter GetWriter(string ElementName, string XmlNamespace)
         {
-            BasePermissionXmlWriter serializer = (BasePermissionXmlWriter)XmlWriterCache.Find<BasePermissionXmlWriter>(XmlNamespace + "/" + ElementName);
+            BasePermissionXmlWriter serializer = XmlWriterCache.Find<BasePermissionXmlWriter>(XmlNamespace + "/" + ElementName);
             if (serializer == null)
             {
                 serializer = new BasePermissionXmlWriter(ElementName, XmlNamespace);

@@ -50,7 +50,7 @@ namespace Rebex.Exchange
 						responseMessagesSerializer = ArrayOfResponseMessagesReader.GetReader("ResponseMessages");
 						// This assigns the result of ArrayOfResponseMessagesReader's one-argument read to target.D,
 						// replacing whatever target.D held before.
-						target.D = (ArrayOfResponseMessages)responseMessagesSerializer.Read(reader.ReadSubtree());
+						target.D = responseMessagesSerializer.Read(reader.ReadSubtree());
 						SkipToEndElement(reader, "ResponseMessages");
 					}
 				}

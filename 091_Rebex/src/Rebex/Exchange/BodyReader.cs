@@ -15,7 +15,7 @@ namespace Rebex.Exchange {
 		// Static factory method
 
 		public static BodyReader GetReader(string name) {
-			BodyReader parser = (BodyReader)XmlReaderCache.Find<BodyReader>(name);
+			BodyReader parser = XmlReaderCache.Find<BodyReader>(name);
 			if (parser == null) {
 				parser = new BodyReader(name);
 				XmlReaderCache.Add(parser);

@@ -30,7 +30,7 @@ namespace Rebex.Exchange
         }
         public static CalendarFolderXmlWriter GetWriter(string ElementName, string XmlNamespace)
         {
-            CalendarFolderXmlWriter serializer = (CalendarFolderXmlWriter)XmlWriterCache.Find<CalendarFolderXmlWriter>(XmlNamespace + "/" + ElementName);
+            CalendarFolderXmlWriter serializer = XmlWriterCache.Find<CalendarFolderXmlWriter>(XmlNamespace + "/" + ElementName);
             if (serializer == null)
             {
                 serializer = new CalendarFolderXmlWriter(ElementName, XmlNamespace);

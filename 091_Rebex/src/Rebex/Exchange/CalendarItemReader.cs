@@ -710,7 +710,7 @@ namespace Rebex.Exchange
 					// Any other element, including those of the general item, is passed to the
 					// shared item reader, which fills the same object viewed as its base type.
 					default:
-						itemReader.Read(reader, (AWY)item);
+						itemReader.Read(reader, item);
 						break;
 					}
 				}

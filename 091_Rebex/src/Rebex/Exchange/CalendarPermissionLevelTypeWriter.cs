@@ -15,10 +15,10 @@ namespace Rebex.Exchange
         /// </summary>
         public static void Write(XmlWriter writer, CalendarPermissionLevelType value)
         {
-            CalendarPermissionLevelType current = (CalendarPermissionLevelType)value;
+            CalendarPermissionLevelType current = value;
             // Tests run top to bottom by integer value, and the first equal value wins and
             // returns.
-            if (((int)current) == ((int)(CalendarPermissionLevelType.None)))
+            if (current == ((int)(CalendarPermissionLevelType.None)))
             {
                 writer.WriteValue("None");
                 return;

@@ -13,10 +13,10 @@ namespace Rebex.Exchange
         /// </summary>
         public static void Write(XmlWriter writer, CalendarPermissionReadAccessType value)
         {
-            CalendarPermissionReadAccessType current = (CalendarPermissionReadAccessType)value;
+            CalendarPermissionReadAccessType current = value;
             // The value is matched by its integer, so colliding members would all write the first
             // matching text.
-            if (((int)current) == ((int)(CalendarPermissionReadAccessType.None)))
+            if (current == ((int)(CalendarPermissionReadAccessType.None)))
             {
                 writer.WriteValue("None");
                 return;

@@ -24,7 +24,7 @@ namespace Rebex.Exchange
         }
         public static CalendarPermissionSetXmlWriter GetWriter(string ElementName, string XmlNamespace)
         {
-            CalendarPermissionSetXmlWriter serializer = (CalendarPermissionSetXmlWriter)XmlWriterCache.Find<CalendarPermissionSetXmlWriter>(XmlNamespace + "/" + ElementName);
+            CalendarPermissionSetXmlWriter serializer = XmlWriterCache.Find<CalendarPermissionSetXmlWriter>(XmlNamespace + "/" + ElementName);
             if (serializer == null)
             {
                 serializer = new CalendarPermissionSetXmlWriter(ElementName, XmlNamespace);

@@ -25,7 +25,7 @@ namespace Rebex.Exchange
         }
         public static CalendarPermissionXmlWriter GetWriter(string ElementName, string XmlNamespace)
         {
-            CalendarPermissionXmlWriter serializer = (CalendarPermissionXmlWriter)XmlWriterCache.Find<CalendarPermissionXmlWriter>(XmlNamespace + "/" + ElementName);
+            CalendarPermissionXmlWriter serializer = XmlWriterCache.Find<CalendarPermissionXmlWriter>(XmlNamespace + "/" + ElementName);
             if (serializer == null)
             {
                 serializer = new CalendarPermissionXmlWriter(ElementName, XmlNamespace);

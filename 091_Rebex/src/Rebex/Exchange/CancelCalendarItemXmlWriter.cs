@@ -24,7 +24,7 @@ namespace Rebex.Exchange
         /// </summary>
         public static CancelCalendarItemXmlWriter GetWriter(string name, string ns)
         {
-            CancelCalendarItemXmlWriter instance = (CancelCalendarItemXmlWriter)XmlWriterCache.Find<CancelCalendarItemXmlWriter>(ns + "/" + name);
+            CancelCalendarItemXmlWriter instance = XmlWriterCache.Find<CancelCalendarItemXmlWriter>(ns + "/" + name);
             if (instance == null)
             {
                 instance = new CancelCalendarItemXmlWriter(name, ns);

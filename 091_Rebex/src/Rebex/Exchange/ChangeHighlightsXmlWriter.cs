@@ -20,7 +20,7 @@ namespace Rebex.Exchange
         /// </summary>
         public static ChangeHighlightsXmlWriter GetWriter(string name, string ns)
         {
-            ChangeHighlightsXmlWriter instance = (ChangeHighlightsXmlWriter)XmlWriterCache.Find<ChangeHighlightsXmlWriter>(ns + "/" + name);
+            ChangeHighlightsXmlWriter instance = XmlWriterCache.Find<ChangeHighlightsXmlWriter>(ns + "/" + name);
             if (instance == null)
             {
                 instance = new ChangeHighlightsXmlWriter(name, ns);

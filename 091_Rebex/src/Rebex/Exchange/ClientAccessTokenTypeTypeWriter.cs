@@ -13,7 +13,7 @@ namespace Rebex.Exchange
         /// </summary>
         public static void Write(XmlWriter writer, ClientAccessTokenTypeType value)
         {
-            ClientAccessTokenTypeType current = (ClientAccessTokenTypeType)value;
+            ClientAccessTokenTypeType current = value;
             if (((int)current) == ((int)(ClientAccessTokenTypeType.CallerIdentity)))
             {
                 writer.WriteValue("CallerIdentity");
@@ -21,7 +21,7 @@ namespace Rebex.Exchange
             }
             else
             {
-                if (((int)current) == ((int)(ClientAccessTokenTypeType.ExtensionCallback)))
+                if (current == ((int)(ClientAccessTokenTypeType.ExtensionCallback)))
                 {
                     writer.WriteValue("ExtensionCallback");
                     return;

@@ -13,9 +13,9 @@ namespace Rebex.Exchange
         /// </summary>
         public static void Write(XmlWriter writer, ConnectionFailureCauseType value)
         {
-            ConnectionFailureCauseType current = (ConnectionFailureCauseType)value;
+            ConnectionFailureCauseType current = value;
             // The match is by integer value, and None is tested first.
-            if (((int)current) == ((int)(ConnectionFailureCauseType.None)))
+            if (current == ((int)(ConnectionFailureCauseType.None)))
             {
                 writer.WriteValue("None");
                 return;

@@ -13,8 +13,8 @@ namespace Rebex.Exchange
         /// </summary>
         public static void Write(XmlWriter writer, ConnectionStatusType value)
         {
-            ConnectionStatusType current = (ConnectionStatusType)value;
-            if (((int)current) == ((int)(ConnectionStatusType.OK)))
+            ConnectionStatusType current = value;
+            if (current == ((int)(ConnectionStatusType.OK)))
             {
                 writer.WriteValue("OK");
                 return;

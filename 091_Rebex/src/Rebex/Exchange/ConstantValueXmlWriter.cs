@@ -21,7 +21,7 @@ namespace Rebex.Exchange
         }
         public static ConstantValueXmlWriter GetWriter(string ElementName, string XmlNamespace)
         {
-            ConstantValueXmlWriter serializer = (ConstantValueXmlWriter)XmlWriterCache.Find<ConstantValueXmlWriter>(XmlNamespace + "/" + ElementName);
+            ConstantValueXmlWriter serializer = XmlWriterCache.Find<ConstantValueXmlWriter>(XmlNamespace + "/" + ElementName);
             if (serializer == null)
             {
                 serializer = new ConstantValueXmlWriter(ElementName, XmlNamespace);

@@ -26,7 +26,7 @@ namespace Rebex.Exchange
         }
         public static ContactsFolderXmlWriter GetWriter(string ElementName, string XmlNamespace)
         {
-            ContactsFolderXmlWriter serializer = (ContactsFolderXmlWriter)XmlWriterCache.Find<ContactsFolderXmlWriter>(XmlNamespace + "/" + ElementName);
+            ContactsFolderXmlWriter serializer = XmlWriterCache.Find<ContactsFolderXmlWriter>(XmlNamespace + "/" + ElementName);
             if (serializer == null)
             {
                 serializer = new ContactsFolderXmlWriter(ElementName, XmlNamespace);

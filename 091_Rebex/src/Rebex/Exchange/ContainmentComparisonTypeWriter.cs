@@ -14,10 +14,10 @@ namespace Rebex.Exchange
         /// </summary>
         public static void Write(XmlWriter writer, ContainmentComparisonType value)
         {
-            ContainmentComparisonType current = (ContainmentComparisonType)value;
+            ContainmentComparisonType current = value;
             // Matching is by exact integer equality. A value made by OR-ing two members is not
             // matched unless it equals a listed member.
-            if (((int)current) == ((int)(ContainmentComparisonType.Exact)))
+            if (current == ((int)(ContainmentComparisonType.Exact)))
             {
                 writer.WriteValue("Exact");
                 return;

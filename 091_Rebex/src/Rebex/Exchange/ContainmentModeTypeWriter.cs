@@ -14,9 +14,9 @@ namespace Rebex.Exchange
         /// </summary>
         public static void Write(XmlWriter writer, ContainmentModeType value)
         {
-            ContainmentModeType current = (ContainmentModeType)value;
+            ContainmentModeType current = value;
             // Branches compare integer values in order, and the first equal value returns.
-            if (((int)current) == ((int)(ContainmentModeType.FullString)))
+            if (current == ((int)(ContainmentModeType.FullString)))
             {
                 writer.WriteValue("FullString");
                 return;

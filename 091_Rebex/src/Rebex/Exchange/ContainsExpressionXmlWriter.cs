@@ -30,7 +30,7 @@ namespace Rebex.Exchange
         }
         public static ContainsExpressionXmlWriter GetWriter(string ElementName, string XmlNamespace)
         {
-            ContainsExpressionXmlWriter serializer = (ContainsExpressionXmlWriter)XmlWriterCache.Find<ContainsExpressionXmlWriter>(XmlNamespace + "/" + ElementName);
+            ContainsExpressionXmlWriter serializer = XmlWriterCache.Find<ContainsExpressionXmlWriter>(XmlNamespace + "/" + ElementName);
             if (serializer == null)
             {
                 serializer = new ContainsExpressionXmlWriter(ElementName, XmlNamespace);

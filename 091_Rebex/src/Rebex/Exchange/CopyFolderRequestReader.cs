@@ -37,7 +37,7 @@ namespace Rebex.Exchange
 			{
 				if (reader.NodeType == XmlNodeType.Element || reader.NodeType == XmlNodeType.Attribute)
 				{
-					baseReader.Read(reader, (DFY)target);
+					baseReader.Read(reader, target);
 				}
 				if (NeedsAdvance)
 					Advance(reader);

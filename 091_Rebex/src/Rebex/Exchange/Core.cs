@@ -80,14 +80,14 @@ namespace Rebex.Exchange
 		{
 			if (this.ElementName != null)
 				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(this.XmlNamespace), this.ElementName, this.XmlNamespace);
-			this.baseWriter.Write(writer, (BaseRequest)value);
+			this.baseWriter.Write(writer, value);
 			ValueWriter.Write(writer, value.Name, "Name", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 			ValueWriter.Write(writer, value.EmailAddress, "EmailAddress", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 			ValueWriter.Write(writer, value.RoutingType, "RoutingType", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 			// MailboxType is written only when the T flag is set, so a default enum value is not
 			// sent as if it had been chosen.
 			if (value.MailboxTypeSpecified)
-				ValueWriter.Write(writer, (Enum)value.MailboxType, "MailboxType", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+				ValueWriter.Write(writer, value.MailboxType, "MailboxType", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 			// The ItemId child is skipped entirely when J is null. The writer is looked up from
 			// the cache on each call and kept in the field; the lookup returns the same instance
 			// each time.
@@ -278,7 +278,7 @@ namespace Rebex.Exchange
 			if (this.ElementName != null)
 				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(this.XmlNamespace), this.ElementName, this.XmlNamespace);
 			this.baseWriter.Write(writer, value);
-			ValueWriter.Write(writer, (Enum)value.Id, "Id", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
+			ValueWriter.Write(writer, value.Id, "Id", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
 			ValueWriter.Write(writer, value.ChangeKey, "ChangeKey", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
 			if (value.Mailbox != null)
 			{
@@ -714,7 +714,7 @@ namespace Rebex.Exchange
 				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(this.XmlNamespace), this.ElementName, this.XmlNamespace);
 			// The cast picks the ResponseMessage overload of ResponseMessageXmlWriter.Write; the base part has to come before the
 			// response-specific children.
-			this.baseWriter.Write(writer, (ResponseMessage)value);
+			this.baseWriter.Write(writer, value);
 			if (value.ImItemList != null)
 			{
 				// ImItemList is written only when JC is not null.
@@ -757,7 +757,7 @@ namespace Rebex.Exchange
 		{
 			if (this.ElementName != null)
 				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(this.XmlNamespace), this.ElementName, this.XmlNamespace);
-			this.baseWriter.Write(writer, (ResponseMessage)value);
+			this.baseWriter.Write(writer, value);
 			if (value.ImGroup != null)
 			{
 				this.groupWriter = YBC.GetWriter("ImGroup", "http://schemas.microsoft.com/exchange/services/2006/messages");
@@ -799,7 +799,7 @@ namespace Rebex.Exchange
 		{
 			if (this.ElementName != null)
 				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(this.XmlNamespace), this.ElementName, this.XmlNamespace);
-			this.baseWriter.Write(writer, (ResponseMessage)value);
+			this.baseWriter.Write(writer, value);
 			if (value.ImGroup != null)
 			{
 				this.groupWriter = YBC.GetWriter("ImGroup", "http://schemas.microsoft.com/exchange/services/2006/messages");
@@ -840,7 +840,7 @@ namespace Rebex.Exchange
 		{
 			if (this.ElementName != null)
 				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(this.XmlNamespace), this.ElementName, this.XmlNamespace);
-			this.baseWriter.Write(writer, (ResponseMessage)value);
+			this.baseWriter.Write(writer, value);
 			if (this.ElementName != null)
 				writer.WriteEndElement();
 		}
@@ -873,7 +873,7 @@ namespace Rebex.Exchange
 		{
 			if (this.ElementName != null)
 				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(this.XmlNamespace), this.ElementName, this.XmlNamespace);
-			this.baseWriter.Write(writer, (ResponseMessage)value);
+			this.baseWriter.Write(writer, value);
 			if (this.ElementName != null)
 				writer.WriteEndElement();
 		}
@@ -910,7 +910,7 @@ namespace Rebex.Exchange
 		{
 			if (this.ElementName != null)
 				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(this.XmlNamespace), this.ElementName, this.XmlNamespace);
-			this.baseWriter.Write(writer, (ResponseMessage)value);
+			this.baseWriter.Write(writer, value);
 			if (value.Persona != null)
 			{
 				this.personaWriter = PersonaXmlWriter.GetWriter("Persona", "http://schemas.microsoft.com/exchange/services/2006/messages");
@@ -952,7 +952,7 @@ namespace Rebex.Exchange
 		{
 			if (this.ElementName != null)
 				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(this.XmlNamespace), this.ElementName, this.XmlNamespace);
-			this.baseWriter.Write(writer, (ResponseMessage)value);
+			this.baseWriter.Write(writer, value);
 			if (value.Persona != null)
 			{
 				this.personaWriter = PersonaXmlWriter.GetWriter("Persona", "http://schemas.microsoft.com/exchange/services/2006/messages");
@@ -990,7 +990,7 @@ namespace Rebex.Exchange
 		{
 			if (this.ElementName != null)
 				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(this.XmlNamespace), this.ElementName, this.XmlNamespace);
-			this.baseWriter.Write(writer, (ResponseMessage)value);
+			this.baseWriter.Write(writer, value);
 			if (this.ElementName != null)
 				writer.WriteEndElement();
 		}
@@ -1023,7 +1023,7 @@ namespace Rebex.Exchange
 		{
 			if (this.ElementName != null)
 				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(this.XmlNamespace), this.ElementName, this.XmlNamespace);
-			this.baseWriter.Write(writer, (ResponseMessage)value);
+			this.baseWriter.Write(writer, value);
 			if (this.ElementName != null)
 				writer.WriteEndElement();
 		}
@@ -1056,7 +1056,7 @@ namespace Rebex.Exchange
 		{
 			if (this.ElementName != null)
 				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(this.XmlNamespace), this.ElementName, this.XmlNamespace);
-			this.baseWriter.Write(writer, (ResponseMessage)value);
+			this.baseWriter.Write(writer, value);
 			if (this.ElementName != null)
 				writer.WriteEndElement();
 		}
@@ -1094,7 +1094,7 @@ namespace Rebex.Exchange
 		{
 			if (this.ElementName != null)
 				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(this.XmlNamespace), this.ElementName, this.XmlNamespace);
-			this.baseWriter.Write(writer, (ResponseMessage)value);
+			this.baseWriter.Write(writer, value);
 			if (value.MovedItemId != null)
 			{
 				this.movedItemIdWriter = ItemIdXmlWriter.GetWriter("MovedItemId", "http://schemas.microsoft.com/exchange/services/2006/messages");
@@ -1135,7 +1135,7 @@ namespace Rebex.Exchange
 		{
 			if (this.ElementName != null)
 				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(this.XmlNamespace), this.ElementName, this.XmlNamespace);
-			this.baseWriter.Write(writer, (ResponseMessage)value);
+			this.baseWriter.Write(writer, value);
 			ValueWriter.Write(writer, value.AppMarketplaceUrl, "AppMarketplaceUrl", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
 			if (this.ElementName != null)
 				writer.WriteEndElement();
@@ -1173,7 +1173,7 @@ namespace Rebex.Exchange
 		{
 			if (this.ElementName != null)
 				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(this.XmlNamespace), this.ElementName, this.XmlNamespace);
-			this.baseWriter.Write(writer, (ResponseMessage)value);
+			this.baseWriter.Write(writer, value);
 			if (value.Manifests != null)
 			{
 				writer.WriteStartElement("m", "Manifests", "http://schemas.microsoft.com/exchange/services/2006/messages");
@@ -1213,7 +1213,7 @@ namespace Rebex.Exchange
 		{
 			if (this.ElementName != null)
 				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(this.XmlNamespace), this.ElementName, this.XmlNamespace);
-			this.baseWriter.Write(writer, (ResponseMessage)value);
+			this.baseWriter.Write(writer, value);
 			if (this.ElementName != null)
 				writer.WriteEndElement();
 		}
@@ -1249,7 +1249,7 @@ namespace Rebex.Exchange
 		{
 			if (this.ElementName != null)
 				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(this.XmlNamespace), this.ElementName, this.XmlNamespace);
-			this.baseWriter.Write(writer, (ResponseMessage)value);
+			this.baseWriter.Write(writer, value);
 			ValueWriter.Write(writer, value.ImageBase64, "ImageBase64", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
 			ValueWriter.Write(writer, value.EmailText, "EmailText", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
 			ValueWriter.Write(writer, value.PortalText, "PortalText", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
@@ -1291,7 +1291,7 @@ namespace Rebex.Exchange
 		{
 			if (this.ElementName != null)
 				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(this.XmlNamespace), this.ElementName, this.XmlNamespace);
-			this.baseWriter.Write(writer, (ResponseMessage)value);
+			this.baseWriter.Write(writer, value);
 			if (value.ClientExtensions != null)
 			{
 				writer.WriteStartElement("m", "ClientExtensions", "http://schemas.microsoft.com/exchange/services/2006/messages");

@@ -61,12 +61,12 @@ namespace Rebex.Exchange {
 											this.fileAttachmentReader = FileAttachmentReader.GetReader("FileAttachment");
 											// Each attachment kind has its own reader. The result
 											// is cast to the common base type.
-											attachments.Add((HWY)this.fileAttachmentReader.Read(subtree.ReadSubtree()));
+											attachments.Add(this.fileAttachmentReader.Read(subtree.ReadSubtree()));
 											SkipToEndElement(reader, "FileAttachment");
 											break;
 										case "ItemAttachment":
 											this.itemAttachmentReader = ItemAttachmentReader.GetReader("ItemAttachment");
-											attachments.Add((HWY)this.itemAttachmentReader.Read(subtree.ReadSubtree()));
+											attachments.Add(this.itemAttachmentReader.Read(subtree.ReadSubtree()));
 											SkipToEndElement(reader, "ItemAttachment");
 											break;
 									}

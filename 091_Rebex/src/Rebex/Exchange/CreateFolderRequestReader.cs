@@ -69,7 +69,7 @@ namespace Rebex.Exchange
 										case "Folder":
 										{
 											folderReader = FolderReader.GetReader("Folder");
-											folders.Add((XQY)folderReader.Read(foldersReader.ReadSubtree()));
+											folders.Add(folderReader.Read(foldersReader.ReadSubtree()));
 											SkipToEndElement(reader, "Folder");
 											break;
 										}
@@ -77,7 +77,7 @@ namespace Rebex.Exchange
 										case "ContactsFolder":
 										{
 											contactsFolderReader = ContactsFolderReader.GetReader("ContactsFolder");
-											folders.Add((XQY)contactsFolderReader.Read(foldersReader.ReadSubtree()));
+											folders.Add(contactsFolderReader.Read(foldersReader.ReadSubtree()));
 											SkipToEndElement(reader, "ContactsFolder");
 											break;
 										}
@@ -85,7 +85,7 @@ namespace Rebex.Exchange
 										case "CalendarFolder":
 										{
 											calendarFolderReader = KCC.GetReader("CalendarFolder");
-											folders.Add((XQY)calendarFolderReader.Read(foldersReader.ReadSubtree()));
+											folders.Add(calendarFolderReader.Read(foldersReader.ReadSubtree()));
 											SkipToEndElement(reader, "CalendarFolder");
 											break;
 										}
@@ -93,7 +93,7 @@ namespace Rebex.Exchange
 										case "SearchFolder":
 										{
 											searchFolderReader = SearchFolderReader.GetReader("SearchFolder");
-											folders.Add((XQY)searchFolderReader.Read(foldersReader.ReadSubtree()));
+											folders.Add(searchFolderReader.Read(foldersReader.ReadSubtree()));
 											SkipToEndElement(reader, "SearchFolder");
 											break;
 										}
@@ -101,7 +101,7 @@ namespace Rebex.Exchange
 										case "TasksFolder":
 										{
 											tasksFolderReader = TasksFolderReader.GetReader("TasksFolder");
-											folders.Add((XQY)tasksFolderReader.Read(foldersReader.ReadSubtree()));
+											folders.Add(tasksFolderReader.Read(foldersReader.ReadSubtree()));
 											SkipToEndElement(reader, "TasksFolder");
 											break;
 										}

@@ -24,7 +24,7 @@ namespace Rebex.Exchange
         /// </summary>
         public static DeclineItemXmlWriter GetWriter(string name, string ns)
         {
-            DeclineItemXmlWriter instance = (DeclineItemXmlWriter)XmlWriterCache.Find<DeclineItemXmlWriter>(ns + "/" + name);
+            DeclineItemXmlWriter instance = XmlWriterCache.Find<DeclineItemXmlWriter>(ns + "/" + name);
             if (instance == null)
             {
                 instance = new DeclineItemXmlWriter(name, ns);
@@ -40,7 +40,7 @@ namespace Rebex.Exchange
                 writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
             }
             // The explicit cast to MeetingRegistrationResponseObject selects the overload that MeetingRegistrationResponseObjectXmlWriter accepts.
-            baseWriter.Write(writer, (MeetingRegistrationResponseObject)value);
+            baseWriter.Write(writer, value);
             if (ElementName != null)
             {
                 writer.WriteEndElement();

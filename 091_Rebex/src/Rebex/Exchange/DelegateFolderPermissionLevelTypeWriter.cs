@@ -16,10 +16,10 @@ namespace Rebex.Exchange
         /// </summary>
         public static void Write(XmlWriter writer, DelegateFolderPermissionLevelType value)
         {
-            DelegateFolderPermissionLevelType current = (DelegateFolderPermissionLevelType)value;
+            DelegateFolderPermissionLevelType current = value;
             // Members are compared by their integer value. If two members ever share a number, the
             // first test in this chain decides which text is written.
-            if (((int)current) == ((int)(DelegateFolderPermissionLevelType.None)))
+            if (current == ((int)(DelegateFolderPermissionLevelType.None)))
             {
                 writer.WriteValue("None");
                 return;

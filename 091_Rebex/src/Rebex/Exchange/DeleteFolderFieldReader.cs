@@ -33,7 +33,7 @@ namespace Rebex.Exchange
 				if (reader.NodeType == System.Xml.XmlNodeType.Element || reader.NodeType == System.Xml.XmlNodeType.Attribute)
 				{
 					// The cast lets XVY reuse the BVY reader, which needs XVY to derive from BVY.
-					this.baseReader.Read(reader, (BVY)target);
+					this.baseReader.Read(reader, target);
 				}
 				if (NeedsAdvance)
 				{

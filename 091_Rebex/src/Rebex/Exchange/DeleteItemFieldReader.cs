@@ -35,7 +35,7 @@ namespace Rebex.Exchange
 				if (reader.NodeType == System.Xml.XmlNodeType.Element || reader.NodeType == System.Xml.XmlNodeType.Attribute)
 				{
 					// DZY is cast to PVY so the shared item-update reader can fill it.
-					this.baseReader.Read(reader, (PVY)target);
+					this.baseReader.Read(reader, target);
 				}
 				if (NeedsAdvance)
 				{

@@ -29,7 +29,7 @@ namespace Rebex.Exchange
 			{
 				writer.WriteStartElement(Rebex.Exchange.XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
 			}
-			baseWriter.Write(writer, (PVY)value);
+			baseWriter.Write(writer, value);
 			if (ElementName != null)
 			{
 				writer.WriteEndElement();

@@ -47,7 +47,7 @@ namespace Rebex.Exchange
             this.requestSerializer.Write(writer, request);
             // DeleteType is always written, with no flag guarding it, so the request must carry a
             // meaningful value for it.
-            ValueWriter.Write(writer, (Enum)request.DeleteType, "DeleteType", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Attribute);
+            ValueWriter.Write(writer, request.DeleteType, "DeleteType", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Attribute);
             // Each optional value is written only when its paired flag is true. When the flag is
             // false the element is left out even if the value is set.
             if (request.SendMeetingCancellationsSpecified)
@@ -56,7 +56,7 @@ namespace Rebex.Exchange
             }
             if (request.AffectedTaskOccurrencesSpecified)
             {
-                ValueWriter.Write(writer, (Enum)request.AffectedTaskOccurrences, "AffectedTaskOccurrences", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Attribute);
+                ValueWriter.Write(writer, request.AffectedTaskOccurrences, "AffectedTaskOccurrences", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Attribute);
             }
             if (request.SuppressReadReceiptsSpecified)
             {

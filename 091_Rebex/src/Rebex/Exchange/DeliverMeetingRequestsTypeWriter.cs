@@ -14,9 +14,9 @@ namespace Rebex.Exchange
         /// </summary>
         public static void Write(XmlWriter writer, DeliverMeetingRequestsType value)
         {
-            DeliverMeetingRequestsType current = (DeliverMeetingRequestsType)value;
+            DeliverMeetingRequestsType current = value;
             // Matching is by integer value, so the order of tests matters only if values collide.
-            if (((int)current) == ((int)(DeliverMeetingRequestsType.DelegatesOnly)))
+            if (current == ((int)(DeliverMeetingRequestsType.DelegatesOnly)))
             {
                 writer.WriteValue("DelegatesOnly");
                 return;

@@ -19,7 +19,7 @@ namespace Rebex.Exchange
         /// </summary>
         public static EffectiveRightsXmlWriter GetWriter(string name, string ns)
         {
-            EffectiveRightsXmlWriter instance = (EffectiveRightsXmlWriter)XmlWriterCache.Find<EffectiveRightsXmlWriter>(ns + "/" + name);
+            EffectiveRightsXmlWriter instance = XmlWriterCache.Find<EffectiveRightsXmlWriter>(ns + "/" + name);
             if (instance == null)
             {
                 instance = new EffectiveRightsXmlWriter(name, ns);

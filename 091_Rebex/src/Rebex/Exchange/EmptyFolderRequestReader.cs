@@ -57,7 +57,7 @@ namespace Rebex.Exchange
 										case "FolderId":
 										{
 											folderIdReader = FolderIdReader.GetReader("FolderId");
-											ids.Add((XDY)folderIdReader.Read(idsReader.ReadSubtree()));
+											ids.Add(folderIdReader.Read(idsReader.ReadSubtree()));
 											SkipToEndElement(reader, "FolderId");
 											break;
 										}
@@ -65,7 +65,7 @@ namespace Rebex.Exchange
 										case "DistinguishedFolderId":
 										{
 											distinguishedFolderIdReader = DistinguishedFolderIdReader.GetReader("DistinguishedFolderId");
-											ids.Add((XDY)distinguishedFolderIdReader.Read(idsReader.ReadSubtree()));
+											ids.Add(distinguishedFolderIdReader.Read(idsReader.ReadSubtree()));
 											SkipToEndElement(reader, "DistinguishedFolderId");
 											break;
 										}

@@ -37,7 +37,7 @@ namespace Rebex.Exchange
         /// </summary>
         public static EntityExtractionResultXmlWriter GetWriter(string name, string ns)
         {
-            EntityExtractionResultXmlWriter instance = (EntityExtractionResultXmlWriter)XmlWriterCache.Find<EntityExtractionResultXmlWriter>(ns + "/" + name);
+            EntityExtractionResultXmlWriter instance = XmlWriterCache.Find<EntityExtractionResultXmlWriter>(ns + "/" + name);
             if (instance == null)
             {
                 instance = new EntityExtractionResultXmlWriter(name, ns);

@@ -130,7 +130,7 @@ namespace Rebex.Exchange
             }
             // The cast targets the shared base type, so only the directory fields are written.
             // Anything extra on the user type is not serialized here.
-            baseSerializer.Write(writer, (DirectoryEntity)value);
+            baseSerializer.Write(writer, value);
             if (ElementName != null)
             {
                 writer.WriteEndElement();
@@ -166,7 +166,7 @@ namespace Rebex.Exchange
                 writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
             }
             // The cast targets the shared base type, so only the directory fields are written.
-            baseSerializer.Write(writer, (DirectoryEntity)value);
+            baseSerializer.Write(writer, value);
             if (ElementName != null)
             {
                 writer.WriteEndElement();
@@ -1019,7 +1019,7 @@ namespace Rebex.Exchange
                 writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
             }
             // The path must precede the item element, so the base content is written first.
-            baseSerializer.Write(writer, (PVY)value);
+            baseSerializer.Write(writer, value);
             if (value.C != null)
             {
                 // One branch at most matches per value, because each compares the exact runtime
@@ -1158,7 +1158,7 @@ namespace Rebex.Exchange
             {
                 writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
             }
-            baseSerializer.Write(writer, (BVY)value);
+            baseSerializer.Write(writer, value);
             // A null folder value or an unlisted folder type leaves only the path in the output.
             if (value.C != null)
             {
@@ -1223,7 +1223,7 @@ namespace Rebex.Exchange
             }
             // The cast selects the folder change base. Nothing besides the path is written for a
             // delete.
-            baseSerializer.Write(writer, (BVY)value);
+            baseSerializer.Write(writer, value);
             if (ElementName != null)
             {
                 writer.WriteEndElement();

@@ -491,22 +491,22 @@ namespace Rebex.Exchange
                                             recurringMasterItemIdReader = RS.GetReader("RecurringMasterItemId");
                                             // The cast throws InvalidCastException if the nested
                                             // reader returns something that is not an XXW.
-                                            contactIds.Add((XXW)recurringMasterItemIdReader.Read(contactIdsSubtree.ReadSubtree()));
+                                            contactIds.Add(recurringMasterItemIdReader.Read(contactIdsSubtree.ReadSubtree()));
                                             SkipToEndElement(reader, "RecurringMasterItemId");
                                             break;
                                         case "RecurringMasterItemIdRanges":
                                             this.recurringMasterItemIdRangesReader = LS.GetReader("RecurringMasterItemIdRanges");
-                                            contactIds.Add((XXW)this.recurringMasterItemIdRangesReader.Read(contactIdsSubtree.ReadSubtree()));
+                                            contactIds.Add(this.recurringMasterItemIdRangesReader.Read(contactIdsSubtree.ReadSubtree()));
                                             SkipToEndElement(reader, "RecurringMasterItemIdRanges");
                                             break;
                                         case "ItemId":
                                             itemIdReader = ItemIdReader.GetReader("ItemId");
-                                            contactIds.Add((XXW)itemIdReader.Read(contactIdsSubtree.ReadSubtree()));
+                                            contactIds.Add(itemIdReader.Read(contactIdsSubtree.ReadSubtree()));
                                             SkipToEndElement(reader, "ItemId");
                                             break;
                                         case "OccurrenceItemId":
                                             this.occurrenceItemIdReader = QS.GetReader("OccurrenceItemId");
-                                            contactIds.Add((XXW)this.occurrenceItemIdReader.Read(contactIdsSubtree.ReadSubtree()));
+                                            contactIds.Add(this.occurrenceItemIdReader.Read(contactIdsSubtree.ReadSubtree()));
                                             SkipToEndElement(reader, "OccurrenceItemId");
                                             break;
                                     }
@@ -530,22 +530,22 @@ namespace Rebex.Exchange
                                     {
                                         case "RecurringMasterItemIdRanges":
                                             this.recurringMasterItemIdRangesReader = LS.GetReader("RecurringMasterItemIdRanges");
-                                            groupIds.Add((XXW)this.recurringMasterItemIdRangesReader.Read(groupIdsSubtree.ReadSubtree()));
+                                            groupIds.Add(this.recurringMasterItemIdRangesReader.Read(groupIdsSubtree.ReadSubtree()));
                                             SkipToEndElement(reader, "RecurringMasterItemIdRanges");
                                             break;
                                         case "OccurrenceItemId":
                                             this.occurrenceItemIdReader = QS.GetReader("OccurrenceItemId");
-                                            groupIds.Add((XXW)this.occurrenceItemIdReader.Read(groupIdsSubtree.ReadSubtree()));
+                                            groupIds.Add(this.occurrenceItemIdReader.Read(groupIdsSubtree.ReadSubtree()));
                                             SkipToEndElement(reader, "OccurrenceItemId");
                                             break;
                                         case "RecurringMasterItemId":
                                             recurringMasterItemIdReader = RS.GetReader("RecurringMasterItemId");
-                                            groupIds.Add((XXW)recurringMasterItemIdReader.Read(groupIdsSubtree.ReadSubtree()));
+                                            groupIds.Add(recurringMasterItemIdReader.Read(groupIdsSubtree.ReadSubtree()));
                                             SkipToEndElement(reader, "RecurringMasterItemId");
                                             break;
                                         case "ItemId":
                                             itemIdReader = ItemIdReader.GetReader("ItemId");
-                                            groupIds.Add((XXW)itemIdReader.Read(groupIdsSubtree.ReadSubtree()));
+                                            groupIds.Add(itemIdReader.Read(groupIdsSubtree.ReadSubtree()));
                                             SkipToEndElement(reader, "ItemId");
                                             break;
                                     }

@@ -439,7 +439,7 @@ namespace Rebex.Exchange
 			}
 			// The cast selects the BPC overload for YMW. The Id is therefore written before the
 			// root item fields.
-			baseSerializer.Write(writer, (YMW)value);
+			baseSerializer.Write(writer, value);
 			ValueWriter.Write(writer, value.RootItemId, "RootItemId", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
 			ValueWriter.Write(writer, value.RootItemChangeKey, "RootItemChangeKey", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
 			bool writeEnd = ElementName != null;
@@ -495,7 +495,7 @@ namespace Rebex.Exchange
 				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
 			}
 			// The cast routes the value through ZPC's ItemId overload. The id children come first.
-			baseSerializer.Write(writer, (ItemId)value);
+			baseSerializer.Write(writer, value);
 			// A null Q omits Ranges entirely. A non-null but empty Q still writes an empty Ranges
 			// element.
 			bool hasRanges = value.Q != null;
@@ -632,7 +632,7 @@ namespace Rebex.Exchange
 				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
 			}
 			// The base content precedes PinInfo. The cast picks the ResponseMessage overload.
-			baseSerializer.Write(writer, (ResponseMessage)value);
+			baseSerializer.Write(writer, value);
 			bool hasPinInfo = value.B != null;
 			if (hasPinInfo)
 			{
@@ -740,7 +740,7 @@ namespace Rebex.Exchange
 			{
 				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
 			}
-			baseSerializer.Write(writer, (ResponseMessage)value);
+			baseSerializer.Write(writer, value);
 			bool writeEnd = ElementName != null;
 			if (writeEnd)
 			{
@@ -791,7 +791,7 @@ namespace Rebex.Exchange
 			{
 				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
 			}
-			baseSerializer.Write(writer, (ResponseMessage)value);
+			baseSerializer.Write(writer, value);
 			bool hasPinInfo = value.B != null;
 			if (hasPinInfo)
 			{
@@ -846,7 +846,7 @@ namespace Rebex.Exchange
 			{
 				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
 			}
-			baseSerializer.Write(writer, (ResponseMessage)value);
+			baseSerializer.Write(writer, value);
 			bool writeEnd = ElementName != null;
 			if (writeEnd)
 			{
@@ -895,7 +895,7 @@ namespace Rebex.Exchange
 			{
 				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
 			}
-			baseSerializer.Write(writer, (ResponseMessage)value);
+			baseSerializer.Write(writer, value);
 			bool writeEnd = ElementName != null;
 			if (writeEnd)
 			{
@@ -947,7 +947,7 @@ namespace Rebex.Exchange
 			{
 				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
 			}
-			baseSerializer.Write(writer, (ResponseMessage)value);
+			baseSerializer.Write(writer, value);
 			// A null M omits the collection element. An empty M writes an empty collection
 			// element.
 			bool hasCounters = value.M != null;
@@ -1214,7 +1214,7 @@ namespace Rebex.Exchange
 			{
 				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
 			}
-			baseSerializer.Write(writer, (ResponseMessage)value);
+			baseSerializer.Write(writer, value);
 			// A null DC omits CallDataRecords. An empty DC writes an empty element.
 			bool hasRecords = value.DC != null;
 			if (hasRecords)
@@ -1417,7 +1417,7 @@ namespace Rebex.Exchange
 			{
 				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
 			}
-			baseSerializer.Write(writer, (ResponseMessage)value);
+			baseSerializer.Write(writer, value);
 			bool writeEnd = ElementName != null;
 			if (writeEnd)
 			{
@@ -1468,7 +1468,7 @@ namespace Rebex.Exchange
 			{
 				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
 			}
-			baseSerializer.Write(writer, (ResponseMessage)value);
+			baseSerializer.Write(writer, value);
 			bool hasResult = value.RecognitionResult != null;
 			if (hasResult)
 			{
@@ -1573,7 +1573,7 @@ namespace Rebex.Exchange
 			{
 				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
 			}
-			baseSerializer.Write(writer, (ResponseMessage)value);
+			baseSerializer.Write(writer, value);
 			bool hasRecognitionId = value.RecognitionId != null;
 			if (hasRecognitionId)
 			{

@@ -13,8 +13,8 @@ namespace Rebex.Exchange
         /// </summary>
         public static void Write(XmlWriter writer, ExternalAudience value)
         {
-            ExternalAudience current = (ExternalAudience)value;
-            if (((int)current) == ((int)(ExternalAudience.None)))
+            ExternalAudience current = value;
+            if (current == ((int)(ExternalAudience.None)))
             {
                 writer.WriteValue("None");
                 return;

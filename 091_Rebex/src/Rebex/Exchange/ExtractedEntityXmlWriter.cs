@@ -18,7 +18,7 @@ namespace Rebex.Exchange
         /// </summary>
         public static ExtractedEntityXmlWriter GetWriter(string name, string ns)
         {
-            ExtractedEntityXmlWriter instance = (ExtractedEntityXmlWriter)XmlWriterCache.Find<ExtractedEntityXmlWriter>(ns + "/" + name);
+            ExtractedEntityXmlWriter instance = XmlWriterCache.Find<ExtractedEntityXmlWriter>(ns + "/" + name);
             if (instance == null)
             {
                 instance = new ExtractedEntityXmlWriter(name, ns);

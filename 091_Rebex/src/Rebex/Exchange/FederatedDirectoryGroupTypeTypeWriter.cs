@@ -13,8 +13,8 @@ namespace Rebex.Exchange
         /// </summary>
         public static void Write(XmlWriter writer, FederatedDirectoryGroupTypeType value)
         {
-            FederatedDirectoryGroupTypeType current = (FederatedDirectoryGroupTypeType)value;
-            if (((int)current) == ((int)(FederatedDirectoryGroupTypeType.None)))
+            FederatedDirectoryGroupTypeType current = value;
+            if (current == ((int)(FederatedDirectoryGroupTypeType.None)))
             {
                 writer.WriteValue("None");
                 return;

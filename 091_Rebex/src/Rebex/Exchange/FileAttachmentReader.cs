@@ -19,7 +19,7 @@ namespace Rebex.Exchange {
 		// Static factory method
 
 		public static FileAttachmentReader GetReader(string name) {
-			FileAttachmentReader parser = (FileAttachmentReader)XmlReaderCache.Find<FileAttachmentReader>(name);
+			FileAttachmentReader parser = XmlReaderCache.Find<FileAttachmentReader>(name);
 			if (parser == null) {
 				parser = new FileAttachmentReader(name);
 				XmlReaderCache.Add(parser);

@@ -64,18 +64,18 @@ namespace Rebex.Exchange
 			if (value.TraversalSpecified)
 			ValueWriter.Write(writer, (System.Enum)value.Traversal, "Traversal", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Attribute);
 			if (value.ViewFilterSpecified)
-			ValueWriter.Write(writer, (System.Enum)value.ViewFilter, "ViewFilter", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Attribute);
+			ValueWriter.Write(writer, value.ViewFilter, "ViewFilter", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Attribute);
 			// Only the exact types QZY and JZY are written, so any other view type, a subclass
 			// included, writes no paging element.
 			if (value.RJ != null)
 			{
 				if (value.RJ.GetType() == typeof(QZY)) {
 					this.indexedPageItemViewWriter = IndexedPageViewXmlWriter.GetWriter("IndexedPageItemView", "http://schemas.microsoft.com/exchange/services/2006/messages");
-					this.indexedPageItemViewWriter.Write(writer, (QZY)(object)value.RJ);
+					this.indexedPageItemViewWriter.Write(writer, (QZY)value.RJ);
 				}
 				if (value.RJ.GetType() == typeof(JZY)) {
 					this.seekToConditionPageItemViewWriter = SeekToConditionPageViewXmlWriter.GetWriter("SeekToConditionPageItemView", "http://schemas.microsoft.com/exchange/services/2006/messages");
-					this.seekToConditionPageItemViewWriter.Write(writer, (JZY)(object)value.RJ);
+					this.seekToConditionPageItemViewWriter.Write(writer, (JZY)value.RJ);
 				}
 			}
 			if (value.SortOrder != null)
@@ -96,7 +96,7 @@ namespace Rebex.Exchange
 			// MailboxScope uses mode D, unlike the mode C used for Traversal and ViewFilter, and
 			// it is written only when MailboxScopeSpecified is set.
 			if (value.MailboxScopeSpecified)
-			ValueWriter.Write(writer, (System.Enum)value.MailboxScope, "MailboxScope", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
+			ValueWriter.Write(writer, value.MailboxScope, "MailboxScope", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
 			if (value.QueryString != null)
 			{
 				this.queryStringWriter = SearchOptionsSerializer.GetInstance("QueryString", "http://schemas.microsoft.com/exchange/services/2006/messages");

@@ -95,7 +95,7 @@ namespace Rebex.Exchange
 										case "FolderId":
 										{
 											folderIdReader = FolderIdReader.GetReader("FolderId");
-											ids.Add((XDY)folderIdReader.Read(idsReader.ReadSubtree()));
+											ids.Add(folderIdReader.Read(idsReader.ReadSubtree()));
 											SkipToEndElement(idsReader, "FolderId");
 											break;
 										}
@@ -103,7 +103,7 @@ namespace Rebex.Exchange
 										case "DistinguishedFolderId":
 										{
 											distinguishedFolderIdReader = DistinguishedFolderIdReader.GetReader("DistinguishedFolderId");
-											ids.Add((XDY)distinguishedFolderIdReader.Read(idsReader.ReadSubtree()));
+											ids.Add(distinguishedFolderIdReader.Read(idsReader.ReadSubtree()));
 											SkipToEndElement(idsReader, "DistinguishedFolderId");
 											break;
 										}

@@ -112,12 +112,12 @@ if(reader.NodeType==XmlNodeType.Element) {
 switch(foldersReader.LocalName) {
 case "DistinguishedFolderId":
 distinguishedFolderIdReader=DistinguishedFolderIdReader.GetReader("DistinguishedFolderId");
-folderIds.Add((XDY)distinguishedFolderIdReader.Read(foldersReader.ReadSubtree()));
+folderIds.Add(distinguishedFolderIdReader.Read(foldersReader.ReadSubtree()));
 SkipToEndElement(reader,"DistinguishedFolderId");
 break;
 case "FolderId":
 folderIdReader=FolderIdReader.GetReader("FolderId");
-folderIds.Add((XDY)folderIdReader.Read(foldersReader.ReadSubtree()));
+folderIds.Add(folderIdReader.Read(foldersReader.ReadSubtree()));
 SkipToEndElement(reader,"FolderId");
 break;
 }

@@ -80,23 +80,23 @@ namespace Rebex.Exchange
 			{
 				if (value.RJ.GetType() == typeof(RZY)) {
 					this.fractionalPageItemViewWriter = FractionalPageViewXmlWriter.GetWriter("FractionalPageItemView", "http://schemas.microsoft.com/exchange/services/2006/messages");
-					this.fractionalPageItemViewWriter.Write(writer, (RZY)(object)value.RJ);
+					this.fractionalPageItemViewWriter.Write(writer, (RZY)value.RJ);
 				}
 				if (value.RJ.GetType() == typeof(QZY)) {
 					this.indexedPageItemViewWriter = IndexedPageViewXmlWriter.GetWriter("IndexedPageItemView", "http://schemas.microsoft.com/exchange/services/2006/messages");
-					this.indexedPageItemViewWriter.Write(writer, (QZY)(object)value.RJ);
+					this.indexedPageItemViewWriter.Write(writer, (QZY)value.RJ);
 				}
 				if (value.RJ.GetType() == typeof(AZY)) {
 					this.contactsViewWriter = ContactsViewXmlWriter.GetWriter("ContactsView", "http://schemas.microsoft.com/exchange/services/2006/messages");
-					this.contactsViewWriter.Write(writer, (AZY)(object)value.RJ);
+					this.contactsViewWriter.Write(writer, (AZY)value.RJ);
 				}
 				if (value.RJ.GetType() == typeof(TZY)) {
 					this.calendarViewWriter = CalendarViewXmlWriter.GetWriter("CalendarView", "http://schemas.microsoft.com/exchange/services/2006/messages");
-					this.calendarViewWriter.Write(writer, (TZY)(object)value.RJ);
+					this.calendarViewWriter.Write(writer, (TZY)value.RJ);
 				}
 				if (value.RJ.GetType() == typeof(JZY)) {
 					this.seekToConditionPageItemViewWriter = SeekToConditionPageViewXmlWriter.GetWriter("SeekToConditionPageItemView", "http://schemas.microsoft.com/exchange/services/2006/messages");
-					this.seekToConditionPageItemViewWriter.Write(writer, (JZY)(object)value.RJ);
+					this.seekToConditionPageItemViewWriter.Write(writer, (JZY)value.RJ);
 				}
 			}
 			// Grouping is written as either GroupBy or DistinguishedGroupBy, by exact type; any

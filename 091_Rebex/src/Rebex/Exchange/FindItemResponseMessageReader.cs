@@ -63,7 +63,7 @@ namespace Rebex.Exchange {
 							break;
 						}
 					default:
-						this.baseDeserializer.Read(D, (ResponseMessage)C);
+						this.baseDeserializer.Read(D, C);
 						break;
 					}
 				}

@@ -86,7 +86,7 @@ namespace Rebex.Exchange {
 						}
 						break;
 					default:
-						baseDeserializer.Read(D, (ResponseMessage)C);
+						baseDeserializer.Read(D, C);
 						break;
 					}
 				}

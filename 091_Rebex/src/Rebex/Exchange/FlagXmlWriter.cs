@@ -19,7 +19,7 @@ namespace Rebex.Exchange
         /// </summary>
         public static FlagXmlWriter GetWriter(string name, string ns)
         {
-            FlagXmlWriter instance = (FlagXmlWriter)XmlWriterCache.Find<FlagXmlWriter>(ns + "/" + name);
+            FlagXmlWriter instance = XmlWriterCache.Find<FlagXmlWriter>(ns + "/" + name);
             if (instance == null)
             {
                 instance = new FlagXmlWriter(name, ns);

@@ -36,12 +36,12 @@ namespace Rebex.Exchange
 				if (value.D.GetType() == typeof(MDY))
 				{
 					folderIdWriter = HBC.GetWriter("FolderId", "http://schemas.microsoft.com/exchange/services/2006/types");
-					folderIdWriter.Write(writer, (MDY)(object)value.D);
+					folderIdWriter.Write(writer, (MDY)value.D);
 				}
 				if (value.D.GetType() == typeof(DistinguishedFolderId))
 				{
 					distinguishedFolderIdWriter = IBC.GetWriter("DistinguishedFolderId", "http://schemas.microsoft.com/exchange/services/2006/types");
-					distinguishedFolderIdWriter.Write(writer, (DistinguishedFolderId)(object)value.D);
+					distinguishedFolderIdWriter.Write(writer, (DistinguishedFolderId)value.D);
 				}
 			}
 			// A null Updates leaves out Updates, while an empty list writes an empty Updates element.

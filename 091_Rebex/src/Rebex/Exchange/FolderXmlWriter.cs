@@ -27,7 +27,7 @@ namespace Rebex.Exchange
         }
         public static FolderXmlWriter GetWriter(string ElementName, string XmlNamespace)
         {
-            FolderXmlWriter serializer = (FolderXmlWriter)XmlWriterCache.Find<FolderXmlWriter>(XmlNamespace + "/" + ElementName);
+            FolderXmlWriter serializer = XmlWriterCache.Find<FolderXmlWriter>(XmlNamespace + "/" + ElementName);
             if (serializer == null)
             {
                 serializer = new FolderXmlWriter(ElementName, XmlNamespace);

@@ -24,7 +24,7 @@ namespace Rebex.Exchange
         /// </summary>
         public static ForwardItemXmlWriter GetWriter(string name, string ns)
         {
-            ForwardItemXmlWriter instance = (ForwardItemXmlWriter)XmlWriterCache.Find<ForwardItemXmlWriter>(ns + "/" + name);
+            ForwardItemXmlWriter instance = XmlWriterCache.Find<ForwardItemXmlWriter>(ns + "/" + name);
             if (instance == null)
             {
                 instance = new ForwardItemXmlWriter(name, ns);

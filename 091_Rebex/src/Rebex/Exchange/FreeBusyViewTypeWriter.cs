@@ -13,9 +13,9 @@ namespace Rebex.Exchange
         /// </summary>
         public static void Write(XmlWriter writer, FreeBusyViewType value)
         {
-            FreeBusyViewType current = (FreeBusyViewType)value;
+            FreeBusyViewType current = value;
             // The comparison is on the integer value, and the first equal member wins.
-            if (((int)current) == ((int)(FreeBusyViewType.None)))
+            if (current == ((int)(FreeBusyViewType.None)))
             {
                 writer.WriteValue("None");
                 return;

@@ -42,7 +42,7 @@ namespace Rebex.Exchange
 
 			// The value is passed as its base item type so the shared item writer emits the common
 			// fields first. Adding fields before this call would change the element order.
-			itemWriter.Write(writer, (ResponseMessage)value);
+			itemWriter.Write(writer, value);
 			ValueWriter.Write(writer, value.HasChanged, "HasChanged", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
 			ValueWriter.Write(writer, value.PictureData, "PictureData", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
 
@@ -80,7 +80,7 @@ namespace Rebex.Exchange
 				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
 			}
 
-			itemWriter.Write(writer, (ResponseMessage)value);
+			itemWriter.Write(writer, value);
 
 			// A null tag collection leaves out RetentionPolicyTags completely. An empty collection
 			// still writes an empty RetentionPolicyTags element.
@@ -133,8 +133,8 @@ namespace Rebex.Exchange
 			ValueWriter.Write(writer, value.RetentionPeriod, "RetentionPeriod", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 			// Enum-typed fields are cast to System.Enum so the enum overload of ValueWriter.C
 			// writes them.
-			ValueWriter.Write(writer, (System.Enum)value.Type, "Type", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
-			ValueWriter.Write(writer, (System.Enum)value.RetentionAction, "RetentionAction", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			ValueWriter.Write(writer, value.Type, "Type", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			ValueWriter.Write(writer, value.RetentionAction, "RetentionAction", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 			ValueWriter.Write(writer, value.Description, "Description", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 			ValueWriter.Write(writer, value.IsVisible, "IsVisible", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 			ValueWriter.Write(writer, value.OptedInto, "OptedInto", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
@@ -173,7 +173,7 @@ namespace Rebex.Exchange
 				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
 			}
 
-			itemWriter.Write(writer, (ResponseMessage)value);
+			itemWriter.Write(writer, value);
 
 			if (ElementName != null) {
 				writer.WriteEndElement();
@@ -204,7 +204,7 @@ namespace Rebex.Exchange
 				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
 			}
 
-			itemWriter.Write(writer, (ResponseMessage)value);
+			itemWriter.Write(writer, value);
 
 			if (ElementName != null) {
 				writer.WriteEndElement();
@@ -235,7 +235,7 @@ namespace Rebex.Exchange
 				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
 			}
 
-			itemWriter.Write(writer, (ResponseMessage)value);
+			itemWriter.Write(writer, value);
 
 			if (ElementName != null) {
 				writer.WriteEndElement();
@@ -266,7 +266,7 @@ namespace Rebex.Exchange
 				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
 			}
 
-			itemWriter.Write(writer, (ResponseMessage)value);
+			itemWriter.Write(writer, value);
 
 			if (ElementName != null) {
 				writer.WriteEndElement();
@@ -297,7 +297,7 @@ namespace Rebex.Exchange
 				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
 			}
 
-			itemWriter.Write(writer, (ResponseMessage)value);
+			itemWriter.Write(writer, value);
 
 			if (ElementName != null) {
 				writer.WriteEndElement();
@@ -333,7 +333,7 @@ namespace Rebex.Exchange
 				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
 			}
 
-			itemWriter.Write(writer, (ResponseMessage)value);
+			itemWriter.Write(writer, value);
 
 			// When JC is null, ImItemList is left out and only the base item fields are written.
 			if (value.ImItemList != null) {
@@ -628,7 +628,7 @@ namespace Rebex.Exchange
 			// DistinguishedPropertySetId is written only when C is set. The other identifiers
 			// below are passed to ValueWriter.C every time.
 			if (value.DistinguishedPropertySetIdSpecified) {
-				ValueWriter.Write(writer, (System.Enum)value.DistinguishedPropertySetId, "DistinguishedPropertySetId", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
+				ValueWriter.Write(writer, value.DistinguishedPropertySetId, "DistinguishedPropertySetId", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
 			}
 
 			ValueWriter.Write(writer, value.PropertySetId, "PropertySetId", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
@@ -640,7 +640,7 @@ namespace Rebex.Exchange
 				ValueWriter.Write(writer, value.PropertyId, "PropertyId", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
 			}
 
-			ValueWriter.Write(writer, (System.Enum)value.PropertyType, "PropertyType", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
+			ValueWriter.Write(writer, value.PropertyType, "PropertyType", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
 
 			if (ElementName != null) {
 				writer.WriteEndElement();
@@ -675,7 +675,7 @@ namespace Rebex.Exchange
 			}
 
 			pathWriter.Write(writer, value);
-			ValueWriter.Write(writer, (System.Enum)value.FieldURI, "FieldURI", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
+			ValueWriter.Write(writer, value.FieldURI, "FieldURI", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
 
 			if (ElementName != null) {
 				writer.WriteEndElement();
@@ -710,7 +710,7 @@ namespace Rebex.Exchange
 			}
 
 			pathWriter.Write(writer, value);
-			ValueWriter.Write(writer, (System.Enum)value.FieldURI, "FieldURI", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
+			ValueWriter.Write(writer, value.FieldURI, "FieldURI", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
 			ValueWriter.Write(writer, value.FieldIndex, "FieldIndex", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
 
 			if (ElementName != null) {
@@ -746,7 +746,7 @@ namespace Rebex.Exchange
 			}
 
 			pathWriter.Write(writer, value);
-			ValueWriter.Write(writer, (System.Enum)value.FieldURI, "FieldURI", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
+			ValueWriter.Write(writer, value.FieldURI, "FieldURI", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
 
 			if (ElementName != null) {
 				writer.WriteEndElement();

@@ -46,7 +46,7 @@ namespace Rebex.Exchange {
                         // An empty Manifests element still sets Manifests, to a zero length array.
                         item.Manifests = manifests.ToArray();
                     } else {
-                        this.responseReader.Read(reader, (ResponseMessage)item);
+                        this.responseReader.Read(reader, item);
                     }
                 }
                 if (NeedsAdvance) {

@@ -37,7 +37,7 @@ namespace Rebex.Exchange {
                             item.AppMarketplaceUrl = reader.Value;
                         }
                     } else {
-                        this.responseReader.Read(reader, (ResponseMessage)item);
+                        this.responseReader.Read(reader, item);
                     }
                 }
                 if (NeedsAdvance) {

@@ -41,7 +41,7 @@ namespace Rebex.Exchange {
 						this.SkipToEndElement(D, "Token");
 						break;
 					default:
-						baseDeserializer.Read(D, (ResponseMessage)C);
+						baseDeserializer.Read(D, C);
 						break;
 					}
 					break;

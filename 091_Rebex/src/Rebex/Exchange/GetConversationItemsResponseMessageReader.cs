@@ -38,7 +38,7 @@ namespace Rebex.Exchange {
                         item.Conversation = this.conversationReader.Read(reader.ReadSubtree());
                         SkipToEndElement(reader, "Conversation");
                     } else {
-                        this.responseReader.Read(reader, (ResponseMessage)item);
+                        this.responseReader.Read(reader, item);
                     }
                 }
                 if (NeedsAdvance) {

@@ -69,7 +69,7 @@ namespace Rebex.Exchange
 										case "OccurrenceItemId":
 										{
 											occurrenceItemIdReader = QS.GetReader("OccurrenceItemId");
-											ids.Add((XXW)occurrenceItemIdReader.Read(idsReader.ReadSubtree()));
+											ids.Add(occurrenceItemIdReader.Read(idsReader.ReadSubtree()));
 											SkipToEndElement(reader, "OccurrenceItemId");
 											break;
 										}
@@ -77,7 +77,7 @@ namespace Rebex.Exchange
 										case "RecurringMasterItemId":
 										{
 											recurringMasterItemIdReader = RS.GetReader("RecurringMasterItemId");
-											ids.Add((XXW)recurringMasterItemIdReader.Read(idsReader.ReadSubtree()));
+											ids.Add(recurringMasterItemIdReader.Read(idsReader.ReadSubtree()));
 											SkipToEndElement(reader, "RecurringMasterItemId");
 											break;
 										}
@@ -85,7 +85,7 @@ namespace Rebex.Exchange
 										case "RecurringMasterItemIdRanges":
 										{
 											recurringMasterRangesReader = LS.GetReader("RecurringMasterItemIdRanges");
-											ids.Add((XXW)recurringMasterRangesReader.Read(idsReader.ReadSubtree()));
+											ids.Add(recurringMasterRangesReader.Read(idsReader.ReadSubtree()));
 											SkipToEndElement(reader, "RecurringMasterItemIdRanges");
 											break;
 										}
@@ -93,7 +93,7 @@ namespace Rebex.Exchange
 										case "ItemId":
 										{
 											itemIdReader = ItemIdReader.GetReader("ItemId");
-											ids.Add((XXW)itemIdReader.Read(idsReader.ReadSubtree()));
+											ids.Add(itemIdReader.Read(idsReader.ReadSubtree()));
 											SkipToEndElement(reader, "ItemId");
 											break;
 										}

@@ -38,7 +38,7 @@ namespace Rebex.Exchange {
 						SkipToEndElement(D, "Persona");
 						break;
 					default:
-						baseDeserializer.Read(D, (ResponseMessage)C);
+						baseDeserializer.Read(D, C);
 						break;
 					}
 				}

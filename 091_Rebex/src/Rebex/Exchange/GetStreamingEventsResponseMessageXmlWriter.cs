@@ -59,7 +59,7 @@ namespace Rebex.Exchange
 			{
 				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(this.XmlNamespace), this.ElementName, this.XmlNamespace);
 			}
-			this.baseNode.Write(writer, ((ResponseMessage)(element)));
+			this.baseNode.Write(writer, element);
 			// If Notifications is null, no Notifications element is written. An empty array writes an empty
 			// wrapper.
 			if ((element.Notifications != null))

@@ -37,7 +37,7 @@ namespace Rebex.Exchange
 			{
 				writer.WriteStartElement(Rebex.Exchange.XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
 			}
-			baseWriter.Write(writer, (BVY)value);
+			baseWriter.Write(writer, value);
 			if (value.C != null)
 			{
 				// The type checks use exact GetType equality, so a subclass of a listed folder
@@ -45,27 +45,27 @@ namespace Rebex.Exchange
 				if (value.C.GetType() == typeof(JKY))
 				{
 					folderWriter = FolderXmlWriter.GetWriter("Folder", "http://schemas.microsoft.com/exchange/services/2006/types");
-					folderWriter.Write(writer, (JKY)(object)value.C);
+					folderWriter.Write(writer, (JKY)value.C);
 				}
 				if (value.C.GetType() == typeof(TasksFolder))
 				{
 					tasksFolderWriter = TasksFolderXmlWriter.GetWriter("TasksFolder", "http://schemas.microsoft.com/exchange/services/2006/types");
-					tasksFolderWriter.Write(writer, (TasksFolder)(object)value.C);
+					tasksFolderWriter.Write(writer, (TasksFolder)value.C);
 				}
 				if (value.C.GetType() == typeof(CalendarFolder))
 				{
 					calendarFolderWriter = CalendarFolderXmlWriter.GetWriter("CalendarFolder", "http://schemas.microsoft.com/exchange/services/2006/types");
-					calendarFolderWriter.Write(writer, (CalendarFolder)(object)value.C);
+					calendarFolderWriter.Write(writer, (CalendarFolder)value.C);
 				}
 				if (value.C.GetType() == typeof(ContactsFolder))
 				{
 					contactsFolderWriter = ContactsFolderXmlWriter.GetWriter("ContactsFolder", "http://schemas.microsoft.com/exchange/services/2006/types");
-					contactsFolderWriter.Write(writer, (ContactsFolder)(object)value.C);
+					contactsFolderWriter.Write(writer, (ContactsFolder)value.C);
 				}
 				if (value.C.GetType() == typeof(SearchFolder))
 				{
 					searchFolderWriter = SearchFolderXmlWriter.GetWriter("SearchFolder", "http://schemas.microsoft.com/exchange/services/2006/types");
-					searchFolderWriter.Write(writer, (SearchFolder)(object)value.C);
+					searchFolderWriter.Write(writer, (SearchFolder)value.C);
 				}
 			}
 			if (ElementName != null)

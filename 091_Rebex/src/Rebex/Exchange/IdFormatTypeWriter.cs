@@ -15,10 +15,10 @@ namespace Rebex.Exchange
         /// </summary>
         public static void Write(XmlWriter writer, IdFormatType value)
         {
-            IdFormatType current = (IdFormatType)value;
+            IdFormatType current = value;
             // The comparison is on the underlying int, so only members with distinct values can
             // reach distinct branches.
-            if (((int)current) == ((int)(IdFormatType.EwsLegacyId)))
+            if (current == ((int)(IdFormatType.EwsLegacyId)))
             {
                 writer.WriteValue("EwsLegacyId");
                 return;

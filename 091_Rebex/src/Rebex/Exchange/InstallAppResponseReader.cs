@@ -32,7 +32,7 @@ namespace Rebex.Exchange {
             }
             do {
                 if (reader.NodeType == XmlNodeType.Element || reader.NodeType == XmlNodeType.Attribute) {
-                    this.responseReader.Read(reader, (ResponseMessage)item);
+                    this.responseReader.Read(reader, item);
                 }
                 if (NeedsAdvance) {
                     Advance(reader);

@@ -19,7 +19,7 @@ namespace Rebex.Exchange
         /// </summary>
         public static InternetMessageHeaderXmlWriter GetWriter(string name, string ns)
         {
-            InternetMessageHeaderXmlWriter instance = (InternetMessageHeaderXmlWriter)XmlWriterCache.Find<InternetMessageHeaderXmlWriter>(ns + "/" + name);
+            InternetMessageHeaderXmlWriter instance = XmlWriterCache.Find<InternetMessageHeaderXmlWriter>(ns + "/" + name);
             if (instance == null)
             {
                 instance = new InternetMessageHeaderXmlWriter(name, ns);

@@ -29,7 +29,7 @@ namespace Rebex.Exchange {
 		// Static factory method
 
 		public static ItemAttachmentReader GetReader(string name) {
-			ItemAttachmentReader parser = (ItemAttachmentReader)XmlReaderCache.Find<ItemAttachmentReader>(name);
+			ItemAttachmentReader parser = XmlReaderCache.Find<ItemAttachmentReader>(name);
 			if (parser == null) {
 				parser = new ItemAttachmentReader(name);
 				XmlReaderCache.Add(parser);

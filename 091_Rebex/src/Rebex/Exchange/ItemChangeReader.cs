@@ -72,7 +72,7 @@ namespace Rebex.Exchange
 								if (updateName == "SetItemField")
 								{
 									setItemFieldReader = SetItemFieldReader.GetReader("SetItemField");
-									updates.Add((PVY)setItemFieldReader.Read(updatesReader.ReadSubtree()));
+									updates.Add(setItemFieldReader.Read(updatesReader.ReadSubtree()));
 									// SkipToEndElement is given updatesReader, the same reader the update came
 									// from; keep this pairing if the advancing logic is changed.
 									SkipToEndElement(updatesReader, "SetItemField");
@@ -80,13 +80,13 @@ namespace Rebex.Exchange
 								else if (updateName == "AppendToItemField")
 								{
 									appendToItemFieldReader = AppendToItemFieldReader.GetReader("AppendToItemField");
-									updates.Add((PVY)appendToItemFieldReader.Read(updatesReader.ReadSubtree()));
+									updates.Add(appendToItemFieldReader.Read(updatesReader.ReadSubtree()));
 									SkipToEndElement(updatesReader, "AppendToItemField");
 								}
 								else if (updateName == "DeleteItemField")
 								{
 									deleteItemFieldReader = DeleteItemFieldReader.GetReader("DeleteItemField");
-									updates.Add((PVY)deleteItemFieldReader.Read(updatesReader.ReadSubtree()));
+									updates.Add(deleteItemFieldReader.Read(updatesReader.ReadSubtree()));
 									SkipToEndElement(updatesReader, "DeleteItemField");
 								}
 							}

@@ -156,14 +156,14 @@ using System.Collections.Generic;
 											// Both attachment kinds go into one array, cast to the
 											// shared element type, so their relative order in the
 											// document is preserved.
-											attachments.Add((HWY)itemAttachmentReader.Read(attachmentsReader.ReadSubtree()));
+											attachments.Add(itemAttachmentReader.Read(attachmentsReader.ReadSubtree()));
 											SkipToEndElement(reader, "ItemAttachment");
 											break;
 										}
 										case "FileAttachment":
 										{
 											fileAttachmentReader = FileAttachmentReader.GetReader("FileAttachment");
-											attachments.Add((HWY)fileAttachmentReader.Read(attachmentsReader.ReadSubtree()));
+											attachments.Add(fileAttachmentReader.Read(attachmentsReader.ReadSubtree()));
 											SkipToEndElement(reader, "FileAttachment");
 											break;
 										}
@@ -369,91 +369,91 @@ using System.Collections.Generic;
 										case "RemoveItem":
 										{
 											removeItemReader = IB.GetReader("RemoveItem");
-											responseObjects.Add((RWY)removeItemReader.Read(responseObjectsReader.ReadSubtree()));
+											responseObjects.Add(removeItemReader.Read(responseObjectsReader.ReadSubtree()));
 											SkipToEndElement(reader, "RemoveItem");
 											break;
 										}
 										case "CancelCalendarItem":
 										{
 											cancelCalendarItemReader = LB.GetReader("CancelCalendarItem");
-											responseObjects.Add((RWY)cancelCalendarItemReader.Read(responseObjectsReader.ReadSubtree()));
+											responseObjects.Add(cancelCalendarItemReader.Read(responseObjectsReader.ReadSubtree()));
 											SkipToEndElement(reader, "CancelCalendarItem");
 											break;
 										}
 										case "TentativelyAcceptItem":
 										{
 											tentativelyAcceptItemReader = BB.GetReader("TentativelyAcceptItem");
-											responseObjects.Add((RWY)tentativelyAcceptItemReader.Read(responseObjectsReader.ReadSubtree()));
+											responseObjects.Add(tentativelyAcceptItemReader.Read(responseObjectsReader.ReadSubtree()));
 											SkipToEndElement(reader, "TentativelyAcceptItem");
 											break;
 										}
 										case "ForwardItem":
 										{
 											forwardItemReader = NB.GetReader("ForwardItem");
-											responseObjects.Add((RWY)forwardItemReader.Read(responseObjectsReader.ReadSubtree()));
+											responseObjects.Add(forwardItemReader.Read(responseObjectsReader.ReadSubtree()));
 											SkipToEndElement(reader, "ForwardItem");
 											break;
 										}
 										case "AcceptSharingInvitation":
 										{
 											acceptSharingInvitationReader = RB.GetReader("AcceptSharingInvitation");
-											responseObjects.Add((RWY)acceptSharingInvitationReader.Read(responseObjectsReader.ReadSubtree()));
+											responseObjects.Add(acceptSharingInvitationReader.Read(responseObjectsReader.ReadSubtree()));
 											SkipToEndElement(reader, "AcceptSharingInvitation");
 											break;
 										}
 										case "SuppressReadReceipt":
 										{
 											suppressReadReceiptReader = QB.GetReader("SuppressReadReceipt");
-											responseObjects.Add((RWY)suppressReadReceiptReader.Read(responseObjectsReader.ReadSubtree()));
+											responseObjects.Add(suppressReadReceiptReader.Read(responseObjectsReader.ReadSubtree()));
 											SkipToEndElement(reader, "SuppressReadReceipt");
 											break;
 										}
 										case "AcceptItem":
 										{
 											acceptItemReader = AcceptItemReader.GetReader("AcceptItem");
-											responseObjects.Add((RWY)acceptItemReader.Read(responseObjectsReader.ReadSubtree()));
+											responseObjects.Add(acceptItemReader.Read(responseObjectsReader.ReadSubtree()));
 											SkipToEndElement(reader, "AcceptItem");
 											break;
 										}
 										case "AddItemToMyCalendar":
 										{
 											addItemToMyCalendarReader = KB.GetReader("AddItemToMyCalendar");
-											responseObjects.Add((RWY)addItemToMyCalendarReader.Read(responseObjectsReader.ReadSubtree()));
+											responseObjects.Add(addItemToMyCalendarReader.Read(responseObjectsReader.ReadSubtree()));
 											SkipToEndElement(reader, "AddItemToMyCalendar");
 											break;
 										}
 										case "ReplyAllToItem":
 										{
 											replyAllToItemReader = EB.GetReader("ReplyAllToItem");
-											responseObjects.Add((RWY)replyAllToItemReader.Read(responseObjectsReader.ReadSubtree()));
+											responseObjects.Add(replyAllToItemReader.Read(responseObjectsReader.ReadSubtree()));
 											SkipToEndElement(reader, "ReplyAllToItem");
 											break;
 										}
 										case "PostReplyItem":
 										{
 											postReplyItemReader = HB.GetReader("PostReplyItem");
-											responseObjects.Add((RWY)postReplyItemReader.Read(responseObjectsReader.ReadSubtree()));
+											responseObjects.Add(postReplyItemReader.Read(responseObjectsReader.ReadSubtree()));
 											SkipToEndElement(reader, "PostReplyItem");
 											break;
 										}
 										case "DeclineItem":
 										{
 											declineItemReader = VB.GetReader("DeclineItem");
-											responseObjects.Add((RWY)declineItemReader.Read(responseObjectsReader.ReadSubtree()));
+											responseObjects.Add(declineItemReader.Read(responseObjectsReader.ReadSubtree()));
 											SkipToEndElement(reader, "DeclineItem");
 											break;
 										}
 										case "ReplyToItem":
 										{
 											replyToItemReader = SB.GetReader("ReplyToItem");
-											responseObjects.Add((RWY)replyToItemReader.Read(responseObjectsReader.ReadSubtree()));
+											responseObjects.Add(replyToItemReader.Read(responseObjectsReader.ReadSubtree()));
 											SkipToEndElement(reader, "ReplyToItem");
 											break;
 										}
 										case "ProposeNewTime":
 										{
 											proposeNewTimeReader = PB.GetReader("ProposeNewTime");
-											responseObjects.Add((RWY)proposeNewTimeReader.Read(responseObjectsReader.ReadSubtree()));
+											responseObjects.Add(proposeNewTimeReader.Read(responseObjectsReader.ReadSubtree()));
 											SkipToEndElement(reader, "ProposeNewTime");
 											break;
 										}

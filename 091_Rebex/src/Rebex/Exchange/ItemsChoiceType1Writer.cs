@@ -15,9 +15,9 @@ namespace Rebex.Exchange
         /// </summary>
         public static void Write(XmlWriter writer, ItemsChoiceType1 value)
         {
-            ItemsChoiceType1 current = (ItemsChoiceType1)value;
+            ItemsChoiceType1 current = value;
             // The tests compare the underlying integer values.
-            if (((int)current) == ((int)(ItemsChoiceType1.Create)))
+            if (current == ((int)(ItemsChoiceType1.Create)))
             {
                 writer.WriteValue("Create");
                 return;

@@ -16,9 +16,9 @@ namespace Rebex.Exchange
         /// </summary>
         public static void Write(XmlWriter writer, ItemsChoiceType2 value)
         {
-            ItemsChoiceType2 current = (ItemsChoiceType2)value;
+            ItemsChoiceType2 current = value;
             // Branches test integer equality in sequence, and the first hit returns.
-            if (((int)current) == ((int)(ItemsChoiceType2.Create)))
+            if (current == ((int)(ItemsChoiceType2.Create)))
             {
                 writer.WriteValue("Create");
                 return;

@@ -15,7 +15,7 @@ namespace Rebex.Exchange
         /// </summary>
         public static void Write(XmlWriter writer, ItemsChoiceType4 value)
         {
-            ItemsChoiceType4 current = (ItemsChoiceType4)value;
+            ItemsChoiceType4 current = value;
             // The tests compare integers in sequence, so a value late in the list passes every
             // earlier test first.
             if (((int)current) == ((int)(ItemsChoiceType4.ApplyConversationActionResponseMessage)))
@@ -385,7 +385,7 @@ namespace Rebex.Exchange
                                                                                                                                                                                                                         }
                                                                                                                                                                                                                         else
                                                                                                                                                                                                                         {
-                                                                                                                                                                                                                            if (((int)current) == ((int)(ItemsChoiceType4.PerformReminderActionResponse)))
+                                                                                                                                                                                                                            if (current == ((int)(ItemsChoiceType4.PerformReminderActionResponse)))
                                                                                                                                                                                                                             {
                                                                                                                                                                                                                                 writer.WriteValue("PerformReminderActionResponse");
                                                                                                                                                                                                                                 return;

@@ -14,9 +14,9 @@ namespace Rebex.Exchange
         /// </summary>
         public static void Write(XmlWriter writer, ItemsChoiceType value)
         {
-            ItemsChoiceType current = (ItemsChoiceType)value;
+            ItemsChoiceType current = value;
             // The chain tests integer equality from the top, and the first match returns.
-            if (((int)current) == ((int)(ItemsChoiceType.CopiedEvent)))
+            if (current == ((int)(ItemsChoiceType.CopiedEvent)))
             {
                 writer.WriteValue("CopiedEvent");
                 return;

@@ -54,7 +54,7 @@ namespace Rebex.Exchange
 			{
 				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(this.XmlNamespace), this.ElementName, this.XmlNamespace);
 			}
-			this.baseNode.Write(writer, ((ResponseMessage)(element)));
+			this.baseNode.Write(writer, element);
 			// Both values are written in the messages namespace, unlike the Watermark inside
 			// events, which uses the types namespace.
 			ValueWriter.Write(writer, element.SubscriptionId, "SubscriptionId", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);

@@ -287,7 +287,7 @@ namespace Rebex.Exchange
 			baseSerializer.Write(writer, value);
 			ValueWriter.Write(writer, value.DayOfMonth, "DayOfMonth", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 			// The month value is cast to Enum so the enum overload of ValueWriter.C writes it.
-			ValueWriter.Write(writer, (Enum)value.Month, "Month", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			ValueWriter.Write(writer, value.Month, "Month", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 
 			if (ElementName != null)
 			{
@@ -329,8 +329,8 @@ namespace Rebex.Exchange
 
 			baseSerializer.Write(writer, value);
 			ValueWriter.Write(writer, value.DaysOfWeek, "DaysOfWeek", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
-			ValueWriter.Write(writer, (Enum)value.DayOfWeekIndex, "DayOfWeekIndex", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
-			ValueWriter.Write(writer, (Enum)value.Month, "Month", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			ValueWriter.Write(writer, value.DayOfWeekIndex, "DayOfWeekIndex", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			ValueWriter.Write(writer, value.Month, "Month", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 
 			if (ElementName != null)
 			{
@@ -451,8 +451,8 @@ namespace Rebex.Exchange
 			}
 
 			baseSerializer.Write(writer, value);
-			ValueWriter.Write(writer, (Enum)value.DaysOfWeek, "DaysOfWeek", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
-			ValueWriter.Write(writer, (Enum)value.DayOfWeekIndex, "DayOfWeekIndex", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			ValueWriter.Write(writer, value.DaysOfWeek, "DaysOfWeek", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			ValueWriter.Write(writer, value.DayOfWeekIndex, "DayOfWeekIndex", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 
 			if (ElementName != null)
 			{
@@ -1284,7 +1284,7 @@ namespace Rebex.Exchange
 				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
 			}
 
-			ValueWriter.Write(writer, (Enum)value.Kind, "Kind", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
+			ValueWriter.Write(writer, value.Kind, "Kind", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
 			ValueWriter.WriteContent(writer, value.C);
 
 			if (ElementName != null)

@@ -75,7 +75,7 @@ namespace Rebex.Exchange
 					{
 						// Unmatched elements go to the base reader, so FieldURI and related
 						// elements are read through it.
-						this.baseReader.Read(reader, (BVY)target);
+						this.baseReader.Read(reader, target);
 					}
 				}
 				if (NeedsAdvance)

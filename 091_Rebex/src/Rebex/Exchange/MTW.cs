@@ -60,7 +60,7 @@ namespace Rebex.Exchange
 				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(this.XmlNamespace), this.ElementName, this.XmlNamespace);
 			}
 			// The cast selects the base writer's overload for the common response fields.
-			this.baseNode.Write(writer, ((ResponseMessage)(element)));
+			this.baseNode.Write(writer, element);
 			// Notification is written in the messages namespace here, and it is skipped when QY is
 			// null.
 			if ((element.QY != null))

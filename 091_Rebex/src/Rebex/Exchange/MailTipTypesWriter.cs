@@ -14,7 +14,7 @@ namespace Rebex.Exchange
         /// </summary>
         public static void Write(XmlWriter writer, MailTipTypes value)
         {
-            MailTipTypes current = (MailTipTypes)value;
+            MailTipTypes current = value;
             // All is tested first and written as the single word "All".
             if (((int)current) == ((int)(MailTipTypes.All)))
             {

@@ -22,7 +22,7 @@ namespace Rebex.Exchange
         }
         public static ManagedFolderInformationXmlWriter GetWriter(string ElementName, string XmlNamespace)
         {
-            ManagedFolderInformationXmlWriter serializer = (ManagedFolderInformationXmlWriter)XmlWriterCache.Find<ManagedFolderInformationXmlWriter>(XmlNamespace + "/" + ElementName);
+            ManagedFolderInformationXmlWriter serializer = XmlWriterCache.Find<ManagedFolderInformationXmlWriter>(XmlNamespace + "/" + ElementName);
             if (serializer == null)
             {
                 serializer = new ManagedFolderInformationXmlWriter(ElementName, XmlNamespace);

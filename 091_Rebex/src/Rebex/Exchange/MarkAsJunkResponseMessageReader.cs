@@ -38,7 +38,7 @@ namespace Rebex.Exchange {
                         item.MovedItemId = this.itemIdReader.Read(reader.ReadSubtree());
                         SkipToEndElement(reader, "MovedItemId");
                     } else {
-                        this.responseReader.Read(reader, (ResponseMessage)item);
+                        this.responseReader.Read(reader, item);
                     }
                 }
                 if (NeedsAdvance) {

@@ -19,7 +19,7 @@ namespace Rebex.Exchange {
 		// Static factory method
 
 		public static MeetingRegistrationResponseObjectReader GetReader(string name) {
-			MeetingRegistrationResponseObjectReader parser = (MeetingRegistrationResponseObjectReader)XmlReaderCache.Find<MeetingRegistrationResponseObjectReader>(name);
+			MeetingRegistrationResponseObjectReader parser = XmlReaderCache.Find<MeetingRegistrationResponseObjectReader>(name);
 			if (parser == null) {
 				parser = new MeetingRegistrationResponseObjectReader(name);
 				XmlReaderCache.Add(parser);

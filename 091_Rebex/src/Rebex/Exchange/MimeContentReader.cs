@@ -15,7 +15,7 @@ namespace Rebex.Exchange {
 		// Static factory method
 
 		public static MimeContentReader GetReader(string name) {
-			MimeContentReader parser = (MimeContentReader)XmlReaderCache.Find<MimeContentReader>(name);
+			MimeContentReader parser = XmlReaderCache.Find<MimeContentReader>(name);
 			if (parser == null) {
 				parser = new MimeContentReader(name);
 				XmlReaderCache.Add(parser);

@@ -54,7 +54,7 @@ namespace Rebex.Exchange
 			{
 				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(this.XmlNamespace), this.ElementName, this.XmlNamespace);
 			}
-			this.baseNode.Write(writer, ((BaseObjectChangedEvent)(element)));
+			this.baseNode.Write(writer, element);
 			// UnreadCountSpecified is the flag that controls UnreadCount. If UnreadCountSpecified is false, UnreadCount is not written at all.
 			if (element.UnreadCountSpecified)
 			{

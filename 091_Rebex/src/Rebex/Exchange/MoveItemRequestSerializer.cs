@@ -38,7 +38,7 @@ namespace Rebex.Exchange
             {
                 writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(base.XmlNamespace), base.ElementName, base.XmlNamespace);
             }
-            this.moveCopySerializer.Write(writer, (SBY)request);
+            this.moveCopySerializer.Write(writer, request);
             if (base.ElementName != null)
             {
                 writer.WriteEndElement();

@@ -64,7 +64,7 @@ namespace Rebex.Exchange
 			{
 				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(this.XmlNamespace), this.ElementName, this.XmlNamespace);
 			}
-			this.baseNode.Write(writer, ((BaseObjectChangedEvent)(element)));
+			this.baseNode.Write(writer, element);
 			// T holds either the old item id or the old folder id. The type is matched exactly and
 			// nothing is written for other types.
 			if ((element.T != null))

@@ -41,7 +41,7 @@ namespace Rebex.Exchange
         }
         public static MultipleOperandExpressionXmlWriter GetWriter(string ElementName, string XmlNamespace)
         {
-            MultipleOperandExpressionXmlWriter serializer = (MultipleOperandExpressionXmlWriter)XmlWriterCache.Find<MultipleOperandExpressionXmlWriter>(XmlNamespace + "/" + ElementName);
+            MultipleOperandExpressionXmlWriter serializer = XmlWriterCache.Find<MultipleOperandExpressionXmlWriter>(XmlNamespace + "/" + ElementName);
             if (serializer == null)
             {
                 serializer = new MultipleOperandExpressionXmlWriter(ElementName, XmlNamespace);
@@ -107,7 +107,7 @@ namespace Rebex.Exchange
                     if (o.GetType() == typeof(SearchExpression))
                     {
                         SR = SearchExpressionXmlWriter.GetWriter("SearchExpression", "http://schemas.microsoft.com/exchange/services/2006/types");
-                        SR.Write(xw, (SearchExpression)o);
+                        SR.Write(xw, o);
                     }
 
                     if (o.GetType() == typeof(IsGreaterThanOrEqualTo))

@@ -13,8 +13,8 @@ namespace Rebex.Exchange
         /// </summary>
         public static void Write(XmlWriter writer, OofState value)
         {
-            OofState current = (OofState)value;
-            if (((int)current) == ((int)(OofState.Disabled)))
+            OofState current = value;
+            if (current == ((int)(OofState.Disabled)))
             {
                 writer.WriteValue("Disabled");
                 return;

@@ -45,7 +45,7 @@ namespace Rebex.Exchange
 							break;
 						default:
 							
-                            this.baseParser.Read(reader, (ResponseMessage)target);
+                            this.baseParser.Read(reader, target);
 							break;
 					}
 				}

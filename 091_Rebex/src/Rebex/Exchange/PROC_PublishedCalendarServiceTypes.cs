@@ -44,7 +44,7 @@ namespace Rebex.Exchange
 							SkipToEndElement(reader, "SharingFolderId");
 							break;
 						default:
-							this.baseParser.Read(reader, (ResponseMessage)target);
+							this.baseParser.Read(reader, target);
 							break;
 					}
 				}
@@ -81,7 +81,7 @@ namespace Rebex.Exchange
 			if (IsAtStart(reader)) Advance(reader);
 			do {
 				if (reader.NodeType == XmlNodeType.Element || reader.NodeType == XmlNodeType.Attribute) {
-					this.baseParser.Read(reader, (ResponseMessage)target);
+					this.baseParser.Read(reader, target);
 				}
 				if (NeedsAdvance) Advance(reader);
 			} while (HasMoreNodes(reader));
@@ -171,7 +171,7 @@ namespace Rebex.Exchange
 							break;
 						default:
 							
-                            this.baseParser.Read(reader, (ResponseMessage)target);
+                            this.baseParser.Read(reader, target);
 							break;
 					}
 				}

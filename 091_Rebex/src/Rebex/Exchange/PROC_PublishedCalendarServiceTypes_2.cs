@@ -68,7 +68,7 @@ namespace Rebex.Exchange
 							break;
 						default:
 							
-                            this.baseParser.Read(reader, (ResponseMessage)target);
+                            this.baseParser.Read(reader, target);
 							break;
 					}
 				}
@@ -117,7 +117,7 @@ namespace Rebex.Exchange
 							SkipToEndElement(reader, "DelegateUser");
 							break;
 						default:
-							this.baseParser.Read(reader, (ResponseMessage)target);
+							this.baseParser.Read(reader, target);
 							break;
 					}
 				}

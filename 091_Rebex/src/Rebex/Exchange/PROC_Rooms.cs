@@ -80,7 +80,7 @@ namespace Rebex.Exchange
 							break;
 						default:
 							
-                            this.baseParser.Read(reader, (ResponseMessage)target);
+                            this.baseParser.Read(reader, target);
 							break;
 					}
 				}
@@ -168,7 +168,7 @@ namespace Rebex.Exchange
 				if (reader.NodeType == XmlNodeType.Element || reader.NodeType == XmlNodeType.Attribute) {
 					switch (reader.LocalName) {
 						default:
-							this.idParser.Read(reader, (NRY)target);
+							this.idParser.Read(reader, target);
 							break;
 					}
 				}
@@ -236,7 +236,7 @@ namespace Rebex.Exchange
 							
 							break;
 						default:
-							this.baseParser.Read(reader, (ResponseMessage)target);
+							this.baseParser.Read(reader, target);
 							break;
 					}
 				}
@@ -276,7 +276,7 @@ namespace Rebex.Exchange
 			if (IsAtStart(reader)) Advance(reader);
 			do {
 				if (reader.NodeType == XmlNodeType.Element || reader.NodeType == XmlNodeType.Attribute) {
-					this.baseParser.Read(reader, (ResponseMessage)target);
+					this.baseParser.Read(reader, target);
 				}
 				if (NeedsAdvance) Advance(reader);
 			} while (HasMoreNodes(reader));
@@ -311,7 +311,7 @@ namespace Rebex.Exchange
 			if (IsAtStart(reader)) Advance(reader);
 			do {
 				if (reader.NodeType == XmlNodeType.Element || reader.NodeType == XmlNodeType.Attribute) {
-					this.baseParser.Read(reader, (ResponseMessage)target);
+					this.baseParser.Read(reader, target);
 				}
 				if (NeedsAdvance) Advance(reader);
 			} while (HasMoreNodes(reader));

@@ -13,9 +13,9 @@ namespace Rebex.Exchange
         /// </summary>
         public static void Write(XmlWriter writer, PermissionActionType value)
         {
-            PermissionActionType current = (PermissionActionType)value;
+            PermissionActionType current = value;
             // Matching is by integer value, in the listed order.
-            if (((int)current) == ((int)(PermissionActionType.None)))
+            if (current == ((int)(PermissionActionType.None)))
             {
                 writer.WriteValue("None");
                 return;

@@ -14,9 +14,9 @@ namespace Rebex.Exchange
         /// </summary>
         public static void Write(XmlWriter writer, PermissionLevelType value)
         {
-            PermissionLevelType current = (PermissionLevelType)value;
+            PermissionLevelType current = value;
             // Values are compared as integers, and the first match returns.
-            if (((int)current) == ((int)(PermissionLevelType.None)))
+            if (current == ((int)(PermissionLevelType.None)))
             {
                 writer.WriteValue("None");
                 return;

@@ -14,8 +14,8 @@ namespace Rebex.Exchange
         /// </summary>
         public static void Write(XmlWriter writer, PermissionReadAccessType value)
         {
-            PermissionReadAccessType current = (PermissionReadAccessType)value;
-            if (((int)current) == ((int)(PermissionReadAccessType.None)))
+            PermissionReadAccessType current = value;
+            if (current == ((int)(PermissionReadAccessType.None)))
             {
                 writer.WriteValue("None");
                 return;

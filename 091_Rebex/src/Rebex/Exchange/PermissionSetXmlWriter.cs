@@ -23,7 +23,7 @@ namespace Rebex.Exchange
         }
         public static PermissionSetXmlWriter GetWriter(string ElementName, string XmlNamespace)
         {
-            PermissionSetXmlWriter serializer = (PermissionSetXmlWriter)XmlWriterCache.Find<PermissionSetXmlWriter>(XmlNamespace + "/" + ElementName);
+            PermissionSetXmlWriter serializer = XmlWriterCache.Find<PermissionSetXmlWriter>(XmlNamespace + "/" + ElementName);
             if (serializer == null)
             {
                 serializer = new PermissionSetXmlWriter(ElementName, XmlNamespace);

@@ -25,7 +25,7 @@ namespace Rebex.Exchange
         }
         public static PermissionXmlWriter GetWriter(string ElementName, string XmlNamespace)
         {
-            PermissionXmlWriter serializer = (PermissionXmlWriter)XmlWriterCache.Find<PermissionXmlWriter>(XmlNamespace + "/" + ElementName);
+            PermissionXmlWriter serializer = XmlWriterCache.Find<PermissionXmlWriter>(XmlNamespace + "/" + ElementName);
             if (serializer == null)
             {
                 serializer = new PermissionXmlWriter(ElementName, XmlNamespace);

@@ -14,9 +14,9 @@ namespace Rebex.Exchange
         /// </summary>
         public static void Write(XmlWriter writer, PhoneCallStateType value)
         {
-            PhoneCallStateType current = (PhoneCallStateType)value;
+            PhoneCallStateType current = value;
             // The match is by integer value.
-            if (((int)current) == ((int)(PhoneCallStateType.Idle)))
+            if (current == ((int)(PhoneCallStateType.Idle)))
             {
                 writer.WriteValue("Idle");
                 return;

@@ -28,7 +28,7 @@ namespace Rebex.Exchange
         /// </summary>
         public static PostItemXmlWriter GetWriter(string name, string ns)
         {
-            PostItemXmlWriter instance = (PostItemXmlWriter)XmlWriterCache.Find<PostItemXmlWriter>(ns + "/" + name);
+            PostItemXmlWriter instance = XmlWriterCache.Find<PostItemXmlWriter>(ns + "/" + name);
             if (instance == null)
             {
                 instance = new PostItemXmlWriter(name, ns);

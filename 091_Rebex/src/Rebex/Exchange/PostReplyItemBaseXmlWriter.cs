@@ -24,7 +24,7 @@ namespace Rebex.Exchange
         /// </summary>
         public static PostReplyItemBaseXmlWriter GetWriter(string name, string ns)
         {
-            PostReplyItemBaseXmlWriter instance = (PostReplyItemBaseXmlWriter)XmlWriterCache.Find<PostReplyItemBaseXmlWriter>(ns + "/" + name);
+            PostReplyItemBaseXmlWriter instance = XmlWriterCache.Find<PostReplyItemBaseXmlWriter>(ns + "/" + name);
             if (instance == null)
             {
                 instance = new PostReplyItemBaseXmlWriter(name, ns);

@@ -26,7 +26,7 @@ namespace Rebex.Exchange
         /// </summary>
         public static PostReplyItemXmlWriter GetWriter(string name, string ns)
         {
-            PostReplyItemXmlWriter instance = (PostReplyItemXmlWriter)XmlWriterCache.Find<PostReplyItemXmlWriter>(ns + "/" + name);
+            PostReplyItemXmlWriter instance = XmlWriterCache.Find<PostReplyItemXmlWriter>(ns + "/" + name);
             if (instance == null)
             {
                 instance = new PostReplyItemXmlWriter(name, ns);

@@ -24,7 +24,7 @@ namespace Rebex.Exchange
         /// </summary>
         public static ProposeNewTimeXmlWriter GetWriter(string name, string ns)
         {
-            ProposeNewTimeXmlWriter instance = (ProposeNewTimeXmlWriter)XmlWriterCache.Find<ProposeNewTimeXmlWriter>(ns + "/" + name);
+            ProposeNewTimeXmlWriter instance = XmlWriterCache.Find<ProposeNewTimeXmlWriter>(ns + "/" + name);
             if (instance == null)
             {
                 instance = new ProposeNewTimeXmlWriter(name, ns);

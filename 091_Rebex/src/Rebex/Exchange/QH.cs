@@ -62,7 +62,7 @@ namespace Rebex.Exchange {
                         // Any other element, including the response status fields, goes to the
                         // shared response reader.
                         default:
-                            this.responseReader.Read(reader, (ResponseMessage)item);
+                            this.responseReader.Read(reader, item);
                             break;
                     }
                 }

@@ -355,22 +355,22 @@ namespace Rebex.Exchange
 											recurringMasterParser = RS.GetReader("RecurringMasterItemId");
 											// The parser reads a subtree of the list reader, so it
 											// cannot move past the end of this item id element.
-											itemIds.Add((XXW)recurringMasterParser.Read(itemIdsReader.ReadSubtree()));
+											itemIds.Add(recurringMasterParser.Read(itemIdsReader.ReadSubtree()));
 											SkipToEndElement(reader,"RecurringMasterItemId");
 											break;
 										case "RecurringMasterItemIdRanges":
 											recurringRangesParser = LS.GetReader("RecurringMasterItemIdRanges");
-											itemIds.Add((XXW)recurringRangesParser.Read(itemIdsReader.ReadSubtree()));
+											itemIds.Add(recurringRangesParser.Read(itemIdsReader.ReadSubtree()));
 											SkipToEndElement(reader,"RecurringMasterItemIdRanges");
 											break;
 										case "ItemId":
 											itemIdParser = ItemIdReader.GetReader("ItemId");
-											itemIds.Add((XXW)itemIdParser.Read(itemIdsReader.ReadSubtree()));
+											itemIds.Add(itemIdParser.Read(itemIdsReader.ReadSubtree()));
 											SkipToEndElement(reader,"ItemId");
 											break;
 										case "OccurrenceItemId":
 											occurrenceParser = QS.GetReader("OccurrenceItemId");
-											itemIds.Add((XXW)occurrenceParser.Read(itemIdsReader.ReadSubtree()));
+											itemIds.Add(occurrenceParser.Read(itemIdsReader.ReadSubtree()));
 											SkipToEndElement(reader,"OccurrenceItemId");
 											break;
 									}
@@ -389,22 +389,22 @@ namespace Rebex.Exchange
 									switch(globalItemIdsReader.LocalName) {
 										case "RecurringMasterItemIdRanges":
 											recurringRangesParser = LS.GetReader("RecurringMasterItemIdRanges");
-											globalItemIds.Add((XXW)recurringRangesParser.Read(globalItemIdsReader.ReadSubtree()));
+											globalItemIds.Add(recurringRangesParser.Read(globalItemIdsReader.ReadSubtree()));
 											SkipToEndElement(reader,"RecurringMasterItemIdRanges");
 											break;
 										case "ItemId":
 											itemIdParser = ItemIdReader.GetReader("ItemId");
-											globalItemIds.Add((XXW)itemIdParser.Read(globalItemIdsReader.ReadSubtree()));
+											globalItemIds.Add(itemIdParser.Read(globalItemIdsReader.ReadSubtree()));
 											SkipToEndElement(reader,"ItemId");
 											break;
 										case "OccurrenceItemId":
 											occurrenceParser = QS.GetReader("OccurrenceItemId");
-											globalItemIds.Add((XXW)occurrenceParser.Read(globalItemIdsReader.ReadSubtree()));
+											globalItemIds.Add(occurrenceParser.Read(globalItemIdsReader.ReadSubtree()));
 											SkipToEndElement(reader,"OccurrenceItemId");
 											break;
 										case "RecurringMasterItemId":
 											recurringMasterParser = RS.GetReader("RecurringMasterItemId");
-											globalItemIds.Add((XXW)recurringMasterParser.Read(globalItemIdsReader.ReadSubtree()));
+											globalItemIds.Add(recurringMasterParser.Read(globalItemIdsReader.ReadSubtree()));
 											SkipToEndElement(reader,"RecurringMasterItemId");
 											break;
 									}
@@ -484,22 +484,22 @@ namespace Rebex.Exchange
 									switch(draftIdsReader.LocalName) {
 										case "RecurringMasterItemIdRanges":
 											recurringRangesParser = LS.GetReader("RecurringMasterItemIdRanges");
-											draftIds.Add((XXW)recurringRangesParser.Read(draftIdsReader.ReadSubtree()));
+											draftIds.Add(recurringRangesParser.Read(draftIdsReader.ReadSubtree()));
 											SkipToEndElement(reader,"RecurringMasterItemIdRanges");
 											break;
 										case "OccurrenceItemId":
 											occurrenceParser = QS.GetReader("OccurrenceItemId");
-											draftIds.Add((XXW)occurrenceParser.Read(draftIdsReader.ReadSubtree()));
+											draftIds.Add(occurrenceParser.Read(draftIdsReader.ReadSubtree()));
 											SkipToEndElement(reader,"OccurrenceItemId");
 											break;
 										case "ItemId":
 											itemIdParser = ItemIdReader.GetReader("ItemId");
-											draftIds.Add((XXW)itemIdParser.Read(draftIdsReader.ReadSubtree()));
+											draftIds.Add(itemIdParser.Read(draftIdsReader.ReadSubtree()));
 											SkipToEndElement(reader,"ItemId");
 											break;
 										case "RecurringMasterItemId":
 											recurringMasterParser = RS.GetReader("RecurringMasterItemId");
-											draftIds.Add((XXW)recurringMasterParser.Read(draftIdsReader.ReadSubtree()));
+											draftIds.Add(recurringMasterParser.Read(draftIdsReader.ReadSubtree()));
 											SkipToEndElement(reader,"RecurringMasterItemId");
 											break;
 									}
@@ -567,7 +567,7 @@ namespace Rebex.Exchange
 							// Elements this class does not know are read by the base parser
 							// against the same target, so base fields are filled from the same
 							// pass over the XML.
-							baseParser.Read(reader,(ResponseMessage)target);
+							baseParser.Read(reader, target);
 							break;
 					}
 				}
@@ -609,12 +609,12 @@ namespace Rebex.Exchange
 									switch(attachmentsReader.LocalName) {
 										case "FileAttachment":
 											fileAttachmentParser = FileAttachmentReader.GetReader("FileAttachment");
-											attachments.Add((HWY)fileAttachmentParser.Read(attachmentsReader.ReadSubtree()));
+											attachments.Add(fileAttachmentParser.Read(attachmentsReader.ReadSubtree()));
 											SkipToEndElement(reader,"FileAttachment");
 											break;
 										case "ItemAttachment":
 											itemAttachmentParser = ItemAttachmentReader.GetReader("ItemAttachment");
-											attachments.Add((HWY)itemAttachmentParser.Read(attachmentsReader.ReadSubtree()));
+											attachments.Add(itemAttachmentParser.Read(attachmentsReader.ReadSubtree()));
 											SkipToEndElement(reader,"ItemAttachment");
 											break;
 									}
@@ -626,7 +626,7 @@ namespace Rebex.Exchange
 							target.Attachments = attachments.ToArray();
 							break;
 						default:
-							baseParser.Read(reader,(ResponseMessage)target);
+							baseParser.Read(reader, target);
 							break;
 					}
 				}
@@ -664,7 +664,7 @@ namespace Rebex.Exchange
 							SkipToEndElement(reader,"Items");
 							break;
 						default:
-							baseParser.Read(reader,(ResponseMessage)target);
+							baseParser.Read(reader, target);
 							break;
 					}
 				}
@@ -712,12 +712,12 @@ namespace Rebex.Exchange
 									switch(attachmentsReader.LocalName) {
 										case "ItemAttachment":
 											itemAttachmentParser = ItemAttachmentReader.GetReader("ItemAttachment");
-											attachments.Add((HWY)itemAttachmentParser.Read(attachmentsReader.ReadSubtree()));
+											attachments.Add(itemAttachmentParser.Read(attachmentsReader.ReadSubtree()));
 											SkipToEndElement(reader,"ItemAttachment");
 											break;
 										case "FileAttachment":
 											fileAttachmentParser = FileAttachmentReader.GetReader("FileAttachment");
-											attachments.Add((HWY)fileAttachmentParser.Read(attachmentsReader.ReadSubtree()));
+											attachments.Add(fileAttachmentParser.Read(attachmentsReader.ReadSubtree()));
 											SkipToEndElement(reader,"FileAttachment");
 											break;
 									}
@@ -734,7 +734,7 @@ namespace Rebex.Exchange
 						default:
 							// The cast to CLY is needed for the target to reach GOC, so the target
 							// type must derive from CLY.
-							baseParser.Read(reader,(CLY)target);
+							baseParser.Read(reader, target);
 							break;
 					}
 				}
@@ -813,7 +813,7 @@ namespace Rebex.Exchange
 							SkipToEndElement(reader,"ConflictResults");
 							break;
 						default:
-							baseParser.Read(reader,(CLY)target);
+							baseParser.Read(reader, target);
 							break;
 					}
 				}
@@ -853,7 +853,7 @@ namespace Rebex.Exchange
 							SkipToEndElement(reader,"RootFolder");
 							break;
 						default:
-							baseParser.Read(reader,(ResponseMessage)target);
+							baseParser.Read(reader, target);
 							break;
 					}
 				}

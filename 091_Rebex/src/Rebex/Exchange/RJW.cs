@@ -59,7 +59,7 @@ namespace Rebex.Exchange
 			{
 				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(this.XmlNamespace), this.ElementName, this.XmlNamespace);
 			}
-			this.baseNode.Write(writer, ((ResponseMessage)(element)));
+			this.baseNode.Write(writer, element);
 			// If TimeZoneDefinitions is null, no TimeZoneDefinitions element is written.
 			if ((element.TimeZoneDefinitions != null))
 			{

@@ -77,7 +77,7 @@ namespace Rebex.Exchange
 					{
 						// The cast sends unmatched elements, including field URIs, to the base
 						// folder-field reader.
-						this.baseReader.Read(reader, (BVY)target);
+						this.baseReader.Read(reader, target);
 					}
 				}
 				if (NeedsAdvance)

@@ -57,35 +57,35 @@ namespace Rebex.Exchange
 											// matching child; the stored instance is only the most
 											// recent one.
 											tasksFolderDeserializer = TasksFolderReader.GetReader("TasksFolder"); 
-											folders.Add((XQY)tasksFolderDeserializer.Read(folderReader.ReadSubtree())); 
+											folders.Add(tasksFolderDeserializer.Read(folderReader.ReadSubtree())); 
 											SkipToEndElement(reader, "TasksFolder"); 
 											break;
 										 } 
 										 case "CalendarFolder": { 
 											 
 											calendarFolderDeserializer = KCC.GetReader("CalendarFolder"); 
-											folders.Add((XQY)calendarFolderDeserializer.Read(folderReader.ReadSubtree())); 
+											folders.Add(calendarFolderDeserializer.Read(folderReader.ReadSubtree())); 
 											SkipToEndElement(reader, "CalendarFolder"); 
 											break;
 										 } 
 										 case "ContactsFolder": { 
 											 
 											contactsFolderDeserializer = ContactsFolderReader.GetReader("ContactsFolder"); 
-											folders.Add((XQY)contactsFolderDeserializer.Read(folderReader.ReadSubtree())); 
+											folders.Add(contactsFolderDeserializer.Read(folderReader.ReadSubtree())); 
 											SkipToEndElement(reader, "ContactsFolder"); 
 											break;
 										 } 
 										 case "Folder": { 
 											 
 											folderDeserializer = FolderReader.GetReader("Folder"); 
-											folders.Add((XQY)folderDeserializer.Read(folderReader.ReadSubtree())); 
+											folders.Add(folderDeserializer.Read(folderReader.ReadSubtree())); 
 											SkipToEndElement(reader, "Folder"); 
 											break;
 										 } 
 										 case "SearchFolder": { 
 											 
 											searchFolderDeserializer = SearchFolderReader.GetReader("SearchFolder"); 
-											folders.Add((XQY)searchFolderDeserializer.Read(folderReader.ReadSubtree())); 
+											folders.Add(searchFolderDeserializer.Read(folderReader.ReadSubtree())); 
 											SkipToEndElement(reader, "SearchFolder"); 
 											break;
 										 } 
@@ -183,35 +183,35 @@ namespace Rebex.Exchange
 										 case "Folder": { 
 											 
 											folderDeserializer = FolderReader.GetReader("Folder"); 
-											folders.Add((XQY)folderDeserializer.Read(folderReader.ReadSubtree())); 
+											folders.Add(folderDeserializer.Read(folderReader.ReadSubtree())); 
 											SkipToEndElement(reader, "Folder"); 
 											break;
 										 } 
 										 case "SearchFolder": { 
 											 
 											searchFolderDeserializer = SearchFolderReader.GetReader("SearchFolder"); 
-											folders.Add((XQY)searchFolderDeserializer.Read(folderReader.ReadSubtree())); 
+											folders.Add(searchFolderDeserializer.Read(folderReader.ReadSubtree())); 
 											SkipToEndElement(reader, "SearchFolder"); 
 											break;
 										 } 
 										 case "TasksFolder": { 
 											 
 											tasksFolderDeserializer = TasksFolderReader.GetReader("TasksFolder"); 
-											folders.Add((XQY)tasksFolderDeserializer.Read(folderReader.ReadSubtree())); 
+											folders.Add(tasksFolderDeserializer.Read(folderReader.ReadSubtree())); 
 											SkipToEndElement(reader, "TasksFolder"); 
 											break;
 										 } 
 										 case "ContactsFolder": { 
 											 
 											contactsFolderDeserializer = ContactsFolderReader.GetReader("ContactsFolder"); 
-											folders.Add((XQY)contactsFolderDeserializer.Read(folderReader.ReadSubtree())); 
+											folders.Add(contactsFolderDeserializer.Read(folderReader.ReadSubtree())); 
 											SkipToEndElement(reader, "ContactsFolder"); 
 											break;
 										 } 
 										 case "CalendarFolder": { 
 											 
 											calendarFolderDeserializer = KCC.GetReader("CalendarFolder"); 
-											folders.Add((XQY)calendarFolderDeserializer.Read(folderReader.ReadSubtree())); 
+											folders.Add(calendarFolderDeserializer.Read(folderReader.ReadSubtree())); 
 											SkipToEndElement(reader, "CalendarFolder"); 
 											break;
 										 } 
@@ -228,7 +228,7 @@ namespace Rebex.Exchange
 							 
 							// The cast to ResponseMessage compiles only because JLY derives from it, so the
 							// base deserializer writes into this same object.
-							baseDeserializer.Read(reader,(ResponseMessage) result); 
+							baseDeserializer.Read(reader, result); 
 							break;
 						 } 
 					} 
@@ -290,7 +290,7 @@ namespace Rebex.Exchange
 						 } 
 						 default: { 
 							 
-							baseDeserializer.Read(reader,(ResponseMessage) result); 
+							baseDeserializer.Read(reader, result); 
 							break;
 						 } 
 					} 
@@ -335,7 +335,7 @@ namespace Rebex.Exchange
 						 } 
 						 default: { 
 							 
-							baseDeserializer.Read(reader,(ResponseMessage) result); 
+							baseDeserializer.Read(reader, result); 
 							break;
 						 } 
 					} 
@@ -750,28 +750,28 @@ namespace Rebex.Exchange
 										 case "GroupAttendeeConflictData": { 
 											 
 											groupConflictDeserializer = XOC.GetReader("GroupAttendeeConflictData"); 
-											conflicts.Add((GLY)groupConflictDeserializer.Read(conflictReader.ReadSubtree())); 
+											conflicts.Add(groupConflictDeserializer.Read(conflictReader.ReadSubtree())); 
 											SkipToEndElement(reader, "GroupAttendeeConflictData"); 
 											break;
 										 } 
 										 case "TooBigGroupAttendeeConflictData": { 
 											 
 											tooBigGroupConflictDeserializer = DAC.GetReader("TooBigGroupAttendeeConflictData"); 
-											conflicts.Add((GLY)tooBigGroupConflictDeserializer.Read(conflictReader.ReadSubtree())); 
+											conflicts.Add(tooBigGroupConflictDeserializer.Read(conflictReader.ReadSubtree())); 
 											SkipToEndElement(reader, "TooBigGroupAttendeeConflictData"); 
 											break;
 										 } 
 										 case "UnknownAttendeeConflictData": { 
 											 
 											unknownConflictDeserializer = CAC.GetReader("UnknownAttendeeConflictData"); 
-											conflicts.Add((GLY)unknownConflictDeserializer.Read(conflictReader.ReadSubtree())); 
+											conflicts.Add(unknownConflictDeserializer.Read(conflictReader.ReadSubtree())); 
 											SkipToEndElement(reader, "UnknownAttendeeConflictData"); 
 											break;
 										 } 
 										 case "IndividualAttendeeConflictData": { 
 											 
 											individualConflictDeserializer = MOC.GetReader("IndividualAttendeeConflictData"); 
-											conflicts.Add((GLY)individualConflictDeserializer.Read(conflictReader.ReadSubtree())); 
+											conflicts.Add(individualConflictDeserializer.Read(conflictReader.ReadSubtree())); 
 											SkipToEndElement(reader, "IndividualAttendeeConflictData"); 
 											break;
 										 } 

@@ -600,7 +600,7 @@ namespace Rebex.Exchange
                 xml.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
             }
 
-            ValueWriter.Write(xml, (Enum)data.Name, "Name", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
+            ValueWriter.Write(xml, data.Name, "Name", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
 
             if (data.D != null)
             {
@@ -957,7 +957,7 @@ namespace Rebex.Exchange
             // of writing the enum's default member.
             if (data.ReminderGroupSpecified)
             {
-                ValueWriter.Write(xml, (Enum)data.ReminderGroup, "ReminderGroup", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+                ValueWriter.Write(xml, data.ReminderGroup, "ReminderGroup", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             }
 
             ValueWriter.Write(xml, data.UID, "UID", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
@@ -1428,7 +1428,7 @@ namespace Rebex.Exchange
                 xml.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
             }
 
-            ValueWriter.Write(xml, (Enum)data.Type, "Type", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+            ValueWriter.Write(xml, data.Type, "Type", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 
             if (data.C != null)
             {

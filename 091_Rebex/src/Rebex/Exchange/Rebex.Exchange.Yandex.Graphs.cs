@@ -504,7 +504,7 @@ namespace Rebex.Exchange
 			{
 				throw new System.ArgumentException(string.Format("Expected instance type '{0}' but it was {1}.", typeof(TValue), instance.GetType()), "instance");
 			}
-			this.Write(writer, (TValue)((object)instance));
+			this.Write(writer, (TValue)instance);
 		}
 	}
 	internal class XmlValueWriter
@@ -788,14 +788,14 @@ namespace Rebex.Exchange
 			// XmlWriter accepts attributes only while the start tag is still open. When
 			// ElementName is null, no start tag is opened here, and the attribute lands on
 			// whatever element the caller has just opened.
-			this.ValueWriter.WriteValue(writer, (System.Enum)instance.ResponseClass, "ResponseClass", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Attribute);
+			this.ValueWriter.WriteValue(writer, instance.ResponseClass, "ResponseClass", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Attribute);
 			// A null MessageText is omitted by the string overload.
 			this.ValueWriter.WriteValue(writer, instance.MessageText, "MessageText", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
 			// The flag decides whether ResponseCode is written. A code value is ignored unless the
 			// flag is set.
 			if (instance.ResponseCodeSpecified)
 			{
-				this.ValueWriter.WriteValue(writer, (System.Enum)instance.ResponseCode, "ResponseCode", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
+				this.ValueWriter.WriteValue(writer, instance.ResponseCode, "ResponseCode", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
 			}
 			// DescriptiveLinkKey is likewise written only when its flag is set, because an int
 			// overload always emits an element.
@@ -871,10 +871,10 @@ namespace Rebex.Exchange
 			}
 			// This must run first, right after the start tag. It writes the ResponseClass
 			// attribute, which would be rejected once any child element below has been written.
-			this.baseSerializer.Write(writer, (ResponseMessage)instance);
+			this.baseSerializer.Write(writer, instance);
 			// Child elements are emitted in exactly this order.
 			this.ValueWriter.WriteValue(writer, instance.IsOOF, "IsOOF", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
-			this.ValueWriter.WriteValue(writer, (System.Enum)instance.IsTranscriptionEnabledInMailboxConfig, "IsTranscriptionEnabledInMailboxConfig", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
+			this.ValueWriter.WriteValue(writer, instance.IsTranscriptionEnabledInMailboxConfig, "IsTranscriptionEnabledInMailboxConfig", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
 			this.ValueWriter.WriteValue(writer, instance.IsMailboxQuotaExceeded, "IsMailboxQuotaExceeded", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
 			this.ValueWriter.WriteValue(writer, instance.Greeting, "Greeting", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
 			this.ValueWriter.WriteValue(writer, instance.GreetingName, "GreetingName", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
@@ -912,7 +912,7 @@ namespace Rebex.Exchange
 			}
 			// Runs right after the start tag for the same reason: the attribute it writes has to
 			// precede the ClientIntent child.
-			this.baseSerializer.Write(writer, (ResponseMessage)instance);
+			this.baseSerializer.Write(writer, instance);
 			// The ClientIntent child is omitted when null.
 			if (instance.ClientIntent != null)
 			{

@@ -48,7 +48,7 @@ namespace Rebex.Exchange
         /// </summary>
         public static RecurrenceXmlWriter GetWriter(string name, string ns)
         {
-            RecurrenceXmlWriter instance = (RecurrenceXmlWriter)XmlWriterCache.Find<RecurrenceXmlWriter>(ns + "/" + name);
+            RecurrenceXmlWriter instance = XmlWriterCache.Find<RecurrenceXmlWriter>(ns + "/" + name);
             if (instance == null)
             {
                 instance = new RecurrenceXmlWriter(name, ns);
@@ -74,52 +74,52 @@ namespace Rebex.Exchange
                     absoluteYearlyWriter = AbsoluteYearlyRecurrenceSerializer.GetInstance("AbsoluteYearlyRecurrence", "http://schemas.microsoft.com/exchange/services/2006/types");
                     // The cast through object compiles regardless of the property's declared type.
                     // It always succeeds here because the type was just checked.
-                    absoluteYearlyWriter.Write(writer, (AbsoluteYearlyRecurrence)(object)value.property_Recurrence);
+                    absoluteYearlyWriter.Write(writer, (AbsoluteYearlyRecurrence)value.property_Recurrence);
                 }
                 if (value.property_Recurrence.GetType() == typeof(RelativeYearlyRecurrence))
                 {
                     relativeYearlyWriter = RelativeYearlyRecurrenceSerializer.GetInstance("RelativeYearlyRecurrence", "http://schemas.microsoft.com/exchange/services/2006/types");
-                    relativeYearlyWriter.Write(writer, (RelativeYearlyRecurrence)(object)value.property_Recurrence);
+                    relativeYearlyWriter.Write(writer, (RelativeYearlyRecurrence)value.property_Recurrence);
                 }
                 if (value.property_Recurrence.GetType() == typeof(QYY))
                 {
                     yearlyRegenerationWriter = FirstRegeneratingPatternSerializer.GetInstance("YearlyRegeneration", "http://schemas.microsoft.com/exchange/services/2006/types");
-                    yearlyRegenerationWriter.Write(writer, (QYY)(object)value.property_Recurrence);
+                    yearlyRegenerationWriter.Write(writer, (QYY)value.property_Recurrence);
                 }
                 if (value.property_Recurrence.GetType() == typeof(AbsoluteMonthlyRecurrence))
                 {
                     absoluteMonthlyWriter = AbsoluteMonthlyRecurrenceSerializer.GetInstance("AbsoluteMonthlyRecurrence", "http://schemas.microsoft.com/exchange/services/2006/types");
-                    absoluteMonthlyWriter.Write(writer, (AbsoluteMonthlyRecurrence)(object)value.property_Recurrence);
+                    absoluteMonthlyWriter.Write(writer, (AbsoluteMonthlyRecurrence)value.property_Recurrence);
                 }
                 if (value.property_Recurrence.GetType() == typeof(DailyRecurrence))
                 {
                     dailyWriter = DailyRecurrenceSerializer.GetInstance("DailyRecurrence", "http://schemas.microsoft.com/exchange/services/2006/types");
-                    dailyWriter.Write(writer, (DailyRecurrence)(object)value.property_Recurrence);
+                    dailyWriter.Write(writer, (DailyRecurrence)value.property_Recurrence);
                 }
                 if (value.property_Recurrence.GetType() == typeof(GYY))
                 {
                     dailyRegenerationWriter = FourthRegeneratingPatternSerializer.GetInstance("DailyRegeneration", "http://schemas.microsoft.com/exchange/services/2006/types");
-                    dailyRegenerationWriter.Write(writer, (GYY)(object)value.property_Recurrence);
+                    dailyRegenerationWriter.Write(writer, (GYY)value.property_Recurrence);
                 }
                 if (value.property_Recurrence.GetType() == typeof(KYY))
                 {
                     monthlyRegenerationWriter = SecondRegeneratingPatternSerializer.GetInstance("MonthlyRegeneration", "http://schemas.microsoft.com/exchange/services/2006/types");
-                    monthlyRegenerationWriter.Write(writer, (KYY)(object)value.property_Recurrence);
+                    monthlyRegenerationWriter.Write(writer, (KYY)value.property_Recurrence);
                 }
                 if (value.property_Recurrence.GetType() == typeof(RelativeMonthlyRecurrence))
                 {
                     relativeMonthlyWriter = RelativeMonthlyRecurrenceSerializer.GetInstance("RelativeMonthlyRecurrence", "http://schemas.microsoft.com/exchange/services/2006/types");
-                    relativeMonthlyWriter.Write(writer, (RelativeMonthlyRecurrence)(object)value.property_Recurrence);
+                    relativeMonthlyWriter.Write(writer, (RelativeMonthlyRecurrence)value.property_Recurrence);
                 }
                 if (value.property_Recurrence.GetType() == typeof(WeeklyRecurrence))
                 {
                     weeklyWriter = WeeklyRecurrenceSerializer.GetInstance("WeeklyRecurrence", "http://schemas.microsoft.com/exchange/services/2006/types");
-                    weeklyWriter.Write(writer, (WeeklyRecurrence)(object)value.property_Recurrence);
+                    weeklyWriter.Write(writer, (WeeklyRecurrence)value.property_Recurrence);
                 }
                 if (value.property_Recurrence.GetType() == typeof(UYY))
                 {
                     weeklyRegenerationWriter = ThirdRegeneratingPatternSerializer.GetInstance("WeeklyRegeneration", "http://schemas.microsoft.com/exchange/services/2006/types");
-                    weeklyRegenerationWriter.Write(writer, (UYY)(object)value.property_Recurrence);
+                    weeklyRegenerationWriter.Write(writer, (UYY)value.property_Recurrence);
                 }
             }
             // The range is written after the pattern, and this order matches the element sequence.
@@ -130,17 +130,17 @@ namespace Rebex.Exchange
                 if (value.property_RecurrenceRange.GetType() == typeof(NoEndRecurrence))
                 {
                     noEndWriter = NoEndRecurrenceSerializer.GetInstance("NoEndRecurrence", "http://schemas.microsoft.com/exchange/services/2006/types");
-                    noEndWriter.Write(writer, (NoEndRecurrence)(object)value.property_RecurrenceRange);
+                    noEndWriter.Write(writer, (NoEndRecurrence)value.property_RecurrenceRange);
                 }
                 if (value.property_RecurrenceRange.GetType() == typeof(EndDateRecurrence))
                 {
                     endDateWriter = EndDateRecurrenceSerializer.GetInstance("EndDateRecurrence", "http://schemas.microsoft.com/exchange/services/2006/types");
-                    endDateWriter.Write(writer, (EndDateRecurrence)(object)value.property_RecurrenceRange);
+                    endDateWriter.Write(writer, (EndDateRecurrence)value.property_RecurrenceRange);
                 }
                 if (value.property_RecurrenceRange.GetType() == typeof(NumberedRecurrence))
                 {
                     numberedWriter = NumberedRecurrenceSerializer.GetInstance("NumberedRecurrence", "http://schemas.microsoft.com/exchange/services/2006/types");
-                    numberedWriter.Write(writer, (NumberedRecurrence)(object)value.property_RecurrenceRange);
+                    numberedWriter.Write(writer, (NumberedRecurrence)value.property_RecurrenceRange);
                 }
             }
             // Closes only what was opened above.

@@ -19,7 +19,7 @@ namespace Rebex.Exchange {
 		// Static factory method
 
 		public static ReferenceAttachmentReader GetReader(string name) {
-			ReferenceAttachmentReader parser = (ReferenceAttachmentReader)XmlReaderCache.Find<ReferenceAttachmentReader>(name);
+			ReferenceAttachmentReader parser = XmlReaderCache.Find<ReferenceAttachmentReader>(name);
 			if (parser == null) {
 				parser = new ReferenceAttachmentReader(name);
 				XmlReaderCache.Add(parser);

@@ -24,7 +24,7 @@ namespace Rebex.Exchange
         /// </summary>
         public static ReferenceItemResponseXmlWriter GetWriter(string name, string ns)
         {
-            ReferenceItemResponseXmlWriter instance = (ReferenceItemResponseXmlWriter)XmlWriterCache.Find<ReferenceItemResponseXmlWriter>(ns + "/" + name);
+            ReferenceItemResponseXmlWriter instance = XmlWriterCache.Find<ReferenceItemResponseXmlWriter>(ns + "/" + name);
             if (instance == null)
             {
                 instance = new ReferenceItemResponseXmlWriter(name, ns);

@@ -207,7 +207,7 @@ namespace Rebex.Exchange
       baseWriter.Write(writer, request);
       ValueWriter.Write(writer, request.SmtpAddress, "SmtpAddress", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
       if (request.DataTypeSpecified)
-        ValueWriter.Write(writer, (Enum)request.DataType, "DataType", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
+        ValueWriter.Write(writer, request.DataType, "DataType", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
       ValueWriter.Write(writer, request.SharedFolderId, "SharedFolderId", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
       if (ElementName != null)
         writer.WriteEndElement();
@@ -428,7 +428,7 @@ namespace Rebex.Exchange
       // DeliverMeetingRequests is written only when the NT flag is set. When the flag is clear,
       // the LT value is ignored.
       if (request.DeliverMeetingRequestsSpecified)
-        ValueWriter.Write(writer, (Enum)request.DeliverMeetingRequests, "DeliverMeetingRequests", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
+        ValueWriter.Write(writer, request.DeliverMeetingRequests, "DeliverMeetingRequests", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
       if (ElementName != null)
         writer.WriteEndElement();
     }
@@ -535,7 +535,7 @@ namespace Rebex.Exchange
         writer.WriteEndElement();
       }
       if (request.DeliverMeetingRequestsSpecified)
-        ValueWriter.Write(writer, (Enum)request.DeliverMeetingRequests, "DeliverMeetingRequests", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
+        ValueWriter.Write(writer, request.DeliverMeetingRequests, "DeliverMeetingRequests", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
       if (ElementName != null)
         writer.WriteEndElement();
     }
@@ -634,7 +634,7 @@ namespace Rebex.Exchange
       if (ElementName != null)
         writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
       baseWriter.Write(writer, request);
-      ValueWriter.Write(writer, (Enum)request.DestinationFormat, "DestinationFormat", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Attribute);
+      ValueWriter.Write(writer, request.DestinationFormat, "DestinationFormat", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Attribute);
       if (request.SourceIds != null)
       {
         writer.WriteStartElement("m", "SourceIds", "http://schemas.microsoft.com/exchange/services/2006/messages");

@@ -16,7 +16,7 @@ namespace Rebex.Exchange {
 		// Static factory method
 
 		public static ReminderMessageDataReader GetReader(string name) {
-			ReminderMessageDataReader parser = (ReminderMessageDataReader)XmlReaderCache.Find<ReminderMessageDataReader>(name);
+			ReminderMessageDataReader parser = XmlReaderCache.Find<ReminderMessageDataReader>(name);
 			if (parser == null) {
 				parser = new ReminderMessageDataReader(name);
 				XmlReaderCache.Add(parser);

@@ -24,7 +24,7 @@ namespace Rebex.Exchange
         /// </summary>
         public static RemoveItemXmlWriter GetWriter(string name, string ns)
         {
-            RemoveItemXmlWriter instance = (RemoveItemXmlWriter)XmlWriterCache.Find<RemoveItemXmlWriter>(ns + "/" + name);
+            RemoveItemXmlWriter instance = XmlWriterCache.Find<RemoveItemXmlWriter>(ns + "/" + name);
             if (instance == null)
             {
                 instance = new RemoveItemXmlWriter(name, ns);

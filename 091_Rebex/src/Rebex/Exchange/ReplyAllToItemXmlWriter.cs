@@ -24,7 +24,7 @@ namespace Rebex.Exchange
         /// </summary>
         public static ReplyAllToItemXmlWriter GetWriter(string name, string ns)
         {
-            ReplyAllToItemXmlWriter instance = (ReplyAllToItemXmlWriter)XmlWriterCache.Find<ReplyAllToItemXmlWriter>(ns + "/" + name);
+            ReplyAllToItemXmlWriter instance = XmlWriterCache.Find<ReplyAllToItemXmlWriter>(ns + "/" + name);
             if (instance == null)
             {
                 instance = new ReplyAllToItemXmlWriter(name, ns);

@@ -24,7 +24,7 @@ namespace Rebex.Exchange
         /// </summary>
         public static ReplyToItemXmlWriter GetWriter(string name, string ns)
         {
-            ReplyToItemXmlWriter instance = (ReplyToItemXmlWriter)XmlWriterCache.Find<ReplyToItemXmlWriter>(ns + "/" + name);
+            ReplyToItemXmlWriter instance = XmlWriterCache.Find<ReplyToItemXmlWriter>(ns + "/" + name);
             if (instance == null)
             {
                 instance = new ReplyToItemXmlWriter(name, ns);

@@ -232,14 +232,14 @@ namespace Rebex.Exchange
 										case "DistinguishedFolderId":
 										{
 											this.distinguishedFolderIdParser = DistinguishedFolderIdReader.GetReader("DistinguishedFolderId");
-											folderIds.Add((XDY)this.distinguishedFolderIdParser.Read(subtreeReader.ReadSubtree()));
+											folderIds.Add(this.distinguishedFolderIdParser.Read(subtreeReader.ReadSubtree()));
 											SkipToEndElement(reader, "DistinguishedFolderId");
 											break;
 										}
 										case "FolderId":
 										{
 											this.folderIdParser = FolderIdReader.GetReader("FolderId");
-											folderIds.Add((XDY)this.folderIdParser.Read(subtreeReader.ReadSubtree()));
+											folderIds.Add(this.folderIdParser.Read(subtreeReader.ReadSubtree()));
 											SkipToEndElement(reader, "FolderId");
 											break;
 										}

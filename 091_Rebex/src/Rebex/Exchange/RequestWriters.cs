@@ -225,13 +225,13 @@ namespace Rebex.Exchange
 			RequestWriterParts.Strings(writer, "ContainsSubjectOrBodyStrings", value.ContainsSubjectOrBodyStrings);
 			RequestWriterParts.Strings(writer, "ContainsSubjectStrings", value.ContainsSubjectStrings);
 			if (value.FlaggedForActionSpecified)
-				ValueWriter.Write(writer, (Enum)value.FlaggedForAction, "FlaggedForAction", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+				ValueWriter.Write(writer, value.FlaggedForAction, "FlaggedForAction", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 			RequestWriterParts.Addresses(writer, "FromAddresses", value.FromAddresses);
 			RequestWriterParts.Strings(writer, "FromConnectedAccounts", value.FromConnectedAccounts);
 			if (value.HasAttachmentsSpecified)
 				ValueWriter.Write(writer, value.HasAttachments, "HasAttachments", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 			if (value.ImportanceSpecified)
-				ValueWriter.Write(writer, (Enum)value.Importance, "Importance", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+				ValueWriter.Write(writer, value.Importance, "Importance", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 			if (value.IsApprovalRequestSpecified)
 				ValueWriter.Write(writer, value.IsApprovalRequest, "IsApprovalRequest", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 			if (value.IsAutomaticForwardSpecified)
@@ -268,7 +268,7 @@ namespace Rebex.Exchange
 			if (value.SentToOrCcMeSpecified)
 				ValueWriter.Write(writer, value.SentToOrCcMe, "SentToOrCcMe", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 			if (value.SensitivitySpecified)
-				ValueWriter.Write(writer, (Enum)value.Sensitivity, "Sensitivity", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+				ValueWriter.Write(writer, value.Sensitivity, "Sensitivity", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 			if (value.UW != null)
 			{
 				writer.WriteStartElement("t", "WithinDateRange", "http://schemas.microsoft.com/exchange/services/2006/types");
@@ -324,7 +324,7 @@ namespace Rebex.Exchange
 			RequestWriterParts.Addresses(writer, "ForwardAsAttachmentToRecipients", value.ForwardAsAttachmentToRecipients);
 			RequestWriterParts.Addresses(writer, "ForwardToRecipients", value.ForwardToRecipients);
 			if (value.MarkImportanceSpecified)
-				ValueWriter.Write(writer, (Enum)value.MarkImportance, "MarkImportance", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+				ValueWriter.Write(writer, value.MarkImportance, "MarkImportance", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 			if (value.MarkAsReadSpecified)
 				ValueWriter.Write(writer, value.MarkAsRead, "MarkAsRead", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 			if (value.MoveToFolder != null)

@@ -53,12 +53,12 @@ namespace Rebex.Exchange {
 										case "DistinguishedFolderId":
 											this.distinguishedFolderIdReader = DistinguishedFolderIdReader.GetReader("DistinguishedFolderId");
 											// Each id is parsed from its own nested subtree.
-											parentFolderIds.Add((XDY)this.distinguishedFolderIdReader.Read(subtree.ReadSubtree()));
+											parentFolderIds.Add(this.distinguishedFolderIdReader.Read(subtree.ReadSubtree()));
 											SkipToEndElement(reader, "DistinguishedFolderId");
 											break;
 										case "FolderId":
 											this.folderIdReader = FolderIdReader.GetReader("FolderId");
-											parentFolderIds.Add((XDY)this.folderIdReader.Read(subtree.ReadSubtree()));
+											parentFolderIds.Add(this.folderIdReader.Read(subtree.ReadSubtree()));
 											SkipToEndElement(reader, "FolderId");
 											break;
 									}

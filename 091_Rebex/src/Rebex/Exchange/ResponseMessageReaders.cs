@@ -45,7 +45,7 @@ namespace Rebex.Exchange
 						default:
 							// Names not listed above go to the shared reader ResponseMessageReader, with the target
 							// viewed as ResponseMessage, so common fields are filled there.
-							baseReader.Read ( reader , ( ResponseMessage ) target );
+							baseReader.Read ( reader , target );
 							break;
 					}
 				}
@@ -148,7 +148,7 @@ namespace Rebex.Exchange
 								target.TotalItemsInViewSpecified = true;
 							break;
 						default:
-							baseReader.Read ( reader , ( ResponseMessage ) target );
+							baseReader.Read ( reader , target );
 							break;
 					}
 				}
@@ -253,7 +253,7 @@ namespace Rebex.Exchange
                                 }
 							break;
 						default:
-							baseReader.Read ( reader , ( ResponseMessage ) target );
+							baseReader.Read ( reader , target );
 							break;
 					}
 				}
@@ -307,7 +307,7 @@ namespace Rebex.Exchange
 							target.PromptNames = names.ToArray();
 							break;
 						default:
-							baseReader.Read ( reader , ( ResponseMessage ) target );
+							baseReader.Read ( reader , target );
 							break;
 					}
 				}
@@ -339,7 +339,7 @@ namespace Rebex.Exchange
                 if ( reader.NodeType == XmlNodeType.Element || reader.NodeType == XmlNodeType.Attribute ) {
 					switch ( reader.LocalName ) {
 						default:
-							baseReader.Read ( reader , ( ResponseMessage ) target );
+							baseReader.Read ( reader , target );
 							break;
 					}
 				}
@@ -371,7 +371,7 @@ namespace Rebex.Exchange
                 if ( reader.NodeType == XmlNodeType.Element || reader.NodeType == XmlNodeType.Attribute ) {
 					switch ( reader.LocalName ) {
 						default:
-							baseReader.Read ( reader , ( ResponseMessage ) target );
+							baseReader.Read ( reader , target );
 							break;
 					}
 				}
@@ -403,7 +403,7 @@ namespace Rebex.Exchange
                 if ( reader.NodeType == XmlNodeType.Element || reader.NodeType == XmlNodeType.Attribute ) {
 					switch ( reader.LocalName ) {
 						default:
-							baseReader.Read ( reader , ( ResponseMessage ) target );
+							baseReader.Read ( reader , target );
 							break;
 					}
 				}
@@ -441,7 +441,7 @@ namespace Rebex.Exchange
 								SkipToEndElement ( reader , "PhoneCallInformation" );
 							break;
 						default:
-							baseReader.Read ( reader , ( ResponseMessage ) target );
+							baseReader.Read ( reader , target );
 							break;
 					}
 				}
@@ -541,7 +541,7 @@ namespace Rebex.Exchange
 								SkipToEndElement ( reader , "PhoneCallId" );
 							break;
 						default:
-							baseReader.Read ( reader , ( ResponseMessage ) target );
+							baseReader.Read ( reader , target );
 							break;
 					}
 				}
@@ -608,7 +608,7 @@ namespace Rebex.Exchange
 								SkipToEndElement ( reader , "MailTips" );
 							break;
 						default:
-							baseReader.Read ( reader , ( ResponseMessage ) target );
+							baseReader.Read ( reader , target );
 							break;
 					}
 				}
@@ -921,7 +921,7 @@ namespace Rebex.Exchange
 							target.ResponseMessages = messages.ToArray();
 							break;
 						default:
-							baseReader.Read ( reader , ( ResponseMessage ) target );
+							baseReader.Read ( reader , target );
 							break;
 					}
 				}
@@ -962,7 +962,7 @@ namespace Rebex.Exchange
                             }
 							break;
 						default:
-							baseReader.Read ( reader , ( ResponseMessage ) target );
+							baseReader.Read ( reader , target );
 							break;
 					}
 				}
@@ -1000,7 +1000,7 @@ namespace Rebex.Exchange
 								SkipToEndElement ( reader , "ResolutionSet" );
 							break;
 						default:
-							baseReader.Read ( reader , ( ResponseMessage ) target );
+							baseReader.Read ( reader , target );
 							break;
 					}
 				}

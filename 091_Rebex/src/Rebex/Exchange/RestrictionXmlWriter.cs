@@ -36,7 +36,7 @@ namespace Rebex.Exchange
         }
         public static RestrictionXmlWriter GetWriter(string ElementName, string XmlNamespace)
         {
-            RestrictionXmlWriter serializer = (RestrictionXmlWriter)XmlWriterCache.Find<RestrictionXmlWriter>(XmlNamespace + "/" + ElementName);
+            RestrictionXmlWriter serializer = XmlWriterCache.Find<RestrictionXmlWriter>(XmlNamespace + "/" + ElementName);
             if (serializer == null)
             {
                 serializer = new RestrictionXmlWriter(ElementName, XmlNamespace);

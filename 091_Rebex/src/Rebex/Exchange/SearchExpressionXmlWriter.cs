@@ -22,7 +22,7 @@ namespace Rebex.Exchange
         }
         public static SearchExpressionXmlWriter GetWriter(string ElementName, string XmlNamespace)
         {
-            SearchExpressionXmlWriter serializer = (SearchExpressionXmlWriter)XmlWriterCache.Find<SearchExpressionXmlWriter>(XmlNamespace + "/" + ElementName);
+            SearchExpressionXmlWriter serializer = XmlWriterCache.Find<SearchExpressionXmlWriter>(XmlNamespace + "/" + ElementName);
             if (serializer == null)
             {
                 serializer = new SearchExpressionXmlWriter(ElementName, XmlNamespace);

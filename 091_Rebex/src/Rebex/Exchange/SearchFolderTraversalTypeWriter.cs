@@ -13,8 +13,8 @@ namespace Rebex.Exchange
         /// </summary>
         public static void Write(XmlWriter writer, SearchFolderTraversalType value)
         {
-            SearchFolderTraversalType current = (SearchFolderTraversalType)value;
-            if (((int)current) == ((int)(SearchFolderTraversalType.Shallow)))
+            SearchFolderTraversalType current = value;
+            if (current == ((int)(SearchFolderTraversalType.Shallow)))
             {
                 writer.WriteValue("Shallow");
                 return;

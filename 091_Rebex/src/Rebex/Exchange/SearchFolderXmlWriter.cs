@@ -26,7 +26,7 @@ namespace Rebex.Exchange
         }
         public static SearchFolderXmlWriter GetWriter(string ElementName, string XmlNamespace)
         {
-            SearchFolderXmlWriter serializer = (SearchFolderXmlWriter)XmlWriterCache.Find<SearchFolderXmlWriter>(XmlNamespace + "/" + ElementName);
+            SearchFolderXmlWriter serializer = XmlWriterCache.Find<SearchFolderXmlWriter>(XmlNamespace + "/" + ElementName);
             if (serializer == null)
             {
                 serializer = new SearchFolderXmlWriter(ElementName, XmlNamespace);
@@ -40,7 +40,7 @@ namespace Rebex.Exchange
                 xw.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
 
             // The base folder fields must come before SearchParameters.
-            J.Write(xw, (JKY)value);
+            J.Write(xw, value);
 
             if (value.SearchParameters != null)
             {

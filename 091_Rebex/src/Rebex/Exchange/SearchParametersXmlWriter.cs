@@ -27,7 +27,7 @@ namespace Rebex.Exchange
         }
         public static SearchParametersXmlWriter GetWriter(string ElementName, string XmlNamespace)
         {
-            SearchParametersXmlWriter serializer = (SearchParametersXmlWriter)XmlWriterCache.Find<SearchParametersXmlWriter>(XmlNamespace + "/" + ElementName);
+            SearchParametersXmlWriter serializer = XmlWriterCache.Find<SearchParametersXmlWriter>(XmlNamespace + "/" + ElementName);
             if (serializer == null)
             {
                 serializer = new SearchParametersXmlWriter(ElementName, XmlNamespace);

@@ -38,22 +38,22 @@ if(reader.NodeType==XmlNodeType.Element) {
 switch(idsReader.LocalName) {
 case "RecurringMasterItemId":
 recurringMasterReader=RS.GetReader("RecurringMasterItemId");
-itemIds.Add((XXW)recurringMasterReader.Read(idsReader.ReadSubtree()));
+itemIds.Add(recurringMasterReader.Read(idsReader.ReadSubtree()));
 SkipToEndElement(reader,"RecurringMasterItemId");
 break;
 case "RecurringMasterItemIdRanges":
 recurringRangesReader=LS.GetReader("RecurringMasterItemIdRanges");
-itemIds.Add((XXW)recurringRangesReader.Read(idsReader.ReadSubtree()));
+itemIds.Add(recurringRangesReader.Read(idsReader.ReadSubtree()));
 SkipToEndElement(reader,"RecurringMasterItemIdRanges");
 break;
 case "ItemId":
 itemIdReader=ItemIdReader.GetReader("ItemId");
-itemIds.Add((XXW)itemIdReader.Read(idsReader.ReadSubtree()));
+itemIds.Add(itemIdReader.Read(idsReader.ReadSubtree()));
 SkipToEndElement(reader,"ItemId");
 break;
 case "OccurrenceItemId":
 occurrenceReader=QS.GetReader("OccurrenceItemId");
-itemIds.Add((XXW)occurrenceReader.Read(idsReader.ReadSubtree()));
+itemIds.Add(occurrenceReader.Read(idsReader.ReadSubtree()));
 SkipToEndElement(reader,"OccurrenceItemId");
 break;
 }

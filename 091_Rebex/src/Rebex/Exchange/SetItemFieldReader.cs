@@ -107,7 +107,7 @@ namespace Rebex.Exchange
 					// Elements that are not item payloads are taken as field references by the
 					// base reader.
 					default:
-						this.baseReader.Read(reader, (PVY)target);
+						this.baseReader.Read(reader, target);
 						break;
 					}
 				}

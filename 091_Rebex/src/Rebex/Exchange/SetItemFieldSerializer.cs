@@ -41,7 +41,7 @@ namespace Rebex.Exchange
 			}
 			// Base fields must come before the item element, because the child order in the XML
 			// follows the call order.
-			baseWriter.Write(writer, (PVY)value);
+			baseWriter.Write(writer, value);
 			if (value.C != null)
 			{
 				// Only an exact type match writes the item, so a derived type that is not listed
@@ -49,22 +49,22 @@ namespace Rebex.Exchange
 				if (value.C.GetType() == typeof(TWY))
 				{
 					messageWriter = MessageXmlWriter.GetWriter("Message", "http://schemas.microsoft.com/exchange/services/2006/types");
-					messageWriter.Write(writer, (TWY)(object)value.C);
+					messageWriter.Write(writer, (TWY)value.C);
 				}
 				if (value.C.GetType() == typeof(CalendarItem))
 				{
 					calendarItemWriter = CalendarItemXmlWriter.GetObjectXmlWriter("CalendarItem", "http://schemas.microsoft.com/exchange/services/2006/types");
-					calendarItemWriter.Write(writer, (CalendarItem)(object)value.C);
+					calendarItemWriter.Write(writer, (CalendarItem)value.C);
 				}
 				if (value.C.GetType() == typeof(TOY))
 				{
 					contactWriter = ContactXmlWriter.GetWriter("Contact", "http://schemas.microsoft.com/exchange/services/2006/types");
-					contactWriter.Write(writer, (TOY)(object)value.C);
+					contactWriter.Write(writer, (TOY)value.C);
 				}
 				if (value.C.GetType() == typeof(DistributionList))
 				{
 					distributionListWriter = DistributionListXmlWriter.GetWriter("DistributionList", "http://schemas.microsoft.com/exchange/services/2006/types");
-					distributionListWriter.Write(writer, (DistributionList)(object)value.C);
+					distributionListWriter.Write(writer, (DistributionList)value.C);
 				}
 				// This is the plain item type, so it needs no cast, because C is already of that
 				// type.
@@ -76,32 +76,32 @@ namespace Rebex.Exchange
 				if (value.C.GetType() == typeof(MeetingCancellation))
 				{
 					meetingCancellationWriter = MeetingCancellationXmlWriter.GetWriter("MeetingCancellation", "http://schemas.microsoft.com/exchange/services/2006/types");
-					meetingCancellationWriter.Write(writer, (MeetingCancellation)(object)value.C);
+					meetingCancellationWriter.Write(writer, (MeetingCancellation)value.C);
 				}
 				if (value.C.GetType() == typeof(MeetingMessage))
 				{
 					meetingMessageWriter = MeetingMessageXmlWriter.GetWriter("MeetingMessage", "http://schemas.microsoft.com/exchange/services/2006/types");
-					meetingMessageWriter.Write(writer, (MeetingMessage)(object)value.C);
+					meetingMessageWriter.Write(writer, (MeetingMessage)value.C);
 				}
 				if (value.C.GetType() == typeof(MeetingRequest))
 				{
 					meetingRequestWriter = MeetingRequestXmlWriter.GetWriter("MeetingRequest", "http://schemas.microsoft.com/exchange/services/2006/types");
-					meetingRequestWriter.Write(writer, (MeetingRequest)(object)value.C);
+					meetingRequestWriter.Write(writer, (MeetingRequest)value.C);
 				}
 				if (value.C.GetType() == typeof(MeetingResponse))
 				{
 					meetingResponseWriter = MeetingResponseXmlWriter.GetWriter("MeetingResponse", "http://schemas.microsoft.com/exchange/services/2006/types");
-					meetingResponseWriter.Write(writer, (MeetingResponse)(object)value.C);
+					meetingResponseWriter.Write(writer, (MeetingResponse)value.C);
 				}
 				if (value.C.GetType() == typeof(PostItem))
 				{
 					postItemWriter = PostItemXmlWriter.GetWriter("PostItem", "http://schemas.microsoft.com/exchange/services/2006/types");
-					postItemWriter.Write(writer, (PostItem)(object)value.C);
+					postItemWriter.Write(writer, (PostItem)value.C);
 				}
 				if (value.C.GetType() == typeof(ZOY))
 				{
 					taskWriter = TaskXmlWriter.GetWriter("Task", "http://schemas.microsoft.com/exchange/services/2006/types");
-					taskWriter.Write(writer, (ZOY)(object)value.C);
+					taskWriter.Write(writer, (ZOY)value.C);
 				}
 			}
 			if (ElementName != null)

@@ -16,7 +16,7 @@ namespace Rebex.Exchange {
 		// Static factory method
 
 		public static SingleRecipientReader GetReader(string name) {
-			SingleRecipientReader parser = (SingleRecipientReader)XmlReaderCache.Find<SingleRecipientReader>(name);
+			SingleRecipientReader parser = XmlReaderCache.Find<SingleRecipientReader>(name);
 			if (parser == null) {
 				parser = new SingleRecipientReader(name);
 				XmlReaderCache.Add(parser);

@@ -24,7 +24,7 @@ namespace Rebex.Exchange
         /// </summary>
         public static SmartResponseBaseXmlWriter GetWriter(string name, string ns)
         {
-            SmartResponseBaseXmlWriter instance = (SmartResponseBaseXmlWriter)XmlWriterCache.Find<SmartResponseBaseXmlWriter>(ns + "/" + name);
+            SmartResponseBaseXmlWriter instance = XmlWriterCache.Find<SmartResponseBaseXmlWriter>(ns + "/" + name);
             if (instance == null)
             {
                 instance = new SmartResponseBaseXmlWriter(name, ns);

@@ -26,7 +26,7 @@ namespace Rebex.Exchange
         /// </summary>
         public static SmartResponseXmlWriter GetWriter(string name, string ns)
         {
-            SmartResponseXmlWriter instance = (SmartResponseXmlWriter)XmlWriterCache.Find<SmartResponseXmlWriter>(ns + "/" + name);
+            SmartResponseXmlWriter instance = XmlWriterCache.Find<SmartResponseXmlWriter>(ns + "/" + name);
             if (instance == null)
             {
                 instance = new SmartResponseXmlWriter(name, ns);

@@ -73,25 +73,25 @@ namespace Rebex.Exchange
 									this.rangesReader = LS.GetReader("RecurringMasterItemIdRanges");
 									// The cast to the shared id base type lets all four id kinds
 									// sit in one array.
-									list.Add((XXW)this.rangesReader.Read(xmlReader.ReadSubtree()));
+									list.Add(this.rangesReader.Read(xmlReader.ReadSubtree()));
 									SkipToEndElement(reader, "RecurringMasterItemIdRanges");
 								}
 								else if (text == "RecurringMasterItemId")
 								{
 									this.masterItemReader = RS.GetReader("RecurringMasterItemId");
-									list.Add((XXW)this.masterItemReader.Read(xmlReader.ReadSubtree()));
+									list.Add(this.masterItemReader.Read(xmlReader.ReadSubtree()));
 									SkipToEndElement(reader, "RecurringMasterItemId");
 								}
 								else if (text == "ItemId")
 								{
 									this.itemIdReader = ItemIdReader.GetReader("ItemId");
-									list.Add((XXW)this.itemIdReader.Read(xmlReader.ReadSubtree()));
+									list.Add(this.itemIdReader.Read(xmlReader.ReadSubtree()));
 									SkipToEndElement(reader, "ItemId");
 								}
 								else if (text == "OccurrenceItemId")
 								{
 									this.occurrenceReader = QS.GetReader("OccurrenceItemId");
-									list.Add((XXW)this.occurrenceReader.Read(xmlReader.ReadSubtree()));
+									list.Add(this.occurrenceReader.Read(xmlReader.ReadSubtree()));
 									SkipToEndElement(reader, "OccurrenceItemId");
 								}
 							}
@@ -583,13 +583,13 @@ namespace Rebex.Exchange
 								if (text == "DistinguishedFolderId")
 								{
 									this.distinguishedFolderReader = DistinguishedFolderIdReader.GetReader("DistinguishedFolderId");
-									list.Add((XDY)this.distinguishedFolderReader.Read(xmlReader.ReadSubtree()));
+									list.Add(this.distinguishedFolderReader.Read(xmlReader.ReadSubtree()));
 									SkipToEndElement(reader, "DistinguishedFolderId");
 								}
 								else if (text == "FolderId")
 								{
 									this.folderIdReader = FolderIdReader.GetReader("FolderId");
-									list.Add((XDY)this.folderIdReader.Read(xmlReader.ReadSubtree()));
+									list.Add(this.folderIdReader.Read(xmlReader.ReadSubtree()));
 									SkipToEndElement(reader, "FolderId");
 								}
 							}
@@ -744,13 +744,13 @@ namespace Rebex.Exchange
 								if (text == "DistinguishedFolderId")
 								{
 									this.distinguishedFolderReader = DistinguishedFolderIdReader.GetReader("DistinguishedFolderId");
-									list.Add((XDY)this.distinguishedFolderReader.Read(xmlReader.ReadSubtree()));
+									list.Add(this.distinguishedFolderReader.Read(xmlReader.ReadSubtree()));
 									SkipToEndElement(reader, "DistinguishedFolderId");
 								}
 								else if (text == "FolderId")
 								{
 									this.folderIdReader = FolderIdReader.GetReader("FolderId");
-									list.Add((XDY)this.folderIdReader.Read(xmlReader.ReadSubtree()));
+									list.Add(this.folderIdReader.Read(xmlReader.ReadSubtree()));
 									SkipToEndElement(reader, "FolderId");
 								}
 							}

@@ -14,8 +14,8 @@ namespace Rebex.Exchange
         /// </summary>
         public static void Write(XmlWriter writer, SuggestionQuality value)
         {
-            SuggestionQuality current = (SuggestionQuality)value;
-            if (((int)current) == ((int)(SuggestionQuality.Excellent)))
+            SuggestionQuality current = value;
+            if (current == ((int)(SuggestionQuality.Excellent)))
             {
                 writer.WriteValue("Excellent");
                 return;

@@ -24,7 +24,7 @@ namespace Rebex.Exchange
         /// </summary>
         public static SuppressReadReceiptXmlWriter GetWriter(string name, string ns)
         {
-            SuppressReadReceiptXmlWriter instance = (SuppressReadReceiptXmlWriter)XmlWriterCache.Find<SuppressReadReceiptXmlWriter>(ns + "/" + name);
+            SuppressReadReceiptXmlWriter instance = XmlWriterCache.Find<SuppressReadReceiptXmlWriter>(ns + "/" + name);
             if (instance == null)
             {
                 instance = new SuppressReadReceiptXmlWriter(name, ns);

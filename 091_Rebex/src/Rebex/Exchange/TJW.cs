@@ -59,7 +59,7 @@ namespace Rebex.Exchange
 			{
 				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(this.XmlNamespace), this.ElementName, this.XmlNamespace);
 			}
-			this.baseNode.Write(writer, ((ResponseMessage)(element)));
+			this.baseNode.Write(writer, element);
 			// The notification is written in the messages namespace, and it is skipped when QY is
 			// null.
 			if ((element.QY != null))

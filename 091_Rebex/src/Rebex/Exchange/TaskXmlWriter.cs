@@ -29,7 +29,7 @@ namespace Rebex.Exchange
         /// </summary>
         public static TaskXmlWriter GetWriter(string name, string ns)
         {
-            TaskXmlWriter instance = (TaskXmlWriter)XmlWriterCache.Find<TaskXmlWriter>(ns + "/" + name);
+            TaskXmlWriter instance = XmlWriterCache.Find<TaskXmlWriter>(ns + "/" + name);
             if (instance == null)
             {
                 instance = new TaskXmlWriter(name, ns);

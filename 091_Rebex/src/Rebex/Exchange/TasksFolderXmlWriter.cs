@@ -25,7 +25,7 @@ namespace Rebex.Exchange
         }
         public static TasksFolderXmlWriter GetWriter(string ElementName, string XmlNamespace)
         {
-            TasksFolderXmlWriter serializer = (TasksFolderXmlWriter)XmlWriterCache.Find<TasksFolderXmlWriter>(XmlNamespace + "/" + ElementName);
+            TasksFolderXmlWriter serializer = XmlWriterCache.Find<TasksFolderXmlWriter>(XmlNamespace + "/" + ElementName);
             if (serializer == null)
             {
                 serializer = new TasksFolderXmlWriter(ElementName, XmlNamespace);
@@ -40,7 +40,7 @@ namespace Rebex.Exchange
 
             // The cast routes the value through the FolderXmlWriter fields, which are inlined because that
             // writer was created with a null element name.
-            J.Write(xw, (JKY)value);
+            J.Write(xw, value);
 
             if (ElementName != null)
                 xw.WriteEndElement();

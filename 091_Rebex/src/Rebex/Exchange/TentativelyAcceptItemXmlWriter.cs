@@ -24,7 +24,7 @@ namespace Rebex.Exchange
         /// </summary>
         public static TentativelyAcceptItemXmlWriter GetWriter(string name, string ns)
         {
-            TentativelyAcceptItemXmlWriter instance = (TentativelyAcceptItemXmlWriter)XmlWriterCache.Find<TentativelyAcceptItemXmlWriter>(ns + "/" + name);
+            TentativelyAcceptItemXmlWriter instance = XmlWriterCache.Find<TentativelyAcceptItemXmlWriter>(ns + "/" + name);
             if (instance == null)
             {
                 instance = new TentativelyAcceptItemXmlWriter(name, ns);
@@ -40,7 +40,7 @@ namespace Rebex.Exchange
                 writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
             }
             // The cast to MeetingRegistrationResponseObject selects the overload that MeetingRegistrationResponseObjectXmlWriter accepts.
-            baseWriter.Write(writer, (MeetingRegistrationResponseObject)value);
+            baseWriter.Write(writer, value);
             if (ElementName != null)
             {
                 writer.WriteEndElement();

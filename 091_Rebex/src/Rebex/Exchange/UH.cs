@@ -59,7 +59,7 @@ namespace Rebex.Exchange {
                             }
                             break;
                         default:
-                            this.responseReader.Read(reader, (ResponseMessage)item);
+                            this.responseReader.Read(reader, item);
                             break;
                     }
                 }

@@ -80,19 +80,19 @@ namespace Rebex.Exchange
 									this.deleteRuleSerializer = Rebex.Exchange.DRC.GetReader("DeleteRuleOperation");
 									// The cast to NSY throws InvalidCastException if the DRC
 									// reader returns something that is not an NSY.
-									list.Add((Rebex.Exchange.NSY)this.deleteRuleSerializer.Read(xmlReader.ReadSubtree()));
+									list.Add(this.deleteRuleSerializer.Read(xmlReader.ReadSubtree()));
 									base.SkipToEndElement(reader, "DeleteRuleOperation");
 								}
 								else if (childName == "SetRuleOperation")
 								{
 									this.setRuleSerializer = Rebex.Exchange.CRC.GetReader("SetRuleOperation");
-									list.Add((Rebex.Exchange.NSY)this.setRuleSerializer.Read(xmlReader.ReadSubtree()));
+									list.Add(this.setRuleSerializer.Read(xmlReader.ReadSubtree()));
 									base.SkipToEndElement(reader, "SetRuleOperation");
 								}
 								else if (childName == "CreateRuleOperation")
 								{
 									this.createRuleSerializer = Rebex.Exchange.WRC.GetReader("CreateRuleOperation");
-									list.Add((Rebex.Exchange.NSY)this.createRuleSerializer.Read(xmlReader.ReadSubtree()));
+									list.Add(this.createRuleSerializer.Read(xmlReader.ReadSubtree()));
 									base.SkipToEndElement(reader, "CreateRuleOperation");
 								}
 							}

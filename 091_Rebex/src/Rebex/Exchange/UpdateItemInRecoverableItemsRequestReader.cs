@@ -77,7 +77,7 @@ namespace Rebex.Exchange
 										case "AppendToItemField":
 										{
 											appendFieldReader = AppendToItemFieldReader.GetReader("AppendToItemField");
-											updates.Add((PVY)appendFieldReader.Read(updatesReader.ReadSubtree()));
+											updates.Add(appendFieldReader.Read(updatesReader.ReadSubtree()));
 											SkipToEndElement(reader, "AppendToItemField");
 											break;
 										}
@@ -85,7 +85,7 @@ namespace Rebex.Exchange
 										case "DeleteItemField":
 										{
 											deleteFieldReader = DeleteItemFieldReader.GetReader("DeleteItemField");
-											updates.Add((PVY)deleteFieldReader.Read(updatesReader.ReadSubtree()));
+											updates.Add(deleteFieldReader.Read(updatesReader.ReadSubtree()));
 											SkipToEndElement(reader, "DeleteItemField");
 											break;
 										}
@@ -93,7 +93,7 @@ namespace Rebex.Exchange
 										case "SetItemField":
 										{
 											setFieldReader = SetItemFieldReader.GetReader("SetItemField");
-											updates.Add((PVY)setFieldReader.Read(updatesReader.ReadSubtree()));
+											updates.Add(setFieldReader.Read(updatesReader.ReadSubtree()));
 											SkipToEndElement(reader, "SetItemField");
 											break;
 										}
@@ -120,7 +120,7 @@ namespace Rebex.Exchange
 										case "ItemAttachment":
 										{
 											itemAttachmentReader = ItemAttachmentReader.GetReader("ItemAttachment");
-											attachments.Add((HWY)itemAttachmentReader.Read(attachmentsReader.ReadSubtree()));
+											attachments.Add(itemAttachmentReader.Read(attachmentsReader.ReadSubtree()));
 											SkipToEndElement(reader, "ItemAttachment");
 											break;
 										}
@@ -128,7 +128,7 @@ namespace Rebex.Exchange
 										case "FileAttachment":
 										{
 											fileAttachmentReader = FileAttachmentReader.GetReader("FileAttachment");
-											attachments.Add((HWY)fileAttachmentReader.Read(attachmentsReader.ReadSubtree()));
+											attachments.Add(fileAttachmentReader.Read(attachmentsReader.ReadSubtree()));
 											SkipToEndElement(reader, "FileAttachment");
 											break;
 										}

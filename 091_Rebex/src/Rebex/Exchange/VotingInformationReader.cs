@@ -17,7 +17,7 @@ namespace Rebex.Exchange {
 		// Static factory method
 
 		public static VotingInformationReader GetReader(string name) {
-			VotingInformationReader parser = (VotingInformationReader)XmlReaderCache.Find<VotingInformationReader>(name);
+			VotingInformationReader parser = XmlReaderCache.Find<VotingInformationReader>(name);
 			if (parser == null) {
 				parser = new VotingInformationReader(name);
 				XmlReaderCache.Add(parser);

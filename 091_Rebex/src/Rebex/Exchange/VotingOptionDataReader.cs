@@ -13,7 +13,7 @@ namespace Rebex.Exchange {
 		// Static factory method
 
 		public static VotingOptionDataReader GetReader(string name) {
-			VotingOptionDataReader parser = (VotingOptionDataReader)XmlReaderCache.Find<VotingOptionDataReader>(name);
+			VotingOptionDataReader parser = XmlReaderCache.Find<VotingOptionDataReader>(name);
 			if (parser == null) {
 				parser = new VotingOptionDataReader(name);
 				XmlReaderCache.Add(parser);

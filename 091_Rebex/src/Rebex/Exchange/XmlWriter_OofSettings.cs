@@ -55,8 +55,8 @@ namespace Rebex.Exchange
 				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(this.XmlNamespace), this.ElementName, this.XmlNamespace);
 			// OofState and ExternalAudience are always written, and the child elements after them
 			// are optional.
-			ValueWriter.Write(writer, (Enum)value.OofState, "OofState", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
-			ValueWriter.Write(writer, (Enum)value.ExternalAudience, "ExternalAudience", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			ValueWriter.Write(writer, value.OofState, "OofState", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			ValueWriter.Write(writer, value.ExternalAudience, "ExternalAudience", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 			if (value.Duration != null)
 			{
 				durationWriter = DurationSerializer.GetInstance("Duration", "http://schemas.microsoft.com/exchange/services/2006/types");

@@ -28,7 +28,7 @@ namespace Rebex.Exchange
         /// null adds nothing.
         /// </summary>
         public static ZOW GetWriter(global::System.String elementName, global::System.String xmlNamespace) {
-            ZOW serializer = ((ZOW)(XmlWriterCache.Find<ZOW>((xmlNamespace + ("/" + elementName)))));
+            ZOW serializer = XmlWriterCache.Find<ZOW>((xmlNamespace + ("/" + elementName)));
             if ((serializer == null)) {
                 serializer = new ZOW(elementName, xmlNamespace);
                 XmlWriterCache.Add(serializer);
@@ -71,7 +71,7 @@ namespace Rebex.Exchange
         }
         
         public static HOW GetWriter(global::System.String elementName, global::System.String xmlNamespace) {
-            HOW serializer = ((HOW)(XmlWriterCache.Find<HOW>((xmlNamespace + ("/" + elementName)))));
+            HOW serializer = XmlWriterCache.Find<HOW>((xmlNamespace + ("/" + elementName)));
             if ((serializer == null)) {
                 serializer = new HOW(elementName, xmlNamespace);
                 XmlWriterCache.Add(serializer);
@@ -123,7 +123,7 @@ namespace Rebex.Exchange
         }
         
         public static POW GetWriter(global::System.String elementName, global::System.String xmlNamespace) {
-            POW serializer = ((POW)(XmlWriterCache.Find<POW>((xmlNamespace + ("/" + elementName)))));
+            POW serializer = XmlWriterCache.Find<POW>((xmlNamespace + ("/" + elementName)));
             if ((serializer == null)) {
                 serializer = new POW(elementName, xmlNamespace);
                 XmlWriterCache.Add(serializer);
@@ -148,7 +148,7 @@ namespace Rebex.Exchange
         }
         
         public static IOW GetWriter(global::System.String elementName, global::System.String xmlNamespace) {
-            IOW serializer = ((IOW)(XmlWriterCache.Find<IOW>((xmlNamespace + ("/" + elementName)))));
+            IOW serializer = XmlWriterCache.Find<IOW>((xmlNamespace + ("/" + elementName)));
             if ((serializer == null)) {
                 serializer = new IOW(elementName, xmlNamespace);
                 XmlWriterCache.Add(serializer);
@@ -188,7 +188,7 @@ namespace Rebex.Exchange
         }
         
         public static BOW GetWriter(global::System.String elementName, global::System.String xmlNamespace) {
-            BOW serializer = ((BOW)(XmlWriterCache.Find<BOW>((xmlNamespace + ("/" + elementName)))));
+            BOW serializer = XmlWriterCache.Find<BOW>((xmlNamespace + ("/" + elementName)));
             if ((serializer == null)) {
                 serializer = new BOW(elementName, xmlNamespace);
                 XmlWriterCache.Add(serializer);
@@ -239,7 +239,7 @@ namespace Rebex.Exchange
         }
         
         public static FOW GetWriter(global::System.String elementName, global::System.String xmlNamespace) {
-            FOW serializer = ((FOW)(XmlWriterCache.Find<FOW>((xmlNamespace + ("/" + elementName)))));
+            FOW serializer = XmlWriterCache.Find<FOW>((xmlNamespace + ("/" + elementName)));
             if ((serializer == null)) {
                 serializer = new FOW(elementName, xmlNamespace);
                 XmlWriterCache.Add(serializer);
@@ -277,7 +277,7 @@ namespace Rebex.Exchange
         }
         
         public static XOW GetWriter(global::System.String elementName, global::System.String xmlNamespace) {
-            XOW serializer = ((XOW)(XmlWriterCache.Find<XOW>((xmlNamespace + ("/" + elementName)))));
+            XOW serializer = XmlWriterCache.Find<XOW>((xmlNamespace + ("/" + elementName)));
             if ((serializer == null)) {
                 serializer = new XOW(elementName, xmlNamespace);
                 XmlWriterCache.Add(serializer);
@@ -318,7 +318,7 @@ namespace Rebex.Exchange
         }
         
         public static MOW GetWriter(global::System.String elementName, global::System.String xmlNamespace) {
-            MOW serializer = ((MOW)(XmlWriterCache.Find<MOW>((xmlNamespace + ("/" + elementName)))));
+            MOW serializer = XmlWriterCache.Find<MOW>((xmlNamespace + ("/" + elementName)));
             if ((serializer == null)) {
                 serializer = new MOW(elementName, xmlNamespace);
                 XmlWriterCache.Add(serializer);
@@ -355,7 +355,7 @@ namespace Rebex.Exchange
         }
         
         public static DAW GetWriter(global::System.String elementName, global::System.String xmlNamespace) {
-            DAW serializer = ((DAW)(XmlWriterCache.Find<DAW>((xmlNamespace + ("/" + elementName)))));
+            DAW serializer = XmlWriterCache.Find<DAW>((xmlNamespace + ("/" + elementName)));
             if ((serializer == null)) {
                 serializer = new DAW(elementName, xmlNamespace);
                 XmlWriterCache.Add(serializer);
@@ -409,7 +409,7 @@ namespace Rebex.Exchange
         }
         
         public static CAW GetWriter(global::System.String elementName, global::System.String xmlNamespace) {
-            CAW serializer = ((CAW)(XmlWriterCache.Find<CAW>((xmlNamespace + ("/" + elementName)))));
+            CAW serializer = XmlWriterCache.Find<CAW>((xmlNamespace + ("/" + elementName)));
             if ((serializer == null)) {
                 serializer = new CAW(elementName, xmlNamespace);
                 XmlWriterCache.Add(serializer);
@@ -440,7 +440,7 @@ namespace Rebex.Exchange
         }
         
         public static WAW GetWriter(global::System.String elementName, global::System.String xmlNamespace) {
-            WAW serializer = ((WAW)(XmlWriterCache.Find<WAW>((xmlNamespace + ("/" + elementName)))));
+            WAW serializer = XmlWriterCache.Find<WAW>((xmlNamespace + ("/" + elementName)));
             if ((serializer == null)) {
                 serializer = new WAW(elementName, xmlNamespace);
                 XmlWriterCache.Add(serializer);
@@ -471,7 +471,7 @@ namespace Rebex.Exchange
         }
         
         public static YAW GetWriter(global::System.String elementName, global::System.String xmlNamespace) {
-            YAW serializer = ((YAW)(XmlWriterCache.Find<YAW>((xmlNamespace + ("/" + elementName)))));
+            YAW serializer = XmlWriterCache.Find<YAW>((xmlNamespace + ("/" + elementName)));
             if ((serializer == null)) {
                 serializer = new YAW(elementName, xmlNamespace);
                 XmlWriterCache.Add(serializer);
@@ -502,7 +502,7 @@ namespace Rebex.Exchange
         }
         
         public static OAW GetWriter(global::System.String elementName, global::System.String xmlNamespace) {
-            OAW serializer = ((OAW)(XmlWriterCache.Find<OAW>((xmlNamespace + ("/" + elementName)))));
+            OAW serializer = XmlWriterCache.Find<OAW>((xmlNamespace + ("/" + elementName)));
             if ((serializer == null)) {
                 serializer = new OAW(elementName, xmlNamespace);
                 XmlWriterCache.Add(serializer);
@@ -541,7 +541,7 @@ namespace Rebex.Exchange
         }
         
         public static AAW GetWriter(global::System.String elementName, global::System.String xmlNamespace) {
-            AAW serializer = ((AAW)(XmlWriterCache.Find<AAW>((xmlNamespace + ("/" + elementName)))));
+            AAW serializer = XmlWriterCache.Find<AAW>((xmlNamespace + ("/" + elementName)));
             if ((serializer == null)) {
                 serializer = new AAW(elementName, xmlNamespace);
                 XmlWriterCache.Add(serializer);
@@ -575,7 +575,7 @@ namespace Rebex.Exchange
         }
         
         public static TAW GetWriter(global::System.String elementName, global::System.String xmlNamespace) {
-            TAW serializer = ((TAW)(XmlWriterCache.Find<TAW>((xmlNamespace + ("/" + elementName)))));
+            TAW serializer = XmlWriterCache.Find<TAW>((xmlNamespace + ("/" + elementName)));
             if ((serializer == null)) {
                 serializer = new TAW(elementName, xmlNamespace);
                 XmlWriterCache.Add(serializer);
@@ -607,7 +607,7 @@ namespace Rebex.Exchange
         }
         
         public static JAW GetWriter(global::System.String elementName, global::System.String xmlNamespace) {
-            JAW serializer = ((JAW)(XmlWriterCache.Find<JAW>((xmlNamespace + ("/" + elementName)))));
+            JAW serializer = XmlWriterCache.Find<JAW>((xmlNamespace + ("/" + elementName)));
             if ((serializer == null)) {
                 serializer = new JAW(elementName, xmlNamespace);
                 XmlWriterCache.Add(serializer);
@@ -639,7 +639,7 @@ namespace Rebex.Exchange
         }
         
         public static RAW GetWriter(global::System.String elementName, global::System.String xmlNamespace) {
-            RAW serializer = ((RAW)(XmlWriterCache.Find<RAW>((xmlNamespace + ("/" + elementName)))));
+            RAW serializer = XmlWriterCache.Find<RAW>((xmlNamespace + ("/" + elementName)));
             if ((serializer == null)) {
                 serializer = new RAW(elementName, xmlNamespace);
                 XmlWriterCache.Add(serializer);
@@ -671,7 +671,7 @@ namespace Rebex.Exchange
         }
         
         public static QAW GetWriter(global::System.String elementName, global::System.String xmlNamespace) {
-            QAW serializer = ((QAW)(XmlWriterCache.Find<QAW>((xmlNamespace + ("/" + elementName)))));
+            QAW serializer = XmlWriterCache.Find<QAW>((xmlNamespace + ("/" + elementName)));
             if ((serializer == null)) {
                 serializer = new QAW(elementName, xmlNamespace);
                 XmlWriterCache.Add(serializer);
@@ -714,7 +714,7 @@ namespace Rebex.Exchange
         }
         
         public static KAW GetWriter(global::System.String elementName, global::System.String xmlNamespace) {
-            KAW serializer = ((KAW)(XmlWriterCache.Find<KAW>((xmlNamespace + ("/" + elementName)))));
+            KAW serializer = XmlWriterCache.Find<KAW>((xmlNamespace + ("/" + elementName)));
             if ((serializer == null)) {
                 serializer = new KAW(elementName, xmlNamespace);
                 XmlWriterCache.Add(serializer);
@@ -759,7 +759,7 @@ namespace Rebex.Exchange
         }
         
         public static UAW GetWriter(global::System.String elementName, global::System.String xmlNamespace) {
-            UAW serializer = ((UAW)(XmlWriterCache.Find<UAW>((xmlNamespace + ("/" + elementName)))));
+            UAW serializer = XmlWriterCache.Find<UAW>((xmlNamespace + ("/" + elementName)));
             if ((serializer == null)) {
                 serializer = new UAW(elementName, xmlNamespace);
                 XmlWriterCache.Add(serializer);
@@ -860,7 +860,7 @@ namespace Rebex.Exchange
         }
         
         public static GAW GetWriter(global::System.String elementName, global::System.String xmlNamespace) {
-            GAW serializer = ((GAW)(XmlWriterCache.Find<GAW>((xmlNamespace + ("/" + elementName)))));
+            GAW serializer = XmlWriterCache.Find<GAW>((xmlNamespace + ("/" + elementName)));
             if ((serializer == null)) {
                 serializer = new GAW(elementName, xmlNamespace);
                 XmlWriterCache.Add(serializer);
@@ -937,7 +937,7 @@ namespace Rebex.Exchange
         }
         
         public static LAW GetWriter(global::System.String elementName, global::System.String xmlNamespace) {
-            LAW serializer = ((LAW)(XmlWriterCache.Find<LAW>((xmlNamespace + ("/" + elementName)))));
+            LAW serializer = XmlWriterCache.Find<LAW>((xmlNamespace + ("/" + elementName)));
             if ((serializer == null)) {
                 serializer = new LAW(elementName, xmlNamespace);
                 XmlWriterCache.Add(serializer);
@@ -971,7 +971,7 @@ namespace Rebex.Exchange
         }
         
         public static NAW GetWriter(global::System.String elementName, global::System.String xmlNamespace) {
-            NAW serializer = ((NAW)(XmlWriterCache.Find<NAW>((xmlNamespace + ("/" + elementName)))));
+            NAW serializer = XmlWriterCache.Find<NAW>((xmlNamespace + ("/" + elementName)));
             if ((serializer == null)) {
                 serializer = new NAW(elementName, xmlNamespace);
                 XmlWriterCache.Add(serializer);
@@ -1012,7 +1012,7 @@ namespace Rebex.Exchange
         }
         
         public static EAW GetWriter(global::System.String elementName, global::System.String xmlNamespace) {
-            EAW serializer = ((EAW)(XmlWriterCache.Find<EAW>((xmlNamespace + ("/" + elementName)))));
+            EAW serializer = XmlWriterCache.Find<EAW>((xmlNamespace + ("/" + elementName)));
             if ((serializer == null)) {
                 serializer = new EAW(elementName, xmlNamespace);
                 XmlWriterCache.Add(serializer);
@@ -1055,7 +1055,7 @@ namespace Rebex.Exchange
         }
         
         public static SAW GetWriter(global::System.String elementName, global::System.String xmlNamespace) {
-            SAW serializer = ((SAW)(XmlWriterCache.Find<SAW>((xmlNamespace + ("/" + elementName)))));
+            SAW serializer = XmlWriterCache.Find<SAW>((xmlNamespace + ("/" + elementName)));
             if ((serializer == null)) {
                 serializer = new SAW(elementName, xmlNamespace);
                 XmlWriterCache.Add(serializer);
@@ -1128,7 +1128,7 @@ namespace Rebex.Exchange
         }
         
         public static VAW GetWriter(global::System.String elementName, global::System.String xmlNamespace) {
-            VAW serializer = ((VAW)(XmlWriterCache.Find<VAW>((xmlNamespace + ("/" + elementName)))));
+            VAW serializer = XmlWriterCache.Find<VAW>((xmlNamespace + ("/" + elementName)));
             if ((serializer == null)) {
                 serializer = new VAW(elementName, xmlNamespace);
                 XmlWriterCache.Add(serializer);

@@ -128,7 +128,7 @@ namespace Rebex.Exchange
 							case("ItemId"): {
 								o.ItemId = reader.ReadContentAsString();
 								break;							}						default:
-							baseReader.Read(reader, (LQY)o);
+							baseReader.Read(reader, o);
 							break;						}
 						break;				}
 				if(NeedsAdvance) Advance(reader);			} while(HasMoreNodes(reader));		}	}

@@ -119,7 +119,7 @@ namespace Rebex.Exchange {
 			// PageDirection is written only when TY is set, and is passed as Enum so ValueWriter.C
 			// writes it from the enum value.
 			if (o.PageDirectionSpecified) {
-				ValueWriter.Write(s, (Enum)o.PageDirection, "PageDirection", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
+				ValueWriter.Write(s, o.PageDirection, "PageDirection", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
 				}
 			if (o.SearchArchiveOnlySpecified) {
 				ValueWriter.Write(s, o.SearchArchiveOnly, "SearchArchiveOnly", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
@@ -314,7 +314,7 @@ namespace Rebex.Exchange {
 				s.WriteEndElement();
 				}
 			// ResultType is always passed, with no null or flag check.
-			ValueWriter.Write(s, (Enum)o.ResultType, "ResultType", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
+			ValueWriter.Write(s, o.ResultType, "ResultType", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
 			if (o.PreviewItemResponseShape != null) {
 				this.PreviewItemResponseShape = JGW.GetWriter("PreviewItemResponseShape", "http://schemas.microsoft.com/exchange/services/2006/messages");
 				this.PreviewItemResponseShape.WriteObject(s, o.PreviewItemResponseShape);
@@ -332,7 +332,7 @@ namespace Rebex.Exchange {
 				}
 			ValueWriter.Write(s, o.PageItemReference, "PageItemReference", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
 			if (o.PageDirectionSpecified) {
-				ValueWriter.Write(s, (Enum)o.PageDirection, "PageDirection", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
+				ValueWriter.Write(s, o.PageDirection, "PageDirection", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
 				}
 			if (this.ElementName != null) {
 				s.WriteEndElement();
@@ -437,7 +437,7 @@ namespace Rebex.Exchange {
 				s.WriteStartElement("m", "MessageTypes", "http://schemas.microsoft.com/exchange/services/2006/messages");
 				// Each item kind is written as its own SearchItemKind element from the enum value.
 				foreach (SearchItemKindType value in o.MessageTypes) {
-					ValueWriter.Write(s, (Enum)value, "SearchItemKind", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+					ValueWriter.Write(s, value, "SearchItemKind", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 						}
 				s.WriteEndElement();
 				}
@@ -692,7 +692,7 @@ namespace Rebex.Exchange {
 				// Each requested configuration becomes one ConfigurationName element, written from
 				// the enum value in the messages namespace.
 				foreach (ServiceConfigurationType value in o.RequestedConfiguration) {
-					ValueWriter.Write(s, (Enum)value, "ConfigurationName", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
+					ValueWriter.Write(s, value, "ConfigurationName", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
 						}
 				s.WriteEndElement();
 				}

@@ -37,7 +37,7 @@ namespace Rebex.Exchange {
             }
             // The cast makes the common response fields go first, before any type-specific
             // element.
-            responseMessageSerializer.Write(writer, (ResponseMessage)value);
+            responseMessageSerializer.Write(writer, value);
             // Each paging value is written only when its flag is set, so an unset value leaves no
             // element at all rather than a default such as 0 or false. These five are written in
             // the messages namespace, unlike the types namespace that DLExpansionSerializer uses
@@ -140,7 +140,7 @@ namespace Rebex.Exchange {
             if (ElementName != null) {
                 writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
             }
-            responseMessageSerializer.Write(writer, (ResponseMessage)value);
+            responseMessageSerializer.Write(writer, value);
             // AudioData is written without a presence check. What happens for a null value is left
             // to ValueWriter.C.
             ValueWriter.Write(writer, value.AudioData, "AudioData", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
@@ -169,7 +169,7 @@ namespace Rebex.Exchange {
             if (ElementName != null) {
                 writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
             }
-            responseMessageSerializer.Write(writer, (ResponseMessage)value);
+            responseMessageSerializer.Write(writer, value);
             // A non-null but empty list still writes an empty PromptNames element. Only null omits
             // it.
             if (value.PromptNames != null) {
@@ -207,7 +207,7 @@ namespace Rebex.Exchange {
             if (ElementName != null) {
                 writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
             }
-            responseMessageSerializer.Write(writer, (ResponseMessage)value);
+            responseMessageSerializer.Write(writer, value);
             if (ElementName != null) {
                 writer.WriteEndElement();
             }
@@ -233,7 +233,7 @@ namespace Rebex.Exchange {
             if (ElementName != null) {
                 writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
             }
-            responseMessageSerializer.Write(writer, (ResponseMessage)value);
+            responseMessageSerializer.Write(writer, value);
             if (ElementName != null) {
                 writer.WriteEndElement();
             }
@@ -259,7 +259,7 @@ namespace Rebex.Exchange {
             if (ElementName != null) {
                 writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
             }
-            responseMessageSerializer.Write(writer, (ResponseMessage)value);
+            responseMessageSerializer.Write(writer, value);
             if (ElementName != null) {
                 writer.WriteEndElement();
             }
@@ -287,7 +287,7 @@ namespace Rebex.Exchange {
             if (ElementName != null) {
                 writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
             }
-            responseMessageSerializer.Write(writer, (ResponseMessage)value);
+            responseMessageSerializer.Write(writer, value);
             // A null value omits the whole PhoneCallInformation element.
             if (value.PhoneCallInformation != null) {
                 phoneCallInformationSerializer = PhoneCallInformationSerializer.GetInstance("PhoneCallInformation", "http://schemas.microsoft.com/exchange/services/2006/messages");
@@ -318,8 +318,8 @@ namespace Rebex.Exchange {
                 writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
             }
             // The cast to Enum picks the enum form of ValueWriter.C rather than a numeric one.
-            ValueWriter.Write(writer, (Enum)value.PhoneCallState, "PhoneCallState", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
-            ValueWriter.Write(writer, (Enum)value.ConnectionFailureCause, "ConnectionFailureCause", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+            ValueWriter.Write(writer, value.PhoneCallState, "PhoneCallState", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+            ValueWriter.Write(writer, value.ConnectionFailureCause, "ConnectionFailureCause", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             ValueWriter.Write(writer, value.SIPResponseText, "SIPResponseText", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             // The response code is a value that needs a separate presence flag, so the flag, not
             // the value, decides whether the element is written.
@@ -352,7 +352,7 @@ namespace Rebex.Exchange {
             if (ElementName != null) {
                 writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
             }
-            responseMessageSerializer.Write(writer, (ResponseMessage)value);
+            responseMessageSerializer.Write(writer, value);
             if (value.PhoneCallId != null) {
                 this.phoneCallIdSerializer = PhoneCallIdSerializer.GetInstance("PhoneCallId", "http://schemas.microsoft.com/exchange/services/2006/messages");
                 this.phoneCallIdSerializer.Write(writer, value.PhoneCallId);
@@ -409,7 +409,7 @@ namespace Rebex.Exchange {
             if (ElementName != null) {
                 writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
             }
-            responseMessageSerializer.Write(writer, (ResponseMessage)value);
+            responseMessageSerializer.Write(writer, value);
             if (value.MailTips != null) {
                 this.mailTipsSerializer = MailTipsSerializer.GetInstance("MailTips", "http://schemas.microsoft.com/exchange/services/2006/messages");
                 this.mailTipsSerializer.Write(writer, value.MailTips);
@@ -448,7 +448,7 @@ namespace Rebex.Exchange {
                 mailboxSerializer.Write(writer, value.RecipientAddress);
             }
             // PendingMailTips is written on every call, even when no other tip is present.
-            ValueWriter.Write(writer, (Enum)value.PendingMailTips, "PendingMailTips", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+            ValueWriter.Write(writer, value.PendingMailTips, "PendingMailTips", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             if (value.OutOfOffice != null) {
                 this.outOfOfficeSerializer = OutOfOfficeMailTipSerializer.GetInstance("OutOfOffice", "http://schemas.microsoft.com/exchange/services/2006/types");
                 this.outOfOfficeSerializer.Write(writer, value.OutOfOffice);
@@ -592,7 +592,7 @@ namespace Rebex.Exchange {
             if (ElementName != null) {
                 writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
             }
-            responseMessageSerializer.Write(writer, (ResponseMessage)value);
+            responseMessageSerializer.Write(writer, value);
             // A null list omits ResponseMessages. An empty list writes an empty wrapper.
             if (value.ResponseMessages != null) {
                 writer.WriteStartElement("m", "ResponseMessages", "http://schemas.microsoft.com/exchange/services/2006/messages");
@@ -631,7 +631,7 @@ namespace Rebex.Exchange {
             if (ElementName != null) {
                 writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
             }
-            responseMessageSerializer.Write(writer, (ResponseMessage)value);
+            responseMessageSerializer.Write(writer, value);
             ValueWriter.Write(writer, value.PasswordExpirationDate, "PasswordExpirationDate", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
             if (ElementName != null) {
                 writer.WriteEndElement();
@@ -659,7 +659,7 @@ namespace Rebex.Exchange {
             if (ElementName != null) {
                 writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
             }
-            responseMessageSerializer.Write(writer, (ResponseMessage)value);
+            responseMessageSerializer.Write(writer, value);
             if (value.ResolutionSet != null) {
                 resolutionSetSerializer = ResolutionSetSerializer.GetInstance("ResolutionSet", "http://schemas.microsoft.com/exchange/services/2006/messages");
                 resolutionSetSerializer.Write(writer, value.ResolutionSet);
@@ -774,7 +774,7 @@ namespace Rebex.Exchange {
             if (ElementName != null) {
                 writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
             }
-            responseMessageSerializer.Write(writer, (ResponseMessage)value);
+            responseMessageSerializer.Write(writer, value);
             if (value.Token != null) {
                 this.tokenSerializer = ClientAccessTokenSerializer.GetInstance("Token", "http://schemas.microsoft.com/exchange/services/2006/messages");
                 this.tokenSerializer.Write(writer, value.Token);
@@ -804,7 +804,7 @@ namespace Rebex.Exchange {
                 writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
             }
             ValueWriter.Write(writer, value.Id, "Id", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
-            ValueWriter.Write(writer, (Enum)value.TokenType, "TokenType", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+            ValueWriter.Write(writer, value.TokenType, "TokenType", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             ValueWriter.Write(writer, value.TokenValue, "TokenValue", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             ValueWriter.Write(writer, value.TTL, "TTL", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             if (ElementName != null) {
@@ -835,7 +835,7 @@ namespace Rebex.Exchange {
             if (ElementName != null) {
                 writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
             }
-            responseMessageSerializer.Write(writer, (ResponseMessage)value);
+            responseMessageSerializer.Write(writer, value);
             if (value.RootFolder != null) {
                 this.rootFolderSerializer = FindItemParentSerializer.GetInstance("RootFolder", "http://schemas.microsoft.com/exchange/services/2006/messages");
                 this.rootFolderSerializer.Write(writer, value.RootFolder);

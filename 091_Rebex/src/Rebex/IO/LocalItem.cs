@@ -23,7 +23,7 @@ namespace Rebex.IO
 		/// </summary>
 		public static LocalFileSystemItem Create(string fullPath, string path)
 		{
-			FileSystemInfo info = Directory.Exists(fullPath) ? (FileSystemInfo)new DirectoryInfo(fullPath) : new FileInfo(fullPath);
+			FileSystemInfo info = Directory.Exists(fullPath) ? new DirectoryInfo(fullPath) : new FileInfo(fullPath);
 			return new LocalFileSystemItem(info, path);
 		}
 
@@ -64,17 +64,17 @@ namespace Rebex.IO
 
 		protected override DateTime? GetLastWriteTime()
 		{
-			return _info.Exists ? _info.LastWriteTime : (DateTime?)null;
+			return _info.Exists ? _info.LastWriteTime : null;
 		}
 
 		protected override DateTime? GetLastAccessTime()
 		{
-			return _info.Exists ? _info.LastAccessTime : (DateTime?)null;
+			return _info.Exists ? _info.LastAccessTime : null;
 		}
 
 		protected override DateTime? GetCreationTime()
 		{
-			return _info.Exists ? _info.CreationTime : (DateTime?)null;
+			return _info.Exists ? _info.CreationTime : null;
 		}
 	}
 

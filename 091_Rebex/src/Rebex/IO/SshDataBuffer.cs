@@ -111,7 +111,7 @@ namespace Rebex.IO
 			WriteInt32(count + (pad ? 1 : 0));
 			if (pad)
 			{
-				WriteByte((byte)0);
+				WriteByte(0);
 			}
 			WriteBytes(value, start, count);
 		}

@@ -98,7 +98,7 @@ namespace Rebex.IO
         /// </summary>
         public static ushort ToUInt16(byte[] buffer, ref int offset)
         {
-            return (ushort)((int)buffer[offset++] | (int)buffer[offset++] << 8);
+            return (ushort)(buffer[offset++] | buffer[offset++] << 8);
         }
 
         /// <summary>
@@ -106,7 +106,7 @@ namespace Rebex.IO
         /// </summary>
         public static uint ToUInt32(byte[] buffer, ref int offset)
         {
-            return ((uint)buffer[offset++] | (uint)buffer[offset++] << 8) | (uint)buffer[offset++] << 16 | (uint)buffer[offset++] << 24;
+            return (buffer[offset++] | (uint)buffer[offset++] << 8) | (uint)buffer[offset++] << 16 | (uint)buffer[offset++] << 24;
         }
 
         /// <summary>

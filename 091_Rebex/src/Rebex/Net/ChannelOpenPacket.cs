@@ -75,7 +75,7 @@ namespace Rebex.Net
             this.initialWindowSize = (uint)channel.LocalWindowSize;
             // The advertised maximum packet size is never larger than the initial window. Example:
             // a window of 0x8000 and a maximum of 0x10000 give 0x8000.
-            this.maximumPacketSize = (uint)Math.Min((long)this.initialWindowSize, (long)maximumPacketSize);
+            this.maximumPacketSize = (uint)Math.Min(initialWindowSize, maximumPacketSize);
         }
 
         public string ChannelType

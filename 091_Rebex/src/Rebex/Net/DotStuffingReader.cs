@@ -137,11 +137,11 @@ namespace Rebex.Net
 			{
 				if (num > 1)
 				{
-					this.lastBytes = ((this.lastBytes & 255) << 8) + (int)buffer[offset - 2];
+					this.lastBytes = ((this.lastBytes & 255) << 8) + buffer[offset - 2];
 				}
 				if (num > 0)
 				{
-					this.lastBytes = ((this.lastBytes & 255) << 8) + (int)buffer[offset - 1];
+					this.lastBytes = ((this.lastBytes & 255) << 8) + buffer[offset - 1];
 				}
 			}
 		}

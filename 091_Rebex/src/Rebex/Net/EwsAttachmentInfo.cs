@@ -26,7 +26,7 @@ namespace Rebex.Net
 			this.ContentType = attachment.ContentType;
 			// -1 marks a size the server did not report, so it differs from a real zero-byte
 			// attachment.
-			this.Size = attachment.SizeSpecified ? (long)attachment.Size : -1L;
+			this.Size = attachment.SizeSpecified ? attachment.Size : -1L;
 			// An unreported inline flag is read as not inline.
 			this.IsInline = attachment.IsInlineSpecified && attachment.IsInline;
 			// Left null when the server sent no time, so callers can tell "unknown" apart from a

@@ -28,7 +28,7 @@ namespace Rebex.Net
 			ImapResponse oldResponse = ReceiveResponse(null, ImapResponseKind.Unsolicited, null, false);
 			if (oldResponse != null)
 			{
-				EmitNotifications((string)null, oldResponse);
+				EmitNotifications(null, oldResponse);
 			}
 			StringBuilder oStringBuilder = new StringBuilder();
 			string tag = CreateCommandTag();
@@ -537,7 +537,7 @@ namespace Rebex.Net
 			}
 			if (serverPort < 1 || serverPort > 65535)
 			{
-				throw ArgumentExceptionHelper.CreateOutOfRange("serverPort", (object)serverPort,
+				throw ArgumentExceptionHelper.CreateOutOfRange("serverPort", serverPort,
 					"Port is out of range of valid values.");
 			}
 			return ConnectCore(serverName, serverPort, parameters, security);
@@ -619,7 +619,7 @@ namespace Rebex.Net
 						}
 					} while (!connected);
 					ImapResponse hello = ReceiveResponse(null, ImapResponseKind.Unsolicited, null, false);
-					EmitNotifications((string)null, hello);
+					EmitNotifications(null, hello);
 					if (hello.GetLine("BYE") != null)
 					{
 						this.writer.Close();

@@ -89,7 +89,7 @@ namespace Rebex.Net
             {
                 // Data may be missing the entry or hold another type, for example after
                 // deserialization; both cases read as UnclassifiableError.
-                object data = (object)Data[StatusPropertyName];
+                object data = Data[StatusPropertyName];
                 if (data is ImapExceptionStatus)
                 {
                     return (ImapExceptionStatus)data;
@@ -98,7 +98,7 @@ namespace Rebex.Net
             }
             private set
             {
-                Data[StatusPropertyName] = ((object)value);
+                Data[StatusPropertyName] = value;
                 // Keeps the general network status in step with every change of the IMAP status.
                 UpdateNetworkExceptionStatus();
             }
@@ -117,7 +117,7 @@ namespace Rebex.Net
             }
             private set
             {
-                Data[ResponsePropertyName] = ((object)value);
+                Data[ResponsePropertyName] = value;
             }
         }
 

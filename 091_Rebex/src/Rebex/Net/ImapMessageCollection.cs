@@ -225,7 +225,7 @@ namespace Rebex.Net
 				if (type < 0x10000000)
 					item = new ImapMessageInfo(sequenceNumber, (ImapListFields) type);
 				else
-					item = new ImapMessageInfo(sequenceNumber, (ImapListFields) 0);
+					item = new ImapMessageInfo(sequenceNumber, 0);
 				// Added directly, without ValidateItem or the lock, because Find just showed that
 				// this sequence number is missing from the lookup.
 				_list.Add(item);

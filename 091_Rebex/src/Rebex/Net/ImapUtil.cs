@@ -50,7 +50,7 @@ namespace Rebex.Net
 							what.Substring(i + 1, eof - i - 1).Replace(',', '/');
 						// Rounds the length up to a multiple of four for FromBase64String: 6
 						// characters become (5 | 3) + 1 = 8, adding two '='; 4 stay 4.
-						b64 = b64.PadRight((b64.Length - 1 | (int)3) + 1, '=');
+						b64 = b64.PadRight((b64.Length - 1 | 3) + 1, '=');
 						try
 						{
 							byte[] bytes = System.Convert.FromBase64String(b64);
@@ -393,7 +393,7 @@ namespace Rebex.Net
 				// hi - lo cannot underflow after the check above. The sum is kept in ulong so the
 				// total is checked before any numbers of this part are added.
 				total += (ulong)(hi - lo) + 1;
-				if (total > (ulong)int.MaxValue)
+				if (total > int.MaxValue)
 					throw new ImapException(ImapExceptionMessages.ImapParsingError, ImapExceptionStatus.ParsingError);
 				// Stops on i == hi rather than testing i <= hi, so a range ending at uint.MaxValue
 				// cannot wrap i back to 0 and loop forever.

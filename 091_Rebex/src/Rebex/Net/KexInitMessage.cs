@@ -203,7 +203,7 @@ namespace Rebex.Net {
 		public KexInitMessage(byte[] data, int offset, int count, Encoding encoding) {
 			TransportMessageReader reader = new TransportMessageReader(data, offset, count, encoding);
 			byte packetType = reader.ReadByte();
-			if (packetType != (byte)20) {
+			if (packetType != 20) {
 				throw new SshException(SSO.ProtocolError, string.Format(CultureInfo.InvariantCulture, "Unexpected packet {0}.", packetType));
 			}
 
@@ -500,16 +500,16 @@ namespace Rebex.Net {
 		/// field.
 		/// </summary>
 		public override void Write(TransportMessageWriter writer) {
-			TransportMessage.WriteValue(writer, (byte)20);
+			TransportMessage.WriteValue(writer, 20);
 			TransportMessage.WriteValue(writer, cookie, true);
-			TransportMessage.WriteValue(writer, (string[])KexAlgorithms);
-			TransportMessage.WriteValue(writer, (string[])ServerHostKeyAlgorithms);
-			TransportMessage.WriteValue(writer, (string[])EncryptionAlgorithmsClientToServer);
-			TransportMessage.WriteValue(writer, (string[])EncryptionAlgorithmsServerToClient);
-			TransportMessage.WriteValue(writer, (string[])MacAlgorithmsClientToServer);
-			TransportMessage.WriteValue(writer, (string[])MacAlgorithmsServerToClient);
-			TransportMessage.WriteValue(writer, (string[])CompressionAlgorithmsClientToServer);
-			TransportMessage.WriteValue(writer, (string[])CompressionAlgorithmsServerToClient);
+			TransportMessage.WriteValue(writer, KexAlgorithms);
+			TransportMessage.WriteValue(writer, ServerHostKeyAlgorithms);
+			TransportMessage.WriteValue(writer, EncryptionAlgorithmsClientToServer);
+			TransportMessage.WriteValue(writer, EncryptionAlgorithmsServerToClient);
+			TransportMessage.WriteValue(writer, MacAlgorithmsClientToServer);
+			TransportMessage.WriteValue(writer, MacAlgorithmsServerToClient);
+			TransportMessage.WriteValue(writer, CompressionAlgorithmsClientToServer);
+			TransportMessage.WriteValue(writer, CompressionAlgorithmsServerToClient);
 			TransportMessage.WriteValue(writer, languagesClientToServer);
 			TransportMessage.WriteValue(writer, languagesServerToClient);
 			TransportMessage.WriteValue(writer, firstKexPacketFollows);

@@ -14,13 +14,13 @@ namespace Rebex.Net {
 		public NewKeysMessage(byte[] data, int offset, int count, Encoding encoding) {
 			TransportMessageReader reader = new TransportMessageReader(data, offset, count, encoding);
 			byte packetType = reader.ReadByte();
-			if (packetType != (byte)21) {
+			if (packetType != 21) {
 				throw new SshException(SSO.ProtocolError, string.Format(CultureInfo.InvariantCulture, "Unexpected packet {0}.", packetType));
 			}
 		}
 
 		public override void Write(TransportMessageWriter writer) {
-			TransportMessage.WriteValue(writer, (byte)21);
+			TransportMessage.WriteValue(writer, 21);
 		}
 	}
 
@@ -34,7 +34,7 @@ namespace Rebex.Net {
 		}
 
 		public override void Write(TransportMessageWriter writer) {
-			TransportMessage.WriteValue(writer, (byte)30);
+			TransportMessage.WriteValue(writer, 30);
 			// The false flag writes the bytes as given, and WriteValue on the string arrays and on the
 			// cookie uses other overloads.
 			TransportMessage.WriteValue(writer, data, false);
@@ -100,7 +100,7 @@ namespace Rebex.Net {
 		public KexGroupExchangeInitMessage(byte[] data) : base(data) { }
 
 		public override void Write(TransportMessageWriter writer) {
-			TransportMessage.WriteValue(writer, (byte)32);
+			TransportMessage.WriteValue(writer, 32);
 			byte[] data = GetData();
 			TransportMessage.WriteValue(writer, data, false);
 		}
@@ -117,7 +117,7 @@ namespace Rebex.Net {
 		}
 
 		public override void Write(TransportMessageWriter writer) {
-			TransportMessage.WriteValue(writer, (byte)34);
+			TransportMessage.WriteValue(writer, 34);
 			// The sizes are written as unsigned 32-bit values in minimum, preferred, maximum
 			// order.
 			TransportMessage.WriteValue(writer, (uint)minSize);
@@ -136,7 +136,7 @@ namespace Rebex.Net {
 		/// Shares type byte 30 with KexDhInitMessage but writes only the preferred size.
 		/// </summary>
 		public override void Write(TransportMessageWriter writer) {
-			TransportMessage.WriteValue(writer, (byte)30);
+			TransportMessage.WriteValue(writer, 30);
 			TransportMessage.WriteValue(writer, (uint)preferredSize);
 		}
 	}

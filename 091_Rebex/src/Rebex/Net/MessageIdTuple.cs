@@ -36,7 +36,7 @@ namespace Rebex.Net
 			if (_start == _end - 1)
 				return string.Format(CultureInfo.InvariantCulture, "{0},{1}", _start, _end);
 
-			if (_end < (uint)int.MaxValue)
+			if (_end < int.MaxValue)
 				return string.Format(CultureInfo.InvariantCulture, "{0}:{1}", _start, _end);
 
 			return string.Format(CultureInfo.InvariantCulture, "{0}:*", _start);
@@ -59,7 +59,7 @@ namespace Rebex.Net
 				return null;
 		}
 
-		public bool IsAll => _start == 1 && _end == (uint)int.MaxValue;
+		public bool IsAll => _start == 1 && _end == int.MaxValue;
 
 		/// <summary>
 		/// Ordering is by start only, which is what Join needs after sorting. Two ranges with the

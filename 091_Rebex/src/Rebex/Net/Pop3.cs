@@ -1989,7 +1989,7 @@ namespace Rebex.Net
 							string command;
 							if (method == Pop3Authentication.Ntlm)
 							{
-								sspi = new Rebex.Security.Authentication.SspiAuthentication("NTLM", Rebex.Security.Authentication.SspiDataRepresentation.Native, ServerName, Rebex.Security.Authentication.SspiRequirements.None, user, password, (string)null);
+								sspi = new Rebex.Security.Authentication.SspiAuthentication("NTLM", Rebex.Security.Authentication.SspiDataRepresentation.Native, ServerName, Rebex.Security.Authentication.SspiRequirements.None, user, password, null);
 								command = "AUTH NTLM";
 							}
 							else
@@ -2122,7 +2122,7 @@ namespace Rebex.Net
 							int sequenceNumber;
 							long length;
 							Pop3ResponseParser.ParseNumberAndSize(line, out sequenceNumber, out length);
-							result.Add(new Pop3MessageInfo(sequenceNumber, (string)null, length));
+							result.Add(new Pop3MessageInfo(sequenceNumber, null, length));
 						}
 						catch (Pop3Exception ex)
 						{

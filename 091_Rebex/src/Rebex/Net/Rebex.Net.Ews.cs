@@ -861,7 +861,7 @@ namespace Rebex.Net
 				this.CheckDisposed();
 
 				//  check that we are connected, if needed
-				if((int)kind == 0)
+				if(kind == 0)
 				{
 					this.CheckConnected();
 				}

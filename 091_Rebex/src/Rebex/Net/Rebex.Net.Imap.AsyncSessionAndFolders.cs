@@ -686,7 +686,7 @@ namespace Rebex.Net {
 
 			// A fields value of 0 selects nothing to return, so it is rejected even though the
 			// enum allows it.
-			if (((int)fields) == 0) {
+			if (fields == 0) {
 				throw new ArgumentException("No fields specified.", "fields");
 			}
 
@@ -704,7 +704,7 @@ namespace Rebex.Net {
 				throw new ArgumentNullException("parameters");
 			}
 
-			if (((int)fields) == 0) {
+			if (fields == 0) {
 				throw new ArgumentException("No fields specified.", "fields");
 			}
 

@@ -1067,7 +1067,7 @@ namespace Rebex.Net
 				CheckAuthenticationAndConnection();
 				// A clone is appended so that any changes made while preparing the upload do not
 				// alter the caller's message.
-				return AppendMessage(folder, (MimeMessage)message.Clone(), flags, keywords);
+				return AppendMessage(folder, message.Clone(), flags, keywords);
 			}
 			catch (Exception exception)
 			{

@@ -652,7 +652,7 @@ namespace Rebex.Net
 					if (!(bool)e.Data["SshRemote"] && e.ProtocolCode == "13")
 						throw;
 
-					_TranslateException((Exception)e);
+					_TranslateException(e);
 					CleanUp(false);
 					throw;
 				}
@@ -716,7 +716,7 @@ namespace Rebex.Net
 					if (!(bool)e.Data["SshRemote"] && e.ProtocolCode == "13")
 						throw;
 
-					_TranslateException((Exception)e);
+					_TranslateException(e);
 					CleanUp(false);
 					throw;
 				}

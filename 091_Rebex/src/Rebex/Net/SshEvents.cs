@@ -416,7 +416,7 @@ namespace Rebex.Net
 					ha = HashingAlgorithmId.SHA512;
 					break;
 				default:
-					ha = (HashingAlgorithmId)0;
+					ha = 0;
 					break;
 			}
 

@@ -161,7 +161,7 @@ namespace Rebex.Net
 				_key = ReadOpenSshKey(pem);
 				return;
 			}
-			AsymmetricAlgorithm key = pem.Contains("EC PRIVATE KEY") || pem.Contains("BEGIN EC") ? ECDsa.Create() : (AsymmetricAlgorithm)RSA.Create();
+			AsymmetricAlgorithm key = pem.Contains("EC PRIVATE KEY") || pem.Contains("BEGIN EC") ? ECDsa.Create() : RSA.Create();
 			try
 			{
 				if (string.IsNullOrEmpty(password))

@@ -55,7 +55,7 @@ namespace Rebex.Net
 			if (_keySize == 0)
 				return new NoneTransform();
 
-			SymmetricAlgorithm algorithm = _tripleDes ? (SymmetricAlgorithm)TripleDES.Create() : Aes.Create();
+			SymmetricAlgorithm algorithm = _tripleDes ? TripleDES.Create() : Aes.Create();
 			algorithm.Key = key.AsSpan(0, _keySize).ToArray();
 			byte[] blockIv = iv.AsSpan(0, _blockSize).ToArray();
 			if (_ctr)

@@ -122,7 +122,7 @@ namespace Rebex.Net
 			}
 			// Example: a 65-byte point gives a keyG of 1 + 2 + 1 + 65 = 69 bytes.
 			SshDataBuffer writer = new SshDataBuffer();
-			writer.WriteByte((byte)3);
+			writer.WriteByte(3);
 			writer.WriteUInt16((ushort)namedCurve);
 			writer.WriteByte((byte)publicKey.Length);
 			writer.WriteBytes(publicKey);

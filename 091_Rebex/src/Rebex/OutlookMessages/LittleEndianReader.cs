@@ -30,30 +30,30 @@ namespace Rebex.OutlookMessages
 		public static ushort ReadUInt16(byte[] D, int C)
 		{
 			// For example, bytes 0x34, 0x12 give 0x1234.
-			return (ushort)((int)D[C] | (int)D[C + 1] << 8);
+			return (ushort)(D[C] | D[C + 1] << 8);
 		}
 		public static short ReadInt16(byte[] D, int C)
 		{
-			return (short)((int)D[C] | (int)D[C + 1] << 8);
+			return (short)(D[C] | D[C + 1] << 8);
 		}
 		public static uint ReadUInt32(byte[] D, int C)
 		{
-			return (uint)((int)D[C] | (int)D[C + 1] << 8 | (int)D[C + 2] << 16 | (int)D[C + 3] << 24);
+			return (uint)(D[C] | D[C + 1] << 8 | D[C + 2] << 16 | D[C + 3] << 24);
 		}
 		public static int ReadInt32(byte[] D, int C)
 		{
-			return (int)D[C] | (int)D[C + 1] << 8 | (int)D[C + 2] << 16 | (int)D[C + 3] << 24;
+			return D[C] | D[C + 1] << 8 | D[C + 2] << 16 | D[C + 3] << 24;
 		}
 		public static ulong ReadUInt64(byte[] D, int C)
 		{
-			return (ulong)LittleEndianReader.ReadUInt32(D, C) | (ulong)LittleEndianReader.ReadInt32(D, C + 4) << 32;
+			return LittleEndianReader.ReadUInt32(D, C) | (ulong)LittleEndianReader.ReadInt32(D, C + 4) << 32;
 		}
 		public static long ReadInt64(byte[] D, int C)
 		{
 			uint low = LittleEndianReader.ReadUInt32(D, C);
-			ulong lowBits = (ulong)low;
+			ulong lowBits = low;
 			int high = LittleEndianReader.ReadInt32(D, C + 4);
-			return (long)lowBits | (long)((long)high) << 32;
+			return (long)lowBits | (long)high << 32;
 		}
 		public static float ReadSingle(byte[] D, int C)
 		{

@@ -22,7 +22,7 @@ namespace Rebex.OutlookMessages
 		}
 		public MessageAttachment Add(string D)
 		{
-			return this.Add(D, (string)null);
+			return this.Add(D, null);
 		}
 		public MessageAttachment Add(string D, string C)
 		{

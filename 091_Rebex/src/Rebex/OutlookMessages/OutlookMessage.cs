@@ -196,7 +196,7 @@ namespace Rebex.OutlookMessages
 			{
 				case 0x001E: return Encoding.Latin1.GetString(data).TrimEnd('\0');
 				case 0x001F: return Encoding.Unicode.GetString(data).TrimEnd('\0');
-				case 0x0048: return data.Length >= 16 ? (object)new Guid(data) : null;
+				case 0x0048: return data.Length >= 16 ? new Guid(data) : null;
 				default: return data;
 			}
 		}

@@ -328,7 +328,7 @@ namespace Rebex.TerminalEmulation
                             {
                                 // Single-byte mode maps each byte through the 256-entry charBuffer
                                 // table.
-                                char value = this.charBuffer[(int)this.byteBuffer[i]];
+                                char value = this.charBuffer[this.byteBuffer[i]];
                                 i++;
                                 target.Append(value);
                                 num2++;

@@ -411,7 +411,7 @@ namespace Rebex.TerminalEmulation
 			}
 			// Repacks into 0xAARRGGBB, the same layout GetColor unpacks. Each component is at most
 			// 255 and occupies its own byte, so the additions cannot carry into the next byte.
-			uint u = ((uint) color.R << 16) + ((uint) color.G << 8) + ((uint) color.B) + (((uint) color.A) << 24);
+			uint u = ((uint) color.R << 16) + ((uint) color.G << 8) + color.B + (((uint) color.A) << 24);
 			palette[index] = u;
 			// Counted only after the store succeeds. Failed calls throw earlier and leave the
 			// count unchanged.

@@ -56,7 +56,7 @@ namespace Rebex.Threading
 
             if (forceSynchronous || !IsParallel)
             {
-                completionDelegate((D)completionDelegateData);
+                completionDelegate(completionDelegateData);
             }
             else
             {

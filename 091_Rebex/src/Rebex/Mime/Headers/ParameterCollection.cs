@@ -136,7 +136,7 @@ namespace Rebex.Mime.Headers
 				bool quoted = parser.Char == '"';
 				if (quoted)
 				{
-					value = ((Word)parser.ParseWord()).ToString();
+					value = parser.ParseWord().ToString();
 				}
 				else
 				{

@@ -101,8 +101,8 @@ namespace Rebex.Mime.Util
 				// and lineLength becomes 3.
 				if (this.escapeLineStart && this.lineLength == 1 && (D == 70 || D == 46 || D == 45))
 				{
-					this.hexBuffer[1] = QuotedPrintableEncoder.ToHexDigit((int)(D >> 4));
-					this.hexBuffer[2] = QuotedPrintableEncoder.ToHexDigit((int)(D & 15));
+					this.hexBuffer[1] = QuotedPrintableEncoder.ToHexDigit(D >> 4);
+					this.hexBuffer[2] = QuotedPrintableEncoder.ToHexDigit(D & 15);
 					this.output.Write(this.hexBuffer, 0, 3);
 					this.lineLength += 2;
 					return;
@@ -123,8 +123,8 @@ namespace Rebex.Mime.Util
 				{
 					this.lineLength += 3;
 				}
-				this.hexBuffer[1] = QuotedPrintableEncoder.ToHexDigit((int)(D >> 4));
-				this.hexBuffer[2] = QuotedPrintableEncoder.ToHexDigit((int)(D & 15));
+				this.hexBuffer[1] = QuotedPrintableEncoder.ToHexDigit(D >> 4);
+				this.hexBuffer[2] = QuotedPrintableEncoder.ToHexDigit(D & 15);
 				this.output.Write(this.hexBuffer, 0, 3);
 				return;
 			}

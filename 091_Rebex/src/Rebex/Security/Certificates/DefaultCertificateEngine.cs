@@ -42,7 +42,7 @@ namespace Rebex.Security.Certificates
 			// Null parameters mean no validation options. Only Options is read here, and
 			// RevocationMode is not passed on.
 			ValidationOptions options = parameters != null ? parameters.Options : 0;
-			return chain.Validate((string)null, options, CertificateChain.GetLogWriter());
+			return chain.Validate(null, options, CertificateChain.GetLogWriter());
 		}
 	}
 }

@@ -175,7 +175,7 @@ namespace Rebex.Security.Cryptography
 			using (var ms = new MemoryStream(pkcs8, false))
 			{
 				// The password is null because the PKCS #8 blob exported from CNG is unencrypted.
-				pki.Load(ms, (string)null);
+				pki.Load(ms, null);
 			}
 
 			return pki.Encode();
@@ -253,7 +253,7 @@ namespace Rebex.Security.Cryptography
 			// Caps the repacked blob at 16384 bytes.
 			using (var ms = new BoundedMemoryStream(16384))
 			{
-				packed.Save(ms, (string)null, PrivateKeyFormat.RawPkcs8);
+				packed.Save(ms, null, PrivateKeyFormat.RawPkcs8);
 				return ms.ToBytes();
 			}
 		}

@@ -554,7 +554,7 @@ namespace Rebex.Security
             {
                 if (bufferList != null)
                 {
-                    ((IDisposable)bufferList).Dispose();
+                    bufferList.Dispose();
                 }
             }
             return result;
@@ -943,13 +943,13 @@ namespace Rebex.Security.Cryptography
             SshDataBuffer writer = new SshDataBuffer();
             // The header is the curve tag ORed with the digit suffix, so the tag's low byte must
             // be zero. The constructor rejects a zero tag for the same reason.
-            writer.WriteInt32((int)tag | (int)suffix);
+            writer.WriteInt32((int)tag | suffix);
             // The key size field is written as the length byte followed by three zero bytes. This
             // holds only while the length stays below 256, which 32, 48 and 66 all do.
             writer.WriteByte((byte)privateValue.Length);
-            writer.WriteByte((byte)0);
-            writer.WriteByte((byte)0);
-            writer.WriteByte((byte)0);
+            writer.WriteByte(0);
+            writer.WriteByte(0);
+            writer.WriteByte(0);
             // The leading 0x04 uncompressed-point marker is skipped, so the blob holds X then Y. A
             // P-256 private blob therefore carries 64 bytes of point followed by the 32-byte
             // private value.
@@ -1017,11 +1017,11 @@ namespace Rebex.Security.Cryptography
             int num = this.GetPublicKeyCoordinateLength(publicKey);
             byte suffix = EcCngAlgorithm.GetBlobMagicSuffix(num, false);
             SshDataBuffer writer = new SshDataBuffer();
-            writer.WriteInt32((int)tag | (int)suffix);
+            writer.WriteInt32((int)tag | suffix);
             writer.WriteByte((byte)num);
-            writer.WriteByte((byte)0);
-            writer.WriteByte((byte)0);
-            writer.WriteByte((byte)0);
+            writer.WriteByte(0);
+            writer.WriteByte(0);
+            writer.WriteByte(0);
             writer.WriteBytes(publicKey, 1, publicKey.Length - 1);
             return writer.ToArray();
         }

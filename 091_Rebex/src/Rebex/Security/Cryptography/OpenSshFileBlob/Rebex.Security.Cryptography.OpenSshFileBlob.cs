@@ -14,7 +14,7 @@ namespace Rebex.Security.Cryptography.OpenSshFileBlob
 			reader.ReadString();
 			byte[] publicKey = reader.ReadBinaryString();
 			byte[] privateKey = reader.ReadBinaryString();
-			ObjectIdentifier curveOid = (ObjectIdentifier)SR.GetCurveOid(curveName);
+			ObjectIdentifier curveOid = SR.GetCurveOid(curveName);
 			Rebex.Security.Cryptography.Pkcs.EcPrivateKey privateKeyInfo = new Rebex.Security.Cryptography.Pkcs.EcPrivateKey(privateKey, publicKey, curveOid);
 			byte[] keyValue = Rebex.Security.Cryptography.Pkcs.DerEncoder.Encode(privateKeyInfo);
 			return OpenSshPkcs8Key.Create(keyValue, curveOid);
@@ -30,7 +30,7 @@ namespace Rebex.Security.Cryptography.OpenSshFileBlob
 			privateBlob.WriteString(publicKey);
 			byte[] privateKey = keyInfo.GetPrivateKey();
 			Rebex.Security.Cryptography.Pkcs.EcPrivateKey ecKey = new Rebex.Security.Cryptography.Pkcs.EcPrivateKey();
-			Rebex.Security.Cryptography.Pkcs.BerDecoder.Decode((Rebex.Security.Cryptography.Pkcs.IAsn1Node)ecKey, privateKey);
+			Rebex.Security.Cryptography.Pkcs.BerDecoder.Decode(ecKey, privateKey);
 			privateBlob.WriteMpint(ecKey.PrivateKey.Contents);
 			Rebex.IO.SshDataBuffer publicBlob = new Rebex.IO.SshDataBuffer();
 			publicBlob.WriteString(keyInfo.SshAlgorithmName);

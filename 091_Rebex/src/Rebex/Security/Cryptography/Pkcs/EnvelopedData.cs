@@ -436,7 +436,7 @@ namespace Rebex.Security.Cryptography.Pkcs
 			encoder.WriteSequence(new IAsn1Node[]
 			{
 				new INTEGER(CmsVersion),
-				_issuerAndSerialNumber != null ? (IAsn1Node)_issuerAndSerialNumber : new ImplicitTaggedNode(_subjectKeyIdentifier, 0, Asn1Type.OctetString),
+				_issuerAndSerialNumber != null ? _issuerAndSerialNumber : new ImplicitTaggedNode(_subjectKeyIdentifier, 0, Asn1Type.OctetString),
 				_keyEncryptionAlgorithm,
 				_encryptedKey
 			});

@@ -93,7 +93,7 @@ namespace Rebex.Security.Cryptography.Pkcs
 				int first = int.Parse(array[0]);
 				int second = int.Parse(array[1]);
 				// first two subidentifiers are encoded into single byte, calculate it here
-				WriteSubIdentifier(memoryStream, (long)(first * 40 + second));
+				WriteSubIdentifier(memoryStream, first * 40 + second);
 				for (int i = 2; i < array.Length; i++)
 				{
 					WriteSubIdentifier(memoryStream, int.Parse(array[i]));
