@@ -4,35 +4,35 @@ using IO = System.IO;
 namespace Rebex.Exchange
 {
 	/// <summary>
-	/// Creates a IndividualAttendeeConflictData in XML representation.
+	/// Creates a FreeBusyAttendeeConflictData in XML representation.
 	///</summary>
-	/// <remarks>	/// See XML reference for IndividualAttendeeConflictData documentation.
+	/// <remarks>	/// See XML reference for FreeBusyAttendeeConflictData documentation.
 	/// </remarks>
 	///<exclude/>
-	internal class XmlWriter_IndividualAttendeeConflictData : XmlObjectWriter<LLY>
+	internal class XmlWriter_FreeBusyAttendeeConflictData : XmlObjectWriter<NLY>
 	{
 		/// <summary>
-		/// This writer is created once in the constructor and reused.
+		/// This writer is created once in the constructor.
 		/// </summary>
 		private XmlWriter_AttendeeConflictData conflictDataWriter;
 
-		public XmlWriter_IndividualAttendeeConflictData(string elementName, string xmlNamespace)
+		public XmlWriter_FreeBusyAttendeeConflictData(string elementName, string xmlNamespace)
 			: base(elementName, xmlNamespace)
 		{
-			// A null name makes the base output merge into this element.
+			// A null element name makes the base content merge inline.
 			conflictDataWriter = XmlWriter_AttendeeConflictData.GetWriter(null, xmlNamespace);
 		}
 
-		public static XmlWriter_IndividualAttendeeConflictData GetWriter(string elementName, string xmlNamespace)
+		public static XmlWriter_FreeBusyAttendeeConflictData GetWriter(string elementName, string xmlNamespace)
 		{
 			// one instance for each elementName/xmlNamespace combination is cached
 			// and used for all serializations
 
 			string cacheKey = xmlNamespace + "/" + elementName;
-			XmlWriter_IndividualAttendeeConflictData instance = XmlWriterCache.Find<XmlWriter_IndividualAttendeeConflictData>(cacheKey);
+			XmlWriter_FreeBusyAttendeeConflictData instance = XmlWriterCache.Find<XmlWriter_FreeBusyAttendeeConflictData>(cacheKey);
 			if (instance == null)
 			{
-				instance = new XmlWriter_IndividualAttendeeConflictData(elementName, xmlNamespace);
+				instance = new XmlWriter_FreeBusyAttendeeConflictData(elementName, xmlNamespace);
 				XmlWriterCache.Add(instance);
 			}
 			return instance;
@@ -42,23 +42,18 @@ namespace Rebex.Exchange
 		/// <summary>
 		///	Writes XML representation of the given object.
 		///</summary>
-		/// <remarks>	/// See XML reference for IndividualAttendeeConflictData documentation.
+		/// <remarks>	/// See XML reference for FreeBusyAttendeeConflictData documentation.
 		/// </remarks>
 		/// <param name="writer">XmlWriter to write to.</param>
 		/// <param name="value">Object to serialize.</param>
-		public override void Write(System.Xml.XmlWriter writer, LLY value)
+		public override void Write(System.Xml.XmlWriter writer, NLY value)
 		{
 			if (this.ElementName != null)
 				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(this.XmlNamespace), this.ElementName, this.XmlNamespace);
-			// Base data comes first, then the four counts in a fixed order.
+			// The base part comes first and writes nothing, so BusyType is the only child.
 			conflictDataWriter.Write(writer, value);
-			// The property names do not match the element names: NumberOfConflicts becomes
-			// NumberOfMembers, and the three below map to NumberOfMembersAvailable,
-			// NumberOfMembersWithConflict and NumberOfMembersWithNoData.
-			ValueWriter.Write(writer, value.NumberOfMembers, "NumberOfMembers", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
-			ValueWriter.Write(writer, value.NumberOfMembersAvailable, "NumberOfMembersAvailable", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
-			ValueWriter.Write(writer, value.NumberOfMembersWithConflict, "NumberOfMembersWithConflict", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
-			ValueWriter.Write(writer, value.NumberOfMembersWithNoData, "NumberOfMembersWithNoData", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			// BusyType is always written, with no check for whether it was specified.
+			ValueWriter.Write(writer, value.BusyType, "BusyType", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 			if (this.ElementName != null)
 				writer.WriteEndElement();
 		}
