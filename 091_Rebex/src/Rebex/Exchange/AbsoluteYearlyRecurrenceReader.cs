@@ -58,7 +58,7 @@ namespace Rebex.Exchange
 						{
 							reader.Read();
 							text = reader.Value;
-							pattern.Month = YSC.Parse(text);
+							pattern.Month = MonthNamesTypeTextParser.Parse(text);
 						}
 					}
 					else

@@ -10,11 +10,11 @@ namespace Rebex.Exchange
 	/// Reads the same DelegateUsers and DeliverMeetingRequests fields as the update reader, with
 	/// the Mailbox-aware base as fallback.
 	/// </summary>
-	internal class AddDelegateRequestReader : XmlObjectReader<YIY>
+	internal class AddDelegateRequestReader : XmlObjectReader<AddDelegateType>
 	{
 		private BaseDelegateRequestReader baseSerializer;
 
-		private SDC delegateUserSerializer;
+		private DelegateUserReader delegateUserSerializer;
 
 		public AddDelegateRequestReader(string elementName)
 			: base(elementName)
@@ -33,7 +33,7 @@ namespace Rebex.Exchange
 			return serializer;
 		}
 
-		public override void Read(XmlReader reader, YIY target)
+		public override void Read(XmlReader reader, AddDelegateType target)
 		{
 			if (IsAtStart(reader))
 			{
@@ -49,7 +49,7 @@ namespace Rebex.Exchange
 					case "DelegateUsers":
 					{
 						XmlReader xmlReader = reader.ReadSubtree();
-						List<OQY> list = new List<OQY>();
+						List<DelegateUser> list = new List<DelegateUser>();
 						string childName;
 						while (HasSubtreeNodes(xmlReader))
 						{
@@ -57,7 +57,7 @@ namespace Rebex.Exchange
 							// node is stepped over by Advance.
 							if (reader.NodeType == XmlNodeType.Element && (childName = xmlReader.LocalName) != null && childName == "DelegateUser")
 							{
-								this.delegateUserSerializer = SDC.GetReader("DelegateUser");
+								this.delegateUserSerializer = DelegateUserReader.GetReader("DelegateUser");
 								list.Add(this.delegateUserSerializer.Read(xmlReader.ReadSubtree()));
 								SkipToEndElement(reader, "DelegateUser");
 							}

@@ -58,9 +58,9 @@ namespace Rebex.Exchange
 					else if (name == "Aggregate")
 					{
 						string aggregate = reader.ReadContentAsString();
-						// The aggregate text is converted by CHC.D; the reader itself does no
+						// The aggregate text is converted by AggregateTypeTextParser.Parse; the reader itself does no
 						// validation.
-						target.Aggregate = CHC.Parse(aggregate);
+						target.Aggregate = AggregateTypeTextParser.Parse(aggregate);
 					}
 				}
 				if (NeedsAdvance)

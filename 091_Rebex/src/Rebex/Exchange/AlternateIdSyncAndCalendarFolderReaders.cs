@@ -10,19 +10,19 @@ namespace Rebex.Exchange
 	using Rebex;
 	using System.IO;
 	
-	internal class FDC : XmlObjectReader {
+	internal class AlternateIdBaseReader : XmlObjectReader {
 	
-		public FDC(string sNamespace) : base(sNamespace) { }
+		public AlternateIdBaseReader(string sNamespace) : base(sNamespace) { }
 	
 		/// <summary>
 		/// Instances are cached per namespace through XmlReaderCache. A cached reader is returned rather than a
 		/// new one being built, so reader fields hold only per-call scratch state.
 		/// </summary>
-		public static FDC GetReader(string sNamespace) {
+		public static AlternateIdBaseReader GetReader(string sNamespace) {
 	       
-			FDC ret = XmlReaderCache.Find<FDC>(sNamespace);
+			AlternateIdBaseReader ret = XmlReaderCache.Find<AlternateIdBaseReader>(sNamespace);
 			if(ret == null) {
-				ret = new FDC(sNamespace);
+				ret = new AlternateIdBaseReader(sNamespace);
 				XmlReaderCache.Add(ret);
 			}
 			return ret;
@@ -35,7 +35,7 @@ namespace Rebex.Exchange
 		/// Shared base reader. Elements other than Format are ignored here, which makes it the end
 		/// of the FolderId and ItemId chains.
 		/// </summary>
-		public void Read(XmlReader reader, GQY o) {
+		public void Read(XmlReader reader, AlternateIdBase o) {
 			if( IsAtStart(reader))
 				Advance(reader);
 			do {
@@ -52,20 +52,20 @@ namespace Rebex.Exchange
 				if(NeedsAdvance) Advance(reader);			} while(HasMoreNodes(reader));		}	}
 	
 	
-	internal class XDC : XmlObjectReader<LQY> {
+	internal class AlternatePublicFolderIdReader : XmlObjectReader<AlternatePublicFolderId> {
 	
-		private FDC baseReader;
+		private AlternateIdBaseReader baseReader;
 		
-		public XDC(string sNamespace) : base(sNamespace) {
+		public AlternatePublicFolderIdReader(string sNamespace) : base(sNamespace) {
 			// The base reader is created with a null namespace, so all derived readers share one
-			// cached FDC instance.
-			this.baseReader = FDC.GetReader(null);	}
+			// cached AlternateIdBaseReader instance.
+			this.baseReader = AlternateIdBaseReader.GetReader(null);	}
 	
-		public static XDC GetReader(string sNamespace) {
+		public static AlternatePublicFolderIdReader GetReader(string sNamespace) {
 	       
-			XDC ret = XmlReaderCache.Find<XDC>(sNamespace);
+			AlternatePublicFolderIdReader ret = XmlReaderCache.Find<AlternatePublicFolderIdReader>(sNamespace);
 			if(ret == null) {
-				ret = new XDC(sNamespace);
+				ret = new AlternatePublicFolderIdReader(sNamespace);
 				XmlReaderCache.Add(ret);
 			}
 			return ret;
@@ -74,10 +74,10 @@ namespace Rebex.Exchange
 		#pragma warning disable 168
 		
 		/// <summary>
-		/// FolderId is taken from the element's text. Everything else is passed down to FDC, so
+		/// FolderId is taken from the element's text. Everything else is passed down to AlternateIdBaseReader, so
 		/// Format is set on the same object.
 		/// </summary>
-		public override void Read(XmlReader reader, LQY o) {
+		public override void Read(XmlReader reader, AlternatePublicFolderId o) {
 			if( IsAtStart(reader))
 				Advance(reader);
 			do {
@@ -94,18 +94,18 @@ namespace Rebex.Exchange
 				if(NeedsAdvance) Advance(reader);			} while(HasMoreNodes(reader));		}	}
 	
 	
-	internal class MDC : XmlObjectReader<NQY> {
+	internal class AlternatePublicFolderItemIdReader : XmlObjectReader<AlternatePublicFolderItemId> {
 	
-		private XDC baseReader;
+		private AlternatePublicFolderIdReader baseReader;
 		
-		public MDC(string sNamespace) : base(sNamespace) {
-			this.baseReader = XDC.GetReader(null);	}
+		public AlternatePublicFolderItemIdReader(string sNamespace) : base(sNamespace) {
+			this.baseReader = AlternatePublicFolderIdReader.GetReader(null);	}
 	
-		public static MDC GetReader(string sNamespace) {
+		public static AlternatePublicFolderItemIdReader GetReader(string sNamespace) {
 	       
-			MDC ret = XmlReaderCache.Find<MDC>(sNamespace);
+			AlternatePublicFolderItemIdReader ret = XmlReaderCache.Find<AlternatePublicFolderItemIdReader>(sNamespace);
 			if(ret == null) {
-				ret = new MDC(sNamespace);
+				ret = new AlternatePublicFolderItemIdReader(sNamespace);
 				XmlReaderCache.Add(ret);
 			}
 			return ret;
@@ -114,10 +114,10 @@ namespace Rebex.Exchange
 		#pragma warning disable 168
 		
 		/// <summary>
-		/// Unknown names go to XDC and then FDC. The cast lets one object collect ItemId, FolderId
+		/// Unknown names go to AlternatePublicFolderIdReader and then AlternateIdBaseReader. The cast lets one object collect ItemId, FolderId
 		/// and Format.
 		/// </summary>
-		public override void Read(XmlReader reader, NQY o) {
+		public override void Read(XmlReader reader, AlternatePublicFolderItemId o) {
 			if( IsAtStart(reader))
 				Advance(reader);
 			do {
@@ -134,18 +134,18 @@ namespace Rebex.Exchange
 				if(NeedsAdvance) Advance(reader);			} while(HasMoreNodes(reader));		}	}
 	
 	
-	internal class DCC : XmlObjectReader<EQY> {
+	internal class AlternateIdReader : XmlObjectReader<AlternateId> {
 	
-		private FDC baseReader;
+		private AlternateIdBaseReader baseReader;
 		
-		public DCC(string sNamespace) : base(sNamespace) {
-			this.baseReader = FDC.GetReader(null);	}
+		public AlternateIdReader(string sNamespace) : base(sNamespace) {
+			this.baseReader = AlternateIdBaseReader.GetReader(null);	}
 	
-		public static DCC GetReader(string sNamespace) {
+		public static AlternateIdReader GetReader(string sNamespace) {
 	       
-			DCC ret = XmlReaderCache.Find<DCC>(sNamespace);
+			AlternateIdReader ret = XmlReaderCache.Find<AlternateIdReader>(sNamespace);
 			if(ret == null) {
-				ret = new DCC(sNamespace);
+				ret = new AlternateIdReader(sNamespace);
 				XmlReaderCache.Add(ret);
 			}
 			return ret;
@@ -153,7 +153,7 @@ namespace Rebex.Exchange
 		
 		#pragma warning disable 168
 		
-		public override void Read(XmlReader reader, EQY o) {
+		public override void Read(XmlReader reader, AlternateId o) {
 			if( IsAtStart(reader))
 				Advance(reader);
 			do {
@@ -179,11 +179,11 @@ namespace Rebex.Exchange
 	
 	
 	// Deserializer [SyncFolderItemsResponse]
-	internal class CCC : XmlObjectReader<SQY> {
+	internal class CCC : XmlObjectReader<SyncFolderItemsResponseMessage> {
 	
 		private ResponseMessageReader baseReader;
 		
-		private WCC changesReader;
+		private SyncFolderItemsChangesReader changesReader;
 		
 		public CCC(string sNamespace) : base(sNamespace) {
 			this.baseReader = ResponseMessageReader.GetReader(null);	}
@@ -200,7 +200,7 @@ namespace Rebex.Exchange
 		
 		#pragma warning disable 168
 		
-		public override void Read(XmlReader reader, SQY o) {
+		public override void Read(XmlReader reader, SyncFolderItemsResponseMessage o) {
 			if( IsAtStart(reader))
 				Advance(reader);
 			do {
@@ -229,7 +229,7 @@ namespace Rebex.Exchange
 								break;							}							case("Changes"): {
 								// The reader is fetched from the cache on each element instead of
 								// once, so the field only reflects the most recent lookup.
-								changesReader = WCC.GetReader("Changes");
+								changesReader = SyncFolderItemsChangesReader.GetReader("Changes");
 								// ReadSubtree restricts the changes reader to this element. SkipToEndElement
 								// then advances the outer reader past its end, and skipping this
 								// step would make the loop reparse the inner nodes.
@@ -245,21 +245,21 @@ namespace Rebex.Exchange
 	
 	
 	// Deserializer [SyncFolderItemsResponseMessage::Changes]
-	internal class WCC : XmlObjectReader<VQY> {
+	internal class SyncFolderItemsChangesReader : XmlObjectReader<SyncFolderItemsChanges> {
 	
-		private YCC itemChangeReader;
+		private SyncFolderItemsCreateOrUpdateReader itemChangeReader;
 		
-		private OCC deleteReader;
+		private SyncFolderItemsDeleteReader deleteReader;
 		
-		private ACC readFlagReader;
+		private SyncFolderItemsReadFlagReader readFlagReader;
 		
-		public WCC(string sNamespace) : base(sNamespace) {        }
+		public SyncFolderItemsChangesReader(string sNamespace) : base(sNamespace) {        }
 	
-		public static WCC GetReader(string sNamespace) {
+		public static SyncFolderItemsChangesReader GetReader(string sNamespace) {
 	       
-			WCC ret = XmlReaderCache.Find<WCC>(sNamespace);
+			SyncFolderItemsChangesReader ret = XmlReaderCache.Find<SyncFolderItemsChangesReader>(sNamespace);
 			if(ret == null) {
-				ret = new WCC(sNamespace);
+				ret = new SyncFolderItemsChangesReader(sNamespace);
 				XmlReaderCache.Add(ret);
 			}
 			return ret;
@@ -267,7 +267,7 @@ namespace Rebex.Exchange
 		
 		#pragma warning disable 168
 		
-		public override void Read(XmlReader reader, VQY o) {
+		public override void Read(XmlReader reader, SyncFolderItemsChanges o) {
 			if( IsAtStart(reader))
 				Advance(reader);
 			// Items already on o.D and o.C are copied in first, so a second call on the same
@@ -282,7 +282,7 @@ namespace Rebex.Exchange
 					case(XmlNodeType.Attribute):
 						switch(reader.LocalName) {
 							case("Update"): {
-								itemChangeReader = YCC.GetReader("Update");
+								itemChangeReader = SyncFolderItemsCreateOrUpdateReader.GetReader("Update");
 								items.Add(itemChangeReader.Read(reader.ReadSubtree()));
 								SkipToEndElement(reader, "Update");
 								// The choice tag is added only after the subtree has been read and
@@ -290,17 +290,17 @@ namespace Rebex.Exchange
 								// gets the entry, so the pairing stays intact.
 								itemsChoiceType.Add(ItemsChoiceType2.Update);
 								break;							}							case("Delete"): {
-								deleteReader = OCC.GetReader("Delete");
+								deleteReader = SyncFolderItemsDeleteReader.GetReader("Delete");
 								items.Add(deleteReader.Read(reader.ReadSubtree()));
 								SkipToEndElement(reader, "Delete");
 								itemsChoiceType.Add(ItemsChoiceType2.Delete);
 								break;							}							case("Create"): {
-								itemChangeReader = YCC.GetReader("Create");
+								itemChangeReader = SyncFolderItemsCreateOrUpdateReader.GetReader("Create");
 								items.Add(itemChangeReader.Read(reader.ReadSubtree()));
 								SkipToEndElement(reader, "Create");
 								itemsChoiceType.Add(ItemsChoiceType2.Create);
 								break;							}							case("ReadFlagChange"): {
-								readFlagReader = ACC.GetReader("ReadFlagChange");
+								readFlagReader = SyncFolderItemsReadFlagReader.GetReader("ReadFlagChange");
 								items.Add(readFlagReader.Read(reader.ReadSubtree()));
 								SkipToEndElement(reader, "ReadFlagChange");
 								itemsChoiceType.Add(ItemsChoiceType2.ReadFlagChange);
@@ -313,7 +313,7 @@ namespace Rebex.Exchange
 	
 	
 	// Deserializer [SyncFolderItemsResponseMessage::Changes::Create]
-	internal class YCC : XmlObjectReader<ZQY> {
+	internal class SyncFolderItemsCreateOrUpdateReader : XmlObjectReader<SyncFolderItemsCreateOrUpdate> {
 	
 		private MeetingCancellationReader meetingCancellationReader;
 		
@@ -321,29 +321,29 @@ namespace Rebex.Exchange
 		
 		private ContactReader contactReader;
 		
-		private CB meetingRequestReader;
+		private MeetingRequestReader meetingRequestReader;
 		
-		private DB meetingResponseReader;
+		private MeetingResponseReader meetingResponseReader;
 		
 		private CalendarItemReader calendarItemReader;
 		
-		private GF distributionListReader;
+		private DistributionListReader distributionListReader;
 		
 		private MessageReader messageReader;
 		
-		private YB postItemReader;
+		private PostItemReader postItemReader;
 		
-		private OB taskReader;
+		private TaskReader taskReader;
 		
 		private ItemReader itemReader;
 		
-		public YCC(string sNamespace) : base(sNamespace) {        }
+		public SyncFolderItemsCreateOrUpdateReader(string sNamespace) : base(sNamespace) {        }
 	
-		public static YCC GetReader(string sNamespace) {
+		public static SyncFolderItemsCreateOrUpdateReader GetReader(string sNamespace) {
 	       
-			YCC ret = XmlReaderCache.Find<YCC>(sNamespace);
+			SyncFolderItemsCreateOrUpdateReader ret = XmlReaderCache.Find<SyncFolderItemsCreateOrUpdateReader>(sNamespace);
 			if(ret == null) {
-				ret = new YCC(sNamespace);
+				ret = new SyncFolderItemsCreateOrUpdateReader(sNamespace);
 				XmlReaderCache.Add(ret);
 			}
 			return ret;
@@ -355,7 +355,7 @@ namespace Rebex.Exchange
 		/// Each recognised child overwrites o.D. If several item elements appear, only the last one
 		/// survives, and unknown element names are ignored.
 		/// </summary>
-		public override void Read(XmlReader reader, ZQY o) {
+		public override void Read(XmlReader reader, SyncFolderItemsCreateOrUpdate o) {
 			if( IsAtStart(reader))
 				Advance(reader);
 			do {
@@ -379,12 +379,12 @@ namespace Rebex.Exchange
 						SkipToEndElement(reader, "Contact");
 						break;
 					case("MeetingRequest"):
-						meetingRequestReader = CB.GetReader("MeetingRequest");
+						meetingRequestReader = MeetingRequestReader.GetReader("MeetingRequest");
 						o.D = meetingRequestReader.Read(reader.ReadSubtree());
 						SkipToEndElement(reader, "MeetingRequest");
 						break;
 					case("MeetingResponse"):
-						meetingResponseReader = DB.GetReader("MeetingResponse");
+						meetingResponseReader = MeetingResponseReader.GetReader("MeetingResponse");
 						o.D = meetingResponseReader.Read(reader.ReadSubtree());
 						SkipToEndElement(reader, "MeetingResponse");
 						break;
@@ -394,7 +394,7 @@ namespace Rebex.Exchange
 						SkipToEndElement(reader, "CalendarItem");
 						break;
 					case("DistributionList"):
-						distributionListReader = GF.GetReader("DistributionList");
+						distributionListReader = DistributionListReader.GetReader("DistributionList");
 						o.D = distributionListReader.Read(reader.ReadSubtree());
 						SkipToEndElement(reader, "DistributionList");
 						break;
@@ -404,12 +404,12 @@ namespace Rebex.Exchange
 						SkipToEndElement(reader, "Message");
 						break;
 					case("PostItem"):
-						postItemReader = YB.GetReader("PostItem");
+						postItemReader = PostItemReader.GetReader("PostItem");
 						o.D = postItemReader.Read(reader.ReadSubtree());
 						SkipToEndElement(reader, "PostItem");
 						break;
 					case("Task"):
-						taskReader = OB.GetReader("Task");
+						taskReader = TaskReader.GetReader("Task");
 						o.D = taskReader.Read(reader.ReadSubtree());
 						SkipToEndElement(reader, "Task");
 						break;
@@ -424,17 +424,17 @@ namespace Rebex.Exchange
 	
 	
 	// Deserializer [SyncFolderItemsResponseMessage::Changes::Delete]
-	internal class OCC : XmlObjectReader<HQY> {
+	internal class SyncFolderItemsDeleteReader : XmlObjectReader<SyncFolderItemsDelete> {
 	
 		private ItemIdReader itemIdReader;
 		
-		public OCC(string sNamespace) : base(sNamespace) {        }
+		public SyncFolderItemsDeleteReader(string sNamespace) : base(sNamespace) {        }
 	
-		public static OCC GetReader(string sNamespace) {
+		public static SyncFolderItemsDeleteReader GetReader(string sNamespace) {
 	       
-			OCC ret = XmlReaderCache.Find<OCC>(sNamespace);
+			SyncFolderItemsDeleteReader ret = XmlReaderCache.Find<SyncFolderItemsDeleteReader>(sNamespace);
 			if(ret == null) {
-				ret = new OCC(sNamespace);
+				ret = new SyncFolderItemsDeleteReader(sNamespace);
 				XmlReaderCache.Add(ret);
 			}
 			return ret;
@@ -445,7 +445,7 @@ namespace Rebex.Exchange
 		/// <summary>
 		/// Only ItemId is read, and a repeated ItemId replaces the earlier one.
 		/// </summary>
-		public override void Read(XmlReader reader, HQY o) {
+		public override void Read(XmlReader reader, SyncFolderItemsDelete o) {
 			if( IsAtStart(reader))
 				Advance(reader);
 			do {
@@ -465,17 +465,17 @@ namespace Rebex.Exchange
 	
 	
 	// Deserializer [SyncFolderItemsResponseMessage::Changes::ReadFlagChange]
-	internal class ACC : XmlObjectReader<PQY> {
+	internal class SyncFolderItemsReadFlagReader : XmlObjectReader<SyncFolderItemsReadFlag> {
 	
 		private ItemIdReader itemIdReader;
 		
-		public ACC(string sNamespace) : base(sNamespace) {        }
+		public SyncFolderItemsReadFlagReader(string sNamespace) : base(sNamespace) {        }
 	
-		public static ACC GetReader(string sNamespace) {
+		public static SyncFolderItemsReadFlagReader GetReader(string sNamespace) {
 	       
-			ACC ret = XmlReaderCache.Find<ACC>(sNamespace);
+			SyncFolderItemsReadFlagReader ret = XmlReaderCache.Find<SyncFolderItemsReadFlagReader>(sNamespace);
 			if(ret == null) {
-				ret = new ACC(sNamespace);
+				ret = new SyncFolderItemsReadFlagReader(sNamespace);
 				XmlReaderCache.Add(ret);
 			}
 			return ret;
@@ -483,7 +483,7 @@ namespace Rebex.Exchange
 		
 		#pragma warning disable 168
 		
-		public override void Read(XmlReader reader, PQY o) {
+		public override void Read(XmlReader reader, SyncFolderItemsReadFlag o) {
 			if( IsAtStart(reader))
 				Advance(reader);
 			do {
@@ -507,20 +507,20 @@ namespace Rebex.Exchange
 	
 	
 	// Deserializer [SyncFolderHierarchyResponse]
-	internal class TCC : XmlObjectReader<IQY> {
+	internal class SyncFolderHierarchyResponseMessageReader : XmlObjectReader<SyncFolderHierarchyResponseMessage> {
 	
 		private ResponseMessageReader baseReader;
 		
-		private JCC changesReader;
+		private SyncFolderHierarchyChangesReader changesReader;
 		
-		public TCC(string sNamespace) : base(sNamespace) {
+		public SyncFolderHierarchyResponseMessageReader(string sNamespace) : base(sNamespace) {
 			this.baseReader = ResponseMessageReader.GetReader(null);	}
 	
-		public static TCC GetReader(string sNamespace) {
+		public static SyncFolderHierarchyResponseMessageReader GetReader(string sNamespace) {
 	       
-			TCC ret = XmlReaderCache.Find<TCC>(sNamespace);
+			SyncFolderHierarchyResponseMessageReader ret = XmlReaderCache.Find<SyncFolderHierarchyResponseMessageReader>(sNamespace);
 			if(ret == null) {
-				ret = new TCC(sNamespace);
+				ret = new SyncFolderHierarchyResponseMessageReader(sNamespace);
 				XmlReaderCache.Add(ret);
 			}
 			return ret;
@@ -528,7 +528,7 @@ namespace Rebex.Exchange
 		
 		#pragma warning disable 168
 		
-		public override void Read(XmlReader reader, IQY o) {
+		public override void Read(XmlReader reader, SyncFolderHierarchyResponseMessage o) {
 			if( IsAtStart(reader))
 				Advance(reader);
 			do {
@@ -550,7 +550,7 @@ namespace Rebex.Exchange
 								o.IncludesLastFolderInRange = Convert.ToBoolean(srValue);
 								o.IncludesLastFolderInRangeSpecified = true;
 								break;							}							case("Changes"): {
-								changesReader = JCC.GetReader("Changes");
+								changesReader = SyncFolderHierarchyChangesReader.GetReader("Changes");
 								o.TY = changesReader.Read(reader.ReadSubtree());
 								SkipToEndElement(reader, "Changes");
 								break;							}						default:
@@ -561,19 +561,19 @@ namespace Rebex.Exchange
 	
 	
 	// Deserializer [SyncFolderHierarchyResponseMessage::Changes]
-	internal class JCC : XmlObjectReader<BQY> {
+	internal class SyncFolderHierarchyChangesReader : XmlObjectReader<SyncFolderHierarchyChanges> {
 	
-		private RCC folderChangeReader;
+		private SyncFolderHierarchyCreateOrUpdateReader folderChangeReader;
 		
-		private EWC deleteReader;
+		private SyncFolderHierarchyDeleteReader deleteReader;
 		
-		public JCC(string sNamespace) : base(sNamespace) {        }
+		public SyncFolderHierarchyChangesReader(string sNamespace) : base(sNamespace) {        }
 	
-		public static JCC GetReader(string sNamespace) {
+		public static SyncFolderHierarchyChangesReader GetReader(string sNamespace) {
 	       
-			JCC ret = XmlReaderCache.Find<JCC>(sNamespace);
+			SyncFolderHierarchyChangesReader ret = XmlReaderCache.Find<SyncFolderHierarchyChangesReader>(sNamespace);
 			if(ret == null) {
-				ret = new JCC(sNamespace);
+				ret = new SyncFolderHierarchyChangesReader(sNamespace);
 				XmlReaderCache.Add(ret);
 			}
 			return ret;
@@ -581,7 +581,7 @@ namespace Rebex.Exchange
 		
 		#pragma warning disable 168
 		
-		public override void Read(XmlReader reader, BQY o) {
+		public override void Read(XmlReader reader, SyncFolderHierarchyChanges o) {
 			if( IsAtStart(reader))
 				Advance(reader);
 			// Same parallel-list scheme as for item changes, with ItemsChoiceType1. Create and
@@ -594,17 +594,17 @@ namespace Rebex.Exchange
 					case(XmlNodeType.Attribute):
 						switch(reader.LocalName) {
 							case("Create"): {
-								folderChangeReader = RCC.GetReader("Create");
+								folderChangeReader = SyncFolderHierarchyCreateOrUpdateReader.GetReader("Create");
 								items.Add(folderChangeReader.Read(reader.ReadSubtree()));
 								SkipToEndElement(reader, "Create");
 								itemsChoiceType.Add(ItemsChoiceType1.Create);
 								break;							}							case("Delete"): {
-								deleteReader = EWC.GetReader("Delete");
+								deleteReader = SyncFolderHierarchyDeleteReader.GetReader("Delete");
 								items.Add(deleteReader.Read(reader.ReadSubtree()));
 								SkipToEndElement(reader, "Delete");
 								itemsChoiceType.Add(ItemsChoiceType1.Delete);
 								break;							}							case("Update"): {
-								folderChangeReader = RCC.GetReader("Update");
+								folderChangeReader = SyncFolderHierarchyCreateOrUpdateReader.GetReader("Update");
 								items.Add(folderChangeReader.Read(reader.ReadSubtree()));
 								SkipToEndElement(reader, "Update");
 								itemsChoiceType.Add(ItemsChoiceType1.Update);
@@ -617,25 +617,25 @@ namespace Rebex.Exchange
 	
 	
 	// Deserializer [SyncFolderHierarchyResponseMessage::Changes::Create]
-	internal class RCC : XmlObjectReader<FQY> {
+	internal class SyncFolderHierarchyCreateOrUpdateReader : XmlObjectReader<SyncFolderHierarchyCreateOrUpdate> {
 	
 		private FolderReader folderReader;
 		
 		private TasksFolderReader tasksFolderReader;
 		
-		private KCC calendarFolderReader;
+		private CalendarFolderReader calendarFolderReader;
 		
 		private ContactsFolderReader contactsFolderReader;
 		
 		private SearchFolderReader searchFolderReader;
 		
-		public RCC(string sNamespace) : base(sNamespace) {        }
+		public SyncFolderHierarchyCreateOrUpdateReader(string sNamespace) : base(sNamespace) {        }
 	
-		public static RCC GetReader(string sNamespace) {
+		public static SyncFolderHierarchyCreateOrUpdateReader GetReader(string sNamespace) {
 	       
-			RCC ret = XmlReaderCache.Find<RCC>(sNamespace);
+			SyncFolderHierarchyCreateOrUpdateReader ret = XmlReaderCache.Find<SyncFolderHierarchyCreateOrUpdateReader>(sNamespace);
 			if(ret == null) {
-				ret = new RCC(sNamespace);
+				ret = new SyncFolderHierarchyCreateOrUpdateReader(sNamespace);
 				XmlReaderCache.Add(ret);
 			}
 			return ret;
@@ -647,7 +647,7 @@ namespace Rebex.Exchange
 		/// As with item creation, o.D holds only the last recognised folder element. Folder kinds
 		/// not listed are skipped.
 		/// </summary>
-		public override void Read(XmlReader reader, FQY o) {
+		public override void Read(XmlReader reader, SyncFolderHierarchyCreateOrUpdate o) {
 			if( IsAtStart(reader))
 				Advance(reader);
 			do {
@@ -666,7 +666,7 @@ namespace Rebex.Exchange
 						SkipToEndElement(reader, "TasksFolder");
 						break;
 					case("CalendarFolder"):
-						calendarFolderReader = KCC.GetReader("CalendarFolder");
+						calendarFolderReader = CalendarFolderReader.GetReader("CalendarFolder");
 						o.D = calendarFolderReader.Read(reader.ReadSubtree());
 						SkipToEndElement(reader, "CalendarFolder");
 						break;
@@ -686,25 +686,25 @@ namespace Rebex.Exchange
 	
 	
 	// Deserializer [BaseFolderType]
-	internal class QCC : XmlObjectReader {
+	internal class BaseFolderReader : XmlObjectReader {
 	
 		private FolderIdReader folderIdReader;
 		
-		private BV extendedPropertyReader;
+		private ExtendedPropertyReader extendedPropertyReader;
 		
 		private ManagedFolderInformationReader managedFolderReader;
 		
-		private FB effectiveRightsReader;
+		private EffectiveRightsReader effectiveRightsReader;
 		
-		private KF retentionTagReader;
+		private RetentionTagReader retentionTagReader;
 		
-		public QCC(string sNamespace) : base(sNamespace) {        }
+		public BaseFolderReader(string sNamespace) : base(sNamespace) {        }
 	
-		public static QCC GetReader(string sNamespace) {
+		public static BaseFolderReader GetReader(string sNamespace) {
 	       
-			QCC ret = XmlReaderCache.Find<QCC>(sNamespace);
+			BaseFolderReader ret = XmlReaderCache.Find<BaseFolderReader>(sNamespace);
 			if(ret == null) {
-				ret = new QCC(sNamespace);
+				ret = new BaseFolderReader(sNamespace);
 				XmlReaderCache.Add(ret);
 			}
 			return ret;
@@ -713,15 +713,15 @@ namespace Rebex.Exchange
 		#pragma warning disable 168
 		
 		/// <summary>
-		/// This method is not an override. Derived-folder readers such as KCC call it from their
+		/// This method is not an override. Derived-folder readers such as CalendarFolderReader call it from their
 		/// default branch for every element they do not handle themselves.
 		/// </summary>
-		public void Read(XmlReader reader, XQY o) {
+		public void Read(XmlReader reader, BaseFolder o) {
 			if( IsAtStart(reader))
 				Advance(reader);
 			// ExtendedProperty elements accumulate here and are written back to o.U once the loop
 			// ends. Existing entries are kept and new ones follow them.
-			var items = o.U == null ? new List<UDY>() : new List<UDY>(o.U);
+			var items = o.U == null ? new List<ExtendedProperty>() : new List<ExtendedProperty>(o.U);
 			do {
 				switch(reader.NodeType) {
 					case(XmlNodeType.Element):
@@ -770,7 +770,7 @@ namespace Rebex.Exchange
 						o.ChildFolderCountSpecified = true;
 						break;
 					case("ExtendedProperty"):
-						extendedPropertyReader = BV.GetReader("ExtendedProperty");
+						extendedPropertyReader = ExtendedPropertyReader.GetReader("ExtendedProperty");
 						items.Add(extendedPropertyReader.Read(reader.ReadSubtree()));
 						SkipToEndElement(reader, "ExtendedProperty");
 						break;
@@ -780,7 +780,7 @@ namespace Rebex.Exchange
 						SkipToEndElement(reader, "ManagedFolderInformation");
 						break;
 					case("EffectiveRights"):
-						effectiveRightsReader = FB.GetReader("EffectiveRights");
+						effectiveRightsReader = EffectiveRightsReader.GetReader("EffectiveRights");
 						o.EffectiveRights = effectiveRightsReader.Read(reader.ReadSubtree());
 						SkipToEndElement(reader, "EffectiveRights");
 						break;
@@ -794,12 +794,12 @@ namespace Rebex.Exchange
 						o.DistinguishedFolderIdSpecified = true;
 						break;
 					case("PolicyTag"):
-						retentionTagReader = KF.GetReader("PolicyTag");
+						retentionTagReader = RetentionTagReader.GetReader("PolicyTag");
 						o.PolicyTag = retentionTagReader.Read(reader.ReadSubtree());
 						SkipToEndElement(reader, "PolicyTag");
 						break;
 					case("ArchiveTag"):
-						retentionTagReader = KF.GetReader("ArchiveTag");
+						retentionTagReader = RetentionTagReader.GetReader("ArchiveTag");
 						o.ArchiveTag = retentionTagReader.Read(reader.ReadSubtree());
 						SkipToEndElement(reader, "ArchiveTag");
 						break;
@@ -813,20 +813,20 @@ namespace Rebex.Exchange
 	
 	
 	// Deserializer [CalendarFolder]
-	internal class KCC : XmlObjectReader<CalendarFolder> {
+	internal class CalendarFolderReader : XmlObjectReader<CalendarFolder> {
 	
-		private QCC baseReader;
+		private BaseFolderReader baseReader;
 		
-		private UCC permissionSetReader;
+		private CalendarPermissionSetReader permissionSetReader;
 		
-		public KCC(string sNamespace) : base(sNamespace) {
-			this.baseReader = QCC.GetReader(null);	}
+		public CalendarFolderReader(string sNamespace) : base(sNamespace) {
+			this.baseReader = BaseFolderReader.GetReader(null);	}
 	
-		public static KCC GetReader(string sNamespace) {
+		public static CalendarFolderReader GetReader(string sNamespace) {
 	       
-			KCC ret = XmlReaderCache.Find<KCC>(sNamespace);
+			CalendarFolderReader ret = XmlReaderCache.Find<CalendarFolderReader>(sNamespace);
 			if(ret == null) {
-				ret = new KCC(sNamespace);
+				ret = new CalendarFolderReader(sNamespace);
 				XmlReaderCache.Add(ret);
 			}
 			return ret;
@@ -848,10 +848,10 @@ namespace Rebex.Exchange
 								var srValue = reader.Value;
 								o.SharingEffectiveRights = CalendarPermissionReadAccessTypeParser.Parse(srValue);
 								// o.DC marks that SharingEffectiveRights was present. Elements not
-								// named here fall through to the BaseFolderType reader QCC.
+								// named here fall through to the BaseFolderType reader BaseFolderReader.
 								o.SharingEffectiveRightsSpecified = true;
 								break;							}							case("PermissionSet"): {
-								permissionSetReader = UCC.GetReader("PermissionSet");
+								permissionSetReader = CalendarPermissionSetReader.GetReader("PermissionSet");
 								o.PermissionSet = permissionSetReader.Read(reader.ReadSubtree());
 								SkipToEndElement(reader, "PermissionSet");
 								break;							}						default:
@@ -862,17 +862,17 @@ namespace Rebex.Exchange
 	
 	
 	// Deserializer [CalendarFolder::PermissionSet]
-	internal class UCC : XmlObjectReader<CalendarPermissionSet> {
+	internal class CalendarPermissionSetReader : XmlObjectReader<CalendarPermissionSet> {
 	
-		private LCC permissionReader;
+		private CalendarPermissionReader permissionReader;
 		
-		public UCC(string sNamespace) : base(sNamespace) {        }
+		public CalendarPermissionSetReader(string sNamespace) : base(sNamespace) {        }
 	
-		public static UCC GetReader(string sNamespace) {
+		public static CalendarPermissionSetReader GetReader(string sNamespace) {
 	       
-			UCC ret = XmlReaderCache.Find<UCC>(sNamespace);
+			CalendarPermissionSetReader ret = XmlReaderCache.Find<CalendarPermissionSetReader>(sNamespace);
 			if(ret == null) {
-				ret = new UCC(sNamespace);
+				ret = new CalendarPermissionSetReader(sNamespace);
 				XmlReaderCache.Add(ret);
 			}
 			return ret;
@@ -905,7 +905,7 @@ namespace Rebex.Exchange
 								var permissionName = permissionsReader.LocalName;
 								switch(permissionName) {
 								case("CalendarPermission"):
-									permissionReader = LCC.GetReader("CalendarPermission");
+									permissionReader = CalendarPermissionReader.GetReader("CalendarPermission");
 									list.Add(permissionReader.Read(permissionsReader.ReadSubtree()));
 									// The cursor passed to SkipToEndElement here is the outer reader, not
 									// permissionsReader, which is the one actually positioned on
@@ -950,17 +950,17 @@ namespace Rebex.Exchange
 	
 	
 	// Deserializer [CalendarPermission common fields]
-	internal class GCC : XmlObjectReader {
+	internal class BasePermissionReader : XmlObjectReader {
 	
-		private VDC userIdReader;
+		private UserIdReader userIdReader;
 		
-		public GCC(string sNamespace) : base(sNamespace) {        }
+		public BasePermissionReader(string sNamespace) : base(sNamespace) {        }
 	
-		public static GCC GetReader(string sNamespace) {
+		public static BasePermissionReader GetReader(string sNamespace) {
 	       
-			GCC ret = XmlReaderCache.Find<GCC>(sNamespace);
+			BasePermissionReader ret = XmlReaderCache.Find<BasePermissionReader>(sNamespace);
 			if(ret == null) {
-				ret = new GCC(sNamespace);
+				ret = new BasePermissionReader(sNamespace);
 				XmlReaderCache.Add(ret);
 			}
 			return ret;
@@ -972,7 +972,7 @@ namespace Rebex.Exchange
 		/// Every boolean here is paired with a presence flag set after conversion. EditItems and
 		/// DeleteItems go through PermissionActionTypeParser.Parse the same way.
 		/// </summary>
-		public void Read(XmlReader reader, CKY o) {
+		public void Read(XmlReader reader, BasePermission o) {
 			if( IsAtStart(reader))
 				Advance(reader);
 			do {
@@ -982,7 +982,7 @@ namespace Rebex.Exchange
 					string localName = reader.LocalName;
 					switch(localName) {
 					case("UserId"):
-						userIdReader = VDC.GetReader("UserId");
+						userIdReader = UserIdReader.GetReader("UserId");
 						o.UserId = userIdReader.Read(reader.ReadSubtree());
 						SkipToEndElement(reader, "UserId");
 						break;
@@ -1043,18 +1043,18 @@ namespace Rebex.Exchange
 	
 	
 	// Deserializer [CalendarPermission]
-	internal class LCC : XmlObjectReader<CalendarPermission> {
+	internal class CalendarPermissionReader : XmlObjectReader<CalendarPermission> {
 	
-		private GCC baseReader;
+		private BasePermissionReader baseReader;
 		
-		public LCC(string sNamespace) : base(sNamespace) {
-			this.baseReader = GCC.GetReader(null);	}
+		public CalendarPermissionReader(string sNamespace) : base(sNamespace) {
+			this.baseReader = BasePermissionReader.GetReader(null);	}
 	
-		public static LCC GetReader(string sNamespace) {
+		public static CalendarPermissionReader GetReader(string sNamespace) {
 	       
-			LCC ret = XmlReaderCache.Find<LCC>(sNamespace);
+			CalendarPermissionReader ret = XmlReaderCache.Find<CalendarPermissionReader>(sNamespace);
 			if(ret == null) {
-				ret = new LCC(sNamespace);
+				ret = new CalendarPermissionReader(sNamespace);
 				XmlReaderCache.Add(ret);
 			}
 			return ret;

@@ -6,29 +6,29 @@ namespace Rebex.Exchange
 	/// Reads a folder change: one folder payload chosen by element name, with the field reference
 	/// handled by the base reader.
 	/// </summary>
-	internal class RQC : XmlObjectReader<FVY>
+	internal class AppendToFolderFieldReader : XmlObjectReader<AppendToFolderFieldType>
 	{
 		private FolderChangeDescriptionReader baseReader;
 		private TasksFolderReader tasksFolderReader;
 		private FolderReader folderReader;
 		private SearchFolderReader searchFolderReader;
-		private KCC calendarFolderReader;
+		private CalendarFolderReader calendarFolderReader;
 		private ContactsFolderReader contactsFolderReader;
-		public RQC(string name) : base(name)
+		public AppendToFolderFieldReader(string name) : base(name)
 		{
 			this.baseReader = FolderChangeDescriptionReader.GetReader(null);
 		}
-		public static RQC GetReader(string name)
+		public static AppendToFolderFieldReader GetReader(string name)
 		{
-			RQC a = XmlReaderCache.Find<RQC>(name);
+			AppendToFolderFieldReader a = XmlReaderCache.Find<AppendToFolderFieldReader>(name);
 			if (a == null)
 			{
-				a = new RQC(name);
+				a = new AppendToFolderFieldReader(name);
 				XmlReaderCache.Add(a);
 			}
 			return a;
 		}
-		public override void Read(System.Xml.XmlReader reader, FVY target)
+		public override void Read(System.Xml.XmlReader reader, AppendToFolderFieldType target)
 		{
 			if (IsAtStart(reader))
 			{
@@ -61,7 +61,7 @@ namespace Rebex.Exchange
 					}
 					else if (name == "CalendarFolder")
 					{
-						calendarFolderReader = KCC.GetReader("CalendarFolder");
+						calendarFolderReader = CalendarFolderReader.GetReader("CalendarFolder");
 						target.C = calendarFolderReader.Read(reader.ReadSubtree());
 						SkipToEndElement(reader, "CalendarFolder");
 					}

@@ -6,20 +6,20 @@ namespace Rebex.Exchange
 	/// Reads an append update: the field reference, plus one item payload whose element name picks
 	/// the reader.
 	/// </summary>
-	internal class AppendToItemFieldReader : XmlObjectReader<IVY>
+	internal class AppendToItemFieldReader : XmlObjectReader<AppendToItemFieldType>
 	{
 		private ItemChangeDescriptionReader baseReader;
-		private OB taskReader;
-		private YB postItemReader;
+		private TaskReader taskReader;
+		private PostItemReader postItemReader;
 		private ItemReader itemReader;
 		private MeetingCancellationReader meetingCancellationReader;
 		private MessageReader messageReader;
 		private CalendarItemReader calendarItemReader;
 		private ContactReader contactReader;
-		private GF distributionListReader;
+		private DistributionListReader distributionListReader;
 		private MeetingMessageReader meetingMessageReader;
-		private CB meetingRequestReader;
-		private DB meetingResponseReader;
+		private MeetingRequestReader meetingRequestReader;
+		private MeetingResponseReader meetingResponseReader;
 		public AppendToItemFieldReader(string name) : base(name)
 		{
 			this.baseReader = ItemChangeDescriptionReader.GetReader(null);
@@ -34,7 +34,7 @@ namespace Rebex.Exchange
 			}
 			return a;
 		}
-		public override void Read(System.Xml.XmlReader reader, IVY target)
+		public override void Read(System.Xml.XmlReader reader, AppendToItemFieldType target)
 		{
 			if (IsAtStart(reader))
 			{
@@ -50,12 +50,12 @@ namespace Rebex.Exchange
 					switch (reader.LocalName)
 					{
 					case "Task":
-						taskReader = OB.GetReader("Task");
+						taskReader = TaskReader.GetReader("Task");
 						target.C = taskReader.Read(reader.ReadSubtree());
 						SkipToEndElement(reader, "Task");
 						break;
 					case "PostItem":
-						postItemReader = YB.GetReader("PostItem");
+						postItemReader = PostItemReader.GetReader("PostItem");
 						target.C = postItemReader.Read(reader.ReadSubtree());
 						SkipToEndElement(reader, "PostItem");
 						break;
@@ -85,7 +85,7 @@ namespace Rebex.Exchange
 						SkipToEndElement(reader, "Contact");
 						break;
 					case "DistributionList":
-						distributionListReader = GF.GetReader("DistributionList");
+						distributionListReader = DistributionListReader.GetReader("DistributionList");
 						target.C = distributionListReader.Read(reader.ReadSubtree());
 						SkipToEndElement(reader, "DistributionList");
 						break;
@@ -95,19 +95,19 @@ namespace Rebex.Exchange
 						SkipToEndElement(reader, "MeetingMessage");
 						break;
 					case "MeetingRequest":
-						meetingRequestReader = CB.GetReader("MeetingRequest");
+						meetingRequestReader = MeetingRequestReader.GetReader("MeetingRequest");
 						target.C = meetingRequestReader.Read(reader.ReadSubtree());
 						SkipToEndElement(reader, "MeetingRequest");
 						break;
 					case "MeetingResponse":
-						meetingResponseReader = DB.GetReader("MeetingResponse");
+						meetingResponseReader = MeetingResponseReader.GetReader("MeetingResponse");
 						target.C = meetingResponseReader.Read(reader.ReadSubtree());
 						SkipToEndElement(reader, "MeetingResponse");
 						break;
 					// Anything that is not an item payload is treated as part of the field
-					// reference and passed to the base reader as PVY.
+					// reference and passed to the base reader as ItemChangeDescriptionType.
 					default:
-						// The cast needs IVY to derive from PVY, because the shared update reader
+						// The cast needs AppendToItemFieldType to derive from ItemChangeDescriptionType, because the shared update reader
 						// works on that base type.
 						this.baseReader.Read(reader, target);
 						break;

@@ -1,9 +1,9 @@
 using System.Xml;
 using System.Collections.Generic;
 namespace Rebex.Exchange {
-internal class ApplyConversationActionRequestReader:XmlObjectReader<UBY> {
+internal class ApplyConversationActionRequestReader:XmlObjectReader<ApplyConversationActionType> {
 private BaseRequestReader baseReader;
-private IRC conversationActionReader;
+private ConversationActionReader conversationActionReader;
 public ApplyConversationActionRequestReader(string name):base(name) {
 baseReader=BaseRequestReader.GetReader(null);
 }
@@ -18,7 +18,7 @@ return instance;
 /// <summary>
 /// Conversation actions: each ConversationAction child becomes one entry in ConversationActions, in document order.
 /// </summary>
-public override void Read(XmlReader reader,UBY target) {
+public override void Read(XmlReader reader,ApplyConversationActionType target) {
 if(IsAtStart(reader)) {
 Advance(reader);
 }
@@ -29,12 +29,12 @@ switch(reader.LocalName) {
 case "ConversationActions":
 XmlReader actionsReader=reader.ReadSubtree();
 // An empty ConversationActions element still replaces ConversationActions, with a zero-length array.
-List<KVY> actions=new List<KVY>();
+List<ConversationActionType> actions=new List<ConversationActionType>();
 while(HasSubtreeNodes(actionsReader)) {
 if(reader.NodeType==XmlNodeType.Element) {
 switch(actionsReader.LocalName) {
 case "ConversationAction":
-conversationActionReader=IRC.GetReader("ConversationAction");
+conversationActionReader=ConversationActionReader.GetReader("ConversationAction");
 actions.Add(conversationActionReader.Read(actionsReader.ReadSubtree()));
 SkipToEndElement(reader,"ConversationAction");
 break;

@@ -4,7 +4,7 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// Writes a list of conversation actions.
 	/// </summary>
-	internal class ApplyConversationActionRequestSerializer : XmlObjectWriter<UBY>
+	internal class ApplyConversationActionRequestSerializer : XmlObjectWriter<ApplyConversationActionType>
 	{
 
 	
@@ -48,7 +48,7 @@ namespace Rebex.Exchange
 		/// </summary>
 		/// <param name="writer">An <see cref="T:System.Xml.XmlWriter">XmlWriter</see> instance to write with..</param>
 		/// <param name="value">The object to write.</param>
-		public override void Write(System.Xml.XmlWriter writer, UBY value)
+		public override void Write(System.Xml.XmlWriter writer, ApplyConversationActionType value)
 		{
 			// With no element name only the content is written, and the caller supplies the
 			// enclosing element.
@@ -59,7 +59,7 @@ namespace Rebex.Exchange
 			if (value.ConversationActions != null)
 			{
 				writer.WriteStartElement("m", "ConversationActions", "http://schemas.microsoft.com/exchange/services/2006/messages");
-				foreach (KVY item in value.ConversationActions)
+				foreach (ConversationActionType item in value.ConversationActions)
 				{
 					this.conversationActionWriter = ConversationActionSerializer.GetInstance("ConversationAction", "http://schemas.microsoft.com/exchange/services/2006/types");
 					this.conversationActionWriter.Write(writer, item);

@@ -1,13 +1,13 @@
 using System.Xml;
 using System.Collections.Generic;
 namespace Rebex.Exchange {
-internal class ArchiveItemRequestReader:XmlObjectReader<EBY> {
+internal class ArchiveItemRequestReader:XmlObjectReader<ArchiveItemType> {
 private BaseRequestReader baseReader;
-private XX archiveFolderReader;
+private TargetFolderIdReader archiveFolderReader;
 private ItemIdReader itemIdReader;
-private QS occurrenceReader;
-private RS recurringMasterReader;
-private LS recurringRangesReader;
+private OccurrenceItemIdReader occurrenceReader;
+private RecurringMasterItemIdReader recurringMasterReader;
+private RecurringMasterItemIdRangesReader recurringRangesReader;
 public ArchiveItemRequestReader(string name):base(name) {
 baseReader=BaseRequestReader.GetReader(null);
 }
@@ -23,7 +23,7 @@ return instance;
 /// Archive request: reads the source folder and the item ids; everything else goes to the base
 /// reader.
 /// </summary>
-public override void Read(XmlReader reader,EBY target) {
+public override void Read(XmlReader reader,ArchiveItemType target) {
 if(IsAtStart(reader)) {
 Advance(reader);
 }
@@ -32,15 +32,15 @@ do {
 if(reader.NodeType==XmlNodeType.Element||reader.NodeType==XmlNodeType.Attribute) {
 switch(reader.LocalName) {
 case "ArchiveSourceFolderId":
-archiveFolderReader=XX.GetReader("ArchiveSourceFolderId");
+archiveFolderReader=TargetFolderIdReader.GetReader("ArchiveSourceFolderId");
 target.ArchiveSourceFolderId=archiveFolderReader.Read(reader.ReadSubtree());
 SkipToEndElement(reader,"ArchiveSourceFolderId");
 break;
 case "ItemIds":
 XmlReader idsReader=reader.ReadSubtree();
-// Each id kind has its own parser, but all results must cast to XXW; unknown child names are
+// Each id kind has its own parser, but all results must cast to BaseItemId; unknown child names are
 // skipped.
-List<XXW> itemIds=new List<XXW>();
+List<BaseItemId> itemIds=new List<BaseItemId>();
 while(HasSubtreeNodes(idsReader)) {
 if(reader.NodeType==XmlNodeType.Element) {
 switch(idsReader.LocalName) {
@@ -50,17 +50,17 @@ itemIds.Add(itemIdReader.Read(idsReader.ReadSubtree()));
 SkipToEndElement(reader,"ItemId");
 break;
 case "OccurrenceItemId":
-occurrenceReader=QS.GetReader("OccurrenceItemId");
+occurrenceReader=OccurrenceItemIdReader.GetReader("OccurrenceItemId");
 itemIds.Add(occurrenceReader.Read(idsReader.ReadSubtree()));
 SkipToEndElement(reader,"OccurrenceItemId");
 break;
 case "RecurringMasterItemId":
-recurringMasterReader=RS.GetReader("RecurringMasterItemId");
+recurringMasterReader=RecurringMasterItemIdReader.GetReader("RecurringMasterItemId");
 itemIds.Add(recurringMasterReader.Read(idsReader.ReadSubtree()));
 SkipToEndElement(reader,"RecurringMasterItemId");
 break;
 case "RecurringMasterItemIdRanges":
-recurringRangesReader=LS.GetReader("RecurringMasterItemIdRanges");
+recurringRangesReader=RecurringMasterItemIdRangesReader.GetReader("RecurringMasterItemIdRanges");
 itemIds.Add(recurringRangesReader.Read(idsReader.ReadSubtree()));
 SkipToEndElement(reader,"RecurringMasterItemIdRanges");
 break;

@@ -7,19 +7,19 @@ namespace Rebex.Exchange
     /// item id list. Child elements appear in the order these steps run, so reordering the steps
     /// changes the XML that is sent.
     /// </summary>
-    internal class ArchiveItemRequestSerializer : XmlObjectWriter<EBY>
+    internal class ArchiveItemRequestSerializer : XmlObjectWriter<ArchiveItemType>
     {
         private BaseRequestXmlWriter requestSerializer;
 
-        private TYW folderIdSerializer;
+        private TargetFolderIdWriter folderIdSerializer;
 
         private ItemIdXmlWriter itemIdSerializer;
 
-        private PPC occurrenceItemIdSerializer;
+        private OccurrenceItemIdXmlWriter occurrenceItemIdSerializer;
 
-        private HPC recurringMasterItemIdSerializer;
+        private RecurringMasterItemIdXmlWriter recurringMasterItemIdSerializer;
 
-        private XPC recurringMasterItemIdRangesSerializer;
+        private RecurringMasterItemIdRangesXmlWriter recurringMasterItemIdRangesSerializer;
 
         /// <summary>
         /// The common request part is written with a null element name, so its content goes
@@ -47,7 +47,7 @@ namespace Rebex.Exchange
             return serializer;
         }
 
-        public override void Write(XmlWriter writer, EBY request)
+        public override void Write(XmlWriter writer, ArchiveItemType request)
 		{
             // A null element name means the caller has already opened the enclosing element, so no
             // start or end tag is written here.
@@ -59,7 +59,7 @@ namespace Rebex.Exchange
             // Left out when null; nothing is written in its place.
             if (request.ArchiveSourceFolderId != null)
             {
-                this.folderIdSerializer = TYW.GetWriter("ArchiveSourceFolderId", "http://schemas.microsoft.com/exchange/services/2006/messages");
+                this.folderIdSerializer = TargetFolderIdWriter.GetWriter("ArchiveSourceFolderId", "http://schemas.microsoft.com/exchange/services/2006/messages");
                 this.folderIdSerializer.Write(writer, request.ArchiveSourceFolderId);
             }
             if (request.ItemIds != null)
@@ -70,27 +70,27 @@ namespace Rebex.Exchange
                 // Types are compared exactly, so a subclass of one of these four id types matches
                 // no branch and is skipped without a trace. An empty list still writes an empty
                 // ItemIds element.
-                foreach (XXW itemId in request.ItemIds)
+                foreach (BaseItemId itemId in request.ItemIds)
                 {
                     if (itemId.GetType() == typeof(ItemId))
                     {
                         this.itemIdSerializer = ItemIdXmlWriter.GetWriter("ItemId", "http://schemas.microsoft.com/exchange/services/2006/types");
                         this.itemIdSerializer.Write(writer, (ItemId)itemId);
                     }
-                    if (itemId.GetType() == typeof(CMW))
+                    if (itemId.GetType() == typeof(OccurrenceItemId))
                     {
-                        this.occurrenceItemIdSerializer = PPC.GetWriter("OccurrenceItemId", "http://schemas.microsoft.com/exchange/services/2006/types");
-                        this.occurrenceItemIdSerializer.Write(writer, (CMW)itemId);
+                        this.occurrenceItemIdSerializer = OccurrenceItemIdXmlWriter.GetWriter("OccurrenceItemId", "http://schemas.microsoft.com/exchange/services/2006/types");
+                        this.occurrenceItemIdSerializer.Write(writer, (OccurrenceItemId)itemId);
                     }
-                    if (itemId.GetType() == typeof(DMW))
+                    if (itemId.GetType() == typeof(RecurringMasterItemId))
                     {
-                        this.recurringMasterItemIdSerializer = HPC.GetWriter("RecurringMasterItemId", "http://schemas.microsoft.com/exchange/services/2006/types");
-                        this.recurringMasterItemIdSerializer.Write(writer, (DMW)itemId);
+                        this.recurringMasterItemIdSerializer = RecurringMasterItemIdXmlWriter.GetWriter("RecurringMasterItemId", "http://schemas.microsoft.com/exchange/services/2006/types");
+                        this.recurringMasterItemIdSerializer.Write(writer, (RecurringMasterItemId)itemId);
                     }
-                    if (itemId.GetType() == typeof(AMW))
+                    if (itemId.GetType() == typeof(RecurringMasterItemIdRanges))
                     {
-                        this.recurringMasterItemIdRangesSerializer = XPC.GetWriter("RecurringMasterItemIdRanges", "http://schemas.microsoft.com/exchange/services/2006/types");
-                        this.recurringMasterItemIdRangesSerializer.Write(writer, (AMW)itemId);
+                        this.recurringMasterItemIdRangesSerializer = RecurringMasterItemIdRangesXmlWriter.GetWriter("RecurringMasterItemIdRanges", "http://schemas.microsoft.com/exchange/services/2006/types");
+                        this.recurringMasterItemIdRangesSerializer.Write(writer, (RecurringMasterItemIdRanges)itemId);
                     }
                 }
                 writer.WriteEndElement();

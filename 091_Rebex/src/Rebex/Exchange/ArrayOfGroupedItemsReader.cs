@@ -3,7 +3,7 @@ namespace Rebex.Exchange {
 	/// <summary>
 	/// Deserializer for ArrayOfGroupedItems.
 	/// </summary>
-	internal class ArrayOfGroupedItemsReader : XmlObjectReader<EGY> {
+	internal class ArrayOfGroupedItemsReader : XmlObjectReader<ArrayOfGroupedItems> {
 		private GroupedItemsReader groupedItemsDeserializer;
 
 		/// <summary>
@@ -21,7 +21,7 @@ namespace Rebex.Exchange {
 			return instance;
 		}
 		
-		public override void Read(System.Xml.XmlReader D, EGY C)  {
+		public override void Read(System.Xml.XmlReader D, ArrayOfGroupedItems C)  {
 			if (IsAtStart(D)) {
 				Advance(D);
 			}

@@ -5,7 +5,7 @@ namespace Rebex.Exchange {
 
     /// <summary>
     /// Reads an Items list, dispatching each child element by name to the cached reader for that
-    /// item type and collecting the results as AWY.
+    /// item type and collecting the results as Item.
     /// </summary>
     internal class ArrayOfItemsReader : XmlObjectReader<ArrayOfItems> {
 
@@ -13,39 +13,39 @@ namespace Rebex.Exchange {
 
         private CalendarItemReader calendarItemReader;
 
-        private RB acceptSharingInvitationReader;
+        private AcceptSharingInvitationReader acceptSharingInvitationReader;
 
-        private DB meetingResponseReader;
+        private MeetingResponseReader meetingResponseReader;
 
         private MessageReader messageReader;
 
-        private YB postItemReader;
+        private PostItemReader postItemReader;
 
-        private HB postReplyItemReader;
+        private PostReplyItemReader postReplyItemReader;
 
-        private IB removeItemReader;
+        private RemoveItemReader removeItemReader;
 
-        private EB replyAllToItemReader;
+        private ReplyAllToItemReader replyAllToItemReader;
 
-        private SB replyToItemReader;
+        private ReplyToItemReader replyToItemReader;
 
-        private QB suppressReadReceiptReader;
+        private SuppressReadReceiptReader suppressReadReceiptReader;
 
-        private OB taskReader;
+        private TaskReader taskReader;
 
-        private BB tentativelyAcceptItemReader;
+        private TentativelyAcceptItemReader tentativelyAcceptItemReader;
 
         private ContactReader contactReader;
 
-        private CB meetingRequestReader;
+        private MeetingRequestReader meetingRequestReader;
 
-        private LB cancelCalendarItemReader;
+        private CancelCalendarItemReader cancelCalendarItemReader;
 
-        private VB declineItemReader;
+        private DeclineItemReader declineItemReader;
 
-        private GF distributionListReader;
+        private DistributionListReader distributionListReader;
 
-        private NB forwardItemReader;
+        private ForwardItemReader forwardItemReader;
 
         private ItemReader itemReader;
 
@@ -77,13 +77,13 @@ namespace Rebex.Exchange {
             if (IsAtStart(reader)) {
                 Advance(reader);
             }
-            List<AWY> items;
+            List<Item> items;
             // A null D starts an empty list, so the result is never null, even when no child
             // element matches.
             if (item.D == null) {
-                items = new List<AWY>();
+                items = new List<Item>();
             } else {
-                items = new List<AWY>(item.D);
+                items = new List<Item>(item.D);
             }
             do {
                 // Children are handled in document order, so the resulting array keeps the order
@@ -94,8 +94,8 @@ namespace Rebex.Exchange {
                             // Each case reads its element through a subtree, and SkipToEndElement then moves the
                             // outer reader past that element so the next item is not skipped.
                             this.meetingMessageReader = MeetingMessageReader.GetReader("MeetingMessage");
-                            // The typed result is cast to AWY; a reader whose item type does not
-                            // derive from AWY throws here.
+                            // The typed result is cast to Item; a reader whose item type does not
+                            // derive from Item throws here.
                             items.Add(this.meetingMessageReader.Read(reader.ReadSubtree()));
                             SkipToEndElement(reader, "MeetingMessage");
                             break;
@@ -105,12 +105,12 @@ namespace Rebex.Exchange {
                             SkipToEndElement(reader, "CalendarItem");
                             break;
                         case "AcceptSharingInvitation":
-                            this.acceptSharingInvitationReader = RB.GetReader("AcceptSharingInvitation");
+                            this.acceptSharingInvitationReader = AcceptSharingInvitationReader.GetReader("AcceptSharingInvitation");
                             items.Add(this.acceptSharingInvitationReader.Read(reader.ReadSubtree()));
                             SkipToEndElement(reader, "AcceptSharingInvitation");
                             break;
                         case "MeetingResponse":
-                            this.meetingResponseReader = DB.GetReader("MeetingResponse");
+                            this.meetingResponseReader = MeetingResponseReader.GetReader("MeetingResponse");
                             items.Add(this.meetingResponseReader.Read(reader.ReadSubtree()));
                             SkipToEndElement(reader, "MeetingResponse");
                             break;
@@ -120,42 +120,42 @@ namespace Rebex.Exchange {
                             SkipToEndElement(reader, "Message");
                             break;
                         case "PostItem":
-                            this.postItemReader = YB.GetReader("PostItem");
+                            this.postItemReader = PostItemReader.GetReader("PostItem");
                             items.Add(this.postItemReader.Read(reader.ReadSubtree()));
                             SkipToEndElement(reader, "PostItem");
                             break;
                         case "PostReplyItem":
-                            this.postReplyItemReader = HB.GetReader("PostReplyItem");
+                            this.postReplyItemReader = PostReplyItemReader.GetReader("PostReplyItem");
                             items.Add(this.postReplyItemReader.Read(reader.ReadSubtree()));
                             SkipToEndElement(reader, "PostReplyItem");
                             break;
                         case "RemoveItem":
-                            this.removeItemReader = IB.GetReader("RemoveItem");
+                            this.removeItemReader = RemoveItemReader.GetReader("RemoveItem");
                             items.Add(this.removeItemReader.Read(reader.ReadSubtree()));
                             SkipToEndElement(reader, "RemoveItem");
                             break;
                         case "ReplyAllToItem":
-                            this.replyAllToItemReader = EB.GetReader("ReplyAllToItem");
+                            this.replyAllToItemReader = ReplyAllToItemReader.GetReader("ReplyAllToItem");
                             items.Add(this.replyAllToItemReader.Read(reader.ReadSubtree()));
                             SkipToEndElement(reader, "ReplyAllToItem");
                             break;
                         case "ReplyToItem":
-                            this.replyToItemReader = SB.GetReader("ReplyToItem");
+                            this.replyToItemReader = ReplyToItemReader.GetReader("ReplyToItem");
                             items.Add(this.replyToItemReader.Read(reader.ReadSubtree()));
                             SkipToEndElement(reader, "ReplyToItem");
                             break;
                         case "SuppressReadReceipt":
-                            this.suppressReadReceiptReader = QB.GetReader("SuppressReadReceipt");
+                            this.suppressReadReceiptReader = SuppressReadReceiptReader.GetReader("SuppressReadReceipt");
                             items.Add(this.suppressReadReceiptReader.Read(reader.ReadSubtree()));
                             SkipToEndElement(reader, "SuppressReadReceipt");
                             break;
                         case "Task":
-                            this.taskReader = OB.GetReader("Task");
+                            this.taskReader = TaskReader.GetReader("Task");
                             items.Add(this.taskReader.Read(reader.ReadSubtree()));
                             SkipToEndElement(reader, "Task");
                             break;
                         case "TentativelyAcceptItem":
-                            this.tentativelyAcceptItemReader = BB.GetReader("TentativelyAcceptItem");
+                            this.tentativelyAcceptItemReader = TentativelyAcceptItemReader.GetReader("TentativelyAcceptItem");
                             items.Add(this.tentativelyAcceptItemReader.Read(reader.ReadSubtree()));
                             SkipToEndElement(reader, "TentativelyAcceptItem");
                             break;
@@ -165,32 +165,32 @@ namespace Rebex.Exchange {
                             SkipToEndElement(reader, "Contact");
                             break;
                         case "MeetingRequest":
-                            this.meetingRequestReader = CB.GetReader("MeetingRequest");
+                            this.meetingRequestReader = MeetingRequestReader.GetReader("MeetingRequest");
                             items.Add(this.meetingRequestReader.Read(reader.ReadSubtree()));
                             SkipToEndElement(reader, "MeetingRequest");
                             break;
                         case "CancelCalendarItem":
-                            this.cancelCalendarItemReader = LB.GetReader("CancelCalendarItem");
+                            this.cancelCalendarItemReader = CancelCalendarItemReader.GetReader("CancelCalendarItem");
                             items.Add(this.cancelCalendarItemReader.Read(reader.ReadSubtree()));
                             SkipToEndElement(reader, "CancelCalendarItem");
                             break;
                         case "DeclineItem":
-                            this.declineItemReader = VB.GetReader("DeclineItem");
+                            this.declineItemReader = DeclineItemReader.GetReader("DeclineItem");
                             items.Add(this.declineItemReader.Read(reader.ReadSubtree()));
                             SkipToEndElement(reader, "DeclineItem");
                             break;
                         case "DistributionList":
-                            this.distributionListReader = GF.GetReader("DistributionList");
+                            this.distributionListReader = DistributionListReader.GetReader("DistributionList");
                             items.Add(this.distributionListReader.Read(reader.ReadSubtree()));
                             SkipToEndElement(reader, "DistributionList");
                             break;
                         case "ForwardItem":
-                            this.forwardItemReader = NB.GetReader("ForwardItem");
+                            this.forwardItemReader = ForwardItemReader.GetReader("ForwardItem");
                             items.Add(this.forwardItemReader.Read(reader.ReadSubtree()));
                             SkipToEndElement(reader, "ForwardItem");
                             break;
                         case "Item":
-                            // Item is the generic item type, and its reader already returns AWY,
+                            // Item is the generic item type, and its reader already returns Item,
                             // so no cast is needed.
                             this.itemReader = ItemReader.GetReader("Item");
                             items.Add(this.itemReader.Read(reader.ReadSubtree()));

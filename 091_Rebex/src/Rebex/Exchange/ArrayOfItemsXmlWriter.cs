@@ -80,10 +80,10 @@ namespace Rebex.Exchange
 			// A null list writes only the enclosing element, if there is one.
 			if (value.D != null)
 			{
-				foreach (AWY item in value.D)
+				foreach (Item item in value.D)
 				{
 					// The checks compare exact types, not "is", so a subclass is never written
-					// under its base type's element. The base AWY check further down only matches
+					// under its base type's element. The base Item check further down only matches
 					// plain items.
 					if (item.GetType() == typeof(MeetingMessage))
 					{
@@ -119,12 +119,12 @@ namespace Rebex.Exchange
 						meetingResponseSerializer.Write(writer, (MeetingResponse)item);
 					}
 					
-					if (item.GetType() == typeof(TWY))
+					if (item.GetType() == typeof(Message))
 					{
                         messageSerializer = MessageXmlWriter.GetWriter("Message",
 								"http://schemas.microsoft.com/exchange/services/2006/types");
 						
-						messageSerializer.Write(writer, (TWY)item);
+						messageSerializer.Write(writer, (Message)item);
 					}
 					
 					if (item.GetType() == typeof(PostItem))
@@ -175,12 +175,12 @@ namespace Rebex.Exchange
 						suppressReadReceiptSerializer.Write(writer, (SuppressReadReceipt)item);
 					}
 					
-					if (item.GetType() == typeof(ZOY))
+					if (item.GetType() == typeof(TaskItem))
 					{
 						taskSerializer = TaskXmlWriter.GetWriter("Task", 
 								"http://schemas.microsoft.com/exchange/services/2006/types");
 						
-						taskSerializer.Write(writer, (ZOY)item);
+						taskSerializer.Write(writer, (TaskItem)item);
 					}
 					
 					if (item.GetType() == typeof(TentativelyAcceptItem))
@@ -191,12 +191,12 @@ namespace Rebex.Exchange
 						tentativelyAcceptItemSerializer.Write(writer, (TentativelyAcceptItem)item);
 					}
 					
-					if (item.GetType() == typeof(TOY))
+					if (item.GetType() == typeof(Contact))
 					{
 						contactSerializer = ContactXmlWriter.GetWriter("Contact", 
 								"http://schemas.microsoft.com/exchange/services/2006/types");
 						
-						contactSerializer.Write(writer, (TOY)item);
+						contactSerializer.Write(writer, (Contact)item);
 					}
 					
 					if (item.GetType() == typeof(MeetingRequest))
@@ -215,12 +215,12 @@ namespace Rebex.Exchange
 						cancelCalendarItemSerializer.Write(writer, (CancelCalendarItem)item);
 					}
 					
-					if (item.GetType() == typeof(AAY))
+					if (item.GetType() == typeof(DeclineItem))
 					{
 						declineItemSerializer = DeclineItemXmlWriter.GetWriter("DeclineItem", 
 								"http://schemas.microsoft.com/exchange/services/2006/types");
 						
-						declineItemSerializer.Write(writer, (AAY)item);
+						declineItemSerializer.Write(writer, (DeclineItem)item);
 					}
 					
 					if (item.GetType() == typeof(DistributionList))
@@ -241,7 +241,7 @@ namespace Rebex.Exchange
 					
 					// A plain item goes out as Item through the generic item serializer, with no
 					// cast needed.
-					if (item.GetType() == typeof(AWY))
+					if (item.GetType() == typeof(Item))
 					{
 						itemSerializer = ItemXmlWriter.GetWriter("Item", "http://schemas.microsoft.com/exchange/services/2006/types");
 						

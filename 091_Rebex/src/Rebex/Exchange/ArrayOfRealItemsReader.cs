@@ -3,42 +3,42 @@ namespace Rebex.Exchange {
 	/// <summary>
 	/// Deserializer for ArrayOfMessages.
 	/// </summary>
-	internal class WOC : XmlObjectReader<VGY> {
+	internal class ArrayOfRealItemsReader : XmlObjectReader<ArrayOfRealItems> {
 		private MessageReader messageDeserializer;
-		private GF distributionListDeserializer;
-		private CB meetingRequestDeserializer;
+		private DistributionListReader distributionListDeserializer;
+		private MeetingRequestReader meetingRequestDeserializer;
 		private MeetingMessageReader meetingMessageDeserializer;
 		private CalendarItemReader calendarItemDeserializer;
 		private MeetingCancellationReader meetingCancellationDeserializer;
-		private YB postItemDeserializer;
-		private OB taskDeserializer;
+		private PostItemReader postItemDeserializer;
+		private TaskReader taskDeserializer;
 		private ContactReader contactDeserializer;
 		private ItemReader itemDeserializer;
-		private DB meetingResponseDeserializer;
+		private MeetingResponseReader meetingResponseDeserializer;
 
 		/// <summary>
 		/// Creates a new deserializer.
 		/// </summary>
-		public WOC(string D) : base(D) {
+		public ArrayOfRealItemsReader(string D) : base(D) {
 		}
 
-		public static WOC GetReader(string D) {
-			WOC wOC = XmlReaderCache.Find<WOC>(D);
+		public static ArrayOfRealItemsReader GetReader(string D) {
+			ArrayOfRealItemsReader wOC = XmlReaderCache.Find<ArrayOfRealItemsReader>(D);
 			if (wOC == null) {
-				wOC = new WOC(D);
+				wOC = new ArrayOfRealItemsReader(D);
 				XmlReaderCache.Add(wOC);
 			}
 			return wOC;
 		}
 		
-		public override void Read(System.Xml.XmlReader D, VGY C)  {
+		public override void Read(System.Xml.XmlReader D, ArrayOfRealItems C)  {
 			if (IsAtStart(D)) {
 				Advance(D);
 			}
 
 			// Starts from the items already in C.D, so repeated calls append rather than replace.
 			// For example, 4 existing items plus 2 Message elements gives 6.
-			System.Collections.Generic.List<AWY> list = ((C.D != null) ? new System.Collections.Generic.List<AWY>(C.D) : new System.Collections.Generic.List<AWY>());
+			System.Collections.Generic.List<Item> list = ((C.D != null) ? new System.Collections.Generic.List<Item>(C.D) : new System.Collections.Generic.List<Item>());
 			do {
 				// Element names not listed below are passed over and add nothing to the list.
 				if ((D.NodeType == System.Xml.XmlNodeType.Element) || (D.NodeType == System.Xml.XmlNodeType.Attribute)) {
@@ -49,12 +49,12 @@ namespace Rebex.Exchange {
 						this.SkipToEndElement(D, "Message");
 						break;
 					case "DistributionList":
-						this.distributionListDeserializer = GF.GetReader("DistributionList");
+						this.distributionListDeserializer = DistributionListReader.GetReader("DistributionList");
 						list.Add(this.distributionListDeserializer.Read(D.ReadSubtree()));
 						this.SkipToEndElement(D, "DistributionList");
 						break;
 					case "MeetingRequest":
-						this.meetingRequestDeserializer = CB.GetReader("MeetingRequest");
+						this.meetingRequestDeserializer = MeetingRequestReader.GetReader("MeetingRequest");
 						list.Add(this.meetingRequestDeserializer.Read(D.ReadSubtree()));
 						this.SkipToEndElement(D, "MeetingRequest");
 						break;
@@ -74,16 +74,16 @@ namespace Rebex.Exchange {
 						this.SkipToEndElement(D, "MeetingCancellation");
 						break;
 					case "PostItem":
-						this.postItemDeserializer = YB.GetReader("PostItem");
+						this.postItemDeserializer = PostItemReader.GetReader("PostItem");
 						list.Add(this.postItemDeserializer.Read(D.ReadSubtree()));
 						this.SkipToEndElement(D, "PostItem");
 						break;
 					case "Task":
-						this.taskDeserializer = OB.GetReader("Task");
+						this.taskDeserializer = TaskReader.GetReader("Task");
 						list.Add(this.taskDeserializer.Read(D.ReadSubtree()));
 						this.SkipToEndElement(D, "Task");
 						break;
-					// Contact uses the same ContactReader that IYC uses for a mailbox contact.
+					// Contact uses the same ContactReader that ResolutionReader uses for a mailbox contact.
 					case "Contact":
 						this.contactDeserializer = ContactReader.GetReader("Contact");
 						list.Add(this.contactDeserializer.Read(D.ReadSubtree()));
@@ -96,7 +96,7 @@ namespace Rebex.Exchange {
 						this.SkipToEndElement(D, "Item");
 						break;
 					case "MeetingResponse":
-						this.meetingResponseDeserializer = DB.GetReader("MeetingResponse");
+						this.meetingResponseDeserializer = MeetingResponseReader.GetReader("MeetingResponse");
 						list.Add(this.meetingResponseDeserializer.Read(D.ReadSubtree()));
 						this.SkipToEndElement(D, "MeetingResponse");
 						break;

@@ -17,7 +17,7 @@ namespace Rebex.Exchange
 	{
 		/// <summary>
 		/// These fields hold only the serializer used most recently for each type. Several element
-		/// names share one type (GOC, ZOC, UOC, ResponseMessageReader), so each use overwrites the field with the
+		/// names share one type (ItemInfoResponseMessageReader, FolderInfoResponseMessageReader, AttachmentInfoResponseMessageReader, ResponseMessageReader), so each use overwrites the field with the
 		/// serializer for that element name.
 		/// </summary>
 		private ResponseMessageReader responseMessageSerializer;
@@ -32,25 +32,25 @@ namespace Rebex.Exchange
 
 		private GetRoomListsResponseReader roomListsSerializer;
 
-		private GOC itemInfoSerializer;
+		private ItemInfoResponseMessageReader itemInfoSerializer;
 
 		private ConvertIdResponseMessageReader convertIdSerializer;
 
-		private ZOC folderInfoSerializer;
+		private FolderInfoResponseMessageReader folderInfoSerializer;
 
-		private UOC attachmentInfoSerializer;
+		private AttachmentInfoResponseMessageReader attachmentInfoSerializer;
 
-		private KOC deleteAttachmentSerializer;
+		private DeleteAttachmentResponseMessageReader deleteAttachmentSerializer;
 
 		private ExpandDLResponseMessageReader expandDLSerializer;
 
-		private HOC exportItemsSerializer;
+		private ExportItemsResponseMessageReader exportItemsSerializer;
 
-		private SOC findFolderSerializer;
+		private FindFolderResponseMessageReader findFolderSerializer;
 
 		private FindItemResponseMessageReader findItemSerializer;
 
-		private GX findMailboxStatisticsSerializer;
+		private MailboxStatisticsSearchResponseReader findMailboxStatisticsSerializer;
 
 		private GetClientAccessTokenResponseMessageReader clientAccessTokenSerializer;
 
@@ -58,7 +58,7 @@ namespace Rebex.Exchange
 
 		private GetDiscoverySearchConfigurationResponseReader discoverySearchConfigurationSerializer;
 
-		private FWC eventsSerializer;
+		private GetEventsResponseMessageReader eventsSerializer;
 
 		private GetHoldOnMailboxesResponseReader holdOnMailboxesSerializer;
 
@@ -76,9 +76,9 @@ namespace Rebex.Exchange
 
 		private GetSharingMetadataResponseReader sharingMetadataSerializer;
 
-		private BWC streamingEventsSerializer;
+		private GetStreamingEventsResponseMessageReader streamingEventsSerializer;
 
-		private ADC userConfigurationSerializer;
+		private GetUserConfigurationResponseMessageReader userConfigurationSerializer;
 
 		private GetUserPhotoResponseReader userPhotoSerializer;
 
@@ -92,23 +92,23 @@ namespace Rebex.Exchange
 
 		private ResolveNamesResponseMessageReader resolveNamesSerializer;
 
-		private CX searchMailboxesSerializer;
+		private SearchMailboxesResponseMessageReader searchMailboxesSerializer;
 
-		private SWC sendNotificationSerializer;
+		private SendNotificationResponseMessageReader sendNotificationSerializer;
 
 		private SetHoldOnMailboxesResponseReader setHoldOnMailboxesSerializer;
 
-		private XWC subscribeSerializer;
+		private SubscribeResponseMessageReader subscribeSerializer;
 
-		private TCC syncFolderHierarchySerializer;
+		private SyncFolderHierarchyResponseMessageReader syncFolderHierarchySerializer;
 
 		private CCC syncFolderItemsSerializer;
 
-		private LOC updateItemInRecoverableItemsSerializer;
+		private UpdateItemInRecoverableItemsResponseMessageReader updateItemInRecoverableItemsSerializer;
 
-		private EOC updateItemSerializer;
+		private UpdateItemResponseMessageReader updateItemSerializer;
 
-		private POC uploadItemsSerializer;
+		private UploadItemsResponseMessageReader uploadItemsSerializer;
 
 		public ArrayOfResponseMessagesReader(string elementName)
 			: base(elementName)
@@ -205,10 +205,10 @@ namespace Rebex.Exchange
 						SkipToEndElement(reader, "GetRoomListsResponse");
 						list2.Add(ItemsChoiceType4.GetRoomListsResponse);
 						break;
-					// ArchiveItem, CopyItem, CreateItem, GetItem and MoveItem all go through GOC.
+					// ArchiveItem, CopyItem, CreateItem, GetItem and MoveItem all go through ItemInfoResponseMessageReader.
 					// Only the element name and the recorded kind tell them apart.
 					case "ArchiveItemResponseMessage":
-						itemInfoSerializer = GOC.GetReader("ArchiveItemResponseMessage");
+						itemInfoSerializer = ItemInfoResponseMessageReader.GetReader("ArchiveItemResponseMessage");
 						list.Add(itemInfoSerializer.Read(reader.ReadSubtree()));
 						SkipToEndElement(reader, "ArchiveItemResponseMessage");
 						list2.Add(ItemsChoiceType4.ArchiveItemResponseMessage);
@@ -220,46 +220,46 @@ namespace Rebex.Exchange
 						list2.Add(ItemsChoiceType4.ConvertIdResponseMessage);
 						break;
 					// CopyFolder, CreateFolderPath, CreateFolder, CreateManagedFolder, GetFolder,
-					// MoveFolder and UpdateFolder all go through ZOC.
+					// MoveFolder and UpdateFolder all go through FolderInfoResponseMessageReader.
 					case "CopyFolderResponseMessage":
-						folderInfoSerializer = ZOC.GetReader("CopyFolderResponseMessage");
+						folderInfoSerializer = FolderInfoResponseMessageReader.GetReader("CopyFolderResponseMessage");
 						list.Add(folderInfoSerializer.Read(reader.ReadSubtree()));
 						SkipToEndElement(reader, "CopyFolderResponseMessage");
 						list2.Add(ItemsChoiceType4.CopyFolderResponseMessage);
 						break;
 					case "CopyItemResponseMessage":
-						itemInfoSerializer = GOC.GetReader("CopyItemResponseMessage");
+						itemInfoSerializer = ItemInfoResponseMessageReader.GetReader("CopyItemResponseMessage");
 						list.Add(itemInfoSerializer.Read(reader.ReadSubtree()));
 						SkipToEndElement(reader, "CopyItemResponseMessage");
 						list2.Add(ItemsChoiceType4.CopyItemResponseMessage);
 						break;
-					// CreateAttachment and GetAttachment share UOC.
+					// CreateAttachment and GetAttachment share AttachmentInfoResponseMessageReader.
 					case "CreateAttachmentResponseMessage":
-						attachmentInfoSerializer = UOC.GetReader("CreateAttachmentResponseMessage");
+						attachmentInfoSerializer = AttachmentInfoResponseMessageReader.GetReader("CreateAttachmentResponseMessage");
 						list.Add(attachmentInfoSerializer.Read(reader.ReadSubtree()));
 						SkipToEndElement(reader, "CreateAttachmentResponseMessage");
 						list2.Add(ItemsChoiceType4.CreateAttachmentResponseMessage);
 						break;
 					case "CreateFolderPathResponseMessage":
-						folderInfoSerializer = ZOC.GetReader("CreateFolderPathResponseMessage");
+						folderInfoSerializer = FolderInfoResponseMessageReader.GetReader("CreateFolderPathResponseMessage");
 						list.Add(folderInfoSerializer.Read(reader.ReadSubtree()));
 						SkipToEndElement(reader, "CreateFolderPathResponseMessage");
 						list2.Add(ItemsChoiceType4.CreateFolderPathResponseMessage);
 						break;
 					case "CreateFolderResponseMessage":
-						folderInfoSerializer = ZOC.GetReader("CreateFolderResponseMessage");
+						folderInfoSerializer = FolderInfoResponseMessageReader.GetReader("CreateFolderResponseMessage");
 						list.Add(folderInfoSerializer.Read(reader.ReadSubtree()));
 						SkipToEndElement(reader, "CreateFolderResponseMessage");
 						list2.Add(ItemsChoiceType4.CreateFolderResponseMessage);
 						break;
 					case "CreateItemResponseMessage":
-						itemInfoSerializer = GOC.GetReader("CreateItemResponseMessage");
+						itemInfoSerializer = ItemInfoResponseMessageReader.GetReader("CreateItemResponseMessage");
 						list.Add(itemInfoSerializer.Read(reader.ReadSubtree()));
 						SkipToEndElement(reader, "CreateItemResponseMessage");
 						list2.Add(ItemsChoiceType4.CreateItemResponseMessage);
 						break;
 					case "CreateManagedFolderResponseMessage":
-						folderInfoSerializer = ZOC.GetReader("CreateManagedFolderResponseMessage");
+						folderInfoSerializer = FolderInfoResponseMessageReader.GetReader("CreateManagedFolderResponseMessage");
 						list.Add(folderInfoSerializer.Read(reader.ReadSubtree()));
 						SkipToEndElement(reader, "CreateManagedFolderResponseMessage");
 						list2.Add(ItemsChoiceType4.CreateManagedFolderResponseMessage);
@@ -273,7 +273,7 @@ namespace Rebex.Exchange
 						list2.Add(ItemsChoiceType4.CreateUserConfigurationResponseMessage);
 						break;
 					case "DeleteAttachmentResponseMessage":
-						deleteAttachmentSerializer = KOC.GetReader("DeleteAttachmentResponseMessage");
+						deleteAttachmentSerializer = DeleteAttachmentResponseMessageReader.GetReader("DeleteAttachmentResponseMessage");
 						list.Add(deleteAttachmentSerializer.Read(reader.ReadSubtree()));
 						SkipToEndElement(reader, "DeleteAttachmentResponseMessage");
 						list2.Add(ItemsChoiceType4.DeleteAttachmentResponseMessage);
@@ -303,13 +303,13 @@ namespace Rebex.Exchange
 						list2.Add(ItemsChoiceType4.ExpandDLResponseMessage);
 						break;
 					case "ExportItemsResponseMessage":
-						exportItemsSerializer = HOC.GetReader("ExportItemsResponseMessage");
+						exportItemsSerializer = ExportItemsResponseMessageReader.GetReader("ExportItemsResponseMessage");
 						list.Add(exportItemsSerializer.Read(reader.ReadSubtree()));
 						SkipToEndElement(reader, "ExportItemsResponseMessage");
 						list2.Add(ItemsChoiceType4.ExportItemsResponseMessage);
 						break;
 					case "FindFolderResponseMessage":
-						findFolderSerializer = SOC.GetReader("FindFolderResponseMessage");
+						findFolderSerializer = FindFolderResponseMessageReader.GetReader("FindFolderResponseMessage");
 						list.Add(findFolderSerializer.Read(reader.ReadSubtree()));
 						SkipToEndElement(reader, "FindFolderResponseMessage");
 						list2.Add(ItemsChoiceType4.FindFolderResponseMessage);
@@ -321,7 +321,7 @@ namespace Rebex.Exchange
 						list2.Add(ItemsChoiceType4.FindItemResponseMessage);
 						break;
 					case "FindMailboxStatisticsByKeywordsResponseMessage":
-						findMailboxStatisticsSerializer = GX.GetReader("FindMailboxStatisticsByKeywordsResponseMessage");
+						findMailboxStatisticsSerializer = MailboxStatisticsSearchResponseReader.GetReader("FindMailboxStatisticsByKeywordsResponseMessage");
 						list.Add(findMailboxStatisticsSerializer.Read(reader.ReadSubtree()));
 						SkipToEndElement(reader, "FindMailboxStatisticsByKeywordsResponseMessage");
 						list2.Add(ItemsChoiceType4.FindMailboxStatisticsByKeywordsResponseMessage);
@@ -333,7 +333,7 @@ namespace Rebex.Exchange
 						list2.Add(ItemsChoiceType4.GetAppManifestsResponseMessage);
 						break;
 					case "GetAttachmentResponseMessage":
-						attachmentInfoSerializer = UOC.GetReader("GetAttachmentResponseMessage");
+						attachmentInfoSerializer = AttachmentInfoResponseMessageReader.GetReader("GetAttachmentResponseMessage");
 						list.Add(attachmentInfoSerializer.Read(reader.ReadSubtree()));
 						SkipToEndElement(reader, "GetAttachmentResponseMessage");
 						list2.Add(ItemsChoiceType4.GetAttachmentResponseMessage);
@@ -369,13 +369,13 @@ namespace Rebex.Exchange
 						list2.Add(ItemsChoiceType4.GetEncryptionConfigurationResponseMessage);
 						break;
 					case "GetEventsResponseMessage":
-						eventsSerializer = FWC.GetReader("GetEventsResponseMessage");
+						eventsSerializer = GetEventsResponseMessageReader.GetReader("GetEventsResponseMessage");
 						list.Add(eventsSerializer.Read(reader.ReadSubtree()));
 						SkipToEndElement(reader, "GetEventsResponseMessage");
 						list2.Add(ItemsChoiceType4.GetEventsResponseMessage);
 						break;
 					case "GetFolderResponseMessage":
-						folderInfoSerializer = ZOC.GetReader("GetFolderResponseMessage");
+						folderInfoSerializer = FolderInfoResponseMessageReader.GetReader("GetFolderResponseMessage");
 						list.Add(folderInfoSerializer.Read(reader.ReadSubtree()));
 						SkipToEndElement(reader, "GetFolderResponseMessage");
 						list2.Add(ItemsChoiceType4.GetFolderResponseMessage);
@@ -387,7 +387,7 @@ namespace Rebex.Exchange
 						list2.Add(ItemsChoiceType4.GetHoldOnMailboxesResponseMessage);
 						break;
 					case "GetItemResponseMessage":
-						itemInfoSerializer = GOC.GetReader("GetItemResponseMessage");
+						itemInfoSerializer = ItemInfoResponseMessageReader.GetReader("GetItemResponseMessage");
 						list.Add(itemInfoSerializer.Read(reader.ReadSubtree()));
 						SkipToEndElement(reader, "GetItemResponseMessage");
 						list2.Add(ItemsChoiceType4.GetItemResponseMessage);
@@ -441,13 +441,13 @@ namespace Rebex.Exchange
 						list2.Add(ItemsChoiceType4.GetSharingMetadataResponseMessage);
 						break;
 					case "GetStreamingEventsResponseMessage":
-						streamingEventsSerializer = BWC.GetReader("GetStreamingEventsResponseMessage");
+						streamingEventsSerializer = GetStreamingEventsResponseMessageReader.GetReader("GetStreamingEventsResponseMessage");
 						list.Add(streamingEventsSerializer.Read(reader.ReadSubtree()));
 						SkipToEndElement(reader, "GetStreamingEventsResponseMessage");
 						list2.Add(ItemsChoiceType4.GetStreamingEventsResponseMessage);
 						break;
 					case "GetUserConfigurationResponseMessage":
-						userConfigurationSerializer = ADC.GetReader("GetUserConfigurationResponseMessage");
+						userConfigurationSerializer = GetUserConfigurationResponseMessageReader.GetReader("GetUserConfigurationResponseMessage");
 						list.Add(userConfigurationSerializer.Read(reader.ReadSubtree()));
 						SkipToEndElement(reader, "GetUserConfigurationResponseMessage");
 						list2.Add(ItemsChoiceType4.GetUserConfigurationResponseMessage);
@@ -477,13 +477,13 @@ namespace Rebex.Exchange
 						list2.Add(ItemsChoiceType4.MarkAsJunkResponseMessage);
 						break;
 					case "MoveFolderResponseMessage":
-						folderInfoSerializer = ZOC.GetReader("MoveFolderResponseMessage");
+						folderInfoSerializer = FolderInfoResponseMessageReader.GetReader("MoveFolderResponseMessage");
 						list.Add(folderInfoSerializer.Read(reader.ReadSubtree()));
 						SkipToEndElement(reader, "MoveFolderResponseMessage");
 						list2.Add(ItemsChoiceType4.MoveFolderResponseMessage);
 						break;
 					case "MoveItemResponseMessage":
-						itemInfoSerializer = GOC.GetReader("MoveItemResponseMessage");
+						itemInfoSerializer = ItemInfoResponseMessageReader.GetReader("MoveItemResponseMessage");
 						list.Add(itemInfoSerializer.Read(reader.ReadSubtree()));
 						SkipToEndElement(reader, "MoveItemResponseMessage");
 						list2.Add(ItemsChoiceType4.MoveItemResponseMessage);
@@ -507,7 +507,7 @@ namespace Rebex.Exchange
 						list2.Add(ItemsChoiceType4.ResolveNamesResponseMessage);
 						break;
 					case "SearchMailboxesResponseMessage":
-						searchMailboxesSerializer = CX.GetReader("SearchMailboxesResponseMessage");
+						searchMailboxesSerializer = SearchMailboxesResponseMessageReader.GetReader("SearchMailboxesResponseMessage");
 						list.Add(searchMailboxesSerializer.Read(reader.ReadSubtree()));
 						SkipToEndElement(reader, "SearchMailboxesResponseMessage");
 						list2.Add(ItemsChoiceType4.SearchMailboxesResponseMessage);
@@ -519,7 +519,7 @@ namespace Rebex.Exchange
 						list2.Add(ItemsChoiceType4.SendItemResponseMessage);
 						break;
 					case "SendNotificationResponseMessage":
-						sendNotificationSerializer = SWC.GetReader("SendNotificationResponseMessage");
+						sendNotificationSerializer = SendNotificationResponseMessageReader.GetReader("SendNotificationResponseMessage");
 						list.Add(sendNotificationSerializer.Read(reader.ReadSubtree()));
 						SkipToEndElement(reader, "SendNotificationResponseMessage");
 						list2.Add(ItemsChoiceType4.SendNotificationResponseMessage);
@@ -543,13 +543,13 @@ namespace Rebex.Exchange
 						list2.Add(ItemsChoiceType4.SetHoldOnMailboxesResponseMessage);
 						break;
 					case "SubscribeResponseMessage":
-						subscribeSerializer = XWC.GetReader("SubscribeResponseMessage");
+						subscribeSerializer = SubscribeResponseMessageReader.GetReader("SubscribeResponseMessage");
 						list.Add(subscribeSerializer.Read(reader.ReadSubtree()));
 						SkipToEndElement(reader, "SubscribeResponseMessage");
 						list2.Add(ItemsChoiceType4.SubscribeResponseMessage);
 						break;
 					case "SyncFolderHierarchyResponseMessage":
-						syncFolderHierarchySerializer = TCC.GetReader("SyncFolderHierarchyResponseMessage");
+						syncFolderHierarchySerializer = SyncFolderHierarchyResponseMessageReader.GetReader("SyncFolderHierarchyResponseMessage");
 						list.Add(syncFolderHierarchySerializer.Read(reader.ReadSubtree()));
 						SkipToEndElement(reader, "SyncFolderHierarchyResponseMessage");
 						list2.Add(ItemsChoiceType4.SyncFolderHierarchyResponseMessage);
@@ -567,19 +567,19 @@ namespace Rebex.Exchange
 						list2.Add(ItemsChoiceType4.UnsubscribeResponseMessage);
 						break;
 					case "UpdateFolderResponseMessage":
-						folderInfoSerializer = ZOC.GetReader("UpdateFolderResponseMessage");
+						folderInfoSerializer = FolderInfoResponseMessageReader.GetReader("UpdateFolderResponseMessage");
 						list.Add(folderInfoSerializer.Read(reader.ReadSubtree()));
 						SkipToEndElement(reader, "UpdateFolderResponseMessage");
 						list2.Add(ItemsChoiceType4.UpdateFolderResponseMessage);
 						break;
 					case "UpdateItemInRecoverableItemsResponseMessage":
-						updateItemInRecoverableItemsSerializer = LOC.GetReader("UpdateItemInRecoverableItemsResponseMessage");
+						updateItemInRecoverableItemsSerializer = UpdateItemInRecoverableItemsResponseMessageReader.GetReader("UpdateItemInRecoverableItemsResponseMessage");
 						list.Add(updateItemInRecoverableItemsSerializer.Read(reader.ReadSubtree()));
 						SkipToEndElement(reader, "UpdateItemInRecoverableItemsResponseMessage");
 						list2.Add(ItemsChoiceType4.UpdateItemInRecoverableItemsResponseMessage);
 						break;
 					case "UpdateItemResponseMessage":
-						updateItemSerializer = EOC.GetReader("UpdateItemResponseMessage");
+						updateItemSerializer = UpdateItemResponseMessageReader.GetReader("UpdateItemResponseMessage");
 						list.Add(updateItemSerializer.Read(reader.ReadSubtree()));
 						SkipToEndElement(reader, "UpdateItemResponseMessage");
 						list2.Add(ItemsChoiceType4.UpdateItemResponseMessage);
@@ -597,7 +597,7 @@ namespace Rebex.Exchange
 						list2.Add(ItemsChoiceType4.UpdateUserConfigurationResponseMessage);
 						break;
 					case "UploadItemsResponseMessage":
-						uploadItemsSerializer = POC.GetReader("UploadItemsResponseMessage");
+						uploadItemsSerializer = UploadItemsResponseMessageReader.GetReader("UploadItemsResponseMessage");
 						list.Add(uploadItemsSerializer.Read(reader.ReadSubtree()));
 						SkipToEndElement(reader, "UploadItemsResponseMessage");
 						list2.Add(ItemsChoiceType4.UploadItemsResponseMessage);

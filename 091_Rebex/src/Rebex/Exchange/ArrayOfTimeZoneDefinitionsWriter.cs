@@ -5,7 +5,7 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// XmlNodes.
 	/// </summary>
-	internal class QJW : XmlObjectWriter<ArrayOfTimeZoneDefinitions>
+	internal class ArrayOfTimeZoneDefinitionsWriter : XmlObjectWriter<ArrayOfTimeZoneDefinitions>
 	{
 		/// <summary>
 		/// Gets or sets TimeZoneDefinition node.
@@ -14,11 +14,11 @@ namespace Rebex.Exchange
 		private TimeZoneDefinitionSerializer timeZoneDefinitionNode;
 
 		/// <summary>
-		/// Initializes a new instance of the <see cref="QJW"/> class.
+		/// Initializes a new instance of the <see cref="ArrayOfTimeZoneDefinitionsWriter"/> class.
 		/// </summary>
 		/// <param name="name">The name.</param>
 		/// <param name="ns">The namespace.</param>
-		public QJW(String name, String ns) : 
+		public ArrayOfTimeZoneDefinitionsWriter(String name, String ns) : 
 				base(name, ns)
 		{
 		}
@@ -30,12 +30,12 @@ namespace Rebex.Exchange
 		/// <param name="ns">The namespace.</param>
 		/// <returns>An instance of a node with the specified name and namespace.</returns>
 		/// <value>An instance of a node with the specified name and namespace.</value>
-		public static QJW GetWriter(String name, String ns)
+		public static ArrayOfTimeZoneDefinitionsWriter GetWriter(String name, String ns)
 		{
-			QJW node = XmlWriterCache.Find<QJW>(ns + "/" + name);
+			ArrayOfTimeZoneDefinitionsWriter node = XmlWriterCache.Find<ArrayOfTimeZoneDefinitionsWriter>(ns + "/" + name);
 			if (node == null)
 			{
-				node = new QJW(name, ns);
+				node = new ArrayOfTimeZoneDefinitionsWriter(name, ns);
 				XmlWriterCache.Add(node);
 			}
 			return node;

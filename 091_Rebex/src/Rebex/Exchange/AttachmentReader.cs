@@ -6,8 +6,8 @@ namespace Rebex.Exchange {
 	/// Base reader for attachments, used by the file and item kinds for elements they do not handle
 	/// themselves.
 	/// </summary>
-	internal class AttachmentReader : XmlObjectReader<HWY> {
-		private  GS attachmentIdParser;
+	internal class AttachmentReader : XmlObjectReader<EwsAttachment> {
+		private  AttachmentIdReader attachmentIdParser;
 		// Constructor
 
 		public AttachmentReader(string name) : base(name) {
@@ -26,15 +26,15 @@ namespace Rebex.Exchange {
 
 		// Attribute mapping
 
-		public override void Read(XmlReader reader, HWY target) {
+		public override void Read(XmlReader reader, EwsAttachment target) {
 
 			if (IsAtStart(reader)) Advance(reader);
 			do {
 				if (reader.NodeType == XmlNodeType.Element || reader.NodeType == XmlNodeType.Attribute) {
 					switch (reader.LocalName) {
 					case "AttachmentId":
-						attachmentIdParser = GS.GetReader("AttachmentId");
-                        // AttachmentId is read by GS from its own subtree, and SkipToEndElement then skips its
+						attachmentIdParser = AttachmentIdReader.GetReader("AttachmentId");
+                        // AttachmentId is read by AttachmentIdReader from its own subtree, and SkipToEndElement then skips its
                         // end tag so the loop resumes at the next sibling.
                         target.AttachmentId = attachmentIdParser.Read(reader.ReadSubtree());
                         SkipToEndElement(reader, "AttachmentId");

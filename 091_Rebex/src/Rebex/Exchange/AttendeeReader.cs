@@ -6,9 +6,9 @@ namespace Rebex.Exchange
 	/// Reads one attendee: mailbox, response and proposed new times. Unknown elements are ignored
 	/// without error.
 	/// </summary>
-	internal class AttendeeReader : XmlObjectReader<XWY>
+	internal class AttendeeReader : XmlObjectReader<Attendee>
 	{
-		private JZ mailboxReader;
+		private EmailAddressTypeReader mailboxReader;
 
 		public AttendeeReader(string name)
 			: base(name)
@@ -30,7 +30,7 @@ namespace Rebex.Exchange
 		/// Fields come from the attendee's subtree only; each value type field has a flag set when
 		/// its element was present.
 		/// </summary>
-		public override void Read(XmlReader reader, XWY attendee)
+		public override void Read(XmlReader reader, Attendee attendee)
 		{
 			if (IsAtStart(reader))
 			{
@@ -46,7 +46,7 @@ namespace Rebex.Exchange
 					switch (localName)
 					{
 					case "Mailbox":
-						mailboxReader = JZ.GetReader("Mailbox");
+						mailboxReader = EmailAddressTypeReader.GetReader("Mailbox");
 						// The mailbox is read from its own subtree, and the outer reader is then
 						// moved to its end tag.
 						attendee.Mailbox = mailboxReader.Read(reader.ReadSubtree());
@@ -60,7 +60,7 @@ namespace Rebex.Exchange
 						}
 						reader.Read();
 						text = reader.Value;
-						attendee.ResponseType = WSC.Parse(text);
+						attendee.ResponseType = ResponseTypeTypeTextParser.Parse(text);
 						attendee.ResponseTypeSpecified = true;
 						break;
 					}

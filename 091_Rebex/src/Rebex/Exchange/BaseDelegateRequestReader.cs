@@ -13,7 +13,7 @@ namespace Rebex.Exchange
 	{
 		private BaseRequestReader baseSerializer;
 
-		private JZ mailboxSerializer;
+		private EmailAddressTypeReader mailboxSerializer;
 
 		public BaseDelegateRequestReader(string elementName)
 			: base(elementName)
@@ -32,7 +32,7 @@ namespace Rebex.Exchange
 			return serializer;
 		}
 
-		public void Read(XmlReader reader, DIY target)
+		public void Read(XmlReader reader, BaseDelegateType target)
 		{
 			if (IsAtStart(reader))
 			{
@@ -46,7 +46,7 @@ namespace Rebex.Exchange
 					string localName;
 					if ((localName = reader.LocalName) != null && localName == "Mailbox")
 					{
-						this.mailboxSerializer = JZ.GetReader("Mailbox");
+						this.mailboxSerializer = EmailAddressTypeReader.GetReader("Mailbox");
 						// The mailbox reader sees only this element's subtree.
 						target.Mailbox = this.mailboxSerializer.Read(reader.ReadSubtree());
 						SkipToEndElement(reader, "Mailbox");

@@ -17,8 +17,8 @@ namespace Rebex.Exchange
     internal class BaseFolderXmlWriter : XmlObjectWriter
     {
 
-        HBC LC = null;
-        ABC JC = null;
+        FolderIdXmlWriter LC = null;
+        ExtendedPropertyWriter JC = null;
         ManagedFolderInformationXmlWriter AR = null;
         EffectiveRightsXmlWriter OY = null;
         RetentionTagXmlWriter JY = null;
@@ -45,7 +45,7 @@ namespace Rebex.Exchange
             }
             return serializer;
         }
-        public void Write(XmlWriter xw, XQY value)
+        public void Write(XmlWriter xw, BaseFolder value)
         {
             if (ElementName != null)
                 xw.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
@@ -53,13 +53,13 @@ namespace Rebex.Exchange
             // Absent references are skipped entirely rather than written as empty elements.
             if (value.FolderId != null)
             {
-                LC = HBC.GetWriter("FolderId", "http://schemas.microsoft.com/exchange/services/2006/types");
+                LC = FolderIdXmlWriter.GetWriter("FolderId", "http://schemas.microsoft.com/exchange/services/2006/types");
                 LC.Write(xw, value.FolderId);
             }
 
             if (value.ParentFolderId != null)
             {
-                LC = HBC.GetWriter("ParentFolderId", "http://schemas.microsoft.com/exchange/services/2006/types");
+                LC = FolderIdXmlWriter.GetWriter("ParentFolderId", "http://schemas.microsoft.com/exchange/services/2006/types");
                 LC.Write(xw, value.ParentFolderId);
             }
 
@@ -77,13 +77,13 @@ namespace Rebex.Exchange
 
             if (value.U != null)
             {
-                foreach (UDY o in value.U)
+                foreach (ExtendedProperty o in value.U)
                 {
-                    // The exact-type check skips entries whose runtime type is a subclass of UDY,
-                    // so only plain UDY instances are written.
-                    if (o.GetType() == typeof(UDY))
+                    // The exact-type check skips entries whose runtime type is a subclass of ExtendedProperty,
+                    // so only plain ExtendedProperty instances are written.
+                    if (o.GetType() == typeof(ExtendedProperty))
                     {
-                        JC = ABC.GetWriter("ExtendedProperty", "http://schemas.microsoft.com/exchange/services/2006/types");
+                        JC = ExtendedPropertyWriter.GetWriter("ExtendedProperty", "http://schemas.microsoft.com/exchange/services/2006/types");
                         JC.Write(xw, o);
                     }
                 }

@@ -25,7 +25,7 @@ namespace Rebex.Exchange
 		/// Callers hand their own reader and target to this method, so it must leave the reader
 		/// where the caller's loop expects it.
 		/// </summary>
-		public void Read(System.Xml.XmlReader reader, EVY target)
+		public void Read(System.Xml.XmlReader reader, BaseGroupBy target)
 		{
 			if (IsAtStart(reader))
 			{

@@ -21,7 +21,7 @@ namespace Rebex.Exchange
 		/// Gets or sets FolderId node.
 		/// </summary>
 		/// <value>The node.</value>
-		private HBC folderIdNode;
+		private FolderIdXmlWriter folderIdNode;
 
 		/// <summary>
 		/// Initializes a new instance of the <see cref="BaseObjectChangedEventXmlWriter"/> class.
@@ -77,17 +77,17 @@ namespace Rebex.Exchange
 					this.itemIdNode = ItemIdXmlWriter.GetWriter("ItemId", "http://schemas.microsoft.com/exchange/services/2006/types");
 					this.itemIdNode.Write(writer, ((ItemId)(element.O)));
 				}
-				if ((element.O.GetType() == typeof(MDY)))
+				if ((element.O.GetType() == typeof(FolderId)))
 				{
-					this.folderIdNode = HBC.GetWriter("FolderId", "http://schemas.microsoft.com/exchange/services/2006/types");
-					this.folderIdNode.Write(writer, ((MDY)(element.O)));
+					this.folderIdNode = FolderIdXmlWriter.GetWriter("FolderId", "http://schemas.microsoft.com/exchange/services/2006/types");
+					this.folderIdNode.Write(writer, ((FolderId)(element.O)));
 				}
 			}
 			// ParentFolderId uses the folder id writer under a different tag name. The field is
 			// overwritten in the same way as for FolderId.
 			if ((element.ParentFolderId != null))
 			{
-				this.folderIdNode = HBC.GetWriter("ParentFolderId", "http://schemas.microsoft.com/exchange/services/2006/types");
+				this.folderIdNode = FolderIdXmlWriter.GetWriter("ParentFolderId", "http://schemas.microsoft.com/exchange/services/2006/types");
 				this.folderIdNode.Write(writer, element.ParentFolderId);
 			}
 			if ((this.ElementName != null))

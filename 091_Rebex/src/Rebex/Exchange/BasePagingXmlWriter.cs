@@ -23,7 +23,7 @@ namespace Rebex.Exchange
 		/// This is not an override; the derived writers call it with a null element name, so it
 		/// writes fields only.
 		/// </summary>
-		public void Write(XmlWriter writer, OZY value)
+		public void Write(XmlWriter writer, BasePaging value)
 		{
 			if (ElementName != null)
 			{

@@ -16,7 +16,7 @@ namespace Rebex.Exchange
     internal class BasePermissionXmlWriter : XmlObjectWriter
     {
 
-        private MOW EJ = null;
+        private UserIdXmlWriter EJ = null;
 
         public BasePermissionXmlWriter(string ElementName, string XmlNamespace)
             : base(ElementName, XmlNamespace)
@@ -36,7 +36,7 @@ namespace Rebex.Exchange
         /// There is no wrapper when ElementName is null, which is how the calendar and folder
         /// permission writers embed these fields.
         /// </summary>
-        public void Write(XmlWriter xw, CKY value)
+        public void Write(XmlWriter xw, BasePermission value)
         {
             if (ElementName != null)
                 xw.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
@@ -45,7 +45,7 @@ namespace Rebex.Exchange
             // identity.
             if (value.UserId != null)
             {
-                EJ = MOW.GetWriter("UserId", "http://schemas.microsoft.com/exchange/services/2006/types");
+                EJ = UserIdXmlWriter.GetWriter("UserId", "http://schemas.microsoft.com/exchange/services/2006/types");
                 EJ.Write(xw, value.UserId);
             }
 

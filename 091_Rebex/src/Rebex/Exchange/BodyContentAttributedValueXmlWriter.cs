@@ -10,7 +10,7 @@ namespace Rebex.Exchange
 	/// </remarks>
 	internal class BodyContentAttributedValueXmlWriter : XmlObjectWriter<BodyContentAttributedValue>
 	{
-		private NBC valueSerializer;
+		private BodyContentValueWriter valueSerializer;
 
 		public BodyContentAttributedValueXmlWriter(string elementName, string xmlNamespace) : base(elementName, xmlNamespace)
 		{
@@ -56,7 +56,7 @@ namespace Rebex.Exchange
 			// if any, are written.
 			if (value.Value != null)
 			{
-				this.valueSerializer = NBC.GetWriter("Value", "http://schemas.microsoft.com/exchange/services/2006/types");
+				this.valueSerializer = BodyContentValueWriter.GetWriter("Value", "http://schemas.microsoft.com/exchange/services/2006/types");
 				this.valueSerializer.WriteObject(writer, value.Value);
 			}
 

@@ -6,11 +6,11 @@ namespace Rebex.Exchange
 	///   Value serializer.
 	/// </summary>
 	/// <remarks>
-	///   Represents XML serializer used to serialize instances of the <see cref="PDY" /> type.
+	///   Represents XML serializer used to serialize instances of the <see cref="BodyContent" /> type.
 	/// </remarks>
-	internal class NBC : XmlObjectWriter<PDY>
+	internal class BodyContentValueWriter : XmlObjectWriter<BodyContent>
 	{
-		public NBC(string elementName, string xmlNamespace) : base(elementName, xmlNamespace)
+		public BodyContentValueWriter(string elementName, string xmlNamespace) : base(elementName, xmlNamespace)
 		{
 		}
 
@@ -24,12 +24,12 @@ namespace Rebex.Exchange
 		/// Namespace of XML element to serialize/deserialize.
 		/// </param>
 		/// <returns>New or existing singleton instance.</returns>
-		public static NBC GetWriter(string elementName, string xmlNamespace)
+		public static BodyContentValueWriter GetWriter(string elementName, string xmlNamespace)
 		{
-			NBC singleton = XmlWriterCache.Find<NBC>(xmlNamespace + "/" + elementName);
+			BodyContentValueWriter singleton = XmlWriterCache.Find<BodyContentValueWriter>(xmlNamespace + "/" + elementName);
 			if (singleton == null)
 			{
-				singleton = new NBC(elementName, xmlNamespace);
+				singleton = new BodyContentValueWriter(elementName, xmlNamespace);
 				XmlWriterCache.Add(singleton);
 			}
 
@@ -41,7 +41,7 @@ namespace Rebex.Exchange
 		/// </summary>
 		/// <param name="writer">Writer to serialize to.</param>
 		/// <param name="value">The instance to serialize.</param>
-		public override void Write(XmlWriter writer, PDY value)
+		public override void Write(XmlWriter writer, BodyContent value)
 		{
 			if (this.ElementName != null)
 			{

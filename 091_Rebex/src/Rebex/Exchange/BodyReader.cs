@@ -33,7 +33,7 @@ namespace Rebex.Exchange {
 					switch (reader.LocalName) {
 					case "BodyType":
 						string bodyType = reader.ReadContentAsString();
-						target.BodyType = VEC.Parse(bodyType);
+						target.BodyType = BodyTypeTypeTextParser.Parse(bodyType);
 						break;
 					case "IsTruncated":
 						// ReadContentAsBoolean follows XML rules, so "true", "false", "1" and "0"

@@ -64,7 +64,7 @@ namespace Rebex.Exchange
 							if (!reader.IsEmptyElement)
 							{
 								reader.Read();
-								calendarEvent.BusyType = DSC.Parse(reader.Value);
+								calendarEvent.BusyType = LegacyFreeBusyTypeTextParser.Parse(reader.Value);
 							}
 						}
 						else if (localName == "CalendarEventDetails")

@@ -20,17 +20,17 @@ namespace Rebex.Exchange
 
 		private RecurrenceReader recurrenceReader;
 
-		private YI occurrenceReader;
+		private OccurrenceInfoReader occurrenceReader;
 
-		private OI deletedOccurrenceReader;
+		private DeletedOccurrenceReader deletedOccurrenceReader;
 
-		private AI meetingTimeZoneReader;
+		private MeetingTimeZoneReader meetingTimeZoneReader;
 
-		private JI timeZoneReader;
+		private TimeZoneDefinitionReader timeZoneReader;
 
-		private SI enhancedLocationReader;
+		private AnnotatedPostalAddressReader enhancedLocationReader;
 
-		private VI onlineMeetingSettingsReader;
+		private OnlineMeetingSettingsReader onlineMeetingSettingsReader;
 
 		public CalendarItemReader(string name)
 			: base(name)
@@ -176,7 +176,7 @@ namespace Rebex.Exchange
 						text = reader.Value;
 						// Free/busy text is turned into its enum here; the intended status further
 						// down goes through the same converter.
-						item.LegacyFreeBusyStatus = DSC.Parse(text);
+						item.LegacyFreeBusyStatus = LegacyFreeBusyTypeTextParser.Parse(text);
 						item.LegacyFreeBusyStatusSpecified = true;
 						break;
 					}
@@ -270,7 +270,7 @@ namespace Rebex.Exchange
 						}
 						reader.Read();
 						text = reader.Value;
-						item.CalendarItemType = CSC.Parse(text);
+						item.CalendarItemType = CalendarItemTypeTypeTextParser.Parse(text);
 						item.CalendarItemTypeSpecified = true;
 						break;
 					}
@@ -282,7 +282,7 @@ namespace Rebex.Exchange
 						}
 						reader.Read();
 						text = reader.Value;
-						item.MyResponseType = WSC.Parse(text);
+						item.MyResponseType = ResponseTypeTypeTextParser.Parse(text);
 						item.MyResponseTypeSpecified = true;
 						break;
 					}
@@ -302,7 +302,7 @@ namespace Rebex.Exchange
 						// The three attendee lists are read alike: each Attendee child becomes one
 						// entry, in document order, and other children are skipped.
 						XmlReader requiredReader = reader.ReadSubtree();
-						List<XWY> requiredAttendees = new List<XWY>();
+						List<Attendee> requiredAttendees = new List<Attendee>();
 						while (HasSubtreeNodes(requiredReader))
 						{
 							// This tests the outer reader's node type while the name comes from
@@ -328,7 +328,7 @@ namespace Rebex.Exchange
 					case "OptionalAttendees":
 					{
 						XmlReader optionalReader = reader.ReadSubtree();
-						List<XWY> optionalAttendees = new List<XWY>();
+						List<Attendee> optionalAttendees = new List<Attendee>();
 						while (HasSubtreeNodes(optionalReader))
 						{
 							if (reader.NodeType == XmlNodeType.Element)
@@ -349,7 +349,7 @@ namespace Rebex.Exchange
 					case "Resources":
 					{
 						XmlReader resourcesReader = reader.ReadSubtree();
-						List<XWY> resources = new List<XWY>();
+						List<Attendee> resources = new List<Attendee>();
 						while (HasSubtreeNodes(resourcesReader))
 						{
 							if (reader.NodeType == XmlNodeType.Element)
@@ -475,14 +475,14 @@ namespace Rebex.Exchange
 					}
 					case "FirstOccurrence":
 					{
-						occurrenceReader = YI.GetReader("FirstOccurrence");
+						occurrenceReader = OccurrenceInfoReader.GetReader("FirstOccurrence");
 						item.FirstOccurrence = occurrenceReader.Read(reader.ReadSubtree());
 						SkipToEndElement(reader, "FirstOccurrence");
 						break;
 					}
 					case "LastOccurrence":
 					{
-						occurrenceReader = YI.GetReader("LastOccurrence");
+						occurrenceReader = OccurrenceInfoReader.GetReader("LastOccurrence");
 						item.LastOccurrence = occurrenceReader.Read(reader.ReadSubtree());
 						SkipToEndElement(reader, "LastOccurrence");
 						break;
@@ -500,7 +500,7 @@ namespace Rebex.Exchange
 								string childName = modifiedReader.LocalName;
 								if (childName != null && childName == "Occurrence")
 								{
-									occurrenceReader = YI.GetReader("Occurrence");
+									occurrenceReader = OccurrenceInfoReader.GetReader("Occurrence");
 									modifiedOccurrences.Add(occurrenceReader.Read(modifiedReader.ReadSubtree()));
 									SkipToEndElement(reader, "Occurrence");
 								}
@@ -523,7 +523,7 @@ namespace Rebex.Exchange
 								string childName = deletedReader.LocalName;
 								if (childName != null && childName == "DeletedOccurrence")
 								{
-									deletedOccurrenceReader = OI.GetReader("DeletedOccurrence");
+									deletedOccurrenceReader = DeletedOccurrenceReader.GetReader("DeletedOccurrence");
 									deletedOccurrences.Add(deletedOccurrenceReader.Read(deletedReader.ReadSubtree()));
 									SkipToEndElement(reader, "DeletedOccurrence");
 								}
@@ -535,21 +535,21 @@ namespace Rebex.Exchange
 					}
 					case "MeetingTimeZone":
 					{
-						meetingTimeZoneReader = AI.GetReader("MeetingTimeZone");
+						meetingTimeZoneReader = MeetingTimeZoneReader.GetReader("MeetingTimeZone");
 						item.MeetingTimeZone = meetingTimeZoneReader.Read(reader.ReadSubtree());
 						SkipToEndElement(reader, "MeetingTimeZone");
 						break;
 					}
 					case "StartTimeZone":
 					{
-						timeZoneReader = JI.GetReader("StartTimeZone");
+						timeZoneReader = TimeZoneDefinitionReader.GetReader("StartTimeZone");
 						item.StartTimeZone = timeZoneReader.Read(reader.ReadSubtree());
 						SkipToEndElement(reader, "StartTimeZone");
 						break;
 					}
 					case "EndTimeZone":
 					{
-						timeZoneReader = JI.GetReader("EndTimeZone");
+						timeZoneReader = TimeZoneDefinitionReader.GetReader("EndTimeZone");
 						item.EndTimeZone = timeZoneReader.Read(reader.ReadSubtree());
 						SkipToEndElement(reader, "EndTimeZone");
 						break;
@@ -614,7 +614,7 @@ namespace Rebex.Exchange
 					}
 					case "EnhancedLocation":
 					{
-						enhancedLocationReader = SI.GetReader("EnhancedLocation");
+						enhancedLocationReader = AnnotatedPostalAddressReader.GetReader("EnhancedLocation");
 						item.EnhancedLocation = enhancedLocationReader.Read(reader.ReadSubtree());
 						SkipToEndElement(reader, "EnhancedLocation");
 						break;
@@ -673,7 +673,7 @@ namespace Rebex.Exchange
 						}
 						reader.Read();
 						text = reader.Value;
-						item.IntendedFreeBusyStatus = DSC.Parse(text);
+						item.IntendedFreeBusyStatus = LegacyFreeBusyTypeTextParser.Parse(text);
 						item.IntendedFreeBusyStatusSpecified = true;
 						break;
 					}
@@ -690,7 +690,7 @@ namespace Rebex.Exchange
 					}
 					case "OnlineMeetingSettings":
 					{
-						onlineMeetingSettingsReader = VI.GetReader("OnlineMeetingSettings");
+						onlineMeetingSettingsReader = OnlineMeetingSettingsReader.GetReader("OnlineMeetingSettings");
 						item.OnlineMeetingSettings = onlineMeetingSettingsReader.Read(reader.ReadSubtree());
 						SkipToEndElement(reader, "OnlineMeetingSettings");
 						break;

@@ -36,7 +36,7 @@ namespace Rebex.Exchange
 			return output;
 		}
 
-		public void Write(XmlWriter writer, JWY data)
+		public void Write(XmlWriter writer, ResponseObjectCore data)
 		{
 			// A null element name marks this writer as a base-type step that is being reused by a
 			// derived writer; in that case it writes no start or end tag, and its output merges
@@ -83,7 +83,7 @@ namespace Rebex.Exchange
 			return output;
 		}
 
-		public void Write(XmlWriter writer, RWY data)
+		public void Write(XmlWriter writer, ResponseObject data)
 		{
 			if (ElementName!=null)
 				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace),ElementName,XmlNamespace);
@@ -241,7 +241,7 @@ namespace Rebex.Exchange
 			// yields an empty recipient element with no Mailbox inside.
 			if (data.D!=null)
 			{
-				if (data.D.GetType()==typeof(BDY))
+				if (data.D.GetType()==typeof(EwsEmailAddress))
 				{
 					_mailboxXmlWriter=EmailAddressXmlWriter.GetWriter("Mailbox","http://schemas.microsoft.com/exchange/services/2006/types");
 					_mailboxXmlWriter.Write(writer,data.D);
@@ -497,9 +497,9 @@ namespace Rebex.Exchange
 	/// Writes the attachment fields that every attachment kind shares. File, reference and item
 	/// attachments reuse this writer with a null name and then add their own elements after it.
 	/// </summary>
-	internal class AttachmentXmlWriter:XmlObjectWriter<HWY>
+	internal class AttachmentXmlWriter:XmlObjectWriter<EwsAttachment>
 	{
-		private FPC _attachmentIdXmlWriter;
+		private AttachmentIdXmlWriter _attachmentIdXmlWriter;
 
 		public AttachmentXmlWriter(string elementName, string ns):base(elementName,ns)
 		{
@@ -516,7 +516,7 @@ namespace Rebex.Exchange
 			return output;
 		}
 
-		public override void Write(XmlWriter writer, HWY data)
+		public override void Write(XmlWriter writer, EwsAttachment data)
 		{
 			if (ElementName!=null)
 				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace),ElementName,XmlNamespace);
@@ -524,7 +524,7 @@ namespace Rebex.Exchange
 			// The id element is written first and only when it is present.
 			if (data.AttachmentId!=null)
 			{
-				_attachmentIdXmlWriter=FPC.GetWriter("AttachmentId","http://schemas.microsoft.com/exchange/services/2006/types");
+				_attachmentIdXmlWriter=AttachmentIdXmlWriter.GetWriter("AttachmentId","http://schemas.microsoft.com/exchange/services/2006/types");
 				_attachmentIdXmlWriter.Write(writer,data.AttachmentId);
 			}
 
@@ -551,7 +551,7 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// The shared attachment fields come first, followed by the contact-photo flag and the content.
 	/// </summary>
-	internal class FileAttachmentXmlWriter:XmlObjectWriter<PWY>
+	internal class FileAttachmentXmlWriter:XmlObjectWriter<FileAttachment>
 	{
 		private AttachmentXmlWriter _attachment;
 
@@ -571,7 +571,7 @@ namespace Rebex.Exchange
 			return output;
 		}
 
-		public override void Write(XmlWriter writer, PWY data)
+		public override void Write(XmlWriter writer, FileAttachment data)
 		{
 			if (ElementName!=null)
 				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace),ElementName,XmlNamespace);
@@ -626,7 +626,7 @@ namespace Rebex.Exchange
 	}
 
 
-	internal class ItemAttachmentXmlWriter:XmlObjectWriter<BWY>
+	internal class ItemAttachmentXmlWriter:XmlObjectWriter<ItemAttachment>
 	{
 		private AttachmentXmlWriter _attachment;
 		private MeetingMessageXmlWriter _meetingMessageXmlWriter;
@@ -660,7 +660,7 @@ namespace Rebex.Exchange
 		/// Writes the shared attachment elements, then at most one nested item whose element name
 		/// depends on the item's runtime type.
 		/// </summary>
-		public override void Write(XmlWriter writer, BWY data)
+		public override void Write(XmlWriter writer, ItemAttachment data)
 		{
 			if (ElementName!=null)
 				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace),ElementName,XmlNamespace);
@@ -687,14 +687,14 @@ namespace Rebex.Exchange
 					_calendarItemXmlWriter=CalendarItemXmlWriter.GetObjectXmlWriter("CalendarItem","http://schemas.microsoft.com/exchange/services/2006/types");
 					_calendarItemXmlWriter.Write(writer,(CalendarItem)data.M);
 				}
-				if (data.M.GetType()==typeof(TOY))
+				if (data.M.GetType()==typeof(Contact))
 				{
 					_contactXmlWriter=ContactXmlWriter.GetWriter("Contact","http://schemas.microsoft.com/exchange/services/2006/types");
-					_contactXmlWriter.Write(writer,(TOY)data.M);
+					_contactXmlWriter.Write(writer,(Contact)data.M);
 				}
 				// The Item branch matches only objects whose runtime type is exactly Item, not the
 				// derived item types handled by the other branches.
-				if (data.M.GetType()==typeof(AWY))
+				if (data.M.GetType()==typeof(Item))
 				{
 					_itemXmlWriter=ItemXmlWriter.GetWriter("Item","http://schemas.microsoft.com/exchange/services/2006/types");
 					_itemXmlWriter.Write(writer,data.M);
@@ -709,20 +709,20 @@ namespace Rebex.Exchange
 					_meetingRequestXmlWriter=MeetingRequestXmlWriter.GetWriter("MeetingRequest","http://schemas.microsoft.com/exchange/services/2006/types");
 					_meetingRequestXmlWriter.Write(writer,(MeetingRequest)data.M);
 				}
-				if (data.M.GetType()==typeof(TWY))
+				if (data.M.GetType()==typeof(Message))
 				{
 					_messageXmlWriter=MessageXmlWriter.GetWriter("Message","http://schemas.microsoft.com/exchange/services/2006/types");
-					_messageXmlWriter.Write(writer,(TWY)data.M);
+					_messageXmlWriter.Write(writer,(Message)data.M);
 				}
 				if (data.M.GetType()==typeof(PostItem))
 				{
 					_postItemXmlWriter=PostItemXmlWriter.GetWriter("PostItem","http://schemas.microsoft.com/exchange/services/2006/types");
 					_postItemXmlWriter.Write(writer,(PostItem)data.M);
 				}
-				if (data.M.GetType()==typeof(ZOY))
+				if (data.M.GetType()==typeof(TaskItem))
 				{
 					_taskXmlWriter=TaskXmlWriter.GetWriter("Task","http://schemas.microsoft.com/exchange/services/2006/types");
-					_taskXmlWriter.Write(writer,(ZOY)data.M);
+					_taskXmlWriter.Write(writer,(TaskItem)data.M);
 				}
 			}
 
@@ -842,7 +842,7 @@ namespace Rebex.Exchange
 			if (data.RequiredAttendees!=null)
 			{
 				writer.WriteStartElement("t","RequiredAttendees","http://schemas.microsoft.com/exchange/services/2006/types");
-				foreach(XWY attendee in data.RequiredAttendees)
+				foreach(Attendee attendee in data.RequiredAttendees)
 				{
 					// The lookup returns the same cached writer on every pass, so fetching it
 					// inside the loop costs a cache hit per attendee but changes no output.
@@ -856,7 +856,7 @@ namespace Rebex.Exchange
 			if (data.OptionalAttendees!=null)
 			{
 				writer.WriteStartElement("t","OptionalAttendees","http://schemas.microsoft.com/exchange/services/2006/types");
-				foreach(XWY attendee in data.OptionalAttendees)
+				foreach(Attendee attendee in data.OptionalAttendees)
 				{
 					_attendeeXmlWriter=AttendeeXmlWriter.GetObjectXmlWriter("Attendee","http://schemas.microsoft.com/exchange/services/2006/types");
 					_attendeeXmlWriter.Write(writer,attendee);
@@ -869,7 +869,7 @@ namespace Rebex.Exchange
 			if (data.Resources!=null)
 			{
 				writer.WriteStartElement("t","Resources","http://schemas.microsoft.com/exchange/services/2006/types");
-				foreach(XWY resource in data.Resources)
+				foreach(Attendee resource in data.Resources)
 				{
 					_attendeeXmlWriter=AttendeeXmlWriter.GetObjectXmlWriter("Attendee","http://schemas.microsoft.com/exchange/services/2006/types");
 					_attendeeXmlWriter.Write(writer,resource);
@@ -1024,7 +1024,7 @@ namespace Rebex.Exchange
 	/// Writes one attendee. Unlike the single-recipient writer, it writes the mailbox whatever its
 	/// runtime type, as long as it is not null.
 	/// </summary>
-	internal class AttendeeXmlWriter:XmlObjectWriter<XWY>
+	internal class AttendeeXmlWriter:XmlObjectWriter<Attendee>
 	{
 		private EmailAddressXmlWriter _mailboxXmlWriter;
 
@@ -1043,7 +1043,7 @@ namespace Rebex.Exchange
 			return output;
 		}
 
-		public override void Write(XmlWriter writer, XWY data)
+		public override void Write(XmlWriter writer, Attendee data)
 		{
 			if (ElementName!=null)
 				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace),ElementName,XmlNamespace);

@@ -19,11 +19,11 @@ namespace Rebex.Exchange
             if ((text = value) != null)
             {
                 // The table is built on the first call and then reused from the static field.
-                if (IFY.LO == null)
+                if (StringSwitchTables.LO == null)
                 {
                     // The capacity of 12 equals the entry count, and each number must equal a case
                     // label below. The spelling "NoneditingAuthor" must be matched exactly.
-                    IFY.LO = new Dictionary<string, int>(12)
+                    StringSwitchTables.LO = new Dictionary<string, int>(12)
                     {
                         {
                             "None",
@@ -77,7 +77,7 @@ namespace Rebex.Exchange
                 }
                 // For example, "FreeBusyTimeOnly" gives index 9, which returns FreeBusyTimeOnly.
                 // Unlisted text throws.
-                if (IFY.LO.TryGetValue(text, out int index))
+                if (StringSwitchTables.LO.TryGetValue(text, out int index))
                 {
                     switch (index)
                     {

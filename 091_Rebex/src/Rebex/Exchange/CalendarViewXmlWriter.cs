@@ -5,7 +5,7 @@ namespace Rebex.Exchange
 	/// Writes date-range paging: the shared MaxEntriesReturned field comes first, then StartDate
 	/// and EndDate.
 	/// </summary>
-	internal class CalendarViewXmlWriter : XmlObjectWriter<TZY>
+	internal class CalendarViewXmlWriter : XmlObjectWriter<CalendarView>
 	{
 		private BasePagingXmlWriter baseWriter;
 		public CalendarViewXmlWriter(string elementName, string xmlNamespace) : base(elementName, xmlNamespace)
@@ -22,7 +22,7 @@ namespace Rebex.Exchange
 			}
 			return instance;
 		}
-		public override void Write(XmlWriter writer, TZY value)
+		public override void Write(XmlWriter writer, CalendarView value)
 		{
 			if (ElementName != null)
 			{

@@ -3,23 +3,23 @@ using System.Xml;
 namespace Rebex.Exchange
 {
 	/// <summary>
-	/// Shared helper that reads a field reference of one of three kinds into HVY; other elements
+	/// Shared helper that reads a field reference of one of three kinds into ChangeDescriptionType; other elements
 	/// are ignored.
 	/// </summary>
-	internal class OQC : XmlObjectReader
+	internal class ChangeDescriptionReader : XmlObjectReader
 	{
 		private PathToIndexedFieldReader indexedFieldReader;
 		private PathToExtendedFieldReader extendedFieldReader;
 		private PathToUnindexedFieldReader fieldReader;
-		public OQC(string name) : base(name)
+		public ChangeDescriptionReader(string name) : base(name)
 		{
 		}
-		public static OQC GetReader(string name)
+		public static ChangeDescriptionReader GetReader(string name)
 		{
-			OQC a = XmlReaderCache.Find<OQC>(name);
+			ChangeDescriptionReader a = XmlReaderCache.Find<ChangeDescriptionReader>(name);
 			if (a == null)
 			{
-				a = new OQC(name);
+				a = new ChangeDescriptionReader(name);
 				XmlReaderCache.Add(a);
 			}
 			return a;
@@ -28,7 +28,7 @@ namespace Rebex.Exchange
 		/// Called on nodes handed over by outer loops, so it must not move the reader past the node
 		/// it was given unless it reads it.
 		/// </summary>
-		public void Read(System.Xml.XmlReader reader, HVY target)
+		public void Read(System.Xml.XmlReader reader, ChangeDescriptionType target)
 		{
 			if (IsAtStart(reader))
 			{

@@ -45,8 +45,8 @@ namespace Rebex.Exchange {
 						if (!D.IsEmptyElement) {
 							D.Read();
 							string value2 = D.Value;
-							// The token type text is mapped through RZC.D rather than stored raw.
-							C.TokenType = RZC.Parse(value2);
+							// The token type text is mapped through ClientAccessTokenTypeTypeTextParser.Parse rather than stored raw.
+							C.TokenType = ClientAccessTokenTypeTypeTextParser.Parse(value2);
 						}
 						break;
 					case "TokenValue":

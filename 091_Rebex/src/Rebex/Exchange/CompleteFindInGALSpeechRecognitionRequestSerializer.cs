@@ -4,10 +4,10 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// Writes a request with an optional RecognitionId, then AudioData.
 	/// </summary>
-	internal class CompleteFindInGALSpeechRecognitionRequestSerializer : XmlObjectWriter<FZY>
+	internal class CompleteFindInGALSpeechRecognitionRequestSerializer : XmlObjectWriter<CompleteFindInGALSpeechRecognitionType>
 	{
 		private BaseRequestXmlWriter baseWriter;
-		private VIC recognitionIdWriter;
+		private RecognitionIdXmlWriter recognitionIdWriter;
 		public CompleteFindInGALSpeechRecognitionRequestSerializer(string elementName, string xmlNamespace) : base(elementName, xmlNamespace)
 		{
 			baseWriter = BaseRequestXmlWriter.GetWriter(null, xmlNamespace);
@@ -22,7 +22,7 @@ namespace Rebex.Exchange
 			}
 			return instance;
 		}
-		public override void Write(XmlWriter writer, FZY value)
+		public override void Write(XmlWriter writer, CompleteFindInGALSpeechRecognitionType value)
 		{
 			if (ElementName != null)
 			{
@@ -32,7 +32,7 @@ namespace Rebex.Exchange
 			// RecognitionId is left out when RecognitionId is null. AudioData is still passed on after it.
 			if (value.RecognitionId != null)
 			{
-				recognitionIdWriter = VIC.GetWriter("RecognitionId", "http://schemas.microsoft.com/exchange/services/2006/messages");
+				recognitionIdWriter = RecognitionIdXmlWriter.GetWriter("RecognitionId", "http://schemas.microsoft.com/exchange/services/2006/messages");
 				recognitionIdWriter.Write(writer, value.RecognitionId);
 			}
 			ValueWriter.Write(writer, value.AudioData, "AudioData", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);

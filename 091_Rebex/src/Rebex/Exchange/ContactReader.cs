@@ -4,7 +4,7 @@ using System.Xml.Serialization;
 using System.Collections.Generic;
 namespace Rebex.Exchange
 {
-    internal partial class ContactReader : XmlObjectReader<TOY>
+    internal partial class ContactReader : XmlObjectReader<Contact>
     {
         /// <summary>
         /// Factories named by one or two letters are fetched per element with GetReader and stored in
@@ -15,7 +15,7 @@ namespace Rebex.Exchange
         ImAddressDictionaryEntryReader _imAddressFactory;
         EmailAddressDictionaryEntryReader _emailAddressFactory;
         PhoneNumberDictionaryEntryReader _phoneFactory;
-        JZ _mailboxFactory;
+        EmailAddressTypeReader _mailboxFactory;
         CompleteNameReader _completeNameFactory;
         SingleRecipientReader _managerMailboxFactory;
 
@@ -44,7 +44,7 @@ namespace Rebex.Exchange
         /// Fills xmlResponse from the contact element at r, one child element per loop pass, until
         /// HasMoreNodes reports no more.
         /// </summary>
-        public override void Read(XmlReader r, TOY xmlResponse) {
+        public override void Read(XmlReader r, Contact xmlResponse) {
             if (IsAtStart (r)) {
                 Advance(r);
             }
@@ -55,10 +55,10 @@ namespace Rebex.Exchange
                     string localName;
                     if ((localName = r.LocalName) != null) {
                         // The name-to-index table is built on first use and kept in the static
-                        // IFY.TC, so every later call and every instance shares it. Two threads
+                        // StringSwitchTables.TC, so every later call and every instance shares it. Two threads
                         // arriving first together may each build a table; the last assignment wins
                         // and both tables hold the same entries.
-                        if (IFY.TC == null) {
+                        if (StringSwitchTables.TC == null) {
                             // The capacity of 42 matches the number of names added below, indexes
                             // 0 to 41.
                             Dictionary<string, int> indexes = new Dictionary<string, int> (42);
@@ -107,12 +107,12 @@ namespace Rebex.Exchange
                             indexes.Add ("DirectoryId", 39);
                             indexes.Add ("ManagerMailbox", 40);
                             indexes.Add ("DirectReports", 41);
-                            IFY.TC = indexes;
+                            StringSwitchTables.TC = indexes;
                         }
                         int index;
                         // Names missing from the table go to the fallback reader rather than being
                         // dropped.
-                        if (IFY.TC.TryGetValue (localName, out index)) {
+                        if (StringSwitchTables.TC.TryGetValue (localName, out index)) {
                             switch (index) {
                                 case 0:
                                     // An empty element such as <FileAs/> has no text node, so the
@@ -131,12 +131,12 @@ namespace Rebex.Exchange
                                         r.Read ();
                                         string value = r.Value;
                                         // The flag is set only after the conversion returns, so a
-                                        // value that USC.D cannot convert leaves the flag false.
-                                        xmlResponse.VJ = USC.Parse (value);
+                                        // value that FileAsMappingTypeTextParser.Parse cannot convert leaves the flag false.
+                                        xmlResponse.FileAsMapping = FileAsMappingTypeTextParser.Parse (value);
                                         // Fields read through a converter each pair with a flag
                                         // that records whether the element was present, since the
                                         // converted value alone cannot show absence.
-                                        xmlResponse.ZJ = true;
+                                        xmlResponse.FileAsMappingSpecified = true;
                                     }
                                     break;
                                 case 2:
@@ -332,8 +332,8 @@ namespace Rebex.Exchange
                                         string value = r.Value;
                                         // The flag pairs with the converted value, as for
                                         // FileAsMapping.
-                                        xmlResponse.KR = ESC.Parse (value);
-                                        xmlResponse.UR = true;
+                                        xmlResponse.ContactSource = ESC.Parse (value);
+                                        xmlResponse.ContactSourceSpecified = true;
                                     }
                                     break;
                                 case 18:
@@ -402,7 +402,7 @@ namespace Rebex.Exchange
                                         string value = r.Value;
                                         // The flag pairs with the converted value, as for
                                         // FileAsMapping.
-                                        xmlResponse.HR = VSC.Parse (value);
+                                        xmlResponse.HR = PhysicalAddressIndexTypeTextParser.Parse (value);
                                         xmlResponse.PR = true;
                                     }
                                     break;
@@ -488,7 +488,7 @@ namespace Rebex.Exchange
                                         // The photo is decoded from base64 in a single step.
                                         // Malformed input throws FormatException, and no presence
                                         // flag is kept.
-                                        xmlResponse.JQ = System.Convert.FromBase64String (value);
+                                        xmlResponse.Photo = System.Convert.FromBase64String (value);
                                     }
                                     break;
                                 case 37:
@@ -541,12 +541,12 @@ namespace Rebex.Exchange
                                     // ManagerMailbox is a nested element read by its own
                                     // sub-reader. Manager is a plain string at index 22.
                                     this._managerMailboxFactory = SingleRecipientReader.GetReader ("ManagerMailbox");
-                                    xmlResponse.UQ = this._managerMailboxFactory.Read (r.ReadSubtree ());
+                                    xmlResponse.ManagerMailbox = this._managerMailboxFactory.Read (r.ReadSubtree ());
                                     SkipToEndElement (r, "ManagerMailbox");
                                     break;
                                 case 41:
                                     XmlReader reportsReader = r.ReadSubtree ();
-                                    List<BDY> directReports = new List<BDY> ();
+                                    List<EwsEmailAddress> directReports = new List<EwsEmailAddress> ();
                                     while (HasSubtreeNodes (reportsReader)) {
                                         if (r.NodeType == XmlNodeType.Element) {
                                             string entryName;
@@ -554,7 +554,7 @@ namespace Rebex.Exchange
                                                 // Direct reports are Mailbox children, not Entry
                                                 // children.
                                                 if (entryName == "Mailbox") {
-                                                    this._mailboxFactory = JZ.GetReader ("Mailbox");
+                                                    this._mailboxFactory = EmailAddressTypeReader.GetReader ("Mailbox");
                                                     directReports.Add (this._mailboxFactory.Read (reportsReader.ReadSubtree ()));
                                                     SkipToEndElement (r, "Mailbox");
                                                 }

@@ -8,7 +8,7 @@ namespace Rebex.Exchange
     /// Writes a contact. It first writes the shared item fields through itemWriter, then the
     /// contact-specific fields, following the order of the server's contact schema.
     /// </summary>
-    internal class ContactXmlWriter : XmlObjectWriter<TOY>
+    internal class ContactXmlWriter : XmlObjectWriter<Contact>
     {
         private ItemXmlWriter itemWriter;
         private CompleteNameXmlWriter completeNameWriter;
@@ -41,7 +41,7 @@ namespace Rebex.Exchange
         /// Value-type fields are guarded by a bool flag so that an unset value is not sent as its
         /// default. Reference fields and lists are skipped when they are null.
         /// </summary>
-        public override void Write(XmlWriter writer, TOY contact)
+        public override void Write(XmlWriter writer, Contact contact)
         {
             if (ElementName != null)
             {
@@ -51,11 +51,11 @@ namespace Rebex.Exchange
             // break the schema sequence the server expects.
             itemWriter.Write(writer, contact);
             ValueWriter.Write(writer, contact.FileAs, "FileAs", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
-            // ZJ decides whether FileAsMapping is sent at all. Without it, the enum's default
+            // FileAsMappingSpecified decides whether FileAsMapping is sent at all. Without it, the enum's default
             // value would be written for every contact.
-            if (contact.ZJ)
+            if (contact.FileAsMappingSpecified)
             {
-                ValueWriter.Write(writer, contact.VJ, "FileAsMapping", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+                ValueWriter.Write(writer, contact.FileAsMapping, "FileAsMapping", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             }
             ValueWriter.Write(writer, contact.DisplayName, "DisplayName", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             ValueWriter.Write(writer, contact.GivenName, "GivenName", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
@@ -133,11 +133,11 @@ namespace Rebex.Exchange
                 }
                 writer.WriteEndElement();
             }
-            // ContactSource is written only when UR is set. The same flag-then-value pattern
+            // ContactSource is written only when ContactSourceSpecified is set. The same flag-then-value pattern
             // applies to PostalAddressIndex (PR), WeddingAnniversary (MR) and HasPicture (CQ).
-            if (contact.UR)
+            if (contact.ContactSourceSpecified)
             {
-                ValueWriter.Write(writer, contact.KR, "ContactSource", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+                ValueWriter.Write(writer, contact.ContactSource, "ContactSource", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             }
             ValueWriter.Write(writer, contact.Department, "Department", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             ValueWriter.Write(writer, contact.Generation, "Generation", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
@@ -175,7 +175,7 @@ namespace Rebex.Exchange
             ValueWriter.Write(writer, contact.PhoneticLastName, "PhoneticLastName", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             ValueWriter.Write(writer, contact.Alias, "Alias", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             ValueWriter.Write(writer, contact.Notes, "Notes", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
-            ValueWriter.Write(writer, contact.JQ, "Photo", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+            ValueWriter.Write(writer, contact.Photo, "Photo", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             if (contact.UserSMIMECertificate != null)
             {
                 writer.WriteStartElement("t", "UserSMIMECertificate", "http://schemas.microsoft.com/exchange/services/2006/types");
@@ -197,17 +197,17 @@ namespace Rebex.Exchange
                 writer.WriteEndElement();
             }
             ValueWriter.Write(writer, contact.DirectoryId, "DirectoryId", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
-            if (contact.UQ != null)
+            if (contact.ManagerMailbox != null)
             {
                 // ManagerMailbox and each DirectReports Mailbox use different writer classes, SingleRecipientXmlWriter
                 // and SBC, even though both describe a mailbox.
                 managerMailboxWriter = SingleRecipientXmlWriter.GetObjectXmlWriter("ManagerMailbox", "http://schemas.microsoft.com/exchange/services/2006/types");
-                managerMailboxWriter.WriteObject(writer, contact.UQ);
+                managerMailboxWriter.WriteObject(writer, contact.ManagerMailbox);
             }
             if (contact.DirectReports != null)
             {
                 writer.WriteStartElement("t", "DirectReports", "http://schemas.microsoft.com/exchange/services/2006/types");
-                foreach (BDY directReport in contact.DirectReports)
+                foreach (EwsEmailAddress directReport in contact.DirectReports)
                 {
                     directReportWriter = EmailAddressXmlWriter.GetWriter("Mailbox", "http://schemas.microsoft.com/exchange/services/2006/types");
                     directReportWriter.Write(writer, directReport);

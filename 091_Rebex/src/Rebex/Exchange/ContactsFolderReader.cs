@@ -10,13 +10,13 @@ namespace Rebex.Exchange
 	/// </summary>
 	class ContactsFolderReader : XmlObjectReader<ContactsFolder>
 	{
-		private QCC baseReader;
+		private BaseFolderReader baseReader;
 		private PermissionSetReader permissionSetReader;
 
 		#region XmlReader
 		public ContactsFolderReader(string ns) : base(ns)
 		{
-			this.baseReader = QCC.GetReader(null);
+			this.baseReader = BaseFolderReader.GetReader(null);
 		}
 
 		public static ContactsFolderReader GetReader(string ns)

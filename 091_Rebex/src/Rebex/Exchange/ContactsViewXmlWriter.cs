@@ -4,7 +4,7 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// Writes paging by initial and final name, after the shared MaxEntriesReturned field.
 	/// </summary>
-	internal class ContactsViewXmlWriter : XmlObjectWriter<AZY>
+	internal class ContactsViewXmlWriter : XmlObjectWriter<ContactsView>
 	{
 		private BasePagingXmlWriter baseWriter;
 		public ContactsViewXmlWriter(string elementName, string xmlNamespace) : base(elementName, xmlNamespace)
@@ -21,7 +21,7 @@ namespace Rebex.Exchange
 			}
 			return instance;
 		}
-		public override void Write(XmlWriter writer, AZY value)
+		public override void Write(XmlWriter writer, ContactsView value)
 		{
 			if (ElementName != null)
 			{

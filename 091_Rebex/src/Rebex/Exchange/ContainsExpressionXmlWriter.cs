@@ -18,9 +18,9 @@ namespace Rebex.Exchange
 
         SearchExpressionXmlWriter J = null;
 
-        JBC RC = null;
-        QBC MR = null;
-        KBC DQ = null;
+        PathToExtendedFieldWriter RC = null;
+        PathToIndexedFieldWriter MR = null;
+        PathToUnindexedFieldWriter DQ = null;
         ConstantValueXmlWriter CQ = null;
 
         public ContainsExpressionXmlWriter(string ElementName, string XmlNamespace)
@@ -58,17 +58,17 @@ namespace Rebex.Exchange
             {
                 if (value.Field.GetType() == typeof(PathToExtendedField))
                 {
-                    RC = JBC.GetWriter("ExtendedFieldURI", "http://schemas.microsoft.com/exchange/services/2006/types");
+                    RC = PathToExtendedFieldWriter.GetWriter("ExtendedFieldURI", "http://schemas.microsoft.com/exchange/services/2006/types");
                     RC.Write(xw, (PathToExtendedField)value.Field);
                 }
                 if (value.Field.GetType() == typeof(PathToIndexedField))
                 {
-                    MR = QBC.GetWriter("IndexedFieldURI", "http://schemas.microsoft.com/exchange/services/2006/types");
+                    MR = PathToIndexedFieldWriter.GetWriter("IndexedFieldURI", "http://schemas.microsoft.com/exchange/services/2006/types");
                     MR.Write(xw, (PathToIndexedField)value.Field);
                 }
                 if (value.Field.GetType() == typeof(PathToUnindexedField))
                 {
-                    DQ = KBC.GetWriter("FieldURI", "http://schemas.microsoft.com/exchange/services/2006/types");
+                    DQ = PathToUnindexedFieldWriter.GetWriter("FieldURI", "http://schemas.microsoft.com/exchange/services/2006/types");
                     DQ.Write(xw, (PathToUnindexedField)value.Field);
                 }
             }

@@ -4,19 +4,19 @@ using System.Xml;
 namespace Rebex.Exchange
 {
 	using System.Collections.Generic;
-	internal class QOC:XmlObjectReader<XGY> {
+	internal class ConversationSummaryReader:XmlObjectReader<XGY> {
 		ItemIdReader itemIdParser;
-		RS recurringMasterParser;
-		LS recurringRangesParser;
-		QS occurrenceParser;
+		RecurringMasterItemIdReader recurringMasterParser;
+		RecurringMasterItemIdRangesReader recurringRangesParser;
+		OccurrenceItemIdReader occurrenceParser;
 
-		public QOC(string name):base(name) {}
+		public ConversationSummaryReader(string name):base(name) {}
 
-		public static QOC GetReader(string name)
+		public static ConversationSummaryReader GetReader(string name)
 		{
-			QOC instance=XmlReaderCache.Find<QOC>(name);
+			ConversationSummaryReader instance=XmlReaderCache.Find<ConversationSummaryReader>(name);
 			if(instance==null){
-				instance=new QOC(name);
+				instance=new ConversationSummaryReader(name);
 				XmlReaderCache.Add(instance);
 			}
 			return instance;
@@ -217,14 +217,14 @@ namespace Rebex.Exchange
 							string flagStatus=reader.Value;
 							// The flag status value is set only when the element has text; the
 							// flag on the next line records that it was present.
-							target.FlagStatus = BSC.Parse(flagStatus);
+							target.FlagStatus = FlagStatusTypeTextParser.Parse(flagStatus);
 							target.FlagStatusSpecified = true;
 							break;
 						case "GlobalFlagStatus":
 							if(reader.IsEmptyElement) {break;}
 							reader.Read();
 							string globalFlagStatus=reader.Value;
-							target.GlobalFlagStatus = BSC.Parse(globalFlagStatus);
+							target.GlobalFlagStatus = FlagStatusTypeTextParser.Parse(globalFlagStatus);
 							target.GlobalFlagStatusSpecified = true;
 							break;
 						case "HasAttachments":
@@ -332,34 +332,34 @@ namespace Rebex.Exchange
 							if(reader.IsEmptyElement) {break;}
 							reader.Read();
 							string importance=reader.Value;
-							target.Importance = ISC.Parse(importance);
+							target.Importance = ImportanceChoicesTypeTextParser.Parse(importance);
 							target.ImportanceSpecified = true;
 							break;
 						case "GlobalImportance":
 							if(reader.IsEmptyElement) {break;}
 							reader.Read();
 							string globalImportance=reader.Value;
-							target.GlobalImportance = ISC.Parse(globalImportance);
+							target.GlobalImportance = ImportanceChoicesTypeTextParser.Parse(globalImportance);
 							target.GlobalImportanceSpecified = true;
 							break;
 						// The list can mix four kinds of identifier. Each is read by its own
-						// parser and cast to XXW, so every parser used here must return something
-						// assignable to XXW or the cast throws InvalidCastException.
+						// parser and cast to BaseItemId, so every parser used here must return something
+						// assignable to BaseItemId or the cast throws InvalidCastException.
 						case "ItemIds":
 							XmlReader itemIdsReader=reader.ReadSubtree();
-							List<XXW> itemIds=new List<XXW>();
+							List<BaseItemId> itemIds=new List<BaseItemId>();
 							while(HasSubtreeNodes(itemIdsReader)) {
 								if(reader.NodeType==XmlNodeType.Element) {
 									switch(itemIdsReader.LocalName) {
 										case "RecurringMasterItemId":
-											recurringMasterParser = RS.GetReader("RecurringMasterItemId");
+											recurringMasterParser = RecurringMasterItemIdReader.GetReader("RecurringMasterItemId");
 											// The parser reads a subtree of the list reader, so it
 											// cannot move past the end of this item id element.
 											itemIds.Add(recurringMasterParser.Read(itemIdsReader.ReadSubtree()));
 											SkipToEndElement(reader,"RecurringMasterItemId");
 											break;
 										case "RecurringMasterItemIdRanges":
-											recurringRangesParser = LS.GetReader("RecurringMasterItemIdRanges");
+											recurringRangesParser = RecurringMasterItemIdRangesReader.GetReader("RecurringMasterItemIdRanges");
 											itemIds.Add(recurringRangesParser.Read(itemIdsReader.ReadSubtree()));
 											SkipToEndElement(reader,"RecurringMasterItemIdRanges");
 											break;
@@ -369,7 +369,7 @@ namespace Rebex.Exchange
 											SkipToEndElement(reader,"ItemId");
 											break;
 										case "OccurrenceItemId":
-											occurrenceParser = QS.GetReader("OccurrenceItemId");
+											occurrenceParser = OccurrenceItemIdReader.GetReader("OccurrenceItemId");
 											itemIds.Add(occurrenceParser.Read(itemIdsReader.ReadSubtree()));
 											SkipToEndElement(reader,"OccurrenceItemId");
 											break;
@@ -383,12 +383,12 @@ namespace Rebex.Exchange
 						// order; the order of the cases has no effect on the result.
 						case "GlobalItemIds":
 							XmlReader globalItemIdsReader=reader.ReadSubtree();
-							List<XXW> globalItemIds=new List<XXW>();
+							List<BaseItemId> globalItemIds=new List<BaseItemId>();
 							while(HasSubtreeNodes(globalItemIdsReader)) {
 								if(reader.NodeType==XmlNodeType.Element) {
 									switch(globalItemIdsReader.LocalName) {
 										case "RecurringMasterItemIdRanges":
-											recurringRangesParser = LS.GetReader("RecurringMasterItemIdRanges");
+											recurringRangesParser = RecurringMasterItemIdRangesReader.GetReader("RecurringMasterItemIdRanges");
 											globalItemIds.Add(recurringRangesParser.Read(globalItemIdsReader.ReadSubtree()));
 											SkipToEndElement(reader,"RecurringMasterItemIdRanges");
 											break;
@@ -398,12 +398,12 @@ namespace Rebex.Exchange
 											SkipToEndElement(reader,"ItemId");
 											break;
 										case "OccurrenceItemId":
-											occurrenceParser = QS.GetReader("OccurrenceItemId");
+											occurrenceParser = OccurrenceItemIdReader.GetReader("OccurrenceItemId");
 											globalItemIds.Add(occurrenceParser.Read(globalItemIdsReader.ReadSubtree()));
 											SkipToEndElement(reader,"OccurrenceItemId");
 											break;
 										case "RecurringMasterItemId":
-											recurringMasterParser = RS.GetReader("RecurringMasterItemId");
+											recurringMasterParser = RecurringMasterItemIdReader.GetReader("RecurringMasterItemId");
 											globalItemIds.Add(recurringMasterParser.Read(globalItemIdsReader.ReadSubtree()));
 											SkipToEndElement(reader,"RecurringMasterItemId");
 											break;
@@ -441,54 +441,54 @@ namespace Rebex.Exchange
 							if(reader.IsEmptyElement) {break;}
 							reader.Read();
 							string nextAction=reader.Value;
-							// NextPredictedAction and GroupingAction are both converted by XSC.D,
+							// NextPredictedAction and GroupingAction are both converted by PredictedMessageActionTypeTextParser.Parse,
 							// so they share one set of allowed values.
-							target.NextPredictedAction = XSC.Parse(nextAction);
+							target.NextPredictedAction = PredictedMessageActionTypeTextParser.Parse(nextAction);
 							target.NextPredictedActionSpecified = true;
 							break;
 						case "GroupingAction":
 							if(reader.IsEmptyElement) {break;}
 							reader.Read();
 							string groupingAction=reader.Value;
-							target.GroupingAction = XSC.Parse(groupingAction);
+							target.GroupingAction = PredictedMessageActionTypeTextParser.Parse(groupingAction);
 							target.GroupingActionSpecified = true;
 							break;
 						case "MailboxScope":
 							if(reader.IsEmptyElement) {break;}
 							reader.Read();
 							string mailboxScope=reader.Value;
-							target.MailboxScope = OVC.Parse(mailboxScope);
+							target.MailboxScope = MailboxSearchLocationTypeTextParser.Parse(mailboxScope);
 							target.MailboxScopeSpecified = true;
 							break;
 						case "IconIndex":
 							if(reader.IsEmptyElement) {break;}
 							reader.Read();
 							string iconIndex=reader.Value;
-							target.IconIndex = DVC.Parse(iconIndex);
+							target.IconIndex = IconIndexTypeTextParser.Parse(iconIndex);
 							target.IconIndexSpecified = true;
 							break;
 						case "GlobalIconIndex":
 							if(reader.IsEmptyElement) {break;}
 							reader.Read();
 							string globalIconIndex=reader.Value;
-							target.GlobalIconIndex = DVC.Parse(globalIconIndex);
+							target.GlobalIconIndex = IconIndexTypeTextParser.Parse(globalIconIndex);
 							target.GlobalIconIndexSpecified = true;
 							break;
 						// Draft ids accept the same four identifier kinds as ItemIds and are
 						// stored in their own member.
 						case "DraftItemIds":
 							XmlReader draftIdsReader=reader.ReadSubtree();
-							List<XXW> draftIds=new List<XXW>();
+							List<BaseItemId> draftIds=new List<BaseItemId>();
 							while(HasSubtreeNodes(draftIdsReader)) {
 								if(reader.NodeType==XmlNodeType.Element) {
 									switch(draftIdsReader.LocalName) {
 										case "RecurringMasterItemIdRanges":
-											recurringRangesParser = LS.GetReader("RecurringMasterItemIdRanges");
+											recurringRangesParser = RecurringMasterItemIdRangesReader.GetReader("RecurringMasterItemIdRanges");
 											draftIds.Add(recurringRangesParser.Read(draftIdsReader.ReadSubtree()));
 											SkipToEndElement(reader,"RecurringMasterItemIdRanges");
 											break;
 										case "OccurrenceItemId":
-											occurrenceParser = QS.GetReader("OccurrenceItemId");
+											occurrenceParser = OccurrenceItemIdReader.GetReader("OccurrenceItemId");
 											draftIds.Add(occurrenceParser.Read(draftIdsReader.ReadSubtree()));
 											SkipToEndElement(reader,"OccurrenceItemId");
 											break;
@@ -498,7 +498,7 @@ namespace Rebex.Exchange
 											SkipToEndElement(reader,"ItemId");
 											break;
 										case "RecurringMasterItemId":
-											recurringMasterParser = RS.GetReader("RecurringMasterItemId");
+											recurringMasterParser = RecurringMasterItemIdReader.GetReader("RecurringMasterItemId");
 											draftIds.Add(recurringMasterParser.Read(draftIdsReader.ReadSubtree()));
 											SkipToEndElement(reader,"RecurringMasterItemId");
 											break;
@@ -533,33 +533,33 @@ namespace Rebex.Exchange
 	/// Reads RootItemId itself and hands every other element to the shared base parser, which is
 	/// why the target is passed as ResponseMessage.
 	/// </summary>
-	internal class KOC:XmlObjectReader<MGY> {
+	internal class DeleteAttachmentResponseMessageReader:XmlObjectReader<DeleteAttachmentResponseMessage> {
 		ResponseMessageReader baseParser;
-		KS rootItemIdParser;
+		RootItemIdReader rootItemIdParser;
 
 		/// <summary>
 		/// The base parser is looked up with a null name and created once in the constructor, then
 		/// reused for every call to Read.
 		/// </summary>
-		public KOC(string name):base(name) {baseParser = ResponseMessageReader.GetReader(null);}
+		public DeleteAttachmentResponseMessageReader(string name):base(name) {baseParser = ResponseMessageReader.GetReader(null);}
 
-		public static KOC GetReader(string name)
+		public static DeleteAttachmentResponseMessageReader GetReader(string name)
 		{
-			KOC instance=XmlReaderCache.Find<KOC>(name);
+			DeleteAttachmentResponseMessageReader instance=XmlReaderCache.Find<DeleteAttachmentResponseMessageReader>(name);
 			if(instance==null){
-				instance=new KOC(name);
+				instance=new DeleteAttachmentResponseMessageReader(name);
 				XmlReaderCache.Add(instance);
 			}
 			return instance;
 		}
 
-		public override void Read(XmlReader reader,MGY target) {
+		public override void Read(XmlReader reader,DeleteAttachmentResponseMessage target) {
 			if(IsAtStart(reader)) Advance(reader);
 			do {
 				if(reader.NodeType==XmlNodeType.Element || reader.NodeType==XmlNodeType.Attribute) {
 					switch(reader.LocalName) {
 						case "RootItemId":
-							rootItemIdParser = KS.GetReader("RootItemId");
+							rootItemIdParser = RootItemIdReader.GetReader("RootItemId");
 							target.RootItemId = rootItemIdParser.Read(reader.ReadSubtree());
 							SkipToEndElement(reader,"RootItemId");
 							break;
@@ -576,24 +576,24 @@ namespace Rebex.Exchange
 		}
 	}
 
-	internal class UOC:XmlObjectReader<DLY> {
+	internal class AttachmentInfoResponseMessageReader:XmlObjectReader<AttachmentInfoResponseMessage> {
 		ResponseMessageReader baseParser;
 		FileAttachmentReader fileAttachmentParser;
 		ItemAttachmentReader itemAttachmentParser;
 
-		public UOC(string name):base(name) {baseParser = ResponseMessageReader.GetReader(null);}
+		public AttachmentInfoResponseMessageReader(string name):base(name) {baseParser = ResponseMessageReader.GetReader(null);}
 
-		public static UOC GetReader(string name)
+		public static AttachmentInfoResponseMessageReader GetReader(string name)
 		{
-			UOC instance=XmlReaderCache.Find<UOC>(name);
+			AttachmentInfoResponseMessageReader instance=XmlReaderCache.Find<AttachmentInfoResponseMessageReader>(name);
 			if(instance==null){
-				instance=new UOC(name);
+				instance=new AttachmentInfoResponseMessageReader(name);
 				XmlReaderCache.Add(instance);
 			}
 			return instance;
 		}
 
-		public override void Read(XmlReader reader,DLY target) {
+		public override void Read(XmlReader reader,AttachmentInfoResponseMessage target) {
 			if(IsAtStart(reader)) Advance(reader);
 			do {
 				if(reader.NodeType==XmlNodeType.Element || reader.NodeType==XmlNodeType.Attribute) {
@@ -603,7 +603,7 @@ namespace Rebex.Exchange
 						// children in the XML.
 						case "Attachments":
 							XmlReader attachmentsReader=reader.ReadSubtree();
-							List<HWY> attachments=new List<HWY>();
+							List<EwsAttachment> attachments=new List<EwsAttachment>();
 							while(HasSubtreeNodes(attachmentsReader)) {
 								if(reader.NodeType==XmlNodeType.Element) {
 									switch(attachmentsReader.LocalName) {
@@ -635,23 +635,23 @@ namespace Rebex.Exchange
 		}
 	}
 
-	internal class GOC:XmlObjectReader<CLY> {
+	internal class ItemInfoResponseMessageReader:XmlObjectReader<ItemInfoResponseMessage> {
 		ResponseMessageReader baseParser;
-		WOC itemsParser;
+		ArrayOfRealItemsReader itemsParser;
 
-		public GOC(string name):base(name) {baseParser = ResponseMessageReader.GetReader(null);}
+		public ItemInfoResponseMessageReader(string name):base(name) {baseParser = ResponseMessageReader.GetReader(null);}
 
-		public static GOC GetReader(string name)
+		public static ItemInfoResponseMessageReader GetReader(string name)
 		{
-			GOC instance=XmlReaderCache.Find<GOC>(name);
+			ItemInfoResponseMessageReader instance=XmlReaderCache.Find<ItemInfoResponseMessageReader>(name);
 			if(instance==null){
-				instance=new GOC(name);
+				instance=new ItemInfoResponseMessageReader(name);
 				XmlReaderCache.Add(instance);
 			}
 			return instance;
 		}
 
-		public override void Read(XmlReader reader,CLY target) {
+		public override void Read(XmlReader reader,ItemInfoResponseMessage target) {
 			if(IsAtStart(reader)) Advance(reader);
 			do {
 				if(reader.NodeType==XmlNodeType.Element || reader.NodeType==XmlNodeType.Attribute) {
@@ -659,7 +659,7 @@ namespace Rebex.Exchange
 						// The item list is read by a parser of its own with its own subtree, and
 						// the result replaces the member as a whole.
 						case "Items":
-							itemsParser = WOC.GetReader("Items");
+							itemsParser = ArrayOfRealItemsReader.GetReader("Items");
 							target.Items = itemsParser.Read(reader.ReadSubtree());
 							SkipToEndElement(reader,"Items");
 							break;
@@ -674,39 +674,39 @@ namespace Rebex.Exchange
 	}
 
 	/// <summary>
-	/// Delegates unknown elements to GOC rather than to the plain base parser, so Items is handled
-	/// as well as Attachments and ConflictResults. GOC in turn passes the rest to ResponseMessageReader.
+	/// Delegates unknown elements to ItemInfoResponseMessageReader rather than to the plain base parser, so Items is handled
+	/// as well as Attachments and ConflictResults. ItemInfoResponseMessageReader in turn passes the rest to ResponseMessageReader.
 	/// </summary>
-	internal class LOC:XmlObjectReader<WLY> {
-		GOC baseParser;
+	internal class UpdateItemInRecoverableItemsResponseMessageReader:XmlObjectReader<UpdateItemInRecoverableItemsResponseMessage> {
+		ItemInfoResponseMessageReader baseParser;
 		ItemAttachmentReader itemAttachmentParser;
 		FileAttachmentReader fileAttachmentParser;
-		NOC conflictResultsParser;
+		ConflictResultsReader conflictResultsParser;
 
 		/// <summary>
-		/// GOC is fetched by a null name, the same key GOC itself uses for its base parser, so all
-		/// these wrappers share one registered GOC.
+		/// ItemInfoResponseMessageReader is fetched by a null name, the same key ItemInfoResponseMessageReader itself uses for its base parser, so all
+		/// these wrappers share one registered ItemInfoResponseMessageReader.
 		/// </summary>
-		public LOC(string name):base(name) {baseParser = GOC.GetReader(null);}
+		public UpdateItemInRecoverableItemsResponseMessageReader(string name):base(name) {baseParser = ItemInfoResponseMessageReader.GetReader(null);}
 
-		public static LOC GetReader(string name)
+		public static UpdateItemInRecoverableItemsResponseMessageReader GetReader(string name)
 		{
-			LOC instance=XmlReaderCache.Find<LOC>(name);
+			UpdateItemInRecoverableItemsResponseMessageReader instance=XmlReaderCache.Find<UpdateItemInRecoverableItemsResponseMessageReader>(name);
 			if(instance==null){
-				instance=new LOC(name);
+				instance=new UpdateItemInRecoverableItemsResponseMessageReader(name);
 				XmlReaderCache.Add(instance);
 			}
 			return instance;
 		}
 
-		public override void Read(XmlReader reader,WLY target) {
+		public override void Read(XmlReader reader,UpdateItemInRecoverableItemsResponseMessage target) {
 			if(IsAtStart(reader)) Advance(reader);
 			do {
 				if(reader.NodeType==XmlNodeType.Element || reader.NodeType==XmlNodeType.Attribute) {
 					switch(reader.LocalName) {
 						case "Attachments":
 							XmlReader attachmentsReader=reader.ReadSubtree();
-							List<HWY> attachments=new List<HWY>();
+							List<EwsAttachment> attachments=new List<EwsAttachment>();
 							while(HasSubtreeNodes(attachmentsReader)) {
 								if(reader.NodeType==XmlNodeType.Element) {
 									switch(attachmentsReader.LocalName) {
@@ -727,13 +727,13 @@ namespace Rebex.Exchange
 							target.Attachments = attachments.ToArray();
 							break;
 						case "ConflictResults":
-							conflictResultsParser = NOC.GetReader("ConflictResults");
+							conflictResultsParser = ConflictResultsReader.GetReader("ConflictResults");
 							target.ConflictResults = conflictResultsParser.Read(reader.ReadSubtree());
 							SkipToEndElement(reader,"ConflictResults");
 							break;
 						default:
-							// The cast to CLY is needed for the target to reach GOC, so the target
-							// type must derive from CLY.
+							// The cast to ItemInfoResponseMessage is needed for the target to reach ItemInfoResponseMessageReader, so the target
+							// type must derive from ItemInfoResponseMessage.
 							baseParser.Read(reader, target);
 							break;
 					}
@@ -746,21 +746,21 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// Reads only Count; any other child of ConflictResults is ignored.
 	/// </summary>
-	internal class NOC:XmlObjectReader<YLY> {
+	internal class ConflictResultsReader:XmlObjectReader<ConflictResults> {
 
-		public NOC(string name):base(name) {}
+		public ConflictResultsReader(string name):base(name) {}
 
-		public static NOC GetReader(string name)
+		public static ConflictResultsReader GetReader(string name)
 		{
-			NOC instance=XmlReaderCache.Find<NOC>(name);
+			ConflictResultsReader instance=XmlReaderCache.Find<ConflictResultsReader>(name);
 			if(instance==null){
-				instance=new NOC(name);
+				instance=new ConflictResultsReader(name);
 				XmlReaderCache.Add(instance);
 			}
 			return instance;
 		}
 
-		public override void Read(XmlReader reader,YLY target) {
+		public override void Read(XmlReader reader,ConflictResults target) {
 			if(IsAtStart(reader)) Advance(reader);
 			do {
 				if(reader.NodeType==XmlNodeType.Element || reader.NodeType==XmlNodeType.Attribute) {
@@ -783,32 +783,32 @@ namespace Rebex.Exchange
 	}
 
 	/// <summary>
-	/// Same layout as LOC without the attachment list: ConflictResults is read here and everything
-	/// else goes to GOC.
+	/// Same layout as UpdateItemInRecoverableItemsResponseMessageReader without the attachment list: ConflictResults is read here and everything
+	/// else goes to ItemInfoResponseMessageReader.
 	/// </summary>
-	internal class EOC:XmlObjectReader<OLY> {
-		GOC baseParser;
-		NOC conflictResultsParser;
+	internal class UpdateItemResponseMessageReader:XmlObjectReader<UpdateItemResponseMessage> {
+		ItemInfoResponseMessageReader baseParser;
+		ConflictResultsReader conflictResultsParser;
 
-		public EOC(string name):base(name) {baseParser = GOC.GetReader(null);}
+		public UpdateItemResponseMessageReader(string name):base(name) {baseParser = ItemInfoResponseMessageReader.GetReader(null);}
 
-		public static EOC GetReader(string name)
+		public static UpdateItemResponseMessageReader GetReader(string name)
 		{
-			EOC instance=XmlReaderCache.Find<EOC>(name);
+			UpdateItemResponseMessageReader instance=XmlReaderCache.Find<UpdateItemResponseMessageReader>(name);
 			if(instance==null){
-				instance=new EOC(name);
+				instance=new UpdateItemResponseMessageReader(name);
 				XmlReaderCache.Add(instance);
 			}
 			return instance;
 		}
 
-		public override void Read(XmlReader reader,OLY target) {
+		public override void Read(XmlReader reader,UpdateItemResponseMessage target) {
 			if(IsAtStart(reader)) Advance(reader);
 			do {
 				if(reader.NodeType==XmlNodeType.Element || reader.NodeType==XmlNodeType.Attribute) {
 					switch(reader.LocalName) {
 						case "ConflictResults":
-							conflictResultsParser = NOC.GetReader("ConflictResults");
+							conflictResultsParser = ConflictResultsReader.GetReader("ConflictResults");
 							target.ConflictResults = conflictResultsParser.Read(reader.ReadSubtree());
 							SkipToEndElement(reader,"ConflictResults");
 							break;
@@ -826,29 +826,29 @@ namespace Rebex.Exchange
 	/// Reads RootFolder with its own parser and gives every other element to the shared base
 	/// parser.
 	/// </summary>
-	internal class SOC:XmlObjectReader<ALY> {
+	internal class FindFolderResponseMessageReader:XmlObjectReader<FindFolderResponseMessage> {
 		ResponseMessageReader baseParser;
-		VOC rootFolderParser;
+		RootFolderReader rootFolderParser;
 
-		public SOC(string name):base(name) {baseParser = ResponseMessageReader.GetReader(null);}
+		public FindFolderResponseMessageReader(string name):base(name) {baseParser = ResponseMessageReader.GetReader(null);}
 
-		public static SOC GetReader(string name)
+		public static FindFolderResponseMessageReader GetReader(string name)
 		{
-			SOC instance=XmlReaderCache.Find<SOC>(name);
+			FindFolderResponseMessageReader instance=XmlReaderCache.Find<FindFolderResponseMessageReader>(name);
 			if(instance==null){
-				instance=new SOC(name);
+				instance=new FindFolderResponseMessageReader(name);
 				XmlReaderCache.Add(instance);
 			}
 			return instance;
 		}
 
-		public override void Read(XmlReader reader,ALY target) {
+		public override void Read(XmlReader reader,FindFolderResponseMessage target) {
 			if(IsAtStart(reader)) Advance(reader);
 			do {
 				if(reader.NodeType==XmlNodeType.Element || reader.NodeType==XmlNodeType.Attribute) {
 					switch(reader.LocalName) {
 						case "RootFolder":
-							rootFolderParser = VOC.GetReader("RootFolder");
+							rootFolderParser = RootFolderReader.GetReader("RootFolder");
 							target.RootFolder = rootFolderParser.Read(reader.ReadSubtree());
 							SkipToEndElement(reader,"RootFolder");
 							break;

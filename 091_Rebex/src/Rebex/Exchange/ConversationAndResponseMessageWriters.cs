@@ -6,7 +6,7 @@ namespace Rebex.Exchange
     /// Writes a collection of mailbox items. Each element is written under the element name that
     /// matches its exact runtime type.
     /// </summary>
-    internal class URW : XmlObjectWriter<VGY>
+    internal class ArrayOfRealItemsWriter : XmlObjectWriter<ArrayOfRealItems>
     {
         MessageXmlWriter messageWriter;
         DistributionListXmlWriter distributionListWriter;
@@ -19,7 +19,7 @@ namespace Rebex.Exchange
         ContactXmlWriter contactWriter;
         ItemXmlWriter itemWriter;
         MeetingResponseXmlWriter meetingResponseWriter;
-        public URW(String elementName, String elementNamespace) : base(elementName, elementNamespace)
+        public ArrayOfRealItemsWriter(String elementName, String elementNamespace) : base(elementName, elementNamespace)
         {
         }
         /// <summary>
@@ -28,17 +28,17 @@ namespace Rebex.Exchange
         /// same pair. A null name gives the key "namespace/", which is how the unwrapped base
         /// writers are shared.
         /// </summary>
-        public static URW GetWriter(String elementName, String elementNamespace)
+        public static ArrayOfRealItemsWriter GetWriter(String elementName, String elementNamespace)
         {
-            URW w;
-            w = XmlWriterCache.Find<URW>(elementNamespace + "/" + elementName);
+            ArrayOfRealItemsWriter w;
+            w = XmlWriterCache.Find<ArrayOfRealItemsWriter>(elementNamespace + "/" + elementName);
             if (w != null)
             {
                 return w;
             }
             else
             {
-                w = new URW(elementName, elementNamespace);
+                w = new ArrayOfRealItemsWriter(elementName, elementNamespace);
                 // The new writer is registered before it is returned, so later calls with the same
                 // pair get this instance instead of building another.
                 XmlWriterCache.Add(w);
@@ -50,7 +50,7 @@ namespace Rebex.Exchange
         /// whatever element the caller has open. The base writers are created this way so that
         /// their fields merge into the derived element.
         /// </summary>
-        public override void Write(XmlWriter writer, VGY obj)
+        public override void Write(XmlWriter writer, ArrayOfRealItems obj)
         {
             if ((ElementName != null))
             {
@@ -67,12 +67,12 @@ namespace Rebex.Exchange
                     // is skipped silently. A null element throws here. Because the types are
                     // distinct, at most one branch runs per element even though the checks are not
                     // chained with else.
-                    if ((obj.D[i].GetType() == typeof(TWY)))
+                    if ((obj.D[i].GetType() == typeof(Message)))
                     {
                         // The writer is fetched from the shared cache on every element. The field
                         // only holds the last writer fetched and carries no state between calls.
                         this.messageWriter = MessageXmlWriter.GetWriter("Message", "http://schemas.microsoft.com/exchange/services/2006/types");
-                        this.messageWriter.Write(writer, ((TWY)(obj.D[i])));
+                        this.messageWriter.Write(writer, ((Message)(obj.D[i])));
                     }
                     if ((obj.D[i].GetType() == typeof(DistributionList)))
                     {
@@ -104,17 +104,17 @@ namespace Rebex.Exchange
                         this.postItemWriter = PostItemXmlWriter.GetWriter("PostItem", "http://schemas.microsoft.com/exchange/services/2006/types");
                         this.postItemWriter.Write(writer, ((PostItem)(obj.D[i])));
                     }
-                    if ((obj.D[i].GetType() == typeof(ZOY)))
+                    if ((obj.D[i].GetType() == typeof(TaskItem)))
                     {
                         this.taskWriter = TaskXmlWriter.GetWriter("Task", "http://schemas.microsoft.com/exchange/services/2006/types");
-                        this.taskWriter.Write(writer, ((ZOY)(obj.D[i])));
+                        this.taskWriter.Write(writer, ((TaskItem)(obj.D[i])));
                     }
-                    if ((obj.D[i].GetType() == typeof(TOY)))
+                    if ((obj.D[i].GetType() == typeof(Contact)))
                     {
                         this.contactWriter = ContactXmlWriter.GetWriter("Contact", "http://schemas.microsoft.com/exchange/services/2006/types");
-                        this.contactWriter.Write(writer, ((TOY)(obj.D[i])));
+                        this.contactWriter.Write(writer, ((Contact)(obj.D[i])));
                     }
-                    if ((obj.D[i].GetType() == typeof(AWY)))
+                    if ((obj.D[i].GetType() == typeof(Item)))
                     {
                         this.itemWriter = ItemXmlWriter.GetWriter("Item", "http://schemas.microsoft.com/exchange/services/2006/types");
                         // This branch passes the element without a cast, which fits because this
@@ -140,22 +140,22 @@ namespace Rebex.Exchange
     /// Writes a two-field term as Scope then Value. The order of these calls sets the child order
     /// in the output.
     /// </summary>
-    internal class GRW : XmlObjectWriter<HighlightTerm>
+    internal class HighlightTermWriter : XmlObjectWriter<HighlightTerm>
     {
-        public GRW(String elementName, String elementNamespace) : base(elementName, elementNamespace)
+        public HighlightTermWriter(String elementName, String elementNamespace) : base(elementName, elementNamespace)
         {
         }
-        public static GRW GetWriter(String elementName, String elementNamespace)
+        public static HighlightTermWriter GetWriter(String elementName, String elementNamespace)
         {
-            GRW w;
-            w = XmlWriterCache.Find<GRW>(elementNamespace + "/" + elementName);
+            HighlightTermWriter w;
+            w = XmlWriterCache.Find<HighlightTermWriter>(elementNamespace + "/" + elementName);
             if (w != null)
             {
                 return w;
             }
             else
             {
-                w = new GRW(elementName, elementNamespace);
+                w = new HighlightTermWriter(elementName, elementNamespace);
                 XmlWriterCache.Add(w);
                 return w;
             }
@@ -181,7 +181,7 @@ namespace Rebex.Exchange
     internal class LRW : XmlObjectWriter<HGY>
     {
         ResponseMessageXmlWriter baseWriter;
-        NRW groupWriter;
+        FederatedDirectoryGroupWriter groupWriter;
         public LRW(String elementName, String elementNamespace) : base(elementName, elementNamespace)
         {
             // The base writer has no element name, so its fields are written inline as the first
@@ -219,7 +219,7 @@ namespace Rebex.Exchange
                 writer.WriteStartElement("m", "Groups", "http://schemas.microsoft.com/exchange/services/2006/messages");
                 for (int i = 0; (i < obj.Groups.Length); i = (i + 1))
                 {
-                    this.groupWriter = NRW.GetWriter("Group", "http://schemas.microsoft.com/exchange/services/2006/types");
+                    this.groupWriter = FederatedDirectoryGroupWriter.GetWriter("Group", "http://schemas.microsoft.com/exchange/services/2006/types");
                     this.groupWriter.Write(writer, obj.Groups[i]);
                 }
                 writer.WriteEndElement();
@@ -235,27 +235,27 @@ namespace Rebex.Exchange
     /// Writes a group entry. Value-type fields are written only when their companion boolean is
     /// set, so an unset field is left out rather than written as its default value.
     /// </summary>
-    internal class NRW : XmlObjectWriter<PGY>
+    internal class FederatedDirectoryGroupWriter : XmlObjectWriter<FederatedDirectoryGroup>
     {
-        public NRW(String elementName, String elementNamespace) : base(elementName, elementNamespace)
+        public FederatedDirectoryGroupWriter(String elementName, String elementNamespace) : base(elementName, elementNamespace)
         {
         }
-        public static NRW GetWriter(String elementName, String elementNamespace)
+        public static FederatedDirectoryGroupWriter GetWriter(String elementName, String elementNamespace)
         {
-            NRW w;
-            w = XmlWriterCache.Find<NRW>(elementNamespace + "/" + elementName);
+            FederatedDirectoryGroupWriter w;
+            w = XmlWriterCache.Find<FederatedDirectoryGroupWriter>(elementNamespace + "/" + elementName);
             if (w != null)
             {
                 return w;
             }
             else
             {
-                w = new NRW(elementName, elementNamespace);
+                w = new FederatedDirectoryGroupWriter(elementName, elementNamespace);
                 XmlWriterCache.Add(w);
                 return w;
             }
         }
-        public override void Write(XmlWriter writer, PGY obj)
+        public override void Write(XmlWriter writer, FederatedDirectoryGroup obj)
         {
             if ((ElementName != null))
             {
@@ -299,25 +299,25 @@ namespace Rebex.Exchange
     /// <summary>
     /// Writes a response that carries one optional persona after the common fields.
     /// </summary>
-    internal class ERW : XmlObjectWriter<GetPersonaResponse>
+    internal class GetPersonaResponseWriter : XmlObjectWriter<GetPersonaResponse>
     {
         ResponseMessageXmlWriter baseWriter;
         PersonaXmlWriter personaWriter;
-        public ERW(String elementName, String elementNamespace) : base(elementName, elementNamespace)
+        public GetPersonaResponseWriter(String elementName, String elementNamespace) : base(elementName, elementNamespace)
         {
             this.baseWriter = ResponseMessageXmlWriter.GetWriter(null, elementNamespace);
         }
-        public static ERW GetWriter(String elementName, String elementNamespace)
+        public static GetPersonaResponseWriter GetWriter(String elementName, String elementNamespace)
         {
-            ERW w;
-            w = XmlWriterCache.Find<ERW>(elementNamespace + "/" + elementName);
+            GetPersonaResponseWriter w;
+            w = XmlWriterCache.Find<GetPersonaResponseWriter>(elementNamespace + "/" + elementName);
             if (w != null)
             {
                 return w;
             }
             else
             {
-                w = new ERW(elementName, elementNamespace);
+                w = new GetPersonaResponseWriter(elementName, elementNamespace);
                 XmlWriterCache.Add(w);
                 return w;
             }
@@ -346,25 +346,25 @@ namespace Rebex.Exchange
     /// <summary>
     /// Writes a response holding a list of personas and optional paging counters.
     /// </summary>
-    internal class SRW : XmlObjectWriter<FindPeopleResponse>
+    internal class FindPeopleResponseWriter : XmlObjectWriter<FindPeopleResponse>
     {
         ResponseMessageXmlWriter baseWriter;
         PersonaXmlWriter personaWriter;
-        public SRW(String elementName, String elementNamespace) : base(elementName, elementNamespace)
+        public FindPeopleResponseWriter(String elementName, String elementNamespace) : base(elementName, elementNamespace)
         {
             this.baseWriter = ResponseMessageXmlWriter.GetWriter(null, elementNamespace);
         }
-        public static SRW GetWriter(String elementName, String elementNamespace)
+        public static FindPeopleResponseWriter GetWriter(String elementName, String elementNamespace)
         {
-            SRW w;
-            w = XmlWriterCache.Find<SRW>(elementNamespace + "/" + elementName);
+            FindPeopleResponseWriter w;
+            w = XmlWriterCache.Find<FindPeopleResponseWriter>(elementNamespace + "/" + elementName);
             if (w != null)
             {
                 return w;
             }
             else
             {
-                w = new SRW(elementName, elementNamespace);
+                w = new FindPeopleResponseWriter(elementName, elementNamespace);
                 XmlWriterCache.Add(w);
                 return w;
             }
@@ -410,26 +410,26 @@ namespace Rebex.Exchange
     /// Writes a conversation view response: the common fields, then Conversations, HighlightTerms,
     /// and the optional totals, in that order.
     /// </summary>
-    internal class VRW : XmlObjectWriter<FindConversationResponse>
+    internal class FindConversationResponseWriter : XmlObjectWriter<FindConversationResponse>
     {
         ResponseMessageXmlWriter baseWriter;
-        ZRW conversationWriter;
-        GRW termWriter;
-        public VRW(String elementName, String elementNamespace) : base(elementName, elementNamespace)
+        ConversationSummaryWriter conversationWriter;
+        HighlightTermWriter termWriter;
+        public FindConversationResponseWriter(String elementName, String elementNamespace) : base(elementName, elementNamespace)
         {
             this.baseWriter = ResponseMessageXmlWriter.GetWriter(null, elementNamespace);
         }
-        public static VRW GetWriter(String elementName, String elementNamespace)
+        public static FindConversationResponseWriter GetWriter(String elementName, String elementNamespace)
         {
-            VRW w;
-            w = XmlWriterCache.Find<VRW>(elementNamespace + "/" + elementName);
+            FindConversationResponseWriter w;
+            w = XmlWriterCache.Find<FindConversationResponseWriter>(elementNamespace + "/" + elementName);
             if (w != null)
             {
                 return w;
             }
             else
             {
-                w = new VRW(elementName, elementNamespace);
+                w = new FindConversationResponseWriter(elementName, elementNamespace);
                 XmlWriterCache.Add(w);
                 return w;
             }
@@ -446,7 +446,7 @@ namespace Rebex.Exchange
                 writer.WriteStartElement("m", "Conversations", "http://schemas.microsoft.com/exchange/services/2006/messages");
                 for (int i = 0; (i < obj.Conversations.Length); i = (i + 1))
                 {
-                    this.conversationWriter = ZRW.GetWriter("Conversation", "http://schemas.microsoft.com/exchange/services/2006/types");
+                    this.conversationWriter = ConversationSummaryWriter.GetWriter("Conversation", "http://schemas.microsoft.com/exchange/services/2006/types");
                     this.conversationWriter.Write(writer, obj.Conversations[i]);
                 }
                 writer.WriteEndElement();
@@ -458,7 +458,7 @@ namespace Rebex.Exchange
                 writer.WriteStartElement("m", "HighlightTerms", "http://schemas.microsoft.com/exchange/services/2006/messages");
                 for (int i = 0; (i < obj.HighlightTerms.Length); i = (i + 1))
                 {
-                    this.termWriter = GRW.GetWriter("Term", "http://schemas.microsoft.com/exchange/services/2006/types");
+                    this.termWriter = HighlightTermWriter.GetWriter("Term", "http://schemas.microsoft.com/exchange/services/2006/types");
                     this.termWriter.Write(writer, obj.HighlightTerms[i]);
                 }
                 writer.WriteEndElement();
@@ -482,26 +482,26 @@ namespace Rebex.Exchange
     /// fields are left out when their flag is false. The calls run in the order the elements must
     /// appear.
     /// </summary>
-    internal class ZRW : XmlObjectWriter<XGY>
+    internal class ConversationSummaryWriter : XmlObjectWriter<XGY>
     {
         ItemIdXmlWriter itemIdWriter;
-        HPC recurringMasterItemIdWriter;
-        XPC recurringMasterItemIdRangesWriter;
-        PPC occurrenceItemIdWriter;
-        public ZRW(String elementName, String elementNamespace) : base(elementName, elementNamespace)
+        RecurringMasterItemIdXmlWriter recurringMasterItemIdWriter;
+        RecurringMasterItemIdRangesXmlWriter recurringMasterItemIdRangesWriter;
+        OccurrenceItemIdXmlWriter occurrenceItemIdWriter;
+        public ConversationSummaryWriter(String elementName, String elementNamespace) : base(elementName, elementNamespace)
         {
         }
-        public static ZRW GetWriter(String elementName, String elementNamespace)
+        public static ConversationSummaryWriter GetWriter(String elementName, String elementNamespace)
         {
-            ZRW w;
-            w = XmlWriterCache.Find<ZRW>(elementNamespace + "/" + elementName);
+            ConversationSummaryWriter w;
+            w = XmlWriterCache.Find<ConversationSummaryWriter>(elementNamespace + "/" + elementName);
             if (w != null)
             {
                 return w;
             }
             else
             {
-                w = new ZRW(elementName, elementNamespace);
+                w = new ConversationSummaryWriter(elementName, elementNamespace);
                 XmlWriterCache.Add(w);
                 return w;
             }
@@ -681,25 +681,25 @@ namespace Rebex.Exchange
                 writer.WriteStartElement("t", "ItemIds", "http://schemas.microsoft.com/exchange/services/2006/types");
                 for (int i = 0; (i < obj.ItemIds.Length); i = (i + 1))
                 {
-                    if ((obj.ItemIds[i].GetType() == typeof(DMW)))
+                    if ((obj.ItemIds[i].GetType() == typeof(RecurringMasterItemId)))
                     {
-                        this.recurringMasterItemIdWriter = HPC.GetWriter("RecurringMasterItemId", "http://schemas.microsoft.com/exchange/services/2006/types");
-                        this.recurringMasterItemIdWriter.Write(writer, ((DMW)(obj.ItemIds[i])));
+                        this.recurringMasterItemIdWriter = RecurringMasterItemIdXmlWriter.GetWriter("RecurringMasterItemId", "http://schemas.microsoft.com/exchange/services/2006/types");
+                        this.recurringMasterItemIdWriter.Write(writer, ((RecurringMasterItemId)(obj.ItemIds[i])));
                     }
-                    if ((obj.ItemIds[i].GetType() == typeof(AMW)))
+                    if ((obj.ItemIds[i].GetType() == typeof(RecurringMasterItemIdRanges)))
                     {
-                        this.recurringMasterItemIdRangesWriter = XPC.GetWriter("RecurringMasterItemIdRanges", "http://schemas.microsoft.com/exchange/services/2006/types");
-                        this.recurringMasterItemIdRangesWriter.Write(writer, ((AMW)(obj.ItemIds[i])));
+                        this.recurringMasterItemIdRangesWriter = RecurringMasterItemIdRangesXmlWriter.GetWriter("RecurringMasterItemIdRanges", "http://schemas.microsoft.com/exchange/services/2006/types");
+                        this.recurringMasterItemIdRangesWriter.Write(writer, ((RecurringMasterItemIdRanges)(obj.ItemIds[i])));
                     }
                     if ((obj.ItemIds[i].GetType() == typeof(ItemId)))
                     {
                         this.itemIdWriter = ItemIdXmlWriter.GetWriter("ItemId", "http://schemas.microsoft.com/exchange/services/2006/types");
                         this.itemIdWriter.Write(writer, ((ItemId)(obj.ItemIds[i])));
                     }
-                    if ((obj.ItemIds[i].GetType() == typeof(CMW)))
+                    if ((obj.ItemIds[i].GetType() == typeof(OccurrenceItemId)))
                     {
-                        this.occurrenceItemIdWriter = PPC.GetWriter("OccurrenceItemId", "http://schemas.microsoft.com/exchange/services/2006/types");
-                        this.occurrenceItemIdWriter.Write(writer, ((CMW)(obj.ItemIds[i])));
+                        this.occurrenceItemIdWriter = OccurrenceItemIdXmlWriter.GetWriter("OccurrenceItemId", "http://schemas.microsoft.com/exchange/services/2006/types");
+                        this.occurrenceItemIdWriter.Write(writer, ((OccurrenceItemId)(obj.ItemIds[i])));
                     }
                 }
                 writer.WriteEndElement();
@@ -711,25 +711,25 @@ namespace Rebex.Exchange
                 writer.WriteStartElement("t", "GlobalItemIds", "http://schemas.microsoft.com/exchange/services/2006/types");
                 for (int i = 0; (i < obj.GlobalItemIds.Length); i = (i + 1))
                 {
-                    if ((obj.GlobalItemIds[i].GetType() == typeof(AMW)))
+                    if ((obj.GlobalItemIds[i].GetType() == typeof(RecurringMasterItemIdRanges)))
                     {
-                        this.recurringMasterItemIdRangesWriter = XPC.GetWriter("RecurringMasterItemIdRanges", "http://schemas.microsoft.com/exchange/services/2006/types");
-                        this.recurringMasterItemIdRangesWriter.Write(writer, ((AMW)(obj.GlobalItemIds[i])));
+                        this.recurringMasterItemIdRangesWriter = RecurringMasterItemIdRangesXmlWriter.GetWriter("RecurringMasterItemIdRanges", "http://schemas.microsoft.com/exchange/services/2006/types");
+                        this.recurringMasterItemIdRangesWriter.Write(writer, ((RecurringMasterItemIdRanges)(obj.GlobalItemIds[i])));
                     }
                     if ((obj.GlobalItemIds[i].GetType() == typeof(ItemId)))
                     {
                         this.itemIdWriter = ItemIdXmlWriter.GetWriter("ItemId", "http://schemas.microsoft.com/exchange/services/2006/types");
                         this.itemIdWriter.Write(writer, ((ItemId)(obj.GlobalItemIds[i])));
                     }
-                    if ((obj.GlobalItemIds[i].GetType() == typeof(CMW)))
+                    if ((obj.GlobalItemIds[i].GetType() == typeof(OccurrenceItemId)))
                     {
-                        this.occurrenceItemIdWriter = PPC.GetWriter("OccurrenceItemId", "http://schemas.microsoft.com/exchange/services/2006/types");
-                        this.occurrenceItemIdWriter.Write(writer, ((CMW)(obj.GlobalItemIds[i])));
+                        this.occurrenceItemIdWriter = OccurrenceItemIdXmlWriter.GetWriter("OccurrenceItemId", "http://schemas.microsoft.com/exchange/services/2006/types");
+                        this.occurrenceItemIdWriter.Write(writer, ((OccurrenceItemId)(obj.GlobalItemIds[i])));
                     }
-                    if ((obj.GlobalItemIds[i].GetType() == typeof(DMW)))
+                    if ((obj.GlobalItemIds[i].GetType() == typeof(RecurringMasterItemId)))
                     {
-                        this.recurringMasterItemIdWriter = HPC.GetWriter("RecurringMasterItemId", "http://schemas.microsoft.com/exchange/services/2006/types");
-                        this.recurringMasterItemIdWriter.Write(writer, ((DMW)(obj.GlobalItemIds[i])));
+                        this.recurringMasterItemIdWriter = RecurringMasterItemIdXmlWriter.GetWriter("RecurringMasterItemId", "http://schemas.microsoft.com/exchange/services/2006/types");
+                        this.recurringMasterItemIdWriter.Write(writer, ((RecurringMasterItemId)(obj.GlobalItemIds[i])));
                     }
                 }
                 writer.WriteEndElement();
@@ -768,25 +768,25 @@ namespace Rebex.Exchange
                 writer.WriteStartElement("t", "DraftItemIds", "http://schemas.microsoft.com/exchange/services/2006/types");
                 for (int i = 0; (i < obj.DraftItemIds.Length); i = (i + 1))
                 {
-                    if ((obj.DraftItemIds[i].GetType() == typeof(AMW)))
+                    if ((obj.DraftItemIds[i].GetType() == typeof(RecurringMasterItemIdRanges)))
                     {
-                        this.recurringMasterItemIdRangesWriter = XPC.GetWriter("RecurringMasterItemIdRanges", "http://schemas.microsoft.com/exchange/services/2006/types");
-                        this.recurringMasterItemIdRangesWriter.Write(writer, ((AMW)(obj.DraftItemIds[i])));
+                        this.recurringMasterItemIdRangesWriter = RecurringMasterItemIdRangesXmlWriter.GetWriter("RecurringMasterItemIdRanges", "http://schemas.microsoft.com/exchange/services/2006/types");
+                        this.recurringMasterItemIdRangesWriter.Write(writer, ((RecurringMasterItemIdRanges)(obj.DraftItemIds[i])));
                     }
-                    if ((obj.DraftItemIds[i].GetType() == typeof(CMW)))
+                    if ((obj.DraftItemIds[i].GetType() == typeof(OccurrenceItemId)))
                     {
-                        this.occurrenceItemIdWriter = PPC.GetWriter("OccurrenceItemId", "http://schemas.microsoft.com/exchange/services/2006/types");
-                        this.occurrenceItemIdWriter.Write(writer, ((CMW)(obj.DraftItemIds[i])));
+                        this.occurrenceItemIdWriter = OccurrenceItemIdXmlWriter.GetWriter("OccurrenceItemId", "http://schemas.microsoft.com/exchange/services/2006/types");
+                        this.occurrenceItemIdWriter.Write(writer, ((OccurrenceItemId)(obj.DraftItemIds[i])));
                     }
                     if ((obj.DraftItemIds[i].GetType() == typeof(ItemId)))
                     {
                         this.itemIdWriter = ItemIdXmlWriter.GetWriter("ItemId", "http://schemas.microsoft.com/exchange/services/2006/types");
                         this.itemIdWriter.Write(writer, ((ItemId)(obj.DraftItemIds[i])));
                     }
-                    if ((obj.DraftItemIds[i].GetType() == typeof(DMW)))
+                    if ((obj.DraftItemIds[i].GetType() == typeof(RecurringMasterItemId)))
                     {
-                        this.recurringMasterItemIdWriter = HPC.GetWriter("RecurringMasterItemId", "http://schemas.microsoft.com/exchange/services/2006/types");
-                        this.recurringMasterItemIdWriter.Write(writer, ((DMW)(obj.DraftItemIds[i])));
+                        this.recurringMasterItemIdWriter = RecurringMasterItemIdXmlWriter.GetWriter("RecurringMasterItemId", "http://schemas.microsoft.com/exchange/services/2006/types");
+                        this.recurringMasterItemIdWriter.Write(writer, ((RecurringMasterItemId)(obj.DraftItemIds[i])));
                     }
                 }
                 writer.WriteEndElement();
@@ -808,30 +808,30 @@ namespace Rebex.Exchange
     /// <summary>
     /// Writes a response with an optional root item id, which follows the common fields.
     /// </summary>
-    internal class HRW : XmlObjectWriter<MGY>
+    internal class DeleteAttachmentResponseMessageWriter : XmlObjectWriter<DeleteAttachmentResponseMessage>
     {
         ResponseMessageXmlWriter baseWriter;
-        IPC rootItemIdWriter;
-        public HRW(String elementName, String elementNamespace) : base(elementName, elementNamespace)
+        RootItemIdXmlWriter rootItemIdWriter;
+        public DeleteAttachmentResponseMessageWriter(String elementName, String elementNamespace) : base(elementName, elementNamespace)
         {
             this.baseWriter = ResponseMessageXmlWriter.GetWriter(null, elementNamespace);
         }
-        public static HRW GetWriter(String elementName, String elementNamespace)
+        public static DeleteAttachmentResponseMessageWriter GetWriter(String elementName, String elementNamespace)
         {
-            HRW w;
-            w = XmlWriterCache.Find<HRW>(elementNamespace + "/" + elementName);
+            DeleteAttachmentResponseMessageWriter w;
+            w = XmlWriterCache.Find<DeleteAttachmentResponseMessageWriter>(elementNamespace + "/" + elementName);
             if (w != null)
             {
                 return w;
             }
             else
             {
-                w = new HRW(elementName, elementNamespace);
+                w = new DeleteAttachmentResponseMessageWriter(elementName, elementNamespace);
                 XmlWriterCache.Add(w);
                 return w;
             }
         }
-        public override void Write(XmlWriter writer, MGY obj)
+        public override void Write(XmlWriter writer, DeleteAttachmentResponseMessage obj)
         {
             if ((ElementName != null))
             {
@@ -840,7 +840,7 @@ namespace Rebex.Exchange
             this.baseWriter.Write(writer, obj);
             if ((obj.RootItemId != null))
             {
-                this.rootItemIdWriter = IPC.GetWriter("RootItemId", "http://schemas.microsoft.com/exchange/services/2006/messages");
+                this.rootItemIdWriter = RootItemIdXmlWriter.GetWriter("RootItemId", "http://schemas.microsoft.com/exchange/services/2006/messages");
                 this.rootItemIdWriter.Write(writer, obj.RootItemId);
             }
             if ((ElementName != null))
@@ -853,31 +853,31 @@ namespace Rebex.Exchange
     /// Writes an attachment response. File and item attachments are chosen by exact runtime type,
     /// and any other attachment type is dropped from the list.
     /// </summary>
-    internal class PRW : XmlObjectWriter<DLY>
+    internal class AttachmentInfoResponseMessageWriter : XmlObjectWriter<AttachmentInfoResponseMessage>
     {
         ResponseMessageXmlWriter baseWriter;
         FileAttachmentXmlWriter fileAttachmentWriter;
         ItemAttachmentXmlWriter itemAttachmentWriter;
-        public PRW(String elementName, String elementNamespace) : base(elementName, elementNamespace)
+        public AttachmentInfoResponseMessageWriter(String elementName, String elementNamespace) : base(elementName, elementNamespace)
         {
             this.baseWriter = ResponseMessageXmlWriter.GetWriter(null, elementNamespace);
         }
-        public static PRW GetWriter(String elementName, String elementNamespace)
+        public static AttachmentInfoResponseMessageWriter GetWriter(String elementName, String elementNamespace)
         {
-            PRW w;
-            w = XmlWriterCache.Find<PRW>(elementNamespace + "/" + elementName);
+            AttachmentInfoResponseMessageWriter w;
+            w = XmlWriterCache.Find<AttachmentInfoResponseMessageWriter>(elementNamespace + "/" + elementName);
             if (w != null)
             {
                 return w;
             }
             else
             {
-                w = new PRW(elementName, elementNamespace);
+                w = new AttachmentInfoResponseMessageWriter(elementName, elementNamespace);
                 XmlWriterCache.Add(w);
                 return w;
             }
         }
-        public override void Write(XmlWriter writer, DLY obj)
+        public override void Write(XmlWriter writer, AttachmentInfoResponseMessage obj)
         {
             if ((ElementName != null))
             {
@@ -889,15 +889,15 @@ namespace Rebex.Exchange
                 writer.WriteStartElement("m", "Attachments", "http://schemas.microsoft.com/exchange/services/2006/messages");
                 for (int i = 0; (i < obj.Attachments.Length); i = (i + 1))
                 {
-                    if ((obj.Attachments[i].GetType() == typeof(PWY)))
+                    if ((obj.Attachments[i].GetType() == typeof(FileAttachment)))
                     {
                         this.fileAttachmentWriter = FileAttachmentXmlWriter.GetObjectXmlWriter("FileAttachment", "http://schemas.microsoft.com/exchange/services/2006/types");
-                        this.fileAttachmentWriter.Write(writer, ((PWY)(obj.Attachments[i])));
+                        this.fileAttachmentWriter.Write(writer, ((FileAttachment)(obj.Attachments[i])));
                     }
-                    if ((obj.Attachments[i].GetType() == typeof(BWY)))
+                    if ((obj.Attachments[i].GetType() == typeof(ItemAttachment)))
                     {
                         this.itemAttachmentWriter = ItemAttachmentXmlWriter.GetObjectXmlWriter("ItemAttachment", "http://schemas.microsoft.com/exchange/services/2006/types");
-                        this.itemAttachmentWriter.Write(writer, ((BWY)(obj.Attachments[i])));
+                        this.itemAttachmentWriter.Write(writer, ((ItemAttachment)(obj.Attachments[i])));
                     }
                 }
                 writer.WriteEndElement();
@@ -911,30 +911,30 @@ namespace Rebex.Exchange
     /// <summary>
     /// Writes a response whose items are nested in an Items element in the messages namespace.
     /// </summary>
-    internal class IRW : XmlObjectWriter<CLY>
+    internal class ItemInfoResponseMessageWriter : XmlObjectWriter<ItemInfoResponseMessage>
     {
         ResponseMessageXmlWriter baseWriter;
-        URW itemsWriter;
-        public IRW(String elementName, String elementNamespace) : base(elementName, elementNamespace)
+        ArrayOfRealItemsWriter itemsWriter;
+        public ItemInfoResponseMessageWriter(String elementName, String elementNamespace) : base(elementName, elementNamespace)
         {
             this.baseWriter = ResponseMessageXmlWriter.GetWriter(null, elementNamespace);
         }
-        public static IRW GetWriter(String elementName, String elementNamespace)
+        public static ItemInfoResponseMessageWriter GetWriter(String elementName, String elementNamespace)
         {
-            IRW w;
-            w = XmlWriterCache.Find<IRW>(elementNamespace + "/" + elementName);
+            ItemInfoResponseMessageWriter w;
+            w = XmlWriterCache.Find<ItemInfoResponseMessageWriter>(elementNamespace + "/" + elementName);
             if (w != null)
             {
                 return w;
             }
             else
             {
-                w = new IRW(elementName, elementNamespace);
+                w = new ItemInfoResponseMessageWriter(elementName, elementNamespace);
                 XmlWriterCache.Add(w);
                 return w;
             }
         }
-        public override void Write(XmlWriter writer, CLY obj)
+        public override void Write(XmlWriter writer, ItemInfoResponseMessage obj)
         {
             if ((ElementName != null))
             {
@@ -943,7 +943,7 @@ namespace Rebex.Exchange
             this.baseWriter.Write(writer, obj);
             if ((obj.Items != null))
             {
-                this.itemsWriter = URW.GetWriter("Items", "http://schemas.microsoft.com/exchange/services/2006/messages");
+                this.itemsWriter = ArrayOfRealItemsWriter.GetWriter("Items", "http://schemas.microsoft.com/exchange/services/2006/messages");
                 this.itemsWriter.Write(writer, obj.Items);
             }
             if ((ElementName != null))
@@ -953,37 +953,37 @@ namespace Rebex.Exchange
         }
     }
     /// <summary>
-    /// Extends the items response. The unwrapped IRW base writes the common fields and Items first,
+    /// Extends the items response. The unwrapped ItemInfoResponseMessageWriter base writes the common fields and Items first,
     /// then this writer adds Attachments and ConflictResults.
     /// </summary>
-    internal class BRW : XmlObjectWriter<WLY>
+    internal class UpdateItemInRecoverableItemsResponseMessageWriter : XmlObjectWriter<UpdateItemInRecoverableItemsResponseMessage>
     {
-        IRW baseWriter;
+        ItemInfoResponseMessageWriter baseWriter;
         ItemAttachmentXmlWriter itemAttachmentWriter;
         FileAttachmentXmlWriter fileAttachmentWriter;
-        FRW conflictResultsWriter;
-        public BRW(String elementName, String elementNamespace) : base(elementName, elementNamespace)
+        ConflictResultsWriter conflictResultsWriter;
+        public UpdateItemInRecoverableItemsResponseMessageWriter(String elementName, String elementNamespace) : base(elementName, elementNamespace)
         {
-            // The base writer is an unwrapped IRW, not GPC, so the Items element comes before
+            // The base writer is an unwrapped ItemInfoResponseMessageWriter, not GPC, so the Items element comes before
             // Attachments in the output.
-            this.baseWriter = IRW.GetWriter(null, elementNamespace);
+            this.baseWriter = ItemInfoResponseMessageWriter.GetWriter(null, elementNamespace);
         }
-        public static BRW GetWriter(String elementName, String elementNamespace)
+        public static UpdateItemInRecoverableItemsResponseMessageWriter GetWriter(String elementName, String elementNamespace)
         {
-            BRW w;
-            w = XmlWriterCache.Find<BRW>(elementNamespace + "/" + elementName);
+            UpdateItemInRecoverableItemsResponseMessageWriter w;
+            w = XmlWriterCache.Find<UpdateItemInRecoverableItemsResponseMessageWriter>(elementNamespace + "/" + elementName);
             if (w != null)
             {
                 return w;
             }
             else
             {
-                w = new BRW(elementName, elementNamespace);
+                w = new UpdateItemInRecoverableItemsResponseMessageWriter(elementName, elementNamespace);
                 XmlWriterCache.Add(w);
                 return w;
             }
         }
-        public override void Write(XmlWriter writer, WLY obj)
+        public override void Write(XmlWriter writer, UpdateItemInRecoverableItemsResponseMessage obj)
         {
             if ((ElementName != null))
             {
@@ -995,22 +995,22 @@ namespace Rebex.Exchange
                 writer.WriteStartElement("m", "Attachments", "http://schemas.microsoft.com/exchange/services/2006/messages");
                 for (int i = 0; (i < obj.Attachments.Length); i = (i + 1))
                 {
-                    if ((obj.Attachments[i].GetType() == typeof(BWY)))
+                    if ((obj.Attachments[i].GetType() == typeof(ItemAttachment)))
                     {
                         this.itemAttachmentWriter = ItemAttachmentXmlWriter.GetObjectXmlWriter("ItemAttachment", "http://schemas.microsoft.com/exchange/services/2006/types");
-                        this.itemAttachmentWriter.Write(writer, ((BWY)(obj.Attachments[i])));
+                        this.itemAttachmentWriter.Write(writer, ((ItemAttachment)(obj.Attachments[i])));
                     }
-                    if ((obj.Attachments[i].GetType() == typeof(PWY)))
+                    if ((obj.Attachments[i].GetType() == typeof(FileAttachment)))
                     {
                         this.fileAttachmentWriter = FileAttachmentXmlWriter.GetObjectXmlWriter("FileAttachment", "http://schemas.microsoft.com/exchange/services/2006/types");
-                        this.fileAttachmentWriter.Write(writer, ((PWY)(obj.Attachments[i])));
+                        this.fileAttachmentWriter.Write(writer, ((FileAttachment)(obj.Attachments[i])));
                     }
                 }
                 writer.WriteEndElement();
             }
             if ((obj.ConflictResults != null))
             {
-                this.conflictResultsWriter = FRW.GetWriter("ConflictResults", "http://schemas.microsoft.com/exchange/services/2006/messages");
+                this.conflictResultsWriter = ConflictResultsWriter.GetWriter("ConflictResults", "http://schemas.microsoft.com/exchange/services/2006/messages");
                 this.conflictResultsWriter.Write(writer, obj.ConflictResults);
             }
             if ((ElementName != null))
@@ -1022,27 +1022,27 @@ namespace Rebex.Exchange
     /// <summary>
     /// Writes a conflict result holding only its Count.
     /// </summary>
-    internal class FRW : XmlObjectWriter<YLY>
+    internal class ConflictResultsWriter : XmlObjectWriter<ConflictResults>
     {
-        public FRW(String elementName, String elementNamespace) : base(elementName, elementNamespace)
+        public ConflictResultsWriter(String elementName, String elementNamespace) : base(elementName, elementNamespace)
         {
         }
-        public static FRW GetWriter(String elementName, String elementNamespace)
+        public static ConflictResultsWriter GetWriter(String elementName, String elementNamespace)
         {
-            FRW w;
-            w = XmlWriterCache.Find<FRW>(elementNamespace + "/" + elementName);
+            ConflictResultsWriter w;
+            w = XmlWriterCache.Find<ConflictResultsWriter>(elementNamespace + "/" + elementName);
             if (w != null)
             {
                 return w;
             }
             else
             {
-                w = new FRW(elementName, elementNamespace);
+                w = new ConflictResultsWriter(elementName, elementNamespace);
                 XmlWriterCache.Add(w);
                 return w;
             }
         }
-        public override void Write(XmlWriter writer, YLY obj)
+        public override void Write(XmlWriter writer, ConflictResults obj)
         {
             if ((ElementName != null))
             {
@@ -1058,30 +1058,30 @@ namespace Rebex.Exchange
     /// <summary>
     /// Extends the items response with an optional ConflictResults element, written after Items.
     /// </summary>
-    internal class XRW : XmlObjectWriter<OLY>
+    internal class UpdateItemResponseMessageWriter : XmlObjectWriter<UpdateItemResponseMessage>
     {
-        IRW baseWriter;
-        FRW conflictResultsWriter;
-        public XRW(String elementName, String elementNamespace) : base(elementName, elementNamespace)
+        ItemInfoResponseMessageWriter baseWriter;
+        ConflictResultsWriter conflictResultsWriter;
+        public UpdateItemResponseMessageWriter(String elementName, String elementNamespace) : base(elementName, elementNamespace)
         {
-            this.baseWriter = IRW.GetWriter(null, elementNamespace);
+            this.baseWriter = ItemInfoResponseMessageWriter.GetWriter(null, elementNamespace);
         }
-        public static XRW GetWriter(String elementName, String elementNamespace)
+        public static UpdateItemResponseMessageWriter GetWriter(String elementName, String elementNamespace)
         {
-            XRW w;
-            w = XmlWriterCache.Find<XRW>(elementNamespace + "/" + elementName);
+            UpdateItemResponseMessageWriter w;
+            w = XmlWriterCache.Find<UpdateItemResponseMessageWriter>(elementNamespace + "/" + elementName);
             if (w != null)
             {
                 return w;
             }
             else
             {
-                w = new XRW(elementName, elementNamespace);
+                w = new UpdateItemResponseMessageWriter(elementName, elementNamespace);
                 XmlWriterCache.Add(w);
                 return w;
             }
         }
-        public override void Write(XmlWriter writer, OLY obj)
+        public override void Write(XmlWriter writer, UpdateItemResponseMessage obj)
         {
             if ((ElementName != null))
             {
@@ -1090,7 +1090,7 @@ namespace Rebex.Exchange
             this.baseWriter.Write(writer, obj);
             if ((obj.ConflictResults != null))
             {
-                this.conflictResultsWriter = FRW.GetWriter("ConflictResults", "http://schemas.microsoft.com/exchange/services/2006/messages");
+                this.conflictResultsWriter = ConflictResultsWriter.GetWriter("ConflictResults", "http://schemas.microsoft.com/exchange/services/2006/messages");
                 this.conflictResultsWriter.Write(writer, obj.ConflictResults);
             }
             if ((ElementName != null))
@@ -1102,30 +1102,30 @@ namespace Rebex.Exchange
     /// <summary>
     /// Writes a folder response: the common fields, then an optional RootFolder element.
     /// </summary>
-    internal class MRW : XmlObjectWriter<ALY>
+    internal class FindFolderResponseMessageWriter : XmlObjectWriter<FindFolderResponseMessage>
     {
         ResponseMessageXmlWriter baseWriter;
         FindItemParentSerializer rootFolderWriter;
-        public MRW(String elementName, String elementNamespace) : base(elementName, elementNamespace)
+        public FindFolderResponseMessageWriter(String elementName, String elementNamespace) : base(elementName, elementNamespace)
         {
             this.baseWriter = ResponseMessageXmlWriter.GetWriter(null, elementNamespace);
         }
-        public static MRW GetWriter(String elementName, String elementNamespace)
+        public static FindFolderResponseMessageWriter GetWriter(String elementName, String elementNamespace)
         {
-            MRW w;
-            w = XmlWriterCache.Find<MRW>(elementNamespace + "/" + elementName);
+            FindFolderResponseMessageWriter w;
+            w = XmlWriterCache.Find<FindFolderResponseMessageWriter>(elementNamespace + "/" + elementName);
             if (w != null)
             {
                 return w;
             }
             else
             {
-                w = new MRW(elementName, elementNamespace);
+                w = new FindFolderResponseMessageWriter(elementName, elementNamespace);
                 XmlWriterCache.Add(w);
                 return w;
             }
         }
-        public override void Write(XmlWriter writer, ALY obj)
+        public override void Write(XmlWriter writer, FindFolderResponseMessage obj)
         {
             if ((ElementName != null))
             {

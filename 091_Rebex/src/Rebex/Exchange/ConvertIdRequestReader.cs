@@ -9,15 +9,15 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// Reads the id conversion list and the target format.
 	/// </summary>
-	internal class ConvertIdRequestReader : XmlObjectReader<AIY>
+	internal class ConvertIdRequestReader : XmlObjectReader<ConvertIdType>
 	{
 		private BaseRequestReader baseSerializer;
 
-		private DCC alternateIdSerializer;
+		private AlternateIdReader alternateIdSerializer;
 
-		private XDC publicFolderIdSerializer;
+		private AlternatePublicFolderIdReader publicFolderIdSerializer;
 
-		private MDC publicFolderItemIdSerializer;
+		private AlternatePublicFolderItemIdReader publicFolderItemIdSerializer;
 
 		public ConvertIdRequestReader(string elementName)
 			: base(elementName)
@@ -36,7 +36,7 @@ namespace Rebex.Exchange
 			return serializer;
 		}
 
-		public override void Read(XmlReader reader, AIY target)
+		public override void Read(XmlReader reader, ConvertIdType target)
 		{
 			if (IsAtStart(reader))
 			{
@@ -51,10 +51,10 @@ namespace Rebex.Exchange
 					{
 					case "SourceIds":
 					{
-						// Three id kinds go into one GQY list in document order; unknown child
+						// Three id kinds go into one AlternateIdBase list in document order; unknown child
 						// names are skipped without error.
 						XmlReader xmlReader = reader.ReadSubtree();
-						List<GQY> list = new List<GQY>();
+						List<AlternateIdBase> list = new List<AlternateIdBase>();
 						while (HasSubtreeNodes(xmlReader))
 						{
 							if (reader.NodeType == XmlNodeType.Element)
@@ -62,17 +62,17 @@ namespace Rebex.Exchange
 								switch (xmlReader.LocalName)
 								{
 								case "AlternateId":
-									this.alternateIdSerializer = DCC.GetReader("AlternateId");
+									this.alternateIdSerializer = AlternateIdReader.GetReader("AlternateId");
 									list.Add(this.alternateIdSerializer.Read(xmlReader.ReadSubtree()));
 									SkipToEndElement(reader, "AlternateId");
 									break;
 								case "AlternatePublicFolderId":
-									this.publicFolderIdSerializer = XDC.GetReader("AlternatePublicFolderId");
+									this.publicFolderIdSerializer = AlternatePublicFolderIdReader.GetReader("AlternatePublicFolderId");
 									list.Add(this.publicFolderIdSerializer.Read(xmlReader.ReadSubtree()));
 									SkipToEndElement(reader, "AlternatePublicFolderId");
 									break;
 								case "AlternatePublicFolderItemId":
-									this.publicFolderItemIdSerializer = MDC.GetReader("AlternatePublicFolderItemId");
+									this.publicFolderItemIdSerializer = AlternatePublicFolderItemIdReader.GetReader("AlternatePublicFolderItemId");
 									list.Add(this.publicFolderItemIdSerializer.Read(xmlReader.ReadSubtree()));
 									SkipToEndElement(reader, "AlternatePublicFolderItemId");
 									break;

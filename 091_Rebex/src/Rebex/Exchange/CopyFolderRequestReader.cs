@@ -4,10 +4,10 @@ using System.Xml;
 namespace Rebex.Exchange
 {
 	/// <summary>
-	/// Handles no element itself. Every element is passed to MoveCopyFolderRequestReader with the target cast to DFY, so
-	/// CFY must derive from DFY.
+	/// Handles no element itself. Every element is passed to MoveCopyFolderRequestReader with the target cast to BaseMoveCopyFolderType, so
+	/// CopyFolderType must derive from BaseMoveCopyFolderType.
 	/// </summary>
-	internal class CopyFolderRequestReader : XmlObjectReader<CFY>
+	internal class CopyFolderRequestReader : XmlObjectReader<CopyFolderType>
 	{
 		// Fields
 		private MoveCopyFolderRequestReader baseReader;
@@ -28,7 +28,7 @@ namespace Rebex.Exchange
 			return instance;
 		}
 
-		public override void Read(XmlReader reader, CFY target)
+		public override void Read(XmlReader reader, CopyFolderType target)
 		{
 			if (IsAtStart(reader))
 				Advance(reader);

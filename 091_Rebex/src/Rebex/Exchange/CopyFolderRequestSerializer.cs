@@ -6,11 +6,11 @@ namespace Rebex.Exchange
     /// Writes a move-folder request by wrapping the shared move/copy folder body in this
     /// serializer's own element.
     /// </summary>
-    internal class MoveFolderRequestSerializer : XmlObjectWriter<CFY>
+    internal class CopyFolderRequestSerializer : XmlObjectWriter<CopyFolderType>
     {
         private MoveCopyFolderRequestSerializer moveCopySerializer;
 
-        public MoveFolderRequestSerializer(string elementName, string xmlNamespace)
+        public CopyFolderRequestSerializer(string elementName, string xmlNamespace)
 		: base(elementName, xmlNamespace)
 		{
             // The shared serializer is obtained with a null name, so it writes only the content
@@ -18,21 +18,21 @@ namespace Rebex.Exchange
             this.moveCopySerializer = MoveCopyFolderRequestSerializer.GetInstance(null, xmlNamespace);
         }
 
-        public static MoveFolderRequestSerializer GetInstance(string elementName, string xmlNamespace)
+        public static CopyFolderRequestSerializer GetInstance(string elementName, string xmlNamespace)
 		{
-            MoveFolderRequestSerializer serializer = XmlWriterCache.Find<MoveFolderRequestSerializer>(xmlNamespace + "/" + elementName);
+            CopyFolderRequestSerializer serializer = XmlWriterCache.Find<CopyFolderRequestSerializer>(xmlNamespace + "/" + elementName);
             if (serializer == null)
             {
-                serializer = new MoveFolderRequestSerializer(elementName, xmlNamespace);
+                serializer = new CopyFolderRequestSerializer(elementName, xmlNamespace);
                 XmlWriterCache.Add(serializer);
             }
             return serializer;
         }
 
         /// <summary>
-        /// The cast needs the request to be a DFY; any other type throws InvalidCastException.
+        /// The cast needs the request to be a BaseMoveCopyFolderType; any other type throws InvalidCastException.
         /// </summary>
-        public override void Write(XmlWriter writer, CFY request)
+        public override void Write(XmlWriter writer, CopyFolderType request)
 		{
             if (base.ElementName != null)
             {

@@ -1,6 +1,6 @@
 using System.Xml;
 namespace Rebex.Exchange {
-internal class CopyItemRequestReader:XmlObjectReader<VBY> {
+internal class CopyItemRequestReader:XmlObjectReader<CopyItemType> {
 private MoveCopyItemRequestReader baseReader;
 public CopyItemRequestReader(string name):base(name) {
 baseReader=MoveCopyItemRequestReader.GetReader(null);
@@ -17,7 +17,7 @@ return instance;
 /// Adds no elements of its own; every element goes to the shared move/copy reader, which fills this
 /// target.
 /// </summary>
-public override void Read(XmlReader reader,VBY target) {
+public override void Read(XmlReader reader,CopyItemType target) {
 if(IsAtStart(reader)) {
 Advance(reader);
 }

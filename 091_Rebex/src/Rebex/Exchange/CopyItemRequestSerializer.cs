@@ -6,11 +6,11 @@ namespace Rebex.Exchange
     /// Writes a move-item request by wrapping the shared move/copy body in this serializer's own
     /// element.
     /// </summary>
-    internal class MoveItemRequestSerializer : XmlObjectWriter<VBY>
+    internal class CopyItemRequestSerializer : XmlObjectWriter<CopyItemType>
     {
         private MoveCopyItemRequestSerializer moveCopySerializer;
 
-        public MoveItemRequestSerializer(string elementName, string xmlNamespace)
+        public CopyItemRequestSerializer(string elementName, string xmlNamespace)
 		: base(elementName, xmlNamespace)
 		{
             // The shared serializer is obtained with a null name, so it writes only the content
@@ -18,21 +18,21 @@ namespace Rebex.Exchange
             this.moveCopySerializer = MoveCopyItemRequestSerializer.GetInstance(null, xmlNamespace);
         }
 
-        public static MoveItemRequestSerializer GetInstance(string elementName, string xmlNamespace)
+        public static CopyItemRequestSerializer GetInstance(string elementName, string xmlNamespace)
 		{
-            MoveItemRequestSerializer serializer = XmlWriterCache.Find<MoveItemRequestSerializer>(xmlNamespace + "/" + elementName);
+            CopyItemRequestSerializer serializer = XmlWriterCache.Find<CopyItemRequestSerializer>(xmlNamespace + "/" + elementName);
             if (serializer == null)
             {
-                serializer = new MoveItemRequestSerializer(elementName, xmlNamespace);
+                serializer = new CopyItemRequestSerializer(elementName, xmlNamespace);
                 XmlWriterCache.Add(serializer);
             }
             return serializer;
         }
 
         /// <summary>
-        /// The cast needs the request to be an SBY; any other type throws InvalidCastException.
+        /// The cast needs the request to be an BaseMoveCopyItemType; any other type throws InvalidCastException.
         /// </summary>
-        public override void Write(XmlWriter writer, VBY request)
+        public override void Write(XmlWriter writer, CopyItemType request)
 		{
             if (base.ElementName != null)
             {

@@ -6,7 +6,7 @@ namespace Rebex.Exchange {
 	/// <summary>
 	/// Fills a CreateAttachmentRequest with the parent item and the attachments to add.
 	/// </summary>
-	internal class CreateAttachmentRequestReader : XmlObjectReader<ABY> {
+	internal class CreateAttachmentRequestReader : XmlObjectReader<CreateAttachmentType> {
 		BaseRequestReader fallbackReader;
 		ItemIdReader itemIdReader;
 		FileAttachmentReader fileAttachmentReader;
@@ -26,7 +26,7 @@ namespace Rebex.Exchange {
 			return instance;
 		}
 		
-		public override void Read(XmlReader reader, ABY request)
+		public override void Read(XmlReader reader, CreateAttachmentType request)
 		{
 			if (IsAtStart(reader))
 			{
@@ -50,7 +50,7 @@ namespace Rebex.Exchange {
 							XmlReader subtree = reader.ReadSubtree();
 							// File and item attachments share one list as AttachmentType and keep
 							// their document order.
-							List<HWY> attachments = new List<HWY>();
+							List<EwsAttachment> attachments = new List<EwsAttachment>();
 							while (HasSubtreeNodes(subtree))
 							{
 								if (reader.NodeType == XmlNodeType.Element)

@@ -4,7 +4,7 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// Writes a parent item identifier and a list of attachments.
 	/// </summary>
-	internal class CreateAttachmentRequestSerializer : XmlObjectWriter<ABY>
+	internal class CreateAttachmentRequestSerializer : XmlObjectWriter<CreateAttachmentType>
 	{
 
 	
@@ -50,7 +50,7 @@ namespace Rebex.Exchange
 		/// </summary>
 		/// <param name="writer">An <see cref="T:System.Xml.XmlWriter">XmlWriter</see> instance to write with..</param>
 		/// <param name="value">The object to write.</param>
-		public override void Write(System.Xml.XmlWriter writer, ABY value)
+		public override void Write(System.Xml.XmlWriter writer, CreateAttachmentType value)
 		{
 			// With no element name only the content is written, and the caller supplies the
 			// enclosing element.
@@ -65,17 +65,17 @@ namespace Rebex.Exchange
 			if (value.Attachments != null)
 			{
 				writer.WriteStartElement("m", "Attachments", "http://schemas.microsoft.com/exchange/services/2006/messages");
-				// Dispatch compares exact runtime types, so only PWY and BWY are written; a
+				// Dispatch compares exact runtime types, so only FileAttachment and ItemAttachment are written; a
 				// subclass or another attachment type writes nothing.
-				foreach (HWY item in value.Attachments)
+				foreach (EwsAttachment item in value.Attachments)
 				{
-					if (item.GetType() == typeof(PWY)) {
+					if (item.GetType() == typeof(FileAttachment)) {
 						this.fileAttachmentWriter = FileAttachmentXmlWriter.GetObjectXmlWriter("FileAttachment", "http://schemas.microsoft.com/exchange/services/2006/types");
-						this.fileAttachmentWriter.Write(writer, (PWY)(object)item);
+						this.fileAttachmentWriter.Write(writer, (FileAttachment)(object)item);
 					}
-					if (item.GetType() == typeof(BWY)) {
+					if (item.GetType() == typeof(ItemAttachment)) {
 						this.itemAttachmentWriter = ItemAttachmentXmlWriter.GetObjectXmlWriter("ItemAttachment", "http://schemas.microsoft.com/exchange/services/2006/types");
-						this.itemAttachmentWriter.Write(writer, (BWY)(object)item);
+						this.itemAttachmentWriter.Write(writer, (ItemAttachment)(object)item);
 					}
 				}
 				writer.WriteEndElement();

@@ -5,15 +5,15 @@ using System.Xml;
 namespace Rebex.Exchange
 {
 	/// <summary>
-	/// Reads a folder-path element into an XBY: a parent folder id and the folder list under
+	/// Reads a folder-path element into an CreateFolderPathType: a parent folder id and the folder list under
 	/// RelativeFolderPath.
 	/// </summary>
-	internal class CreateFolderPathRequestReader : XmlObjectReader<XBY>
+	internal class CreateFolderPathRequestReader : XmlObjectReader<CreateFolderPathType>
 	{
 		// Fields
 		private BaseRequestReader baseReader;
-		private XX parentFolderReader;
-		private KCC calendarFolderReader;
+		private TargetFolderIdReader parentFolderReader;
+		private CalendarFolderReader calendarFolderReader;
 		private FolderReader folderReader;
 		private TasksFolderReader tasksFolderReader;
 		private ContactsFolderReader contactsFolderReader;
@@ -35,7 +35,7 @@ namespace Rebex.Exchange
 			return instance;
 		}
 
-		public override void Read(XmlReader reader, XBY target)
+		public override void Read(XmlReader reader, CreateFolderPathType target)
 		{
 			if (IsAtStart(reader))
 				Advance(reader);
@@ -48,7 +48,7 @@ namespace Rebex.Exchange
 					{
 						case "ParentFolderId":
 						{
-							parentFolderReader = XX.GetReader("ParentFolderId");
+							parentFolderReader = TargetFolderIdReader.GetReader("ParentFolderId");
 							target.ParentFolderId = parentFolderReader.Read(reader.ReadSubtree());
 							SkipToEndElement(reader, "ParentFolderId");
 							break;
@@ -57,9 +57,9 @@ namespace Rebex.Exchange
 						case "RelativeFolderPath":
 						{
 							XmlReader foldersReader = reader.ReadSubtree();
-							// The five folder kinds are cast to XQY and stored together in
+							// The five folder kinds are cast to BaseFolder and stored together in
 							// document order, so path order is preserved.
-							List<XQY> folders = new List<XQY>();
+							List<BaseFolder> folders = new List<BaseFolder>();
 							while (HasSubtreeNodes(foldersReader))
 							{
 								if (reader.NodeType == XmlNodeType.Element)
@@ -70,7 +70,7 @@ namespace Rebex.Exchange
 									{
 										case "CalendarFolder":
 										{
-											calendarFolderReader = KCC.GetReader("CalendarFolder");
+											calendarFolderReader = CalendarFolderReader.GetReader("CalendarFolder");
 											folders.Add(calendarFolderReader.Read(foldersReader.ReadSubtree()));
 											SkipToEndElement(reader, "CalendarFolder");
 											break;

@@ -6,11 +6,11 @@ namespace Rebex.Exchange
     /// Writes a request that creates a path of folders under a parent. Each folder in the list is
     /// written as a step of RelativeFolderPath, in list order.
     /// </summary>
-    internal class CreateFolderPathRequestSerializer : XmlObjectWriter<XBY>
+    internal class CreateFolderPathRequestSerializer : XmlObjectWriter<CreateFolderPathType>
     {
         private BaseRequestXmlWriter requestSerializer;
 
-        private TYW folderIdSerializer;
+        private TargetFolderIdWriter folderIdSerializer;
 
         private CalendarFolderXmlWriter calendarFolderSerializer;
 
@@ -42,7 +42,7 @@ namespace Rebex.Exchange
         /// <summary>
         /// The parent folder comes before the path in the output.
         /// </summary>
-        public override void Write(XmlWriter writer, XBY request)
+        public override void Write(XmlWriter writer, CreateFolderPathType request)
 		{
             if (base.ElementName != null)
             {
@@ -52,26 +52,26 @@ namespace Rebex.Exchange
             // The parent folder is left out when null.
             if (request.ParentFolderId != null)
             {
-                this.folderIdSerializer = TYW.GetWriter("ParentFolderId", "http://schemas.microsoft.com/exchange/services/2006/messages");
+                this.folderIdSerializer = TargetFolderIdWriter.GetWriter("ParentFolderId", "http://schemas.microsoft.com/exchange/services/2006/messages");
                 this.folderIdSerializer.Write(writer, request.ParentFolderId);
             }
             if (request.RelativeFolderPath != null)
             {
                 writer.WriteStartElement("m", "RelativeFolderPath", "http://schemas.microsoft.com/exchange/services/2006/messages");
-                // Only the exact types CalendarFolder, JKY, TasksFolder, ContactsFolder and SearchFolder are written, as the calendar,
+                // Only the exact types CalendarFolder, Folder, TasksFolder, ContactsFolder and SearchFolder are written, as the calendar,
                 // plain, tasks, contacts and search folder kinds. A folder of any other type is
                 // skipped, which drops a step from the path.
-                foreach (XQY folder in request.RelativeFolderPath)
+                foreach (BaseFolder folder in request.RelativeFolderPath)
                 {
                     if (folder.GetType() == typeof(CalendarFolder))
                     {
                         this.calendarFolderSerializer = CalendarFolderXmlWriter.GetWriter("CalendarFolder", "http://schemas.microsoft.com/exchange/services/2006/types");
                         this.calendarFolderSerializer.Write(writer, (CalendarFolder)folder);
                     }
-                    if (folder.GetType() == typeof(JKY))
+                    if (folder.GetType() == typeof(Folder))
                     {
                         this.folderSerializer = FolderXmlWriter.GetWriter("Folder", "http://schemas.microsoft.com/exchange/services/2006/types");
-                        this.folderSerializer.Write(writer, (JKY)folder);
+                        this.folderSerializer.Write(writer, (Folder)folder);
                     }
                     if (folder.GetType() == typeof(TasksFolder))
                     {

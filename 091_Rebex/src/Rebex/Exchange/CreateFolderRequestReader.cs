@@ -5,16 +5,16 @@ using System.Xml;
 namespace Rebex.Exchange
 {
 	/// <summary>
-	/// Reads a folder-creation element into a TFY: the parent folder id and the folders to create.
+	/// Reads a folder-creation element into a CreateFolderType: the parent folder id and the folders to create.
 	/// </summary>
-	internal class CreateFolderRequestReader : XmlObjectReader<TFY>
+	internal class CreateFolderRequestReader : XmlObjectReader<CreateFolderType>
 	{
 		// Fields
 		private BaseRequestReader baseReader;
-		private XX parentFolderReader;
+		private TargetFolderIdReader parentFolderReader;
 		private FolderReader folderReader;
 		private ContactsFolderReader contactsFolderReader;
-		private KCC calendarFolderReader;
+		private CalendarFolderReader calendarFolderReader;
 		private SearchFolderReader searchFolderReader;
 		private TasksFolderReader tasksFolderReader;
 
@@ -34,7 +34,7 @@ namespace Rebex.Exchange
 			return instance;
 		}
 
-		public override void Read(XmlReader reader, TFY target)
+		public override void Read(XmlReader reader, CreateFolderType target)
 		{
 			if (IsAtStart(reader))
 				Advance(reader);
@@ -47,7 +47,7 @@ namespace Rebex.Exchange
 					{
 						case "ParentFolderId":
 						{
-							parentFolderReader = XX.GetReader("ParentFolderId");
+							parentFolderReader = TargetFolderIdReader.GetReader("ParentFolderId");
 							target.ParentFolderId = parentFolderReader.Read(reader.ReadSubtree());
 							SkipToEndElement(reader, "ParentFolderId");
 							break;
@@ -56,9 +56,9 @@ namespace Rebex.Exchange
 						case "Folders":
 						{
 							XmlReader foldersReader = reader.ReadSubtree();
-							// The five folder kinds are cast to XQY and kept in one array in
+							// The five folder kinds are cast to BaseFolder and kept in one array in
 							// document order.
-							List<XQY> folders = new List<XQY>();
+							List<BaseFolder> folders = new List<BaseFolder>();
 							while (HasSubtreeNodes(foldersReader))
 							{
 								if (reader.NodeType == XmlNodeType.Element)
@@ -84,7 +84,7 @@ namespace Rebex.Exchange
 
 										case "CalendarFolder":
 										{
-											calendarFolderReader = KCC.GetReader("CalendarFolder");
+											calendarFolderReader = CalendarFolderReader.GetReader("CalendarFolder");
 											folders.Add(calendarFolderReader.Read(foldersReader.ReadSubtree()));
 											SkipToEndElement(reader, "CalendarFolder");
 											break;

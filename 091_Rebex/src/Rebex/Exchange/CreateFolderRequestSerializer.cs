@@ -5,11 +5,11 @@ namespace Rebex.Exchange
     /// <summary>
     /// Writes a create-folders request: the parent folder, then the new folders in list order.
     /// </summary>
-    internal class CreateFolderRequestSerializer : XmlObjectWriter<TFY>
+    internal class CreateFolderRequestSerializer : XmlObjectWriter<CreateFolderType>
     {
         private BaseRequestXmlWriter requestSerializer;
 
-        private TYW folderIdSerializer;
+        private TargetFolderIdWriter folderIdSerializer;
 
         private FolderXmlWriter folderSerializer;
 
@@ -38,7 +38,7 @@ namespace Rebex.Exchange
             return serializer;
         }
 
-        public override void Write(XmlWriter writer, TFY request)
+        public override void Write(XmlWriter writer, CreateFolderType request)
 		{
             if (base.ElementName != null)
             {
@@ -48,21 +48,21 @@ namespace Rebex.Exchange
             // The parent folder comes before Folders and is left out when null.
             if (request.ParentFolderId != null)
             {
-                this.folderIdSerializer = TYW.GetWriter("ParentFolderId", "http://schemas.microsoft.com/exchange/services/2006/messages");
+                this.folderIdSerializer = TargetFolderIdWriter.GetWriter("ParentFolderId", "http://schemas.microsoft.com/exchange/services/2006/messages");
                 this.folderIdSerializer.Write(writer, request.ParentFolderId);
             }
             if (request.Folders != null)
             {
                 writer.WriteStartElement("m", "Folders", "http://schemas.microsoft.com/exchange/services/2006/messages");
-                // Only the exact types JKY, ContactsFolder, CalendarFolder, SearchFolder and TasksFolder are written, each as its own
+                // Only the exact types Folder, ContactsFolder, CalendarFolder, SearchFolder and TasksFolder are written, each as its own
                 // folder kind. A folder of any other type is skipped without an error, so it is
                 // never created.
-                foreach (XQY folder in request.Folders)
+                foreach (BaseFolder folder in request.Folders)
                 {
-                    if (folder.GetType() == typeof(JKY))
+                    if (folder.GetType() == typeof(Folder))
                     {
                         this.folderSerializer = FolderXmlWriter.GetWriter("Folder", "http://schemas.microsoft.com/exchange/services/2006/types");
-                        this.folderSerializer.Write(writer, (JKY)folder);
+                        this.folderSerializer.Write(writer, (Folder)folder);
                     }
                     if (folder.GetType() == typeof(ContactsFolder))
                     {

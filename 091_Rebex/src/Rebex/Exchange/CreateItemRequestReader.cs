@@ -4,13 +4,13 @@ using System.Xml;
 namespace Rebex.Exchange
 {
 	/// <summary>
-	/// Reads an item-creation element into a BBY. Other elements go to the shared BaseRequestReader reader.
+	/// Reads an item-creation element into a CreateItemType. Other elements go to the shared BaseRequestReader reader.
 	/// </summary>
-	internal class CreateItemRequestReader : XmlObjectReader<BBY>
+	internal class CreateItemRequestReader : XmlObjectReader<CreateItemType>
 	{
 		// Fields
 		private BaseRequestReader baseReader;
-		private XX targetFolderReader;
+		private TargetFolderIdReader targetFolderReader;
 		private ArrayOfItemsReader itemsReader;
 
 		public CreateItemRequestReader(String elementName) : base(elementName)
@@ -29,7 +29,7 @@ namespace Rebex.Exchange
 			return instance;
 		}
 
-		public override void Read(XmlReader reader, BBY target)
+		public override void Read(XmlReader reader, CreateItemType target)
 		{
 			if (IsAtStart(reader))
 				Advance(reader);
@@ -42,7 +42,7 @@ namespace Rebex.Exchange
 					{
 						case "SavedItemFolderId":
 						{
-							targetFolderReader = XX.GetReader("SavedItemFolderId");
+							targetFolderReader = TargetFolderIdReader.GetReader("SavedItemFolderId");
 							target.SavedItemFolderId = targetFolderReader.Read(reader.ReadSubtree());
 							SkipToEndElement(reader, "SavedItemFolderId");
 							break;

@@ -6,11 +6,11 @@ namespace Rebex.Exchange
     /// <summary>
     /// Writes a create-items request: the options, the folder to save into, then the items.
     /// </summary>
-    internal class CreateItemRequestSerializer : XmlObjectWriter<BBY>
+    internal class CreateItemRequestSerializer : XmlObjectWriter<CreateItemType>
     {
         private BaseRequestXmlWriter requestSerializer;
 
-        private TYW folderIdSerializer;
+        private TargetFolderIdWriter folderIdSerializer;
 
         private ArrayOfItemsXmlWriter itemsSerializer;
 
@@ -31,7 +31,7 @@ namespace Rebex.Exchange
             return serializer;
         }
 
-        public override void Write(XmlWriter writer, BBY request)
+        public override void Write(XmlWriter writer, CreateItemType request)
 		{
             if (base.ElementName != null)
             {
@@ -50,7 +50,7 @@ namespace Rebex.Exchange
             }
             if (request.SavedItemFolderId != null)
             {
-                this.folderIdSerializer = TYW.GetWriter("SavedItemFolderId", "http://schemas.microsoft.com/exchange/services/2006/messages");
+                this.folderIdSerializer = TargetFolderIdWriter.GetWriter("SavedItemFolderId", "http://schemas.microsoft.com/exchange/services/2006/messages");
                 this.folderIdSerializer.Write(writer, request.SavedItemFolderId);
             }
             // The Items element is produced by its own serializer, which writes the element

@@ -4,10 +4,10 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// Writes a request that carries optional CDRData.
 	/// </summary>
-	internal class CreateUMCallDataRecordRequestSerializer : XmlObjectWriter<BZY>
+	internal class CreateUMCallDataRecordRequestSerializer : XmlObjectWriter<CreateUMCallDataRecordType>
 	{
 		private BaseRequestXmlWriter baseWriter;
-		private UIC cdrDataWriter;
+		private CDRDataXmlWriter cdrDataWriter;
 		public CreateUMCallDataRecordRequestSerializer(string elementName, string xmlNamespace) : base(elementName, xmlNamespace)
 		{
 			baseWriter = BaseRequestXmlWriter.GetWriter(null, xmlNamespace);
@@ -22,7 +22,7 @@ namespace Rebex.Exchange
 			}
 			return instance;
 		}
-		public override void Write(XmlWriter writer, BZY value)
+		public override void Write(XmlWriter writer, CreateUMCallDataRecordType value)
 		{
 			if (ElementName != null)
 			{
@@ -32,7 +32,7 @@ namespace Rebex.Exchange
 			// A null CDRData writes no CDRData, so the element can end up empty.
 			if (value.CDRData != null)
 			{
-				cdrDataWriter = UIC.GetWriter("CDRData", "http://schemas.microsoft.com/exchange/services/2006/messages");
+				cdrDataWriter = CDRDataXmlWriter.GetWriter("CDRData", "http://schemas.microsoft.com/exchange/services/2006/messages");
 				cdrDataWriter.Write(writer, value.CDRData);
 			}
 			if (ElementName != null)

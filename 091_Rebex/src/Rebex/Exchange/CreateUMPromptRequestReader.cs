@@ -5,7 +5,7 @@ namespace Rebex.Exchange {
 	/// <summary>
 	/// Fills a CreateUMPromptRequest with configuration, prompt name and the audio payload.
 	/// </summary>
-	internal class CreateUMPromptRequestReader : XmlObjectReader<PIY> {
+	internal class CreateUMPromptRequestReader : XmlObjectReader<CreateUMPromptType> {
 		BaseRequestReader fallbackReader;
 		
 		public CreateUMPromptRequestReader(string elementName) : base(elementName) {
@@ -22,7 +22,7 @@ namespace Rebex.Exchange {
 			return instance;
 		}
 		
-		public override void Read(XmlReader reader, PIY request)
+		public override void Read(XmlReader reader, CreateUMPromptType request)
 		{
 			if (IsAtStart(reader))
 			{

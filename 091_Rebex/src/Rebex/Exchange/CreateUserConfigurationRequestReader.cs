@@ -9,11 +9,11 @@ namespace Rebex.Exchange
 	/// Reads the UserConfiguration child into target.UserConfiguration; all other elements go to the fallback
 	/// reader.
 	/// </summary>
-	internal class CreateUserConfigurationRequestReader : XmlObjectReader<BPY>
+	internal class CreateUserConfigurationRequestReader : XmlObjectReader<CreateUserConfigurationType>
 	{
 		private BaseRequestReader baseSerializer;
 
-		private TDC userConfigurationSerializer;
+		private UserConfigurationReader userConfigurationSerializer;
 
 		public CreateUserConfigurationRequestReader(string elementName)
 			: base(elementName)
@@ -36,7 +36,7 @@ namespace Rebex.Exchange
 			return serializer;
 		}
 
-		public override void Read(XmlReader reader, BPY target)
+		public override void Read(XmlReader reader, CreateUserConfigurationType target)
 		{
 			if (IsAtStart(reader))
 			{
@@ -50,7 +50,7 @@ namespace Rebex.Exchange
 					string localName;
 					if ((localName = reader.LocalName) != null && localName == "UserConfiguration")
 					{
-						this.userConfigurationSerializer = TDC.GetReader("UserConfiguration");
+						this.userConfigurationSerializer = UserConfigurationReader.GetReader("UserConfiguration");
 						// The nested reader gets a subtree view, so a malformed child cannot
 						// consume the siblings that follow it.
 						target.UserConfiguration = this.userConfigurationSerializer.Read(reader.ReadSubtree());

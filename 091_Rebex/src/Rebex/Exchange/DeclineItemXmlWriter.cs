@@ -7,7 +7,7 @@ namespace Rebex.Exchange
     /// <summary>
     /// Adds no fields; it writes the value through MeetingRegistrationResponseObjectXmlWriter as a MeetingRegistrationResponseObject.
     /// </summary>
-    internal class DeclineItemXmlWriter : XmlObjectWriter<AAY>
+    internal class DeclineItemXmlWriter : XmlObjectWriter<DeclineItem>
     {
         private MeetingRegistrationResponseObjectXmlWriter baseWriter;
 
@@ -33,7 +33,7 @@ namespace Rebex.Exchange
             return instance;
         }
 
-        public override void Write(XmlWriter writer, AAY value)
+        public override void Write(XmlWriter writer, DeclineItem value)
         {
             if (ElementName != null)
             {

@@ -5,13 +5,13 @@ namespace Rebex.Exchange
 {
   /// <summary>
   /// Class GetUserConfigurationRequestSerializer.
-  /// Implements the <see cref="Rebex.Exchange.XmlObjectWriter{Rebex.Exchange.PPY}" />
+  /// Implements the <see cref="Rebex.Exchange.XmlObjectWriter{Rebex.Exchange.GetUserConfigurationType}" />
   /// </summary>
-  /// <seealso cref="Rebex.Exchange.XmlObjectWriter{Rebex.Exchange.PPY}" />
-  internal class GetUserConfigurationRequestSerializer : XmlObjectWriter<PPY>
+  /// <seealso cref="Rebex.Exchange.XmlObjectWriter{Rebex.Exchange.GetUserConfigurationType}" />
+  internal class GetUserConfigurationRequestSerializer : XmlObjectWriter<GetUserConfigurationType>
   {
     private BaseRequestXmlWriter baseWriter;
-    private JYW configurationNameWriter;
+    private UserConfigurationNameWriter configurationNameWriter;
 
     /// <summary>
     /// Initializes a new instance of the <see cref="GetUserConfigurationRequestSerializer" /> class.
@@ -49,7 +49,7 @@ namespace Rebex.Exchange
     /// then the properties value. Changing this order changes the order of the child elements in
     /// the request body.
     /// </summary>
-    public override void Write(XmlWriter writer, PPY request)
+    public override void Write(XmlWriter writer, GetUserConfigurationType request)
     {
       // A null element name means the caller owns the enclosing element, so only the children are
       // written. The matching end element below uses the same test, which keeps start and end
@@ -61,25 +61,25 @@ namespace Rebex.Exchange
       {
         // The child writer comes from the shared cache on each call. The field only holds the last
         // instance returned; it is not set up in the constructor.
-        configurationNameWriter = JYW.GetWriter("UserConfigurationName", "http://schemas.microsoft.com/exchange/services/2006/messages");
+        configurationNameWriter = UserConfigurationNameWriter.GetWriter("UserConfigurationName", "http://schemas.microsoft.com/exchange/services/2006/messages");
         configurationNameWriter.WriteObject(writer, request.YT);
       }
       // The value is cast to Enum so the enum overload of ValueWriter.C is chosen. It is written
       // even when the configuration name was skipped.
-      ValueWriter.Write(writer, (Enum)request.OT, "UserConfigurationProperties", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
+      ValueWriter.Write(writer, (Enum)request.UserConfigurationProperties, "UserConfigurationProperties", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
       if (ElementName != null)
         writer.WriteEndElement();
     }
   }
   /// <summary>
   /// Class DeleteUserConfigurationRequestSerializer.
-  /// Implements the <see cref="Rebex.Exchange.XmlObjectWriter{Rebex.Exchange.IPY}" />
+  /// Implements the <see cref="Rebex.Exchange.XmlObjectWriter{Rebex.Exchange.DeleteUserConfigurationType}" />
   /// </summary>
-  /// <seealso cref="Rebex.Exchange.XmlObjectWriter{Rebex.Exchange.IPY}" />
-  internal class DeleteUserConfigurationRequestSerializer : XmlObjectWriter<IPY>
+  /// <seealso cref="Rebex.Exchange.XmlObjectWriter{Rebex.Exchange.DeleteUserConfigurationType}" />
+  internal class DeleteUserConfigurationRequestSerializer : XmlObjectWriter<DeleteUserConfigurationType>
   {
     private BaseRequestXmlWriter baseWriter;
-    private JYW configurationNameWriter;
+    private UserConfigurationNameWriter configurationNameWriter;
 
     /// <summary>
     /// Initializes a new instance of the <see cref="DeleteUserConfigurationRequestSerializer" /> class.
@@ -105,15 +105,15 @@ namespace Rebex.Exchange
     /// Same layout as GetUserConfigurationRequestSerializer but without the properties value: base fields, then the configuration
     /// name only when it is set.
     /// </summary>
-    public override void Write(XmlWriter writer, IPY request)
+    public override void Write(XmlWriter writer, DeleteUserConfigurationType request)
     {
       if (ElementName != null)
         writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
       baseWriter.Write(writer, request);
-      if (request.YT != null)
+      if (request.UserConfigurationName != null)
       {
-        configurationNameWriter = JYW.GetWriter("UserConfigurationName", "http://schemas.microsoft.com/exchange/services/2006/messages");
-        configurationNameWriter.WriteObject(writer, request.YT);
+        configurationNameWriter = UserConfigurationNameWriter.GetWriter("UserConfigurationName", "http://schemas.microsoft.com/exchange/services/2006/messages");
+        configurationNameWriter.WriteObject(writer, request.UserConfigurationName);
       }
       if (ElementName != null)
         writer.WriteEndElement();
@@ -121,13 +121,13 @@ namespace Rebex.Exchange
   }
   /// <summary>
   /// Class CreateUserConfigurationRequestSerializer.
-  /// Implements the <see cref="Rebex.Exchange.XmlObjectWriter{Rebex.Exchange.BPY}" />
+  /// Implements the <see cref="Rebex.Exchange.XmlObjectWriter{Rebex.Exchange.CreateUserConfigurationType}" />
   /// </summary>
-  /// <seealso cref="Rebex.Exchange.XmlObjectWriter{Rebex.Exchange.BPY}" />
-  internal class CreateUserConfigurationRequestSerializer : XmlObjectWriter<BPY>
+  /// <seealso cref="Rebex.Exchange.XmlObjectWriter{Rebex.Exchange.CreateUserConfigurationType}" />
+  internal class CreateUserConfigurationRequestSerializer : XmlObjectWriter<CreateUserConfigurationType>
   {
     private BaseRequestXmlWriter baseWriter;
-    private NOW configurationWriter;
+    private UserConfigurationXmlWriter configurationWriter;
 
     /// <summary>
     /// Initializes a new instance of the <see cref="CreateUserConfigurationRequestSerializer" /> class.
@@ -153,14 +153,14 @@ namespace Rebex.Exchange
     /// Writes the base fields and then, if present, the full UserConfiguration element built by its
     /// own writer.
     /// </summary>
-    public override void Write(XmlWriter writer, BPY request)
+    public override void Write(XmlWriter writer, CreateUserConfigurationType request)
     {
       if (ElementName != null)
         writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
       baseWriter.Write(writer, request);
       if (request.UserConfiguration != null)
       {
-        configurationWriter = NOW.GetWriter("UserConfiguration", "http://schemas.microsoft.com/exchange/services/2006/messages");
+        configurationWriter = UserConfigurationXmlWriter.GetWriter("UserConfiguration", "http://schemas.microsoft.com/exchange/services/2006/messages");
         configurationWriter.Write(writer, request.UserConfiguration);
       }
       if (ElementName != null)
@@ -169,10 +169,10 @@ namespace Rebex.Exchange
   }
   /// <summary>
   /// Class GetSharingFolderRequestSerializer.
-  /// Implements the <see cref="Rebex.Exchange.XmlObjectWriter{Rebex.Exchange.FPY}" />
+  /// Implements the <see cref="Rebex.Exchange.XmlObjectWriter{Rebex.Exchange.GetSharingFolderType}" />
   /// </summary>
-  /// <seealso cref="Rebex.Exchange.XmlObjectWriter{Rebex.Exchange.FPY}" />
-  internal class GetSharingFolderRequestSerializer : XmlObjectWriter<FPY>
+  /// <seealso cref="Rebex.Exchange.XmlObjectWriter{Rebex.Exchange.GetSharingFolderType}" />
+  internal class GetSharingFolderRequestSerializer : XmlObjectWriter<GetSharingFolderType>
   {
     private BaseRequestXmlWriter baseWriter;
 
@@ -200,7 +200,7 @@ namespace Rebex.Exchange
     /// SmtpAddress and SharedFolderId are always passed to ValueWriter.C. DataType is written only
     /// when the TT flag is set, so a default enum value is not sent unless it was asked for.
     /// </summary>
-    public override void Write(XmlWriter writer, FPY request)
+    public override void Write(XmlWriter writer, GetSharingFolderType request)
     {
       if (ElementName != null)
         writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
@@ -215,13 +215,13 @@ namespace Rebex.Exchange
   }
   /// <summary>
   /// Class RefreshSharingFolderRequestSerializer.
-  /// Implements the <see cref="Rebex.Exchange.XmlObjectWriter{Rebex.Exchange.XPY}" />
+  /// Implements the <see cref="Rebex.Exchange.XmlObjectWriter{Rebex.Exchange.RefreshSharingFolderType}" />
   /// </summary>
-  /// <seealso cref="Rebex.Exchange.XmlObjectWriter{Rebex.Exchange.XPY}" />
-  internal class RefreshSharingFolderRequestSerializer : XmlObjectWriter<XPY>
+  /// <seealso cref="Rebex.Exchange.XmlObjectWriter{Rebex.Exchange.RefreshSharingFolderType}" />
+  internal class RefreshSharingFolderRequestSerializer : XmlObjectWriter<RefreshSharingFolderType>
   {
     private BaseRequestXmlWriter baseWriter;
-    private HBC folderIdWriter;
+    private FolderIdXmlWriter folderIdWriter;
 
     /// <summary>
     /// Initializes a new instance of the <see cref="RefreshSharingFolderRequestSerializer" /> class.
@@ -246,14 +246,14 @@ namespace Rebex.Exchange
     /// <summary>
     /// Writes the base fields and, if present, the folder id under the name SharingFolderId.
     /// </summary>
-    public override void Write(XmlWriter writer, XPY request)
+    public override void Write(XmlWriter writer, RefreshSharingFolderType request)
     {
       if (ElementName != null)
         writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
       baseWriter.Write(writer, request);
       if (request.SharingFolderId != null)
       {
-        folderIdWriter = HBC.GetWriter("SharingFolderId", "http://schemas.microsoft.com/exchange/services/2006/messages");
+        folderIdWriter = FolderIdXmlWriter.GetWriter("SharingFolderId", "http://schemas.microsoft.com/exchange/services/2006/messages");
         folderIdWriter.Write(writer, request.SharingFolderId);
       }
       if (ElementName != null)
@@ -262,13 +262,13 @@ namespace Rebex.Exchange
   }
   /// <summary>
   /// Class GetSharingMetadataRequestSerializer.
-  /// Implements the <see cref="Rebex.Exchange.XmlObjectWriter{Rebex.Exchange.MPY}" />
+  /// Implements the <see cref="Rebex.Exchange.XmlObjectWriter{Rebex.Exchange.GetSharingMetadataType}" />
   /// </summary>
-  /// <seealso cref="Rebex.Exchange.XmlObjectWriter{Rebex.Exchange.MPY}" />
-  internal class GetSharingMetadataRequestSerializer : XmlObjectWriter<MPY>
+  /// <seealso cref="Rebex.Exchange.XmlObjectWriter{Rebex.Exchange.GetSharingMetadataType}" />
+  internal class GetSharingMetadataRequestSerializer : XmlObjectWriter<GetSharingMetadataType>
   {
     private BaseRequestXmlWriter baseWriter;
-    private HBC folderIdWriter;
+    private FolderIdXmlWriter folderIdWriter;
 
     /// <summary>
     /// Initializes a new instance of the <see cref="GetSharingMetadataRequestSerializer" /> class.
@@ -293,14 +293,14 @@ namespace Rebex.Exchange
     /// <summary>
     /// Order of children: base fields, folder id, sender address, then the recipient list.
     /// </summary>
-    public override void Write(XmlWriter writer, MPY request)
+    public override void Write(XmlWriter writer, GetSharingMetadataType request)
     {
       if (ElementName != null)
         writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
       baseWriter.Write(writer, request);
       if (request.IdOfFolderToShare != null)
       {
-        folderIdWriter = HBC.GetWriter("IdOfFolderToShare", "http://schemas.microsoft.com/exchange/services/2006/messages");
+        folderIdWriter = FolderIdXmlWriter.GetWriter("IdOfFolderToShare", "http://schemas.microsoft.com/exchange/services/2006/messages");
         folderIdWriter.Write(writer, request.IdOfFolderToShare);
       }
       ValueWriter.Write(writer, request.SenderSmtpAddress, "SenderSmtpAddress", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
@@ -320,34 +320,34 @@ namespace Rebex.Exchange
     }
   }
   /// <summary>
-  /// Class PSW.
+  /// Class BaseDelegateRequestSerializer.
   /// Implements the <see cref="Rebex.Exchange.XmlObjectWriter" />
   /// </summary>
   /// <seealso cref="Rebex.Exchange.XmlObjectWriter" />
-  internal class PSW : XmlObjectWriter
+  internal class BaseDelegateRequestSerializer : XmlObjectWriter
   {
     /// <summary>
-    /// PSW derives from XmlObjectWriter rather than XmlObjectWriter<T>, and its Write is a plain method, not an override. Writers
+    /// BaseDelegateRequestSerializer derives from XmlObjectWriter rather than XmlObjectWriter<T>, and its Write is a plain method, not an override. Writers
     /// built on it call it directly as their base writer.
     /// </summary>
     private BaseRequestXmlWriter baseWriter;
     private EmailAddressXmlWriter mailboxWriter;
 
     /// <summary>
-    /// Initializes a new instance of the <see cref="PSW" /> class.
+    /// Initializes a new instance of the <see cref="BaseDelegateRequestSerializer" /> class.
     /// </summary>
-    public PSW(string elementName, string xmlNamespace) : base(elementName, xmlNamespace)
+    public BaseDelegateRequestSerializer(string elementName, string xmlNamespace) : base(elementName, xmlNamespace)
     {
       baseWriter = BaseRequestXmlWriter.GetWriter(null, xmlNamespace);
     }
 
 
-    public static PSW GetWriter(string elementName, string xmlNamespace)
+    public static BaseDelegateRequestSerializer GetWriter(string elementName, string xmlNamespace)
     {
-      PSW instance = XmlWriterCache.Find<PSW>(xmlNamespace + "/" + elementName);
+      BaseDelegateRequestSerializer instance = XmlWriterCache.Find<BaseDelegateRequestSerializer>(xmlNamespace + "/" + elementName);
       if (instance == null)
       {
-        instance = new PSW(elementName, xmlNamespace);
+        instance = new BaseDelegateRequestSerializer(elementName, xmlNamespace);
         XmlWriterCache.Add(instance);
       }
       return instance;
@@ -355,9 +355,9 @@ namespace Rebex.Exchange
 
     /// <summary>
     /// Writes the base fields and an optional Mailbox element. UpdateDelegateRequestSerializer, RemoveDelegateRequestSerializer, AddDelegateRequestSerializer and GetDelegateRequestSerializer pass their own
-    /// requests here, so those request types must be usable as DIY.
+    /// requests here, so those request types must be usable as BaseDelegateType.
     /// </summary>
-    public void Write(XmlWriter writer, DIY request)
+    public void Write(XmlWriter writer, BaseDelegateType request)
     {
       if (ElementName != null)
         writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
@@ -373,22 +373,22 @@ namespace Rebex.Exchange
   }
   /// <summary>
   /// Class UpdateDelegateRequestSerializer.
-  /// Implements the <see cref="Rebex.Exchange.XmlObjectWriter{Rebex.Exchange.CIY}" />
+  /// Implements the <see cref="Rebex.Exchange.XmlObjectWriter{Rebex.Exchange.UpdateDelegateType}" />
   /// </summary>
-  /// <seealso cref="Rebex.Exchange.XmlObjectWriter{Rebex.Exchange.CIY}" />
-  internal class UpdateDelegateRequestSerializer : XmlObjectWriter<CIY>
+  /// <seealso cref="Rebex.Exchange.XmlObjectWriter{Rebex.Exchange.UpdateDelegateType}" />
+  internal class UpdateDelegateRequestSerializer : XmlObjectWriter<UpdateDelegateType>
   {
-    private PSW baseWriter;
-    private XOW delegateUserWriter;
+    private BaseDelegateRequestSerializer baseWriter;
+    private DelegateUserXmlWriter delegateUserWriter;
 
     /// <summary>
     /// Initializes a new instance of the <see cref="UpdateDelegateRequestSerializer" /> class.
     /// </summary>
     public UpdateDelegateRequestSerializer(string elementName, string xmlNamespace) : base(elementName, xmlNamespace)
     {
-      // The base writer is the nameless PSW. The mailbox it writes comes before this writer's own
+      // The base writer is the nameless BaseDelegateRequestSerializer. The mailbox it writes comes before this writer's own
       // children.
-      baseWriter = PSW.GetWriter(null, xmlNamespace);
+      baseWriter = BaseDelegateRequestSerializer.GetWriter(null, xmlNamespace);
     }
 
 
@@ -406,7 +406,7 @@ namespace Rebex.Exchange
     /// <summary>
     /// Order of children: base fields and mailbox, then DelegateUsers, then DeliverMeetingRequests.
     /// </summary>
-    public override void Write(XmlWriter writer, CIY request)
+    public override void Write(XmlWriter writer, UpdateDelegateType request)
     {
       if (ElementName != null)
         writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
@@ -416,11 +416,11 @@ namespace Rebex.Exchange
       if (request.DelegateUsers != null)
       {
         writer.WriteStartElement("m", "DelegateUsers", "http://schemas.microsoft.com/exchange/services/2006/messages");
-        foreach (OQY delegateUser in request.DelegateUsers)
+        foreach (DelegateUser delegateUser in request.DelegateUsers)
         {
           // The writer is fetched again on each pass. Because of the cache it is the same instance
           // every time.
-          delegateUserWriter = XOW.GetWriter("DelegateUser", "http://schemas.microsoft.com/exchange/services/2006/types");
+          delegateUserWriter = DelegateUserXmlWriter.GetWriter("DelegateUser", "http://schemas.microsoft.com/exchange/services/2006/types");
           delegateUserWriter.Write(writer, delegateUser);
         }
         writer.WriteEndElement();
@@ -435,20 +435,20 @@ namespace Rebex.Exchange
   }
   /// <summary>
   /// Class RemoveDelegateRequestSerializer.
-  /// Implements the <see cref="Rebex.Exchange.XmlObjectWriter{Rebex.Exchange.WIY}" />
+  /// Implements the <see cref="Rebex.Exchange.XmlObjectWriter{Rebex.Exchange.RemoveDelegateType}" />
   /// </summary>
-  /// <seealso cref="Rebex.Exchange.XmlObjectWriter{Rebex.Exchange.WIY}" />
-  internal class RemoveDelegateRequestSerializer : XmlObjectWriter<WIY>
+  /// <seealso cref="Rebex.Exchange.XmlObjectWriter{Rebex.Exchange.RemoveDelegateType}" />
+  internal class RemoveDelegateRequestSerializer : XmlObjectWriter<RemoveDelegateType>
   {
-    private PSW baseWriter;
-    private MOW userIdWriter;
+    private BaseDelegateRequestSerializer baseWriter;
+    private UserIdXmlWriter userIdWriter;
 
     /// <summary>
     /// Initializes a new instance of the <see cref="RemoveDelegateRequestSerializer" /> class.
     /// </summary>
     public RemoveDelegateRequestSerializer(string elementName, string xmlNamespace) : base(elementName, xmlNamespace)
     {
-      baseWriter = PSW.GetWriter(null, xmlNamespace);
+      baseWriter = BaseDelegateRequestSerializer.GetWriter(null, xmlNamespace);
     }
 
 
@@ -466,7 +466,7 @@ namespace Rebex.Exchange
     /// <summary>
     /// Writes the mailbox from the base writer, then an optional UserIds list.
     /// </summary>
-    public override void Write(XmlWriter writer, WIY request)
+    public override void Write(XmlWriter writer, RemoveDelegateType request)
     {
       if (ElementName != null)
         writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
@@ -474,9 +474,9 @@ namespace Rebex.Exchange
       if (request.UserIds != null)
       {
         writer.WriteStartElement("m", "UserIds", "http://schemas.microsoft.com/exchange/services/2006/messages");
-        foreach (AQY userId in request.UserIds)
+        foreach (UserId userId in request.UserIds)
         {
-          userIdWriter = MOW.GetWriter("UserId", "http://schemas.microsoft.com/exchange/services/2006/types");
+          userIdWriter = UserIdXmlWriter.GetWriter("UserId", "http://schemas.microsoft.com/exchange/services/2006/types");
           userIdWriter.Write(writer, userId);
         }
         writer.WriteEndElement();
@@ -487,20 +487,20 @@ namespace Rebex.Exchange
   }
   /// <summary>
   /// Class AddDelegateRequestSerializer.
-  /// Implements the <see cref="Rebex.Exchange.XmlObjectWriter{Rebex.Exchange.YIY}" />
+  /// Implements the <see cref="Rebex.Exchange.XmlObjectWriter{Rebex.Exchange.AddDelegateType}" />
   /// </summary>
-  /// <seealso cref="Rebex.Exchange.XmlObjectWriter{Rebex.Exchange.YIY}" />
-  internal class AddDelegateRequestSerializer : XmlObjectWriter<YIY>
+  /// <seealso cref="Rebex.Exchange.XmlObjectWriter{Rebex.Exchange.AddDelegateType}" />
+  internal class AddDelegateRequestSerializer : XmlObjectWriter<AddDelegateType>
   {
-    private PSW baseWriter;
-    private XOW delegateUserWriter;
+    private BaseDelegateRequestSerializer baseWriter;
+    private DelegateUserXmlWriter delegateUserWriter;
 
     /// <summary>
     /// Initializes a new instance of the <see cref="AddDelegateRequestSerializer" /> class.
     /// </summary>
     public AddDelegateRequestSerializer(string elementName, string xmlNamespace) : base(elementName, xmlNamespace)
     {
-      baseWriter = PSW.GetWriter(null, xmlNamespace);
+      baseWriter = BaseDelegateRequestSerializer.GetWriter(null, xmlNamespace);
     }
 
 
@@ -519,7 +519,7 @@ namespace Rebex.Exchange
     /// Same layout as UpdateDelegateRequestSerializer: base fields and mailbox, delegate list, then the flagged
     /// DeliverMeetingRequests value.
     /// </summary>
-    public override void Write(XmlWriter writer, YIY request)
+    public override void Write(XmlWriter writer, AddDelegateType request)
     {
       if (ElementName != null)
         writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
@@ -527,9 +527,9 @@ namespace Rebex.Exchange
       if (request.DelegateUsers != null)
       {
         writer.WriteStartElement("m", "DelegateUsers", "http://schemas.microsoft.com/exchange/services/2006/messages");
-        foreach (OQY delegateUser in request.DelegateUsers)
+        foreach (DelegateUser delegateUser in request.DelegateUsers)
         {
-          delegateUserWriter = XOW.GetWriter("DelegateUser", "http://schemas.microsoft.com/exchange/services/2006/types");
+          delegateUserWriter = DelegateUserXmlWriter.GetWriter("DelegateUser", "http://schemas.microsoft.com/exchange/services/2006/types");
           delegateUserWriter.Write(writer, delegateUser);
         }
         writer.WriteEndElement();
@@ -542,20 +542,20 @@ namespace Rebex.Exchange
   }
   /// <summary>
   /// Class GetDelegateRequestSerializer.
-  /// Implements the <see cref="Rebex.Exchange.XmlObjectWriter{Rebex.Exchange.OIY}" />
+  /// Implements the <see cref="Rebex.Exchange.XmlObjectWriter{Rebex.Exchange.GetDelegateType}" />
   /// </summary>
-  /// <seealso cref="Rebex.Exchange.XmlObjectWriter{Rebex.Exchange.OIY}" />
-  internal class GetDelegateRequestSerializer : XmlObjectWriter<OIY>
+  /// <seealso cref="Rebex.Exchange.XmlObjectWriter{Rebex.Exchange.GetDelegateType}" />
+  internal class GetDelegateRequestSerializer : XmlObjectWriter<GetDelegateType>
   {
-    private PSW baseWriter;
-    private MOW userIdWriter;
+    private BaseDelegateRequestSerializer baseWriter;
+    private UserIdXmlWriter userIdWriter;
 
     /// <summary>
     /// Initializes a new instance of the <see cref="GetDelegateRequestSerializer" /> class.
     /// </summary>
     public GetDelegateRequestSerializer(string elementName, string xmlNamespace) : base(elementName, xmlNamespace)
     {
-      baseWriter = PSW.GetWriter(null, xmlNamespace);
+      baseWriter = BaseDelegateRequestSerializer.GetWriter(null, xmlNamespace);
     }
 
 
@@ -574,7 +574,7 @@ namespace Rebex.Exchange
     /// IncludePermissions is written before the UserIds list and is passed to ValueWriter.C on
     /// every call. Its last argument is XmlValueKind.Attribute, where most values here use XmlValueKind.Element.
     /// </summary>
-    public override void Write(XmlWriter writer, OIY request)
+    public override void Write(XmlWriter writer, GetDelegateType request)
     {
       if (ElementName != null)
         writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
@@ -583,9 +583,9 @@ namespace Rebex.Exchange
       if (request.UserIds != null)
       {
         writer.WriteStartElement("m", "UserIds", "http://schemas.microsoft.com/exchange/services/2006/messages");
-        foreach (AQY userId in request.UserIds)
+        foreach (UserId userId in request.UserIds)
         {
-          userIdWriter = MOW.GetWriter("UserId", "http://schemas.microsoft.com/exchange/services/2006/types");
+          userIdWriter = UserIdXmlWriter.GetWriter("UserId", "http://schemas.microsoft.com/exchange/services/2006/types");
           userIdWriter.Write(writer, userId);
         }
         writer.WriteEndElement();
@@ -596,15 +596,15 @@ namespace Rebex.Exchange
   }
   /// <summary>
   /// Class ConvertIdRequestSerializer.
-  /// Implements the <see cref="Rebex.Exchange.XmlObjectWriter{Rebex.Exchange.AIY}" />
+  /// Implements the <see cref="Rebex.Exchange.XmlObjectWriter{Rebex.Exchange.ConvertIdType}" />
   /// </summary>
-  /// <seealso cref="Rebex.Exchange.XmlObjectWriter{Rebex.Exchange.AIY}" />
-  internal class ConvertIdRequestSerializer : XmlObjectWriter<AIY>
+  /// <seealso cref="Rebex.Exchange.XmlObjectWriter{Rebex.Exchange.ConvertIdType}" />
+  internal class ConvertIdRequestSerializer : XmlObjectWriter<ConvertIdType>
   {
     private BaseRequestXmlWriter baseWriter;
-    private QAW alternateIdWriter;
-    private JAW alternatePublicFolderIdWriter;
-    private RAW alternatePublicFolderItemIdWriter;
+    private AlternateIdXmlWriter alternateIdWriter;
+    private AlternatePublicFolderIdXmlWriter alternatePublicFolderIdWriter;
+    private AlternatePublicFolderItemIdXmlWriter alternatePublicFolderItemIdWriter;
 
     /// <summary>
     /// Initializes a new instance of the <see cref="ConvertIdRequestSerializer" /> class.
@@ -629,7 +629,7 @@ namespace Rebex.Exchange
     /// <summary>
     /// DestinationFormat comes before SourceIds and is always passed to ValueWriter.C.
     /// </summary>
-    public override void Write(XmlWriter writer, AIY request)
+    public override void Write(XmlWriter writer, ConvertIdType request)
     {
       if (ElementName != null)
         writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
@@ -638,27 +638,27 @@ namespace Rebex.Exchange
       if (request.SourceIds != null)
       {
         writer.WriteStartElement("m", "SourceIds", "http://schemas.microsoft.com/exchange/services/2006/messages");
-        foreach (GQY sourceId in request.SourceIds)
+        foreach (AlternateIdBase sourceId in request.SourceIds)
         {
           // The type tests use exact type equality. An item whose runtime type is a subclass of
-          // one of the three types, or any other GQY, writes nothing and is skipped without an
+          // one of the three types, or any other AlternateIdBase, writes nothing and is skipped without an
           // error.
-          if (sourceId.GetType() == typeof(EQY))
+          if (sourceId.GetType() == typeof(AlternateId))
           {
-            alternateIdWriter = QAW.GetWriter("AlternateId", "http://schemas.microsoft.com/exchange/services/2006/types");
-            alternateIdWriter.Write(writer, (EQY)sourceId);
+            alternateIdWriter = AlternateIdXmlWriter.GetWriter("AlternateId", "http://schemas.microsoft.com/exchange/services/2006/types");
+            alternateIdWriter.Write(writer, (AlternateId)sourceId);
           }
           // The three tests are separate ifs, not else-ifs. Each item still matches at most one of
           // them, because its runtime type is a single type.
-          if (sourceId.GetType() == typeof(LQY))
+          if (sourceId.GetType() == typeof(AlternatePublicFolderId))
           {
-            alternatePublicFolderIdWriter = JAW.GetWriter("AlternatePublicFolderId", "http://schemas.microsoft.com/exchange/services/2006/types");
-            alternatePublicFolderIdWriter.Write(writer, (LQY)sourceId);
+            alternatePublicFolderIdWriter = AlternatePublicFolderIdXmlWriter.GetWriter("AlternatePublicFolderId", "http://schemas.microsoft.com/exchange/services/2006/types");
+            alternatePublicFolderIdWriter.Write(writer, (AlternatePublicFolderId)sourceId);
           }
-          if (sourceId.GetType() == typeof(NQY))
+          if (sourceId.GetType() == typeof(AlternatePublicFolderItemId))
           {
-            alternatePublicFolderItemIdWriter = RAW.GetWriter("AlternatePublicFolderItemId", "http://schemas.microsoft.com/exchange/services/2006/types");
-            alternatePublicFolderItemIdWriter.Write(writer, (NQY)sourceId);
+            alternatePublicFolderItemIdWriter = AlternatePublicFolderItemIdXmlWriter.GetWriter("AlternatePublicFolderItemId", "http://schemas.microsoft.com/exchange/services/2006/types");
+            alternatePublicFolderItemIdWriter.Write(writer, (AlternatePublicFolderItemId)sourceId);
           }
         }
         // Closes SourceIds. An empty or all-skipped list still leaves an empty wrapper.
@@ -670,10 +670,10 @@ namespace Rebex.Exchange
   }
   /// <summary>
   /// Class SetUserOofSettingsRequestSerializer.
-  /// Implements the <see cref="Rebex.Exchange.XmlObjectWriter{Rebex.Exchange.TIY}" />
+  /// Implements the <see cref="Rebex.Exchange.XmlObjectWriter{Rebex.Exchange.SetUserOofSettingsRequestType}" />
   /// </summary>
-  /// <seealso cref="Rebex.Exchange.XmlObjectWriter{Rebex.Exchange.TIY}" />
-  internal class SetUserOofSettingsRequestSerializer : XmlObjectWriter<TIY>
+  /// <seealso cref="Rebex.Exchange.XmlObjectWriter{Rebex.Exchange.SetUserOofSettingsRequestType}" />
+  internal class SetUserOofSettingsRequestSerializer : XmlObjectWriter<SetUserOofSettingsRequestType>
   {
     private BaseRequestXmlWriter baseWriter;
     private EmailAddressXmlWriter mailboxWriter;
@@ -702,23 +702,23 @@ namespace Rebex.Exchange
     /// <summary>
     /// Mailbox is written before UserOofSettings.
     /// </summary>
-    public override void Write(XmlWriter writer, TIY request)
+    public override void Write(XmlWriter writer, SetUserOofSettingsRequestType request)
     {
       if (ElementName != null)
         writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
       baseWriter.Write(writer, request);
-      // The mailbox is written only when its runtime type is exactly BSY. Any other type,
+      // The mailbox is written only when its runtime type is exactly EmailAddress. Any other type,
       // including a subclass, is dropped without an error.
       if (request.UT != null)
-        if (request.UT.GetType() == typeof(BSY))
+        if (request.UT.GetType() == typeof(EmailAddress))
         {
           mailboxWriter = EmailAddressXmlWriter.GetWriter("Mailbox", "http://schemas.microsoft.com/exchange/services/2006/types");
           mailboxWriter.WriteObject(writer, request.UT);
         }
-      // The settings are written only when their runtime type is exactly ULY. Other types are
+      // The settings are written only when their runtime type is exactly UserOofSettings. Other types are
       // dropped.
       if (request.HT != null)
-        if (request.HT.GetType() == typeof(ULY))
+        if (request.HT.GetType() == typeof(UserOofSettings))
         {
           oofSettingsWriter = XmlWriter_OofSettings.GetWriter("UserOofSettings", "http://schemas.microsoft.com/exchange/services/2006/types");
           oofSettingsWriter.WriteObject(writer, request.HT);
@@ -729,10 +729,10 @@ namespace Rebex.Exchange
   }
   /// <summary>
   /// Class GetUserOofSettingsRequestSerializer.
-  /// Implements the <see cref="Rebex.Exchange.XmlObjectWriter{Rebex.Exchange.JIY}" />
+  /// Implements the <see cref="Rebex.Exchange.XmlObjectWriter{Rebex.Exchange.GetUserOofSettingsRequestType}" />
   /// </summary>
-  /// <seealso cref="Rebex.Exchange.XmlObjectWriter{Rebex.Exchange.JIY}" />
-  internal class GetUserOofSettingsRequestSerializer : XmlObjectWriter<JIY>
+  /// <seealso cref="Rebex.Exchange.XmlObjectWriter{Rebex.Exchange.GetUserOofSettingsRequestType}" />
+  internal class GetUserOofSettingsRequestSerializer : XmlObjectWriter<GetUserOofSettingsRequestType>
   {
     private BaseRequestXmlWriter baseWriter;
     private EmailAddressXmlWriter mailboxWriter;
@@ -759,18 +759,18 @@ namespace Rebex.Exchange
 
     /// <summary>
     /// Writes the base fields and the mailbox, the latter only when its runtime type is exactly
-    /// BSY.
+    /// EmailAddress.
     /// </summary>
-    public override void Write(XmlWriter writer, JIY request)
+    public override void Write(XmlWriter writer, GetUserOofSettingsRequestType request)
     {
       if (ElementName != null)
         writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
       baseWriter.Write(writer, request);
-      if (request.UT != null)
-        if (request.UT.GetType() == typeof(BSY))
+      if (request.Mailbox != null)
+        if (request.Mailbox.GetType() == typeof(EmailAddress))
         {
           mailboxWriter = EmailAddressXmlWriter.GetWriter("Mailbox", "http://schemas.microsoft.com/exchange/services/2006/types");
-          mailboxWriter.WriteObject(writer, request.UT);
+          mailboxWriter.WriteObject(writer, request.Mailbox);
         }
       if (ElementName != null)
         writer.WriteEndElement();
@@ -778,16 +778,16 @@ namespace Rebex.Exchange
   }
   /// <summary>
   /// Class GetUserAvailabilityRequestSerializer.
-  /// Implements the <see cref="Rebex.Exchange.XmlObjectWriter{Rebex.Exchange.RIY}" />
+  /// Implements the <see cref="Rebex.Exchange.XmlObjectWriter{Rebex.Exchange.GetUserAvailabilityRequestType}" />
   /// </summary>
-  /// <seealso cref="Rebex.Exchange.XmlObjectWriter{Rebex.Exchange.RIY}" />
-  internal class GetUserAvailabilityRequestSerializer : XmlObjectWriter<RIY>
+  /// <seealso cref="Rebex.Exchange.XmlObjectWriter{Rebex.Exchange.GetUserAvailabilityRequestType}" />
+  internal class GetUserAvailabilityRequestSerializer : XmlObjectWriter<GetUserAvailabilityRequestType>
   {
     private BaseRequestXmlWriter baseWriter;
     private XmlWriter_SerializableTimeZone timeZoneWriter;
-    private VGW mailboxDataWriter;
-    private EGW freeBusyOptionsWriter;
-    private NGW suggestionsOptionsWriter;
+    private MailboxDataWriter mailboxDataWriter;
+    private FreeBusyViewOptionsWriter freeBusyOptionsWriter;
+    private SuggestionsViewOptionsWriter suggestionsOptionsWriter;
 
     /// <summary>
     /// Initializes a new instance of the <see cref="GetUserAvailabilityRequestSerializer" /> class.
@@ -814,13 +814,13 @@ namespace Rebex.Exchange
     /// Each optional part is written only when its runtime type matches exactly. Values of other
     /// types are dropped without an error.
     /// </summary>
-    public override void Write(XmlWriter writer, RIY request)
+    public override void Write(XmlWriter writer, GetUserAvailabilityRequestType request)
     {
       if (ElementName != null)
         writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
       baseWriter.Write(writer, request);
       if (request.RC != null)
-        if (request.RC.GetType() == typeof(BLY))
+        if (request.RC.GetType() == typeof(SerializableTimeZone))
         {
           timeZoneWriter = XmlWriter_SerializableTimeZone.GetWriter("TimeZone", "http://schemas.microsoft.com/exchange/services/2006/types");
           timeZoneWriter.WriteObject(writer, request.RC);
@@ -828,28 +828,28 @@ namespace Rebex.Exchange
       if (request.MailboxDataArray != null)
       {
         writer.WriteStartElement("m", "MailboxDataArray", "http://schemas.microsoft.com/exchange/services/2006/messages");
-        foreach (FSY mailboxData in request.MailboxDataArray)
+        foreach (MailboxDataType mailboxData in request.MailboxDataArray)
         {
           // Each entry gets an empty element name, not null. The null tests in this file would
           // treat an empty name as a real name.
-          mailboxDataWriter = VGW.GetWriter("", "http://schemas.microsoft.com/exchange/services/2006/types");
+          mailboxDataWriter = MailboxDataWriter.GetWriter("", "http://schemas.microsoft.com/exchange/services/2006/types");
           mailboxDataWriter.Write(writer, mailboxData);
         }
         writer.WriteEndElement();
       }
       // The free/busy and suggestions options are independent; either, both or neither may be
       // written.
-      if (request.IT != null)
-        if (request.IT.GetType() == typeof(ISY))
+      if (request.FreeBusyViewOptions != null)
+        if (request.FreeBusyViewOptions.GetType() == typeof(FreeBusyViewOptionsType))
         {
-          freeBusyOptionsWriter = EGW.GetWriter("FreeBusyViewOptions", "http://schemas.microsoft.com/exchange/services/2006/types");
-          freeBusyOptionsWriter.WriteObject(writer, request.IT);
+          freeBusyOptionsWriter = FreeBusyViewOptionsWriter.GetWriter("FreeBusyViewOptions", "http://schemas.microsoft.com/exchange/services/2006/types");
+          freeBusyOptionsWriter.WriteObject(writer, request.FreeBusyViewOptions);
         }
-      if (request.BT != null)
-        if (request.BT.GetType() == typeof(PSY))
+      if (request.SuggestionsViewOptions != null)
+        if (request.SuggestionsViewOptions.GetType() == typeof(SuggestionsViewOptionsType))
         {
-          suggestionsOptionsWriter = NGW.GetWriter("SuggestionsViewOptions", "http://schemas.microsoft.com/exchange/services/2006/types");
-          suggestionsOptionsWriter.WriteObject(writer, request.BT);
+          suggestionsOptionsWriter = SuggestionsViewOptionsWriter.GetWriter("SuggestionsViewOptions", "http://schemas.microsoft.com/exchange/services/2006/types");
+          suggestionsOptionsWriter.WriteObject(writer, request.SuggestionsViewOptions);
         }
       if (ElementName != null)
         writer.WriteEndElement();
@@ -857,14 +857,14 @@ namespace Rebex.Exchange
   }
   /// <summary>
   /// Class SyncFolderItemsRequestSerializer.
-  /// Implements the <see cref="Rebex.Exchange.XmlObjectWriter{Rebex.Exchange.QIY}" />
+  /// Implements the <see cref="Rebex.Exchange.XmlObjectWriter{Rebex.Exchange.SyncFolderItemsType}" />
   /// </summary>
-  /// <seealso cref="Rebex.Exchange.XmlObjectWriter{Rebex.Exchange.QIY}" />
-  internal class SyncFolderItemsRequestSerializer : XmlObjectWriter<QIY>
+  /// <seealso cref="Rebex.Exchange.XmlObjectWriter{Rebex.Exchange.SyncFolderItemsType}" />
+  internal class SyncFolderItemsRequestSerializer : XmlObjectWriter<SyncFolderItemsType>
   {
     private BaseRequestXmlWriter baseWriter;
     private ItemShapeXmlWriter itemShapeWriter;
-    private TYW syncFolderIdWriter;
+    private TargetFolderIdWriter syncFolderIdWriter;
     private ItemIdXmlWriter itemIdWriter;
 
     /// <summary>
@@ -891,7 +891,7 @@ namespace Rebex.Exchange
     /// Order of children: ItemShape, SyncFolderId, SyncState, Ignore, MaxChangesReturned,
     /// SyncScope.
     /// </summary>
-    public override void Write(XmlWriter writer, QIY request)
+    public override void Write(XmlWriter writer, SyncFolderItemsType request)
     {
       if (ElementName != null)
         writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
@@ -903,7 +903,7 @@ namespace Rebex.Exchange
       }
       if (request.SyncFolderId != null)
       {
-        syncFolderIdWriter = TYW.GetWriter("SyncFolderId", "http://schemas.microsoft.com/exchange/services/2006/messages");
+        syncFolderIdWriter = TargetFolderIdWriter.GetWriter("SyncFolderId", "http://schemas.microsoft.com/exchange/services/2006/messages");
         syncFolderIdWriter.Write(writer, request.SyncFolderId);
       }
       // SyncState is passed to ValueWriter.C on every call, even when it is null. The same holds
@@ -930,14 +930,14 @@ namespace Rebex.Exchange
   }
   /// <summary>
   /// Class SyncFolderHierarchyRequestSerializer.
-  /// Implements the <see cref="Rebex.Exchange.XmlObjectWriter{Rebex.Exchange.KIY}" />
+  /// Implements the <see cref="Rebex.Exchange.XmlObjectWriter{Rebex.Exchange.SyncFolderHierarchyType}" />
   /// </summary>
-  /// <seealso cref="Rebex.Exchange.XmlObjectWriter{Rebex.Exchange.KIY}" />
-  internal class SyncFolderHierarchyRequestSerializer : XmlObjectWriter<KIY>
+  /// <seealso cref="Rebex.Exchange.XmlObjectWriter{Rebex.Exchange.SyncFolderHierarchyType}" />
+  internal class SyncFolderHierarchyRequestSerializer : XmlObjectWriter<SyncFolderHierarchyType>
   {
     private BaseRequestXmlWriter baseWriter;
     private ResponseShapeXmlWriter folderShapeWriter;
-    private TYW syncFolderIdWriter;
+    private TargetFolderIdWriter syncFolderIdWriter;
 
     /// <summary>
     /// Initializes a new instance of the <see cref="SyncFolderHierarchyRequestSerializer" /> class.
@@ -963,7 +963,7 @@ namespace Rebex.Exchange
     /// Order of children: FolderShape, SyncFolderId, SyncState. This is the folder counterpart of
     /// SyncFolderItemsRequestSerializer, without the ignore list or the scope.
     /// </summary>
-    public override void Write(XmlWriter writer, KIY request)
+    public override void Write(XmlWriter writer, SyncFolderHierarchyType request)
     {
       if (ElementName != null)
         writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
@@ -975,7 +975,7 @@ namespace Rebex.Exchange
       }
       if (request.SyncFolderId != null)
       {
-        syncFolderIdWriter = TYW.GetWriter("SyncFolderId", "http://schemas.microsoft.com/exchange/services/2006/messages");
+        syncFolderIdWriter = TargetFolderIdWriter.GetWriter("SyncFolderId", "http://schemas.microsoft.com/exchange/services/2006/messages");
         syncFolderIdWriter.Write(writer, request.SyncFolderId);
       }
       ValueWriter.Write(writer, request.SyncState, "SyncState", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
@@ -985,10 +985,10 @@ namespace Rebex.Exchange
   }
   /// <summary>
   /// Class GetStreamingEventsRequestSerializer.
-  /// Implements the <see cref="Rebex.Exchange.XmlObjectWriter{Rebex.Exchange.UIY}" />
+  /// Implements the <see cref="Rebex.Exchange.XmlObjectWriter{Rebex.Exchange.GetStreamingEventsType}" />
   /// </summary>
-  /// <seealso cref="Rebex.Exchange.XmlObjectWriter{Rebex.Exchange.UIY}" />
-  internal class GetStreamingEventsRequestSerializer : XmlObjectWriter<UIY>
+  /// <seealso cref="Rebex.Exchange.XmlObjectWriter{Rebex.Exchange.GetStreamingEventsType}" />
+  internal class GetStreamingEventsRequestSerializer : XmlObjectWriter<GetStreamingEventsType>
   {
     private BaseRequestXmlWriter baseWriter;
 
@@ -1016,7 +1016,7 @@ namespace Rebex.Exchange
     /// The SubscriptionIds list is written before ConnectionTimeout. Each id is a types-namespace
     /// element inside the messages-namespace wrapper.
     /// </summary>
-    public override void Write(XmlWriter writer, UIY request)
+    public override void Write(XmlWriter writer, GetStreamingEventsType request)
     {
       if (ElementName != null)
         writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
@@ -1036,10 +1036,10 @@ namespace Rebex.Exchange
   }
   /// <summary>
   /// Class GetEventsRequestSerializer.
-  /// Implements the <see cref="Rebex.Exchange.XmlObjectWriter{Rebex.Exchange.GIY}" />
+  /// Implements the <see cref="Rebex.Exchange.XmlObjectWriter{Rebex.Exchange.GetEventsType}" />
   /// </summary>
-  /// <seealso cref="Rebex.Exchange.XmlObjectWriter{Rebex.Exchange.GIY}" />
-  internal class GetEventsRequestSerializer : XmlObjectWriter<GIY>
+  /// <seealso cref="Rebex.Exchange.XmlObjectWriter{Rebex.Exchange.GetEventsType}" />
+  internal class GetEventsRequestSerializer : XmlObjectWriter<GetEventsType>
   {
     private BaseRequestXmlWriter baseWriter;
 
@@ -1066,7 +1066,7 @@ namespace Rebex.Exchange
     /// <summary>
     /// SubscriptionId is written before Watermark; both are always passed to ValueWriter.C.
     /// </summary>
-    public override void Write(XmlWriter writer, GIY request)
+    public override void Write(XmlWriter writer, GetEventsType request)
     {
       if (ElementName != null)
         writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
@@ -1079,10 +1079,10 @@ namespace Rebex.Exchange
   }
   /// <summary>
   /// Class UnsubscribeRequestSerializer.
-  /// Implements the <see cref="Rebex.Exchange.XmlObjectWriter{Rebex.Exchange.LIY}" />
+  /// Implements the <see cref="Rebex.Exchange.XmlObjectWriter{Rebex.Exchange.UnsubscribeType}" />
   /// </summary>
-  /// <seealso cref="Rebex.Exchange.XmlObjectWriter{Rebex.Exchange.LIY}" />
-  internal class UnsubscribeRequestSerializer : XmlObjectWriter<LIY>
+  /// <seealso cref="Rebex.Exchange.XmlObjectWriter{Rebex.Exchange.UnsubscribeType}" />
+  internal class UnsubscribeRequestSerializer : XmlObjectWriter<UnsubscribeType>
   {
     private BaseRequestXmlWriter baseWriter;
 
@@ -1109,7 +1109,7 @@ namespace Rebex.Exchange
     /// <summary>
     /// Writes only the base fields and SubscriptionId.
     /// </summary>
-    public override void Write(XmlWriter writer, LIY request)
+    public override void Write(XmlWriter writer, UnsubscribeType request)
     {
       if (ElementName != null)
         writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
@@ -1121,15 +1121,15 @@ namespace Rebex.Exchange
   }
   /// <summary>
   /// Class SubscribeRequestSerializer.
-  /// Implements the <see cref="Rebex.Exchange.XmlObjectWriter{Rebex.Exchange.NIY}" />
+  /// Implements the <see cref="Rebex.Exchange.XmlObjectWriter{Rebex.Exchange.SubscribeType}" />
   /// </summary>
-  /// <seealso cref="Rebex.Exchange.XmlObjectWriter{Rebex.Exchange.NIY}" />
-  internal class SubscribeRequestSerializer : XmlObjectWriter<NIY>
+  /// <seealso cref="Rebex.Exchange.XmlObjectWriter{Rebex.Exchange.SubscribeType}" />
+  internal class SubscribeRequestSerializer : XmlObjectWriter<SubscribeType>
   {
     private BaseRequestXmlWriter baseWriter;
-    private IGW pushSubscriptionWriter;
-    private PGW pullSubscriptionWriter;
-    private ZGW streamingSubscriptionWriter;
+    private PushSubscriptionRequestWriter pushSubscriptionWriter;
+    private PullSubscriptionRequestWriter pullSubscriptionWriter;
+    private StreamingSubscriptionRequestWriter streamingSubscriptionWriter;
 
     /// <summary>
     /// Initializes a new instance of the <see cref="SubscribeRequestSerializer" /> class.
@@ -1155,7 +1155,7 @@ namespace Rebex.Exchange
     /// At most one subscription element is written, chosen by the exact runtime type of RJ. Any
     /// other type, or a subclass, writes no subscription element and still closes the request.
     /// </summary>
-    public override void Write(XmlWriter writer, NIY request)
+    public override void Write(XmlWriter writer, SubscribeType request)
     {
       if (ElementName != null)
         writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
@@ -1163,20 +1163,20 @@ namespace Rebex.Exchange
       if (request.RJ != null)
       {
         // Each branch casts to the type it has just tested, so the cast cannot fail.
-        if (request.RJ.GetType() == typeof(CVY))
+        if (request.RJ.GetType() == typeof(PushSubscriptionRequestType))
         {
-          pushSubscriptionWriter = IGW.GetWriter("PushSubscriptionRequest", "http://schemas.microsoft.com/exchange/services/2006/messages");
-          pushSubscriptionWriter.Write(writer, (CVY)request.RJ);
+          pushSubscriptionWriter = PushSubscriptionRequestWriter.GetWriter("PushSubscriptionRequest", "http://schemas.microsoft.com/exchange/services/2006/messages");
+          pushSubscriptionWriter.Write(writer, (PushSubscriptionRequestType)request.RJ);
         }
-        if (request.RJ.GetType() == typeof(DVY))
+        if (request.RJ.GetType() == typeof(PullSubscriptionRequestType))
         {
-          pullSubscriptionWriter = PGW.GetWriter("PullSubscriptionRequest", "http://schemas.microsoft.com/exchange/services/2006/messages");
-          pullSubscriptionWriter.Write(writer, (DVY)request.RJ);
+          pullSubscriptionWriter = PullSubscriptionRequestWriter.GetWriter("PullSubscriptionRequest", "http://schemas.microsoft.com/exchange/services/2006/messages");
+          pullSubscriptionWriter.Write(writer, (PullSubscriptionRequestType)request.RJ);
         }
-        if (request.RJ.GetType() == typeof(XSY))
+        if (request.RJ.GetType() == typeof(StreamingSubscriptionRequestType))
         {
-          streamingSubscriptionWriter = ZGW.GetWriter("StreamingSubscriptionRequest", "http://schemas.microsoft.com/exchange/services/2006/messages");
-          streamingSubscriptionWriter.Write(writer, (XSY)request.RJ);
+          streamingSubscriptionWriter = StreamingSubscriptionRequestWriter.GetWriter("StreamingSubscriptionRequest", "http://schemas.microsoft.com/exchange/services/2006/messages");
+          streamingSubscriptionWriter.Write(writer, (StreamingSubscriptionRequestType)request.RJ);
         }
       }
       if (ElementName != null)
@@ -1185,10 +1185,10 @@ namespace Rebex.Exchange
   }
   /// <summary>
   /// Class CreateManagedFolderRequestSerializer.
-  /// Implements the <see cref="Rebex.Exchange.XmlObjectWriter{Rebex.Exchange.EIY}" />
+  /// Implements the <see cref="Rebex.Exchange.XmlObjectWriter{Rebex.Exchange.CreateManagedFolderType}" />
   /// </summary>
-  /// <seealso cref="Rebex.Exchange.XmlObjectWriter{Rebex.Exchange.EIY}" />
-  internal class CreateManagedFolderRequestSerializer : XmlObjectWriter<EIY>
+  /// <seealso cref="Rebex.Exchange.XmlObjectWriter{Rebex.Exchange.CreateManagedFolderType}" />
+  internal class CreateManagedFolderRequestSerializer : XmlObjectWriter<CreateManagedFolderType>
   {
     private BaseRequestXmlWriter baseWriter;
     private EmailAddressXmlWriter mailboxWriter;
@@ -1217,7 +1217,7 @@ namespace Rebex.Exchange
     /// FolderNames is written before Mailbox. A null name list writes no wrapper, and an empty list
     /// writes an empty one.
     /// </summary>
-    public override void Write(XmlWriter writer, EIY request)
+    public override void Write(XmlWriter writer, CreateManagedFolderType request)
     {
       if (ElementName != null)
         writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
@@ -1240,10 +1240,10 @@ namespace Rebex.Exchange
   }
   /// <summary>
   /// Class GetServerTimeZonesRequestSerializer.
-  /// Implements the <see cref="Rebex.Exchange.XmlObjectWriter{Rebex.Exchange.SIY}" />
+  /// Implements the <see cref="Rebex.Exchange.XmlObjectWriter{Rebex.Exchange.GetServerTimeZonesType}" />
   /// </summary>
-  /// <seealso cref="Rebex.Exchange.XmlObjectWriter{Rebex.Exchange.SIY}" />
-  internal class GetServerTimeZonesRequestSerializer : XmlObjectWriter<SIY>
+  /// <seealso cref="Rebex.Exchange.XmlObjectWriter{Rebex.Exchange.GetServerTimeZonesType}" />
+  internal class GetServerTimeZonesRequestSerializer : XmlObjectWriter<GetServerTimeZonesType>
   {
     private BaseRequestXmlWriter baseWriter;
 
@@ -1270,7 +1270,7 @@ namespace Rebex.Exchange
     /// <summary>
     /// Writes the ReturnFullTimeZoneData flag, then the Ids list.
     /// </summary>
-    public override void Write(XmlWriter writer, SIY request)
+    public override void Write(XmlWriter writer, GetServerTimeZonesType request)
     {
       if (ElementName != null)
         writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
@@ -1292,10 +1292,10 @@ namespace Rebex.Exchange
   }
   /// <summary>
   /// Class ExpandDLRequestSerializer.
-  /// Implements the <see cref="Rebex.Exchange.XmlObjectWriter{Rebex.Exchange.VIY}" />
+  /// Implements the <see cref="Rebex.Exchange.XmlObjectWriter{Rebex.Exchange.ExpandDLType}" />
   /// </summary>
-  /// <seealso cref="Rebex.Exchange.XmlObjectWriter{Rebex.Exchange.VIY}" />
-  internal class ExpandDLRequestSerializer : XmlObjectWriter<VIY>
+  /// <seealso cref="Rebex.Exchange.XmlObjectWriter{Rebex.Exchange.ExpandDLType}" />
+  internal class ExpandDLRequestSerializer : XmlObjectWriter<ExpandDLType>
   {
     private BaseRequestXmlWriter baseWriter;
     private EmailAddressXmlWriter mailboxWriter;
@@ -1323,7 +1323,7 @@ namespace Rebex.Exchange
     /// <summary>
     /// Writes the base fields and, if present, the Mailbox element in the messages namespace.
     /// </summary>
-    public override void Write(XmlWriter writer, VIY request)
+    public override void Write(XmlWriter writer, ExpandDLType request)
     {
       if (ElementName != null)
         writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
@@ -1338,29 +1338,29 @@ namespace Rebex.Exchange
     }
   }
   /// <summary>
-  /// Class GVW.
-  /// Implements the <see cref="Rebex.Exchange.XmlObjectWriter{Rebex.Exchange.ZIY}" />
+  /// Class GetUMPromptRequestSerializer.
+  /// Implements the <see cref="Rebex.Exchange.XmlObjectWriter{Rebex.Exchange.GetUMPromptType}" />
   /// </summary>
-  /// <seealso cref="Rebex.Exchange.XmlObjectWriter{Rebex.Exchange.ZIY}" />
-  internal class GVW : XmlObjectWriter<ZIY>
+  /// <seealso cref="Rebex.Exchange.XmlObjectWriter{Rebex.Exchange.GetUMPromptType}" />
+  internal class GetUMPromptRequestSerializer : XmlObjectWriter<GetUMPromptType>
   {
     private BaseRequestXmlWriter baseWriter;
 
     /// <summary>
-    /// Initializes a new instance of the <see cref="GVW" /> class.
+    /// Initializes a new instance of the <see cref="GetUMPromptRequestSerializer" /> class.
     /// </summary>
-    public GVW(string elementName, string xmlNamespace) : base(elementName, xmlNamespace)
+    public GetUMPromptRequestSerializer(string elementName, string xmlNamespace) : base(elementName, xmlNamespace)
     {
       baseWriter = BaseRequestXmlWriter.GetWriter(null, xmlNamespace);
     }
 
 
-    public static GVW GetWriter(string elementName, string xmlNamespace)
+    public static GetUMPromptRequestSerializer GetWriter(string elementName, string xmlNamespace)
     {
-      GVW instance = XmlWriterCache.Find<GVW>(xmlNamespace + "/" + elementName);
+      GetUMPromptRequestSerializer instance = XmlWriterCache.Find<GetUMPromptRequestSerializer>(xmlNamespace + "/" + elementName);
       if (instance == null)
       {
-        instance = new GVW(elementName, xmlNamespace);
+        instance = new GetUMPromptRequestSerializer(elementName, xmlNamespace);
         XmlWriterCache.Add(instance);
       }
       return instance;
@@ -1369,7 +1369,7 @@ namespace Rebex.Exchange
     /// <summary>
     /// ConfigurationObject is written before PromptName; both are always passed to ValueWriter.C.
     /// </summary>
-    public override void Write(XmlWriter writer, ZIY request)
+    public override void Write(XmlWriter writer, GetUMPromptType request)
     {
       if (ElementName != null)
         writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
@@ -1381,29 +1381,29 @@ namespace Rebex.Exchange
     }
   }
   /// <summary>
-  /// Class LVW.
-  /// Implements the <see cref="Rebex.Exchange.XmlObjectWriter{Rebex.Exchange.HIY}" />
+  /// Class GetUMPromptNamesRequestSerializer.
+  /// Implements the <see cref="Rebex.Exchange.XmlObjectWriter{Rebex.Exchange.GetUMPromptNamesType}" />
   /// </summary>
-  /// <seealso cref="Rebex.Exchange.XmlObjectWriter{Rebex.Exchange.HIY}" />
-  internal class LVW : XmlObjectWriter<HIY>
+  /// <seealso cref="Rebex.Exchange.XmlObjectWriter{Rebex.Exchange.GetUMPromptNamesType}" />
+  internal class GetUMPromptNamesRequestSerializer : XmlObjectWriter<GetUMPromptNamesType>
   {
     private BaseRequestXmlWriter baseWriter;
 
     /// <summary>
-    /// Initializes a new instance of the <see cref="LVW" /> class.
+    /// Initializes a new instance of the <see cref="GetUMPromptNamesRequestSerializer" /> class.
     /// </summary>
-    public LVW(string elementName, string xmlNamespace) : base(elementName, xmlNamespace)
+    public GetUMPromptNamesRequestSerializer(string elementName, string xmlNamespace) : base(elementName, xmlNamespace)
     {
       baseWriter = BaseRequestXmlWriter.GetWriter(null, xmlNamespace);
     }
 
 
-    public static LVW GetWriter(string elementName, string xmlNamespace)
+    public static GetUMPromptNamesRequestSerializer GetWriter(string elementName, string xmlNamespace)
     {
-      LVW instance = XmlWriterCache.Find<LVW>(xmlNamespace + "/" + elementName);
+      GetUMPromptNamesRequestSerializer instance = XmlWriterCache.Find<GetUMPromptNamesRequestSerializer>(xmlNamespace + "/" + elementName);
       if (instance == null)
       {
-        instance = new LVW(elementName, xmlNamespace);
+        instance = new GetUMPromptNamesRequestSerializer(elementName, xmlNamespace);
         XmlWriterCache.Add(instance);
       }
       return instance;
@@ -1413,7 +1413,7 @@ namespace Rebex.Exchange
     /// ConfigurationObject is written before HoursElapsedSinceLastModified; both are always passed
     /// to ValueWriter.C.
     /// </summary>
-    public override void Write(XmlWriter writer, HIY request)
+    public override void Write(XmlWriter writer, GetUMPromptNamesType request)
     {
       if (ElementName != null)
         writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
@@ -1425,29 +1425,29 @@ namespace Rebex.Exchange
     }
   }
   /// <summary>
-  /// Class NVW.
-  /// Implements the <see cref="Rebex.Exchange.XmlObjectWriter{Rebex.Exchange.PIY}" />
+  /// Class CreateUMPromptRequestSerializer.
+  /// Implements the <see cref="Rebex.Exchange.XmlObjectWriter{Rebex.Exchange.CreateUMPromptType}" />
   /// </summary>
-  /// <seealso cref="Rebex.Exchange.XmlObjectWriter{Rebex.Exchange.PIY}" />
-  internal class NVW : XmlObjectWriter<PIY>
+  /// <seealso cref="Rebex.Exchange.XmlObjectWriter{Rebex.Exchange.CreateUMPromptType}" />
+  internal class CreateUMPromptRequestSerializer : XmlObjectWriter<CreateUMPromptType>
   {
     private BaseRequestXmlWriter baseWriter;
 
     /// <summary>
-    /// Initializes a new instance of the <see cref="NVW" /> class.
+    /// Initializes a new instance of the <see cref="CreateUMPromptRequestSerializer" /> class.
     /// </summary>
-    public NVW(string elementName, string xmlNamespace) : base(elementName, xmlNamespace)
+    public CreateUMPromptRequestSerializer(string elementName, string xmlNamespace) : base(elementName, xmlNamespace)
     {
       baseWriter = BaseRequestXmlWriter.GetWriter(null, xmlNamespace);
     }
 
 
-    public static NVW GetWriter(string elementName, string xmlNamespace)
+    public static CreateUMPromptRequestSerializer GetWriter(string elementName, string xmlNamespace)
     {
-      NVW instance = XmlWriterCache.Find<NVW>(xmlNamespace + "/" + elementName);
+      CreateUMPromptRequestSerializer instance = XmlWriterCache.Find<CreateUMPromptRequestSerializer>(xmlNamespace + "/" + elementName);
       if (instance == null)
       {
-        instance = new NVW(elementName, xmlNamespace);
+        instance = new CreateUMPromptRequestSerializer(elementName, xmlNamespace);
         XmlWriterCache.Add(instance);
       }
       return instance;
@@ -1457,7 +1457,7 @@ namespace Rebex.Exchange
     /// Order of children: ConfigurationObject, PromptName, then AudioData. All three are always
     /// passed to ValueWriter.C.
     /// </summary>
-    public override void Write(XmlWriter writer, PIY request)
+    public override void Write(XmlWriter writer, CreateUMPromptType request)
     {
       if (ElementName != null)
         writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);

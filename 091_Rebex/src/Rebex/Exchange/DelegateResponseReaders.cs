@@ -8,24 +8,24 @@ namespace Rebex.Exchange
 	/// Not an XmlObjectReader subclass and not an override; UpdateDelegateResponseReader, RemoveDelegateResponseReader, AddDelegateResponseReader and GetDelegateResponseReader all forward their elements to
 	/// this shared delegate-response parser.
 	/// </summary>
-	class NDC : XmlObjectReader
+	class BaseDelegateResponseReader : XmlObjectReader
 	{
 		ResponseMessageReader baseParser;
-		EDC responseParser;
+		DelegateUserResponseMessageReader responseParser;
 	
 		
-		public NDC(string elementName) : 
+		public BaseDelegateResponseReader(string elementName) : 
 				base(elementName)
 		{
 			baseParser = ResponseMessageReader.GetReader(null);
 		}
 	
 		
-		public static NDC GetReader(string elementName)
+		public static BaseDelegateResponseReader GetReader(string elementName)
 		{
-			NDC parser = XmlReaderCache.Find<NDC>(elementName);
+			BaseDelegateResponseReader parser = XmlReaderCache.Find<BaseDelegateResponseReader>(elementName);
 			if (parser == null) {
-				parser = new NDC(elementName);
+				parser = new BaseDelegateResponseReader(elementName);
 				XmlReaderCache.Add(parser);
 			}
 			return parser;
@@ -33,10 +33,10 @@ namespace Rebex.Exchange
 	
 		
 		/// <summary>
-		/// Every delegate-related result type reaches this method, so each must convert to WQY and
+		/// Every delegate-related result type reaches this method, so each must convert to BaseDelegateResponseMessage and
 		/// to ResponseMessage for the base parser.
 		/// </summary>
-		public void Read(XmlReader reader, WQY target)
+		public void Read(XmlReader reader, BaseDelegateResponseMessage target)
 		{
 			if (IsAtStart(reader)) Advance(reader);
 			do {
@@ -44,7 +44,7 @@ namespace Rebex.Exchange
 					switch (reader.LocalName) {
 						case "ResponseMessages":
 							XmlReader subtree = reader.ReadSubtree();
-							List<YQY> responses = new List<YQY>();
+							List<DelegateUserResponseMessage> responses = new List<DelegateUserResponseMessage>();
 							while (HasSubtreeNodes(subtree)) {
 								if (reader.NodeType == XmlNodeType.Element) {
 									switch (subtree.LocalName) {
@@ -52,7 +52,7 @@ namespace Rebex.Exchange
                                         break;
                                     case "DelegateUserResponseMessageType":
                                         {
-                                            responseParser = EDC.GetReader ("DelegateUserResponseMessageType");
+                                            responseParser = DelegateUserResponseMessageReader.GetReader ("DelegateUserResponseMessageType");
                                             responses.Add(responseParser.Read(subtree.ReadSubtree()));
                                             SkipToEndElement(reader, "DelegateUserResponseMessageType");
                                         }
@@ -81,38 +81,38 @@ namespace Rebex.Exchange
 	/// Parses one delegate response message, putting its DelegateUser into MW and sending all other
 	/// elements to the base parser.
 	/// </summary>
-	class EDC : XmlObjectReader<YQY>
+	class DelegateUserResponseMessageReader : XmlObjectReader<DelegateUserResponseMessage>
 	{
 		ResponseMessageReader baseParser;
-		SDC delegateUserParser;
+		DelegateUserReader delegateUserParser;
 	
 		
-		public EDC(string elementName) : 
+		public DelegateUserResponseMessageReader(string elementName) : 
 				base(elementName)
 		{
 			baseParser = ResponseMessageReader.GetReader(null);
 		}
 	
 		
-		public static EDC GetReader(string elementName)
+		public static DelegateUserResponseMessageReader GetReader(string elementName)
 		{
-			EDC parser = XmlReaderCache.Find<EDC>(elementName);
+			DelegateUserResponseMessageReader parser = XmlReaderCache.Find<DelegateUserResponseMessageReader>(elementName);
 			if (parser == null) {
-				parser = new EDC(elementName);
+				parser = new DelegateUserResponseMessageReader(elementName);
 				XmlReaderCache.Add(parser);
 			}
 			return parser;
 		}
 	
 		
-		public override void Read(XmlReader reader, YQY target)
+		public override void Read(XmlReader reader, DelegateUserResponseMessage target)
 		{
 			if (IsAtStart(reader)) Advance(reader);
 			do {
 				if (reader.NodeType == XmlNodeType.Element || reader.NodeType == XmlNodeType.Attribute) {
 					switch (reader.LocalName) {
 						case "DelegateUser":
-							delegateUserParser = SDC.GetReader ("DelegateUser");
+							delegateUserParser = DelegateUserReader.GetReader ("DelegateUser");
 							target.DelegateUser = delegateUserParser.Read(reader.ReadSubtree());
 							SkipToEndElement(reader, "DelegateUser");
 							break;
@@ -130,42 +130,42 @@ namespace Rebex.Exchange
 	/// Reads one delegate: identity, folder permissions, and two optional boolean options each
 	/// paired with a presence flag.
 	/// </summary>
-	class SDC : XmlObjectReader<OQY>
+	class DelegateUserReader : XmlObjectReader<DelegateUser>
 	{
-		VDC userIdParser;
-		ZDC permissionsParser;
+		UserIdReader userIdParser;
+		DelegatePermissionsReader permissionsParser;
 	
 		
-		public SDC(string elementName) : 
+		public DelegateUserReader(string elementName) : 
 				base(elementName)
 		{
 		}
 	
 		
-		public static SDC GetReader(string elementName)
+		public static DelegateUserReader GetReader(string elementName)
 		{
-			SDC parser = XmlReaderCache.Find<SDC>(elementName);
+			DelegateUserReader parser = XmlReaderCache.Find<DelegateUserReader>(elementName);
 			if (parser == null) {
-				parser = new SDC(elementName);
+				parser = new DelegateUserReader(elementName);
 				XmlReaderCache.Add(parser);
 			}
 			return parser;
 		}
 	
 		
-		public override void Read(XmlReader reader, OQY target)
+		public override void Read(XmlReader reader, DelegateUser target)
 		{
 			if (IsAtStart(reader)) Advance(reader);
 			do {
 				if (reader.NodeType == XmlNodeType.Element || reader.NodeType == XmlNodeType.Attribute) {
 					switch (reader.LocalName) {
 						case "UserId":
-							userIdParser = VDC.GetReader ("UserId");
+							userIdParser = UserIdReader.GetReader ("UserId");
 							target.UserId = userIdParser.Read(reader.ReadSubtree());
 							SkipToEndElement(reader, "UserId");
 							break;
 						case "DelegatePermissions":
-							this.permissionsParser = ZDC.GetReader ("DelegatePermissions");
+							this.permissionsParser = DelegatePermissionsReader.GetReader ("DelegatePermissions");
 							target.DelegatePermissions = this.permissionsParser.Read(reader.ReadSubtree());
 							SkipToEndElement(reader, "DelegatePermissions");
 							break;
@@ -201,28 +201,28 @@ namespace Rebex.Exchange
 	/// Reads a user identity; only DistinguishedUser sets a presence flag, T, because the other
 	/// fields are reference types and stay null when absent.
 	/// </summary>
-	class VDC : XmlObjectReader<AQY>
+	class UserIdReader : XmlObjectReader<UserId>
 	{
 	
 		
-		public VDC(string elementName) : 
+		public UserIdReader(string elementName) : 
 				base(elementName)
 		{
 		}
 	
 		
-		public static VDC GetReader(string elementName)
+		public static UserIdReader GetReader(string elementName)
 		{
-			VDC parser = XmlReaderCache.Find<VDC>(elementName);
+			UserIdReader parser = XmlReaderCache.Find<UserIdReader>(elementName);
 			if (parser == null) {
-				parser = new VDC(elementName);
+				parser = new UserIdReader(elementName);
 				XmlReaderCache.Add(parser);
 			}
 			return parser;
 		}
 	
 		
-		public override void Read(XmlReader reader, AQY target)
+		public override void Read(XmlReader reader, UserId target)
 		{
 			if (IsAtStart(reader)) Advance(reader);
 			do {
@@ -279,28 +279,28 @@ namespace Rebex.Exchange
 	/// Reads the six folder permission levels; each is converted by DelegateFolderPermissionLevelTypeParser and paired with its own
 	/// flag so an unset level can be recognised.
 	/// </summary>
-	class ZDC : XmlObjectReader<TQY>
+	class DelegatePermissionsReader : XmlObjectReader<DelegatePermissions>
 	{
 	
 		
-		public ZDC(string elementName) : 
+		public DelegatePermissionsReader(string elementName) : 
 				base(elementName)
 		{
 		}
 	
 		
-		public static ZDC GetReader(string elementName)
+		public static DelegatePermissionsReader GetReader(string elementName)
 		{
-			ZDC parser = XmlReaderCache.Find<ZDC>(elementName);
+			DelegatePermissionsReader parser = XmlReaderCache.Find<DelegatePermissionsReader>(elementName);
 			if (parser == null) {
-				parser = new ZDC(elementName);
+				parser = new DelegatePermissionsReader(elementName);
 				XmlReaderCache.Add(parser);
 			}
 			return parser;
 		}
 	
 		
-		public override void Read(XmlReader reader, TQY target)
+		public override void Read(XmlReader reader, DelegatePermissions target)
 		{
 			if (IsAtStart(reader)) Advance(reader);
 			do {
@@ -367,17 +367,17 @@ namespace Rebex.Exchange
 	}
 	
 	/// <summary>
-	/// These thin wrappers let the shared NDC parser fill result types of different kinds.
+	/// These thin wrappers let the shared BaseDelegateResponseReader parser fill result types of different kinds.
 	/// </summary>
 	class UpdateDelegateResponseReader : XmlObjectReader<UpdateDelegateResponse>
 	{
-		NDC responseParser;
+		BaseDelegateResponseReader responseParser;
 	
 		
 		public UpdateDelegateResponseReader(string elementName) : 
 				base(elementName)
 		{
-			responseParser = NDC.GetReader(null);
+			responseParser = BaseDelegateResponseReader.GetReader(null);
 		}
 	
 		
@@ -406,13 +406,13 @@ namespace Rebex.Exchange
 	
 	class RemoveDelegateResponseReader : XmlObjectReader<RemoveDelegateResponse>
 	{
-		NDC responseParser;
+		BaseDelegateResponseReader responseParser;
 	
 		
 		public RemoveDelegateResponseReader(string elementName) : 
 				base(elementName)
 		{
-			responseParser = NDC.GetReader(null);
+			responseParser = BaseDelegateResponseReader.GetReader(null);
 		}
 	
 		
@@ -441,13 +441,13 @@ namespace Rebex.Exchange
 	
 	class AddDelegateResponseReader : XmlObjectReader<AddDelegateResponse>
 	{
-		NDC responseParser;
+		BaseDelegateResponseReader responseParser;
 	
 		
 		public AddDelegateResponseReader(string elementName) : 
 				base(elementName)
 		{
-			responseParser = NDC.GetReader(null);
+			responseParser = BaseDelegateResponseReader.GetReader(null);
 		}
 	
 		
@@ -476,17 +476,17 @@ namespace Rebex.Exchange
 	
 	/// <summary>
 	/// Handles DeliverMeetingRequests itself, setting DY through DeliverMeetingRequestsTypeParser and the CY flag, before any
-	/// other element is forwarded to the shared NDC parser.
+	/// other element is forwarded to the shared BaseDelegateResponseReader parser.
 	/// </summary>
 	class GetDelegateResponseReader : XmlObjectReader<GetDelegateResponse>
 	{
-		NDC responseParser;
+		BaseDelegateResponseReader responseParser;
 	
 		
 		public GetDelegateResponseReader(string elementName) : 
 				base(elementName)
 		{
-			responseParser = NDC.GetReader(null);
+			responseParser = BaseDelegateResponseReader.GetReader(null);
 		}
 	
 		

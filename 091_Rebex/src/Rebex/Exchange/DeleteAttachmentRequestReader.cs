@@ -6,9 +6,9 @@ namespace Rebex.Exchange {
 	/// <summary>
 	/// Fills a DeleteAttachmentRequest with the ids of the attachments to remove.
 	/// </summary>
-	internal class DeleteAttachmentRequestReader : XmlObjectReader<OBY> {
+	internal class DeleteAttachmentRequestReader : XmlObjectReader<DeleteAttachmentType> {
 		BaseRequestReader fallbackReader;
-		US attachmentIdReader;
+		RequestAttachmentIdReader attachmentIdReader;
 		
 		public DeleteAttachmentRequestReader(string elementName) : base(elementName) {
 			this.fallbackReader = BaseRequestReader.GetReader(null);
@@ -24,7 +24,7 @@ namespace Rebex.Exchange {
 			return instance;
 		}
 		
-		public override void Read(XmlReader reader, OBY request)
+		public override void Read(XmlReader reader, DeleteAttachmentType request)
 		{
 			if (IsAtStart(reader))
 			{
@@ -41,7 +41,7 @@ namespace Rebex.Exchange {
 							// Ids are read from a subtree limited to AttachmentIds, so the scan
 							// ends at its closing tag.
 							XmlReader subtree = reader.ReadSubtree();
-							List<YMW> attachmentIds = new List<YMW>();
+							List<RequestAttachmentId> attachmentIds = new List<RequestAttachmentId>();
 							while (HasSubtreeNodes(subtree))
 							{
 								if (reader.NodeType == XmlNodeType.Element)
@@ -49,7 +49,7 @@ namespace Rebex.Exchange {
 									switch (subtree.LocalName)
 									{
 										case "AttachmentId":
-											this.attachmentIdReader = US.GetReader("AttachmentId");
+											this.attachmentIdReader = RequestAttachmentIdReader.GetReader("AttachmentId");
 											// Each AttachmentId child gets its own nested subtree
 											// and is added in document order.
 											attachmentIds.Add(this.attachmentIdReader.Read(subtree.ReadSubtree()));

@@ -4,7 +4,7 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// Writes attachment identifiers.
 	/// </summary>
-	internal class DeleteAttachmentRequestSerializer : XmlObjectWriter<OBY>
+	internal class DeleteAttachmentRequestSerializer : XmlObjectWriter<DeleteAttachmentType>
 	{
 
 	
@@ -12,7 +12,7 @@ namespace Rebex.Exchange
 		/// Shared writer for the base part; the same instance serves every call of this singleton.
 		/// </summary>
 		private BaseRequestXmlWriter baseWriter;
-		private BPC attachmentIdWriter;
+		private RequestAttachmentIdXmlWriter attachmentIdWriter;
 	
 		/// <summary>
 		/// Initializes a new instance of the  <see cref="DeleteAttachmentRequestSerializer"/> class.
@@ -48,7 +48,7 @@ namespace Rebex.Exchange
 		/// </summary>
 		/// <param name="writer">An <see cref="T:System.Xml.XmlWriter">XmlWriter</see> instance to write with..</param>
 		/// <param name="value">The object to write.</param>
-		public override void Write(System.Xml.XmlWriter writer, OBY value)
+		public override void Write(System.Xml.XmlWriter writer, DeleteAttachmentType value)
 		{
 			// With no element name only the content is written, and the caller supplies the
 			// enclosing element.
@@ -58,9 +58,9 @@ namespace Rebex.Exchange
 			if (value.AttachmentIds != null)
 			{
 				writer.WriteStartElement("m", "AttachmentIds", "http://schemas.microsoft.com/exchange/services/2006/messages");
-				foreach (YMW item in value.AttachmentIds)
+				foreach (RequestAttachmentId item in value.AttachmentIds)
 				{
-					this.attachmentIdWriter = BPC.GetWriter("AttachmentId", "http://schemas.microsoft.com/exchange/services/2006/types");
+					this.attachmentIdWriter = RequestAttachmentIdXmlWriter.GetWriter("AttachmentId", "http://schemas.microsoft.com/exchange/services/2006/types");
 					this.attachmentIdWriter.Write(writer, item);
 				}
 				writer.WriteEndElement();

@@ -5,7 +5,7 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// Reads a folder field deletion; it adds nothing over the base folder-field reader.
 	/// </summary>
-	internal class DeleteFolderFieldReader : XmlObjectReader<XVY>
+	internal class DeleteFolderFieldReader : XmlObjectReader<DeleteFolderFieldType>
 	{
 		private FolderChangeDescriptionReader baseReader;
 		public DeleteFolderFieldReader(string name) : base(name)
@@ -22,7 +22,7 @@ namespace Rebex.Exchange
 			}
 			return a;
 		}
-		public override void Read(System.Xml.XmlReader reader, XVY target)
+		public override void Read(System.Xml.XmlReader reader, DeleteFolderFieldType target)
 		{
 			if (IsAtStart(reader))
 			{
@@ -32,7 +32,7 @@ namespace Rebex.Exchange
 			{
 				if (reader.NodeType == System.Xml.XmlNodeType.Element || reader.NodeType == System.Xml.XmlNodeType.Attribute)
 				{
-					// The cast lets XVY reuse the BVY reader, which needs XVY to derive from BVY.
+					// The cast lets DeleteFolderFieldType reuse the FolderChangeDescriptionType reader, which needs DeleteFolderFieldType to derive from FolderChangeDescriptionType.
 					this.baseReader.Read(reader, target);
 				}
 				if (NeedsAdvance)

@@ -5,9 +5,9 @@ using System.Xml;
 namespace Rebex.Exchange
 {
 	/// <summary>
-	/// Reads a folder-deletion element into an OFY: the folder ids and a delete type.
+	/// Reads a folder-deletion element into an DeleteFolderType: the folder ids and a delete type.
 	/// </summary>
-	internal class DeleteFolderRequestReader : XmlObjectReader<OFY>
+	internal class DeleteFolderRequestReader : XmlObjectReader<DeleteFolderType>
 	{
 		// Fields
 		private BaseRequestReader baseReader;
@@ -30,7 +30,7 @@ namespace Rebex.Exchange
 			return instance;
 		}
 
-		public override void Read(XmlReader reader, OFY target)
+		public override void Read(XmlReader reader, DeleteFolderType target)
 		{
 			if (IsAtStart(reader))
 				Advance(reader);
@@ -44,9 +44,9 @@ namespace Rebex.Exchange
 						case "FolderIds":
 						{
 							XmlReader idsReader = reader.ReadSubtree();
-							// The id kinds are mixed in one XDY array in document order. Unknown
+							// The id kinds are mixed in one BaseFolderId array in document order. Unknown
 							// children are skipped.
-							List<XDY> ids = new List<XDY>();
+							List<BaseFolderId> ids = new List<BaseFolderId>();
 							while (HasSubtreeNodes(idsReader))
 							{
 								if (reader.NodeType == XmlNodeType.Element)
@@ -80,7 +80,7 @@ namespace Rebex.Exchange
 						{
 							// DeleteType is only set when DeleteType is present. No flag records whether
 							// it was read.
-							target.DeleteType = XZC.Parse(reader.ReadContentAsString());
+							target.DeleteType = DisposalTypeTextParser.Parse(reader.ReadContentAsString());
 							break;
 						}
 

@@ -6,13 +6,13 @@ namespace Rebex.Exchange
     /// <summary>
     /// Writes a delete-folders request: DeleteType, then the folders to delete.
     /// </summary>
-    internal class DeleteFolderRequestSerializer : XmlObjectWriter<OFY>
+    internal class DeleteFolderRequestSerializer : XmlObjectWriter<DeleteFolderType>
     {
         private BaseRequestXmlWriter requestSerializer;
 
-        private IBC distinguishedFolderIdSerializer;
+        private DistinguishedFolderIdXmlWriter distinguishedFolderIdSerializer;
 
-        private HBC folderIdSerializer;
+        private FolderIdXmlWriter folderIdSerializer;
 
         public DeleteFolderRequestSerializer(string elementName, string xmlNamespace)
 		: base(elementName, xmlNamespace)
@@ -31,7 +31,7 @@ namespace Rebex.Exchange
             return serializer;
         }
 
-        public override void Write(XmlWriter writer, OFY request)
+        public override void Write(XmlWriter writer, DeleteFolderType request)
 		{
             if (base.ElementName != null)
             {
@@ -43,19 +43,19 @@ namespace Rebex.Exchange
             if (request.FolderIds != null)
             {
                 writer.WriteStartElement("m", "FolderIds", "http://schemas.microsoft.com/exchange/services/2006/messages");
-                // Only exact DistinguishedFolderId and MDY types are written; others are skipped. Each folder keeps
+                // Only exact DistinguishedFolderId and FolderId types are written; others are skipped. Each folder keeps
                 // its position in the list.
-                foreach (XDY folderId in request.FolderIds)
+                foreach (BaseFolderId folderId in request.FolderIds)
                 {
                     if (folderId.GetType() == typeof(DistinguishedFolderId))
                     {
-                        this.distinguishedFolderIdSerializer = IBC.GetWriter("DistinguishedFolderId", "http://schemas.microsoft.com/exchange/services/2006/types");
+                        this.distinguishedFolderIdSerializer = DistinguishedFolderIdXmlWriter.GetWriter("DistinguishedFolderId", "http://schemas.microsoft.com/exchange/services/2006/types");
                         this.distinguishedFolderIdSerializer.Write(writer, (DistinguishedFolderId)folderId);
                     }
-                    if (folderId.GetType() == typeof(MDY))
+                    if (folderId.GetType() == typeof(FolderId))
                     {
-                        this.folderIdSerializer = HBC.GetWriter("FolderId", "http://schemas.microsoft.com/exchange/services/2006/types");
-                        this.folderIdSerializer.Write(writer, (MDY)folderId);
+                        this.folderIdSerializer = FolderIdXmlWriter.GetWriter("FolderId", "http://schemas.microsoft.com/exchange/services/2006/types");
+                        this.folderIdSerializer.Write(writer, (FolderId)folderId);
                     }
                 }
                 // An empty list still writes an empty FolderIds element.

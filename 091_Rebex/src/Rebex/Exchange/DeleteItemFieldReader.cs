@@ -6,7 +6,7 @@ namespace Rebex.Exchange
 	/// Reads an item field deletion; it holds only a field reference, so everything goes to the
 	/// base reader.
 	/// </summary>
-	internal class DeleteItemFieldReader : XmlObjectReader<DZY>
+	internal class DeleteItemFieldReader : XmlObjectReader<DeleteItemFieldType>
 	{
 		private ItemChangeDescriptionReader baseReader;
 		public DeleteItemFieldReader(string name) : base(name)
@@ -23,7 +23,7 @@ namespace Rebex.Exchange
 			}
 			return a;
 		}
-		public override void Read(System.Xml.XmlReader reader, DZY target)
+		public override void Read(System.Xml.XmlReader reader, DeleteItemFieldType target)
 		{
 			if (IsAtStart(reader))
 			{
@@ -34,7 +34,7 @@ namespace Rebex.Exchange
 			{
 				if (reader.NodeType == System.Xml.XmlNodeType.Element || reader.NodeType == System.Xml.XmlNodeType.Attribute)
 				{
-					// DZY is cast to PVY so the shared item-update reader can fill it.
+					// DeleteItemFieldType is cast to ItemChangeDescriptionType so the shared item-update reader can fill it.
 					this.baseReader.Read(reader, target);
 				}
 				if (NeedsAdvance)

@@ -4,7 +4,7 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// Writes the update by handing all fields to the base writer, and adds nothing of its own.
 	/// </summary>
-	internal class DeleteItemFieldSerializer : XmlObjectWriter<DZY>
+	internal class DeleteItemFieldSerializer : XmlObjectWriter<DeleteItemFieldType>
 	{
 		private ItemChangeDescriptionSerializer baseWriter;
 		public DeleteItemFieldSerializer(string elementName, string xmlNamespace) : base(elementName, xmlNamespace)
@@ -21,7 +21,7 @@ namespace Rebex.Exchange
 			}
 			return instance;
 		}
-		public override void Write(XmlWriter writer, DZY value)
+		public override void Write(XmlWriter writer, DeleteItemFieldType value)
 		{
 			// With a null element name, only the base writer's fields are written into the current
 			// element.

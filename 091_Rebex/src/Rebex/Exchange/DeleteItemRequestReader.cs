@@ -2,12 +2,12 @@ using System;
 using System.Xml;
 using System.Collections.Generic;
 namespace Rebex.Exchange {
-internal class DeleteItemRequestReader:XmlObjectReader<HBY> {
+internal class DeleteItemRequestReader:XmlObjectReader<DeleteItemType> {
 private BaseRequestReader baseReader;
-private QS occurrenceReader;
+private OccurrenceItemIdReader occurrenceReader;
 private ItemIdReader itemIdReader;
-private RS recurringMasterReader;
-private LS recurringRangesReader;
+private RecurringMasterItemIdReader recurringMasterReader;
+private RecurringMasterItemIdRangesReader recurringRangesReader;
 public DeleteItemRequestReader(string name):base(name) {
 baseReader=BaseRequestReader.GetReader(null);
 }
@@ -22,7 +22,7 @@ return instance;
 /// <summary>
 /// Delete request: item ids plus enumerated options, each parsed from the element's text.
 /// </summary>
-public override void Read(XmlReader reader,HBY target) {
+public override void Read(XmlReader reader,DeleteItemType target) {
 if(IsAtStart(reader)) {
 Advance(reader);
 }
@@ -32,12 +32,12 @@ if(reader.NodeType==XmlNodeType.Element||reader.NodeType==XmlNodeType.Attribute)
 switch(reader.LocalName) {
 case "ItemIds":
 XmlReader idsReader=reader.ReadSubtree();
-List<XXW> itemIds=new List<XXW>();
+List<BaseItemId> itemIds=new List<BaseItemId>();
 while(HasSubtreeNodes(idsReader)) {
 if(reader.NodeType==XmlNodeType.Element) {
 switch(idsReader.LocalName) {
 case "OccurrenceItemId":
-occurrenceReader=QS.GetReader("OccurrenceItemId");
+occurrenceReader=OccurrenceItemIdReader.GetReader("OccurrenceItemId");
 itemIds.Add(occurrenceReader.Read(idsReader.ReadSubtree()));
 SkipToEndElement(reader,"OccurrenceItemId");
 break;
@@ -47,12 +47,12 @@ itemIds.Add(itemIdReader.Read(idsReader.ReadSubtree()));
 SkipToEndElement(reader,"ItemId");
 break;
 case "RecurringMasterItemId":
-recurringMasterReader=RS.GetReader("RecurringMasterItemId");
+recurringMasterReader=RecurringMasterItemIdReader.GetReader("RecurringMasterItemId");
 itemIds.Add(recurringMasterReader.Read(idsReader.ReadSubtree()));
 SkipToEndElement(reader,"RecurringMasterItemId");
 break;
 case "RecurringMasterItemIdRanges":
-recurringRangesReader=LS.GetReader("RecurringMasterItemIdRanges");
+recurringRangesReader=RecurringMasterItemIdRangesReader.GetReader("RecurringMasterItemIdRanges");
 itemIds.Add(recurringRangesReader.Read(idsReader.ReadSubtree()));
 SkipToEndElement(reader,"RecurringMasterItemIdRanges");
 break;
@@ -65,7 +65,7 @@ break;
 case "DeleteType":
 string deleteType=reader.ReadContentAsString();
 // DeleteType has no presence flag, unlike the three options below it.
-target.DeleteType=XZC.Parse(deleteType);
+target.DeleteType=DisposalTypeTextParser.Parse(deleteType);
 break;
 case "SendMeetingCancellations":
 string cancellations=reader.ReadContentAsString();
@@ -74,7 +74,7 @@ target.SendMeetingCancellationsSpecified=true;
 break;
 case "AffectedTaskOccurrences":
 string taskOccurrences=reader.ReadContentAsString();
-target.AffectedTaskOccurrences=MHC.Parse(taskOccurrences);
+target.AffectedTaskOccurrences=AffectedTaskOccurrencesTypeTextParser.Parse(taskOccurrences);
 target.AffectedTaskOccurrencesSpecified=true;
 break;
 case "SuppressReadReceipts":

@@ -6,17 +6,17 @@ namespace Rebex.Exchange
     /// <summary>
     /// Writes a delete-items request: DeleteType, the optional flags, then the item ids.
     /// </summary>
-    internal class DeleteItemRequestSerializer : XmlObjectWriter<HBY>
+    internal class DeleteItemRequestSerializer : XmlObjectWriter<DeleteItemType>
     {
         private BaseRequestXmlWriter requestSerializer;
 
-        private PPC occurrenceItemIdSerializer;
+        private OccurrenceItemIdXmlWriter occurrenceItemIdSerializer;
 
         private ItemIdXmlWriter itemIdSerializer;
 
-        private HPC recurringMasterItemIdSerializer;
+        private RecurringMasterItemIdXmlWriter recurringMasterItemIdSerializer;
 
-        private XPC recurringMasterItemIdRangesSerializer;
+        private RecurringMasterItemIdRangesXmlWriter recurringMasterItemIdRangesSerializer;
 
         public DeleteItemRequestSerializer(string elementName, string xmlNamespace)
 		: base(elementName, xmlNamespace)
@@ -38,7 +38,7 @@ namespace Rebex.Exchange
         /// <summary>
         /// The order of the steps fixes the order of the elements in the output.
         /// </summary>
-        public override void Write(XmlWriter writer, HBY request)
+        public override void Write(XmlWriter writer, DeleteItemType request)
 		{
             if (base.ElementName != null)
             {
@@ -65,29 +65,29 @@ namespace Rebex.Exchange
             if (request.ItemIds != null)
             {
                 writer.WriteStartElement("m", "ItemIds", "http://schemas.microsoft.com/exchange/services/2006/messages");
-                // Only exact CMW, ItemId, DMW and AMW types produce output; ids of any other type are
+                // Only exact OccurrenceItemId, ItemId, RecurringMasterItemId and RecurringMasterItemIdRanges types produce output; ids of any other type are
                 // skipped. An empty list still writes an empty ItemIds element.
-                foreach (XXW itemId in request.ItemIds)
+                foreach (BaseItemId itemId in request.ItemIds)
                 {
-                    if (itemId.GetType() == typeof(CMW))
+                    if (itemId.GetType() == typeof(OccurrenceItemId))
                     {
-                        this.occurrenceItemIdSerializer = PPC.GetWriter("OccurrenceItemId", "http://schemas.microsoft.com/exchange/services/2006/types");
-                        this.occurrenceItemIdSerializer.Write(writer, (CMW)itemId);
+                        this.occurrenceItemIdSerializer = OccurrenceItemIdXmlWriter.GetWriter("OccurrenceItemId", "http://schemas.microsoft.com/exchange/services/2006/types");
+                        this.occurrenceItemIdSerializer.Write(writer, (OccurrenceItemId)itemId);
                     }
                     if (itemId.GetType() == typeof(ItemId))
                     {
                         this.itemIdSerializer = ItemIdXmlWriter.GetWriter("ItemId", "http://schemas.microsoft.com/exchange/services/2006/types");
                         this.itemIdSerializer.Write(writer, (ItemId)itemId);
                     }
-                    if (itemId.GetType() == typeof(DMW))
+                    if (itemId.GetType() == typeof(RecurringMasterItemId))
                     {
-                        this.recurringMasterItemIdSerializer = HPC.GetWriter("RecurringMasterItemId", "http://schemas.microsoft.com/exchange/services/2006/types");
-                        this.recurringMasterItemIdSerializer.Write(writer, (DMW)itemId);
+                        this.recurringMasterItemIdSerializer = RecurringMasterItemIdXmlWriter.GetWriter("RecurringMasterItemId", "http://schemas.microsoft.com/exchange/services/2006/types");
+                        this.recurringMasterItemIdSerializer.Write(writer, (RecurringMasterItemId)itemId);
                     }
-                    if (itemId.GetType() == typeof(AMW))
+                    if (itemId.GetType() == typeof(RecurringMasterItemIdRanges))
                     {
-                        this.recurringMasterItemIdRangesSerializer = XPC.GetWriter("RecurringMasterItemIdRanges", "http://schemas.microsoft.com/exchange/services/2006/types");
-                        this.recurringMasterItemIdRangesSerializer.Write(writer, (AMW)itemId);
+                        this.recurringMasterItemIdRangesSerializer = RecurringMasterItemIdRangesXmlWriter.GetWriter("RecurringMasterItemIdRanges", "http://schemas.microsoft.com/exchange/services/2006/types");
+                        this.recurringMasterItemIdRangesSerializer.Write(writer, (RecurringMasterItemIdRanges)itemId);
                     }
                 }
                 // Closes ItemIds before the outer element is closed.

@@ -7,7 +7,7 @@ namespace Rebex.Exchange {
 	/// Fills a DeleteUMPromptsRequest with the configuration object and the list of prompt names to
 	/// delete.
 	/// </summary>
-	internal class DeleteUMPromptsRequestReader : XmlObjectReader<IIY> {
+	internal class DeleteUMPromptsRequestReader : XmlObjectReader<DeleteUMPromptsType> {
 		BaseRequestReader fallbackReader;
 		
 		public DeleteUMPromptsRequestReader(string elementName) : base(elementName) {
@@ -24,7 +24,7 @@ namespace Rebex.Exchange {
 			return instance;
 		}
 		
-		public override void Read(XmlReader reader, IIY request)
+		public override void Read(XmlReader reader, DeleteUMPromptsType request)
 		{
 			if (IsAtStart(reader))
 			{

@@ -4,7 +4,7 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// Writes a configuration object name and a list of prompt names.
 	/// </summary>
-	internal class DeleteUMPromptsRequestSerializer : XmlObjectWriter<IIY>
+	internal class DeleteUMPromptsRequestSerializer : XmlObjectWriter<DeleteUMPromptsType>
 	{
 
 	
@@ -47,7 +47,7 @@ namespace Rebex.Exchange
 		/// </summary>
 		/// <param name="writer">An <see cref="T:System.Xml.XmlWriter">XmlWriter</see> instance to write with..</param>
 		/// <param name="value">The object to write.</param>
-		public override void Write(System.Xml.XmlWriter writer, IIY value)
+		public override void Write(System.Xml.XmlWriter writer, DeleteUMPromptsType value)
 		{
 			// With no element name only the content is written, and the caller supplies the
 			// enclosing element; this check must match the one that closes it.

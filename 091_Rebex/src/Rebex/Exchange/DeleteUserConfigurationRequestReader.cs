@@ -6,14 +6,14 @@ using System.Xml.Serialization;
 namespace Rebex.Exchange
 {
 	/// <summary>
-	/// Reads the UserConfigurationName child into target.YT; every other element goes to the shared
+	/// Reads the UserConfigurationName child into target.UserConfigurationName; every other element goes to the shared
 	/// fallback reader.
 	/// </summary>
-	internal class DeleteUserConfigurationRequestReader : XmlObjectReader<IPY>
+	internal class DeleteUserConfigurationRequestReader : XmlObjectReader<DeleteUserConfigurationType>
 	{
 		private BaseRequestReader baseSerializer;
 
-		private MX configurationNameSerializer;
+		private UserConfigurationNameReader configurationNameSerializer;
 
 		public DeleteUserConfigurationRequestReader(string elementName)
 			: base(elementName)
@@ -36,7 +36,7 @@ namespace Rebex.Exchange
 			return serializer;
 		}
 
-		public override void Read(XmlReader reader, IPY target)
+		public override void Read(XmlReader reader, DeleteUserConfigurationType target)
 		{
 			if (IsAtStart(reader))
 			{
@@ -52,10 +52,10 @@ namespace Rebex.Exchange
 					// change which branch is taken.
 					if ((localName = reader.LocalName) != null && localName == "UserConfigurationName")
 					{
-						this.configurationNameSerializer = MX.GetReader("UserConfigurationName");
+						this.configurationNameSerializer = UserConfigurationNameReader.GetReader("UserConfigurationName");
 						// ReadSubtree confines the child reader to this element, so it cannot read
 						// past its end; SkipToEndElement then moves the outer reader on from the element.
-						target.YT = this.configurationNameSerializer.Read(reader.ReadSubtree());
+						target.UserConfigurationName = this.configurationNameSerializer.Read(reader.ReadSubtree());
 						SkipToEndElement(reader, "UserConfigurationName");
 					}
 					else

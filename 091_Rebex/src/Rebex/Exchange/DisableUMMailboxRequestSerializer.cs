@@ -4,7 +4,7 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// Writes a request that has a single KeepProperties field.
 	/// </summary>
-	internal class DisableUMMailboxRequestSerializer : XmlObjectWriter<ZZY>
+	internal class DisableUMMailboxRequestSerializer : XmlObjectWriter<DisableUMMailboxType>
 	{
 		private BaseRequestXmlWriter baseWriter;
 		public DisableUMMailboxRequestSerializer(string elementName, string xmlNamespace) : base(elementName, xmlNamespace)
@@ -21,7 +21,7 @@ namespace Rebex.Exchange
 			}
 			return instance;
 		}
-		public override void Write(XmlWriter writer, ZZY value)
+		public override void Write(XmlWriter writer, DisableUMMailboxType value)
 		{
 			if (ElementName != null)
 			{

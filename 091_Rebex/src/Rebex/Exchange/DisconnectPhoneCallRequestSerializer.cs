@@ -4,7 +4,7 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// Writes a phone call identifier.
 	/// </summary>
-	internal class DisconnectPhoneCallRequestSerializer : XmlObjectWriter<BIY>
+	internal class DisconnectPhoneCallRequestSerializer : XmlObjectWriter<DisconnectPhoneCallType>
 	{
 
 	
@@ -48,7 +48,7 @@ namespace Rebex.Exchange
 		/// </summary>
 		/// <param name="writer">An <see cref="T:System.Xml.XmlWriter">XmlWriter</see> instance to write with..</param>
 		/// <param name="value">The object to write.</param>
-		public override void Write(System.Xml.XmlWriter writer, BIY value)
+		public override void Write(System.Xml.XmlWriter writer, DisconnectPhoneCallType value)
 		{
 			// With no element name only the content is written, and the caller supplies the
 			// enclosing element.

@@ -4,19 +4,19 @@ using System.Collections.Generic;
 using System.Xml;
 namespace Rebex.Exchange
 {
-	internal class WUC : XmlObjectReader<VHY>
+	internal class MarkAsJunkRequestReader : XmlObjectReader<MarkAsJunkType>
 	{
 		private BaseRequestReader baseReader;
 
-		private LS rangesReader;
+		private RecurringMasterItemIdRangesReader rangesReader;
 
-		private RS masterItemReader;
+		private RecurringMasterItemIdReader masterItemReader;
 
 		private ItemIdReader itemIdReader;
 
-		private QS occurrenceReader;
+		private OccurrenceItemIdReader occurrenceReader;
 
-		public WUC(string name) : base(name)
+		public MarkAsJunkRequestReader(string name) : base(name)
 		{
 			this.baseReader = BaseRequestReader.GetReader(null);
 		}
@@ -25,12 +25,12 @@ namespace Rebex.Exchange
 		/// Returns the reader registered under this name, creating and registering one on first
 		/// use, so repeated lookups by the same name share one instance.
 		/// </summary>
-		public static WUC GetReader(string name)
+		public static MarkAsJunkRequestReader GetReader(string name)
 		{
-			WUC wUC = XmlReaderCache.Find<WUC>(name);
+			MarkAsJunkRequestReader wUC = XmlReaderCache.Find<MarkAsJunkRequestReader>(name);
 			if (wUC == null)
 			{
-				wUC = new WUC(name);
+				wUC = new MarkAsJunkRequestReader(name);
 				XmlReaderCache.Add(wUC);
 			}
 			return wUC;
@@ -40,7 +40,7 @@ namespace Rebex.Exchange
 		/// Fills a move or junk-marking request from the current element and its siblings. Elements
 		/// without a branch here go to the shared fallback reader with the same target.
 		/// </summary>
-		public override void Read(XmlReader reader, VHY target)
+		public override void Read(XmlReader reader, MarkAsJunkType target)
 		{
 			if (IsAtStart(reader))
 			{
@@ -59,7 +59,7 @@ namespace Rebex.Exchange
 						// Entries keep the order they have in the document. A present but empty
 						// ItemIds element gives an empty array, while an absent one leaves the
 						// target's array unchanged.
-						List<XXW> list = new List<XXW>();
+						List<BaseItemId> list = new List<BaseItemId>();
 						while (HasSubtreeNodes(xmlReader))
 						{
 							if (reader.NodeType == XmlNodeType.Element)
@@ -70,7 +70,7 @@ namespace Rebex.Exchange
 									// The reader is fetched by element name each time. The factory
 									// returns the registered instance, so the field only holds the
 									// most recent lookup.
-									this.rangesReader = LS.GetReader("RecurringMasterItemIdRanges");
+									this.rangesReader = RecurringMasterItemIdRangesReader.GetReader("RecurringMasterItemIdRanges");
 									// The cast to the shared id base type lets all four id kinds
 									// sit in one array.
 									list.Add(this.rangesReader.Read(xmlReader.ReadSubtree()));
@@ -78,7 +78,7 @@ namespace Rebex.Exchange
 								}
 								else if (text == "RecurringMasterItemId")
 								{
-									this.masterItemReader = RS.GetReader("RecurringMasterItemId");
+									this.masterItemReader = RecurringMasterItemIdReader.GetReader("RecurringMasterItemId");
 									list.Add(this.masterItemReader.Read(xmlReader.ReadSubtree()));
 									SkipToEndElement(reader, "RecurringMasterItemId");
 								}
@@ -90,7 +90,7 @@ namespace Rebex.Exchange
 								}
 								else if (text == "OccurrenceItemId")
 								{
-									this.occurrenceReader = QS.GetReader("OccurrenceItemId");
+									this.occurrenceReader = OccurrenceItemIdReader.GetReader("OccurrenceItemId");
 									list.Add(this.occurrenceReader.Read(xmlReader.ReadSubtree()));
 									SkipToEndElement(reader, "OccurrenceItemId");
 								}
@@ -126,7 +126,7 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// Adds no fields of its own, so every element is handed to the shared fallback reader.
 	/// </summary>
-	internal class YUC : XmlObjectReader<ZHY>
+	internal class YUC : XmlObjectReader<GetAppMarketplaceUrlType>
 	{
 		private BaseRequestReader baseReader;
 
@@ -146,7 +146,7 @@ namespace Rebex.Exchange
 			return yUC;
 		}
 
-		public override void Read(XmlReader reader, ZHY target)
+		public override void Read(XmlReader reader, GetAppMarketplaceUrlType target)
 		{
 			if (IsAtStart(reader))
 			{
@@ -170,7 +170,7 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// Adds no fields of its own, so every element is handed to the shared fallback reader.
 	/// </summary>
-	internal class OUC : XmlObjectReader<HHY>
+	internal class OUC : XmlObjectReader<GetAppManifestsType>
 	{
 		private BaseRequestReader baseReader;
 
@@ -190,7 +190,7 @@ namespace Rebex.Exchange
 			return oUC;
 		}
 
-		public override void Read(XmlReader reader, HHY target)
+		public override void Read(XmlReader reader, GetAppManifestsType target)
 		{
 			if (IsAtStart(reader))
 			{
@@ -213,21 +213,21 @@ namespace Rebex.Exchange
 		}
 	}
 
-	internal class AUC : XmlObjectReader<PHY>
+	internal class SetEncryptionConfigurationRequestReader : XmlObjectReader<SetEncryptionConfigurationType>
 	{
 		private BaseRequestReader baseReader;
 
-		public AUC(string name) : base(name)
+		public SetEncryptionConfigurationRequestReader(string name) : base(name)
 		{
 			this.baseReader = BaseRequestReader.GetReader(null);
 		}
 
-		public static AUC GetReader(string name)
+		public static SetEncryptionConfigurationRequestReader GetReader(string name)
 		{
-			AUC aUC = XmlReaderCache.Find<AUC>(name);
+			SetEncryptionConfigurationRequestReader aUC = XmlReaderCache.Find<SetEncryptionConfigurationRequestReader>(name);
 			if (aUC == null)
 			{
-				aUC = new AUC(name);
+				aUC = new SetEncryptionConfigurationRequestReader(name);
 				XmlReaderCache.Add(aUC);
 			}
 			return aUC;
@@ -237,7 +237,7 @@ namespace Rebex.Exchange
 		/// Reads add-in settings text. Each field is set only when its element has content, so an
 		/// empty element leaves the previous value, which may be null.
 		/// </summary>
-		public override void Read(XmlReader reader, PHY target)
+		public override void Read(XmlReader reader, SetEncryptionConfigurationType target)
 		{
 			if (IsAtStart(reader))
 			{
@@ -300,23 +300,23 @@ namespace Rebex.Exchange
 		}
 	}
 
-	internal class TUC : XmlObjectReader<IHY>
+	internal class SetClientExtensionRequestReader : XmlObjectReader<SetClientExtensionType>
 	{
 		private BaseRequestReader baseReader;
 
-		private IJC actionReader;
+		private SetClientExtensionActionReader actionReader;
 
-		public TUC(string name) : base(name)
+		public SetClientExtensionRequestReader(string name) : base(name)
 		{
 			this.baseReader = BaseRequestReader.GetReader(null);
 		}
 
-		public static TUC GetReader(string name)
+		public static SetClientExtensionRequestReader GetReader(string name)
 		{
-			TUC tUC = XmlReaderCache.Find<TUC>(name);
+			SetClientExtensionRequestReader tUC = XmlReaderCache.Find<SetClientExtensionRequestReader>(name);
 			if (tUC == null)
 			{
-				tUC = new TUC(name);
+				tUC = new SetClientExtensionRequestReader(name);
 				XmlReaderCache.Add(tUC);
 			}
 			return tUC;
@@ -326,7 +326,7 @@ namespace Rebex.Exchange
 		/// Reads the action list. Only Action children are collected, and other children are
 		/// skipped.
 		/// </summary>
-		public override void Read(XmlReader reader, IHY target)
+		public override void Read(XmlReader reader, SetClientExtensionType target)
 		{
 			if (IsAtStart(reader))
 			{
@@ -341,7 +341,7 @@ namespace Rebex.Exchange
 					if (localName == "Actions")
 					{
 						XmlReader xmlReader = reader.ReadSubtree();
-						List<KSY> list = new List<KSY>();
+						List<SetClientExtensionAction> list = new List<SetClientExtensionAction>();
 						while (HasSubtreeNodes(xmlReader))
 						{
 							if (reader.NodeType == XmlNodeType.Element)
@@ -349,7 +349,7 @@ namespace Rebex.Exchange
 								string text = xmlReader.LocalName;
 								if (text == "Action")
 								{
-									this.actionReader = IJC.GetReader("Action");
+									this.actionReader = SetClientExtensionActionReader.GetReader("Action");
 									list.Add(this.actionReader.Read(xmlReader.ReadSubtree()));
 									SkipToEndElement(reader, "Action");
 								}
@@ -421,23 +421,23 @@ namespace Rebex.Exchange
 		}
 	}
 
-	internal class RUC : XmlObjectReader<FHY>
+	internal class GetClientExtensionRequestReader : XmlObjectReader<GetClientExtensionType>
 	{
 		private BaseRequestReader baseReader;
 
-		private BJC userParametersReader;
+		private GetClientExtensionUserParametersReader userParametersReader;
 
-		public RUC(string name) : base(name)
+		public GetClientExtensionRequestReader(string name) : base(name)
 		{
 			this.baseReader = BaseRequestReader.GetReader(null);
 		}
 
-		public static RUC GetReader(string name)
+		public static GetClientExtensionRequestReader GetReader(string name)
 		{
-			RUC rUC = XmlReaderCache.Find<RUC>(name);
+			GetClientExtensionRequestReader rUC = XmlReaderCache.Find<GetClientExtensionRequestReader>(name);
 			if (rUC == null)
 			{
-				rUC = new RUC(name);
+				rUC = new GetClientExtensionRequestReader(name);
 				XmlReaderCache.Add(rUC);
 			}
 			return rUC;
@@ -447,7 +447,7 @@ namespace Rebex.Exchange
 		/// Reads add-in requests. Extension ids and user parameters have their own branches, and
 		/// everything else goes to the fallback reader.
 		/// </summary>
-		public override void Read(XmlReader reader, FHY target)
+		public override void Read(XmlReader reader, GetClientExtensionType target)
 		{
 			if (IsAtStart(reader))
 			{
@@ -484,7 +484,7 @@ namespace Rebex.Exchange
 					}
 					else if (localName == "UserParameters")
 					{
-						this.userParametersReader = BJC.GetReader("UserParameters");
+						this.userParametersReader = GetClientExtensionUserParametersReader.GetReader("UserParameters");
 						target.GW = this.userParametersReader.Read(reader.ReadSubtree());
 						SkipToEndElement(reader, "UserParameters");
 					}
@@ -518,29 +518,29 @@ namespace Rebex.Exchange
 		}
 	}
 
-	internal class QUC : XmlObjectReader<XHY>
+	internal class GetConversationItemsRequestReader : XmlObjectReader<GetConversationItemsType>
 	{
 		private BaseRequestReader baseReader;
 
-		private LQC itemShapeReader;
+		private ItemShapeReader itemShapeReader;
 
 		private DistinguishedFolderIdReader distinguishedFolderReader;
 
 		private FolderIdReader folderIdReader;
 
-		private FJC conversationReader;
+		private ConversationRequestReader conversationReader;
 
-		public QUC(string name) : base(name)
+		public GetConversationItemsRequestReader(string name) : base(name)
 		{
 			this.baseReader = BaseRequestReader.GetReader(null);
 		}
 
-		public static QUC GetReader(string name)
+		public static GetConversationItemsRequestReader GetReader(string name)
 		{
-			QUC qUC = XmlReaderCache.Find<QUC>(name);
+			GetConversationItemsRequestReader qUC = XmlReaderCache.Find<GetConversationItemsRequestReader>(name);
 			if (qUC == null)
 			{
-				qUC = new QUC(name);
+				qUC = new GetConversationItemsRequestReader(name);
 				XmlReaderCache.Add(qUC);
 			}
 			return qUC;
@@ -550,7 +550,7 @@ namespace Rebex.Exchange
 		/// Reads a conversation lookup. Each optional scalar is paired with a flag that is set only
 		/// when the element carried text.
 		/// </summary>
-		public override void Read(XmlReader reader, XHY target)
+		public override void Read(XmlReader reader, GetConversationItemsType target)
 		{
 			if (IsAtStart(reader))
 			{
@@ -565,7 +565,7 @@ namespace Rebex.Exchange
 					switch (localName)
 					{
 					case "ItemShape":
-						this.itemShapeReader = LQC.GetReader("ItemShape");
+						this.itemShapeReader = ItemShapeReader.GetReader("ItemShape");
 						target.ItemShape = this.itemShapeReader.Read(reader.ReadSubtree());
 						SkipToEndElement(reader, "ItemShape");
 						break;
@@ -574,7 +574,7 @@ namespace Rebex.Exchange
 						// Both folder id kinds go into one array of the shared base type, in
 						// document order.
 						XmlReader xmlReader = reader.ReadSubtree();
-						List<XDY> list = new List<XDY>();
+						List<BaseFolderId> list = new List<BaseFolderId>();
 						while (HasSubtreeNodes(xmlReader))
 						{
 							if (reader.NodeType == XmlNodeType.Element)
@@ -621,7 +621,7 @@ namespace Rebex.Exchange
 							string value2 = reader.Value;
 							// The enum text is converted by a helper. ZW-style presence flags are
 							// set only after conversion returns.
-							target.SortOrder = QHC.Parse(value2);
+							target.SortOrder = ConversationNodeSortOrderTextParser.Parse(value2);
 							target.SortOrderSpecified = true;
 						}
 						break;
@@ -632,7 +632,7 @@ namespace Rebex.Exchange
 						{
 							reader.Read();
 							string value3 = reader.Value;
-							target.MailboxScope = OVC.Parse(value3);
+							target.MailboxScope = MailboxSearchLocationTypeTextParser.Parse(value3);
 							target.MailboxScopeSpecified = true;
 						}
 						break;
@@ -640,7 +640,7 @@ namespace Rebex.Exchange
 					case "Conversations":
 					{
 						XmlReader xmlReader2 = reader.ReadSubtree();
-						List<GSY> list2 = new List<GSY>();
+						List<ConversationRequestType> list2 = new List<ConversationRequestType>();
 						while (HasSubtreeNodes(xmlReader2))
 						{
 							if (reader.NodeType == XmlNodeType.Element)
@@ -648,7 +648,7 @@ namespace Rebex.Exchange
 								string text2 = xmlReader2.LocalName;
 								if (text2 == "Conversation")
 								{
-									this.conversationReader = FJC.GetReader("Conversation");
+									this.conversationReader = ConversationRequestReader.GetReader("Conversation");
 									list2.Add(this.conversationReader.Read(xmlReader2.ReadSubtree()));
 									SkipToEndElement(reader, "Conversation");
 								}
@@ -673,7 +673,7 @@ namespace Rebex.Exchange
 		}
 	}
 
-	internal class KUC : XmlObjectReader<MHY>
+	internal class MarkAllItemsAsReadRequestReader : XmlObjectReader<MarkAllItemsAsReadType>
 	{
 		private BaseRequestReader baseReader;
 
@@ -681,17 +681,17 @@ namespace Rebex.Exchange
 
 		private FolderIdReader folderIdReader;
 
-		public KUC(string name) : base(name)
+		public MarkAllItemsAsReadRequestReader(string name) : base(name)
 		{
 			this.baseReader = BaseRequestReader.GetReader(null);
 		}
 
-		public static KUC GetReader(string name)
+		public static MarkAllItemsAsReadRequestReader GetReader(string name)
 		{
-			KUC kUC = XmlReaderCache.Find<KUC>(name);
+			MarkAllItemsAsReadRequestReader kUC = XmlReaderCache.Find<MarkAllItemsAsReadRequestReader>(name);
 			if (kUC == null)
 			{
-				kUC = new KUC(name);
+				kUC = new MarkAllItemsAsReadRequestReader(name);
 				XmlReaderCache.Add(kUC);
 			}
 			return kUC;
@@ -701,7 +701,7 @@ namespace Rebex.Exchange
 		/// Reads a read-flag request. ReadFlag and SuppressReadReceipts have no presence flags, so
 		/// an empty element leaves them at their default.
 		/// </summary>
-		public override void Read(XmlReader reader, MHY target)
+		public override void Read(XmlReader reader, MarkAllItemsAsReadType target)
 		{
 			if (IsAtStart(reader))
 			{
@@ -735,7 +735,7 @@ namespace Rebex.Exchange
 					else if (localName == "FolderIds")
 					{
 						XmlReader xmlReader = reader.ReadSubtree();
-						List<XDY> list = new List<XDY>();
+						List<BaseFolderId> list = new List<BaseFolderId>();
 						while (HasSubtreeNodes(xmlReader))
 						{
 							if (reader.NodeType == XmlNodeType.Element)
@@ -773,21 +773,21 @@ namespace Rebex.Exchange
 		}
 	}
 
-	internal class UUC : XmlObjectReader<DPY>
+	internal class GetNonIndexableItemDetailsRequestReader : XmlObjectReader<GetNonIndexableItemDetailsType>
 	{
 		private BaseRequestReader baseReader;
 
-		public UUC(string name) : base(name)
+		public GetNonIndexableItemDetailsRequestReader(string name) : base(name)
 		{
 			this.baseReader = BaseRequestReader.GetReader(null);
 		}
 
-		public static UUC GetReader(string name)
+		public static GetNonIndexableItemDetailsRequestReader GetReader(string name)
 		{
-			UUC uUC = XmlReaderCache.Find<UUC>(name);
+			GetNonIndexableItemDetailsRequestReader uUC = XmlReaderCache.Find<GetNonIndexableItemDetailsRequestReader>(name);
 			if (uUC == null)
 			{
-				uUC = new UUC(name);
+				uUC = new GetNonIndexableItemDetailsRequestReader(name);
 				XmlReaderCache.Add(uUC);
 			}
 			return uUC;
@@ -797,7 +797,7 @@ namespace Rebex.Exchange
 		/// Reads a discovery search page request. Mailboxes are legacy DN strings, and paging
 		/// values each carry a presence flag.
 		/// </summary>
-		public override void Read(XmlReader reader, DPY target)
+		public override void Read(XmlReader reader, GetNonIndexableItemDetailsType target)
 		{
 			if (IsAtStart(reader))
 			{
@@ -856,7 +856,7 @@ namespace Rebex.Exchange
 						{
 							reader.Read();
 							string value2 = reader.Value;
-							target.PageDirection = KHC.Parse(value2);
+							target.PageDirection = SearchPageDirectionTypeTextParser.Parse(value2);
 							target.PageDirectionSpecified = true;
 						}
 					}
@@ -885,21 +885,21 @@ namespace Rebex.Exchange
 		}
 	}
 
-	internal class GUC : XmlObjectReader<CPY>
+	internal class GetNonIndexableItemStatisticsRequestReader : XmlObjectReader<GetNonIndexableItemStatisticsType>
 	{
 		private BaseRequestReader baseReader;
 
-		public GUC(string name) : base(name)
+		public GetNonIndexableItemStatisticsRequestReader(string name) : base(name)
 		{
 			this.baseReader = BaseRequestReader.GetReader(null);
 		}
 
-		public static GUC GetReader(string name)
+		public static GetNonIndexableItemStatisticsRequestReader GetReader(string name)
 		{
-			GUC gUC = XmlReaderCache.Find<GUC>(name);
+			GetNonIndexableItemStatisticsRequestReader gUC = XmlReaderCache.Find<GetNonIndexableItemStatisticsRequestReader>(name);
 			if (gUC == null)
 			{
-				gUC = new GUC(name);
+				gUC = new GetNonIndexableItemStatisticsRequestReader(name);
 				XmlReaderCache.Add(gUC);
 			}
 			return gUC;
@@ -909,7 +909,7 @@ namespace Rebex.Exchange
 		/// The same mailbox and archive-only handling as the paging reader, without the paging
 		/// fields.
 		/// </summary>
-		public override void Read(XmlReader reader, CPY target)
+		public override void Read(XmlReader reader, GetNonIndexableItemStatisticsType target)
 		{
 			if (IsAtStart(reader))
 			{
@@ -966,21 +966,21 @@ namespace Rebex.Exchange
 		}
 	}
 
-	internal class LUC : XmlObjectReader<WPY>
+	internal class SetHoldOnMailboxesRequestReader : XmlObjectReader<SetHoldOnMailboxesType>
 	{
 		private BaseRequestReader baseReader;
 
-		public LUC(string name) : base(name)
+		public SetHoldOnMailboxesRequestReader(string name) : base(name)
 		{
 			this.baseReader = BaseRequestReader.GetReader(null);
 		}
 
-		public static LUC GetReader(string name)
+		public static SetHoldOnMailboxesRequestReader GetReader(string name)
 		{
-			LUC lUC = XmlReaderCache.Find<LUC>(name);
+			SetHoldOnMailboxesRequestReader lUC = XmlReaderCache.Find<SetHoldOnMailboxesRequestReader>(name);
 			if (lUC == null)
 			{
-				lUC = new LUC(name);
+				lUC = new SetHoldOnMailboxesRequestReader(name);
 				XmlReaderCache.Add(lUC);
 			}
 			return lUC;
@@ -990,7 +990,7 @@ namespace Rebex.Exchange
 		/// Reads a mailbox hold request. Here mailboxes are String children rather than LegacyDN,
 		/// and string fields have no presence flags, so null means absent or empty.
 		/// </summary>
-		public override void Read(XmlReader reader, WPY target)
+		public override void Read(XmlReader reader, SetHoldOnMailboxesType target)
 		{
 			if (IsAtStart(reader))
 			{
@@ -1120,21 +1120,21 @@ namespace Rebex.Exchange
 		}
 	}
 
-	internal class NUC : XmlObjectReader<YPY>
+	internal class GetHoldOnMailboxesRequestReader : XmlObjectReader<GetHoldOnMailboxesType>
 	{
 		private BaseRequestReader baseReader;
 
-		public NUC(string name) : base(name)
+		public GetHoldOnMailboxesRequestReader(string name) : base(name)
 		{
 			this.baseReader = BaseRequestReader.GetReader(null);
 		}
 
-		public static NUC GetReader(string name)
+		public static GetHoldOnMailboxesRequestReader GetReader(string name)
 		{
-			NUC nUC = XmlReaderCache.Find<NUC>(name);
+			GetHoldOnMailboxesRequestReader nUC = XmlReaderCache.Find<GetHoldOnMailboxesRequestReader>(name);
 			if (nUC == null)
 			{
-				nUC = new NUC(name);
+				nUC = new GetHoldOnMailboxesRequestReader(name);
 				XmlReaderCache.Add(nUC);
 			}
 			return nUC;
@@ -1143,7 +1143,7 @@ namespace Rebex.Exchange
 		/// <summary>
 		/// Only HoldId is handled directly, and all other elements go to the fallback reader.
 		/// </summary>
-		public override void Read(XmlReader reader, YPY target)
+		public override void Read(XmlReader reader, GetHoldOnMailboxesType target)
 		{
 			if (IsAtStart(reader))
 			{
@@ -1177,21 +1177,21 @@ namespace Rebex.Exchange
 		}
 	}
 
-	internal class EUC : XmlObjectReader<OPY>
+	internal class GetDiscoverySearchConfigurationRequestReader : XmlObjectReader<GetDiscoverySearchConfigurationType>
 	{
 		private BaseRequestReader baseReader;
 
-		public EUC(string name) : base(name)
+		public GetDiscoverySearchConfigurationRequestReader(string name) : base(name)
 		{
 			this.baseReader = BaseRequestReader.GetReader(null);
 		}
 
-		public static EUC GetReader(string name)
+		public static GetDiscoverySearchConfigurationRequestReader GetReader(string name)
 		{
-			EUC eUC = XmlReaderCache.Find<EUC>(name);
+			GetDiscoverySearchConfigurationRequestReader eUC = XmlReaderCache.Find<GetDiscoverySearchConfigurationRequestReader>(name);
 			if (eUC == null)
 			{
-				eUC = new EUC(name);
+				eUC = new GetDiscoverySearchConfigurationRequestReader(name);
 				XmlReaderCache.Add(eUC);
 			}
 			return eUC;
@@ -1201,7 +1201,7 @@ namespace Rebex.Exchange
 		/// Reads a discovery search configuration request. The two booleans carry presence flags,
 		/// and SearchId does not.
 		/// </summary>
-		public override void Read(XmlReader reader, OPY target)
+		public override void Read(XmlReader reader, GetDiscoverySearchConfigurationType target)
 		{
 			if (IsAtStart(reader))
 			{
@@ -1257,27 +1257,27 @@ namespace Rebex.Exchange
 		}
 	}
 
-	internal class SUC : XmlObjectReader<APY>
+	internal class SearchMailboxesRequestReader : XmlObjectReader<SearchMailboxesType>
 	{
 		private BaseRequestReader baseReader;
 
-		private YX mailboxQueryReader;
+		private MailboxQueryReader mailboxQueryReader;
 
-		private XJC previewShapeReader;
+		private PreviewItemResponseShapeReader previewShapeReader;
 
 		private FieldOrderReader sortByReader;
 
-		public SUC(string name) : base(name)
+		public SearchMailboxesRequestReader(string name) : base(name)
 		{
 			this.baseReader = BaseRequestReader.GetReader(null);
 		}
 
-		public static SUC GetReader(string name)
+		public static SearchMailboxesRequestReader GetReader(string name)
 		{
-			SUC sUC = XmlReaderCache.Find<SUC>(name);
+			SearchMailboxesRequestReader sUC = XmlReaderCache.Find<SearchMailboxesRequestReader>(name);
 			if (sUC == null)
 			{
-				sUC = new SUC(name);
+				sUC = new SearchMailboxesRequestReader(name);
 				XmlReaderCache.Add(sUC);
 			}
 			return sUC;
@@ -1287,7 +1287,7 @@ namespace Rebex.Exchange
 		/// Reads a search preview request. The nested shape and sort elements are parsed by their
 		/// own readers from subtrees, and scalars are parsed inline.
 		/// </summary>
-		public override void Read(XmlReader reader, APY target)
+		public override void Read(XmlReader reader, SearchMailboxesType target)
 		{
 			if (IsAtStart(reader))
 			{
@@ -1312,7 +1312,7 @@ namespace Rebex.Exchange
 								string text = xmlReader.LocalName;
 								if (text == "MailboxQuery")
 								{
-									this.mailboxQueryReader = YX.GetReader("MailboxQuery");
+									this.mailboxQueryReader = MailboxQueryReader.GetReader("MailboxQuery");
 									list.Add(this.mailboxQueryReader.Read(xmlReader.ReadSubtree()));
 									SkipToEndElement(reader, "MailboxQuery");
 								}
@@ -1329,11 +1329,11 @@ namespace Rebex.Exchange
 							string value6 = reader.Value;
 							// ResultType sets no presence flag, so an empty element leaves the
 							// default enum value.
-							target.ResultType = AVC.Parse(value6);
+							target.ResultType = SearchResultTypeTextParser.Parse(value6);
 						}
 						break;
 					case "PreviewItemResponseShape":
-						this.previewShapeReader = XJC.GetReader("PreviewItemResponseShape");
+						this.previewShapeReader = PreviewItemResponseShapeReader.GetReader("PreviewItemResponseShape");
 						target.PreviewItemResponseShape = this.previewShapeReader.Read(reader.ReadSubtree());
 						SkipToEndElement(reader, "PreviewItemResponseShape");
 						break;
@@ -1383,7 +1383,7 @@ namespace Rebex.Exchange
 						{
 							reader.Read();
 							string value = reader.Value;
-							target.PageDirection = KHC.Parse(value);
+							target.PageDirection = SearchPageDirectionTypeTextParser.Parse(value);
 							target.PageDirectionSpecified = true;
 						}
 						break;

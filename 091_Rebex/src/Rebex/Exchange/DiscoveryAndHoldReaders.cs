@@ -17,7 +17,7 @@ namespace Rebex.Exchange
 		/// Holds the last parser fetched for a Mailbox child. It is fetched again for every
 		/// element, so this field carries no state between calls.
 		/// </summary>
-		private JZ mailboxParser;
+		private EmailAddressTypeReader mailboxParser;
 
 		public LF(string defaultNamespace)
 			: base(defaultNamespace)
@@ -60,11 +60,11 @@ namespace Rebex.Exchange
 					string localName = reader.LocalName;
 					if (localName != null)
 					{
-						// The nested Mailbox is read through ReadSubtree, so JZ sees only that
+						// The nested Mailbox is read through ReadSubtree, so EmailAddressTypeReader sees only that
 						// element. SkipToEndElement is then given the same name as the element just read.
 						if (localName == "Mailbox")
 						{
-							mailboxParser = JZ.GetReader("Mailbox");
+							mailboxParser = EmailAddressTypeReader.GetReader("Mailbox");
 							value.Mailbox = mailboxParser.Read(reader.ReadSubtree());
 							SkipToEndElement(reader, "Mailbox");
 						}
@@ -77,7 +77,7 @@ namespace Rebex.Exchange
 							{
 								reader.Read();
 								string text = reader.Value;
-								value.Status = CVC.Parse(text);
+								value.Status = MemberStatusTypeTextParser.Parse(text);
 								// O marks that Status was present, so callers can tell a parsed
 								// value from the default of C.
 								value.StatusSpecified = true;
@@ -108,10 +108,10 @@ namespace Rebex.Exchange
 		private ResponseMessageReader responseParser;
 	
 		/// <summary>
-		/// Replaced on every NonIndexableItemDetailsResult element. The instance comes from EF.GetReader,
+		/// Replaced on every NonIndexableItemDetailsResult element. The instance comes from NonIndexableItemDetailsResultReader.GetReader,
 		/// not from the constructor.
 		/// </summary>
-		private EF detailsParser;
+		private NonIndexableItemDetailsResultReader detailsParser;
 	
 		public GetNonIndexableItemDetailsResponseReader(string defaultNamespace) : base(defaultNamespace)
 		{
@@ -154,7 +154,7 @@ namespace Rebex.Exchange
 					// response parser, including unknown elements.
 					if (localName == "NonIndexableItemDetailsResult")
 					{
-						detailsParser = EF.GetReader("NonIndexableItemDetailsResult");
+						detailsParser = NonIndexableItemDetailsResultReader.GetReader("NonIndexableItemDetailsResult");
 						value.NonIndexableItemDetailsResult = detailsParser.Read(reader.ReadSubtree());
 						SkipToEndElement(reader, "NonIndexableItemDetailsResult");
 					}
@@ -179,25 +179,25 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// Parser for element &quot;NonIndexableItemDetailsResult&quot;.
 	/// </summary>
-	internal class EF : XmlObjectReader<NonIndexableItemDetailsResult>
+	internal class NonIndexableItemDetailsResultReader : XmlObjectReader<NonIndexableItemDetailsResult>
 	{	
-		private SF itemDetailParser;
+		private NonIndexableItemDetailReader itemDetailParser;
 	
-		private VF failedMailboxParser;
+		private FailedMailboxReader failedMailboxParser;
 	
-		public EF(string defaultNamespace) : base(defaultNamespace)
+		public NonIndexableItemDetailsResultReader(string defaultNamespace) : base(defaultNamespace)
 		{
 		}
 	
 		/// <summary>
 		/// Getter for default instance.
 		/// </summary>
-		public static EF GetReader(string defaultNamespace)
+		public static NonIndexableItemDetailsResultReader GetReader(string defaultNamespace)
 		{
-			EF parser = XmlReaderCache.Find<EF>(defaultNamespace);
+			NonIndexableItemDetailsResultReader parser = XmlReaderCache.Find<NonIndexableItemDetailsResultReader>(defaultNamespace);
 			if (parser == null)
 			{
-				parser = new EF(defaultNamespace);
+				parser = new NonIndexableItemDetailsResultReader(defaultNamespace);
 				XmlReaderCache.Add(parser);
 			}
 			return parser;
@@ -238,7 +238,7 @@ namespace Rebex.Exchange
 										// are skipped without error.
 										if (localName2 == "NonIndexableItemDetail")
 										{
-											itemDetailParser = SF.GetReader("NonIndexableItemDetail");
+											itemDetailParser = NonIndexableItemDetailReader.GetReader("NonIndexableItemDetail");
 											list.Add(itemDetailParser.Read(itemsReader.ReadSubtree()));
 											SkipToEndElement(reader, "NonIndexableItemDetail");
 										}
@@ -265,7 +265,7 @@ namespace Rebex.Exchange
 									{
 										if (localName3 == "FailedMailbox")
 										{
-											failedMailboxParser = VF.GetReader("FailedMailbox");
+											failedMailboxParser = FailedMailboxReader.GetReader("FailedMailbox");
 											list2.Add(failedMailboxParser.Read(mailboxesReader.ReadSubtree()));
 											SkipToEndElement(reader, "FailedMailbox");
 										}
@@ -292,23 +292,23 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// Parser for element NonIndexableItemDetail.
 	/// </summary>
-	internal class SF : XmlObjectReader<NonIndexableItemDetail>
+	internal class NonIndexableItemDetailReader : XmlObjectReader<NonIndexableItemDetail>
 	{	
 		private ItemIdReader itemIdParser;
 	
-		public SF(string defaultNamespace) : base(defaultNamespace)
+		public NonIndexableItemDetailReader(string defaultNamespace) : base(defaultNamespace)
 		{
 		}
 	
 		/// <summary>
 		/// Getter for default instance.
 		/// </summary>
-		public static SF GetReader(string defaultNamespace)
+		public static NonIndexableItemDetailReader GetReader(string defaultNamespace)
 		{
-			SF parser = XmlReaderCache.Find<SF>(defaultNamespace);
+			NonIndexableItemDetailReader parser = XmlReaderCache.Find<NonIndexableItemDetailReader>(defaultNamespace);
 			if (parser == null)
 			{
-				parser = new SF(defaultNamespace);
+				parser = new NonIndexableItemDetailReader(defaultNamespace);
 				XmlReaderCache.Add(parser);
 			}
 			return parser;
@@ -346,9 +346,9 @@ namespace Rebex.Exchange
 							// instead.
 							reader.Read();
 							string text = reader.Value;
-							// The ErrorCode text is mapped to an enum-like value by WVC.D. Its
+							// The ErrorCode text is mapped to an enum-like value by ItemIndexErrorTypeTextParser.Parse. Its
 							// behaviour on unknown text is not defined here.
-							value.ErrorCode = WVC.Parse(text);
+							value.ErrorCode = ItemIndexErrorTypeTextParser.Parse(text);
 							break;
 						case "ErrorDescription":
 							if (reader.IsEmptyElement)
@@ -438,21 +438,21 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// Parser for element NonIndexableItemFailedMailbox.
 	/// </summary>
-	internal class VF : XmlObjectReader<FailedMailbox>
+	internal class FailedMailboxReader : XmlObjectReader<FailedMailbox>
 	{	
-		public VF(string defaultNamespace) : base(defaultNamespace)
+		public FailedMailboxReader(string defaultNamespace) : base(defaultNamespace)
 		{
 		}
 	
 		/// <summary>
 		/// Getter for default instance.
 		/// </summary>
-		public static VF GetReader(string defaultNamespace)
+		public static FailedMailboxReader GetReader(string defaultNamespace)
 		{
-			VF parser = XmlReaderCache.Find<VF>(defaultNamespace);
+			FailedMailboxReader parser = XmlReaderCache.Find<FailedMailboxReader>(defaultNamespace);
 			if (parser == null)
 			{
-				parser = new VF(defaultNamespace);
+				parser = new FailedMailboxReader(defaultNamespace);
 				XmlReaderCache.Add(parser);
 			}
 			return parser;
@@ -536,7 +536,7 @@ namespace Rebex.Exchange
 	{	
 		private ResponseMessageReader responseParser;
 	
-		private HF statisticParser;
+		private NonIndexableItemStatisticReader statisticParser;
 	
 		public GetNonIndexableItemStatisticsResponseReader(string defaultNamespace) : base(defaultNamespace)
 		{
@@ -588,7 +588,7 @@ namespace Rebex.Exchange
 								// names are skipped.
 								if (localName2 != null && text == "NonIndexableItemStatistic")
 								{
-									statisticParser = HF.GetReader("NonIndexableItemStatistic");
+									statisticParser = NonIndexableItemStatisticReader.GetReader("NonIndexableItemStatistic");
 									list.Add(statisticParser.Read(statisticsReader.ReadSubtree()));
 									SkipToEndElement(reader, "NonIndexableItemStatistic");
 								}
@@ -616,21 +616,21 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// Parser for element NonIndexableItemStatistic.
 	/// </summary>
-	internal class HF : XmlObjectReader<NonIndexableItemStatistic>
+	internal class NonIndexableItemStatisticReader : XmlObjectReader<NonIndexableItemStatistic>
 	{	
-		public HF(string defaultNamespace) : base(defaultNamespace)
+		public NonIndexableItemStatisticReader(string defaultNamespace) : base(defaultNamespace)
 		{
 		}
 	
 		/// <summary>
 		/// Getter for default instance.
 		/// </summary>
-		public static HF GetReader(string defaultNamespace)
+		public static NonIndexableItemStatisticReader GetReader(string defaultNamespace)
 		{
-			HF parser = XmlReaderCache.Find<HF>(defaultNamespace);
+			NonIndexableItemStatisticReader parser = XmlReaderCache.Find<NonIndexableItemStatisticReader>(defaultNamespace);
 			if (parser == null)
 			{
-				parser = new HF(defaultNamespace);
+				parser = new NonIndexableItemStatisticReader(defaultNamespace);
 				XmlReaderCache.Add(parser);
 			}
 			return parser;
@@ -701,7 +701,7 @@ namespace Rebex.Exchange
 	{	
 		private ResponseMessageReader responseParser;
 	
-		private IF holdResultParser;
+		private MailboxHoldResultReader holdResultParser;
 	
 		public SetHoldOnMailboxesResponseReader(string defaultNamespace) : base(defaultNamespace)
 		{
@@ -740,7 +740,7 @@ namespace Rebex.Exchange
 					string localName = reader.LocalName;
 					if (localName == "MailboxHoldResult")
 					{
-						holdResultParser = IF.GetReader("MailboxHoldResult");
+						holdResultParser = MailboxHoldResultReader.GetReader("MailboxHoldResult");
 						// A second MailboxHoldResult would replace BC with a new object.
 						value.MailboxHoldResult = holdResultParser.Read(reader.ReadSubtree());
 						SkipToEndElement(reader, "MailboxHoldResult");
@@ -764,11 +764,11 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// Parser for element MailboxHoldResult.
 	/// </summary>
-	internal class IF : XmlObjectReader<MailboxHoldResult>
+	internal class MailboxHoldResultReader : XmlObjectReader<MailboxHoldResult>
 	{
-		private BF holdStatusParser;
+		private MailboxHoldStatusReader holdStatusParser;
 
-		public IF(string defaultNamespace)
+		public MailboxHoldResultReader(string defaultNamespace)
 			: base(defaultNamespace)
 		{
 		}
@@ -776,12 +776,12 @@ namespace Rebex.Exchange
 		/// <summary>
 		/// Getter for default instance.
 		/// </summary>
-		public static IF GetReader(string defaultNamespace)
+		public static MailboxHoldResultReader GetReader(string defaultNamespace)
 		{
-			IF parser = XmlReaderCache.Find<IF>(defaultNamespace);
+			MailboxHoldResultReader parser = XmlReaderCache.Find<MailboxHoldResultReader>(defaultNamespace);
 			if (parser == null)
 			{
-				parser = new IF(defaultNamespace);
+				parser = new MailboxHoldResultReader(defaultNamespace);
 				XmlReaderCache.Add(parser);
 			}
 			return parser;
@@ -837,7 +837,7 @@ namespace Rebex.Exchange
 									// Each MailboxHoldStatus becomes one KTY, in document order.
 									if (localName2 != null && text3 == "MailboxHoldStatus")
 									{
-										holdStatusParser = BF.GetReader("MailboxHoldStatus");
+										holdStatusParser = MailboxHoldStatusReader.GetReader("MailboxHoldStatus");
 										list.Add(holdStatusParser.Read(statusesReader.ReadSubtree()));
 										SkipToEndElement(reader, "MailboxHoldStatus");
 									}
@@ -862,21 +862,21 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// Parser for element MailboxHoldStatus.
 	/// </summary>
-	internal class BF : XmlObjectReader<MailboxHoldStatus>
+	internal class MailboxHoldStatusReader : XmlObjectReader<MailboxHoldStatus>
 	{	
-		public BF(string defaultNamespace) : base(defaultNamespace)
+		public MailboxHoldStatusReader(string defaultNamespace) : base(defaultNamespace)
 		{
 		}
 	
 		/// <summary>
 		/// Getter for default instance.
 		/// </summary>
-		public static BF GetReader(string defaultNamespace)
+		public static MailboxHoldStatusReader GetReader(string defaultNamespace)
 		{
-			BF parser = XmlReaderCache.Find<BF>(defaultNamespace);
+			MailboxHoldStatusReader parser = XmlReaderCache.Find<MailboxHoldStatusReader>(defaultNamespace);
 			if (parser == null)
 			{
-				parser = new BF(defaultNamespace);
+				parser = new MailboxHoldStatusReader(defaultNamespace);
 				XmlReaderCache.Add(parser);
 			}
 			return parser;
@@ -913,9 +913,9 @@ namespace Rebex.Exchange
 							{
 								reader.Read();
 								string text2 = reader.Value;
-								// The Status text is mapped by YVC.D. This is a different mapping
-								// from the one CVC.D applies in LF.
-								value.Status = YVC.Parse(text2);
+								// The Status text is mapped by HoldStatusTypeTextParser.Parse. This is a different mapping
+								// from the one MemberStatusTypeTextParser.Parse applies in LF.
+								value.Status = HoldStatusTypeTextParser.Parse(text2);
 							}
 						}
 						else if (localName == "AdditionalInfo")
@@ -950,7 +950,7 @@ namespace Rebex.Exchange
 		/// <summary>
 		/// This reuses the MailboxHoldResult parser from SetHoldOnMailboxesResponseReader, so both replies fill QTY the same way.
 		/// </summary>
-		private IF holdResultParser;
+		private MailboxHoldResultReader holdResultParser;
 	
 		public GetHoldOnMailboxesResponseReader(string defaultNamespace) : base(defaultNamespace)
 		{
@@ -988,7 +988,7 @@ namespace Rebex.Exchange
 					// Anything other than MailboxHoldResult goes to the common response parser.
 					if (localName == "MailboxHoldResult")
 					{
-						holdResultParser = IF.GetReader("MailboxHoldResult");
+						holdResultParser = MailboxHoldResultReader.GetReader("MailboxHoldResult");
 						value.MailboxHoldResult = holdResultParser.Read(reader.ReadSubtree());
 						SkipToEndElement(reader, "MailboxHoldResult");
 					}
@@ -1015,7 +1015,7 @@ namespace Rebex.Exchange
 	{	
 		private ResponseMessageReader responseParser;
 
-		private MF configurationParser;
+		private DiscoverySearchConfigurationReader configurationParser;
 	
 		public GetDiscoverySearchConfigurationResponseReader(string defaultNamespace) : base(defaultNamespace)
 		{
@@ -1065,7 +1065,7 @@ namespace Rebex.Exchange
 								{
 									if (localName2 == "DiscoverySearchConfiguration")
 									{
-										configurationParser = MF.GetReader("DiscoverySearchConfiguration");
+										configurationParser = DiscoverySearchConfigurationReader.GetReader("DiscoverySearchConfiguration");
 										list.Add(configurationParser.Read(configurationsReader.ReadSubtree()));
 										SkipToEndElement(reader, "DiscoverySearchConfiguration");
 									}
@@ -1094,23 +1094,23 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// Parser for element DiscoverySearchConfiguration.
 	/// </summary>
-	internal class MF : XmlObjectReader<DiscoverySearchConfiguration>
+	internal class DiscoverySearchConfigurationReader : XmlObjectReader<DiscoverySearchConfiguration>
 	{	
-		private DX searchableMailboxParser;
+		private SearchableMailboxReader searchableMailboxParser;
 	
-		public MF(string defaultNamespace) : base(defaultNamespace)
+		public DiscoverySearchConfigurationReader(string defaultNamespace) : base(defaultNamespace)
 		{
 		}
 	
 		/// <summary>
 		/// Getter for default instance.
 		/// </summary>
-		public static MF GetReader(string defaultNamespace)
+		public static DiscoverySearchConfigurationReader GetReader(string defaultNamespace)
 		{
-			MF parser = XmlReaderCache.Find<MF>(defaultNamespace);
+			DiscoverySearchConfigurationReader parser = XmlReaderCache.Find<DiscoverySearchConfigurationReader>(defaultNamespace);
 			if (parser == null)
 			{
-				parser = new MF(defaultNamespace);
+				parser = new DiscoverySearchConfigurationReader(defaultNamespace);
 				XmlReaderCache.Add(parser);
 			}
 			return parser;
@@ -1164,7 +1164,7 @@ namespace Rebex.Exchange
 									string text3 = localName2;
 									if (localName2 != null && text3 == "SearchableMailbox")
 									{
-										searchableMailboxParser = DX.GetReader("SearchableMailbox");
+										searchableMailboxParser = SearchableMailboxReader.GetReader("SearchableMailbox");
 										list.Add(searchableMailboxParser.Read(mailboxesReader.ReadSubtree()));
 										SkipToEndElement(reader, "SearchableMailbox");
 									}
@@ -1218,21 +1218,21 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// Parser for element SearchableMailbox.
 	/// </summary>
-	internal class DX : XmlObjectReader<SearchableMailbox>
+	internal class SearchableMailboxReader : XmlObjectReader<SearchableMailbox>
 	{	
-		public DX(string defaultNamespace) : base(defaultNamespace)
+		public SearchableMailboxReader(string defaultNamespace) : base(defaultNamespace)
 		{
 		}
 	
 		/// <summary>
 		/// Getter for default instance.
 		/// </summary>
-		public static DX GetReader(string defaultNamespace)
+		public static SearchableMailboxReader GetReader(string defaultNamespace)
 		{
-			DX parser = XmlReaderCache.Find<DX>(defaultNamespace);
+			SearchableMailboxReader parser = XmlReaderCache.Find<SearchableMailboxReader>(defaultNamespace);
 			if (parser == null)
 			{
-				parser = new DX(defaultNamespace);
+				parser = new SearchableMailboxReader(defaultNamespace);
 				XmlReaderCache.Add(parser);
 			}
 			return parser;
@@ -1337,13 +1337,13 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// Parser for the response holding element SearchMailboxesResult.
 	/// </summary>
-	internal class CX : XmlObjectReader<ETY>
+	internal class SearchMailboxesResponseMessageReader : XmlObjectReader<SearchMailboxesResponseMessage>
 	{	
 		private ResponseMessageReader responseParser;
 	
-		private WX searchResultParser;
+		private SearchMailboxesResultReader searchResultParser;
 	
-		public CX(string defaultNamespace) : base(defaultNamespace)
+		public SearchMailboxesResponseMessageReader(string defaultNamespace) : base(defaultNamespace)
 		{
 			this.responseParser = ResponseMessageReader.GetReader(null);
 		}
@@ -1351,12 +1351,12 @@ namespace Rebex.Exchange
 		/// <summary>
 		/// Getter for default instance.
 		/// </summary>
-		public static CX GetReader(string defaultNamespace)
+		public static SearchMailboxesResponseMessageReader GetReader(string defaultNamespace)
 		{
-			CX parser = XmlReaderCache.Find<CX>(defaultNamespace);
+			SearchMailboxesResponseMessageReader parser = XmlReaderCache.Find<SearchMailboxesResponseMessageReader>(defaultNamespace);
 			if (parser == null)
 			{
-				parser = new CX(defaultNamespace);
+				parser = new SearchMailboxesResponseMessageReader(defaultNamespace);
 				XmlReaderCache.Add(parser);
 			}
 			return parser;
@@ -1365,7 +1365,7 @@ namespace Rebex.Exchange
 		/// <summary>
 		/// Reads element for the response holding SearchMailboxesResult.
 		/// </summary>
-		public override void Read(XmlReader reader, ETY value)
+		public override void Read(XmlReader reader, SearchMailboxesResponseMessage value)
 		{
 			if (IsAtStart(reader))
 			{
@@ -1377,12 +1377,12 @@ namespace Rebex.Exchange
 				{
 					string localName = reader.LocalName;
 					string text = localName;
-					// Only SearchMailboxesResult is read by WX. Every other child, including
-					// unknown ones, goes to the common response parser with the same ETY.
+					// Only SearchMailboxesResult is read by SearchMailboxesResultReader. Every other child, including
+					// unknown ones, goes to the common response parser with the same SearchMailboxesResponseMessage.
 					if (localName != null && text == "SearchMailboxesResult")
 					{
-						searchResultParser = WX.GetReader("SearchMailboxesResult");
-						value.XC = searchResultParser.Read(reader.ReadSubtree());
+						searchResultParser = SearchMailboxesResultReader.GetReader("SearchMailboxesResult");
+						value.SearchMailboxesResult = searchResultParser.Read(reader.ReadSubtree());
 						SkipToEndElement(reader, "SearchMailboxesResult");
 					}
 					else

@@ -6,7 +6,7 @@ namespace Rebex.Exchange
 	/// Reads a standard grouping; every element other than StandardGroupBy goes to the shared Order
 	/// helper.
 	/// </summary>
-	internal class DistinguishedGroupByReader : XmlObjectReader<SVY>
+	internal class DistinguishedGroupByReader : XmlObjectReader<DistinguishedGroupByType>
 	{
 		private BaseGroupByReader baseReader;
 		public DistinguishedGroupByReader(string name) : base(name)
@@ -25,7 +25,7 @@ namespace Rebex.Exchange
 			}
 			return a;
 		}
-		public override void Read(System.Xml.XmlReader reader, SVY target)
+		public override void Read(System.Xml.XmlReader reader, DistinguishedGroupByType target)
 		{
 			if (IsAtStart(reader))
 			{
@@ -44,7 +44,7 @@ namespace Rebex.Exchange
 						{
 							reader.Read();
 							string groupBy = reader.Value;
-							target.StandardGroupBy = WHC.Parse(groupBy);
+							target.StandardGroupBy = StandardGroupByTypeTextParser.Parse(groupBy);
 						}
 					}
 					else

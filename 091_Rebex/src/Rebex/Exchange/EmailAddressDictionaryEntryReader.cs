@@ -32,9 +32,9 @@ namespace Rebex.Exchange
                     if ((localName = r.LocalName) != null) {
                         if (localName == "Key") {
                             string key = r.ReadContentAsString ();
-                            // The Key text is converted through GSC.D, and no presence flag is
+                            // The Key text is converted through EmailAddressKeyTypeTextParser.Parse, and no presence flag is
                             // kept for it.
-                            xmlResponse.D = GSC.Parse (key);
+                            xmlResponse.D = EmailAddressKeyTypeTextParser.Parse (key);
                         } else {
                             if (localName == "Name") {
                                 xmlResponse.Name = r.ReadContentAsString ();
@@ -44,7 +44,7 @@ namespace Rebex.Exchange
                                 } else {
                                     if (localName == "MailboxType") {
                                         string mailboxType = r.ReadContentAsString ();
-                                        xmlResponse.A = ZEC.Parse (mailboxType);
+                                        xmlResponse.A = MailboxTypeTypeTextParser.Parse (mailboxType);
                                         // T records that MailboxType was present, since the
                                         // converted value in A cannot show absence by itself.
                                         xmlResponse.T = true;

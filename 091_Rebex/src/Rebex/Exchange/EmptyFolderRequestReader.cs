@@ -5,10 +5,10 @@ using System.Xml;
 namespace Rebex.Exchange
 {
 	/// <summary>
-	/// Reads a folder emptying into a YFY: folder ids, a delete type and whether subfolders are
+	/// Reads a folder emptying into a EmptyFolderType: folder ids, a delete type and whether subfolders are
 	/// included.
 	/// </summary>
-	internal class EmptyFolderRequestReader : XmlObjectReader<YFY>
+	internal class EmptyFolderRequestReader : XmlObjectReader<EmptyFolderType>
 	{
 		// Fields
 		private BaseRequestReader baseReader;
@@ -31,7 +31,7 @@ namespace Rebex.Exchange
 			return instance;
 		}
 
-		public override void Read(XmlReader reader, YFY target)
+		public override void Read(XmlReader reader, EmptyFolderType target)
 		{
 			if (IsAtStart(reader))
 				Advance(reader);
@@ -47,7 +47,7 @@ namespace Rebex.Exchange
 							XmlReader idsReader = reader.ReadSubtree();
 							// Plain and distinguished ids share one array in document order. An
 							// empty element gives an empty array.
-							List<XDY> ids = new List<XDY>();
+							List<BaseFolderId> ids = new List<BaseFolderId>();
 							while (HasSubtreeNodes(idsReader))
 							{
 								if (reader.NodeType == XmlNodeType.Element)
@@ -79,7 +79,7 @@ namespace Rebex.Exchange
 
 						case "DeleteType":
 						{
-							target.DeleteType = XZC.Parse(reader.ReadContentAsString());
+							target.DeleteType = DisposalTypeTextParser.Parse(reader.ReadContentAsString());
 							break;
 						}
 

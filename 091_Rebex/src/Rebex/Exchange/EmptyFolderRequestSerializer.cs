@@ -6,13 +6,13 @@ namespace Rebex.Exchange
     /// <summary>
     /// Writes an empty-folder request: DeleteType, DeleteSubFolders, then the folders to empty.
     /// </summary>
-    internal class EmptyFolderRequestSerializer : XmlObjectWriter<YFY>
+    internal class EmptyFolderRequestSerializer : XmlObjectWriter<EmptyFolderType>
     {
         private BaseRequestXmlWriter requestSerializer;
 
-        private HBC folderIdSerializer;
+        private FolderIdXmlWriter folderIdSerializer;
 
-        private IBC distinguishedFolderIdSerializer;
+        private DistinguishedFolderIdXmlWriter distinguishedFolderIdSerializer;
 
         public EmptyFolderRequestSerializer(string elementName, string xmlNamespace)
 		: base(elementName, xmlNamespace)
@@ -31,7 +31,7 @@ namespace Rebex.Exchange
             return serializer;
         }
 
-        public override void Write(XmlWriter writer, YFY request)
+        public override void Write(XmlWriter writer, EmptyFolderType request)
 		{
             if (base.ElementName != null)
             {
@@ -45,18 +45,18 @@ namespace Rebex.Exchange
             if (request.FolderIds != null)
             {
                 writer.WriteStartElement("m", "FolderIds", "http://schemas.microsoft.com/exchange/services/2006/messages");
-                // Only exact MDY and DistinguishedFolderId types are written; any other type is skipped. An empty
+                // Only exact FolderId and DistinguishedFolderId types are written; any other type is skipped. An empty
                 // list writes an empty FolderIds element.
-                foreach (XDY folderId in request.FolderIds)
+                foreach (BaseFolderId folderId in request.FolderIds)
                 {
-                    if (folderId.GetType() == typeof(MDY))
+                    if (folderId.GetType() == typeof(FolderId))
                     {
-                        this.folderIdSerializer = HBC.GetWriter("FolderId", "http://schemas.microsoft.com/exchange/services/2006/types");
-                        this.folderIdSerializer.Write(writer, (MDY)folderId);
+                        this.folderIdSerializer = FolderIdXmlWriter.GetWriter("FolderId", "http://schemas.microsoft.com/exchange/services/2006/types");
+                        this.folderIdSerializer.Write(writer, (FolderId)folderId);
                     }
                     if (folderId.GetType() == typeof(DistinguishedFolderId))
                     {
-                        this.distinguishedFolderIdSerializer = IBC.GetWriter("DistinguishedFolderId", "http://schemas.microsoft.com/exchange/services/2006/types");
+                        this.distinguishedFolderIdSerializer = DistinguishedFolderIdXmlWriter.GetWriter("DistinguishedFolderId", "http://schemas.microsoft.com/exchange/services/2006/types");
                         this.distinguishedFolderIdSerializer.Write(writer, (DistinguishedFolderId)folderId);
                     }
                 }

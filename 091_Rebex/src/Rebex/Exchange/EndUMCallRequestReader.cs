@@ -5,7 +5,7 @@ namespace Rebex.Exchange {
 	/// <summary>
 	/// Fills an EndUMCallRequest. Only PhoneCallId is read directly.
 	/// </summary>
-	internal class EndUMCallRequestReader : XmlObjectReader<BIY> {
+	internal class EndUMCallRequestReader : XmlObjectReader<DisconnectPhoneCallType> {
 		BaseRequestReader fallbackReader;
 		PhoneCallIdReader phoneCallIdReader;
 		
@@ -23,7 +23,7 @@ namespace Rebex.Exchange {
 			return instance;
 		}
 		
-		public override void Read(XmlReader reader, BIY request)
+		public override void Read(XmlReader reader, DisconnectPhoneCallType request)
 		{
 			if (IsAtStart(reader))
 			{

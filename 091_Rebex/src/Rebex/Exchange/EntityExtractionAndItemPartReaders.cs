@@ -6,15 +6,15 @@ namespace Rebex.Exchange
 	using System.Xml.Serialization;
 	using Rebex.Exchange;
 
-	internal class MB : XmlObjectReader<EntityExtractionResult> {
-		CF addressEntityParser;
-		JF meetingSuggestionParser;
-		WF taskSuggestionParser;
-		QF emailAddressEntityParser;
-		AF contactParser;
-		RF urlEntityParser;
+	internal class EntityExtractionResultReader : XmlObjectReader<EntityExtractionResult> {
+		AddressEntityReader addressEntityParser;
+		MeetingSuggestionReader meetingSuggestionParser;
+		TaskSuggestionReader taskSuggestionParser;
+		EmailAddressEntityReader emailAddressEntityParser;
+		ContactEntityReader contactParser;
+		UrlEntityReader urlEntityParser;
 		OF phoneParser;
-		public MB(string name) : 
+		public EntityExtractionResultReader(string name) : 
 				base(name) {
 		}
 
@@ -22,10 +22,10 @@ namespace Rebex.Exchange
 		/// Returns the instance registered under this name, creating and registering one on first
 		/// use; callers always receive the shared instance, so parsers must hold no per-call state.
 		/// </summary>
-		public static MB GetReader(string name) {
-			MB instance = XmlReaderCache.Find<MB>(name);
+		public static EntityExtractionResultReader GetReader(string name) {
+			EntityExtractionResultReader instance = XmlReaderCache.Find<EntityExtractionResultReader>(name);
 			if ((instance == null)) {
-				instance = new MB(name);
+				instance = new EntityExtractionResultReader(name);
 				XmlReaderCache.Add(instance);
 			}
 			return instance;
@@ -57,7 +57,7 @@ namespace Rebex.Exchange
 								if ((reader.NodeType == System.Xml.XmlNodeType.Element)) {
 									switch (addressesReader.LocalName) {
 										case "AddressEntity":
-											addressEntityParser = CF.GetReader("AddressEntity");
+											addressEntityParser = AddressEntityReader.GetReader("AddressEntity");
 											// Each child gets its own subtree reader, so the item
 											// parser cannot read beyond the AddressEntity it was
 											// given.
@@ -82,7 +82,7 @@ namespace Rebex.Exchange
 								if ((reader.NodeType == System.Xml.XmlNodeType.Element)) {
 									switch (meetingsReader.LocalName) {
 										case "MeetingSuggestion":
-											meetingSuggestionParser = JF.GetReader("MeetingSuggestion");
+											meetingSuggestionParser = MeetingSuggestionReader.GetReader("MeetingSuggestion");
 											meetingSuggestions.Add(meetingSuggestionParser.Read(meetingsReader.ReadSubtree()));
 											SkipToEndElement(reader, "MeetingSuggestion");
 											break;
@@ -99,7 +99,7 @@ namespace Rebex.Exchange
 								if ((reader.NodeType == System.Xml.XmlNodeType.Element)) {
 									switch (tasksReader.LocalName) {
 										case "TaskSuggestion":
-											taskSuggestionParser = WF.GetReader("TaskSuggestion");
+											taskSuggestionParser = TaskSuggestionReader.GetReader("TaskSuggestion");
 											taskSuggestions.Add(taskSuggestionParser.Read(tasksReader.ReadSubtree()));
 											SkipToEndElement(reader, "TaskSuggestion");
 											break;
@@ -116,7 +116,7 @@ namespace Rebex.Exchange
 								if ((reader.NodeType == System.Xml.XmlNodeType.Element)) {
 									switch (emailsReader.LocalName) {
 										case "EmailAddressEntity":
-											emailAddressEntityParser = QF.GetReader("EmailAddressEntity");
+											emailAddressEntityParser = EmailAddressEntityReader.GetReader("EmailAddressEntity");
 											emailAddresses.Add(emailAddressEntityParser.Read(emailsReader.ReadSubtree()));
 											SkipToEndElement(reader, "EmailAddressEntity");
 											break;
@@ -133,7 +133,7 @@ namespace Rebex.Exchange
 								if ((reader.NodeType == System.Xml.XmlNodeType.Element)) {
 									switch (contactsReader.LocalName) {
 										case "Contact":
-											contactParser = AF.GetReader("Contact");
+											contactParser = ContactEntityReader.GetReader("Contact");
 											contacts.Add(contactParser.Read(contactsReader.ReadSubtree()));
 											SkipToEndElement(reader, "Contact");
 											break;
@@ -150,7 +150,7 @@ namespace Rebex.Exchange
 								if ((reader.NodeType == System.Xml.XmlNodeType.Element)) {
 									switch (urlsReader.LocalName) {
 										case "UrlEntity":
-											this.urlEntityParser = RF.GetReader("UrlEntity");
+											this.urlEntityParser = UrlEntityReader.GetReader("UrlEntity");
 											urls.Add(this.urlEntityParser.Read(urlsReader.ReadSubtree()));
 											SkipToEndElement(reader, "UrlEntity");
 											break;
@@ -188,15 +188,15 @@ namespace Rebex.Exchange
 	}
     
     
-    internal class DF : XmlObjectReader<ExtractedEntity> {
-        public DF(string name) : 
+    internal class ExtractedEntityReader : XmlObjectReader<ExtractedEntity> {
+        public ExtractedEntityReader(string name) : 
                 base(name) {
         }
         
-        public static DF GetReader(string name) {
-            DF instance = XmlReaderCache.Find<DF>(name);
+        public static ExtractedEntityReader GetReader(string name) {
+            ExtractedEntityReader instance = XmlReaderCache.Find<ExtractedEntityReader>(name);
             if ((instance == null)) {
-                instance = new DF(name);
+                instance = new ExtractedEntityReader(name);
                 XmlReaderCache.Add(instance);
             }
             return instance;
@@ -226,14 +226,14 @@ namespace Rebex.Exchange
                             || (reader.NodeType == System.Xml.XmlNodeType.Attribute))) {
                     switch (reader.LocalName) {
                         // Each Position element adds one value, so an entity listing two positions
-                        // ends with a two-element array. The text is converted by FSC.D, and a
+                        // ends with a two-element array. The text is converted by EmailPositionTypeTextParser.Parse, and a
                         // value it cannot map is not filtered here.
                         case "Position":
                             // Read moves onto the element's text node; an empty Position element
                             // would give the value of whatever node follows instead.
                             reader.Read();
                             string position = reader.Value;
-                            positions.Add(FSC.Parse(position));
+                            positions.Add(EmailPositionTypeTextParser.Parse(position));
 
                             break;
                     }
@@ -249,20 +249,20 @@ namespace Rebex.Exchange
         }
     }
     
-    internal class CF : XmlObjectReader<AddressEntity> {
-        DF entityParser;
+    internal class AddressEntityReader : XmlObjectReader<AddressEntity> {
+        ExtractedEntityReader entityParser;
         
-        public CF(string name) : 
+        public AddressEntityReader(string name) : 
                 base(name) {
             // The shared entity parser is fetched once under a null name and kept; every entity
             // parser below does the same, so they all reuse one registered instance.
-            this.entityParser = DF.GetReader(null);
+            this.entityParser = ExtractedEntityReader.GetReader(null);
         }
         
-        public static CF GetReader(string name) {
-            CF instance = XmlReaderCache.Find<CF>(name);
+        public static AddressEntityReader GetReader(string name) {
+            AddressEntityReader instance = XmlReaderCache.Find<AddressEntityReader>(name);
             if ((instance == null)) {
-                instance = new CF(name);
+                instance = new AddressEntityReader(name);
                 XmlReaderCache.Add(instance);
             }
             return instance;
@@ -303,19 +303,19 @@ namespace Rebex.Exchange
         }
     }
     
-    internal class WF : XmlObjectReader<TaskSuggestion> {
-        DF entityParser;
-        YF emailUserParser;
+    internal class TaskSuggestionReader : XmlObjectReader<TaskSuggestion> {
+        ExtractedEntityReader entityParser;
+        EmailUserReader emailUserParser;
         
-        public WF(string name) : 
+        public TaskSuggestionReader(string name) : 
                 base(name) {
-            this.entityParser = DF.GetReader(null);
+            this.entityParser = ExtractedEntityReader.GetReader(null);
         }
         
-        public static WF GetReader(string name) {
-            WF instance = XmlReaderCache.Find<WF>(name);
+        public static TaskSuggestionReader GetReader(string name) {
+            TaskSuggestionReader instance = XmlReaderCache.Find<TaskSuggestionReader>(name);
             if ((instance == null)) {
-                instance = new WF(name);
+                instance = new TaskSuggestionReader(name);
                 XmlReaderCache.Add(instance);
             }
             return instance;
@@ -348,7 +348,7 @@ namespace Rebex.Exchange
                                 if ((reader.NodeType == System.Xml.XmlNodeType.Element)) {
                                     switch (assigneesReader.LocalName) {
                                         case "EmailUser":
-                                            emailUserParser = YF.GetReader("EmailUser");
+                                            emailUserParser = EmailUserReader.GetReader("EmailUser");
                                             assignees.Add(emailUserParser.Read(assigneesReader.ReadSubtree()));
                                             SkipToEndElement(reader, "EmailUser");
                                             break;
@@ -373,15 +373,15 @@ namespace Rebex.Exchange
         }
     }
     
-    internal class YF : XmlObjectReader<EmailUser> {
-        public YF(string name) : 
+    internal class EmailUserReader : XmlObjectReader<EmailUser> {
+        public EmailUserReader(string name) : 
                 base(name) {
         }
         
-        public static YF GetReader(string name) {
-            YF instance = XmlReaderCache.Find<YF>(name);
+        public static EmailUserReader GetReader(string name) {
+            EmailUserReader instance = XmlReaderCache.Find<EmailUserReader>(name);
             if ((instance == null)) {
-                instance = new YF(name);
+                instance = new EmailUserReader(name);
                 XmlReaderCache.Add(instance);
             }
             return instance;
@@ -424,11 +424,11 @@ namespace Rebex.Exchange
     }
     
     internal class OF : XmlObjectReader<PhoneEntity> {
-        DF entityParser;
+        ExtractedEntityReader entityParser;
         
         public OF(string name) : 
                 base(name) {
-            this.entityParser = DF.GetReader(null);
+            this.entityParser = ExtractedEntityReader.GetReader(null);
         }
         
         public static OF GetReader(string name) {
@@ -492,19 +492,19 @@ namespace Rebex.Exchange
         }
     }
     
-    internal class AF : XmlObjectReader<ContactEntity> {
-        DF entityParser;
-        TF phoneParser;
+    internal class ContactEntityReader : XmlObjectReader<ContactEntity> {
+        ExtractedEntityReader entityParser;
+        PhoneNumberReader phoneParser;
         
-        public AF(string name) : 
+        public ContactEntityReader(string name) : 
                 base(name) {
-            this.entityParser = DF.GetReader(null);
+            this.entityParser = ExtractedEntityReader.GetReader(null);
         }
         
-        public static AF GetReader(string name) {
-            AF instance = XmlReaderCache.Find<AF>(name);
+        public static ContactEntityReader GetReader(string name) {
+            ContactEntityReader instance = XmlReaderCache.Find<ContactEntityReader>(name);
             if ((instance == null)) {
-                instance = new AF(name);
+                instance = new ContactEntityReader(name);
                 XmlReaderCache.Add(instance);
             }
             return instance;
@@ -547,7 +547,7 @@ namespace Rebex.Exchange
                                 if ((reader.NodeType == System.Xml.XmlNodeType.Element)) {
                                     switch (phonesReader.LocalName) {
                                         case "Phone":
-                                            phoneParser = TF.GetReader("Phone");
+                                            phoneParser = PhoneNumberReader.GetReader("Phone");
                                             phones.Add(phoneParser.Read(phonesReader.ReadSubtree()));
                                             SkipToEndElement(reader, "Phone");
                                             break;
@@ -633,15 +633,15 @@ namespace Rebex.Exchange
         }
     }
     
-    internal class TF : XmlObjectReader<PhoneNumber> {
-        public TF(string name) : 
+    internal class PhoneNumberReader : XmlObjectReader<PhoneNumber> {
+        public PhoneNumberReader(string name) : 
                 base(name) {
         }
         
-        public static TF GetReader(string name) {
-            TF instance = XmlReaderCache.Find<TF>(name);
+        public static PhoneNumberReader GetReader(string name) {
+            PhoneNumberReader instance = XmlReaderCache.Find<PhoneNumberReader>(name);
             if ((instance == null)) {
-                instance = new TF(name);
+                instance = new PhoneNumberReader(name);
                 XmlReaderCache.Add(instance);
             }
             return instance;
@@ -694,19 +694,19 @@ namespace Rebex.Exchange
         }
     }
     
-    internal class JF : XmlObjectReader<MeetingSuggestion> {
-        DF entityParser;
-        YF emailUserParser;
+    internal class MeetingSuggestionReader : XmlObjectReader<MeetingSuggestion> {
+        ExtractedEntityReader entityParser;
+        EmailUserReader emailUserParser;
         
-        public JF(string name) : 
+        public MeetingSuggestionReader(string name) : 
                 base(name) {
-            this.entityParser = DF.GetReader(null);
+            this.entityParser = ExtractedEntityReader.GetReader(null);
         }
         
-        public static JF GetReader(string name) {
-            JF instance = XmlReaderCache.Find<JF>(name);
+        public static MeetingSuggestionReader GetReader(string name) {
+            MeetingSuggestionReader instance = XmlReaderCache.Find<MeetingSuggestionReader>(name);
             if ((instance == null)) {
-                instance = new JF(name);
+                instance = new MeetingSuggestionReader(name);
                 XmlReaderCache.Add(instance);
             }
             return instance;
@@ -727,7 +727,7 @@ namespace Rebex.Exchange
                                 if ((reader.NodeType == System.Xml.XmlNodeType.Element)) {
                                     switch (attendeesReader.LocalName) {
                                         case "EmailUser":
-                                            emailUserParser = YF.GetReader("EmailUser");
+                                            emailUserParser = EmailUserReader.GetReader("EmailUser");
                                             attendees.Add(emailUserParser.Read(attendeesReader.ReadSubtree()));
                                             SkipToEndElement(reader, "EmailUser");
                                             break;
@@ -802,18 +802,18 @@ namespace Rebex.Exchange
         }
     }
     
-    internal class RF : XmlObjectReader<UrlEntity> {
-        DF entityParser;
+    internal class UrlEntityReader : XmlObjectReader<UrlEntity> {
+        ExtractedEntityReader entityParser;
         
-        public RF(string name) : 
+        public UrlEntityReader(string name) : 
                 base(name) {
-            this.entityParser = DF.GetReader(null);
+            this.entityParser = ExtractedEntityReader.GetReader(null);
         }
         
-        public static RF GetReader(string name) {
-            RF instance = XmlReaderCache.Find<RF>(name);
+        public static UrlEntityReader GetReader(string name) {
+            UrlEntityReader instance = XmlReaderCache.Find<UrlEntityReader>(name);
             if ((instance == null)) {
-                instance = new RF(name);
+                instance = new UrlEntityReader(name);
                 XmlReaderCache.Add(instance);
             }
             return instance;
@@ -849,18 +849,18 @@ namespace Rebex.Exchange
         }
     }
     
-    internal class QF : XmlObjectReader<EmailAddressEntity> {
-        DF entityParser;
+    internal class EmailAddressEntityReader : XmlObjectReader<EmailAddressEntity> {
+        ExtractedEntityReader entityParser;
         
-        public QF(string name) : 
+        public EmailAddressEntityReader(string name) : 
                 base(name) {
-            this.entityParser = DF.GetReader(null);
+            this.entityParser = ExtractedEntityReader.GetReader(null);
         }
         
-        public static QF GetReader(string name) {
-            QF instance = XmlReaderCache.Find<QF>(name);
+        public static EmailAddressEntityReader GetReader(string name) {
+            EmailAddressEntityReader instance = XmlReaderCache.Find<EmailAddressEntityReader>(name);
             if ((instance == null)) {
-                instance = new QF(name);
+                instance = new EmailAddressEntityReader(name);
                 XmlReaderCache.Add(instance);
             }
             return instance;
@@ -896,15 +896,15 @@ namespace Rebex.Exchange
         }
     }
     
-    internal class KF : XmlObjectReader<RetentionTag> {
-        public KF(string name) : 
+    internal class RetentionTagReader : XmlObjectReader<RetentionTag> {
+        public RetentionTagReader(string name) : 
                 base(name) {
         }
         
-        public static KF GetReader(string name) {
-            KF instance = XmlReaderCache.Find<KF>(name);
+        public static RetentionTagReader GetReader(string name) {
+            RetentionTagReader instance = XmlReaderCache.Find<RetentionTagReader>(name);
             if ((instance == null)) {
-                instance = new KF(name);
+                instance = new RetentionTagReader(name);
                 XmlReaderCache.Add(instance);
             }
             return instance;
@@ -942,15 +942,15 @@ namespace Rebex.Exchange
         }
     }
     
-    internal class UF : XmlObjectReader<RightsManagementLicenseData> {
-        public UF(string name) : 
+    internal class RightsManagementLicenseDataReader : XmlObjectReader<RightsManagementLicenseData> {
+        public RightsManagementLicenseDataReader(string name) : 
                 base(name) {
         }
         
-        public static UF GetReader(string name) {
-            UF instance = XmlReaderCache.Find<UF>(name);
+        public static RightsManagementLicenseDataReader GetReader(string name) {
+            RightsManagementLicenseDataReader instance = XmlReaderCache.Find<RightsManagementLicenseDataReader>(name);
             if ((instance == null)) {
-                instance = new UF(name);
+                instance = new RightsManagementLicenseDataReader(name);
                 XmlReaderCache.Add(instance);
             }
             return instance;
@@ -1138,19 +1138,19 @@ namespace Rebex.Exchange
         }
     }
     
-    internal class GF : XmlObjectReader<DistributionList> {
+    internal class DistributionListReader : XmlObjectReader<DistributionList> {
         ItemReader itemParser;
         LF memberParser;
         
-        public GF(string name) : 
+        public DistributionListReader(string name) : 
                 base(name) {
             this.itemParser = ItemReader.GetReader(null);
         }
         
-        public static GF GetReader(string name) {
-            GF instance = XmlReaderCache.Find<GF>(name);
+        public static DistributionListReader GetReader(string name) {
+            DistributionListReader instance = XmlReaderCache.Find<DistributionListReader>(name);
             if ((instance == null)) {
-                instance = new GF(name);
+                instance = new DistributionListReader(name);
                 XmlReaderCache.Add(instance);
             }
             return instance;

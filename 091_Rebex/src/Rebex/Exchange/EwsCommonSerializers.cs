@@ -61,7 +61,7 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// Reads a FolderId (FolderIdType): the Id and ChangeKey attributes.
 	/// </summary>
-	internal class FolderIdReader : XmlObjectReader<MDY>
+	internal class FolderIdReader : XmlObjectReader<FolderId>
 	{
 		public FolderIdReader(string name) : base(name)
 		{
@@ -78,7 +78,7 @@ namespace Rebex.Exchange
 			return instance;
 		}
 
-		public override void Read(XmlReader reader, MDY target)
+		public override void Read(XmlReader reader, FolderId target)
 		{
 			if (IsAtStart(reader))
 			{
@@ -113,7 +113,7 @@ namespace Rebex.Exchange
 	/// </summary>
 	internal class DistinguishedFolderIdReader : XmlObjectReader<DistinguishedFolderId>
 	{
-		private JZ mailboxReader;
+		private EmailAddressTypeReader mailboxReader;
 
 		public DistinguishedFolderIdReader(string name) : base(name)
 		{
@@ -152,7 +152,7 @@ namespace Rebex.Exchange
 				}
 				else if (reader.NodeType == XmlNodeType.Element && reader.LocalName == "Mailbox")
 				{
-					mailboxReader = JZ.GetReader("Mailbox");
+					mailboxReader = EmailAddressTypeReader.GetReader("Mailbox");
 					target.Mailbox = mailboxReader.Read(reader.ReadSubtree());
 					SkipToEndElement(reader, "Mailbox");
 				}
@@ -169,26 +169,26 @@ namespace Rebex.Exchange
 	/// Reads a mailbox (EmailAddressType): Name, EmailAddress, RoutingType, MailboxType, ItemId
 	/// and OriginalDisplayName, the elements SBC writes.
 	/// </summary>
-	internal class JZ : XmlObjectReader<BDY>
+	internal class EmailAddressTypeReader : XmlObjectReader<EwsEmailAddress>
 	{
 		private ItemIdReader itemIdReader;
 
-		public JZ(string name) : base(name)
+		public EmailAddressTypeReader(string name) : base(name)
 		{
 		}
 
-		public static JZ GetReader(string name)
+		public static EmailAddressTypeReader GetReader(string name)
 		{
-			JZ instance = XmlReaderCache.Find<JZ>(name);
+			EmailAddressTypeReader instance = XmlReaderCache.Find<EmailAddressTypeReader>(name);
 			if (instance == null)
 			{
-				instance = new JZ(name);
+				instance = new EmailAddressTypeReader(name);
 				XmlReaderCache.Add(instance);
 			}
 			return instance;
 		}
 
-		public override void Read(XmlReader reader, BDY target)
+		public override void Read(XmlReader reader, EwsEmailAddress target)
 		{
 			if (IsAtStart(reader))
 			{
@@ -311,7 +311,7 @@ namespace Rebex.Exchange
 	internal class GetImItemListResponseReader : XmlObjectReader<GetImItemListResponse>
 	{
 		private ResponseMessageReader responseReader;
-		private ZV childReader;
+		private ImItemListReader childReader;
 
 		public GetImItemListResponseReader(string name) : base(name)
 		{
@@ -341,7 +341,7 @@ namespace Rebex.Exchange
 				{
 					if (reader.LocalName == "ImItemList")
 					{
-						childReader = ZV.GetReader("ImItemList");
+						childReader = ImItemListReader.GetReader("ImItemList");
 						target.ImItemList = childReader.Read(reader.ReadSubtree());
 						SkipToEndElement(reader, "ImItemList");
 					}
@@ -409,7 +409,7 @@ namespace Rebex.Exchange
 	internal class AddImGroupResponseReader : XmlObjectReader<AddImGroupResponse>
 	{
 		private ResponseMessageReader responseReader;
-		private HV childReader;
+		private ImGroupReader childReader;
 
 		public AddImGroupResponseReader(string name) : base(name)
 		{
@@ -439,7 +439,7 @@ namespace Rebex.Exchange
 				{
 					if (reader.LocalName == "ImGroup")
 					{
-						childReader = HV.GetReader("ImGroup");
+						childReader = ImGroupReader.GetReader("ImGroup");
 						target.ImGroup = childReader.Read(reader.ReadSubtree());
 						SkipToEndElement(reader, "ImGroup");
 					}
@@ -502,26 +502,26 @@ namespace Rebex.Exchange
 	}
 
 	/// <summary>
-	/// Reads an AddressListId (AddressListIdType): the Id attribute that PBC writes.
+	/// Reads an AddressListId (AddressListIdType): the Id attribute that AddressListIdXmlWriter writes.
 	/// </summary>
-	internal class UZ : XmlObjectReader<DCY>
+	internal class AddressListIdReader : XmlObjectReader<AddressListId>
 	{
-		public UZ(string name) : base(name)
+		public AddressListIdReader(string name) : base(name)
 		{
 		}
 
-		public static UZ GetReader(string name)
+		public static AddressListIdReader GetReader(string name)
 		{
-			UZ instance = XmlReaderCache.Find<UZ>(name);
+			AddressListIdReader instance = XmlReaderCache.Find<AddressListIdReader>(name);
 			if (instance == null)
 			{
-				instance = new UZ(name);
+				instance = new AddressListIdReader(name);
 				XmlReaderCache.Add(instance);
 			}
 			return instance;
 		}
 
-		public override void Read(XmlReader reader, DCY target)
+		public override void Read(XmlReader reader, AddressListId target)
 		{
 			if (IsAtStart(reader))
 			{

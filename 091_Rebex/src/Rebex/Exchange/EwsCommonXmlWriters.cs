@@ -6,14 +6,14 @@ using System.Xml;
 
 namespace Rebex.Exchange
 {
-	#region EBC
+	#region TypedBaseRequestXmlWriter
 	/// <summary>
 	/// Writes an empty element for this type: Write adds no child elements, so it serves only as the
 	/// shared base writer that other writers call for their inherited part.
 	/// </summary>
-	internal class EBC : XmlObjectWriter<BaseRequest>
+	internal class TypedBaseRequestXmlWriter : XmlObjectWriter<BaseRequest>
 	{
-		public EBC(string elementName, string xmlNamespace)
+		public TypedBaseRequestXmlWriter(string elementName, string xmlNamespace)
 			: base(elementName, xmlNamespace)
 		{
 		}
@@ -23,12 +23,12 @@ namespace Rebex.Exchange
 		/// first use. With a null element name the key is just the namespace plus "/", so all base
 		/// writers for one namespace share one instance.
 		/// </summary>
-		public static EBC GetWriter(string elementName, string xmlNamespace)
+		public static TypedBaseRequestXmlWriter GetWriter(string elementName, string xmlNamespace)
 		{
-			var instance = XmlWriterCache.Find<EBC>(xmlNamespace + "/" + elementName);
+			var instance = XmlWriterCache.Find<TypedBaseRequestXmlWriter>(xmlNamespace + "/" + elementName);
 			if (instance == null)
 			{
-				instance = new EBC(elementName, xmlNamespace);
+				instance = new TypedBaseRequestXmlWriter(elementName, xmlNamespace);
 				XmlWriterCache.Add(instance);
 			}
 			return instance;
@@ -52,9 +52,9 @@ namespace Rebex.Exchange
 	/// Writes a mailbox: the base part first, then Name, EmailAddress, RoutingType, MailboxType,
 	/// ItemId and OriginalDisplayName in that fixed order, which the schema sequence expects.
 	/// </summary>
-	internal class EmailAddressXmlWriter : XmlObjectWriter<BDY>
+	internal class EmailAddressXmlWriter : XmlObjectWriter<EwsEmailAddress>
 	{
-		private EBC baseWriter;
+		private TypedBaseRequestXmlWriter baseWriter;
 		private ItemIdXmlWriter itemIdWriter;
 
 		public EmailAddressXmlWriter(string elementName, string xmlNamespace)
@@ -62,7 +62,7 @@ namespace Rebex.Exchange
 		{
 			// The base writer is built with a null element name, so its output goes straight into
 			// this element instead of a nested wrapper.
-			this.baseWriter = EBC.GetWriter(null, xmlNamespace);
+			this.baseWriter = TypedBaseRequestXmlWriter.GetWriter(null, xmlNamespace);
 		}
 
 		public static EmailAddressXmlWriter GetWriter(string elementName, string xmlNamespace)
@@ -76,7 +76,7 @@ namespace Rebex.Exchange
 			return instance;
 		}
 
-		public override void Write(XmlWriter writer, BDY value)
+		public override void Write(XmlWriter writer, EwsEmailAddress value)
 		{
 			if (this.ElementName != null)
 				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(this.XmlNamespace), this.ElementName, this.XmlNamespace);
@@ -103,29 +103,29 @@ namespace Rebex.Exchange
 	}
 	#endregion
 
-	#region VBC
+	#region PersonaPhoneNumberXmlWriter
 	/// <summary>
 	/// Writes a phone number as Number followed by Type.
 	/// </summary>
-	internal class VBC : XmlObjectWriter<FDY>
+	internal class PersonaPhoneNumberXmlWriter : XmlObjectWriter<PersonaPhoneNumber>
 	{
-		public VBC(string elementName, string xmlNamespace)
+		public PersonaPhoneNumberXmlWriter(string elementName, string xmlNamespace)
 			: base(elementName, xmlNamespace)
 		{
 		}
 
-		public static VBC GetWriter(string elementName, string xmlNamespace)
+		public static PersonaPhoneNumberXmlWriter GetWriter(string elementName, string xmlNamespace)
 		{
-			var instance = XmlWriterCache.Find<VBC>(xmlNamespace + "/" + elementName);
+			var instance = XmlWriterCache.Find<PersonaPhoneNumberXmlWriter>(xmlNamespace + "/" + elementName);
 			if (instance == null)
 			{
-				instance = new VBC(elementName, xmlNamespace);
+				instance = new PersonaPhoneNumberXmlWriter(elementName, xmlNamespace);
 				XmlWriterCache.Add(instance);
 			}
 			return instance;
 		}
 
-		public override void Write(XmlWriter writer, FDY value)
+		public override void Write(XmlWriter writer, PersonaPhoneNumber value)
 		{
 			if (this.ElementName != null)
 				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(this.XmlNamespace), this.ElementName, this.XmlNamespace);
@@ -137,30 +137,30 @@ namespace Rebex.Exchange
 	}
 	#endregion
 
-	#region ZBC
+	#region BaseFolderIdXmlWriter
 	/// <summary>
 	/// Empty base writer used by the id writers below. It derives from XmlObjectWriter rather than XmlObjectWriter<T>, and its
-	/// Write is not an override, so callers reach it through a ZBC reference.
+	/// Write is not an override, so callers reach it through a BaseFolderIdXmlWriter reference.
 	/// </summary>
-	internal class ZBC : XmlObjectWriter
+	internal class BaseFolderIdXmlWriter : XmlObjectWriter
 	{
-		public ZBC(string elementName, string xmlNamespace)
+		public BaseFolderIdXmlWriter(string elementName, string xmlNamespace)
 			: base(elementName, xmlNamespace)
 		{
 		}
 
-		public static ZBC GetWriter(string elementName, string xmlNamespace)
+		public static BaseFolderIdXmlWriter GetWriter(string elementName, string xmlNamespace)
 		{
-			var instance = XmlWriterCache.Find<ZBC>(xmlNamespace + "/" + elementName);
+			var instance = XmlWriterCache.Find<BaseFolderIdXmlWriter>(xmlNamespace + "/" + elementName);
 			if (instance == null)
 			{
-				instance = new ZBC(elementName, xmlNamespace);
+				instance = new BaseFolderIdXmlWriter(elementName, xmlNamespace);
 				XmlWriterCache.Add(instance);
 			}
 			return instance;
 		}
 
-		public void Write(XmlWriter writer, XDY value)
+		public void Write(XmlWriter writer, BaseFolderId value)
 		{
 			if (this.ElementName != null)
 				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(this.XmlNamespace), this.ElementName, this.XmlNamespace);
@@ -170,33 +170,33 @@ namespace Rebex.Exchange
 	}
 	#endregion
 
-	#region HBC
+	#region FolderIdXmlWriter
 	/// <summary>
 	/// Writes a folder id: Id and ChangeKey, passed with XmlValueKind.Attribute where most other fields here use
 	/// XmlValueKind.Element.
 	/// </summary>
-	internal class HBC : XmlObjectWriter<MDY>
+	internal class FolderIdXmlWriter : XmlObjectWriter<FolderId>
 	{
-		private ZBC baseWriter;
+		private BaseFolderIdXmlWriter baseWriter;
 
-		public HBC(string elementName, string xmlNamespace)
+		public FolderIdXmlWriter(string elementName, string xmlNamespace)
 			: base(elementName, xmlNamespace)
 		{
-			this.baseWriter = ZBC.GetWriter(null, xmlNamespace);
+			this.baseWriter = BaseFolderIdXmlWriter.GetWriter(null, xmlNamespace);
 		}
 
-		public static HBC GetWriter(string elementName, string xmlNamespace)
+		public static FolderIdXmlWriter GetWriter(string elementName, string xmlNamespace)
 		{
-			var instance = XmlWriterCache.Find<HBC>(xmlNamespace + "/" + elementName);
+			var instance = XmlWriterCache.Find<FolderIdXmlWriter>(xmlNamespace + "/" + elementName);
 			if (instance == null)
 			{
-				instance = new HBC(elementName, xmlNamespace);
+				instance = new FolderIdXmlWriter(elementName, xmlNamespace);
 				XmlWriterCache.Add(instance);
 			}
 			return instance;
 		}
 
-		public override void Write(XmlWriter writer, MDY value)
+		public override void Write(XmlWriter writer, FolderId value)
 		{
 			if (this.ElementName != null)
 				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(this.XmlNamespace), this.ElementName, this.XmlNamespace);
@@ -209,32 +209,32 @@ namespace Rebex.Exchange
 	}
 	#endregion
 
-	#region PBC
+	#region AddressListIdXmlWriter
 	/// <summary>
 	/// Writes an id that carries only an Id value, with no ChangeKey.
 	/// </summary>
-	internal class PBC : XmlObjectWriter<DCY>
+	internal class AddressListIdXmlWriter : XmlObjectWriter<AddressListId>
 	{
-		private ZBC baseWriter;
+		private BaseFolderIdXmlWriter baseWriter;
 
-		public PBC(string elementName, string xmlNamespace)
+		public AddressListIdXmlWriter(string elementName, string xmlNamespace)
 			: base(elementName, xmlNamespace)
 		{
-			this.baseWriter = ZBC.GetWriter(null, xmlNamespace);
+			this.baseWriter = BaseFolderIdXmlWriter.GetWriter(null, xmlNamespace);
 		}
 
-		public static PBC GetWriter(string elementName, string xmlNamespace)
+		public static AddressListIdXmlWriter GetWriter(string elementName, string xmlNamespace)
 		{
-			var instance = XmlWriterCache.Find<PBC>(xmlNamespace + "/" + elementName);
+			var instance = XmlWriterCache.Find<AddressListIdXmlWriter>(xmlNamespace + "/" + elementName);
 			if (instance == null)
 			{
-				instance = new PBC(elementName, xmlNamespace);
+				instance = new AddressListIdXmlWriter(elementName, xmlNamespace);
 				XmlWriterCache.Add(instance);
 			}
 			return instance;
 		}
 
-		public override void Write(XmlWriter writer, DCY value)
+		public override void Write(XmlWriter writer, AddressListId value)
 		{
 			if (this.ElementName != null)
 				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(this.XmlNamespace), this.ElementName, this.XmlNamespace);
@@ -246,28 +246,28 @@ namespace Rebex.Exchange
 	}
 	#endregion
 
-	#region IBC
+	#region DistinguishedFolderIdXmlWriter
 	/// <summary>
 	/// Writes a distinguished folder id. Id comes from an enum, then ChangeKey, then an optional
 	/// Mailbox that is written only when O is not null.
 	/// </summary>
-	internal class IBC : XmlObjectWriter<DistinguishedFolderId>
+	internal class DistinguishedFolderIdXmlWriter : XmlObjectWriter<DistinguishedFolderId>
 	{
-		private ZBC baseWriter;
+		private BaseFolderIdXmlWriter baseWriter;
 		private EmailAddressXmlWriter mailboxWriter;
 
-		public IBC(string elementName, string xmlNamespace)
+		public DistinguishedFolderIdXmlWriter(string elementName, string xmlNamespace)
 			: base(elementName, xmlNamespace)
 		{
-			this.baseWriter = ZBC.GetWriter(null, xmlNamespace);
+			this.baseWriter = BaseFolderIdXmlWriter.GetWriter(null, xmlNamespace);
 		}
 
-		public static IBC GetWriter(string elementName, string xmlNamespace)
+		public static DistinguishedFolderIdXmlWriter GetWriter(string elementName, string xmlNamespace)
 		{
-			var instance = XmlWriterCache.Find<IBC>(xmlNamespace + "/" + elementName);
+			var instance = XmlWriterCache.Find<DistinguishedFolderIdXmlWriter>(xmlNamespace + "/" + elementName);
 			if (instance == null)
 			{
-				instance = new IBC(elementName, xmlNamespace);
+				instance = new DistinguishedFolderIdXmlWriter(elementName, xmlNamespace);
 				XmlWriterCache.Add(instance);
 			}
 			return instance;
@@ -291,28 +291,28 @@ namespace Rebex.Exchange
 	}
 	#endregion
 
-	#region BBC
+	#region AttributionXmlWriter
 	/// <summary>
 	/// Writes a contact source entry. IsWritable, IsQuickContact and IsHidden are each guarded by
 	/// their own flag (T, R, U), so a bool field is written only when its flag is set; that keeps
 	/// "false" separate from "not specified".
 	/// </summary>
-	internal class BBC : XmlObjectWriter<WCY>
+	internal class AttributionXmlWriter : XmlObjectWriter<Attribution>
 	{
 		private ItemIdXmlWriter sourceIdWriter;
-		private HBC folderIdWriter;
+		private FolderIdXmlWriter folderIdWriter;
 
-		public BBC(string elementName, string xmlNamespace)
+		public AttributionXmlWriter(string elementName, string xmlNamespace)
 			: base(elementName, xmlNamespace)
 		{
 		}
 
-		public static BBC GetWriter(string elementName, string xmlNamespace)
+		public static AttributionXmlWriter GetWriter(string elementName, string xmlNamespace)
 		{
-			var instance = XmlWriterCache.Find<BBC>(xmlNamespace + "/" + elementName);
+			var instance = XmlWriterCache.Find<AttributionXmlWriter>(xmlNamespace + "/" + elementName);
 			if (instance == null)
 			{
-				instance = new BBC(elementName, xmlNamespace);
+				instance = new AttributionXmlWriter(elementName, xmlNamespace);
 				XmlWriterCache.Add(instance);
 			}
 			return instance;
@@ -322,7 +322,7 @@ namespace Rebex.Exchange
 		/// Order matters: Id, SourceId, DisplayName, the three flags, then FolderId. Any change has
 		/// to follow the schema sequence.
 		/// </summary>
-		public override void Write(XmlWriter writer, WCY value)
+		public override void Write(XmlWriter writer, Attribution value)
 		{
 			if (this.ElementName != null)
 				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(this.XmlNamespace), this.ElementName, this.XmlNamespace);
@@ -341,7 +341,7 @@ namespace Rebex.Exchange
 				ValueWriter.Write(writer, value.IsHidden, "IsHidden", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 			if (value.FolderId != null)
 			{
-				this.folderIdWriter = HBC.GetWriter("FolderId", "http://schemas.microsoft.com/exchange/services/2006/types");
+				this.folderIdWriter = FolderIdXmlWriter.GetWriter("FolderId", "http://schemas.microsoft.com/exchange/services/2006/types");
 				this.folderIdWriter.WriteObject(writer, value.FolderId);
 			}
 			if (this.ElementName != null)
@@ -350,30 +350,30 @@ namespace Rebex.Exchange
 	}
 	#endregion
 
-	#region FBC
+	#region StringAttributedValueXmlWriter
 	/// <summary>
 	/// Writes a string value with its attribution list. When C is null the Attributions wrapper is
 	/// left out; when C is empty an empty Attributions element is still written.
 	/// </summary>
-	internal class FBC : XmlObjectWriter<YCY>
+	internal class StringAttributedValueXmlWriter : XmlObjectWriter<StringAttributedValue>
 	{
-		public FBC(string elementName, string xmlNamespace)
+		public StringAttributedValueXmlWriter(string elementName, string xmlNamespace)
 			: base(elementName, xmlNamespace)
 		{
 		}
 
-		public static FBC GetWriter(string elementName, string xmlNamespace)
+		public static StringAttributedValueXmlWriter GetWriter(string elementName, string xmlNamespace)
 		{
-			var instance = XmlWriterCache.Find<FBC>(xmlNamespace + "/" + elementName);
+			var instance = XmlWriterCache.Find<StringAttributedValueXmlWriter>(xmlNamespace + "/" + elementName);
 			if (instance == null)
 			{
-				instance = new FBC(elementName, xmlNamespace);
+				instance = new StringAttributedValueXmlWriter(elementName, xmlNamespace);
 				XmlWriterCache.Add(instance);
 			}
 			return instance;
 		}
 
-		public override void Write(XmlWriter writer, YCY value)
+		public override void Write(XmlWriter writer, StringAttributedValue value)
 		{
 			if (this.ElementName != null)
 				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(this.XmlNamespace), this.ElementName, this.XmlNamespace);
@@ -393,37 +393,37 @@ namespace Rebex.Exchange
 	}
 	#endregion
 
-	#region XBC
+	#region PhoneNumberAttributedValueXmlWriter
 	/// <summary>
-	/// Like FBC, but the value is a phone number written as a nested Value element by VBC.
+	/// Like StringAttributedValueXmlWriter, but the value is a phone number written as a nested Value element by PersonaPhoneNumberXmlWriter.
 	/// </summary>
-	internal class XBC : XmlObjectWriter<OCY>
+	internal class PhoneNumberAttributedValueXmlWriter : XmlObjectWriter<PhoneNumberAttributedValue>
 	{
-		private VBC valueWriter;
+		private PersonaPhoneNumberXmlWriter valueWriter;
 
-		public XBC(string elementName, string xmlNamespace)
+		public PhoneNumberAttributedValueXmlWriter(string elementName, string xmlNamespace)
 			: base(elementName, xmlNamespace)
 		{
 		}
 
-		public static XBC GetWriter(string elementName, string xmlNamespace)
+		public static PhoneNumberAttributedValueXmlWriter GetWriter(string elementName, string xmlNamespace)
 		{
-			var instance = XmlWriterCache.Find<XBC>(xmlNamespace + "/" + elementName);
+			var instance = XmlWriterCache.Find<PhoneNumberAttributedValueXmlWriter>(xmlNamespace + "/" + elementName);
 			if (instance == null)
 			{
-				instance = new XBC(elementName, xmlNamespace);
+				instance = new PhoneNumberAttributedValueXmlWriter(elementName, xmlNamespace);
 				XmlWriterCache.Add(instance);
 			}
 			return instance;
 		}
 
-		public override void Write(XmlWriter writer, OCY value)
+		public override void Write(XmlWriter writer, PhoneNumberAttributedValue value)
 		{
 			if (this.ElementName != null)
 				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(this.XmlNamespace), this.ElementName, this.XmlNamespace);
 			if (value.Value != null)
 			{
-				this.valueWriter = VBC.GetWriter("Value", "http://schemas.microsoft.com/exchange/services/2006/types");
+				this.valueWriter = PersonaPhoneNumberXmlWriter.GetWriter("Value", "http://schemas.microsoft.com/exchange/services/2006/types");
 				this.valueWriter.WriteObject(writer, value.Value);
 			}
 			if (value.Attributions != null)
@@ -439,32 +439,32 @@ namespace Rebex.Exchange
 	}
 	#endregion
 
-	#region MBC
+	#region EmailAddressAttributedValueXmlWriter
 	/// <summary>
 	/// Attributed mailbox value: the Value child is written by the mailbox writer SBC and left out
 	/// when D is null.
 	/// </summary>
-	internal class MBC : XmlObjectWriter<ACY>
+	internal class EmailAddressAttributedValueXmlWriter : XmlObjectWriter<EmailAddressAttributedValue>
 	{
 		private EmailAddressXmlWriter valueWriter;
 
-		public MBC(string elementName, string xmlNamespace)
+		public EmailAddressAttributedValueXmlWriter(string elementName, string xmlNamespace)
 			: base(elementName, xmlNamespace)
 		{
 		}
 
-		public static MBC GetWriter(string elementName, string xmlNamespace)
+		public static EmailAddressAttributedValueXmlWriter GetWriter(string elementName, string xmlNamespace)
 		{
-			var instance = XmlWriterCache.Find<MBC>(xmlNamespace + "/" + elementName);
+			var instance = XmlWriterCache.Find<EmailAddressAttributedValueXmlWriter>(xmlNamespace + "/" + elementName);
 			if (instance == null)
 			{
-				instance = new MBC(elementName, xmlNamespace);
+				instance = new EmailAddressAttributedValueXmlWriter(elementName, xmlNamespace);
 				XmlWriterCache.Add(instance);
 			}
 			return instance;
 		}
 
-		public override void Write(XmlWriter writer, ACY value)
+		public override void Write(XmlWriter writer, EmailAddressAttributedValue value)
 		{
 			if (this.ElementName != null)
 				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(this.XmlNamespace), this.ElementName, this.XmlNamespace);
@@ -486,37 +486,37 @@ namespace Rebex.Exchange
 	}
 	#endregion
 
-	#region DFC
+	#region PostalAddressAttributedValueXmlWriter
 	/// <summary>
-	/// Attributed postal address: the Value child is written by CFC.
+	/// Attributed postal address: the Value child is written by PostalAddressXmlWriter.
 	/// </summary>
-	internal class DFC : XmlObjectWriter<TCY>
+	internal class PostalAddressAttributedValueXmlWriter : XmlObjectWriter<PostalAddressAttributedValue>
 	{
-		private CFC valueWriter;
+		private PostalAddressXmlWriter valueWriter;
 
-		public DFC(string elementName, string xmlNamespace)
+		public PostalAddressAttributedValueXmlWriter(string elementName, string xmlNamespace)
 			: base(elementName, xmlNamespace)
 		{
 		}
 
-		public static DFC GetWriter(string elementName, string xmlNamespace)
+		public static PostalAddressAttributedValueXmlWriter GetWriter(string elementName, string xmlNamespace)
 		{
-			var instance = XmlWriterCache.Find<DFC>(xmlNamespace + "/" + elementName);
+			var instance = XmlWriterCache.Find<PostalAddressAttributedValueXmlWriter>(xmlNamespace + "/" + elementName);
 			if (instance == null)
 			{
-				instance = new DFC(elementName, xmlNamespace);
+				instance = new PostalAddressAttributedValueXmlWriter(elementName, xmlNamespace);
 				XmlWriterCache.Add(instance);
 			}
 			return instance;
 		}
 
-		public override void Write(XmlWriter writer, TCY value)
+		public override void Write(XmlWriter writer, PostalAddressAttributedValue value)
 		{
 			if (this.ElementName != null)
 				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(this.XmlNamespace), this.ElementName, this.XmlNamespace);
 			if (value.Value != null)
 			{
-				this.valueWriter = CFC.GetWriter("Value", "http://schemas.microsoft.com/exchange/services/2006/types");
+				this.valueWriter = PostalAddressXmlWriter.GetWriter("Value", "http://schemas.microsoft.com/exchange/services/2006/types");
 				this.valueWriter.WriteObject(writer, value.Value);
 			}
 			if (value.Attributions != null)
@@ -532,32 +532,32 @@ namespace Rebex.Exchange
 	}
 	#endregion
 
-	#region CFC
+	#region PostalAddressXmlWriter
 	/// <summary>
 	/// Writes a postal address. The text fields are always passed on. The coordinates (Latitude,
 	/// Longitude, Accuracy, Altitude, AltitudeAccuracy) and LocationSource are written only when
 	/// their flags U, N, Z, B, DC and AC are set, so a coordinate of 0 can still be sent on
 	/// purpose.
 	/// </summary>
-	internal class CFC : XmlObjectWriter<JCY>
+	internal class PostalAddressXmlWriter : XmlObjectWriter<PersonaPostalAddress>
 	{
-		public CFC(string elementName, string xmlNamespace)
+		public PostalAddressXmlWriter(string elementName, string xmlNamespace)
 			: base(elementName, xmlNamespace)
 		{
 		}
 
-		public static CFC GetWriter(string elementName, string xmlNamespace)
+		public static PostalAddressXmlWriter GetWriter(string elementName, string xmlNamespace)
 		{
-			var instance = XmlWriterCache.Find<CFC>(xmlNamespace + "/" + elementName);
+			var instance = XmlWriterCache.Find<PostalAddressXmlWriter>(xmlNamespace + "/" + elementName);
 			if (instance == null)
 			{
-				instance = new CFC(elementName, xmlNamespace);
+				instance = new PostalAddressXmlWriter(elementName, xmlNamespace);
 				XmlWriterCache.Add(instance);
 			}
 			return instance;
 		}
 
-		public override void Write(XmlWriter writer, JCY value)
+		public override void Write(XmlWriter writer, PersonaPostalAddress value)
 		{
 			if (this.ElementName != null)
 				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(this.XmlNamespace), this.ElementName, this.XmlNamespace);
@@ -588,30 +588,30 @@ namespace Rebex.Exchange
 	}
 	#endregion
 
-	#region WFC
+	#region StringArrayAttributedValueXmlWriter
 	/// <summary>
 	/// Attributed multi-valued string. Values and Attributions each get their own wrapper, and each
 	/// wrapper is left out only when its list is null, not when the list is empty.
 	/// </summary>
-	internal class WFC : XmlObjectWriter<RCY>
+	internal class StringArrayAttributedValueXmlWriter : XmlObjectWriter<StringArrayAttributedValue>
 	{
-		public WFC(string elementName, string xmlNamespace)
+		public StringArrayAttributedValueXmlWriter(string elementName, string xmlNamespace)
 			: base(elementName, xmlNamespace)
 		{
 		}
 
-		public static WFC GetWriter(string elementName, string xmlNamespace)
+		public static StringArrayAttributedValueXmlWriter GetWriter(string elementName, string xmlNamespace)
 		{
-			var instance = XmlWriterCache.Find<WFC>(xmlNamespace + "/" + elementName);
+			var instance = XmlWriterCache.Find<StringArrayAttributedValueXmlWriter>(xmlNamespace + "/" + elementName);
 			if (instance == null)
 			{
-				instance = new WFC(elementName, xmlNamespace);
+				instance = new StringArrayAttributedValueXmlWriter(elementName, xmlNamespace);
 				XmlWriterCache.Add(instance);
 			}
 			return instance;
 		}
 
-		public override void Write(XmlWriter writer, RCY value)
+		public override void Write(XmlWriter writer, StringArrayAttributedValue value)
 		{
 			if (this.ElementName != null)
 				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(this.XmlNamespace), this.ElementName, this.XmlNamespace);
@@ -635,37 +635,37 @@ namespace Rebex.Exchange
 	}
 	#endregion
 
-	#region YFC
+	#region ExtendedPropertyAttributedValueXmlWriter
 	/// <summary>
-	/// Attributed value whose Value child is written by ABC.
+	/// Attributed value whose Value child is written by ExtendedPropertyWriter.
 	/// </summary>
-	internal class YFC : XmlObjectWriter<QCY>
+	internal class ExtendedPropertyAttributedValueXmlWriter : XmlObjectWriter<ExtendedPropertyAttributedValue>
 	{
-		private ABC valueWriter;
+		private ExtendedPropertyWriter valueWriter;
 
-		public YFC(string elementName, string xmlNamespace)
+		public ExtendedPropertyAttributedValueXmlWriter(string elementName, string xmlNamespace)
 			: base(elementName, xmlNamespace)
 		{
 		}
 
-		public static YFC GetWriter(string elementName, string xmlNamespace)
+		public static ExtendedPropertyAttributedValueXmlWriter GetWriter(string elementName, string xmlNamespace)
 		{
-			var instance = XmlWriterCache.Find<YFC>(xmlNamespace + "/" + elementName);
+			var instance = XmlWriterCache.Find<ExtendedPropertyAttributedValueXmlWriter>(xmlNamespace + "/" + elementName);
 			if (instance == null)
 			{
-				instance = new YFC(elementName, xmlNamespace);
+				instance = new ExtendedPropertyAttributedValueXmlWriter(elementName, xmlNamespace);
 				XmlWriterCache.Add(instance);
 			}
 			return instance;
 		}
 
-		public override void Write(XmlWriter writer, QCY value)
+		public override void Write(XmlWriter writer, ExtendedPropertyAttributedValue value)
 		{
 			if (this.ElementName != null)
 				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(this.XmlNamespace), this.ElementName, this.XmlNamespace);
 			if (value.Value != null)
 			{
-				this.valueWriter = ABC.GetWriter("Value", "http://schemas.microsoft.com/exchange/services/2006/types");
+				this.valueWriter = ExtendedPropertyWriter.GetWriter("Value", "http://schemas.microsoft.com/exchange/services/2006/types");
 				this.valueWriter.WriteObject(writer, value.Value);
 			}
 			if (value.Attributions != null)
@@ -681,28 +681,28 @@ namespace Rebex.Exchange
 	}
 	#endregion
 
-	#region OFC
+	#region GetImItemListResponseXmlWriter
 	/// <summary>
 	/// Response writers from here on first write the common response part through ResponseMessageXmlWriter, with a null
 	/// name so that part goes inline, and then add their own children in the messages namespace.
 	/// </summary>
-	internal class OFC : XmlObjectWriter<GetImItemListResponse>
+	internal class GetImItemListResponseXmlWriter : XmlObjectWriter<GetImItemListResponse>
 	{
 		private ResponseMessageXmlWriter baseWriter;
-		private WBC itemListWriter;
+		private ImItemListWriter itemListWriter;
 
-		public OFC(string elementName, string xmlNamespace)
+		public GetImItemListResponseXmlWriter(string elementName, string xmlNamespace)
 			: base(elementName, xmlNamespace)
 		{
 			this.baseWriter = ResponseMessageXmlWriter.GetWriter(null, xmlNamespace);
 		}
 
-		public static OFC GetWriter(string elementName, string xmlNamespace)
+		public static GetImItemListResponseXmlWriter GetWriter(string elementName, string xmlNamespace)
 		{
-			var instance = XmlWriterCache.Find<OFC>(xmlNamespace + "/" + elementName);
+			var instance = XmlWriterCache.Find<GetImItemListResponseXmlWriter>(xmlNamespace + "/" + elementName);
 			if (instance == null)
 			{
-				instance = new OFC(elementName, xmlNamespace);
+				instance = new GetImItemListResponseXmlWriter(elementName, xmlNamespace);
 				XmlWriterCache.Add(instance);
 			}
 			return instance;
@@ -718,7 +718,7 @@ namespace Rebex.Exchange
 			if (value.ImItemList != null)
 			{
 				// ImItemList is written only when JC is not null.
-				this.itemListWriter = WBC.GetWriter("ImItemList", "http://schemas.microsoft.com/exchange/services/2006/messages");
+				this.itemListWriter = ImItemListWriter.GetWriter("ImItemList", "http://schemas.microsoft.com/exchange/services/2006/messages");
 				this.itemListWriter.Write(writer, value.ImItemList);
 			}
 			if (this.ElementName != null)
@@ -727,27 +727,27 @@ namespace Rebex.Exchange
 	}
 	#endregion
 
-	#region AFC
+	#region AddDistributionGroupToImListResponseXmlWriter
 	/// <summary>
 	/// Writes the response base followed by an optional ImGroup.
 	/// </summary>
-	internal class AFC : XmlObjectWriter<AddDistributionGroupToImListResponse>
+	internal class AddDistributionGroupToImListResponseXmlWriter : XmlObjectWriter<AddDistributionGroupToImListResponse>
 	{
 		private ResponseMessageXmlWriter baseWriter;
-		private YBC groupWriter;
+		private ImGroupWriter groupWriter;
 
-		public AFC(string elementName, string xmlNamespace)
+		public AddDistributionGroupToImListResponseXmlWriter(string elementName, string xmlNamespace)
 			: base(elementName, xmlNamespace)
 		{
 			this.baseWriter = ResponseMessageXmlWriter.GetWriter(null, xmlNamespace);
 		}
 
-		public static AFC GetWriter(string elementName, string xmlNamespace)
+		public static AddDistributionGroupToImListResponseXmlWriter GetWriter(string elementName, string xmlNamespace)
 		{
-			var instance = XmlWriterCache.Find<AFC>(xmlNamespace + "/" + elementName);
+			var instance = XmlWriterCache.Find<AddDistributionGroupToImListResponseXmlWriter>(xmlNamespace + "/" + elementName);
 			if (instance == null)
 			{
-				instance = new AFC(elementName, xmlNamespace);
+				instance = new AddDistributionGroupToImListResponseXmlWriter(elementName, xmlNamespace);
 				XmlWriterCache.Add(instance);
 			}
 			return instance;
@@ -760,7 +760,7 @@ namespace Rebex.Exchange
 			this.baseWriter.Write(writer, value);
 			if (value.ImGroup != null)
 			{
-				this.groupWriter = YBC.GetWriter("ImGroup", "http://schemas.microsoft.com/exchange/services/2006/messages");
+				this.groupWriter = ImGroupWriter.GetWriter("ImGroup", "http://schemas.microsoft.com/exchange/services/2006/messages");
 				this.groupWriter.Write(writer, value.ImGroup);
 			}
 			if (this.ElementName != null)
@@ -769,27 +769,27 @@ namespace Rebex.Exchange
 	}
 	#endregion
 
-	#region TFC
+	#region AddImGroupResponseXmlWriter
 	/// <summary>
-	/// Same layout as AFC, for a different response type.
+	/// Same layout as AddDistributionGroupToImListResponseXmlWriter, for a different response type.
 	/// </summary>
-	internal class TFC : XmlObjectWriter<AddImGroupResponse>
+	internal class AddImGroupResponseXmlWriter : XmlObjectWriter<AddImGroupResponse>
 	{
 		private ResponseMessageXmlWriter baseWriter;
-		private YBC groupWriter;
+		private ImGroupWriter groupWriter;
 
-		public TFC(string elementName, string xmlNamespace)
+		public AddImGroupResponseXmlWriter(string elementName, string xmlNamespace)
 			: base(elementName, xmlNamespace)
 		{
 			this.baseWriter = ResponseMessageXmlWriter.GetWriter(null, xmlNamespace);
 		}
 
-		public static TFC GetWriter(string elementName, string xmlNamespace)
+		public static AddImGroupResponseXmlWriter GetWriter(string elementName, string xmlNamespace)
 		{
-			var instance = XmlWriterCache.Find<TFC>(xmlNamespace + "/" + elementName);
+			var instance = XmlWriterCache.Find<AddImGroupResponseXmlWriter>(xmlNamespace + "/" + elementName);
 			if (instance == null)
 			{
-				instance = new TFC(elementName, xmlNamespace);
+				instance = new AddImGroupResponseXmlWriter(elementName, xmlNamespace);
 				XmlWriterCache.Add(instance);
 			}
 			return instance;
@@ -802,7 +802,7 @@ namespace Rebex.Exchange
 			this.baseWriter.Write(writer, value);
 			if (value.ImGroup != null)
 			{
-				this.groupWriter = YBC.GetWriter("ImGroup", "http://schemas.microsoft.com/exchange/services/2006/messages");
+				this.groupWriter = ImGroupWriter.GetWriter("ImGroup", "http://schemas.microsoft.com/exchange/services/2006/messages");
 				this.groupWriter.Write(writer, value.ImGroup);
 			}
 			if (this.ElementName != null)
@@ -811,26 +811,26 @@ namespace Rebex.Exchange
 	}
 	#endregion
 
-	#region JFC
+	#region RemoveImContactFromGroupResponseXmlWriter
 	/// <summary>
 	/// Response with no content of its own beyond the base part.
 	/// </summary>
-	internal class JFC : XmlObjectWriter<RemoveImContactFromGroupResponse>
+	internal class RemoveImContactFromGroupResponseXmlWriter : XmlObjectWriter<RemoveImContactFromGroupResponse>
 	{
 		private ResponseMessageXmlWriter baseWriter;
 
-		public JFC(string elementName, string xmlNamespace)
+		public RemoveImContactFromGroupResponseXmlWriter(string elementName, string xmlNamespace)
 			: base(elementName, xmlNamespace)
 		{
 			this.baseWriter = ResponseMessageXmlWriter.GetWriter(null, xmlNamespace);
 		}
 
-		public static JFC GetWriter(string elementName, string xmlNamespace)
+		public static RemoveImContactFromGroupResponseXmlWriter GetWriter(string elementName, string xmlNamespace)
 		{
-			var instance = XmlWriterCache.Find<JFC>(xmlNamespace + "/" + elementName);
+			var instance = XmlWriterCache.Find<RemoveImContactFromGroupResponseXmlWriter>(xmlNamespace + "/" + elementName);
 			if (instance == null)
 			{
-				instance = new JFC(elementName, xmlNamespace);
+				instance = new RemoveImContactFromGroupResponseXmlWriter(elementName, xmlNamespace);
 				XmlWriterCache.Add(instance);
 			}
 			return instance;
@@ -880,27 +880,27 @@ namespace Rebex.Exchange
 	}
 	#endregion
 
-	#region QFC
+	#region AddNewTelUriContactToGroupResponseXmlWriter
 	/// <summary>
 	/// Writes the response base followed by an optional Persona, which is written by PersonaXmlWriter.
 	/// </summary>
-	internal class QFC : XmlObjectWriter<AddNewTelUriContactToGroupResponse>
+	internal class AddNewTelUriContactToGroupResponseXmlWriter : XmlObjectWriter<AddNewTelUriContactToGroupResponse>
 	{
 		private ResponseMessageXmlWriter baseWriter;
 		private PersonaXmlWriter personaWriter;
 
-		public QFC(string elementName, string xmlNamespace)
+		public AddNewTelUriContactToGroupResponseXmlWriter(string elementName, string xmlNamespace)
 			: base(elementName, xmlNamespace)
 		{
 			this.baseWriter = ResponseMessageXmlWriter.GetWriter(null, xmlNamespace);
 		}
 
-		public static QFC GetWriter(string elementName, string xmlNamespace)
+		public static AddNewTelUriContactToGroupResponseXmlWriter GetWriter(string elementName, string xmlNamespace)
 		{
-			var instance = XmlWriterCache.Find<QFC>(xmlNamespace + "/" + elementName);
+			var instance = XmlWriterCache.Find<AddNewTelUriContactToGroupResponseXmlWriter>(xmlNamespace + "/" + elementName);
 			if (instance == null)
 			{
-				instance = new QFC(elementName, xmlNamespace);
+				instance = new AddNewTelUriContactToGroupResponseXmlWriter(elementName, xmlNamespace);
 				XmlWriterCache.Add(instance);
 			}
 			return instance;
@@ -922,27 +922,27 @@ namespace Rebex.Exchange
 	}
 	#endregion
 
-	#region KFC
+	#region AddNewImContactToGroupResponseXmlWriter
 	/// <summary>
-	/// Same layout as QFC, for a different response type.
+	/// Same layout as AddNewTelUriContactToGroupResponseXmlWriter, for a different response type.
 	/// </summary>
-	internal class KFC : XmlObjectWriter<AddNewImContactToGroupResponse>
+	internal class AddNewImContactToGroupResponseXmlWriter : XmlObjectWriter<AddNewImContactToGroupResponse>
 	{
 		private ResponseMessageXmlWriter baseWriter;
 		private PersonaXmlWriter personaWriter;
 
-		public KFC(string elementName, string xmlNamespace)
+		public AddNewImContactToGroupResponseXmlWriter(string elementName, string xmlNamespace)
 			: base(elementName, xmlNamespace)
 		{
 			this.baseWriter = ResponseMessageXmlWriter.GetWriter(null, xmlNamespace);
 		}
 
-		public static KFC GetWriter(string elementName, string xmlNamespace)
+		public static AddNewImContactToGroupResponseXmlWriter GetWriter(string elementName, string xmlNamespace)
 		{
-			var instance = XmlWriterCache.Find<KFC>(xmlNamespace + "/" + elementName);
+			var instance = XmlWriterCache.Find<AddNewImContactToGroupResponseXmlWriter>(xmlNamespace + "/" + elementName);
 			if (instance == null)
 			{
-				instance = new KFC(elementName, xmlNamespace);
+				instance = new AddNewImContactToGroupResponseXmlWriter(elementName, xmlNamespace);
 				XmlWriterCache.Add(instance);
 			}
 			return instance;
@@ -964,23 +964,23 @@ namespace Rebex.Exchange
 	}
 	#endregion
 
-	#region UFC
-	internal class UFC : XmlObjectWriter<DisableAppResponse>
+	#region DisableAppResponseXmlWriter
+	internal class DisableAppResponseXmlWriter : XmlObjectWriter<DisableAppResponse>
 	{
 		private ResponseMessageXmlWriter baseWriter;
 
-		public UFC(string elementName, string xmlNamespace)
+		public DisableAppResponseXmlWriter(string elementName, string xmlNamespace)
 			: base(elementName, xmlNamespace)
 		{
 			this.baseWriter = ResponseMessageXmlWriter.GetWriter(null, xmlNamespace);
 		}
 
-		public static UFC GetWriter(string elementName, string xmlNamespace)
+		public static DisableAppResponseXmlWriter GetWriter(string elementName, string xmlNamespace)
 		{
-			var instance = XmlWriterCache.Find<UFC>(xmlNamespace + "/" + elementName);
+			var instance = XmlWriterCache.Find<DisableAppResponseXmlWriter>(xmlNamespace + "/" + elementName);
 			if (instance == null)
 			{
-				instance = new UFC(elementName, xmlNamespace);
+				instance = new DisableAppResponseXmlWriter(elementName, xmlNamespace);
 				XmlWriterCache.Add(instance);
 			}
 			return instance;
@@ -997,23 +997,23 @@ namespace Rebex.Exchange
 	}
 	#endregion
 
-	#region GFC
-	internal class GFC : XmlObjectWriter<UninstallAppResponse>
+	#region UninstallAppResponseXmlWriter
+	internal class UninstallAppResponseXmlWriter : XmlObjectWriter<UninstallAppResponse>
 	{
 		private ResponseMessageXmlWriter baseWriter;
 
-		public GFC(string elementName, string xmlNamespace)
+		public UninstallAppResponseXmlWriter(string elementName, string xmlNamespace)
 			: base(elementName, xmlNamespace)
 		{
 			this.baseWriter = ResponseMessageXmlWriter.GetWriter(null, xmlNamespace);
 		}
 
-		public static GFC GetWriter(string elementName, string xmlNamespace)
+		public static UninstallAppResponseXmlWriter GetWriter(string elementName, string xmlNamespace)
 		{
-			var instance = XmlWriterCache.Find<GFC>(xmlNamespace + "/" + elementName);
+			var instance = XmlWriterCache.Find<UninstallAppResponseXmlWriter>(xmlNamespace + "/" + elementName);
 			if (instance == null)
 			{
-				instance = new GFC(elementName, xmlNamespace);
+				instance = new UninstallAppResponseXmlWriter(elementName, xmlNamespace);
 				XmlWriterCache.Add(instance);
 			}
 			return instance;
@@ -1030,23 +1030,23 @@ namespace Rebex.Exchange
 	}
 	#endregion
 
-	#region LFC
-	internal class LFC : XmlObjectWriter<InstallAppResponse>
+	#region InstallAppResponseXmlWriter
+	internal class InstallAppResponseXmlWriter : XmlObjectWriter<InstallAppResponse>
 	{
 		private ResponseMessageXmlWriter baseWriter;
 
-		public LFC(string elementName, string xmlNamespace)
+		public InstallAppResponseXmlWriter(string elementName, string xmlNamespace)
 			: base(elementName, xmlNamespace)
 		{
 			this.baseWriter = ResponseMessageXmlWriter.GetWriter(null, xmlNamespace);
 		}
 
-		public static LFC GetWriter(string elementName, string xmlNamespace)
+		public static InstallAppResponseXmlWriter GetWriter(string elementName, string xmlNamespace)
 		{
-			var instance = XmlWriterCache.Find<LFC>(xmlNamespace + "/" + elementName);
+			var instance = XmlWriterCache.Find<InstallAppResponseXmlWriter>(xmlNamespace + "/" + elementName);
 			if (instance == null)
 			{
-				instance = new LFC(elementName, xmlNamespace);
+				instance = new InstallAppResponseXmlWriter(elementName, xmlNamespace);
 				XmlWriterCache.Add(instance);
 			}
 			return instance;
@@ -1063,28 +1063,28 @@ namespace Rebex.Exchange
 	}
 	#endregion
 
-	#region NFC
+	#region MarkAsJunkResponseMessageXmlWriter
 	/// <summary>
 	/// Writes the response base followed by an optional MovedItemId, which is written by the item
 	/// id writer ZPC.
 	/// </summary>
-	internal class NFC : XmlObjectWriter<MarkAsJunkResponseMessage>
+	internal class MarkAsJunkResponseMessageXmlWriter : XmlObjectWriter<MarkAsJunkResponseMessage>
 	{
 		private ResponseMessageXmlWriter baseWriter;
 		private ItemIdXmlWriter movedItemIdWriter;
 
-		public NFC(string elementName, string xmlNamespace)
+		public MarkAsJunkResponseMessageXmlWriter(string elementName, string xmlNamespace)
 			: base(elementName, xmlNamespace)
 		{
 			this.baseWriter = ResponseMessageXmlWriter.GetWriter(null, xmlNamespace);
 		}
 
-		public static NFC GetWriter(string elementName, string xmlNamespace)
+		public static MarkAsJunkResponseMessageXmlWriter GetWriter(string elementName, string xmlNamespace)
 		{
-			var instance = XmlWriterCache.Find<NFC>(xmlNamespace + "/" + elementName);
+			var instance = XmlWriterCache.Find<MarkAsJunkResponseMessageXmlWriter>(xmlNamespace + "/" + elementName);
 			if (instance == null)
 			{
-				instance = new NFC(elementName, xmlNamespace);
+				instance = new MarkAsJunkResponseMessageXmlWriter(elementName, xmlNamespace);
 				XmlWriterCache.Add(instance);
 			}
 			return instance;
@@ -1106,26 +1106,26 @@ namespace Rebex.Exchange
 	}
 	#endregion
 
-	#region EFC
+	#region GetAppMarketplaceUrlResponseXmlWriter
 	/// <summary>
 	/// Writes the response base followed by AppMarketplaceUrl.
 	/// </summary>
-	internal class EFC : XmlObjectWriter<GetAppMarketplaceUrlResponse>
+	internal class GetAppMarketplaceUrlResponseXmlWriter : XmlObjectWriter<GetAppMarketplaceUrlResponse>
 	{
 		private ResponseMessageXmlWriter baseWriter;
 
-		public EFC(string elementName, string xmlNamespace)
+		public GetAppMarketplaceUrlResponseXmlWriter(string elementName, string xmlNamespace)
 			: base(elementName, xmlNamespace)
 		{
 			this.baseWriter = ResponseMessageXmlWriter.GetWriter(null, xmlNamespace);
 		}
 
-		public static EFC GetWriter(string elementName, string xmlNamespace)
+		public static GetAppMarketplaceUrlResponseXmlWriter GetWriter(string elementName, string xmlNamespace)
 		{
-			var instance = XmlWriterCache.Find<EFC>(xmlNamespace + "/" + elementName);
+			var instance = XmlWriterCache.Find<GetAppMarketplaceUrlResponseXmlWriter>(xmlNamespace + "/" + elementName);
 			if (instance == null)
 			{
-				instance = new EFC(elementName, xmlNamespace);
+				instance = new GetAppMarketplaceUrlResponseXmlWriter(elementName, xmlNamespace);
 				XmlWriterCache.Add(instance);
 			}
 			return instance;
@@ -1143,27 +1143,27 @@ namespace Rebex.Exchange
 	}
 	#endregion
 
-	#region SFC
+	#region GetAppManifestsResponseXmlWriter
 	/// <summary>
 	/// Each manifest is a byte array passed straight to ValueWriter.C. A null GC leaves out the
 	/// Manifests wrapper, while an empty list still writes it.
 	/// </summary>
-	internal class SFC : XmlObjectWriter<GetAppManifestsResponse>
+	internal class GetAppManifestsResponseXmlWriter : XmlObjectWriter<GetAppManifestsResponse>
 	{
 		private ResponseMessageXmlWriter baseWriter;
 
-		public SFC(string elementName, string xmlNamespace)
+		public GetAppManifestsResponseXmlWriter(string elementName, string xmlNamespace)
 			: base(elementName, xmlNamespace)
 		{
 			this.baseWriter = ResponseMessageXmlWriter.GetWriter(null, xmlNamespace);
 		}
 
-		public static SFC GetWriter(string elementName, string xmlNamespace)
+		public static GetAppManifestsResponseXmlWriter GetWriter(string elementName, string xmlNamespace)
 		{
-			var instance = XmlWriterCache.Find<SFC>(xmlNamespace + "/" + elementName);
+			var instance = XmlWriterCache.Find<GetAppManifestsResponseXmlWriter>(xmlNamespace + "/" + elementName);
 			if (instance == null)
 			{
-				instance = new SFC(elementName, xmlNamespace);
+				instance = new GetAppManifestsResponseXmlWriter(elementName, xmlNamespace);
 				XmlWriterCache.Add(instance);
 			}
 			return instance;
@@ -1220,32 +1220,32 @@ namespace Rebex.Exchange
 	}
 	#endregion
 
-	#region ZFC
+	#region GetEncryptionConfigurationResponseXmlWriter
 	/// <summary>
 	/// Writes the response base followed by the four text fields, in schema order.
 	/// </summary>
-	internal class ZFC : XmlObjectWriter<XCY>
+	internal class GetEncryptionConfigurationResponseXmlWriter : XmlObjectWriter<GetEncryptionConfigurationResponse>
 	{
 		private ResponseMessageXmlWriter baseWriter;
 
-		public ZFC(string elementName, string xmlNamespace)
+		public GetEncryptionConfigurationResponseXmlWriter(string elementName, string xmlNamespace)
 			: base(elementName, xmlNamespace)
 		{
 			this.baseWriter = ResponseMessageXmlWriter.GetWriter(null, xmlNamespace);
 		}
 
-		public static ZFC GetWriter(string elementName, string xmlNamespace)
+		public static GetEncryptionConfigurationResponseXmlWriter GetWriter(string elementName, string xmlNamespace)
 		{
-			var instance = XmlWriterCache.Find<ZFC>(xmlNamespace + "/" + elementName);
+			var instance = XmlWriterCache.Find<GetEncryptionConfigurationResponseXmlWriter>(xmlNamespace + "/" + elementName);
 			if (instance == null)
 			{
-				instance = new ZFC(elementName, xmlNamespace);
+				instance = new GetEncryptionConfigurationResponseXmlWriter(elementName, xmlNamespace);
 				XmlWriterCache.Add(instance);
 			}
 			return instance;
 		}
 
-		public override void Write(XmlWriter writer, XCY value)
+		public override void Write(XmlWriter writer, GetEncryptionConfigurationResponse value)
 		{
 			if (this.ElementName != null)
 				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(this.XmlNamespace), this.ElementName, this.XmlNamespace);
@@ -1260,34 +1260,34 @@ namespace Rebex.Exchange
 	}
 	#endregion
 
-	#region HFC
+	#region GetClientExtensionResponseXmlWriter
 	/// <summary>
 	/// Writes the response base, then the ClientExtensions list, then RawMasterTableXml. The list
 	/// wrapper is in the messages namespace, while each ClientExtension is in the types namespace.
 	/// </summary>
-	internal class HFC : XmlObjectWriter<MCY>
+	internal class GetClientExtensionResponseXmlWriter : XmlObjectWriter<GetClientExtensionResponse>
 	{
 		private ResponseMessageXmlWriter baseWriter;
 		private ClientExtensionXmlWriter extensionWriter;
 
-		public HFC(string elementName, string xmlNamespace)
+		public GetClientExtensionResponseXmlWriter(string elementName, string xmlNamespace)
 			: base(elementName, xmlNamespace)
 		{
 			this.baseWriter = ResponseMessageXmlWriter.GetWriter(null, xmlNamespace);
 		}
 
-		public static HFC GetWriter(string elementName, string xmlNamespace)
+		public static GetClientExtensionResponseXmlWriter GetWriter(string elementName, string xmlNamespace)
 		{
-			var instance = XmlWriterCache.Find<HFC>(xmlNamespace + "/" + elementName);
+			var instance = XmlWriterCache.Find<GetClientExtensionResponseXmlWriter>(xmlNamespace + "/" + elementName);
 			if (instance == null)
 			{
-				instance = new HFC(elementName, xmlNamespace);
+				instance = new GetClientExtensionResponseXmlWriter(elementName, xmlNamespace);
 				XmlWriterCache.Add(instance);
 			}
 			return instance;
 		}
 
-		public override void Write(XmlWriter writer, MCY value)
+		public override void Write(XmlWriter writer, GetClientExtensionResponse value)
 		{
 			if (this.ElementName != null)
 				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(this.XmlNamespace), this.ElementName, this.XmlNamespace);

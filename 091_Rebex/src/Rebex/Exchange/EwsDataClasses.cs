@@ -4,17 +4,17 @@ using System.Xml;
 
 namespace Rebex.Exchange
 {
-	internal class AAY : MeetingRegistrationResponseObject
+	internal class DeclineItem : MeetingRegistrationResponseObject
 	{
 	}
 
-	internal class ABY : GZY
+	internal class CreateAttachmentType : GZY
 	{
-		public HWY[] Attachments;
+		public EwsAttachment[] Attachments;
 		public ItemId ParentItemId;
 	}
 
-	internal class ACY
+	internal class EmailAddressAttributedValue
 	{
 		public string[] Attributions;
 		public object Value;
@@ -24,29 +24,29 @@ namespace Rebex.Exchange
 	{
 	}
 
-	internal class AFY : BaseRequest
+	internal class FindFolderType : BaseRequest
 	{
-		public XDY[] ParentFolderIds;
+		public BaseFolderId[] ParentFolderIds;
 		public Restriction Restriction;
 		public object Traversal;
 		public object RJ;
 		public ResponseShape FolderShape;
 	}
 
-	internal class AHY : BaseRequest
+	internal class RemoveContactFromImListType : BaseRequest
 	{
 		public ItemId ContactId;
 	}
 
-	internal class AIY : BaseRequest
+	internal class ConvertIdType : BaseRequest
 	{
-		public GQY[] SourceIds;
+		public AlternateIdBase[] SourceIds;
 		public IdFormatType DestinationFormat;
 	}
 
-	internal class AMW : ItemId
+	internal class RecurringMasterItemIdRanges : ItemId
 	{
-		public TMW[] Q;
+		public OccurrencesRange[] Q;
 	}
 
 	internal class OnlineMeetingSettings
@@ -56,7 +56,7 @@ namespace Rebex.Exchange
 		public PresentersType Presenters;
 	}
 
-	internal class APY : GZY
+	internal class SearchMailboxesType : GZY
 	{
 		public SearchPageDirectionType PageDirection;
 		public object SortBy;
@@ -72,7 +72,7 @@ namespace Rebex.Exchange
 		public bool PageSizeSpecified;
 	}
 
-	internal class ASY
+	internal class BaseCalendarItemStateDefinition
 	{
 	}
 
@@ -82,7 +82,7 @@ namespace Rebex.Exchange
 		public object ExternalDirectoryObjectId;
 	}
 
-	internal class AWY
+	internal class Item
 	{
 		public String ItemClass;
 		public bool IsDraftSpecified;
@@ -127,7 +127,7 @@ namespace Rebex.Exchange
 		public bool DateTimeReceivedSpecified;
 		public bool DateTimeSentSpecified;
 		public Body UniqueBody;
-		public MDY ParentFolderId;
+		public FolderId ParentFolderId;
 		public bool IsDraft;
 		public String Culture;
 		public PredictedActionReasonType[] PredictedActionReasons;
@@ -147,12 +147,12 @@ namespace Rebex.Exchange
 		public bool IsFromMe;
 		public String LastModifiedName;
 		public bool IsClutterSpecified;
-		public HWY[] Attachments;
+		public EwsAttachment[] Attachments;
 		public bool IsUnmodifiedSpecified;
 		public String WebClientReadFormQueryString;
 		public Body TextBody;
 		public int Size;
-		public RWY[] ResponseObjects;
+		public ResponseObject[] ResponseObjects;
 		public byte[] InstanceKey;
 		public bool IsSubmitted;
 		public bool HasAttachmentsSpecified;
@@ -160,18 +160,18 @@ namespace Rebex.Exchange
 		public String ReminderMinutesBeforeStart;
 		public String Preview;
 		public bool IsSubmittedSpecified;
-		public UDY[] YW;
+		public ExtendedProperty[] YW;
 		public bool GroupingActionSpecified;
 		public bool SizeSpecified;
 		public DateTime ReminderDueBy;
 		public Body NormalizedBody;
 	}
 
-	internal class DailyRecurrence : CYY
+	internal class DailyRecurrence : IntervalRecurrencePatternBase
 	{
 	}
 
-	internal class AZY : OZY
+	internal class ContactsView : BasePaging
 	{
 		public object FinalName;
 		public object InitialName;
@@ -182,10 +182,10 @@ namespace Rebex.Exchange
 		public string Url;
 	}
 
-	internal class BBY : BaseRequest
+	internal class CreateItemType : BaseRequest
 	{
 		public object SendMeetingInvitations;
-		public GJY SavedItemFolderId;
+		public TargetFolderId SavedItemFolderId;
 		public bool SendMeetingInvitationsSpecified;
 		public ArrayOfItems Items;
 		public object MessageDisposition;
@@ -197,7 +197,7 @@ namespace Rebex.Exchange
 		public byte[][] Manifests;
 	}
 
-	internal class BDY : BaseRequest
+	internal class EwsEmailAddress : BaseRequest
 	{
 		public MailboxTypeType MailboxType;
 		public string EmailAddress;
@@ -212,12 +212,12 @@ namespace Rebex.Exchange
 	{
 	}
 
-	internal class BIY : GZY
+	internal class DisconnectPhoneCallType : GZY
 	{
 		public object PhoneCallId;
 	}
 
-	internal class BMW
+	internal class RecognitionResult
 	{
 		public string Result;
 	}
@@ -226,51 +226,51 @@ namespace Rebex.Exchange
 	{
 	}
 
-	internal class BPY : BaseRequest
+	internal class CreateUserConfigurationType : BaseRequest
 	{
-		public PRY UserConfiguration;
+		public UserConfiguration UserConfiguration;
 	}
 
-	internal class BSY
+	internal class EmailAddress
 	{
 		public string Address;
 		public string Name;
 		public string RoutingType;
 	}
 
-	internal class BVY : HVY
+	internal class FolderChangeDescriptionType : ChangeDescriptionType
 	{
 	}
 
-	internal class BWY : HWY
+	internal class ItemAttachment : EwsAttachment
 	{
-		public AWY M;
+		public Item M;
 	}
 
-	internal class BXW : ResponseMessage
+	internal class GetClientIntentResponse : ResponseMessage
 	{
-		public FXW ClientIntent;
+		public ClientIntent ClientIntent;
 	}
 
-	internal class BYY
+	internal class Period
 	{
 		public string Name;
 		public string Bias;
 		public string Id;
 	}
 
-	internal class BZY : GZY
+	internal class CreateUMCallDataRecordType : GZY
 	{
-		public ZMW CDRData;
+		public CDRData CDRData;
 	}
 
 	internal class CancelCalendarItem : SmartResponse
 	{
 	}
 
-	internal class CBY : GZY
+	internal class ResolveNamesType : GZY
 	{
-		public XDY[] ParentFolderIds;
+		public BaseFolderId[] ParentFolderIds;
 		public object ContactDataShape;
 		public object UnresolvedEntry;
 		public object SearchScope;
@@ -278,14 +278,14 @@ namespace Rebex.Exchange
 		public object ReturnFullContactData;
 	}
 
-	internal class DistinguishedFolderId : XDY
+	internal class DistinguishedFolderId : BaseFolderId
 	{
 		public string ChangeKey;
 		public DistinguishedFolderIdNameType Id;
-		public BDY Mailbox;
+		public EwsEmailAddress Mailbox;
 	}
 
-	internal class CDY
+	internal class RetentionPolicyTag
 	{
 		public ElcFolderType Type;
 		public string RetentionId;
@@ -298,36 +298,36 @@ namespace Rebex.Exchange
 		public bool IsArchive;
 	}
 
-	internal class CFY : DFY
+	internal class CopyFolderType : BaseMoveCopyFolderType
 	{
 	}
 
-	internal class CHY : BaseRequest
+	internal class SetImListMigrationCompletedType : BaseRequest
 	{
 		public bool ImListMigrationCompleted;
 	}
 
-	internal class CIY : DIY
+	internal class UpdateDelegateType : BaseDelegateType
 	{
-		public OQY[] DelegateUsers;
+		public DelegateUser[] DelegateUsers;
 		public DeliverMeetingRequestsType DeliverMeetingRequests;
 		public bool DeliverMeetingRequestsSpecified;
 	}
 
-	internal class CMW : XXW
+	internal class OccurrenceItemId : BaseItemId
 	{
 		public string RecurringMasterId;
 		public string ChangeKey;
 		public int InstanceIndex;
 	}
 
-	internal class COY : Transition
+	internal class RecurringTimeTransition : Transition
 	{
 		public int Month;
 		public string TimeOffset;
 	}
 
-	internal class CPY : GZY
+	internal class GetNonIndexableItemStatisticsType : GZY
 	{
 		public string[] Mailboxes;
 		public bool SearchArchiveOnly;
@@ -343,12 +343,12 @@ namespace Rebex.Exchange
 		public Conversation Conversation;
 	}
 
-	internal class CYY : DYY
+	internal class IntervalRecurrencePatternBase : RecurrencePatternBase
 	{
 		public int Interval;
 	}
 
-	internal class CZY : PVY
+	internal class SetItemFieldType : ItemChangeDescriptionType
 	{
 		public object C;
 	}
@@ -358,37 +358,37 @@ namespace Rebex.Exchange
 		public Body NewBodyContent;
 	}
 
-	internal class DBY : GZY
+	internal class GetPasswordExpirationDateType : GZY
 	{
 		public object MailboxSmtpAddress;
 	}
 
-	internal class DCY : XDY
+	internal class AddressListId : BaseFolderId
 	{
 		public string Id;
 	}
 
 	internal class GetUserRetentionPolicyTagsResponse : ResponseMessage
 	{
-		public CDY[] RetentionPolicyTags;
+		public RetentionPolicyTag[] RetentionPolicyTags;
 	}
 
-	internal class DFY : BaseRequest
+	internal class BaseMoveCopyFolderType : BaseRequest
 	{
-		public XDY[] FolderIds;
-		public GJY ToFolderId;
+		public BaseFolderId[] FolderIds;
+		public TargetFolderId ToFolderId;
 	}
 
-	internal class DHY : BaseRequest
+	internal class GetUserRetentionPolicyTagsType : BaseRequest
 	{
 	}
 
-	internal class DIY : BaseRequest
+	internal class BaseDelegateType : BaseRequest
 	{
-		public BDY Mailbox;
+		public EwsEmailAddress Mailbox;
 	}
 
-	internal class DMW : XXW
+	internal class RecurringMasterItemId : BaseItemId
 	{
 		public string ChangeKey;
 		public string OccurrenceId;
@@ -400,7 +400,7 @@ namespace Rebex.Exchange
 		public TransitionTargetKindType Kind;
 	}
 
-	internal class DPY : GZY
+	internal class GetNonIndexableItemDetailsType : GZY
 	{
 		public SearchPageDirectionType PageDirection;
 		public string[] Mailboxes;
@@ -434,11 +434,11 @@ namespace Rebex.Exchange
 		public ClientExtensionScopeType Scope;
 	}
 
-	internal class DYY
+	internal class RecurrencePatternBase
 	{
 	}
 
-	internal class DZY : PVY
+	internal class DeleteItemFieldType : ItemChangeDescriptionType
 	{
 	}
 
@@ -448,10 +448,10 @@ namespace Rebex.Exchange
 		public object property_Address;
 	}
 
-	internal class EBY : BaseRequest
+	internal class ArchiveItemType : BaseRequest
 	{
-		public GJY ArchiveSourceFolderId;
-		public XXW[] ItemIds;
+		public TargetFolderId ArchiveSourceFolderId;
+		public BaseItemId[] ItemIds;
 	}
 
 	internal class AddNewTelUriContactToGroupResponse : ResponseMessage
@@ -459,7 +459,7 @@ namespace Rebex.Exchange
 		public Persona Persona;
 	}
 
-	internal class PathToIndexedField : GDY
+	internal class PathToIndexedField : BasePathToElement
 	{
 		public string FieldIndex;
 		public DictionaryURIType FieldURI;
@@ -478,26 +478,26 @@ namespace Rebex.Exchange
 		public int MinorBuildNumber;
 	}
 
-	internal class EHY : BaseRequest
+	internal class UninstallAppType : BaseRequest
 	{
 		public string ID;
 	}
 
-	internal class EIY : GZY
+	internal class CreateManagedFolderType : GZY
 	{
 		public string[] FolderNames;
-		public BDY Mailbox;
+		public EwsEmailAddress Mailbox;
 	}
 
-	internal class EMW
+	internal class AudioMetricsAverages
 	{
-		public SMW PercentPacketLoss;
-		public SMW NMOSDegradation;
-		public SMW NMOS;
-		public SMW BurstLossDuration;
-		public SMW Jitter;
+		public AudioMetricsAverage PercentPacketLoss;
+		public AudioMetricsAverage NMOSDegradation;
+		public AudioMetricsAverage NMOS;
+		public AudioMetricsAverage BurstLossDuration;
+		public AudioMetricsAverage Jitter;
 		public long TotalAudioQualityCallsSampled;
-		public SMW RoundTrip;
+		public AudioMetricsAverage RoundTrip;
 	}
 
 	internal class MeetingRequest : MeetingMessage
@@ -505,7 +505,7 @@ namespace Rebex.Exchange
 		public LegacyFreeBusyType LegacyFreeBusyStatus;
 		public bool StartWallClockSpecified;
 		public string Duration;
-		public XWY[] RequiredAttendees;
+		public Attendee[] RequiredAttendees;
 		public DateTime Start;
 		public CalendarItemTypeType CalendarItemType;
 		public bool ConferenceTypeSpecified;
@@ -517,7 +517,7 @@ namespace Rebex.Exchange
 		public bool ConflictingMeetingCountSpecified;
 		public bool MeetingRequestWasSent;
 		public OccurrenceInfo LastOccurrence;
-		public XWY[] OptionalAttendees;
+		public Attendee[] OptionalAttendees;
 		public bool StartSpecified;
 		public MeetingRequestTypeType MeetingRequestType;
 		public bool AllowNewTimeProposal;
@@ -534,7 +534,7 @@ namespace Rebex.Exchange
 		public LegacyFreeBusyType IntendedFreeBusyStatus;
 		public bool AppointmentSequenceNumberSpecified;
 		public bool IsRecurring;
-		public MWY Recurrence;
+		public Recurrence Recurrence;
 		public int ConflictingMeetingCount;
 		public bool EndSpecified;
 		public bool CalendarItemTypeSpecified;
@@ -564,27 +564,27 @@ namespace Rebex.Exchange
 		public bool OriginalStartSpecified;
 		public string NetShowUrl;
 		public bool AdjacentMeetingCountSpecified;
-		public XWY[] Resources;
+		public Attendee[] Resources;
 		public DateTime End;
 		public bool MeetingRequestTypeSpecified;
 		public bool AllowNewTimeProposalSpecified;
 		public bool IsAllDayEvent;
 		public AnnotatedPostalAddress EnhancedLocation;
 		public ArrayOfItems ConflictingMeetings;
-		public HYY MeetingTimeZone;
+		public MeetingTimeZone MeetingTimeZone;
 	}
 
-	internal class EPY : GZY
+	internal class GetRoomsType : GZY
 	{
-		public object XA;
+		public object RoomList;
 	}
 
-	internal class ESY : NSY
+	internal class DeleteRuleOperationType : RuleOperationType
 	{
 		public string RuleId;
 	}
 
-	internal class EVY
+	internal class BaseGroupBy
 	{
 		public SortDirectionType Order;
 	}
@@ -596,7 +596,7 @@ namespace Rebex.Exchange
 		public bool SendPromptSpecified;
 	}
 
-	internal class NumberedRecurrence : LYY
+	internal class NumberedRecurrence : RecurrenceRangeBase
 	{
 		public int NumberOfOccurrences;
 	}
@@ -610,23 +610,23 @@ namespace Rebex.Exchange
 		public string EmailAddress;
 	}
 
-	internal class FBY : GZY
+	internal class GetItemType : GZY
 	{
 		public ItemShape ItemShape;
-		public XXW[] ItemIds;
+		public BaseItemId[] ItemIds;
 	}
 
 	internal class FCY : ResponseMessage
 	{
 	}
 
-	internal class FDY
+	internal class PersonaPhoneNumber
 	{
 		public string Type;
 		public string Number;
 	}
 
-	internal class FHY : BaseRequest
+	internal class GetClientExtensionType : BaseRequest
 	{
 		public object GW;
 		public bool IsDebug;
@@ -634,21 +634,21 @@ namespace Rebex.Exchange
 		public string[] RequestedExtensionIds;
 	}
 
-	internal class FIY : GZY
+	internal class GetPhoneCallInformationType : GZY
 	{
 		public object PhoneCallId;
 	}
 
-	internal class FMW : ResponseMessage
+	internal class StartFindInGALSpeechRecognitionResponse : ResponseMessage
 	{
-		public XMW RecognitionId;
+		public RecognitionId RecognitionId;
 	}
 
 	internal class SuppressReadReceipt : ReferenceItemResponse
 	{
 	}
 
-	internal class FPY : BaseRequest
+	internal class GetSharingFolderType : BaseRequest
 	{
 		public SharingDataType DataType;
 		public string SharedFolderId;
@@ -656,25 +656,25 @@ namespace Rebex.Exchange
 		public bool DataTypeSpecified;
 	}
 
-	internal class FSY
+	internal class MailboxDataType
 	{
 		public bool ExcludeConflictsSpecified;
 		public object AttendeeType;
-		public BSY D;
+		public EmailAddress D;
 		public bool ExcludeConflicts;
 	}
 
-	internal class FVY : BVY
+	internal class AppendToFolderFieldType : FolderChangeDescriptionType
 	{
 		public object C;
 	}
 
-	internal class CalendarItem : AWY
+	internal class CalendarItem : Item
 	{
 		public LegacyFreeBusyType LegacyFreeBusyStatus;
 		public bool StartWallClockSpecified;
 		public string Duration;
-		public XWY[] RequiredAttendees;
+		public Attendee[] RequiredAttendees;
 		public DateTime Start;
 		public bool ConferenceTypeSpecified;
 		public string MeetingWorkspaceUrl;
@@ -685,7 +685,7 @@ namespace Rebex.Exchange
 		public bool MeetingRequestWasSent;
 		public bool IsOrganizerSpecified;
 		public OccurrenceInfo LastOccurrence;
-		public XWY[] OptionalAttendees;
+		public Attendee[] OptionalAttendees;
 		public bool StartSpecified;
 		public bool AllowNewTimeProposal;
 		public bool IsCancelledSpecified;
@@ -705,7 +705,7 @@ namespace Rebex.Exchange
 		public bool AppointmentSequenceNumberSpecified;
 		public bool IsRecurring;
 		public OnlineMeetingSettings OnlineMeetingSettings;
-		public MWY Recurrence;
+		public Recurrence Recurrence;
 		public int ConflictingMeetingCount;
 		public bool EndSpecified;
 		public bool IsOnlineMeeting;
@@ -739,7 +739,7 @@ namespace Rebex.Exchange
 		public string NetShowUrl;
 		public bool IsResponseRequested;
 		public bool AdjacentMeetingCountSpecified;
-		public XWY[] Resources;
+		public Attendee[] Resources;
 		public DateTime End;
 		public bool AllowNewTimeProposalSpecified;
 		public bool IsAllDayEvent;
@@ -748,10 +748,10 @@ namespace Rebex.Exchange
 		public ArrayOfItems ConflictingMeetings;
 		public bool CalendarItemTypeSpecified;
 		public DateTime RecurrenceId;
-		public HYY MeetingTimeZone;
+		public MeetingTimeZone MeetingTimeZone;
 	}
 
-	internal class FXW
+	internal class ClientIntent
 	{
 		public bool WouldRepair;
 		public int Intent;
@@ -767,9 +767,9 @@ namespace Rebex.Exchange
 		public Transition[] D;
 	}
 
-	internal class FZY : BaseRequest
+	internal class CompleteFindInGALSpeechRecognitionType : BaseRequest
 	{
-		public XMW RecognitionId;
+		public RecognitionId RecognitionId;
 		public byte[] AudioData;
 	}
 
@@ -787,36 +787,36 @@ namespace Rebex.Exchange
 		public bool property_StartDateSet;
 	}
 
-	internal class GBY : GZY
+	internal class FindConversationType : GZY
 	{
 		public bool TraversalSpecified;
 		public bool MailboxScopeSpecified;
 		public ViewFilterType ViewFilter;
-		public LVY[] SortOrder;
+		public FieldOrderType[] SortOrder;
 		public object Traversal;
 		public MailboxSearchLocationType MailboxScope;
 		public object ConversationShape;
 		public object RJ;
-		public GJY ParentFolderId;
+		public TargetFolderId ParentFolderId;
 		public bool ViewFilterSpecified;
-		public GVY QueryString;
+		public QueryString QueryString;
 	}
 
 	internal class AddImGroupResponse : ResponseMessage
 	{
-		public QDY ImGroup;
+		public ImGroup ImGroup;
 	}
 
-	internal class GDY
+	internal class BasePathToElement
 	{
 	}
 
-	internal class GFY
+	internal class Sid
 	{
 		public string D;
 	}
 
-	internal class GHY : BaseRequest
+	internal class AddNewTelUriContactToGroupType : BaseRequest
 	{
 		public string TelUriAddress;
 		public string ImContactSipUriAddress;
@@ -824,7 +824,7 @@ namespace Rebex.Exchange
 		public string ImTelephoneNumber;
 	}
 
-	internal class GIY : BaseRequest
+	internal class GetEventsType : BaseRequest
 	{
 		public string Watermark;
 		public string SubscriptionId;
@@ -834,7 +834,7 @@ namespace Rebex.Exchange
 	{
 	}
 
-	internal class MeetingMessage : TWY
+	internal class MeetingMessage : Message
 	{
 		public bool IsOrganizerSpecified;
 		public bool IsDelegatedSpecified;
@@ -854,20 +854,20 @@ namespace Rebex.Exchange
 		public object HasBeenProcessed;
 	}
 
-	internal class GPY : GZY
+	internal class GetServiceConfigurationType : GZY
 	{
-		public object GA;
+		public object ActingAs;
 		public ServiceConfigurationType[] RequestedConfiguration;
 		public object NA;
 	}
 
-	internal class GSY
+	internal class ConversationRequestType
 	{
 		public byte[] SyncState;
 		public ItemId ConversationId;
 	}
 
-	internal class GVY
+	internal class QueryString
 	{
 		public bool ReturnHighlightTermsSpecified;
 		public bool ResetCacheSpecified;
@@ -880,10 +880,10 @@ namespace Rebex.Exchange
 
 	internal class SingleRecipient
 	{
-		public BDY D;
+		public EwsEmailAddress D;
 	}
 
-	internal class GYY : RYY
+	internal class DailyRegeneratingPattern : RegeneratingPatternBase
 	{
 	}
 
@@ -902,7 +902,7 @@ namespace Rebex.Exchange
 		public string[] Addresses;
 	}
 
-	internal class HBY : BaseRequest
+	internal class DeleteItemType : BaseRequest
 	{
 		public object SendMeetingCancellations;
 		public bool AffectedTaskOccurrencesSpecified;
@@ -911,7 +911,7 @@ namespace Rebex.Exchange
 		public bool SendMeetingCancellationsSpecified;
 		public DisposalType DeleteType;
 		public bool SuppressReadReceiptsSpecified;
-		public XXW[] ItemIds;
+		public BaseItemId[] ItemIds;
 	}
 
 	internal class InstallAppResponse : ResponseMessage
@@ -930,17 +930,17 @@ namespace Rebex.Exchange
 		public string[] UserRoles;
 	}
 
-	internal class HHY : BaseRequest
+	internal class GetAppManifestsType : BaseRequest
 	{
 	}
 
-	internal class HIY : GZY
+	internal class GetUMPromptNamesType : GZY
 	{
 		public object HoursElapsedSinceLastModified;
 		public object ConfigurationObject;
 	}
 
-	internal class HMW
+	internal class AudioQuality
 	{
 		public float NMOSDegradationJitter;
 		public float NMOSDegradation;
@@ -954,36 +954,36 @@ namespace Rebex.Exchange
 		public float BurstDuration;
 	}
 
-	internal class HOY
+	internal class TaskRecurrence
 	{
-		public LYY C;
-		public DYY D;
+		public RecurrenceRangeBase C;
+		public RecurrencePatternBase D;
 		public object property_Recurrence;
 		public object property_RecurrenceRange;
 	}
 
-	internal class HPY : GZY
+	internal class UpdateUserConfigurationType : GZY
 	{
-		public object WT;
+		public object UserConfiguration;
 	}
 
-	internal class HSY
+	internal class ReminderItemActionType
 	{
 		public ItemId ItemId;
 		public object ActionType;
 		public string NewReminderTime;
 	}
 
-	internal class HVY
+	internal class ChangeDescriptionType
 	{
-		public GDY D;
+		public BasePathToElement D;
 	}
 
-	internal class HWY
+	internal class EwsAttachment
 	{
 		public string ContentId;
 		public string Name;
-		public OMW AttachmentId;
+		public AttachmentId AttachmentId;
 		public int Size;
 		public bool IsInline;
 		public bool IsInlineSpecified;
@@ -1005,7 +1005,7 @@ namespace Rebex.Exchange
 		public bool DescriptiveLinkKeySpecified;
 	}
 
-	internal class HYY
+	internal class MeetingTimeZone
 	{
 		public string TimeZoneName;
 		public TimeChange Standard;
@@ -1029,10 +1029,10 @@ namespace Rebex.Exchange
 		public DateTime StartTime;
 	}
 
-	internal class IBY : GZY
+	internal class UpdateItemType : GZY
 	{
-		public GJY SavedItemFolderId;
-		public ZVY[] ItemChanges;
+		public TargetFolderId SavedItemFolderId;
+		public ItemChangeType[] ItemChanges;
 		public object SendMeetingInvitationsOrCancellations;
 		public bool SuppressReadReceipts;
 		public bool SendMeetingInvitationsOrCancellationsSpecified;
@@ -1051,32 +1051,32 @@ namespace Rebex.Exchange
 	{
 	}
 
-	internal class IHY : BaseRequest
+	internal class SetClientExtensionType : BaseRequest
 	{
-		public KSY[] Actions;
+		public SetClientExtensionAction[] Actions;
 	}
 
-	internal class IIY : GZY
+	internal class DeleteUMPromptsType : GZY
 	{
 		public object ConfigurationObject;
 		public string[] PromptNames;
 	}
 
-	internal class IMW : ResponseMessage
+	internal class CompleteFindInGALSpeechRecognitionResponse : ResponseMessage
 	{
-		public BMW RecognitionResult;
+		public RecognitionResult RecognitionResult;
 	}
 
-	internal class ReferenceItemResponse : RWY
+	internal class ReferenceItemResponse : ResponseObject
 	{
 	}
 
-	internal class IPY : BaseRequest
+	internal class DeleteUserConfigurationType : BaseRequest
 	{
-		public object YT;
+		public object UserConfigurationName;
 	}
 
-	internal class ISY
+	internal class FreeBusyViewOptionsType
 	{
 		public object RequestedView;
 		public int MergedFreeBusyIntervalInMinutes;
@@ -1085,12 +1085,12 @@ namespace Rebex.Exchange
 		public bool RequestedViewSpecified;
 	}
 
-	internal class IVY : PVY
+	internal class AppendToItemFieldType : ItemChangeDescriptionType
 	{
 		public object C;
 	}
 
-	internal class ReferenceAttachment : HWY
+	internal class ReferenceAttachment : EwsAttachment
 	{
 		public string AttachLongPathName;
 	}
@@ -1109,13 +1109,13 @@ namespace Rebex.Exchange
 	{
 		public string Id;
 		public TransitionsGroup[] TransitionsGroups;
-		public BYY[] Periods;
+		public Period[] Periods;
 		public object GetType;
 		public TransitionsGroup Transitions;
 		public string Name;
 	}
 
-	internal class IZY : GZY
+	internal class GetUMCallDataRecordsType : GZY
 	{
 		public bool OffsetSpecified;
 		public bool NumberOfRecordsSpecified;
@@ -1139,7 +1139,7 @@ namespace Rebex.Exchange
 		public object ExternalDirectoryObjectId;
 	}
 
-	internal class JCY
+	internal class PersonaPostalAddress
 	{
 		public string Country;
 		public bool LocationSourceSpecified;
@@ -1166,27 +1166,27 @@ namespace Rebex.Exchange
 
 	internal class GetImItemsResponse : ResponseMessage
 	{
-		public RDY ImItemList;
+		public ImItemList ImItemList;
 	}
 
-	internal class JFY : GZY
+	internal class ExportItemsType : GZY
 	{
 		public ItemId[] ItemIds;
 	}
 
-	internal class JHY : BaseRequest
+	internal class GetImItemListType : BaseRequest
 	{
 		public PathToExtendedField[] ExtendedProperties;
 	}
 
-	internal class JIY : BaseRequest
+	internal class GetUserOofSettingsRequestType : BaseRequest
 	{
-		public BSY UT;
+		public EmailAddress Mailbox;
 	}
 
 	internal class JMW : ResponseMessage
 	{
-		public RMW B;
+		public PinInfo B;
 	}
 
 	internal class CompleteName
@@ -1203,7 +1203,7 @@ namespace Rebex.Exchange
 		public string YomiFirstName;
 	}
 
-	internal class JPY : GZY
+	internal class FindMailboxStatisticsByKeywordsType : GZY
 	{
 		public string[] Recipients;
 		public UserMailbox[] Mailboxes;
@@ -1223,7 +1223,7 @@ namespace Rebex.Exchange
 		public string[] Keywords;
 	}
 
-	internal class JSY : ASY
+	internal class DeleteFromFolderStateDefinitionType : BaseCalendarItemStateDefinition
 	{
 	}
 
@@ -1231,18 +1231,18 @@ namespace Rebex.Exchange
 	{
 	}
 
-	internal class JWY : TWY
+	internal class ResponseObjectCore : Message
 	{
 		public ItemId ReferenceItemId;
 	}
 
-	internal class RelativeMonthlyRecurrence : CYY
+	internal class RelativeMonthlyRecurrence : IntervalRecurrencePatternBase
 	{
 		public DayOfWeekType DaysOfWeek;
 		public DayOfWeekIndexType DayOfWeekIndex;
 	}
 
-	internal class JZY : OZY
+	internal class SeekToConditionPageItemView : BasePaging
 	{
 		public object BasePoint;
 		public object Condition;
@@ -1252,48 +1252,48 @@ namespace Rebex.Exchange
 	{
 	}
 
-	internal class KBY : BaseRequest
+	internal class FindPeopleType : BaseRequest
 	{
 		public Restriction Restriction;
-		public LVY[] SortOrder;
+		public FieldOrderType[] SortOrder;
 		public object PersonaShape;
-		public QZY IndexedPageItemView;
+		public IndexedPageViewType IndexedPageItemView;
 		public Restriction AggregationRestriction;
-		public GJY ParentFolderId;
+		public TargetFolderId ParentFolderId;
 		public string QueryString;
 	}
 
 	internal class GetImItemListResponse : ResponseMessage
 	{
-		public RDY ImItemList;
+		public ImItemList ImItemList;
 	}
 
-	internal class KDY
+	internal class NonEmptyArrayOfExtendedProperty
 	{
-		public UDY[] D;
+		public ExtendedProperty[] D;
 	}
 
-	internal class KFY
+	internal class SmtpAddress
 	{
 		public string D;
 	}
 
-	internal class KHY : BaseRequest
+	internal class RemoveImContactFromGroupType : BaseRequest
 	{
 		public ItemId GroupId;
 		public ItemId ContactId;
 	}
 
-	internal class KIY : BaseRequest
+	internal class SyncFolderHierarchyType : BaseRequest
 	{
-		public GJY SyncFolderId;
+		public TargetFolderId SyncFolderId;
 		public string SyncState;
 		public ResponseShape FolderShape;
 	}
 
 	internal class KMW : ResponseMessage
 	{
-		public RMW B;
+		public PinInfo B;
 	}
 
 	internal class PhoneNumberDictionaryEntry
@@ -1302,7 +1302,7 @@ namespace Rebex.Exchange
 		public object D;
 	}
 
-	internal class KPY : GZY
+	internal class GetMessageTrackingReportRequestType : GZY
 	{
 		public object BO;
 		public bool ReturnQueueEventsSpecified;
@@ -1311,17 +1311,17 @@ namespace Rebex.Exchange
 		public bool ReturnQueueEvents;
 		public string DiagnosticsLevel;
 		public string MessageTrackingReportId;
-		public VJY[] Properties;
+		public TrackingProperty[] Properties;
 	}
 
-	internal class KSY
+	internal class SetClientExtensionAction
 	{
 		public SetClientExtensionActionIdType ActionId;
 		public ClientExtension ClientExtension;
 		public string ExtensionId;
 	}
 
-	internal class KVY
+	internal class ConversationActionType
 	{
 		public object ConversationLastSyncTime;
 		public bool SuppressReadReceiptsSpecified;
@@ -1354,15 +1354,15 @@ namespace Rebex.Exchange
 		public bool ProposedEndSpecified;
 	}
 
-	internal class KYY : RYY
+	internal class MonthlyRegeneratingPattern : RegeneratingPatternBase
 	{
 	}
 
-	internal class KZY
+	internal class UploadItemType
 	{
 		public object CreateAction;
 		public ItemId ItemId;
-		public MDY ParentFolderId;
+		public FolderId ParentFolderId;
 		public bool IsAssociatedSpecified;
 		public object Data;
 		public object IsAssociated;
@@ -1386,23 +1386,23 @@ namespace Rebex.Exchange
 		public UrlEntity[] property_Urls;
 	}
 
-	internal class LBY : BaseRequest
+	internal class FindItemType : BaseRequest
 	{
-		public XDY[] ParentFolderIds;
+		public BaseFolderId[] ParentFolderIds;
 		public Restriction Restriction;
 		public ItemShape ItemShape;
-		public LVY[] SortOrder;
+		public FieldOrderType[] SortOrder;
 		public object Traversal;
-		public EVY MR;
+		public BaseGroupBy MR;
 		public object RJ;
-		public GVY QueryString;
+		public QueryString QueryString;
 	}
 
 	internal class RemoveImContactFromGroupResponse : ResponseMessage
 	{
 	}
 
-	internal class PathToExtendedField : GDY
+	internal class PathToExtendedField : BasePathToElement
 	{
 		public string PropertyTag;
 		public bool DistinguishedPropertySetIdSpecified;
@@ -1414,26 +1414,26 @@ namespace Rebex.Exchange
 		public string PropertyName;
 	}
 
-	internal class LFY
+	internal class PrincipalName
 	{
 		public string D;
 	}
 
-	internal class LHY : BaseRequest
+	internal class AddNewImContactToGroupType : BaseRequest
 	{
 		public string DisplayName;
 		public string ImAddress;
 		public ItemId GroupId;
 	}
 
-	internal class LIY : BaseRequest
+	internal class UnsubscribeType : BaseRequest
 	{
 		public string SubscriptionId;
 	}
 
-	internal class LMW : ResponseMessage
+	internal class GetUMCallSummaryResponse : ResponseMessage
 	{
-		public NMW[] M;
+		public UMReportRawCounters[] M;
 	}
 
 	internal class MeetingCancellation : MeetingMessage
@@ -1443,26 +1443,26 @@ namespace Rebex.Exchange
 		public bool FO;
 		public string Location;
 		public object LT;
-		public bool MO;
-		public object XO;
-		public object YJ;
+		public bool EndSpecified;
+		public object End;
+		public object EnhancedLocation;
 	}
 
-	internal class LPY : GZY
+	internal class PerformReminderActionType : GZY
 	{
-		public HSY[] ReminderItemActions;
+		public ReminderItemActionType[] ReminderItemActions;
 	}
 
-	internal class LSY
+	internal class PreviewItemResponseShapeType
 	{
 		public PathToExtendedField[] AdditionalProperties;
 		public object BaseShape;
 	}
 
-	internal class LVY
+	internal class FieldOrderType
 	{
 		public object C;
-		public GDY D;
+		public BasePathToElement D;
 	}
 
 	internal class ApprovalRequestData
@@ -1476,12 +1476,12 @@ namespace Rebex.Exchange
 		public string ApprovalDecisionMaker;
 	}
 
-	internal class LYY
+	internal class RecurrenceRangeBase
 	{
 		public DateTime StartDate;
 	}
 
-	internal class LZY : GZY
+	internal class GetUMSubscriberCallAnsweringDataType : GZY
 	{
 		public object Timeout;
 	}
@@ -1517,35 +1517,35 @@ namespace Rebex.Exchange
 		public bool ForwardAllowedSpecified;
 	}
 
-	internal class MBY : GZY
+	internal class UpdateFolderType : GZY
 	{
-		public YZY[] FolderChanges;
+		public FolderChangeType[] FolderChanges;
 	}
 
-	internal class MCY : ResponseMessage
+	internal class GetClientExtensionResponse : ResponseMessage
 	{
 		public ClientExtension[] ClientExtensions;
 		public string RawMasterTableXml;
 	}
 
-	internal class MDY : XDY
+	internal class FolderId : BaseFolderId
 	{
 		public string ChangeKey;
 		public string Id;
 	}
 
-	internal class MHY : GZY
+	internal class MarkAllItemsAsReadType : GZY
 	{
-		public XDY[] FolderIds;
+		public BaseFolderId[] FolderIds;
 		public bool SuppressReadReceipts;
 		public bool ReadFlag;
 	}
 
-	internal class MIY : GZY
+	internal class GetMailTipsType : GZY
 	{
-		public BDY[] Recipients;
+		public EwsEmailAddress[] Recipients;
 		public object MailTipsRequested;
-		public BDY SendingAs;
+		public EwsEmailAddress SendingAs;
 	}
 
 	internal class GetUserPhotoResponse : ResponseMessage
@@ -1554,29 +1554,29 @@ namespace Rebex.Exchange
 		public bool HasChanged;
 	}
 
-	internal class SmartResponseBase : RWY
+	internal class SmartResponseBase : ResponseObject
 	{
 	}
 
-	internal class MPY : BaseRequest
+	internal class GetSharingMetadataType : BaseRequest
 	{
 		public string[] Recipients;
 		public string SenderSmtpAddress;
-		public MDY IdOfFolderToShare;
+		public FolderId IdOfFolderToShare;
 	}
 
-	internal class MVY : BVY
+	internal class SetFolderFieldType : FolderChangeDescriptionType
 	{
 		public object C;
 	}
 
-	internal class MWY
+	internal class Recurrence
 	{
-		public LYY C;
-		public DYY D;
+		public RecurrenceRangeBase C;
+		public RecurrencePatternBase D;
 	}
 
-	internal class ItemId : XXW
+	internal class ItemId : BaseItemId
 	{
 		public string ChangeKey;
 		public string Id;
@@ -1587,7 +1587,7 @@ namespace Rebex.Exchange
 		public DateTime DateTime;
 	}
 
-	internal class MZY : BaseRequest
+	internal class GetUserPhotoType : BaseRequest
 	{
 		public object SizeRequested;
 		public string Email;
@@ -1599,46 +1599,46 @@ namespace Rebex.Exchange
 		public EmailPositionType[] property_Name;
 	}
 
-	internal class NBY : BaseRequest
+	internal class SendItemType : BaseRequest
 	{
 		public bool SaveItemToFolder;
-		public GJY SavedItemFolderId;
-		public XXW[] ItemIds;
+		public TargetFolderId SavedItemFolderId;
+		public BaseItemId[] ItemIds;
 	}
 
 	internal class AddImContactToGroupResponse : ResponseMessage
 	{
 	}
 
-	internal class NDY : GDY
+	internal class NDY : BasePathToElement
 	{
 		public UnindexedFieldURIType FieldURI;
 	}
 
-	internal class NFY
+	internal class ConnectingSID
 	{
 		public object D;
 	}
 
-	internal class NHY : BaseRequest
+	internal class DisableAppType : BaseRequest
 	{
 		public object DisableReason;
 		public string ID;
 	}
 
-	internal class NIY : GZY
+	internal class SubscribeType : GZY
 	{
 		public object RJ;
 	}
 
-	internal class NMW
+	internal class UMReportRawCounters
 	{
 		public long MissedCalls;
 		public long FailedCalls;
 		public long AutoAttendantCalls;
 		public long OutboundCalls;
 		public DateTime Date;
-		public EMW AudioMetricsAverages;
+		public AudioMetricsAverages AudioMetricsAverages;
 		public long FaxCalls;
 		public long VoiceMailCalls;
 		public long SubscriberAccessCalls;
@@ -1654,7 +1654,7 @@ namespace Rebex.Exchange
 		public bool StartSpecified;
 		public string Location;
 		public DateTime ProposedStart;
-		public MWY Recurrence;
+		public Recurrence Recurrence;
 		public bool EndSpecified;
 		public bool ProposedStartSpecified;
 		public bool ProposedEndSpecified;
@@ -1662,7 +1662,7 @@ namespace Rebex.Exchange
 		public AnnotatedPostalAddress EnhancedLocation;
 	}
 
-	internal class NPY : GZY
+	internal class GetRemindersType : GZY
 	{
 		public object BA;
 		public bool FA;
@@ -1674,14 +1674,14 @@ namespace Rebex.Exchange
 		public DateTime EndTime;
 	}
 
-	internal class NSY
+	internal class RuleOperationType
 	{
 	}
 
 	internal class AggregateOn
 	{
 		public AggregateType Aggregate;
-		public GDY D;
+		public BasePathToElement D;
 	}
 
 	internal class VotingInformation
@@ -1690,12 +1690,12 @@ namespace Rebex.Exchange
 		public VotingOptionData[] UserOptions;
 	}
 
-	internal class EndDateRecurrence : LYY
+	internal class EndDateRecurrence : RecurrenceRangeBase
 	{
 		public DateTime EndDate;
 	}
 
-	internal class NZY : GZY
+	internal class GetClientIntentType : GZY
 	{
 		public object GlobalObjectId;
 		public object StateDefinition;
@@ -1705,12 +1705,12 @@ namespace Rebex.Exchange
 	{
 	}
 
-	internal class OBY : GZY
+	internal class DeleteAttachmentType : GZY
 	{
-		public YMW[] AttachmentIds;
+		public RequestAttachmentId[] AttachmentIds;
 	}
 
-	internal class OCY
+	internal class PhoneNumberAttributedValue
 	{
 		public string[] Attributions;
 		public object Value;
@@ -1720,24 +1720,24 @@ namespace Rebex.Exchange
 	{
 	}
 
-	internal class OFY : BaseRequest
+	internal class DeleteFolderType : BaseRequest
 	{
-		public XDY[] FolderIds;
+		public BaseFolderId[] FolderIds;
 		public object DeleteType;
 	}
 
-	internal class OHY : BaseRequest
+	internal class RemoveDistributionGroupFromImListType : BaseRequest
 	{
 		public ItemId GroupId;
 	}
 
-	internal class OIY : DIY
+	internal class GetDelegateType : BaseDelegateType
 	{
-		public AQY[] UserIds;
+		public UserId[] UserIds;
 		public bool IncludePermissions;
 	}
 
-	internal class OMW : YMW
+	internal class AttachmentId : RequestAttachmentId
 	{
 		public string RootItemId;
 		public string RootItemChangeKey;
@@ -1747,10 +1747,10 @@ namespace Rebex.Exchange
 	{
 		public string Annotation;
 		public string DisplayName;
-		public JCY PostalAddress;
+		public PersonaPostalAddress PostalAddress;
 	}
 
-	internal class OPY : GZY
+	internal class GetDiscoverySearchConfigurationType : GZY
 	{
 		public bool InPlaceHoldConfigurationOnly;
 		public bool InPlaceHoldConfigurationOnlySpecified;
@@ -1781,17 +1781,17 @@ namespace Rebex.Exchange
 
 	internal class ArrayOfItems
 	{
-		public AWY[] D;
+		public Item[] D;
 	}
 
-	internal class RelativeYearlyRecurrence : DYY
+	internal class RelativeYearlyRecurrence : RecurrencePatternBase
 	{
 		public string DaysOfWeek;
 		public MonthNamesType Month;
 		public DayOfWeekIndexType DayOfWeekIndex;
 	}
 
-	internal class OZY
+	internal class BasePaging
 	{
 		public bool MaxEntriesReturnedSpecified;
 		public object MaxEntriesReturned;
@@ -1804,10 +1804,10 @@ namespace Rebex.Exchange
 		public string Type;
 	}
 
-	internal class PBY : BaseRequest
+	internal class UpdateItemInRecoverableItemsType : BaseRequest
 	{
-		public PVY[] Updates;
-		public HWY[] Attachments;
+		public ItemChangeDescriptionType[] Updates;
+		public EwsAttachment[] Attachments;
 		public bool MakeItemImmutable;
 		public bool MakeItemImmutableSpecified;
 		public ItemId ItemId;
@@ -1818,7 +1818,7 @@ namespace Rebex.Exchange
 		public ItemId MovedItemId;
 	}
 
-	internal class PDY
+	internal class BodyContent
 	{
 		public object BodyType;
 		public string Value;
@@ -1829,7 +1829,7 @@ namespace Rebex.Exchange
 		public string[] M;
 	}
 
-	internal class PHY : BaseRequest
+	internal class SetEncryptionConfigurationType : BaseRequest
 	{
 		public string EmailText;
 		public string DisclaimerText;
@@ -1837,7 +1837,7 @@ namespace Rebex.Exchange
 		public string ImageBase64;
 	}
 
-	internal class PIY : GZY
+	internal class CreateUMPromptType : GZY
 	{
 		public object ConfigurationObject;
 		public object PromptName;
@@ -1855,13 +1855,13 @@ namespace Rebex.Exchange
 		public object property_HeaderValue;
 	}
 
-	internal class PPY : BaseRequest
+	internal class GetUserConfigurationType : BaseRequest
 	{
-		public object OT;
+		public object UserConfigurationProperties;
 		public object YT;
 	}
 
-	internal class PSY
+	internal class SuggestionsViewOptionsType
 	{
 		public bool MaximumResultsByDaySpecified;
 		public bool GoodThresholdSpecified;
@@ -1879,11 +1879,11 @@ namespace Rebex.Exchange
 		public bool CurrentMeetingTimeSpecified;
 	}
 
-	internal class PVY : HVY
+	internal class ItemChangeDescriptionType : ChangeDescriptionType
 	{
 	}
 
-	internal class PWY : HWY
+	internal class FileAttachment : EwsAttachment
 	{
 		public byte[] Content;
 		public bool IsContactPhoto;
@@ -1903,56 +1903,56 @@ namespace Rebex.Exchange
 		public DateTime Time;
 	}
 
-	internal class PZY : GZY
+	internal class GetUMCallSummaryType : GZY
 	{
 		public object GatewayGuid;
 		public object DailPlanGuid;
 		public object GroupRecordsBy;
 	}
 
-	internal class RemoveItem : RWY
+	internal class RemoveItem : ResponseObject
 	{
 	}
 
-	internal class QBY : GZY
+	internal class GetPersonaType : GZY
 	{
 		public ItemId PersonaId;
-		public BDY EmailAddress;
+		public EwsEmailAddress EmailAddress;
 	}
 
-	internal class QCY
+	internal class ExtendedPropertyAttributedValue
 	{
 		public string[] Attributions;
 		public object Value;
 	}
 
-	internal class QDY
+	internal class ImGroup
 	{
 		public ItemId[] MemberCorrelationKey;
 		public string GroupType;
 		public string DisplayName;
 		public string SmtpAddress;
 		public ItemId ExchangeStoreId;
-		public KDY ExtendedProperties;
+		public NonEmptyArrayOfExtendedProperty ExtendedProperties;
 	}
 
-	internal class QFY : GZY
+	internal class GetFolderType : GZY
 	{
-		public XDY[] FolderIds;
+		public BaseFolderId[] FolderIds;
 		public ResponseShape FolderShape;
 	}
 
-	internal class QHY : BaseRequest
+	internal class AddImGroupType : BaseRequest
 	{
 		public string DisplayName;
 	}
 
-	internal class QIY : GZY
+	internal class SyncFolderItemsType : GZY
 	{
 		public object SyncScope;
 		public int MaxChangesReturned;
 		public ItemShape ItemShape;
-		public GJY SyncFolderId;
+		public TargetFolderId SyncFolderId;
 		public ItemId[] Ignore;
 		public bool SyncScopeSpecified;
 		public string SyncState;
@@ -1972,37 +1972,37 @@ namespace Rebex.Exchange
 		public string PostalCode;
 	}
 
-	internal class QPY : GZY
+	internal class GetInboxRulesType : GZY
 	{
 		public string MailboxSmtpAddress;
 	}
 
-	internal class QSY
+	internal class StateDefinitionType
 	{
-		public ASY D;
+		public BaseCalendarItemStateDefinition D;
 	}
 
-	internal class QVY
+	internal class ItemResponseShapeType
 	{
-		public GDY[] AdditionalProperties;
+		public BasePathToElement[] AdditionalProperties;
 		public object BaseShape;
 	}
 
-	internal class WellKnownResponseObject : RWY
+	internal class WellKnownResponseObject : ResponseObject
 	{
 	}
 
-	internal class QYY : RYY
+	internal class YearlyRegeneratingPattern : RegeneratingPatternBase
 	{
 	}
 
-	internal class QZY : OZY
+	internal class IndexedPageViewType : BasePaging
 	{
 		public object Offset;
 		public object BasePoint;
 	}
 
-	internal class ProposeNewTime : RWY
+	internal class ProposeNewTime : ResponseObject
 	{
 	}
 
@@ -2012,38 +2012,38 @@ namespace Rebex.Exchange
 		public object Master;
 	}
 
-	internal class RCY
+	internal class StringArrayAttributedValue
 	{
 		public string[] Attributions;
 		public string[] Values;
 	}
 
-	internal class RDY
+	internal class ImItemList
 	{
 		public Persona[] Personas;
-		public QDY[] Groups;
+		public ImGroup[] Groups;
 	}
 
-	internal class RFY : GZY
+	internal class UploadItemsType : GZY
 	{
-		public KZY[] Items;
+		public UploadItemType[] Items;
 	}
 
-	internal class RHY : BaseRequest
+	internal class AddDistributionGroupToImListType : BaseRequest
 	{
 		public string DisplayName;
 		public string SmtpAddress;
 	}
 
-	internal class RIY : BaseRequest
+	internal class GetUserAvailabilityRequestType : BaseRequest
 	{
-		public object BT;
-		public object IT;
-		public FSY[] MailboxDataArray;
+		public object SuggestionsViewOptions;
+		public object FreeBusyViewOptions;
+		public MailboxDataType[] MailboxDataArray;
 		public object RC;
 	}
 
-	internal class RMW
+	internal class PinInfo
 	{
 		public bool LockedOut;
 		public bool IsValid;
@@ -2062,15 +2062,15 @@ namespace Rebex.Exchange
 		public bool T;
 	}
 
-	internal class RPY : GZY
+	internal class UpdateInboxRulesType : GZY
 	{
 		public bool RemoveOutlookRuleBlobSpecified;
-		public NSY[] Operations;
+		public RuleOperationType[] Operations;
 		public string MailboxSmtpAddress;
 		public bool RemoveOutlookRuleBlob;
 	}
 
-	internal class RSY : ASY
+	internal class DeletedOccurrenceStateDefinitionType : BaseCalendarItemStateDefinition
 	{
 		public bool IsOccurrencePresent;
 		public DateTime OccurrenceDate;
@@ -2090,16 +2090,16 @@ namespace Rebex.Exchange
 		public object JoinedBy;
 	}
 
-	internal class RWY : JWY
+	internal class ResponseObject : ResponseObjectCore
 	{
 		public string ObjectName;
 	}
 
-	internal class RYY : CYY
+	internal class RegeneratingPatternBase : IntervalRecurrencePatternBase
 	{
 	}
 
-	internal class RZY : OZY
+	internal class FractionalPageViewType : BasePaging
 	{
 		public object Denominator;
 		public object Numerator;
@@ -2111,12 +2111,12 @@ namespace Rebex.Exchange
 		public string TaskString;
 	}
 
-	internal class SBY : GZY
+	internal class BaseMoveCopyItemType : GZY
 	{
 		public bool ReturnNewItemIdsSpecified;
 		public bool ReturnNewItemIds;
-		public GJY ToFolderId;
-		public XXW[] ItemIds;
+		public TargetFolderId ToFolderId;
+		public BaseItemId[] ItemIds;
 	}
 
 	internal class AddNewImContactToGroupResponse : ResponseMessage
@@ -2124,7 +2124,7 @@ namespace Rebex.Exchange
 		public Persona Persona;
 	}
 
-	internal class PathToUnindexedField : GDY
+	internal class PathToUnindexedField : BasePathToElement
 	{
 		public UnindexedFieldURIType FieldURI;
 	}
@@ -2134,19 +2134,19 @@ namespace Rebex.Exchange
 		public object TimeZoneDefinition;
 	}
 
-	internal class SHY : BaseRequest
+	internal class InstallAppType : BaseRequest
 	{
 		public byte[] Manifest;
 	}
 
-	internal class SIY : GZY
+	internal class GetServerTimeZonesType : GZY
 	{
 		public bool ReturnFullTimeZoneDataSpecified;
 		public string[] Ids;
 		public bool ReturnFullTimeZoneData;
 	}
 
-	internal class SMW
+	internal class AudioMetricsAverage
 	{
 		public double TotalCount;
 		public double TotalValue;
@@ -2178,16 +2178,16 @@ namespace Rebex.Exchange
 		public bool property_StartSpecified;
 	}
 
-	internal class SPY : GZY
+	internal class GetRoomListsType : GZY
 	{
 	}
 
-	internal class SSY : NSY
+	internal class SetRuleOperationType : RuleOperationType
 	{
 		public Rule Rule;
 	}
 
-	internal class SVY : EVY
+	internal class DistinguishedGroupByType : BaseGroupBy
 	{
 		public StandardGroupByType StandardGroupBy;
 	}
@@ -2209,17 +2209,17 @@ namespace Rebex.Exchange
 	{
 	}
 
-	internal class NoEndRecurrence : LYY
+	internal class NoEndRecurrence : RecurrenceRangeBase
 	{
 	}
 
-	internal class SZY : GZY
+	internal class InitUMMailboxType : GZY
 	{
-		public RMW PinInfo;
+		public PinInfo PinInfo;
 		public object UserUMMailboxPolicyGuid;
 	}
 
-	internal class PostReplyItemBase : RWY
+	internal class PostReplyItemBase : ResponseObject
 	{
 	}
 
@@ -2229,7 +2229,7 @@ namespace Rebex.Exchange
 		public string[] Properties;
 	}
 
-	internal class TCY
+	internal class PostalAddressAttributedValue
 	{
 		public string[] Attributions;
 		public object Value;
@@ -2239,26 +2239,26 @@ namespace Rebex.Exchange
 	{
 	}
 
-	internal class TFY : GZY
+	internal class CreateFolderType : GZY
 	{
-		public XQY[] Folders;
-		public GJY ParentFolderId;
+		public BaseFolder[] Folders;
+		public TargetFolderId ParentFolderId;
 	}
 
-	internal class THY : BaseRequest
+	internal class GetImItemsType : BaseRequest
 	{
 		public PathToExtendedField[] ExtendedProperties;
-		public XXW[] ContactIds;
-		public XXW[] GroupIds;
+		public BaseItemId[] ContactIds;
+		public BaseItemId[] GroupIds;
 	}
 
-	internal class TIY : BaseRequest
+	internal class SetUserOofSettingsRequestType : BaseRequest
 	{
 		public object HT;
-		public BSY UT;
+		public EmailAddress UT;
 	}
 
-	internal class TMW
+	internal class OccurrencesRange
 	{
 		public bool A;
 		public bool C;
@@ -2270,7 +2270,7 @@ namespace Rebex.Exchange
 		public int Count;
 	}
 
-	internal class TOY : AWY
+	internal class Contact : Item
 	{
 		public string Alias;
 		public object AR;
@@ -2282,16 +2282,16 @@ namespace Rebex.Exchange
 		public string JobTitle;
 		public string Nickname;
 		public string Surname;
-		public BDY[] DirectReports;
+		public EwsEmailAddress[] DirectReports;
 		public string Department;
 		public string DisplayName;
 		public object HR;
 		public string Initials;
 		public string Profession;
-		public object JQ;
+		public object Photo;
 		public string BusinessHomePage;
 		public string DirectoryId;
-		public object KR;
+		public object ContactSource;
 		public string Generation;
 		public string CompanyName;
 		public bool MR;
@@ -2308,9 +2308,9 @@ namespace Rebex.Exchange
 		public string Manager;
 		public string Notes;
 		public bool TR;
-		public object UQ;
-		public bool UR;
-		public object VJ;
+		public object ManagerMailbox;
+		public bool ContactSourceSpecified;
+		public object FileAsMapping;
 		public string Mileage;
 		public string PhoneticFullName;
 		public PhysicalAddressDictionaryEntry[] PhysicalAddresses;
@@ -2318,18 +2318,18 @@ namespace Rebex.Exchange
 		public object XR;
 		public string PhoneticFirstName;
 		public PhoneNumberDictionaryEntry[] PhoneNumbers;
-		public bool ZJ;
+		public bool FileAsMappingSpecified;
 		public string OfficeLocation;
 	}
 
-	internal class TPY : GZY
+	internal class GetSearchableMailboxesType : GZY
 	{
 		public bool ExpandGroupMembershipSpecified;
 		public bool ExpandGroupMembership;
 		public string SearchFilter;
 	}
 
-	internal class TSY : ASY
+	internal class LocationBasedStateDefinitionType : BaseCalendarItemStateDefinition
 	{
 		public string AttendeeLocation;
 		public string OrganizerLocation;
@@ -2339,13 +2339,13 @@ namespace Rebex.Exchange
 	{
 	}
 
-	internal class TWY : AWY
+	internal class Message : Item
 	{
-		public BDY[] ReplyTo;
+		public EwsEmailAddress[] ReplyTo;
 		public byte[] ConversationIndex;
 		public bool IsReadSpecified;
 		public bool IsRead;
-		public BDY[] ToRecipients;
+		public EwsEmailAddress[] ToRecipients;
 		public String ConversationTopic;
 		public bool IsReadReceiptRequestedSpecified;
 		public bool IsDeliveryReceiptRequestedSpecified;
@@ -2357,22 +2357,22 @@ namespace Rebex.Exchange
 		public bool IsDeliveryReceiptRequested;
 		public VotingInformation VotingInformation;
 		public ApprovalRequestData ApprovalRequestData;
-		public BDY[] CcRecipients;
+		public EwsEmailAddress[] CcRecipients;
 		public SingleRecipient ReceivedBy;
-		public BDY[] BccRecipients;
+		public EwsEmailAddress[] BccRecipients;
 		public bool IsResponseRequested;
 		public SingleRecipient From;
 		public bool IsResponseRequestedSpecified;
 		public bool IsReadReceiptRequested;
 	}
 
-	internal class WeeklyRecurrence : CYY
+	internal class WeeklyRecurrence : IntervalRecurrencePatternBase
 	{
 		public string DaysOfWeek;
 		public string FirstDayOfWeek;
 	}
 
-	internal class TZY : OZY
+	internal class CalendarView : BasePaging
 	{
 		public object EndDate;
 		public object StartDate;
@@ -2390,9 +2390,9 @@ namespace Rebex.Exchange
 		public bool Modify;
 	}
 
-	internal class UBY : GZY
+	internal class ApplyConversationActionType : GZY
 	{
-		public KVY[] ConversationActions;
+		public ConversationActionType[] ConversationActions;
 	}
 
 	/// <summary>
@@ -2402,24 +2402,24 @@ namespace Rebex.Exchange
 	{
 	}
 
-	internal class UDY
+	internal class ExtendedProperty
 	{
 		public object C;
 		public PathToExtendedField ExtendedFieldURI;
 	}
 
-	internal class UFY
+	internal class PrimarySmtpAddress
 	{
 		public string D;
 	}
 
-	internal class UHY : BaseRequest
+	internal class AddImContactToGroupType : BaseRequest
 	{
 		public ItemId GroupId;
 		public ItemId ContactId;
 	}
 
-	internal class UIY : GZY
+	internal class GetStreamingEventsType : GZY
 	{
 		public int ConnectionTimeout;
 		public string[] SubscriptionIds;
@@ -2435,26 +2435,26 @@ namespace Rebex.Exchange
 		public object D;
 	}
 
-	internal class UPY : GZY
+	internal class FindMessageTrackingReportRequestType : GZY
 	{
 		public object AA;
 		public string Scope;
-		public object JA;
-		public object KA;
+		public object Recipient;
+		public object FederatedDeliveryMailbox;
 		public DateTime StartDateTime;
 		public bool StartDateTimeSpecified;
 		public string Domain;
 		public string MessageId;
 		public string Subject;
-		public object TA;
+		public object PurportedSender;
 		public string ServerHint;
 		public DateTime EndDateTime;
 		public string DiagnosticsLevel;
-		public VJY[] Properties;
+		public TrackingProperty[] Properties;
 		public bool EndDateTimeSpecified;
 	}
 
-	internal class USY
+	internal class GetClientExtensionUserParameters
 	{
 		public bool EnabledOnly;
 		public string[] UserDisabledExtensions;
@@ -2463,9 +2463,9 @@ namespace Rebex.Exchange
 		public bool EnabledOnlySpecified;
 	}
 
-	internal class UVY
+	internal class FolderResponseShapeType
 	{
-		public GDY[] AdditionalProperties;
+		public BasePathToElement[] AdditionalProperties;
 		public object D;
 	}
 
@@ -2473,13 +2473,13 @@ namespace Rebex.Exchange
 	{
 	}
 
-	internal class UYY : RYY
+	internal class WeeklyRegeneratingPattern : RegeneratingPatternBase
 	{
 	}
 
 	internal class ResponseShape
 	{
-		public GDY[] AdditionalProperties;
+		public BasePathToElement[] AdditionalProperties;
 		public object BaseShape;
 	}
 
@@ -2489,7 +2489,7 @@ namespace Rebex.Exchange
 		public string Name;
 	}
 
-	internal class VBY : SBY
+	internal class CopyItemType : BaseMoveCopyItemType
 	{
 	}
 
@@ -2497,34 +2497,34 @@ namespace Rebex.Exchange
 	{
 	}
 
-	internal class VDY
+	internal class NonEmptyArrayOfPropertyValues
 	{
 		public string[] Value;
 	}
 
 	internal class ExchangeImpersonationType : SoapHeader
 	{
-		public NFY ConnectingSID;
+		public ConnectingSID ConnectingSID;
 	}
 
-	internal class VHY : BaseRequest
+	internal class MarkAsJunkType : BaseRequest
 	{
 		public bool MoveItem;
 		public bool IsJunk;
-		public XXW[] ItemIds;
+		public BaseItemId[] ItemIds;
 	}
 
-	internal class VIY : GZY
+	internal class ExpandDLType : GZY
 	{
-		public BDY Mailbox;
+		public EwsEmailAddress Mailbox;
 	}
 
-	internal class VMW : ResponseMessage
+	internal class GetUMCallDataRecordsResponse : ResponseMessage
 	{
-		public ZMW[] DC;
+		public CDRData[] DC;
 	}
 
-	internal class PostItem : AWY
+	internal class PostItem : Item
 	{
 		public byte[] ConversationIndex;
 		public DateTime PostedTime;
@@ -2546,20 +2546,20 @@ namespace Rebex.Exchange
 		public object property_References;
 	}
 
-	internal class VPY : GZY
+	internal class UnpinTeamMailboxType : GZY
 	{
-		public object MA;
+		public object EmailAddress;
 	}
 
-	internal class VSY : NSY
+	internal class CreateRuleOperationType : RuleOperationType
 	{
 		public Rule Rule;
 	}
 
-	internal class GroupBy : EVY
+	internal class GroupBy : BaseGroupBy
 	{
 		public AggregateOn AggregateOn;
-		public GDY O;
+		public BasePathToElement O;
 	}
 
 	internal class MimeContent
@@ -2581,9 +2581,9 @@ namespace Rebex.Exchange
 		public DateTime End;
 	}
 
-	internal class VZY : GZY
+	internal class ResetUMMailboxType : GZY
 	{
-		public RMW PinInfo;
+		public PinInfo PinInfo;
 		public object UserUMMailboxPolicyGuid;
 	}
 
@@ -2591,12 +2591,12 @@ namespace Rebex.Exchange
 	{
 	}
 
-	internal class WBY : GZY
+	internal class GetClientAccessTokenType : GZY
 	{
-		public WVY[] TokenRequests;
+		public TokenRequestType[] TokenRequests;
 	}
 
-	internal class WCY
+	internal class Attribution
 	{
 		public string IsWritable;
 		public object SourceId;
@@ -2614,34 +2614,34 @@ namespace Rebex.Exchange
 	{
 	}
 
-	internal class WFY : DFY
+	internal class MoveFolderType : BaseMoveCopyFolderType
 	{
 	}
 
-	internal class WHY : BaseRequest
+	internal class SetImGroupType : BaseRequest
 	{
 		public string NewDisplayName;
 		public ItemId GroupId;
 	}
 
-	internal class WIY : DIY
+	internal class RemoveDelegateType : BaseDelegateType
 	{
-		public AQY[] UserIds;
+		public UserId[] UserIds;
 	}
 
-	internal class WMW : XXW
+	internal class WMW : BaseItemId
 	{
 		public string RootItemId;
 		public string RootItemChangeKey;
 	}
 
-	internal class RecurringDayTransition : COY
+	internal class RecurringDayTransition : RecurringTimeTransition
 	{
 		public int Occurrence;
 		public string DayOfWeek;
 	}
 
-	internal class WPY : GZY
+	internal class SetHoldOnMailboxesType : GZY
 	{
 		public string[] Mailboxes;
 		public bool Deduplication;
@@ -2667,7 +2667,7 @@ namespace Rebex.Exchange
 		public ConversationNode[] ConversationNodes;
 	}
 
-	internal class AbsoluteMonthlyRecurrence : CYY
+	internal class AbsoluteMonthlyRecurrence : IntervalRecurrencePatternBase
 	{
 		public int DayOfMonth;
 	}
@@ -2675,7 +2675,7 @@ namespace Rebex.Exchange
 	internal class ItemShape
 	{
 		public object BodyType;
-		public GDY[] AdditionalProperties;
+		public BasePathToElement[] AdditionalProperties;
 		public object BlockExternalImages;
 		public object IncludeMimeContent;
 		public object BaseShape;
@@ -2703,13 +2703,13 @@ namespace Rebex.Exchange
 		public bool IsExplicit;
 	}
 
-	internal class XBY : BaseRequest
+	internal class CreateFolderPathType : BaseRequest
 	{
-		public GJY ParentFolderId;
-		public XQY[] RelativeFolderPath;
+		public TargetFolderId ParentFolderId;
+		public BaseFolder[] RelativeFolderPath;
 	}
 
-	internal class XCY : ResponseMessage
+	internal class GetEncryptionConfigurationResponse : ResponseMessage
 	{
 		public string PortalText;
 		public string ImageBase64;
@@ -2717,52 +2717,52 @@ namespace Rebex.Exchange
 		public string DisclaimerText;
 	}
 
-	internal class XDY
+	internal class BaseFolderId
 	{
 	}
 
-	internal class XHY : BaseRequest
+	internal class GetConversationItemsType : BaseRequest
 	{
 		public bool MailboxScopeSpecified;
 		public ItemShape ItemShape;
-		public GSY[] Conversations;
+		public ConversationRequestType[] Conversations;
 		public ConversationNodeSortOrder SortOrder;
 		public MailboxSearchLocationType MailboxScope;
 		public bool SortOrderSpecified;
-		public XDY[] FoldersToIgnore;
+		public BaseFolderId[] FoldersToIgnore;
 		public int MaxItemsToReturn;
 		public bool MaxItemsToReturnSpecified;
 	}
 
-	internal class XIY : GZY
+	internal class PlayOnPhoneType : GZY
 	{
 		public object DialString;
 		public ItemId ItemId;
 	}
 
-	internal class XMW
+	internal class RecognitionId
 	{
 		public string RequestId;
 	}
 
-	internal class AddItemToMyCalendar : RWY
+	internal class AddItemToMyCalendar : ResponseObject
 	{
 	}
 
-	internal class XPY : GZY
+	internal class RefreshSharingFolderType : GZY
 	{
-		public MDY SharingFolderId;
+		public FolderId SharingFolderId;
 	}
 
-	internal class XVY : BVY
+	internal class DeleteFolderFieldType : FolderChangeDescriptionType
 	{
 	}
 
-	internal class XWY
+	internal class Attendee
 	{
 		public DateTime LastResponseTime;
 		public ResponseTypeType ResponseType;
-		public BDY Mailbox;
+		public EwsEmailAddress Mailbox;
 		public DateTime ProposedStart;
 		public bool ResponseTypeSpecified;
 		public DateTime ProposedEnd;
@@ -2771,7 +2771,7 @@ namespace Rebex.Exchange
 		public bool ProposedEndSpecified;
 	}
 
-	internal class XXW
+	internal class BaseItemId
 	{
 	}
 
@@ -2792,13 +2792,13 @@ namespace Rebex.Exchange
 	{
 	}
 
-	internal class YBY : GZY
+	internal class GetAttachmentType : GZY
 	{
-		public YMW[] AttachmentIds;
-		public YVY AttachmentShape;
+		public RequestAttachmentId[] AttachmentIds;
+		public AttachmentShapeType AttachmentShape;
 	}
 
-	internal class YCY
+	internal class StringAttributedValue
 	{
 		public string[] Attributions;
 		public string Value;
@@ -2808,36 +2808,36 @@ namespace Rebex.Exchange
 	{
 	}
 
-	internal class YFY : GZY
+	internal class EmptyFolderType : GZY
 	{
 		public bool DeleteSubFolders;
-		public XDY[] FolderIds;
+		public BaseFolderId[] FolderIds;
 		public object DeleteType;
 	}
 
-	internal class YHY : BaseRequest
+	internal class RemoveImGroupType : BaseRequest
 	{
 		public ItemId GroupId;
 	}
 
-	internal class YIY : DIY
+	internal class AddDelegateType : BaseDelegateType
 	{
-		public OQY[] DelegateUsers;
+		public DelegateUser[] DelegateUsers;
 		public DeliverMeetingRequestsType DeliverMeetingRequests;
 		public bool DeliverMeetingRequestsSpecified;
 	}
 
-	internal class YMW : XXW
+	internal class RequestAttachmentId : BaseItemId
 	{
 		public string Id;
 	}
 
-	internal class RecurringDateTransition : COY
+	internal class RecurringDateTransition : RecurringTimeTransition
 	{
 		public int Day;
 	}
 
-	internal class YPY : GZY
+	internal class GetHoldOnMailboxesType : GZY
 	{
 		public string HoldId;
 	}
@@ -2853,15 +2853,15 @@ namespace Rebex.Exchange
 		public ArrayOfItems Items;
 	}
 
-	internal class AbsoluteYearlyRecurrence : DYY
+	internal class AbsoluteYearlyRecurrence : RecurrencePatternBase
 	{
 		public int DayOfMonth;
 		public MonthNamesType Month;
 	}
 
-	internal class YZY
+	internal class FolderChangeType
 	{
-		public BVY[] Updates;
+		public FolderChangeDescriptionType[] Updates;
 		public object D;
 	}
 
@@ -2872,7 +2872,7 @@ namespace Rebex.Exchange
 		public string OriginalPhoneString;
 	}
 
-	internal class ZBY : SBY
+	internal class MoveItemType : BaseMoveCopyItemType
 	{
 	}
 
@@ -2884,103 +2884,103 @@ namespace Rebex.Exchange
 	{
 		public DateTime CreationTime;
 		public string MiddleName;
-		public QCY[] ExtendedProperties;
-		public YCY[] MiddleNames;
-		public OCY[] WorkFaxes;
+		public ExtendedPropertyAttributedValue[] ExtendedProperties;
+		public StringAttributedValue[] MiddleNames;
+		public PhoneNumberAttributedValue[] WorkFaxes;
 		public string DisplayNameFirstLast;
 		public int RelevanceScore;
-		public OCY[] HomeFaxes;
-		public YCY[] AssistantNames;
+		public PhoneNumberAttributedValue[] HomeFaxes;
+		public StringAttributedValue[] AssistantNames;
 		public string PersonaType;
-		public YCY[] Hobbies;
-		public YCY[] FileAses;
-		public OCY[] Pagers;
+		public StringAttributedValue[] Hobbies;
+		public StringAttributedValue[] FileAses;
+		public PhoneNumberAttributedValue[] Pagers;
 		public ItemId D;
 		public string FileAs;
-		public YCY[] Schools;
-		public YCY[] DisplayNames;
-		public OCY[] OtherPhones2;
+		public StringAttributedValue[] Schools;
+		public StringAttributedValue[] DisplayNames;
+		public PhoneNumberAttributedValue[] OtherPhones2;
 		public string Location;
-		public OCY[] HomePhones;
-		public TCY[] BusinessAddresses;
+		public PhoneNumberAttributedValue[] HomePhones;
+		public PostalAddressAttributedValue[] BusinessAddresses;
 		public bool RelevanceScoreSpecified;
-		public OCY[] OrganizationMainPhones;
-		public YCY[] Professions;
+		public PhoneNumberAttributedValue[] OrganizationMainPhones;
+		public StringAttributedValue[] Professions;
 		public string Title;
-		public YCY[] YomiLastNames;
-		public YCY[] ImAddresses;
+		public StringAttributedValue[] YomiLastNames;
+		public StringAttributedValue[] ImAddresses;
 		public string ImAddress;
-		public OCY[] AssistantPhoneNumbers;
-		public YCY[] Departments;
+		public PhoneNumberAttributedValue[] AssistantPhoneNumbers;
+		public StringAttributedValue[] Departments;
 		public string DisplayName;
 		public string WorkCity;
-		public OCY[] CarPhones;
-		public YCY[] Managers;
+		public PhoneNumberAttributedValue[] CarPhones;
+		public StringAttributedValue[] Managers;
 		public BodyContentAttributedValue[] Bodies;
 		public string Generation;
-		public YCY[] Generations;
-		public ACY[] Emails2;
+		public StringAttributedValue[] Generations;
+		public EmailAddressAttributedValue[] Emails2;
 		public string YomiFirstName;
-		public YCY[] YomiCompanyNames;
-		public YCY[] PersonalHomePages;
+		public StringAttributedValue[] YomiCompanyNames;
+		public StringAttributedValue[] PersonalHomePages;
 		public string HomeCitySortKey;
 		public string Department;
-		public OCY[] BusinessPhoneNumbers;
-		public YCY[] ImAddresses2;
+		public PhoneNumberAttributedValue[] BusinessPhoneNumbers;
+		public StringAttributedValue[] ImAddresses2;
 		public string DisplayNameLastFirst;
-		public WCY[] Attributions;
-		public OCY[] OtherTelephones;
-		public RCY[] Children;
+		public Attribution[] Attributions;
+		public PhoneNumberAttributedValue[] OtherTelephones;
+		public StringArrayAttributedValue[] Children;
 		public string WorkCitySortKey;
 		public string CompanyName;
-		public OCY[] BusinessPhoneNumbers2;
-		public YCY[] ImAddresses3;
+		public PhoneNumberAttributedValue[] BusinessPhoneNumbers2;
+		public StringAttributedValue[] ImAddresses3;
 		public string PersonaObjectStatus;
 		public string GivenName;
-		public YCY[] Locations;
-		public YCY[] GivenNames;
-		public OCY[] TTYTDDPhoneNumbers;
+		public StringAttributedValue[] Locations;
+		public StringAttributedValue[] GivenNames;
+		public PhoneNumberAttributedValue[] TTYTDDPhoneNumbers;
 		public string HomeCity;
-		public OCY[] CallbackPhones;
-		public YCY[] CompanyNames;
+		public PhoneNumberAttributedValue[] CallbackPhones;
+		public StringAttributedValue[] CompanyNames;
 		public string DisplayNameLastFirstSortKey;
 		public string YomiCompanyName;
-		public YCY[] Initials;
-		public YCY[] BusinessHomePages;
+		public StringAttributedValue[] Initials;
+		public StringAttributedValue[] BusinessHomePages;
 		public string DisplayNameFirstLastSortKey;
 		public string Nickname;
-		public YCY[] Nicknames;
-		public ACY[] Emails3;
-		public BDY EmailAddress;
-		public OCY[] HomePhones2;
-		public TCY[] HomeAddresses;
+		public StringAttributedValue[] Nicknames;
+		public EmailAddressAttributedValue[] Emails3;
+		public EwsEmailAddress EmailAddress;
+		public PhoneNumberAttributedValue[] HomePhones2;
+		public PostalAddressAttributedValue[] HomeAddresses;
 		public bool CreationTimeSpecified;
 		public string Surname;
-		public YCY[] Surnames;
-		public ACY[] Emails1;
+		public StringAttributedValue[] Surnames;
+		public EmailAddressAttributedValue[] Emails1;
 		public string CompanyNameSortKey;
 		public string YomiLastName;
-		public YCY[] YomiFirstNames;
-		public YCY[] OfficeLocations;
+		public StringAttributedValue[] YomiFirstNames;
+		public StringAttributedValue[] OfficeLocations;
 		public string DisplayNameFirstLastHeader;
-		public BDY[] EmailAddresses;
-		public OCY[] MobilePhones;
-		public TCY[] OtherAddresses;
+		public EwsEmailAddress[] EmailAddresses;
+		public PhoneNumberAttributedValue[] MobilePhones;
+		public PostalAddressAttributedValue[] OtherAddresses;
 		public string FileAsId;
-		public YCY[] WeddingAnniversaries;
-		public YCY[] FileAsIds;
-		public OCY[] RadioPhones;
-		public MDY[] FolderIds;
-		public OCY[] OtherFaxes;
-		public YCY[] SpouseNames;
+		public StringAttributedValue[] WeddingAnniversaries;
+		public StringAttributedValue[] FileAsIds;
+		public PhoneNumberAttributedValue[] RadioPhones;
+		public FolderId[] FolderIds;
+		public PhoneNumberAttributedValue[] OtherFaxes;
+		public StringAttributedValue[] SpouseNames;
 		public string DisplayNamePrefix;
-		public YCY[] Birthdays;
-		public YCY[] DisplayNamePrefixes;
-		public OCY[] TelexNumbers;
+		public StringAttributedValue[] Birthdays;
+		public StringAttributedValue[] DisplayNamePrefixes;
+		public PhoneNumberAttributedValue[] TelexNumbers;
 		public string DisplayNameLastFirstHeader;
-		public FDY PhoneNumber;
-		public OCY[] MobilePhones2;
-		public YCY[] Titles;
+		public PersonaPhoneNumber PhoneNumber;
+		public PhoneNumberAttributedValue[] MobilePhones2;
+		public StringAttributedValue[] Titles;
 	}
 
 	internal class RequestServerVersion : SoapHeader
@@ -2988,17 +2988,17 @@ namespace Rebex.Exchange
 		public ExchangeVersionType Version;
 	}
 
-	internal class ZHY : BaseRequest
+	internal class GetAppMarketplaceUrlType : BaseRequest
 	{
 	}
 
-	internal class ZIY : GZY
+	internal class GetUMPromptType : GZY
 	{
 		public object ConfigurationObject;
 		public object PromptName;
 	}
 
-	internal class ZMW
+	internal class CDRData
 	{
 		public string ParentCallIdentity;
 		public string CallerLegacyExchangeDN;
@@ -3017,7 +3017,7 @@ namespace Rebex.Exchange
 		public int CallDuration;
 		public DateTime CreationTime;
 		public string DialPlanName;
-		public HMW AudioQualityMetrics;
+		public AudioQuality AudioQualityMetrics;
 		public string UMServerName;
 		public string CalleeLegacyExchangeDN;
 		public string IPGatewayAddress;
@@ -3027,7 +3027,7 @@ namespace Rebex.Exchange
 		public string CallerPhoneNumber;
 	}
 
-	internal class ZOY : AWY
+	internal class TaskItem : Item
 	{
 		public bool ActualWorkSpecified;
 		public bool StatusSpecified;
@@ -3044,7 +3044,7 @@ namespace Rebex.Exchange
 		public bool ChangeCountSpecified;
 		public bool IsRecurring;
 		public string[] LK;
-		public HOY Recurrence;
+		public TaskRecurrence Recurrence;
 		public string Owner;
 		public bool IsRecurringSpecified;
 		public TaskDelegateStateType DelegationState;
@@ -3069,22 +3069,22 @@ namespace Rebex.Exchange
 		public string[] property_Contacts;
 	}
 
-	internal class ZPY : GZY
+	internal class SetTeamMailboxType : GZY
 	{
-		public object CT;
+		public object State;
 		public string SharePointSiteUrl;
-		public object MA;
+		public object EmailAddress;
 	}
 
-	internal class ZSY
+	internal class ConfigurationRequestDetailsType
 	{
 		public System.Xml.XmlElement D;
 	}
 
-	internal class ZVY
+	internal class ItemChangeType
 	{
-		public PVY[] Updates;
-		public XXW D;
+		public ItemChangeDescriptionType[] Updates;
+		public BaseItemId D;
 	}
 
 	internal class Body
@@ -3105,7 +3105,7 @@ namespace Rebex.Exchange
 		public DateTime Start;
 	}
 
-	internal class ZZY : GZY
+	internal class DisableUMMailboxType : GZY
 	{
 		public object KeepProperties;
 	}

@@ -19,7 +19,7 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// Parses DayOfWeekIndexType text.
 	/// </summary>
-	internal static class ASC
+	internal static class DayOfWeekIndexTypeTextParser
 	{
 		public static DayOfWeekIndexType Parse(string value)
 		{
@@ -30,7 +30,7 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// Parses SearchResultType text.
 	/// </summary>
-	internal static class AVC
+	internal static class SearchResultTypeTextParser
 	{
 		public static SearchResultType Parse(string value)
 		{
@@ -41,7 +41,7 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// Parses ViewFilterType text.
 	/// </summary>
-	internal static class BHC
+	internal static class ViewFilterTypeTextParser
 	{
 		public static ViewFilterType Parse(string value)
 		{
@@ -52,7 +52,7 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// Parses FlagStatusType text.
 	/// </summary>
-	internal static class BSC
+	internal static class FlagStatusTypeTextParser
 	{
 		public static FlagStatusType Parse(string value)
 		{
@@ -63,7 +63,7 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// Parses AggregateType text.
 	/// </summary>
-	internal static class CHC
+	internal static class AggregateTypeTextParser
 	{
 		public static AggregateType Parse(string value)
 		{
@@ -74,7 +74,7 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// Parses CalendarItemTypeType text.
 	/// </summary>
-	internal static class CSC
+	internal static class CalendarItemTypeTypeTextParser
 	{
 		public static CalendarItemTypeType Parse(string value)
 		{
@@ -85,7 +85,7 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// Parses LegacyFreeBusyType text.
 	/// </summary>
-	internal static class DSC
+	internal static class LegacyFreeBusyTypeTextParser
 	{
 		public static LegacyFreeBusyType Parse(string value)
 		{
@@ -96,7 +96,7 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// Parses IconIndexType text.
 	/// </summary>
-	internal static class DVC
+	internal static class IconIndexTypeTextParser
 	{
 		public static IconIndexType Parse(string value)
 		{
@@ -118,7 +118,7 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// Parses EmailPositionType text.
 	/// </summary>
-	internal static class FSC
+	internal static class EmailPositionTypeTextParser
 	{
 		public static EmailPositionType Parse(string value)
 		{
@@ -129,7 +129,7 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// Parses SuggestionQuality text.
 	/// </summary>
-	internal static class GZC
+	internal static class SuggestionQualityTextParser
 	{
 		public static SuggestionQuality Parse(string value)
 		{
@@ -140,7 +140,7 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// Parses ImportanceChoicesType text.
 	/// </summary>
-	internal static class ISC
+	internal static class ImportanceChoicesTypeTextParser
 	{
 		public static ImportanceChoicesType Parse(string value)
 		{
@@ -151,7 +151,7 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// Parses SearchPageDirectionType text.
 	/// </summary>
-	internal static class KHC
+	internal static class SearchPageDirectionTypeTextParser
 	{
 		public static SearchPageDirectionType Parse(string value)
 		{
@@ -162,7 +162,7 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// Parses PresentersType text.
 	/// </summary>
-	internal static class KSC
+	internal static class PresentersTypeTextParser
 	{
 		public static PresentersType Parse(string value)
 		{
@@ -173,7 +173,7 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// Parses OofState text.
 	/// </summary>
-	internal static class KZC
+	internal static class OofStateTextParser
 	{
 		public static OofState Parse(string value)
 		{
@@ -184,7 +184,7 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// Parses SensitivityChoicesType text.
 	/// </summary>
-	internal static class MEC
+	internal static class SensitivityChoicesTypeTextParser
 	{
 		public static SensitivityChoicesType Parse(string value)
 		{
@@ -195,7 +195,7 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// Parses AffectedTaskOccurrencesType text.
 	/// </summary>
-	internal static class MHC
+	internal static class AffectedTaskOccurrencesTypeTextParser
 	{
 		public static AffectedTaskOccurrencesType Parse(string value)
 		{
@@ -206,7 +206,7 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// Parses PredictedActionReasonType text.
 	/// </summary>
-	internal static class MSC
+	internal static class PredictedActionReasonTypeTextParser
 	{
 		public static PredictedActionReasonType Parse(string value)
 		{
@@ -217,7 +217,7 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// Parses ExchangeVersionType text.
 	/// </summary>
-	internal static class OPC
+	internal static class ExchangeVersionTypeTextParser
 	{
 		public static ExchangeVersionType Parse(string value)
 		{
@@ -228,7 +228,7 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// Parses ConversationNodeSortOrder text.
 	/// </summary>
-	internal static class QHC
+	internal static class ConversationNodeSortOrderTextParser
 	{
 		public static ConversationNodeSortOrder Parse(string value)
 		{
@@ -239,7 +239,7 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// Parses OnlineMeetingAccessLevelType text.
 	/// </summary>
-	internal static class QSC
+	internal static class OnlineMeetingAccessLevelTypeTextParser
 	{
 		public static OnlineMeetingAccessLevelType Parse(string value)
 		{
@@ -250,7 +250,7 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// Parses LobbyBypassType text.
 	/// </summary>
-	internal static class RSC
+	internal static class LobbyBypassTypeTextParser
 	{
 		public static LobbyBypassType Parse(string value)
 		{
@@ -261,7 +261,7 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// Parses ClientAccessTokenTypeType text.
 	/// </summary>
-	internal static class RZC
+	internal static class ClientAccessTokenTypeTypeTextParser
 	{
 		public static ClientAccessTokenTypeType Parse(string value)
 		{
@@ -272,7 +272,7 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// Parses RetentionActionType text.
 	/// </summary>
-	internal static class UEC
+	internal static class RetentionActionTypeTextParser
 	{
 		public static RetentionActionType Parse(string value)
 		{
@@ -283,7 +283,7 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// Parses ExternalAudience text.
 	/// </summary>
-	internal static class UZC
+	internal static class ExternalAudienceTextParser
 	{
 		public static ExternalAudience Parse(string value)
 		{
@@ -294,7 +294,7 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// Parses BodyTypeType text.
 	/// </summary>
-	internal static class VEC
+	internal static class BodyTypeTypeTextParser
 	{
 		public static BodyTypeType Parse(string value)
 		{
@@ -305,7 +305,7 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// Parses StandardGroupByType text.
 	/// </summary>
-	internal static class WHC
+	internal static class StandardGroupByTypeTextParser
 	{
 		public static StandardGroupByType Parse(string value)
 		{
@@ -316,7 +316,7 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// Parses ResponseTypeType text.
 	/// </summary>
-	internal static class WSC
+	internal static class ResponseTypeTypeTextParser
 	{
 		public static ResponseTypeType Parse(string value)
 		{
@@ -327,7 +327,7 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// Parses ItemIndexErrorType text.
 	/// </summary>
-	internal static class WVC
+	internal static class ItemIndexErrorTypeTextParser
 	{
 		public static ItemIndexErrorType Parse(string value)
 		{
@@ -338,7 +338,7 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// Parses MonthNamesType text.
 	/// </summary>
-	internal static class YSC
+	internal static class MonthNamesTypeTextParser
 	{
 		public static MonthNamesType Parse(string value)
 		{
@@ -349,7 +349,7 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// Parses SharingDataType text.
 	/// </summary>
-	internal static class ZHC
+	internal static class SharingDataTypeTextParser
 	{
 		public static SharingDataType Parse(string value)
 		{
@@ -360,7 +360,7 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// Parses MeetingRequestTypeType text.
 	/// </summary>
-	internal static class ZSC
+	internal static class MeetingRequestTypeTypeTextParser
 	{
 		public static MeetingRequestTypeType Parse(string value)
 		{
@@ -371,7 +371,7 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// Parses TaskDelegateStateType text.
 	/// </summary>
-	internal static class HSC
+	internal static class TaskDelegateStateTypeTextParser
 	{
 		public static TaskDelegateStateType Parse(string value)
 		{
@@ -382,7 +382,7 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// Parses ElcFolderType text.
 	/// </summary>
-	internal static class KEC
+	internal static class ElcFolderTypeTextParser
 	{
 		public static ElcFolderType Parse(string value)
 		{
@@ -393,7 +393,7 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// Parses TaskStatusType text.
 	/// </summary>
-	internal static class PSC
+	internal static class TaskStatusTypeTextParser
 	{
 		public static TaskStatusType Parse(string value)
 		{
@@ -404,7 +404,7 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// Parses ClientIntentMeetingInquiryActionType text.
 	/// </summary>
-	internal static class QEC
+	internal static class ClientIntentMeetingInquiryActionTypeTextParser
 	{
 		public static ClientIntentMeetingInquiryActionType Parse(string value)
 		{
@@ -415,7 +415,7 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// Parses FileAsMappingType text.
 	/// </summary>
-	internal static class USC
+	internal static class FileAsMappingTypeTextParser
 	{
 		public static FileAsMappingType Parse(string value)
 		{
@@ -426,7 +426,7 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// Parses PhysicalAddressIndexType text.
 	/// </summary>
-	internal static class VSC
+	internal static class PhysicalAddressIndexTypeTextParser
 	{
 		public static PhysicalAddressIndexType Parse(string value)
 		{
@@ -437,7 +437,7 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// Parses PredictedMessageActionType text.
 	/// </summary>
-	internal static class XSC
+	internal static class PredictedMessageActionTypeTextParser
 	{
 		public static PredictedMessageActionType Parse(string value)
 		{
@@ -447,7 +447,7 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// Parses DictionaryURIType text.
 	/// </summary>
-	internal static class EEC
+	internal static class DictionaryURITypeTextParser
 	{
 		public static DictionaryURIType Parse(string value)
 		{
@@ -469,7 +469,7 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// Parses EmailAddressKeyType text.
 	/// </summary>
-	internal static class GSC
+	internal static class EmailAddressKeyTypeTextParser
 	{
 		public static EmailAddressKeyType Parse(string value)
 		{
@@ -480,7 +480,7 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// Parses MapiPropertyTypeType text.
 	/// </summary>
-	internal static class LEC
+	internal static class MapiPropertyTypeTypeTextParser
 	{
 		public static MapiPropertyTypeType Parse(string value)
 		{
@@ -491,7 +491,7 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// Parses PhysicalAddressKeyType text.
 	/// </summary>
-	internal static class LSC
+	internal static class PhysicalAddressKeyTypeTextParser
 	{
 		public static PhysicalAddressKeyType Parse(string value)
 		{
@@ -502,7 +502,7 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// Parses UnindexedFieldURIType text.
 	/// </summary>
-	internal static class NEC
+	internal static class UnindexedFieldURITypeTextParser
 	{
 		public static UnindexedFieldURIType Parse(string value)
 		{
@@ -513,7 +513,7 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// Parses PhoneNumberKeyType text.
 	/// </summary>
-	internal static class NSC
+	internal static class PhoneNumberKeyTypeTextParser
 	{
 		public static PhoneNumberKeyType Parse(string value)
 		{
@@ -535,7 +535,7 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// Parses ImAddressKeyType text.
 	/// </summary>
-	internal static class SSC
+	internal static class ImAddressKeyTypeTextParser
 	{
 		public static ImAddressKeyType Parse(string value)
 		{
@@ -546,7 +546,7 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// Parses DayOfWeekType text.
 	/// </summary>
-	internal static class TSC
+	internal static class DayOfWeekTypeTextParser
 	{
 		public static DayOfWeekType Parse(string value)
 		{
@@ -557,7 +557,7 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// Parses RuleFieldURIType text.
 	/// </summary>
-	internal static class TVC
+	internal static class RuleFieldURITypeTextParser
 	{
 		public static RuleFieldURIType Parse(string value)
 		{
@@ -568,7 +568,7 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// Parses MailboxTypeType text.
 	/// </summary>
-	internal static class ZEC
+	internal static class MailboxTypeTypeTextParser
 	{
 		public static MailboxTypeType Parse(string value)
 		{
@@ -578,7 +578,7 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// Parses TransitionTargetKindType text.
 	/// </summary>
-	internal static class JSC
+	internal static class TransitionTargetKindTypeTextParser
 	{
 		public static TransitionTargetKindType Parse(string value)
 		{
@@ -589,7 +589,7 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// Parses HoldStatusType text.
 	/// </summary>
-	internal static class YVC
+	internal static class HoldStatusTypeTextParser
 	{
 		public static HoldStatusType Parse(string value)
 		{
@@ -599,7 +599,7 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// Parses MemberStatusType text.
 	/// </summary>
-	internal static class CVC
+	internal static class MemberStatusTypeTextParser
 	{
 		public static MemberStatusType Parse(string value)
 		{
@@ -609,7 +609,7 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// Parses MailboxSearchLocationType text.
 	/// </summary>
-	internal static class OVC
+	internal static class MailboxSearchLocationTypeTextParser
 	{
 		public static MailboxSearchLocationType Parse(string value)
 		{
@@ -619,7 +619,7 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// Parses SendPromptType text.
 	/// </summary>
-	internal static class XEC
+	internal static class SendPromptTypeTextParser
 	{
 		public static SendPromptType Parse(string value)
 		{
@@ -629,7 +629,7 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// Parses DisposalType text.
 	/// </summary>
-	internal static class XZC
+	internal static class DisposalTypeTextParser
 	{
 		public static DisposalType Parse(string value)
 		{

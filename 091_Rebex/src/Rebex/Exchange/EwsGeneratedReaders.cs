@@ -5,26 +5,26 @@ using System.Xml;
 namespace Rebex.Exchange
 {
 	/// <summary>
-	/// Reads OCY (PhoneNumberAttributedValue): the elements and attributes XBC writes.
+	/// Reads PhoneNumberAttributedValue (PhoneNumberAttributedValue): the elements and attributes PhoneNumberAttributedValueXmlWriter writes.
 	/// </summary>
-	internal class EZ : XmlObjectReader<OCY>
+	internal class PhoneNumberAttributedValueReader : XmlObjectReader<PhoneNumberAttributedValue>
 	{
-		public EZ(string name) : base(name)
+		public PhoneNumberAttributedValueReader(string name) : base(name)
 		{
 		}
 
-		public static EZ GetReader(string name)
+		public static PhoneNumberAttributedValueReader GetReader(string name)
 		{
-			EZ instance = XmlReaderCache.Find<EZ>(name);
+			PhoneNumberAttributedValueReader instance = XmlReaderCache.Find<PhoneNumberAttributedValueReader>(name);
 			if (instance == null)
 			{
-				instance = new EZ(name);
+				instance = new PhoneNumberAttributedValueReader(name);
 				XmlReaderCache.Add(instance);
 			}
 			return instance;
 		}
 
-		public override void Read(XmlReader reader, OCY target)
+		public override void Read(XmlReader reader, PhoneNumberAttributedValue target)
 		{
 			if (IsAtStart(reader))
 			{
@@ -38,7 +38,7 @@ namespace Rebex.Exchange
 					switch (reader.LocalName)
 					{
 						case "Value":
-							target.Value = RZ.GetReader("Value").Read(reader.ReadSubtree());
+							target.Value = PersonaPhoneNumberReader.GetReader("Value").Read(reader.ReadSubtree());
 							SkipToEndElement(reader, "Value");
 							break;
 						case "Attributions":
@@ -71,26 +71,26 @@ namespace Rebex.Exchange
 	}
 
 	/// <summary>
-	/// Reads RCY (StringArrayAttributedValue): the elements and attributes WFC writes.
+	/// Reads StringArrayAttributedValue (StringArrayAttributedValue): the elements and attributes StringArrayAttributedValueXmlWriter writes.
 	/// </summary>
-	internal class HZ : XmlObjectReader<RCY>
+	internal class StringArrayAttributedValueReader : XmlObjectReader<StringArrayAttributedValue>
 	{
-		public HZ(string name) : base(name)
+		public StringArrayAttributedValueReader(string name) : base(name)
 		{
 		}
 
-		public static HZ GetReader(string name)
+		public static StringArrayAttributedValueReader GetReader(string name)
 		{
-			HZ instance = XmlReaderCache.Find<HZ>(name);
+			StringArrayAttributedValueReader instance = XmlReaderCache.Find<StringArrayAttributedValueReader>(name);
 			if (instance == null)
 			{
-				instance = new HZ(name);
+				instance = new StringArrayAttributedValueReader(name);
 				XmlReaderCache.Add(instance);
 			}
 			return instance;
 		}
 
-		public override void Read(XmlReader reader, RCY target)
+		public override void Read(XmlReader reader, StringArrayAttributedValue target)
 		{
 			if (IsAtStart(reader))
 			{
@@ -151,26 +151,26 @@ namespace Rebex.Exchange
 	}
 
 	/// <summary>
-	/// Reads KVY (ConversationAction): the elements and attributes ConversationActionSerializer writes.
+	/// Reads ConversationActionType (ConversationAction): the elements and attributes ConversationActionSerializer writes.
 	/// </summary>
-	internal class IRC : XmlObjectReader<KVY>
+	internal class ConversationActionReader : XmlObjectReader<ConversationActionType>
 	{
-		public IRC(string name) : base(name)
+		public ConversationActionReader(string name) : base(name)
 		{
 		}
 
-		public static IRC GetReader(string name)
+		public static ConversationActionReader GetReader(string name)
 		{
-			IRC instance = XmlReaderCache.Find<IRC>(name);
+			ConversationActionReader instance = XmlReaderCache.Find<ConversationActionReader>(name);
 			if (instance == null)
 			{
-				instance = new IRC(name);
+				instance = new ConversationActionReader(name);
 				XmlReaderCache.Add(instance);
 			}
 			return instance;
 		}
 
-		public override void Read(XmlReader reader, KVY target)
+		public override void Read(XmlReader reader, ConversationActionType target)
 		{
 			if (IsAtStart(reader))
 			{
@@ -267,15 +267,15 @@ namespace Rebex.Exchange
 							SkipToEndElement(reader, "ConversationId");
 							break;
 						case "ContextFolderId":
-							target.ContextFolderId = XX.GetReader("ContextFolderId").Read(reader.ReadSubtree());
+							target.ContextFolderId = TargetFolderIdReader.GetReader("ContextFolderId").Read(reader.ReadSubtree());
 							SkipToEndElement(reader, "ContextFolderId");
 							break;
 						case "DestinationFolderId":
-							target.DestinationFolderId = XX.GetReader("DestinationFolderId").Read(reader.ReadSubtree());
+							target.DestinationFolderId = TargetFolderIdReader.GetReader("DestinationFolderId").Read(reader.ReadSubtree());
 							SkipToEndElement(reader, "DestinationFolderId");
 							break;
 						case "Flag":
-							target.Flag = XB.GetReader("Flag").Read(reader.ReadSubtree());
+							target.Flag = FlagReader.GetReader("Flag").Read(reader.ReadSubtree());
 							SkipToEndElement(reader, "Flag");
 							break;
 						case "Categories":
@@ -308,26 +308,26 @@ namespace Rebex.Exchange
 	}
 
 	/// <summary>
-	/// Reads WCY (Attribution): the elements and attributes BBC writes.
+	/// Reads Attribution (Attribution): the elements and attributes AttributionXmlWriter writes.
 	/// </summary>
-	internal class LZ : XmlObjectReader<WCY>
+	internal class AttributionReader : XmlObjectReader<Attribution>
 	{
-		public LZ(string name) : base(name)
+		public AttributionReader(string name) : base(name)
 		{
 		}
 
-		public static LZ GetReader(string name)
+		public static AttributionReader GetReader(string name)
 		{
-			LZ instance = XmlReaderCache.Find<LZ>(name);
+			AttributionReader instance = XmlReaderCache.Find<AttributionReader>(name);
 			if (instance == null)
 			{
-				instance = new LZ(name);
+				instance = new AttributionReader(name);
 				XmlReaderCache.Add(instance);
 			}
 			return instance;
 		}
 
-		public override void Read(XmlReader reader, WCY target)
+		public override void Read(XmlReader reader, Attribution target)
 		{
 			if (IsAtStart(reader))
 			{
@@ -403,26 +403,26 @@ namespace Rebex.Exchange
 	}
 
 	/// <summary>
-	/// Reads YCY (StringAttributedValue): the elements and attributes FBC writes.
+	/// Reads StringAttributedValue (StringAttributedValue): the elements and attributes StringAttributedValueXmlWriter writes.
 	/// </summary>
-	internal class NZ : XmlObjectReader<YCY>
+	internal class StringAttributedValueReader : XmlObjectReader<StringAttributedValue>
 	{
-		public NZ(string name) : base(name)
+		public StringAttributedValueReader(string name) : base(name)
 		{
 		}
 
-		public static NZ GetReader(string name)
+		public static StringAttributedValueReader GetReader(string name)
 		{
-			NZ instance = XmlReaderCache.Find<NZ>(name);
+			StringAttributedValueReader instance = XmlReaderCache.Find<StringAttributedValueReader>(name);
 			if (instance == null)
 			{
-				instance = new NZ(name);
+				instance = new StringAttributedValueReader(name);
 				XmlReaderCache.Add(instance);
 			}
 			return instance;
 		}
 
-		public override void Read(XmlReader reader, YCY target)
+		public override void Read(XmlReader reader, StringAttributedValue target)
 		{
 			if (IsAtStart(reader))
 			{
@@ -475,18 +475,18 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// Reads BodyContentAttributedValue: the elements and attributes BodyContentAttributedValueXmlWriter writes.
 	/// </summary>
-	internal class OZ : XmlObjectReader<BodyContentAttributedValue>
+	internal class BodyContentAttributedValueReader : XmlObjectReader<BodyContentAttributedValue>
 	{
-		public OZ(string name) : base(name)
+		public BodyContentAttributedValueReader(string name) : base(name)
 		{
 		}
 
-		public static OZ GetReader(string name)
+		public static BodyContentAttributedValueReader GetReader(string name)
 		{
-			OZ instance = XmlReaderCache.Find<OZ>(name);
+			BodyContentAttributedValueReader instance = XmlReaderCache.Find<BodyContentAttributedValueReader>(name);
 			if (instance == null)
 			{
-				instance = new OZ(name);
+				instance = new BodyContentAttributedValueReader(name);
 				XmlReaderCache.Add(instance);
 			}
 			return instance;
@@ -506,7 +506,7 @@ namespace Rebex.Exchange
 					switch (reader.LocalName)
 					{
 						case "Value":
-							target.Value = PDYReader.GetReader("Value").Read(reader.ReadSubtree());
+							target.Value = BodyContentReader.GetReader("Value").Read(reader.ReadSubtree());
 							SkipToEndElement(reader, "Value");
 							break;
 						case "Attributions":
@@ -539,26 +539,26 @@ namespace Rebex.Exchange
 	}
 
 	/// <summary>
-	/// Reads QCY (ExtendedPropertyAttributedValue): the elements and attributes YFC writes.
+	/// Reads ExtendedPropertyAttributedValue (ExtendedPropertyAttributedValue): the elements and attributes ExtendedPropertyAttributedValueXmlWriter writes.
 	/// </summary>
-	internal class PZ : XmlObjectReader<QCY>
+	internal class ExtendedPropertyAttributedValueReader : XmlObjectReader<ExtendedPropertyAttributedValue>
 	{
-		public PZ(string name) : base(name)
+		public ExtendedPropertyAttributedValueReader(string name) : base(name)
 		{
 		}
 
-		public static PZ GetReader(string name)
+		public static ExtendedPropertyAttributedValueReader GetReader(string name)
 		{
-			PZ instance = XmlReaderCache.Find<PZ>(name);
+			ExtendedPropertyAttributedValueReader instance = XmlReaderCache.Find<ExtendedPropertyAttributedValueReader>(name);
 			if (instance == null)
 			{
-				instance = new PZ(name);
+				instance = new ExtendedPropertyAttributedValueReader(name);
 				XmlReaderCache.Add(instance);
 			}
 			return instance;
 		}
 
-		public override void Read(XmlReader reader, QCY target)
+		public override void Read(XmlReader reader, ExtendedPropertyAttributedValue target)
 		{
 			if (IsAtStart(reader))
 			{
@@ -572,7 +572,7 @@ namespace Rebex.Exchange
 					switch (reader.LocalName)
 					{
 						case "Value":
-							target.Value = BV.GetReader("Value").Read(reader.ReadSubtree());
+							target.Value = ExtendedPropertyReader.GetReader("Value").Read(reader.ReadSubtree());
 							SkipToEndElement(reader, "Value");
 							break;
 						case "Attributions":
@@ -605,26 +605,26 @@ namespace Rebex.Exchange
 	}
 
 	/// <summary>
-	/// Reads FDY (PhoneNumber): the elements and attributes VBC writes.
+	/// Reads PersonaPhoneNumber (PhoneNumber): the elements and attributes PersonaPhoneNumberXmlWriter writes.
 	/// </summary>
-	internal class RZ : XmlObjectReader<FDY>
+	internal class PersonaPhoneNumberReader : XmlObjectReader<PersonaPhoneNumber>
 	{
-		public RZ(string name) : base(name)
+		public PersonaPhoneNumberReader(string name) : base(name)
 		{
 		}
 
-		public static RZ GetReader(string name)
+		public static PersonaPhoneNumberReader GetReader(string name)
 		{
-			RZ instance = XmlReaderCache.Find<RZ>(name);
+			PersonaPhoneNumberReader instance = XmlReaderCache.Find<PersonaPhoneNumberReader>(name);
 			if (instance == null)
 			{
-				instance = new RZ(name);
+				instance = new PersonaPhoneNumberReader(name);
 				XmlReaderCache.Add(instance);
 			}
 			return instance;
 		}
 
-		public override void Read(XmlReader reader, FDY target)
+		public override void Read(XmlReader reader, PersonaPhoneNumber target)
 		{
 			if (IsAtStart(reader))
 			{
@@ -665,26 +665,26 @@ namespace Rebex.Exchange
 	}
 
 	/// <summary>
-	/// Reads ACY (EmailAddressAttributedValue): the elements and attributes MBC writes.
+	/// Reads EmailAddressAttributedValue (EmailAddressAttributedValue): the elements and attributes EmailAddressAttributedValueXmlWriter writes.
 	/// </summary>
-	internal class SZ : XmlObjectReader<ACY>
+	internal class EmailAddressAttributedValueReader : XmlObjectReader<EmailAddressAttributedValue>
 	{
-		public SZ(string name) : base(name)
+		public EmailAddressAttributedValueReader(string name) : base(name)
 		{
 		}
 
-		public static SZ GetReader(string name)
+		public static EmailAddressAttributedValueReader GetReader(string name)
 		{
-			SZ instance = XmlReaderCache.Find<SZ>(name);
+			EmailAddressAttributedValueReader instance = XmlReaderCache.Find<EmailAddressAttributedValueReader>(name);
 			if (instance == null)
 			{
-				instance = new SZ(name);
+				instance = new EmailAddressAttributedValueReader(name);
 				XmlReaderCache.Add(instance);
 			}
 			return instance;
 		}
 
-		public override void Read(XmlReader reader, ACY target)
+		public override void Read(XmlReader reader, EmailAddressAttributedValue target)
 		{
 			if (IsAtStart(reader))
 			{
@@ -698,7 +698,7 @@ namespace Rebex.Exchange
 					switch (reader.LocalName)
 					{
 						case "Value":
-							target.Value = JZ.GetReader("Value").Read(reader.ReadSubtree());
+							target.Value = EmailAddressTypeReader.GetReader("Value").Read(reader.ReadSubtree());
 							SkipToEndElement(reader, "Value");
 							break;
 						case "Attributions":
@@ -731,26 +731,26 @@ namespace Rebex.Exchange
 	}
 
 	/// <summary>
-	/// Reads TCY (PostalAddressAttributedValue): the elements and attributes DFC writes.
+	/// Reads PostalAddressAttributedValue (PostalAddressAttributedValue): the elements and attributes PostalAddressAttributedValueXmlWriter writes.
 	/// </summary>
-	internal class VZ : XmlObjectReader<TCY>
+	internal class PostalAddressAttributedValueReader : XmlObjectReader<PostalAddressAttributedValue>
 	{
-		public VZ(string name) : base(name)
+		public PostalAddressAttributedValueReader(string name) : base(name)
 		{
 		}
 
-		public static VZ GetReader(string name)
+		public static PostalAddressAttributedValueReader GetReader(string name)
 		{
-			VZ instance = XmlReaderCache.Find<VZ>(name);
+			PostalAddressAttributedValueReader instance = XmlReaderCache.Find<PostalAddressAttributedValueReader>(name);
 			if (instance == null)
 			{
-				instance = new VZ(name);
+				instance = new PostalAddressAttributedValueReader(name);
 				XmlReaderCache.Add(instance);
 			}
 			return instance;
 		}
 
-		public override void Read(XmlReader reader, TCY target)
+		public override void Read(XmlReader reader, PostalAddressAttributedValue target)
 		{
 			if (IsAtStart(reader))
 			{
@@ -764,7 +764,7 @@ namespace Rebex.Exchange
 					switch (reader.LocalName)
 					{
 						case "Value":
-							target.Value = ZZ.GetReader("Value").Read(reader.ReadSubtree());
+							target.Value = PostalAddressReader.GetReader("Value").Read(reader.ReadSubtree());
 							SkipToEndElement(reader, "Value");
 							break;
 						case "Attributions":
@@ -797,26 +797,26 @@ namespace Rebex.Exchange
 	}
 
 	/// <summary>
-	/// Reads JCY (PostalAddress): the elements and attributes CFC writes.
+	/// Reads PersonaPostalAddress (PostalAddress): the elements and attributes PostalAddressXmlWriter writes.
 	/// </summary>
-	internal class ZZ : XmlObjectReader<JCY>
+	internal class PostalAddressReader : XmlObjectReader<PersonaPostalAddress>
 	{
-		public ZZ(string name) : base(name)
+		public PostalAddressReader(string name) : base(name)
 		{
 		}
 
-		public static ZZ GetReader(string name)
+		public static PostalAddressReader GetReader(string name)
 		{
-			ZZ instance = XmlReaderCache.Find<ZZ>(name);
+			PostalAddressReader instance = XmlReaderCache.Find<PostalAddressReader>(name);
 			if (instance == null)
 			{
-				instance = new ZZ(name);
+				instance = new PostalAddressReader(name);
 				XmlReaderCache.Add(instance);
 			}
 			return instance;
 		}
 
-		public override void Read(XmlReader reader, JCY target)
+		public override void Read(XmlReader reader, PersonaPostalAddress target)
 		{
 			if (IsAtStart(reader))
 			{
@@ -967,26 +967,26 @@ namespace Rebex.Exchange
 	}
 
 	/// <summary>
-	/// Reads PDY (Value): the elements and attributes NBC writes.
+	/// Reads BodyContent (Value): the elements and attributes BodyContentValueWriter writes.
 	/// </summary>
-	internal class PDYReader : XmlObjectReader<PDY>
+	internal class BodyContentReader : XmlObjectReader<BodyContent>
 	{
-		public PDYReader(string name) : base(name)
+		public BodyContentReader(string name) : base(name)
 		{
 		}
 
-		public static PDYReader GetReader(string name)
+		public static BodyContentReader GetReader(string name)
 		{
-			PDYReader instance = XmlReaderCache.Find<PDYReader>(name);
+			BodyContentReader instance = XmlReaderCache.Find<BodyContentReader>(name);
 			if (instance == null)
 			{
-				instance = new PDYReader(name);
+				instance = new BodyContentReader(name);
 				XmlReaderCache.Add(instance);
 			}
 			return instance;
 		}
 
-		public override void Read(XmlReader reader, PDY target)
+		public override void Read(XmlReader reader, BodyContent target)
 		{
 			if (IsAtStart(reader))
 			{

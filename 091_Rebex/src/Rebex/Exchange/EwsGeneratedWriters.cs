@@ -4,20 +4,20 @@ using System.Xml;
 namespace Rebex.Exchange
 {
 	/// <summary>
-	/// Writes UserMailbox with the attributes and elements NX reads, in its order.
+	/// Writes UserMailbox with the attributes and elements UserMailboxReader reads, in its order.
 	/// </summary>
-	internal class BWW : XmlObjectWriter<UserMailbox>
+	internal class UserMailboxWriter : XmlObjectWriter<UserMailbox>
 	{
-		public BWW(string elementName, string xmlNamespace) : base(elementName, xmlNamespace)
+		public UserMailboxWriter(string elementName, string xmlNamespace) : base(elementName, xmlNamespace)
 		{
 		}
 
-		public static BWW GetWriter(string elementName, string xmlNamespace)
+		public static UserMailboxWriter GetWriter(string elementName, string xmlNamespace)
 		{
-			BWW instance = XmlWriterCache.Find<BWW>(xmlNamespace + "/" + elementName);
+			UserMailboxWriter instance = XmlWriterCache.Find<UserMailboxWriter>(xmlNamespace + "/" + elementName);
 			if (instance == null)
 			{
-				instance = new BWW(elementName, xmlNamespace);
+				instance = new UserMailboxWriter(elementName, xmlNamespace);
 				XmlWriterCache.Add(instance);
 			}
 			return instance;
@@ -39,26 +39,26 @@ namespace Rebex.Exchange
 	}
 
 	/// <summary>
-	/// Writes GJY (ArchiveSourceFolderId, ContextFolderId, DestinationFolderId) with the attributes and elements XX reads, in its order.
+	/// Writes TargetFolderId (ArchiveSourceFolderId, ContextFolderId, DestinationFolderId) with the attributes and elements TargetFolderIdReader reads, in its order.
 	/// </summary>
-	internal class TYW : XmlObjectWriter<GJY>
+	internal class TargetFolderIdWriter : XmlObjectWriter<TargetFolderId>
 	{
-		public TYW(string elementName, string xmlNamespace) : base(elementName, xmlNamespace)
+		public TargetFolderIdWriter(string elementName, string xmlNamespace) : base(elementName, xmlNamespace)
 		{
 		}
 
-		public static TYW GetWriter(string elementName, string xmlNamespace)
+		public static TargetFolderIdWriter GetWriter(string elementName, string xmlNamespace)
 		{
-			TYW instance = XmlWriterCache.Find<TYW>(xmlNamespace + "/" + elementName);
+			TargetFolderIdWriter instance = XmlWriterCache.Find<TargetFolderIdWriter>(xmlNamespace + "/" + elementName);
 			if (instance == null)
 			{
-				instance = new TYW(elementName, xmlNamespace);
+				instance = new TargetFolderIdWriter(elementName, xmlNamespace);
 				XmlWriterCache.Add(instance);
 			}
 			return instance;
 		}
 
-		public override void Write(XmlWriter writer, GJY value)
+		public override void Write(XmlWriter writer, TargetFolderId value)
 		{
 			if (ElementName != null)
 			{
@@ -67,15 +67,15 @@ namespace Rebex.Exchange
 			// The folder id is a choice: the element is picked by the exact runtime type.
 			if (value.D != null && value.D.GetType() == typeof(DistinguishedFolderId))
 			{
-				IBC.GetWriter("DistinguishedFolderId", "http://schemas.microsoft.com/exchange/services/2006/types").Write(writer, (DistinguishedFolderId)value.D);
+				DistinguishedFolderIdXmlWriter.GetWriter("DistinguishedFolderId", "http://schemas.microsoft.com/exchange/services/2006/types").Write(writer, (DistinguishedFolderId)value.D);
 			}
-			if (value.D != null && value.D.GetType() == typeof(DCY))
+			if (value.D != null && value.D.GetType() == typeof(AddressListId))
 			{
-				PBC.GetWriter("AddressListId", "http://schemas.microsoft.com/exchange/services/2006/types").Write(writer, (DCY)value.D);
+				AddressListIdXmlWriter.GetWriter("AddressListId", "http://schemas.microsoft.com/exchange/services/2006/types").Write(writer, (AddressListId)value.D);
 			}
-			if (value.D != null && value.D.GetType() == typeof(MDY))
+			if (value.D != null && value.D.GetType() == typeof(FolderId))
 			{
-				HBC.GetWriter("FolderId", "http://schemas.microsoft.com/exchange/services/2006/types").Write(writer, (MDY)value.D);
+				FolderIdXmlWriter.GetWriter("FolderId", "http://schemas.microsoft.com/exchange/services/2006/types").Write(writer, (FolderId)value.D);
 			}
 			if (ElementName != null)
 			{
@@ -85,29 +85,29 @@ namespace Rebex.Exchange
 	}
 
 	/// <summary>
-	/// Writes CYY ((base part)) with the attributes and elements IntervalRecurrencePatternReader reads, in its order.
+	/// Writes IntervalRecurrencePatternBase ((base part)) with the attributes and elements IntervalRecurrencePatternReader reads, in its order.
 	/// </summary>
-	internal class CYYWriter : XmlObjectWriter<CYY>
+	internal class IntervalRecurrencePatternBaseWriter : XmlObjectWriter<IntervalRecurrencePatternBase>
 	{
-		private DYYWriter baseWriter;
+		private RecurrencePatternBaseWriter baseWriter;
 
-		public CYYWriter(string elementName, string xmlNamespace) : base(elementName, xmlNamespace)
+		public IntervalRecurrencePatternBaseWriter(string elementName, string xmlNamespace) : base(elementName, xmlNamespace)
 		{
-			baseWriter = DYYWriter.GetWriter(null, xmlNamespace);
+			baseWriter = RecurrencePatternBaseWriter.GetWriter(null, xmlNamespace);
 		}
 
-		public static CYYWriter GetWriter(string elementName, string xmlNamespace)
+		public static IntervalRecurrencePatternBaseWriter GetWriter(string elementName, string xmlNamespace)
 		{
-			CYYWriter instance = XmlWriterCache.Find<CYYWriter>(xmlNamespace + "/" + elementName);
+			IntervalRecurrencePatternBaseWriter instance = XmlWriterCache.Find<IntervalRecurrencePatternBaseWriter>(xmlNamespace + "/" + elementName);
 			if (instance == null)
 			{
-				instance = new CYYWriter(elementName, xmlNamespace);
+				instance = new IntervalRecurrencePatternBaseWriter(elementName, xmlNamespace);
 				XmlWriterCache.Add(instance);
 			}
 			return instance;
 		}
 
-		public override void Write(XmlWriter writer, CYY value)
+		public override void Write(XmlWriter writer, IntervalRecurrencePatternBase value)
 		{
 			if (ElementName != null)
 			{
@@ -123,26 +123,26 @@ namespace Rebex.Exchange
 	}
 
 	/// <summary>
-	/// Writes HVY ((base part)) with the attributes and elements OQC reads, in its order.
+	/// Writes ChangeDescriptionType ((base part)) with the attributes and elements ChangeDescriptionReader reads, in its order.
 	/// </summary>
-	internal class HVYWriter : XmlObjectWriter<HVY>
+	internal class ChangeDescriptionWriter : XmlObjectWriter<ChangeDescriptionType>
 	{
-		public HVYWriter(string elementName, string xmlNamespace) : base(elementName, xmlNamespace)
+		public ChangeDescriptionWriter(string elementName, string xmlNamespace) : base(elementName, xmlNamespace)
 		{
 		}
 
-		public static HVYWriter GetWriter(string elementName, string xmlNamespace)
+		public static ChangeDescriptionWriter GetWriter(string elementName, string xmlNamespace)
 		{
-			HVYWriter instance = XmlWriterCache.Find<HVYWriter>(xmlNamespace + "/" + elementName);
+			ChangeDescriptionWriter instance = XmlWriterCache.Find<ChangeDescriptionWriter>(xmlNamespace + "/" + elementName);
 			if (instance == null)
 			{
-				instance = new HVYWriter(elementName, xmlNamespace);
+				instance = new ChangeDescriptionWriter(elementName, xmlNamespace);
 				XmlWriterCache.Add(instance);
 			}
 			return instance;
 		}
 
-		public override void Write(XmlWriter writer, HVY value)
+		public override void Write(XmlWriter writer, ChangeDescriptionType value)
 		{
 			if (ElementName != null)
 			{
@@ -150,15 +150,15 @@ namespace Rebex.Exchange
 			}
 			if (value.D != null)
 			{
-				QBC.GetWriter("IndexedFieldURI", "http://schemas.microsoft.com/exchange/services/2006/types").WriteObject(writer, value.D);
+				PathToIndexedFieldWriter.GetWriter("IndexedFieldURI", "http://schemas.microsoft.com/exchange/services/2006/types").WriteObject(writer, value.D);
 			}
 			if (value.D != null)
 			{
-				JBC.GetWriter("ExtendedFieldURI", "http://schemas.microsoft.com/exchange/services/2006/types").WriteObject(writer, value.D);
+				PathToExtendedFieldWriter.GetWriter("ExtendedFieldURI", "http://schemas.microsoft.com/exchange/services/2006/types").WriteObject(writer, value.D);
 			}
 			if (value.D != null)
 			{
-				KBC.GetWriter("FieldURI", "http://schemas.microsoft.com/exchange/services/2006/types").WriteObject(writer, value.D);
+				PathToUnindexedFieldWriter.GetWriter("FieldURI", "http://schemas.microsoft.com/exchange/services/2006/types").WriteObject(writer, value.D);
 			}
 			if (ElementName != null)
 			{
@@ -168,26 +168,26 @@ namespace Rebex.Exchange
 	}
 
 	/// <summary>
-	/// Writes DYY ((base part)) with the attributes and elements RecurrencePatternBaseReader reads, in its order.
+	/// Writes RecurrencePatternBase ((base part)) with the attributes and elements RecurrencePatternBaseReader reads, in its order.
 	/// </summary>
-	internal class DYYWriter : XmlObjectWriter<DYY>
+	internal class RecurrencePatternBaseWriter : XmlObjectWriter<RecurrencePatternBase>
 	{
-		public DYYWriter(string elementName, string xmlNamespace) : base(elementName, xmlNamespace)
+		public RecurrencePatternBaseWriter(string elementName, string xmlNamespace) : base(elementName, xmlNamespace)
 		{
 		}
 
-		public static DYYWriter GetWriter(string elementName, string xmlNamespace)
+		public static RecurrencePatternBaseWriter GetWriter(string elementName, string xmlNamespace)
 		{
-			DYYWriter instance = XmlWriterCache.Find<DYYWriter>(xmlNamespace + "/" + elementName);
+			RecurrencePatternBaseWriter instance = XmlWriterCache.Find<RecurrencePatternBaseWriter>(xmlNamespace + "/" + elementName);
 			if (instance == null)
 			{
-				instance = new DYYWriter(elementName, xmlNamespace);
+				instance = new RecurrencePatternBaseWriter(elementName, xmlNamespace);
 				XmlWriterCache.Add(instance);
 			}
 			return instance;
 		}
 
-		public override void Write(XmlWriter writer, DYY value)
+		public override void Write(XmlWriter writer, RecurrencePatternBase value)
 		{
 			if (ElementName != null)
 			{
@@ -201,26 +201,26 @@ namespace Rebex.Exchange
 	}
 
 	/// <summary>
-	/// Writes EVY ((base part)) with the attributes and elements BaseGroupByReader reads, in its order.
+	/// Writes BaseGroupBy ((base part)) with the attributes and elements BaseGroupByReader reads, in its order.
 	/// </summary>
-	internal class EVYWriter : XmlObjectWriter<EVY>
+	internal class BaseGroupByWriter : XmlObjectWriter<BaseGroupBy>
 	{
-		public EVYWriter(string elementName, string xmlNamespace) : base(elementName, xmlNamespace)
+		public BaseGroupByWriter(string elementName, string xmlNamespace) : base(elementName, xmlNamespace)
 		{
 		}
 
-		public static EVYWriter GetWriter(string elementName, string xmlNamespace)
+		public static BaseGroupByWriter GetWriter(string elementName, string xmlNamespace)
 		{
-			EVYWriter instance = XmlWriterCache.Find<EVYWriter>(xmlNamespace + "/" + elementName);
+			BaseGroupByWriter instance = XmlWriterCache.Find<BaseGroupByWriter>(xmlNamespace + "/" + elementName);
 			if (instance == null)
 			{
-				instance = new EVYWriter(elementName, xmlNamespace);
+				instance = new BaseGroupByWriter(elementName, xmlNamespace);
 				XmlWriterCache.Add(instance);
 			}
 			return instance;
 		}
 
-		public override void Write(XmlWriter writer, EVY value)
+		public override void Write(XmlWriter writer, BaseGroupBy value)
 		{
 			if (ElementName != null)
 			{
@@ -235,26 +235,26 @@ namespace Rebex.Exchange
 	}
 
 	/// <summary>
-	/// Writes LYY ((base part)) with the attributes and elements MP reads, in its order.
+	/// Writes RecurrenceRangeBase ((base part)) with the attributes and elements RecurrenceRangeReader reads, in its order.
 	/// </summary>
-	internal class LYYWriter : XmlObjectWriter<LYY>
+	internal class RecurrenceRangeBaseWriter : XmlObjectWriter<RecurrenceRangeBase>
 	{
-		public LYYWriter(string elementName, string xmlNamespace) : base(elementName, xmlNamespace)
+		public RecurrenceRangeBaseWriter(string elementName, string xmlNamespace) : base(elementName, xmlNamespace)
 		{
 		}
 
-		public static LYYWriter GetWriter(string elementName, string xmlNamespace)
+		public static RecurrenceRangeBaseWriter GetWriter(string elementName, string xmlNamespace)
 		{
-			LYYWriter instance = XmlWriterCache.Find<LYYWriter>(xmlNamespace + "/" + elementName);
+			RecurrenceRangeBaseWriter instance = XmlWriterCache.Find<RecurrenceRangeBaseWriter>(xmlNamespace + "/" + elementName);
 			if (instance == null)
 			{
-				instance = new LYYWriter(elementName, xmlNamespace);
+				instance = new RecurrenceRangeBaseWriter(elementName, xmlNamespace);
 				XmlWriterCache.Add(instance);
 			}
 			return instance;
 		}
 
-		public override void Write(XmlWriter writer, LYY value)
+		public override void Write(XmlWriter writer, RecurrenceRangeBase value)
 		{
 			if (ElementName != null)
 			{
@@ -269,29 +269,29 @@ namespace Rebex.Exchange
 	}
 
 	/// <summary>
-	/// Writes RYY ((base part)) with the attributes and elements IntervalPatternBaseReader reads, in its order.
+	/// Writes RegeneratingPatternBase ((base part)) with the attributes and elements IntervalPatternBaseReader reads, in its order.
 	/// </summary>
-	internal class RYYWriter : XmlObjectWriter<RYY>
+	internal class RegeneratingPatternBaseWriter : XmlObjectWriter<RegeneratingPatternBase>
 	{
-		private CYYWriter baseWriter;
+		private IntervalRecurrencePatternBaseWriter baseWriter;
 
-		public RYYWriter(string elementName, string xmlNamespace) : base(elementName, xmlNamespace)
+		public RegeneratingPatternBaseWriter(string elementName, string xmlNamespace) : base(elementName, xmlNamespace)
 		{
-			baseWriter = CYYWriter.GetWriter(null, xmlNamespace);
+			baseWriter = IntervalRecurrencePatternBaseWriter.GetWriter(null, xmlNamespace);
 		}
 
-		public static RYYWriter GetWriter(string elementName, string xmlNamespace)
+		public static RegeneratingPatternBaseWriter GetWriter(string elementName, string xmlNamespace)
 		{
-			RYYWriter instance = XmlWriterCache.Find<RYYWriter>(xmlNamespace + "/" + elementName);
+			RegeneratingPatternBaseWriter instance = XmlWriterCache.Find<RegeneratingPatternBaseWriter>(xmlNamespace + "/" + elementName);
 			if (instance == null)
 			{
-				instance = new RYYWriter(elementName, xmlNamespace);
+				instance = new RegeneratingPatternBaseWriter(elementName, xmlNamespace);
 				XmlWriterCache.Add(instance);
 			}
 			return instance;
 		}
 
-		public override void Write(XmlWriter writer, RYY value)
+		public override void Write(XmlWriter writer, RegeneratingPatternBase value)
 		{
 			if (ElementName != null)
 			{
@@ -306,29 +306,29 @@ namespace Rebex.Exchange
 	}
 
 	/// <summary>
-	/// Writes LJY (UserConfigurationName): the Name attribute, then the folder id written by TYW.
+	/// Writes UserConfigurationName (UserConfigurationName): the Name attribute, then the folder id written by TargetFolderIdWriter.
 	/// </summary>
-	internal class JYW : XmlObjectWriter<LJY>
+	internal class UserConfigurationNameWriter : XmlObjectWriter<UserConfigurationName>
 	{
-		private TYW folderWriter;
+		private TargetFolderIdWriter folderWriter;
 
-		public JYW(string elementName, string xmlNamespace) : base(elementName, xmlNamespace)
+		public UserConfigurationNameWriter(string elementName, string xmlNamespace) : base(elementName, xmlNamespace)
 		{
-			folderWriter = TYW.GetWriter(null, xmlNamespace);
+			folderWriter = TargetFolderIdWriter.GetWriter(null, xmlNamespace);
 		}
 
-		public static JYW GetWriter(string elementName, string xmlNamespace)
+		public static UserConfigurationNameWriter GetWriter(string elementName, string xmlNamespace)
 		{
-			JYW instance = XmlWriterCache.Find<JYW>(xmlNamespace + "/" + elementName);
+			UserConfigurationNameWriter instance = XmlWriterCache.Find<UserConfigurationNameWriter>(xmlNamespace + "/" + elementName);
 			if (instance == null)
 			{
-				instance = new JYW(elementName, xmlNamespace);
+				instance = new UserConfigurationNameWriter(elementName, xmlNamespace);
 				XmlWriterCache.Add(instance);
 			}
 			return instance;
 		}
 
-		public override void Write(XmlWriter writer, LJY value)
+		public override void Write(XmlWriter writer, UserConfigurationName value)
 		{
 			if (ElementName != null)
 			{
@@ -347,23 +347,23 @@ namespace Rebex.Exchange
 	/// Writes ServiceConfigurationResponseMessage (ServiceConfigurationResponseMessageType): the response message part, then the
 	/// configuration parts ServiceConfigurationResponseMessageReader reads, each only when set.
 	/// </summary>
-	internal class EYW : XmlObjectWriter<ServiceConfigurationResponseMessage>
+	internal class ServiceConfigurationResponseMessageWriter : XmlObjectWriter<ServiceConfigurationResponseMessage>
 	{
 		private const string MessagesNamespace = "http://schemas.microsoft.com/exchange/services/2006/messages";
 
 		private ResponseMessageXmlWriter responseWriter;
 
-		public EYW(string elementName, string xmlNamespace) : base(elementName, xmlNamespace)
+		public ServiceConfigurationResponseMessageWriter(string elementName, string xmlNamespace) : base(elementName, xmlNamespace)
 		{
 			responseWriter = ResponseMessageXmlWriter.GetWriter(null, xmlNamespace);
 		}
 
-		public static EYW GetWriter(string elementName, string xmlNamespace)
+		public static ServiceConfigurationResponseMessageWriter GetWriter(string elementName, string xmlNamespace)
 		{
-			EYW instance = XmlWriterCache.Find<EYW>(xmlNamespace + "/" + elementName);
+			ServiceConfigurationResponseMessageWriter instance = XmlWriterCache.Find<ServiceConfigurationResponseMessageWriter>(xmlNamespace + "/" + elementName);
 			if (instance == null)
 			{
-				instance = new EYW(elementName, xmlNamespace);
+				instance = new ServiceConfigurationResponseMessageWriter(elementName, xmlNamespace);
 				XmlWriterCache.Add(instance);
 			}
 			return instance;
@@ -378,19 +378,19 @@ namespace Rebex.Exchange
 			responseWriter.Write(writer, value);
 			if (value.MailTipsConfiguration != null)
 			{
-				VYW.GetWriter("MailTipsConfiguration", MessagesNamespace).Write(writer, value.MailTipsConfiguration);
+				MailTipsConfigurationXmlWriter.GetWriter("MailTipsConfiguration", MessagesNamespace).Write(writer, value.MailTipsConfiguration);
 			}
 			if (value.UnifiedMessagingConfiguration != null)
 			{
-				COW.GetWriter("UnifiedMessagingConfiguration", MessagesNamespace).Write(writer, value.UnifiedMessagingConfiguration);
+				UnifiedMessagingConfigurationXmlWriter.GetWriter("UnifiedMessagingConfiguration", MessagesNamespace).Write(writer, value.UnifiedMessagingConfiguration);
 			}
 			if (value.ProtectionRulesConfiguration != null)
 			{
-				HYW.GetWriter("ProtectionRulesConfiguration", MessagesNamespace).Write(writer, value.ProtectionRulesConfiguration);
+				ProtectionRulesConfigurationXmlWriter.GetWriter("ProtectionRulesConfiguration", MessagesNamespace).Write(writer, value.ProtectionRulesConfiguration);
 			}
 			if (value.PolicyNudgeRulesConfiguration != null)
 			{
-				WOW.GetWriter("PolicyNudgeRulesConfiguration", MessagesNamespace).Write(writer, value.PolicyNudgeRulesConfiguration);
+				PolicyNudgeRulesConfigurationXmlWriter.GetWriter("PolicyNudgeRulesConfiguration", MessagesNamespace).Write(writer, value.PolicyNudgeRulesConfiguration);
 			}
 			if (ElementName != null)
 			{

@@ -58,7 +58,7 @@ namespace Rebex.Exchange
         /// <summary>
         /// SyncFolderItems.
         /// </summary>
-        public SyncFolderItemsResponse SyncFolderItems(QIY request)
+        public SyncFolderItemsResponse SyncFolderItems(SyncFolderItemsType request)
         {
             // Each wrapper passes its operation name as the table key and as the suffix of
             // SOAPAction. A name without a Register entry fails when the headers are looked up.
@@ -68,7 +68,7 @@ namespace Rebex.Exchange
         /// <summary>
         /// MarkAllItemsAsRead.
         /// </summary>
-        public MarkAllItemsAsReadResponse MarkAllItemsAsRead(MHY request)
+        public MarkAllItemsAsReadResponse MarkAllItemsAsRead(MarkAllItemsAsReadType request)
         {
             return this.Invoke<MarkAllItemsAsReadResponse>("MarkAllItemsAsRead", request);
         }
@@ -76,7 +76,7 @@ namespace Rebex.Exchange
         /// <summary>
         /// SetUserOofSettings.
         /// </summary>
-        public SetUserOofSettingsResponse SetUserOofSettings(TIY request)
+        public SetUserOofSettingsResponse SetUserOofSettings(SetUserOofSettingsRequestType request)
         {
             return this.Invoke<SetUserOofSettingsResponse>("SetUserOofSettings", request);
         }
@@ -84,7 +84,7 @@ namespace Rebex.Exchange
         /// <summary>
         /// MoveItem.
         /// </summary>
-        public MoveItemResponse MoveItem(ZBY request)
+        public MoveItemResponse MoveItem(MoveItemType request)
         {
             return this.Invoke<MoveItemResponse>("MoveItem", request);
         }
@@ -92,7 +92,7 @@ namespace Rebex.Exchange
         /// <summary>
         /// GetRooms.
         /// </summary>
-        public GetRoomsResponse GetRooms(EPY request)
+        public GetRoomsResponse GetRooms(GetRoomsType request)
         {
             return this.Invoke<GetRoomsResponse>("GetRooms", request);
         }
@@ -100,7 +100,7 @@ namespace Rebex.Exchange
         /// <summary>
         /// GetEvents.
         /// </summary>
-        public GetEventsResponse GetEvents(GIY request)
+        public GetEventsResponse GetEvents(GetEventsType request)
         {
             return this.Invoke<GetEventsResponse>("GetEvents", request);
         }
@@ -108,7 +108,7 @@ namespace Rebex.Exchange
         /// <summary>
         /// CreateManagedFolder.
         /// </summary>
-        public CreateManagedFolderResponse CreateManagedFolder(EIY request)
+        public CreateManagedFolderResponse CreateManagedFolder(CreateManagedFolderType request)
         {
             return this.Invoke<CreateManagedFolderResponse>("CreateManagedFolder", request);
         }
@@ -116,7 +116,7 @@ namespace Rebex.Exchange
         /// <summary>
         /// FindPeople.
         /// </summary>
-        public FindPeopleResponse FindPeople(KBY request)
+        public FindPeopleResponse FindPeople(FindPeopleType request)
         {
             return this.Invoke<FindPeopleResponse>("FindPeople", request);
         }
@@ -124,7 +124,7 @@ namespace Rebex.Exchange
         /// <summary>
         /// ConvertId.
         /// </summary>
-        public ConvertIdResponse ConvertId(AIY request)
+        public ConvertIdResponse ConvertId(ConvertIdType request)
         {
             return this.Invoke<ConvertIdResponse>("ConvertId", request);
         }
@@ -132,7 +132,7 @@ namespace Rebex.Exchange
         /// <summary>
         /// ResolveNames.
         /// </summary>
-        public ResolveNamesResponse ResolveNames(CBY request)
+        public ResolveNamesResponse ResolveNames(ResolveNamesType request)
         {
             return this.Invoke<ResolveNamesResponse>("ResolveNames", request);
         }
@@ -140,7 +140,7 @@ namespace Rebex.Exchange
         /// <summary>
         /// GetRoomLists.
         /// </summary>
-        public GetRoomListsResponse GetRoomLists(SPY request)
+        public GetRoomListsResponse GetRoomLists(GetRoomListsType request)
         {
             return this.Invoke<GetRoomListsResponse>("GetRoomLists", request);
         }
@@ -148,7 +148,7 @@ namespace Rebex.Exchange
         /// <summary>
         /// FindMessageTrackingReport.
         /// </summary>
-        public FindMessageTrackingReportResponse FindMessageTrackingReport(UPY request)
+        public FindMessageTrackingReportResponse FindMessageTrackingReport(FindMessageTrackingReportRequestType request)
         {
             return this.Invoke<FindMessageTrackingReportResponse>("FindMessageTrackingReport", request);
         }
@@ -156,7 +156,7 @@ namespace Rebex.Exchange
         /// <summary>
         /// GetUserAvailability.
         /// </summary>
-        public GetUserAvailabilityResponse GetUserAvailability(RIY request)
+        public GetUserAvailabilityResponse GetUserAvailability(GetUserAvailabilityRequestType request)
         {
             return this.Invoke<GetUserAvailabilityResponse>("GetUserAvailability", request);
         }
@@ -164,7 +164,7 @@ namespace Rebex.Exchange
         /// <summary>
         /// InstallApp.
         /// </summary>
-        public InstallAppResponse InstallApp(SHY request)
+        public InstallAppResponse InstallApp(InstallAppType request)
         {
             return this.Invoke<InstallAppResponse>("InstallApp", request);
         }
@@ -172,7 +172,7 @@ namespace Rebex.Exchange
         /// <summary>
         /// ExportItems.
         /// </summary>
-        public ExportItemsResponse ExportItems(JFY request)
+        public ExportItemsResponse ExportItems(ExportItemsType request)
         {
             return this.Invoke<ExportItemsResponse>("ExportItems", request);
         }
@@ -180,7 +180,7 @@ namespace Rebex.Exchange
         /// <summary>
         /// RemoveDelegate.
         /// </summary>
-        public RemoveDelegateResponse RemoveDelegate(WIY request)
+        public RemoveDelegateResponse RemoveDelegate(RemoveDelegateType request)
         {
             return this.Invoke<RemoveDelegateResponse>("RemoveDelegate", request);
         }
@@ -188,7 +188,7 @@ namespace Rebex.Exchange
         /// <summary>
         /// GetDiscoverySearchConfiguration.
         /// </summary>
-        public GetDiscoverySearchConfigurationResponseMessage GetDiscoverySearchConfiguration(OPY request)
+        public GetDiscoverySearchConfigurationResponseMessage GetDiscoverySearchConfiguration(GetDiscoverySearchConfigurationType request)
         {
             return this.Invoke<GetDiscoverySearchConfigurationResponseMessage>("GetDiscoverySearchConfiguration", request);
         }
@@ -196,7 +196,7 @@ namespace Rebex.Exchange
         /// <summary>
         /// RemoveImGroup.
         /// </summary>
-        public RemoveImGroupResponse RemoveImGroup(YHY request)
+        public RemoveImGroupResponse RemoveImGroup(RemoveImGroupType request)
         {
             return this.Invoke<RemoveImGroupResponse>("RemoveImGroup", request);
         }
@@ -204,7 +204,7 @@ namespace Rebex.Exchange
         /// <summary>
         /// DisableApp.
         /// </summary>
-        public DisableAppResponse DisableApp(NHY request)
+        public DisableAppResponse DisableApp(DisableAppType request)
         {
             return this.Invoke<DisableAppResponse>("DisableApp", request);
         }
@@ -212,7 +212,7 @@ namespace Rebex.Exchange
         /// <summary>
         /// CreateUserConfiguration.
         /// </summary>
-        public CreateUserConfigurationResponse CreateUserConfiguration(BPY request)
+        public CreateUserConfigurationResponse CreateUserConfiguration(CreateUserConfigurationType request)
         {
             return this.Invoke<CreateUserConfigurationResponse>("CreateUserConfiguration", request);
         }
@@ -220,7 +220,7 @@ namespace Rebex.Exchange
         /// <summary>
         /// SendItem.
         /// </summary>
-        public SendItemResponse SendItem(NBY request)
+        public SendItemResponse SendItem(SendItemType request)
         {
             return this.Invoke<SendItemResponse>("SendItem", request);
         }
@@ -228,7 +228,7 @@ namespace Rebex.Exchange
         /// <summary>
         /// CreateFolderPath.
         /// </summary>
-        public CreateFolderPathResponse CreateFolderPath(XBY request)
+        public CreateFolderPathResponse CreateFolderPath(CreateFolderPathType request)
         {
             return this.Invoke<CreateFolderPathResponse>("CreateFolderPath", request);
         }
@@ -236,7 +236,7 @@ namespace Rebex.Exchange
         /// <summary>
         /// MarkAsJunk.
         /// </summary>
-        public MarkAsJunkResponse MarkAsJunk(VHY request)
+        public MarkAsJunkResponse MarkAsJunk(MarkAsJunkType request)
         {
             return this.Invoke<MarkAsJunkResponse>("MarkAsJunk", request);
         }
@@ -244,7 +244,7 @@ namespace Rebex.Exchange
         /// <summary>
         /// GetSharingFolder.
         /// </summary>
-        public GetSharingFolderResponse GetSharingFolder(FPY request)
+        public GetSharingFolderResponse GetSharingFolder(GetSharingFolderType request)
         {
             return this.Invoke<GetSharingFolderResponse>("GetSharingFolder", request);
         }
@@ -252,7 +252,7 @@ namespace Rebex.Exchange
         /// <summary>
         /// UpdateItem.
         /// </summary>
-        public UpdateItemResponse UpdateItem(IBY request)
+        public UpdateItemResponse UpdateItem(UpdateItemType request)
         {
             return this.Invoke<UpdateItemResponse>("UpdateItem", request);
         }
@@ -260,7 +260,7 @@ namespace Rebex.Exchange
         /// <summary>
         /// DeleteItem.
         /// </summary>
-        public DeleteItemResponse DeleteItem(HBY request)
+        public DeleteItemResponse DeleteItem(DeleteItemType request)
         {
             return this.Invoke<DeleteItemResponse>("DeleteItem", request);
         }
@@ -268,7 +268,7 @@ namespace Rebex.Exchange
         /// <summary>
         /// CopyFolder.
         /// </summary>
-        public CopyFolderResponse CopyFolder(CFY request)
+        public CopyFolderResponse CopyFolder(CopyFolderType request)
         {
             return this.Invoke<CopyFolderResponse>("CopyFolder", request);
         }
@@ -276,7 +276,7 @@ namespace Rebex.Exchange
         /// <summary>
         /// GetItem.
         /// </summary>
-        public GetItemResponse GetItem(FBY request)
+        public GetItemResponse GetItem(GetItemType request)
         {
             return this.Invoke<GetItemResponse>("GetItem", request);
         }
@@ -284,7 +284,7 @@ namespace Rebex.Exchange
         /// <summary>
         /// ArchiveItem.
         /// </summary>
-        public ArchiveItemResponse ArchiveItem(EBY request)
+        public ArchiveItemResponse ArchiveItem(ArchiveItemType request)
         {
             return this.Invoke<ArchiveItemResponse>("ArchiveItem", request);
         }
@@ -292,7 +292,7 @@ namespace Rebex.Exchange
         /// <summary>
         /// DeleteUserConfiguration.
         /// </summary>
-        public DeleteUserConfigurationResponse DeleteUserConfiguration(IPY request)
+        public DeleteUserConfigurationResponse DeleteUserConfiguration(DeleteUserConfigurationType request)
         {
             return this.Invoke<DeleteUserConfigurationResponse>("DeleteUserConfiguration", request);
         }
@@ -300,7 +300,7 @@ namespace Rebex.Exchange
         /// <summary>
         /// RemoveImContactFromGroup.
         /// </summary>
-        public RemoveImContactFromGroupResponse RemoveImContactFromGroup(KHY request)
+        public RemoveImContactFromGroupResponse RemoveImContactFromGroup(RemoveImContactFromGroupType request)
         {
             return this.Invoke<RemoveImContactFromGroupResponse>("RemoveImContactFromGroup", request);
         }
@@ -308,7 +308,7 @@ namespace Rebex.Exchange
         /// <summary>
         /// UpdateInboxRules.
         /// </summary>
-        public UpdateInboxRulesResponse UpdateInboxRules(RPY request)
+        public UpdateInboxRulesResponse UpdateInboxRules(UpdateInboxRulesType request)
         {
             return this.Invoke<UpdateInboxRulesResponse>("UpdateInboxRules", request);
         }
@@ -316,7 +316,7 @@ namespace Rebex.Exchange
         /// <summary>
         /// GetServerTimeZones.
         /// </summary>
-        public GetServerTimeZonesResponse GetServerTimeZones(SIY request)
+        public GetServerTimeZonesResponse GetServerTimeZones(GetServerTimeZonesType request)
         {
             return this.Invoke<GetServerTimeZonesResponse>("GetServerTimeZones", request);
         }
@@ -324,7 +324,7 @@ namespace Rebex.Exchange
         /// <summary>
         /// ApplyConversationAction.
         /// </summary>
-        public ApplyConversationActionResponse ApplyConversationAction(UBY request)
+        public ApplyConversationActionResponse ApplyConversationAction(ApplyConversationActionType request)
         {
             return this.Invoke<ApplyConversationActionResponse>("ApplyConversationAction", request);
         }
@@ -332,7 +332,7 @@ namespace Rebex.Exchange
         /// <summary>
         /// SetHoldOnMailboxes.
         /// </summary>
-        public SetHoldOnMailboxesResponseMessage SetHoldOnMailboxes(WPY request)
+        public SetHoldOnMailboxesResponseMessage SetHoldOnMailboxes(SetHoldOnMailboxesType request)
         {
             return this.Invoke<SetHoldOnMailboxesResponseMessage>("SetHoldOnMailboxes", request);
         }
@@ -340,7 +340,7 @@ namespace Rebex.Exchange
         /// <summary>
         /// UploadItems.
         /// </summary>
-        public UploadItemsResponse UploadItems(RFY request)
+        public UploadItemsResponse UploadItems(UploadItemsType request)
         {
             return this.Invoke<UploadItemsResponse>("UploadItems", request);
         }
@@ -348,7 +348,7 @@ namespace Rebex.Exchange
         /// <summary>
         /// RemoveContactFromImList.
         /// </summary>
-        public RemoveContactFromImListResponse RemoveContactFromImList(AHY request)
+        public RemoveContactFromImListResponse RemoveContactFromImList(RemoveContactFromImListType request)
         {
             return this.Invoke<RemoveContactFromImListResponse>("RemoveContactFromImList", request);
         }
@@ -356,7 +356,7 @@ namespace Rebex.Exchange
         /// <summary>
         /// MoveFolder.
         /// </summary>
-        public MoveFolderResponse MoveFolder(WFY request)
+        public MoveFolderResponse MoveFolder(MoveFolderType request)
         {
             return this.Invoke<MoveFolderResponse>("MoveFolder", request);
         }
@@ -364,7 +364,7 @@ namespace Rebex.Exchange
         /// <summary>
         /// GetDelegate.
         /// </summary>
-        public GetDelegateResponse GetDelegate(OIY request)
+        public GetDelegateResponse GetDelegate(GetDelegateType request)
         {
             return this.Invoke<GetDelegateResponse>("GetDelegate", request);
         }
@@ -372,7 +372,7 @@ namespace Rebex.Exchange
         /// <summary>
         /// Unsubscribe.
         /// </summary>
-        public UnsubscribeResponse Unsubscribe(LIY request)
+        public UnsubscribeResponse Unsubscribe(UnsubscribeType request)
         {
             return this.Invoke<UnsubscribeResponse>("Unsubscribe", request);
         }
@@ -380,7 +380,7 @@ namespace Rebex.Exchange
         /// <summary>
         /// AddDelegate.
         /// </summary>
-        public AddDelegateResponse AddDelegate(YIY request)
+        public AddDelegateResponse AddDelegate(AddDelegateType request)
         {
             return this.Invoke<AddDelegateResponse>("AddDelegate", request);
         }
@@ -388,7 +388,7 @@ namespace Rebex.Exchange
         /// <summary>
         /// GetSearchableMailboxes.
         /// </summary>
-        public GetSearchableMailboxesResponse GetSearchableMailboxes(TPY request)
+        public GetSearchableMailboxesResponse GetSearchableMailboxes(GetSearchableMailboxesType request)
         {
             return this.Invoke<GetSearchableMailboxesResponse>("GetSearchableMailboxes", request);
         }
@@ -396,7 +396,7 @@ namespace Rebex.Exchange
         /// <summary>
         /// Subscribe.
         /// </summary>
-        public SubscribeResponse Subscribe(NIY request)
+        public SubscribeResponse Subscribe(SubscribeType request)
         {
             return this.Invoke<SubscribeResponse>("Subscribe", request);
         }
@@ -404,7 +404,7 @@ namespace Rebex.Exchange
         /// <summary>
         /// UnpinTeamMailbox.
         /// </summary>
-        public UnpinTeamMailboxResponse UnpinTeamMailbox(VPY request)
+        public UnpinTeamMailboxResponse UnpinTeamMailbox(UnpinTeamMailboxType request)
         {
             return this.Invoke<UnpinTeamMailboxResponse>("UnpinTeamMailbox", request);
         }
@@ -412,7 +412,7 @@ namespace Rebex.Exchange
         /// <summary>
         /// CreateItem.
         /// </summary>
-        public CreateItemResponse CreateItem(BBY request)
+        public CreateItemResponse CreateItem(CreateItemType request)
         {
             return this.Invoke<CreateItemResponse>("CreateItem", request);
         }
@@ -420,7 +420,7 @@ namespace Rebex.Exchange
         /// <summary>
         /// SetImGroup.
         /// </summary>
-        public SetImGroupResponse SetImGroup(WHY request)
+        public SetImGroupResponse SetImGroup(SetImGroupType request)
         {
             return this.Invoke<SetImGroupResponse>("SetImGroup", request);
         }
@@ -428,7 +428,7 @@ namespace Rebex.Exchange
         /// <summary>
         /// GetPersona.
         /// </summary>
-        public GetPersonaResponse GetPersona(QBY request)
+        public GetPersonaResponse GetPersona(GetPersonaType request)
         {
             return this.Invoke<GetPersonaResponse>("GetPersona", request);
         }
@@ -436,7 +436,7 @@ namespace Rebex.Exchange
         /// <summary>
         /// GetUserOofSettings.
         /// </summary>
-        public GetUserOofSettingsResponse GetUserOofSettings(JIY request)
+        public GetUserOofSettingsResponse GetUserOofSettings(GetUserOofSettingsRequestType request)
         {
             return this.Invoke<GetUserOofSettingsResponse>("GetUserOofSettings", request);
         }
@@ -444,7 +444,7 @@ namespace Rebex.Exchange
         /// <summary>
         /// CreateFolder.
         /// </summary>
-        public CreateFolderResponse CreateFolder(TFY request)
+        public CreateFolderResponse CreateFolder(CreateFolderType request)
         {
             return this.Invoke<CreateFolderResponse>("CreateFolder", request);
         }
@@ -452,7 +452,7 @@ namespace Rebex.Exchange
         /// <summary>
         /// GetAppMarketplaceUrl.
         /// </summary>
-        public GetAppMarketplaceUrlResponse GetAppMarketplaceUrl(ZHY request)
+        public GetAppMarketplaceUrlResponse GetAppMarketplaceUrl(GetAppMarketplaceUrlType request)
         {
             return this.Invoke<GetAppMarketplaceUrlResponse>("GetAppMarketplaceUrl", request);
         }
@@ -460,7 +460,7 @@ namespace Rebex.Exchange
         /// <summary>
         /// DisconnectPhoneCall.
         /// </summary>
-        public DisconnectPhoneCallResponse DisconnectPhoneCall(BIY request)
+        public DisconnectPhoneCallResponse DisconnectPhoneCall(DisconnectPhoneCallType request)
         {
             return this.Invoke<DisconnectPhoneCallResponse>("DisconnectPhoneCall", request);
         }
@@ -468,7 +468,7 @@ namespace Rebex.Exchange
         /// <summary>
         /// GetUserConfiguration.
         /// </summary>
-        public GetUserConfigurationResponse GetUserConfiguration(PPY request)
+        public GetUserConfigurationResponse GetUserConfiguration(GetUserConfigurationType request)
         {
             return this.Invoke<GetUserConfigurationResponse>("GetUserConfiguration", request);
         }
@@ -476,7 +476,7 @@ namespace Rebex.Exchange
         /// <summary>
         /// UpdateDelegate.
         /// </summary>
-        public UpdateDelegateResponse UpdateDelegate(CIY request)
+        public UpdateDelegateResponse UpdateDelegate(UpdateDelegateType request)
         {
             return this.Invoke<UpdateDelegateResponse>("UpdateDelegate", request);
         }
@@ -484,7 +484,7 @@ namespace Rebex.Exchange
         /// <summary>
         /// UpdateUserConfiguration.
         /// </summary>
-        public UpdateUserConfigurationResponse UpdateUserConfiguration(HPY request)
+        public UpdateUserConfigurationResponse UpdateUserConfiguration(UpdateUserConfigurationType request)
         {
             return this.Invoke<UpdateUserConfigurationResponse>("UpdateUserConfiguration", request);
         }
@@ -492,7 +492,7 @@ namespace Rebex.Exchange
         /// <summary>
         /// AddDistributionGroupToImList.
         /// </summary>
-        public AddDistributionGroupToImListResponse AddDistributionGroupToImList(RHY request)
+        public AddDistributionGroupToImListResponse AddDistributionGroupToImList(AddDistributionGroupToImListType request)
         {
             return this.Invoke<AddDistributionGroupToImListResponse>("AddDistributionGroupToImList", request);
         }
@@ -500,7 +500,7 @@ namespace Rebex.Exchange
         /// <summary>
         /// EmptyFolder.
         /// </summary>
-        public EmptyFolderResponse EmptyFolder(YFY request)
+        public EmptyFolderResponse EmptyFolder(EmptyFolderType request)
         {
             return this.Invoke<EmptyFolderResponse>("EmptyFolder", request);
         }
@@ -508,7 +508,7 @@ namespace Rebex.Exchange
         /// <summary>
         /// GetNonIndexableItemStatistics.
         /// </summary>
-        public GetNonIndexableItemStatisticsResponseMessage GetNonIndexableItemStatistics(CPY request)
+        public GetNonIndexableItemStatisticsResponseMessage GetNonIndexableItemStatistics(GetNonIndexableItemStatisticsType request)
         {
             return this.Invoke<GetNonIndexableItemStatisticsResponseMessage>("GetNonIndexableItemStatistics", request);
         }
@@ -516,7 +516,7 @@ namespace Rebex.Exchange
         /// <summary>
         /// SetTeamMailbox.
         /// </summary>
-        public SetTeamMailboxResponse SetTeamMailbox(ZPY request)
+        public SetTeamMailboxResponse SetTeamMailbox(SetTeamMailboxType request)
         {
             return this.Invoke<SetTeamMailboxResponse>("SetTeamMailbox", request);
         }
@@ -524,7 +524,7 @@ namespace Rebex.Exchange
         /// <summary>
         /// GetSharingMetadata.
         /// </summary>
-        public GetSharingMetadataResponse GetSharingMetadata(MPY request)
+        public GetSharingMetadataResponse GetSharingMetadata(GetSharingMetadataType request)
         {
             return this.Invoke<GetSharingMetadataResponse>("GetSharingMetadata", request);
         }
@@ -532,7 +532,7 @@ namespace Rebex.Exchange
         /// <summary>
         /// GetPasswordExpirationDate.
         /// </summary>
-        public GetPasswordExpirationDateResponse GetPasswordExpirationDate(DBY request)
+        public GetPasswordExpirationDateResponse GetPasswordExpirationDate(GetPasswordExpirationDateType request)
         {
             return this.Invoke<GetPasswordExpirationDateResponse>("GetPasswordExpirationDate", request);
         }
@@ -540,7 +540,7 @@ namespace Rebex.Exchange
         /// <summary>
         /// GetImItemList.
         /// </summary>
-        public GetImItemListResponse GetImItemList(JHY request)
+        public GetImItemListResponse GetImItemList(GetImItemListType request)
         {
             return this.Invoke<GetImItemListResponse>("GetImItemList", request);
         }
@@ -548,7 +548,7 @@ namespace Rebex.Exchange
         /// <summary>
         /// GetInboxRules.
         /// </summary>
-        public GetInboxRulesResponse GetInboxRules(QPY request)
+        public GetInboxRulesResponse GetInboxRules(GetInboxRulesType request)
         {
             return this.Invoke<GetInboxRulesResponse>("GetInboxRules", request);
         }
@@ -556,7 +556,7 @@ namespace Rebex.Exchange
         /// <summary>
         /// AddImGroup.
         /// </summary>
-        public AddImGroupResponse AddImGroup(QHY request)
+        public AddImGroupResponse AddImGroup(AddImGroupType request)
         {
             return this.Invoke<AddImGroupResponse>("AddImGroup", request);
         }
@@ -564,7 +564,7 @@ namespace Rebex.Exchange
         /// <summary>
         /// UpdateItemInRecoverableItems.
         /// </summary>
-        public UpdateItemInRecoverableItemsResponse UpdateItemInRecoverableItems(PBY request)
+        public UpdateItemInRecoverableItemsResponse UpdateItemInRecoverableItems(UpdateItemInRecoverableItemsType request)
         {
             return this.Invoke<UpdateItemInRecoverableItemsResponse>("UpdateItemInRecoverableItems", request);
         }
@@ -572,7 +572,7 @@ namespace Rebex.Exchange
         /// <summary>
         /// GetClientAccessToken.
         /// </summary>
-        public GetClientAccessTokenResponse GetClientAccessToken(WBY request)
+        public GetClientAccessTokenResponse GetClientAccessToken(GetClientAccessTokenType request)
         {
             return this.Invoke<GetClientAccessTokenResponse>("GetClientAccessToken", request);
         }
@@ -580,7 +580,7 @@ namespace Rebex.Exchange
         /// <summary>
         /// RefreshSharingFolder.
         /// </summary>
-        public RefreshSharingFolderResponse RefreshSharingFolder(XPY request)
+        public RefreshSharingFolderResponse RefreshSharingFolder(RefreshSharingFolderType request)
         {
             return this.Invoke<RefreshSharingFolderResponse>("RefreshSharingFolder", request);
         }
@@ -588,7 +588,7 @@ namespace Rebex.Exchange
         /// <summary>
         /// UpdateFolder.
         /// </summary>
-        public UpdateFolderResponse UpdateFolder(MBY request)
+        public UpdateFolderResponse UpdateFolder(UpdateFolderType request)
         {
             return this.Invoke<UpdateFolderResponse>("UpdateFolder", request);
         }
@@ -596,7 +596,7 @@ namespace Rebex.Exchange
         /// <summary>
         /// SetImListMigrationCompleted.
         /// </summary>
-        public SetImListMigrationCompletedResponse SetImListMigrationCompleted(CHY request)
+        public SetImListMigrationCompletedResponse SetImListMigrationCompleted(SetImListMigrationCompletedType request)
         {
             return this.Invoke<SetImListMigrationCompletedResponse>("SetImListMigrationCompleted", request);
         }
@@ -604,7 +604,7 @@ namespace Rebex.Exchange
         /// <summary>
         /// AddNewImContactToGroup.
         /// </summary>
-        public AddNewImContactToGroupResponse AddNewImContactToGroup(LHY request)
+        public AddNewImContactToGroupResponse AddNewImContactToGroup(AddNewImContactToGroupType request)
         {
             return this.Invoke<AddNewImContactToGroupResponse>("AddNewImContactToGroup", request);
         }
@@ -612,7 +612,7 @@ namespace Rebex.Exchange
         /// <summary>
         /// GetUserRetentionPolicyTags.
         /// </summary>
-        public GetUserRetentionPolicyTagsResponse GetUserRetentionPolicyTags(DHY request)
+        public GetUserRetentionPolicyTagsResponse GetUserRetentionPolicyTags(GetUserRetentionPolicyTagsType request)
         {
             return this.Invoke<GetUserRetentionPolicyTagsResponse>("GetUserRetentionPolicyTags", request);
         }
@@ -620,7 +620,7 @@ namespace Rebex.Exchange
         /// <summary>
         /// UninstallApp.
         /// </summary>
-        public UninstallAppResponse UninstallApp(EHY request)
+        public UninstallAppResponse UninstallApp(UninstallAppType request)
         {
             return this.Invoke<UninstallAppResponse>("UninstallApp", request);
         }
@@ -628,7 +628,7 @@ namespace Rebex.Exchange
         /// <summary>
         /// RemoveDistributionGroupFromImList.
         /// </summary>
-        public RemoveDistributionGroupFromImListResponse RemoveDistributionGroupFromImList(OHY request)
+        public RemoveDistributionGroupFromImListResponse RemoveDistributionGroupFromImList(RemoveDistributionGroupFromImListType request)
         {
             return this.Invoke<RemoveDistributionGroupFromImListResponse>("RemoveDistributionGroupFromImList", request);
         }
@@ -636,7 +636,7 @@ namespace Rebex.Exchange
         /// <summary>
         /// GetMailTips.
         /// </summary>
-        public GetMailTipsResponse GetMailTips(MIY request)
+        public GetMailTipsResponse GetMailTips(GetMailTipsType request)
         {
             return this.Invoke<GetMailTipsResponse>("GetMailTips", request);
         }
@@ -644,7 +644,7 @@ namespace Rebex.Exchange
         /// <summary>
         /// SearchMailboxes.
         /// </summary>
-        public SearchMailboxesResponse SearchMailboxes(APY request)
+        public SearchMailboxesResponse SearchMailboxes(SearchMailboxesType request)
         {
             return this.Invoke<SearchMailboxesResponse>("SearchMailboxes", request);
         }
@@ -652,7 +652,7 @@ namespace Rebex.Exchange
         /// <summary>
         /// GetPhoneCallInformation.
         /// </summary>
-        public GetPhoneCallInformationResponse GetPhoneCallInformation(FIY request)
+        public GetPhoneCallInformationResponse GetPhoneCallInformation(GetPhoneCallInformationType request)
         {
             return this.Invoke<GetPhoneCallInformationResponse>("GetPhoneCallInformation", request);
         }
@@ -660,7 +660,7 @@ namespace Rebex.Exchange
         /// <summary>
         /// GetAppManifests.
         /// </summary>
-        public GetAppManifestsResponse GetAppManifests(HHY request)
+        public GetAppManifestsResponse GetAppManifests(GetAppManifestsType request)
         {
             return this.Invoke<GetAppManifestsResponse>("GetAppManifests", request);
         }
@@ -668,7 +668,7 @@ namespace Rebex.Exchange
         /// <summary>
         /// SyncFolderHierarchy.
         /// </summary>
-        public SyncFolderHierarchyResponse SyncFolderHierarchy(KIY request)
+        public SyncFolderHierarchyResponse SyncFolderHierarchy(SyncFolderHierarchyType request)
         {
             return this.Invoke<SyncFolderHierarchyResponse>("SyncFolderHierarchy", request);
         }
@@ -676,7 +676,7 @@ namespace Rebex.Exchange
         /// <summary>
         /// GetAttachment.
         /// </summary>
-        public GetAttachmentResponse GetAttachment(YBY request)
+        public GetAttachmentResponse GetAttachment(GetAttachmentType request)
         {
             return this.Invoke<GetAttachmentResponse>("GetAttachment", request);
         }
@@ -684,7 +684,7 @@ namespace Rebex.Exchange
         /// <summary>
         /// DeleteAttachment.
         /// </summary>
-        public DeleteAttachmentResponse DeleteAttachment(OBY request)
+        public DeleteAttachmentResponse DeleteAttachment(DeleteAttachmentType request)
         {
             return this.Invoke<DeleteAttachmentResponse>("DeleteAttachment", request);
         }
@@ -692,7 +692,7 @@ namespace Rebex.Exchange
         /// <summary>
         /// GetHoldOnMailboxes.
         /// </summary>
-        public GetHoldOnMailboxesResponseMessage GetHoldOnMailboxes(YPY request)
+        public GetHoldOnMailboxesResponseMessage GetHoldOnMailboxes(GetHoldOnMailboxesType request)
         {
             return this.Invoke<GetHoldOnMailboxesResponseMessage>("GetHoldOnMailboxes", request);
         }
@@ -700,7 +700,7 @@ namespace Rebex.Exchange
         /// <summary>
         /// CreateAttachment.
         /// </summary>
-        public CreateAttachmentResponse CreateAttachment(ABY request)
+        public CreateAttachmentResponse CreateAttachment(CreateAttachmentType request)
         {
             return this.Invoke<CreateAttachmentResponse>("CreateAttachment", request);
         }
@@ -708,7 +708,7 @@ namespace Rebex.Exchange
         /// <summary>
         /// GetImItems.
         /// </summary>
-        public GetImItemsResponse GetImItems(THY request)
+        public GetImItemsResponse GetImItems(GetImItemsType request)
         {
             return this.Invoke<GetImItemsResponse>("GetImItems", request);
         }
@@ -716,7 +716,7 @@ namespace Rebex.Exchange
         /// <summary>
         /// ExpandDL.
         /// </summary>
-        public ExpandDLResponse ExpandDL(VIY request)
+        public ExpandDLResponse ExpandDL(ExpandDLType request)
         {
             return this.Invoke<ExpandDLResponse>("ExpandDL", request);
         }
@@ -724,7 +724,7 @@ namespace Rebex.Exchange
         /// <summary>
         /// PlayOnPhone.
         /// </summary>
-        public PlayOnPhoneResponse PlayOnPhone(XIY request)
+        public PlayOnPhoneResponse PlayOnPhone(PlayOnPhoneType request)
         {
             return this.Invoke<PlayOnPhoneResponse>("PlayOnPhone", request);
         }
@@ -732,7 +732,7 @@ namespace Rebex.Exchange
         /// <summary>
         /// DeleteFolder.
         /// </summary>
-        public DeleteFolderResponse DeleteFolder(OFY request)
+        public DeleteFolderResponse DeleteFolder(DeleteFolderType request)
         {
             return this.Invoke<DeleteFolderResponse>("DeleteFolder", request);
         }
@@ -740,7 +740,7 @@ namespace Rebex.Exchange
         /// <summary>
         /// AddNewTelUriContactToGroup.
         /// </summary>
-        public AddNewTelUriContactToGroupResponse AddNewTelUriContactToGroup(GHY request)
+        public AddNewTelUriContactToGroupResponse AddNewTelUriContactToGroup(AddNewTelUriContactToGroupType request)
         {
             return this.Invoke<AddNewTelUriContactToGroupResponse>("AddNewTelUriContactToGroup", request);
         }
@@ -748,7 +748,7 @@ namespace Rebex.Exchange
         /// <summary>
         /// GetNonIndexableItemDetails.
         /// </summary>
-        public GetNonIndexableItemDetailsResponseMessage GetNonIndexableItemDetails(DPY request)
+        public GetNonIndexableItemDetailsResponseMessage GetNonIndexableItemDetails(GetNonIndexableItemDetailsType request)
         {
             return this.Invoke<GetNonIndexableItemDetailsResponseMessage>("GetNonIndexableItemDetails", request);
         }
@@ -756,7 +756,7 @@ namespace Rebex.Exchange
         /// <summary>
         /// GetServiceConfiguration.
         /// </summary>
-        public GetServiceConfigurationResponse GetServiceConfiguration(GPY request)
+        public GetServiceConfigurationResponse GetServiceConfiguration(GetServiceConfigurationType request)
         {
             return this.Invoke<GetServiceConfigurationResponse>("GetServiceConfiguration", request);
         }
@@ -764,7 +764,7 @@ namespace Rebex.Exchange
         /// <summary>
         /// GetMessageTrackingReport.
         /// </summary>
-        public GetMessageTrackingReportResponse GetMessageTrackingReport(KPY request)
+        public GetMessageTrackingReportResponse GetMessageTrackingReport(GetMessageTrackingReportRequestType request)
         {
             return this.Invoke<GetMessageTrackingReportResponse>("GetMessageTrackingReport", request);
         }
@@ -772,7 +772,7 @@ namespace Rebex.Exchange
         /// <summary>
         /// FindItem.
         /// </summary>
-        public FindItemResponse FindItem(LBY request)
+        public FindItemResponse FindItem(FindItemType request)
         {
             return this.Invoke<FindItemResponse>("FindItem", request);
         }
@@ -780,7 +780,7 @@ namespace Rebex.Exchange
         /// <summary>
         /// AddImContactToGroup.
         /// </summary>
-        public AddImContactToGroupResponse AddImContactToGroup(UHY request)
+        public AddImContactToGroupResponse AddImContactToGroup(AddImContactToGroupType request)
         {
             return this.Invoke<AddImContactToGroupResponse>("AddImContactToGroup", request);
         }
@@ -788,7 +788,7 @@ namespace Rebex.Exchange
         /// <summary>
         /// GetUserPhoto.
         /// </summary>
-        public GetUserPhotoResponse GetUserPhoto(MZY request)
+        public GetUserPhotoResponse GetUserPhoto(GetUserPhotoType request)
         {
             return this.Invoke<GetUserPhotoResponse>("GetUserPhoto", request);
         }
@@ -796,7 +796,7 @@ namespace Rebex.Exchange
         /// <summary>
         /// CopyItem.
         /// </summary>
-        public CopyItemResponse CopyItem(VBY request)
+        public CopyItemResponse CopyItem(CopyItemType request)
         {
             return this.Invoke<CopyItemResponse>("CopyItem", request);
         }
@@ -804,7 +804,7 @@ namespace Rebex.Exchange
         /// <summary>
         /// FindConversation.
         /// </summary>
-        public FindConversationResponse FindConversation(GBY request)
+        public FindConversationResponse FindConversation(FindConversationType request)
         {
             return this.Invoke<FindConversationResponse>("FindConversation", request);
         }
@@ -812,7 +812,7 @@ namespace Rebex.Exchange
         /// <summary>
         /// FindFolder.
         /// </summary>
-        public FindFolderResponse FindFolder(AFY request)
+        public FindFolderResponse FindFolder(FindFolderType request)
         {
             return this.Invoke<FindFolderResponse>("FindFolder", request);
         }
@@ -820,7 +820,7 @@ namespace Rebex.Exchange
         /// <summary>
         /// GetConversationItems.
         /// </summary>
-        public GetConversationItemsResponse GetConversationItems(XHY request)
+        public GetConversationItemsResponse GetConversationItems(GetConversationItemsType request)
         {
             return this.Invoke<GetConversationItemsResponse>("GetConversationItems", request);
         }
@@ -828,7 +828,7 @@ namespace Rebex.Exchange
         /// <summary>
         /// GetFolder.
         /// </summary>
-        public GetFolderResponse GetFolder(QFY request)
+        public GetFolderResponse GetFolder(GetFolderType request)
         {
             return this.Invoke<GetFolderResponse>("GetFolder", request);
         }

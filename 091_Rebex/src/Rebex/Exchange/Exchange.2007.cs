@@ -7,29 +7,29 @@ using System.Xml.XPath;
 
 namespace Rebex.Exchange
 {
-    internal class BP : XmlObjectReader<KYY>
+    internal class MonthlyRegenerationReader : XmlObjectReader<MonthlyRegeneratingPattern>
     {
         private IntervalRecurrencePatternReader itemReader;
-        public BP(string elementName)
+        public MonthlyRegenerationReader(string elementName)
             : base(elementName)
         {
             // The shared reader is fetched once, here, with a null name, so it is reused for every
             // call rather than being looked up per element.
             itemReader = IntervalRecurrencePatternReader.GetReader(null);
         }
-        public static BP GetReader(string elementName)
+        public static MonthlyRegenerationReader GetReader(string elementName)
         {
             // Readers are cached by element name through XmlReaderCache, so this returns the cached one when
             // it exists. Only on a miss is a reader built and registered.
-            var instance = XmlReaderCache.Find<BP>(elementName);
+            var instance = XmlReaderCache.Find<MonthlyRegenerationReader>(elementName);
             if (instance == null)
             {
-                instance = new BP(elementName);
+                instance = new MonthlyRegenerationReader(elementName);
                 XmlReaderCache.Add(instance);
             }
             return instance;
         }
-        public override void Read(System.Xml.XmlReader reader, KYY item)
+        public override void Read(System.Xml.XmlReader reader, MonthlyRegeneratingPattern item)
         {
             // IsAtStart checks the reader's start position and, when it returns true, Advance moves the reader
             // forward once before the loop begins.
@@ -49,25 +49,25 @@ namespace Rebex.Exchange
         }
     }
 
-    internal class FP : XmlObjectReader<UYY>
+    internal class WeeklyRegenerationReader : XmlObjectReader<WeeklyRegeneratingPattern>
     {
         private IntervalRecurrencePatternReader itemReader;
-        public FP(string elementName)
+        public WeeklyRegenerationReader(string elementName)
             : base(elementName)
         {
             itemReader = IntervalRecurrencePatternReader.GetReader(null);
         }
-        public static FP GetReader(string elementName)
+        public static WeeklyRegenerationReader GetReader(string elementName)
         {
-            var instance = XmlReaderCache.Find<FP>(elementName);
+            var instance = XmlReaderCache.Find<WeeklyRegenerationReader>(elementName);
             if (instance == null)
             {
-                instance = new FP(elementName);
+                instance = new WeeklyRegenerationReader(elementName);
                 XmlReaderCache.Add(instance);
             }
             return instance;
         }
-        public override void Read(System.Xml.XmlReader reader, UYY item)
+        public override void Read(System.Xml.XmlReader reader, WeeklyRegeneratingPattern item)
         {
             if (IsAtStart(reader)) Advance(reader);
             do
@@ -83,25 +83,25 @@ namespace Rebex.Exchange
         }
     }
 
-    internal class XP : XmlObjectReader<GYY>
+    internal class DailyRegenerationReader : XmlObjectReader<DailyRegeneratingPattern>
     {
         private IntervalRecurrencePatternReader itemReader;
-        public XP(string elementName)
+        public DailyRegenerationReader(string elementName)
             : base(elementName)
         {
             itemReader = IntervalRecurrencePatternReader.GetReader(null);
         }
-        public static XP GetReader(string elementName)
+        public static DailyRegenerationReader GetReader(string elementName)
         {
-            var instance = XmlReaderCache.Find<XP>(elementName);
+            var instance = XmlReaderCache.Find<DailyRegenerationReader>(elementName);
             if (instance == null)
             {
-                instance = new XP(elementName);
+                instance = new DailyRegenerationReader(elementName);
                 XmlReaderCache.Add(instance);
             }
             return instance;
         }
-        public override void Read(System.Xml.XmlReader reader, GYY item)
+        public override void Read(System.Xml.XmlReader reader, DailyRegeneratingPattern item)
         {
             if (IsAtStart(reader)) Advance(reader);
             do
@@ -117,23 +117,23 @@ namespace Rebex.Exchange
         }
     }
 
-    internal class MP : XmlObjectReader
+    internal class RecurrenceRangeReader : XmlObjectReader
     {
-        public MP(string elementName)
+        public RecurrenceRangeReader(string elementName)
             : base(elementName)
         {
         }
-        public static MP GetReader(string elementName)
+        public static RecurrenceRangeReader GetReader(string elementName)
         {
-            var instance = XmlReaderCache.Find<MP>(elementName);
+            var instance = XmlReaderCache.Find<RecurrenceRangeReader>(elementName);
             if (instance == null)
             {
-                instance = new MP(elementName);
+                instance = new RecurrenceRangeReader(elementName);
                 XmlReaderCache.Add(instance);
             }
             return instance;
         }
-        public void Read(System.Xml.XmlReader reader, LYY item)
+        public void Read(System.Xml.XmlReader reader, RecurrenceRangeBase item)
         {
             if (IsAtStart(reader)) Advance(reader);
             do
@@ -164,20 +164,20 @@ namespace Rebex.Exchange
         }
     }
 
-    internal class DI : XmlObjectReader<EndDateRecurrence>
+    internal class EndDateRecurrenceReader : XmlObjectReader<EndDateRecurrence>
     {
-        private MP rangeReader;
-        public DI(string elementName)
+        private RecurrenceRangeReader rangeReader;
+        public EndDateRecurrenceReader(string elementName)
             : base(elementName)
         {
-            rangeReader = MP.GetReader(null);
+            rangeReader = RecurrenceRangeReader.GetReader(null);
         }
-        public static DI GetReader(string elementName)
+        public static EndDateRecurrenceReader GetReader(string elementName)
         {
-            var instance = XmlReaderCache.Find<DI>(elementName);
+            var instance = XmlReaderCache.Find<EndDateRecurrenceReader>(elementName);
             if (instance == null)
             {
-                instance = new DI(elementName);
+                instance = new EndDateRecurrenceReader(elementName);
                 XmlReaderCache.Add(instance);
             }
             return instance;
@@ -213,20 +213,20 @@ namespace Rebex.Exchange
         }
     }
 
-    internal class CI : XmlObjectReader<NumberedRecurrence>
+    internal class NumberedRecurrenceReader : XmlObjectReader<NumberedRecurrence>
     {
-        private MP rangeReader;
-        public CI(string elementName)
+        private RecurrenceRangeReader rangeReader;
+        public NumberedRecurrenceReader(string elementName)
             : base(elementName)
         {
-            rangeReader = MP.GetReader(null);
+            rangeReader = RecurrenceRangeReader.GetReader(null);
         }
-        public static CI GetReader(string elementName)
+        public static NumberedRecurrenceReader GetReader(string elementName)
         {
-            var instance = XmlReaderCache.Find<CI>(elementName);
+            var instance = XmlReaderCache.Find<NumberedRecurrenceReader>(elementName);
             if (instance == null)
             {
-                instance = new CI(elementName);
+                instance = new NumberedRecurrenceReader(elementName);
                 XmlReaderCache.Add(instance);
             }
             return instance;
@@ -260,20 +260,20 @@ namespace Rebex.Exchange
         }
     }
 
-    internal class WI : XmlObjectReader<NoEndRecurrence>
+    internal class NoEndRecurrenceReader : XmlObjectReader<NoEndRecurrence>
     {
-        private MP rangeReader;
-        public WI(string elementName)
+        private RecurrenceRangeReader rangeReader;
+        public NoEndRecurrenceReader(string elementName)
             : base(elementName)
         {
-            rangeReader = MP.GetReader(null);
+            rangeReader = RecurrenceRangeReader.GetReader(null);
         }
-        public static WI GetReader(string elementName)
+        public static NoEndRecurrenceReader GetReader(string elementName)
         {
-            var instance = XmlReaderCache.Find<WI>(elementName);
+            var instance = XmlReaderCache.Find<NoEndRecurrenceReader>(elementName);
             if (instance == null)
             {
-                instance = new WI(elementName);
+                instance = new NoEndRecurrenceReader(elementName);
                 XmlReaderCache.Add(instance);
             }
             return instance;
@@ -296,19 +296,19 @@ namespace Rebex.Exchange
         }
     }
 
-    internal class YI : XmlObjectReader<OccurrenceInfo>
+    internal class OccurrenceInfoReader : XmlObjectReader<OccurrenceInfo>
     {
         private ItemIdReader itemIdReader;
-        public YI(string elementName)
+        public OccurrenceInfoReader(string elementName)
             : base(elementName)
         {
         }
-        public static YI GetReader(string elementName)
+        public static OccurrenceInfoReader GetReader(string elementName)
         {
-            var instance = XmlReaderCache.Find<YI>(elementName);
+            var instance = XmlReaderCache.Find<OccurrenceInfoReader>(elementName);
             if (instance == null)
             {
-                instance = new YI(elementName);
+                instance = new OccurrenceInfoReader(elementName);
                 XmlReaderCache.Add(instance);
             }
             return instance;
@@ -372,18 +372,18 @@ namespace Rebex.Exchange
         }
     }
 
-    internal class OI : XmlObjectReader<DeletedOccurrence>
+    internal class DeletedOccurrenceReader : XmlObjectReader<DeletedOccurrence>
     {
-        public OI(string elementName)
+        public DeletedOccurrenceReader(string elementName)
             : base(elementName)
         {
         }
-        public static OI GetReader(string elementName)
+        public static DeletedOccurrenceReader GetReader(string elementName)
         {
-            var instance = XmlReaderCache.Find<OI>(elementName);
+            var instance = XmlReaderCache.Find<DeletedOccurrenceReader>(elementName);
             if (instance == null)
             {
-                instance = new OI(elementName);
+                instance = new DeletedOccurrenceReader(elementName);
                 XmlReaderCache.Add(instance);
             }
             return instance;
@@ -413,24 +413,24 @@ namespace Rebex.Exchange
         }
     }
 
-    internal class AI : XmlObjectReader<HYY>
+    internal class MeetingTimeZoneReader : XmlObjectReader<MeetingTimeZone>
     {
-        private TI timeChangeReader;
-        public AI(string elementName)
+        private TimeChangeReader timeChangeReader;
+        public MeetingTimeZoneReader(string elementName)
             : base(elementName)
         {
         }
-        public static AI GetReader(string elementName)
+        public static MeetingTimeZoneReader GetReader(string elementName)
         {
-            var instance = XmlReaderCache.Find<AI>(elementName);
+            var instance = XmlReaderCache.Find<MeetingTimeZoneReader>(elementName);
             if (instance == null)
             {
-                instance = new AI(elementName);
+                instance = new MeetingTimeZoneReader(elementName);
                 XmlReaderCache.Add(instance);
             }
             return instance;
         }
-        public override void Read(System.Xml.XmlReader reader, HYY item)
+        public override void Read(System.Xml.XmlReader reader, MeetingTimeZone item)
         {
             if (IsAtStart(reader)) Advance(reader);
             do
@@ -454,7 +454,7 @@ namespace Rebex.Exchange
 
                             case "Standard":
                             {
-                                timeChangeReader = TI.GetReader("Standard");
+                                timeChangeReader = TimeChangeReader.GetReader("Standard");
                                 // The standard and daylight periods are read by the same reader
                                 // type under different names. Each result goes to its own member.
                                 item.Standard = timeChangeReader.Read(reader.ReadSubtree());
@@ -463,7 +463,7 @@ namespace Rebex.Exchange
                             }
                             case "Daylight":
                             {
-                                timeChangeReader = TI.GetReader("Daylight");
+                                timeChangeReader = TimeChangeReader.GetReader("Daylight");
                                 item.Daylight = timeChangeReader.Read(reader.ReadSubtree());
                                 SkipToEndElement(reader, "Daylight");
                                 break;
@@ -484,19 +484,19 @@ namespace Rebex.Exchange
         }
     }
 
-    internal class TI : XmlObjectReader<TimeChange>
+    internal class TimeChangeReader : XmlObjectReader<TimeChange>
     {
         private RelativeYearlyRecurrenceReader yearlyRecurrenceReader;
-        public TI(string elementName)
+        public TimeChangeReader(string elementName)
             : base(elementName)
         {
         }
-        public static TI GetReader(string elementName)
+        public static TimeChangeReader GetReader(string elementName)
         {
-            var instance = XmlReaderCache.Find<TI>(elementName);
+            var instance = XmlReaderCache.Find<TimeChangeReader>(elementName);
             if (instance == null)
             {
-                instance = new TI(elementName);
+                instance = new TimeChangeReader(elementName);
                 XmlReaderCache.Add(instance);
             }
             return instance;
@@ -562,20 +562,20 @@ namespace Rebex.Exchange
         }
     }
 
-    internal class JI : XmlObjectReader<TimeZoneDefinition>
+    internal class TimeZoneDefinitionReader : XmlObjectReader<TimeZoneDefinition>
     {
-        private RI periodReader;
-        private QI transitionsReader;
-        public JI(string elementName)
+        private PeriodReader periodReader;
+        private TransitionsGroupReader transitionsReader;
+        public TimeZoneDefinitionReader(string elementName)
             : base(elementName)
         {
         }
-        public static JI GetReader(string elementName)
+        public static TimeZoneDefinitionReader GetReader(string elementName)
         {
-            var instance = XmlReaderCache.Find<JI>(elementName);
+            var instance = XmlReaderCache.Find<TimeZoneDefinitionReader>(elementName);
             if (instance == null)
             {
-                instance = new JI(elementName);
+                instance = new TimeZoneDefinitionReader(elementName);
                 XmlReaderCache.Add(instance);
             }
             return instance;
@@ -596,7 +596,7 @@ namespace Rebex.Exchange
                                 // A subtree reader keeps the period loop from running past the
                                 // closing "Periods" tag.
                                 var periodsReader = reader.ReadSubtree();
-                                var periods = new List<BYY>();
+                                var periods = new List<Period>();
                                 while (HasSubtreeNodes(periodsReader))
                                 {
                                     // This loop walks the subtree reader but tests the outer
@@ -608,7 +608,7 @@ namespace Rebex.Exchange
                                         switch (childName)
                                         {
                                             case "Period":
-                                                periodReader = RI.GetReader("Period");
+                                                periodReader = PeriodReader.GetReader("Period");
                                                 periods.Add(periodReader.Read(periodsReader.ReadSubtree()));
                                                 // SkipToEndElement is called on the outer reader with the child's
                                                 // name so that it lines up with the end of the
@@ -642,7 +642,7 @@ namespace Rebex.Exchange
                                         switch (childName)
                                         {
                                             case "TransitionsGroup":
-                                                transitionsReader = QI.GetReader("TransitionsGroup");
+                                                transitionsReader = TransitionsGroupReader.GetReader("TransitionsGroup");
                                                 groups.Add(transitionsReader.Read(groupsReader.ReadSubtree()));
                                                 SkipToEndElement(reader, "TransitionsGroup");
                                                 break;
@@ -660,7 +660,7 @@ namespace Rebex.Exchange
                                 // A lone "Transitions" element is read by the same group reader as
                                 // each entry in "TransitionsGroups". Only the element name
                                 // differs.
-                                transitionsReader = QI.GetReader("Transitions");
+                                transitionsReader = TransitionsGroupReader.GetReader("Transitions");
                                 item.Transitions = transitionsReader.Read(reader.ReadSubtree());
                                 SkipToEndElement(reader, "Transitions");
                                 break;
@@ -683,23 +683,23 @@ namespace Rebex.Exchange
         }
     }
 
-    internal class RI : XmlObjectReader<BYY>
+    internal class PeriodReader : XmlObjectReader<Period>
     {
-        public RI(string elementName)
+        public PeriodReader(string elementName)
             : base(elementName)
         {
         }
-        public static RI GetReader(string elementName)
+        public static PeriodReader GetReader(string elementName)
         {
-            var instance = XmlReaderCache.Find<RI>(elementName);
+            var instance = XmlReaderCache.Find<PeriodReader>(elementName);
             if (instance == null)
             {
-                instance = new RI(elementName);
+                instance = new PeriodReader(elementName);
                 XmlReaderCache.Add(instance);
             }
             return instance;
         }
-        public override void Read(System.Xml.XmlReader reader, BYY item)
+        public override void Read(System.Xml.XmlReader reader, Period item)
         {
             if (IsAtStart(reader)) Advance(reader);
             do
@@ -734,22 +734,22 @@ namespace Rebex.Exchange
         }
     }
 
-    internal class QI : XmlObjectReader<TransitionsGroup>
+    internal class TransitionsGroupReader : XmlObjectReader<TransitionsGroup>
     {
-        private NI recurringDayReader;
-        private EI recurringDateReader;
-        private UI absoluteDateReader;
-        private KI transitionReader;
-        public QI(string elementName)
+        private RecurringDayTransitionReader recurringDayReader;
+        private RecurringDateTransitionReader recurringDateReader;
+        private AbsoluteDateTransitionReader absoluteDateReader;
+        private TransitionReader transitionReader;
+        public TransitionsGroupReader(string elementName)
             : base(elementName)
         {
         }
-        public static QI GetReader(string elementName)
+        public static TransitionsGroupReader GetReader(string elementName)
         {
-            var instance = XmlReaderCache.Find<QI>(elementName);
+            var instance = XmlReaderCache.Find<TransitionsGroupReader>(elementName);
             if (instance == null)
             {
-                instance = new QI(elementName);
+                instance = new TransitionsGroupReader(elementName);
                 XmlReaderCache.Add(instance);
             }
             return instance;
@@ -771,7 +771,7 @@ namespace Rebex.Exchange
                         {
                             case "RecurringDayTransition":
                             {
-                                recurringDayReader = NI.GetReader("RecurringDayTransition");
+                                recurringDayReader = RecurringDayTransitionReader.GetReader("RecurringDayTransition");
                                 // All four transition kinds are put into one list in document
                                 // order, so the order in which the server sent them is kept.
                                 transitions.Add(recurringDayReader.Read(reader.ReadSubtree()));
@@ -780,21 +780,21 @@ namespace Rebex.Exchange
                             }
                             case "RecurringDateTransition":
                             {
-                                recurringDateReader = EI.GetReader("RecurringDateTransition");
+                                recurringDateReader = RecurringDateTransitionReader.GetReader("RecurringDateTransition");
                                 transitions.Add(recurringDateReader.Read(reader.ReadSubtree()));
                                 SkipToEndElement(reader, "RecurringDateTransition");
                                 break;
                             }
                             case "AbsoluteDateTransition":
                             {
-                                absoluteDateReader = UI.GetReader("AbsoluteDateTransition");
+                                absoluteDateReader = AbsoluteDateTransitionReader.GetReader("AbsoluteDateTransition");
                                 transitions.Add(absoluteDateReader.Read(reader.ReadSubtree()));
                                 SkipToEndElement(reader, "AbsoluteDateTransition");
                                 break;
                             }
                             case "Transition":
                             {
-                                transitionReader = KI.GetReader("Transition");
+                                transitionReader = TransitionReader.GetReader("Transition");
                                 transitions.Add(transitionReader.Read(reader.ReadSubtree()));
                                 SkipToEndElement(reader, "Transition");
                                 break;
@@ -818,19 +818,19 @@ namespace Rebex.Exchange
         }
     }
 
-    internal class KI : XmlObjectReader<Transition>
+    internal class TransitionReader : XmlObjectReader<Transition>
     {
-        private GI targetReader;
-        public KI(string elementName)
+        private TransitionTargetReader targetReader;
+        public TransitionReader(string elementName)
             : base(elementName)
         {
         }
-        public static KI GetReader(string elementName)
+        public static TransitionReader GetReader(string elementName)
         {
-            var instance = XmlReaderCache.Find<KI>(elementName);
+            var instance = XmlReaderCache.Find<TransitionReader>(elementName);
             if (instance == null)
             {
-                instance = new KI(elementName);
+                instance = new TransitionReader(elementName);
                 XmlReaderCache.Add(instance);
             }
             return instance;
@@ -848,7 +848,7 @@ namespace Rebex.Exchange
                         {
                             // The target is read from a subtree, and SkipToEndElement then moves past the "To"
                             // element.
-                            targetReader = GI.GetReader("To");
+                            targetReader = TransitionTargetReader.GetReader("To");
                             item.To = targetReader.Read(reader.ReadSubtree());
                             SkipToEndElement(reader, "To");
                         }
@@ -859,20 +859,20 @@ namespace Rebex.Exchange
         }
     }
 
-    internal class UI : XmlObjectReader<AbsoluteDateTransition>
+    internal class AbsoluteDateTransitionReader : XmlObjectReader<AbsoluteDateTransition>
     {
-        private KI transitionReader;
-        public UI(string elementName)
+        private TransitionReader transitionReader;
+        public AbsoluteDateTransitionReader(string elementName)
             : base(elementName)
         {
-            transitionReader = KI.GetReader(null);
+            transitionReader = TransitionReader.GetReader(null);
         }
-        public static UI GetReader(string elementName)
+        public static AbsoluteDateTransitionReader GetReader(string elementName)
         {
-            var instance = XmlReaderCache.Find<UI>(elementName);
+            var instance = XmlReaderCache.Find<AbsoluteDateTransitionReader>(elementName);
             if (instance == null)
             {
-                instance = new UI(elementName);
+                instance = new AbsoluteDateTransitionReader(elementName);
                 XmlReaderCache.Add(instance);
             }
             return instance;
@@ -907,18 +907,18 @@ namespace Rebex.Exchange
         }
     }
 
-    internal class GI : XmlObjectReader<TransitionTarget>
+    internal class TransitionTargetReader : XmlObjectReader<TransitionTarget>
     {
-        public GI(string elementName)
+        public TransitionTargetReader(string elementName)
             : base(elementName)
         {
         }
-        public static GI GetReader(string elementName)
+        public static TransitionTargetReader GetReader(string elementName)
         {
-            var instance = XmlReaderCache.Find<GI>(elementName);
+            var instance = XmlReaderCache.Find<TransitionTargetReader>(elementName);
             if (instance == null)
             {
-                instance = new GI(elementName);
+                instance = new TransitionTargetReader(elementName);
                 XmlReaderCache.Add(instance);
             }
             return instance;
@@ -937,9 +937,9 @@ namespace Rebex.Exchange
                         if (localName == "Kind")
                         {
                             string kind = reader.ReadContentAsString();
-                            // The kind text is turned into a value by JSC.D. What that does with
-                            // unknown text is up to JSC.
-                            item.Kind = JSC.Parse(kind);
+                            // The kind text is turned into a value by TransitionTargetKindTypeTextParser.Parse. What that does with
+                            // unknown text is up to TransitionTargetKindTypeTextParser.
+                            item.Kind = TransitionTargetKindTypeTextParser.Parse(kind);
                         }
                     }
                 }
@@ -956,25 +956,25 @@ namespace Rebex.Exchange
         }
     }
 
-    internal class LI : XmlObjectReader
+    internal class RecurringTimeTransitionReader : XmlObjectReader
     {
-        private KI transitionReader;
-        public LI(string elementName)
+        private TransitionReader transitionReader;
+        public RecurringTimeTransitionReader(string elementName)
             : base(elementName)
         {
-            transitionReader = KI.GetReader(null);
+            transitionReader = TransitionReader.GetReader(null);
         }
-        public static LI GetReader(string elementName)
+        public static RecurringTimeTransitionReader GetReader(string elementName)
         {
-            var instance = XmlReaderCache.Find<LI>(elementName);
+            var instance = XmlReaderCache.Find<RecurringTimeTransitionReader>(elementName);
             if (instance == null)
             {
-                instance = new LI(elementName);
+                instance = new RecurringTimeTransitionReader(elementName);
                 XmlReaderCache.Add(instance);
             }
             return instance;
         }
-        public void Read(System.Xml.XmlReader reader, COY item)
+        public void Read(System.Xml.XmlReader reader, RecurringTimeTransition item)
         {
             if (IsAtStart(reader)) Advance(reader);
             do
@@ -1018,20 +1018,20 @@ namespace Rebex.Exchange
         }
     }
 
-    internal class NI : XmlObjectReader<RecurringDayTransition>
+    internal class RecurringDayTransitionReader : XmlObjectReader<RecurringDayTransition>
     {
-        private LI recurringReader;
-        public NI(string elementName)
+        private RecurringTimeTransitionReader recurringReader;
+        public RecurringDayTransitionReader(string elementName)
             : base(elementName)
         {
-            recurringReader = LI.GetReader(null);
+            recurringReader = RecurringTimeTransitionReader.GetReader(null);
         }
-        public static NI GetReader(string elementName)
+        public static RecurringDayTransitionReader GetReader(string elementName)
         {
-            var instance = XmlReaderCache.Find<NI>(elementName);
+            var instance = XmlReaderCache.Find<RecurringDayTransitionReader>(elementName);
             if (instance == null)
             {
-                instance = new NI(elementName);
+                instance = new RecurringDayTransitionReader(elementName);
                 XmlReaderCache.Add(instance);
             }
             return instance;
@@ -1081,20 +1081,20 @@ namespace Rebex.Exchange
         }
     }
 
-    internal class EI : XmlObjectReader<RecurringDateTransition>
+    internal class RecurringDateTransitionReader : XmlObjectReader<RecurringDateTransition>
     {
-        private LI recurringReader;
-        public EI(string elementName)
+        private RecurringTimeTransitionReader recurringReader;
+        public RecurringDateTransitionReader(string elementName)
             : base(elementName)
         {
-            recurringReader = LI.GetReader(null);
+            recurringReader = RecurringTimeTransitionReader.GetReader(null);
         }
-        public static EI GetReader(string elementName)
+        public static RecurringDateTransitionReader GetReader(string elementName)
         {
-            var instance = XmlReaderCache.Find<EI>(elementName);
+            var instance = XmlReaderCache.Find<RecurringDateTransitionReader>(elementName);
             if (instance == null)
             {
-                instance = new EI(elementName);
+                instance = new RecurringDateTransitionReader(elementName);
                 XmlReaderCache.Add(instance);
             }
             return instance;
@@ -1128,16 +1128,16 @@ namespace Rebex.Exchange
         }
     }
 
-    internal class SI : XmlObjectReader<AnnotatedPostalAddress>
+    internal class AnnotatedPostalAddressReader : XmlObjectReader<AnnotatedPostalAddress>
     {
-        private ZZ postalAddressReader;
-        public SI(string elementName) : base(elementName) { }
-        public static SI GetReader(string elementName)
+        private PostalAddressReader postalAddressReader;
+        public AnnotatedPostalAddressReader(string elementName) : base(elementName) { }
+        public static AnnotatedPostalAddressReader GetReader(string elementName)
         {
-            var instance = XmlReaderCache.Find<SI>(elementName);
+            var instance = XmlReaderCache.Find<AnnotatedPostalAddressReader>(elementName);
             if (instance == null)
             {
-                instance = new SI(elementName);
+                instance = new AnnotatedPostalAddressReader(elementName);
                 XmlReaderCache.Add(instance);
             }
             return instance;
@@ -1174,7 +1174,7 @@ namespace Rebex.Exchange
                             case "PostalAddress":
                                 // A postal address is read from its own subtree, and SkipToEndElement then moves
                                 // past the end of the element.
-                                postalAddressReader = ZZ.GetReader("PostalAddress");
+                                postalAddressReader = PostalAddressReader.GetReader("PostalAddress");
                                 item.PostalAddress = postalAddressReader.Read(reader.ReadSubtree());
                                 SkipToEndElement(reader, "PostalAddress");
                                 break;
@@ -1188,18 +1188,18 @@ namespace Rebex.Exchange
         }
     }
 
-    internal class VI : XmlObjectReader<OnlineMeetingSettings>
+    internal class OnlineMeetingSettingsReader : XmlObjectReader<OnlineMeetingSettings>
     {
-        public VI(string elementName)
+        public OnlineMeetingSettingsReader(string elementName)
             : base(elementName)
         {
         }
-        public static VI GetReader(string elementName)
+        public static OnlineMeetingSettingsReader GetReader(string elementName)
         {
-            var instance = XmlReaderCache.Find<VI>(elementName);
+            var instance = XmlReaderCache.Find<OnlineMeetingSettingsReader>(elementName);
             if (instance == null)
             {
-                instance = new VI(elementName);
+                instance = new OnlineMeetingSettingsReader(elementName);
                 XmlReaderCache.Add(instance);
             }
             return instance;
@@ -1222,7 +1222,7 @@ namespace Rebex.Exchange
                                     string value = reader.Value;
                                     // Each setting is turned into a value by its own D method. How
                                     // unknown text is handled is up to those methods.
-                                    item.LobbyBypass = RSC.Parse(value);
+                                    item.LobbyBypass = LobbyBypassTypeTextParser.Parse(value);
                                 }
                                 break;
 
@@ -1231,7 +1231,7 @@ namespace Rebex.Exchange
                                 {
                                     reader.Read();
                                     string value = reader.Value;
-                                    item.AccessLevel = QSC.Parse(value);
+                                    item.AccessLevel = OnlineMeetingAccessLevelTypeTextParser.Parse(value);
                                 }
                                 break;
 
@@ -1240,7 +1240,7 @@ namespace Rebex.Exchange
                                 {
                                     reader.Read();
                                     string value = reader.Value;
-                                    item.Presenters = KSC.Parse(value);
+                                    item.Presenters = PresentersTypeTextParser.Parse(value);
                                 }
                                 break;
 

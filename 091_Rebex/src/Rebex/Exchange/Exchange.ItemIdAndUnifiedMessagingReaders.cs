@@ -2,11 +2,11 @@ using System;
 using System.Xml;
 namespace Rebex.Exchange
 {
-	internal class OS : XmlObjectReader<BXW>
+	internal class GetClientIntentResponseMessageReader : XmlObjectReader<GetClientIntentResponse>
 	{
 		private ResponseMessageReader baseParser;
-		private AS intentParser;
-		public OS(string name) : base(name)
+		private ClientIntentReader intentParser;
+		public GetClientIntentResponseMessageReader(string name) : base(name)
 		{
 			baseParser = ResponseMessageReader.GetReader(null);
 		}
@@ -14,17 +14,17 @@ namespace Rebex.Exchange
 		/// This returns the registered parser for the given name, creating and registering it on
 		/// first request. Every parser class in this file uses the same pattern.
 		/// </summary>
-		public static OS GetReader(string name)
+		public static GetClientIntentResponseMessageReader GetReader(string name)
 		{
-			OS parser = XmlReaderCache.Find<OS>(name);
+			GetClientIntentResponseMessageReader parser = XmlReaderCache.Find<GetClientIntentResponseMessageReader>(name);
 			if (parser == null)
 			{
-				parser = new OS(name);
+				parser = new GetClientIntentResponseMessageReader(name);
 				XmlReaderCache.Add(parser);
 			}
 			return parser;
 		}
-		public override void Read(XmlReader reader, BXW target)
+		public override void Read(XmlReader reader, GetClientIntentResponse target)
 		{
 			// When IsAtStart reports true, the reader is advanced once before the loop. The first pass
 			// then starts past the node IsAtStart examined.
@@ -44,7 +44,7 @@ namespace Rebex.Exchange
 						// The parser instance is fetched from the XmlReaderCache registry by element name. It
 						// is created and registered on first use, so repeated calls reuse one
 						// instance.
-						intentParser = AS.GetReader("ClientIntent");
+						intentParser = ClientIntentReader.GetReader("ClientIntent");
 						// The ClientIntent element is parsed through its own subtree reader. SkipToEndElement
 						// then realigns the outer reader at the element's end, so the outer loop
 						// does not re-enter its children.
@@ -66,23 +66,23 @@ namespace Rebex.Exchange
 			while (HasMoreNodes(reader));
 		}
 	}
-	internal class AS : XmlObjectReader<FXW>
+	internal class ClientIntentReader : XmlObjectReader<ClientIntent>
 	{
 		private ItemIdReader itemIdParser;
-		public AS(string name) : base(name)
+		public ClientIntentReader(string name) : base(name)
 		{
 		}
-		public static AS GetReader(string name)
+		public static ClientIntentReader GetReader(string name)
 		{
-			AS parser = XmlReaderCache.Find<AS>(name);
+			ClientIntentReader parser = XmlReaderCache.Find<ClientIntentReader>(name);
 			if (parser == null)
 			{
-				parser = new AS(name);
+				parser = new ClientIntentReader(name);
 				XmlReaderCache.Add(parser);
 			}
 			return parser;
 		}
-		public override void Read(XmlReader reader, FXW target)
+		public override void Read(XmlReader reader, ClientIntent target)
 		{
 			if (IsAtStart(reader))
 			{
@@ -140,7 +140,7 @@ namespace Rebex.Exchange
 							string value = reader.Value;
 							// The flag J is set only once a PredictedAction value has been parsed.
 							// This lets callers tell an absent action from a default enum value.
-							target.PredictedAction = QEC.Parse(value);
+							target.PredictedAction = ClientIntentMeetingInquiryActionTypeTextParser.Parse(value);
 							target.J = true;
 						}
 					}
@@ -153,17 +153,17 @@ namespace Rebex.Exchange
 			while (HasMoreNodes(reader));
 		}
 	}
-	internal class TS : XmlObjectReader
+	internal class BaseItemIdReader : XmlObjectReader
 	{
-		public TS(string name) : base(name)
+		public BaseItemIdReader(string name) : base(name)
 		{
 		}
-		public static TS GetReader(string name)
+		public static BaseItemIdReader GetReader(string name)
 		{
-			TS parser = XmlReaderCache.Find<TS>(name);
+			BaseItemIdReader parser = XmlReaderCache.Find<BaseItemIdReader>(name);
 			if (parser == null)
 			{
-				parser = new TS(name);
+				parser = new BaseItemIdReader(name);
 				XmlReaderCache.Add(parser);
 			}
 			return parser;
@@ -172,7 +172,7 @@ namespace Rebex.Exchange
 		/// This only walks the reader to the end of the current scope without reading anything into
 		/// the target. Fields the derived parsers do not match are consumed here.
 		/// </summary>
-		public void Read(XmlReader reader, XXW target)
+		public void Read(XmlReader reader, BaseItemId target)
 		{
 			if (IsAtStart(reader))
 			{
@@ -190,10 +190,10 @@ namespace Rebex.Exchange
 	}
 	internal class ItemIdReader : XmlObjectReader<ItemId>
 	{
-		private TS baseParser;
+		private BaseItemIdReader baseParser;
 		public ItemIdReader(string name) : base(name)
 		{
-			baseParser = TS.GetReader(null);
+			baseParser = BaseItemIdReader.GetReader(null);
 		}
 		public static ItemIdReader GetReader(string name)
 		{
@@ -239,24 +239,24 @@ namespace Rebex.Exchange
 			while (HasMoreNodes(reader));
 		}
 	}
-	internal class RS : XmlObjectReader<DMW>
+	internal class RecurringMasterItemIdReader : XmlObjectReader<RecurringMasterItemId>
 	{
-		private TS baseParser;
-		public RS(string name) : base(name)
+		private BaseItemIdReader baseParser;
+		public RecurringMasterItemIdReader(string name) : base(name)
 		{
-			baseParser = TS.GetReader(null);
+			baseParser = BaseItemIdReader.GetReader(null);
 		}
-		public static RS GetReader(string name)
+		public static RecurringMasterItemIdReader GetReader(string name)
 		{
-			RS parser = XmlReaderCache.Find<RS>(name);
+			RecurringMasterItemIdReader parser = XmlReaderCache.Find<RecurringMasterItemIdReader>(name);
 			if (parser == null)
 			{
-				parser = new RS(name);
+				parser = new RecurringMasterItemIdReader(name);
 				XmlReaderCache.Add(parser);
 			}
 			return parser;
 		}
-		public override void Read(XmlReader reader, DMW target)
+		public override void Read(XmlReader reader, RecurringMasterItemId target)
 		{
 			if (IsAtStart(reader))
 			{
@@ -288,24 +288,24 @@ namespace Rebex.Exchange
 			while (HasMoreNodes(reader));
 		}
 	}
-	internal class QS : XmlObjectReader<CMW>
+	internal class OccurrenceItemIdReader : XmlObjectReader<OccurrenceItemId>
 	{
-		private TS baseParser;
-		public QS(string name) : base(name)
+		private BaseItemIdReader baseParser;
+		public OccurrenceItemIdReader(string name) : base(name)
 		{
-			baseParser = TS.GetReader(null);
+			baseParser = BaseItemIdReader.GetReader(null);
 		}
-		public static QS GetReader(string name)
+		public static OccurrenceItemIdReader GetReader(string name)
 		{
-			QS parser = XmlReaderCache.Find<QS>(name);
+			OccurrenceItemIdReader parser = XmlReaderCache.Find<OccurrenceItemIdReader>(name);
 			if (parser == null)
 			{
-				parser = new QS(name);
+				parser = new OccurrenceItemIdReader(name);
 				XmlReaderCache.Add(parser);
 			}
 			return parser;
 		}
-		public override void Read(XmlReader reader, CMW target)
+		public override void Read(XmlReader reader, OccurrenceItemId target)
 		{
 			if (IsAtStart(reader))
 			{
@@ -343,19 +343,19 @@ namespace Rebex.Exchange
 			while (HasMoreNodes(reader));
 		}
 	}
-	internal class KS : XmlObjectReader<WMW>
+	internal class RootItemIdReader : XmlObjectReader<WMW>
 	{
-		private TS baseParser;
-		public KS(string name) : base(name)
+		private BaseItemIdReader baseParser;
+		public RootItemIdReader(string name) : base(name)
 		{
-			baseParser = TS.GetReader(null);
+			baseParser = BaseItemIdReader.GetReader(null);
 		}
-		public static KS GetReader(string name)
+		public static RootItemIdReader GetReader(string name)
 		{
-			KS parser = XmlReaderCache.Find<KS>(name);
+			RootItemIdReader parser = XmlReaderCache.Find<RootItemIdReader>(name);
 			if (parser == null)
 			{
-				parser = new KS(name);
+				parser = new RootItemIdReader(name);
 				XmlReaderCache.Add(parser);
 			}
 			return parser;
@@ -392,24 +392,24 @@ namespace Rebex.Exchange
 			while (HasMoreNodes(reader));
 		}
 	}
-	internal class US : XmlObjectReader<YMW>
+	internal class RequestAttachmentIdReader : XmlObjectReader<RequestAttachmentId>
 	{
-		private TS baseParser;
-		public US(string name) : base(name)
+		private BaseItemIdReader baseParser;
+		public RequestAttachmentIdReader(string name) : base(name)
 		{
-			baseParser = TS.GetReader(null);
+			baseParser = BaseItemIdReader.GetReader(null);
 		}
-		public static US GetReader(string name)
+		public static RequestAttachmentIdReader GetReader(string name)
 		{
-			US parser = XmlReaderCache.Find<US>(name);
+			RequestAttachmentIdReader parser = XmlReaderCache.Find<RequestAttachmentIdReader>(name);
 			if (parser == null)
 			{
-				parser = new US(name);
+				parser = new RequestAttachmentIdReader(name);
 				XmlReaderCache.Add(parser);
 			}
 			return parser;
 		}
-		public override void Read(XmlReader reader, YMW target)
+		public override void Read(XmlReader reader, RequestAttachmentId target)
 		{
 			if (IsAtStart(reader))
 			{
@@ -420,7 +420,7 @@ namespace Rebex.Exchange
 				if (reader.NodeType == XmlNodeType.Element || reader.NodeType == XmlNodeType.Attribute)
 				{
 					string localName;
-					// Any name other than Id, including a null name, is passed to the TS parser to
+					// Any name other than Id, including a null name, is passed to the BaseItemIdReader parser to
 					// be skipped.
 					if ((localName = reader.LocalName) == null || !(localName == "Id"))
 					{
@@ -439,24 +439,24 @@ namespace Rebex.Exchange
 			while (HasMoreNodes(reader));
 		}
 	}
-	internal class GS : XmlObjectReader<OMW>
+	internal class AttachmentIdReader : XmlObjectReader<AttachmentId>
 	{
-		private US baseParser;
-		public GS(string name) : base(name)
+		private RequestAttachmentIdReader baseParser;
+		public AttachmentIdReader(string name) : base(name)
 		{
-			baseParser = US.GetReader(null);
+			baseParser = RequestAttachmentIdReader.GetReader(null);
 		}
-		public static GS GetReader(string name)
+		public static AttachmentIdReader GetReader(string name)
 		{
-			GS parser = XmlReaderCache.Find<GS>(name);
+			AttachmentIdReader parser = XmlReaderCache.Find<AttachmentIdReader>(name);
 			if (parser == null)
 			{
-				parser = new GS(name);
+				parser = new AttachmentIdReader(name);
 				XmlReaderCache.Add(parser);
 			}
 			return parser;
 		}
-		public override void Read(XmlReader reader, OMW target)
+		public override void Read(XmlReader reader, AttachmentId target)
 		{
 			if (IsAtStart(reader))
 			{
@@ -477,7 +477,7 @@ namespace Rebex.Exchange
 					}
 					else
 					{
-						// Names other than the root item fields fall through to US. US still reads
+						// Names other than the root item fields fall through to RequestAttachmentIdReader. RequestAttachmentIdReader still reads
 						// Id, so a single element supplies both the item id and its root id.
 						baseParser.Read(reader, target);
 					}
@@ -490,25 +490,25 @@ namespace Rebex.Exchange
 			while (HasMoreNodes(reader));
 		}
 	}
-	internal class LS : XmlObjectReader<AMW>
+	internal class RecurringMasterItemIdRangesReader : XmlObjectReader<RecurringMasterItemIdRanges>
 	{
 		private ItemIdReader baseParser;
-		private NS rangeParser;
-		public LS(string name) : base(name)
+		private OccurrencesRangeReader rangeParser;
+		public RecurringMasterItemIdRangesReader(string name) : base(name)
 		{
 			baseParser = ItemIdReader.GetReader(null);
 		}
-		public static LS GetReader(string name)
+		public static RecurringMasterItemIdRangesReader GetReader(string name)
 		{
-			LS parser = XmlReaderCache.Find<LS>(name);
+			RecurringMasterItemIdRangesReader parser = XmlReaderCache.Find<RecurringMasterItemIdRangesReader>(name);
 			if (parser == null)
 			{
-				parser = new LS(name);
+				parser = new RecurringMasterItemIdRangesReader(name);
 				XmlReaderCache.Add(parser);
 			}
 			return parser;
 		}
-		public override void Read(XmlReader reader, AMW target)
+		public override void Read(XmlReader reader, RecurringMasterItemIdRanges target)
 		{
 			if (IsAtStart(reader))
 			{
@@ -522,7 +522,7 @@ namespace Rebex.Exchange
 					if ((localName = reader.LocalName) != null && localName == "Ranges")
 					{
 						XmlReader xmlReader = reader.ReadSubtree();
-						System.Collections.Generic.List<TMW> list = new System.Collections.Generic.List<TMW>();
+						System.Collections.Generic.List<OccurrencesRange> list = new System.Collections.Generic.List<OccurrencesRange>();
 						while (HasSubtreeNodes(xmlReader))
 						{
 							// This tests the outer reader's node type while the name and the
@@ -534,7 +534,7 @@ namespace Rebex.Exchange
 								string localName2 = xmlReader.LocalName;
 								if (localName2 != null && localName2 == "Range")
 								{
-									rangeParser = NS.GetReader("Range");
+									rangeParser = OccurrencesRangeReader.GetReader("Range");
 									list.Add(rangeParser.Read(xmlReader.ReadSubtree()));
 									// SkipToEndElement receives the outer reader even though the Range element
 									// was read through the subtree reader. Both readers sit on the
@@ -566,22 +566,22 @@ namespace Rebex.Exchange
 			while (HasMoreNodes(reader));
 		}
 	}
-	internal class NS : XmlObjectReader<TMW>
+	internal class OccurrencesRangeReader : XmlObjectReader<OccurrencesRange>
 	{
-		public NS(string name) : base(name)
+		public OccurrencesRangeReader(string name) : base(name)
 		{
 		}
-		public static NS GetReader(string name)
+		public static OccurrencesRangeReader GetReader(string name)
 		{
-			NS parser = XmlReaderCache.Find<NS>(name);
+			OccurrencesRangeReader parser = XmlReaderCache.Find<OccurrencesRangeReader>(name);
 			if (parser == null)
 			{
-				parser = new NS(name);
+				parser = new OccurrencesRangeReader(name);
 				XmlReaderCache.Add(parser);
 			}
 			return parser;
 		}
-		public override void Read(XmlReader reader, TMW target)
+		public override void Read(XmlReader reader, OccurrencesRange target)
 		{
 			if (IsAtStart(reader))
 			{
@@ -626,7 +626,7 @@ namespace Rebex.Exchange
 	internal class ES : XmlObjectReader<JMW>
 	{
 		private ResponseMessageReader baseParser;
-		private SS pinInfoParser;
+		private PinInfoReader pinInfoParser;
 		public ES(string name) : base(name)
 		{
 			baseParser = ResponseMessageReader.GetReader(null);
@@ -654,7 +654,7 @@ namespace Rebex.Exchange
 					string localName;
 					if ((localName = reader.LocalName) != null && localName == "PinInfo")
 					{
-						pinInfoParser = SS.GetReader("PinInfo");
+						pinInfoParser = PinInfoReader.GetReader("PinInfo");
 						// The PIN details are parsed into a separate object and stored on B. SkipToEndElement
 						// then positions the outer reader past the PinInfo element.
 						target.B = pinInfoParser.Read(reader.ReadSubtree());
@@ -673,22 +673,22 @@ namespace Rebex.Exchange
 			while (HasMoreNodes(reader));
 		}
 	}
-	internal class SS : XmlObjectReader<RMW>
+	internal class PinInfoReader : XmlObjectReader<PinInfo>
 	{
-		public SS(string name) : base(name)
+		public PinInfoReader(string name) : base(name)
 		{
 		}
-		public static SS GetReader(string name)
+		public static PinInfoReader GetReader(string name)
 		{
-			SS parser = XmlReaderCache.Find<SS>(name);
+			PinInfoReader parser = XmlReaderCache.Find<PinInfoReader>(name);
 			if (parser == null)
 			{
-				parser = new SS(name);
+				parser = new PinInfoReader(name);
 				XmlReaderCache.Add(parser);
 			}
 			return parser;
 		}
-		public override void Read(XmlReader reader, RMW target)
+		public override void Read(XmlReader reader, PinInfo target)
 		{
 			if (IsAtStart(reader))
 			{
@@ -797,7 +797,7 @@ namespace Rebex.Exchange
 	internal class ZS : XmlObjectReader<KMW>
 	{
 		private ResponseMessageReader baseParser;
-		private SS pinInfoParser;
+		private PinInfoReader pinInfoParser;
 		public ZS(string name) : base(name)
 		{
 			baseParser = ResponseMessageReader.GetReader(null);
@@ -825,7 +825,7 @@ namespace Rebex.Exchange
 					string localName;
 					if ((localName = reader.LocalName) != null && localName == "PinInfo")
 					{
-						pinInfoParser = SS.GetReader("PinInfo");
+						pinInfoParser = PinInfoReader.GetReader("PinInfo");
 						target.B = pinInfoParser.Read(reader.ReadSubtree());
 						SkipToEndElement(reader, "PinInfo");
 					}
@@ -916,25 +916,25 @@ namespace Rebex.Exchange
 			while (HasMoreNodes(reader));
 		}
 	}
-	internal class IS : XmlObjectReader<LMW>
+	internal class GetUMCallSummaryResponseReader : XmlObjectReader<GetUMCallSummaryResponse>
 	{
 		private ResponseMessageReader baseParser;
-		private FS countersParser;
-		public IS(string name) : base(name)
+		private UMReportRawCountersReader countersParser;
+		public GetUMCallSummaryResponseReader(string name) : base(name)
 		{
 			baseParser = ResponseMessageReader.GetReader(null);
 		}
-		public static IS GetReader(string name)
+		public static GetUMCallSummaryResponseReader GetReader(string name)
 		{
-			IS parser = XmlReaderCache.Find<IS>(name);
+			GetUMCallSummaryResponseReader parser = XmlReaderCache.Find<GetUMCallSummaryResponseReader>(name);
 			if (parser == null)
 			{
-				parser = new IS(name);
+				parser = new GetUMCallSummaryResponseReader(name);
 				XmlReaderCache.Add(parser);
 			}
 			return parser;
 		}
-		public override void Read(XmlReader reader, LMW target)
+		public override void Read(XmlReader reader, GetUMCallSummaryResponse target)
 		{
 			if (IsAtStart(reader))
 			{
@@ -948,7 +948,7 @@ namespace Rebex.Exchange
 					if ((localName = reader.LocalName) != null && localName == "UMReportRawCountersCollection")
 					{
 						XmlReader xmlReader = reader.ReadSubtree();
-						System.Collections.Generic.List<NMW> list = new System.Collections.Generic.List<NMW>();
+						System.Collections.Generic.List<UMReportRawCounters> list = new System.Collections.Generic.List<UMReportRawCounters>();
 						while (HasSubtreeNodes(xmlReader))
 						{
 							// This has the same split as the Ranges loop. The node type comes from
@@ -958,7 +958,7 @@ namespace Rebex.Exchange
 								string localName2;
 								if ((localName2 = xmlReader.LocalName) != null && localName2 == "UMReportRawCounters")
 								{
-									countersParser = FS.GetReader("UMReportRawCounters");
+									countersParser = UMReportRawCountersReader.GetReader("UMReportRawCounters");
 									list.Add(countersParser.Read(xmlReader.ReadSubtree()));
 									SkipToEndElement(reader, "UMReportRawCounters");
 								}
@@ -982,23 +982,23 @@ namespace Rebex.Exchange
 			while (HasMoreNodes(reader));
 		}
 	}
-	internal class FS : XmlObjectReader<NMW>
+	internal class UMReportRawCountersReader : XmlObjectReader<UMReportRawCounters>
 	{
-		private MS audioMetricsParser;
-		public FS(string name) : base(name)
+		private AudioMetricsAveragesReader audioMetricsParser;
+		public UMReportRawCountersReader(string name) : base(name)
 		{
 		}
-		public static FS GetReader(string name)
+		public static UMReportRawCountersReader GetReader(string name)
 		{
-			FS parser = XmlReaderCache.Find<FS>(name);
+			UMReportRawCountersReader parser = XmlReaderCache.Find<UMReportRawCountersReader>(name);
 			if (parser == null)
 			{
-				parser = new FS(name);
+				parser = new UMReportRawCountersReader(name);
 				XmlReaderCache.Add(parser);
 			}
 			return parser;
 		}
-		public override void Read(XmlReader reader, NMW target)
+		public override void Read(XmlReader reader, UMReportRawCounters target)
 		{
 			if (IsAtStart(reader))
 			{
@@ -1098,7 +1098,7 @@ namespace Rebex.Exchange
 					case "AudioMetricsAverages":
 						// The averages element is read through a subtree, and the outer reader is
 						// then moved past its end tag.
-						audioMetricsParser = MS.GetReader("AudioMetricsAverages");
+						audioMetricsParser = AudioMetricsAveragesReader.GetReader("AudioMetricsAverages");
 						target.AudioMetricsAverages = audioMetricsParser.Read(reader.ReadSubtree());
 						SkipToEndElement(reader, "AudioMetricsAverages");
 						break;
@@ -1112,23 +1112,23 @@ namespace Rebex.Exchange
 			while (HasMoreNodes(reader));
 		}
 	}
-	internal class MS : XmlObjectReader<EMW>
+	internal class AudioMetricsAveragesReader : XmlObjectReader<AudioMetricsAverages>
 	{
-		private DV metricParser;
-		public MS(string name) : base(name)
+		private AudioMetricsAverageReader metricParser;
+		public AudioMetricsAveragesReader(string name) : base(name)
 		{
 		}
-		public static MS GetReader(string name)
+		public static AudioMetricsAveragesReader GetReader(string name)
 		{
-			MS parser = XmlReaderCache.Find<MS>(name);
+			AudioMetricsAveragesReader parser = XmlReaderCache.Find<AudioMetricsAveragesReader>(name);
 			if (parser == null)
 			{
-				parser = new MS(name);
+				parser = new AudioMetricsAveragesReader(name);
 				XmlReaderCache.Add(parser);
 			}
 			return parser;
 		}
-		public override void Read(XmlReader reader, EMW target)
+		public override void Read(XmlReader reader, AudioMetricsAverages target)
 		{
 			if (IsAtStart(reader))
 			{
@@ -1143,32 +1143,32 @@ namespace Rebex.Exchange
 					switch (reader.LocalName)
 					{
 					case "NMOS":
-						metricParser = DV.GetReader("NMOS");
+						metricParser = AudioMetricsAverageReader.GetReader("NMOS");
 						target.NMOS = metricParser.Read(reader.ReadSubtree());
 						SkipToEndElement(reader, "NMOS");
 						break;
 					case "NMOSDegradation":
-						metricParser = DV.GetReader("NMOSDegradation");
+						metricParser = AudioMetricsAverageReader.GetReader("NMOSDegradation");
 						target.NMOSDegradation = metricParser.Read(reader.ReadSubtree());
 						SkipToEndElement(reader, "NMOSDegradation");
 						break;
 					case "Jitter":
-						metricParser = DV.GetReader("Jitter");
+						metricParser = AudioMetricsAverageReader.GetReader("Jitter");
 						target.Jitter = metricParser.Read(reader.ReadSubtree());
 						SkipToEndElement(reader, "Jitter");
 						break;
 					case "PercentPacketLoss":
-						metricParser = DV.GetReader("PercentPacketLoss");
+						metricParser = AudioMetricsAverageReader.GetReader("PercentPacketLoss");
 						target.PercentPacketLoss = metricParser.Read(reader.ReadSubtree());
 						SkipToEndElement(reader, "PercentPacketLoss");
 						break;
 					case "RoundTrip":
-						metricParser = DV.GetReader("RoundTrip");
+						metricParser = AudioMetricsAverageReader.GetReader("RoundTrip");
 						target.RoundTrip = metricParser.Read(reader.ReadSubtree());
 						SkipToEndElement(reader, "RoundTrip");
 						break;
 					case "BurstLossDuration":
-						metricParser = DV.GetReader("BurstLossDuration");
+						metricParser = AudioMetricsAverageReader.GetReader("BurstLossDuration");
 						target.BurstLossDuration = metricParser.Read(reader.ReadSubtree());
 						SkipToEndElement(reader, "BurstLossDuration");
 						break;
@@ -1192,22 +1192,22 @@ namespace Rebex.Exchange
 			while (HasMoreNodes(reader));
 		}
 	}
-	internal class DV : XmlObjectReader<SMW>
+	internal class AudioMetricsAverageReader : XmlObjectReader<AudioMetricsAverage>
 	{
-		public DV(string name) : base(name)
+		public AudioMetricsAverageReader(string name) : base(name)
 		{
 		}
-		public static DV GetReader(string name)
+		public static AudioMetricsAverageReader GetReader(string name)
 		{
-			DV parser = XmlReaderCache.Find<DV>(name);
+			AudioMetricsAverageReader parser = XmlReaderCache.Find<AudioMetricsAverageReader>(name);
 			if (parser == null)
 			{
-				parser = new DV(name);
+				parser = new AudioMetricsAverageReader(name);
 				XmlReaderCache.Add(parser);
 			}
 			return parser;
 		}
-		public override void Read(XmlReader reader, SMW target)
+		public override void Read(XmlReader reader, AudioMetricsAverage target)
 		{
 			if (IsAtStart(reader))
 			{
@@ -1248,25 +1248,25 @@ namespace Rebex.Exchange
 			while (HasMoreNodes(reader));
 		}
 	}
-	internal class CV : XmlObjectReader<VMW>
+	internal class GetUMCallDataRecordsResponseReader : XmlObjectReader<GetUMCallDataRecordsResponse>
 	{
 		private ResponseMessageReader baseParser;
-		private WV callRecordParser;
-		public CV(string name) : base(name)
+		private CDRDataReader callRecordParser;
+		public GetUMCallDataRecordsResponseReader(string name) : base(name)
 		{
 			baseParser = ResponseMessageReader.GetReader(null);
 		}
-		public static CV GetReader(string name)
+		public static GetUMCallDataRecordsResponseReader GetReader(string name)
 		{
-			CV parser = XmlReaderCache.Find<CV>(name);
+			GetUMCallDataRecordsResponseReader parser = XmlReaderCache.Find<GetUMCallDataRecordsResponseReader>(name);
 			if (parser == null)
 			{
-				parser = new CV(name);
+				parser = new GetUMCallDataRecordsResponseReader(name);
 				XmlReaderCache.Add(parser);
 			}
 			return parser;
 		}
-		public override void Read(XmlReader reader, VMW target)
+		public override void Read(XmlReader reader, GetUMCallDataRecordsResponse target)
 		{
 			if (IsAtStart(reader))
 			{
@@ -1280,7 +1280,7 @@ namespace Rebex.Exchange
 					if ((localName = reader.LocalName) != null && localName == "CallDataRecords")
 					{
 						XmlReader xmlReader = reader.ReadSubtree();
-						System.Collections.Generic.List<ZMW> list = new System.Collections.Generic.List<ZMW>();
+						System.Collections.Generic.List<CDRData> list = new System.Collections.Generic.List<CDRData>();
 						while (HasSubtreeNodes(xmlReader))
 						{
 							// This has the same split as the Ranges loop. The node type is read
@@ -1290,9 +1290,9 @@ namespace Rebex.Exchange
 								string localName2;
 								if ((localName2 = xmlReader.LocalName) != null && localName2 == "CDRData")
 								{
-									// Each CDRData child is parsed by the WV parser into a new
+									// Each CDRData child is parsed by the CDRDataReader parser into a new
 									// record and appended in document order.
-									callRecordParser = WV.GetReader("CDRData");
+									callRecordParser = CDRDataReader.GetReader("CDRData");
 									list.Add(callRecordParser.Read(xmlReader.ReadSubtree()));
 									SkipToEndElement(reader, "CDRData");
 								}

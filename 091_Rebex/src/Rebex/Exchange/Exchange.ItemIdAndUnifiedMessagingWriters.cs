@@ -3,14 +3,14 @@ using System.Xml;
 namespace Rebex.Exchange
 {
 	/// <summary>
-	/// Serializes an FXW value: an optional ItemId child, then Intent, ItemVersion and WouldRepair,
+	/// Serializes an ClientIntent value: an optional ItemId child, then Intent, ItemVersion and WouldRepair,
 	/// then PredictedAction only when the value's flag allows it.
 	/// </summary>
-	internal class SPC : XmlObjectWriter<FXW>
+	internal class ClientIntentXmlWriter : XmlObjectWriter<ClientIntent>
 	{
 		private ItemIdXmlWriter itemIdSerializer;
 
-		public SPC(string elementName, string xmlNamespace) : base(elementName, xmlNamespace)
+		public ClientIntentXmlWriter(string elementName, string xmlNamespace) : base(elementName, xmlNamespace)
 		{
 		}
 
@@ -20,13 +20,13 @@ namespace Rebex.Exchange
 		/// the key is "ns/Foo". Later calls with the same pair get the same instance, so any state
 		/// it keeps is shared by them.
 		/// </summary>
-		public static SPC GetWriter(string elementName, string xmlNamespace)
+		public static ClientIntentXmlWriter GetWriter(string elementName, string xmlNamespace)
 		{
-			SPC serializer = XmlWriterCache.Find<SPC>(xmlNamespace + "/" + elementName);
+			ClientIntentXmlWriter serializer = XmlWriterCache.Find<ClientIntentXmlWriter>(xmlNamespace + "/" + elementName);
 			bool missing = serializer == null;
 			if (missing)
 			{
-				serializer = new SPC(elementName, xmlNamespace);
+				serializer = new ClientIntentXmlWriter(elementName, xmlNamespace);
 				XmlWriterCache.Add(serializer);
 			}
 			return serializer;
@@ -42,7 +42,7 @@ namespace Rebex.Exchange
 		//
 		//   value:
 		//     Value to serialize.
-		public override void Write(XmlWriter writer, FXW value)
+		public override void Write(XmlWriter writer, ClientIntent value)
 		{
 			// A null ElementName means this serializer writes only the children, with no wrapping
 			// element. Derived serializers rely on this when they embed it as their base. The
@@ -81,12 +81,12 @@ namespace Rebex.Exchange
 		}
 	}
 	/// <summary>
-	/// Base serializer for XXW values. Used only with a null element name by the serializers shown,
+	/// Base serializer for BaseItemId values. Used only with a null element name by the serializers shown,
 	/// so in that role it writes nothing. With a name it writes an empty element.
 	/// </summary>
-	internal class VPC : XmlObjectWriter
+	internal class BaseItemIdXmlWriter : XmlObjectWriter
 	{
-		public VPC(string elementName, string xmlNamespace) : base(elementName, xmlNamespace)
+		public BaseItemIdXmlWriter(string elementName, string xmlNamespace) : base(elementName, xmlNamespace)
 		{
 		}
 
@@ -94,13 +94,13 @@ namespace Rebex.Exchange
 		/// Registry lookup under namespace + "/" + element name. With a null element name nothing
 		/// follows the slash, so all content-only instances for one namespace share one entry.
 		/// </summary>
-		public static VPC GetWriter(string elementName, string xmlNamespace)
+		public static BaseItemIdXmlWriter GetWriter(string elementName, string xmlNamespace)
 		{
-			VPC serializer = XmlWriterCache.Find<VPC>(xmlNamespace + "/" + elementName);
+			BaseItemIdXmlWriter serializer = XmlWriterCache.Find<BaseItemIdXmlWriter>(xmlNamespace + "/" + elementName);
 			bool missing = serializer == null;
 			if (missing)
 			{
-				serializer = new VPC(elementName, xmlNamespace);
+				serializer = new BaseItemIdXmlWriter(elementName, xmlNamespace);
 				XmlWriterCache.Add(serializer);
 			}
 			return serializer;
@@ -116,7 +116,7 @@ namespace Rebex.Exchange
 		//
 		//   value:
 		//     Value to serialize.
-		public void Write(XmlWriter writer, XXW value)
+		public void Write(XmlWriter writer, BaseItemId value)
 		{
 			// No content is written between start and end, so a named instance produces an empty
 			// element.
@@ -138,13 +138,13 @@ namespace Rebex.Exchange
 	/// </summary>
 	internal class ItemIdXmlWriter : XmlObjectWriter<ItemId>
 	{
-		private VPC baseSerializer;
+		private BaseItemIdXmlWriter baseSerializer;
 
 		public ItemIdXmlWriter(string elementName, string xmlNamespace) : base(elementName, xmlNamespace)
 		{
 			// The base is created content-only (null name), so its output merges into this element
 			// instead of nesting.
-			baseSerializer = VPC.GetWriter(null, xmlNamespace);
+			baseSerializer = BaseItemIdXmlWriter.GetWriter(null, xmlNamespace);
 		}
 
 		public static ItemIdXmlWriter GetWriter(string elementName, string xmlNamespace)
@@ -189,24 +189,24 @@ namespace Rebex.Exchange
 		}
 	}
 	/// <summary>
-	/// Serializes a DMW occurrence reference as OccurrenceId and ChangeKey, after the base content.
+	/// Serializes a RecurringMasterItemId occurrence reference as OccurrenceId and ChangeKey, after the base content.
 	/// </summary>
-	internal class HPC : XmlObjectWriter<DMW>
+	internal class RecurringMasterItemIdXmlWriter : XmlObjectWriter<RecurringMasterItemId>
 	{
-		private VPC baseSerializer;
+		private BaseItemIdXmlWriter baseSerializer;
 
-		public HPC(string elementName, string xmlNamespace) : base(elementName, xmlNamespace)
+		public RecurringMasterItemIdXmlWriter(string elementName, string xmlNamespace) : base(elementName, xmlNamespace)
 		{
-			baseSerializer = VPC.GetWriter(null, xmlNamespace);
+			baseSerializer = BaseItemIdXmlWriter.GetWriter(null, xmlNamespace);
 		}
 
-		public static HPC GetWriter(string elementName, string xmlNamespace)
+		public static RecurringMasterItemIdXmlWriter GetWriter(string elementName, string xmlNamespace)
 		{
-			HPC serializer = XmlWriterCache.Find<HPC>(xmlNamespace + "/" + elementName);
+			RecurringMasterItemIdXmlWriter serializer = XmlWriterCache.Find<RecurringMasterItemIdXmlWriter>(xmlNamespace + "/" + elementName);
 			bool missing = serializer == null;
 			if (missing)
 			{
-				serializer = new HPC(elementName, xmlNamespace);
+				serializer = new RecurringMasterItemIdXmlWriter(elementName, xmlNamespace);
 				XmlWriterCache.Add(serializer);
 			}
 			return serializer;
@@ -222,7 +222,7 @@ namespace Rebex.Exchange
 		//
 		//   value:
 		//     Value to serialize.
-		public override void Write(XmlWriter writer, DMW value)
+		public override void Write(XmlWriter writer, RecurringMasterItemId value)
 		{
 			bool writeStart = ElementName != null;
 			if (writeStart)
@@ -241,24 +241,24 @@ namespace Rebex.Exchange
 		}
 	}
 	/// <summary>
-	/// Serializes a CMW reference as RecurringMasterId, ChangeKey and InstanceIndex, in that order.
+	/// Serializes a OccurrenceItemId reference as RecurringMasterId, ChangeKey and InstanceIndex, in that order.
 	/// </summary>
-	internal class PPC : XmlObjectWriter<CMW>
+	internal class OccurrenceItemIdXmlWriter : XmlObjectWriter<OccurrenceItemId>
 	{
-		private VPC baseSerializer;
+		private BaseItemIdXmlWriter baseSerializer;
 
-		public PPC(string elementName, string xmlNamespace) : base(elementName, xmlNamespace)
+		public OccurrenceItemIdXmlWriter(string elementName, string xmlNamespace) : base(elementName, xmlNamespace)
 		{
-			baseSerializer = VPC.GetWriter(null, xmlNamespace);
+			baseSerializer = BaseItemIdXmlWriter.GetWriter(null, xmlNamespace);
 		}
 
-		public static PPC GetWriter(string elementName, string xmlNamespace)
+		public static OccurrenceItemIdXmlWriter GetWriter(string elementName, string xmlNamespace)
 		{
-			PPC serializer = XmlWriterCache.Find<PPC>(xmlNamespace + "/" + elementName);
+			OccurrenceItemIdXmlWriter serializer = XmlWriterCache.Find<OccurrenceItemIdXmlWriter>(xmlNamespace + "/" + elementName);
 			bool missing = serializer == null;
 			if (missing)
 			{
-				serializer = new PPC(elementName, xmlNamespace);
+				serializer = new OccurrenceItemIdXmlWriter(elementName, xmlNamespace);
 				XmlWriterCache.Add(serializer);
 			}
 			return serializer;
@@ -274,7 +274,7 @@ namespace Rebex.Exchange
 		//
 		//   value:
 		//     Value to serialize.
-		public override void Write(XmlWriter writer, CMW value)
+		public override void Write(XmlWriter writer, OccurrenceItemId value)
 		{
 			bool writeStart = ElementName != null;
 			if (writeStart)
@@ -296,22 +296,22 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// Serializes a WMW value as RootItemId and RootItemChangeKey after the base content.
 	/// </summary>
-	internal class IPC : XmlObjectWriter<WMW>
+	internal class RootItemIdXmlWriter : XmlObjectWriter<WMW>
 	{
-		private VPC baseSerializer;
+		private BaseItemIdXmlWriter baseSerializer;
 
-		public IPC(string elementName, string xmlNamespace) : base(elementName, xmlNamespace)
+		public RootItemIdXmlWriter(string elementName, string xmlNamespace) : base(elementName, xmlNamespace)
 		{
-			baseSerializer = VPC.GetWriter(null, xmlNamespace);
+			baseSerializer = BaseItemIdXmlWriter.GetWriter(null, xmlNamespace);
 		}
 
-		public static IPC GetWriter(string elementName, string xmlNamespace)
+		public static RootItemIdXmlWriter GetWriter(string elementName, string xmlNamespace)
 		{
-			IPC serializer = XmlWriterCache.Find<IPC>(xmlNamespace + "/" + elementName);
+			RootItemIdXmlWriter serializer = XmlWriterCache.Find<RootItemIdXmlWriter>(xmlNamespace + "/" + elementName);
 			bool missing = serializer == null;
 			if (missing)
 			{
-				serializer = new IPC(elementName, xmlNamespace);
+				serializer = new RootItemIdXmlWriter(elementName, xmlNamespace);
 				XmlWriterCache.Add(serializer);
 			}
 			return serializer;
@@ -345,24 +345,24 @@ namespace Rebex.Exchange
 		}
 	}
 	/// <summary>
-	/// Serializes a YMW value as a single Id child after the base content.
+	/// Serializes a RequestAttachmentId value as a single Id child after the base content.
 	/// </summary>
-	internal class BPC : XmlObjectWriter<YMW>
+	internal class RequestAttachmentIdXmlWriter : XmlObjectWriter<RequestAttachmentId>
 	{
-		private VPC baseSerializer;
+		private BaseItemIdXmlWriter baseSerializer;
 
-		public BPC(string elementName, string xmlNamespace) : base(elementName, xmlNamespace)
+		public RequestAttachmentIdXmlWriter(string elementName, string xmlNamespace) : base(elementName, xmlNamespace)
 		{
-			baseSerializer = VPC.GetWriter(null, xmlNamespace);
+			baseSerializer = BaseItemIdXmlWriter.GetWriter(null, xmlNamespace);
 		}
 
-		public static BPC GetWriter(string elementName, string xmlNamespace)
+		public static RequestAttachmentIdXmlWriter GetWriter(string elementName, string xmlNamespace)
 		{
-			BPC serializer = XmlWriterCache.Find<BPC>(xmlNamespace + "/" + elementName);
+			RequestAttachmentIdXmlWriter serializer = XmlWriterCache.Find<RequestAttachmentIdXmlWriter>(xmlNamespace + "/" + elementName);
 			bool missing = serializer == null;
 			if (missing)
 			{
-				serializer = new BPC(elementName, xmlNamespace);
+				serializer = new RequestAttachmentIdXmlWriter(elementName, xmlNamespace);
 				XmlWriterCache.Add(serializer);
 			}
 			return serializer;
@@ -378,7 +378,7 @@ namespace Rebex.Exchange
 		//
 		//   value:
 		//     Value to serialize.
-		public override void Write(XmlWriter writer, YMW value)
+		public override void Write(XmlWriter writer, RequestAttachmentId value)
 		{
 			bool writeStart = ElementName != null;
 			if (writeStart)
@@ -395,26 +395,26 @@ namespace Rebex.Exchange
 		}
 	}
 	/// <summary>
-	/// Serializes an OMW value. The Id comes from the BPC base, then RootItemId and
+	/// Serializes an AttachmentId value. The Id comes from the RequestAttachmentIdXmlWriter base, then RootItemId and
 	/// RootItemChangeKey follow.
 	/// </summary>
-	internal class FPC : XmlObjectWriter<OMW>
+	internal class AttachmentIdXmlWriter : XmlObjectWriter<AttachmentId>
 	{
-		private BPC baseSerializer;
+		private RequestAttachmentIdXmlWriter baseSerializer;
 
-		public FPC(string elementName, string xmlNamespace) : base(elementName, xmlNamespace)
+		public AttachmentIdXmlWriter(string elementName, string xmlNamespace) : base(elementName, xmlNamespace)
 		{
 			// Content-only base, so the Id lands directly inside this element.
-			baseSerializer = BPC.GetWriter(null, xmlNamespace);
+			baseSerializer = RequestAttachmentIdXmlWriter.GetWriter(null, xmlNamespace);
 		}
 
-		public static FPC GetWriter(string elementName, string xmlNamespace)
+		public static AttachmentIdXmlWriter GetWriter(string elementName, string xmlNamespace)
 		{
-			FPC serializer = XmlWriterCache.Find<FPC>(xmlNamespace + "/" + elementName);
+			AttachmentIdXmlWriter serializer = XmlWriterCache.Find<AttachmentIdXmlWriter>(xmlNamespace + "/" + elementName);
 			bool missing = serializer == null;
 			if (missing)
 			{
-				serializer = new FPC(elementName, xmlNamespace);
+				serializer = new AttachmentIdXmlWriter(elementName, xmlNamespace);
 				XmlWriterCache.Add(serializer);
 			}
 			return serializer;
@@ -430,14 +430,14 @@ namespace Rebex.Exchange
 		//
 		//   value:
 		//     Value to serialize.
-		public override void Write(XmlWriter writer, OMW value)
+		public override void Write(XmlWriter writer, AttachmentId value)
 		{
 			bool writeStart = ElementName != null;
 			if (writeStart)
 			{
 				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
 			}
-			// The cast selects the BPC overload for YMW. The Id is therefore written before the
+			// The cast selects the RequestAttachmentIdXmlWriter overload for RequestAttachmentId. The Id is therefore written before the
 			// root item fields.
 			baseSerializer.Write(writer, value);
 			ValueWriter.Write(writer, value.RootItemId, "RootItemId", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
@@ -450,28 +450,28 @@ namespace Rebex.Exchange
 		}
 	}
 	/// <summary>
-	/// Serializes an AMW value: the item id children through the ZPC base, then an optional Ranges
+	/// Serializes an RecurringMasterItemIdRanges value: the item id children through the ZPC base, then an optional Ranges
 	/// list.
 	/// </summary>
-	internal class XPC : XmlObjectWriter<AMW>
+	internal class RecurringMasterItemIdRangesXmlWriter : XmlObjectWriter<RecurringMasterItemIdRanges>
 	{
 		private ItemIdXmlWriter baseSerializer;
 
-		private MPC rangeSerializer;
+		private OccurrencesRangeXmlWriter rangeSerializer;
 
-		public XPC(string elementName, string xmlNamespace) : base(elementName, xmlNamespace)
+		public RecurringMasterItemIdRangesXmlWriter(string elementName, string xmlNamespace) : base(elementName, xmlNamespace)
 		{
 			// The ZPC base is content-only, so Id and ChangeKey appear directly in this element.
 			baseSerializer = ItemIdXmlWriter.GetWriter(null, xmlNamespace);
 		}
 
-		public static XPC GetWriter(string elementName, string xmlNamespace)
+		public static RecurringMasterItemIdRangesXmlWriter GetWriter(string elementName, string xmlNamespace)
 		{
-			XPC serializer = XmlWriterCache.Find<XPC>(xmlNamespace + "/" + elementName);
+			RecurringMasterItemIdRangesXmlWriter serializer = XmlWriterCache.Find<RecurringMasterItemIdRangesXmlWriter>(xmlNamespace + "/" + elementName);
 			bool missing = serializer == null;
 			if (missing)
 			{
-				serializer = new XPC(elementName, xmlNamespace);
+				serializer = new RecurringMasterItemIdRangesXmlWriter(elementName, xmlNamespace);
 				XmlWriterCache.Add(serializer);
 			}
 			return serializer;
@@ -487,7 +487,7 @@ namespace Rebex.Exchange
 		//
 		//   value:
 		//     Value to serialize.
-		public override void Write(XmlWriter writer, AMW value)
+		public override void Write(XmlWriter writer, RecurringMasterItemIdRanges value)
 		{
 			bool writeStart = ElementName != null;
 			if (writeStart)
@@ -504,11 +504,11 @@ namespace Rebex.Exchange
 				// The wrapper uses the fixed prefix "t" in the types namespace, not the prefix
 				// from XmlNamespacePrefixes.GetPrefix used for the element itself.
 				writer.WriteStartElement("t", "Ranges", "http://schemas.microsoft.com/exchange/services/2006/types");
-				foreach (TMW range in value.Q)
+				foreach (OccurrencesRange range in value.Q)
 				{
 					// Each entry becomes a Range element. The serializer is looked up once per
 					// item; the registry returns the same instance each time.
-					rangeSerializer = MPC.GetWriter("Range", "http://schemas.microsoft.com/exchange/services/2006/types");
+					rangeSerializer = OccurrencesRangeXmlWriter.GetWriter("Range", "http://schemas.microsoft.com/exchange/services/2006/types");
 					rangeSerializer.Write(writer, range);
 				}
 				writer.WriteEndElement();
@@ -521,22 +521,22 @@ namespace Rebex.Exchange
 		}
 	}
 	/// <summary>
-	/// Serializes a TMW range. Each of Start, End, Count and CompareOriginalStartTime is written
+	/// Serializes a OccurrencesRange range. Each of Start, End, Count and CompareOriginalStartTime is written
 	/// only when its own boolean flag is set, so any subset, including none, can appear.
 	/// </summary>
-	internal class MPC : XmlObjectWriter<TMW>
+	internal class OccurrencesRangeXmlWriter : XmlObjectWriter<OccurrencesRange>
 	{
-		public MPC(string elementName, string xmlNamespace) : base(elementName, xmlNamespace)
+		public OccurrencesRangeXmlWriter(string elementName, string xmlNamespace) : base(elementName, xmlNamespace)
 		{
 		}
 
-		public static MPC GetWriter(string elementName, string xmlNamespace)
+		public static OccurrencesRangeXmlWriter GetWriter(string elementName, string xmlNamespace)
 		{
-			MPC serializer = XmlWriterCache.Find<MPC>(xmlNamespace + "/" + elementName);
+			OccurrencesRangeXmlWriter serializer = XmlWriterCache.Find<OccurrencesRangeXmlWriter>(xmlNamespace + "/" + elementName);
 			bool missing = serializer == null;
 			if (missing)
 			{
-				serializer = new MPC(elementName, xmlNamespace);
+				serializer = new OccurrencesRangeXmlWriter(elementName, xmlNamespace);
 				XmlWriterCache.Add(serializer);
 			}
 			return serializer;
@@ -552,7 +552,7 @@ namespace Rebex.Exchange
 		//
 		//   value:
 		//     Value to serialize.
-		public override void Write(XmlWriter writer, TMW value)
+		public override void Write(XmlWriter writer, OccurrencesRange value)
 		{
 			bool writeStart = ElementName != null;
 			if (writeStart)
@@ -595,7 +595,7 @@ namespace Rebex.Exchange
 	{
 		private ResponseMessageXmlWriter baseSerializer;
 
-		private CIC pinInfoSerializer;
+		private PinInfoXmlWriter pinInfoSerializer;
 
 		public DIC(string elementName, string xmlNamespace) : base(elementName, xmlNamespace)
 		{
@@ -637,8 +637,8 @@ namespace Rebex.Exchange
 			if (hasPinInfo)
 			{
 				// The PinInfo wrapper is in the messages namespace, while its children are written
-				// in the types namespace by CIC.
-				pinInfoSerializer = CIC.GetWriter("PinInfo", "http://schemas.microsoft.com/exchange/services/2006/messages");
+				// in the types namespace by PinInfoXmlWriter.
+				pinInfoSerializer = PinInfoXmlWriter.GetWriter("PinInfo", "http://schemas.microsoft.com/exchange/services/2006/messages");
 				pinInfoSerializer.Write(writer, value.B);
 			}
 			bool writeEnd = ElementName != null;
@@ -649,22 +649,22 @@ namespace Rebex.Exchange
 		}
 	}
 	/// <summary>
-	/// Serializes an RMW value as PIN, IsValid, PinExpired, LockedOut and FirstTimeUser, in that
+	/// Serializes an PinInfo value as PIN, IsValid, PinExpired, LockedOut and FirstTimeUser, in that
 	/// fixed order, with no null gating here.
 	/// </summary>
-	internal class CIC : XmlObjectWriter<RMW>
+	internal class PinInfoXmlWriter : XmlObjectWriter<PinInfo>
 	{
-		public CIC(string elementName, string xmlNamespace) : base(elementName, xmlNamespace)
+		public PinInfoXmlWriter(string elementName, string xmlNamespace) : base(elementName, xmlNamespace)
 		{
 		}
 
-		public static CIC GetWriter(string elementName, string xmlNamespace)
+		public static PinInfoXmlWriter GetWriter(string elementName, string xmlNamespace)
 		{
-			CIC serializer = XmlWriterCache.Find<CIC>(xmlNamespace + "/" + elementName);
+			PinInfoXmlWriter serializer = XmlWriterCache.Find<PinInfoXmlWriter>(xmlNamespace + "/" + elementName);
 			bool missing = serializer == null;
 			if (missing)
 			{
-				serializer = new CIC(elementName, xmlNamespace);
+				serializer = new PinInfoXmlWriter(elementName, xmlNamespace);
 				XmlWriterCache.Add(serializer);
 			}
 			return serializer;
@@ -680,7 +680,7 @@ namespace Rebex.Exchange
 		//
 		//   value:
 		//     Value to serialize.
-		public override void Write(XmlWriter writer, RMW value)
+		public override void Write(XmlWriter writer, PinInfo value)
 		{
 			bool writeStart = ElementName != null;
 			if (writeStart)
@@ -755,7 +755,7 @@ namespace Rebex.Exchange
 	{
 		private ResponseMessageXmlWriter baseSerializer;
 
-		private CIC pinInfoSerializer;
+		private PinInfoXmlWriter pinInfoSerializer;
 
 		public YIC(string elementName, string xmlNamespace) : base(elementName, xmlNamespace)
 		{
@@ -795,7 +795,7 @@ namespace Rebex.Exchange
 			bool hasPinInfo = value.B != null;
 			if (hasPinInfo)
 			{
-				pinInfoSerializer = CIC.GetWriter("PinInfo", "http://schemas.microsoft.com/exchange/services/2006/messages");
+				pinInfoSerializer = PinInfoXmlWriter.GetWriter("PinInfo", "http://schemas.microsoft.com/exchange/services/2006/messages");
 				pinInfoSerializer.Write(writer, value.B);
 			}
 			bool writeEnd = ElementName != null;
@@ -904,27 +904,27 @@ namespace Rebex.Exchange
 		}
 	}
 	/// <summary>
-	/// Serializes an LMW value: the base content, then a UMReportRawCountersCollection holding one
+	/// Serializes an GetUMCallSummaryResponse value: the base content, then a UMReportRawCountersCollection holding one
 	/// UMReportRawCounters per entry of M.
 	/// </summary>
-	internal class TIC : XmlObjectWriter<LMW>
+	internal class GetUMCallSummaryResponseXmlWriter : XmlObjectWriter<GetUMCallSummaryResponse>
 	{
 		private ResponseMessageXmlWriter baseSerializer;
 
-		private JIC countersSerializer;
+		private UMReportRawCountersXmlWriter countersSerializer;
 
-		public TIC(string elementName, string xmlNamespace) : base(elementName, xmlNamespace)
+		public GetUMCallSummaryResponseXmlWriter(string elementName, string xmlNamespace) : base(elementName, xmlNamespace)
 		{
 			baseSerializer = ResponseMessageXmlWriter.GetWriter(null, xmlNamespace);
 		}
 
-		public static TIC GetWriter(string elementName, string xmlNamespace)
+		public static GetUMCallSummaryResponseXmlWriter GetWriter(string elementName, string xmlNamespace)
 		{
-			TIC serializer = XmlWriterCache.Find<TIC>(xmlNamespace + "/" + elementName);
+			GetUMCallSummaryResponseXmlWriter serializer = XmlWriterCache.Find<GetUMCallSummaryResponseXmlWriter>(xmlNamespace + "/" + elementName);
 			bool missing = serializer == null;
 			if (missing)
 			{
-				serializer = new TIC(elementName, xmlNamespace);
+				serializer = new GetUMCallSummaryResponseXmlWriter(elementName, xmlNamespace);
 				XmlWriterCache.Add(serializer);
 			}
 			return serializer;
@@ -940,7 +940,7 @@ namespace Rebex.Exchange
 		//
 		//   value:
 		//     Value to serialize.
-		public override void Write(XmlWriter writer, LMW value)
+		public override void Write(XmlWriter writer, GetUMCallSummaryResponse value)
 		{
 			bool writeStart = ElementName != null;
 			if (writeStart)
@@ -956,9 +956,9 @@ namespace Rebex.Exchange
 				// The collection wrapper is in the messages namespace with the fixed prefix "m".
 				// Its items are in the types namespace.
 				writer.WriteStartElement("m", "UMReportRawCountersCollection", "http://schemas.microsoft.com/exchange/services/2006/messages");
-				foreach (NMW counters in value.M)
+				foreach (UMReportRawCounters counters in value.M)
 				{
-					countersSerializer = JIC.GetWriter("UMReportRawCounters", "http://schemas.microsoft.com/exchange/services/2006/types");
+					countersSerializer = UMReportRawCountersXmlWriter.GetWriter("UMReportRawCounters", "http://schemas.microsoft.com/exchange/services/2006/types");
 					countersSerializer.Write(writer, counters);
 				}
 				writer.WriteEndElement();
@@ -971,24 +971,24 @@ namespace Rebex.Exchange
 		}
 	}
 	/// <summary>
-	/// Serializes an NMW counter set: nine call counts and Date in a fixed order, then optional
+	/// Serializes an UMReportRawCounters counter set: nine call counts and Date in a fixed order, then optional
 	/// AudioMetricsAverages.
 	/// </summary>
-	internal class JIC : XmlObjectWriter<NMW>
+	internal class UMReportRawCountersXmlWriter : XmlObjectWriter<UMReportRawCounters>
 	{
-		private RIC averagesSerializer;
+		private AudioMetricsAveragesXmlWriter averagesSerializer;
 
-		public JIC(string elementName, string xmlNamespace) : base(elementName, xmlNamespace)
+		public UMReportRawCountersXmlWriter(string elementName, string xmlNamespace) : base(elementName, xmlNamespace)
 		{
 		}
 
-		public static JIC GetWriter(string elementName, string xmlNamespace)
+		public static UMReportRawCountersXmlWriter GetWriter(string elementName, string xmlNamespace)
 		{
-			JIC serializer = XmlWriterCache.Find<JIC>(xmlNamespace + "/" + elementName);
+			UMReportRawCountersXmlWriter serializer = XmlWriterCache.Find<UMReportRawCountersXmlWriter>(xmlNamespace + "/" + elementName);
 			bool missing = serializer == null;
 			if (missing)
 			{
-				serializer = new JIC(elementName, xmlNamespace);
+				serializer = new UMReportRawCountersXmlWriter(elementName, xmlNamespace);
 				XmlWriterCache.Add(serializer);
 			}
 			return serializer;
@@ -1004,7 +1004,7 @@ namespace Rebex.Exchange
 		//
 		//   value:
 		//     Value to serialize.
-		public override void Write(XmlWriter writer, NMW value)
+		public override void Write(XmlWriter writer, UMReportRawCounters value)
 		{
 			bool writeStart = ElementName != null;
 			if (writeStart)
@@ -1025,7 +1025,7 @@ namespace Rebex.Exchange
 			bool hasAverages = value.AudioMetricsAverages != null;
 			if (hasAverages)
 			{
-				averagesSerializer = RIC.GetWriter("AudioMetricsAverages", "http://schemas.microsoft.com/exchange/services/2006/types");
+				averagesSerializer = AudioMetricsAveragesXmlWriter.GetWriter("AudioMetricsAverages", "http://schemas.microsoft.com/exchange/services/2006/types");
 				averagesSerializer.Write(writer, value.AudioMetricsAverages);
 			}
 			bool writeEnd = ElementName != null;
@@ -1036,24 +1036,24 @@ namespace Rebex.Exchange
 		}
 	}
 	/// <summary>
-	/// Serializes EMW averages. Each of the six metric children is optional and skipped when null.
+	/// Serializes AudioMetricsAverages averages. Each of the six metric children is optional and skipped when null.
 	/// TotalAudioQualityCallsSampled is always written last.
 	/// </summary>
-	internal class RIC : XmlObjectWriter<EMW>
+	internal class AudioMetricsAveragesXmlWriter : XmlObjectWriter<AudioMetricsAverages>
 	{
-		private QIC metricSerializer;
+		private AudioMetricsAverageXmlWriter metricSerializer;
 
-		public RIC(string elementName, string xmlNamespace) : base(elementName, xmlNamespace)
+		public AudioMetricsAveragesXmlWriter(string elementName, string xmlNamespace) : base(elementName, xmlNamespace)
 		{
 		}
 
-		public static RIC GetWriter(string elementName, string xmlNamespace)
+		public static AudioMetricsAveragesXmlWriter GetWriter(string elementName, string xmlNamespace)
 		{
-			RIC serializer = XmlWriterCache.Find<RIC>(xmlNamespace + "/" + elementName);
+			AudioMetricsAveragesXmlWriter serializer = XmlWriterCache.Find<AudioMetricsAveragesXmlWriter>(xmlNamespace + "/" + elementName);
 			bool missing = serializer == null;
 			if (missing)
 			{
-				serializer = new RIC(elementName, xmlNamespace);
+				serializer = new AudioMetricsAveragesXmlWriter(elementName, xmlNamespace);
 				XmlWriterCache.Add(serializer);
 			}
 			return serializer;
@@ -1069,7 +1069,7 @@ namespace Rebex.Exchange
 		//
 		//   value:
 		//     Value to serialize.
-		public override void Write(XmlWriter writer, EMW value)
+		public override void Write(XmlWriter writer, AudioMetricsAverages value)
 		{
 			bool writeStart = ElementName != null;
 			if (writeStart)
@@ -1081,37 +1081,37 @@ namespace Rebex.Exchange
 			bool hasNmos = value.NMOS != null;
 			if (hasNmos)
 			{
-				metricSerializer = QIC.GetWriter("NMOS", "http://schemas.microsoft.com/exchange/services/2006/types");
+				metricSerializer = AudioMetricsAverageXmlWriter.GetWriter("NMOS", "http://schemas.microsoft.com/exchange/services/2006/types");
 				metricSerializer.Write(writer, value.NMOS);
 			}
 			bool hasNmosDegradation = value.NMOSDegradation != null;
 			if (hasNmosDegradation)
 			{
-				metricSerializer = QIC.GetWriter("NMOSDegradation", "http://schemas.microsoft.com/exchange/services/2006/types");
+				metricSerializer = AudioMetricsAverageXmlWriter.GetWriter("NMOSDegradation", "http://schemas.microsoft.com/exchange/services/2006/types");
 				metricSerializer.Write(writer, value.NMOSDegradation);
 			}
 			bool hasJitter = value.Jitter != null;
 			if (hasJitter)
 			{
-				metricSerializer = QIC.GetWriter("Jitter", "http://schemas.microsoft.com/exchange/services/2006/types");
+				metricSerializer = AudioMetricsAverageXmlWriter.GetWriter("Jitter", "http://schemas.microsoft.com/exchange/services/2006/types");
 				metricSerializer.Write(writer, value.Jitter);
 			}
 			bool hasPacketLoss = value.PercentPacketLoss != null;
 			if (hasPacketLoss)
 			{
-				metricSerializer = QIC.GetWriter("PercentPacketLoss", "http://schemas.microsoft.com/exchange/services/2006/types");
+				metricSerializer = AudioMetricsAverageXmlWriter.GetWriter("PercentPacketLoss", "http://schemas.microsoft.com/exchange/services/2006/types");
 				metricSerializer.Write(writer, value.PercentPacketLoss);
 			}
 			bool hasRoundTrip = value.RoundTrip != null;
 			if (hasRoundTrip)
 			{
-				metricSerializer = QIC.GetWriter("RoundTrip", "http://schemas.microsoft.com/exchange/services/2006/types");
+				metricSerializer = AudioMetricsAverageXmlWriter.GetWriter("RoundTrip", "http://schemas.microsoft.com/exchange/services/2006/types");
 				metricSerializer.Write(writer, value.RoundTrip);
 			}
 			bool hasBurstLoss = value.BurstLossDuration != null;
 			if (hasBurstLoss)
 			{
-				metricSerializer = QIC.GetWriter("BurstLossDuration", "http://schemas.microsoft.com/exchange/services/2006/types");
+				metricSerializer = AudioMetricsAverageXmlWriter.GetWriter("BurstLossDuration", "http://schemas.microsoft.com/exchange/services/2006/types");
 				metricSerializer.Write(writer, value.BurstLossDuration);
 			}
 			// Written unconditionally, after every optional metric.
@@ -1124,21 +1124,21 @@ namespace Rebex.Exchange
 		}
 	}
 	/// <summary>
-	/// Serializes an SMW metric as TotalValue followed by TotalCount.
+	/// Serializes an AudioMetricsAverage metric as TotalValue followed by TotalCount.
 	/// </summary>
-	internal class QIC : XmlObjectWriter<SMW>
+	internal class AudioMetricsAverageXmlWriter : XmlObjectWriter<AudioMetricsAverage>
 	{
-		public QIC(string elementName, string xmlNamespace) : base(elementName, xmlNamespace)
+		public AudioMetricsAverageXmlWriter(string elementName, string xmlNamespace) : base(elementName, xmlNamespace)
 		{
 		}
 
-		public static QIC GetWriter(string elementName, string xmlNamespace)
+		public static AudioMetricsAverageXmlWriter GetWriter(string elementName, string xmlNamespace)
 		{
-			QIC serializer = XmlWriterCache.Find<QIC>(xmlNamespace + "/" + elementName);
+			AudioMetricsAverageXmlWriter serializer = XmlWriterCache.Find<AudioMetricsAverageXmlWriter>(xmlNamespace + "/" + elementName);
 			bool missing = serializer == null;
 			if (missing)
 			{
-				serializer = new QIC(elementName, xmlNamespace);
+				serializer = new AudioMetricsAverageXmlWriter(elementName, xmlNamespace);
 				XmlWriterCache.Add(serializer);
 			}
 			return serializer;
@@ -1154,7 +1154,7 @@ namespace Rebex.Exchange
 		//
 		//   value:
 		//     Value to serialize.
-		public override void Write(XmlWriter writer, SMW value)
+		public override void Write(XmlWriter writer, AudioMetricsAverage value)
 		{
 			bool writeStart = ElementName != null;
 			if (writeStart)
@@ -1171,27 +1171,27 @@ namespace Rebex.Exchange
 		}
 	}
 	/// <summary>
-	/// Serializes a VMW value: the base content, then CallDataRecords with one CDRData per entry of
+	/// Serializes a GetUMCallDataRecordsResponse value: the base content, then CallDataRecords with one CDRData per entry of
 	/// DC.
 	/// </summary>
-	internal class KIC : XmlObjectWriter<VMW>
+	internal class GetUMCallDataRecordsResponseXmlWriter : XmlObjectWriter<GetUMCallDataRecordsResponse>
 	{
 		private ResponseMessageXmlWriter baseSerializer;
 
-		private UIC callDataSerializer;
+		private CDRDataXmlWriter callDataSerializer;
 
-		public KIC(string elementName, string xmlNamespace) : base(elementName, xmlNamespace)
+		public GetUMCallDataRecordsResponseXmlWriter(string elementName, string xmlNamespace) : base(elementName, xmlNamespace)
 		{
 			baseSerializer = ResponseMessageXmlWriter.GetWriter(null, xmlNamespace);
 		}
 
-		public static KIC GetWriter(string elementName, string xmlNamespace)
+		public static GetUMCallDataRecordsResponseXmlWriter GetWriter(string elementName, string xmlNamespace)
 		{
-			KIC serializer = XmlWriterCache.Find<KIC>(xmlNamespace + "/" + elementName);
+			GetUMCallDataRecordsResponseXmlWriter serializer = XmlWriterCache.Find<GetUMCallDataRecordsResponseXmlWriter>(xmlNamespace + "/" + elementName);
 			bool missing = serializer == null;
 			if (missing)
 			{
-				serializer = new KIC(elementName, xmlNamespace);
+				serializer = new GetUMCallDataRecordsResponseXmlWriter(elementName, xmlNamespace);
 				XmlWriterCache.Add(serializer);
 			}
 			return serializer;
@@ -1207,7 +1207,7 @@ namespace Rebex.Exchange
 		//
 		//   value:
 		//     Value to serialize.
-		public override void Write(XmlWriter writer, VMW value)
+		public override void Write(XmlWriter writer, GetUMCallDataRecordsResponse value)
 		{
 			bool writeStart = ElementName != null;
 			if (writeStart)
@@ -1222,9 +1222,9 @@ namespace Rebex.Exchange
 				// The wrapper is in the messages namespace with prefix "m". Each record element is
 				// in the types namespace.
 				writer.WriteStartElement("m", "CallDataRecords", "http://schemas.microsoft.com/exchange/services/2006/messages");
-				foreach (ZMW record in value.DC)
+				foreach (CDRData record in value.DC)
 				{
-					callDataSerializer = UIC.GetWriter("CDRData", "http://schemas.microsoft.com/exchange/services/2006/types");
+					callDataSerializer = CDRDataXmlWriter.GetWriter("CDRData", "http://schemas.microsoft.com/exchange/services/2006/types");
 					callDataSerializer.Write(writer, record);
 				}
 				writer.WriteEndElement();
@@ -1237,24 +1237,24 @@ namespace Rebex.Exchange
 		}
 	}
 	/// <summary>
-	/// Serializes a ZMW call record: 23 fixed fields, then optional AudioQualityMetrics, then
+	/// Serializes a CDRData call record: 23 fixed fields, then optional AudioQualityMetrics, then
 	/// CreationTime.
 	/// </summary>
-	internal class UIC : XmlObjectWriter<ZMW>
+	internal class CDRDataXmlWriter : XmlObjectWriter<CDRData>
 	{
-		private GIC audioQualitySerializer;
+		private AudioQualityMetricsXmlWriter audioQualitySerializer;
 
-		public UIC(string elementName, string xmlNamespace) : base(elementName, xmlNamespace)
+		public CDRDataXmlWriter(string elementName, string xmlNamespace) : base(elementName, xmlNamespace)
 		{
 		}
 
-		public static UIC GetWriter(string elementName, string xmlNamespace)
+		public static CDRDataXmlWriter GetWriter(string elementName, string xmlNamespace)
 		{
-			UIC serializer = XmlWriterCache.Find<UIC>(xmlNamespace + "/" + elementName);
+			CDRDataXmlWriter serializer = XmlWriterCache.Find<CDRDataXmlWriter>(xmlNamespace + "/" + elementName);
 			bool missing = serializer == null;
 			if (missing)
 			{
-				serializer = new UIC(elementName, xmlNamespace);
+				serializer = new CDRDataXmlWriter(elementName, xmlNamespace);
 				XmlWriterCache.Add(serializer);
 			}
 			return serializer;
@@ -1270,7 +1270,7 @@ namespace Rebex.Exchange
 		//
 		//   value:
 		//     Value to serialize.
-		public override void Write(XmlWriter writer, ZMW value)
+		public override void Write(XmlWriter writer, CDRData value)
 		{
 			bool writeStart = ElementName != null;
 			if (writeStart)
@@ -1305,7 +1305,7 @@ namespace Rebex.Exchange
 			bool hasAudioQuality = value.AudioQualityMetrics != null;
 			if (hasAudioQuality)
 			{
-				audioQualitySerializer = GIC.GetWriter("AudioQualityMetrics", "http://schemas.microsoft.com/exchange/services/2006/types");
+				audioQualitySerializer = AudioQualityMetricsXmlWriter.GetWriter("AudioQualityMetrics", "http://schemas.microsoft.com/exchange/services/2006/types");
 				audioQualitySerializer.Write(writer, value.AudioQualityMetrics);
 			}
 			// CreationTime is always written, and always after the optional metrics.
@@ -1318,22 +1318,22 @@ namespace Rebex.Exchange
 		}
 	}
 	/// <summary>
-	/// Serializes HMW audio quality figures. The numeric fields are cast to double before writing,
+	/// Serializes AudioQuality audio quality figures. The numeric fields are cast to double before writing,
 	/// so each goes through the double overload of ValueWriter.C whatever its declared type.
 	/// </summary>
-	internal class GIC : XmlObjectWriter<HMW>
+	internal class AudioQualityMetricsXmlWriter : XmlObjectWriter<AudioQuality>
 	{
-		public GIC(string elementName, string xmlNamespace) : base(elementName, xmlNamespace)
+		public AudioQualityMetricsXmlWriter(string elementName, string xmlNamespace) : base(elementName, xmlNamespace)
 		{
 		}
 
-		public static GIC GetWriter(string elementName, string xmlNamespace)
+		public static AudioQualityMetricsXmlWriter GetWriter(string elementName, string xmlNamespace)
 		{
-			GIC serializer = XmlWriterCache.Find<GIC>(xmlNamespace + "/" + elementName);
+			AudioQualityMetricsXmlWriter serializer = XmlWriterCache.Find<AudioQualityMetricsXmlWriter>(xmlNamespace + "/" + elementName);
 			bool missing = serializer == null;
 			if (missing)
 			{
-				serializer = new GIC(elementName, xmlNamespace);
+				serializer = new AudioQualityMetricsXmlWriter(elementName, xmlNamespace);
 				XmlWriterCache.Add(serializer);
 			}
 			return serializer;
@@ -1349,7 +1349,7 @@ namespace Rebex.Exchange
 		//
 		//   value:
 		//     Value to serialize.
-		public override void Write(XmlWriter writer, HMW value)
+		public override void Write(XmlWriter writer, AudioQuality value)
 		{
 			bool writeStart = ElementName != null;
 			if (writeStart)
@@ -1426,26 +1426,26 @@ namespace Rebex.Exchange
 		}
 	}
 	/// <summary>
-	/// Serializes an IMW value: the base content, then RecognitionResult when WC is non-null.
+	/// Serializes an CompleteFindInGALSpeechRecognitionResponse value: the base content, then RecognitionResult when WC is non-null.
 	/// </summary>
-	internal class NIC : XmlObjectWriter<IMW>
+	internal class CompleteFindInGALSpeechRecognitionResponseXmlWriter : XmlObjectWriter<CompleteFindInGALSpeechRecognitionResponse>
 	{
 		private ResponseMessageXmlWriter baseSerializer;
 
-		private EIC recognitionResultSerializer;
+		private RecognitionResultXmlWriter recognitionResultSerializer;
 
-		public NIC(string elementName, string xmlNamespace) : base(elementName, xmlNamespace)
+		public CompleteFindInGALSpeechRecognitionResponseXmlWriter(string elementName, string xmlNamespace) : base(elementName, xmlNamespace)
 		{
 			baseSerializer = ResponseMessageXmlWriter.GetWriter(null, xmlNamespace);
 		}
 
-		public static NIC GetWriter(string elementName, string xmlNamespace)
+		public static CompleteFindInGALSpeechRecognitionResponseXmlWriter GetWriter(string elementName, string xmlNamespace)
 		{
-			NIC serializer = XmlWriterCache.Find<NIC>(xmlNamespace + "/" + elementName);
+			CompleteFindInGALSpeechRecognitionResponseXmlWriter serializer = XmlWriterCache.Find<CompleteFindInGALSpeechRecognitionResponseXmlWriter>(xmlNamespace + "/" + elementName);
 			bool missing = serializer == null;
 			if (missing)
 			{
-				serializer = new NIC(elementName, xmlNamespace);
+				serializer = new CompleteFindInGALSpeechRecognitionResponseXmlWriter(elementName, xmlNamespace);
 				XmlWriterCache.Add(serializer);
 			}
 			return serializer;
@@ -1461,7 +1461,7 @@ namespace Rebex.Exchange
 		//
 		//   value:
 		//     Value to serialize.
-		public override void Write(XmlWriter writer, IMW value)
+		public override void Write(XmlWriter writer, CompleteFindInGALSpeechRecognitionResponse value)
 		{
 			bool writeStart = ElementName != null;
 			if (writeStart)
@@ -1474,7 +1474,7 @@ namespace Rebex.Exchange
 			{
 				// The RecognitionResult wrapper is in the messages namespace. Its Result child is
 				// in the types namespace.
-				recognitionResultSerializer = EIC.GetWriter("RecognitionResult", "http://schemas.microsoft.com/exchange/services/2006/messages");
+				recognitionResultSerializer = RecognitionResultXmlWriter.GetWriter("RecognitionResult", "http://schemas.microsoft.com/exchange/services/2006/messages");
 				recognitionResultSerializer.Write(writer, value.RecognitionResult);
 			}
 			bool writeEnd = ElementName != null;
@@ -1485,21 +1485,21 @@ namespace Rebex.Exchange
 		}
 	}
 	/// <summary>
-	/// Serializes a BMW value as a single Result child.
+	/// Serializes a RecognitionResult value as a single Result child.
 	/// </summary>
-	internal class EIC : XmlObjectWriter<BMW>
+	internal class RecognitionResultXmlWriter : XmlObjectWriter<RecognitionResult>
 	{
-		public EIC(string elementName, string xmlNamespace) : base(elementName, xmlNamespace)
+		public RecognitionResultXmlWriter(string elementName, string xmlNamespace) : base(elementName, xmlNamespace)
 		{
 		}
 
-		public static EIC GetWriter(string elementName, string xmlNamespace)
+		public static RecognitionResultXmlWriter GetWriter(string elementName, string xmlNamespace)
 		{
-			EIC serializer = XmlWriterCache.Find<EIC>(xmlNamespace + "/" + elementName);
+			RecognitionResultXmlWriter serializer = XmlWriterCache.Find<RecognitionResultXmlWriter>(xmlNamespace + "/" + elementName);
 			bool missing = serializer == null;
 			if (missing)
 			{
-				serializer = new EIC(elementName, xmlNamespace);
+				serializer = new RecognitionResultXmlWriter(elementName, xmlNamespace);
 				XmlWriterCache.Add(serializer);
 			}
 			return serializer;
@@ -1515,7 +1515,7 @@ namespace Rebex.Exchange
 		//
 		//   value:
 		//     Value to serialize.
-		public override void Write(XmlWriter writer, BMW value)
+		public override void Write(XmlWriter writer, RecognitionResult value)
 		{
 			bool writeStart = ElementName != null;
 			if (writeStart)
@@ -1531,26 +1531,26 @@ namespace Rebex.Exchange
 		}
 	}
 	/// <summary>
-	/// Serializes an FMW value: the base content, then RecognitionId when YC is non-null.
+	/// Serializes an StartFindInGALSpeechRecognitionResponse value: the base content, then RecognitionId when YC is non-null.
 	/// </summary>
-	internal class SIC : XmlObjectWriter<FMW>
+	internal class StartFindInGALSpeechRecognitionResponseXmlWriter : XmlObjectWriter<StartFindInGALSpeechRecognitionResponse>
 	{
 		private ResponseMessageXmlWriter baseSerializer;
 
-		private VIC recognitionIdSerializer;
+		private RecognitionIdXmlWriter recognitionIdSerializer;
 
-		public SIC(string elementName, string xmlNamespace) : base(elementName, xmlNamespace)
+		public StartFindInGALSpeechRecognitionResponseXmlWriter(string elementName, string xmlNamespace) : base(elementName, xmlNamespace)
 		{
 			baseSerializer = ResponseMessageXmlWriter.GetWriter(null, xmlNamespace);
 		}
 
-		public static SIC GetWriter(string elementName, string xmlNamespace)
+		public static StartFindInGALSpeechRecognitionResponseXmlWriter GetWriter(string elementName, string xmlNamespace)
 		{
-			SIC serializer = XmlWriterCache.Find<SIC>(xmlNamespace + "/" + elementName);
+			StartFindInGALSpeechRecognitionResponseXmlWriter serializer = XmlWriterCache.Find<StartFindInGALSpeechRecognitionResponseXmlWriter>(xmlNamespace + "/" + elementName);
 			bool missing = serializer == null;
 			if (missing)
 			{
-				serializer = new SIC(elementName, xmlNamespace);
+				serializer = new StartFindInGALSpeechRecognitionResponseXmlWriter(elementName, xmlNamespace);
 				XmlWriterCache.Add(serializer);
 			}
 			return serializer;
@@ -1566,7 +1566,7 @@ namespace Rebex.Exchange
 		//
 		//   value:
 		//     Value to serialize.
-		public override void Write(XmlWriter writer, FMW value)
+		public override void Write(XmlWriter writer, StartFindInGALSpeechRecognitionResponse value)
 		{
 			bool writeStart = ElementName != null;
 			if (writeStart)
@@ -1579,7 +1579,7 @@ namespace Rebex.Exchange
 			{
 				// The RecognitionId wrapper is in the messages namespace. Its RequestId child is
 				// in the types namespace.
-				recognitionIdSerializer = VIC.GetWriter("RecognitionId", "http://schemas.microsoft.com/exchange/services/2006/messages");
+				recognitionIdSerializer = RecognitionIdXmlWriter.GetWriter("RecognitionId", "http://schemas.microsoft.com/exchange/services/2006/messages");
 				recognitionIdSerializer.Write(writer, value.RecognitionId);
 			}
 			bool writeEnd = ElementName != null;
@@ -1590,21 +1590,21 @@ namespace Rebex.Exchange
 		}
 	}
 	/// <summary>
-	/// Serializes an XMW value as a single RequestId child.
+	/// Serializes an RecognitionId value as a single RequestId child.
 	/// </summary>
-	internal class VIC : XmlObjectWriter<XMW>
+	internal class RecognitionIdXmlWriter : XmlObjectWriter<RecognitionId>
 	{
-		public VIC(string elementName, string xmlNamespace) : base(elementName, xmlNamespace)
+		public RecognitionIdXmlWriter(string elementName, string xmlNamespace) : base(elementName, xmlNamespace)
 		{
 		}
 
-		public static VIC GetWriter(string elementName, string xmlNamespace)
+		public static RecognitionIdXmlWriter GetWriter(string elementName, string xmlNamespace)
 		{
-			VIC serializer = XmlWriterCache.Find<VIC>(xmlNamespace + "/" + elementName);
+			RecognitionIdXmlWriter serializer = XmlWriterCache.Find<RecognitionIdXmlWriter>(xmlNamespace + "/" + elementName);
 			bool missing = serializer == null;
 			if (missing)
 			{
-				serializer = new VIC(elementName, xmlNamespace);
+				serializer = new RecognitionIdXmlWriter(elementName, xmlNamespace);
 				XmlWriterCache.Add(serializer);
 			}
 			return serializer;
@@ -1620,7 +1620,7 @@ namespace Rebex.Exchange
 		//
 		//   value:
 		//     Value to serialize.
-		public override void Write(XmlWriter writer, XMW value)
+		public override void Write(XmlWriter writer, RecognitionId value)
 		{
 			bool writeStart = ElementName != null;
 			if (writeStart)

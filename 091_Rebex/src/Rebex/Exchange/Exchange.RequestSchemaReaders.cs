@@ -273,18 +273,18 @@ namespace Rebex.Exchange
 		}
 	}
 
-	internal class SJC : XmlObjectReader<ASY>
+	internal class BaseCalendarItemStateDefinitionReader : XmlObjectReader<BaseCalendarItemStateDefinition>
 	{
-		public SJC(string elementName) : base(elementName)
+		public BaseCalendarItemStateDefinitionReader(string elementName) : base(elementName)
 		{
 		}
 
-		public static SJC GetReader(string elementName)
+		public static BaseCalendarItemStateDefinitionReader GetReader(string elementName)
 		{
-			SJC instance = XmlReaderCache.Find<SJC>(elementName);
+			BaseCalendarItemStateDefinitionReader instance = XmlReaderCache.Find<BaseCalendarItemStateDefinitionReader>(elementName);
 			if (instance == null)
 			{
-				instance = new SJC(elementName);
+				instance = new BaseCalendarItemStateDefinitionReader(elementName);
 				XmlReaderCache.Add(instance);
 			}
 			return instance;
@@ -294,7 +294,7 @@ namespace Rebex.Exchange
 		/// Base reader that only moves through the element and sets nothing. Derived readers pass
 		/// it the children they do not know.
 		/// </summary>
-		public override void Read(XmlReader reader, ASY target)
+		public override void Read(XmlReader reader, BaseCalendarItemStateDefinition target)
 		{
 			if (IsAtStart(reader))
 			{
@@ -313,31 +313,31 @@ namespace Rebex.Exchange
 		}
 	}
 
-	internal class VJC : XmlObjectReader<TSY>
+	internal class LocationBasedStateDefinitionReader : XmlObjectReader<LocationBasedStateDefinitionType>
 	{
-		private SJC baseReader;
+		private BaseCalendarItemStateDefinitionReader baseReader;
 
-		public VJC(string elementName) : base(elementName)
+		public LocationBasedStateDefinitionReader(string elementName) : base(elementName)
 		{
-			baseReader = SJC.GetReader(null);
+			baseReader = BaseCalendarItemStateDefinitionReader.GetReader(null);
 		}
 
-		public static VJC GetReader(string elementName)
+		public static LocationBasedStateDefinitionReader GetReader(string elementName)
 		{
-			VJC instance = XmlReaderCache.Find<VJC>(elementName);
+			LocationBasedStateDefinitionReader instance = XmlReaderCache.Find<LocationBasedStateDefinitionReader>(elementName);
 			if (instance == null)
 			{
-				instance = new VJC(elementName);
+				instance = new LocationBasedStateDefinitionReader(elementName);
 				XmlReaderCache.Add(instance);
 			}
 			return instance;
 		}
 
 		/// <summary>
-		/// Reads the location-specific fields and passes every other element to the shared SJC
+		/// Reads the location-specific fields and passes every other element to the shared BaseCalendarItemStateDefinitionReader
 		/// reader, which skips it.
 		/// </summary>
-		public override void Read(XmlReader reader, TSY target)
+		public override void Read(XmlReader reader, LocationBasedStateDefinitionType target)
 		{
 			if (IsAtStart(reader))
 			{
@@ -388,27 +388,27 @@ namespace Rebex.Exchange
 		}
 	}
 
-	internal class ZJC : XmlObjectReader<JSY>
+	internal class DeleteFromFolderStateDefinitionReader : XmlObjectReader<DeleteFromFolderStateDefinitionType>
 	{
-		private SJC baseReader;
+		private BaseCalendarItemStateDefinitionReader baseReader;
 
-		public ZJC(string elementName) : base(elementName)
+		public DeleteFromFolderStateDefinitionReader(string elementName) : base(elementName)
 		{
-			baseReader = SJC.GetReader(null);
+			baseReader = BaseCalendarItemStateDefinitionReader.GetReader(null);
 		}
 
-		public static ZJC GetReader(string elementName)
+		public static DeleteFromFolderStateDefinitionReader GetReader(string elementName)
 		{
-			ZJC instance = XmlReaderCache.Find<ZJC>(elementName);
+			DeleteFromFolderStateDefinitionReader instance = XmlReaderCache.Find<DeleteFromFolderStateDefinitionReader>(elementName);
 			if (instance == null)
 			{
-				instance = new ZJC(elementName);
+				instance = new DeleteFromFolderStateDefinitionReader(elementName);
 				XmlReaderCache.Add(instance);
 			}
 			return instance;
 		}
 
-		public override void Read(XmlReader reader, JSY target)
+		public override void Read(XmlReader reader, DeleteFromFolderStateDefinitionType target)
 		{
 			if (IsAtStart(reader))
 			{
@@ -432,27 +432,27 @@ namespace Rebex.Exchange
 		}
 	}
 
-	internal class HJC : XmlObjectReader<RSY>
+	internal class DeletedOccurrenceStateDefinitionReader : XmlObjectReader<DeletedOccurrenceStateDefinitionType>
 	{
-		private SJC baseReader;
+		private BaseCalendarItemStateDefinitionReader baseReader;
 
-		public HJC(string elementName) : base(elementName)
+		public DeletedOccurrenceStateDefinitionReader(string elementName) : base(elementName)
 		{
-			baseReader = SJC.GetReader(null);
+			baseReader = BaseCalendarItemStateDefinitionReader.GetReader(null);
 		}
 
-		public static HJC GetReader(string elementName)
+		public static DeletedOccurrenceStateDefinitionReader GetReader(string elementName)
 		{
-			HJC instance = XmlReaderCache.Find<HJC>(elementName);
+			DeletedOccurrenceStateDefinitionReader instance = XmlReaderCache.Find<DeletedOccurrenceStateDefinitionReader>(elementName);
 			if (instance == null)
 			{
-				instance = new HJC(elementName);
+				instance = new DeletedOccurrenceStateDefinitionReader(elementName);
 				XmlReaderCache.Add(instance);
 			}
 			return instance;
 		}
 
-		public override void Read(XmlReader reader, RSY target)
+		public override void Read(XmlReader reader, DeletedOccurrenceStateDefinitionType target)
 		{
 			if (IsAtStart(reader))
 			{
@@ -503,24 +503,24 @@ namespace Rebex.Exchange
 		}
 	}
 
-	internal class PJC : XmlObjectReader<QSY>
+	internal class StateDefinitionReader : XmlObjectReader<StateDefinitionType>
 	{
-		private ZJC deleteFromFolderReader;
+		private DeleteFromFolderStateDefinitionReader deleteFromFolderReader;
 
-		private HJC deletedOccurrenceReader;
+		private DeletedOccurrenceStateDefinitionReader deletedOccurrenceReader;
 
-		private VJC locationBasedReader;
+		private LocationBasedStateDefinitionReader locationBasedReader;
 
-		public PJC(string elementName) : base(elementName)
+		public StateDefinitionReader(string elementName) : base(elementName)
 		{
 		}
 
-		public static PJC GetReader(string elementName)
+		public static StateDefinitionReader GetReader(string elementName)
 		{
-			PJC instance = XmlReaderCache.Find<PJC>(elementName);
+			StateDefinitionReader instance = XmlReaderCache.Find<StateDefinitionReader>(elementName);
 			if (instance == null)
 			{
-				instance = new PJC(elementName);
+				instance = new StateDefinitionReader(elementName);
 				XmlReaderCache.Add(instance);
 			}
 			return instance;
@@ -530,7 +530,7 @@ namespace Rebex.Exchange
 		/// All three definition kinds write to the same field D. If the message holds more than
 		/// one, the last one read wins.
 		/// </summary>
-		public override void Read(XmlReader reader, QSY target)
+		public override void Read(XmlReader reader, StateDefinitionType target)
 		{
 			if (IsAtStart(reader))
 			{
@@ -546,19 +546,19 @@ namespace Rebex.Exchange
 					case "DeleteFromFolderStateDefinition":
 						// GetReader returns a cached instance per element name, so this field only keeps
 						// the most recent reader. It holds no per-call state.
-						deleteFromFolderReader = ZJC.GetReader("DeleteFromFolderStateDefinition");
+						deleteFromFolderReader = DeleteFromFolderStateDefinitionReader.GetReader("DeleteFromFolderStateDefinition");
 						// The subtree reader covers only this element. SkipToEndElement then runs on the outer
 						// reader with the same element name before the loop moves on.
 						target.D = deleteFromFolderReader.Read(reader.ReadSubtree());
 						SkipToEndElement(reader, "DeleteFromFolderStateDefinition");
 						break;
 					case "DeletedOccurrenceStateDefinition":
-						deletedOccurrenceReader = HJC.GetReader("DeletedOccurrenceStateDefinition");
+						deletedOccurrenceReader = DeletedOccurrenceStateDefinitionReader.GetReader("DeletedOccurrenceStateDefinition");
 						target.D = deletedOccurrenceReader.Read(reader.ReadSubtree());
 						SkipToEndElement(reader, "DeletedOccurrenceStateDefinition");
 						break;
 					case "LocationBasedStateDefinition":
-						locationBasedReader = VJC.GetReader("LocationBasedStateDefinition");
+						locationBasedReader = LocationBasedStateDefinitionReader.GetReader("LocationBasedStateDefinition");
 						target.D = locationBasedReader.Read(reader.ReadSubtree());
 						SkipToEndElement(reader, "LocationBasedStateDefinition");
 						break;
@@ -574,26 +574,26 @@ namespace Rebex.Exchange
 		}
 	}
 
-	internal class IJC : XmlObjectReader<KSY>
+	internal class SetClientExtensionActionReader : XmlObjectReader<SetClientExtensionAction>
 	{
 		private ClientExtensionReader clientExtensionReader;
 
-		public IJC(string elementName) : base(elementName)
+		public SetClientExtensionActionReader(string elementName) : base(elementName)
 		{
 		}
 
-		public static IJC GetReader(string elementName)
+		public static SetClientExtensionActionReader GetReader(string elementName)
 		{
-			IJC instance = XmlReaderCache.Find<IJC>(elementName);
+			SetClientExtensionActionReader instance = XmlReaderCache.Find<SetClientExtensionActionReader>(elementName);
 			if (instance == null)
 			{
-				instance = new IJC(elementName);
+				instance = new SetClientExtensionActionReader(elementName);
 				XmlReaderCache.Add(instance);
 			}
 			return instance;
 		}
 
-		public override void Read(XmlReader reader, KSY target)
+		public override void Read(XmlReader reader, SetClientExtensionAction target)
 		{
 			if (IsAtStart(reader))
 			{
@@ -631,18 +631,18 @@ namespace Rebex.Exchange
 		}
 	}
 
-	internal class BJC : XmlObjectReader<USY>
+	internal class GetClientExtensionUserParametersReader : XmlObjectReader<GetClientExtensionUserParameters>
 	{
-		public BJC(string elementName) : base(elementName)
+		public GetClientExtensionUserParametersReader(string elementName) : base(elementName)
 		{
 		}
 
-		public static BJC GetReader(string elementName)
+		public static GetClientExtensionUserParametersReader GetReader(string elementName)
 		{
-			BJC instance = XmlReaderCache.Find<BJC>(elementName);
+			GetClientExtensionUserParametersReader instance = XmlReaderCache.Find<GetClientExtensionUserParametersReader>(elementName);
 			if (instance == null)
 			{
-				instance = new BJC(elementName);
+				instance = new GetClientExtensionUserParametersReader(elementName);
 				XmlReaderCache.Add(instance);
 			}
 			return instance;
@@ -652,7 +652,7 @@ namespace Rebex.Exchange
 		/// Each extension list is read with its own subtree reader. If the element has no String
 		/// children, the field gets an empty array rather than null.
 		/// </summary>
-		public override void Read(XmlReader reader, USY target)
+		public override void Read(XmlReader reader, GetClientExtensionUserParameters target)
 		{
 			if (IsAtStart(reader))
 			{
@@ -724,26 +724,26 @@ namespace Rebex.Exchange
 		}
 	}
 
-	internal class FJC : XmlObjectReader<GSY>
+	internal class ConversationRequestReader : XmlObjectReader<ConversationRequestType>
 	{
 		private ItemIdReader conversationIdReader;
 
-		public FJC(string elementName) : base(elementName)
+		public ConversationRequestReader(string elementName) : base(elementName)
 		{
 		}
 
-		public static FJC GetReader(string elementName)
+		public static ConversationRequestReader GetReader(string elementName)
 		{
-			FJC instance = XmlReaderCache.Find<FJC>(elementName);
+			ConversationRequestReader instance = XmlReaderCache.Find<ConversationRequestReader>(elementName);
 			if (instance == null)
 			{
-				instance = new FJC(elementName);
+				instance = new ConversationRequestReader(elementName);
 				XmlReaderCache.Add(instance);
 			}
 			return instance;
 		}
 
-		public override void Read(XmlReader reader, GSY target)
+		public override void Read(XmlReader reader, ConversationRequestType target)
 		{
 			if (IsAtStart(reader))
 			{
@@ -783,26 +783,26 @@ namespace Rebex.Exchange
 		}
 	}
 
-	internal class XJC : XmlObjectReader<LSY>
+	internal class PreviewItemResponseShapeReader : XmlObjectReader<PreviewItemResponseShapeType>
 	{
 		private PathToExtendedFieldReader extendedFieldReader;
 
-		public XJC(string elementName) : base(elementName)
+		public PreviewItemResponseShapeReader(string elementName) : base(elementName)
 		{
 		}
 
-		public static XJC GetReader(string elementName)
+		public static PreviewItemResponseShapeReader GetReader(string elementName)
 		{
-			XJC instance = XmlReaderCache.Find<XJC>(elementName);
+			PreviewItemResponseShapeReader instance = XmlReaderCache.Find<PreviewItemResponseShapeReader>(elementName);
 			if (instance == null)
 			{
-				instance = new XJC(elementName);
+				instance = new PreviewItemResponseShapeReader(elementName);
 				XmlReaderCache.Add(instance);
 			}
 			return instance;
 		}
 
-		public override void Read(XmlReader reader, LSY target)
+		public override void Read(XmlReader reader, PreviewItemResponseShapeType target)
 		{
 			if (IsAtStart(reader))
 			{
@@ -855,28 +855,28 @@ namespace Rebex.Exchange
 		}
 	}
 
-	internal class MJC : XmlObjectReader
+	internal class RuleOperationReader : XmlObjectReader
 	{
-		public MJC(string elementName) : base(elementName)
+		public RuleOperationReader(string elementName) : base(elementName)
 		{
 		}
 
-		public static MJC GetReader(string elementName)
+		public static RuleOperationReader GetReader(string elementName)
 		{
-			MJC instance = XmlReaderCache.Find<MJC>(elementName);
+			RuleOperationReader instance = XmlReaderCache.Find<RuleOperationReader>(elementName);
 			if (instance == null)
 			{
-				instance = new MJC(elementName);
+				instance = new RuleOperationReader(elementName);
 				XmlReaderCache.Add(instance);
 			}
 			return instance;
 		}
 
 		/// <summary>
-		/// This declares a new Read and does not override one, so it reads as an NSY only through an
-		/// MJC reference. It walks the nodes and consumes them without setting anything.
+		/// This declares a new Read and does not override one, so it reads as an RuleOperationType only through an
+		/// RuleOperationReader reference. It walks the nodes and consumes them without setting anything.
 		/// </summary>
-		public void Read(XmlReader reader, NSY target)
+		public void Read(XmlReader reader, RuleOperationType target)
 		{
 			if (IsAtStart(reader))
 			{
@@ -893,27 +893,27 @@ namespace Rebex.Exchange
 		}
 	}
 
-	internal class DRC : XmlObjectReader<ESY>
+	internal class DeleteRuleOperationReader : XmlObjectReader<DeleteRuleOperationType>
 	{
-		private MJC baseReader;
+		private RuleOperationReader baseReader;
 
-		public DRC(string elementName) : base(elementName)
+		public DeleteRuleOperationReader(string elementName) : base(elementName)
 		{
-			baseReader = MJC.GetReader(null);
+			baseReader = RuleOperationReader.GetReader(null);
 		}
 
-		public static DRC GetReader(string elementName)
+		public static DeleteRuleOperationReader GetReader(string elementName)
 		{
-			DRC instance = XmlReaderCache.Find<DRC>(elementName);
+			DeleteRuleOperationReader instance = XmlReaderCache.Find<DeleteRuleOperationReader>(elementName);
 			if (instance == null)
 			{
-				instance = new DRC(elementName);
+				instance = new DeleteRuleOperationReader(elementName);
 				XmlReaderCache.Add(instance);
 			}
 			return instance;
 		}
 
-		public override void Read(XmlReader reader, ESY target)
+		public override void Read(XmlReader reader, DeleteRuleOperationType target)
 		{
 			if (IsAtStart(reader))
 			{
@@ -934,7 +934,7 @@ namespace Rebex.Exchange
 					}
 					else
 					{
-						// Any element other than RuleId goes to the shared MJC reader, which only
+						// Any element other than RuleId goes to the shared RuleOperationReader reader, which only
 						// consumes it.
 						baseReader.Read(reader, target);
 					}
@@ -949,29 +949,29 @@ namespace Rebex.Exchange
 		}
 	}
 
-	internal class CRC : XmlObjectReader<SSY>
+	internal class SetRuleOperationReader : XmlObjectReader<SetRuleOperationType>
 	{
-		private MJC baseReader;
+		private RuleOperationReader baseReader;
 
 		private RuleReader ruleReader;
 
-		public CRC(string elementName) : base(elementName)
+		public SetRuleOperationReader(string elementName) : base(elementName)
 		{
-			baseReader = MJC.GetReader(null);
+			baseReader = RuleOperationReader.GetReader(null);
 		}
 
-		public static CRC GetReader(string elementName)
+		public static SetRuleOperationReader GetReader(string elementName)
 		{
-			CRC instance = XmlReaderCache.Find<CRC>(elementName);
+			SetRuleOperationReader instance = XmlReaderCache.Find<SetRuleOperationReader>(elementName);
 			if (instance == null)
 			{
-				instance = new CRC(elementName);
+				instance = new SetRuleOperationReader(elementName);
 				XmlReaderCache.Add(instance);
 			}
 			return instance;
 		}
 
-		public override void Read(XmlReader reader, SSY target)
+		public override void Read(XmlReader reader, SetRuleOperationType target)
 		{
 			if (IsAtStart(reader))
 			{
@@ -1003,29 +1003,29 @@ namespace Rebex.Exchange
 		}
 	}
 
-	internal class WRC : XmlObjectReader<VSY>
+	internal class CreateRuleOperationReader : XmlObjectReader<CreateRuleOperationType>
 	{
-		private MJC baseReader;
+		private RuleOperationReader baseReader;
 
 		private RuleReader ruleReader;
 
-		public WRC(string elementName) : base(elementName)
+		public CreateRuleOperationReader(string elementName) : base(elementName)
 		{
-			baseReader = MJC.GetReader(null);
+			baseReader = RuleOperationReader.GetReader(null);
 		}
 
-		public static WRC GetReader(string elementName)
+		public static CreateRuleOperationReader GetReader(string elementName)
 		{
-			WRC instance = XmlReaderCache.Find<WRC>(elementName);
+			CreateRuleOperationReader instance = XmlReaderCache.Find<CreateRuleOperationReader>(elementName);
 			if (instance == null)
 			{
-				instance = new WRC(elementName);
+				instance = new CreateRuleOperationReader(elementName);
 				XmlReaderCache.Add(instance);
 			}
 			return instance;
 		}
 
-		public override void Read(XmlReader reader, VSY target)
+		public override void Read(XmlReader reader, CreateRuleOperationType target)
 		{
 			if (IsAtStart(reader))
 			{
@@ -1057,27 +1057,27 @@ namespace Rebex.Exchange
 		}
 	}
 
-	internal class YRC : XmlObjectReader<ZSY>
+	internal class ConfigurationRequestDetailsReader : XmlObjectReader<ConfigurationRequestDetailsType>
 	{
 		private XmlElementReader valueReader;
 
-		public YRC(string elementName) : base(elementName)
+		public ConfigurationRequestDetailsReader(string elementName) : base(elementName)
 		{
 			valueReader = XmlElementReader.GetReader(null);
 		}
 
-		public static YRC GetReader(string elementName)
+		public static ConfigurationRequestDetailsReader GetReader(string elementName)
 		{
-			YRC instance = XmlReaderCache.Find<YRC>(elementName);
+			ConfigurationRequestDetailsReader instance = XmlReaderCache.Find<ConfigurationRequestDetailsReader>(elementName);
 			if (instance == null)
 			{
-				instance = new YRC(elementName);
+				instance = new ConfigurationRequestDetailsReader(elementName);
 				XmlReaderCache.Add(instance);
 			}
 			return instance;
 		}
 
-		public override void Read(XmlReader reader, ZSY target)
+		public override void Read(XmlReader reader, ConfigurationRequestDetailsType target)
 		{
 			if (IsAtStart(reader))
 			{
@@ -1099,26 +1099,26 @@ namespace Rebex.Exchange
 		}
 	}
 
-	internal class ORC : XmlObjectReader<HSY>
+	internal class ReminderItemActionReader : XmlObjectReader<ReminderItemActionType>
 	{
 		private ItemIdReader itemIdReader;
 
-		public ORC(string elementName) : base(elementName)
+		public ReminderItemActionReader(string elementName) : base(elementName)
 		{
 		}
 
-		public static ORC GetReader(string elementName)
+		public static ReminderItemActionReader GetReader(string elementName)
 		{
-			ORC instance = XmlReaderCache.Find<ORC>(elementName);
+			ReminderItemActionReader instance = XmlReaderCache.Find<ReminderItemActionReader>(elementName);
 			if (instance == null)
 			{
-				instance = new ORC(elementName);
+				instance = new ReminderItemActionReader(elementName);
 				XmlReaderCache.Add(instance);
 			}
 			return instance;
 		}
 
-		public override void Read(XmlReader reader, HSY target)
+		public override void Read(XmlReader reader, ReminderItemActionType target)
 		{
 			if (IsAtStart(reader))
 			{
@@ -1166,26 +1166,26 @@ namespace Rebex.Exchange
 		}
 	}
 
-	internal class ARC : XmlObjectReader<PSY>
+	internal class SuggestionsViewOptionsReader : XmlObjectReader<SuggestionsViewOptionsType>
 	{
 		private DurationReader timeWindowReader;
 
-		public ARC(string elementName) : base(elementName)
+		public SuggestionsViewOptionsReader(string elementName) : base(elementName)
 		{
 		}
 
-		public static ARC GetReader(string elementName)
+		public static SuggestionsViewOptionsReader GetReader(string elementName)
 		{
-			ARC instance = XmlReaderCache.Find<ARC>(elementName);
+			SuggestionsViewOptionsReader instance = XmlReaderCache.Find<SuggestionsViewOptionsReader>(elementName);
 			if (instance == null)
 			{
-				instance = new ARC(elementName);
+				instance = new SuggestionsViewOptionsReader(elementName);
 				XmlReaderCache.Add(instance);
 			}
 			return instance;
 		}
 
-		public override void Read(XmlReader reader, PSY target)
+		public override void Read(XmlReader reader, SuggestionsViewOptionsType target)
 		{
 			if (IsAtStart(reader))
 			{
@@ -1240,9 +1240,9 @@ namespace Rebex.Exchange
 						if (!reader.IsEmptyElement)
 						{
 							reader.Read();
-							// GZC.D maps the text to the quality level. L marks that it was
+							// SuggestionQualityTextParser.Parse maps the text to the quality level. L marks that it was
 							// present.
-							target.MinimumSuggestionQuality = GZC.Parse(reader.Value);
+							target.MinimumSuggestionQuality = SuggestionQualityTextParser.Parse(reader.Value);
 							target.MinimumSuggestionQualitySpecified = true;
 						}
 						break;
@@ -1283,26 +1283,26 @@ namespace Rebex.Exchange
 		}
 	}
 
-	internal class TRC : XmlObjectReader<ISY>
+	internal class FreeBusyViewOptionsReader : XmlObjectReader<FreeBusyViewOptionsType>
 	{
 		private DurationReader timeWindowReader;
 
-		public TRC(string elementName) : base(elementName)
+		public FreeBusyViewOptionsReader(string elementName) : base(elementName)
 		{
 		}
 
-		public static TRC GetReader(string elementName)
+		public static FreeBusyViewOptionsReader GetReader(string elementName)
 		{
-			TRC instance = XmlReaderCache.Find<TRC>(elementName);
+			FreeBusyViewOptionsReader instance = XmlReaderCache.Find<FreeBusyViewOptionsReader>(elementName);
 			if (instance == null)
 			{
-				instance = new TRC(elementName);
+				instance = new FreeBusyViewOptionsReader(elementName);
 				XmlReaderCache.Add(instance);
 			}
 			return instance;
 		}
 
-		public override void Read(XmlReader reader, ISY target)
+		public override void Read(XmlReader reader, FreeBusyViewOptionsType target)
 		{
 			if (IsAtStart(reader))
 			{
@@ -1350,18 +1350,18 @@ namespace Rebex.Exchange
 		}
 	}
 
-	internal class JRC : XmlObjectReader<BSY>
+	internal class MailboxEmailAddressReader : XmlObjectReader<EmailAddress>
 	{
-		public JRC(string elementName) : base(elementName)
+		public MailboxEmailAddressReader(string elementName) : base(elementName)
 		{
 		}
 
-		public static JRC GetReader(string elementName)
+		public static MailboxEmailAddressReader GetReader(string elementName)
 		{
-			JRC instance = XmlReaderCache.Find<JRC>(elementName);
+			MailboxEmailAddressReader instance = XmlReaderCache.Find<MailboxEmailAddressReader>(elementName);
 			if (instance == null)
 			{
-				instance = new JRC(elementName);
+				instance = new MailboxEmailAddressReader(elementName);
 				XmlReaderCache.Add(instance);
 			}
 			return instance;
@@ -1371,7 +1371,7 @@ namespace Rebex.Exchange
 		/// Reads an address element with name, address and routing type. Each value stays null when
 		/// its element is missing or self-closing.
 		/// </summary>
-		public override void Read(XmlReader reader, BSY target)
+		public override void Read(XmlReader reader, EmailAddress target)
 		{
 			if (IsAtStart(reader))
 			{
@@ -1417,26 +1417,26 @@ namespace Rebex.Exchange
 		}
 	}
 
-	internal class RRC : XmlObjectReader<FSY>
+	internal class MailboxDataReader : XmlObjectReader<MailboxDataType>
 	{
-		private JRC emailReader;
+		private MailboxEmailAddressReader emailReader;
 
-		public RRC(string elementName) : base(elementName)
+		public MailboxDataReader(string elementName) : base(elementName)
 		{
 		}
 
-		public static RRC GetReader(string elementName)
+		public static MailboxDataReader GetReader(string elementName)
 		{
-			RRC instance = XmlReaderCache.Find<RRC>(elementName);
+			MailboxDataReader instance = XmlReaderCache.Find<MailboxDataReader>(elementName);
 			if (instance == null)
 			{
-				instance = new RRC(elementName);
+				instance = new MailboxDataReader(elementName);
 				XmlReaderCache.Add(instance);
 			}
 			return instance;
 		}
 
-		public override void Read(XmlReader reader, FSY target)
+		public override void Read(XmlReader reader, MailboxDataType target)
 		{
 			if (IsAtStart(reader))
 			{
@@ -1449,8 +1449,8 @@ namespace Rebex.Exchange
 					switch (reader.LocalName)
 					{
 					case "Email":
-						emailReader = JRC.GetReader("Email");
-						// The nested address is read through the cached JRC for "Email" and then
+						emailReader = MailboxEmailAddressReader.GetReader("Email");
+						// The nested address is read through the cached MailboxEmailAddressReader for "Email" and then
 						// stored whole in D.
 						target.D = emailReader.Read(reader.ReadSubtree());
 						SkipToEndElement(reader, "Email");

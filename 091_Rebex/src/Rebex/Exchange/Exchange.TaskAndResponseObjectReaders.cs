@@ -6,10 +6,10 @@ using System.Collections.Generic;
 namespace Rebex.Exchange
 {
     /// <summary>
-    /// Reads a task element into a ZOY. It handles the task-specific children itself and passes
+    /// Reads a task element into a TaskItem. It handles the task-specific children itself and passes
     /// every other element to a shared ItemReader.
     /// </summary>
-    internal class OB: XmlObjectReader<ZOY> 
+    internal class TaskReader: XmlObjectReader<TaskItem> 
 	{
 		/// <summary>
 		/// This is the shared ItemReader registered under a null name. The default branch sends it
@@ -18,11 +18,11 @@ namespace Rebex.Exchange
 		private ItemReader inner;
 		/// <summary>
 		/// This field is reassigned on every Recurrence element. Because instances are cached and
-		/// shared, two parses running at once on the same OB would share this field.
+		/// shared, two parses running at once on the same TaskReader would share this field.
 		/// </summary>
-		private AB recurrenceReader;
+		private TaskRecurrenceReader recurrenceReader;
 
-		public OB(string name) : base(name)
+		public TaskReader(string name) : base(name)
 		{
 			this.inner = ItemReader.GetReader(null);
 		}
@@ -32,19 +32,19 @@ namespace Rebex.Exchange
 		/// use. Every later call with the same name gets the same object, so instance fields must
 		/// not hold per-document state.
 		/// </summary>
-		public static OB GetReader(string name)
+		public static TaskReader GetReader(string name)
 		{
-			OB instance = XmlReaderCache.Find<OB>(name);
+			TaskReader instance = XmlReaderCache.Find<TaskReader>(name);
 			if(instance == null)
 			{
-				instance = new OB(name);
+				instance = new TaskReader(name);
 				XmlReaderCache.Add(instance);   
 			}
 			return(instance);
 		}
 		
 		public override void
-		Read(XmlReader reader, ZOY target)
+		Read(XmlReader reader, TaskItem target)
 		{
 			if(IsAtStart(reader))
 			{
@@ -60,7 +60,7 @@ namespace Rebex.Exchange
 					switch(reader.LocalName)
 					{
 						//
-						// element OB.ELEMENT.ActualWork
+						// element TaskReader.ELEMENT.ActualWork
 						//
 						case "ActualWork":
 							// An empty element such as <ActualWork/> has no text child. It is
@@ -84,7 +84,7 @@ namespace Rebex.Exchange
 							break;
 
 						//
-						// element OB.ELEMENT.AssignedTime
+						// element TaskReader.ELEMENT.AssignedTime
 						//
 						case "AssignedTime":
 							if(reader.IsEmptyElement == false)
@@ -100,7 +100,7 @@ namespace Rebex.Exchange
 							break;
 
 						//
-						// element OB.ELEMENT.BillingInformation
+						// element TaskReader.ELEMENT.BillingInformation
 						//
 						case "BillingInformation":
 							if(reader.IsEmptyElement == false)
@@ -114,7 +114,7 @@ namespace Rebex.Exchange
 							break;
 
 						//
-						// element OB.ELEMENT.ChangeCount
+						// element TaskReader.ELEMENT.ChangeCount
 						//
 						case "ChangeCount":
 							if(reader.IsEmptyElement == false)
@@ -127,7 +127,7 @@ namespace Rebex.Exchange
 							break;
 
 						//
-						// element OB.ELEMENT.Companies
+						// element TaskReader.ELEMENT.Companies
 						//
 						case "Companies":
 							{
@@ -162,7 +162,7 @@ namespace Rebex.Exchange
 							break;
 
 						//
-						// element OB.ELEMENT.CompleteDate
+						// element TaskReader.ELEMENT.CompleteDate
 						//
 						case "CompleteDate":
 							if(reader.IsEmptyElement == false)
@@ -175,7 +175,7 @@ namespace Rebex.Exchange
 							break;
 
 						//
-						// element OB.ELEMENT.Contacts
+						// element TaskReader.ELEMENT.Contacts
 						//
 						case "Contacts":
 							{
@@ -205,22 +205,22 @@ namespace Rebex.Exchange
 							break;
 
 						//
-						// element OB.ELEMENT.DelegationState
+						// element TaskReader.ELEMENT.DelegationState
 						//
 						case "DelegationState":
 							if(reader.IsEmptyElement == false)
 							{
 								reader.Read();
 								string value = reader.Value;
-								// The text is mapped through HSC.D instead of Convert, so what
+								// The text is mapped through TaskDelegateStateTypeTextParser.Parse instead of Convert, so what
 								// counts as valid text is decided there.
-								target.DelegationState = HSC.Parse(value);
+								target.DelegationState = TaskDelegateStateTypeTextParser.Parse(value);
 								target.DelegationStateSpecified = true;
 							}
 							break;
 
 						//
-						// element OB.ELEMENT.Delegator
+						// element TaskReader.ELEMENT.Delegator
 						//
 						case "Delegator":
 							if(reader.IsEmptyElement == false)
@@ -232,7 +232,7 @@ namespace Rebex.Exchange
 							break;
 
 						//
-						// element OB.ELEMENT.DueDate
+						// element TaskReader.ELEMENT.DueDate
 						//
 						case "DueDate":
 							if(reader.IsEmptyElement == false)
@@ -245,7 +245,7 @@ namespace Rebex.Exchange
 							break;
 
 						//
-						// element OB.ELEMENT.IsAssignmentEditable
+						// element TaskReader.ELEMENT.IsAssignmentEditable
 						//
 						case "IsAssignmentEditable":
 							if(reader.IsEmptyElement == false)
@@ -258,7 +258,7 @@ namespace Rebex.Exchange
 							break;
 
 						//
-						// element OB.ELEMENT.IsComplete
+						// element TaskReader.ELEMENT.IsComplete
 						//
 						case "IsComplete":
 							if(reader.IsEmptyElement == false)
@@ -274,7 +274,7 @@ namespace Rebex.Exchange
 							break;
 
 						//
-						// element OB.ELEMENT.IsRecurring
+						// element TaskReader.ELEMENT.IsRecurring
 						//
 						case "IsRecurring":
 							if(reader.IsEmptyElement == false)
@@ -287,7 +287,7 @@ namespace Rebex.Exchange
 							break;
 
 						//
-						// element OB.ELEMENT.IsTeamTask
+						// element TaskReader.ELEMENT.IsTeamTask
 						//
 						case "IsTeamTask":
 							if(reader.IsEmptyElement == false)
@@ -300,7 +300,7 @@ namespace Rebex.Exchange
 							break;
 
 						//
-						// element OB.ELEMENT.Mileage
+						// element TaskReader.ELEMENT.Mileage
 						//
 						case "Mileage":
 							if(reader.IsEmptyElement == false)
@@ -312,7 +312,7 @@ namespace Rebex.Exchange
 							break;
 
 						//
-						// element OB.ELEMENT.Owner
+						// element TaskReader.ELEMENT.Owner
 						//
 						case "Owner":
 							if(reader.IsEmptyElement == false)
@@ -324,7 +324,7 @@ namespace Rebex.Exchange
 							break;
 
 						//
-						// element OB.ELEMENT.PercentComplete
+						// element TaskReader.ELEMENT.PercentComplete
 						//
 						case "PercentComplete":
 							if(reader.IsEmptyElement == false)
@@ -337,12 +337,12 @@ namespace Rebex.Exchange
 							break;
 
 						//
-						// element OB.ELEMENT.Recurrence
+						// element TaskReader.ELEMENT.Recurrence
 						//
 						case "Recurrence":
-							// The Recurrence element is read as a whole by the cached AB reader.
+							// The Recurrence element is read as a whole by the cached TaskRecurrenceReader reader.
 							// The result replaces anything LT held before.
-							recurrenceReader = AB.GetReader("Recurrence");
+							recurrenceReader = TaskRecurrenceReader.GetReader("Recurrence");
 							target.Recurrence = recurrenceReader.Read(reader.ReadSubtree());
 							// SkipToEndElement is called with the same element name after the subtree has been
 							// consumed, before the main loop continues.
@@ -350,7 +350,7 @@ namespace Rebex.Exchange
 							break;
 
 						//
-						// element OB.ELEMENT.StartDate
+						// element TaskReader.ELEMENT.StartDate
 						//
 						case "StartDate":
 							if(reader.IsEmptyElement == false)
@@ -363,22 +363,22 @@ namespace Rebex.Exchange
 							break;
 
 						//
-						// element OB.ELEMENT.Status
+						// element TaskReader.ELEMENT.Status
 						//
 						case "Status":
 							if(reader.IsEmptyElement == false)
 							{
 								reader.Read();
 								string value = reader.Value;
-								// The text is mapped through PSC.D. The presence flag is set only
+								// The text is mapped through TaskStatusTypeTextParser.Parse. The presence flag is set only
 								// if that call returns without throwing.
-								target.Status = PSC.Parse(value);
+								target.Status = TaskStatusTypeTextParser.Parse(value);
 								target.StatusSpecified = true;
 							}
 							break;
 
 						//
-						// element OB.ELEMENT.StatusDescription
+						// element TaskReader.ELEMENT.StatusDescription
 						//
 						case "StatusDescription":
 							if(reader.IsEmptyElement == false)
@@ -390,7 +390,7 @@ namespace Rebex.Exchange
 							break;
 
 						//
-						// element OB.ELEMENT.TotalWork
+						// element TaskReader.ELEMENT.TotalWork
 						//
 						case "TotalWork":
 							if(reader.IsEmptyElement == false)
@@ -424,43 +424,43 @@ namespace Rebex.Exchange
 
 
     /// <summary>
-    /// Reads a Recurrence element into a HOY. The pattern elements all write D and the range
+    /// Reads a Recurrence element into a TaskRecurrence. The pattern elements all write D and the range
     /// elements all write C, so each group keeps only the last matching child.
     /// </summary>
-    internal class AB: XmlObjectReader<HOY> 
+    internal class TaskRecurrenceReader: XmlObjectReader<TaskRecurrence> 
 	{
 		private AbsoluteYearlyRecurrenceReader absoluteYearlyReader;
 		private RelativeYearlyRecurrenceReader relativeYearlyReader;
 		private IntervalPatternReader yearlyRegenerationReader;
 		private AbsoluteMonthlyRecurrenceReader absoluteMonthlyReader;
 		private DailyRecurrenceReader dailyRecurrenceReader;
-		private XP dailyRegenerationReader;
-		private BP monthlyRegenerationReader;
+		private DailyRegenerationReader dailyRegenerationReader;
+		private MonthlyRegenerationReader monthlyRegenerationReader;
 		private RelativeMonthlyRecurrenceReader relativeMonthlyReader;
 		private WeeklyRecurrenceReader weeklyRecurrenceReader;
-		private FP weeklyRegenerationReader;
-		private WI noEndReader;
-		private DI endDateReader;
-		private CI numberedReader;
+		private WeeklyRegenerationReader weeklyRegenerationReader;
+		private NoEndRecurrenceReader noEndReader;
+		private EndDateRecurrenceReader endDateReader;
+		private NumberedRecurrenceReader numberedReader;
 
 
-		public AB(string name) : base(name)
+		public TaskRecurrenceReader(string name) : base(name)
 		{
 		}
         
-		public static AB GetReader(string name)
+		public static TaskRecurrenceReader GetReader(string name)
 		{
-			AB instance = XmlReaderCache.Find<AB>(name);
+			TaskRecurrenceReader instance = XmlReaderCache.Find<TaskRecurrenceReader>(name);
 			if(instance == null)
 			{
-				instance = new AB(name);
+				instance = new TaskRecurrenceReader(name);
 				XmlReaderCache.Add(instance);   
 			}
 			return(instance);
 		}
 		
 		public override void
-		Read(XmlReader reader, HOY target)
+		Read(XmlReader reader, TaskRecurrence target)
 		{
 			if(IsAtStart(reader))
 			{
@@ -476,7 +476,7 @@ namespace Rebex.Exchange
 					switch(reader.LocalName)
 					{
 						//
-						// element AB.ELEMENT.AbsoluteYearlyRecurrence
+						// element TaskRecurrenceReader.ELEMENT.AbsoluteYearlyRecurrence
 						//
 						case "AbsoluteYearlyRecurrence":
 							// Each pattern reader is fetched from the cache by element name. The
@@ -489,7 +489,7 @@ namespace Rebex.Exchange
 							break;
 
 						//
-						// element AB.ELEMENT.RelativeYearlyRecurrence
+						// element TaskRecurrenceReader.ELEMENT.RelativeYearlyRecurrence
 						//
 						case "RelativeYearlyRecurrence":
 							relativeYearlyReader = RelativeYearlyRecurrenceReader.GetReader("RelativeYearlyRecurrence");
@@ -498,7 +498,7 @@ namespace Rebex.Exchange
 							break;
 
 						//
-						// element AB.ELEMENT.YearlyRegeneration
+						// element TaskRecurrenceReader.ELEMENT.YearlyRegeneration
 						//
 						case "YearlyRegeneration":
 							yearlyRegenerationReader = IntervalPatternReader.GetReader("YearlyRegeneration");
@@ -507,7 +507,7 @@ namespace Rebex.Exchange
 							break;
 
 						//
-						// element AB.ELEMENT.AbsoluteMonthlyRecurrence
+						// element TaskRecurrenceReader.ELEMENT.AbsoluteMonthlyRecurrence
 						//
 						case "AbsoluteMonthlyRecurrence":
 							absoluteMonthlyReader = AbsoluteMonthlyRecurrenceReader.GetReader("AbsoluteMonthlyRecurrence");
@@ -516,7 +516,7 @@ namespace Rebex.Exchange
 							break;
 
 						//
-						// element AB.ELEMENT.DailyRecurrence
+						// element TaskRecurrenceReader.ELEMENT.DailyRecurrence
 						//
 						case "DailyRecurrence":
 							dailyRecurrenceReader = DailyRecurrenceReader.GetReader("DailyRecurrence");
@@ -525,25 +525,25 @@ namespace Rebex.Exchange
 							break;
 
 						//
-						// element AB.ELEMENT.DailyRegeneration
+						// element TaskRecurrenceReader.ELEMENT.DailyRegeneration
 						//
 						case "DailyRegeneration":
-							dailyRegenerationReader = XP.GetReader("DailyRegeneration");
+							dailyRegenerationReader = DailyRegenerationReader.GetReader("DailyRegeneration");
 							target.D = dailyRegenerationReader.Read(reader.ReadSubtree());
 							SkipToEndElement(reader, "DailyRegeneration");
 							break;
 
 						//
-						// element AB.ELEMENT.MonthlyRegeneration
+						// element TaskRecurrenceReader.ELEMENT.MonthlyRegeneration
 						//
 						case "MonthlyRegeneration":
-							monthlyRegenerationReader = BP.GetReader("MonthlyRegeneration");
+							monthlyRegenerationReader = MonthlyRegenerationReader.GetReader("MonthlyRegeneration");
 							target.D = monthlyRegenerationReader.Read(reader.ReadSubtree());
 							SkipToEndElement(reader, "MonthlyRegeneration");
 							break;
 
 						//
-						// element AB.ELEMENT.RelativeMonthlyRecurrence
+						// element TaskRecurrenceReader.ELEMENT.RelativeMonthlyRecurrence
 						//
 						case "RelativeMonthlyRecurrence":
 							relativeMonthlyReader = RelativeMonthlyRecurrenceReader.GetReader("RelativeMonthlyRecurrence");
@@ -552,7 +552,7 @@ namespace Rebex.Exchange
 							break;
 
 						//
-						// element AB.ELEMENT.WeeklyRecurrence
+						// element TaskRecurrenceReader.ELEMENT.WeeklyRecurrence
 						//
 						case "WeeklyRecurrence":
 							weeklyRecurrenceReader = WeeklyRecurrenceReader.GetReader("WeeklyRecurrence");
@@ -561,19 +561,19 @@ namespace Rebex.Exchange
 							break;
 
 						//
-						// element AB.ELEMENT.WeeklyRegeneration
+						// element TaskRecurrenceReader.ELEMENT.WeeklyRegeneration
 						//
 						case "WeeklyRegeneration":
-							weeklyRegenerationReader = FP.GetReader("WeeklyRegeneration");
+							weeklyRegenerationReader = WeeklyRegenerationReader.GetReader("WeeklyRegeneration");
 							target.D = weeklyRegenerationReader.Read(reader.ReadSubtree());
 							SkipToEndElement(reader, "WeeklyRegeneration");
 							break;
 
 						//
-						// element AB.ELEMENT.NoEndRecurrence
+						// element TaskRecurrenceReader.ELEMENT.NoEndRecurrence
 						//
 						case "NoEndRecurrence":
-							noEndReader = WI.GetReader("NoEndRecurrence");
+							noEndReader = NoEndRecurrenceReader.GetReader("NoEndRecurrence");
 							// Any range element overwrites C. If a reply held two range elements,
 							// the earlier one would be lost.
 							target.C = noEndReader.Read(reader.ReadSubtree());
@@ -581,19 +581,19 @@ namespace Rebex.Exchange
 							break;
 
 						//
-						// element AB.ELEMENT.EndDateRecurrence
+						// element TaskRecurrenceReader.ELEMENT.EndDateRecurrence
 						//
 						case "EndDateRecurrence":
-							endDateReader = DI.GetReader("EndDateRecurrence");
+							endDateReader = EndDateRecurrenceReader.GetReader("EndDateRecurrence");
 							target.C = endDateReader.Read(reader.ReadSubtree());
 							SkipToEndElement(reader, "EndDateRecurrence");
 							break;
 
 						//
-						// element AB.ELEMENT.NumberedRecurrence
+						// element TaskRecurrenceReader.ELEMENT.NumberedRecurrence
 						//
 						case "NumberedRecurrence":
-							numberedReader = CI.GetReader("NumberedRecurrence");
+							numberedReader = NumberedRecurrenceReader.GetReader("NumberedRecurrence");
 							target.C = numberedReader.Read(reader.ReadSubtree());
 							SkipToEndElement(reader, "NumberedRecurrence");
 							break;
@@ -616,18 +616,18 @@ namespace Rebex.Exchange
     /// <summary>
     /// Reads a header into an InternetMessageHeader. The element named HeaderName sets HeaderName, and text content sets C.
     /// </summary>
-    internal class TB: XmlObjectReader<InternetMessageHeader> 
+    internal class InternetMessageHeaderReader: XmlObjectReader<InternetMessageHeader> 
 	{
-		public TB(string name) : base(name)
+		public InternetMessageHeaderReader(string name) : base(name)
 		{
 		}
         
-		public static TB GetReader(string name)
+		public static InternetMessageHeaderReader GetReader(string name)
 		{
-			TB instance = XmlReaderCache.Find<TB>(name);
+			InternetMessageHeaderReader instance = XmlReaderCache.Find<InternetMessageHeaderReader>(name);
 			if(instance == null)
 			{
-				instance = new TB(name);
+				instance = new InternetMessageHeaderReader(name);
 				XmlReaderCache.Add(instance);   
 			}
 			return(instance);
@@ -646,7 +646,7 @@ namespace Rebex.Exchange
 				if(reader.NodeType == XmlNodeType.Element || reader.NodeType == XmlNodeType.Attribute) 
 				{        
 					//
-					// element TB.ELEMENT.HeaderName
+					// element InternetMessageHeaderReader.ELEMENT.HeaderName
 					//
 					switch(reader.LocalName)
 					{
@@ -661,7 +661,7 @@ namespace Rebex.Exchange
 				}
 
 				//
-				// element TB.ELEMENT.HeaderValue
+				// element InternetMessageHeaderReader.ELEMENT.HeaderValue
 				//
 				if (reader.NodeType == XmlNodeType.Text)
 				{
@@ -687,21 +687,21 @@ namespace Rebex.Exchange
     /// Reads an identifier element into a ReferenceItemResponse. Every element goes to the shared PH reader, so this
     /// class adds no fields of its own.
     /// </summary>
-    internal class JB: XmlObjectReader<ReferenceItemResponse> 
+    internal class ReferenceItemResponseReader: XmlObjectReader<ReferenceItemResponse> 
 	{
 		private PH inner;
 
-		public JB(string name) : base(name)
+		public ReferenceItemResponseReader(string name) : base(name)
 		{
 			this.inner = PH.GetReader(null);
 		}
         
-		public static JB GetReader(string name)
+		public static ReferenceItemResponseReader GetReader(string name)
 		{
-			JB instance = XmlReaderCache.Find<JB>(name);
+			ReferenceItemResponseReader instance = XmlReaderCache.Find<ReferenceItemResponseReader>(name);
 			if(instance == null)
 			{
-				instance = new JB(name);
+				instance = new ReferenceItemResponseReader(name);
 				XmlReaderCache.Add(instance);   
 			}
 			return(instance);
@@ -720,7 +720,7 @@ namespace Rebex.Exchange
 				if(reader.NodeType == XmlNodeType.Element || reader.NodeType == XmlNodeType.Attribute) 
 				{        
 					//
-					// element JB.ELEMENT.AnyIdentifier
+					// element ReferenceItemResponseReader.ELEMENT.AnyIdentifier
 					//
 					this.inner.Read(reader, target);
 				}
@@ -739,23 +739,23 @@ namespace Rebex.Exchange
 
 
     /// <summary>
-    /// Reads an account descriptor through JB. Every element is handled the same way as an
+    /// Reads an account descriptor through ReferenceItemResponseReader. Every element is handled the same way as an
     /// identifier.
     /// </summary>
-    internal class RB: XmlObjectReader<AcceptSharingInvitation> 
+    internal class AcceptSharingInvitationReader: XmlObjectReader<AcceptSharingInvitation> 
 	{
-		private JB inner;
-		public RB(string name) : base(name)
+		private ReferenceItemResponseReader inner;
+		public AcceptSharingInvitationReader(string name) : base(name)
 		{
-			this.inner = JB.GetReader(null);
+			this.inner = ReferenceItemResponseReader.GetReader(null);
 		}
         
-		public static RB GetReader(string name)
+		public static AcceptSharingInvitationReader GetReader(string name)
 		{
-			RB instance = XmlReaderCache.Find<RB>(name);
+			AcceptSharingInvitationReader instance = XmlReaderCache.Find<AcceptSharingInvitationReader>(name);
 			if(instance == null)
 			{
-				instance = new RB(name);
+				instance = new AcceptSharingInvitationReader(name);
 				XmlReaderCache.Add(instance);   
 			}
 			return(instance);
@@ -774,7 +774,7 @@ namespace Rebex.Exchange
 				if(reader.NodeType == XmlNodeType.Element || reader.NodeType == XmlNodeType.Attribute) 
 				{        
 					//
-					// element RB.ELEMENT.AccountDescriptor
+					// element AcceptSharingInvitationReader.ELEMENT.AccountDescriptor
 					//
 					this.inner.Read(reader, target);
 				}
@@ -793,23 +793,23 @@ namespace Rebex.Exchange
 
 
     /// <summary>
-    /// Reads allowed response actions through JB. Every element is handled the same way as an
+    /// Reads allowed response actions through ReferenceItemResponseReader. Every element is handled the same way as an
     /// identifier.
     /// </summary>
-    internal class QB: XmlObjectReader<SuppressReadReceipt> 
+    internal class SuppressReadReceiptReader: XmlObjectReader<SuppressReadReceipt> 
 	{
-		private JB inner;
-		public QB(string name) : base(name)
+		private ReferenceItemResponseReader inner;
+		public SuppressReadReceiptReader(string name) : base(name)
 		{
-			this.inner = JB.GetReader(null);
+			this.inner = ReferenceItemResponseReader.GetReader(null);
 		}
         
-		public static QB GetReader(string name)
+		public static SuppressReadReceiptReader GetReader(string name)
 		{
-			QB instance = XmlReaderCache.Find<QB>(name);
+			SuppressReadReceiptReader instance = XmlReaderCache.Find<SuppressReadReceiptReader>(name);
 			if(instance == null)
 			{
-				instance = new QB(name);
+				instance = new SuppressReadReceiptReader(name);
 				XmlReaderCache.Add(instance);   
 			}
 			return(instance);
@@ -828,7 +828,7 @@ namespace Rebex.Exchange
 				if(reader.NodeType == XmlNodeType.Element || reader.NodeType == XmlNodeType.Attribute) 
 				{        
 					//
-					// element QB.ELEMENT.AllowedResponseActions
+					// element SuppressReadReceiptReader.ELEMENT.AllowedResponseActions
 					//
 					this.inner.Read(reader, target);
 				}
@@ -849,21 +849,21 @@ namespace Rebex.Exchange
     /// <summary>
     /// Reads excluded occurrences by passing every element to the shared PH reader.
     /// </summary>
-    internal class KB: XmlObjectReader<AddItemToMyCalendar> 
+    internal class AddItemToMyCalendarReader: XmlObjectReader<AddItemToMyCalendar> 
 	{
 		private PH inner;
 
-		public KB(string name) : base(name)
+		public AddItemToMyCalendarReader(string name) : base(name)
 		{
 			this.inner = PH.GetReader(null);
 		}
         
-		public static KB GetReader(string name)
+		public static AddItemToMyCalendarReader GetReader(string name)
 		{
-			KB instance = XmlReaderCache.Find<KB>(name);
+			AddItemToMyCalendarReader instance = XmlReaderCache.Find<AddItemToMyCalendarReader>(name);
 			if(instance == null)
 			{
-				instance = new KB(name);
+				instance = new AddItemToMyCalendarReader(name);
 				XmlReaderCache.Add(instance);   
 			}
 			return(instance);
@@ -882,7 +882,7 @@ namespace Rebex.Exchange
 				if(reader.NodeType == XmlNodeType.Element || reader.NodeType == XmlNodeType.Attribute) 
 				{        
 					//
-					// element KB.ELEMENT.ExcludedOccurrences
+					// element AddItemToMyCalendarReader.ELEMENT.ExcludedOccurrences
 					//
 					this.inner.Read(reader, target);
 				}
@@ -901,24 +901,24 @@ namespace Rebex.Exchange
 
 
     /// <summary>
-    /// Reads a FileAs element by passing every element to the shared PH reader. GB relies on this
+    /// Reads a FileAs element by passing every element to the shared PH reader. SmartResponseReader relies on this
     /// class as its fallback.
     /// </summary>
-    internal class UB: XmlObjectReader<SmartResponseBase> 
+    internal class SmartResponseBaseReader: XmlObjectReader<SmartResponseBase> 
 	{
 		private PH inner;
 
-		public UB(string name) : base(name)
+		public SmartResponseBaseReader(string name) : base(name)
 		{
 			this.inner = PH.GetReader(null);
 		}
         
-		public static UB GetReader(string name)
+		public static SmartResponseBaseReader GetReader(string name)
 		{
-			UB instance = XmlReaderCache.Find<UB>(name);
+			SmartResponseBaseReader instance = XmlReaderCache.Find<SmartResponseBaseReader>(name);
 			if(instance == null)
 			{
-				instance = new UB(name);
+				instance = new SmartResponseBaseReader(name);
 				XmlReaderCache.Add(instance);   
 			}
 			return(instance);
@@ -937,7 +937,7 @@ namespace Rebex.Exchange
 				if(reader.NodeType == XmlNodeType.Element || reader.NodeType == XmlNodeType.Attribute) 
 				{        
 					//
-					// element UB.ELEMENT.FileAs
+					// element SmartResponseBaseReader.ELEMENT.FileAs
 					//
 					this.inner.Read(reader, target);
 				}
@@ -955,25 +955,25 @@ namespace Rebex.Exchange
 	
 
     /// <summary>
-    /// Reads an item whose NewBodyContent is read separately. All other elements go through UB and
+    /// Reads an item whose NewBodyContent is read separately. All other elements go through SmartResponseBaseReader and
     /// from there to PH.
     /// </summary>
-    internal class GB: XmlObjectReader<SmartResponse> 
+    internal class SmartResponseReader: XmlObjectReader<SmartResponse> 
 	{
-		private UB inner;
+		private SmartResponseBaseReader inner;
 		private BodyReader bodyContentReader;
 
-		public GB(string name) : base(name)
+		public SmartResponseReader(string name) : base(name)
 		{
-			this.inner = UB.GetReader(null);
+			this.inner = SmartResponseBaseReader.GetReader(null);
 		}
         
-		public static GB GetReader(string name)
+		public static SmartResponseReader GetReader(string name)
 		{
-			GB instance = XmlReaderCache.Find<GB>(name);
+			SmartResponseReader instance = XmlReaderCache.Find<SmartResponseReader>(name);
 			if(instance == null)
 			{
-				instance = new GB(name);
+				instance = new SmartResponseReader(name);
 				XmlReaderCache.Add(instance);   
 			}
 			return(instance);
@@ -992,7 +992,7 @@ namespace Rebex.Exchange
 				if(reader.NodeType == XmlNodeType.Element || reader.NodeType == XmlNodeType.Attribute) 
 				{        
 					//
-					// element GB.ELEMENT.NewBodyContent
+					// element SmartResponseReader.ELEMENT.NewBodyContent
 					//
 					switch(reader.LocalName)
 	                {
@@ -1024,23 +1024,23 @@ namespace Rebex.Exchange
 
 
     /// <summary>
-    /// Reads an Item through GB, so NewBodyContent is handled and everything else falls through to
-    /// UB.
+    /// Reads an Item through SmartResponseReader, so NewBodyContent is handled and everything else falls through to
+    /// SmartResponseBaseReader.
     /// </summary>
-    internal class LB: XmlObjectReader<CancelCalendarItem> 
+    internal class CancelCalendarItemReader: XmlObjectReader<CancelCalendarItem> 
 	{
-		private GB inner;
-		public LB(string name) : base(name)
+		private SmartResponseReader inner;
+		public CancelCalendarItemReader(string name) : base(name)
 		{
-			this.inner = GB.GetReader(null);
+			this.inner = SmartResponseReader.GetReader(null);
 		}
         
-		public static LB GetReader(string name)
+		public static CancelCalendarItemReader GetReader(string name)
 		{
-			LB instance = XmlReaderCache.Find<LB>(name);
+			CancelCalendarItemReader instance = XmlReaderCache.Find<CancelCalendarItemReader>(name);
 			if(instance == null)
 			{
-				instance = new LB(name);
+				instance = new CancelCalendarItemReader(name);
 				XmlReaderCache.Add(instance);   
 			}
 			return(instance);
@@ -1059,7 +1059,7 @@ namespace Rebex.Exchange
 				if(reader.NodeType == XmlNodeType.Element || reader.NodeType == XmlNodeType.Attribute) 
 				{        
 					//
-					// element LB.ELEMENT.Item
+					// element CancelCalendarItemReader.ELEMENT.Item
 					//
 					this.inner.Read(reader, target);
 				}
@@ -1078,22 +1078,22 @@ namespace Rebex.Exchange
 
 
     /// <summary>
-    /// Reads a Folder through GB, sharing the item handling including NewBodyContent.
+    /// Reads a Folder through SmartResponseReader, sharing the item handling including NewBodyContent.
     /// </summary>
-    internal class NB: XmlObjectReader<ForwardItem> 
+    internal class ForwardItemReader: XmlObjectReader<ForwardItem> 
 	{
-		private GB inner;
-		public NB(string name) : base(name)
+		private SmartResponseReader inner;
+		public ForwardItemReader(string name) : base(name)
 		{
-			this.inner = GB.GetReader(null);
+			this.inner = SmartResponseReader.GetReader(null);
 		}
         
-		public static NB GetReader(string name)
+		public static ForwardItemReader GetReader(string name)
 		{
-			NB instance = XmlReaderCache.Find<NB>(name);
+			ForwardItemReader instance = XmlReaderCache.Find<ForwardItemReader>(name);
 			if(instance == null)
 			{
-				instance = new NB(name);
+				instance = new ForwardItemReader(name);
 				XmlReaderCache.Add(instance);   
 			}
 			return(instance);
@@ -1112,7 +1112,7 @@ namespace Rebex.Exchange
 				if(reader.NodeType == XmlNodeType.Element || reader.NodeType == XmlNodeType.Attribute) 
 				{        
 					//
-					// element NB.ELEMENT.Folder
+					// element ForwardItemReader.ELEMENT.Folder
 					//
 					this.inner.Read(reader, target);
 				}
@@ -1131,22 +1131,22 @@ namespace Rebex.Exchange
 
 
     /// <summary>
-    /// Reads a Folder through GB, sharing the item handling including NewBodyContent.
+    /// Reads a Folder through SmartResponseReader, sharing the item handling including NewBodyContent.
     /// </summary>
-    internal class EB: XmlObjectReader<ReplyAllToItem> 
+    internal class ReplyAllToItemReader: XmlObjectReader<ReplyAllToItem> 
 	{
-		private GB inner;
-		public EB(string name) : base(name)
+		private SmartResponseReader inner;
+		public ReplyAllToItemReader(string name) : base(name)
 		{
-			this.inner = GB.GetReader(null);
+			this.inner = SmartResponseReader.GetReader(null);
 		}
         
-		public static EB GetReader(string name)
+		public static ReplyAllToItemReader GetReader(string name)
 		{
-			EB instance = XmlReaderCache.Find<EB>(name);
+			ReplyAllToItemReader instance = XmlReaderCache.Find<ReplyAllToItemReader>(name);
 			if(instance == null)
 			{
-				instance = new EB(name);
+				instance = new ReplyAllToItemReader(name);
 				XmlReaderCache.Add(instance);   
 			}
 			return(instance);
@@ -1165,7 +1165,7 @@ namespace Rebex.Exchange
 				if(reader.NodeType == XmlNodeType.Element || reader.NodeType == XmlNodeType.Attribute) 
 				{        
 					//
-					// element EB.ELEMENT.Folder
+					// element ReplyAllToItemReader.ELEMENT.Folder
 					//
 					this.inner.Read(reader, target);
 				}
@@ -1184,22 +1184,22 @@ namespace Rebex.Exchange
 
 
     /// <summary>
-    /// Reads an Item through GB, sharing the item handling including NewBodyContent.
+    /// Reads an Item through SmartResponseReader, sharing the item handling including NewBodyContent.
     /// </summary>
-    internal class SB: XmlObjectReader<ReplyToItem> 
+    internal class ReplyToItemReader: XmlObjectReader<ReplyToItem> 
 	{
-		private GB inner;
-		public SB(string name) : base(name)
+		private SmartResponseReader inner;
+		public ReplyToItemReader(string name) : base(name)
 		{
-			this.inner = GB.GetReader(null);
+			this.inner = SmartResponseReader.GetReader(null);
 		}
         
-		public static SB GetReader(string name)
+		public static ReplyToItemReader GetReader(string name)
 		{
-			SB instance = XmlReaderCache.Find<SB>(name);
+			ReplyToItemReader instance = XmlReaderCache.Find<ReplyToItemReader>(name);
 			if(instance == null)
 			{
-				instance = new SB(name);
+				instance = new ReplyToItemReader(name);
 				XmlReaderCache.Add(instance);   
 			}
 			return(instance);
@@ -1218,7 +1218,7 @@ namespace Rebex.Exchange
 				if(reader.NodeType == XmlNodeType.Element || reader.NodeType == XmlNodeType.Attribute) 
 				{        
 					//
-					// element SB.ELEMENT.Item
+					// element ReplyToItemReader.ELEMENT.Item
 					//
 					this.inner.Read(reader, target);
 				}
@@ -1238,27 +1238,27 @@ namespace Rebex.Exchange
     /// <summary>
     /// Reads required attendees by passing every element to the shared MeetingRegistrationResponseObjectReader.
     /// </summary>
-    internal class VB: XmlObjectReader<AAY> 
+    internal class DeclineItemReader: XmlObjectReader<DeclineItem> 
 	{
 		private MeetingRegistrationResponseObjectReader inner;
-		public VB(string name) : base(name)
+		public DeclineItemReader(string name) : base(name)
 		{
 			this.inner = MeetingRegistrationResponseObjectReader.GetReader(null);
 		}
         
-		public static VB GetReader(string name)
+		public static DeclineItemReader GetReader(string name)
 		{
-			VB instance = XmlReaderCache.Find<VB>(name);
+			DeclineItemReader instance = XmlReaderCache.Find<DeclineItemReader>(name);
 			if(instance == null)
 			{
-				instance = new VB(name);
+				instance = new DeclineItemReader(name);
 				XmlReaderCache.Add(instance);   
 			}
 			return(instance);
 		}
 		
 		public override void
-		Read(XmlReader reader, AAY target)
+		Read(XmlReader reader, DeclineItem target)
 		{
 			if(IsAtStart(reader))
 			{
@@ -1270,7 +1270,7 @@ namespace Rebex.Exchange
 				if(reader.NodeType == XmlNodeType.Element || reader.NodeType == XmlNodeType.Attribute) 
 				{        
 					//
-					// element VB.ELEMENT.RequiredAttendees
+					// element DeclineItemReader.ELEMENT.RequiredAttendees
 					//
 					this.inner.Read(reader, target);
 				}
@@ -1289,24 +1289,24 @@ namespace Rebex.Exchange
 
 
     /// <summary>
-    /// Reads a Body element by passing every element to the shared PH reader. HB relies on this
+    /// Reads a Body element by passing every element to the shared PH reader. PostReplyItemReader relies on this
     /// class as its fallback.
     /// </summary>
-    internal class ZB: XmlObjectReader<PostReplyItemBase> 
+    internal class PostReplyItemBaseReader: XmlObjectReader<PostReplyItemBase> 
 	{
 		private PH inner;
 
-		public ZB(string name) : base(name)
+		public PostReplyItemBaseReader(string name) : base(name)
 		{
 			this.inner = PH.GetReader(null);
 		}
         
-		public static ZB GetReader(string name)
+		public static PostReplyItemBaseReader GetReader(string name)
 		{
-			ZB instance = XmlReaderCache.Find<ZB>(name);
+			PostReplyItemBaseReader instance = XmlReaderCache.Find<PostReplyItemBaseReader>(name);
 			if(instance == null)
 			{
-				instance = new ZB(name);
+				instance = new PostReplyItemBaseReader(name);
 				XmlReaderCache.Add(instance);   
 			}
 			return(instance);
@@ -1325,7 +1325,7 @@ namespace Rebex.Exchange
 				if(reader.NodeType == XmlNodeType.Element || reader.NodeType == XmlNodeType.Attribute) 
 				{        
 					//
-					// element ZB.ELEMENT.Body
+					// element PostReplyItemBaseReader.ELEMENT.Body
 					//
 					this.inner.Read(reader, target);
 				}
@@ -1344,25 +1344,25 @@ namespace Rebex.Exchange
 
 
     /// <summary>
-    /// Works like GB, but its fallback is ZB instead of UB. NewBodyContent is still read here
+    /// Works like SmartResponseReader, but its fallback is PostReplyItemBaseReader instead of SmartResponseBaseReader. NewBodyContent is still read here
     /// first.
     /// </summary>
-    internal class HB: XmlObjectReader<PostReplyItem> 
+    internal class PostReplyItemReader: XmlObjectReader<PostReplyItem> 
 	{
-		private ZB inner;
+		private PostReplyItemBaseReader inner;
 		private BodyReader bodyContentReader;
 
-		public HB(string name) : base(name)
+		public PostReplyItemReader(string name) : base(name)
 		{
-			this.inner = ZB.GetReader(null);
+			this.inner = PostReplyItemBaseReader.GetReader(null);
 		}
         
-		public static HB GetReader(string name)
+		public static PostReplyItemReader GetReader(string name)
 		{
-			HB instance = XmlReaderCache.Find<HB>(name);
+			PostReplyItemReader instance = XmlReaderCache.Find<PostReplyItemReader>(name);
 			if(instance == null)
 			{
-				instance = new HB(name);
+				instance = new PostReplyItemReader(name);
 				XmlReaderCache.Add(instance);   
 			}
 			return(instance);
@@ -1381,7 +1381,7 @@ namespace Rebex.Exchange
 				if(reader.NodeType == XmlNodeType.Element || reader.NodeType == XmlNodeType.Attribute) 
 				{        
 					//
-					// element HB.ELEMENT.NewBodyContent
+					// element PostReplyItemReader.ELEMENT.NewBodyContent
 					//
 					switch(reader.LocalName)
 	                {
@@ -1413,21 +1413,21 @@ namespace Rebex.Exchange
     /// <summary>
     /// Reads a Body element by passing every element to the shared PH reader.
     /// </summary>
-    internal class PB: XmlObjectReader<ProposeNewTime> 
+    internal class ProposeNewTimeReader: XmlObjectReader<ProposeNewTime> 
 	{
 		private PH inner;
 
-		public PB(string name) : base(name)
+		public ProposeNewTimeReader(string name) : base(name)
 		{
 			this.inner = PH.GetReader(null);
 		}
         
-		public static PB GetReader(string name)
+		public static ProposeNewTimeReader GetReader(string name)
 		{
-			PB instance = XmlReaderCache.Find<PB>(name);
+			ProposeNewTimeReader instance = XmlReaderCache.Find<ProposeNewTimeReader>(name);
 			if(instance == null)
 			{
-				instance = new PB(name);
+				instance = new ProposeNewTimeReader(name);
 				XmlReaderCache.Add(instance);   
 			}
 			return(instance);
@@ -1446,7 +1446,7 @@ namespace Rebex.Exchange
 				if(reader.NodeType == XmlNodeType.Element || reader.NodeType == XmlNodeType.Attribute) 
 				{        
 					//
-					// element PB.ELEMENT.Body
+					// element ProposeNewTimeReader.ELEMENT.Body
 					//
 					this.inner.Read(reader, target);
 				}
@@ -1467,21 +1467,21 @@ namespace Rebex.Exchange
     /// <summary>
     /// Reads a Body element by passing every element to the shared PH reader.
     /// </summary>
-    internal class IB: XmlObjectReader<RemoveItem> 
+    internal class RemoveItemReader: XmlObjectReader<RemoveItem> 
 	{
 		private PH inner;
 
-		public IB(string name) : base(name)
+		public RemoveItemReader(string name) : base(name)
 		{
 			this.inner = PH.GetReader(null);
 		}
         
-		public static IB GetReader(string name)
+		public static RemoveItemReader GetReader(string name)
 		{
-			IB instance = XmlReaderCache.Find<IB>(name);
+			RemoveItemReader instance = XmlReaderCache.Find<RemoveItemReader>(name);
 			if(instance == null)
 			{
-				instance = new IB(name);
+				instance = new RemoveItemReader(name);
 				XmlReaderCache.Add(instance);   
 			}
 			return(instance);
@@ -1500,7 +1500,7 @@ namespace Rebex.Exchange
 				if(reader.NodeType == XmlNodeType.Element || reader.NodeType == XmlNodeType.Attribute) 
 				{        
 					//
-					// element IB.ELEMENT.Body
+					// element RemoveItemReader.ELEMENT.Body
 					//
 					this.inner.Read(reader, target);
 				}
@@ -1521,21 +1521,21 @@ namespace Rebex.Exchange
     /// <summary>
     /// Reads a reference attachment by passing every element to the shared MeetingRegistrationResponseObjectReader.
     /// </summary>
-    internal class BB: XmlObjectReader<TentativelyAcceptItem> 
+    internal class TentativelyAcceptItemReader: XmlObjectReader<TentativelyAcceptItem> 
 	{
 		private MeetingRegistrationResponseObjectReader inner;
 
-		public BB(string name) : base(name)
+		public TentativelyAcceptItemReader(string name) : base(name)
 		{
 			this.inner = MeetingRegistrationResponseObjectReader.GetReader(null);
 		}
         
-		public static BB GetReader(string name)
+		public static TentativelyAcceptItemReader GetReader(string name)
 		{
-			BB instance = XmlReaderCache.Find<BB>(name);
+			TentativelyAcceptItemReader instance = XmlReaderCache.Find<TentativelyAcceptItemReader>(name);
 			if(instance == null)
 			{
-				instance = new BB(name);
+				instance = new TentativelyAcceptItemReader(name);
 				XmlReaderCache.Add(instance);   
 			}
 			return(instance);
@@ -1554,7 +1554,7 @@ namespace Rebex.Exchange
 				if(reader.NodeType == XmlNodeType.Element || reader.NodeType == XmlNodeType.Attribute) 
 				{        
 					//
-					// element BB.ELEMENT.ReferenceAttachment
+					// element TentativelyAcceptItemReader.ELEMENT.ReferenceAttachment
 					//
 					this.inner.Read(reader, target);
 				}
@@ -1576,18 +1576,18 @@ namespace Rebex.Exchange
     /// Reads folder permission switches into an EffectiveRights. Only ViewPrivateItems records whether it was
     /// present. For the others, a missing element and "false" leave the target looking the same.
     /// </summary>
-    internal class FB: XmlObjectReader<EffectiveRights> 
+    internal class EffectiveRightsReader: XmlObjectReader<EffectiveRights> 
 	{
-		public FB(string name) : base(name)
+		public EffectiveRightsReader(string name) : base(name)
 		{
 		}
         
-		public static FB GetReader(string name)
+		public static EffectiveRightsReader GetReader(string name)
 		{
-			FB instance = XmlReaderCache.Find<FB>(name);
+			EffectiveRightsReader instance = XmlReaderCache.Find<EffectiveRightsReader>(name);
 			if(instance == null)
 			{
-				instance = new FB(name);
+				instance = new EffectiveRightsReader(name);
 				XmlReaderCache.Add(instance);   
 			}
 			return(instance);
@@ -1608,7 +1608,7 @@ namespace Rebex.Exchange
 					switch(reader.LocalName)   
 					{
 						//
-						// element FB.ELEMENT.CreateAssociated
+						// element EffectiveRightsReader.ELEMENT.CreateAssociated
 						//
 						case "CreateAssociated":
 							if(reader.IsEmptyElement == false)
@@ -1622,7 +1622,7 @@ namespace Rebex.Exchange
 							break;
 
 						//
-						// element FB.ELEMENT.CreateContents
+						// element EffectiveRightsReader.ELEMENT.CreateContents
 						//
 						case "CreateContents":
 							if(reader.IsEmptyElement == false)
@@ -1634,7 +1634,7 @@ namespace Rebex.Exchange
 							break;
 
 						//
-						// element FB.ELEMENT.CreateHierarchy
+						// element EffectiveRightsReader.ELEMENT.CreateHierarchy
 						//
 						case "CreateHierarchy":
 							if(reader.IsEmptyElement == false)
@@ -1646,7 +1646,7 @@ namespace Rebex.Exchange
 							break;
 
 						//
-						// element FB.ELEMENT.Delete
+						// element EffectiveRightsReader.ELEMENT.Delete
 						//
 						case "Delete":
 							if(reader.IsEmptyElement == false)
@@ -1658,7 +1658,7 @@ namespace Rebex.Exchange
 							break;
 
 						//
-						// element FB.ELEMENT.Modify
+						// element EffectiveRightsReader.ELEMENT.Modify
 						//
 						case "Modify":
 							if(reader.IsEmptyElement == false)
@@ -1670,7 +1670,7 @@ namespace Rebex.Exchange
 							break;
 
 						//
-						// element FB.ELEMENT.Read
+						// element EffectiveRightsReader.ELEMENT.Read
 						//
 						case "Read":
 							if(reader.IsEmptyElement == false)
@@ -1682,7 +1682,7 @@ namespace Rebex.Exchange
 							break;
 
 						//
-						// element FB.ELEMENT.ViewPrivateItems
+						// element EffectiveRightsReader.ELEMENT.ViewPrivateItems
 						//
 						case "ViewPrivateItems":
 							if(reader.IsEmptyElement == false)
@@ -1715,18 +1715,18 @@ namespace Rebex.Exchange
     /// Reads follow-up flag fields into a Flag. Each date sets its own presence flag, while
     /// FlagStatus has none.
     /// </summary>
-    internal class XB: XmlObjectReader<Flag> 
+    internal class FlagReader: XmlObjectReader<Flag> 
 	{
-		public XB(string name) : base(name)
+		public FlagReader(string name) : base(name)
 		{
 		}
         
-		public static XB GetReader(string name)
+		public static FlagReader GetReader(string name)
 		{
-			XB instance = XmlReaderCache.Find<XB>(name);
+			FlagReader instance = XmlReaderCache.Find<FlagReader>(name);
 			if(instance == null)
 			{
-				instance = new XB(name);
+				instance = new FlagReader(name);
 				XmlReaderCache.Add(instance);   
 			}
 			return(instance);
@@ -1747,21 +1747,21 @@ namespace Rebex.Exchange
 					switch(reader.LocalName)
 	                {
 						//
-						// element XB.ELEMENT.FlagStatus
+						// element FlagReader.ELEMENT.FlagStatus
 						//
 						case "FlagStatus":
 							if(reader.IsEmptyElement == false)
 							{
 								reader.Read();
 								string value = reader.Value;
-								// The status text is mapped through BSC.D, which decides what text
+								// The status text is mapped through FlagStatusTypeTextParser.Parse, which decides what text
 								// is accepted.
-								target.FlagStatus = BSC.Parse(value);
+								target.FlagStatus = FlagStatusTypeTextParser.Parse(value);
 							}
 							break;
 
 						//
-						// element XB.ELEMENT.StartDate
+						// element FlagReader.ELEMENT.StartDate
 						//
 						case "StartDate":
 							if(reader.IsEmptyElement == false)
@@ -1776,7 +1776,7 @@ namespace Rebex.Exchange
 							break;
 
 						//
-						// element XB.ELEMENT.DueDate
+						// element FlagReader.ELEMENT.DueDate
 						//
 						case "DueDate":
 							if(reader.IsEmptyElement == false)
@@ -1789,7 +1789,7 @@ namespace Rebex.Exchange
 							break;
 
 						//
-						// element XB.ELEMENT.CompleteDate
+						// element FlagReader.ELEMENT.CompleteDate
 						//
 						case "CompleteDate":
 							if(reader.IsEmptyElement == false)

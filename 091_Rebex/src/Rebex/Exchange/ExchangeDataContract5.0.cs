@@ -242,12 +242,12 @@ namespace Rebex.Exchange
     /// Writes the item response shape: a base shape, then an optional list of extra property paths.
     /// Each path is written under the element name that matches its concrete type.
     /// </summary>
-    internal class ItemResponseShapeSerializer : XmlObjectWriter<QVY>
+    internal class ItemResponseShapeSerializer : XmlObjectWriter<ItemResponseShapeType>
     {
-        private KBC fieldUriSerializer;
-        private JBC extendedFieldUriSerializer;
-        private TBC pathSerializer;
-        private QBC indexedFieldUriSerializer;
+        private PathToUnindexedFieldWriter fieldUriSerializer;
+        private PathToExtendedFieldWriter extendedFieldUriSerializer;
+        private BasePathToElementWriter pathSerializer;
+        private PathToIndexedFieldWriter indexedFieldUriSerializer;
         public ItemResponseShapeSerializer(string elementName, string xmlNamespace):base(elementName, xmlNamespace)
         {
             
@@ -262,7 +262,7 @@ namespace Rebex.Exchange
             }
             return serializer;
         }
-        public override void Write( System.Xml.XmlWriter writer,  QVY value)
+        public override void Write( System.Xml.XmlWriter writer,  ItemResponseShapeType value)
         {
             if (ElementName != null)
             {
@@ -275,31 +275,31 @@ namespace Rebex.Exchange
             {
                 writer.WriteStartElement("t", "AdditionalProperties", "http://schemas.microsoft.com/exchange/services/2006/types");
                 // Paths are written in list order.
-                foreach (GDY path in value.AdditionalProperties)
+                foreach (BasePathToElement path in value.AdditionalProperties)
                 {
                     // Types are matched by exact runtime type, not assignability. At most one
                     // branch fires per path, and a path of any other type, including a subclass of
                     // these, writes nothing.
                     if (path.GetType() == typeof(PathToUnindexedField))
                     {
-                        fieldUriSerializer=KBC.GetWriter( "FieldURI", "http://schemas.microsoft.com/exchange/services/2006/types");
+                        fieldUriSerializer=PathToUnindexedFieldWriter.GetWriter( "FieldURI", "http://schemas.microsoft.com/exchange/services/2006/types");
                         fieldUriSerializer.Write(writer, (PathToUnindexedField)path);
                     }
                     if (path.GetType() == typeof(PathToExtendedField))
                     {
-                        extendedFieldUriSerializer=JBC.GetWriter( "ExtendedFieldURI", "http://schemas.microsoft.com/exchange/services/2006/types");
+                        extendedFieldUriSerializer=PathToExtendedFieldWriter.GetWriter( "ExtendedFieldURI", "http://schemas.microsoft.com/exchange/services/2006/types");
                         extendedFieldUriSerializer.Write(writer, (PathToExtendedField)path);
                     }
                     // The plain base path type is matched only when it is exactly that type, so
                     // the derived path types above never fall into this branch.
-                    if (path.GetType() == typeof(GDY))
+                    if (path.GetType() == typeof(BasePathToElement))
                     {
-                        pathSerializer=TBC.GetWriter( "Path", "http://schemas.microsoft.com/exchange/services/2006/types");
+                        pathSerializer=BasePathToElementWriter.GetWriter( "Path", "http://schemas.microsoft.com/exchange/services/2006/types");
                         pathSerializer.Write(writer, path);
                     }
                     if (path.GetType() == typeof(PathToIndexedField))
                     {
-                        indexedFieldUriSerializer=QBC.GetWriter( "IndexedFieldURI", "http://schemas.microsoft.com/exchange/services/2006/types");
+                        indexedFieldUriSerializer=PathToIndexedFieldWriter.GetWriter( "IndexedFieldURI", "http://schemas.microsoft.com/exchange/services/2006/types");
                         indexedFieldUriSerializer.Write(writer, (PathToIndexedField)path);
                     }
                 }
@@ -316,10 +316,10 @@ namespace Rebex.Exchange
     /// Writes a conversation action. Reference-type parts are skipped when null, and value fields
     /// are skipped unless their presence flag is set.
     /// </summary>
-    internal class ConversationActionSerializer : XmlObjectWriter<KVY>
+    internal class ConversationActionSerializer : XmlObjectWriter<ConversationActionType>
     {
         private ItemIdXmlWriter itemIdSerializer;
-        private TYW folderIdSerializer;
+        private TargetFolderIdWriter folderIdSerializer;
         private FlagXmlWriter flagSerializer;
         public ConversationActionSerializer(string elementName, string xmlNamespace):base(elementName, xmlNamespace)
         {
@@ -335,7 +335,7 @@ namespace Rebex.Exchange
             }
             return serializer;
         }
-        public override void Write( System.Xml.XmlWriter writer,  KVY value)
+        public override void Write( System.Xml.XmlWriter writer,  ConversationActionType value)
         {
             if (ElementName != null)
             {
@@ -354,7 +354,7 @@ namespace Rebex.Exchange
                 // The same folder-id field is reused for both ContextFolderId and
                 // DestinationFolderId. Each use looks up the serializer under its own element name
                 // first, so the field holds no state between writes.
-                folderIdSerializer=TYW.GetWriter( "ContextFolderId", "http://schemas.microsoft.com/exchange/services/2006/types");
+                folderIdSerializer=TargetFolderIdWriter.GetWriter( "ContextFolderId", "http://schemas.microsoft.com/exchange/services/2006/types");
                 folderIdSerializer.WriteObject(writer, value.ContextFolderId);
             }
             // The sync time is sent only when its flag is set. A default date is therefore never
@@ -369,7 +369,7 @@ namespace Rebex.Exchange
             }
             if (value.DestinationFolderId != null)
             {
-                folderIdSerializer=TYW.GetWriter( "DestinationFolderId", "http://schemas.microsoft.com/exchange/services/2006/types");
+                folderIdSerializer=TargetFolderIdWriter.GetWriter( "DestinationFolderId", "http://schemas.microsoft.com/exchange/services/2006/types");
                 folderIdSerializer.WriteObject(writer, value.DestinationFolderId);
             }
             // A null category list omits Categories. An empty list writes an empty Categories
@@ -424,12 +424,12 @@ namespace Rebex.Exchange
     /// Same layout as the item response shape, for folders: a base shape and an optional
     /// AdditionalProperties list matched by exact path type.
     /// </summary>
-    internal class FolderResponseShapeSerializer : XmlObjectWriter<UVY>
+    internal class FolderResponseShapeSerializer : XmlObjectWriter<FolderResponseShapeType>
     {
-        private KBC fieldUriSerializer;
-        private JBC extendedFieldUriSerializer;
-        private QBC indexedFieldUriSerializer;
-        private TBC pathSerializer;
+        private PathToUnindexedFieldWriter fieldUriSerializer;
+        private PathToExtendedFieldWriter extendedFieldUriSerializer;
+        private PathToIndexedFieldWriter indexedFieldUriSerializer;
+        private BasePathToElementWriter pathSerializer;
         public FolderResponseShapeSerializer(string elementName, string xmlNamespace):base(elementName, xmlNamespace)
         {
             
@@ -444,7 +444,7 @@ namespace Rebex.Exchange
             }
             return serializer;
         }
-        public override void Write( System.Xml.XmlWriter writer,  UVY value)
+        public override void Write( System.Xml.XmlWriter writer,  FolderResponseShapeType value)
         {
             if (ElementName != null)
             {
@@ -457,26 +457,26 @@ namespace Rebex.Exchange
                 writer.WriteStartElement("t", "AdditionalProperties", "http://schemas.microsoft.com/exchange/services/2006/types");
                 // Only one branch can match each path because the check is on exact type. The
                 // order of the checks does not change the output.
-                foreach (GDY path in value.AdditionalProperties)
+                foreach (BasePathToElement path in value.AdditionalProperties)
                 {
                     if (path.GetType() == typeof(PathToUnindexedField))
                     {
-                        fieldUriSerializer=KBC.GetWriter( "FieldURI", "http://schemas.microsoft.com/exchange/services/2006/types");
+                        fieldUriSerializer=PathToUnindexedFieldWriter.GetWriter( "FieldURI", "http://schemas.microsoft.com/exchange/services/2006/types");
                         fieldUriSerializer.Write(writer, (PathToUnindexedField)path);
                     }
                     if (path.GetType() == typeof(PathToExtendedField))
                     {
-                        extendedFieldUriSerializer=JBC.GetWriter( "ExtendedFieldURI", "http://schemas.microsoft.com/exchange/services/2006/types");
+                        extendedFieldUriSerializer=PathToExtendedFieldWriter.GetWriter( "ExtendedFieldURI", "http://schemas.microsoft.com/exchange/services/2006/types");
                         extendedFieldUriSerializer.Write(writer, (PathToExtendedField)path);
                     }
                     if (path.GetType() == typeof(PathToIndexedField))
                     {
-                        indexedFieldUriSerializer=QBC.GetWriter( "IndexedFieldURI", "http://schemas.microsoft.com/exchange/services/2006/types");
+                        indexedFieldUriSerializer=PathToIndexedFieldWriter.GetWriter( "IndexedFieldURI", "http://schemas.microsoft.com/exchange/services/2006/types");
                         indexedFieldUriSerializer.Write(writer, (PathToIndexedField)path);
                     }
-                    if (path.GetType() == typeof(GDY))
+                    if (path.GetType() == typeof(BasePathToElement))
                     {
-                        pathSerializer=TBC.GetWriter( "Path", "http://schemas.microsoft.com/exchange/services/2006/types");
+                        pathSerializer=BasePathToElementWriter.GetWriter( "Path", "http://schemas.microsoft.com/exchange/services/2006/types");
                         pathSerializer.Write(writer, path);
                     }
                 }
@@ -493,7 +493,7 @@ namespace Rebex.Exchange
     /// Writes search options in the messages namespace rather than the types namespace. These three
     /// fields use the other ValueWriter mode.
     /// </summary>
-    internal class SearchOptionsSerializer : XmlObjectWriter<GVY>
+    internal class SearchOptionsSerializer : XmlObjectWriter<QueryString>
     {
         public SearchOptionsSerializer(string elementName, string xmlNamespace):base(elementName, xmlNamespace)
         {
@@ -509,7 +509,7 @@ namespace Rebex.Exchange
             }
             return serializer;
         }
-        public override void Write( System.Xml.XmlWriter writer,  GVY value)
+        public override void Write( System.Xml.XmlWriter writer,  QueryString value)
         {
             if (ElementName != null)
             {
@@ -542,11 +542,11 @@ namespace Rebex.Exchange
     /// Writes one sort entry. Order is written before the field path, and it must stay ahead of any
     /// child element.
     /// </summary>
-    internal class FieldOrderSerializer : XmlObjectWriter<LVY>
+    internal class FieldOrderSerializer : XmlObjectWriter<FieldOrderType>
     {
-        private JBC extendedFieldUriSerializer;
-        private KBC fieldUriSerializer;
-        private QBC indexedFieldUriSerializer;
+        private PathToExtendedFieldWriter extendedFieldUriSerializer;
+        private PathToUnindexedFieldWriter fieldUriSerializer;
+        private PathToIndexedFieldWriter indexedFieldUriSerializer;
         public FieldOrderSerializer(string elementName, string xmlNamespace):base(elementName, xmlNamespace)
         {
             
@@ -561,7 +561,7 @@ namespace Rebex.Exchange
             }
             return serializer;
         }
-        public override void Write( System.Xml.XmlWriter writer,  LVY value)
+        public override void Write( System.Xml.XmlWriter writer,  FieldOrderType value)
         {
             if (ElementName != null)
             {
@@ -574,17 +574,17 @@ namespace Rebex.Exchange
             {
                 if (value.D.GetType() == typeof(PathToExtendedField))
                 {
-                    extendedFieldUriSerializer=JBC.GetWriter( "ExtendedFieldURI", "http://schemas.microsoft.com/exchange/services/2006/types");
+                    extendedFieldUriSerializer=PathToExtendedFieldWriter.GetWriter( "ExtendedFieldURI", "http://schemas.microsoft.com/exchange/services/2006/types");
                     extendedFieldUriSerializer.Write(writer, (PathToExtendedField)value.D);
                 }
                 if (value.D.GetType() == typeof(PathToUnindexedField))
                 {
-                    fieldUriSerializer=KBC.GetWriter( "FieldURI", "http://schemas.microsoft.com/exchange/services/2006/types");
+                    fieldUriSerializer=PathToUnindexedFieldWriter.GetWriter( "FieldURI", "http://schemas.microsoft.com/exchange/services/2006/types");
                     fieldUriSerializer.Write(writer, (PathToUnindexedField)value.D);
                 }
                 if (value.D.GetType() == typeof(PathToIndexedField))
                 {
-                    indexedFieldUriSerializer=QBC.GetWriter( "IndexedFieldURI", "http://schemas.microsoft.com/exchange/services/2006/types");
+                    indexedFieldUriSerializer=PathToIndexedFieldWriter.GetWriter( "IndexedFieldURI", "http://schemas.microsoft.com/exchange/services/2006/types");
                     indexedFieldUriSerializer.Write(writer, (PathToIndexedField)value.D);
                 }
             }
@@ -601,9 +601,9 @@ namespace Rebex.Exchange
     /// </summary>
     internal class AggregateOnSerializer : XmlObjectWriter<AggregateOn>
     {
-        private JBC extendedFieldUriSerializer;
-        private QBC indexedFieldUriSerializer;
-        private KBC fieldUriSerializer;
+        private PathToExtendedFieldWriter extendedFieldUriSerializer;
+        private PathToIndexedFieldWriter indexedFieldUriSerializer;
+        private PathToUnindexedFieldWriter fieldUriSerializer;
         public AggregateOnSerializer(string elementName, string xmlNamespace):base(elementName, xmlNamespace)
         {
             
@@ -631,17 +631,17 @@ namespace Rebex.Exchange
             {
                 if (value.D.GetType() == typeof(PathToExtendedField))
                 {
-                    extendedFieldUriSerializer=JBC.GetWriter( "ExtendedFieldURI", "http://schemas.microsoft.com/exchange/services/2006/types");
+                    extendedFieldUriSerializer=PathToExtendedFieldWriter.GetWriter( "ExtendedFieldURI", "http://schemas.microsoft.com/exchange/services/2006/types");
                     extendedFieldUriSerializer.Write(writer, (PathToExtendedField)value.D);
                 }
                 if (value.D.GetType() == typeof(PathToIndexedField))
                 {
-                    indexedFieldUriSerializer=QBC.GetWriter( "IndexedFieldURI", "http://schemas.microsoft.com/exchange/services/2006/types");
+                    indexedFieldUriSerializer=PathToIndexedFieldWriter.GetWriter( "IndexedFieldURI", "http://schemas.microsoft.com/exchange/services/2006/types");
                     indexedFieldUriSerializer.Write(writer, (PathToIndexedField)value.D);
                 }
                 if (value.D.GetType() == typeof(PathToUnindexedField))
                 {
-                    fieldUriSerializer=KBC.GetWriter( "FieldURI", "http://schemas.microsoft.com/exchange/services/2006/types");
+                    fieldUriSerializer=PathToUnindexedFieldWriter.GetWriter( "FieldURI", "http://schemas.microsoft.com/exchange/services/2006/types");
                     fieldUriSerializer.Write(writer, (PathToUnindexedField)value.D);
                 }
             }
@@ -676,7 +676,7 @@ namespace Rebex.Exchange
         /// This is a plain method, not an override. Callers reach it directly with their derived
         /// grouping value.
         /// </summary>
-        public void WriteContent( System.Xml.XmlWriter writer,  EVY value)
+        public void WriteContent( System.Xml.XmlWriter writer,  BaseGroupBy value)
         {
             if (ElementName != null)
             {
@@ -693,7 +693,7 @@ namespace Rebex.Exchange
     /// <summary>
     /// Grouping by a predefined group: the shared Order first, then StandardGroupBy.
     /// </summary>
-    internal class DistinguishedGroupBySerializer : XmlObjectWriter<SVY>
+    internal class DistinguishedGroupBySerializer : XmlObjectWriter<DistinguishedGroupByType>
     {
         private BaseGroupBySerializer baseSerializer;
         public DistinguishedGroupBySerializer(string elementName, string xmlNamespace):base(elementName, xmlNamespace)
@@ -712,7 +712,7 @@ namespace Rebex.Exchange
             }
             return serializer;
         }
-        public override void Write( System.Xml.XmlWriter writer,  SVY value)
+        public override void Write( System.Xml.XmlWriter writer,  DistinguishedGroupByType value)
         {
             if (ElementName != null)
             {
@@ -735,9 +735,9 @@ namespace Rebex.Exchange
     internal class GroupBySerializer : XmlObjectWriter<GroupBy>
     {
         private BaseGroupBySerializer baseSerializer;
-        private KBC fieldUriSerializer;
-        private JBC extendedFieldUriSerializer;
-        private QBC indexedFieldUriSerializer;
+        private PathToUnindexedFieldWriter fieldUriSerializer;
+        private PathToExtendedFieldWriter extendedFieldUriSerializer;
+        private PathToIndexedFieldWriter indexedFieldUriSerializer;
         private AggregateOnSerializer aggregateOnSerializer;
         public GroupBySerializer(string elementName, string xmlNamespace):base(elementName, xmlNamespace)
         {
@@ -768,17 +768,17 @@ namespace Rebex.Exchange
             {
                 if (value.O.GetType() == typeof(PathToUnindexedField))
                 {
-                    fieldUriSerializer=KBC.GetWriter( "FieldURI", "http://schemas.microsoft.com/exchange/services/2006/types");
+                    fieldUriSerializer=PathToUnindexedFieldWriter.GetWriter( "FieldURI", "http://schemas.microsoft.com/exchange/services/2006/types");
                     fieldUriSerializer.Write(writer, (PathToUnindexedField)value.O);
                 }
                 if (value.O.GetType() == typeof(PathToExtendedField))
                 {
-                    extendedFieldUriSerializer=JBC.GetWriter( "ExtendedFieldURI", "http://schemas.microsoft.com/exchange/services/2006/types");
+                    extendedFieldUriSerializer=PathToExtendedFieldWriter.GetWriter( "ExtendedFieldURI", "http://schemas.microsoft.com/exchange/services/2006/types");
                     extendedFieldUriSerializer.Write(writer, (PathToExtendedField)value.O);
                 }
                 if (value.O.GetType() == typeof(PathToIndexedField))
                 {
-                    indexedFieldUriSerializer=QBC.GetWriter( "IndexedFieldURI", "http://schemas.microsoft.com/exchange/services/2006/types");
+                    indexedFieldUriSerializer=PathToIndexedFieldWriter.GetWriter( "IndexedFieldURI", "http://schemas.microsoft.com/exchange/services/2006/types");
                     indexedFieldUriSerializer.Write(writer, (PathToIndexedField)value.O);
                 }
             }
@@ -800,11 +800,11 @@ namespace Rebex.Exchange
     /// Writes one item update: an identifier of exactly one kind, then an Updates list of set,
     /// append or delete operations.
     /// </summary>
-    internal class ItemChangeSerializer : XmlObjectWriter<ZVY>
+    internal class ItemChangeSerializer : XmlObjectWriter<ItemChangeType>
     {
         private ItemIdXmlWriter itemIdSerializer;
-        private HPC recurringMasterItemIdSerializer;
-        private PPC occurrenceItemIdSerializer;
+        private RecurringMasterItemIdXmlWriter recurringMasterItemIdSerializer;
+        private OccurrenceItemIdXmlWriter occurrenceItemIdSerializer;
         private SetItemFieldSerializer setItemFieldSerializer;
         private AppendToItemFieldSerializer appendToItemFieldSerializer;
         private DeleteItemFieldSerializer deleteItemFieldSerializer;
@@ -822,7 +822,7 @@ namespace Rebex.Exchange
             }
             return serializer;
         }
-        public override void Write( System.Xml.XmlWriter writer,  ZVY value)
+        public override void Write( System.Xml.XmlWriter writer,  ItemChangeType value)
         {
             if (ElementName != null)
             {
@@ -837,15 +837,15 @@ namespace Rebex.Exchange
                     itemIdSerializer=ItemIdXmlWriter.GetWriter( "ItemId", "http://schemas.microsoft.com/exchange/services/2006/types");
                     itemIdSerializer.Write(writer, (ItemId)value.D);
                 }
-                if (value.D.GetType() == typeof(DMW))
+                if (value.D.GetType() == typeof(RecurringMasterItemId))
                 {
-                    recurringMasterItemIdSerializer=HPC.GetWriter( "RecurringMasterItemId", "http://schemas.microsoft.com/exchange/services/2006/types");
-                    recurringMasterItemIdSerializer.Write(writer, (DMW)value.D);
+                    recurringMasterItemIdSerializer=RecurringMasterItemIdXmlWriter.GetWriter( "RecurringMasterItemId", "http://schemas.microsoft.com/exchange/services/2006/types");
+                    recurringMasterItemIdSerializer.Write(writer, (RecurringMasterItemId)value.D);
                 }
-                if (value.D.GetType() == typeof(CMW))
+                if (value.D.GetType() == typeof(OccurrenceItemId))
                 {
-                    occurrenceItemIdSerializer=PPC.GetWriter( "OccurrenceItemId", "http://schemas.microsoft.com/exchange/services/2006/types");
-                    occurrenceItemIdSerializer.Write(writer, (CMW)value.D);
+                    occurrenceItemIdSerializer=OccurrenceItemIdXmlWriter.GetWriter( "OccurrenceItemId", "http://schemas.microsoft.com/exchange/services/2006/types");
+                    occurrenceItemIdSerializer.Write(writer, (OccurrenceItemId)value.D);
                 }
             }
             // A null change list omits Updates. An empty list writes an empty Updates element.
@@ -855,26 +855,26 @@ namespace Rebex.Exchange
                 // Changes are written in list order, and the server applies them in the order they
                 // appear. Reordering the list changes the result when two changes touch the same
                 // field.
-                foreach (PVY change in value.Updates)
+                foreach (ItemChangeDescriptionType change in value.Updates)
                 {
                     // Exact-type matching means a subclass of these change types is silently
                     // skipped.
-                    if (change.GetType() == typeof(CZY))
+                    if (change.GetType() == typeof(SetItemFieldType))
                     {
                         setItemFieldSerializer=SetItemFieldSerializer.GetWriter( "SetItemField", "http://schemas.microsoft.com/exchange/services/2006/types");
-                        setItemFieldSerializer.Write(writer, (CZY)change);
+                        setItemFieldSerializer.Write(writer, (SetItemFieldType)change);
                     }
-                    if (change.GetType() == typeof(IVY))
+                    if (change.GetType() == typeof(AppendToItemFieldType))
                     {
                         // The append serializer is fetched through GetInstance, not GetWriter, because it
                         // is defined in this file.
                         appendToItemFieldSerializer=AppendToItemFieldSerializer.GetInstance( "AppendToItemField", "http://schemas.microsoft.com/exchange/services/2006/types");
-                        appendToItemFieldSerializer.Write(writer, (IVY)change);
+                        appendToItemFieldSerializer.Write(writer, (AppendToItemFieldType)change);
                     }
-                    if (change.GetType() == typeof(DZY))
+                    if (change.GetType() == typeof(DeleteItemFieldType))
                     {
                         deleteItemFieldSerializer=DeleteItemFieldSerializer.GetWriter( "DeleteItemField", "http://schemas.microsoft.com/exchange/services/2006/types");
-                        deleteItemFieldSerializer.Write(writer, (DZY)change);
+                        deleteItemFieldSerializer.Write(writer, (DeleteItemFieldType)change);
                     }
                 }
                 writer.WriteEndElement();
@@ -892,9 +892,9 @@ namespace Rebex.Exchange
     /// </summary>
     internal class ChangeDescriptionCoreSerializer : XmlObjectWriter
     {
-        private QBC indexedFieldUriSerializer;
-        private JBC extendedFieldUriSerializer;
-        private KBC fieldUriSerializer;
+        private PathToIndexedFieldWriter indexedFieldUriSerializer;
+        private PathToExtendedFieldWriter extendedFieldUriSerializer;
+        private PathToUnindexedFieldWriter fieldUriSerializer;
         public ChangeDescriptionCoreSerializer(string elementName, string xmlNamespace):base(elementName, xmlNamespace)
         {
             
@@ -909,7 +909,7 @@ namespace Rebex.Exchange
             }
             return serializer;
         }
-        public void WriteContent( System.Xml.XmlWriter writer,  HVY value)
+        public void WriteContent( System.Xml.XmlWriter writer,  ChangeDescriptionType value)
         {
             if (ElementName != null)
             {
@@ -921,17 +921,17 @@ namespace Rebex.Exchange
             {
                 if (value.D.GetType() == typeof(PathToIndexedField))
                 {
-                    indexedFieldUriSerializer=QBC.GetWriter( "IndexedFieldURI", "http://schemas.microsoft.com/exchange/services/2006/types");
+                    indexedFieldUriSerializer=PathToIndexedFieldWriter.GetWriter( "IndexedFieldURI", "http://schemas.microsoft.com/exchange/services/2006/types");
                     indexedFieldUriSerializer.Write(writer, (PathToIndexedField)value.D);
                 }
                 if (value.D.GetType() == typeof(PathToExtendedField))
                 {
-                    extendedFieldUriSerializer=JBC.GetWriter( "ExtendedFieldURI", "http://schemas.microsoft.com/exchange/services/2006/types");
+                    extendedFieldUriSerializer=PathToExtendedFieldWriter.GetWriter( "ExtendedFieldURI", "http://schemas.microsoft.com/exchange/services/2006/types");
                     extendedFieldUriSerializer.Write(writer, (PathToExtendedField)value.D);
                 }
                 if (value.D.GetType() == typeof(PathToUnindexedField))
                 {
-                    fieldUriSerializer=KBC.GetWriter( "FieldURI", "http://schemas.microsoft.com/exchange/services/2006/types");
+                    fieldUriSerializer=PathToUnindexedFieldWriter.GetWriter( "FieldURI", "http://schemas.microsoft.com/exchange/services/2006/types");
                     fieldUriSerializer.Write(writer, (PathToUnindexedField)value.D);
                 }
             }
@@ -945,7 +945,7 @@ namespace Rebex.Exchange
     /// <summary>
     /// Writes the common change part of an item update through the unnamed core serializer.
     /// </summary>
-    internal class ItemChangeDescriptionSerializer : XmlObjectWriter<PVY>
+    internal class ItemChangeDescriptionSerializer : XmlObjectWriter<ItemChangeDescriptionType>
     {
         private ChangeDescriptionCoreSerializer baseSerializer;
         public ItemChangeDescriptionSerializer(string elementName, string xmlNamespace):base(elementName, xmlNamespace)
@@ -962,7 +962,7 @@ namespace Rebex.Exchange
             }
             return serializer;
         }
-        public override void Write( System.Xml.XmlWriter writer,  PVY value)
+        public override void Write( System.Xml.XmlWriter writer,  ItemChangeDescriptionType value)
         {
             if (ElementName != null)
             {
@@ -982,7 +982,7 @@ namespace Rebex.Exchange
     /// Appends to an item field: the field path first, then an item element carrying the value to
     /// append. The item element is named by the item's exact type.
     /// </summary>
-    internal class AppendToItemFieldSerializer : XmlObjectWriter<IVY>
+    internal class AppendToItemFieldSerializer : XmlObjectWriter<AppendToItemFieldType>
     {
         private ItemChangeDescriptionSerializer baseSerializer;
         private TaskXmlWriter taskSerializer;
@@ -1012,7 +1012,7 @@ namespace Rebex.Exchange
             }
             return serializer;
         }
-        public override void Write( System.Xml.XmlWriter writer,  IVY value)
+        public override void Write( System.Xml.XmlWriter writer,  AppendToItemFieldType value)
         {
             if (ElementName != null)
             {
@@ -1024,10 +1024,10 @@ namespace Rebex.Exchange
             {
                 // One branch at most matches per value, because each compares the exact runtime
                 // type. An item of an unlisted type writes the path alone.
-                if (value.C.GetType() == typeof(ZOY))
+                if (value.C.GetType() == typeof(TaskItem))
                 {
                     taskSerializer=TaskXmlWriter.GetWriter( "Task", "http://schemas.microsoft.com/exchange/services/2006/types");
-                    taskSerializer.Write(writer, (ZOY)value.C);
+                    taskSerializer.Write(writer, (TaskItem)value.C);
                 }
                 if (value.C.GetType() == typeof(PostItem))
                 {
@@ -1036,7 +1036,7 @@ namespace Rebex.Exchange
                 }
                 // The generic item type is passed without a cast, since it already has the type
                 // the item serializer expects.
-                if (value.C.GetType() == typeof(AWY))
+                if (value.C.GetType() == typeof(Item))
                 {
                     itemSerializer=ItemXmlWriter.GetWriter( "Item", "http://schemas.microsoft.com/exchange/services/2006/types");
                     itemSerializer.WriteObject(writer, value.C);
@@ -1046,20 +1046,20 @@ namespace Rebex.Exchange
                     meetingCancellationSerializer=MeetingCancellationXmlWriter.GetWriter( "MeetingCancellation", "http://schemas.microsoft.com/exchange/services/2006/types");
                     meetingCancellationSerializer.Write(writer, (MeetingCancellation)value.C);
                 }
-                if (value.C.GetType() == typeof(TWY))
+                if (value.C.GetType() == typeof(Message))
                 {
                     messageSerializer=MessageXmlWriter.GetWriter( "Message", "http://schemas.microsoft.com/exchange/services/2006/types");
-                    messageSerializer.Write(writer, (TWY)value.C);
+                    messageSerializer.Write(writer, (Message)value.C);
                 }
                 if (value.C.GetType() == typeof(CalendarItem))
                 {
                     calendarItemSerializer=CalendarItemXmlWriter.GetObjectXmlWriter( "CalendarItem", "http://schemas.microsoft.com/exchange/services/2006/types");
                     calendarItemSerializer.Write(writer, (CalendarItem)value.C);
                 }
-                if (value.C.GetType() == typeof(TOY))
+                if (value.C.GetType() == typeof(Contact))
                 {
                     contactSerializer=ContactXmlWriter.GetWriter( "Contact", "http://schemas.microsoft.com/exchange/services/2006/types");
-                    contactSerializer.Write(writer, (TOY)value.C);
+                    contactSerializer.Write(writer, (Contact)value.C);
                 }
                 if (value.C.GetType() == typeof(DistributionList))
                 {
@@ -1093,7 +1093,7 @@ namespace Rebex.Exchange
     /// Writes the field path of a folder update through the shared core serializer, inline in the
     /// caller's element.
     /// </summary>
-    internal class FolderChangeDescriptionSerializer : XmlObjectWriter<BVY>
+    internal class FolderChangeDescriptionSerializer : XmlObjectWriter<FolderChangeDescriptionType>
     {
         private ChangeDescriptionCoreSerializer baseSerializer;
         public FolderChangeDescriptionSerializer(string elementName, string xmlNamespace):base(elementName, xmlNamespace)
@@ -1110,7 +1110,7 @@ namespace Rebex.Exchange
             }
             return serializer;
         }
-        public override void Write( System.Xml.XmlWriter writer,  BVY value)
+        public override void Write( System.Xml.XmlWriter writer,  FolderChangeDescriptionType value)
         {
             if (ElementName != null)
             {
@@ -1128,7 +1128,7 @@ namespace Rebex.Exchange
     /// Sets a folder field: the field path, then a folder element with the new value. That element
     /// is named by the folder's exact type.
     /// </summary>
-    internal class SetFolderFieldSerializer : XmlObjectWriter<FVY>
+    internal class SetFolderFieldSerializer : XmlObjectWriter<AppendToFolderFieldType>
     {
         private FolderChangeDescriptionSerializer baseSerializer;
         private TasksFolderXmlWriter tasksFolderSerializer;
@@ -1152,7 +1152,7 @@ namespace Rebex.Exchange
             }
             return serializer;
         }
-        public override void Write( System.Xml.XmlWriter writer,  FVY value)
+        public override void Write( System.Xml.XmlWriter writer,  AppendToFolderFieldType value)
         {
             if (ElementName != null)
             {
@@ -1167,10 +1167,10 @@ namespace Rebex.Exchange
                     tasksFolderSerializer=TasksFolderXmlWriter.GetWriter( "TasksFolder", "http://schemas.microsoft.com/exchange/services/2006/types");
                     tasksFolderSerializer.Write(writer, (TasksFolder)value.C);
                 }
-                if (value.C.GetType() == typeof(JKY))
+                if (value.C.GetType() == typeof(Folder))
                 {
                     folderSerializer=FolderXmlWriter.GetWriter( "Folder", "http://schemas.microsoft.com/exchange/services/2006/types");
-                    folderSerializer.Write(writer, (JKY)value.C);
+                    folderSerializer.Write(writer, (Folder)value.C);
                 }
                 if (value.C.GetType() == typeof(SearchFolder))
                 {
@@ -1198,7 +1198,7 @@ namespace Rebex.Exchange
     /// <summary>
     /// Deletes a folder field. Only the field path is written, inside this element.
     /// </summary>
-    internal class DeleteFolderFieldSerializer : XmlObjectWriter<XVY>
+    internal class DeleteFolderFieldSerializer : XmlObjectWriter<DeleteFolderFieldType>
     {
         private FolderChangeDescriptionSerializer baseSerializer;
         public DeleteFolderFieldSerializer(string elementName, string xmlNamespace):base(elementName, xmlNamespace)
@@ -1215,7 +1215,7 @@ namespace Rebex.Exchange
             }
             return serializer;
         }
-        public override void Write( System.Xml.XmlWriter writer,  XVY value)
+        public override void Write( System.Xml.XmlWriter writer,  DeleteFolderFieldType value)
         {
             if (ElementName != null)
             {

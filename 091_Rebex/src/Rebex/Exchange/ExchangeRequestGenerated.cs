@@ -7,13 +7,13 @@ namespace Rebex.Exchange
     #region The ExchangeReaders
 
     /// <summary>
-    /// Reader for a BZY reply. Only CDRData is handled here. Every other element or attribute goes
+    /// Reader for a CreateUMCallDataRecordType reply. Only CDRData is handled here. Every other element or attribute goes
     /// to the shared commonReader, so the names it handles need no case of their own.
     /// </summary>
-    internal class CdrDataReader : XmlObjectReader<BZY>
+    internal class CdrDataReader : XmlObjectReader<CreateUMCallDataRecordType>
     {
         BaseRequestReader commonReader;
-        WV cdrDataReader;
+        CDRDataReader cdrDataReader;
 
         /// <summary>
         /// commonReader is fetched with a null name, so every reader in this file that does this
@@ -29,7 +29,7 @@ namespace Rebex.Exchange
         /// </summary>
         public static CdrDataReader GetReader(string name) { var instance = XmlReaderCache.Find<CdrDataReader>(name); if (instance == null) { instance = new CdrDataReader(name); XmlReaderCache.Add(instance); } return instance; }
 
-        public override void Read(XmlReader reader, BZY obj)
+        public override void Read(XmlReader reader, CreateUMCallDataRecordType obj)
         {
             if (IsAtStart(reader)) Advance(reader);
             do
@@ -43,7 +43,7 @@ namespace Rebex.Exchange
                         case "CDRData":
                             // The nested reader is fetched each time it is needed rather than once
                             // in the constructor.
-                            cdrDataReader = WV.GetReader("CDRData");
+                            cdrDataReader = CDRDataReader.GetReader("CDRData");
                             // ReadSubtree bounds the nested parse to this element. Once the
                             // subtree reader is closed, the outer XmlReader sits on this element's
                             // end tag, so the outer loop cannot run into the child content.
@@ -61,19 +61,19 @@ namespace Rebex.Exchange
     }
 
     /// <summary>
-    /// Reader for an FZY reply: a recognition id, optional audio bytes, and everything else through
+    /// Reader for an CompleteFindInGALSpeechRecognitionType reply: a recognition id, optional audio bytes, and everything else through
     /// commonReader.
     /// </summary>
-    internal class SpeechRecognitionReader : XmlObjectReader<FZY>
+    internal class SpeechRecognitionReader : XmlObjectReader<CompleteFindInGALSpeechRecognitionType>
     {
         BaseRequestReader commonReader;
-        RV recognitionIdReader;
+        RecognitionIdReader recognitionIdReader;
 
         public SpeechRecognitionReader(string name) : base(name) { this.commonReader = BaseRequestReader.GetReader(null); }
 
         public static SpeechRecognitionReader GetReader(string name) { var instance = XmlReaderCache.Find<SpeechRecognitionReader>(name); if (instance == null) { instance = new SpeechRecognitionReader(name); XmlReaderCache.Add(instance); } return instance; }
 
-        public override void Read(XmlReader reader, FZY obj)
+        public override void Read(XmlReader reader, CompleteFindInGALSpeechRecognitionType obj)
         {
             if (IsAtStart(reader)) Advance(reader);
             do
@@ -83,7 +83,7 @@ namespace Rebex.Exchange
                     switch (reader.LocalName)
                     {
                         case "RecognitionId":
-                            recognitionIdReader = RV.GetReader("RecognitionId");
+                            recognitionIdReader = RecognitionIdReader.GetReader("RecognitionId");
                             obj.RecognitionId = recognitionIdReader.Read(reader.ReadSubtree());
                             SkipToEndElement(reader, "RecognitionId");
                             break;
@@ -176,10 +176,10 @@ namespace Rebex.Exchange
     }
 
     /// <summary>
-    /// Reader for an MZY mailbox size entry. The e-mail text is stored as is, and SizeRequested is
+    /// Reader for an GetUserPhotoType mailbox size entry. The e-mail text is stored as is, and SizeRequested is
     /// passed to UserPhotoSizeTypeParser.Parse.
     /// </summary>
-    internal class MailboxSizeReader : XmlObjectReader<MZY>
+    internal class MailboxSizeReader : XmlObjectReader<GetUserPhotoType>
     {
         BaseRequestReader commonReader;
 
@@ -187,7 +187,7 @@ namespace Rebex.Exchange
 
         public static MailboxSizeReader GetReader(string name) { var instance = XmlReaderCache.Find<MailboxSizeReader>(name); if (instance == null) { instance = new MailboxSizeReader(name); XmlReaderCache.Add(instance); } return instance; }
 
-        public override void Read(XmlReader reader, MZY obj)
+        public override void Read(XmlReader reader, GetUserPhotoType obj)
         {
             if (IsAtStart(reader)) Advance(reader);
             do
@@ -223,10 +223,10 @@ namespace Rebex.Exchange
     }
 
     /// <summary>
-    /// Reader for a DHY reply that has no fields of its own: every element and attribute goes to
+    /// Reader for a GetUserRetentionPolicyTagsType reply that has no fields of its own: every element and attribute goes to
     /// commonReader.
     /// </summary>
-    internal class DefaultResponseReader : XmlObjectReader<DHY>
+    internal class DefaultResponseReader : XmlObjectReader<GetUserRetentionPolicyTagsType>
     {
         BaseRequestReader commonReader;
 
@@ -234,7 +234,7 @@ namespace Rebex.Exchange
 
         public static DefaultResponseReader GetReader(string name) { var instance = XmlReaderCache.Find<DefaultResponseReader>(name); if (instance == null) { instance = new DefaultResponseReader(name); XmlReaderCache.Add(instance); } return instance; }
 
-        public override void Read(XmlReader reader, DHY obj)
+        public override void Read(XmlReader reader, GetUserRetentionPolicyTagsType obj)
         {
             if (IsAtStart(reader)) Advance(reader);
             do
@@ -249,9 +249,9 @@ namespace Rebex.Exchange
     }
 
     /// <summary>
-    /// Reader for a CHY reply carrying the ImListMigrationCompleted flag.
+    /// Reader for a SetImListMigrationCompletedType reply carrying the ImListMigrationCompleted flag.
     /// </summary>
-    internal class ImListMigrationReader : XmlObjectReader<CHY>
+    internal class ImListMigrationReader : XmlObjectReader<SetImListMigrationCompletedType>
     {
         BaseRequestReader commonReader;
 
@@ -259,7 +259,7 @@ namespace Rebex.Exchange
 
         public static ImListMigrationReader GetReader(string name) { var instance = XmlReaderCache.Find<ImListMigrationReader>(name); if (instance == null) { instance = new ImListMigrationReader(name); XmlReaderCache.Add(instance); } return instance; }
 
-        public override void Read(XmlReader reader, CHY obj)
+        public override void Read(XmlReader reader, SetImListMigrationCompletedType obj)
         {
             if (IsAtStart(reader)) Advance(reader);
             do
@@ -289,10 +289,10 @@ namespace Rebex.Exchange
     }
 
     /// <summary>
-    /// Reader for a WHY reply: the group id is parsed by the ItemIdReader registered as "GroupId", and
+    /// Reader for a SetImGroupType reply: the group id is parsed by the ItemIdReader registered as "GroupId", and
     /// the new display name is kept as plain text.
     /// </summary>
-    internal class ImGroupRenameReader : XmlObjectReader<WHY>
+    internal class ImGroupRenameReader : XmlObjectReader<SetImGroupType>
     {
         BaseRequestReader commonReader;
         ItemIdReader itemIdReader;
@@ -301,7 +301,7 @@ namespace Rebex.Exchange
 
         public static ImGroupRenameReader GetReader(string name) { var instance = XmlReaderCache.Find<ImGroupRenameReader>(name); if (instance == null) { instance = new ImGroupRenameReader(name); XmlReaderCache.Add(instance); } return instance; }
 
-        public override void Read(XmlReader reader, WHY obj)
+        public override void Read(XmlReader reader, SetImGroupType obj)
         {
             if (IsAtStart(reader)) Advance(reader);
             do
@@ -336,9 +336,9 @@ namespace Rebex.Exchange
     }
 
     /// <summary>
-    /// Reader for a YHY reply holding only a group id.
+    /// Reader for a RemoveImGroupType reply holding only a group id.
     /// </summary>
-    internal class ImGroupIdReader : XmlObjectReader<YHY>
+    internal class ImGroupIdReader : XmlObjectReader<RemoveImGroupType>
     {
         BaseRequestReader commonReader;
         ItemIdReader itemIdReader;
@@ -347,7 +347,7 @@ namespace Rebex.Exchange
 
         public static ImGroupIdReader GetReader(string name) { var instance = XmlReaderCache.Find<ImGroupIdReader>(name); if (instance == null) { instance = new ImGroupIdReader(name); XmlReaderCache.Add(instance); } return instance; }
 
-        public override void Read(XmlReader reader, YHY obj)
+        public override void Read(XmlReader reader, RemoveImGroupType obj)
         {
             if (IsAtStart(reader)) Advance(reader);
             do
@@ -372,10 +372,10 @@ namespace Rebex.Exchange
     }
 
     /// <summary>
-    /// Reader for an OHY reply holding only a group id. The structure matches ImGroupIdReader, but
+    /// Reader for an RemoveDistributionGroupFromImListType reply holding only a group id. The structure matches ImGroupIdReader, but
     /// the target type differs.
     /// </summary>
-    internal class ImGroupResponseReader : XmlObjectReader<OHY>
+    internal class ImGroupResponseReader : XmlObjectReader<RemoveDistributionGroupFromImListType>
     {
         BaseRequestReader commonReader;
         ItemIdReader itemIdReader;
@@ -384,7 +384,7 @@ namespace Rebex.Exchange
 
         public static ImGroupResponseReader GetReader(string name) { var instance = XmlReaderCache.Find<ImGroupResponseReader>(name); if (instance == null) { instance = new ImGroupResponseReader(name); XmlReaderCache.Add(instance); } return instance; }
 
-        public override void Read(XmlReader reader, OHY obj)
+        public override void Read(XmlReader reader, RemoveDistributionGroupFromImListType obj)
         {
             if (IsAtStart(reader)) Advance(reader);
             do
@@ -409,9 +409,9 @@ namespace Rebex.Exchange
     }
 
     /// <summary>
-    /// Reader for an AHY reply holding only a contact id.
+    /// Reader for an RemoveContactFromImListType reply holding only a contact id.
     /// </summary>
-    internal class ImContactIdReader : XmlObjectReader<AHY>
+    internal class ImContactIdReader : XmlObjectReader<RemoveContactFromImListType>
     {
         BaseRequestReader commonReader;
         ItemIdReader itemIdReader;
@@ -420,7 +420,7 @@ namespace Rebex.Exchange
 
         public static ImContactIdReader GetReader(string name) { var instance = XmlReaderCache.Find<ImContactIdReader>(name); if (instance == null) { instance = new ImContactIdReader(name); XmlReaderCache.Add(instance); } return instance; }
 
-        public override void Read(XmlReader reader, AHY obj)
+        public override void Read(XmlReader reader, RemoveContactFromImListType obj)
         {
             if (IsAtStart(reader)) Advance(reader);
             do
@@ -445,23 +445,23 @@ namespace Rebex.Exchange
     }
 
     /// <summary>
-    /// Reader for a THY reply that collects contact ids, group ids and extended properties into
+    /// Reader for a GetImItemsType reply that collects contact ids, group ids and extended properties into
     /// arrays.
     /// </summary>
-    internal class ImItemsReader : XmlObjectReader<THY>
+    internal class ImItemsReader : XmlObjectReader<GetImItemsType>
     {
         BaseRequestReader commonReader;
-        RS recurringMasterItemIdReader;
-        LS recurringMasterItemIdRangesReader;
+        RecurringMasterItemIdReader recurringMasterItemIdReader;
+        RecurringMasterItemIdRangesReader recurringMasterItemIdRangesReader;
         ItemIdReader itemIdReader;
-        QS occurrenceItemIdReader;
+        OccurrenceItemIdReader occurrenceItemIdReader;
         PathToExtendedFieldReader extendedPropertyReader;
 
         public ImItemsReader(string name) : base(name) { this.commonReader = BaseRequestReader.GetReader(null); }
 
         public static ImItemsReader GetReader(string name) { var instance = XmlReaderCache.Find<ImItemsReader>(name); if (instance == null) { instance = new ImItemsReader(name); XmlReaderCache.Add(instance); } return instance; }
 
-        public override void Read(XmlReader reader, THY obj)
+        public override void Read(XmlReader reader, GetImItemsType obj)
         {
             if (IsAtStart(reader)) Advance(reader);
             do
@@ -478,7 +478,7 @@ namespace Rebex.Exchange
                             // The list starts empty, so a ContactIds element with no recognised
                             // children produces an empty array, not null. If ContactIds is absent,
                             // VC keeps its previous value.
-                            var contactIds = new List<XXW>();
+                            var contactIds = new List<BaseItemId>();
                             while (HasSubtreeNodes(contactIdsSubtree))
                             {
                                 if (reader.NodeType == XmlNodeType.Element)
@@ -488,14 +488,14 @@ namespace Rebex.Exchange
                                     switch (contactIdsSubtree.LocalName)
                                     {
                                         case "RecurringMasterItemId":
-                                            recurringMasterItemIdReader = RS.GetReader("RecurringMasterItemId");
+                                            recurringMasterItemIdReader = RecurringMasterItemIdReader.GetReader("RecurringMasterItemId");
                                             // The cast throws InvalidCastException if the nested
-                                            // reader returns something that is not an XXW.
+                                            // reader returns something that is not an BaseItemId.
                                             contactIds.Add(recurringMasterItemIdReader.Read(contactIdsSubtree.ReadSubtree()));
                                             SkipToEndElement(reader, "RecurringMasterItemId");
                                             break;
                                         case "RecurringMasterItemIdRanges":
-                                            this.recurringMasterItemIdRangesReader = LS.GetReader("RecurringMasterItemIdRanges");
+                                            this.recurringMasterItemIdRangesReader = RecurringMasterItemIdRangesReader.GetReader("RecurringMasterItemIdRanges");
                                             contactIds.Add(this.recurringMasterItemIdRangesReader.Read(contactIdsSubtree.ReadSubtree()));
                                             SkipToEndElement(reader, "RecurringMasterItemIdRanges");
                                             break;
@@ -505,7 +505,7 @@ namespace Rebex.Exchange
                                             SkipToEndElement(reader, "ItemId");
                                             break;
                                         case "OccurrenceItemId":
-                                            this.occurrenceItemIdReader = QS.GetReader("OccurrenceItemId");
+                                            this.occurrenceItemIdReader = OccurrenceItemIdReader.GetReader("OccurrenceItemId");
                                             contactIds.Add(this.occurrenceItemIdReader.Read(contactIdsSubtree.ReadSubtree()));
                                             SkipToEndElement(reader, "OccurrenceItemId");
                                             break;
@@ -521,7 +521,7 @@ namespace Rebex.Exchange
                             // GroupIds accepts the same four id kinds as ContactIds. The different
                             // case order has no effect on the result.
                             var groupIdsSubtree = reader.ReadSubtree();
-                            var groupIds = new List<XXW>();
+                            var groupIds = new List<BaseItemId>();
                             while (HasSubtreeNodes(groupIdsSubtree))
                             {
                                 if (reader.NodeType == XmlNodeType.Element)
@@ -529,17 +529,17 @@ namespace Rebex.Exchange
                                     switch (groupIdsSubtree.LocalName)
                                     {
                                         case "RecurringMasterItemIdRanges":
-                                            this.recurringMasterItemIdRangesReader = LS.GetReader("RecurringMasterItemIdRanges");
+                                            this.recurringMasterItemIdRangesReader = RecurringMasterItemIdRangesReader.GetReader("RecurringMasterItemIdRanges");
                                             groupIds.Add(this.recurringMasterItemIdRangesReader.Read(groupIdsSubtree.ReadSubtree()));
                                             SkipToEndElement(reader, "RecurringMasterItemIdRanges");
                                             break;
                                         case "OccurrenceItemId":
-                                            this.occurrenceItemIdReader = QS.GetReader("OccurrenceItemId");
+                                            this.occurrenceItemIdReader = OccurrenceItemIdReader.GetReader("OccurrenceItemId");
                                             groupIds.Add(this.occurrenceItemIdReader.Read(groupIdsSubtree.ReadSubtree()));
                                             SkipToEndElement(reader, "OccurrenceItemId");
                                             break;
                                         case "RecurringMasterItemId":
-                                            recurringMasterItemIdReader = RS.GetReader("RecurringMasterItemId");
+                                            recurringMasterItemIdReader = RecurringMasterItemIdReader.GetReader("RecurringMasterItemId");
                                             groupIds.Add(recurringMasterItemIdReader.Read(groupIdsSubtree.ReadSubtree()));
                                             SkipToEndElement(reader, "RecurringMasterItemId");
                                             break;
@@ -591,10 +591,10 @@ namespace Rebex.Exchange
     }
 
     /// <summary>
-    /// Reader for a JHY reply whose only field of its own is the ExtendedProperties array. Items
+    /// Reader for a GetImItemListType reply whose only field of its own is the ExtendedProperties array. Items
     /// are parsed the same way as in ImItemsReader.
     /// </summary>
-    internal class ExtendedPropertiesReader : XmlObjectReader<JHY>
+    internal class ExtendedPropertiesReader : XmlObjectReader<GetImItemListType>
     {
         BaseRequestReader commonReader;
         PathToExtendedFieldReader extendedPropertyReader;
@@ -603,7 +603,7 @@ namespace Rebex.Exchange
 
         public static ExtendedPropertiesReader GetReader(string name) { var instance = XmlReaderCache.Find<ExtendedPropertiesReader>(name); if (instance == null) { instance = new ExtendedPropertiesReader(name); XmlReaderCache.Add(instance); } return instance; }
 
-        public override void Read(XmlReader reader, JHY obj)
+        public override void Read(XmlReader reader, GetImItemListType obj)
         {
             if (IsAtStart(reader)) Advance(reader);
             do
@@ -641,10 +641,10 @@ namespace Rebex.Exchange
     }
 
     /// <summary>
-    /// Reader for an RHY distribution group. The SMTP address and display name are stored as text,
+    /// Reader for an AddDistributionGroupToImListType distribution group. The SMTP address and display name are stored as text,
     /// with no address format check.
     /// </summary>
-    internal class DistributionGroupReader : XmlObjectReader<RHY>
+    internal class DistributionGroupReader : XmlObjectReader<AddDistributionGroupToImListType>
     {
         BaseRequestReader commonReader;
 
@@ -652,7 +652,7 @@ namespace Rebex.Exchange
 
         public static DistributionGroupReader GetReader(string name) { var instance = XmlReaderCache.Find<DistributionGroupReader>(name); if (instance == null) { instance = new DistributionGroupReader(name); XmlReaderCache.Add(instance); } return instance; }
 
-        public override void Read(XmlReader reader, RHY obj)
+        public override void Read(XmlReader reader, AddDistributionGroupToImListType obj)
         {
             if (IsAtStart(reader)) Advance(reader);
             do
@@ -686,9 +686,9 @@ namespace Rebex.Exchange
     }
 
     /// <summary>
-    /// Reader for a QHY reply holding only a display name.
+    /// Reader for a AddImGroupType reply holding only a display name.
     /// </summary>
-    internal class DisplayNameReader : XmlObjectReader<QHY>
+    internal class DisplayNameReader : XmlObjectReader<AddImGroupType>
     {
         BaseRequestReader commonReader;
 
@@ -696,7 +696,7 @@ namespace Rebex.Exchange
 
         public static DisplayNameReader GetReader(string name) { var instance = XmlReaderCache.Find<DisplayNameReader>(name); if (instance == null) { instance = new DisplayNameReader(name); XmlReaderCache.Add(instance); } return instance; }
 
-        public override void Read(XmlReader reader, QHY obj)
+        public override void Read(XmlReader reader, AddImGroupType obj)
         {
             if (IsAtStart(reader)) Advance(reader);
             do
@@ -723,9 +723,9 @@ namespace Rebex.Exchange
     }
 
     /// <summary>
-    /// Reader for a KHY reply carrying both a contact id and a group id.
+    /// Reader for a RemoveImContactFromGroupType reply carrying both a contact id and a group id.
     /// </summary>
-    internal class ImContactGroupReader : XmlObjectReader<KHY>
+    internal class ImContactGroupReader : XmlObjectReader<RemoveImContactFromGroupType>
     {
         BaseRequestReader commonReader;
         ItemIdReader itemIdReader;
@@ -734,7 +734,7 @@ namespace Rebex.Exchange
 
         public static ImContactGroupReader GetReader(string name) { var instance = XmlReaderCache.Find<ImContactGroupReader>(name); if (instance == null) { instance = new ImContactGroupReader(name); XmlReaderCache.Add(instance); } return instance; }
 
-        public override void Read(XmlReader reader, KHY obj)
+        public override void Read(XmlReader reader, RemoveImContactFromGroupType obj)
         {
             if (IsAtStart(reader)) Advance(reader);
             do
@@ -767,10 +767,10 @@ namespace Rebex.Exchange
     }
 
     /// <summary>
-    /// Reader for a UHY reply. Its parsing is identical to ImContactGroupReader, but the target
+    /// Reader for a AddImContactToGroupType reply. Its parsing is identical to ImContactGroupReader, but the target
     /// type differs.
     /// </summary>
-    internal class ImContactMembershipReader : XmlObjectReader<UHY>
+    internal class ImContactMembershipReader : XmlObjectReader<AddImContactToGroupType>
     {
         BaseRequestReader commonReader;
         ItemIdReader itemIdReader;
@@ -779,7 +779,7 @@ namespace Rebex.Exchange
 
         public static ImContactMembershipReader GetReader(string name) { var instance = XmlReaderCache.Find<ImContactMembershipReader>(name); if (instance == null) { instance = new ImContactMembershipReader(name); XmlReaderCache.Add(instance); } return instance; }
 
-        public override void Read(XmlReader reader, UHY obj)
+        public override void Read(XmlReader reader, AddImContactToGroupType obj)
         {
             if (IsAtStart(reader)) Advance(reader);
             do
@@ -809,10 +809,10 @@ namespace Rebex.Exchange
     }
 
     /// <summary>
-    /// Reader for a GHY contact: tel URI, SIP URI, telephone number and an optional group id. The
+    /// Reader for a AddNewTelUriContactToGroupType contact: tel URI, SIP URI, telephone number and an optional group id. The
     /// strings are stored as they appear, with no URI validation.
     /// </summary>
-    internal class TelUriContactReader : XmlObjectReader<GHY>
+    internal class TelUriContactReader : XmlObjectReader<AddNewTelUriContactToGroupType>
     {
         BaseRequestReader commonReader;
         ItemIdReader itemIdReader;
@@ -821,7 +821,7 @@ namespace Rebex.Exchange
 
         public static TelUriContactReader GetReader(string name) { var instance = XmlReaderCache.Find<TelUriContactReader>(name); if (instance == null) { instance = new TelUriContactReader(name); XmlReaderCache.Add(instance); } return instance; }
 
-        public override void Read(XmlReader reader, GHY obj)
+        public override void Read(XmlReader reader, AddNewTelUriContactToGroupType obj)
         {
             if (IsAtStart(reader)) Advance(reader);
             do
@@ -867,9 +867,9 @@ namespace Rebex.Exchange
     }
 
     /// <summary>
-    /// Reader for an LHY contact: IM address, display name and an optional group id.
+    /// Reader for an AddNewImContactToGroupType contact: IM address, display name and an optional group id.
     /// </summary>
-    internal class ImContactReader : XmlObjectReader<LHY>
+    internal class ImContactReader : XmlObjectReader<AddNewImContactToGroupType>
     {
         BaseRequestReader commonReader;
         ItemIdReader itemIdReader;
@@ -878,7 +878,7 @@ namespace Rebex.Exchange
 
         public static ImContactReader GetReader(string name) { var instance = XmlReaderCache.Find<ImContactReader>(name); if (instance == null) { instance = new ImContactReader(name); XmlReaderCache.Add(instance); } return instance; }
 
-        public override void Read(XmlReader reader, LHY obj)
+        public override void Read(XmlReader reader, AddNewImContactToGroupType obj)
         {
             if (IsAtStart(reader)) Advance(reader);
             do
@@ -917,10 +917,10 @@ namespace Rebex.Exchange
     }
 
     /// <summary>
-    /// Reader for an NHY disabled add-in entry: the ID text is kept as is, and the reason is passed
+    /// Reader for an DisableAppType disabled add-in entry: the ID text is kept as is, and the reason is passed
     /// to DisableReasonTypeParser.Parse.
     /// </summary>
-    internal class DisabledAppReader : XmlObjectReader<NHY>
+    internal class DisabledAppReader : XmlObjectReader<DisableAppType>
     {
         BaseRequestReader commonReader;
 
@@ -928,7 +928,7 @@ namespace Rebex.Exchange
 
         public static DisabledAppReader GetReader(string name) { var instance = XmlReaderCache.Find<DisabledAppReader>(name); if (instance == null) { instance = new DisabledAppReader(name); XmlReaderCache.Add(instance); } return instance; }
 
-        public override void Read(XmlReader reader, NHY obj)
+        public override void Read(XmlReader reader, DisableAppType obj)
         {
             if (IsAtStart(reader)) Advance(reader);
             do
@@ -964,9 +964,9 @@ namespace Rebex.Exchange
     }
 
     /// <summary>
-    /// Reader for an EHY reply holding only the add-in ID as text.
+    /// Reader for an UninstallAppType reply holding only the add-in ID as text.
     /// </summary>
-    internal class AppIdReader : XmlObjectReader<EHY>
+    internal class AppIdReader : XmlObjectReader<UninstallAppType>
     {
         BaseRequestReader commonReader;
 
@@ -974,7 +974,7 @@ namespace Rebex.Exchange
 
         public static AppIdReader GetReader(string name) { var instance = XmlReaderCache.Find<AppIdReader>(name); if (instance == null) { instance = new AppIdReader(name); XmlReaderCache.Add(instance); } return instance; }
 
-        public override void Read(XmlReader reader, EHY obj)
+        public override void Read(XmlReader reader, UninstallAppType obj)
         {
             if (IsAtStart(reader)) Advance(reader);
             do
@@ -1001,9 +1001,9 @@ namespace Rebex.Exchange
     }
 
     /// <summary>
-    /// Reader for an SHY reply. The manifest arrives base64-encoded and is stored as decoded bytes.
+    /// Reader for an InstallAppType reply. The manifest arrives base64-encoded and is stored as decoded bytes.
     /// </summary>
-    internal class AppManifestReader : XmlObjectReader<SHY>
+    internal class AppManifestReader : XmlObjectReader<InstallAppType>
     {
         BaseRequestReader commonReader;
 
@@ -1011,7 +1011,7 @@ namespace Rebex.Exchange
 
         public static AppManifestReader GetReader(string name) { var instance = XmlReaderCache.Find<AppManifestReader>(name); if (instance == null) { instance = new AppManifestReader(name); XmlReaderCache.Add(instance); } return instance; }
 
-        public override void Read(XmlReader reader, SHY obj)
+        public override void Read(XmlReader reader, InstallAppType obj)
         {
             if (IsAtStart(reader)) Advance(reader);
             do

@@ -16,17 +16,17 @@ namespace Rebex.Exchange
 		/// Gets or sets ExtendedFieldURI node.
 		/// </summary>
 		/// <value>The node.</value>
-		private JBC extendedFieldUriNode;
+		private PathToExtendedFieldWriter extendedFieldUriNode;
 		/// <summary>
 		/// Gets or sets FieldURI node.
 		/// </summary>
 		/// <value>The node.</value>
-		private KBC fieldUriNode;
+		private PathToUnindexedFieldWriter fieldUriNode;
 		/// <summary>
 		/// Gets or sets IndexedFieldURI node.
 		/// </summary>
 		/// <value>The node.</value>
-		private QBC indexedFieldUriNode;
+		private PathToIndexedFieldWriter indexedFieldUriNode;
 
 		/// <summary>
 		/// Initializes a new instance of the <see cref="ExistsXmlWriter"/> class.
@@ -77,17 +77,17 @@ namespace Rebex.Exchange
 				// nothing.
 				if ((element.LSD.GetType() == typeof(PathToExtendedField)))
 				{
-					this.extendedFieldUriNode = JBC.GetWriter("ExtendedFieldURI", "http://schemas.microsoft.com/exchange/services/2006/types");
+					this.extendedFieldUriNode = PathToExtendedFieldWriter.GetWriter("ExtendedFieldURI", "http://schemas.microsoft.com/exchange/services/2006/types");
 					this.extendedFieldUriNode.Write(writer, ((PathToExtendedField)(element.LSD)));
 				}
 				if ((element.LSD.GetType() == typeof(PathToUnindexedField)))
 				{
-					this.fieldUriNode = KBC.GetWriter("FieldURI", "http://schemas.microsoft.com/exchange/services/2006/types");
+					this.fieldUriNode = PathToUnindexedFieldWriter.GetWriter("FieldURI", "http://schemas.microsoft.com/exchange/services/2006/types");
 					this.fieldUriNode.Write(writer, ((PathToUnindexedField)(element.LSD)));
 				}
 				if ((element.LSD.GetType() == typeof(PathToIndexedField)))
 				{
-					this.indexedFieldUriNode = QBC.GetWriter("IndexedFieldURI", "http://schemas.microsoft.com/exchange/services/2006/types");
+					this.indexedFieldUriNode = PathToIndexedFieldWriter.GetWriter("IndexedFieldURI", "http://schemas.microsoft.com/exchange/services/2006/types");
 					this.indexedFieldUriNode.Write(writer, ((PathToIndexedField)(element.LSD)));
 				}
 			}

@@ -4,25 +4,25 @@ using System.Collections.Generic;
 
 namespace Rebex.Exchange
 {
-	internal class WZ : XmlObjectReader<VDY>
+	internal class ExtendedPropertyValuesReader : XmlObjectReader<NonEmptyArrayOfPropertyValues>
 	{
-		public WZ(string D) : base(D)
+		public ExtendedPropertyValuesReader(string D) : base(D)
 		{
 		}
 
-		public static WZ GetReader(string D)
+		public static ExtendedPropertyValuesReader GetReader(string D)
 		{
-			WZ instance;
-			instance = XmlReaderCache.Find<WZ>(D);
+			ExtendedPropertyValuesReader instance;
+			instance = XmlReaderCache.Find<ExtendedPropertyValuesReader>(D);
 			if (instance == null)
 			{
-				instance = new WZ(D);
+				instance = new ExtendedPropertyValuesReader(D);
 				XmlReaderCache.Add(instance);
 			}
 			return instance;
 		}
 
-		public override void Read(XmlReader reader, VDY target)
+		public override void Read(XmlReader reader, NonEmptyArrayOfPropertyValues target)
 		{
 			if (IsAtStart(reader))
 			{

@@ -3,24 +3,24 @@ namespace Rebex.Exchange {
 	/// <summary>
 	/// Deserializer for Group.
 	/// </summary>
-	internal class AOC : XmlObjectReader<PGY> {
+	internal class FederatedDirectoryGroupReader : XmlObjectReader<FederatedDirectoryGroup> {
 
 		/// <summary>
 		/// Creates a new deserializer.
 		/// </summary>
-		public AOC(string D) : base(D) {
+		public FederatedDirectoryGroupReader(string D) : base(D) {
 		}
 
-		public static AOC GetReader(string D) {
-			AOC aOC = XmlReaderCache.Find<AOC>(D);
+		public static FederatedDirectoryGroupReader GetReader(string D) {
+			FederatedDirectoryGroupReader aOC = XmlReaderCache.Find<FederatedDirectoryGroupReader>(D);
 			if (aOC == null) {
-				aOC = new AOC(D);
+				aOC = new FederatedDirectoryGroupReader(D);
 				XmlReaderCache.Add(aOC);
 			}
 			return aOC;
 		}
 		
-		public override void Read(System.Xml.XmlReader D, PGY C)  {
+		public override void Read(System.Xml.XmlReader D, FederatedDirectoryGroup C)  {
 			if (IsAtStart(D)) {
 				Advance(D);
 			}

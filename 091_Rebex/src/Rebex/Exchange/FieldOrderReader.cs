@@ -5,7 +5,7 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// Reads one sort entry: a field reference of one of three kinds, plus its sort order.
 	/// </summary>
-	internal class FieldOrderReader : XmlObjectReader<LVY>
+	internal class FieldOrderReader : XmlObjectReader<FieldOrderType>
 	{
 		private PathToExtendedFieldReader extendedFieldReader;
 		private PathToUnindexedFieldReader fieldReader;
@@ -23,7 +23,7 @@ namespace Rebex.Exchange
 			}
 			return a;
 		}
-		public override void Read(System.Xml.XmlReader reader, LVY target)
+		public override void Read(System.Xml.XmlReader reader, FieldOrderType target)
 		{
 			if (IsAtStart(reader))
 			{

@@ -11,22 +11,22 @@ namespace Rebex.Exchange
 		/// Gets or sets Path node.
 		/// </summary>
 		/// <value>The node.</value>
-		private TBC pathNode;
+		private BasePathToElementWriter pathNode;
 		/// <summary>
 		/// Gets or sets ExtendedFieldURI node.
 		/// </summary>
 		/// <value>The node.</value>
-		private JBC extendedFieldUriNode;
+		private PathToExtendedFieldWriter extendedFieldUriNode;
 		/// <summary>
 		/// Gets or sets IndexedFieldURI node.
 		/// </summary>
 		/// <value>The node.</value>
-		private QBC indexedFieldUriNode;
+		private PathToIndexedFieldWriter indexedFieldUriNode;
 		/// <summary>
 		/// Gets or sets FieldURI node.
 		/// </summary>
 		/// <value>The node.</value>
-		private KBC fieldUriNode;
+		private PathToUnindexedFieldWriter fieldUriNode;
 		/// <summary>
 		/// Gets or sets Constant node.
 		/// </summary>
@@ -78,24 +78,24 @@ namespace Rebex.Exchange
 			{
 				// The type must match exactly. A subtype of any listed type falls through every
 				// branch and writes nothing.
-				if ((element.D.GetType() == typeof(GDY)))
+				if ((element.D.GetType() == typeof(BasePathToElement)))
 				{
-					this.pathNode = TBC.GetWriter("Path", "http://schemas.microsoft.com/exchange/services/2006/types");
-					this.pathNode.Write(writer, ((GDY)(element.D)));
+					this.pathNode = BasePathToElementWriter.GetWriter("Path", "http://schemas.microsoft.com/exchange/services/2006/types");
+					this.pathNode.Write(writer, ((BasePathToElement)(element.D)));
 				}
 				if ((element.D.GetType() == typeof(PathToExtendedField)))
 				{
-					this.extendedFieldUriNode = JBC.GetWriter("ExtendedFieldURI", "http://schemas.microsoft.com/exchange/services/2006/types");
+					this.extendedFieldUriNode = PathToExtendedFieldWriter.GetWriter("ExtendedFieldURI", "http://schemas.microsoft.com/exchange/services/2006/types");
 					this.extendedFieldUriNode.Write(writer, ((PathToExtendedField)(element.D)));
 				}
 				if ((element.D.GetType() == typeof(PathToIndexedField)))
 				{
-					this.indexedFieldUriNode = QBC.GetWriter("IndexedFieldURI", "http://schemas.microsoft.com/exchange/services/2006/types");
+					this.indexedFieldUriNode = PathToIndexedFieldWriter.GetWriter("IndexedFieldURI", "http://schemas.microsoft.com/exchange/services/2006/types");
 					this.indexedFieldUriNode.Write(writer, ((PathToIndexedField)(element.D)));
 				}
 				if ((element.D.GetType() == typeof(PathToUnindexedField)))
 				{
-					this.fieldUriNode = KBC.GetWriter("FieldURI", "http://schemas.microsoft.com/exchange/services/2006/types");
+					this.fieldUriNode = PathToUnindexedFieldWriter.GetWriter("FieldURI", "http://schemas.microsoft.com/exchange/services/2006/types");
 					this.fieldUriNode.Write(writer, ((PathToUnindexedField)(element.D)));
 				}
 				// Constant is the only branch here that is not a field reference. It lets a

@@ -7,7 +7,7 @@ namespace Rebex.Exchange {
 	/// Reads a file attachment: contact-photo flag and content, all other elements going to the
 	/// shared AttachmentReader.
 	/// </summary>
-	internal class FileAttachmentReader : XmlObjectReader<PWY> {
+	internal class FileAttachmentReader : XmlObjectReader<FileAttachment> {
 		private AttachmentReader baseParser;
         
 		// Constructor
@@ -29,7 +29,7 @@ namespace Rebex.Exchange {
 
 		// Attribute mapping
 
-		public override void Read(XmlReader reader, PWY target) {
+		public override void Read(XmlReader reader, FileAttachment target) {
 
 			if (IsAtStart(reader)) Advance(reader);
 			do {

@@ -2,14 +2,14 @@ using System;
 using System.Xml;
 using System.Collections.Generic;
 namespace Rebex.Exchange {
-internal class FindConversationRequestReader:XmlObjectReader<GBY> {
+internal class FindConversationRequestReader:XmlObjectReader<FindConversationType> {
 private BaseRequestReader baseReader;
-private PQC indexedViewReader;
-private ZQC seekViewReader;
+private IndexedPageViewReader indexedViewReader;
+private SeekToConditionPageViewReader seekViewReader;
 private FieldOrderReader fieldOrderReader;
-private XX parentFolderReader;
+private TargetFolderIdReader parentFolderReader;
 private QueryStringReader queryStringReader;
-private BQC conversationShapeReader;
+private ResponseShapeReader conversationShapeReader;
 public FindConversationRequestReader(string name):base(name) {
 baseReader=BaseRequestReader.GetReader(null);
 }
@@ -25,7 +25,7 @@ return instance;
 /// Conversation search: both page view kinds write to RJ, so when both appear the one later in the
 /// document wins.
 /// </summary>
-public override void Read(XmlReader reader,GBY target) {
+public override void Read(XmlReader reader,FindConversationType target) {
 if(IsAtStart(reader)) {
 Advance(reader);
 }
@@ -34,18 +34,18 @@ do {
 if(reader.NodeType==XmlNodeType.Element||reader.NodeType==XmlNodeType.Attribute) {
 switch(reader.LocalName) {
 case "IndexedPageItemView":
-indexedViewReader=PQC.GetReader("IndexedPageItemView");
+indexedViewReader=IndexedPageViewReader.GetReader("IndexedPageItemView");
 target.RJ=indexedViewReader.Read(reader.ReadSubtree());
 SkipToEndElement(reader,"IndexedPageItemView");
 break;
 case "SeekToConditionPageItemView":
-seekViewReader=ZQC.GetReader("SeekToConditionPageItemView");
+seekViewReader=SeekToConditionPageViewReader.GetReader("SeekToConditionPageItemView");
 target.RJ=seekViewReader.Read(reader.ReadSubtree());
 SkipToEndElement(reader,"SeekToConditionPageItemView");
 break;
 case "SortOrder":
 XmlReader sortReader=reader.ReadSubtree();
-List<LVY> fieldOrders=new List<LVY>();
+List<FieldOrderType> fieldOrders=new List<FieldOrderType>();
 while(HasSubtreeNodes(sortReader)) {
 if(reader.NodeType==XmlNodeType.Element) {
 switch(sortReader.LocalName) {
@@ -61,7 +61,7 @@ Advance(sortReader);
 target.SortOrder=fieldOrders.ToArray();
 break;
 case "ParentFolderId":
-parentFolderReader=XX.GetReader("ParentFolderId");
+parentFolderReader=TargetFolderIdReader.GetReader("ParentFolderId");
 target.ParentFolderId=parentFolderReader.Read(reader.ReadSubtree());
 SkipToEndElement(reader,"ParentFolderId");
 break;
@@ -72,7 +72,7 @@ break;
 }
 reader.Read();
 string mailboxScope=reader.Value;
-target.MailboxScope=OVC.Parse(mailboxScope);
+target.MailboxScope=MailboxSearchLocationTypeTextParser.Parse(mailboxScope);
 // MailboxScopeSpecified records that a scope was actually given, separately from MailboxScope's default value.
 target.MailboxScopeSpecified=true;
 break;
@@ -82,7 +82,7 @@ target.QueryString=queryStringReader.Read(reader.ReadSubtree());
 SkipToEndElement(reader,"QueryString");
 break;
 case "ConversationShape":
-conversationShapeReader=BQC.GetReader("ConversationShape");
+conversationShapeReader=ResponseShapeReader.GetReader("ConversationShape");
 target.ConversationShape=conversationShapeReader.Read(reader.ReadSubtree());
 SkipToEndElement(reader,"ConversationShape");
 break;
@@ -94,7 +94,7 @@ target.TraversalSpecified=true;
 break;
 case "ViewFilter":
 string viewFilter=reader.ReadContentAsString();
-target.ViewFilter=BHC.Parse(viewFilter);
+target.ViewFilter=ViewFilterTypeTextParser.Parse(viewFilter);
 target.ViewFilterSpecified=true;
 break;
 default:

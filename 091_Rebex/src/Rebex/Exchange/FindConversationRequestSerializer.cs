@@ -4,7 +4,7 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// Writes a conversation query with traversal, view filter, paging, sort order, parent folder, mailbox scope, query string and conversation shape.
 	/// </summary>
-	internal class FindConversationRequestSerializer : XmlObjectWriter<GBY>
+	internal class FindConversationRequestSerializer : XmlObjectWriter<FindConversationType>
 	{
 
 	
@@ -15,7 +15,7 @@ namespace Rebex.Exchange
 		private IndexedPageViewXmlWriter indexedPageItemViewWriter;
 		private SeekToConditionPageViewXmlWriter seekToConditionPageItemViewWriter;
 		private FieldOrderSerializer fieldOrderWriter;
-		private TYW targetFolderIdWriter;
+		private TargetFolderIdWriter targetFolderIdWriter;
 		private SearchOptionsSerializer queryStringWriter;
 		private ResponseShapeXmlWriter conversationShapeWriter;
 	
@@ -53,7 +53,7 @@ namespace Rebex.Exchange
 		/// </summary>
 		/// <param name="writer">An <see cref="T:System.Xml.XmlWriter">XmlWriter</see> instance to write with..</param>
 		/// <param name="value">The object to write.</param>
-		public override void Write(System.Xml.XmlWriter writer, GBY value)
+		public override void Write(System.Xml.XmlWriter writer, FindConversationType value)
 		{
 			// With no element name only the content is written, and the caller supplies the
 			// enclosing element.
@@ -65,23 +65,23 @@ namespace Rebex.Exchange
 			ValueWriter.Write(writer, (System.Enum)value.Traversal, "Traversal", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Attribute);
 			if (value.ViewFilterSpecified)
 			ValueWriter.Write(writer, value.ViewFilter, "ViewFilter", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Attribute);
-			// Only the exact types QZY and JZY are written, so any other view type, a subclass
+			// Only the exact types IndexedPageViewType and SeekToConditionPageItemView are written, so any other view type, a subclass
 			// included, writes no paging element.
 			if (value.RJ != null)
 			{
-				if (value.RJ.GetType() == typeof(QZY)) {
+				if (value.RJ.GetType() == typeof(IndexedPageViewType)) {
 					this.indexedPageItemViewWriter = IndexedPageViewXmlWriter.GetWriter("IndexedPageItemView", "http://schemas.microsoft.com/exchange/services/2006/messages");
-					this.indexedPageItemViewWriter.Write(writer, (QZY)value.RJ);
+					this.indexedPageItemViewWriter.Write(writer, (IndexedPageViewType)value.RJ);
 				}
-				if (value.RJ.GetType() == typeof(JZY)) {
+				if (value.RJ.GetType() == typeof(SeekToConditionPageItemView)) {
 					this.seekToConditionPageItemViewWriter = SeekToConditionPageViewXmlWriter.GetWriter("SeekToConditionPageItemView", "http://schemas.microsoft.com/exchange/services/2006/messages");
-					this.seekToConditionPageItemViewWriter.Write(writer, (JZY)value.RJ);
+					this.seekToConditionPageItemViewWriter.Write(writer, (SeekToConditionPageItemView)value.RJ);
 				}
 			}
 			if (value.SortOrder != null)
 			{
 				writer.WriteStartElement("m", "SortOrder", "http://schemas.microsoft.com/exchange/services/2006/messages");
-				foreach (LVY item in value.SortOrder)
+				foreach (FieldOrderType item in value.SortOrder)
 				{
 					this.fieldOrderWriter = FieldOrderSerializer.GetInstance("FieldOrder", "http://schemas.microsoft.com/exchange/services/2006/types");
 					this.fieldOrderWriter.Write(writer, item);
@@ -90,7 +90,7 @@ namespace Rebex.Exchange
 			}
 			if (value.ParentFolderId != null)
 			{
-				this.targetFolderIdWriter = TYW.GetWriter("ParentFolderId", "http://schemas.microsoft.com/exchange/services/2006/messages");
+				this.targetFolderIdWriter = TargetFolderIdWriter.GetWriter("ParentFolderId", "http://schemas.microsoft.com/exchange/services/2006/messages");
 				this.targetFolderIdWriter.Write(writer, value.ParentFolderId);
 			}
 			// MailboxScope uses mode D, unlike the mode C used for Traversal and ViewFilter, and

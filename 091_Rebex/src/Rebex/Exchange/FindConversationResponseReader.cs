@@ -5,7 +5,7 @@ namespace Rebex.Exchange {
 	/// </summary>
 	internal class FindConversationResponseReader : XmlObjectReader<FindConversationResponse> {
 		private ResponseMessageReader baseDeserializer;
-		private QOC conversationDeserializer;
+		private ConversationSummaryReader conversationDeserializer;
 		private HighlightTermReader termDeserializer;
 
 		/// <summary>
@@ -45,7 +45,7 @@ namespace Rebex.Exchange {
 									string localName = xmlReader.LocalName;
 									string text = localName;
 									if (localName != null && text == "Conversation") {
-										conversationDeserializer = QOC.GetReader("Conversation");
+										conversationDeserializer = ConversationSummaryReader.GetReader("Conversation");
 										list.Add(conversationDeserializer.Read(xmlReader.ReadSubtree()));
 										SkipToEndElement(D, "Conversation");
 									}

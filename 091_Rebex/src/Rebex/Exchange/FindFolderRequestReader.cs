@@ -5,16 +5,16 @@ using System.Xml;
 namespace Rebex.Exchange
 {
 	/// <summary>
-	/// Reads a folder search into an AFY: the shape, a paging view, a restriction, parent folders
+	/// Reads a folder search into an FindFolderType: the shape, a paging view, a restriction, parent folders
 	/// and a traversal mode.
 	/// </summary>
-	internal class FindFolderRequestReader : XmlObjectReader<AFY>
+	internal class FindFolderRequestReader : XmlObjectReader<FindFolderType>
 	{
 		// Fields
 		private BaseRequestReader baseReader;
-		private BQC folderShapeReader;
-		private HQC fractionalViewReader;
-		private PQC indexedViewReader;
+		private ResponseShapeReader folderShapeReader;
+		private FractionalPageViewReader fractionalViewReader;
+		private IndexedPageViewReader indexedViewReader;
 		private RestrictionReader restrictionReader;
 		private FolderIdReader folderIdReader;
 		private DistinguishedFolderIdReader distinguishedFolderIdReader;
@@ -35,7 +35,7 @@ namespace Rebex.Exchange
 			return instance;
 		}
 
-		public override void Read(XmlReader reader, AFY target)
+		public override void Read(XmlReader reader, FindFolderType target)
 		{
 			if (IsAtStart(reader))
 				Advance(reader);
@@ -48,7 +48,7 @@ namespace Rebex.Exchange
 					{
 						case "FolderShape":
 						{
-							folderShapeReader = BQC.GetReader("FolderShape");
+							folderShapeReader = ResponseShapeReader.GetReader("FolderShape");
 							target.FolderShape = folderShapeReader.Read(reader.ReadSubtree());
 							SkipToEndElement(reader, "FolderShape");
 							break;
@@ -56,7 +56,7 @@ namespace Rebex.Exchange
 
 						case "FractionalPageFolderView":
 						{
-							fractionalViewReader = HQC.GetReader("FractionalPageFolderView");
+							fractionalViewReader = FractionalPageViewReader.GetReader("FractionalPageFolderView");
 							// Both paging views write RJ. If both are present, the one later in
 							// the document wins.
 							target.RJ = fractionalViewReader.Read(reader.ReadSubtree());
@@ -66,7 +66,7 @@ namespace Rebex.Exchange
 
 						case "IndexedPageFolderView":
 						{
-							indexedViewReader = PQC.GetReader("IndexedPageFolderView");
+							indexedViewReader = IndexedPageViewReader.GetReader("IndexedPageFolderView");
 							target.RJ = indexedViewReader.Read(reader.ReadSubtree());
 							SkipToEndElement(reader, "IndexedPageFolderView");
 							break;
@@ -85,7 +85,7 @@ namespace Rebex.Exchange
 							XmlReader idsReader = reader.ReadSubtree();
 							// Parent folder ids of both kinds go into ParentFolderIds in document order. An
 							// empty element gives an empty array.
-							List<XDY> ids = new List<XDY>();
+							List<BaseFolderId> ids = new List<BaseFolderId>();
 							while (HasSubtreeNodes(idsReader))
 							{
 								if (reader.NodeType == XmlNodeType.Element)

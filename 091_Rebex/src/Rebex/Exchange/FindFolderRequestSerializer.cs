@@ -7,7 +7,7 @@ namespace Rebex.Exchange
     /// Writes a find-folders request: traversal, shape, paging view, restriction, then the parent
     /// folders to search.
     /// </summary>
-    internal class FindFolderRequestSerializer : XmlObjectWriter<AFY>
+    internal class FindFolderRequestSerializer : XmlObjectWriter<FindFolderType>
     {
         private BaseRequestXmlWriter requestSerializer;
 
@@ -19,9 +19,9 @@ namespace Rebex.Exchange
 
         private RestrictionXmlWriter restrictionSerializer;
 
-        private HBC folderIdSerializer;
+        private FolderIdXmlWriter folderIdSerializer;
 
-        private IBC distinguishedFolderIdSerializer;
+        private DistinguishedFolderIdXmlWriter distinguishedFolderIdSerializer;
 
         public FindFolderRequestSerializer(string elementName, string xmlNamespace)
 		: base(elementName, xmlNamespace)
@@ -44,7 +44,7 @@ namespace Rebex.Exchange
         /// The elements come out in the order of the steps below, so changing that order changes
         /// the output.
         /// </summary>
-        public override void Write(XmlWriter writer, AFY request)
+        public override void Write(XmlWriter writer, FindFolderType request)
 		{
             if (base.ElementName != null)
             {
@@ -58,20 +58,20 @@ namespace Rebex.Exchange
                 this.folderShapeSerializer = ResponseShapeXmlWriter.GetWriter("FolderShape", "http://schemas.microsoft.com/exchange/services/2006/messages");
                 this.folderShapeSerializer.Write(writer, request.FolderShape);
             }
-            // The paging view is written as a fractional view for an RZY or an indexed view for a
-            // QZY. A view of any other type, including a subclass, writes nothing, as if no paging
+            // The paging view is written as a fractional view for an FractionalPageViewType or an indexed view for a
+            // IndexedPageViewType. A view of any other type, including a subclass, writes nothing, as if no paging
             // had been asked for.
             if (request.RJ != null)
             {
-                if (request.RJ.GetType() == typeof(RZY))
+                if (request.RJ.GetType() == typeof(FractionalPageViewType))
                 {
                     this.fractionalPageViewSerializer = FractionalPageViewXmlWriter.GetWriter("FractionalPageFolderView", "http://schemas.microsoft.com/exchange/services/2006/messages");
-                    this.fractionalPageViewSerializer.Write(writer, (RZY)request.RJ);
+                    this.fractionalPageViewSerializer.Write(writer, (FractionalPageViewType)request.RJ);
                 }
-                if (request.RJ.GetType() == typeof(QZY))
+                if (request.RJ.GetType() == typeof(IndexedPageViewType))
                 {
                     this.indexedPageViewSerializer = IndexedPageViewXmlWriter.GetWriter("IndexedPageFolderView", "http://schemas.microsoft.com/exchange/services/2006/messages");
-                    this.indexedPageViewSerializer.Write(writer, (QZY)request.RJ);
+                    this.indexedPageViewSerializer.Write(writer, (IndexedPageViewType)request.RJ);
                 }
             }
             if (request.Restriction != null)
@@ -83,18 +83,18 @@ namespace Rebex.Exchange
             if (request.ParentFolderIds != null)
             {
                 writer.WriteStartElement("m", "ParentFolderIds", "http://schemas.microsoft.com/exchange/services/2006/messages");
-                // Only exact MDY and DistinguishedFolderId types are written. An empty list writes an empty
+                // Only exact FolderId and DistinguishedFolderId types are written. An empty list writes an empty
                 // ParentFolderIds element.
-                foreach (XDY folderId in request.ParentFolderIds)
+                foreach (BaseFolderId folderId in request.ParentFolderIds)
                 {
-                    if (folderId.GetType() == typeof(MDY))
+                    if (folderId.GetType() == typeof(FolderId))
                     {
-                        this.folderIdSerializer = HBC.GetWriter("FolderId", "http://schemas.microsoft.com/exchange/services/2006/types");
-                        this.folderIdSerializer.Write(writer, (MDY)folderId);
+                        this.folderIdSerializer = FolderIdXmlWriter.GetWriter("FolderId", "http://schemas.microsoft.com/exchange/services/2006/types");
+                        this.folderIdSerializer.Write(writer, (FolderId)folderId);
                     }
                     if (folderId.GetType() == typeof(DistinguishedFolderId))
                     {
-                        this.distinguishedFolderIdSerializer = IBC.GetWriter("DistinguishedFolderId", "http://schemas.microsoft.com/exchange/services/2006/types");
+                        this.distinguishedFolderIdSerializer = DistinguishedFolderIdXmlWriter.GetWriter("DistinguishedFolderId", "http://schemas.microsoft.com/exchange/services/2006/types");
                         this.distinguishedFolderIdSerializer.Write(writer, (DistinguishedFolderId)folderId);
                     }
                 }

@@ -5,7 +5,7 @@ namespace Rebex.Exchange {
 	/// </summary>
 	internal class FindItemParentReader : XmlObjectReader<FindItemParent> {
 		private ArrayOfGroupedItemsReader groupsDeserializer;
-		private WOC itemsDeserializer;
+		private ArrayOfRealItemsReader itemsDeserializer;
 
 		/// <summary>
 		/// Creates a new deserializer.
@@ -32,9 +32,9 @@ namespace Rebex.Exchange {
 					string localName = D.LocalName;
 					if (localName != null) {
 						// The name-to-case table is built once, on first use, and then shared
-						// through IFY.VW by every instance.
-						if (IFY.VW == null) {
-							IFY.VW = new System.Collections.Generic.Dictionary<string, int>(7) {
+						// through StringSwitchTables.VW by every instance.
+						if (StringSwitchTables.VW == null) {
+							StringSwitchTables.VW = new System.Collections.Generic.Dictionary<string, int>(7) {
 								{ "Groups", 0 },
 								{ "Items", 1 },
 								{ "IndexedPagingOffset", 2 },
@@ -45,7 +45,7 @@ namespace Rebex.Exchange {
 							};
 						}
 						int value;
-						if (IFY.VW.TryGetValue(localName, out value)) {
+						if (StringSwitchTables.VW.TryGetValue(localName, out value)) {
 							switch (value) {
 							case 0:
 								this.groupsDeserializer = ArrayOfGroupedItemsReader.GetReader("Groups");
@@ -55,7 +55,7 @@ namespace Rebex.Exchange {
 								this.SkipToEndElement(D, "Groups");
 								break;
 							case 1:
-								this.itemsDeserializer = WOC.GetReader("Items");
+								this.itemsDeserializer = ArrayOfRealItemsReader.GetReader("Items");
 								C.D = this.itemsDeserializer.Read(D.ReadSubtree());
 								this.SkipToEndElement(D, "Items");
 								break;

@@ -2,14 +2,14 @@ using System;
 using System.Xml;
 using System.Collections.Generic;
 namespace Rebex.Exchange {
-internal class FindItemRequestReader:XmlObjectReader<LBY> {
+internal class FindItemRequestReader:XmlObjectReader<FindItemType> {
 private BaseRequestReader baseReader;
-private LQC itemShapeReader;
-private HQC fractionalViewReader;
-private PQC indexedViewReader;
-private SQC contactsViewReader;
-private VQC calendarViewReader;
-private ZQC seekViewReader;
+private ItemShapeReader itemShapeReader;
+private FractionalPageViewReader fractionalViewReader;
+private IndexedPageViewReader indexedViewReader;
+private ContactsViewReader contactsViewReader;
+private CalendarViewReader calendarViewReader;
+private SeekToConditionPageViewReader seekViewReader;
 private GroupByReader groupByReader;
 private DistinguishedGroupByReader distinguishedGroupByReader;
 private RestrictionReader restrictionReader;
@@ -32,7 +32,7 @@ return instance;
 /// Item search: six view elements and two grouping elements share RJ and MR, so the last one in the
 /// document decides.
 /// </summary>
-public override void Read(XmlReader reader,LBY target) {
+public override void Read(XmlReader reader,FindItemType target) {
 if(IsAtStart(reader)) {
 Advance(reader);
 }
@@ -41,32 +41,32 @@ do {
 if(reader.NodeType==XmlNodeType.Element||reader.NodeType==XmlNodeType.Attribute) {
 switch(reader.LocalName) {
 case "ItemShape":
-itemShapeReader=LQC.GetReader("ItemShape");
+itemShapeReader=ItemShapeReader.GetReader("ItemShape");
 target.ItemShape=itemShapeReader.Read(reader.ReadSubtree());
 SkipToEndElement(reader,"ItemShape");
 break;
 case "FractionalPageItemView":
-fractionalViewReader=HQC.GetReader("FractionalPageItemView");
+fractionalViewReader=FractionalPageViewReader.GetReader("FractionalPageItemView");
 target.RJ=fractionalViewReader.Read(reader.ReadSubtree());
 SkipToEndElement(reader,"FractionalPageItemView");
 break;
 case "IndexedPageItemView":
-indexedViewReader=PQC.GetReader("IndexedPageItemView");
+indexedViewReader=IndexedPageViewReader.GetReader("IndexedPageItemView");
 target.RJ=indexedViewReader.Read(reader.ReadSubtree());
 SkipToEndElement(reader,"IndexedPageItemView");
 break;
 case "ContactsView":
-contactsViewReader=SQC.GetReader("ContactsView");
+contactsViewReader=ContactsViewReader.GetReader("ContactsView");
 target.RJ=contactsViewReader.Read(reader.ReadSubtree());
 SkipToEndElement(reader,"ContactsView");
 break;
 case "CalendarView":
-calendarViewReader=VQC.GetReader("CalendarView");
+calendarViewReader=CalendarViewReader.GetReader("CalendarView");
 target.RJ=calendarViewReader.Read(reader.ReadSubtree());
 SkipToEndElement(reader,"CalendarView");
 break;
 case "SeekToConditionPageItemView":
-seekViewReader=ZQC.GetReader("SeekToConditionPageItemView");
+seekViewReader=SeekToConditionPageViewReader.GetReader("SeekToConditionPageItemView");
 target.RJ=seekViewReader.Read(reader.ReadSubtree());
 SkipToEndElement(reader,"SeekToConditionPageItemView");
 break;
@@ -87,7 +87,7 @@ SkipToEndElement(reader,"Restriction");
 break;
 case "SortOrder":
 XmlReader sortReader=reader.ReadSubtree();
-List<LVY> fieldOrders=new List<LVY>();
+List<FieldOrderType> fieldOrders=new List<FieldOrderType>();
 while(HasSubtreeNodes(sortReader)) {
 if(reader.NodeType==XmlNodeType.Element) {
 switch(sortReader.LocalName) {
@@ -104,9 +104,9 @@ target.SortOrder=fieldOrders.ToArray();
 break;
 case "ParentFolderIds":
 XmlReader foldersReader=reader.ReadSubtree();
-// Distinguished and ordinary folder ids are collected into one XDY array in document order; casts
-// assume each parser returns an XDY.
-List<XDY> folderIds=new List<XDY>();
+// Distinguished and ordinary folder ids are collected into one BaseFolderId array in document order; casts
+// assume each parser returns an BaseFolderId.
+List<BaseFolderId> folderIds=new List<BaseFolderId>();
 while(HasSubtreeNodes(foldersReader)) {
 if(reader.NodeType==XmlNodeType.Element) {
 switch(foldersReader.LocalName) {

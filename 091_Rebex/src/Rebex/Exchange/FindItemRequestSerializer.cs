@@ -4,7 +4,7 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// Writes an item query with traversal, item shape, view, grouping, restriction, sort order, parent folders and query string.
 	/// </summary>
-	internal class FindItemRequestSerializer : XmlObjectWriter<LBY>
+	internal class FindItemRequestSerializer : XmlObjectWriter<FindItemType>
 	{
 
 	
@@ -22,8 +22,8 @@ namespace Rebex.Exchange
 		private DistinguishedGroupBySerializer distinguishedGroupByWriter;
 		private RestrictionXmlWriter restrictionWriter;
 		private FieldOrderSerializer fieldOrderWriter;
-		private IBC distinguishedFolderIdWriter;
-		private HBC folderIdWriter;
+		private DistinguishedFolderIdXmlWriter distinguishedFolderIdWriter;
+		private FolderIdXmlWriter folderIdWriter;
 		private SearchOptionsSerializer queryStringWriter;
 	
 		/// <summary>
@@ -60,7 +60,7 @@ namespace Rebex.Exchange
 		/// </summary>
 		/// <param name="writer">An <see cref="T:System.Xml.XmlWriter">XmlWriter</see> instance to write with..</param>
 		/// <param name="value">The object to write.</param>
-		public override void Write(System.Xml.XmlWriter writer, LBY value)
+		public override void Write(System.Xml.XmlWriter writer, FindItemType value)
 		{
 			// With no element name only the content is written, and the caller supplies the
 			// enclosing element.
@@ -78,25 +78,25 @@ namespace Rebex.Exchange
 			// subclass included, writes no view element. At most one of them matches.
 			if (value.RJ != null)
 			{
-				if (value.RJ.GetType() == typeof(RZY)) {
+				if (value.RJ.GetType() == typeof(FractionalPageViewType)) {
 					this.fractionalPageItemViewWriter = FractionalPageViewXmlWriter.GetWriter("FractionalPageItemView", "http://schemas.microsoft.com/exchange/services/2006/messages");
-					this.fractionalPageItemViewWriter.Write(writer, (RZY)value.RJ);
+					this.fractionalPageItemViewWriter.Write(writer, (FractionalPageViewType)value.RJ);
 				}
-				if (value.RJ.GetType() == typeof(QZY)) {
+				if (value.RJ.GetType() == typeof(IndexedPageViewType)) {
 					this.indexedPageItemViewWriter = IndexedPageViewXmlWriter.GetWriter("IndexedPageItemView", "http://schemas.microsoft.com/exchange/services/2006/messages");
-					this.indexedPageItemViewWriter.Write(writer, (QZY)value.RJ);
+					this.indexedPageItemViewWriter.Write(writer, (IndexedPageViewType)value.RJ);
 				}
-				if (value.RJ.GetType() == typeof(AZY)) {
+				if (value.RJ.GetType() == typeof(ContactsView)) {
 					this.contactsViewWriter = ContactsViewXmlWriter.GetWriter("ContactsView", "http://schemas.microsoft.com/exchange/services/2006/messages");
-					this.contactsViewWriter.Write(writer, (AZY)value.RJ);
+					this.contactsViewWriter.Write(writer, (ContactsView)value.RJ);
 				}
-				if (value.RJ.GetType() == typeof(TZY)) {
+				if (value.RJ.GetType() == typeof(CalendarView)) {
 					this.calendarViewWriter = CalendarViewXmlWriter.GetWriter("CalendarView", "http://schemas.microsoft.com/exchange/services/2006/messages");
-					this.calendarViewWriter.Write(writer, (TZY)value.RJ);
+					this.calendarViewWriter.Write(writer, (CalendarView)value.RJ);
 				}
-				if (value.RJ.GetType() == typeof(JZY)) {
+				if (value.RJ.GetType() == typeof(SeekToConditionPageItemView)) {
 					this.seekToConditionPageItemViewWriter = SeekToConditionPageViewXmlWriter.GetWriter("SeekToConditionPageItemView", "http://schemas.microsoft.com/exchange/services/2006/messages");
-					this.seekToConditionPageItemViewWriter.Write(writer, (JZY)value.RJ);
+					this.seekToConditionPageItemViewWriter.Write(writer, (SeekToConditionPageItemView)value.RJ);
 				}
 			}
 			// Grouping is written as either GroupBy or DistinguishedGroupBy, by exact type; any
@@ -107,9 +107,9 @@ namespace Rebex.Exchange
 					this.groupByWriter = GroupBySerializer.GetInstance("GroupBy", "http://schemas.microsoft.com/exchange/services/2006/messages");
 					this.groupByWriter.Write(writer, (GroupBy)(object)value.MR);
 				}
-				if (value.MR.GetType() == typeof(SVY)) {
+				if (value.MR.GetType() == typeof(DistinguishedGroupByType)) {
 					this.distinguishedGroupByWriter = DistinguishedGroupBySerializer.GetInstance("DistinguishedGroupBy", "http://schemas.microsoft.com/exchange/services/2006/messages");
-					this.distinguishedGroupByWriter.Write(writer, (SVY)(object)value.MR);
+					this.distinguishedGroupByWriter.Write(writer, (DistinguishedGroupByType)(object)value.MR);
 				}
 			}
 			if (value.Restriction != null)
@@ -122,27 +122,27 @@ namespace Rebex.Exchange
 			if (value.SortOrder != null)
 			{
 				writer.WriteStartElement("m", "SortOrder", "http://schemas.microsoft.com/exchange/services/2006/messages");
-				foreach (LVY item in value.SortOrder)
+				foreach (FieldOrderType item in value.SortOrder)
 				{
 					this.fieldOrderWriter = FieldOrderSerializer.GetInstance("FieldOrder", "http://schemas.microsoft.com/exchange/services/2006/types");
 					this.fieldOrderWriter.Write(writer, item);
 				}
 				writer.WriteEndElement();
 			}
-			// Only the exact types DistinguishedFolderId and MDY are written inside ParentFolderIds; any other item
+			// Only the exact types DistinguishedFolderId and FolderId are written inside ParentFolderIds; any other item
 			// writes nothing.
 			if (value.ParentFolderIds != null)
 			{
 				writer.WriteStartElement("m", "ParentFolderIds", "http://schemas.microsoft.com/exchange/services/2006/messages");
-				foreach (XDY item in value.ParentFolderIds)
+				foreach (BaseFolderId item in value.ParentFolderIds)
 				{
 					if (item.GetType() == typeof(DistinguishedFolderId)) {
-						this.distinguishedFolderIdWriter = IBC.GetWriter("DistinguishedFolderId", "http://schemas.microsoft.com/exchange/services/2006/types");
+						this.distinguishedFolderIdWriter = DistinguishedFolderIdXmlWriter.GetWriter("DistinguishedFolderId", "http://schemas.microsoft.com/exchange/services/2006/types");
 						this.distinguishedFolderIdWriter.Write(writer, (DistinguishedFolderId)(object)item);
 					}
-					if (item.GetType() == typeof(MDY)) {
-						this.folderIdWriter = HBC.GetWriter("FolderId", "http://schemas.microsoft.com/exchange/services/2006/types");
-						this.folderIdWriter.Write(writer, (MDY)(object)item);
+					if (item.GetType() == typeof(FolderId)) {
+						this.folderIdWriter = FolderIdXmlWriter.GetWriter("FolderId", "http://schemas.microsoft.com/exchange/services/2006/types");
+						this.folderIdWriter.Write(writer, (FolderId)(object)item);
 					}
 				}
 				writer.WriteEndElement();

@@ -8,13 +8,13 @@ namespace Rebex.Exchange
 	/// Reads a message-tracking search request with thirteen known element names, looked up through
 	/// a cached table of indexes.
 	/// </summary>
-	internal class FindMessageTrackingReportRequestReader : Rebex.Exchange.XmlObjectReader<Rebex.Exchange.UPY>
+	internal class FindMessageTrackingReportRequestReader : Rebex.Exchange.XmlObjectReader<Rebex.Exchange.FindMessageTrackingReportRequestType>
 	{
 		private Rebex.Exchange.BaseRequestReader baseSerializer;
 
-		private Rebex.Exchange.JZ emailAddressSerializer;
+		private Rebex.Exchange.EmailAddressTypeReader emailAddressSerializer;
 
-		private Rebex.Exchange.YM trackingPropertySerializer;
+		private Rebex.Exchange.TrackingPropertyReader trackingPropertySerializer;
 
 		public FindMessageTrackingReportRequestReader(string name) : base(name)
 		{
@@ -32,7 +32,7 @@ namespace Rebex.Exchange
 			return instance;
 		}
 
-		public override void Read(XmlReader reader, Rebex.Exchange.UPY request)
+		public override void Read(XmlReader reader, Rebex.Exchange.FindMessageTrackingReportRequestType request)
 		{
 			if (base.IsAtStart(reader))
 			{
@@ -48,12 +48,12 @@ namespace Rebex.Exchange
 					int value = -1;
 					if ((localName = reader.LocalName) != null)
 					{
-						Dictionary<string, int> elementIndexes = Rebex.Exchange.IFY.QY;
+						Dictionary<string, int> elementIndexes = Rebex.Exchange.StringSwitchTables.QY;
 						if (elementIndexes == null)
 						{
-							// The table is cached in IFY.QY on first use. A concurrent first call
+							// The table is cached in StringSwitchTables.QY on first use. A concurrent first call
 							// may build it twice, each time with the same thirteen entries.
-							elementIndexes = (Rebex.Exchange.IFY.QY = new Dictionary<string, int>(13)
+							elementIndexes = (Rebex.Exchange.StringSwitchTables.QY = new Dictionary<string, int>(13)
 							{
 								{
 									"Scope",
@@ -136,18 +136,18 @@ namespace Rebex.Exchange
 						// The same field is reused for Sender, PurportedSender, Recipient and
 						// FederatedDeliveryMailbox, but each name fetches its own cached instance
 						// first.
-						this.emailAddressSerializer = Rebex.Exchange.JZ.GetReader("Sender");
+						this.emailAddressSerializer = Rebex.Exchange.EmailAddressTypeReader.GetReader("Sender");
 						request.AA = this.emailAddressSerializer.Read(reader.ReadSubtree());
 						base.SkipToEndElement(reader, "Sender");
 						break;
 					case 3:
-						this.emailAddressSerializer = Rebex.Exchange.JZ.GetReader("PurportedSender");
-						request.TA = this.emailAddressSerializer.Read(reader.ReadSubtree());
+						this.emailAddressSerializer = Rebex.Exchange.EmailAddressTypeReader.GetReader("PurportedSender");
+						request.PurportedSender = this.emailAddressSerializer.Read(reader.ReadSubtree());
 						base.SkipToEndElement(reader, "PurportedSender");
 						break;
 					case 4:
-						this.emailAddressSerializer = Rebex.Exchange.JZ.GetReader("Recipient");
-						request.JA = this.emailAddressSerializer.Read(reader.ReadSubtree());
+						this.emailAddressSerializer = Rebex.Exchange.EmailAddressTypeReader.GetReader("Recipient");
+						request.Recipient = this.emailAddressSerializer.Read(reader.ReadSubtree());
 						base.SkipToEndElement(reader, "Recipient");
 						break;
 					case 5:
@@ -189,8 +189,8 @@ namespace Rebex.Exchange
 						}
 						break;
 					case 9:
-						this.emailAddressSerializer = Rebex.Exchange.JZ.GetReader("FederatedDeliveryMailbox");
-						request.KA = this.emailAddressSerializer.Read(reader.ReadSubtree());
+						this.emailAddressSerializer = Rebex.Exchange.EmailAddressTypeReader.GetReader("FederatedDeliveryMailbox");
+						request.FederatedDeliveryMailbox = this.emailAddressSerializer.Read(reader.ReadSubtree());
 						base.SkipToEndElement(reader, "FederatedDeliveryMailbox");
 						break;
 					case 10:
@@ -212,7 +212,7 @@ namespace Rebex.Exchange
 					case 12:
 					{
 						XmlReader xmlReader = reader.ReadSubtree();
-						List<Rebex.Exchange.VJY> list = new List<Rebex.Exchange.VJY>();
+						List<Rebex.Exchange.TrackingProperty> list = new List<Rebex.Exchange.TrackingProperty>();
 						while (HasSubtreeNodes(xmlReader))
 						{
 							if (reader.NodeType == XmlNodeType.Element)
@@ -220,7 +220,7 @@ namespace Rebex.Exchange
 								string childName;
 								if ((childName = xmlReader.LocalName) != null && childName == "TrackingPropertyType")
 								{
-									this.trackingPropertySerializer = Rebex.Exchange.YM.GetReader("TrackingPropertyType");
+									this.trackingPropertySerializer = Rebex.Exchange.TrackingPropertyReader.GetReader("TrackingPropertyType");
 									list.Add(this.trackingPropertySerializer.Read(xmlReader.ReadSubtree()));
 									base.SkipToEndElement(reader, "TrackingPropertyType");
 								}

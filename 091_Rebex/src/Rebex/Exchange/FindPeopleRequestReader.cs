@@ -1,13 +1,13 @@
 using System.Xml;
 using System.Collections.Generic;
 namespace Rebex.Exchange {
-internal class FindPeopleRequestReader:XmlObjectReader<KBY> {
+internal class FindPeopleRequestReader:XmlObjectReader<FindPeopleType> {
 private BaseRequestReader baseReader;
-private BQC personaShapeReader;
-private PQC indexedViewReader;
+private ResponseShapeReader personaShapeReader;
+private IndexedPageViewReader indexedViewReader;
 private RestrictionReader restrictionReader;
 private FieldOrderReader fieldOrderReader;
-private XX parentFolderReader;
+private TargetFolderIdReader parentFolderReader;
 public FindPeopleRequestReader(string name):base(name) {
 baseReader=BaseRequestReader.GetReader(null);
 }
@@ -23,7 +23,7 @@ return instance;
 /// Item search: views, restrictions, sort order and the parent folder are parsed from subtrees;
 /// QueryString is read as plain text.
 /// </summary>
-public override void Read(XmlReader reader,KBY target) {
+public override void Read(XmlReader reader,FindPeopleType target) {
 if(IsAtStart(reader)) {
 Advance(reader);
 }
@@ -32,12 +32,12 @@ do {
 if(reader.NodeType==XmlNodeType.Element||reader.NodeType==XmlNodeType.Attribute) {
 switch(reader.LocalName) {
 case "PersonaShape":
-personaShapeReader=BQC.GetReader("PersonaShape");
+personaShapeReader=ResponseShapeReader.GetReader("PersonaShape");
 target.PersonaShape=personaShapeReader.Read(reader.ReadSubtree());
 SkipToEndElement(reader,"PersonaShape");
 break;
 case "IndexedPageItemView":
-indexedViewReader=PQC.GetReader("IndexedPageItemView");
+indexedViewReader=IndexedPageViewReader.GetReader("IndexedPageItemView");
 target.IndexedPageItemView=indexedViewReader.Read(reader.ReadSubtree());
 SkipToEndElement(reader,"IndexedPageItemView");
 break;
@@ -57,7 +57,7 @@ case "SortOrder":
 XmlReader sortReader=reader.ReadSubtree();
 // Field orders are kept in document order, and that order becomes the sort precedence; an empty
 // SortOrder yields an empty array, not null.
-List<LVY> fieldOrders=new List<LVY>();
+List<FieldOrderType> fieldOrders=new List<FieldOrderType>();
 while(HasSubtreeNodes(sortReader)) {
 if(reader.NodeType==XmlNodeType.Element) {
 switch(sortReader.LocalName) {
@@ -73,7 +73,7 @@ Advance(sortReader);
 target.SortOrder=fieldOrders.ToArray();
 break;
 case "ParentFolderId":
-parentFolderReader=XX.GetReader("ParentFolderId");
+parentFolderReader=TargetFolderIdReader.GetReader("ParentFolderId");
 target.ParentFolderId=parentFolderReader.Read(reader.ReadSubtree());
 SkipToEndElement(reader,"ParentFolderId");
 break;

@@ -4,7 +4,7 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// Writes a persona query with shape, paging, restrictions, sort order, parent folder and query string.
 	/// </summary>
-	internal class FindPeopleRequestSerializer : XmlObjectWriter<KBY>
+	internal class FindPeopleRequestSerializer : XmlObjectWriter<FindPeopleType>
 	{
 
 	
@@ -19,7 +19,7 @@ namespace Rebex.Exchange
 		/// </summary>
 		private RestrictionXmlWriter restrictionWriter;
 		private FieldOrderSerializer fieldOrderWriter;
-		private TYW targetFolderIdWriter;
+		private TargetFolderIdWriter targetFolderIdWriter;
 	
 		/// <summary>
 		/// Initializes a new instance of the  <see cref="FindPeopleRequestSerializer"/> class.
@@ -55,7 +55,7 @@ namespace Rebex.Exchange
 		/// </summary>
 		/// <param name="writer">An <see cref="T:System.Xml.XmlWriter">XmlWriter</see> instance to write with..</param>
 		/// <param name="value">The object to write.</param>
-		public override void Write(System.Xml.XmlWriter writer, KBY value)
+		public override void Write(System.Xml.XmlWriter writer, FindPeopleType value)
 		{
 			// With no element name only the content is written, and the caller supplies the
 			// enclosing element.
@@ -90,7 +90,7 @@ namespace Rebex.Exchange
 				// Sort keys are written in list order, so the position in the list sets their
 				// priority.
 				writer.WriteStartElement("m", "SortOrder", "http://schemas.microsoft.com/exchange/services/2006/messages");
-				foreach (LVY item in value.SortOrder)
+				foreach (FieldOrderType item in value.SortOrder)
 				{
 					this.fieldOrderWriter = FieldOrderSerializer.GetInstance("FieldOrder", "http://schemas.microsoft.com/exchange/services/2006/types");
 					this.fieldOrderWriter.Write(writer, item);
@@ -99,7 +99,7 @@ namespace Rebex.Exchange
 			}
 			if (value.ParentFolderId != null)
 			{
-				this.targetFolderIdWriter = TYW.GetWriter("ParentFolderId", "http://schemas.microsoft.com/exchange/services/2006/messages");
+				this.targetFolderIdWriter = TargetFolderIdWriter.GetWriter("ParentFolderId", "http://schemas.microsoft.com/exchange/services/2006/messages");
 				this.targetFolderIdWriter.Write(writer, value.ParentFolderId);
 			}
 			// Here the query string is written as a plain value, whereas FindConversationRequestSerializer and FindItemRequestSerializer write it with

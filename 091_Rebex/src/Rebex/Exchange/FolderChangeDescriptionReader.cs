@@ -5,12 +5,12 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// Reads a folder field reference; all elements are passed to the shared field helper.
 	/// </summary>
-	internal class FolderChangeDescriptionReader : XmlObjectReader<BVY>
+	internal class FolderChangeDescriptionReader : XmlObjectReader<FolderChangeDescriptionType>
 	{
-		private OQC baseReader;
+		private ChangeDescriptionReader baseReader;
 		public FolderChangeDescriptionReader(string name) : base(name)
 		{
-			this.baseReader = OQC.GetReader(null);
+			this.baseReader = ChangeDescriptionReader.GetReader(null);
 		}
 		public static FolderChangeDescriptionReader GetReader(string name)
 		{
@@ -22,7 +22,7 @@ namespace Rebex.Exchange
 			}
 			return a;
 		}
-		public override void Read(System.Xml.XmlReader reader, BVY target)
+		public override void Read(System.Xml.XmlReader reader, FolderChangeDescriptionType target)
 		{
 			if (IsAtStart(reader))
 			{
@@ -32,7 +32,7 @@ namespace Rebex.Exchange
 			{
 				if (reader.NodeType == System.Xml.XmlNodeType.Element || reader.NodeType == System.Xml.XmlNodeType.Attribute)
 				{
-					// BVY goes to the HVY helper, so BVY must derive from HVY for this call to
+					// FolderChangeDescriptionType goes to the ChangeDescriptionType helper, so FolderChangeDescriptionType must derive from ChangeDescriptionType for this call to
 					// compile.
 					this.baseReader.Read(reader, target);
 				}

@@ -4,13 +4,13 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// Writes a folder change: first the target folder id, then the ordered list of field updates.
 	/// </summary>
-	internal class FolderChangeXmlWriter : XmlObjectWriter<YZY>
+	internal class FolderChangeXmlWriter : XmlObjectWriter<FolderChangeType>
 	{
-		private HBC folderIdWriter;
-		private IBC distinguishedFolderIdWriter;
+		private FolderIdXmlWriter folderIdWriter;
+		private DistinguishedFolderIdXmlWriter distinguishedFolderIdWriter;
 		private FolderChangeDescriptionSerializer deleteFieldWriter;
 		private SetFolderFieldSerializer appendFieldWriter;
-		private HLW setFieldWriter;
+		private SetFolderFieldWriter setFieldWriter;
 		public FolderChangeXmlWriter(string elementName, string xmlNamespace) : base(elementName, xmlNamespace)
 		{
 		}
@@ -24,7 +24,7 @@ namespace Rebex.Exchange
 			}
 			return instance;
 		}
-		public override void Write(XmlWriter writer, YZY value)
+		public override void Write(XmlWriter writer, FolderChangeType value)
 		{
 			if (ElementName != null)
 			{
@@ -33,14 +33,14 @@ namespace Rebex.Exchange
 			// Exactly one of the two id forms is written, chosen by the exact runtime type of D.
 			if (value.D != null)
 			{
-				if (value.D.GetType() == typeof(MDY))
+				if (value.D.GetType() == typeof(FolderId))
 				{
-					folderIdWriter = HBC.GetWriter("FolderId", "http://schemas.microsoft.com/exchange/services/2006/types");
-					folderIdWriter.Write(writer, (MDY)value.D);
+					folderIdWriter = FolderIdXmlWriter.GetWriter("FolderId", "http://schemas.microsoft.com/exchange/services/2006/types");
+					folderIdWriter.Write(writer, (FolderId)value.D);
 				}
 				if (value.D.GetType() == typeof(DistinguishedFolderId))
 				{
-					distinguishedFolderIdWriter = IBC.GetWriter("DistinguishedFolderId", "http://schemas.microsoft.com/exchange/services/2006/types");
+					distinguishedFolderIdWriter = DistinguishedFolderIdXmlWriter.GetWriter("DistinguishedFolderId", "http://schemas.microsoft.com/exchange/services/2006/types");
 					distinguishedFolderIdWriter.Write(writer, (DistinguishedFolderId)value.D);
 				}
 			}
@@ -50,22 +50,22 @@ namespace Rebex.Exchange
 				writer.WriteStartElement("t", "Updates", "http://schemas.microsoft.com/exchange/services/2006/types");
 				// Updates keep their list order, and any update whose exact type is not listed is
 				// skipped.
-				foreach (BVY update in value.Updates)
+				foreach (FolderChangeDescriptionType update in value.Updates)
 				{
-					if (update.GetType() == typeof(XVY))
+					if (update.GetType() == typeof(DeleteFolderFieldType))
 					{
 						deleteFieldWriter = FolderChangeDescriptionSerializer.GetInstance("DeleteFolderField", "http://schemas.microsoft.com/exchange/services/2006/types");
-						deleteFieldWriter.Write(writer, (XVY)(object)update);
+						deleteFieldWriter.Write(writer, (DeleteFolderFieldType)(object)update);
 					}
-					if (update.GetType() == typeof(FVY))
+					if (update.GetType() == typeof(AppendToFolderFieldType))
 					{
 						appendFieldWriter = SetFolderFieldSerializer.GetInstance("AppendToFolderField", "http://schemas.microsoft.com/exchange/services/2006/types");
-						appendFieldWriter.Write(writer, (FVY)(object)update);
+						appendFieldWriter.Write(writer, (AppendToFolderFieldType)(object)update);
 					}
-					if (update.GetType() == typeof(MVY))
+					if (update.GetType() == typeof(SetFolderFieldType))
 					{
-						setFieldWriter = HLW.GetWriter("SetFolderField", "http://schemas.microsoft.com/exchange/services/2006/types");
-						setFieldWriter.Write(writer, (MVY)(object)update);
+						setFieldWriter = SetFolderFieldWriter.GetWriter("SetFolderField", "http://schemas.microsoft.com/exchange/services/2006/types");
+						setFieldWriter.Write(writer, (SetFolderFieldType)(object)update);
 					}
 				}
 				writer.WriteEndElement();

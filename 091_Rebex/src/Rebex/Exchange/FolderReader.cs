@@ -8,15 +8,15 @@ namespace Rebex.Exchange
 	/// Reads a folder that has a permission set and an unread count. The rest goes to the base
 	/// folder reader.
 	/// </summary>
-	class FolderReader : XmlObjectReader<JKY>
+	class FolderReader : XmlObjectReader<Folder>
 	{
-		private QCC baseReader;
+		private BaseFolderReader baseReader;
 		private PermissionSetReader permissionSetReader;
 
 		#region XmlReader
 		public FolderReader(string ns) : base(ns)
 		{
-			this.baseReader = QCC.GetReader(null);
+			this.baseReader = BaseFolderReader.GetReader(null);
 		}
 
 		public static FolderReader GetReader(string ns)
@@ -30,7 +30,7 @@ namespace Rebex.Exchange
 			return reader;
 		}
 
-		public override void Read(XmlReader dr, JKY obj)
+		public override void Read(XmlReader dr, Folder obj)
 		{
 			if (IsAtStart(dr)) Advance(dr);
 			do

@@ -13,7 +13,7 @@ namespace Rebex.Exchange
     /// Writes a folder with the base folder fields, its permission set and an optional unread
     /// count.
     /// </summary>
-    internal class FolderXmlWriter : XmlObjectWriter<JKY>
+    internal class FolderXmlWriter : XmlObjectWriter<Folder>
     {
 
         BaseFolderXmlWriter J = null;
@@ -35,7 +35,7 @@ namespace Rebex.Exchange
             }
             return serializer;
         }
-        public override void Write(XmlWriter xw, JKY value)
+        public override void Write(XmlWriter xw, Folder value)
         {
             if (ElementName != null)
                 xw.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);

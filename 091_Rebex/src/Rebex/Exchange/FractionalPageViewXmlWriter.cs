@@ -4,7 +4,7 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// Writes fractional paging: the shared field comes first, then Numerator and Denominator.
 	/// </summary>
-	internal class FractionalPageViewXmlWriter : XmlObjectWriter<RZY>
+	internal class FractionalPageViewXmlWriter : XmlObjectWriter<FractionalPageViewType>
 	{
 		private BasePagingXmlWriter baseWriter;
 		public FractionalPageViewXmlWriter(string elementName, string xmlNamespace) : base(elementName, xmlNamespace)
@@ -21,7 +21,7 @@ namespace Rebex.Exchange
 			}
 			return instance;
 		}
-		public override void Write(XmlWriter writer, RZY value)
+		public override void Write(XmlWriter writer, FractionalPageViewType value)
 		{
 			if (ElementName != null)
 			{

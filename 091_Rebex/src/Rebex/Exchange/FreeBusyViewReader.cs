@@ -11,7 +11,7 @@ namespace Rebex.Exchange
 	internal class FreeBusyViewReader : XmlObjectReader<FreeBusyView>
 	{
 		private CalendarEventReader calendarEventParser;
-		private TAC workingHoursParser;
+		private WorkingHoursReader workingHoursParser;
 
 		public FreeBusyViewReader(string name)
 			: base(name)
@@ -89,7 +89,7 @@ namespace Rebex.Exchange
 						}
 						else if (localName == "WorkingHours")
 						{
-							this.workingHoursParser = TAC.GetReader("WorkingHours");
+							this.workingHoursParser = WorkingHoursReader.GetReader("WorkingHours");
 							view.WorkingHours = this.workingHoursParser.Read(reader.ReadSubtree());
 							SkipToEndElement(reader, "WorkingHours");
 						}

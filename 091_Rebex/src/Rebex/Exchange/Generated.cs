@@ -6,7 +6,7 @@ namespace Rebex.Exchange {
     /// "m:ItemIds" list. When ElementName is null, no wrapping element is opened, and everything
     /// goes into whatever element the caller has open.
     /// </summary>
-    internal class ItemIdsRequestWriter : XmlObjectWriter<JFY> {
+    internal class ItemIdsRequestWriter : XmlObjectWriter<ExportItemsType> {
         private BaseRequestXmlWriter baseRequestWriter;
         private ItemIdXmlWriter itemIdWriter;
         
@@ -33,7 +33,7 @@ namespace Rebex.Exchange {
             return instance;
         }
         
-        public override void Write(System.Xml.XmlWriter writer, JFY value) {
+        public override void Write(System.Xml.XmlWriter writer, ExportItemsType value) {
             if ((ElementName != null)) {
                 writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
             }
@@ -62,7 +62,7 @@ namespace Rebex.Exchange {
     /// Same layout as the item-id request, but the list is "m:Items" and each entry is a "t:Item"
     /// element.
     /// </summary>
-    internal class ItemsRequestWriter : XmlObjectWriter<RFY> {
+    internal class ItemsRequestWriter : XmlObjectWriter<UploadItemsType> {
         private BaseRequestXmlWriter baseRequestWriter;
         private UploadItemXmlWriter itemWriter;
         
@@ -80,7 +80,7 @@ namespace Rebex.Exchange {
             return instance;
         }
         
-        public override void Write(System.Xml.XmlWriter writer, RFY value) {
+        public override void Write(System.Xml.XmlWriter writer, UploadItemsType value) {
             if ((ElementName != null)) {
                 writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
             }
@@ -90,7 +90,7 @@ namespace Rebex.Exchange {
             // A null list writes nothing. An empty list writes an empty "m:Items" element.
             if ((value.Items != null)) {
                 writer.WriteStartElement("m", "Items", "http://schemas.microsoft.com/exchange/services/2006/messages");
-                foreach (KZY item in value.Items) {
+                foreach (UploadItemType item in value.Items) {
                     itemWriter = UploadItemXmlWriter.GetWriter("Item", "http://schemas.microsoft.com/exchange/services/2006/types");
                     itemWriter.Write(writer, item);
                 }
@@ -106,11 +106,11 @@ namespace Rebex.Exchange {
     /// Writes the shared request content, then an optional "m:FolderShape", then an optional
     /// "m:FolderIds" list, in that fixed order.
     /// </summary>
-    internal class FolderRequestWriter : XmlObjectWriter<QFY> {
+    internal class FolderRequestWriter : XmlObjectWriter<GetFolderType> {
         private BaseRequestXmlWriter baseRequestWriter;
         private ResponseShapeXmlWriter folderShapeWriter;
-        private IBC distinguishedFolderIdWriter;
-        private HBC folderIdWriter;
+        private DistinguishedFolderIdXmlWriter distinguishedFolderIdWriter;
+        private FolderIdXmlWriter folderIdWriter;
         
         public FolderRequestWriter(string elementName, string xmlNamespace) : 
                 base(elementName, xmlNamespace) {
@@ -126,7 +126,7 @@ namespace Rebex.Exchange {
             return instance;
         }
         
-        public override void Write(System.Xml.XmlWriter writer, QFY value) {
+        public override void Write(System.Xml.XmlWriter writer, GetFolderType value) {
             if ((ElementName != null)) {
                 writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
             }
@@ -139,17 +139,17 @@ namespace Rebex.Exchange {
             // A null list writes no FolderIds element. An empty list writes an empty one.
             if ((value.FolderIds != null)) {
                 writer.WriteStartElement("m", "FolderIds", "http://schemas.microsoft.com/exchange/services/2006/messages");
-                foreach (XDY folderId in value.FolderIds) {
-                    // Matching is by exact runtime type, so a subclass of DistinguishedFolderId or MDY matches
-                    // neither check. Any other XDY type is skipped silently and adds no child. The
+                foreach (BaseFolderId folderId in value.FolderIds) {
+                    // Matching is by exact runtime type, so a subclass of DistinguishedFolderId or FolderId matches
+                    // neither check. Any other BaseFolderId type is skipped silently and adds no child. The
                     // two checks cannot both match, so each id writes at most one element.
                     if ((folderId.GetType() == typeof(DistinguishedFolderId))) {
-                        distinguishedFolderIdWriter = IBC.GetWriter("DistinguishedFolderId", "http://schemas.microsoft.com/exchange/services/2006/types");
+                        distinguishedFolderIdWriter = DistinguishedFolderIdXmlWriter.GetWriter("DistinguishedFolderId", "http://schemas.microsoft.com/exchange/services/2006/types");
                         distinguishedFolderIdWriter.Write(writer, ((DistinguishedFolderId)(folderId)));
                     }
-                    if ((folderId.GetType() == typeof(MDY))) {
-                        folderIdWriter = HBC.GetWriter("FolderId", "http://schemas.microsoft.com/exchange/services/2006/types");
-                        folderIdWriter.Write(writer, ((MDY)(folderId)));
+                    if ((folderId.GetType() == typeof(FolderId))) {
+                        folderIdWriter = FolderIdXmlWriter.GetWriter("FolderId", "http://schemas.microsoft.com/exchange/services/2006/types");
+                        folderIdWriter.Write(writer, ((FolderId)(folderId)));
                     }
                 }
                 writer.WriteEndElement();
@@ -164,7 +164,7 @@ namespace Rebex.Exchange {
     /// Writes a single text value. When ElementName is null, the bare text goes into the caller's
     /// open element.
     /// </summary>
-    internal class SmtpAddressWriter : XmlObjectWriter<KFY> {
+    internal class SmtpAddressWriter : XmlObjectWriter<SmtpAddress> {
         
         public SmtpAddressWriter(string elementName, string xmlNamespace) : 
                 base(elementName, xmlNamespace) {
@@ -179,7 +179,7 @@ namespace Rebex.Exchange {
             return instance;
         }
         
-        public override void Write(System.Xml.XmlWriter writer, KFY value) {
+        public override void Write(System.Xml.XmlWriter writer, SmtpAddress value) {
             if ((ElementName != null)) {
                 writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
             }
@@ -193,7 +193,7 @@ namespace Rebex.Exchange {
     /// <summary>
     /// Same shape as SmtpAddressWriter; the value type differs only by holding a primary address.
     /// </summary>
-    internal class PrimarySmtpAddressWriter : XmlObjectWriter<UFY> {
+    internal class PrimarySmtpAddressWriter : XmlObjectWriter<PrimarySmtpAddress> {
         
         public PrimarySmtpAddressWriter(string elementName, string xmlNamespace) : 
                 base(elementName, xmlNamespace) {
@@ -208,7 +208,7 @@ namespace Rebex.Exchange {
             return instance;
         }
         
-        public override void Write(System.Xml.XmlWriter writer, UFY value) {
+        public override void Write(System.Xml.XmlWriter writer, PrimarySmtpAddress value) {
             if ((ElementName != null)) {
                 writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
             }
@@ -222,7 +222,7 @@ namespace Rebex.Exchange {
     /// <summary>
     /// Same shape as SmtpAddressWriter; the value is written as text.
     /// </summary>
-    internal class SidWriter : XmlObjectWriter<GFY> {
+    internal class SidWriter : XmlObjectWriter<Sid> {
         
         public SidWriter(string elementName, string xmlNamespace) : 
                 base(elementName, xmlNamespace) {
@@ -237,7 +237,7 @@ namespace Rebex.Exchange {
             return instance;
         }
         
-        public override void Write(System.Xml.XmlWriter writer, GFY value) {
+        public override void Write(System.Xml.XmlWriter writer, Sid value) {
             if ((ElementName != null)) {
                 writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
             }
@@ -251,7 +251,7 @@ namespace Rebex.Exchange {
     /// <summary>
     /// Same shape as SmtpAddressWriter; the value is written as text.
     /// </summary>
-    internal class PrincipalNameWriter : XmlObjectWriter<LFY> {
+    internal class PrincipalNameWriter : XmlObjectWriter<PrincipalName> {
         
         public PrincipalNameWriter(string elementName, string xmlNamespace) : 
                 base(elementName, xmlNamespace) {
@@ -266,7 +266,7 @@ namespace Rebex.Exchange {
             return instance;
         }
         
-        public override void Write(System.Xml.XmlWriter writer, LFY value) {
+        public override void Write(System.Xml.XmlWriter writer, PrincipalName value) {
             if ((ElementName != null)) {
                 writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
             }
@@ -281,7 +281,7 @@ namespace Rebex.Exchange {
     /// Writes one of four identity forms chosen by the runtime type of value.D: PrincipalName, SID,
     /// PrimarySmtpAddress or SmtpAddress.
     /// </summary>
-    internal class ConnectingSidWriter : XmlObjectWriter<NFY> {
+    internal class ConnectingSidWriter : XmlObjectWriter<ConnectingSID> {
         private PrincipalNameWriter principalNameWriter;
         private SidWriter sidWriter;
         private PrimarySmtpAddressWriter primarySmtpAddressWriter;
@@ -300,7 +300,7 @@ namespace Rebex.Exchange {
             return instance;
         }
         
-        public override void Write(System.Xml.XmlWriter writer, NFY value) {
+        public override void Write(System.Xml.XmlWriter writer, ConnectingSID value) {
             if ((ElementName != null)) {
                 writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
             }
@@ -309,21 +309,21 @@ namespace Rebex.Exchange {
             if ((value.D != null)) {
                 // The checks use exact type equality, so at most one branch runs for a given
                 // value.
-                if ((value.D.GetType() == typeof(LFY))) {
+                if ((value.D.GetType() == typeof(PrincipalName))) {
                     principalNameWriter = PrincipalNameWriter.GetInstance("PrincipalName", "http://schemas.microsoft.com/exchange/services/2006/types");
-                    principalNameWriter.Write(writer, ((LFY)(value.D)));
+                    principalNameWriter.Write(writer, ((PrincipalName)(value.D)));
                 }
-                if ((value.D.GetType() == typeof(GFY))) {
+                if ((value.D.GetType() == typeof(Sid))) {
                     sidWriter = SidWriter.GetInstance("SID", "http://schemas.microsoft.com/exchange/services/2006/types");
-                    sidWriter.Write(writer, ((GFY)(value.D)));
+                    sidWriter.Write(writer, ((Sid)(value.D)));
                 }
-                if ((value.D.GetType() == typeof(UFY))) {
+                if ((value.D.GetType() == typeof(PrimarySmtpAddress))) {
                     primarySmtpAddressWriter = PrimarySmtpAddressWriter.GetInstance("PrimarySmtpAddress", "http://schemas.microsoft.com/exchange/services/2006/types");
-                    primarySmtpAddressWriter.Write(writer, ((UFY)(value.D)));
+                    primarySmtpAddressWriter.Write(writer, ((PrimarySmtpAddress)(value.D)));
                 }
-                if ((value.D.GetType() == typeof(KFY))) {
+                if ((value.D.GetType() == typeof(SmtpAddress))) {
                     smtpAddressWriter = SmtpAddressWriter.GetInstance("SmtpAddress", "http://schemas.microsoft.com/exchange/services/2006/types");
-                    smtpAddressWriter.Write(writer, ((KFY)(value.D)));
+                    smtpAddressWriter.Write(writer, ((SmtpAddress)(value.D)));
                 }
             }
             if ((ElementName != null)) {

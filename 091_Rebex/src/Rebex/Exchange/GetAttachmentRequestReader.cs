@@ -6,10 +6,10 @@ namespace Rebex.Exchange {
 	/// <summary>
 	/// Fills a GetAttachmentRequest with the response shape and the attachment ids.
 	/// </summary>
-	internal class GetAttachmentRequestReader : XmlObjectReader<YBY> {
+	internal class GetAttachmentRequestReader : XmlObjectReader<GetAttachmentType> {
 		BaseRequestReader fallbackReader;
 		UserConfigurationPropertiesMode attachmentShapeReader;
-		US attachmentIdReader;
+		RequestAttachmentIdReader attachmentIdReader;
 		
 		public GetAttachmentRequestReader(string elementName) : base(elementName) {
 			this.fallbackReader = BaseRequestReader.GetReader(null);
@@ -25,7 +25,7 @@ namespace Rebex.Exchange {
 			return instance;
 		}
 		
-		public override void Read(XmlReader reader, YBY request)
+		public override void Read(XmlReader reader, GetAttachmentType request)
 		{
 			if (IsAtStart(reader))
 			{
@@ -49,7 +49,7 @@ namespace Rebex.Exchange {
 							// Ids are gathered from a subtree reader bounded by AttachmentIds, in
 							// document order.
 							XmlReader subtree = reader.ReadSubtree();
-							List<YMW> attachmentIds = new List<YMW>();
+							List<RequestAttachmentId> attachmentIds = new List<RequestAttachmentId>();
 							while (HasSubtreeNodes(subtree))
 							{
 								if (reader.NodeType == XmlNodeType.Element)
@@ -57,7 +57,7 @@ namespace Rebex.Exchange {
 									switch (subtree.LocalName)
 									{
 										case "AttachmentId":
-											this.attachmentIdReader = US.GetReader("AttachmentId");
+											this.attachmentIdReader = RequestAttachmentIdReader.GetReader("AttachmentId");
 											// Each AttachmentId is parsed from its own nested
 											// subtree by the shared id reader.
 											attachmentIds.Add(this.attachmentIdReader.Read(subtree.ReadSubtree()));

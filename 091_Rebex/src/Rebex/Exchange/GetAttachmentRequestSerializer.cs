@@ -4,7 +4,7 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// Writes an attachment shape and attachment identifiers.
 	/// </summary>
-	internal class GetAttachmentRequestSerializer : XmlObjectWriter<YBY>
+	internal class GetAttachmentRequestSerializer : XmlObjectWriter<GetAttachmentType>
 	{
 
 	
@@ -12,8 +12,8 @@ namespace Rebex.Exchange
 		/// Shared writer for the base part; the same instance serves every call of this singleton.
 		/// </summary>
 		private BaseRequestXmlWriter baseWriter;
-		private FGW attachmentShapeWriter;
-		private BPC attachmentIdWriter;
+		private AttachmentShapeWriter attachmentShapeWriter;
+		private RequestAttachmentIdXmlWriter attachmentIdWriter;
 	
 		/// <summary>
 		/// Initializes a new instance of the  <see cref="GetAttachmentRequestSerializer"/> class.
@@ -49,7 +49,7 @@ namespace Rebex.Exchange
 		/// </summary>
 		/// <param name="writer">An <see cref="T:System.Xml.XmlWriter">XmlWriter</see> instance to write with..</param>
 		/// <param name="value">The object to write.</param>
-		public override void Write(System.Xml.XmlWriter writer, YBY value)
+		public override void Write(System.Xml.XmlWriter writer, GetAttachmentType value)
 		{
 			// With no element name only the content is written, and the caller supplies the
 			// enclosing element.
@@ -58,16 +58,16 @@ namespace Rebex.Exchange
 			// The shape must come before the identifiers; a null shape leaves it out.
 			if (value.AttachmentShape != null)
 			{
-				this.attachmentShapeWriter = FGW.GetWriter("AttachmentShape", "http://schemas.microsoft.com/exchange/services/2006/messages");
+				this.attachmentShapeWriter = AttachmentShapeWriter.GetWriter("AttachmentShape", "http://schemas.microsoft.com/exchange/services/2006/messages");
 				this.attachmentShapeWriter.Write(writer, value.AttachmentShape);
 			}
 			// A null list leaves out AttachmentIds, while an empty list writes an empty wrapper.
 			if (value.AttachmentIds != null)
 			{
 				writer.WriteStartElement("m", "AttachmentIds", "http://schemas.microsoft.com/exchange/services/2006/messages");
-				foreach (YMW item in value.AttachmentIds)
+				foreach (RequestAttachmentId item in value.AttachmentIds)
 				{
-					this.attachmentIdWriter = BPC.GetWriter("AttachmentId", "http://schemas.microsoft.com/exchange/services/2006/types");
+					this.attachmentIdWriter = RequestAttachmentIdXmlWriter.GetWriter("AttachmentId", "http://schemas.microsoft.com/exchange/services/2006/types");
 					this.attachmentIdWriter.Write(writer, item);
 				}
 				writer.WriteEndElement();

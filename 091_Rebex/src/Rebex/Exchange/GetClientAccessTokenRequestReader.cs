@@ -6,7 +6,7 @@ namespace Rebex.Exchange {
 	/// <summary>
 	/// Fills a GetClientAccessTokenRequest with the list of token requests.
 	/// </summary>
-	internal class GetClientAccessTokenRequestReader : XmlObjectReader<WBY> {
+	internal class GetClientAccessTokenRequestReader : XmlObjectReader<GetClientAccessTokenType> {
 		BaseRequestReader fallbackReader;
 		TokenRequestReader tokenRequestReader;
 		
@@ -24,7 +24,7 @@ namespace Rebex.Exchange {
 			return instance;
 		}
 		
-		public override void Read(XmlReader reader, WBY request)
+		public override void Read(XmlReader reader, GetClientAccessTokenType request)
 		{
 			if (IsAtStart(reader))
 			{
@@ -41,7 +41,7 @@ namespace Rebex.Exchange {
 							// Token requests are collected from a subtree reader bounded by
 							// TokenRequests, in document order.
 							XmlReader subtree = reader.ReadSubtree();
-							List<WVY> tokenRequests = new List<WVY>();
+							List<TokenRequestType> tokenRequests = new List<TokenRequestType>();
 							while (HasSubtreeNodes(subtree))
 							{
 								if (reader.NodeType == XmlNodeType.Element)

@@ -4,7 +4,7 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// Writes a list of token requests.
 	/// </summary>
-	internal class GetClientAccessTokenRequestSerializer : XmlObjectWriter<WBY>
+	internal class GetClientAccessTokenRequestSerializer : XmlObjectWriter<GetClientAccessTokenType>
 	{
 
 	
@@ -12,7 +12,7 @@ namespace Rebex.Exchange
 		/// Shared writer for the base part; the same instance serves every call of this singleton.
 		/// </summary>
 		private BaseRequestXmlWriter baseWriter;
-		private BGW tokenRequestWriter;
+		private TokenRequestWriter tokenRequestWriter;
 	
 		/// <summary>
 		/// Initializes a new instance of the  <see cref="GetClientAccessTokenRequestSerializer"/> class.
@@ -48,7 +48,7 @@ namespace Rebex.Exchange
 		/// </summary>
 		/// <param name="writer">An <see cref="T:System.Xml.XmlWriter">XmlWriter</see> instance to write with..</param>
 		/// <param name="value">The object to write.</param>
-		public override void Write(System.Xml.XmlWriter writer, WBY value)
+		public override void Write(System.Xml.XmlWriter writer, GetClientAccessTokenType value)
 		{
 			// With no element name only the content is written, and the caller supplies the
 			// enclosing element.
@@ -59,9 +59,9 @@ namespace Rebex.Exchange
 			if (value.TokenRequests != null)
 			{
 				writer.WriteStartElement("m", "TokenRequests", "http://schemas.microsoft.com/exchange/services/2006/messages");
-				foreach (WVY item in value.TokenRequests)
+				foreach (TokenRequestType item in value.TokenRequests)
 				{
-					this.tokenRequestWriter = BGW.GetWriter("TokenRequest", "http://schemas.microsoft.com/exchange/services/2006/types");
+					this.tokenRequestWriter = TokenRequestWriter.GetWriter("TokenRequest", "http://schemas.microsoft.com/exchange/services/2006/types");
 					this.tokenRequestWriter.Write(writer, item);
 				}
 				writer.WriteEndElement();

@@ -7,26 +7,26 @@ namespace Rebex.Exchange {
     /// Reads extension settings: a ClientExtensions list into ClientExtensions and RawMasterTableXml into RawMasterTableXml,
     /// with all other children going to the shared response reader.
     /// </summary>
-    internal class UH : XmlObjectReader<MCY> {
+    internal class GetClientExtensionResponseReader : XmlObjectReader<GetClientExtensionResponse> {
 
         private ResponseMessageReader responseReader;
 
         private ClientExtensionReader clientExtensionReader;
 
-        public UH(string elementName) : base(elementName) {
+        public GetClientExtensionResponseReader(string elementName) : base(elementName) {
             this.responseReader = ResponseMessageReader.GetReader(null);
         }
 
-        public static UH GetReader(string elementName) {
-            UH instance = XmlReaderCache.Find<UH>(elementName);
+        public static GetClientExtensionResponseReader GetReader(string elementName) {
+            GetClientExtensionResponseReader instance = XmlReaderCache.Find<GetClientExtensionResponseReader>(elementName);
             if (instance == null) {
-                instance = new UH(elementName);
+                instance = new GetClientExtensionResponseReader(elementName);
                 XmlReaderCache.Add(instance);
             }
             return instance;
         }
 
-        public override void Read(XmlReader reader, MCY item) {
+        public override void Read(XmlReader reader, GetClientExtensionResponse item) {
             if (IsAtStart(reader)) {
                 Advance(reader);
             }

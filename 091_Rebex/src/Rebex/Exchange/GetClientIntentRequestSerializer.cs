@@ -4,10 +4,10 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// Writes a request with a GlobalObjectId and an optional StateDefinition.
 	/// </summary>
-	internal class GetClientIntentRequestSerializer : XmlObjectWriter<NZY>
+	internal class GetClientIntentRequestSerializer : XmlObjectWriter<GetClientIntentType>
 	{
 		private BaseRequestXmlWriter baseWriter;
-		private YGW stateDefinitionWriter;
+		private StateDefinitionWriter stateDefinitionWriter;
 		public GetClientIntentRequestSerializer(string elementName, string xmlNamespace) : base(elementName, xmlNamespace)
 		{
 			baseWriter = BaseRequestXmlWriter.GetWriter(null, xmlNamespace);
@@ -22,7 +22,7 @@ namespace Rebex.Exchange
 			}
 			return instance;
 		}
-		public override void Write(XmlWriter writer, NZY value)
+		public override void Write(XmlWriter writer, GetClientIntentType value)
 		{
 			if (ElementName != null)
 			{
@@ -34,7 +34,7 @@ namespace Rebex.Exchange
 			ValueWriter.Write(writer, value.GlobalObjectId, "GlobalObjectId", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
 			if (value.StateDefinition != null)
 			{
-				stateDefinitionWriter = YGW.GetWriter("StateDefinition", "http://schemas.microsoft.com/exchange/services/2006/messages");
+				stateDefinitionWriter = StateDefinitionWriter.GetWriter("StateDefinition", "http://schemas.microsoft.com/exchange/services/2006/messages");
 				stateDefinitionWriter.WriteObject(writer, value.StateDefinition);
 			}
 			if (ElementName != null)

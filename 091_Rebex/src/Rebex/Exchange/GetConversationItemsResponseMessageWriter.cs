@@ -7,13 +7,13 @@ namespace Rebex.Exchange
 	/// Writes a conversation response: the base fields, then an optional Conversation element in
 	/// the messages namespace.
 	/// </summary>
-	internal class IFC: XmlObjectWriter<GetConversationItemsResponseMessage>
+	internal class GetConversationItemsResponseMessageWriter: XmlObjectWriter<GetConversationItemsResponseMessage>
 	{
 
 		private ResponseMessageXmlWriter baseSerializer;
 		
 		private ConversationXmlWriter conversationSerializer;
-		public IFC(string elementName, string xmlNamespace): 
+		public GetConversationItemsResponseMessageWriter(string elementName, string xmlNamespace): 
 				base(elementName, xmlNamespace)
 		{
 			// The base serializer has a null element name, so its fields land directly inside this
@@ -21,13 +21,13 @@ namespace Rebex.Exchange
 			baseSerializer = ResponseMessageXmlWriter.GetWriter (null, xmlNamespace);
 		}
 
-		public static IFC GetWriter (string elementName, string xmlNamespace)
+		public static GetConversationItemsResponseMessageWriter GetWriter (string elementName, string xmlNamespace)
 		{
-			IFC result = XmlWriterCache.Find<IFC>(xmlNamespace + "/" + elementName);
+			GetConversationItemsResponseMessageWriter result = XmlWriterCache.Find<GetConversationItemsResponseMessageWriter>(xmlNamespace + "/" + elementName);
 
 			if (result == null)
 			{
-				result = new IFC(elementName, xmlNamespace);
+				result = new GetConversationItemsResponseMessageWriter(elementName, xmlNamespace);
 
 				XmlWriterCache.Add (result);
 			}

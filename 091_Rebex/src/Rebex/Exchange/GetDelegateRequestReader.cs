@@ -9,11 +9,11 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// Reads the UserIds list and the IncludePermissions flag.
 	/// </summary>
-	internal class GetDelegateRequestReader : XmlObjectReader<OIY>
+	internal class GetDelegateRequestReader : XmlObjectReader<GetDelegateType>
 	{
 		private BaseDelegateRequestReader baseSerializer;
 
-		private VDC userIdSerializer;
+		private UserIdReader userIdSerializer;
 
 		public GetDelegateRequestReader(string elementName)
 			: base(elementName)
@@ -32,7 +32,7 @@ namespace Rebex.Exchange
 			return serializer;
 		}
 
-		public override void Read(XmlReader reader, OIY target)
+		public override void Read(XmlReader reader, GetDelegateType target)
 		{
 			if (IsAtStart(reader))
 			{
@@ -48,7 +48,7 @@ namespace Rebex.Exchange
 					case "UserIds":
 					{
 						XmlReader xmlReader = reader.ReadSubtree();
-						List<AQY> list = new List<AQY>();
+						List<UserId> list = new List<UserId>();
 						while (HasSubtreeNodes(xmlReader))
 						{
 							if (reader.NodeType == XmlNodeType.Element)
@@ -56,7 +56,7 @@ namespace Rebex.Exchange
 								string text = xmlReader.LocalName;
 								if (text != null && text == "UserId")
 								{
-									this.userIdSerializer = VDC.GetReader("UserId");
+									this.userIdSerializer = UserIdReader.GetReader("UserId");
 									list.Add(this.userIdSerializer.Read(xmlReader.ReadSubtree()));
 									SkipToEndElement(reader, "UserId");
 								}

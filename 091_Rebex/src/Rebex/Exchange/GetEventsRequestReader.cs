@@ -8,7 +8,7 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// Reads SubscriptionId and Watermark as raw strings.
 	/// </summary>
-	internal class GetEventsRequestReader : XmlObjectReader<GIY>
+	internal class GetEventsRequestReader : XmlObjectReader<GetEventsType>
 	{
 		private BaseRequestReader baseSerializer;
 
@@ -29,7 +29,7 @@ namespace Rebex.Exchange
 			return serializer;
 		}
 
-		public override void Read(XmlReader reader, GIY target)
+		public override void Read(XmlReader reader, GetEventsType target)
 		{
 			if (IsAtStart(reader))
 			{

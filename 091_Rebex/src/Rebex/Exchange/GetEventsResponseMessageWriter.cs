@@ -5,7 +5,7 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// XmlNodes.
 	/// </summary>
-	internal class TJW : XmlObjectWriter<GUY>
+	internal class GetEventsResponseMessageWriter : XmlObjectWriter<GetEventsResponseMessage>
 	{
 		/// <summary>
 		/// Gets or sets unnamed node.
@@ -19,11 +19,11 @@ namespace Rebex.Exchange
 		private NotificationXmlWriter notificationNode;
 
 		/// <summary>
-		/// Initializes a new instance of the <see cref="TJW"/> class.
+		/// Initializes a new instance of the <see cref="GetEventsResponseMessageWriter"/> class.
 		/// </summary>
 		/// <param name="name">The name.</param>
 		/// <param name="ns">The namespace.</param>
-		public TJW(String name, String ns) : 
+		public GetEventsResponseMessageWriter(String name, String ns) : 
 				base(name, ns)
 		{
 			// The shared response content is written before the single notification.
@@ -37,12 +37,12 @@ namespace Rebex.Exchange
 		/// <param name="ns">The namespace.</param>
 		/// <returns>An instance of a node with the specified name and namespace.</returns>
 		/// <value>An instance of a node with the specified name and namespace.</value>
-		public static TJW GetWriter(String name, String ns)
+		public static GetEventsResponseMessageWriter GetWriter(String name, String ns)
 		{
-			TJW node = XmlWriterCache.Find<TJW>(ns + "/" + name);
+			GetEventsResponseMessageWriter node = XmlWriterCache.Find<GetEventsResponseMessageWriter>(ns + "/" + name);
 			if (node == null)
 			{
-				node = new TJW(name, ns);
+				node = new GetEventsResponseMessageWriter(name, ns);
 				XmlWriterCache.Add(node);
 			}
 			return node;
@@ -53,7 +53,7 @@ namespace Rebex.Exchange
 		/// </summary>
 		/// <param name="writer">The writer.</param>
 		/// <param name="element">The element.</param>
-		public override void Write(XmlWriter writer, GUY element)
+		public override void Write(XmlWriter writer, GetEventsResponseMessage element)
 		{
 			if ((this.ElementName != null))
 			{

@@ -6,7 +6,7 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// Reads a request for inbox rules; MailboxSmtpAddress is its only element of its own.
 	/// </summary>
-	internal class GetInboxRulesRequestReader : Rebex.Exchange.XmlObjectReader<Rebex.Exchange.QPY> // GetInboxRulesRequest
+	internal class GetInboxRulesRequestReader : Rebex.Exchange.XmlObjectReader<Rebex.Exchange.GetInboxRulesType> // GetInboxRulesRequest
 	{
 		private Rebex.Exchange.BaseRequestReader baseSerializer;
 
@@ -26,7 +26,7 @@ namespace Rebex.Exchange
 			return instance;
 		}
 
-		public override void Read(XmlReader reader, Rebex.Exchange.QPY request)
+		public override void Read(XmlReader reader, Rebex.Exchange.GetInboxRulesType request)
 		{
 			if (base.IsAtStart(reader))
 			{

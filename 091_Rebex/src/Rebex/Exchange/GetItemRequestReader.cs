@@ -5,16 +5,16 @@ using System.Xml;
 namespace Rebex.Exchange
 {
 	/// <summary>
-	/// Reads an item lookup into a BBY-like FBY: the shape plus a mixed list of item identifiers.
+	/// Reads an item lookup into a CreateItemType-like GetItemType: the shape plus a mixed list of item identifiers.
 	/// </summary>
-	internal class GetItemRequestReader : XmlObjectReader<FBY>
+	internal class GetItemRequestReader : XmlObjectReader<GetItemType>
 	{
 		// Fields
 		private BaseRequestReader baseReader;
-		private LQC itemShapeReader;
-		private QS occurrenceItemIdReader;
-		private RS recurringMasterItemIdReader;
-		private LS recurringMasterRangesReader;
+		private ItemShapeReader itemShapeReader;
+		private OccurrenceItemIdReader occurrenceItemIdReader;
+		private RecurringMasterItemIdReader recurringMasterItemIdReader;
+		private RecurringMasterItemIdRangesReader recurringMasterRangesReader;
 		private ItemIdReader itemIdReader;
 
 		public GetItemRequestReader(String elementName) : base(elementName)
@@ -33,7 +33,7 @@ namespace Rebex.Exchange
 			return instance;
 		}
 
-		public override void Read(XmlReader reader, FBY target)
+		public override void Read(XmlReader reader, GetItemType target)
 		{
 			if (IsAtStart(reader))
 				Advance(reader);
@@ -46,7 +46,7 @@ namespace Rebex.Exchange
 					{
 						case "ItemShape":
 						{
-							itemShapeReader = LQC.GetReader("ItemShape");
+							itemShapeReader = ItemShapeReader.GetReader("ItemShape");
 							target.ItemShape = itemShapeReader.Read(reader.ReadSubtree());
 							SkipToEndElement(reader, "ItemShape");
 							break;
@@ -55,9 +55,9 @@ namespace Rebex.Exchange
 						case "ItemIds":
 						{
 							XmlReader idsReader = reader.ReadSubtree();
-							// All four id kinds are cast to XXW and kept in one array in document
+							// All four id kinds are cast to BaseItemId and kept in one array in document
 							// order. A consumer has to check each entry's runtime type.
-							List<XXW> ids = new List<XXW>();
+							List<BaseItemId> ids = new List<BaseItemId>();
 							while (HasSubtreeNodes(idsReader))
 							{
 								if (reader.NodeType == XmlNodeType.Element)
@@ -68,7 +68,7 @@ namespace Rebex.Exchange
 									{
 										case "OccurrenceItemId":
 										{
-											occurrenceItemIdReader = QS.GetReader("OccurrenceItemId");
+											occurrenceItemIdReader = OccurrenceItemIdReader.GetReader("OccurrenceItemId");
 											ids.Add(occurrenceItemIdReader.Read(idsReader.ReadSubtree()));
 											SkipToEndElement(reader, "OccurrenceItemId");
 											break;
@@ -76,7 +76,7 @@ namespace Rebex.Exchange
 
 										case "RecurringMasterItemId":
 										{
-											recurringMasterItemIdReader = RS.GetReader("RecurringMasterItemId");
+											recurringMasterItemIdReader = RecurringMasterItemIdReader.GetReader("RecurringMasterItemId");
 											ids.Add(recurringMasterItemIdReader.Read(idsReader.ReadSubtree()));
 											SkipToEndElement(reader, "RecurringMasterItemId");
 											break;
@@ -84,7 +84,7 @@ namespace Rebex.Exchange
 
 										case "RecurringMasterItemIdRanges":
 										{
-											recurringMasterRangesReader = LS.GetReader("RecurringMasterItemIdRanges");
+											recurringMasterRangesReader = RecurringMasterItemIdRangesReader.GetReader("RecurringMasterItemIdRanges");
 											ids.Add(recurringMasterRangesReader.Read(idsReader.ReadSubtree()));
 											SkipToEndElement(reader, "RecurringMasterItemIdRanges");
 											break;

@@ -5,17 +5,17 @@ namespace Rebex.Exchange
     /// <summary>
     /// Writes a get-items request: the item shape, then the item ids to fetch.
     /// </summary>
-    internal class GetItemRequestSerializer : XmlObjectWriter<FBY>
+    internal class GetItemRequestSerializer : XmlObjectWriter<GetItemType>
     {
         private BaseRequestXmlWriter requestSerializer;
 
         private ItemShapeXmlWriter itemShapeSerializer;
 
-        private PPC occurrenceItemIdSerializer;
+        private OccurrenceItemIdXmlWriter occurrenceItemIdSerializer;
 
-        private HPC recurringMasterItemIdSerializer;
+        private RecurringMasterItemIdXmlWriter recurringMasterItemIdSerializer;
 
-        private XPC recurringMasterItemIdRangesSerializer;
+        private RecurringMasterItemIdRangesXmlWriter recurringMasterItemIdRangesSerializer;
 
         private ItemIdXmlWriter itemIdSerializer;
 
@@ -39,7 +39,7 @@ namespace Rebex.Exchange
         /// <summary>
         /// The shape comes before the ids in the output.
         /// </summary>
-        public override void Write(XmlWriter writer, FBY request)
+        public override void Write(XmlWriter writer, GetItemType request)
 		{
             if (base.ElementName != null)
             {
@@ -55,24 +55,24 @@ namespace Rebex.Exchange
             if (request.ItemIds != null)
             {
                 writer.WriteStartElement("m", "ItemIds", "http://schemas.microsoft.com/exchange/services/2006/messages");
-                // Only exact CMW, DMW, AMW and ItemId types are written, and others are silently
+                // Only exact OccurrenceItemId, RecurringMasterItemId, RecurringMasterItemIdRanges and ItemId types are written, and others are silently
                 // skipped. Each id keeps its position in the list.
-                foreach (XXW itemId in request.ItemIds)
+                foreach (BaseItemId itemId in request.ItemIds)
                 {
-                    if (itemId.GetType() == typeof(CMW))
+                    if (itemId.GetType() == typeof(OccurrenceItemId))
                     {
-                        this.occurrenceItemIdSerializer = PPC.GetWriter("OccurrenceItemId", "http://schemas.microsoft.com/exchange/services/2006/types");
-                        this.occurrenceItemIdSerializer.Write(writer, (CMW)itemId);
+                        this.occurrenceItemIdSerializer = OccurrenceItemIdXmlWriter.GetWriter("OccurrenceItemId", "http://schemas.microsoft.com/exchange/services/2006/types");
+                        this.occurrenceItemIdSerializer.Write(writer, (OccurrenceItemId)itemId);
                     }
-                    if (itemId.GetType() == typeof(DMW))
+                    if (itemId.GetType() == typeof(RecurringMasterItemId))
                     {
-                        this.recurringMasterItemIdSerializer = HPC.GetWriter("RecurringMasterItemId", "http://schemas.microsoft.com/exchange/services/2006/types");
-                        this.recurringMasterItemIdSerializer.Write(writer, (DMW)itemId);
+                        this.recurringMasterItemIdSerializer = RecurringMasterItemIdXmlWriter.GetWriter("RecurringMasterItemId", "http://schemas.microsoft.com/exchange/services/2006/types");
+                        this.recurringMasterItemIdSerializer.Write(writer, (RecurringMasterItemId)itemId);
                     }
-                    if (itemId.GetType() == typeof(AMW))
+                    if (itemId.GetType() == typeof(RecurringMasterItemIdRanges))
                     {
-                        this.recurringMasterItemIdRangesSerializer = XPC.GetWriter("RecurringMasterItemIdRanges", "http://schemas.microsoft.com/exchange/services/2006/types");
-                        this.recurringMasterItemIdRangesSerializer.Write(writer, (AMW)itemId);
+                        this.recurringMasterItemIdRangesSerializer = RecurringMasterItemIdRangesXmlWriter.GetWriter("RecurringMasterItemIdRanges", "http://schemas.microsoft.com/exchange/services/2006/types");
+                        this.recurringMasterItemIdRangesSerializer.Write(writer, (RecurringMasterItemIdRanges)itemId);
                     }
                     if (itemId.GetType() == typeof(ItemId))
                     {

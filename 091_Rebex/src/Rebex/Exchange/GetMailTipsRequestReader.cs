@@ -5,9 +5,9 @@ namespace Rebex.Exchange {
 	/// <summary>
 	/// Fills a GetMailTipsRequest with the sender, the recipients and the requested tip types.
 	/// </summary>
-	internal class GetMailTipsRequestReader : XmlObjectReader<MIY> {
+	internal class GetMailTipsRequestReader : XmlObjectReader<GetMailTipsType> {
 		BaseRequestReader fallbackReader;
-		JZ emailAddressReader;
+		EmailAddressTypeReader emailAddressReader;
 		
 		public GetMailTipsRequestReader(string elementName) : base(elementName) {
 			this.fallbackReader = BaseRequestReader.GetReader(null);
@@ -23,7 +23,7 @@ namespace Rebex.Exchange {
 			return instance;
 		}
 		
-		public override void Read(XmlReader reader, MIY request)
+		public override void Read(XmlReader reader, GetMailTipsType request)
 		{
 			if (IsAtStart(reader))
 			{
@@ -36,7 +36,7 @@ namespace Rebex.Exchange {
 					switch (reader.LocalName)
 					{
 						case "SendingAs":
-							this.emailAddressReader = JZ.GetReader("SendingAs");
+							this.emailAddressReader = EmailAddressTypeReader.GetReader("SendingAs");
 							// The same cached email address reader serves both SendingAs and each
 							// recipient Mailbox.
 							request.SendingAs = this.emailAddressReader.Read(reader.ReadSubtree());
@@ -47,7 +47,7 @@ namespace Rebex.Exchange {
 							// Recipients are collected from a subtree reader bounded by the
 							// Recipients element, in document order.
 							XmlReader subtree = reader.ReadSubtree();
-							System.Collections.Generic.List<BDY> recipients = new System.Collections.Generic.List<BDY>();
+							System.Collections.Generic.List<EwsEmailAddress> recipients = new System.Collections.Generic.List<EwsEmailAddress>();
 							while (HasSubtreeNodes(subtree))
 							{
 								if (reader.NodeType == XmlNodeType.Element)
@@ -55,7 +55,7 @@ namespace Rebex.Exchange {
 									switch (subtree.LocalName)
 									{
 										case "Mailbox":
-											this.emailAddressReader = JZ.GetReader("Mailbox");
+											this.emailAddressReader = EmailAddressTypeReader.GetReader("Mailbox");
 											// Each Mailbox is parsed from its own nested subtree.
 											recipients.Add(this.emailAddressReader.Read(subtree.ReadSubtree()));
 											SkipToEndElement(reader, "Mailbox");

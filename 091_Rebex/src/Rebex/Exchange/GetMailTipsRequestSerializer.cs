@@ -4,7 +4,7 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// Writes the sending mailbox, the recipients and the requested mail tips.
 	/// </summary>
-	internal class GetMailTipsRequestSerializer : XmlObjectWriter<MIY>
+	internal class GetMailTipsRequestSerializer : XmlObjectWriter<GetMailTipsType>
 	{
 
 	
@@ -52,7 +52,7 @@ namespace Rebex.Exchange
 		/// </summary>
 		/// <param name="writer">An <see cref="T:System.Xml.XmlWriter">XmlWriter</see> instance to write with..</param>
 		/// <param name="value">The object to write.</param>
-		public override void Write(System.Xml.XmlWriter writer, MIY value)
+		public override void Write(System.Xml.XmlWriter writer, GetMailTipsType value)
 		{
 			// With no element name only the content is written, and the caller supplies the
 			// enclosing element.
@@ -69,7 +69,7 @@ namespace Rebex.Exchange
 			{
 				// A null list leaves out Recipients, while an empty list writes an empty wrapper.
 				writer.WriteStartElement("m", "Recipients", "http://schemas.microsoft.com/exchange/services/2006/messages");
-				foreach (BDY item in value.Recipients)
+				foreach (EwsEmailAddress item in value.Recipients)
 				{
 					this.mailboxWriter = EmailAddressXmlWriter.GetWriter("Mailbox", "http://schemas.microsoft.com/exchange/services/2006/types");
 					this.mailboxWriter.Write(writer, item);

@@ -8,13 +8,13 @@ namespace Rebex.Exchange
 	/// Reads a message-tracking report request, covering scope, template, recipient filter, report
 	/// id, flags and the list of tracking properties.
 	/// </summary>
-	internal class GetMessageTrackingReportRequestReader : Rebex.Exchange.XmlObjectReader<Rebex.Exchange.KPY>
+	internal class GetMessageTrackingReportRequestReader : Rebex.Exchange.XmlObjectReader<Rebex.Exchange.GetMessageTrackingReportRequestType>
 	{
 		private Rebex.Exchange.BaseRequestReader baseSerializer;
 
-		private Rebex.Exchange.JZ emailAddressSerializer;
+		private Rebex.Exchange.EmailAddressTypeReader emailAddressSerializer;
 
-		private Rebex.Exchange.YM trackingPropertySerializer;
+		private Rebex.Exchange.TrackingPropertyReader trackingPropertySerializer;
 
 		public GetMessageTrackingReportRequestReader(string name) : base(name)
 		{
@@ -32,7 +32,7 @@ namespace Rebex.Exchange
 			return instance;
 		}
 
-		public override void Read(XmlReader reader, Rebex.Exchange.KPY request)
+		public override void Read(XmlReader reader, Rebex.Exchange.GetMessageTrackingReportRequestType request)
 		{
 			if (base.IsAtStart(reader))
 			{
@@ -64,8 +64,8 @@ namespace Rebex.Exchange
 						break;
 					case "RecipientFilter":
 						// Readers are looked up per element name, so every name gets its own
-						// cached JZ instance.
-						this.emailAddressSerializer = Rebex.Exchange.JZ.GetReader("RecipientFilter");
+						// cached EmailAddressTypeReader instance.
+						this.emailAddressSerializer = Rebex.Exchange.EmailAddressTypeReader.GetReader("RecipientFilter");
 						// RecipientFilter is parsed from its own subtree. It is not skipped when
 						// empty, because the child reader handles that case itself.
 						request.FO = this.emailAddressSerializer.Read(reader.ReadSubtree());
@@ -101,7 +101,7 @@ namespace Rebex.Exchange
 					case "Properties":
 					{
 						XmlReader xmlReader = reader.ReadSubtree();
-						List<Rebex.Exchange.VJY> list = new List<Rebex.Exchange.VJY>();
+						List<Rebex.Exchange.TrackingProperty> list = new List<Rebex.Exchange.TrackingProperty>();
 						while (HasSubtreeNodes(xmlReader))
 						{
 							if (reader.NodeType == XmlNodeType.Element)
@@ -109,7 +109,7 @@ namespace Rebex.Exchange
 								string childName = xmlReader.LocalName;
 								if (childName != null && childName == "TrackingPropertyType")
 								{
-									this.trackingPropertySerializer = Rebex.Exchange.YM.GetReader("TrackingPropertyType");
+									this.trackingPropertySerializer = Rebex.Exchange.TrackingPropertyReader.GetReader("TrackingPropertyType");
 									list.Add(this.trackingPropertySerializer.Read(xmlReader.ReadSubtree()));
 									base.SkipToEndElement(reader, "TrackingPropertyType");
 								}

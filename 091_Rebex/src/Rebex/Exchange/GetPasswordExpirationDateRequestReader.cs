@@ -5,7 +5,7 @@ namespace Rebex.Exchange {
 	/// <summary>
 	/// Fills a GetPasswordExpirationDateRequest with the mailbox SMTP address.
 	/// </summary>
-	internal class GetPasswordExpirationDateRequestReader : XmlObjectReader<DBY> {
+	internal class GetPasswordExpirationDateRequestReader : XmlObjectReader<GetPasswordExpirationDateType> {
 		BaseRequestReader fallbackReader;
 		
 		public GetPasswordExpirationDateRequestReader(string elementName) : base(elementName) {
@@ -22,7 +22,7 @@ namespace Rebex.Exchange {
 			return instance;
 		}
 		
-		public override void Read(XmlReader reader, DBY request)
+		public override void Read(XmlReader reader, GetPasswordExpirationDateType request)
 		{
 			if (IsAtStart(reader))
 			{

@@ -4,7 +4,7 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// Writes a mailbox SMTP address.
 	/// </summary>
-	internal class GetPasswordExpirationDateRequestSerializer : XmlObjectWriter<DBY>
+	internal class GetPasswordExpirationDateRequestSerializer : XmlObjectWriter<GetPasswordExpirationDateType>
 	{
 
 	
@@ -47,7 +47,7 @@ namespace Rebex.Exchange
 		/// </summary>
 		/// <param name="writer">An <see cref="T:System.Xml.XmlWriter">XmlWriter</see> instance to write with..</param>
 		/// <param name="value">The object to write.</param>
-		public override void Write(System.Xml.XmlWriter writer, DBY value)
+		public override void Write(System.Xml.XmlWriter writer, GetPasswordExpirationDateType value)
 		{
 			// With no element name only the content is written, and the caller supplies the
 			// enclosing element.

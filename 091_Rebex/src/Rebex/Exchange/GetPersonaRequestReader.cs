@@ -1,9 +1,9 @@
 using System.Xml;
 namespace Rebex.Exchange {
-internal class GetPersonaRequestReader:XmlObjectReader<QBY> {
+internal class GetPersonaRequestReader:XmlObjectReader<GetPersonaType> {
 private BaseRequestReader baseReader;
 private ItemIdReader personaIdReader;
-private JZ emailAddressReader;
+private EmailAddressTypeReader emailAddressReader;
 public GetPersonaRequestReader(string name):base(name) {
 baseReader=BaseRequestReader.GetReader(null);
 }
@@ -22,7 +22,7 @@ return instance;
 /// Persona lookup: the id and email address are parsed from separate subtrees, and other elements
 /// fall through to the base reader.
 /// </summary>
-public override void Read(XmlReader reader,QBY target) {
+public override void Read(XmlReader reader,GetPersonaType target) {
 if(IsAtStart(reader)) {
 Advance(reader);
 }
@@ -36,7 +36,7 @@ target.PersonaId=personaIdReader.Read(reader.ReadSubtree());
 SkipToEndElement(reader,"PersonaId");
 break;
 case "EmailAddress":
-emailAddressReader=JZ.GetReader("EmailAddress");
+emailAddressReader=EmailAddressTypeReader.GetReader("EmailAddress");
 target.EmailAddress=emailAddressReader.Read(reader.ReadSubtree());
 SkipToEndElement(reader,"EmailAddress");
 break;

@@ -4,7 +4,7 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// Writes a persona identifier and an e-mail address.
 	/// </summary>
-	internal class GetPersonaRequestSerializer : XmlObjectWriter<QBY>
+	internal class GetPersonaRequestSerializer : XmlObjectWriter<GetPersonaType>
 	{
 
 	
@@ -49,7 +49,7 @@ namespace Rebex.Exchange
 		/// </summary>
 		/// <param name="writer">An <see cref="T:System.Xml.XmlWriter">XmlWriter</see> instance to write with..</param>
 		/// <param name="value">The object to write.</param>
-		public override void Write(System.Xml.XmlWriter writer, QBY value)
+		public override void Write(System.Xml.XmlWriter writer, GetPersonaType value)
 		{
 			// With no element name only the content is written, and the caller supplies the
 			// enclosing element.

@@ -8,7 +8,7 @@ namespace Rebex.Exchange
 	/// Reads a request for reminders, which may carry a time window, an item limit and a reminder
 	/// type.
 	/// </summary>
-	internal class GetRemindersRequestReader : Rebex.Exchange.XmlObjectReader<Rebex.Exchange.NPY> // GetRemindersRequest
+	internal class GetRemindersRequestReader : Rebex.Exchange.XmlObjectReader<Rebex.Exchange.GetRemindersType> // GetRemindersRequest
 	{
 		private Rebex.Exchange.BaseRequestReader baseSerializer;
 
@@ -28,7 +28,7 @@ namespace Rebex.Exchange
 			return instance;
 		}
 
-		public override void Read(XmlReader reader, Rebex.Exchange.NPY request)
+		public override void Read(XmlReader reader, Rebex.Exchange.GetRemindersType request)
 		{
 			if (base.IsAtStart(reader))
 			{

@@ -7,7 +7,7 @@ namespace Rebex.Exchange
 	/// Defines no elements of its own: every element of this request is handled by the shared BaseRequestReader
 	/// reader.
 	/// </summary>
-	internal class GetRoomListsRequestReader : Rebex.Exchange.XmlObjectReader<Rebex.Exchange.SPY>
+	internal class GetRoomListsRequestReader : Rebex.Exchange.XmlObjectReader<Rebex.Exchange.GetRoomListsType>
 	{
 		private Rebex.Exchange.BaseRequestReader baseSerializer;
 
@@ -27,7 +27,7 @@ namespace Rebex.Exchange
 			return instance;
 		}
 
-		public override void Read(XmlReader reader, Rebex.Exchange.SPY request)
+		public override void Read(XmlReader reader, Rebex.Exchange.GetRoomListsType request)
 		{
 			if (base.IsAtStart(reader))
 			{

@@ -6,11 +6,11 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// Reads a request whose own element is RoomList; everything else goes to the base reader.
 	/// </summary>
-	internal class GetRoomsRequestReader : Rebex.Exchange.XmlObjectReader<Rebex.Exchange.EPY>
+	internal class GetRoomsRequestReader : Rebex.Exchange.XmlObjectReader<Rebex.Exchange.GetRoomsType>
 	{
 		private Rebex.Exchange.BaseRequestReader baseSerializer;
 
-		private Rebex.Exchange.JZ emailAddressSerializer;
+		private Rebex.Exchange.EmailAddressTypeReader emailAddressSerializer;
 
 		public GetRoomsRequestReader(string name) : base(name)
 		{
@@ -28,7 +28,7 @@ namespace Rebex.Exchange
 			return instance;
 		}
 
-		public override void Read(XmlReader reader, Rebex.Exchange.EPY request)
+		public override void Read(XmlReader reader, Rebex.Exchange.GetRoomsType request)
 		{
 			if (base.IsAtStart(reader))
 			{
@@ -41,10 +41,10 @@ namespace Rebex.Exchange
 					string localName;
 					if ((localName = reader.LocalName) != null && localName == "RoomList")
 					{
-						this.emailAddressSerializer = Rebex.Exchange.JZ.GetReader("RoomList");
+						this.emailAddressSerializer = Rebex.Exchange.EmailAddressTypeReader.GetReader("RoomList");
 						// RoomList is parsed as an email address from its own subtree, so
-						// attributes and children are handled by JZ.
-						request.XA = this.emailAddressSerializer.Read(reader.ReadSubtree());
+						// attributes and children are handled by EmailAddressTypeReader.
+						request.RoomList = this.emailAddressSerializer.Read(reader.ReadSubtree());
 						base.SkipToEndElement(reader, "RoomList");
 					}
 					else

@@ -7,7 +7,7 @@ namespace Rebex.Exchange
 	/// Reads a request element whose own children are SearchFilter and ExpandGroupMembership; every
 	/// other element goes to the shared BaseRequestReader reader.
 	/// </summary>
-	internal class GetSearchableMailboxesRequestReader : Rebex.Exchange.XmlObjectReader<Rebex.Exchange.TPY>
+	internal class GetSearchableMailboxesRequestReader : Rebex.Exchange.XmlObjectReader<Rebex.Exchange.GetSearchableMailboxesType>
 	{
 		private Rebex.Exchange.BaseRequestReader baseSerializer;
 
@@ -31,7 +31,7 @@ namespace Rebex.Exchange
 			return instance;
 		}
 
-		public override void Read(XmlReader reader, Rebex.Exchange.TPY request)
+		public override void Read(XmlReader reader, Rebex.Exchange.GetSearchableMailboxesType request)
 		{
 			if (base.IsAtStart(reader))
 			{

@@ -6,7 +6,7 @@ namespace Rebex.Exchange {
 	/// <summary>
 	/// Fills a GetServerTimeZonesRequest with the requested time zone ids and the full-data flag.
 	/// </summary>
-	internal class GetServerTimeZonesRequestReader : XmlObjectReader<SIY> {
+	internal class GetServerTimeZonesRequestReader : XmlObjectReader<GetServerTimeZonesType> {
 		BaseRequestReader fallbackReader;
 		
 		public GetServerTimeZonesRequestReader(string elementName) : base(elementName) {
@@ -23,7 +23,7 @@ namespace Rebex.Exchange {
 			return instance;
 		}
 		
-		public override void Read(XmlReader reader, SIY request)
+		public override void Read(XmlReader reader, GetServerTimeZonesType request)
 		{
 			if (IsAtStart(reader))
 			{

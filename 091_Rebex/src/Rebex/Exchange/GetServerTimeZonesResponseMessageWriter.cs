@@ -5,7 +5,7 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// XmlNodes.
 	/// </summary>
-	internal class RJW : XmlObjectWriter<GetServerTimeZonesResponseMessage>
+	internal class GetServerTimeZonesResponseMessageWriter : XmlObjectWriter<GetServerTimeZonesResponseMessage>
 	{
 		/// <summary>
 		/// Gets or sets unnamed node.
@@ -16,14 +16,14 @@ namespace Rebex.Exchange
 		/// Gets or sets TimeZoneDefinitions node.
 		/// </summary>
 		/// <value>The node.</value>
-		private QJW timeZoneDefinitionsNode;
+		private ArrayOfTimeZoneDefinitionsWriter timeZoneDefinitionsNode;
 
 		/// <summary>
-		/// Initializes a new instance of the <see cref="RJW"/> class.
+		/// Initializes a new instance of the <see cref="GetServerTimeZonesResponseMessageWriter"/> class.
 		/// </summary>
 		/// <param name="name">The name.</param>
 		/// <param name="ns">The namespace.</param>
-		public RJW(String name, String ns) : 
+		public GetServerTimeZonesResponseMessageWriter(String name, String ns) : 
 				base(name, ns)
 		{
 			// The shared response content is written before the time zone definitions.
@@ -37,12 +37,12 @@ namespace Rebex.Exchange
 		/// <param name="ns">The namespace.</param>
 		/// <returns>An instance of a node with the specified name and namespace.</returns>
 		/// <value>An instance of a node with the specified name and namespace.</value>
-		public static RJW GetWriter(String name, String ns)
+		public static GetServerTimeZonesResponseMessageWriter GetWriter(String name, String ns)
 		{
-			RJW node = XmlWriterCache.Find<RJW>(ns + "/" + name);
+			GetServerTimeZonesResponseMessageWriter node = XmlWriterCache.Find<GetServerTimeZonesResponseMessageWriter>(ns + "/" + name);
 			if (node == null)
 			{
-				node = new RJW(name, ns);
+				node = new GetServerTimeZonesResponseMessageWriter(name, ns);
 				XmlWriterCache.Add(node);
 			}
 			return node;
@@ -63,7 +63,7 @@ namespace Rebex.Exchange
 			// If TimeZoneDefinitions is null, no TimeZoneDefinitions element is written.
 			if ((element.TimeZoneDefinitions != null))
 			{
-				this.timeZoneDefinitionsNode = QJW.GetWriter("TimeZoneDefinitions", "http://schemas.microsoft.com/exchange/services/2006/messages");
+				this.timeZoneDefinitionsNode = ArrayOfTimeZoneDefinitionsWriter.GetWriter("TimeZoneDefinitions", "http://schemas.microsoft.com/exchange/services/2006/messages");
 				this.timeZoneDefinitionsNode.Write(writer, element.TimeZoneDefinitions);
 			}
 			if ((this.ElementName != null))

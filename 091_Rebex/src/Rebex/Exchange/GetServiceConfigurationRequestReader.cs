@@ -8,13 +8,13 @@ namespace Rebex.Exchange
 	/// Reads a service configuration request: the acting-as address, the list of requested
 	/// configuration names and the request details.
 	/// </summary>
-	internal class GetServiceConfigurationRequestReader : Rebex.Exchange.XmlObjectReader<Rebex.Exchange.GPY>
+	internal class GetServiceConfigurationRequestReader : Rebex.Exchange.XmlObjectReader<Rebex.Exchange.GetServiceConfigurationType>
 	{
 		private Rebex.Exchange.BaseRequestReader baseSerializer;
 
-		private Rebex.Exchange.JZ emailAddressSerializer;
+		private Rebex.Exchange.EmailAddressTypeReader emailAddressSerializer;
 
-		private Rebex.Exchange.YRC configurationDetailsSerializer;
+		private Rebex.Exchange.ConfigurationRequestDetailsReader configurationDetailsSerializer;
 
 		public GetServiceConfigurationRequestReader(string name) : base(name)
 		{
@@ -32,7 +32,7 @@ namespace Rebex.Exchange
 			return instance;
 		}
 
-		public override void Read(XmlReader reader, Rebex.Exchange.GPY request)
+		public override void Read(XmlReader reader, Rebex.Exchange.GetServiceConfigurationType request)
 		{
 			if (base.IsAtStart(reader))
 			{
@@ -45,8 +45,8 @@ namespace Rebex.Exchange
 					string localName = reader.LocalName;
 					if (localName == "ActingAs")
 					{
-						this.emailAddressSerializer = Rebex.Exchange.JZ.GetReader("ActingAs");
-						request.GA = this.emailAddressSerializer.Read(reader.ReadSubtree());
+						this.emailAddressSerializer = Rebex.Exchange.EmailAddressTypeReader.GetReader("ActingAs");
+						request.ActingAs = this.emailAddressSerializer.Read(reader.ReadSubtree());
 						base.SkipToEndElement(reader, "ActingAs");
 					}
 					else if (localName == "RequestedConfiguration")
@@ -76,8 +76,8 @@ namespace Rebex.Exchange
 					}
 					else if (localName == "ConfigurationRequestDetails")
 					{
-						this.configurationDetailsSerializer = Rebex.Exchange.YRC.GetReader("ConfigurationRequestDetails");
-						// The details are parsed from the element's own subtree by a YRC reader
+						this.configurationDetailsSerializer = Rebex.Exchange.ConfigurationRequestDetailsReader.GetReader("ConfigurationRequestDetails");
+						// The details are parsed from the element's own subtree by a ConfigurationRequestDetailsReader reader
 						// registered under this name.
 						request.NA = this.configurationDetailsSerializer.Read(reader.ReadSubtree());
 						base.SkipToEndElement(reader, "ConfigurationRequestDetails");

@@ -9,7 +9,7 @@ namespace Rebex.Exchange
 	/// Reads SmtpAddress, DataType and SharedFolderId into the request; other names go to the
 	/// fallback.
 	/// </summary>
-	internal class GetSharingFolderRequestReader : XmlObjectReader<FPY>
+	internal class GetSharingFolderRequestReader : XmlObjectReader<GetSharingFolderType>
 	{
 		private BaseRequestReader baseSerializer;
 
@@ -30,7 +30,7 @@ namespace Rebex.Exchange
 			return serializer;
 		}
 
-		public override void Read(XmlReader reader, FPY target)
+		public override void Read(XmlReader reader, GetSharingFolderType target)
 		{
 			if (IsAtStart(reader))
 			{
@@ -58,7 +58,7 @@ namespace Rebex.Exchange
 						{
 							reader.Read();
 							string text = reader.Value;
-							target.DataType = ZHC.Parse(text);
+							target.DataType = SharingDataTypeTextParser.Parse(text);
 							// DataTypeSpecified marks that DataType was present, so a parsed default enum value
 							// can be told apart from an absent element.
 							target.DataTypeSpecified = true;

@@ -9,7 +9,7 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// Reads the folder to share, the sender address and the recipient list.
 	/// </summary>
-	internal class GetSharingMetadataRequestReader : XmlObjectReader<MPY>
+	internal class GetSharingMetadataRequestReader : XmlObjectReader<GetSharingMetadataType>
 	{
 		private BaseRequestReader baseSerializer;
 
@@ -32,7 +32,7 @@ namespace Rebex.Exchange
 			return serializer;
 		}
 
-		public override void Read(XmlReader reader, MPY target)
+		public override void Read(XmlReader reader, GetSharingMetadataType target)
 		{
 			if (IsAtStart(reader))
 			{

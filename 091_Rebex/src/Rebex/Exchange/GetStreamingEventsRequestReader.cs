@@ -9,7 +9,7 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// Reads the subscription id list and the connection timeout.
 	/// </summary>
-	internal class GetStreamingEventsRequestReader : XmlObjectReader<UIY>
+	internal class GetStreamingEventsRequestReader : XmlObjectReader<GetStreamingEventsType>
 	{
 		private BaseRequestReader baseSerializer;
 
@@ -30,7 +30,7 @@ namespace Rebex.Exchange
 			return serializer;
 		}
 
-		public override void Read(XmlReader reader, UIY target)
+		public override void Read(XmlReader reader, GetStreamingEventsType target)
 		{
 			if (IsAtStart(reader))
 			{

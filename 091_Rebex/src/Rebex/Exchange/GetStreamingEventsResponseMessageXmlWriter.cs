@@ -67,10 +67,10 @@ namespace Rebex.Exchange
 				// The prefix is fixed to "m" here instead of being taken from the namespace lookup
 				// used for other start tags.
 				writer.WriteStartElement("m", "Notifications", "http://schemas.microsoft.com/exchange/services/2006/messages");
-				TUY[] notifications = element.Notifications;
+				Notification[] notifications = element.Notifications;
 				for (int i = 0; (i < notifications.Length); i = (i + 1))
 				{
-					TUY notification = notifications[i];
+					Notification notification = notifications[i];
 					// Each notification is written in the types namespace, which differs from the
 					// messages namespace used by the single-notification replies.
 					this.notificationNode = NotificationXmlWriter.GetWriter("Notification", "http://schemas.microsoft.com/exchange/services/2006/types");

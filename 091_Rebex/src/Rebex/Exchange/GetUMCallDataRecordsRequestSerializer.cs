@@ -5,7 +5,7 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// Writes a query with optional date bounds, paging, the user DN and a filter.
 	/// </summary>
-	internal class GetUMCallDataRecordsRequestSerializer : XmlObjectWriter<IZY>
+	internal class GetUMCallDataRecordsRequestSerializer : XmlObjectWriter<GetUMCallDataRecordsType>
 	{
 		private BaseRequestXmlWriter baseWriter;
 		public GetUMCallDataRecordsRequestSerializer(string elementName, string xmlNamespace) : base(elementName, xmlNamespace)
@@ -22,7 +22,7 @@ namespace Rebex.Exchange
 			}
 			return instance;
 		}
-		public override void Write(XmlWriter writer, IZY value)
+		public override void Write(XmlWriter writer, GetUMCallDataRecordsType value)
 		{
 			if (ElementName != null)
 			{

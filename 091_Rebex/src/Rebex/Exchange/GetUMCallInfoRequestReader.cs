@@ -6,7 +6,7 @@ namespace Rebex.Exchange {
 	/// Fills a GetUMCallInfoRequest. It has the same shape as the end-call reader: one PhoneCallId
 	/// child.
 	/// </summary>
-	internal class GetUMCallInfoRequestReader : XmlObjectReader<FIY> {
+	internal class GetUMCallInfoRequestReader : XmlObjectReader<GetPhoneCallInformationType> {
 		BaseRequestReader fallbackReader;
 		PhoneCallIdReader phoneCallIdReader;
 		
@@ -24,7 +24,7 @@ namespace Rebex.Exchange {
 			return instance;
 		}
 		
-		public override void Read(XmlReader reader, FIY request)
+		public override void Read(XmlReader reader, GetPhoneCallInformationType request)
 		{
 			if (IsAtStart(reader))
 			{

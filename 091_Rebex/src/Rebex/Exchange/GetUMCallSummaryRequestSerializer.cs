@@ -5,7 +5,7 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// Writes a request with two guids and a grouping setting.
 	/// </summary>
-	internal class GetUMCallSummaryRequestSerializer : XmlObjectWriter<PZY>
+	internal class GetUMCallSummaryRequestSerializer : XmlObjectWriter<GetUMCallSummaryType>
 	{
 		private BaseRequestXmlWriter baseWriter;
 		public GetUMCallSummaryRequestSerializer(string elementName, string xmlNamespace) : base(elementName, xmlNamespace)
@@ -22,7 +22,7 @@ namespace Rebex.Exchange
 			}
 			return instance;
 		}
-		public override void Write(XmlWriter writer, PZY value)
+		public override void Write(XmlWriter writer, GetUMCallSummaryType value)
 		{
 			if (ElementName != null)
 			{

@@ -5,7 +5,7 @@ namespace Rebex.Exchange {
 	/// <summary>
 	/// Fills a GetUMPromptNamesRequest with the configuration object and the age filter in hours.
 	/// </summary>
-	internal class GetUMPromptNamesRequestReader : XmlObjectReader<HIY> {
+	internal class GetUMPromptNamesRequestReader : XmlObjectReader<GetUMPromptNamesType> {
 		BaseRequestReader fallbackReader;
 		
 		public GetUMPromptNamesRequestReader(string elementName) : base(elementName) {
@@ -22,7 +22,7 @@ namespace Rebex.Exchange {
 			return instance;
 		}
 		
-		public override void Read(XmlReader reader, HIY request)
+		public override void Read(XmlReader reader, GetUMPromptNamesType request)
 		{
 			if (IsAtStart(reader))
 			{

@@ -6,7 +6,7 @@ namespace Rebex.Exchange {
 	/// Fills a GetUMPromptRequest with the configuration object and the prompt name as plain
 	/// strings.
 	/// </summary>
-	internal class GetUMPromptRequestReader : XmlObjectReader<ZIY> {
+	internal class GetUMPromptRequestReader : XmlObjectReader<GetUMPromptType> {
 		BaseRequestReader fallbackReader;
 		
 		public GetUMPromptRequestReader(string elementName) : base(elementName) {
@@ -23,7 +23,7 @@ namespace Rebex.Exchange {
 			return instance;
 		}
 		
-		public override void Read(XmlReader reader, ZIY request)
+		public override void Read(XmlReader reader, GetUMPromptType request)
 		{
 			if (IsAtStart(reader))
 			{

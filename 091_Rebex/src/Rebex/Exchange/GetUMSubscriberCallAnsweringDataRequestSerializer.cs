@@ -4,7 +4,7 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// Writes a request that has only a Timeout in the messages namespace.
 	/// </summary>
-	internal class GetUMSubscriberCallAnsweringDataRequestSerializer : XmlObjectWriter<LZY>
+	internal class GetUMSubscriberCallAnsweringDataRequestSerializer : XmlObjectWriter<GetUMSubscriberCallAnsweringDataType>
 	{
 		private BaseRequestXmlWriter baseWriter;
 		public GetUMSubscriberCallAnsweringDataRequestSerializer(string elementName, string xmlNamespace) : base(elementName, xmlNamespace)
@@ -21,7 +21,7 @@ namespace Rebex.Exchange
 			}
 			return instance;
 		}
-		public override void Write(XmlWriter writer, LZY value)
+		public override void Write(XmlWriter writer, GetUMSubscriberCallAnsweringDataType value)
 		{
 			if (ElementName != null)
 			{

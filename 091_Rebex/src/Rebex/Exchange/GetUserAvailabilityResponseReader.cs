@@ -11,7 +11,7 @@ namespace Rebex.Exchange
 	internal class GetUserAvailabilityResponseReader : XmlObjectReader<GetUserAvailabilityResponse>
 	{
 		private FreeBusyResponseReader freeBusyResponseParser;
-		private OAC suggestionsResponseParser;
+		private SuggestionsResponseReader suggestionsResponseParser;
 
 		public GetUserAvailabilityResponseReader(string name)
 			: base(name)
@@ -74,7 +74,7 @@ namespace Rebex.Exchange
 						{
 							// Suggestions are read from their own subtree, so an unrecognised
 							// child there cannot disturb the outer loop.
-							this.suggestionsResponseParser = OAC.GetReader("SuggestionsResponse");
+							this.suggestionsResponseParser = SuggestionsResponseReader.GetReader("SuggestionsResponse");
 							availability.SuggestionsResponse = this.suggestionsResponseParser.Read(reader.ReadSubtree());
 							SkipToEndElement(reader, "SuggestionsResponse");
 						}

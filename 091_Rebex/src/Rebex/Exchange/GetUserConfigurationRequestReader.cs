@@ -6,11 +6,11 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// Reads a user configuration request by its name and the set of properties it asks for.
 	/// </summary>
-	internal class GetUserConfigurationRequestReader : Rebex.Exchange.XmlObjectReader<Rebex.Exchange.PPY>
+	internal class GetUserConfigurationRequestReader : Rebex.Exchange.XmlObjectReader<Rebex.Exchange.GetUserConfigurationType>
 	{
 		private Rebex.Exchange.BaseRequestReader baseSerializer;
 
-		private Rebex.Exchange.MX configurationNameSerializer;
+		private Rebex.Exchange.UserConfigurationNameReader configurationNameSerializer;
 
 		public GetUserConfigurationRequestReader(string name) : base(name)
 		{
@@ -28,7 +28,7 @@ namespace Rebex.Exchange
 			return instance;
 		}
 
-		public override void Read(XmlReader reader, Rebex.Exchange.PPY request)
+		public override void Read(XmlReader reader, Rebex.Exchange.GetUserConfigurationType request)
 		{
 			if (base.IsAtStart(reader))
 			{
@@ -41,9 +41,9 @@ namespace Rebex.Exchange
 					string localName = reader.LocalName;
 					if (localName == "UserConfigurationName")
 					{
-						this.configurationNameSerializer = Rebex.Exchange.MX.GetReader("UserConfigurationName");
+						this.configurationNameSerializer = Rebex.Exchange.UserConfigurationNameReader.GetReader("UserConfigurationName");
 						// The name element has structure of its own, so it is read from a subtree
-						// by MX rather than as text.
+						// by UserConfigurationNameReader rather than as text.
 						request.YT = this.configurationNameSerializer.Read(reader.ReadSubtree());
 						base.SkipToEndElement(reader, "UserConfigurationName");
 					}
@@ -54,8 +54,8 @@ namespace Rebex.Exchange
 							reader.Read();
 							string value = reader.Value;
 							// The properties text is converted by UserConfigurationPropertyTypeParser.Parse. If the element is empty,
-							// OT is left at its previous value.
-							request.OT = UserConfigurationPropertyTypeParser.Parse(value);
+							// UserConfigurationProperties is left at its previous value.
+							request.UserConfigurationProperties = UserConfigurationPropertyTypeParser.Parse(value);
 						}
 					}
 					else

@@ -6,13 +6,13 @@ using System.Xml.Serialization;
 namespace Rebex.Exchange
 {
 	/// <summary>
-	/// Reads the Mailbox child into target.UT; all else goes to the fallback.
+	/// Reads the Mailbox child into target.Mailbox; all else goes to the fallback.
 	/// </summary>
-	internal class GetUserOofSettingsRequestReader : XmlObjectReader<JIY>
+	internal class GetUserOofSettingsRequestReader : XmlObjectReader<GetUserOofSettingsRequestType>
 	{
 		private BaseRequestReader baseSerializer;
 
-		private JRC mailboxSerializer;
+		private MailboxEmailAddressReader mailboxSerializer;
 
 		public GetUserOofSettingsRequestReader(string elementName)
 			: base(elementName)
@@ -31,7 +31,7 @@ namespace Rebex.Exchange
 			return serializer;
 		}
 
-		public override void Read(XmlReader reader, JIY target)
+		public override void Read(XmlReader reader, GetUserOofSettingsRequestType target)
 		{
 			if (IsAtStart(reader))
 			{
@@ -45,8 +45,8 @@ namespace Rebex.Exchange
 					string localName;
 					if ((localName = reader.LocalName) != null && localName == "Mailbox")
 					{
-						this.mailboxSerializer = JRC.GetReader("Mailbox");
-						target.UT = this.mailboxSerializer.Read(reader.ReadSubtree());
+						this.mailboxSerializer = MailboxEmailAddressReader.GetReader("Mailbox");
+						target.Mailbox = this.mailboxSerializer.Read(reader.ReadSubtree());
 						SkipToEndElement(reader, "Mailbox");
 					}
 					else

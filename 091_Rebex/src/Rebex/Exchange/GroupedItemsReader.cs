@@ -4,7 +4,7 @@ namespace Rebex.Exchange {
 	/// Deserializer for GroupedItems.
 	/// </summary>
 	internal class GroupedItemsReader : XmlObjectReader<GroupedItems> {
-		private WOC itemsDeserializer;
+		private ArrayOfRealItemsReader itemsDeserializer;
 
 		/// <summary>
 		/// Creates a new deserializer.
@@ -38,8 +38,8 @@ namespace Rebex.Exchange {
 						}
 						break;
 					case "Items":
-						itemsDeserializer = WOC.GetReader("Items");
-						// The items are read through the same WOC deserializer that plain folder
+						itemsDeserializer = ArrayOfRealItemsReader.GetReader("Items");
+						// The items are read through the same ArrayOfRealItemsReader deserializer that plain folder
 						// items use.
 						C.Items = itemsDeserializer.Read(D.ReadSubtree());
 						this.SkipToEndElement(D, "Items");

@@ -18,7 +18,7 @@ namespace Rebex.Exchange
         }
 
         /// <summary>
-        /// Reads one chat address Entry. Key is converted through SSC.D, and the address itself
+        /// Reads one chat address Entry. Key is converted through ImAddressKeyTypeTextParser.Parse, and the address itself
         /// comes from the text node.
         /// </summary>
         public override void Read(XmlReader r, ImAddressDictionaryEntry xmlResponse) {
@@ -32,7 +32,7 @@ namespace Rebex.Exchange
                     if ((localName = r.LocalName) != null) {
                         if (localName == "Key") {
                             string key = r.ReadContentAsString ();
-                            xmlResponse.D = SSC.Parse (key);
+                            xmlResponse.D = ImAddressKeyTypeTextParser.Parse (key);
                         }
                     }
                 }

@@ -8,25 +8,25 @@ namespace Rebex.Exchange
 	/// Writes a contact. The base item fields come first and HasChanged and PictureData follow, so
 	/// the child order follows this sequence.
 	/// </summary>
-	internal class ZIC : XmlObjectWriter<GetUserPhotoResponse> {
+	internal class GetUserPhotoResponseWriter : XmlObjectWriter<GetUserPhotoResponse> {
 		private ResponseMessageXmlWriter itemWriter;
 
 		/// <summary>
 		/// The base item writer has a null element name, so its fields go straight into this
 		/// element instead of into a nested wrapper.
 		/// </summary>
-		public ZIC(string elementName, string xmlNamespace) : base(elementName, xmlNamespace) {
+		public GetUserPhotoResponseWriter(string elementName, string xmlNamespace) : base(elementName, xmlNamespace) {
 			itemWriter = ResponseMessageXmlWriter.GetWriter(null, xmlNamespace);
 		}
 
-		public static ZIC GetWriter(string elementName, string xmlNamespace) {
+		public static GetUserPhotoResponseWriter GetWriter(string elementName, string xmlNamespace) {
 			// Writers are cached by namespace plus "/" plus element name, so each name and
 			// namespace pair gets one shared instance. A null element name gives a key ending in
 			// "/", which is separate from every named writer.
-			ZIC instance = XmlWriterCache.Find<ZIC>(xmlNamespace + "/" + elementName);
+			GetUserPhotoResponseWriter instance = XmlWriterCache.Find<GetUserPhotoResponseWriter>(xmlNamespace + "/" + elementName);
 
 			if (instance == null) {
-				instance = new ZIC(elementName, xmlNamespace);
+				instance = new GetUserPhotoResponseWriter(elementName, xmlNamespace);
 				XmlWriterCache.Add(instance);
 			}
 
@@ -56,19 +56,19 @@ namespace Rebex.Exchange
 	/// Writes a group discovery item: the base item fields, then an optional RetentionPolicyTags
 	/// list.
 	/// </summary>
-	internal class HIC : XmlObjectWriter<GetUserRetentionPolicyTagsResponse> {
+	internal class GetUserRetentionPolicyTagsResponseWriter : XmlObjectWriter<GetUserRetentionPolicyTagsResponse> {
 		private ResponseMessageXmlWriter itemWriter;
-		private PIC tagWriter;
+		private RetentionPolicyTagWriter tagWriter;
 
-		public HIC(string elementName, string xmlNamespace) : base(elementName, xmlNamespace) {
+		public GetUserRetentionPolicyTagsResponseWriter(string elementName, string xmlNamespace) : base(elementName, xmlNamespace) {
 			itemWriter = ResponseMessageXmlWriter.GetWriter(null, xmlNamespace);
 		}
 
-		public static HIC GetWriter(string elementName, string xmlNamespace) {
-			HIC instance = XmlWriterCache.Find<HIC>(xmlNamespace + "/" + elementName);
+		public static GetUserRetentionPolicyTagsResponseWriter GetWriter(string elementName, string xmlNamespace) {
+			GetUserRetentionPolicyTagsResponseWriter instance = XmlWriterCache.Find<GetUserRetentionPolicyTagsResponseWriter>(xmlNamespace + "/" + elementName);
 
 			if (instance == null) {
-				instance = new HIC(elementName, xmlNamespace);
+				instance = new GetUserRetentionPolicyTagsResponseWriter(elementName, xmlNamespace);
 				XmlWriterCache.Add(instance);
 			}
 
@@ -89,10 +89,10 @@ namespace Rebex.Exchange
 				// each tag inside is written in the types namespace.
 				writer.WriteStartElement("m", "RetentionPolicyTags", "http://schemas.microsoft.com/exchange/services/2006/messages");
 
-				foreach (CDY tag in value.RetentionPolicyTags) {
+				foreach (RetentionPolicyTag tag in value.RetentionPolicyTags) {
 					// The writer is fetched again on each pass, but the name and namespace never
 					// change, so the cache returns the same instance every time.
-					tagWriter = PIC.GetWriter("RetentionPolicyTag", "http://schemas.microsoft.com/exchange/services/2006/types");
+					tagWriter = RetentionPolicyTagWriter.GetWriter("RetentionPolicyTag", "http://schemas.microsoft.com/exchange/services/2006/types");
 					tagWriter.Write(writer, tag);
 				}
 
@@ -108,22 +108,22 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// Writes one retention policy tag as a flat sequence of child elements in the order below.
 	/// </summary>
-	internal class PIC : XmlObjectWriter<CDY> {
-		public PIC(string elementName, string xmlNamespace) : base(elementName, xmlNamespace) {
+	internal class RetentionPolicyTagWriter : XmlObjectWriter<RetentionPolicyTag> {
+		public RetentionPolicyTagWriter(string elementName, string xmlNamespace) : base(elementName, xmlNamespace) {
 		}
 
-		public static PIC GetWriter(string elementName, string xmlNamespace) {
-			PIC instance = XmlWriterCache.Find<PIC>(xmlNamespace + "/" + elementName);
+		public static RetentionPolicyTagWriter GetWriter(string elementName, string xmlNamespace) {
+			RetentionPolicyTagWriter instance = XmlWriterCache.Find<RetentionPolicyTagWriter>(xmlNamespace + "/" + elementName);
 
 			if (instance == null) {
-				instance = new PIC(elementName, xmlNamespace);
+				instance = new RetentionPolicyTagWriter(elementName, xmlNamespace);
 				XmlWriterCache.Add(instance);
 			}
 
 			return instance;
 		}
 
-		public override void Write(System.Xml.XmlWriter writer, CDY value) {
+		public override void Write(System.Xml.XmlWriter writer, RetentionPolicyTag value) {
 			if (ElementName != null) {
 				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
 			}
@@ -150,18 +150,18 @@ namespace Rebex.Exchange
 	/// This and the next few writers add nothing beyond the base item fields inside their own
 	/// element.
 	/// </summary>
-	internal class IIC : XmlObjectWriter<SetImListMigrationCompletedResponse> {
+	internal class SetImListMigrationCompletedResponseWriter : XmlObjectWriter<SetImListMigrationCompletedResponse> {
 		private ResponseMessageXmlWriter itemWriter;
 
-		public IIC(string elementName, string xmlNamespace) : base(elementName, xmlNamespace) {
+		public SetImListMigrationCompletedResponseWriter(string elementName, string xmlNamespace) : base(elementName, xmlNamespace) {
 			itemWriter = ResponseMessageXmlWriter.GetWriter(null, xmlNamespace);
 		}
 
-		public static IIC GetWriter(string elementName, string xmlNamespace) {
-			IIC instance = XmlWriterCache.Find<IIC>(xmlNamespace + "/" + elementName);
+		public static SetImListMigrationCompletedResponseWriter GetWriter(string elementName, string xmlNamespace) {
+			SetImListMigrationCompletedResponseWriter instance = XmlWriterCache.Find<SetImListMigrationCompletedResponseWriter>(xmlNamespace + "/" + elementName);
 
 			if (instance == null) {
-				instance = new IIC(elementName, xmlNamespace);
+				instance = new SetImListMigrationCompletedResponseWriter(elementName, xmlNamespace);
 				XmlWriterCache.Add(instance);
 			}
 
@@ -181,18 +181,18 @@ namespace Rebex.Exchange
 		}
 	}
 
-	internal class BIC : XmlObjectWriter<SetImGroupResponse> {
+	internal class SetImGroupResponseWriter : XmlObjectWriter<SetImGroupResponse> {
 		private ResponseMessageXmlWriter itemWriter;
 
-		public BIC(string elementName, string xmlNamespace) : base(elementName, xmlNamespace) {
+		public SetImGroupResponseWriter(string elementName, string xmlNamespace) : base(elementName, xmlNamespace) {
 			itemWriter = ResponseMessageXmlWriter.GetWriter(null, xmlNamespace);
 		}
 
-		public static BIC GetWriter(string elementName, string xmlNamespace) {
-			BIC instance = XmlWriterCache.Find<BIC>(xmlNamespace + "/" + elementName);
+		public static SetImGroupResponseWriter GetWriter(string elementName, string xmlNamespace) {
+			SetImGroupResponseWriter instance = XmlWriterCache.Find<SetImGroupResponseWriter>(xmlNamespace + "/" + elementName);
 
 			if (instance == null) {
-				instance = new BIC(elementName, xmlNamespace);
+				instance = new SetImGroupResponseWriter(elementName, xmlNamespace);
 				XmlWriterCache.Add(instance);
 			}
 
@@ -212,18 +212,18 @@ namespace Rebex.Exchange
 		}
 	}
 
-	internal class FIC : XmlObjectWriter<RemoveImGroupResponse> {
+	internal class RemoveImGroupResponseWriter : XmlObjectWriter<RemoveImGroupResponse> {
 		private ResponseMessageXmlWriter itemWriter;
 
-		public FIC(string elementName, string xmlNamespace) : base(elementName, xmlNamespace) {
+		public RemoveImGroupResponseWriter(string elementName, string xmlNamespace) : base(elementName, xmlNamespace) {
 			itemWriter = ResponseMessageXmlWriter.GetWriter(null, xmlNamespace);
 		}
 
-		public static FIC GetWriter(string elementName, string xmlNamespace) {
-			FIC instance = XmlWriterCache.Find<FIC>(xmlNamespace + "/" + elementName);
+		public static RemoveImGroupResponseWriter GetWriter(string elementName, string xmlNamespace) {
+			RemoveImGroupResponseWriter instance = XmlWriterCache.Find<RemoveImGroupResponseWriter>(xmlNamespace + "/" + elementName);
 
 			if (instance == null) {
-				instance = new FIC(elementName, xmlNamespace);
+				instance = new RemoveImGroupResponseWriter(elementName, xmlNamespace);
 				XmlWriterCache.Add(instance);
 			}
 
@@ -243,18 +243,18 @@ namespace Rebex.Exchange
 		}
 	}
 
-	internal class XIC : XmlObjectWriter<RemoveDistributionGroupFromImListResponse> {
+	internal class RemoveDistributionGroupFromImListResponseWriter : XmlObjectWriter<RemoveDistributionGroupFromImListResponse> {
 		private ResponseMessageXmlWriter itemWriter;
 
-		public XIC(string elementName, string xmlNamespace) : base(elementName, xmlNamespace) {
+		public RemoveDistributionGroupFromImListResponseWriter(string elementName, string xmlNamespace) : base(elementName, xmlNamespace) {
 			itemWriter = ResponseMessageXmlWriter.GetWriter(null, xmlNamespace);
 		}
 
-		public static XIC GetWriter(string elementName, string xmlNamespace) {
-			XIC instance = XmlWriterCache.Find<XIC>(xmlNamespace + "/" + elementName);
+		public static RemoveDistributionGroupFromImListResponseWriter GetWriter(string elementName, string xmlNamespace) {
+			RemoveDistributionGroupFromImListResponseWriter instance = XmlWriterCache.Find<RemoveDistributionGroupFromImListResponseWriter>(xmlNamespace + "/" + elementName);
 
 			if (instance == null) {
-				instance = new XIC(elementName, xmlNamespace);
+				instance = new RemoveDistributionGroupFromImListResponseWriter(elementName, xmlNamespace);
 				XmlWriterCache.Add(instance);
 			}
 
@@ -274,18 +274,18 @@ namespace Rebex.Exchange
 		}
 	}
 
-	internal class MIC : XmlObjectWriter<RemoveContactFromImListResponse> {
+	internal class RemoveContactFromImListResponseWriter : XmlObjectWriter<RemoveContactFromImListResponse> {
 		private ResponseMessageXmlWriter itemWriter;
 
-		public MIC(string elementName, string xmlNamespace) : base(elementName, xmlNamespace) {
+		public RemoveContactFromImListResponseWriter(string elementName, string xmlNamespace) : base(elementName, xmlNamespace) {
 			itemWriter = ResponseMessageXmlWriter.GetWriter(null, xmlNamespace);
 		}
 
-		public static MIC GetWriter(string elementName, string xmlNamespace) {
-			MIC instance = XmlWriterCache.Find<MIC>(xmlNamespace + "/" + elementName);
+		public static RemoveContactFromImListResponseWriter GetWriter(string elementName, string xmlNamespace) {
+			RemoveContactFromImListResponseWriter instance = XmlWriterCache.Find<RemoveContactFromImListResponseWriter>(xmlNamespace + "/" + elementName);
 
 			if (instance == null) {
-				instance = new MIC(elementName, xmlNamespace);
+				instance = new RemoveContactFromImListResponseWriter(elementName, xmlNamespace);
 				XmlWriterCache.Add(instance);
 			}
 
@@ -309,19 +309,19 @@ namespace Rebex.Exchange
 	/// Writes an instant-messaging group or list item: the base item fields, then an optional
 	/// ImItemList.
 	/// </summary>
-	internal class DBC : XmlObjectWriter<GetImItemsResponse> {
+	internal class GetImItemsResponseWriter : XmlObjectWriter<GetImItemsResponse> {
 		private ResponseMessageXmlWriter itemWriter;
-		private WBC itemListWriter;
+		private ImItemListWriter itemListWriter;
 
-		public DBC(string elementName, string xmlNamespace) : base(elementName, xmlNamespace) {
+		public GetImItemsResponseWriter(string elementName, string xmlNamespace) : base(elementName, xmlNamespace) {
 			itemWriter = ResponseMessageXmlWriter.GetWriter(null, xmlNamespace);
 		}
 
-		public static DBC GetWriter(string elementName, string xmlNamespace) {
-			DBC instance = XmlWriterCache.Find<DBC>(xmlNamespace + "/" + elementName);
+		public static GetImItemsResponseWriter GetWriter(string elementName, string xmlNamespace) {
+			GetImItemsResponseWriter instance = XmlWriterCache.Find<GetImItemsResponseWriter>(xmlNamespace + "/" + elementName);
 
 			if (instance == null) {
-				instance = new DBC(elementName, xmlNamespace);
+				instance = new GetImItemsResponseWriter(elementName, xmlNamespace);
 				XmlWriterCache.Add(instance);
 			}
 
@@ -337,7 +337,7 @@ namespace Rebex.Exchange
 
 			// When JC is null, ImItemList is left out and only the base item fields are written.
 			if (value.ImItemList != null) {
-				itemListWriter = WBC.GetWriter("ImItemList", "http://schemas.microsoft.com/exchange/services/2006/messages");
+				itemListWriter = ImItemListWriter.GetWriter("ImItemList", "http://schemas.microsoft.com/exchange/services/2006/messages");
 				itemListWriter.Write(writer, value.ImItemList);
 			}
 
@@ -351,25 +351,25 @@ namespace Rebex.Exchange
 	/// Writes Groups and then Personas. Each wrapper appears only when its collection is not null,
 	/// and an empty collection gives an empty wrapper.
 	/// </summary>
-	internal class WBC : XmlObjectWriter<RDY> {
-		private YBC groupWriter;
+	internal class ImItemListWriter : XmlObjectWriter<ImItemList> {
+		private ImGroupWriter groupWriter;
 		private PersonaXmlWriter personaWriter;
 
-		public WBC(string elementName, string xmlNamespace) : base(elementName, xmlNamespace) {
+		public ImItemListWriter(string elementName, string xmlNamespace) : base(elementName, xmlNamespace) {
 		}
 
-		public static WBC GetWriter(string elementName, string xmlNamespace) {
-			WBC instance = XmlWriterCache.Find<WBC>(xmlNamespace + "/" + elementName);
+		public static ImItemListWriter GetWriter(string elementName, string xmlNamespace) {
+			ImItemListWriter instance = XmlWriterCache.Find<ImItemListWriter>(xmlNamespace + "/" + elementName);
 
 			if (instance == null) {
-				instance = new WBC(elementName, xmlNamespace);
+				instance = new ImItemListWriter(elementName, xmlNamespace);
 				XmlWriterCache.Add(instance);
 			}
 
 			return instance;
 		}
 
-		public override void Write(System.Xml.XmlWriter writer, RDY value) {
+		public override void Write(System.Xml.XmlWriter writer, ImItemList value) {
 			if (ElementName != null) {
 				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
 			}
@@ -379,8 +379,8 @@ namespace Rebex.Exchange
 				// XmlNamespacePrefixes.GetPrefix.
 				writer.WriteStartElement("t", "Groups", "http://schemas.microsoft.com/exchange/services/2006/types");
 
-				foreach (QDY group in value.Groups) {
-					groupWriter = YBC.GetWriter("ImGroup", "http://schemas.microsoft.com/exchange/services/2006/types");
+				foreach (ImGroup group in value.Groups) {
+					groupWriter = ImGroupWriter.GetWriter("ImGroup", "http://schemas.microsoft.com/exchange/services/2006/types");
 					groupWriter.Write(writer, group);
 				}
 
@@ -408,25 +408,25 @@ namespace Rebex.Exchange
 	/// Writes an ImGroup: DisplayName, GroupType, ExchangeStoreId, MemberCorrelationKey,
 	/// ExtendedProperties and then SmtpAddress, in that order.
 	/// </summary>
-	internal class YBC : XmlObjectWriter<QDY> {
+	internal class ImGroupWriter : XmlObjectWriter<ImGroup> {
 		private ItemIdXmlWriter itemIdWriter;
-		private OBC extendedPropertiesWriter;
+		private NonEmptyArrayOfExtendedPropertyWriter extendedPropertiesWriter;
 
-		public YBC(string elementName, string xmlNamespace) : base(elementName, xmlNamespace) {
+		public ImGroupWriter(string elementName, string xmlNamespace) : base(elementName, xmlNamespace) {
 		}
 
-		public static YBC GetWriter(string elementName, string xmlNamespace) {
-			YBC instance = XmlWriterCache.Find<YBC>(xmlNamespace + "/" + elementName);
+		public static ImGroupWriter GetWriter(string elementName, string xmlNamespace) {
+			ImGroupWriter instance = XmlWriterCache.Find<ImGroupWriter>(xmlNamespace + "/" + elementName);
 
 			if (instance == null) {
-				instance = new YBC(elementName, xmlNamespace);
+				instance = new ImGroupWriter(elementName, xmlNamespace);
 				XmlWriterCache.Add(instance);
 			}
 
 			return instance;
 		}
 
-		public override void Write(System.Xml.XmlWriter writer, QDY value) {
+		public override void Write(System.Xml.XmlWriter writer, ImGroup value) {
 			if (ElementName != null) {
 				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
 			}
@@ -455,7 +455,7 @@ namespace Rebex.Exchange
 			}
 
 			if (value.ExtendedProperties != null) {
-				extendedPropertiesWriter = OBC.GetWriter("ExtendedProperties", "http://schemas.microsoft.com/exchange/services/2006/types");
+				extendedPropertiesWriter = NonEmptyArrayOfExtendedPropertyWriter.GetWriter("ExtendedProperties", "http://schemas.microsoft.com/exchange/services/2006/types");
 				extendedPropertiesWriter.Write(writer, value.ExtendedProperties);
 			}
 
@@ -470,34 +470,34 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// Writes an ExtendedProperties element with one ExtendedProperty child per entry.
 	/// </summary>
-	internal class OBC : XmlObjectWriter<KDY> {
-		private ABC extendedPropertyWriter;
+	internal class NonEmptyArrayOfExtendedPropertyWriter : XmlObjectWriter<NonEmptyArrayOfExtendedProperty> {
+		private ExtendedPropertyWriter extendedPropertyWriter;
 
-		public OBC(string elementName, string xmlNamespace) : base(elementName, xmlNamespace) {
+		public NonEmptyArrayOfExtendedPropertyWriter(string elementName, string xmlNamespace) : base(elementName, xmlNamespace) {
 		}
 
-		public static OBC GetWriter(string elementName, string xmlNamespace) {
-			OBC instance = XmlWriterCache.Find<OBC>(xmlNamespace + "/" + elementName);
+		public static NonEmptyArrayOfExtendedPropertyWriter GetWriter(string elementName, string xmlNamespace) {
+			NonEmptyArrayOfExtendedPropertyWriter instance = XmlWriterCache.Find<NonEmptyArrayOfExtendedPropertyWriter>(xmlNamespace + "/" + elementName);
 
 			if (instance == null) {
-				instance = new OBC(elementName, xmlNamespace);
+				instance = new NonEmptyArrayOfExtendedPropertyWriter(elementName, xmlNamespace);
 				XmlWriterCache.Add(instance);
 			}
 
 			return instance;
 		}
 
-		public override void Write(System.Xml.XmlWriter writer, KDY value) {
+		public override void Write(System.Xml.XmlWriter writer, NonEmptyArrayOfExtendedProperty value) {
 			if (ElementName != null) {
 				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
 			}
 
 			if (value.D != null) {
-				foreach (UDY property in value.D) {
-					// The type test is exact, so entries whose runtime type is a subclass of UDY
+				foreach (ExtendedProperty property in value.D) {
+					// The type test is exact, so entries whose runtime type is a subclass of ExtendedProperty
 					// are skipped silently rather than written.
-					if (property.GetType() == typeof(UDY)) {
-						extendedPropertyWriter = ABC.GetWriter("ExtendedProperty", "http://schemas.microsoft.com/exchange/services/2006/types");
+					if (property.GetType() == typeof(ExtendedProperty)) {
+						extendedPropertyWriter = ExtendedPropertyWriter.GetWriter("ExtendedProperty", "http://schemas.microsoft.com/exchange/services/2006/types");
 						extendedPropertyWriter.Write(writer, property);
 					}
 				}
@@ -513,40 +513,40 @@ namespace Rebex.Exchange
 	/// Writes one extended property: an optional ExtendedFieldURI, then its value as either a
 	/// Values list or a single Value.
 	/// </summary>
-	internal class ABC : XmlObjectWriter<UDY> {
-		private JBC fieldUriWriter;
-		private UBC valuesWriter;
+	internal class ExtendedPropertyWriter : XmlObjectWriter<ExtendedProperty> {
+		private PathToExtendedFieldWriter fieldUriWriter;
+		private ExtendedPropertyValuesWriter valuesWriter;
 
-		public ABC(string elementName, string xmlNamespace) : base(elementName, xmlNamespace) {
+		public ExtendedPropertyWriter(string elementName, string xmlNamespace) : base(elementName, xmlNamespace) {
 		}
 
-		public static ABC GetWriter(string elementName, string xmlNamespace) {
-			ABC instance = XmlWriterCache.Find<ABC>(xmlNamespace + "/" + elementName);
+		public static ExtendedPropertyWriter GetWriter(string elementName, string xmlNamespace) {
+			ExtendedPropertyWriter instance = XmlWriterCache.Find<ExtendedPropertyWriter>(xmlNamespace + "/" + elementName);
 
 			if (instance == null) {
-				instance = new ABC(elementName, xmlNamespace);
+				instance = new ExtendedPropertyWriter(elementName, xmlNamespace);
 				XmlWriterCache.Add(instance);
 			}
 
 			return instance;
 		}
 
-		public override void Write(System.Xml.XmlWriter writer, UDY value) {
+		public override void Write(System.Xml.XmlWriter writer, ExtendedProperty value) {
 			if (ElementName != null) {
 				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
 			}
 
 			if (value.ExtendedFieldURI != null) {
-				fieldUriWriter = JBC.GetWriter("ExtendedFieldURI", "http://schemas.microsoft.com/exchange/services/2006/types");
+				fieldUriWriter = PathToExtendedFieldWriter.GetWriter("ExtendedFieldURI", "http://schemas.microsoft.com/exchange/services/2006/types");
 				fieldUriWriter.Write(writer, value.ExtendedFieldURI);
 			}
 
-			// The value may be a VDY list or a plain string. Any other runtime type, including a
-			// VDY subclass, writes no value element at all.
+			// The value may be a NonEmptyArrayOfPropertyValues list or a plain string. Any other runtime type, including a
+			// NonEmptyArrayOfPropertyValues subclass, writes no value element at all.
 			if (value.C != null) {
-				if (value.C.GetType() == typeof(VDY)) {
-					valuesWriter = UBC.GetWriter("Values", "http://schemas.microsoft.com/exchange/services/2006/types");
-					valuesWriter.Write(writer, (VDY)value.C);
+				if (value.C.GetType() == typeof(NonEmptyArrayOfPropertyValues)) {
+					valuesWriter = ExtendedPropertyValuesWriter.GetWriter("Values", "http://schemas.microsoft.com/exchange/services/2006/types");
+					valuesWriter.Write(writer, (NonEmptyArrayOfPropertyValues)value.C);
 				}
 
 				// A string value is written as a single Value element instead of a Values list.
@@ -564,15 +564,15 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// Writes a bare path element with no content. With a null element name it writes nothing.
 	/// </summary>
-	internal class TBC : XmlObjectWriter {
-		public TBC(string elementName, string xmlNamespace) : base(elementName, xmlNamespace) {
+	internal class BasePathToElementWriter : XmlObjectWriter {
+		public BasePathToElementWriter(string elementName, string xmlNamespace) : base(elementName, xmlNamespace) {
 		}
 
-		public static TBC GetWriter(string elementName, string xmlNamespace) {
-			TBC instance = XmlWriterCache.Find<TBC>(xmlNamespace + "/" + elementName);
+		public static BasePathToElementWriter GetWriter(string elementName, string xmlNamespace) {
+			BasePathToElementWriter instance = XmlWriterCache.Find<BasePathToElementWriter>(xmlNamespace + "/" + elementName);
 
 			if (instance == null) {
-				instance = new TBC(elementName, xmlNamespace);
+				instance = new BasePathToElementWriter(elementName, xmlNamespace);
 				XmlWriterCache.Add(instance);
 			}
 
@@ -580,10 +580,10 @@ namespace Rebex.Exchange
 		}
 
 		/// <summary>
-		/// This method is not an override. Calls through a static type other than TBC will not
+		/// This method is not an override. Calls through a static type other than BasePathToElementWriter will not
 		/// reach it.
 		/// </summary>
-		public void Write(System.Xml.XmlWriter writer, GDY value) {
+		public void Write(System.Xml.XmlWriter writer, BasePathToElement value) {
 			if (ElementName != null) {
 				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
 			}
@@ -598,18 +598,18 @@ namespace Rebex.Exchange
 	/// Writes an extended field path. The flags C and R decide whether DistinguishedPropertySetId
 	/// and PropertyId are written at all.
 	/// </summary>
-	internal class JBC : XmlObjectWriter<PathToExtendedField> {
-		private TBC pathWriter;
+	internal class PathToExtendedFieldWriter : XmlObjectWriter<PathToExtendedField> {
+		private BasePathToElementWriter pathWriter;
 
-		public JBC(string elementName, string xmlNamespace) : base(elementName, xmlNamespace) {
-			pathWriter = TBC.GetWriter(null, xmlNamespace);
+		public PathToExtendedFieldWriter(string elementName, string xmlNamespace) : base(elementName, xmlNamespace) {
+			pathWriter = BasePathToElementWriter.GetWriter(null, xmlNamespace);
 		}
 
-		public static JBC GetWriter(string elementName, string xmlNamespace) {
-			JBC instance = XmlWriterCache.Find<JBC>(xmlNamespace + "/" + elementName);
+		public static PathToExtendedFieldWriter GetWriter(string elementName, string xmlNamespace) {
+			PathToExtendedFieldWriter instance = XmlWriterCache.Find<PathToExtendedFieldWriter>(xmlNamespace + "/" + elementName);
 
 			if (instance == null) {
-				instance = new JBC(elementName, xmlNamespace);
+				instance = new PathToExtendedFieldWriter(elementName, xmlNamespace);
 				XmlWriterCache.Add(instance);
 			}
 
@@ -652,10 +652,10 @@ namespace Rebex.Exchange
 	/// Writes a plain field path: the FieldURI enum value only.
 	/// </summary>
 	internal class RBC : XmlObjectWriter<NDY> {
-		private TBC pathWriter;
+		private BasePathToElementWriter pathWriter;
 
 		public RBC(string elementName, string xmlNamespace) : base(elementName, xmlNamespace) {
-			pathWriter = TBC.GetWriter(null, xmlNamespace);
+			pathWriter = BasePathToElementWriter.GetWriter(null, xmlNamespace);
 		}
 
 		public static RBC GetWriter(string elementName, string xmlNamespace) {
@@ -686,18 +686,18 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// Writes an indexed field path: FieldURI followed by FieldIndex.
 	/// </summary>
-	internal class QBC : XmlObjectWriter<PathToIndexedField> {
-		private TBC pathWriter;
+	internal class PathToIndexedFieldWriter : XmlObjectWriter<PathToIndexedField> {
+		private BasePathToElementWriter pathWriter;
 
-		public QBC(string elementName, string xmlNamespace) : base(elementName, xmlNamespace) {
-			pathWriter = TBC.GetWriter(null, xmlNamespace);
+		public PathToIndexedFieldWriter(string elementName, string xmlNamespace) : base(elementName, xmlNamespace) {
+			pathWriter = BasePathToElementWriter.GetWriter(null, xmlNamespace);
 		}
 
-		public static QBC GetWriter(string elementName, string xmlNamespace) {
-			QBC instance = XmlWriterCache.Find<QBC>(xmlNamespace + "/" + elementName);
+		public static PathToIndexedFieldWriter GetWriter(string elementName, string xmlNamespace) {
+			PathToIndexedFieldWriter instance = XmlWriterCache.Find<PathToIndexedFieldWriter>(xmlNamespace + "/" + elementName);
 
 			if (instance == null) {
-				instance = new QBC(elementName, xmlNamespace);
+				instance = new PathToIndexedFieldWriter(elementName, xmlNamespace);
 				XmlWriterCache.Add(instance);
 			}
 
@@ -722,18 +722,18 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// Writes a field path with the same shape as RBC but for the PathToUnindexedField type.
 	/// </summary>
-	internal class KBC : XmlObjectWriter<PathToUnindexedField> {
-		private TBC pathWriter;
+	internal class PathToUnindexedFieldWriter : XmlObjectWriter<PathToUnindexedField> {
+		private BasePathToElementWriter pathWriter;
 
-		public KBC(string elementName, string xmlNamespace) : base(elementName, xmlNamespace) {
-			pathWriter = TBC.GetWriter(null, xmlNamespace);
+		public PathToUnindexedFieldWriter(string elementName, string xmlNamespace) : base(elementName, xmlNamespace) {
+			pathWriter = BasePathToElementWriter.GetWriter(null, xmlNamespace);
 		}
 
-		public static KBC GetWriter(string elementName, string xmlNamespace) {
-			KBC instance = XmlWriterCache.Find<KBC>(xmlNamespace + "/" + elementName);
+		public static PathToUnindexedFieldWriter GetWriter(string elementName, string xmlNamespace) {
+			PathToUnindexedFieldWriter instance = XmlWriterCache.Find<PathToUnindexedFieldWriter>(xmlNamespace + "/" + elementName);
 
 			if (instance == null) {
-				instance = new KBC(elementName, xmlNamespace);
+				instance = new PathToUnindexedFieldWriter(elementName, xmlNamespace);
 				XmlWriterCache.Add(instance);
 			}
 
@@ -758,22 +758,22 @@ namespace Rebex.Exchange
 	/// Writes a Values element with one Value child per string. A null list gives an empty Values
 	/// element.
 	/// </summary>
-	internal class UBC : XmlObjectWriter<VDY> {
-		public UBC(string elementName, string xmlNamespace) : base(elementName, xmlNamespace) {
+	internal class ExtendedPropertyValuesWriter : XmlObjectWriter<NonEmptyArrayOfPropertyValues> {
+		public ExtendedPropertyValuesWriter(string elementName, string xmlNamespace) : base(elementName, xmlNamespace) {
 		}
 
-		public static UBC GetWriter(string elementName, string xmlNamespace) {
-			UBC instance = XmlWriterCache.Find<UBC>(xmlNamespace + "/" + elementName);
+		public static ExtendedPropertyValuesWriter GetWriter(string elementName, string xmlNamespace) {
+			ExtendedPropertyValuesWriter instance = XmlWriterCache.Find<ExtendedPropertyValuesWriter>(xmlNamespace + "/" + elementName);
 
 			if (instance == null) {
-				instance = new UBC(elementName, xmlNamespace);
+				instance = new ExtendedPropertyValuesWriter(elementName, xmlNamespace);
 				XmlWriterCache.Add(instance);
 			}
 
 			return instance;
 		}
 
-		public override void Write(System.Xml.XmlWriter writer, VDY value) {
+		public override void Write(System.Xml.XmlWriter writer, NonEmptyArrayOfPropertyValues value) {
 			if (ElementName != null) {
 				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
 			}

@@ -132,8 +132,8 @@ namespace Rebex.Exchange {
                 if (reader.IsEmptyElement) break;
                 reader.Read();
                 string value_FieldURI = reader.Value;
-                // The URI text is converted by TVC.D.
-                result.FieldURI = TVC.Parse(value_FieldURI);
+                // The URI text is converted by RuleFieldURITypeTextParser.Parse.
+                result.FieldURI = RuleFieldURITypeTextParser.Parse(value_FieldURI);
                 break;
             }
     }
@@ -223,7 +223,7 @@ namespace Rebex.Exchange {
 	/// </summary>
 	internal class RuleReader : XmlObjectReader<Rule> {
 		RulePredicatesReader predicatesSerializer;
-		FX actionsSerializer;
+		RuleActionsReader actionsSerializer;
 		
 		public RuleReader(String name) : base(name) {
 		}
@@ -302,9 +302,9 @@ namespace Rebex.Exchange {
                 result.Exceptions = predicatesSerializer.Read(reader.ReadSubtree());
                 SkipToEndElement(reader, "Exceptions");
                 break;
-            // Actions are read by the FX registered under "Actions", and the result goes into N.
+            // Actions are read by the RuleActionsReader registered under "Actions", and the result goes into N.
             case "Actions":
-                actionsSerializer = FX.GetReader("Actions");
+                actionsSerializer = RuleActionsReader.GetReader("Actions");
                 result.Actions = actionsSerializer.Read(reader.ReadSubtree());
                 SkipToEndElement(reader, "Actions");
                 break;
@@ -323,7 +323,7 @@ namespace Rebex.Exchange {
 	/// when the element appears.
 	/// </summary>
 	internal class RulePredicatesReader : XmlObjectReader<RulePredicates> {
-		JZ addressSerializer;
+		EmailAddressTypeReader addressSerializer;
 		RulePredicateDateRangeReader dateRangeSerializer;
 		RulePredicateSizeRangeReader sizeRangeSerializer;
 		
@@ -477,16 +477,16 @@ namespace Rebex.Exchange {
                 result.FlaggedForAction = FlaggedForActionTypeParser.Parse(value_FlaggedForAction);
                 result.FlaggedForActionSpecified = true;
                 break;
-            // Each Address child is parsed by the JZ registered under "Address", into a BDY.
+            // Each Address child is parsed by the EmailAddressTypeReader registered under "Address", into a EwsEmailAddress.
             // SentToAddresses below uses the same instance.
             case "FromAddresses":
                 System.Xml.XmlReader sub_FromAddresses = reader.ReadSubtree();
-                System.Collections.Generic.List<BDY> list_FromAddresses = new System.Collections.Generic.List<BDY>();
+                System.Collections.Generic.List<EwsEmailAddress> list_FromAddresses = new System.Collections.Generic.List<EwsEmailAddress>();
                 while (HasSubtreeNodes(sub_FromAddresses)) {
                     if ((reader.NodeType == System.Xml.XmlNodeType.Element)) {
                     switch (sub_FromAddresses.LocalName) {
                         case "Address":
-                            addressSerializer = JZ.GetReader("Address");
+                            addressSerializer = EmailAddressTypeReader.GetReader("Address");
                             list_FromAddresses.Add(addressSerializer.Read(sub_FromAddresses.ReadSubtree()));
                             SkipToEndElement(reader, "Address");
                             break;
@@ -527,8 +527,8 @@ namespace Rebex.Exchange {
                 if (reader.IsEmptyElement) break;
                 reader.Read();
                 string value_Importance = reader.Value;
-                // ISC.D converts the importance text, and B records that the element was present.
-                result.Importance = ISC.Parse(value_Importance);
+                // ImportanceChoicesTypeTextParser.Parse converts the importance text, and B records that the element was present.
+                result.Importance = ImportanceChoicesTypeTextParser.Parse(value_Importance);
                 result.ImportanceSpecified = true;
                 break;
             case "IsApprovalRequest":
@@ -668,12 +668,12 @@ namespace Rebex.Exchange {
                 break;
             case "SentToAddresses":
                 System.Xml.XmlReader sub_SentToAddresses = reader.ReadSubtree();
-                System.Collections.Generic.List<BDY> list_SentToAddresses = new System.Collections.Generic.List<BDY>();
+                System.Collections.Generic.List<EwsEmailAddress> list_SentToAddresses = new System.Collections.Generic.List<EwsEmailAddress>();
                 while (HasSubtreeNodes(sub_SentToAddresses)) {
                     if ((reader.NodeType == System.Xml.XmlNodeType.Element)) {
                     switch (sub_SentToAddresses.LocalName) {
                         case "Address":
-                            addressSerializer = JZ.GetReader("Address");
+                            addressSerializer = EmailAddressTypeReader.GetReader("Address");
                             list_SentToAddresses.Add(addressSerializer.Read(sub_SentToAddresses.ReadSubtree()));
                             SkipToEndElement(reader, "Address");
                             break;
@@ -702,9 +702,9 @@ namespace Rebex.Exchange {
                 if (reader.IsEmptyElement) break;
                 reader.Read();
                 string value_Sensitivity = reader.Value;
-                // MEC.D converts the sensitivity text, and KW records that the element was
+                // SensitivityChoicesTypeTextParser.Parse converts the sensitivity text, and KW records that the element was
                 // present.
-                result.Sensitivity = MEC.Parse(value_Sensitivity);
+                result.Sensitivity = SensitivityChoicesTypeTextParser.Parse(value_Sensitivity);
                 result.SensitivitySpecified = true;
                 break;
             // The date range is read by RulePredicateDateRangeReader, and the size range by RulePredicateSizeRangeReader on the next case. Each gets

@@ -5,7 +5,7 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// Writes offset paging: the shared field comes first, then Offset and BasePoint.
 	/// </summary>
-	internal class IndexedPageViewXmlWriter : XmlObjectWriter<QZY>
+	internal class IndexedPageViewXmlWriter : XmlObjectWriter<IndexedPageViewType>
 	{
 		private BasePagingXmlWriter baseWriter;
 		public IndexedPageViewXmlWriter(string elementName, string xmlNamespace) : base(elementName, xmlNamespace)
@@ -22,7 +22,7 @@ namespace Rebex.Exchange
 			}
 			return instance;
 		}
-		public override void Write(XmlWriter writer, QZY value)
+		public override void Write(XmlWriter writer, IndexedPageViewType value)
 		{
 			if (ElementName != null)
 			{

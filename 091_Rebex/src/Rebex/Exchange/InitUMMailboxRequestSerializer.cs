@@ -4,10 +4,10 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// Writes a request with optional PinInfo followed by UserUMMailboxPolicyGuid.
 	/// </summary>
-	internal class InitUMMailboxRequestSerializer : XmlObjectWriter<SZY>
+	internal class InitUMMailboxRequestSerializer : XmlObjectWriter<InitUMMailboxType>
 	{
 		private BaseRequestXmlWriter baseWriter;
-		private CIC pinInfoWriter;
+		private PinInfoXmlWriter pinInfoWriter;
 		public InitUMMailboxRequestSerializer(string elementName, string xmlNamespace) : base(elementName, xmlNamespace)
 		{
 			baseWriter = BaseRequestXmlWriter.GetWriter(null, xmlNamespace);
@@ -22,7 +22,7 @@ namespace Rebex.Exchange
 			}
 			return instance;
 		}
-		public override void Write(XmlWriter writer, SZY value)
+		public override void Write(XmlWriter writer, InitUMMailboxType value)
 		{
 			if (ElementName != null)
 			{
@@ -32,7 +32,7 @@ namespace Rebex.Exchange
 			// PinInfo is left out when A is null, but the policy guid is still written after it.
 			if (value.PinInfo != null)
 			{
-				pinInfoWriter = CIC.GetWriter("PinInfo", "http://schemas.microsoft.com/exchange/services/2006/messages");
+				pinInfoWriter = PinInfoXmlWriter.GetWriter("PinInfo", "http://schemas.microsoft.com/exchange/services/2006/messages");
 				pinInfoWriter.Write(writer, value.PinInfo);
 			}
 			ValueWriter.Write(writer, value.UserUMMailboxPolicyGuid, "UserUMMailboxPolicyGuid", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);

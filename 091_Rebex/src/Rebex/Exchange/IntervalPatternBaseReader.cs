@@ -26,7 +26,7 @@ namespace Rebex.Exchange
 			return instance;
 		}
 
-		public void Read(XmlReader reader, RYY pattern)
+		public void Read(XmlReader reader, RegeneratingPatternBase pattern)
 		{
 			if (IsAtStart(reader))
 			{

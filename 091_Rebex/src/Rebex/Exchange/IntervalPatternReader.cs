@@ -6,7 +6,7 @@ namespace Rebex.Exchange
 	/// Entry reader for an interval pattern; it forwards every element through the intermediate
 	/// base reader.
 	/// </summary>
-	internal class IntervalPatternReader : XmlObjectReader<QYY>
+	internal class IntervalPatternReader : XmlObjectReader<YearlyRegeneratingPattern>
 	{
 		private IntervalPatternBaseReader baseReader;
 
@@ -27,7 +27,7 @@ namespace Rebex.Exchange
 			return instance;
 		}
 
-		public override void Read(XmlReader reader, QYY pattern)
+		public override void Read(XmlReader reader, YearlyRegeneratingPattern pattern)
 		{
 			if (IsAtStart(reader))
 			{

@@ -27,7 +27,7 @@ namespace Rebex.Exchange
 			return instance;
 		}
 
-		public void Read(XmlReader reader, CYY pattern)
+		public void Read(XmlReader reader, IntervalRecurrencePatternBase pattern)
 		{
 			if (IsAtStart(reader))
 			{

@@ -7,18 +7,18 @@ namespace Rebex.Exchange {
 	/// Reads an item attachment: the embedded item of whichever kind appears, otherwise common
 	/// attachment fields via AttachmentReader.
 	/// </summary>
-	internal class ItemAttachmentReader : XmlObjectReader<BWY> {
+	internal class ItemAttachmentReader : XmlObjectReader<ItemAttachment> {
 		private  AttachmentReader baseParser;
 		private  MeetingMessageReader meetingMessageParser;
 		private  MeetingCancellationReader meetingCancellationParser;
 		private  CalendarItemReader calendarItemParser;
 		private  ContactReader contactParser;
 		private  ItemReader itemParser;
-		private  DB meetingResponseParser;
-		private  CB meetingRequestParser;
+		private  MeetingResponseReader meetingResponseParser;
+		private  MeetingRequestReader meetingRequestParser;
 		private  MessageReader messageParser;
-		private  YB postItemParser;
-		private  OB taskParser;
+		private  PostItemReader postItemParser;
+		private  TaskReader taskParser;
 
 		// Constructor
 
@@ -39,7 +39,7 @@ namespace Rebex.Exchange {
 
 		// Attribute mapping
 
-		public override void Read(XmlReader reader, BWY target) {
+		public override void Read(XmlReader reader, ItemAttachment target) {
 
 			if (IsAtStart(reader)) Advance(reader);
 			do {
@@ -76,12 +76,12 @@ namespace Rebex.Exchange {
                         SkipToEndElement(reader, "Item");						
 						break;
 					case "MeetingResponse":
-						meetingResponseParser = DB.GetReader("MeetingResponse");
+						meetingResponseParser = MeetingResponseReader.GetReader("MeetingResponse");
 					    target.M = meetingResponseParser.Read(reader.ReadSubtree());
                         SkipToEndElement(reader, "MeetingResponse");						
 						break;
 					case "MeetingRequest":
-						meetingRequestParser = CB.GetReader("MeetingRequest");
+						meetingRequestParser = MeetingRequestReader.GetReader("MeetingRequest");
 					    target.M = meetingRequestParser.Read(reader.ReadSubtree());
                         SkipToEndElement(reader, "MeetingRequest");						
 						break;
@@ -91,12 +91,12 @@ namespace Rebex.Exchange {
                         SkipToEndElement(reader, "Message");						
 						break;
 					case "PostItem":
-						postItemParser = YB.GetReader("PostItem");
+						postItemParser = PostItemReader.GetReader("PostItem");
 					    target.M = postItemParser.Read(reader.ReadSubtree());
                         SkipToEndElement(reader, "PostItem");						
 						break;
 					case "Task":
-						taskParser = OB.GetReader("Task");
+						taskParser = TaskReader.GetReader("Task");
 					    target.M = taskParser.Read(reader.ReadSubtree());
                         SkipToEndElement(reader, "Task");						
 						break;

@@ -5,12 +5,12 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// Reads a field-deletion style update: only the field reference, through the shared helper.
 	/// </summary>
-	internal class ItemChangeDescriptionReader : XmlObjectReader<PVY>
+	internal class ItemChangeDescriptionReader : XmlObjectReader<ItemChangeDescriptionType>
 	{
-		private OQC baseReader;
+		private ChangeDescriptionReader baseReader;
 		public ItemChangeDescriptionReader(string name) : base(name)
 		{
-			this.baseReader = OQC.GetReader(null);
+			this.baseReader = ChangeDescriptionReader.GetReader(null);
 		}
 		public static ItemChangeDescriptionReader GetReader(string name)
 		{
@@ -22,7 +22,7 @@ namespace Rebex.Exchange
 			}
 			return a;
 		}
-		public override void Read(System.Xml.XmlReader reader, PVY target)
+		public override void Read(System.Xml.XmlReader reader, ItemChangeDescriptionType target)
 		{
 			if (IsAtStart(reader))
 			{

@@ -5,11 +5,11 @@ namespace Rebex.Exchange
 	/// Reads one item change: which item, picked by one of three id forms, and the ordered list of
 	/// field updates.
 	/// </summary>
-	internal class ItemChangeReader : XmlObjectReader<ZVY>
+	internal class ItemChangeReader : XmlObjectReader<ItemChangeType>
 	{
 		private ItemIdReader itemIdReader;
-		private RS recurringMasterItemIdReader;
-		private QS occurrenceItemIdReader;
+		private RecurringMasterItemIdReader recurringMasterItemIdReader;
+		private OccurrenceItemIdReader occurrenceItemIdReader;
 		private SetItemFieldReader setItemFieldReader;
 		private AppendToItemFieldReader appendToItemFieldReader;
 		private DeleteItemFieldReader deleteItemFieldReader;
@@ -26,7 +26,7 @@ namespace Rebex.Exchange
 			}
 			return a;
 		}
-		public override void Read(System.Xml.XmlReader reader, ZVY target)
+		public override void Read(System.Xml.XmlReader reader, ItemChangeType target)
 		{
 			if (IsAtStart(reader))
 			{
@@ -46,13 +46,13 @@ namespace Rebex.Exchange
 					}
 					else if (name == "RecurringMasterItemId")
 					{
-						recurringMasterItemIdReader = RS.GetReader("RecurringMasterItemId");
+						recurringMasterItemIdReader = RecurringMasterItemIdReader.GetReader("RecurringMasterItemId");
 						target.D = recurringMasterItemIdReader.Read(reader.ReadSubtree());
 						SkipToEndElement(reader, "RecurringMasterItemId");
 					}
 					else if (name == "OccurrenceItemId")
 					{
-						occurrenceItemIdReader = QS.GetReader("OccurrenceItemId");
+						occurrenceItemIdReader = OccurrenceItemIdReader.GetReader("OccurrenceItemId");
 						target.D = occurrenceItemIdReader.Read(reader.ReadSubtree());
 						SkipToEndElement(reader, "OccurrenceItemId");
 					}
@@ -61,7 +61,7 @@ namespace Rebex.Exchange
 						// Updates are read through their own subtree reader, so this inner loop
 						// stops at the end of Updates.
 						System.Xml.XmlReader updatesReader = reader.ReadSubtree();
-						System.Collections.Generic.List<PVY> updates = new System.Collections.Generic.List<PVY>();
+						System.Collections.Generic.List<ItemChangeDescriptionType> updates = new System.Collections.Generic.List<ItemChangeDescriptionType>();
 						while (HasSubtreeNodes(updatesReader))
 						{
 							// This tests updatesReader; a change here affects which updates are

@@ -7,7 +7,7 @@ using System.Collections.Generic;
 	/// target, and those with a value type also set a paired "was set" flag. Unknown elements fall
 	/// through the switch unchanged.
 	/// </summary>
-	internal class ItemReader :XmlObjectReader<AWY>{
+	internal class ItemReader :XmlObjectReader<Item>{
 #pragma warning disable 1591
 		MimeContentReader mimeContentReader;
 		ItemIdReader itemIdReader;
@@ -15,26 +15,26 @@ using System.Collections.Generic;
 		BodyReader bodyReader;
 		ItemAttachmentReader itemAttachmentReader;
 		FileAttachmentReader fileAttachmentReader;
-		TB internetMessageHeaderReader;
-		IB removeItemReader;
-		LB cancelCalendarItemReader;
-		BB tentativelyAcceptItemReader;
-		NB forwardItemReader;
-		RB acceptSharingInvitationReader;
-		QB suppressReadReceiptReader;
+		InternetMessageHeaderReader internetMessageHeaderReader;
+		RemoveItemReader removeItemReader;
+		CancelCalendarItemReader cancelCalendarItemReader;
+		TentativelyAcceptItemReader tentativelyAcceptItemReader;
+		ForwardItemReader forwardItemReader;
+		AcceptSharingInvitationReader acceptSharingInvitationReader;
+		SuppressReadReceiptReader suppressReadReceiptReader;
 		AcceptItemReader acceptItemReader;
-		KB addItemToMyCalendarReader;
-		EB replyAllToItemReader;
-		HB postReplyItemReader;
-		VB declineItemReader;
-		SB replyToItemReader;
-		PB proposeNewTimeReader;
-		BV extendedPropertyReader;
-		FB effectiveRightsReader;
-		XB flagReader;
-		MB entityExtractionResultReader;
-		KF retentionTagReader;
-		UF rightsManagementLicenseDataReader;
+		AddItemToMyCalendarReader addItemToMyCalendarReader;
+		ReplyAllToItemReader replyAllToItemReader;
+		PostReplyItemReader postReplyItemReader;
+		DeclineItemReader declineItemReader;
+		ReplyToItemReader replyToItemReader;
+		ProposeNewTimeReader proposeNewTimeReader;
+		ExtendedPropertyReader extendedPropertyReader;
+		EffectiveRightsReader effectiveRightsReader;
+		FlagReader flagReader;
+		EntityExtractionResultReader entityExtractionResultReader;
+		RetentionTagReader retentionTagReader;
+		RightsManagementLicenseDataReader rightsManagementLicenseDataReader;
 #pragma warning restore 1591
 		public ItemReader(string name):base(name){
 		}
@@ -51,7 +51,7 @@ using System.Collections.Generic;
 			}
 			return instance;
 		}
-		public override void Read(XmlReader reader, AWY target){
+		public override void Read(XmlReader reader, Item target){
 			
 			if (IsAtStart(reader)) {
 				Advance(reader);
@@ -59,11 +59,11 @@ using System.Collections.Generic;
 			// The list starts from any extended properties already on the target, so a second pass
 			// over the same target keeps the earlier ones and appends the new ones. When the
 			// target has none yet, the list starts empty.
-			List<UDY> extendedProperties;
+			List<ExtendedProperty> extendedProperties;
 			if (target.YW == null) {
-				extendedProperties = new List<UDY>();
+				extendedProperties = new List<ExtendedProperty>();
 			}else {
-				extendedProperties = new List<UDY>(target.YW);
+				extendedProperties = new List<ExtendedProperty>(target.YW);
 			}
 			
 			do {
@@ -124,7 +124,7 @@ using System.Collections.Generic;
 							// text does not convert and the call throws, the flag stays false.
 							reader.Read();
 							String value = reader.Value;
-							target.Sensitivity = MEC.Parse(value);
+							target.Sensitivity = SensitivityChoicesTypeTextParser.Parse(value);
 							target.SensitivitySpecified = true;
 							break;
 						}
@@ -142,7 +142,7 @@ using System.Collections.Generic;
 							// earlier one rather than merging with it. An element with no children
 							// yields an empty array, not null.
 							XmlReader attachmentsReader = reader.ReadSubtree();
-							List<HWY> attachments = new List<HWY>();
+							List<EwsAttachment> attachments = new List<EwsAttachment>();
 						{
 							// Children are added in document order, and names not listed in the
 							// switch are skipped without error.
@@ -237,7 +237,7 @@ using System.Collections.Generic;
 							}
 							reader.Read();
 							String value = reader.Value;
-							target.Importance = ISC.Parse(value);
+							target.Importance = ImportanceChoicesTypeTextParser.Parse(value);
 							target.ImportanceSpecified = true;
 							break;
 						}
@@ -320,7 +320,7 @@ using System.Collections.Generic;
 									switch (childName) {
 										case "InternetMessageHeader":
 										{
-											internetMessageHeaderReader = TB.GetReader("InternetMessageHeader");
+											internetMessageHeaderReader = InternetMessageHeaderReader.GetReader("InternetMessageHeader");
 											headers.Add(internetMessageHeaderReader.Read(headersReader.ReadSubtree()));
 											SkipToEndElement(reader, "InternetMessageHeader");
 											break;
@@ -358,7 +358,7 @@ using System.Collections.Generic;
 						case "ResponseObjects":
 						{
 							XmlReader responseObjectsReader = reader.ReadSubtree();
-							List<RWY> responseObjects = new List<RWY>();
+							List<ResponseObject> responseObjects = new List<ResponseObject>();
 						{
 							// Response actions share one element type. Each kind has its own
 							// reader, chosen by the child's name, and an unlisted kind is dropped.
@@ -368,42 +368,42 @@ using System.Collections.Generic;
 									switch (childName) {
 										case "RemoveItem":
 										{
-											removeItemReader = IB.GetReader("RemoveItem");
+											removeItemReader = RemoveItemReader.GetReader("RemoveItem");
 											responseObjects.Add(removeItemReader.Read(responseObjectsReader.ReadSubtree()));
 											SkipToEndElement(reader, "RemoveItem");
 											break;
 										}
 										case "CancelCalendarItem":
 										{
-											cancelCalendarItemReader = LB.GetReader("CancelCalendarItem");
+											cancelCalendarItemReader = CancelCalendarItemReader.GetReader("CancelCalendarItem");
 											responseObjects.Add(cancelCalendarItemReader.Read(responseObjectsReader.ReadSubtree()));
 											SkipToEndElement(reader, "CancelCalendarItem");
 											break;
 										}
 										case "TentativelyAcceptItem":
 										{
-											tentativelyAcceptItemReader = BB.GetReader("TentativelyAcceptItem");
+											tentativelyAcceptItemReader = TentativelyAcceptItemReader.GetReader("TentativelyAcceptItem");
 											responseObjects.Add(tentativelyAcceptItemReader.Read(responseObjectsReader.ReadSubtree()));
 											SkipToEndElement(reader, "TentativelyAcceptItem");
 											break;
 										}
 										case "ForwardItem":
 										{
-											forwardItemReader = NB.GetReader("ForwardItem");
+											forwardItemReader = ForwardItemReader.GetReader("ForwardItem");
 											responseObjects.Add(forwardItemReader.Read(responseObjectsReader.ReadSubtree()));
 											SkipToEndElement(reader, "ForwardItem");
 											break;
 										}
 										case "AcceptSharingInvitation":
 										{
-											acceptSharingInvitationReader = RB.GetReader("AcceptSharingInvitation");
+											acceptSharingInvitationReader = AcceptSharingInvitationReader.GetReader("AcceptSharingInvitation");
 											responseObjects.Add(acceptSharingInvitationReader.Read(responseObjectsReader.ReadSubtree()));
 											SkipToEndElement(reader, "AcceptSharingInvitation");
 											break;
 										}
 										case "SuppressReadReceipt":
 										{
-											suppressReadReceiptReader = QB.GetReader("SuppressReadReceipt");
+											suppressReadReceiptReader = SuppressReadReceiptReader.GetReader("SuppressReadReceipt");
 											responseObjects.Add(suppressReadReceiptReader.Read(responseObjectsReader.ReadSubtree()));
 											SkipToEndElement(reader, "SuppressReadReceipt");
 											break;
@@ -417,42 +417,42 @@ using System.Collections.Generic;
 										}
 										case "AddItemToMyCalendar":
 										{
-											addItemToMyCalendarReader = KB.GetReader("AddItemToMyCalendar");
+											addItemToMyCalendarReader = AddItemToMyCalendarReader.GetReader("AddItemToMyCalendar");
 											responseObjects.Add(addItemToMyCalendarReader.Read(responseObjectsReader.ReadSubtree()));
 											SkipToEndElement(reader, "AddItemToMyCalendar");
 											break;
 										}
 										case "ReplyAllToItem":
 										{
-											replyAllToItemReader = EB.GetReader("ReplyAllToItem");
+											replyAllToItemReader = ReplyAllToItemReader.GetReader("ReplyAllToItem");
 											responseObjects.Add(replyAllToItemReader.Read(responseObjectsReader.ReadSubtree()));
 											SkipToEndElement(reader, "ReplyAllToItem");
 											break;
 										}
 										case "PostReplyItem":
 										{
-											postReplyItemReader = HB.GetReader("PostReplyItem");
+											postReplyItemReader = PostReplyItemReader.GetReader("PostReplyItem");
 											responseObjects.Add(postReplyItemReader.Read(responseObjectsReader.ReadSubtree()));
 											SkipToEndElement(reader, "PostReplyItem");
 											break;
 										}
 										case "DeclineItem":
 										{
-											declineItemReader = VB.GetReader("DeclineItem");
+											declineItemReader = DeclineItemReader.GetReader("DeclineItem");
 											responseObjects.Add(declineItemReader.Read(responseObjectsReader.ReadSubtree()));
 											SkipToEndElement(reader, "DeclineItem");
 											break;
 										}
 										case "ReplyToItem":
 										{
-											replyToItemReader = SB.GetReader("ReplyToItem");
+											replyToItemReader = ReplyToItemReader.GetReader("ReplyToItem");
 											responseObjects.Add(replyToItemReader.Read(responseObjectsReader.ReadSubtree()));
 											SkipToEndElement(reader, "ReplyToItem");
 											break;
 										}
 										case "ProposeNewTime":
 										{
-											proposeNewTimeReader = PB.GetReader("ProposeNewTime");
+											proposeNewTimeReader = ProposeNewTimeReader.GetReader("ProposeNewTime");
 											responseObjects.Add(proposeNewTimeReader.Read(responseObjectsReader.ReadSubtree()));
 											SkipToEndElement(reader, "ProposeNewTime");
 											break;
@@ -543,7 +543,7 @@ using System.Collections.Generic;
 						}
 						case "ExtendedProperty":
 						{
-							extendedPropertyReader = BV.GetReader("ExtendedProperty");
+							extendedPropertyReader = ExtendedPropertyReader.GetReader("ExtendedProperty");
 							extendedProperties.Add(extendedPropertyReader.Read(reader.ReadSubtree()));
 							SkipToEndElement(reader, "ExtendedProperty");
 							break;
@@ -560,7 +560,7 @@ using System.Collections.Generic;
 						}
 						case "EffectiveRights":
 						{
-							effectiveRightsReader = FB.GetReader("EffectiveRights");
+							effectiveRightsReader = EffectiveRightsReader.GetReader("EffectiveRights");
 							target.EffectiveRights = effectiveRightsReader.Read(reader.ReadSubtree());
 							SkipToEndElement(reader, "EffectiveRights");
 							break;
@@ -638,7 +638,7 @@ using System.Collections.Generic;
 						}
 						case "Flag":
 						{
-							flagReader = XB.GetReader("Flag");
+							flagReader = FlagReader.GetReader("Flag");
 							target.Flag = flagReader.Read(reader.ReadSubtree());
 							SkipToEndElement(reader, "Flag");
 							break;
@@ -675,7 +675,7 @@ using System.Collections.Generic;
 						}
 						case "EntityExtractionResult":
 						{
-							entityExtractionResultReader = MB.GetReader("EntityExtractionResult");
+							entityExtractionResultReader = EntityExtractionResultReader.GetReader("EntityExtractionResult");
 							target.EntityExtractionResult = entityExtractionResultReader.Read(reader.ReadSubtree());
 							SkipToEndElement(reader, "EntityExtractionResult");
 							break;
@@ -684,14 +684,14 @@ using System.Collections.Generic;
 						{
 							// PolicyTag and ArchiveTag share one reader type and differ only by
 							// element name and target field.
-							retentionTagReader = KF.GetReader("PolicyTag");
+							retentionTagReader = RetentionTagReader.GetReader("PolicyTag");
 							target.PolicyTag = retentionTagReader.Read(reader.ReadSubtree());
 							SkipToEndElement(reader, "PolicyTag");
 							break;
 						}
 						case "ArchiveTag":
 						{
-							retentionTagReader = KF.GetReader("ArchiveTag");
+							retentionTagReader = RetentionTagReader.GetReader("ArchiveTag");
 							target.ArchiveTag = retentionTagReader.Read(reader.ReadSubtree());
 							SkipToEndElement(reader, "ArchiveTag");
 							break;
@@ -719,7 +719,7 @@ using System.Collections.Generic;
 						}
 						case "RightsManagementLicenseData":
 						{
-							rightsManagementLicenseDataReader = UF.GetReader("RightsManagementLicenseData");
+							rightsManagementLicenseDataReader = RightsManagementLicenseDataReader.GetReader("RightsManagementLicenseData");
 							target.RightsManagementLicenseData = rightsManagementLicenseDataReader.Read(reader.ReadSubtree());
 							SkipToEndElement(reader, "RightsManagementLicenseData");
 							break;
@@ -731,7 +731,7 @@ using System.Collections.Generic;
 							}
 							reader.Read();
 							String value = reader.Value;
-							target.NextPredictedAction = XSC.Parse(value);
+							target.NextPredictedAction = PredictedMessageActionTypeTextParser.Parse(value);
 							target.NextPredictedActionSpecified = true;
 							break;
 						}
@@ -742,7 +742,7 @@ using System.Collections.Generic;
 							}
 							reader.Read();
 							String value = reader.Value;
-							target.GroupingAction = XSC.Parse(value);
+							target.GroupingAction = PredictedMessageActionTypeTextParser.Parse(value);
 							target.GroupingActionSpecified = true;
 							break;
 						}
@@ -759,7 +759,7 @@ using System.Collections.Generic;
 										{
 											reasonsReader.Read();
 											String value = reasonsReader.Value;
-											reasons.Add(MSC.Parse(value));
+											reasons.Add(PredictedActionReasonTypeTextParser.Parse(value));
 											break;
 										}
 									}
@@ -817,7 +817,7 @@ using System.Collections.Generic;
 							}
 							reader.Read();
 							String value = reader.Value;
-							target.IconIndex = DVC.Parse(value);
+							target.IconIndex = IconIndexTypeTextParser.Parse(value);
 							target.IconIndexSpecified = true;
 							break;
 						}
@@ -842,11 +842,11 @@ using System.Collections.Generic;
 	/// record therefore fills both the message fields and the common item fields on the same
 	/// target.
 	/// </summary>
-	internal class MessageReader :XmlObjectReader<TWY>{
+	internal class MessageReader :XmlObjectReader<Message>{
 #pragma warning disable 1591
 		ItemReader baseReader;
 		SingleRecipientReader mailboxHolderReader;
-		JZ mailboxReader;
+		EmailAddressTypeReader mailboxReader;
 		ApprovalRequestDataReader approvalRequestDataReader;
 		VotingInformationReader votingInformationReader;
 		ReminderMessageDataReader reminderMessageDataReader;
@@ -864,7 +864,7 @@ using System.Collections.Generic;
 			}
 			return instance;
 		}
-		public override void Read(XmlReader reader, TWY target){
+		public override void Read(XmlReader reader, Message target){
 			
 			if (IsAtStart(reader)) {
 				Advance(reader);
@@ -888,7 +888,7 @@ using System.Collections.Generic;
 							// same way. Only Mailbox children are kept, each becomes one entry in
 							// the array, and the array replaces any previous one.
 							XmlReader recipientsReader = reader.ReadSubtree();
-							List<BDY> recipients = new List<BDY>();
+							List<EwsEmailAddress> recipients = new List<EwsEmailAddress>();
 						{
 							while (HasSubtreeNodes(recipientsReader)) {
 								if ((reader.NodeType == XmlNodeType.Element)) {
@@ -896,7 +896,7 @@ using System.Collections.Generic;
 									switch (childName) {
 										case "Mailbox":
 										{
-											mailboxReader = JZ.GetReader("Mailbox");
+											mailboxReader = EmailAddressTypeReader.GetReader("Mailbox");
 											recipients.Add(mailboxReader.Read(recipientsReader.ReadSubtree()));
 											SkipToEndElement(reader, "Mailbox");
 											break;
@@ -912,7 +912,7 @@ using System.Collections.Generic;
 						case "CcRecipients":
 						{
 							XmlReader recipientsReader = reader.ReadSubtree();
-							List<BDY> recipients = new List<BDY>();
+							List<EwsEmailAddress> recipients = new List<EwsEmailAddress>();
 						{
 							while (HasSubtreeNodes(recipientsReader)) {
 								if ((reader.NodeType == XmlNodeType.Element)) {
@@ -920,7 +920,7 @@ using System.Collections.Generic;
 									switch (childName) {
 										case "Mailbox":
 										{
-											mailboxReader = JZ.GetReader("Mailbox");
+											mailboxReader = EmailAddressTypeReader.GetReader("Mailbox");
 											recipients.Add(mailboxReader.Read(recipientsReader.ReadSubtree()));
 											SkipToEndElement(reader, "Mailbox");
 											break;
@@ -936,7 +936,7 @@ using System.Collections.Generic;
 						case "BccRecipients":
 						{
 							XmlReader recipientsReader = reader.ReadSubtree();
-							List<BDY> recipients = new List<BDY>();
+							List<EwsEmailAddress> recipients = new List<EwsEmailAddress>();
 						{
 							while (HasSubtreeNodes(recipientsReader)) {
 								if ((reader.NodeType == XmlNodeType.Element)) {
@@ -944,7 +944,7 @@ using System.Collections.Generic;
 									switch (childName) {
 										case "Mailbox":
 										{
-											mailboxReader = JZ.GetReader("Mailbox");
+											mailboxReader = EmailAddressTypeReader.GetReader("Mailbox");
 											recipients.Add(mailboxReader.Read(recipientsReader.ReadSubtree()));
 											SkipToEndElement(reader, "Mailbox");
 											break;
@@ -1054,7 +1054,7 @@ using System.Collections.Generic;
 						case "ReplyTo":
 						{
 							XmlReader recipientsReader = reader.ReadSubtree();
-							List<BDY> recipients = new List<BDY>();
+							List<EwsEmailAddress> recipients = new List<EwsEmailAddress>();
 						{
 							while (HasSubtreeNodes(recipientsReader)) {
 								if ((reader.NodeType == XmlNodeType.Element)) {
@@ -1062,7 +1062,7 @@ using System.Collections.Generic;
 									switch (childName) {
 										case "Mailbox":
 										{
-											mailboxReader = JZ.GetReader("Mailbox");
+											mailboxReader = EmailAddressTypeReader.GetReader("Mailbox");
 											recipients.Add(mailboxReader.Read(recipientsReader.ReadSubtree()));
 											SkipToEndElement(reader, "Mailbox");
 											break;
@@ -1153,7 +1153,7 @@ using System.Collections.Generic;
 		/// Handles only ReferenceItemId itself and passes every other element down the chain:
 		/// message reader, then item reader.
 		/// </summary>
-		public void Read(XmlReader reader, JWY target){
+		public void Read(XmlReader reader, ResponseObjectCore target){
 			
 			if (IsAtStart(reader)) {
 				Advance(reader);
@@ -1206,7 +1206,7 @@ using System.Collections.Generic;
 			}
 			return instance;
 		}
-		public void Read(XmlReader reader, RWY target){
+		public void Read(XmlReader reader, ResponseObject target){
 			
 			if (IsAtStart(reader)) {
 				Advance(reader);

@@ -8,10 +8,10 @@ namespace Rebex.Exchange
 	/// </summary>
 	internal class ItemShapeXmlWriter : XmlObjectWriter<ItemShape>
 	{
-		private TBC pathWriter;
-		private JBC extendedFieldUriWriter;
-		private KBC fieldUriWriter;
-		private QBC indexedFieldUriWriter;
+		private BasePathToElementWriter pathWriter;
+		private PathToExtendedFieldWriter extendedFieldUriWriter;
+		private PathToUnindexedFieldWriter fieldUriWriter;
+		private PathToIndexedFieldWriter indexedFieldUriWriter;
 		public ItemShapeXmlWriter(string elementName, string xmlNamespace) : base(elementName, xmlNamespace)
 		{
 		}
@@ -78,28 +78,28 @@ namespace Rebex.Exchange
 			if (value.AdditionalProperties != null)
 			{
 				writer.WriteStartElement("t", "AdditionalProperties", "http://schemas.microsoft.com/exchange/services/2006/types");
-				foreach (GDY path in value.AdditionalProperties)
+				foreach (BasePathToElement path in value.AdditionalProperties)
 				{
 					// Each path is matched by exact type, so an unlisted subtype is skipped
 					// without error.
-					if (path.GetType() == typeof(GDY))
+					if (path.GetType() == typeof(BasePathToElement))
 					{
-						pathWriter = TBC.GetWriter("Path", "http://schemas.microsoft.com/exchange/services/2006/types");
+						pathWriter = BasePathToElementWriter.GetWriter("Path", "http://schemas.microsoft.com/exchange/services/2006/types");
 						pathWriter.Write(writer, path);
 					}
 					if (path.GetType() == typeof(PathToExtendedField))
 					{
-						extendedFieldUriWriter = JBC.GetWriter("ExtendedFieldURI", "http://schemas.microsoft.com/exchange/services/2006/types");
+						extendedFieldUriWriter = PathToExtendedFieldWriter.GetWriter("ExtendedFieldURI", "http://schemas.microsoft.com/exchange/services/2006/types");
 						extendedFieldUriWriter.Write(writer, (PathToExtendedField)(object)path);
 					}
 					if (path.GetType() == typeof(PathToUnindexedField))
 					{
-						fieldUriWriter = KBC.GetWriter("FieldURI", "http://schemas.microsoft.com/exchange/services/2006/types");
+						fieldUriWriter = PathToUnindexedFieldWriter.GetWriter("FieldURI", "http://schemas.microsoft.com/exchange/services/2006/types");
 						fieldUriWriter.Write(writer, (PathToUnindexedField)(object)path);
 					}
 					if (path.GetType() == typeof(PathToIndexedField))
 					{
-						indexedFieldUriWriter = QBC.GetWriter("IndexedFieldURI", "http://schemas.microsoft.com/exchange/services/2006/types");
+						indexedFieldUriWriter = PathToIndexedFieldWriter.GetWriter("IndexedFieldURI", "http://schemas.microsoft.com/exchange/services/2006/types");
 						indexedFieldUriWriter.Write(writer, (PathToIndexedField)(object)path);
 					}
 				}

@@ -8,14 +8,14 @@ namespace Rebex.Exchange
 	/// Writes every property of a generic item in schema order. Derived serializers such as MessageXmlWriter
 	/// reuse it with a null element name and then add their own fields.
 	/// </summary>
-	internal class ItemXmlWriter: XmlObjectWriter<AWY>
+	internal class ItemXmlWriter: XmlObjectWriter<Item>
 	{
 		
 		private MimeContentXmlWriter mimeContentSerializer;
 		
 		private ItemIdXmlWriter itemIdSerializer;
 		
-		private HBC folderIdSerializer;
+		private FolderIdXmlWriter folderIdSerializer;
 		
 		private BodyXmlWriter bodySerializer;
 		
@@ -51,7 +51,7 @@ namespace Rebex.Exchange
 		
 		private ProposeNewTimeXmlWriter proposeNewTimeSerializer;
 		
-		private ABC extendedPropertySerializer;
+		private ExtendedPropertyWriter extendedPropertySerializer;
 		
         private EffectiveRightsXmlWriter effectiveRightsSerializer;
 		
@@ -81,7 +81,7 @@ namespace Rebex.Exchange
 			return result;
 		}
 		
-		public override void Write(System.Xml.XmlWriter writer, AWY value)
+		public override void Write(System.Xml.XmlWriter writer, Item value)
 		{
 			if (ElementName != null)
 			{
@@ -106,7 +106,7 @@ namespace Rebex.Exchange
 			
 			if (value.ParentFolderId != null)
 			{
-				folderIdSerializer = HBC.GetWriter("ParentFolderId", "http://schemas.microsoft.com/exchange/services/2006/types");
+				folderIdSerializer = FolderIdXmlWriter.GetWriter("ParentFolderId", "http://schemas.microsoft.com/exchange/services/2006/types");
 				
 				folderIdSerializer.Write(writer, value.ParentFolderId);
 			}
@@ -135,23 +135,23 @@ namespace Rebex.Exchange
 			{
 				writer.WriteStartElement ("t", "Attachments", "http://schemas.microsoft.com/exchange/services/2006/types");
 				
-				foreach (HWY attachment in value.Attachments )
+				foreach (EwsAttachment attachment in value.Attachments )
 				{
 					// Exact-type matching means an attachment subclass matches neither branch.
-					if (attachment.GetType() == typeof(BWY))
+					if (attachment.GetType() == typeof(ItemAttachment))
 					{
 						itemAttachmentSerializer = ItemAttachmentXmlWriter.GetObjectXmlWriter("ItemAttachment", 
 								"http://schemas.microsoft.com/exchange/services/2006/types");
 						
-						itemAttachmentSerializer.Write(writer, (BWY)attachment);
+						itemAttachmentSerializer.Write(writer, (ItemAttachment)attachment);
 					}
 					
-					if (attachment.GetType() == typeof(PWY))
+					if (attachment.GetType() == typeof(FileAttachment))
 					{
 						fileAttachmentSerializer = FileAttachmentXmlWriter.GetObjectXmlWriter("FileAttachment", 
 								"http://schemas.microsoft.com/exchange/services/2006/types");
 						
-						fileAttachmentSerializer.Write(writer, (PWY)attachment);
+						fileAttachmentSerializer.Write(writer, (FileAttachment)attachment);
 					}
 					
 				}
@@ -236,7 +236,7 @@ namespace Rebex.Exchange
 			{
 				writer.WriteStartElement ("t", "ResponseObjects", "http://schemas.microsoft.com/exchange/services/2006/types");
 				
-				foreach (RWY responseObject in value.ResponseObjects )
+				foreach (ResponseObject responseObject in value.ResponseObjects )
 				{
 					if (responseObject.GetType() == typeof(RemoveItem))
 					{
@@ -319,12 +319,12 @@ namespace Rebex.Exchange
 						postReplyItemSerializer.Write(writer, (PostReplyItem)responseObject);
 					}
 					
-					if (responseObject.GetType() == typeof(AAY))
+					if (responseObject.GetType() == typeof(DeclineItem))
 					{
 						declineItemSerializer = DeclineItemXmlWriter.GetWriter("DeclineItem", 
 								"http://schemas.microsoft.com/exchange/services/2006/types");
 						
-						declineItemSerializer.Write(writer, (AAY)responseObject);
+						declineItemSerializer.Write(writer, (DeclineItem)responseObject);
 					}
 
 					
@@ -371,14 +371,14 @@ namespace Rebex.Exchange
 				ValueWriter.Write(writer, value.HasAttachments, "HasAttachments", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 				
 			// Extended properties go in one after another with no wrapper. The exact-type test
-			// skips subclasses of UDY.
+			// skips subclasses of ExtendedProperty.
 			if (value.YW != null)
 			{
-				foreach (UDY property in value.YW)
+				foreach (ExtendedProperty property in value.YW)
 				{
-					if (property.GetType() == typeof(UDY))
+					if (property.GetType() == typeof(ExtendedProperty))
 					{
-						extendedPropertySerializer = ABC.GetWriter("ExtendedProperty",
+						extendedPropertySerializer = ExtendedPropertyWriter.GetWriter("ExtendedProperty",
 								"http://schemas.microsoft.com/exchange/services/2006/types");
 						
 						extendedPropertySerializer.Write(writer, property);

@@ -41,7 +41,7 @@ namespace Rebex.Exchange
 					if ((localName = reader.LocalName) != null && localName == "FieldURI")
 					{
 						string value = reader.ReadContentAsString();
-						target.FieldURI = NEC.Parse(value);
+						target.FieldURI = UnindexedFieldURITypeTextParser.Parse(value);
 					}
 					else
 					{

@@ -3,7 +3,7 @@ using System.Xml;
 namespace Rebex.Exchange
 {
 	/// <summary>
-	/// The Association and Master parts of RBY (read by HLC, written by WZW): each part is kept as the XML element it
+	/// The Association and Master parts of RBY (read by UpdateMailboxAssociationRequestReader, written by UpdateMailboxAssociationRequestSerializer): each part is kept as the XML element it
 	/// came in and written back as it was.
 	/// </summary>
 	internal class KeptXmlElement
@@ -82,60 +82,60 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// Reads the Association part.
 	/// </summary>
-	internal class HRC : KeptXmlElementReader
+	internal class MailboxAssociationReader : KeptXmlElementReader
 	{
-		public HRC(string name) : base(name)
+		public MailboxAssociationReader(string name) : base(name)
 		{
 		}
 
-		public static HRC GetReader(string name)
+		public static MailboxAssociationReader GetReader(string name)
 		{
-			return GetReader(name, n => new HRC(n));
+			return GetReader(name, n => new MailboxAssociationReader(n));
 		}
 	}
 
 	/// <summary>
 	/// Reads the Master part.
 	/// </summary>
-	internal class ERC : KeptXmlElementReader
+	internal class MasterMailboxReader : KeptXmlElementReader
 	{
-		public ERC(string name) : base(name)
+		public MasterMailboxReader(string name) : base(name)
 		{
 		}
 
-		public static ERC GetReader(string name)
+		public static MasterMailboxReader GetReader(string name)
 		{
-			return GetReader(name, n => new ERC(n));
+			return GetReader(name, n => new MasterMailboxReader(n));
 		}
 	}
 
 	/// <summary>
 	/// Writes the Association part.
 	/// </summary>
-	internal class WLW : KeptXmlElementWriter
+	internal class MailboxAssociationWriter : KeptXmlElementWriter
 	{
-		public WLW(string elementName, string xmlNamespace) : base(elementName, xmlNamespace)
+		public MailboxAssociationWriter(string elementName, string xmlNamespace) : base(elementName, xmlNamespace)
 		{
 		}
 
-		public static WLW GetWriter(string elementName, string xmlNamespace)
+		public static MailboxAssociationWriter GetWriter(string elementName, string xmlNamespace)
 		{
-			return GetWriter(elementName, xmlNamespace, (n, ns) => new WLW(n, ns));
+			return GetWriter(elementName, xmlNamespace, (n, ns) => new MailboxAssociationWriter(n, ns));
 		}
 	}
 
 	/// <summary>
 	/// Writes the Master part.
 	/// </summary>
-	internal class XGW : KeptXmlElementWriter
+	internal class MasterMailboxWriter : KeptXmlElementWriter
 	{
-		public XGW(string elementName, string xmlNamespace) : base(elementName, xmlNamespace)
+		public MasterMailboxWriter(string elementName, string xmlNamespace) : base(elementName, xmlNamespace)
 		{
 		}
 
-		public static XGW GetWriter(string elementName, string xmlNamespace)
+		public static MasterMailboxWriter GetWriter(string elementName, string xmlNamespace)
 		{
-			return GetWriter(elementName, xmlNamespace, (n, ns) => new XGW(n, ns));
+			return GetWriter(elementName, xmlNamespace, (n, ns) => new MasterMailboxWriter(n, ns));
 		}
 	}
 }

@@ -6,9 +6,9 @@ namespace Rebex.Exchange {
 	/// <summary>
 	/// Fills a MailboxFolderNamesRequest with folder names and the mailbox address.
 	/// </summary>
-	internal class MailboxFolderNamesRequestReader : XmlObjectReader<EIY> {
+	internal class MailboxFolderNamesRequestReader : XmlObjectReader<CreateManagedFolderType> {
 		BaseRequestReader fallbackReader;
-		JZ emailAddressReader;
+		EmailAddressTypeReader emailAddressReader;
 		
 		public MailboxFolderNamesRequestReader(string elementName) : base(elementName) {
 			this.fallbackReader = BaseRequestReader.GetReader(null);
@@ -24,7 +24,7 @@ namespace Rebex.Exchange {
 			return instance;
 		}
 		
-		public override void Read(XmlReader reader, EIY request)
+		public override void Read(XmlReader reader, CreateManagedFolderType request)
 		{
 			if (IsAtStart(reader))
 			{
@@ -65,7 +65,7 @@ namespace Rebex.Exchange {
 							break;
 						}
 						case "Mailbox":
-							this.emailAddressReader = JZ.GetReader("Mailbox");
+							this.emailAddressReader = EmailAddressTypeReader.GetReader("Mailbox");
 							// The Mailbox subtree is parsed by the shared email address reader,
 							// then the outer reader is skipped past the closing tag.
 							request.Mailbox = this.emailAddressReader.Read(reader.ReadSubtree());

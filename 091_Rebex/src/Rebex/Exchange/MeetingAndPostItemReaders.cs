@@ -4,9 +4,9 @@ using System.Xml;
 
 namespace Rebex.Exchange
 {
-    // *****DB.cs*****
+    // *****MeetingResponseReader.cs*****
 
-    internal class DB : XmlObjectReader<MeetingResponse>
+    internal class MeetingResponseReader : XmlObjectReader<MeetingResponse>
     {
 
         private MeetingMessageReader itemReader;
@@ -15,9 +15,9 @@ namespace Rebex.Exchange
         private RecurrenceReader recurrenceReader;
 
 
-        private SI enhancedLocationReader;
+        private AnnotatedPostalAddressReader enhancedLocationReader;
 
-        public DB(string name)
+        public MeetingResponseReader(string name)
             : base(name)
         {
 
@@ -30,13 +30,13 @@ namespace Rebex.Exchange
         /// first request. Repeated calls with the same name return the same instance, so a reader
         /// must keep no per-document state that another caller could see.
         /// </summary>
-        public new static DB GetReader(string name)
+        public new static MeetingResponseReader GetReader(string name)
         {
             // A null result means no reader is registered for this name yet.
-            DB cached = XmlReaderCache.Find<DB>(name);
+            MeetingResponseReader cached = XmlReaderCache.Find<MeetingResponseReader>(name);
             if (cached == null)
             {
-                cached = new DB(name);
+                cached = new MeetingResponseReader(name);
                 XmlReaderCache.Add(cached);
             }
             return cached;
@@ -139,7 +139,7 @@ namespace Rebex.Exchange
                                 }
                                 reader.Read();
                                 string text = reader.Value;
-                                // Unlike CB, this class stores CalendarItemType as raw text and
+                                // Unlike MeetingRequestReader, this class stores CalendarItemType as raw text and
                                 // sets no flag.
                                 item.CalendarItemType = text;
                                 break;
@@ -173,7 +173,7 @@ namespace Rebex.Exchange
 
                         case "EnhancedLocation":
                             {
-                                enhancedLocationReader = SI.GetReader("EnhancedLocation");
+                                enhancedLocationReader = AnnotatedPostalAddressReader.GetReader("EnhancedLocation");
                                 item.EnhancedLocation = enhancedLocationReader.Read(reader.ReadSubtree());
                                 base.SkipToEndElement(reader, "EnhancedLocation");
                                 break;
@@ -205,9 +205,9 @@ namespace Rebex.Exchange
     }
 
 
-    // *****CB.cs*****
+    // *****MeetingRequestReader.cs*****
 
-    internal class CB : XmlObjectReader<MeetingRequest>
+    internal class MeetingRequestReader : XmlObjectReader<MeetingRequest>
     {
 
         private MeetingMessageReader itemReader;
@@ -225,36 +225,36 @@ namespace Rebex.Exchange
         private RecurrenceReader recurrenceReader;
 
 
-        private YI occurrenceReader;
+        private OccurrenceInfoReader occurrenceReader;
 
 
-        private OI deletedOccurrenceReader;
+        private DeletedOccurrenceReader deletedOccurrenceReader;
 
 
-        private AI meetingTimeZoneReader;
+        private MeetingTimeZoneReader meetingTimeZoneReader;
 
 
-        private JI timeZoneReader;
+        private TimeZoneDefinitionReader timeZoneReader;
 
 
-        private SI enhancedLocationReader;
+        private AnnotatedPostalAddressReader enhancedLocationReader;
 
 
-        private WB changeHighlightsReader;
+        private ChangeHighlightsReader changeHighlightsReader;
 
-        public CB(string name)
+        public MeetingRequestReader(string name)
             : base(name)
         {
 
             itemReader = MeetingMessageReader.GetReader(null);
         }
 
-        public new static CB GetReader(string name)
+        public new static MeetingRequestReader GetReader(string name)
         {
-            CB cached = XmlReaderCache.Find<CB>(name);
+            MeetingRequestReader cached = XmlReaderCache.Find<MeetingRequestReader>(name);
             if (cached == null)
             {
-                cached = new CB(name);
+                cached = new MeetingRequestReader(name);
                 XmlReaderCache.Add(cached);
             }
             return cached;
@@ -288,10 +288,10 @@ namespace Rebex.Exchange
                                 }
                                 var read = reader.Read();
                                 string text = reader.Value;
-                                // The text goes through ZSC.D into an enumerated value, and XQ
-                                // records that it was present. The same pattern holds for the DSC,
-                                // CSC and WSC conversions below.
-                                item.MeetingRequestType = ZSC.Parse(text);
+                                // The text goes through MeetingRequestTypeTypeTextParser.Parse into an enumerated value, and XQ
+                                // records that it was present. The same pattern holds for the LegacyFreeBusyTypeTextParser,
+                                // CalendarItemTypeTypeTextParser and ResponseTypeTypeTextParser conversions below.
+                                item.MeetingRequestType = MeetingRequestTypeTypeTextParser.Parse(text);
                                 item.MeetingRequestTypeSpecified = true;
                                 break;
                             }
@@ -304,7 +304,7 @@ namespace Rebex.Exchange
                                 }
                                 reader.Read();
                                 string text = reader.Value;
-                                item.IntendedFreeBusyStatus = DSC.Parse(text);
+                                item.IntendedFreeBusyStatus = LegacyFreeBusyTypeTextParser.Parse(text);
                                 item.IntendedFreeBusyStatusSpecified = true;
                                 break;
                             }
@@ -369,7 +369,7 @@ namespace Rebex.Exchange
                                 }
                                 var read = reader.Read();
                                 string text = reader.Value;
-                                item.LegacyFreeBusyStatus = DSC.Parse(text);
+                                item.LegacyFreeBusyStatus = LegacyFreeBusyTypeTextParser.Parse(text);
                                 item.LegacyFreeBusyStatusSpecified = true;
                                 break;
                             }
@@ -458,7 +458,7 @@ namespace Rebex.Exchange
                                 }
                                 var read = reader.Read();
                                 string text = reader.Value;
-                                item.CalendarItemType = CSC.Parse(text);
+                                item.CalendarItemType = CalendarItemTypeTypeTextParser.Parse(text);
                                 item.CalendarItemTypeSpecified = true;
                                 break;
                             }
@@ -471,7 +471,7 @@ namespace Rebex.Exchange
                                 }
                                 var read = reader.Read();
                                 string text = reader.Value;
-                                item.MyResponseType = WSC.Parse(text);
+                                item.MyResponseType = ResponseTypeTypeTextParser.Parse(text);
                                 item.MyResponseTypeSpecified = true;
                                 break;
                             }
@@ -490,7 +490,7 @@ namespace Rebex.Exchange
                                 // ToArray always produces an array, so an element without Attendee
                                 // children yields an empty array, never null.
                                 XmlReader subtree = reader.ReadSubtree();
-                                List<XWY> list = new List<XWY>();
+                                List<Attendee> list = new List<Attendee>();
                                 // HasSubtreeNodes advances the subtree reader and returns false at the end of
                                 // the subtree, which ends the collection.
                                 while (base.HasSubtreeNodes(subtree))
@@ -529,7 +529,7 @@ namespace Rebex.Exchange
                         case "OptionalAttendees":
                             {
                                 XmlReader subtree = reader.ReadSubtree();
-                                List<XWY> list = new List<XWY>();
+                                List<Attendee> list = new List<Attendee>();
                                 while (base.HasSubtreeNodes(subtree))
                                 {
                                     if (reader.NodeType == XmlNodeType.Element)
@@ -556,7 +556,7 @@ namespace Rebex.Exchange
                         case "Resources":
                             {
                                 XmlReader subtree = reader.ReadSubtree();
-                                List<XWY> list = new List<XWY>();
+                                List<Attendee> list = new List<Attendee>();
                                 while (base.HasSubtreeNodes(subtree))
                                 {
                                     if (reader.NodeType == XmlNodeType.Element)
@@ -701,7 +701,7 @@ namespace Rebex.Exchange
 
                         case "FirstOccurrence":
                             {
-                                occurrenceReader = YI.GetReader("FirstOccurrence");
+                                occurrenceReader = OccurrenceInfoReader.GetReader("FirstOccurrence");
                                 // First and last occurrence use one reader type, cached separately
                                 // under each element name.
                                 item.FirstOccurrence = occurrenceReader.Read(reader.ReadSubtree());
@@ -711,7 +711,7 @@ namespace Rebex.Exchange
 
                         case "LastOccurrence":
                             {
-                                occurrenceReader = YI.GetReader("LastOccurrence");
+                                occurrenceReader = OccurrenceInfoReader.GetReader("LastOccurrence");
                                 item.LastOccurrence = occurrenceReader.Read(reader.ReadSubtree());
                                 base.SkipToEndElement(reader, "LastOccurrence");
                                 break;
@@ -733,7 +733,7 @@ namespace Rebex.Exchange
 
                                             case "Occurrence":
                                                 {
-                                                    occurrenceReader = YI.GetReader("Occurrence");
+                                                    occurrenceReader = OccurrenceInfoReader.GetReader("Occurrence");
                                                     list.Add(occurrenceReader.Read(subtree.ReadSubtree()));
                                                     base.SkipToEndElement(reader, "Occurrence");
                                                     break;
@@ -761,7 +761,7 @@ namespace Rebex.Exchange
                                         {
                                             case "DeletedOccurrence":
                                                 {
-                                                    deletedOccurrenceReader = OI.GetReader("DeletedOccurrence");
+                                                    deletedOccurrenceReader = DeletedOccurrenceReader.GetReader("DeletedOccurrence");
                                                     list.Add(deletedOccurrenceReader.Read(subtree.ReadSubtree()));
                                                     base.SkipToEndElement(reader, "DeletedOccurrence");
                                                     break;
@@ -776,7 +776,7 @@ namespace Rebex.Exchange
 
                         case "MeetingTimeZone":
                             {
-                                meetingTimeZoneReader = AI.GetReader("MeetingTimeZone");
+                                meetingTimeZoneReader = MeetingTimeZoneReader.GetReader("MeetingTimeZone");
                                 item.MeetingTimeZone = meetingTimeZoneReader.Read(reader.ReadSubtree());
                                 base.SkipToEndElement(reader, "MeetingTimeZone");
                                 break;
@@ -784,7 +784,7 @@ namespace Rebex.Exchange
 
                         case "StartTimeZone":
                             {
-                                timeZoneReader = JI.GetReader("StartTimeZone");
+                                timeZoneReader = TimeZoneDefinitionReader.GetReader("StartTimeZone");
                                 // Start and end time zones share a reader type and are stored in
                                 // HT and PT respectively.
                                 item.StartTimeZone = timeZoneReader.Read(reader.ReadSubtree());
@@ -794,7 +794,7 @@ namespace Rebex.Exchange
 
                         case "EndTimeZone":
                             {
-                                timeZoneReader = JI.GetReader("EndTimeZone");
+                                timeZoneReader = TimeZoneDefinitionReader.GetReader("EndTimeZone");
                                 item.EndTimeZone = timeZoneReader.Read(reader.ReadSubtree());
                                 base.SkipToEndElement(reader, "EndTimeZone");
                                 break;
@@ -865,7 +865,7 @@ namespace Rebex.Exchange
 
                         case "EnhancedLocation":
                             {
-                                enhancedLocationReader = SI.GetReader("EnhancedLocation");
+                                enhancedLocationReader = AnnotatedPostalAddressReader.GetReader("EnhancedLocation");
                                 item.EnhancedLocation = enhancedLocationReader.Read(reader.ReadSubtree());
                                 base.SkipToEndElement(reader, "EnhancedLocation");
                                 break;
@@ -873,8 +873,8 @@ namespace Rebex.Exchange
 
                         case "ChangeHighlights":
                             {
-                                changeHighlightsReader = WB.GetReader("ChangeHighlights");
-                                // Change highlights are parsed by WB into a separate object held
+                                changeHighlightsReader = ChangeHighlightsReader.GetReader("ChangeHighlights");
+                                // Change highlights are parsed by ChangeHighlightsReader into a separate object held
                                 // in DK.
                                 item.ChangeHighlights = changeHighlightsReader.Read(reader.ReadSubtree());
                                 base.SkipToEndElement(reader, "ChangeHighlights");
@@ -953,22 +953,22 @@ namespace Rebex.Exchange
     }
 
 
-    // *****WB.cs*****
+    // *****ChangeHighlightsReader.cs*****
 
-    internal class WB : XmlObjectReader<ChangeHighlights>
+    internal class ChangeHighlightsReader : XmlObjectReader<ChangeHighlights>
     {
 
-        public WB(string name)
+        public ChangeHighlightsReader(string name)
             : base(name)
         {
         }
 
-        public new static WB GetReader(string name)
+        public new static ChangeHighlightsReader GetReader(string name)
         {
-            WB cached = XmlReaderCache.Find<WB>(name);
+            ChangeHighlightsReader cached = XmlReaderCache.Find<ChangeHighlightsReader>(name);
             if (cached == null)
             {
-                cached = new WB(name);
+                cached = new ChangeHighlightsReader(name);
                 XmlReaderCache.Add(cached);
             }
             return cached;
@@ -1087,9 +1087,9 @@ namespace Rebex.Exchange
     }
 
 
-    // *****YB.cs*****
+    // *****PostItemReader.cs*****
 
-    internal class YB : XmlObjectReader<PostItem>
+    internal class PostItemReader : XmlObjectReader<PostItem>
     {
 
         private ItemReader itemReader;
@@ -1097,7 +1097,7 @@ namespace Rebex.Exchange
 
         private SingleRecipientReader mailboxReader;
 
-        public YB(string name)
+        public PostItemReader(string name)
             : base(name)
         {
 
@@ -1106,12 +1106,12 @@ namespace Rebex.Exchange
             itemReader = ItemReader.GetReader(null);
         }
 
-        public new static YB GetReader(string name)
+        public new static PostItemReader GetReader(string name)
         {
-            YB cached = XmlReaderCache.Find<YB>(name);
+            PostItemReader cached = XmlReaderCache.Find<PostItemReader>(name);
             if (cached == null)
             {
-                cached = new YB(name);
+                cached = new PostItemReader(name);
                 XmlReaderCache.Add(cached);
             }
             return cached;

@@ -12,7 +12,7 @@ namespace Rebex.Exchange
         /// </summary>
         MeetingMessageReader _orgMeetingMsgFactory;
         RecurrenceReader _recurrenceFactory;
-        SI _locationFactory;
+        AnnotatedPostalAddressReader _locationFactory;
 
         public MeetingCancellationReader(string virtualTag) : base(virtualTag) {
             _orgMeetingMsgFactory	= MeetingMessageReader.GetReader(null);
@@ -40,9 +40,9 @@ namespace Rebex.Exchange
                 if ((r.NodeType == XmlNodeType.Element || r.NodeType == XmlNodeType.Attribute)) {
                     string localName;
                     if ((localName = r.LocalName) != null) {
-                        // The table is built lazily into the static IFY.QC. Six names fill indexes
+                        // The table is built lazily into the static StringSwitchTables.QC. Six names fill indexes
                         // 0 to 5, matching the cases below.
-                        if (IFY.QC == null) {
+                        if (StringSwitchTables.QC == null) {
                             Dictionary<string, int> indexes = new Dictionary<string, int> (6);
                             indexes.Add ("Start", 0);
                             indexes.Add ("End", 1);
@@ -50,10 +50,10 @@ namespace Rebex.Exchange
                             indexes.Add ("Recurrence", 3);
                             indexes.Add ("CalendarItemType", 4);
                             indexes.Add ("EnhancedLocation", 5);
-                            IFY.QC = indexes;
+                            StringSwitchTables.QC = indexes;
                         }
                         int index;
-                        if (IFY.QC.TryGetValue (localName, out index)) {
+                        if (StringSwitchTables.QC.TryGetValue (localName, out index)) {
                             switch (index) {
                                 case 0:
                                     // An empty Start element leaves both BO and FO unset.
@@ -70,8 +70,8 @@ namespace Rebex.Exchange
                                     if (!r.IsEmptyElement) {
                                         r.Read ();
                                         string value = r.Value;
-                                        xmlResponse.XO = System.Convert.ToDateTime (value);
-                                        xmlResponse.MO = true;
+                                        xmlResponse.End = System.Convert.ToDateTime (value);
+                                        xmlResponse.EndSpecified = true;
                                     }
                                     break;
                                 case 2:
@@ -96,10 +96,10 @@ namespace Rebex.Exchange
                                     }
                                     break;
                                 case 5:
-                                    // EnhancedLocation is structured and goes to YJ, while the
+                                    // EnhancedLocation is structured and goes to EnhancedLocation, while the
                                     // plain Location text goes to Location, so both can be set.
-                                    this._locationFactory = SI.GetReader ("EnhancedLocation");
-                                    xmlResponse.YJ = this._locationFactory.Read (r.ReadSubtree ());
+                                    this._locationFactory = AnnotatedPostalAddressReader.GetReader ("EnhancedLocation");
+                                    xmlResponse.EnhancedLocation = this._locationFactory.Read (r.ReadSubtree ());
                                     SkipToEndElement (r, "EnhancedLocation");
                                     break;
                             }

@@ -38,15 +38,15 @@ namespace Rebex.Exchange
                 writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
             }
             meetingMessageWriter.Write(writer, message);
-            // Start and End are written only when FO and MO are set. An unset time would otherwise
+            // Start and End are written only when FO and EndSpecified are set. An unset time would otherwise
             // be sent as the default date.
             if (message.FO)
             {
                 ValueWriter.Write(writer, message.BO, "Start", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             }
-            if (message.MO)
+            if (message.EndSpecified)
             {
-                ValueWriter.Write(writer, message.XO, "End", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+                ValueWriter.Write(writer, message.End, "End", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             }
             ValueWriter.Write(writer, message.Location, "Location", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             if (message.LT != null)
@@ -57,10 +57,10 @@ namespace Rebex.Exchange
             ValueWriter.Write(writer, message.CalendarItemType, "CalendarItemType", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             // EnhancedLocation comes after CalendarItemType. This matches the schema sequence, so
             // keep it in this position.
-            if (message.YJ != null)
+            if (message.EnhancedLocation != null)
             {
                 locationWriter = AnnotatedPostalAddressSerializer.GetInstance("EnhancedLocation", "http://schemas.microsoft.com/exchange/services/2006/types");
-                locationWriter.WriteObject(writer, message.YJ);
+                locationWriter.WriteObject(writer, message.EnhancedLocation);
             }
             if (ElementName != null)
             {

@@ -80,9 +80,9 @@ namespace Rebex.Exchange
                             }
                             r.Read ();
                             string responseType = r.Value;
-                            // ResponseType is converted through WSC.D, and ResponseTypeSpecified records that it was
+                            // ResponseType is converted through ResponseTypeTypeTextParser.Parse, and ResponseTypeSpecified records that it was
                             // present.
-                            xmlResponse.ResponseType = WSC.Parse (responseType);
+                            xmlResponse.ResponseType = ResponseTypeTypeTextParser.Parse (responseType);
                             xmlResponse.ResponseTypeSpecified = true;
                             break;
                         case "UID":

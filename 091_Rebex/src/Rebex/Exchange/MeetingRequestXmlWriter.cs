@@ -120,7 +120,7 @@ namespace Rebex.Exchange
                 writer.WriteStartElement("t", "RequiredAttendees", "http://schemas.microsoft.com/exchange/services/2006/types");
                 // A null list leaves out the wrapper element. An empty list writes an empty
                 // wrapper.
-                foreach (XWY attendee in request.RequiredAttendees)
+                foreach (Attendee attendee in request.RequiredAttendees)
                 {
                     attendeeWriter = AttendeeXmlWriter.GetObjectXmlWriter("Attendee", "http://schemas.microsoft.com/exchange/services/2006/types");
                     attendeeWriter.Write(writer, attendee);
@@ -130,7 +130,7 @@ namespace Rebex.Exchange
             if (request.OptionalAttendees != null)
             {
                 writer.WriteStartElement("t", "OptionalAttendees", "http://schemas.microsoft.com/exchange/services/2006/types");
-                foreach (XWY attendee in request.OptionalAttendees)
+                foreach (Attendee attendee in request.OptionalAttendees)
                 {
                     attendeeWriter = AttendeeXmlWriter.GetObjectXmlWriter("Attendee", "http://schemas.microsoft.com/exchange/services/2006/types");
                     attendeeWriter.Write(writer, attendee);
@@ -140,7 +140,7 @@ namespace Rebex.Exchange
             if (request.Resources != null)
             {
                 writer.WriteStartElement("t", "Resources", "http://schemas.microsoft.com/exchange/services/2006/types");
-                foreach (XWY resource in request.Resources)
+                foreach (Attendee resource in request.Resources)
                 {
                     attendeeWriter = AttendeeXmlWriter.GetObjectXmlWriter("Attendee", "http://schemas.microsoft.com/exchange/services/2006/types");
                     attendeeWriter.Write(writer, resource);

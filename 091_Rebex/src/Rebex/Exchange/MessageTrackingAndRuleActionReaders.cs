@@ -6,29 +6,29 @@ namespace Rebex.Exchange
 {
     #region Serializers definition
 
-    /// <summary><para>Provides serializing logic for the <see cref="UJY"/> structure.</para></summary>
+    /// <summary><para>Provides serializing logic for the <see cref="RuleActions"/> structure.</para></summary>
     /// <threadsafety static="true" instance="false"/>
-    internal class FX : XmlObjectReader<UJY>
+    internal class RuleActionsReader : XmlObjectReader<RuleActions>
     {
-        private XX folderSerializer;
-        private JZ addressSerializer;
+        private TargetFolderIdReader folderSerializer;
+        private EmailAddressTypeReader addressSerializer;
         private ItemIdReader replySerializer;
 
-        public FX(string @namespace)
+        public RuleActionsReader(string @namespace)
             : base(@namespace)
         {
         }
 
         /// <exclude/>
-        public static FX GetReader(string @namespace)
+        public static RuleActionsReader GetReader(string @namespace)
         {
             // Serializers are cached per namespace string through XmlReaderCache, so repeated calls with the
             // same namespace reuse one instance. The check-then-add is not locked, so two threads
             // racing here may each build and register an instance.
-            FX serializer = XmlReaderCache.Find<FX>(@namespace);
+            RuleActionsReader serializer = XmlReaderCache.Find<RuleActionsReader>(@namespace);
             if (serializer == null)
             {
-                serializer = new FX(@namespace);
+                serializer = new RuleActionsReader(@namespace);
                 XmlReaderCache.Add(serializer);
             }
 
@@ -36,7 +36,7 @@ namespace Rebex.Exchange
         }
 
         /// <exclude/>
-        public override void Read(XmlReader reader, UJY value)
+        public override void Read(XmlReader reader, RuleActions value)
         {
             // When IsAtStart reports the reader is positioned before the content, Advance advances it once so
             // the loop below starts on the first node of interest.
@@ -98,7 +98,7 @@ namespace Rebex.Exchange
                             // The folder serializer is fetched by element name on each occurrence,
                             // and the cache in GetReader makes repeated lookups cheap. The field only
                             // holds the latest instance.
-                            folderSerializer = XX.GetReader("CopyToFolder");
+                            folderSerializer = TargetFolderIdReader.GetReader("CopyToFolder");
                             value.CopyToFolder = folderSerializer.Read(reader.ReadSubtree());
                             // SkipToEndElement is called after the nested serializer has consumed the subtree.
                             // It leaves the outer reader at the CopyToFolder end tag so the outer
@@ -132,7 +132,7 @@ namespace Rebex.Exchange
                         case "ForwardAsAttachmentToRecipients":
                         {
                             var subReader = reader.ReadSubtree();
-                            List<BDY> values = new List<BDY>();
+                            List<EwsEmailAddress> values = new List<EwsEmailAddress>();
                             while (this.HasSubtreeNodes(subReader))
                             {
                                 if (reader.NodeType == XmlNodeType.Element)
@@ -140,7 +140,7 @@ namespace Rebex.Exchange
                                     switch (subReader.LocalName)
                                     {
                                         case "Address":
-                                            addressSerializer = JZ.GetReader("Address");
+                                            addressSerializer = EmailAddressTypeReader.GetReader("Address");
                                             values.Add(addressSerializer.Read(subReader.ReadSubtree()));
                                             // SkipToEndElement is passed the outer reader, not subReader. It
                                             // relies on the two readers sharing position after the
@@ -162,7 +162,7 @@ namespace Rebex.Exchange
                         case "ForwardToRecipients":
                         {
                             var subReader = reader.ReadSubtree();
-                            List<BDY> values = new List<BDY>();
+                            List<EwsEmailAddress> values = new List<EwsEmailAddress>();
                             while (this.HasSubtreeNodes(subReader))
                             {
                                 if (reader.NodeType == XmlNodeType.Element)
@@ -170,7 +170,7 @@ namespace Rebex.Exchange
                                     switch (subReader.LocalName)
                                     {
                                         case "Address":
-                                            addressSerializer = JZ.GetReader("Address");
+                                            addressSerializer = EmailAddressTypeReader.GetReader("Address");
                                             values.Add(addressSerializer.Read(subReader.ReadSubtree()));
                                             this.SkipToEndElement(reader, "Address");
                                             break;
@@ -193,10 +193,10 @@ namespace Rebex.Exchange
 
                             reader.Read();
                             var str = reader.Value;
-                            // ISC.D turns the importance text into R. Q records that R was
+                            // ImportanceChoicesTypeTextParser.Parse turns the importance text into R. Q records that R was
                             // actually supplied, following the same value-plus-flag pattern as the
                             // boolean actions.
-                            value.MarkImportance = ISC.Parse(str);
+                            value.MarkImportance = ImportanceChoicesTypeTextParser.Parse(str);
                             value.MarkImportanceSpecified = true;
                             break;
                         }
@@ -217,7 +217,7 @@ namespace Rebex.Exchange
 
                         case "MoveToFolder":
                         {
-                            folderSerializer = XX.GetReader("MoveToFolder");
+                            folderSerializer = TargetFolderIdReader.GetReader("MoveToFolder");
                             // MoveToFolder and CopyToFolder share the folder serializer type but
                             // are keyed by different namespace names, so each has its own cached
                             // instance.
@@ -245,7 +245,7 @@ namespace Rebex.Exchange
                         case "RedirectToRecipients":
                         {
                             var subReader = reader.ReadSubtree();
-                            List<BDY> values = new List<BDY>();
+                            List<EwsEmailAddress> values = new List<EwsEmailAddress>();
                             while (this.HasSubtreeNodes(subReader))
                             {
                                 if (reader.NodeType == XmlNodeType.Element)
@@ -253,7 +253,7 @@ namespace Rebex.Exchange
                                     switch (subReader.LocalName)
                                     {
                                         case "Address":
-                                            addressSerializer = JZ.GetReader("Address");
+                                            addressSerializer = EmailAddressTypeReader.GetReader("Address");
                                             values.Add(addressSerializer.Read(subReader.ReadSubtree()));
                                             this.SkipToEndElement(reader, "Address");
                                             break;
@@ -270,7 +270,7 @@ namespace Rebex.Exchange
                         case "SendSMSAlertToRecipients":
                         {
                             var subReader = reader.ReadSubtree();
-                            List<BDY> values = new List<BDY>();
+                            List<EwsEmailAddress> values = new List<EwsEmailAddress>();
                             while (this.HasSubtreeNodes(subReader))
                             {
                                 if (reader.NodeType == XmlNodeType.Element)
@@ -278,7 +278,7 @@ namespace Rebex.Exchange
                                     switch (subReader.LocalName)
                                     {
                                         case "Address":
-                                            addressSerializer = JZ.GetReader("Address");
+                                            addressSerializer = EmailAddressTypeReader.GetReader("Address");
                                             values.Add(addressSerializer.Read(subReader.ReadSubtree()));
                                             this.SkipToEndElement(reader, "Address");
                                             break;
@@ -333,26 +333,26 @@ namespace Rebex.Exchange
         }
     }
 
-    /// <summary><para>Provides serializing logic for the <see cref="GJY"/> structure.</para></summary>
+    /// <summary><para>Provides serializing logic for the <see cref="TargetFolderId"/> structure.</para></summary>
     /// <threadsafety static="true" instance="false"/>
-    internal class XX : XmlObjectReader<GJY>
+    internal class TargetFolderIdReader : XmlObjectReader<TargetFolderId>
     {
         private DistinguishedFolderIdReader distinguishedFolderIdSerializer;
-        private UZ addressListIdSerializer;
+        private AddressListIdReader addressListIdSerializer;
         private FolderIdReader folderIdSerializer;
 
-        public XX(string @namespace)
+        public TargetFolderIdReader(string @namespace)
             : base(@namespace)
         {
         }
 
         /// <exclude/>
-        public static XX GetReader(string @namespace)
+        public static TargetFolderIdReader GetReader(string @namespace)
         {
-            XX serializer = XmlReaderCache.Find<XX>(@namespace);
+            TargetFolderIdReader serializer = XmlReaderCache.Find<TargetFolderIdReader>(@namespace);
             if (serializer == null)
             {
-                serializer = new XX(@namespace);
+                serializer = new TargetFolderIdReader(@namespace);
                 XmlReaderCache.Add(serializer);
             }
 
@@ -360,7 +360,7 @@ namespace Rebex.Exchange
         }
 
         /// <exclude/>
-        public override void Read(XmlReader reader, GJY value)
+        public override void Read(XmlReader reader, TargetFolderId value)
         {
             if (IsAtStart(reader))
             {
@@ -385,7 +385,7 @@ namespace Rebex.Exchange
 
                         case "AddressListId":
                         {
-                            addressListIdSerializer = UZ.GetReader("AddressListId");
+                            addressListIdSerializer = AddressListIdReader.GetReader("AddressListId");
                             value.D = addressListIdSerializer.Read(reader.ReadSubtree());
                             this.SkipToEndElement(reader, "AddressListId");
                             break;
@@ -410,27 +410,27 @@ namespace Rebex.Exchange
         }
     }
 
-    /// <summary><para>Provides serializing logic for the <see cref="LJY"/> structure.</para></summary>
+    /// <summary><para>Provides serializing logic for the <see cref="UserConfigurationName"/> structure.</para></summary>
     /// <threadsafety static="true" instance="false"/>
-    internal class MX : XmlObjectReader<LJY>
+    internal class UserConfigurationNameReader : XmlObjectReader<UserConfigurationName>
     {
-        private XX baseSerializer;
+        private TargetFolderIdReader baseSerializer;
 
-        public MX(string @namespace)
+        public UserConfigurationNameReader(string @namespace)
             : base(@namespace)
         {
-            // The base serializer is obtained with a null namespace, so every MX shares the same
-            // cached XX instance for the inherited folder fields.
-            this.baseSerializer = XX.GetReader(null);
+            // The base serializer is obtained with a null namespace, so every UserConfigurationNameReader shares the same
+            // cached TargetFolderIdReader instance for the inherited folder fields.
+            this.baseSerializer = TargetFolderIdReader.GetReader(null);
         }
 
         /// <exclude/>
-        public static MX GetReader(string @namespace)
+        public static UserConfigurationNameReader GetReader(string @namespace)
         {
-            MX serializer = XmlReaderCache.Find<MX>(@namespace);
+            UserConfigurationNameReader serializer = XmlReaderCache.Find<UserConfigurationNameReader>(@namespace);
             if (serializer == null)
             {
-                serializer = new MX(@namespace);
+                serializer = new UserConfigurationNameReader(@namespace);
                 XmlReaderCache.Add(serializer);
             }
 
@@ -438,7 +438,7 @@ namespace Rebex.Exchange
         }
 
         /// <exclude/>
-        public override void Read(XmlReader reader, LJY value)
+        public override void Read(XmlReader reader, UserConfigurationName value)
         {
             if (IsAtStart(reader))
             {
@@ -484,9 +484,9 @@ namespace Rebex.Exchange
     internal class GetMessageTrackingReportResponseReader : XmlObjectReader<GetMessageTrackingReportResponse>
     {
         private ResponseMessageReader baseSerializer;
-        private CM reportSerializer;
-        private OM errorsSerializer;
-        private YM propertySerializer;
+        private MessageTrackingReportReader reportSerializer;
+        private ArrayOfTrackingPropertiesReader errorsSerializer;
+        private TrackingPropertyReader propertySerializer;
 
         public GetMessageTrackingReportResponseReader(string @namespace)
             : base(@namespace)
@@ -525,8 +525,8 @@ namespace Rebex.Exchange
                     {
                         case "MessageTrackingReport":
                         {
-                            reportSerializer = CM.GetReader("MessageTrackingReport");
-                            // TW receives a fully parsed report built by CM from the report
+                            reportSerializer = MessageTrackingReportReader.GetReader("MessageTrackingReport");
+                            // TW receives a fully parsed report built by MessageTrackingReportReader from the report
                             // subtree.
                             value.MessageTrackingReport = reportSerializer.Read(reader.ReadSubtree());
                             this.SkipToEndElement(reader, "MessageTrackingReport");
@@ -563,7 +563,7 @@ namespace Rebex.Exchange
                         case "Errors":
                         {
                             var subReader = reader.ReadSubtree();
-                            List<ZJY> values = new List<ZJY>();
+                            List<ArrayOfTrackingProperties> values = new List<ArrayOfTrackingProperties>();
                             while (this.HasSubtreeNodes(subReader))
                             {
                                 if (reader.NodeType == XmlNodeType.Element)
@@ -571,9 +571,9 @@ namespace Rebex.Exchange
                                     switch (subReader.LocalName)
                                     {
                                         case "ArrayOfTrackingPropertiesType":
-                                            errorsSerializer = OM.GetReader("ArrayOfTrackingPropertiesType");
+                                            errorsSerializer = ArrayOfTrackingPropertiesReader.GetReader("ArrayOfTrackingPropertiesType");
                                             // Each ArrayOfTrackingPropertiesType child becomes one
-                                            // ZJY, so errors form an array of property arrays.
+                                            // ArrayOfTrackingProperties, so errors form an array of property arrays.
                                             values.Add(errorsSerializer.Read(subReader.ReadSubtree()));
                                             this.SkipToEndElement(reader, "ArrayOfTrackingPropertiesType");
                                             break;
@@ -590,7 +590,7 @@ namespace Rebex.Exchange
                         case "Properties":
                         {
                             var subReader = reader.ReadSubtree();
-                            List<VJY> values = new List<VJY>();
+                            List<TrackingProperty> values = new List<TrackingProperty>();
                             while (this.HasSubtreeNodes(subReader))
                             {
                                 if (reader.NodeType == XmlNodeType.Element)
@@ -598,7 +598,7 @@ namespace Rebex.Exchange
                                     switch (subReader.LocalName)
                                     {
                                         case "TrackingPropertyType":
-                                            propertySerializer = YM.GetReader("TrackingPropertyType");
+                                            propertySerializer = TrackingPropertyReader.GetReader("TrackingPropertyType");
                                             values.Add(propertySerializer.Read(subReader.ReadSubtree()));
                                             this.SkipToEndElement(reader, "TrackingPropertyType");
                                             break;
@@ -631,26 +631,26 @@ namespace Rebex.Exchange
         }
     }
 
-    /// <summary><para>Provides serializing logic for the <see cref="EJY"/> structure.</para></summary>
+    /// <summary><para>Provides serializing logic for the <see cref="MessageTrackingReport"/> structure.</para></summary>
     /// <threadsafety static="true" instance="false"/>
-    internal class CM : XmlObjectReader<EJY>
+    internal class MessageTrackingReportReader : XmlObjectReader<MessageTrackingReport>
     {
-        private JZ addressSerializer;
-        private WM eventSerializer;
-        private YM propertySerializer;
+        private EmailAddressTypeReader addressSerializer;
+        private RecipientTrackingEventReader eventSerializer;
+        private TrackingPropertyReader propertySerializer;
 
-        public CM(string @namespace)
+        public MessageTrackingReportReader(string @namespace)
             : base(@namespace)
         {
         }
 
         /// <exclude/>
-        public static CM GetReader(string @namespace)
+        public static MessageTrackingReportReader GetReader(string @namespace)
         {
-            CM serializer = XmlReaderCache.Find<CM>(@namespace);
+            MessageTrackingReportReader serializer = XmlReaderCache.Find<MessageTrackingReportReader>(@namespace);
             if (serializer == null)
             {
-                serializer = new CM(@namespace);
+                serializer = new MessageTrackingReportReader(@namespace);
                 XmlReaderCache.Add(serializer);
             }
 
@@ -658,7 +658,7 @@ namespace Rebex.Exchange
         }
 
         /// <exclude/>
-        public override void Read(XmlReader reader, EJY value)
+        public override void Read(XmlReader reader, MessageTrackingReport value)
         {
             if (IsAtStart(reader))
             {
@@ -673,7 +673,7 @@ namespace Rebex.Exchange
                     {
                         case "Sender":
                         {
-                            addressSerializer = JZ.GetReader("Sender");
+                            addressSerializer = EmailAddressTypeReader.GetReader("Sender");
                             // Sender and PurportedSender are parsed by the same address serializer
                             // type under different cache keys and land in D and C respectively.
                             value.Sender = addressSerializer.Read(reader.ReadSubtree());
@@ -683,7 +683,7 @@ namespace Rebex.Exchange
 
                         case "PurportedSender":
                         {
-                            addressSerializer = JZ.GetReader("PurportedSender");
+                            addressSerializer = EmailAddressTypeReader.GetReader("PurportedSender");
                             value.PurportedSender = addressSerializer.Read(reader.ReadSubtree());
                             this.SkipToEndElement(reader, "PurportedSender");
                             break;
@@ -724,7 +724,7 @@ namespace Rebex.Exchange
                         case "OriginalRecipients":
                         {
                             var subReader = reader.ReadSubtree();
-                            List<BDY> values = new List<BDY>();
+                            List<EwsEmailAddress> values = new List<EwsEmailAddress>();
                             while (this.HasSubtreeNodes(subReader))
                             {
                                 if (reader.NodeType == XmlNodeType.Element)
@@ -732,7 +732,7 @@ namespace Rebex.Exchange
                                     switch (subReader.LocalName)
                                     {
                                         case "Address":
-                                            addressSerializer = JZ.GetReader("Address");
+                                            addressSerializer = EmailAddressTypeReader.GetReader("Address");
                                             values.Add(addressSerializer.Read(subReader.ReadSubtree()));
                                             this.SkipToEndElement(reader, "Address");
                                             break;
@@ -749,7 +749,7 @@ namespace Rebex.Exchange
                         case "RecipientTrackingEvents":
                         {
                             var subReader = reader.ReadSubtree();
-                            List<SJY> values = new List<SJY>();
+                            List<RecipientTrackingEvent> values = new List<RecipientTrackingEvent>();
                             while (this.HasSubtreeNodes(subReader))
                             {
                                 if (reader.NodeType == XmlNodeType.Element)
@@ -757,9 +757,9 @@ namespace Rebex.Exchange
                                     switch (subReader.LocalName)
                                     {
                                         case "RecipientTrackingEvent":
-                                            eventSerializer = WM.GetReader("RecipientTrackingEvent");
+                                            eventSerializer = RecipientTrackingEventReader.GetReader("RecipientTrackingEvent");
                                             // Each RecipientTrackingEvent child is parsed into its
-                                            // own SJY by WM.
+                                            // own RecipientTrackingEvent by RecipientTrackingEventReader.
                                             values.Add(eventSerializer.Read(subReader.ReadSubtree()));
                                             this.SkipToEndElement(reader, "RecipientTrackingEvent");
                                             break;
@@ -776,7 +776,7 @@ namespace Rebex.Exchange
                         case "Properties":
                         {
                             var subReader = reader.ReadSubtree();
-                            List<VJY> values = new List<VJY>();
+                            List<TrackingProperty> values = new List<TrackingProperty>();
                             while (this.HasSubtreeNodes(subReader))
                             {
                                 if (reader.NodeType == XmlNodeType.Element)
@@ -784,7 +784,7 @@ namespace Rebex.Exchange
                                     switch (subReader.LocalName)
                                     {
                                         case "TrackingPropertyType":
-                                            propertySerializer = YM.GetReader("TrackingPropertyType");
+                                            propertySerializer = TrackingPropertyReader.GetReader("TrackingPropertyType");
                                             values.Add(propertySerializer.Read(subReader.ReadSubtree()));
                                             this.SkipToEndElement(reader, "TrackingPropertyType");
                                             break;
@@ -809,25 +809,25 @@ namespace Rebex.Exchange
         }
     }
 
-    /// <summary><para>Provides serializing logic for the <see cref="SJY"/> structure.</para></summary>
+    /// <summary><para>Provides serializing logic for the <see cref="RecipientTrackingEvent"/> structure.</para></summary>
     /// <threadsafety static="true" instance="false"/>
-    internal class WM : XmlObjectReader<SJY>
+    internal class RecipientTrackingEventReader : XmlObjectReader<RecipientTrackingEvent>
     {
-        private JZ addressSerializer;
-        private YM propertySerializer;
+        private EmailAddressTypeReader addressSerializer;
+        private TrackingPropertyReader propertySerializer;
 
-        public WM(string @namespace)
+        public RecipientTrackingEventReader(string @namespace)
             : base(@namespace)
         {
         }
 
         /// <exclude/>
-        public static WM GetReader(string @namespace)
+        public static RecipientTrackingEventReader GetReader(string @namespace)
         {
-            WM serializer = XmlReaderCache.Find<WM>(@namespace);
+            RecipientTrackingEventReader serializer = XmlReaderCache.Find<RecipientTrackingEventReader>(@namespace);
             if (serializer == null)
             {
-                serializer = new WM(@namespace);
+                serializer = new RecipientTrackingEventReader(@namespace);
                 XmlReaderCache.Add(serializer);
             }
 
@@ -835,7 +835,7 @@ namespace Rebex.Exchange
         }
 
         /// <exclude/>
-        public override void Read(XmlReader reader, SJY value)
+        public override void Read(XmlReader reader, RecipientTrackingEvent value)
         {
             if (IsAtStart(reader))
             {
@@ -857,7 +857,7 @@ namespace Rebex.Exchange
 
                             reader.Read();
                             var str = reader.Value;
-                            // Unlike SubmitTime in CM, Date has no presence flag, so a missing
+                            // Unlike SubmitTime in MessageTrackingReportReader, Date has no presence flag, so a missing
                             // date leaves D at DateTime's default value.
                             value.Date = Convert.ToDateTime(str);
                             break;
@@ -865,7 +865,7 @@ namespace Rebex.Exchange
 
                         case "Recipient":
                         {
-                            addressSerializer = JZ.GetReader("Recipient");
+                            addressSerializer = EmailAddressTypeReader.GetReader("Recipient");
                             value.Recipient = addressSerializer.Read(reader.ReadSubtree());
                             this.SkipToEndElement(reader, "Recipient");
                             break;
@@ -1007,7 +1007,7 @@ namespace Rebex.Exchange
                         case "Properties":
                         {
                             var subReader = reader.ReadSubtree();
-                            List<VJY> values = new List<VJY>();
+                            List<TrackingProperty> values = new List<TrackingProperty>();
                             while (this.HasSubtreeNodes(subReader))
                             {
                                 if (reader.NodeType == XmlNodeType.Element)
@@ -1015,7 +1015,7 @@ namespace Rebex.Exchange
                                     switch (subReader.LocalName)
                                     {
                                         case "TrackingPropertyType":
-                                            propertySerializer = YM.GetReader("TrackingPropertyType");
+                                            propertySerializer = TrackingPropertyReader.GetReader("TrackingPropertyType");
                                             values.Add(propertySerializer.Read(subReader.ReadSubtree()));
                                             this.SkipToEndElement(reader, "TrackingPropertyType");
                                             break;
@@ -1040,22 +1040,22 @@ namespace Rebex.Exchange
         }
     }
 
-    /// <summary><para>Provides serializing logic for the <see cref="VJY"/> structure.</para></summary>
+    /// <summary><para>Provides serializing logic for the <see cref="TrackingProperty"/> structure.</para></summary>
     /// <threadsafety static="true" instance="false"/>
-    internal class YM : XmlObjectReader<VJY>
+    internal class TrackingPropertyReader : XmlObjectReader<TrackingProperty>
     {
-        public YM(string @namespace)
+        public TrackingPropertyReader(string @namespace)
             : base(@namespace)
         {
         }
 
         /// <exclude/>
-        public static YM GetReader(string @namespace)
+        public static TrackingPropertyReader GetReader(string @namespace)
         {
-            YM serializer = XmlReaderCache.Find<YM>(@namespace);
+            TrackingPropertyReader serializer = XmlReaderCache.Find<TrackingPropertyReader>(@namespace);
             if (serializer == null)
             {
-                serializer = new YM(@namespace);
+                serializer = new TrackingPropertyReader(@namespace);
                 XmlReaderCache.Add(serializer);
             }
 
@@ -1063,7 +1063,7 @@ namespace Rebex.Exchange
         }
 
         /// <exclude/>
-        public override void Read(XmlReader reader, VJY value)
+        public override void Read(XmlReader reader, TrackingProperty value)
         {
             if (IsAtStart(reader))
             {
@@ -1115,24 +1115,24 @@ namespace Rebex.Exchange
         }
     }
 
-    /// <summary><para>Provides serializing logic for the <see cref="ZJY"/> structure.</para></summary>
+    /// <summary><para>Provides serializing logic for the <see cref="ArrayOfTrackingProperties"/> structure.</para></summary>
     /// <threadsafety static="true" instance="false"/>
-    internal class OM : XmlObjectReader<ZJY>
+    internal class ArrayOfTrackingPropertiesReader : XmlObjectReader<ArrayOfTrackingProperties>
     {
-        private YM propertySerializer;
+        private TrackingPropertyReader propertySerializer;
 
-        public OM(string @namespace)
+        public ArrayOfTrackingPropertiesReader(string @namespace)
             : base(@namespace)
         {
         }
 
         /// <exclude/>
-        public static OM GetReader(string @namespace)
+        public static ArrayOfTrackingPropertiesReader GetReader(string @namespace)
         {
-            OM serializer = XmlReaderCache.Find<OM>(@namespace);
+            ArrayOfTrackingPropertiesReader serializer = XmlReaderCache.Find<ArrayOfTrackingPropertiesReader>(@namespace);
             if (serializer == null)
             {
-                serializer = new OM(@namespace);
+                serializer = new ArrayOfTrackingPropertiesReader(@namespace);
                 XmlReaderCache.Add(serializer);
             }
 
@@ -1140,7 +1140,7 @@ namespace Rebex.Exchange
         }
 
         /// <exclude/>
-        public override void Read(XmlReader reader, ZJY value)
+        public override void Read(XmlReader reader, ArrayOfTrackingProperties value)
         {
             if (IsAtStart(reader))
             {
@@ -1149,7 +1149,7 @@ namespace Rebex.Exchange
 
             // Existing entries in D are copied first, so parsing into an object that already holds
             // properties appends instead of replacing them.
-            var items = value.D == null ? new List<VJY>() : new List<VJY>(value.D);
+            var items = value.D == null ? new List<TrackingProperty>() : new List<TrackingProperty>(value.D);
             do
             {
                 if (reader.NodeType == XmlNodeType.Element || reader.NodeType == XmlNodeType.Attribute)
@@ -1158,7 +1158,7 @@ namespace Rebex.Exchange
                     {
                         case "TrackingPropertyType":
                         {
-                            propertySerializer = YM.GetReader("TrackingPropertyType");
+                            propertySerializer = TrackingPropertyReader.GetReader("TrackingPropertyType");
                             // Here the outer reader, not a subtree, is handed to ReadSubtree,
                             // because this serializer's own input is already the
                             // ArrayOfTrackingPropertiesType subtree.
@@ -1187,9 +1187,9 @@ namespace Rebex.Exchange
     internal class FindMessageTrackingReportResponseReader : XmlObjectReader<FindMessageTrackingReportResponse>
     {
         private ResponseMessageReader baseSerializer;
-        private TM resultSerializer;
-        private OM errorsSerializer;
-        private YM propertySerializer;
+        private MessageTrackingSearchResultReader resultSerializer;
+        private ArrayOfTrackingPropertiesReader errorsSerializer;
+        private TrackingPropertyReader propertySerializer;
 
         public FindMessageTrackingReportResponseReader(string @namespace)
             : base(@namespace)
@@ -1254,7 +1254,7 @@ namespace Rebex.Exchange
                         case "MessageTrackingSearchResults":
                         {
                             var subReader = reader.ReadSubtree();
-                            List<PJY> values = new List<PJY>();
+                            List<MessageTrackingSearchResult> values = new List<MessageTrackingSearchResult>();
                             while (this.HasSubtreeNodes(subReader))
                             {
                                 if (reader.NodeType == XmlNodeType.Element)
@@ -1262,7 +1262,7 @@ namespace Rebex.Exchange
                                     switch (subReader.LocalName)
                                     {
                                         case "MessageTrackingSearchResult":
-                                            resultSerializer = TM.GetReader("MessageTrackingSearchResult");
+                                            resultSerializer = MessageTrackingSearchResultReader.GetReader("MessageTrackingSearchResult");
                                             values.Add(resultSerializer.Read(subReader.ReadSubtree()));
                                             this.SkipToEndElement(reader, "MessageTrackingSearchResult");
                                             break;
@@ -1272,7 +1272,7 @@ namespace Rebex.Exchange
                                 this.Advance(subReader);
                             }
 
-                            // Each search result is parsed into one PJY by TM, in document order.
+                            // Each search result is parsed into one MessageTrackingSearchResult by MessageTrackingSearchResultReader, in document order.
                             value.MessageTrackingSearchResults = values.ToArray();
                             break;
                         }
@@ -1294,7 +1294,7 @@ namespace Rebex.Exchange
                         case "Errors":
                         {
                             var subReader = reader.ReadSubtree();
-                            List<ZJY> values = new List<ZJY>();
+                            List<ArrayOfTrackingProperties> values = new List<ArrayOfTrackingProperties>();
                             while (this.HasSubtreeNodes(subReader))
                             {
                                 if (reader.NodeType == XmlNodeType.Element)
@@ -1302,7 +1302,7 @@ namespace Rebex.Exchange
                                     switch (subReader.LocalName)
                                     {
                                         case "ArrayOfTrackingPropertiesType":
-                                            errorsSerializer = OM.GetReader("ArrayOfTrackingPropertiesType");
+                                            errorsSerializer = ArrayOfTrackingPropertiesReader.GetReader("ArrayOfTrackingPropertiesType");
                                             values.Add(errorsSerializer.Read(subReader.ReadSubtree()));
                                             this.SkipToEndElement(reader, "ArrayOfTrackingPropertiesType");
                                             break;
@@ -1319,7 +1319,7 @@ namespace Rebex.Exchange
                         case "Properties":
                         {
                             var subReader = reader.ReadSubtree();
-                            List<VJY> values = new List<VJY>();
+                            List<TrackingProperty> values = new List<TrackingProperty>();
                             while (this.HasSubtreeNodes(subReader))
                             {
                                 if (reader.NodeType == XmlNodeType.Element)
@@ -1327,7 +1327,7 @@ namespace Rebex.Exchange
                                     switch (subReader.LocalName)
                                     {
                                         case "TrackingPropertyType":
-                                            propertySerializer = YM.GetReader("TrackingPropertyType");
+                                            propertySerializer = TrackingPropertyReader.GetReader("TrackingPropertyType");
                                             values.Add(propertySerializer.Read(subReader.ReadSubtree()));
                                             this.SkipToEndElement(reader, "TrackingPropertyType");
                                             break;
@@ -1358,25 +1358,25 @@ namespace Rebex.Exchange
         }
     }
 
-    /// <summary><para>Provides serializing logic for the <see cref="PJY"/> structure.</para></summary>
+    /// <summary><para>Provides serializing logic for the <see cref="MessageTrackingSearchResult"/> structure.</para></summary>
     /// <threadsafety static="true" instance="false"/>
-    internal class TM : XmlObjectReader<PJY>
+    internal class MessageTrackingSearchResultReader : XmlObjectReader<MessageTrackingSearchResult>
     {
-        private JZ addressSerializer;
-        private YM propertySerializer;
+        private EmailAddressTypeReader addressSerializer;
+        private TrackingPropertyReader propertySerializer;
 
-        public TM(string @namespace)
+        public MessageTrackingSearchResultReader(string @namespace)
             : base(@namespace)
         {
         }
 
         /// <exclude/>
-        public static TM GetReader(string @namespace)
+        public static MessageTrackingSearchResultReader GetReader(string @namespace)
         {
-            TM serializer = XmlReaderCache.Find<TM>(@namespace);
+            MessageTrackingSearchResultReader serializer = XmlReaderCache.Find<MessageTrackingSearchResultReader>(@namespace);
             if (serializer == null)
             {
-                serializer = new TM(@namespace);
+                serializer = new MessageTrackingSearchResultReader(@namespace);
                 XmlReaderCache.Add(serializer);
             }
 
@@ -1384,7 +1384,7 @@ namespace Rebex.Exchange
         }
 
         /// <exclude/>
-        public override void Read(XmlReader reader, PJY value)
+        public override void Read(XmlReader reader, MessageTrackingSearchResult value)
         {
             if (IsAtStart(reader))
             {
@@ -1412,7 +1412,7 @@ namespace Rebex.Exchange
 
                         case "Sender":
                         {
-                            addressSerializer = JZ.GetReader("Sender");
+                            addressSerializer = EmailAddressTypeReader.GetReader("Sender");
                             value.Sender = addressSerializer.Read(reader.ReadSubtree());
                             this.SkipToEndElement(reader, "Sender");
                             break;
@@ -1420,7 +1420,7 @@ namespace Rebex.Exchange
 
                         case "PurportedSender":
                         {
-                            addressSerializer = JZ.GetReader("PurportedSender");
+                            addressSerializer = EmailAddressTypeReader.GetReader("PurportedSender");
                             value.PurportedSender = addressSerializer.Read(reader.ReadSubtree());
                             this.SkipToEndElement(reader, "PurportedSender");
                             break;
@@ -1429,7 +1429,7 @@ namespace Rebex.Exchange
                         case "Recipients":
                         {
                             var subReader = reader.ReadSubtree();
-                            List<BDY> values = new List<BDY>();
+                            List<EwsEmailAddress> values = new List<EwsEmailAddress>();
                             while (this.HasSubtreeNodes(subReader))
                             {
                                 if (reader.NodeType == XmlNodeType.Element)
@@ -1440,7 +1440,7 @@ namespace Rebex.Exchange
                                         // Address as in the rule actions. Other child names are
                                         // ignored.
                                         case "Mailbox":
-                                            addressSerializer = JZ.GetReader("Mailbox");
+                                            addressSerializer = EmailAddressTypeReader.GetReader("Mailbox");
                                             values.Add(addressSerializer.Read(subReader.ReadSubtree()));
                                             this.SkipToEndElement(reader, "Mailbox");
                                             break;
@@ -1511,7 +1511,7 @@ namespace Rebex.Exchange
                         case "Properties":
                         {
                             var subReader = reader.ReadSubtree();
-                            List<VJY> values = new List<VJY>();
+                            List<TrackingProperty> values = new List<TrackingProperty>();
                             while (this.HasSubtreeNodes(subReader))
                             {
                                 if (reader.NodeType == XmlNodeType.Element)
@@ -1519,7 +1519,7 @@ namespace Rebex.Exchange
                                     switch (subReader.LocalName)
                                     {
                                         case "TrackingPropertyType":
-                                            propertySerializer = YM.GetReader("TrackingPropertyType");
+                                            propertySerializer = TrackingPropertyReader.GetReader("TrackingPropertyType");
                                             values.Add(propertySerializer.Read(subReader.ReadSubtree()));
                                             this.SkipToEndElement(reader, "TrackingPropertyType");
                                             break;

@@ -7,7 +7,7 @@ namespace Rebex.Exchange
 	/// Writes a message: the generic item fields first, then sender, recipients and the other
 	/// message fields in schema order.
 	/// </summary>
-	internal class MessageXmlWriter: XmlObjectWriter<TWY>
+	internal class MessageXmlWriter: XmlObjectWriter<Message>
 	{
 		
 		private ItemXmlWriter baseSerializer;
@@ -43,7 +43,7 @@ namespace Rebex.Exchange
 			return result;
 		}
 		
-		public override void Write(System.Xml.XmlWriter writer, TWY value)
+		public override void Write(System.Xml.XmlWriter writer, Message value)
 		{
 			if (ElementName != null)
 			{
@@ -71,7 +71,7 @@ namespace Rebex.Exchange
 				writer.WriteStartElement ("t", "ToRecipients", 
 						"http://schemas.microsoft.com/exchange/services/2006/types");
 				
-				foreach (BDY mailbox in value.ToRecipients )
+				foreach (EwsEmailAddress mailbox in value.ToRecipients )
 				{
 					mailboxSerializer = EmailAddressXmlWriter.GetWriter("Mailbox", 
 							"http://schemas.microsoft.com/exchange/services/2006/types");
@@ -88,7 +88,7 @@ namespace Rebex.Exchange
 				writer.WriteStartElement ("t", "CcRecipients", 
 						"http://schemas.microsoft.com/exchange/services/2006/types");
 				
-				foreach (BDY mailbox in value.CcRecipients )
+				foreach (EwsEmailAddress mailbox in value.CcRecipients )
 				{
 					mailboxSerializer = EmailAddressXmlWriter.GetWriter("Mailbox", 
 							"http://schemas.microsoft.com/exchange/services/2006/types");
@@ -105,7 +105,7 @@ namespace Rebex.Exchange
 				writer.WriteStartElement ("t", "BccRecipients", 
 						"http://schemas.microsoft.com/exchange/services/2006/types");
 				
-				foreach (BDY mailbox in value.BccRecipients)
+				foreach (EwsEmailAddress mailbox in value.BccRecipients)
 				{
 					mailboxSerializer = EmailAddressXmlWriter.GetWriter("Mailbox", 
 							"http://schemas.microsoft.com/exchange/services/2006/types");
@@ -156,7 +156,7 @@ namespace Rebex.Exchange
 				writer.WriteStartElement ("t", "ReplyTo", 
 						"http://schemas.microsoft.com/exchange/services/2006/types");
 				
-				foreach (BDY mailbox in value.ReplyTo )
+				foreach (EwsEmailAddress mailbox in value.ReplyTo )
 				{
 					mailboxSerializer = EmailAddressXmlWriter.GetWriter("Mailbox", 
 							"http://schemas.microsoft.com/exchange/services/2006/types");

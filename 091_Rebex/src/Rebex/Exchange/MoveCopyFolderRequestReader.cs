@@ -5,14 +5,14 @@ using System.Xml;
 namespace Rebex.Exchange
 {
 	/// <summary>
-	/// Reads a folder move or copy into a DFY: a destination folder and the folders it applies to.
+	/// Reads a folder move or copy into a BaseMoveCopyFolderType: a destination folder and the folders it applies to.
 	/// It is also the base reader for CopyFolderRequestReader and MoveFolderRequestReader.
 	/// </summary>
-	internal class MoveCopyFolderRequestReader : XmlObjectReader<DFY>
+	internal class MoveCopyFolderRequestReader : XmlObjectReader<BaseMoveCopyFolderType>
 	{
 		// Fields
 		private BaseRequestReader baseReader;
-		private XX toFolderReader;
+		private TargetFolderIdReader toFolderReader;
 		private FolderIdReader folderIdReader;
 		private DistinguishedFolderIdReader distinguishedFolderIdReader;
 
@@ -32,7 +32,7 @@ namespace Rebex.Exchange
 			return instance;
 		}
 
-		public override void Read(XmlReader reader, DFY target)
+		public override void Read(XmlReader reader, BaseMoveCopyFolderType target)
 		{
 			if (IsAtStart(reader))
 				Advance(reader);
@@ -45,7 +45,7 @@ namespace Rebex.Exchange
 					{
 						case "ToFolderId":
 						{
-							toFolderReader = XX.GetReader("ToFolderId");
+							toFolderReader = TargetFolderIdReader.GetReader("ToFolderId");
 							target.ToFolderId = toFolderReader.Read(reader.ReadSubtree());
 							SkipToEndElement(reader, "ToFolderId");
 							break;
@@ -54,9 +54,9 @@ namespace Rebex.Exchange
 						case "FolderIds":
 						{
 							XmlReader idsReader = reader.ReadSubtree();
-							// Plain and distinguished folder ids are cast to XDY and mixed in one
+							// Plain and distinguished folder ids are cast to BaseFolderId and mixed in one
 							// array in document order.
-							List<XDY> ids = new List<XDY>();
+							List<BaseFolderId> ids = new List<BaseFolderId>();
 							while (HasSubtreeNodes(idsReader))
 							{
 								if (reader.NodeType == XmlNodeType.Element)

@@ -6,15 +6,15 @@ namespace Rebex.Exchange
     /// Writes the body that moving and copying folders share: the destination folder, then the
     /// folders being moved or copied.
     /// </summary>
-    internal class MoveCopyFolderRequestSerializer : XmlObjectWriter<DFY>
+    internal class MoveCopyFolderRequestSerializer : XmlObjectWriter<BaseMoveCopyFolderType>
     {
         private BaseRequestXmlWriter requestSerializer;
 
-        private TYW targetFolderIdSerializer;
+        private TargetFolderIdWriter targetFolderIdSerializer;
 
-        private HBC folderIdSerializer;
+        private FolderIdXmlWriter folderIdSerializer;
 
-        private IBC distinguishedFolderIdSerializer;
+        private DistinguishedFolderIdXmlWriter distinguishedFolderIdSerializer;
 
         /// <summary>
         /// The move and copy folder serializers build this one with a null name and add their own
@@ -37,7 +37,7 @@ namespace Rebex.Exchange
             return serializer;
         }
 
-        public override void Write(XmlWriter writer, DFY request)
+        public override void Write(XmlWriter writer, BaseMoveCopyFolderType request)
 		{
             if (base.ElementName != null)
             {
@@ -47,25 +47,25 @@ namespace Rebex.Exchange
             // The destination is written before FolderIds and is left out when null.
             if (request.ToFolderId != null)
             {
-                this.targetFolderIdSerializer = TYW.GetWriter("ToFolderId", "http://schemas.microsoft.com/exchange/services/2006/messages");
+                this.targetFolderIdSerializer = TargetFolderIdWriter.GetWriter("ToFolderId", "http://schemas.microsoft.com/exchange/services/2006/messages");
                 this.targetFolderIdSerializer.Write(writer, request.ToFolderId);
             }
             if (request.FolderIds != null)
             {
                 writer.WriteStartElement("m", "FolderIds", "http://schemas.microsoft.com/exchange/services/2006/messages");
-                // Only exact MDY and DistinguishedFolderId types are written, as a plain folder id or a
+                // Only exact FolderId and DistinguishedFolderId types are written, as a plain folder id or a
                 // distinguished one; others are skipped. An empty list writes an empty FolderIds
                 // element.
-                foreach (XDY folderId in request.FolderIds)
+                foreach (BaseFolderId folderId in request.FolderIds)
                 {
-                    if (folderId.GetType() == typeof(MDY))
+                    if (folderId.GetType() == typeof(FolderId))
                     {
-                        this.folderIdSerializer = HBC.GetWriter("FolderId", "http://schemas.microsoft.com/exchange/services/2006/types");
-                        this.folderIdSerializer.Write(writer, (MDY)folderId);
+                        this.folderIdSerializer = FolderIdXmlWriter.GetWriter("FolderId", "http://schemas.microsoft.com/exchange/services/2006/types");
+                        this.folderIdSerializer.Write(writer, (FolderId)folderId);
                     }
                     if (folderId.GetType() == typeof(DistinguishedFolderId))
                     {
-                        this.distinguishedFolderIdSerializer = IBC.GetWriter("DistinguishedFolderId", "http://schemas.microsoft.com/exchange/services/2006/types");
+                        this.distinguishedFolderIdSerializer = DistinguishedFolderIdXmlWriter.GetWriter("DistinguishedFolderId", "http://schemas.microsoft.com/exchange/services/2006/types");
                         this.distinguishedFolderIdSerializer.Write(writer, (DistinguishedFolderId)folderId);
                     }
                 }

@@ -2,13 +2,13 @@ using System;
 using System.Xml;
 using System.Collections.Generic;
 namespace Rebex.Exchange {
-internal class MoveCopyItemRequestReader:XmlObjectReader<SBY> {
+internal class MoveCopyItemRequestReader:XmlObjectReader<BaseMoveCopyItemType> {
 private BaseRequestReader baseReader;
-private XX toFolderReader;
-private QS occurrenceReader;
-private RS recurringMasterReader;
+private TargetFolderIdReader toFolderReader;
+private OccurrenceItemIdReader occurrenceReader;
+private RecurringMasterItemIdReader recurringMasterReader;
 private ItemIdReader itemIdReader;
-private LS recurringRangesReader;
+private RecurringMasterItemIdRangesReader recurringRangesReader;
 public MoveCopyItemRequestReader(string name):base(name) {
 baseReader=BaseRequestReader.GetReader(null);
 }
@@ -23,7 +23,7 @@ return instance;
 /// <summary>
 /// Move/copy request: reads the destination folder, the item ids and the ReturnNewItemIds flag.
 /// </summary>
-public override void Read(XmlReader reader,SBY target) {
+public override void Read(XmlReader reader,BaseMoveCopyItemType target) {
 if(IsAtStart(reader)) {
 Advance(reader);
 }
@@ -31,23 +31,23 @@ do {
 if(reader.NodeType==XmlNodeType.Element||reader.NodeType==XmlNodeType.Attribute) {
 switch(reader.LocalName) {
 case "ToFolderId":
-toFolderReader=XX.GetReader("ToFolderId");
+toFolderReader=TargetFolderIdReader.GetReader("ToFolderId");
 target.ToFolderId=toFolderReader.Read(reader.ReadSubtree());
 SkipToEndElement(reader,"ToFolderId");
 break;
 case "ItemIds":
 XmlReader idsReader=reader.ReadSubtree();
-List<XXW> itemIds=new List<XXW>();
+List<BaseItemId> itemIds=new List<BaseItemId>();
 while(HasSubtreeNodes(idsReader)) {
 if(reader.NodeType==XmlNodeType.Element) {
 switch(idsReader.LocalName) {
 case "OccurrenceItemId":
-occurrenceReader=QS.GetReader("OccurrenceItemId");
+occurrenceReader=OccurrenceItemIdReader.GetReader("OccurrenceItemId");
 itemIds.Add(occurrenceReader.Read(idsReader.ReadSubtree()));
 SkipToEndElement(reader,"OccurrenceItemId");
 break;
 case "RecurringMasterItemId":
-recurringMasterReader=RS.GetReader("RecurringMasterItemId");
+recurringMasterReader=RecurringMasterItemIdReader.GetReader("RecurringMasterItemId");
 itemIds.Add(recurringMasterReader.Read(idsReader.ReadSubtree()));
 SkipToEndElement(reader,"RecurringMasterItemId");
 break;
@@ -57,7 +57,7 @@ itemIds.Add(itemIdReader.Read(idsReader.ReadSubtree()));
 SkipToEndElement(reader,"ItemId");
 break;
 case "RecurringMasterItemIdRanges":
-recurringRangesReader=LS.GetReader("RecurringMasterItemIdRanges");
+recurringRangesReader=RecurringMasterItemIdRangesReader.GetReader("RecurringMasterItemIdRanges");
 itemIds.Add(recurringRangesReader.Read(idsReader.ReadSubtree()));
 SkipToEndElement(reader,"RecurringMasterItemIdRanges");
 break;

@@ -6,19 +6,19 @@ namespace Rebex.Exchange
     /// Writes the body that moving and copying items share: the common request part, the
     /// destination folder, the item ids and, optionally, ReturnNewItemIds.
     /// </summary>
-    internal class MoveCopyItemRequestSerializer : XmlObjectWriter<SBY>
+    internal class MoveCopyItemRequestSerializer : XmlObjectWriter<BaseMoveCopyItemType>
     {
         private BaseRequestXmlWriter requestSerializer;
 
-        private TYW folderIdSerializer;
+        private TargetFolderIdWriter folderIdSerializer;
 
-        private PPC occurrenceItemIdSerializer;
+        private OccurrenceItemIdXmlWriter occurrenceItemIdSerializer;
 
-        private HPC recurringMasterItemIdSerializer;
+        private RecurringMasterItemIdXmlWriter recurringMasterItemIdSerializer;
 
         private ItemIdXmlWriter itemIdSerializer;
 
-        private XPC recurringMasterItemIdRangesSerializer;
+        private RecurringMasterItemIdRangesXmlWriter recurringMasterItemIdRangesSerializer;
 
         /// <summary>
         /// The move and copy serializers build this one with a null element name and open their own
@@ -45,7 +45,7 @@ namespace Rebex.Exchange
             return serializer;
         }
 
-        public override void Write(XmlWriter writer, SBY request)
+        public override void Write(XmlWriter writer, BaseMoveCopyItemType request)
 		{
             // When the element name is null, the caller owns the enclosing element.
             if (base.ElementName != null)
@@ -56,7 +56,7 @@ namespace Rebex.Exchange
             // The destination folder is written before ItemIds and is left out when null.
             if (request.ToFolderId != null)
             {
-                this.folderIdSerializer = TYW.GetWriter("ToFolderId", "http://schemas.microsoft.com/exchange/services/2006/messages");
+                this.folderIdSerializer = TargetFolderIdWriter.GetWriter("ToFolderId", "http://schemas.microsoft.com/exchange/services/2006/messages");
                 this.folderIdSerializer.Write(writer, request.ToFolderId);
             }
             if (request.ItemIds != null)
@@ -64,27 +64,27 @@ namespace Rebex.Exchange
                 writer.WriteStartElement("m", "ItemIds", "http://schemas.microsoft.com/exchange/services/2006/messages");
                 // Only exact type matches are written. Ids of any other type are dropped, and an
                 // empty list gives an empty ItemIds element.
-                foreach (XXW itemId in request.ItemIds)
+                foreach (BaseItemId itemId in request.ItemIds)
                 {
-                    if (itemId.GetType() == typeof(CMW))
+                    if (itemId.GetType() == typeof(OccurrenceItemId))
                     {
-                        this.occurrenceItemIdSerializer = PPC.GetWriter("OccurrenceItemId", "http://schemas.microsoft.com/exchange/services/2006/types");
-                        this.occurrenceItemIdSerializer.Write(writer, (CMW)itemId);
+                        this.occurrenceItemIdSerializer = OccurrenceItemIdXmlWriter.GetWriter("OccurrenceItemId", "http://schemas.microsoft.com/exchange/services/2006/types");
+                        this.occurrenceItemIdSerializer.Write(writer, (OccurrenceItemId)itemId);
                     }
-                    if (itemId.GetType() == typeof(DMW))
+                    if (itemId.GetType() == typeof(RecurringMasterItemId))
                     {
-                        this.recurringMasterItemIdSerializer = HPC.GetWriter("RecurringMasterItemId", "http://schemas.microsoft.com/exchange/services/2006/types");
-                        this.recurringMasterItemIdSerializer.Write(writer, (DMW)itemId);
+                        this.recurringMasterItemIdSerializer = RecurringMasterItemIdXmlWriter.GetWriter("RecurringMasterItemId", "http://schemas.microsoft.com/exchange/services/2006/types");
+                        this.recurringMasterItemIdSerializer.Write(writer, (RecurringMasterItemId)itemId);
                     }
                     if (itemId.GetType() == typeof(ItemId))
                     {
                         this.itemIdSerializer = ItemIdXmlWriter.GetWriter("ItemId", "http://schemas.microsoft.com/exchange/services/2006/types");
                         this.itemIdSerializer.Write(writer, (ItemId)itemId);
                     }
-                    if (itemId.GetType() == typeof(AMW))
+                    if (itemId.GetType() == typeof(RecurringMasterItemIdRanges))
                     {
-                        this.recurringMasterItemIdRangesSerializer = XPC.GetWriter("RecurringMasterItemIdRanges", "http://schemas.microsoft.com/exchange/services/2006/types");
-                        this.recurringMasterItemIdRangesSerializer.Write(writer, (AMW)itemId);
+                        this.recurringMasterItemIdRangesSerializer = RecurringMasterItemIdRangesXmlWriter.GetWriter("RecurringMasterItemIdRanges", "http://schemas.microsoft.com/exchange/services/2006/types");
+                        this.recurringMasterItemIdRangesSerializer.Write(writer, (RecurringMasterItemIdRanges)itemId);
                     }
                 }
                 writer.WriteEndElement();

@@ -4,10 +4,10 @@ using System.Xml;
 namespace Rebex.Exchange
 {
 	/// <summary>
-	/// Like CopyFolderRequestReader, this passes every element to MoveCopyFolderRequestReader with the target cast to DFY, so WFY must derive
-	/// from DFY.
+	/// Like CopyFolderRequestReader, this passes every element to MoveCopyFolderRequestReader with the target cast to BaseMoveCopyFolderType, so MoveFolderType must derive
+	/// from BaseMoveCopyFolderType.
 	/// </summary>
-	internal class MoveFolderRequestReader : XmlObjectReader<WFY>
+	internal class MoveFolderRequestReader : XmlObjectReader<MoveFolderType>
 	{
 		// Fields
 		private MoveCopyFolderRequestReader baseReader;
@@ -28,7 +28,7 @@ namespace Rebex.Exchange
 			return instance;
 		}
 
-		public override void Read(XmlReader reader, WFY target)
+		public override void Read(XmlReader reader, MoveFolderType target)
 		{
 			if (IsAtStart(reader))
 				Advance(reader);

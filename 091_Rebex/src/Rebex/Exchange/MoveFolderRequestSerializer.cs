@@ -6,11 +6,11 @@ namespace Rebex.Exchange
     /// Writes a copy-folder request by wrapping the shared move/copy folder body in this
     /// serializer's own element.
     /// </summary>
-    internal class CopyFolderRequestSerializer : XmlObjectWriter<WFY>
+    internal class MoveFolderRequestSerializer : XmlObjectWriter<MoveFolderType>
     {
         private MoveCopyFolderRequestSerializer moveCopySerializer;
 
-        public CopyFolderRequestSerializer(string elementName, string xmlNamespace)
+        public MoveFolderRequestSerializer(string elementName, string xmlNamespace)
 		: base(elementName, xmlNamespace)
 		{
             // The shared serializer is obtained with a null name, so it writes only the content
@@ -18,21 +18,21 @@ namespace Rebex.Exchange
             this.moveCopySerializer = MoveCopyFolderRequestSerializer.GetInstance(null, xmlNamespace);
         }
 
-        public static CopyFolderRequestSerializer GetInstance(string elementName, string xmlNamespace)
+        public static MoveFolderRequestSerializer GetInstance(string elementName, string xmlNamespace)
 		{
-            CopyFolderRequestSerializer serializer = XmlWriterCache.Find<CopyFolderRequestSerializer>(xmlNamespace + "/" + elementName);
+            MoveFolderRequestSerializer serializer = XmlWriterCache.Find<MoveFolderRequestSerializer>(xmlNamespace + "/" + elementName);
             if (serializer == null)
             {
-                serializer = new CopyFolderRequestSerializer(elementName, xmlNamespace);
+                serializer = new MoveFolderRequestSerializer(elementName, xmlNamespace);
                 XmlWriterCache.Add(serializer);
             }
             return serializer;
         }
 
         /// <summary>
-        /// The cast needs the request to be a DFY; any other type throws InvalidCastException.
+        /// The cast needs the request to be a BaseMoveCopyFolderType; any other type throws InvalidCastException.
         /// </summary>
-        public override void Write(XmlWriter writer, WFY request)
+        public override void Write(XmlWriter writer, MoveFolderType request)
 		{
             if (base.ElementName != null)
             {

@@ -1,6 +1,6 @@
 using System.Xml;
 namespace Rebex.Exchange {
-internal class MoveItemRequestReader:XmlObjectReader<ZBY> {
+internal class MoveItemRequestReader:XmlObjectReader<MoveItemType> {
 private MoveCopyItemRequestReader baseReader;
 public MoveItemRequestReader(string name):base(name) {
 baseReader=MoveCopyItemRequestReader.GetReader(null);
@@ -17,7 +17,7 @@ return instance;
 /// Adds no elements of its own; every element goes to the shared move/copy reader, which fills this
 /// target.
 /// </summary>
-public override void Read(XmlReader reader,ZBY target) {
+public override void Read(XmlReader reader,MoveItemType target) {
 if(IsAtStart(reader)) {
 Advance(reader);
 }

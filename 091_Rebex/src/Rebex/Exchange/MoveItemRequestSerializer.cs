@@ -6,11 +6,11 @@ namespace Rebex.Exchange
     /// Writes a copy-item request by wrapping the shared move/copy body in this serializer's own
     /// element.
     /// </summary>
-    internal class CopyItemRequestSerializer : XmlObjectWriter<ZBY>
+    internal class MoveItemRequestSerializer : XmlObjectWriter<MoveItemType>
     {
         private MoveCopyItemRequestSerializer moveCopySerializer;
 
-        public CopyItemRequestSerializer(string elementName, string xmlNamespace)
+        public MoveItemRequestSerializer(string elementName, string xmlNamespace)
 		: base(elementName, xmlNamespace)
 		{
             // The shared serializer is obtained with a null name, so it writes only the content
@@ -18,21 +18,21 @@ namespace Rebex.Exchange
             this.moveCopySerializer = MoveCopyItemRequestSerializer.GetInstance(null, xmlNamespace);
         }
 
-        public static CopyItemRequestSerializer GetInstance(string elementName, string xmlNamespace)
+        public static MoveItemRequestSerializer GetInstance(string elementName, string xmlNamespace)
 		{
-            CopyItemRequestSerializer serializer = XmlWriterCache.Find<CopyItemRequestSerializer>(xmlNamespace + "/" + elementName);
+            MoveItemRequestSerializer serializer = XmlWriterCache.Find<MoveItemRequestSerializer>(xmlNamespace + "/" + elementName);
             if (serializer == null)
             {
-                serializer = new CopyItemRequestSerializer(elementName, xmlNamespace);
+                serializer = new MoveItemRequestSerializer(elementName, xmlNamespace);
                 XmlWriterCache.Add(serializer);
             }
             return serializer;
         }
 
         /// <summary>
-        /// The cast needs the request to be an SBY; any other type throws InvalidCastException.
+        /// The cast needs the request to be an BaseMoveCopyItemType; any other type throws InvalidCastException.
         /// </summary>
-        public override void Write(XmlWriter writer, ZBY request)
+        public override void Write(XmlWriter writer, MoveItemType request)
 		{
             if (base.ElementName != null)
             {

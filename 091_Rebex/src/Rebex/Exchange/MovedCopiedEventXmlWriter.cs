@@ -21,7 +21,7 @@ namespace Rebex.Exchange
 		/// Gets or sets OldFolderId node.
 		/// </summary>
 		/// <value>The node.</value>
-		private HBC oldFolderIdNode;
+		private FolderIdXmlWriter oldFolderIdNode;
 
 		/// <summary>
 		/// Initializes a new instance of the <see cref="MovedCopiedEventXmlWriter"/> class.
@@ -74,17 +74,17 @@ namespace Rebex.Exchange
 					this.oldItemIdNode = ItemIdXmlWriter.GetWriter("OldItemId", "http://schemas.microsoft.com/exchange/services/2006/types");
 					this.oldItemIdNode.Write(writer, ((ItemId)(element.T)));
 				}
-				if ((element.T.GetType() == typeof(MDY)))
+				if ((element.T.GetType() == typeof(FolderId)))
 				{
-					this.oldFolderIdNode = HBC.GetWriter("OldFolderId", "http://schemas.microsoft.com/exchange/services/2006/types");
-					this.oldFolderIdNode.Write(writer, ((MDY)(element.T)));
+					this.oldFolderIdNode = FolderIdXmlWriter.GetWriter("OldFolderId", "http://schemas.microsoft.com/exchange/services/2006/types");
+					this.oldFolderIdNode.Write(writer, ((FolderId)(element.T)));
 				}
 			}
 			// OldParentFolderId reuses the folder id writer and replaces the node held in
 			// oldFolderIdNode.
 			if ((element.OldParentFolderId != null))
 			{
-				this.oldFolderIdNode = HBC.GetWriter("OldParentFolderId", "http://schemas.microsoft.com/exchange/services/2006/types");
+				this.oldFolderIdNode = FolderIdXmlWriter.GetWriter("OldParentFolderId", "http://schemas.microsoft.com/exchange/services/2006/types");
 				this.oldFolderIdNode.Write(writer, element.OldParentFolderId);
 			}
 			if ((this.ElementName != null))

@@ -8,28 +8,28 @@ namespace Rebex.Exchange
 		/// Reads a response wrapper that holds a single notification. Other names go to the shared
 		/// base reader.
 		/// </summary>
-		internal class SWC : XmlObjectReader<AUY>
+		internal class SendNotificationResponseMessageReader : XmlObjectReader<SendNotificationResponseMessage>
 		{
 			private ResponseMessageReader baseSerializer;
-			private VWC notificationSerializer;
+			private NotificationReader notificationSerializer;
 
-			public SWC(string elementName) : base(elementName)
+			public SendNotificationResponseMessageReader(string elementName) : base(elementName)
 			{
 				this.baseSerializer = ResponseMessageReader.GetReader(null);
 			}
 
-			public static SWC GetReader(string elementName)
+			public static SendNotificationResponseMessageReader GetReader(string elementName)
 			{
-				SWC instance = XmlReaderCache.Find<SWC>(elementName);
+				SendNotificationResponseMessageReader instance = XmlReaderCache.Find<SendNotificationResponseMessageReader>(elementName);
 				if (instance == null)
 				{
-					instance = new SWC(elementName);
+					instance = new SendNotificationResponseMessageReader(elementName);
 					XmlReaderCache.Add(instance);
 				}
 				return instance;
 			}
 
-			public override void Read(XmlReader reader, AUY target)
+			public override void Read(XmlReader reader, SendNotificationResponseMessage target)
 			{
 				if (IsAtStart(reader))
 				{
@@ -41,7 +41,7 @@ namespace Rebex.Exchange
 					{
 						if (reader.LocalName == "Notification")
 						{
-							this.notificationSerializer = VWC.GetReader("Notification");
+							this.notificationSerializer = NotificationReader.GetReader("Notification");
 							// QY holds only one notification, so a second Notification element
 							// replaces the first.
 							target.QY = this.notificationSerializer.Read(reader.ReadSubtree());
@@ -63,29 +63,29 @@ namespace Rebex.Exchange
 		/// Reads one notification: its subscription id, previous watermark, more-events flag, and
 		/// an ordered list of events.
 		/// </summary>
-		internal class VWC : XmlObjectReader<TUY>
+		internal class NotificationReader : XmlObjectReader<Notification>
 		{
-			private PWC movedOrCopiedEventSerializer;
-			private HWC objectChangedEventSerializer;
-			private ZWC statusEventSerializer;
-			private IWC modifiedEventSerializer;
+			private MovedCopiedEventReader movedOrCopiedEventSerializer;
+			private BaseObjectChangedEventReader objectChangedEventSerializer;
+			private BaseNotificationEventReader statusEventSerializer;
+			private ModifiedEventReader modifiedEventSerializer;
 
-			public VWC(string elementName) : base(elementName)
+			public NotificationReader(string elementName) : base(elementName)
 			{
 			}
 
-			public static VWC GetReader(string elementName)
+			public static NotificationReader GetReader(string elementName)
 			{
-				VWC instance = XmlReaderCache.Find<VWC>(elementName);
+				NotificationReader instance = XmlReaderCache.Find<NotificationReader>(elementName);
 				if (instance == null)
 				{
-					instance = new VWC(elementName);
+					instance = new NotificationReader(elementName);
 					XmlReaderCache.Add(instance);
 				}
 				return instance;
 			}
 
-			public override void Read(XmlReader reader, TUY target)
+			public override void Read(XmlReader reader, Notification target)
 			{
 				if (IsAtStart(reader))
 				{
@@ -155,7 +155,7 @@ namespace Rebex.Exchange
 								// Copied and moved events share one reader because they carry the
 								// same old/new id fields. The element name passed in selects which
 								// element it reads.
-								this.movedOrCopiedEventSerializer = PWC.GetReader("CopiedEvent");
+								this.movedOrCopiedEventSerializer = MovedCopiedEventReader.GetReader("CopiedEvent");
 								events.Add(this.movedOrCopiedEventSerializer.Read(reader.ReadSubtree()));
 								SkipToEndElement(reader, "CopiedEvent");
 								eventTypes.Add(ItemsChoiceType.CopiedEvent);
@@ -165,49 +165,49 @@ namespace Rebex.Exchange
 								// New mail, free/busy, created and deleted events share one reader
 								// and one data shape. Only the entry added to eventTypes tells
 								// them apart.
-								this.objectChangedEventSerializer = HWC.GetReader("NewMailEvent");
+								this.objectChangedEventSerializer = BaseObjectChangedEventReader.GetReader("NewMailEvent");
 								events.Add(this.objectChangedEventSerializer.Read(reader.ReadSubtree()));
 								SkipToEndElement(reader, "NewMailEvent");
 								eventTypes.Add(ItemsChoiceType.NewMailEvent);
 								break;
 
 							case "StatusEvent":
-								this.statusEventSerializer = ZWC.GetReader("StatusEvent");
+								this.statusEventSerializer = BaseNotificationEventReader.GetReader("StatusEvent");
 								events.Add(this.statusEventSerializer.Read(reader.ReadSubtree()));
 								SkipToEndElement(reader, "StatusEvent");
 								eventTypes.Add(ItemsChoiceType.StatusEvent);
 								break;
 
 							case "FreeBusyChangedEvent":
-								this.objectChangedEventSerializer = HWC.GetReader("FreeBusyChangedEvent");
+								this.objectChangedEventSerializer = BaseObjectChangedEventReader.GetReader("FreeBusyChangedEvent");
 								events.Add(this.objectChangedEventSerializer.Read(reader.ReadSubtree()));
 								SkipToEndElement(reader, "FreeBusyChangedEvent");
 								eventTypes.Add(ItemsChoiceType.FreeBusyChangedEvent);
 								break;
 
 							case "CreatedEvent":
-								this.objectChangedEventSerializer = HWC.GetReader("CreatedEvent");
+								this.objectChangedEventSerializer = BaseObjectChangedEventReader.GetReader("CreatedEvent");
 								events.Add(this.objectChangedEventSerializer.Read(reader.ReadSubtree()));
 								SkipToEndElement(reader, "CreatedEvent");
 								eventTypes.Add(ItemsChoiceType.CreatedEvent);
 								break;
 
 							case "DeletedEvent":
-								this.objectChangedEventSerializer = HWC.GetReader("DeletedEvent");
+								this.objectChangedEventSerializer = BaseObjectChangedEventReader.GetReader("DeletedEvent");
 								events.Add(this.objectChangedEventSerializer.Read(reader.ReadSubtree()));
 								SkipToEndElement(reader, "DeletedEvent");
 								eventTypes.Add(ItemsChoiceType.DeletedEvent);
 								break;
 
 							case "MovedEvent":
-								this.movedOrCopiedEventSerializer = PWC.GetReader("MovedEvent");
+								this.movedOrCopiedEventSerializer = MovedCopiedEventReader.GetReader("MovedEvent");
 								events.Add(this.movedOrCopiedEventSerializer.Read(reader.ReadSubtree()));
 								SkipToEndElement(reader, "MovedEvent");
 								eventTypes.Add(ItemsChoiceType.MovedEvent);
 								break;
 
 							case "ModifiedEvent":
-								this.modifiedEventSerializer = IWC.GetReader("ModifiedEvent");
+								this.modifiedEventSerializer = ModifiedEventReader.GetReader("ModifiedEvent");
 								events.Add(this.modifiedEventSerializer.Read(reader.ReadSubtree()));
 								SkipToEndElement(reader, "ModifiedEvent");
 								eventTypes.Add(ItemsChoiceType.ModifiedEvent);
@@ -228,18 +228,18 @@ namespace Rebex.Exchange
 		/// <summary>
 		/// Base reader for every event. It only picks up Watermark; all other names are ignored.
 		/// </summary>
-		internal class ZWC : XmlObjectReader<BaseNotificationEvent>
+		internal class BaseNotificationEventReader : XmlObjectReader<BaseNotificationEvent>
 		{
-			public ZWC(string elementName) : base(elementName)
+			public BaseNotificationEventReader(string elementName) : base(elementName)
 			{
 			}
 
-			public static ZWC GetReader(string elementName)
+			public static BaseNotificationEventReader GetReader(string elementName)
 			{
-				ZWC instance = XmlReaderCache.Find<ZWC>(elementName);
+				BaseNotificationEventReader instance = XmlReaderCache.Find<BaseNotificationEventReader>(elementName);
 				if (instance == null)
 				{
-					instance = new ZWC(elementName);
+					instance = new BaseNotificationEventReader(elementName);
 					XmlReaderCache.Add(instance);
 				}
 				return instance;
@@ -274,23 +274,23 @@ namespace Rebex.Exchange
 		/// Reader for events about a single object. ItemId and FolderId both write O, so an event
 		/// records either an item or a folder, and the last one read wins.
 		/// </summary>
-		internal class HWC : XmlObjectReader<BaseObjectChangedEvent>
+		internal class BaseObjectChangedEventReader : XmlObjectReader<BaseObjectChangedEvent>
 		{
-			private ZWC baseSerializer;
+			private BaseNotificationEventReader baseSerializer;
 			private ItemIdReader itemIdSerializer;
 			private FolderIdReader folderIdSerializer;
 
-			public HWC(string elementName) : base(elementName)
+			public BaseObjectChangedEventReader(string elementName) : base(elementName)
 			{
-				this.baseSerializer = ZWC.GetReader(null);
+				this.baseSerializer = BaseNotificationEventReader.GetReader(null);
 			}
 
-			public static HWC GetReader(string elementName)
+			public static BaseObjectChangedEventReader GetReader(string elementName)
 			{
-				HWC instance = XmlReaderCache.Find<HWC>(elementName);
+				BaseObjectChangedEventReader instance = XmlReaderCache.Find<BaseObjectChangedEventReader>(elementName);
 				if (instance == null)
 				{
-					instance = new HWC(elementName);
+					instance = new BaseObjectChangedEventReader(elementName);
 					XmlReaderCache.Add(instance);
 				}
 				return instance;
@@ -357,23 +357,23 @@ namespace Rebex.Exchange
 		/// Moved and copied events add the earlier location. OldItemId and OldFolderId share T,
 		/// just as the current ids share O.
 		/// </summary>
-		internal class PWC : XmlObjectReader<MovedCopiedEvent>
+		internal class MovedCopiedEventReader : XmlObjectReader<MovedCopiedEvent>
 		{
-			private HWC baseSerializer;
+			private BaseObjectChangedEventReader baseSerializer;
 			private ItemIdReader itemIdSerializer;
 			private FolderIdReader folderIdSerializer;
 
-			public PWC(string elementName) : base(elementName)
+			public MovedCopiedEventReader(string elementName) : base(elementName)
 			{
-				this.baseSerializer = HWC.GetReader(null);
+				this.baseSerializer = BaseObjectChangedEventReader.GetReader(null);
 			}
 
-			public static PWC GetReader(string elementName)
+			public static MovedCopiedEventReader GetReader(string elementName)
 			{
-				PWC instance = XmlReaderCache.Find<PWC>(elementName);
+				MovedCopiedEventReader instance = XmlReaderCache.Find<MovedCopiedEventReader>(elementName);
 				if (instance == null)
 				{
-					instance = new PWC(elementName);
+					instance = new MovedCopiedEventReader(elementName);
 					XmlReaderCache.Add(instance);
 				}
 				return instance;
@@ -426,21 +426,21 @@ namespace Rebex.Exchange
 		/// <summary>
 		/// A modified event adds an optional unread count on top of the single-object event fields.
 		/// </summary>
-		internal class IWC : XmlObjectReader<ModifiedEvent>
+		internal class ModifiedEventReader : XmlObjectReader<ModifiedEvent>
 		{
-			private HWC baseSerializer;
+			private BaseObjectChangedEventReader baseSerializer;
 
-			public IWC(string elementName) : base(elementName)
+			public ModifiedEventReader(string elementName) : base(elementName)
 			{
-				this.baseSerializer = HWC.GetReader(null);
+				this.baseSerializer = BaseObjectChangedEventReader.GetReader(null);
 			}
 
-			public static IWC GetReader(string elementName)
+			public static ModifiedEventReader GetReader(string elementName)
 			{
-				IWC instance = XmlReaderCache.Find<IWC>(elementName);
+				ModifiedEventReader instance = XmlReaderCache.Find<ModifiedEventReader>(elementName);
 				if (instance == null)
 				{
-					instance = new IWC(elementName);
+					instance = new ModifiedEventReader(elementName);
 					XmlReaderCache.Add(instance);
 				}
 				return instance;
@@ -486,22 +486,22 @@ namespace Rebex.Exchange
 		/// Reads a response that can hold many notifications, the subscription ids that failed, and
 		/// a connection status.
 		/// </summary>
-		internal class BWC : XmlObjectReader<GetStreamingEventsResponseMessage>
+		internal class GetStreamingEventsResponseMessageReader : XmlObjectReader<GetStreamingEventsResponseMessage>
 		{
 			private ResponseMessageReader baseSerializer;
-			private VWC notificationSerializer;
+			private NotificationReader notificationSerializer;
 
-			public BWC(string elementName) : base(elementName)
+			public GetStreamingEventsResponseMessageReader(string elementName) : base(elementName)
 			{
 				this.baseSerializer = ResponseMessageReader.GetReader(null);
 			}
 
-			public static BWC GetReader(string elementName)
+			public static GetStreamingEventsResponseMessageReader GetReader(string elementName)
 			{
-				BWC instance = XmlReaderCache.Find<BWC>(elementName);
+				GetStreamingEventsResponseMessageReader instance = XmlReaderCache.Find<GetStreamingEventsResponseMessageReader>(elementName);
 				if (instance == null)
 				{
-					instance = new BWC(elementName);
+					instance = new GetStreamingEventsResponseMessageReader(elementName);
 					XmlReaderCache.Add(instance);
 				}
 				return instance;
@@ -523,14 +523,14 @@ namespace Rebex.Exchange
 								XmlReader notificationsReader = reader.ReadSubtree();
 								// A fresh list is built on each pass, so a second Notifications
 								// element replaces KY rather than adding to it.
-								List<TUY> notifications = new List<TUY>();
+								List<Notification> notifications = new List<Notification>();
 								while (HasSubtreeNodes(notificationsReader))
 								{
 									if (notificationsReader.NodeType == XmlNodeType.Element)
 									{
 										if (notificationsReader.LocalName == "Notification")
 										{
-											this.notificationSerializer = VWC.GetReader("Notification");
+											this.notificationSerializer = NotificationReader.GetReader("Notification");
 											notifications.Add(this.notificationSerializer.Read(notificationsReader.ReadSubtree()));
 											SkipToEndElement(notificationsReader, "Notification");
 										}
@@ -584,30 +584,30 @@ namespace Rebex.Exchange
 			}
 		}
 		/// <summary>
-		/// Same single-notification shape as SWC, but it fills a different result type.
+		/// Same single-notification shape as SendNotificationResponseMessageReader, but it fills a different result type.
 		/// </summary>
-		internal class FWC : XmlObjectReader<GUY>
+		internal class GetEventsResponseMessageReader : XmlObjectReader<GetEventsResponseMessage>
 		{
 			private ResponseMessageReader baseSerializer;
-			private VWC notificationSerializer;
+			private NotificationReader notificationSerializer;
 
-			public FWC(string elementName) : base(elementName)
+			public GetEventsResponseMessageReader(string elementName) : base(elementName)
 			{
 				this.baseSerializer = ResponseMessageReader.GetReader(null);
 			}
 
-			public static FWC GetReader(string elementName)
+			public static GetEventsResponseMessageReader GetReader(string elementName)
 			{
-				FWC instance = XmlReaderCache.Find<FWC>(elementName);
+				GetEventsResponseMessageReader instance = XmlReaderCache.Find<GetEventsResponseMessageReader>(elementName);
 				if (instance == null)
 				{
-					instance = new FWC(elementName);
+					instance = new GetEventsResponseMessageReader(elementName);
 					XmlReaderCache.Add(instance);
 				}
 				return instance;
 			}
 
-			public override void Read(XmlReader reader, GUY target)
+			public override void Read(XmlReader reader, GetEventsResponseMessage target)
 			{
 				if (IsAtStart(reader))
 				{
@@ -619,7 +619,7 @@ namespace Rebex.Exchange
 					{
 						if (reader.LocalName == "Notification")
 						{
-							this.notificationSerializer = VWC.GetReader("Notification");
+							this.notificationSerializer = NotificationReader.GetReader("Notification");
 							target.QY = this.notificationSerializer.Read(reader.ReadSubtree());
 							SkipToEndElement(reader, "Notification");
 						}
@@ -639,27 +639,27 @@ namespace Rebex.Exchange
 		/// Reads a subscription id and watermark pair. An empty element leaves the matching field
 		/// unchanged, and any other name goes to the base reader.
 		/// </summary>
-		internal class XWC : XmlObjectReader<LUY>
+		internal class SubscribeResponseMessageReader : XmlObjectReader<SubscribeResponseMessage>
 		{
 			private ResponseMessageReader baseSerializer;
 
-			public XWC(string elementName) : base(elementName)
+			public SubscribeResponseMessageReader(string elementName) : base(elementName)
 			{
 				this.baseSerializer = ResponseMessageReader.GetReader(null);
 			}
 
-			public static XWC GetReader(string elementName)
+			public static SubscribeResponseMessageReader GetReader(string elementName)
 			{
-				XWC instance = XmlReaderCache.Find<XWC>(elementName);
+				SubscribeResponseMessageReader instance = XmlReaderCache.Find<SubscribeResponseMessageReader>(elementName);
 				if (instance == null)
 				{
-					instance = new XWC(elementName);
+					instance = new SubscribeResponseMessageReader(elementName);
 					XmlReaderCache.Add(instance);
 				}
 				return instance;
 			}
 
-			public override void Read(XmlReader reader, LUY target)
+			public override void Read(XmlReader reader, SubscribeResponseMessage target)
 			{
 				if (IsAtStart(reader))
 				{

@@ -5,7 +5,7 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// XmlNodes.
 	/// </summary>
-	internal class NotificationXmlWriter : XmlObjectWriter<TUY>
+	internal class NotificationXmlWriter : XmlObjectWriter<Notification>
 	{
 		/// <summary>
 		/// Gets or sets CopiedEvent and MovedEvent node.
@@ -61,7 +61,7 @@ namespace Rebex.Exchange
 		/// </summary>
 		/// <param name="writer">The writer.</param>
 		/// <param name="element">The element.</param>
-		public override void Write(XmlWriter writer, TUY element)
+		public override void Write(XmlWriter writer, Notification element)
 		{
 			if ((this.ElementName != null))
 			{

@@ -5,7 +5,7 @@ namespace Rebex.Exchange {
 	/// </summary>
 	internal class OOC : XmlObjectReader<HGY> {
 		private ResponseMessageReader baseDeserializer;
-		private AOC groupDeserializer;
+		private FederatedDirectoryGroupReader groupDeserializer;
 
 		/// <summary>
 		/// Creates a new deserializer.
@@ -36,7 +36,7 @@ namespace Rebex.Exchange {
 							System.Xml.XmlReader xmlReader = D.ReadSubtree();
 							// The list is rebuilt on each Groups element, so only the last one
 							// counts.
-							System.Collections.Generic.List<PGY> list = new System.Collections.Generic.List<PGY>();
+							System.Collections.Generic.List<FederatedDirectoryGroup> list = new System.Collections.Generic.List<FederatedDirectoryGroup>();
 							// The subtree reader stops at the end of Groups. Children other than
 							// Group are passed over.
 							while (HasSubtreeNodes(xmlReader)) {
@@ -44,7 +44,7 @@ namespace Rebex.Exchange {
 									string localName;
 									if ((localName = xmlReader.LocalName) != null) {
 										if (localName == "Group") {
-											groupDeserializer = AOC.GetReader("Group");
+											groupDeserializer = FederatedDirectoryGroupReader.GetReader("Group");
 											list.Add(groupDeserializer.Read(xmlReader.ReadSubtree()));
 											SkipToEndElement(D, "Group");
 										}

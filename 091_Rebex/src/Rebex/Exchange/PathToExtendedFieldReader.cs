@@ -43,9 +43,9 @@ namespace Rebex.Exchange
 					string localName;
 					if ((localName = reader.LocalName) != null)
 					{
-						// The name-to-case table is built once, on first use, and kept in IFY.Q
+						// The name-to-case table is built once, on first use, and kept in StringSwitchTables.Q
 						// for every later call.
-						if (IFY.Q == null)
+						if (StringSwitchTables.Q == null)
 						{
 							Dictionary<string, int> dictionary = new Dictionary<string, int>(6);
 							dictionary.Add("DistinguishedPropertySetId", 0);
@@ -54,10 +54,10 @@ namespace Rebex.Exchange
 							dictionary.Add("PropertyName", 3);
 							dictionary.Add("PropertyId", 4);
 							dictionary.Add("PropertyType", 5);
-							IFY.Q = dictionary;
+							StringSwitchTables.Q = dictionary;
 						}
 						int index;
-						if (IFY.Q.TryGetValue(localName, out index))
+						if (StringSwitchTables.Q.TryGetValue(localName, out index))
 						{
 							switch (index)
 							{
@@ -93,7 +93,7 @@ namespace Rebex.Exchange
 							case 5:
 							{
 								string value2 = reader.ReadContentAsString();
-								target.PropertyType = LEC.Parse(value2);
+								target.PropertyType = MapiPropertyTypeTypeTextParser.Parse(value2);
 								handled = true;
 								break;
 							}

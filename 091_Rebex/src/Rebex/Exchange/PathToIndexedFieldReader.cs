@@ -39,7 +39,7 @@ namespace Rebex.Exchange
 					if ((localName = reader.LocalName) != null && localName == "FieldURI")
 					{
 						string value = reader.ReadContentAsString();
-						target.FieldURI = EEC.Parse(value);
+						target.FieldURI = DictionaryURITypeTextParser.Parse(value);
 					}
 					else if (localName == "FieldIndex")
 					{

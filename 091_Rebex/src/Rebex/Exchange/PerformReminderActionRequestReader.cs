@@ -7,11 +7,11 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// Reads a reminder action request whose only own element is the ReminderItemActions list.
 	/// </summary>
-	internal class PerformReminderActionRequestReader : Rebex.Exchange.XmlObjectReader<Rebex.Exchange.LPY> // PerformReminderActionRequest
+	internal class PerformReminderActionRequestReader : Rebex.Exchange.XmlObjectReader<Rebex.Exchange.PerformReminderActionType> // PerformReminderActionRequest
 	{
 		private Rebex.Exchange.BaseRequestReader baseSerializer;
 
-		private Rebex.Exchange.ORC reminderActionSerializer;
+		private Rebex.Exchange.ReminderItemActionReader reminderActionSerializer;
 
 		public PerformReminderActionRequestReader(string name) : base(name)
 		{
@@ -29,7 +29,7 @@ namespace Rebex.Exchange
 			return instance;
 		}
 
-		public override void Read(XmlReader reader, Rebex.Exchange.LPY request)
+		public override void Read(XmlReader reader, Rebex.Exchange.PerformReminderActionType request)
 		{
 			if (base.IsAtStart(reader))
 			{
@@ -45,7 +45,7 @@ namespace Rebex.Exchange
 						XmlReader xmlReader = reader.ReadSubtree();
 						// Each ReminderItemAction child is parsed through its own subtree, and the
 						// results are kept in document order.
-						List<Rebex.Exchange.HSY> list = new List<Rebex.Exchange.HSY>();
+						List<Rebex.Exchange.ReminderItemActionType> list = new List<Rebex.Exchange.ReminderItemActionType>();
 						while (HasSubtreeNodes(xmlReader))
 						{
 							if (reader.NodeType == XmlNodeType.Element)
@@ -53,7 +53,7 @@ namespace Rebex.Exchange
 								string childName = xmlReader.LocalName;
 								if (childName != null && childName == "ReminderItemAction")
 								{
-									this.reminderActionSerializer = Rebex.Exchange.ORC.GetReader("ReminderItemAction");
+									this.reminderActionSerializer = Rebex.Exchange.ReminderItemActionReader.GetReader("ReminderItemAction");
 									list.Add(this.reminderActionSerializer.Read(xmlReader.ReadSubtree()));
 									base.SkipToEndElement(reader, "ReminderItemAction");
 								}

@@ -8,14 +8,14 @@ namespace Rebex.Exchange
 	/// Reads one folder permission entry. Elements it does not name go to the shared base reader
 	/// built in the constructor, so that reader fills the fields common to all permission entries.
 	/// </summary>
-	class PermissionReader : XmlObjectReader<YKY>
+	class PermissionReader : XmlObjectReader<Permission>
 	{
-		private GCC baseReader;
+		private BasePermissionReader baseReader;
 
 		#region XmlReader
 		public PermissionReader(string ns) : base(ns)
 		{
-			this.baseReader = GCC.GetReader(null);
+			this.baseReader = BasePermissionReader.GetReader(null);
 		}
 
 		public static PermissionReader GetReader(string ns)
@@ -29,7 +29,7 @@ namespace Rebex.Exchange
 			return reader;
 		}
 
-		public override void Read(XmlReader dr, YKY obj)
+		public override void Read(XmlReader dr, Permission obj)
 		{
 			if (IsAtStart(dr)) Advance(dr);
 			do

@@ -40,7 +40,7 @@ namespace Rebex.Exchange
 						case @"Permissions":
 						{
 							XmlReader sdr = dr.ReadSubtree();
-							List<YKY> __Arr_YKY = new List<YKY>();
+							List<Permission> __Arr_YKY = new List<Permission>();
 							// The test for an element uses the outer reader while LocalName comes
 							// from the subtree reader. Both point at the same node because the
 							// subtree reader wraps the outer one.

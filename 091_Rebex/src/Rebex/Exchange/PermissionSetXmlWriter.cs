@@ -40,7 +40,7 @@ namespace Rebex.Exchange
             if (value.Permissions != null)
             {
                 xw.WriteStartElement("t", "Permissions", "http://schemas.microsoft.com/exchange/services/2006/types");
-                foreach (YKY o in value.Permissions)
+                foreach (Permission o in value.Permissions)
                 {
                     QR = PermissionXmlWriter.GetWriter("Permission", "http://schemas.microsoft.com/exchange/services/2006/types");
                     QR.Write(xw, o);

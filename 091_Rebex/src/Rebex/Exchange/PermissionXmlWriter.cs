@@ -13,7 +13,7 @@ namespace Rebex.Exchange
     /// Writes one folder permission: the shared permission fields, then the read setting and the
     /// permission level.
     /// </summary>
-    internal class PermissionXmlWriter : XmlObjectWriter<YKY>
+    internal class PermissionXmlWriter : XmlObjectWriter<Permission>
     {
 
         private BasePermissionXmlWriter J;
@@ -33,7 +33,7 @@ namespace Rebex.Exchange
             }
             return serializer;
         }
-        public override void Write(XmlWriter xw, YKY value)
+        public override void Write(XmlWriter xw, Permission value)
         {
             if (ElementName != null)
                 xw.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);

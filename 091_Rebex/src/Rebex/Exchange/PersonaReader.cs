@@ -16,27 +16,27 @@ namespace Rebex.Exchange
 		/// </summary>
 		private ItemIdReader personaIdParser = null;
 
-		private OZ bodyParser = null;
+		private BodyContentAttributedValueReader bodyParser = null;
 
-		private JZ emailAddressParser = null;
+		private EmailAddressTypeReader emailAddressParser = null;
 
-		private RZ phoneNumberParser = null;
+		private PersonaPhoneNumberReader phoneNumberParser = null;
 
 		private FolderIdReader folderIdParser = null;
 
-		private LZ attributionParser = null;
+		private AttributionReader attributionParser = null;
 
-		private NZ stringValueParser = null;
+		private StringAttributedValueReader stringValueParser = null;
 
-		private EZ phoneValueParser = null;
+		private PhoneNumberAttributedValueReader phoneValueParser = null;
 
-		private SZ emailValueParser = null;
+		private EmailAddressAttributedValueReader emailValueParser = null;
 
-		private VZ postalAddressParser = null;
+		private PostalAddressAttributedValueReader postalAddressParser = null;
 
-		private HZ stringArrayParser = null;
+		private StringArrayAttributedValueReader stringArrayParser = null;
 
-		private PZ extendedPropertyParser = null;
+		private ExtendedPropertyAttributedValueReader extendedPropertyParser = null;
 
 		public PersonaReader(string name) : base(name)
 		{
@@ -84,7 +84,7 @@ namespace Rebex.Exchange
 						// The name-to-case table is built once, the first time any persona is
 						// read, and is then reused from the shared static. The capacity of 97
 						// matches the 97 entries, numbered 0 to 96.
-						if (IFY.U == null)
+						if (StringSwitchTables.U == null)
 						{
 							// The case numbers are only switch labels. Each case must keep the
 							// number listed here; renumbering one side without the other sends an
@@ -190,11 +190,11 @@ namespace Rebex.Exchange
 							// The table is published only after it is fully filled. Two threads
 							// meeting a null here each build an identical table, and the last
 							// assignment wins, which gives the same result.
-							IFY.U = dictionary;
+							StringSwitchTables.U = dictionary;
 						}
 						// Lookup is by local name with no namespace check, so elements with a
 						// matching name in any namespace land in the same field.
-						if (IFY.U.TryGetValue(local, out var value))
+						if (StringSwitchTables.U.TryGetValue(local, out var value))
 						{
 							switch (value)
 							{
@@ -267,7 +267,7 @@ namespace Rebex.Exchange
 									// current child.
 									if (reader.NodeType == XmlNodeType.Element && (local = xmlReader6.LocalName) != null && local == "BodyContentAttributedValue")
 									{
-										bodyParser = OZ.GetReader("BodyContentAttributedValue");
+										bodyParser = BodyContentAttributedValueReader.GetReader("BodyContentAttributedValue");
 										// The child is parsed from its own nested subtree, so the
 										// sub-parser cannot read past the end of this item.
 										list.Add(bodyParser.Read(xmlReader6.ReadSubtree()));
@@ -563,7 +563,7 @@ namespace Rebex.Exchange
 								break;
 							}
 							case 30:
-								emailAddressParser = JZ.GetReader("EmailAddress");
+								emailAddressParser = EmailAddressTypeReader.GetReader("EmailAddress");
 								// The EmailAddress element here and each Address under
 								// EmailAddresses use the same e-mail sub-parser kind, registered
 								// under two different names.
@@ -575,12 +575,12 @@ namespace Rebex.Exchange
 								// The EmailAddresses wrapper repeats the collection pattern with
 								// Address children; the results go into their own array field.
 								XmlReader xmlReader5 = reader.ReadSubtree();
-								List<BDY> list12 = new List<BDY>();
+								List<EwsEmailAddress> list12 = new List<EwsEmailAddress>();
 								while (HasSubtreeNodes(xmlReader5))
 								{
 									if (reader.NodeType == XmlNodeType.Element && (local = xmlReader5.LocalName) != null && local == "Address")
 									{
-										emailAddressParser = JZ.GetReader("Address");
+										emailAddressParser = EmailAddressTypeReader.GetReader("Address");
 										list12.Add(emailAddressParser.Read(xmlReader5.ReadSubtree()));
 										SkipToEndElement(reader, "Address");
 									}
@@ -590,7 +590,7 @@ namespace Rebex.Exchange
 								break;
 							}
 							case 32:
-								phoneNumberParser = RZ.GetReader("PhoneNumber");
+								phoneNumberParser = PersonaPhoneNumberReader.GetReader("PhoneNumber");
 								persona.PhoneNumber = phoneNumberParser.Read(reader.ReadSubtree());
 								SkipToEndElement(reader, "PhoneNumber");
 								break;
@@ -647,7 +647,7 @@ namespace Rebex.Exchange
 							case 37:
 							{
 								XmlReader xmlReader2 = reader.ReadSubtree();
-								List<MDY> list2 = new List<MDY>();
+								List<FolderId> list2 = new List<FolderId>();
 								while (HasSubtreeNodes(xmlReader2))
 								{
 									if (reader.NodeType == XmlNodeType.Element && (local = xmlReader2.LocalName) != null && local == "FolderId")
@@ -664,12 +664,12 @@ namespace Rebex.Exchange
 							case 38:
 							{
 								XmlReader xmlReader3 = reader.ReadSubtree();
-								List<WCY> list3 = new List<WCY>();
+								List<Attribution> list3 = new List<Attribution>();
 								while (HasSubtreeNodes(xmlReader3))
 								{
 									if (reader.NodeType == XmlNodeType.Element && (local = xmlReader3.LocalName) != null && local == "Attribution")
 									{
-										attributionParser = LZ.GetReader("Attribution");
+										attributionParser = AttributionReader.GetReader("Attribution");
 										list3.Add(attributionParser.Read(xmlReader3.ReadSubtree()));
 										SkipToEndElement(reader, "Attribution");
 									}
@@ -683,12 +683,12 @@ namespace Rebex.Exchange
 								// The local name is reused from case 4. Each case block has its
 								// own scope, so the two do not clash.
 								XmlReader xmlReader6 = reader.ReadSubtree();
-								List<YCY> list4 = new List<YCY>();
+								List<StringAttributedValue> list4 = new List<StringAttributedValue>();
 								while (HasSubtreeNodes(xmlReader6))
 								{
 									if (reader.NodeType == XmlNodeType.Element && (local = xmlReader6.LocalName) != null && local == "StringAttributedValue")
 									{
-										stringValueParser = NZ.GetReader("StringAttributedValue");
+										stringValueParser = StringAttributedValueReader.GetReader("StringAttributedValue");
 										list4.Add(stringValueParser.Read(xmlReader6.ReadSubtree()));
 										SkipToEndElement(reader, "StringAttributedValue");
 									}
@@ -700,12 +700,12 @@ namespace Rebex.Exchange
 							case 40:
 							{
 								XmlReader xmlReader7 = reader.ReadSubtree();
-								List<YCY> list5 = new List<YCY>();
+								List<StringAttributedValue> list5 = new List<StringAttributedValue>();
 								while (HasSubtreeNodes(xmlReader7))
 								{
 									if (reader.NodeType == XmlNodeType.Element && (local = xmlReader7.LocalName) != null && local == "StringAttributedValue")
 									{
-										stringValueParser = NZ.GetReader("StringAttributedValue");
+										stringValueParser = StringAttributedValueReader.GetReader("StringAttributedValue");
 										list5.Add(stringValueParser.Read(xmlReader7.ReadSubtree()));
 										SkipToEndElement(reader, "StringAttributedValue");
 									}
@@ -717,12 +717,12 @@ namespace Rebex.Exchange
 							case 41:
 							{
 								XmlReader xmlReader8 = reader.ReadSubtree();
-								List<YCY> list6 = new List<YCY>();
+								List<StringAttributedValue> list6 = new List<StringAttributedValue>();
 								while (HasSubtreeNodes(xmlReader8))
 								{
 									if (reader.NodeType == XmlNodeType.Element && (local = xmlReader8.LocalName) != null && local == "StringAttributedValue")
 									{
-										stringValueParser = NZ.GetReader("StringAttributedValue");
+										stringValueParser = StringAttributedValueReader.GetReader("StringAttributedValue");
 										list6.Add(stringValueParser.Read(xmlReader8.ReadSubtree()));
 										SkipToEndElement(reader, "StringAttributedValue");
 									}
@@ -734,12 +734,12 @@ namespace Rebex.Exchange
 							case 42:
 							{
 								XmlReader xmlReader9 = reader.ReadSubtree();
-								List<YCY> list7 = new List<YCY>();
+								List<StringAttributedValue> list7 = new List<StringAttributedValue>();
 								while (HasSubtreeNodes(xmlReader9))
 								{
 									if (reader.NodeType == XmlNodeType.Element && (local = xmlReader9.LocalName) != null && local == "StringAttributedValue")
 									{
-										stringValueParser = NZ.GetReader("StringAttributedValue");
+										stringValueParser = StringAttributedValueReader.GetReader("StringAttributedValue");
 										list7.Add(stringValueParser.Read(xmlReader9.ReadSubtree()));
 										SkipToEndElement(reader, "StringAttributedValue");
 									}
@@ -751,12 +751,12 @@ namespace Rebex.Exchange
 							case 43:
 							{
 								XmlReader xmlReader10 = reader.ReadSubtree();
-								List<YCY> list8 = new List<YCY>();
+								List<StringAttributedValue> list8 = new List<StringAttributedValue>();
 								while (HasSubtreeNodes(xmlReader10))
 								{
 									if (reader.NodeType == XmlNodeType.Element && (local = xmlReader10.LocalName) != null && local == "StringAttributedValue")
 									{
-										stringValueParser = NZ.GetReader("StringAttributedValue");
+										stringValueParser = StringAttributedValueReader.GetReader("StringAttributedValue");
 										list8.Add(stringValueParser.Read(xmlReader10.ReadSubtree()));
 										SkipToEndElement(reader, "StringAttributedValue");
 									}
@@ -768,12 +768,12 @@ namespace Rebex.Exchange
 							case 44:
 							{
 								XmlReader xmlReader11 = reader.ReadSubtree();
-								List<YCY> list9 = new List<YCY>();
+								List<StringAttributedValue> list9 = new List<StringAttributedValue>();
 								while (HasSubtreeNodes(xmlReader11))
 								{
 									if (reader.NodeType == XmlNodeType.Element && (local = xmlReader11.LocalName) != null && local == "StringAttributedValue")
 									{
-										stringValueParser = NZ.GetReader("StringAttributedValue");
+										stringValueParser = StringAttributedValueReader.GetReader("StringAttributedValue");
 										list9.Add(stringValueParser.Read(xmlReader11.ReadSubtree()));
 										SkipToEndElement(reader, "StringAttributedValue");
 									}
@@ -785,12 +785,12 @@ namespace Rebex.Exchange
 							case 45:
 							{
 								XmlReader xmlReader12 = reader.ReadSubtree();
-								List<YCY> list10 = new List<YCY>();
+								List<StringAttributedValue> list10 = new List<StringAttributedValue>();
 								while (HasSubtreeNodes(xmlReader12))
 								{
 									if (reader.NodeType == XmlNodeType.Element && (local = xmlReader12.LocalName) != null && local == "StringAttributedValue")
 									{
-										stringValueParser = NZ.GetReader("StringAttributedValue");
+										stringValueParser = StringAttributedValueReader.GetReader("StringAttributedValue");
 										list10.Add(stringValueParser.Read(xmlReader12.ReadSubtree()));
 										SkipToEndElement(reader, "StringAttributedValue");
 									}
@@ -802,12 +802,12 @@ namespace Rebex.Exchange
 							case 46:
 							{
 								XmlReader xmlReader13 = reader.ReadSubtree();
-								List<YCY> list11 = new List<YCY>();
+								List<StringAttributedValue> list11 = new List<StringAttributedValue>();
 								while (HasSubtreeNodes(xmlReader13))
 								{
 									if (reader.NodeType == XmlNodeType.Element && (local = xmlReader13.LocalName) != null && local == "StringAttributedValue")
 									{
-										stringValueParser = NZ.GetReader("StringAttributedValue");
+										stringValueParser = StringAttributedValueReader.GetReader("StringAttributedValue");
 										list11.Add(stringValueParser.Read(xmlReader13.ReadSubtree()));
 										SkipToEndElement(reader, "StringAttributedValue");
 									}
@@ -819,12 +819,12 @@ namespace Rebex.Exchange
 							case 47:
 							{
 								XmlReader xmlReader14 = reader.ReadSubtree();
-								List<YCY> list13 = new List<YCY>();
+								List<StringAttributedValue> list13 = new List<StringAttributedValue>();
 								while (HasSubtreeNodes(xmlReader14))
 								{
 									if (reader.NodeType == XmlNodeType.Element && (local = xmlReader14.LocalName) != null && local == "StringAttributedValue")
 									{
-										stringValueParser = NZ.GetReader("StringAttributedValue");
+										stringValueParser = StringAttributedValueReader.GetReader("StringAttributedValue");
 										list13.Add(stringValueParser.Read(xmlReader14.ReadSubtree()));
 										SkipToEndElement(reader, "StringAttributedValue");
 									}
@@ -836,12 +836,12 @@ namespace Rebex.Exchange
 							case 48:
 							{
 								XmlReader xmlReader15 = reader.ReadSubtree();
-								List<YCY> list14 = new List<YCY>();
+								List<StringAttributedValue> list14 = new List<StringAttributedValue>();
 								while (HasSubtreeNodes(xmlReader15))
 								{
 									if (reader.NodeType == XmlNodeType.Element && (local = xmlReader15.LocalName) != null && local == "StringAttributedValue")
 									{
-										stringValueParser = NZ.GetReader("StringAttributedValue");
+										stringValueParser = StringAttributedValueReader.GetReader("StringAttributedValue");
 										list14.Add(stringValueParser.Read(xmlReader15.ReadSubtree()));
 										SkipToEndElement(reader, "StringAttributedValue");
 									}
@@ -853,12 +853,12 @@ namespace Rebex.Exchange
 							case 49:
 							{
 								XmlReader xmlReader16 = reader.ReadSubtree();
-								List<YCY> list15 = new List<YCY>();
+								List<StringAttributedValue> list15 = new List<StringAttributedValue>();
 								while (HasSubtreeNodes(xmlReader16))
 								{
 									if (reader.NodeType == XmlNodeType.Element && (local = xmlReader16.LocalName) != null && local == "StringAttributedValue")
 									{
-										stringValueParser = NZ.GetReader("StringAttributedValue");
+										stringValueParser = StringAttributedValueReader.GetReader("StringAttributedValue");
 										list15.Add(stringValueParser.Read(xmlReader16.ReadSubtree()));
 										SkipToEndElement(reader, "StringAttributedValue");
 									}
@@ -870,12 +870,12 @@ namespace Rebex.Exchange
 							case 50:
 							{
 								XmlReader xmlReader17 = reader.ReadSubtree();
-								List<YCY> list16 = new List<YCY>();
+								List<StringAttributedValue> list16 = new List<StringAttributedValue>();
 								while (HasSubtreeNodes(xmlReader17))
 								{
 									if (reader.NodeType == XmlNodeType.Element && (local = xmlReader17.LocalName) != null && local == "StringAttributedValue")
 									{
-										stringValueParser = NZ.GetReader("StringAttributedValue");
+										stringValueParser = StringAttributedValueReader.GetReader("StringAttributedValue");
 										list16.Add(stringValueParser.Read(xmlReader17.ReadSubtree()));
 										SkipToEndElement(reader, "StringAttributedValue");
 									}
@@ -887,12 +887,12 @@ namespace Rebex.Exchange
 							case 51:
 							{
 								XmlReader xmlReader18 = reader.ReadSubtree();
-								List<YCY> list17 = new List<YCY>();
+								List<StringAttributedValue> list17 = new List<StringAttributedValue>();
 								while (HasSubtreeNodes(xmlReader18))
 								{
 									if (reader.NodeType == XmlNodeType.Element && (local = xmlReader18.LocalName) != null && local == "StringAttributedValue")
 									{
-										stringValueParser = NZ.GetReader("StringAttributedValue");
+										stringValueParser = StringAttributedValueReader.GetReader("StringAttributedValue");
 										list17.Add(stringValueParser.Read(xmlReader18.ReadSubtree()));
 										SkipToEndElement(reader, "StringAttributedValue");
 									}
@@ -904,12 +904,12 @@ namespace Rebex.Exchange
 							case 52:
 							{
 								XmlReader xmlReader19 = reader.ReadSubtree();
-								List<OCY> list18 = new List<OCY>();
+								List<PhoneNumberAttributedValue> list18 = new List<PhoneNumberAttributedValue>();
 								while (HasSubtreeNodes(xmlReader19))
 								{
 									if (reader.NodeType == XmlNodeType.Element && (local = xmlReader19.LocalName) != null && local == "PhoneNumberAttributedValue")
 									{
-										phoneValueParser = EZ.GetReader("PhoneNumberAttributedValue");
+										phoneValueParser = PhoneNumberAttributedValueReader.GetReader("PhoneNumberAttributedValue");
 										list18.Add(phoneValueParser.Read(xmlReader19.ReadSubtree()));
 										SkipToEndElement(reader, "PhoneNumberAttributedValue");
 									}
@@ -921,12 +921,12 @@ namespace Rebex.Exchange
 							case 53:
 							{
 								XmlReader xmlReader20 = reader.ReadSubtree();
-								List<OCY> list19 = new List<OCY>();
+								List<PhoneNumberAttributedValue> list19 = new List<PhoneNumberAttributedValue>();
 								while (HasSubtreeNodes(xmlReader20))
 								{
 									if (reader.NodeType == XmlNodeType.Element && (local = xmlReader20.LocalName) != null && local == "PhoneNumberAttributedValue")
 									{
-										phoneValueParser = EZ.GetReader("PhoneNumberAttributedValue");
+										phoneValueParser = PhoneNumberAttributedValueReader.GetReader("PhoneNumberAttributedValue");
 										list19.Add(phoneValueParser.Read(xmlReader20.ReadSubtree()));
 										SkipToEndElement(reader, "PhoneNumberAttributedValue");
 									}
@@ -938,12 +938,12 @@ namespace Rebex.Exchange
 							case 54:
 							{
 								XmlReader xmlReader21 = reader.ReadSubtree();
-								List<OCY> list20 = new List<OCY>();
+								List<PhoneNumberAttributedValue> list20 = new List<PhoneNumberAttributedValue>();
 								while (HasSubtreeNodes(xmlReader21))
 								{
 									if (reader.NodeType == XmlNodeType.Element && (local = xmlReader21.LocalName) != null && local == "PhoneNumberAttributedValue")
 									{
-										phoneValueParser = EZ.GetReader("PhoneNumberAttributedValue");
+										phoneValueParser = PhoneNumberAttributedValueReader.GetReader("PhoneNumberAttributedValue");
 										list20.Add(phoneValueParser.Read(xmlReader21.ReadSubtree()));
 										SkipToEndElement(reader, "PhoneNumberAttributedValue");
 									}
@@ -955,12 +955,12 @@ namespace Rebex.Exchange
 							case 55:
 							{
 								XmlReader xmlReader22 = reader.ReadSubtree();
-								List<OCY> list21 = new List<OCY>();
+								List<PhoneNumberAttributedValue> list21 = new List<PhoneNumberAttributedValue>();
 								while (HasSubtreeNodes(xmlReader22))
 								{
 									if (reader.NodeType == XmlNodeType.Element && (local = xmlReader22.LocalName) != null && local == "PhoneNumberAttributedValue")
 									{
-										phoneValueParser = EZ.GetReader("PhoneNumberAttributedValue");
+										phoneValueParser = PhoneNumberAttributedValueReader.GetReader("PhoneNumberAttributedValue");
 										list21.Add(phoneValueParser.Read(xmlReader22.ReadSubtree()));
 										SkipToEndElement(reader, "PhoneNumberAttributedValue");
 									}
@@ -972,12 +972,12 @@ namespace Rebex.Exchange
 							case 56:
 							{
 								XmlReader xmlReader23 = reader.ReadSubtree();
-								List<OCY> list22 = new List<OCY>();
+								List<PhoneNumberAttributedValue> list22 = new List<PhoneNumberAttributedValue>();
 								while (HasSubtreeNodes(xmlReader23))
 								{
 									if (reader.NodeType == XmlNodeType.Element && (local = xmlReader23.LocalName) != null && local == "PhoneNumberAttributedValue")
 									{
-										phoneValueParser = EZ.GetReader("PhoneNumberAttributedValue");
+										phoneValueParser = PhoneNumberAttributedValueReader.GetReader("PhoneNumberAttributedValue");
 										list22.Add(phoneValueParser.Read(xmlReader23.ReadSubtree()));
 										SkipToEndElement(reader, "PhoneNumberAttributedValue");
 									}
@@ -989,12 +989,12 @@ namespace Rebex.Exchange
 							case 57:
 							{
 								XmlReader xmlReader24 = reader.ReadSubtree();
-								List<OCY> list23 = new List<OCY>();
+								List<PhoneNumberAttributedValue> list23 = new List<PhoneNumberAttributedValue>();
 								while (HasSubtreeNodes(xmlReader24))
 								{
 									if (reader.NodeType == XmlNodeType.Element && (local = xmlReader24.LocalName) != null && local == "PhoneNumberAttributedValue")
 									{
-										phoneValueParser = EZ.GetReader("PhoneNumberAttributedValue");
+										phoneValueParser = PhoneNumberAttributedValueReader.GetReader("PhoneNumberAttributedValue");
 										list23.Add(phoneValueParser.Read(xmlReader24.ReadSubtree()));
 										SkipToEndElement(reader, "PhoneNumberAttributedValue");
 									}
@@ -1006,12 +1006,12 @@ namespace Rebex.Exchange
 							case 58:
 							{
 								XmlReader xmlReader25 = reader.ReadSubtree();
-								List<OCY> list24 = new List<OCY>();
+								List<PhoneNumberAttributedValue> list24 = new List<PhoneNumberAttributedValue>();
 								while (HasSubtreeNodes(xmlReader25))
 								{
 									if (reader.NodeType == XmlNodeType.Element && (local = xmlReader25.LocalName) != null && local == "PhoneNumberAttributedValue")
 									{
-										phoneValueParser = EZ.GetReader("PhoneNumberAttributedValue");
+										phoneValueParser = PhoneNumberAttributedValueReader.GetReader("PhoneNumberAttributedValue");
 										list24.Add(phoneValueParser.Read(xmlReader25.ReadSubtree()));
 										SkipToEndElement(reader, "PhoneNumberAttributedValue");
 									}
@@ -1023,12 +1023,12 @@ namespace Rebex.Exchange
 							case 59:
 							{
 								XmlReader xmlReader26 = reader.ReadSubtree();
-								List<OCY> list25 = new List<OCY>();
+								List<PhoneNumberAttributedValue> list25 = new List<PhoneNumberAttributedValue>();
 								while (HasSubtreeNodes(xmlReader26))
 								{
 									if (reader.NodeType == XmlNodeType.Element && (local = xmlReader26.LocalName) != null && local == "PhoneNumberAttributedValue")
 									{
-										phoneValueParser = EZ.GetReader("PhoneNumberAttributedValue");
+										phoneValueParser = PhoneNumberAttributedValueReader.GetReader("PhoneNumberAttributedValue");
 										list25.Add(phoneValueParser.Read(xmlReader26.ReadSubtree()));
 										SkipToEndElement(reader, "PhoneNumberAttributedValue");
 									}
@@ -1040,12 +1040,12 @@ namespace Rebex.Exchange
 							case 60:
 							{
 								XmlReader xmlReader27 = reader.ReadSubtree();
-								List<OCY> list26 = new List<OCY>();
+								List<PhoneNumberAttributedValue> list26 = new List<PhoneNumberAttributedValue>();
 								while (HasSubtreeNodes(xmlReader27))
 								{
 									if (reader.NodeType == XmlNodeType.Element && (local = xmlReader27.LocalName) != null && local == "PhoneNumberAttributedValue")
 									{
-										phoneValueParser = EZ.GetReader("PhoneNumberAttributedValue");
+										phoneValueParser = PhoneNumberAttributedValueReader.GetReader("PhoneNumberAttributedValue");
 										list26.Add(phoneValueParser.Read(xmlReader27.ReadSubtree()));
 										SkipToEndElement(reader, "PhoneNumberAttributedValue");
 									}
@@ -1057,12 +1057,12 @@ namespace Rebex.Exchange
 							case 61:
 							{
 								XmlReader xmlReader28 = reader.ReadSubtree();
-								List<OCY> list27 = new List<OCY>();
+								List<PhoneNumberAttributedValue> list27 = new List<PhoneNumberAttributedValue>();
 								while (HasSubtreeNodes(xmlReader28))
 								{
 									if (reader.NodeType == XmlNodeType.Element && (local = xmlReader28.LocalName) != null && local == "PhoneNumberAttributedValue")
 									{
-										phoneValueParser = EZ.GetReader("PhoneNumberAttributedValue");
+										phoneValueParser = PhoneNumberAttributedValueReader.GetReader("PhoneNumberAttributedValue");
 										list27.Add(phoneValueParser.Read(xmlReader28.ReadSubtree()));
 										SkipToEndElement(reader, "PhoneNumberAttributedValue");
 									}
@@ -1074,12 +1074,12 @@ namespace Rebex.Exchange
 							case 62:
 							{
 								XmlReader xmlReader29 = reader.ReadSubtree();
-								List<OCY> list28 = new List<OCY>();
+								List<PhoneNumberAttributedValue> list28 = new List<PhoneNumberAttributedValue>();
 								while (HasSubtreeNodes(xmlReader29))
 								{
 									if (reader.NodeType == XmlNodeType.Element && (local = xmlReader29.LocalName) != null && local == "PhoneNumberAttributedValue")
 									{
-										phoneValueParser = EZ.GetReader("PhoneNumberAttributedValue");
+										phoneValueParser = PhoneNumberAttributedValueReader.GetReader("PhoneNumberAttributedValue");
 										list28.Add(phoneValueParser.Read(xmlReader29.ReadSubtree()));
 										SkipToEndElement(reader, "PhoneNumberAttributedValue");
 									}
@@ -1091,12 +1091,12 @@ namespace Rebex.Exchange
 							case 63:
 							{
 								XmlReader xmlReader30 = reader.ReadSubtree();
-								List<OCY> list29 = new List<OCY>();
+								List<PhoneNumberAttributedValue> list29 = new List<PhoneNumberAttributedValue>();
 								while (HasSubtreeNodes(xmlReader30))
 								{
 									if (reader.NodeType == XmlNodeType.Element && (local = xmlReader30.LocalName) != null && local == "PhoneNumberAttributedValue")
 									{
-										phoneValueParser = EZ.GetReader("PhoneNumberAttributedValue");
+										phoneValueParser = PhoneNumberAttributedValueReader.GetReader("PhoneNumberAttributedValue");
 										list29.Add(phoneValueParser.Read(xmlReader30.ReadSubtree()));
 										SkipToEndElement(reader, "PhoneNumberAttributedValue");
 									}
@@ -1108,12 +1108,12 @@ namespace Rebex.Exchange
 							case 64:
 							{
 								XmlReader xmlReader31 = reader.ReadSubtree();
-								List<OCY> list30 = new List<OCY>();
+								List<PhoneNumberAttributedValue> list30 = new List<PhoneNumberAttributedValue>();
 								while (HasSubtreeNodes(xmlReader31))
 								{
 									if (reader.NodeType == XmlNodeType.Element && (local = xmlReader31.LocalName) != null && local == "PhoneNumberAttributedValue")
 									{
-										phoneValueParser = EZ.GetReader("PhoneNumberAttributedValue");
+										phoneValueParser = PhoneNumberAttributedValueReader.GetReader("PhoneNumberAttributedValue");
 										list30.Add(phoneValueParser.Read(xmlReader31.ReadSubtree()));
 										SkipToEndElement(reader, "PhoneNumberAttributedValue");
 									}
@@ -1125,12 +1125,12 @@ namespace Rebex.Exchange
 							case 65:
 							{
 								XmlReader xmlReader32 = reader.ReadSubtree();
-								List<OCY> list31 = new List<OCY>();
+								List<PhoneNumberAttributedValue> list31 = new List<PhoneNumberAttributedValue>();
 								while (HasSubtreeNodes(xmlReader32))
 								{
 									if (reader.NodeType == XmlNodeType.Element && (local = xmlReader32.LocalName) != null && local == "PhoneNumberAttributedValue")
 									{
-										phoneValueParser = EZ.GetReader("PhoneNumberAttributedValue");
+										phoneValueParser = PhoneNumberAttributedValueReader.GetReader("PhoneNumberAttributedValue");
 										list31.Add(phoneValueParser.Read(xmlReader32.ReadSubtree()));
 										SkipToEndElement(reader, "PhoneNumberAttributedValue");
 									}
@@ -1142,12 +1142,12 @@ namespace Rebex.Exchange
 							case 66:
 							{
 								XmlReader xmlReader33 = reader.ReadSubtree();
-								List<OCY> list32 = new List<OCY>();
+								List<PhoneNumberAttributedValue> list32 = new List<PhoneNumberAttributedValue>();
 								while (HasSubtreeNodes(xmlReader33))
 								{
 									if (reader.NodeType == XmlNodeType.Element && (local = xmlReader33.LocalName) != null && local == "PhoneNumberAttributedValue")
 									{
-										phoneValueParser = EZ.GetReader("PhoneNumberAttributedValue");
+										phoneValueParser = PhoneNumberAttributedValueReader.GetReader("PhoneNumberAttributedValue");
 										list32.Add(phoneValueParser.Read(xmlReader33.ReadSubtree()));
 										SkipToEndElement(reader, "PhoneNumberAttributedValue");
 									}
@@ -1159,12 +1159,12 @@ namespace Rebex.Exchange
 							case 67:
 							{
 								XmlReader xmlReader34 = reader.ReadSubtree();
-								List<OCY> list33 = new List<OCY>();
+								List<PhoneNumberAttributedValue> list33 = new List<PhoneNumberAttributedValue>();
 								while (HasSubtreeNodes(xmlReader34))
 								{
 									if (reader.NodeType == XmlNodeType.Element && (local = xmlReader34.LocalName) != null && local == "PhoneNumberAttributedValue")
 									{
-										phoneValueParser = EZ.GetReader("PhoneNumberAttributedValue");
+										phoneValueParser = PhoneNumberAttributedValueReader.GetReader("PhoneNumberAttributedValue");
 										list33.Add(phoneValueParser.Read(xmlReader34.ReadSubtree()));
 										SkipToEndElement(reader, "PhoneNumberAttributedValue");
 									}
@@ -1176,12 +1176,12 @@ namespace Rebex.Exchange
 							case 68:
 							{
 								XmlReader xmlReader35 = reader.ReadSubtree();
-								List<OCY> list34 = new List<OCY>();
+								List<PhoneNumberAttributedValue> list34 = new List<PhoneNumberAttributedValue>();
 								while (HasSubtreeNodes(xmlReader35))
 								{
 									if (reader.NodeType == XmlNodeType.Element && (local = xmlReader35.LocalName) != null && local == "PhoneNumberAttributedValue")
 									{
-										phoneValueParser = EZ.GetReader("PhoneNumberAttributedValue");
+										phoneValueParser = PhoneNumberAttributedValueReader.GetReader("PhoneNumberAttributedValue");
 										list34.Add(phoneValueParser.Read(xmlReader35.ReadSubtree()));
 										SkipToEndElement(reader, "PhoneNumberAttributedValue");
 									}
@@ -1193,12 +1193,12 @@ namespace Rebex.Exchange
 							case 69:
 							{
 								XmlReader xmlReader36 = reader.ReadSubtree();
-								List<OCY> list35 = new List<OCY>();
+								List<PhoneNumberAttributedValue> list35 = new List<PhoneNumberAttributedValue>();
 								while (HasSubtreeNodes(xmlReader36))
 								{
 									if (reader.NodeType == XmlNodeType.Element && (local = xmlReader36.LocalName) != null && local == "PhoneNumberAttributedValue")
 									{
-										phoneValueParser = EZ.GetReader("PhoneNumberAttributedValue");
+										phoneValueParser = PhoneNumberAttributedValueReader.GetReader("PhoneNumberAttributedValue");
 										list35.Add(phoneValueParser.Read(xmlReader36.ReadSubtree()));
 										SkipToEndElement(reader, "PhoneNumberAttributedValue");
 									}
@@ -1210,12 +1210,12 @@ namespace Rebex.Exchange
 							case 70:
 							{
 								XmlReader xmlReader37 = reader.ReadSubtree();
-								List<OCY> list36 = new List<OCY>();
+								List<PhoneNumberAttributedValue> list36 = new List<PhoneNumberAttributedValue>();
 								while (HasSubtreeNodes(xmlReader37))
 								{
 									if (reader.NodeType == XmlNodeType.Element && (local = xmlReader37.LocalName) != null && local == "PhoneNumberAttributedValue")
 									{
-										phoneValueParser = EZ.GetReader("PhoneNumberAttributedValue");
+										phoneValueParser = PhoneNumberAttributedValueReader.GetReader("PhoneNumberAttributedValue");
 										list36.Add(phoneValueParser.Read(xmlReader37.ReadSubtree()));
 										SkipToEndElement(reader, "PhoneNumberAttributedValue");
 									}
@@ -1227,12 +1227,12 @@ namespace Rebex.Exchange
 							case 71:
 							{
 								XmlReader xmlReader38 = reader.ReadSubtree();
-								List<ACY> list37 = new List<ACY>();
+								List<EmailAddressAttributedValue> list37 = new List<EmailAddressAttributedValue>();
 								while (HasSubtreeNodes(xmlReader38))
 								{
 									if (reader.NodeType == XmlNodeType.Element && (local = xmlReader38.LocalName) != null && local == "EmailAddressAttributedValue")
 									{
-										emailValueParser = SZ.GetReader("EmailAddressAttributedValue");
+										emailValueParser = EmailAddressAttributedValueReader.GetReader("EmailAddressAttributedValue");
 										list37.Add(emailValueParser.Read(xmlReader38.ReadSubtree()));
 										SkipToEndElement(reader, "EmailAddressAttributedValue");
 									}
@@ -1244,12 +1244,12 @@ namespace Rebex.Exchange
 							case 72:
 							{
 								XmlReader xmlReader39 = reader.ReadSubtree();
-								List<ACY> list38 = new List<ACY>();
+								List<EmailAddressAttributedValue> list38 = new List<EmailAddressAttributedValue>();
 								while (HasSubtreeNodes(xmlReader39))
 								{
 									if (reader.NodeType == XmlNodeType.Element && (local = xmlReader39.LocalName) != null && local == "EmailAddressAttributedValue")
 									{
-										emailValueParser = SZ.GetReader("EmailAddressAttributedValue");
+										emailValueParser = EmailAddressAttributedValueReader.GetReader("EmailAddressAttributedValue");
 										list38.Add(emailValueParser.Read(xmlReader39.ReadSubtree()));
 										SkipToEndElement(reader, "EmailAddressAttributedValue");
 									}
@@ -1261,12 +1261,12 @@ namespace Rebex.Exchange
 							case 73:
 							{
 								XmlReader xmlReader40 = reader.ReadSubtree();
-								List<ACY> list39 = new List<ACY>();
+								List<EmailAddressAttributedValue> list39 = new List<EmailAddressAttributedValue>();
 								while (HasSubtreeNodes(xmlReader40))
 								{
 									if (reader.NodeType == XmlNodeType.Element && (local = xmlReader40.LocalName) != null && local == "EmailAddressAttributedValue")
 									{
-										emailValueParser = SZ.GetReader("EmailAddressAttributedValue");
+										emailValueParser = EmailAddressAttributedValueReader.GetReader("EmailAddressAttributedValue");
 										list39.Add(emailValueParser.Read(xmlReader40.ReadSubtree()));
 										SkipToEndElement(reader, "EmailAddressAttributedValue");
 									}
@@ -1278,12 +1278,12 @@ namespace Rebex.Exchange
 							case 74:
 							{
 								XmlReader xmlReader41 = reader.ReadSubtree();
-								List<YCY> list40 = new List<YCY>();
+								List<StringAttributedValue> list40 = new List<StringAttributedValue>();
 								while (HasSubtreeNodes(xmlReader41))
 								{
 									if (reader.NodeType == XmlNodeType.Element && (local = xmlReader41.LocalName) != null && local == "StringAttributedValue")
 									{
-										stringValueParser = NZ.GetReader("StringAttributedValue");
+										stringValueParser = StringAttributedValueReader.GetReader("StringAttributedValue");
 										list40.Add(stringValueParser.Read(xmlReader41.ReadSubtree()));
 										SkipToEndElement(reader, "StringAttributedValue");
 									}
@@ -1295,12 +1295,12 @@ namespace Rebex.Exchange
 							case 75:
 							{
 								XmlReader xmlReader42 = reader.ReadSubtree();
-								List<YCY> list41 = new List<YCY>();
+								List<StringAttributedValue> list41 = new List<StringAttributedValue>();
 								while (HasSubtreeNodes(xmlReader42))
 								{
 									if (reader.NodeType == XmlNodeType.Element && (local = xmlReader42.LocalName) != null && local == "StringAttributedValue")
 									{
-										stringValueParser = NZ.GetReader("StringAttributedValue");
+										stringValueParser = StringAttributedValueReader.GetReader("StringAttributedValue");
 										list41.Add(stringValueParser.Read(xmlReader42.ReadSubtree()));
 										SkipToEndElement(reader, "StringAttributedValue");
 									}
@@ -1312,12 +1312,12 @@ namespace Rebex.Exchange
 							case 76:
 							{
 								XmlReader xmlReader43 = reader.ReadSubtree();
-								List<YCY> list42 = new List<YCY>();
+								List<StringAttributedValue> list42 = new List<StringAttributedValue>();
 								while (HasSubtreeNodes(xmlReader43))
 								{
 									if (reader.NodeType == XmlNodeType.Element && (local = xmlReader43.LocalName) != null && local == "StringAttributedValue")
 									{
-										stringValueParser = NZ.GetReader("StringAttributedValue");
+										stringValueParser = StringAttributedValueReader.GetReader("StringAttributedValue");
 										list42.Add(stringValueParser.Read(xmlReader43.ReadSubtree()));
 										SkipToEndElement(reader, "StringAttributedValue");
 									}
@@ -1329,12 +1329,12 @@ namespace Rebex.Exchange
 							case 77:
 							{
 								XmlReader xmlReader44 = reader.ReadSubtree();
-								List<YCY> list43 = new List<YCY>();
+								List<StringAttributedValue> list43 = new List<StringAttributedValue>();
 								while (HasSubtreeNodes(xmlReader44))
 								{
 									if (reader.NodeType == XmlNodeType.Element && (local = xmlReader44.LocalName) != null && local == "StringAttributedValue")
 									{
-										stringValueParser = NZ.GetReader("StringAttributedValue");
+										stringValueParser = StringAttributedValueReader.GetReader("StringAttributedValue");
 										list43.Add(stringValueParser.Read(xmlReader44.ReadSubtree()));
 										SkipToEndElement(reader, "StringAttributedValue");
 									}
@@ -1346,12 +1346,12 @@ namespace Rebex.Exchange
 							case 78:
 							{
 								XmlReader xmlReader45 = reader.ReadSubtree();
-								List<YCY> list44 = new List<YCY>();
+								List<StringAttributedValue> list44 = new List<StringAttributedValue>();
 								while (HasSubtreeNodes(xmlReader45))
 								{
 									if (reader.NodeType == XmlNodeType.Element && (local = xmlReader45.LocalName) != null && local == "StringAttributedValue")
 									{
-										stringValueParser = NZ.GetReader("StringAttributedValue");
+										stringValueParser = StringAttributedValueReader.GetReader("StringAttributedValue");
 										list44.Add(stringValueParser.Read(xmlReader45.ReadSubtree()));
 										SkipToEndElement(reader, "StringAttributedValue");
 									}
@@ -1363,12 +1363,12 @@ namespace Rebex.Exchange
 							case 79:
 							{
 								XmlReader xmlReader46 = reader.ReadSubtree();
-								List<YCY> list45 = new List<YCY>();
+								List<StringAttributedValue> list45 = new List<StringAttributedValue>();
 								while (HasSubtreeNodes(xmlReader46))
 								{
 									if (reader.NodeType == XmlNodeType.Element && (local = xmlReader46.LocalName) != null && local == "StringAttributedValue")
 									{
-										stringValueParser = NZ.GetReader("StringAttributedValue");
+										stringValueParser = StringAttributedValueReader.GetReader("StringAttributedValue");
 										list45.Add(stringValueParser.Read(xmlReader46.ReadSubtree()));
 										SkipToEndElement(reader, "StringAttributedValue");
 									}
@@ -1380,12 +1380,12 @@ namespace Rebex.Exchange
 							case 80:
 							{
 								XmlReader xmlReader47 = reader.ReadSubtree();
-								List<TCY> list46 = new List<TCY>();
+								List<PostalAddressAttributedValue> list46 = new List<PostalAddressAttributedValue>();
 								while (HasSubtreeNodes(xmlReader47))
 								{
 									if (reader.NodeType == XmlNodeType.Element && (local = xmlReader47.LocalName) != null && local == "PostalAddressAttributedValue")
 									{
-										postalAddressParser = VZ.GetReader("PostalAddressAttributedValue");
+										postalAddressParser = PostalAddressAttributedValueReader.GetReader("PostalAddressAttributedValue");
 										list46.Add(postalAddressParser.Read(xmlReader47.ReadSubtree()));
 										SkipToEndElement(reader, "PostalAddressAttributedValue");
 									}
@@ -1397,12 +1397,12 @@ namespace Rebex.Exchange
 							case 81:
 							{
 								XmlReader xmlReader48 = reader.ReadSubtree();
-								List<TCY> list47 = new List<TCY>();
+								List<PostalAddressAttributedValue> list47 = new List<PostalAddressAttributedValue>();
 								while (HasSubtreeNodes(xmlReader48))
 								{
 									if (reader.NodeType == XmlNodeType.Element && (local = xmlReader48.LocalName) != null && local == "PostalAddressAttributedValue")
 									{
-										postalAddressParser = VZ.GetReader("PostalAddressAttributedValue");
+										postalAddressParser = PostalAddressAttributedValueReader.GetReader("PostalAddressAttributedValue");
 										list47.Add(postalAddressParser.Read(xmlReader48.ReadSubtree()));
 										SkipToEndElement(reader, "PostalAddressAttributedValue");
 									}
@@ -1414,12 +1414,12 @@ namespace Rebex.Exchange
 							case 82:
 							{
 								XmlReader xmlReader49 = reader.ReadSubtree();
-								List<TCY> list48 = new List<TCY>();
+								List<PostalAddressAttributedValue> list48 = new List<PostalAddressAttributedValue>();
 								while (HasSubtreeNodes(xmlReader49))
 								{
 									if (reader.NodeType == XmlNodeType.Element && (local = xmlReader49.LocalName) != null && local == "PostalAddressAttributedValue")
 									{
-										postalAddressParser = VZ.GetReader("PostalAddressAttributedValue");
+										postalAddressParser = PostalAddressAttributedValueReader.GetReader("PostalAddressAttributedValue");
 										list48.Add(postalAddressParser.Read(xmlReader49.ReadSubtree()));
 										SkipToEndElement(reader, "PostalAddressAttributedValue");
 									}
@@ -1431,12 +1431,12 @@ namespace Rebex.Exchange
 							case 83:
 							{
 								XmlReader xmlReader50 = reader.ReadSubtree();
-								List<YCY> list49 = new List<YCY>();
+								List<StringAttributedValue> list49 = new List<StringAttributedValue>();
 								while (HasSubtreeNodes(xmlReader50))
 								{
 									if (reader.NodeType == XmlNodeType.Element && (local = xmlReader50.LocalName) != null && local == "StringAttributedValue")
 									{
-										stringValueParser = NZ.GetReader("StringAttributedValue");
+										stringValueParser = StringAttributedValueReader.GetReader("StringAttributedValue");
 										list49.Add(stringValueParser.Read(xmlReader50.ReadSubtree()));
 										SkipToEndElement(reader, "StringAttributedValue");
 									}
@@ -1448,12 +1448,12 @@ namespace Rebex.Exchange
 							case 84:
 							{
 								XmlReader xmlReader51 = reader.ReadSubtree();
-								List<YCY> list50 = new List<YCY>();
+								List<StringAttributedValue> list50 = new List<StringAttributedValue>();
 								while (HasSubtreeNodes(xmlReader51))
 								{
 									if (reader.NodeType == XmlNodeType.Element && (local = xmlReader51.LocalName) != null && local == "StringAttributedValue")
 									{
-										stringValueParser = NZ.GetReader("StringAttributedValue");
+										stringValueParser = StringAttributedValueReader.GetReader("StringAttributedValue");
 										list50.Add(stringValueParser.Read(xmlReader51.ReadSubtree()));
 										SkipToEndElement(reader, "StringAttributedValue");
 									}
@@ -1465,12 +1465,12 @@ namespace Rebex.Exchange
 							case 85:
 							{
 								XmlReader xmlReader52 = reader.ReadSubtree();
-								List<YCY> list51 = new List<YCY>();
+								List<StringAttributedValue> list51 = new List<StringAttributedValue>();
 								while (HasSubtreeNodes(xmlReader52))
 								{
 									if (reader.NodeType == XmlNodeType.Element && (local = xmlReader52.LocalName) != null && local == "StringAttributedValue")
 									{
-										stringValueParser = NZ.GetReader("StringAttributedValue");
+										stringValueParser = StringAttributedValueReader.GetReader("StringAttributedValue");
 										list51.Add(stringValueParser.Read(xmlReader52.ReadSubtree()));
 										SkipToEndElement(reader, "StringAttributedValue");
 									}
@@ -1482,12 +1482,12 @@ namespace Rebex.Exchange
 							case 86:
 							{
 								XmlReader xmlReader53 = reader.ReadSubtree();
-								List<YCY> list52 = new List<YCY>();
+								List<StringAttributedValue> list52 = new List<StringAttributedValue>();
 								while (HasSubtreeNodes(xmlReader53))
 								{
 									if (reader.NodeType == XmlNodeType.Element && (local = xmlReader53.LocalName) != null && local == "StringAttributedValue")
 									{
-										stringValueParser = NZ.GetReader("StringAttributedValue");
+										stringValueParser = StringAttributedValueReader.GetReader("StringAttributedValue");
 										list52.Add(stringValueParser.Read(xmlReader53.ReadSubtree()));
 										SkipToEndElement(reader, "StringAttributedValue");
 									}
@@ -1499,12 +1499,12 @@ namespace Rebex.Exchange
 							case 87:
 							{
 								XmlReader xmlReader54 = reader.ReadSubtree();
-								List<YCY> list53 = new List<YCY>();
+								List<StringAttributedValue> list53 = new List<StringAttributedValue>();
 								while (HasSubtreeNodes(xmlReader54))
 								{
 									if (reader.NodeType == XmlNodeType.Element && (local = xmlReader54.LocalName) != null && local == "StringAttributedValue")
 									{
-										stringValueParser = NZ.GetReader("StringAttributedValue");
+										stringValueParser = StringAttributedValueReader.GetReader("StringAttributedValue");
 										list53.Add(stringValueParser.Read(xmlReader54.ReadSubtree()));
 										SkipToEndElement(reader, "StringAttributedValue");
 									}
@@ -1516,12 +1516,12 @@ namespace Rebex.Exchange
 							case 88:
 							{
 								XmlReader xmlReader55 = reader.ReadSubtree();
-								List<YCY> list54 = new List<YCY>();
+								List<StringAttributedValue> list54 = new List<StringAttributedValue>();
 								while (HasSubtreeNodes(xmlReader55))
 								{
 									if (reader.NodeType == XmlNodeType.Element && (local = xmlReader55.LocalName) != null && local == "StringAttributedValue")
 									{
-										stringValueParser = NZ.GetReader("StringAttributedValue");
+										stringValueParser = StringAttributedValueReader.GetReader("StringAttributedValue");
 										list54.Add(stringValueParser.Read(xmlReader55.ReadSubtree()));
 										SkipToEndElement(reader, "StringAttributedValue");
 									}
@@ -1533,12 +1533,12 @@ namespace Rebex.Exchange
 							case 89:
 							{
 								XmlReader xmlReader56 = reader.ReadSubtree();
-								List<YCY> list55 = new List<YCY>();
+								List<StringAttributedValue> list55 = new List<StringAttributedValue>();
 								while (HasSubtreeNodes(xmlReader56))
 								{
 									if (reader.NodeType == XmlNodeType.Element && (local = xmlReader56.LocalName) != null && local == "StringAttributedValue")
 									{
-										stringValueParser = NZ.GetReader("StringAttributedValue");
+										stringValueParser = StringAttributedValueReader.GetReader("StringAttributedValue");
 										list55.Add(stringValueParser.Read(xmlReader56.ReadSubtree()));
 										SkipToEndElement(reader, "StringAttributedValue");
 									}
@@ -1550,7 +1550,7 @@ namespace Rebex.Exchange
 							case 90:
 							{
 								XmlReader xmlReader57 = reader.ReadSubtree();
-								List<RCY> list56 = new List<RCY>();
+								List<StringArrayAttributedValue> list56 = new List<StringArrayAttributedValue>();
 								while (HasSubtreeNodes(xmlReader57))
 								{
 									if (reader.NodeType == XmlNodeType.Element && (local = xmlReader57.LocalName) != null && local == "StringArrayAttributedValue")
@@ -1558,7 +1558,7 @@ namespace Rebex.Exchange
 										// Children holds string-array values and uses its own
 										// sub-parser kind. The neighbouring list fields such as
 										// Schools and Hobbies use the single-string kind instead.
-										stringArrayParser = HZ.GetReader("StringArrayAttributedValue");
+										stringArrayParser = StringArrayAttributedValueReader.GetReader("StringArrayAttributedValue");
 										list56.Add(stringArrayParser.Read(xmlReader57.ReadSubtree()));
 										SkipToEndElement(reader, "StringArrayAttributedValue");
 									}
@@ -1570,12 +1570,12 @@ namespace Rebex.Exchange
 							case 91:
 							{
 								XmlReader xmlReader58 = reader.ReadSubtree();
-								List<YCY> list57 = new List<YCY>();
+								List<StringAttributedValue> list57 = new List<StringAttributedValue>();
 								while (HasSubtreeNodes(xmlReader58))
 								{
 									if (reader.NodeType == XmlNodeType.Element && (local = xmlReader58.LocalName) != null && local == "StringAttributedValue")
 									{
-										stringValueParser = NZ.GetReader("StringAttributedValue");
+										stringValueParser = StringAttributedValueReader.GetReader("StringAttributedValue");
 										list57.Add(stringValueParser.Read(xmlReader58.ReadSubtree()));
 										SkipToEndElement(reader, "StringAttributedValue");
 									}
@@ -1587,12 +1587,12 @@ namespace Rebex.Exchange
 							case 92:
 							{
 								XmlReader xmlReader59 = reader.ReadSubtree();
-								List<YCY> list58 = new List<YCY>();
+								List<StringAttributedValue> list58 = new List<StringAttributedValue>();
 								while (HasSubtreeNodes(xmlReader59))
 								{
 									if (reader.NodeType == XmlNodeType.Element && (local = xmlReader59.LocalName) != null && local == "StringAttributedValue")
 									{
-										stringValueParser = NZ.GetReader("StringAttributedValue");
+										stringValueParser = StringAttributedValueReader.GetReader("StringAttributedValue");
 										list58.Add(stringValueParser.Read(xmlReader59.ReadSubtree()));
 										SkipToEndElement(reader, "StringAttributedValue");
 									}
@@ -1604,12 +1604,12 @@ namespace Rebex.Exchange
 							case 93:
 							{
 								XmlReader xmlReader60 = reader.ReadSubtree();
-								List<YCY> list59 = new List<YCY>();
+								List<StringAttributedValue> list59 = new List<StringAttributedValue>();
 								while (HasSubtreeNodes(xmlReader60))
 								{
 									if (reader.NodeType == XmlNodeType.Element && (local = xmlReader60.LocalName) != null && local == "StringAttributedValue")
 									{
-										stringValueParser = NZ.GetReader("StringAttributedValue");
+										stringValueParser = StringAttributedValueReader.GetReader("StringAttributedValue");
 										list59.Add(stringValueParser.Read(xmlReader60.ReadSubtree()));
 										SkipToEndElement(reader, "StringAttributedValue");
 									}
@@ -1621,12 +1621,12 @@ namespace Rebex.Exchange
 							case 94:
 							{
 								XmlReader xmlReader61 = reader.ReadSubtree();
-								List<YCY> list60 = new List<YCY>();
+								List<StringAttributedValue> list60 = new List<StringAttributedValue>();
 								while (HasSubtreeNodes(xmlReader61))
 								{
 									if (reader.NodeType == XmlNodeType.Element && (local = xmlReader61.LocalName) != null && local == "StringAttributedValue")
 									{
-										stringValueParser = NZ.GetReader("StringAttributedValue");
+										stringValueParser = StringAttributedValueReader.GetReader("StringAttributedValue");
 										list60.Add(stringValueParser.Read(xmlReader61.ReadSubtree()));
 										SkipToEndElement(reader, "StringAttributedValue");
 									}
@@ -1638,12 +1638,12 @@ namespace Rebex.Exchange
 							case 95:
 							{
 								XmlReader xmlReader62 = reader.ReadSubtree();
-								List<YCY> list61 = new List<YCY>();
+								List<StringAttributedValue> list61 = new List<StringAttributedValue>();
 								while (HasSubtreeNodes(xmlReader62))
 								{
 									if (reader.NodeType == XmlNodeType.Element && (local = xmlReader62.LocalName) != null && local == "StringAttributedValue")
 									{
-										stringValueParser = NZ.GetReader("StringAttributedValue");
+										stringValueParser = StringAttributedValueReader.GetReader("StringAttributedValue");
 										list61.Add(stringValueParser.Read(xmlReader62.ReadSubtree()));
 										SkipToEndElement(reader, "StringAttributedValue");
 									}
@@ -1657,12 +1657,12 @@ namespace Rebex.Exchange
 								XmlReader xmlReader63 = reader.ReadSubtree();
 								// Extended properties are gathered like the other attributed lists
 								// but parsed by their own sub-parser kind.
-								List<QCY> list62 = new List<QCY>();
+								List<ExtendedPropertyAttributedValue> list62 = new List<ExtendedPropertyAttributedValue>();
 								while (HasSubtreeNodes(xmlReader63))
 								{
 									if (reader.NodeType == XmlNodeType.Element && (local = xmlReader63.LocalName) != null && local == "ExtendedPropertyAttributedValue")
 									{
-										extendedPropertyParser = PZ.GetReader("ExtendedPropertyAttributedValue");
+										extendedPropertyParser = ExtendedPropertyAttributedValueReader.GetReader("ExtendedPropertyAttributedValue");
 										list62.Add(extendedPropertyParser.Read(xmlReader63.ReadSubtree()));
 										SkipToEndElement(reader, "ExtendedPropertyAttributedValue");
 									}

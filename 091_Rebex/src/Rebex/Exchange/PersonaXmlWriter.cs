@@ -13,15 +13,15 @@ namespace Rebex.Exchange
 		private ItemIdXmlWriter personaIdSerializer;
 		private BodyContentAttributedValueXmlWriter bodyContentSerializer;
 		private EmailAddressXmlWriter emailAddressSerializer;
-		private VBC phoneNumberSerializer;
-		private HBC folderIdSerializer;
-		private BBC attributionSerializer;
-		private FBC stringAttributedValueSerializer;
-		private XBC phoneNumberAttributedValueSerializer;
-		private MBC emailAddressAttributedValueSerializer;
-		private DFC postalAddressAttributedValueSerializer;
-		private WFC stringArrayAttributedValueSerializer;
-		private YFC extendedPropertyAttributedValueSerializer;
+		private PersonaPhoneNumberXmlWriter phoneNumberSerializer;
+		private FolderIdXmlWriter folderIdSerializer;
+		private AttributionXmlWriter attributionSerializer;
+		private StringAttributedValueXmlWriter stringAttributedValueSerializer;
+		private PhoneNumberAttributedValueXmlWriter phoneNumberAttributedValueSerializer;
+		private EmailAddressAttributedValueXmlWriter emailAddressAttributedValueSerializer;
+		private PostalAddressAttributedValueXmlWriter postalAddressAttributedValueSerializer;
+		private StringArrayAttributedValueXmlWriter stringArrayAttributedValueSerializer;
+		private ExtendedPropertyAttributedValueXmlWriter extendedPropertyAttributedValueSerializer;
 
 		public PersonaXmlWriter(string elementName, string xmlNamespace) : base(elementName, xmlNamespace)
 		{
@@ -147,7 +147,7 @@ namespace Rebex.Exchange
 			if (value.EmailAddresses != null)
 			{
 				writer.WriteStartElement("t", "EmailAddresses", "http://schemas.microsoft.com/exchange/services/2006/types");
-				foreach (BDY address in value.EmailAddresses)
+				foreach (EwsEmailAddress address in value.EmailAddresses)
 				{
 					// Asking for "Address" returns a separate cached instance from the
 					// "EmailAddress" one, because the cache key includes the element name.
@@ -160,7 +160,7 @@ namespace Rebex.Exchange
 
 			if (value.PhoneNumber != null)
 			{
-				this.phoneNumberSerializer = VBC.GetWriter("PhoneNumber", "http://schemas.microsoft.com/exchange/services/2006/types");
+				this.phoneNumberSerializer = PersonaPhoneNumberXmlWriter.GetWriter("PhoneNumber", "http://schemas.microsoft.com/exchange/services/2006/types");
 				this.phoneNumberSerializer.Write(writer, value.PhoneNumber);
 			}
 
@@ -180,9 +180,9 @@ namespace Rebex.Exchange
 			if (value.FolderIds != null)
 			{
 				writer.WriteStartElement("t", "FolderIds", "http://schemas.microsoft.com/exchange/services/2006/types");
-				foreach (MDY folderId in value.FolderIds)
+				foreach (FolderId folderId in value.FolderIds)
 				{
-					this.folderIdSerializer = HBC.GetWriter("FolderId", "http://schemas.microsoft.com/exchange/services/2006/types");
+					this.folderIdSerializer = FolderIdXmlWriter.GetWriter("FolderId", "http://schemas.microsoft.com/exchange/services/2006/types");
 					this.folderIdSerializer.Write(writer, folderId);
 				}
 
@@ -192,9 +192,9 @@ namespace Rebex.Exchange
 			if (value.Attributions != null)
 			{
 				writer.WriteStartElement("t", "Attributions", "http://schemas.microsoft.com/exchange/services/2006/types");
-				foreach (WCY attribution in value.Attributions)
+				foreach (Attribution attribution in value.Attributions)
 				{
-					this.attributionSerializer = BBC.GetWriter("Attribution", "http://schemas.microsoft.com/exchange/services/2006/types");
+					this.attributionSerializer = AttributionXmlWriter.GetWriter("Attribution", "http://schemas.microsoft.com/exchange/services/2006/types");
 					this.attributionSerializer.Write(writer, attribution);
 				}
 
@@ -206,9 +206,9 @@ namespace Rebex.Exchange
 			if (value.DisplayNames != null)
 			{
 				writer.WriteStartElement("t", "DisplayNames", "http://schemas.microsoft.com/exchange/services/2006/types");
-				foreach (YCY stringAttributedValue in value.DisplayNames)
+				foreach (StringAttributedValue stringAttributedValue in value.DisplayNames)
 				{
-					this.stringAttributedValueSerializer = FBC.GetWriter("StringAttributedValue", "http://schemas.microsoft.com/exchange/services/2006/types");
+					this.stringAttributedValueSerializer = StringAttributedValueXmlWriter.GetWriter("StringAttributedValue", "http://schemas.microsoft.com/exchange/services/2006/types");
 					this.stringAttributedValueSerializer.Write(writer, stringAttributedValue);
 				}
 
@@ -218,9 +218,9 @@ namespace Rebex.Exchange
 			if (value.FileAses != null)
 			{
 				writer.WriteStartElement("t", "FileAses", "http://schemas.microsoft.com/exchange/services/2006/types");
-				foreach (YCY stringAttributedValue2 in value.FileAses)
+				foreach (StringAttributedValue stringAttributedValue2 in value.FileAses)
 				{
-					this.stringAttributedValueSerializer = FBC.GetWriter("StringAttributedValue", "http://schemas.microsoft.com/exchange/services/2006/types");
+					this.stringAttributedValueSerializer = StringAttributedValueXmlWriter.GetWriter("StringAttributedValue", "http://schemas.microsoft.com/exchange/services/2006/types");
 					this.stringAttributedValueSerializer.Write(writer, stringAttributedValue2);
 				}
 
@@ -230,9 +230,9 @@ namespace Rebex.Exchange
 			if (value.FileAsIds != null)
 			{
 				writer.WriteStartElement("t", "FileAsIds", "http://schemas.microsoft.com/exchange/services/2006/types");
-				foreach (YCY stringAttributedValue3 in value.FileAsIds)
+				foreach (StringAttributedValue stringAttributedValue3 in value.FileAsIds)
 				{
-					this.stringAttributedValueSerializer = FBC.GetWriter("StringAttributedValue", "http://schemas.microsoft.com/exchange/services/2006/types");
+					this.stringAttributedValueSerializer = StringAttributedValueXmlWriter.GetWriter("StringAttributedValue", "http://schemas.microsoft.com/exchange/services/2006/types");
 					this.stringAttributedValueSerializer.Write(writer, stringAttributedValue3);
 				}
 
@@ -242,9 +242,9 @@ namespace Rebex.Exchange
 			if (value.DisplayNamePrefixes != null)
 			{
 				writer.WriteStartElement("t", "DisplayNamePrefixes", "http://schemas.microsoft.com/exchange/services/2006/types");
-				foreach (YCY stringAttributedValue4 in value.DisplayNamePrefixes)
+				foreach (StringAttributedValue stringAttributedValue4 in value.DisplayNamePrefixes)
 				{
-					this.stringAttributedValueSerializer = FBC.GetWriter("StringAttributedValue", "http://schemas.microsoft.com/exchange/services/2006/types");
+					this.stringAttributedValueSerializer = StringAttributedValueXmlWriter.GetWriter("StringAttributedValue", "http://schemas.microsoft.com/exchange/services/2006/types");
 					this.stringAttributedValueSerializer.Write(writer, stringAttributedValue4);
 				}
 
@@ -254,9 +254,9 @@ namespace Rebex.Exchange
 			if (value.GivenNames != null)
 			{
 				writer.WriteStartElement("t", "GivenNames", "http://schemas.microsoft.com/exchange/services/2006/types");
-				foreach (YCY stringAttributedValue5 in value.GivenNames)
+				foreach (StringAttributedValue stringAttributedValue5 in value.GivenNames)
 				{
-					this.stringAttributedValueSerializer = FBC.GetWriter("StringAttributedValue", "http://schemas.microsoft.com/exchange/services/2006/types");
+					this.stringAttributedValueSerializer = StringAttributedValueXmlWriter.GetWriter("StringAttributedValue", "http://schemas.microsoft.com/exchange/services/2006/types");
 					this.stringAttributedValueSerializer.Write(writer, stringAttributedValue5);
 				}
 
@@ -266,9 +266,9 @@ namespace Rebex.Exchange
 			if (value.MiddleNames != null)
 			{
 				writer.WriteStartElement("t", "MiddleNames", "http://schemas.microsoft.com/exchange/services/2006/types");
-				foreach (YCY stringAttributedValue6 in value.MiddleNames)
+				foreach (StringAttributedValue stringAttributedValue6 in value.MiddleNames)
 				{
-					this.stringAttributedValueSerializer = FBC.GetWriter("StringAttributedValue", "http://schemas.microsoft.com/exchange/services/2006/types");
+					this.stringAttributedValueSerializer = StringAttributedValueXmlWriter.GetWriter("StringAttributedValue", "http://schemas.microsoft.com/exchange/services/2006/types");
 					this.stringAttributedValueSerializer.Write(writer, stringAttributedValue6);
 				}
 
@@ -278,9 +278,9 @@ namespace Rebex.Exchange
 			if (value.Surnames != null)
 			{
 				writer.WriteStartElement("t", "Surnames", "http://schemas.microsoft.com/exchange/services/2006/types");
-				foreach (YCY stringAttributedValue7 in value.Surnames)
+				foreach (StringAttributedValue stringAttributedValue7 in value.Surnames)
 				{
-					this.stringAttributedValueSerializer = FBC.GetWriter("StringAttributedValue", "http://schemas.microsoft.com/exchange/services/2006/types");
+					this.stringAttributedValueSerializer = StringAttributedValueXmlWriter.GetWriter("StringAttributedValue", "http://schemas.microsoft.com/exchange/services/2006/types");
 					this.stringAttributedValueSerializer.Write(writer, stringAttributedValue7);
 				}
 
@@ -290,9 +290,9 @@ namespace Rebex.Exchange
 			if (value.Generations != null)
 			{
 				writer.WriteStartElement("t", "Generations", "http://schemas.microsoft.com/exchange/services/2006/types");
-				foreach (YCY stringAttributedValue8 in value.Generations)
+				foreach (StringAttributedValue stringAttributedValue8 in value.Generations)
 				{
-					this.stringAttributedValueSerializer = FBC.GetWriter("StringAttributedValue", "http://schemas.microsoft.com/exchange/services/2006/types");
+					this.stringAttributedValueSerializer = StringAttributedValueXmlWriter.GetWriter("StringAttributedValue", "http://schemas.microsoft.com/exchange/services/2006/types");
 					this.stringAttributedValueSerializer.Write(writer, stringAttributedValue8);
 				}
 
@@ -302,9 +302,9 @@ namespace Rebex.Exchange
 			if (value.Nicknames != null)
 			{
 				writer.WriteStartElement("t", "Nicknames", "http://schemas.microsoft.com/exchange/services/2006/types");
-				foreach (YCY stringAttributedValue9 in value.Nicknames)
+				foreach (StringAttributedValue stringAttributedValue9 in value.Nicknames)
 				{
-					this.stringAttributedValueSerializer = FBC.GetWriter("StringAttributedValue", "http://schemas.microsoft.com/exchange/services/2006/types");
+					this.stringAttributedValueSerializer = StringAttributedValueXmlWriter.GetWriter("StringAttributedValue", "http://schemas.microsoft.com/exchange/services/2006/types");
 					this.stringAttributedValueSerializer.Write(writer, stringAttributedValue9);
 				}
 
@@ -314,9 +314,9 @@ namespace Rebex.Exchange
 			if (value.Initials != null)
 			{
 				writer.WriteStartElement("t", "Initials", "http://schemas.microsoft.com/exchange/services/2006/types");
-				foreach (YCY stringAttributedValue10 in value.Initials)
+				foreach (StringAttributedValue stringAttributedValue10 in value.Initials)
 				{
-					this.stringAttributedValueSerializer = FBC.GetWriter("StringAttributedValue", "http://schemas.microsoft.com/exchange/services/2006/types");
+					this.stringAttributedValueSerializer = StringAttributedValueXmlWriter.GetWriter("StringAttributedValue", "http://schemas.microsoft.com/exchange/services/2006/types");
 					this.stringAttributedValueSerializer.Write(writer, stringAttributedValue10);
 				}
 
@@ -326,9 +326,9 @@ namespace Rebex.Exchange
 			if (value.YomiCompanyNames != null)
 			{
 				writer.WriteStartElement("t", "YomiCompanyNames", "http://schemas.microsoft.com/exchange/services/2006/types");
-				foreach (YCY stringAttributedValue11 in value.YomiCompanyNames)
+				foreach (StringAttributedValue stringAttributedValue11 in value.YomiCompanyNames)
 				{
-					this.stringAttributedValueSerializer = FBC.GetWriter("StringAttributedValue", "http://schemas.microsoft.com/exchange/services/2006/types");
+					this.stringAttributedValueSerializer = StringAttributedValueXmlWriter.GetWriter("StringAttributedValue", "http://schemas.microsoft.com/exchange/services/2006/types");
 					this.stringAttributedValueSerializer.Write(writer, stringAttributedValue11);
 				}
 
@@ -338,9 +338,9 @@ namespace Rebex.Exchange
 			if (value.YomiFirstNames != null)
 			{
 				writer.WriteStartElement("t", "YomiFirstNames", "http://schemas.microsoft.com/exchange/services/2006/types");
-				foreach (YCY stringAttributedValue12 in value.YomiFirstNames)
+				foreach (StringAttributedValue stringAttributedValue12 in value.YomiFirstNames)
 				{
-					this.stringAttributedValueSerializer = FBC.GetWriter("StringAttributedValue", "http://schemas.microsoft.com/exchange/services/2006/types");
+					this.stringAttributedValueSerializer = StringAttributedValueXmlWriter.GetWriter("StringAttributedValue", "http://schemas.microsoft.com/exchange/services/2006/types");
 					this.stringAttributedValueSerializer.Write(writer, stringAttributedValue12);
 				}
 
@@ -350,9 +350,9 @@ namespace Rebex.Exchange
 			if (value.YomiLastNames != null)
 			{
 				writer.WriteStartElement("t", "YomiLastNames", "http://schemas.microsoft.com/exchange/services/2006/types");
-				foreach (YCY stringAttributedValue13 in value.YomiLastNames)
+				foreach (StringAttributedValue stringAttributedValue13 in value.YomiLastNames)
 				{
-					this.stringAttributedValueSerializer = FBC.GetWriter("StringAttributedValue", "http://schemas.microsoft.com/exchange/services/2006/types");
+					this.stringAttributedValueSerializer = StringAttributedValueXmlWriter.GetWriter("StringAttributedValue", "http://schemas.microsoft.com/exchange/services/2006/types");
 					this.stringAttributedValueSerializer.Write(writer, stringAttributedValue13);
 				}
 
@@ -365,9 +365,9 @@ namespace Rebex.Exchange
 			if (value.BusinessPhoneNumbers != null)
 			{
 				writer.WriteStartElement("t", "BusinessPhoneNumbers", "http://schemas.microsoft.com/exchange/services/2006/types");
-				foreach (OCY phoneNumberAttributedValue in value.BusinessPhoneNumbers)
+				foreach (PhoneNumberAttributedValue phoneNumberAttributedValue in value.BusinessPhoneNumbers)
 				{
-					this.phoneNumberAttributedValueSerializer = XBC.GetWriter("PhoneNumberAttributedValue", "http://schemas.microsoft.com/exchange/services/2006/types");
+					this.phoneNumberAttributedValueSerializer = PhoneNumberAttributedValueXmlWriter.GetWriter("PhoneNumberAttributedValue", "http://schemas.microsoft.com/exchange/services/2006/types");
 					this.phoneNumberAttributedValueSerializer.Write(writer, phoneNumberAttributedValue);
 				}
 
@@ -377,9 +377,9 @@ namespace Rebex.Exchange
 			if (value.BusinessPhoneNumbers2 != null)
 			{
 				writer.WriteStartElement("t", "BusinessPhoneNumbers2", "http://schemas.microsoft.com/exchange/services/2006/types");
-				foreach (OCY phoneNumberAttributedValue2 in value.BusinessPhoneNumbers2)
+				foreach (PhoneNumberAttributedValue phoneNumberAttributedValue2 in value.BusinessPhoneNumbers2)
 				{
-					this.phoneNumberAttributedValueSerializer = XBC.GetWriter("PhoneNumberAttributedValue", "http://schemas.microsoft.com/exchange/services/2006/types");
+					this.phoneNumberAttributedValueSerializer = PhoneNumberAttributedValueXmlWriter.GetWriter("PhoneNumberAttributedValue", "http://schemas.microsoft.com/exchange/services/2006/types");
 					this.phoneNumberAttributedValueSerializer.Write(writer, phoneNumberAttributedValue2);
 				}
 
@@ -389,9 +389,9 @@ namespace Rebex.Exchange
 			if (value.HomePhones != null)
 			{
 				writer.WriteStartElement("t", "HomePhones", "http://schemas.microsoft.com/exchange/services/2006/types");
-				foreach (OCY phoneNumberAttributedValue3 in value.HomePhones)
+				foreach (PhoneNumberAttributedValue phoneNumberAttributedValue3 in value.HomePhones)
 				{
-					this.phoneNumberAttributedValueSerializer = XBC.GetWriter("PhoneNumberAttributedValue", "http://schemas.microsoft.com/exchange/services/2006/types");
+					this.phoneNumberAttributedValueSerializer = PhoneNumberAttributedValueXmlWriter.GetWriter("PhoneNumberAttributedValue", "http://schemas.microsoft.com/exchange/services/2006/types");
 					this.phoneNumberAttributedValueSerializer.Write(writer, phoneNumberAttributedValue3);
 				}
 
@@ -401,9 +401,9 @@ namespace Rebex.Exchange
 			if (value.HomePhones2 != null)
 			{
 				writer.WriteStartElement("t", "HomePhones2", "http://schemas.microsoft.com/exchange/services/2006/types");
-				foreach (OCY phoneNumberAttributedValue4 in value.HomePhones2)
+				foreach (PhoneNumberAttributedValue phoneNumberAttributedValue4 in value.HomePhones2)
 				{
-					this.phoneNumberAttributedValueSerializer = XBC.GetWriter("PhoneNumberAttributedValue", "http://schemas.microsoft.com/exchange/services/2006/types");
+					this.phoneNumberAttributedValueSerializer = PhoneNumberAttributedValueXmlWriter.GetWriter("PhoneNumberAttributedValue", "http://schemas.microsoft.com/exchange/services/2006/types");
 					this.phoneNumberAttributedValueSerializer.Write(writer, phoneNumberAttributedValue4);
 				}
 
@@ -413,9 +413,9 @@ namespace Rebex.Exchange
 			if (value.MobilePhones != null)
 			{
 				writer.WriteStartElement("t", "MobilePhones", "http://schemas.microsoft.com/exchange/services/2006/types");
-				foreach (OCY phoneNumberAttributedValue5 in value.MobilePhones)
+				foreach (PhoneNumberAttributedValue phoneNumberAttributedValue5 in value.MobilePhones)
 				{
-					this.phoneNumberAttributedValueSerializer = XBC.GetWriter("PhoneNumberAttributedValue", "http://schemas.microsoft.com/exchange/services/2006/types");
+					this.phoneNumberAttributedValueSerializer = PhoneNumberAttributedValueXmlWriter.GetWriter("PhoneNumberAttributedValue", "http://schemas.microsoft.com/exchange/services/2006/types");
 					this.phoneNumberAttributedValueSerializer.Write(writer, phoneNumberAttributedValue5);
 				}
 
@@ -425,9 +425,9 @@ namespace Rebex.Exchange
 			if (value.MobilePhones2 != null)
 			{
 				writer.WriteStartElement("t", "MobilePhones2", "http://schemas.microsoft.com/exchange/services/2006/types");
-				foreach (OCY phoneNumberAttributedValue6 in value.MobilePhones2)
+				foreach (PhoneNumberAttributedValue phoneNumberAttributedValue6 in value.MobilePhones2)
 				{
-					this.phoneNumberAttributedValueSerializer = XBC.GetWriter("PhoneNumberAttributedValue", "http://schemas.microsoft.com/exchange/services/2006/types");
+					this.phoneNumberAttributedValueSerializer = PhoneNumberAttributedValueXmlWriter.GetWriter("PhoneNumberAttributedValue", "http://schemas.microsoft.com/exchange/services/2006/types");
 					this.phoneNumberAttributedValueSerializer.Write(writer, phoneNumberAttributedValue6);
 				}
 
@@ -437,9 +437,9 @@ namespace Rebex.Exchange
 			if (value.AssistantPhoneNumbers != null)
 			{
 				writer.WriteStartElement("t", "AssistantPhoneNumbers", "http://schemas.microsoft.com/exchange/services/2006/types");
-				foreach (OCY phoneNumberAttributedValue7 in value.AssistantPhoneNumbers)
+				foreach (PhoneNumberAttributedValue phoneNumberAttributedValue7 in value.AssistantPhoneNumbers)
 				{
-					this.phoneNumberAttributedValueSerializer = XBC.GetWriter("PhoneNumberAttributedValue", "http://schemas.microsoft.com/exchange/services/2006/types");
+					this.phoneNumberAttributedValueSerializer = PhoneNumberAttributedValueXmlWriter.GetWriter("PhoneNumberAttributedValue", "http://schemas.microsoft.com/exchange/services/2006/types");
 					this.phoneNumberAttributedValueSerializer.Write(writer, phoneNumberAttributedValue7);
 				}
 
@@ -449,9 +449,9 @@ namespace Rebex.Exchange
 			if (value.CallbackPhones != null)
 			{
 				writer.WriteStartElement("t", "CallbackPhones", "http://schemas.microsoft.com/exchange/services/2006/types");
-				foreach (OCY phoneNumberAttributedValue8 in value.CallbackPhones)
+				foreach (PhoneNumberAttributedValue phoneNumberAttributedValue8 in value.CallbackPhones)
 				{
-					this.phoneNumberAttributedValueSerializer = XBC.GetWriter("PhoneNumberAttributedValue", "http://schemas.microsoft.com/exchange/services/2006/types");
+					this.phoneNumberAttributedValueSerializer = PhoneNumberAttributedValueXmlWriter.GetWriter("PhoneNumberAttributedValue", "http://schemas.microsoft.com/exchange/services/2006/types");
 					this.phoneNumberAttributedValueSerializer.Write(writer, phoneNumberAttributedValue8);
 				}
 
@@ -461,9 +461,9 @@ namespace Rebex.Exchange
 			if (value.CarPhones != null)
 			{
 				writer.WriteStartElement("t", "CarPhones", "http://schemas.microsoft.com/exchange/services/2006/types");
-				foreach (OCY phoneNumberAttributedValue9 in value.CarPhones)
+				foreach (PhoneNumberAttributedValue phoneNumberAttributedValue9 in value.CarPhones)
 				{
-					this.phoneNumberAttributedValueSerializer = XBC.GetWriter("PhoneNumberAttributedValue", "http://schemas.microsoft.com/exchange/services/2006/types");
+					this.phoneNumberAttributedValueSerializer = PhoneNumberAttributedValueXmlWriter.GetWriter("PhoneNumberAttributedValue", "http://schemas.microsoft.com/exchange/services/2006/types");
 					this.phoneNumberAttributedValueSerializer.Write(writer, phoneNumberAttributedValue9);
 				}
 
@@ -473,9 +473,9 @@ namespace Rebex.Exchange
 			if (value.HomeFaxes != null)
 			{
 				writer.WriteStartElement("t", "HomeFaxes", "http://schemas.microsoft.com/exchange/services/2006/types");
-				foreach (OCY phoneNumberAttributedValue10 in value.HomeFaxes)
+				foreach (PhoneNumberAttributedValue phoneNumberAttributedValue10 in value.HomeFaxes)
 				{
-					this.phoneNumberAttributedValueSerializer = XBC.GetWriter("PhoneNumberAttributedValue", "http://schemas.microsoft.com/exchange/services/2006/types");
+					this.phoneNumberAttributedValueSerializer = PhoneNumberAttributedValueXmlWriter.GetWriter("PhoneNumberAttributedValue", "http://schemas.microsoft.com/exchange/services/2006/types");
 					this.phoneNumberAttributedValueSerializer.Write(writer, phoneNumberAttributedValue10);
 				}
 
@@ -485,9 +485,9 @@ namespace Rebex.Exchange
 			if (value.OrganizationMainPhones != null)
 			{
 				writer.WriteStartElement("t", "OrganizationMainPhones", "http://schemas.microsoft.com/exchange/services/2006/types");
-				foreach (OCY phoneNumberAttributedValue11 in value.OrganizationMainPhones)
+				foreach (PhoneNumberAttributedValue phoneNumberAttributedValue11 in value.OrganizationMainPhones)
 				{
-					this.phoneNumberAttributedValueSerializer = XBC.GetWriter("PhoneNumberAttributedValue", "http://schemas.microsoft.com/exchange/services/2006/types");
+					this.phoneNumberAttributedValueSerializer = PhoneNumberAttributedValueXmlWriter.GetWriter("PhoneNumberAttributedValue", "http://schemas.microsoft.com/exchange/services/2006/types");
 					this.phoneNumberAttributedValueSerializer.Write(writer, phoneNumberAttributedValue11);
 				}
 
@@ -497,9 +497,9 @@ namespace Rebex.Exchange
 			if (value.OtherFaxes != null)
 			{
 				writer.WriteStartElement("t", "OtherFaxes", "http://schemas.microsoft.com/exchange/services/2006/types");
-				foreach (OCY phoneNumberAttributedValue12 in value.OtherFaxes)
+				foreach (PhoneNumberAttributedValue phoneNumberAttributedValue12 in value.OtherFaxes)
 				{
-					this.phoneNumberAttributedValueSerializer = XBC.GetWriter("PhoneNumberAttributedValue", "http://schemas.microsoft.com/exchange/services/2006/types");
+					this.phoneNumberAttributedValueSerializer = PhoneNumberAttributedValueXmlWriter.GetWriter("PhoneNumberAttributedValue", "http://schemas.microsoft.com/exchange/services/2006/types");
 					this.phoneNumberAttributedValueSerializer.Write(writer, phoneNumberAttributedValue12);
 				}
 
@@ -509,9 +509,9 @@ namespace Rebex.Exchange
 			if (value.OtherTelephones != null)
 			{
 				writer.WriteStartElement("t", "OtherTelephones", "http://schemas.microsoft.com/exchange/services/2006/types");
-				foreach (OCY phoneNumberAttributedValue13 in value.OtherTelephones)
+				foreach (PhoneNumberAttributedValue phoneNumberAttributedValue13 in value.OtherTelephones)
 				{
-					this.phoneNumberAttributedValueSerializer = XBC.GetWriter("PhoneNumberAttributedValue", "http://schemas.microsoft.com/exchange/services/2006/types");
+					this.phoneNumberAttributedValueSerializer = PhoneNumberAttributedValueXmlWriter.GetWriter("PhoneNumberAttributedValue", "http://schemas.microsoft.com/exchange/services/2006/types");
 					this.phoneNumberAttributedValueSerializer.Write(writer, phoneNumberAttributedValue13);
 				}
 
@@ -521,9 +521,9 @@ namespace Rebex.Exchange
 			if (value.OtherPhones2 != null)
 			{
 				writer.WriteStartElement("t", "OtherPhones2", "http://schemas.microsoft.com/exchange/services/2006/types");
-				foreach (OCY phoneNumberAttributedValue14 in value.OtherPhones2)
+				foreach (PhoneNumberAttributedValue phoneNumberAttributedValue14 in value.OtherPhones2)
 				{
-					this.phoneNumberAttributedValueSerializer = XBC.GetWriter("PhoneNumberAttributedValue", "http://schemas.microsoft.com/exchange/services/2006/types");
+					this.phoneNumberAttributedValueSerializer = PhoneNumberAttributedValueXmlWriter.GetWriter("PhoneNumberAttributedValue", "http://schemas.microsoft.com/exchange/services/2006/types");
 					this.phoneNumberAttributedValueSerializer.Write(writer, phoneNumberAttributedValue14);
 				}
 
@@ -533,9 +533,9 @@ namespace Rebex.Exchange
 			if (value.Pagers != null)
 			{
 				writer.WriteStartElement("t", "Pagers", "http://schemas.microsoft.com/exchange/services/2006/types");
-				foreach (OCY phoneNumberAttributedValue15 in value.Pagers)
+				foreach (PhoneNumberAttributedValue phoneNumberAttributedValue15 in value.Pagers)
 				{
-					this.phoneNumberAttributedValueSerializer = XBC.GetWriter("PhoneNumberAttributedValue", "http://schemas.microsoft.com/exchange/services/2006/types");
+					this.phoneNumberAttributedValueSerializer = PhoneNumberAttributedValueXmlWriter.GetWriter("PhoneNumberAttributedValue", "http://schemas.microsoft.com/exchange/services/2006/types");
 					this.phoneNumberAttributedValueSerializer.Write(writer, phoneNumberAttributedValue15);
 				}
 
@@ -545,9 +545,9 @@ namespace Rebex.Exchange
 			if (value.RadioPhones != null)
 			{
 				writer.WriteStartElement("t", "RadioPhones", "http://schemas.microsoft.com/exchange/services/2006/types");
-				foreach (OCY phoneNumberAttributedValue16 in value.RadioPhones)
+				foreach (PhoneNumberAttributedValue phoneNumberAttributedValue16 in value.RadioPhones)
 				{
-					this.phoneNumberAttributedValueSerializer = XBC.GetWriter("PhoneNumberAttributedValue", "http://schemas.microsoft.com/exchange/services/2006/types");
+					this.phoneNumberAttributedValueSerializer = PhoneNumberAttributedValueXmlWriter.GetWriter("PhoneNumberAttributedValue", "http://schemas.microsoft.com/exchange/services/2006/types");
 					this.phoneNumberAttributedValueSerializer.Write(writer, phoneNumberAttributedValue16);
 				}
 
@@ -557,9 +557,9 @@ namespace Rebex.Exchange
 			if (value.TelexNumbers != null)
 			{
 				writer.WriteStartElement("t", "TelexNumbers", "http://schemas.microsoft.com/exchange/services/2006/types");
-				foreach (OCY phoneNumberAttributedValue17 in value.TelexNumbers)
+				foreach (PhoneNumberAttributedValue phoneNumberAttributedValue17 in value.TelexNumbers)
 				{
-					this.phoneNumberAttributedValueSerializer = XBC.GetWriter("PhoneNumberAttributedValue", "http://schemas.microsoft.com/exchange/services/2006/types");
+					this.phoneNumberAttributedValueSerializer = PhoneNumberAttributedValueXmlWriter.GetWriter("PhoneNumberAttributedValue", "http://schemas.microsoft.com/exchange/services/2006/types");
 					this.phoneNumberAttributedValueSerializer.Write(writer, phoneNumberAttributedValue17);
 				}
 
@@ -569,9 +569,9 @@ namespace Rebex.Exchange
 			if (value.TTYTDDPhoneNumbers != null)
 			{
 				writer.WriteStartElement("t", "TTYTDDPhoneNumbers", "http://schemas.microsoft.com/exchange/services/2006/types");
-				foreach (OCY phoneNumberAttributedValue18 in value.TTYTDDPhoneNumbers)
+				foreach (PhoneNumberAttributedValue phoneNumberAttributedValue18 in value.TTYTDDPhoneNumbers)
 				{
-					this.phoneNumberAttributedValueSerializer = XBC.GetWriter("PhoneNumberAttributedValue", "http://schemas.microsoft.com/exchange/services/2006/types");
+					this.phoneNumberAttributedValueSerializer = PhoneNumberAttributedValueXmlWriter.GetWriter("PhoneNumberAttributedValue", "http://schemas.microsoft.com/exchange/services/2006/types");
 					this.phoneNumberAttributedValueSerializer.Write(writer, phoneNumberAttributedValue18);
 				}
 
@@ -581,9 +581,9 @@ namespace Rebex.Exchange
 			if (value.WorkFaxes != null)
 			{
 				writer.WriteStartElement("t", "WorkFaxes", "http://schemas.microsoft.com/exchange/services/2006/types");
-				foreach (OCY phoneNumberAttributedValue19 in value.WorkFaxes)
+				foreach (PhoneNumberAttributedValue phoneNumberAttributedValue19 in value.WorkFaxes)
 				{
-					this.phoneNumberAttributedValueSerializer = XBC.GetWriter("PhoneNumberAttributedValue", "http://schemas.microsoft.com/exchange/services/2006/types");
+					this.phoneNumberAttributedValueSerializer = PhoneNumberAttributedValueXmlWriter.GetWriter("PhoneNumberAttributedValue", "http://schemas.microsoft.com/exchange/services/2006/types");
 					this.phoneNumberAttributedValueSerializer.Write(writer, phoneNumberAttributedValue19);
 				}
 
@@ -595,9 +595,9 @@ namespace Rebex.Exchange
 			if (value.Emails1 != null)
 			{
 				writer.WriteStartElement("t", "Emails1", "http://schemas.microsoft.com/exchange/services/2006/types");
-				foreach (ACY emailAddressAttributedValue in value.Emails1)
+				foreach (EmailAddressAttributedValue emailAddressAttributedValue in value.Emails1)
 				{
-					this.emailAddressAttributedValueSerializer = MBC.GetWriter("EmailAddressAttributedValue", "http://schemas.microsoft.com/exchange/services/2006/types");
+					this.emailAddressAttributedValueSerializer = EmailAddressAttributedValueXmlWriter.GetWriter("EmailAddressAttributedValue", "http://schemas.microsoft.com/exchange/services/2006/types");
 					this.emailAddressAttributedValueSerializer.Write(writer, emailAddressAttributedValue);
 				}
 
@@ -607,9 +607,9 @@ namespace Rebex.Exchange
 			if (value.Emails2 != null)
 			{
 				writer.WriteStartElement("t", "Emails2", "http://schemas.microsoft.com/exchange/services/2006/types");
-				foreach (ACY emailAddressAttributedValue2 in value.Emails2)
+				foreach (EmailAddressAttributedValue emailAddressAttributedValue2 in value.Emails2)
 				{
-					this.emailAddressAttributedValueSerializer = MBC.GetWriter("EmailAddressAttributedValue", "http://schemas.microsoft.com/exchange/services/2006/types");
+					this.emailAddressAttributedValueSerializer = EmailAddressAttributedValueXmlWriter.GetWriter("EmailAddressAttributedValue", "http://schemas.microsoft.com/exchange/services/2006/types");
 					this.emailAddressAttributedValueSerializer.Write(writer, emailAddressAttributedValue2);
 				}
 
@@ -619,9 +619,9 @@ namespace Rebex.Exchange
 			if (value.Emails3 != null)
 			{
 				writer.WriteStartElement("t", "Emails3", "http://schemas.microsoft.com/exchange/services/2006/types");
-				foreach (ACY emailAddressAttributedValue3 in value.Emails3)
+				foreach (EmailAddressAttributedValue emailAddressAttributedValue3 in value.Emails3)
 				{
-					this.emailAddressAttributedValueSerializer = MBC.GetWriter("EmailAddressAttributedValue", "http://schemas.microsoft.com/exchange/services/2006/types");
+					this.emailAddressAttributedValueSerializer = EmailAddressAttributedValueXmlWriter.GetWriter("EmailAddressAttributedValue", "http://schemas.microsoft.com/exchange/services/2006/types");
 					this.emailAddressAttributedValueSerializer.Write(writer, emailAddressAttributedValue3);
 				}
 
@@ -631,9 +631,9 @@ namespace Rebex.Exchange
 			if (value.BusinessHomePages != null)
 			{
 				writer.WriteStartElement("t", "BusinessHomePages", "http://schemas.microsoft.com/exchange/services/2006/types");
-				foreach (YCY businessHomePage in value.BusinessHomePages)
+				foreach (StringAttributedValue businessHomePage in value.BusinessHomePages)
 				{
-					this.stringAttributedValueSerializer = FBC.GetWriter("StringAttributedValue", "http://schemas.microsoft.com/exchange/services/2006/types");
+					this.stringAttributedValueSerializer = StringAttributedValueXmlWriter.GetWriter("StringAttributedValue", "http://schemas.microsoft.com/exchange/services/2006/types");
 					this.stringAttributedValueSerializer.Write(writer, businessHomePage);
 				}
 
@@ -643,9 +643,9 @@ namespace Rebex.Exchange
 			if (value.PersonalHomePages != null)
 			{
 				writer.WriteStartElement("t", "PersonalHomePages", "http://schemas.microsoft.com/exchange/services/2006/types");
-				foreach (YCY personalHomePage in value.PersonalHomePages)
+				foreach (StringAttributedValue personalHomePage in value.PersonalHomePages)
 				{
-					this.stringAttributedValueSerializer = FBC.GetWriter("StringAttributedValue", "http://schemas.microsoft.com/exchange/services/2006/types");
+					this.stringAttributedValueSerializer = StringAttributedValueXmlWriter.GetWriter("StringAttributedValue", "http://schemas.microsoft.com/exchange/services/2006/types");
 					this.stringAttributedValueSerializer.Write(writer, personalHomePage);
 				}
 
@@ -655,9 +655,9 @@ namespace Rebex.Exchange
 			if (value.OfficeLocations != null)
 			{
 				writer.WriteStartElement("t", "OfficeLocations", "http://schemas.microsoft.com/exchange/services/2006/types");
-				foreach (YCY officeLocation in value.OfficeLocations)
+				foreach (StringAttributedValue officeLocation in value.OfficeLocations)
 				{
-					this.stringAttributedValueSerializer = FBC.GetWriter("StringAttributedValue", "http://schemas.microsoft.com/exchange/services/2006/types");
+					this.stringAttributedValueSerializer = StringAttributedValueXmlWriter.GetWriter("StringAttributedValue", "http://schemas.microsoft.com/exchange/services/2006/types");
 					this.stringAttributedValueSerializer.Write(writer, officeLocation);
 				}
 
@@ -667,9 +667,9 @@ namespace Rebex.Exchange
 			if (value.ImAddresses != null)
 			{
 				writer.WriteStartElement("t", "ImAddresses", "http://schemas.microsoft.com/exchange/services/2006/types");
-				foreach (YCY imAddress in value.ImAddresses)
+				foreach (StringAttributedValue imAddress in value.ImAddresses)
 				{
-					this.stringAttributedValueSerializer = FBC.GetWriter("StringAttributedValue", "http://schemas.microsoft.com/exchange/services/2006/types");
+					this.stringAttributedValueSerializer = StringAttributedValueXmlWriter.GetWriter("StringAttributedValue", "http://schemas.microsoft.com/exchange/services/2006/types");
 					this.stringAttributedValueSerializer.Write(writer, imAddress);
 				}
 
@@ -679,9 +679,9 @@ namespace Rebex.Exchange
 			if (value.ImAddresses2 != null)
 			{
 				writer.WriteStartElement("t", "ImAddresses2", "http://schemas.microsoft.com/exchange/services/2006/types");
-				foreach (YCY imAddress2 in value.ImAddresses2)
+				foreach (StringAttributedValue imAddress2 in value.ImAddresses2)
 				{
-					this.stringAttributedValueSerializer = FBC.GetWriter("StringAttributedValue", "http://schemas.microsoft.com/exchange/services/2006/types");
+					this.stringAttributedValueSerializer = StringAttributedValueXmlWriter.GetWriter("StringAttributedValue", "http://schemas.microsoft.com/exchange/services/2006/types");
 					this.stringAttributedValueSerializer.Write(writer, imAddress2);
 				}
 
@@ -691,9 +691,9 @@ namespace Rebex.Exchange
 			if (value.ImAddresses3 != null)
 			{
 				writer.WriteStartElement("t", "ImAddresses3", "http://schemas.microsoft.com/exchange/services/2006/types");
-				foreach (YCY imAddress3 in value.ImAddresses3)
+				foreach (StringAttributedValue imAddress3 in value.ImAddresses3)
 				{
-					this.stringAttributedValueSerializer = FBC.GetWriter("StringAttributedValue", "http://schemas.microsoft.com/exchange/services/2006/types");
+					this.stringAttributedValueSerializer = StringAttributedValueXmlWriter.GetWriter("StringAttributedValue", "http://schemas.microsoft.com/exchange/services/2006/types");
 					this.stringAttributedValueSerializer.Write(writer, imAddress3);
 				}
 
@@ -705,9 +705,9 @@ namespace Rebex.Exchange
 			if (value.BusinessAddresses != null)
 			{
 				writer.WriteStartElement("t", "BusinessAddresses", "http://schemas.microsoft.com/exchange/services/2006/types");
-				foreach (TCY postalAddressAttributedValue in value.BusinessAddresses)
+				foreach (PostalAddressAttributedValue postalAddressAttributedValue in value.BusinessAddresses)
 				{
-					this.postalAddressAttributedValueSerializer = DFC.GetWriter("PostalAddressAttributedValue", "http://schemas.microsoft.com/exchange/services/2006/types");
+					this.postalAddressAttributedValueSerializer = PostalAddressAttributedValueXmlWriter.GetWriter("PostalAddressAttributedValue", "http://schemas.microsoft.com/exchange/services/2006/types");
 					this.postalAddressAttributedValueSerializer.Write(writer, postalAddressAttributedValue);
 				}
 
@@ -717,9 +717,9 @@ namespace Rebex.Exchange
 			if (value.HomeAddresses != null)
 			{
 				writer.WriteStartElement("t", "HomeAddresses", "http://schemas.microsoft.com/exchange/services/2006/types");
-				foreach (TCY postalAddressAttributedValue2 in value.HomeAddresses)
+				foreach (PostalAddressAttributedValue postalAddressAttributedValue2 in value.HomeAddresses)
 				{
-					this.postalAddressAttributedValueSerializer = DFC.GetWriter("PostalAddressAttributedValue", "http://schemas.microsoft.com/exchange/services/2006/types");
+					this.postalAddressAttributedValueSerializer = PostalAddressAttributedValueXmlWriter.GetWriter("PostalAddressAttributedValue", "http://schemas.microsoft.com/exchange/services/2006/types");
 					this.postalAddressAttributedValueSerializer.Write(writer, postalAddressAttributedValue2);
 				}
 
@@ -729,9 +729,9 @@ namespace Rebex.Exchange
 			if (value.OtherAddresses != null)
 			{
 				writer.WriteStartElement("t", "OtherAddresses", "http://schemas.microsoft.com/exchange/services/2006/types");
-				foreach (TCY postalAddressAttributedValue3 in value.OtherAddresses)
+				foreach (PostalAddressAttributedValue postalAddressAttributedValue3 in value.OtherAddresses)
 				{
-					this.postalAddressAttributedValueSerializer = DFC.GetWriter("PostalAddressAttributedValue", "http://schemas.microsoft.com/exchange/services/2006/types");
+					this.postalAddressAttributedValueSerializer = PostalAddressAttributedValueXmlWriter.GetWriter("PostalAddressAttributedValue", "http://schemas.microsoft.com/exchange/services/2006/types");
 					this.postalAddressAttributedValueSerializer.Write(writer, postalAddressAttributedValue3);
 				}
 
@@ -741,9 +741,9 @@ namespace Rebex.Exchange
 			if (value.Titles != null)
 			{
 				writer.WriteStartElement("t", "Titles", "http://schemas.microsoft.com/exchange/services/2006/types");
-				foreach (YCY title in value.Titles)
+				foreach (StringAttributedValue title in value.Titles)
 				{
-					this.stringAttributedValueSerializer = FBC.GetWriter("StringAttributedValue", "http://schemas.microsoft.com/exchange/services/2006/types");
+					this.stringAttributedValueSerializer = StringAttributedValueXmlWriter.GetWriter("StringAttributedValue", "http://schemas.microsoft.com/exchange/services/2006/types");
 					this.stringAttributedValueSerializer.Write(writer, title);
 				}
 
@@ -753,9 +753,9 @@ namespace Rebex.Exchange
 			if (value.Departments != null)
 			{
 				writer.WriteStartElement("t", "Departments", "http://schemas.microsoft.com/exchange/services/2006/types");
-				foreach (YCY department in value.Departments)
+				foreach (StringAttributedValue department in value.Departments)
 				{
-					this.stringAttributedValueSerializer = FBC.GetWriter("StringAttributedValue", "http://schemas.microsoft.com/exchange/services/2006/types");
+					this.stringAttributedValueSerializer = StringAttributedValueXmlWriter.GetWriter("StringAttributedValue", "http://schemas.microsoft.com/exchange/services/2006/types");
 					this.stringAttributedValueSerializer.Write(writer, department);
 				}
 
@@ -765,9 +765,9 @@ namespace Rebex.Exchange
 			if (value.CompanyNames != null)
 			{
 				writer.WriteStartElement("t", "CompanyNames", "http://schemas.microsoft.com/exchange/services/2006/types");
-				foreach (YCY companyName in value.CompanyNames)
+				foreach (StringAttributedValue companyName in value.CompanyNames)
 				{
-					this.stringAttributedValueSerializer = FBC.GetWriter("StringAttributedValue", "http://schemas.microsoft.com/exchange/services/2006/types");
+					this.stringAttributedValueSerializer = StringAttributedValueXmlWriter.GetWriter("StringAttributedValue", "http://schemas.microsoft.com/exchange/services/2006/types");
 					this.stringAttributedValueSerializer.Write(writer, companyName);
 				}
 
@@ -777,9 +777,9 @@ namespace Rebex.Exchange
 			if (value.Managers != null)
 			{
 				writer.WriteStartElement("t", "Managers", "http://schemas.microsoft.com/exchange/services/2006/types");
-				foreach (YCY manager in value.Managers)
+				foreach (StringAttributedValue manager in value.Managers)
 				{
-					this.stringAttributedValueSerializer = FBC.GetWriter("StringAttributedValue", "http://schemas.microsoft.com/exchange/services/2006/types");
+					this.stringAttributedValueSerializer = StringAttributedValueXmlWriter.GetWriter("StringAttributedValue", "http://schemas.microsoft.com/exchange/services/2006/types");
 					this.stringAttributedValueSerializer.Write(writer, manager);
 				}
 
@@ -789,9 +789,9 @@ namespace Rebex.Exchange
 			if (value.AssistantNames != null)
 			{
 				writer.WriteStartElement("t", "AssistantNames", "http://schemas.microsoft.com/exchange/services/2006/types");
-				foreach (YCY assistantName in value.AssistantNames)
+				foreach (StringAttributedValue assistantName in value.AssistantNames)
 				{
-					this.stringAttributedValueSerializer = FBC.GetWriter("StringAttributedValue", "http://schemas.microsoft.com/exchange/services/2006/types");
+					this.stringAttributedValueSerializer = StringAttributedValueXmlWriter.GetWriter("StringAttributedValue", "http://schemas.microsoft.com/exchange/services/2006/types");
 					this.stringAttributedValueSerializer.Write(writer, assistantName);
 				}
 
@@ -801,9 +801,9 @@ namespace Rebex.Exchange
 			if (value.Professions != null)
 			{
 				writer.WriteStartElement("t", "Professions", "http://schemas.microsoft.com/exchange/services/2006/types");
-				foreach (YCY profession in value.Professions)
+				foreach (StringAttributedValue profession in value.Professions)
 				{
-					this.stringAttributedValueSerializer = FBC.GetWriter("StringAttributedValue", "http://schemas.microsoft.com/exchange/services/2006/types");
+					this.stringAttributedValueSerializer = StringAttributedValueXmlWriter.GetWriter("StringAttributedValue", "http://schemas.microsoft.com/exchange/services/2006/types");
 					this.stringAttributedValueSerializer.Write(writer, profession);
 				}
 
@@ -813,9 +813,9 @@ namespace Rebex.Exchange
 			if (value.SpouseNames != null)
 			{
 				writer.WriteStartElement("t", "SpouseNames", "http://schemas.microsoft.com/exchange/services/2006/types");
-				foreach (YCY spouseName in value.SpouseNames)
+				foreach (StringAttributedValue spouseName in value.SpouseNames)
 				{
-					this.stringAttributedValueSerializer = FBC.GetWriter("StringAttributedValue", "http://schemas.microsoft.com/exchange/services/2006/types");
+					this.stringAttributedValueSerializer = StringAttributedValueXmlWriter.GetWriter("StringAttributedValue", "http://schemas.microsoft.com/exchange/services/2006/types");
 					this.stringAttributedValueSerializer.Write(writer, spouseName);
 				}
 
@@ -827,9 +827,9 @@ namespace Rebex.Exchange
 			if (value.Children != null)
 			{
 				writer.WriteStartElement("t", "Children", "http://schemas.microsoft.com/exchange/services/2006/types");
-				foreach (RCY stringArrayAttributedValue in value.Children)
+				foreach (StringArrayAttributedValue stringArrayAttributedValue in value.Children)
 				{
-					this.stringArrayAttributedValueSerializer = WFC.GetWriter("StringArrayAttributedValue", "http://schemas.microsoft.com/exchange/services/2006/types");
+					this.stringArrayAttributedValueSerializer = StringArrayAttributedValueXmlWriter.GetWriter("StringArrayAttributedValue", "http://schemas.microsoft.com/exchange/services/2006/types");
 					this.stringArrayAttributedValueSerializer.Write(writer, stringArrayAttributedValue);
 				}
 
@@ -839,9 +839,9 @@ namespace Rebex.Exchange
 			if (value.Schools != null)
 			{
 				writer.WriteStartElement("t", "Schools", "http://schemas.microsoft.com/exchange/services/2006/types");
-				foreach (YCY school in value.Schools)
+				foreach (StringAttributedValue school in value.Schools)
 				{
-					this.stringAttributedValueSerializer = FBC.GetWriter("StringAttributedValue", "http://schemas.microsoft.com/exchange/services/2006/types");
+					this.stringAttributedValueSerializer = StringAttributedValueXmlWriter.GetWriter("StringAttributedValue", "http://schemas.microsoft.com/exchange/services/2006/types");
 					this.stringAttributedValueSerializer.Write(writer, school);
 				}
 
@@ -851,9 +851,9 @@ namespace Rebex.Exchange
 			if (value.Hobbies != null)
 			{
 				writer.WriteStartElement("t", "Hobbies", "http://schemas.microsoft.com/exchange/services/2006/types");
-				foreach (YCY hobby in value.Hobbies)
+				foreach (StringAttributedValue hobby in value.Hobbies)
 				{
-					this.stringAttributedValueSerializer = FBC.GetWriter("StringAttributedValue", "http://schemas.microsoft.com/exchange/services/2006/types");
+					this.stringAttributedValueSerializer = StringAttributedValueXmlWriter.GetWriter("StringAttributedValue", "http://schemas.microsoft.com/exchange/services/2006/types");
 					this.stringAttributedValueSerializer.Write(writer, hobby);
 				}
 
@@ -863,9 +863,9 @@ namespace Rebex.Exchange
 			if (value.WeddingAnniversaries != null)
 			{
 				writer.WriteStartElement("t", "WeddingAnniversaries", "http://schemas.microsoft.com/exchange/services/2006/types");
-				foreach (YCY weddingAnniversary in value.WeddingAnniversaries)
+				foreach (StringAttributedValue weddingAnniversary in value.WeddingAnniversaries)
 				{
-					this.stringAttributedValueSerializer = FBC.GetWriter("StringAttributedValue", "http://schemas.microsoft.com/exchange/services/2006/types");
+					this.stringAttributedValueSerializer = StringAttributedValueXmlWriter.GetWriter("StringAttributedValue", "http://schemas.microsoft.com/exchange/services/2006/types");
 					this.stringAttributedValueSerializer.Write(writer, weddingAnniversary);
 				}
 
@@ -875,9 +875,9 @@ namespace Rebex.Exchange
 			if (value.Birthdays != null)
 			{
 				writer.WriteStartElement("t", "Birthdays", "http://schemas.microsoft.com/exchange/services/2006/types");
-				foreach (YCY birthday in value.Birthdays)
+				foreach (StringAttributedValue birthday in value.Birthdays)
 				{
-					this.stringAttributedValueSerializer = FBC.GetWriter("StringAttributedValue", "http://schemas.microsoft.com/exchange/services/2006/types");
+					this.stringAttributedValueSerializer = StringAttributedValueXmlWriter.GetWriter("StringAttributedValue", "http://schemas.microsoft.com/exchange/services/2006/types");
 					this.stringAttributedValueSerializer.Write(writer, birthday);
 				}
 
@@ -887,9 +887,9 @@ namespace Rebex.Exchange
 			if (value.Locations != null)
 			{
 				writer.WriteStartElement("t", "Locations", "http://schemas.microsoft.com/exchange/services/2006/types");
-				foreach (YCY location in value.Locations)
+				foreach (StringAttributedValue location in value.Locations)
 				{
-					this.stringAttributedValueSerializer = FBC.GetWriter("StringAttributedValue", "http://schemas.microsoft.com/exchange/services/2006/types");
+					this.stringAttributedValueSerializer = StringAttributedValueXmlWriter.GetWriter("StringAttributedValue", "http://schemas.microsoft.com/exchange/services/2006/types");
 					this.stringAttributedValueSerializer.Write(writer, location);
 				}
 
@@ -900,9 +900,9 @@ namespace Rebex.Exchange
 			if (value.ExtendedProperties != null)
 			{
 				writer.WriteStartElement("t", "ExtendedProperties", "http://schemas.microsoft.com/exchange/services/2006/types");
-				foreach (QCY extendedPropertyAttributedValue in value.ExtendedProperties)
+				foreach (ExtendedPropertyAttributedValue extendedPropertyAttributedValue in value.ExtendedProperties)
 				{
-					this.extendedPropertyAttributedValueSerializer = YFC.GetWriter("ExtendedPropertyAttributedValue", "http://schemas.microsoft.com/exchange/services/2006/types");
+					this.extendedPropertyAttributedValueSerializer = ExtendedPropertyAttributedValueXmlWriter.GetWriter("ExtendedPropertyAttributedValue", "http://schemas.microsoft.com/exchange/services/2006/types");
 					this.extendedPropertyAttributedValueSerializer.Write(writer, extendedPropertyAttributedValue);
 				}
 

@@ -18,11 +18,11 @@ namespace Rebex.Exchange
             if ((text = value) != null)
             {
                 // The table is created on the first call and then reused.
-                if (IFY.VO == null)
+                if (StringSwitchTables.VO == null)
                 {
                     // The capacity of 8 equals the entry count, and each number must equal a case
                     // label below.
-                    IFY.VO = new Dictionary<string, int>(8)
+                    StringSwitchTables.VO = new Dictionary<string, int>(8)
                     {
                         {
                             "Idle",
@@ -60,7 +60,7 @@ namespace Rebex.Exchange
                 }
                 // For example, "Disconnected" gives index 4, which returns Disconnected. Unlisted
                 // states throw.
-                if (IFY.VO.TryGetValue(text, out int index))
+                if (StringSwitchTables.VO.TryGetValue(text, out int index))
                 {
                     switch (index)
                     {

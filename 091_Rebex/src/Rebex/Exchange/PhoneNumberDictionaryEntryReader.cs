@@ -18,7 +18,7 @@ namespace Rebex.Exchange
         }
 
         /// <summary>
-        /// Reads one phone Entry. Key is converted through NSC.D, and the number itself comes from
+        /// Reads one phone Entry. Key is converted through PhoneNumberKeyTypeTextParser.Parse, and the number itself comes from
         /// the text node.
         /// </summary>
         public override void Read(XmlReader r, PhoneNumberDictionaryEntry xmlResponse) {
@@ -32,7 +32,7 @@ namespace Rebex.Exchange
                     if ((localName = r.LocalName) != null) {
                         if (localName == "Key") {
                             string key = r.ReadContentAsString ();
-                            xmlResponse.D = NSC.Parse (key);
+                            xmlResponse.D = PhoneNumberKeyTypeTextParser.Parse (key);
                         }
                     }
                 }

@@ -19,7 +19,7 @@ namespace Rebex.Exchange
 
         /// <summary>
         /// Reads one physical address Entry. Each named child fills one string field, and Key is
-        /// converted through LSC.D.
+        /// converted through PhysicalAddressKeyTypeTextParser.Parse.
         /// </summary>
         public override void Read(XmlReader r, PhysicalAddressDictionaryEntry xmlResponse) {
             if (IsAtStart(r)) {
@@ -71,7 +71,7 @@ namespace Rebex.Exchange
                                                 // ReadContentAsString is used for Key, which also
                                                 // serves when Key arrives as an attribute.
                                                 string key = r.ReadContentAsString ();
-                                                xmlResponse.J = LSC.Parse (key);
+                                                xmlResponse.J = PhysicalAddressKeyTypeTextParser.Parse (key);
                                             }
                                         }
                                     }

@@ -5,7 +5,7 @@ namespace Rebex.Exchange {
 	/// <summary>
 	/// Fills a PlayOnPhoneRequest with the item to play and the number to dial.
 	/// </summary>
-	internal class PlayOnPhoneRequestReader : XmlObjectReader<XIY> {
+	internal class PlayOnPhoneRequestReader : XmlObjectReader<PlayOnPhoneType> {
 		BaseRequestReader fallbackReader;
 		ItemIdReader itemIdReader;
 		
@@ -23,7 +23,7 @@ namespace Rebex.Exchange {
 			return instance;
 		}
 		
-		public override void Read(XmlReader reader, XIY request)
+		public override void Read(XmlReader reader, PlayOnPhoneType request)
 		{
 			if (IsAtStart(reader))
 			{

@@ -4,7 +4,7 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// Writes an item identifier and a dial string.
 	/// </summary>
-	internal class PlayOnPhoneRequestSerializer : XmlObjectWriter<XIY>
+	internal class PlayOnPhoneRequestSerializer : XmlObjectWriter<PlayOnPhoneType>
 	{
 
 	
@@ -48,7 +48,7 @@ namespace Rebex.Exchange
 		/// </summary>
 		/// <param name="writer">An <see cref="T:System.Xml.XmlWriter">XmlWriter</see> instance to write with..</param>
 		/// <param name="value">The object to write.</param>
-		public override void Write(System.Xml.XmlWriter writer, XIY value)
+		public override void Write(System.Xml.XmlWriter writer, PlayOnPhoneType value)
 		{
 			// With no element name only the content is written, and the caller supplies the
 			// enclosing element.

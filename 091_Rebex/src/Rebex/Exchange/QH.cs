@@ -6,7 +6,7 @@ namespace Rebex.Exchange {
     /// Reads branding texts: ImageBase64 into ImageBase64, EmailText into EmailText, PortalText into PortalText and
     /// DisclaimerText into SC.
     /// </summary>
-    internal class QH : XmlObjectReader<XCY> {
+    internal class QH : XmlObjectReader<GetEncryptionConfigurationResponse> {
 
         private ResponseMessageReader responseReader;
 
@@ -27,7 +27,7 @@ namespace Rebex.Exchange {
         /// Each text field is set only when its element has content; an empty element leaves the
         /// field untouched rather than clearing it.
         /// </summary>
-        public override void Read(XmlReader reader, XCY item) {
+        public override void Read(XmlReader reader, GetEncryptionConfigurationResponse item) {
             if (IsAtStart(reader)) {
                 Advance(reader);
             }

@@ -2,10 +2,10 @@ using System;
 namespace Rebex.Exchange
 {
 	/// <summary>
-	/// Reads the view-option flags into GVY; each flag read also sets a companion field, so a flag
+	/// Reads the view-option flags into QueryString; each flag read also sets a companion field, so a flag
 	/// present as false stays distinct from one never sent.
 	/// </summary>
-	internal class QueryStringReader : XmlObjectReader<GVY>
+	internal class QueryStringReader : XmlObjectReader<QueryString>
 	{
 		public QueryStringReader(string name) : base(name)
 		{
@@ -24,7 +24,7 @@ namespace Rebex.Exchange
 		/// If the first node is a wrapper, it is skipped before the loop, so element and attribute
 		/// names are matched at the same level.
 		/// </summary>
-		public override void Read(System.Xml.XmlReader reader, GVY target)
+		public override void Read(System.Xml.XmlReader reader, QueryString target)
 		{
 			if (IsAtStart(reader))
 			{

@@ -4,11 +4,11 @@ namespace Rebex.Exchange {
     /// Fills one voice-mail call record from its XML element. Text fields are copied as they are,
     /// and date, number and nested metrics fields are converted.
     /// </summary>
-    internal class WV : XmlObjectReader<ZMW> {
+    internal class CDRDataReader : XmlObjectReader<CDRData> {
         
-        private YV metricsParser;
+        private AudioQualityMetricsReader metricsParser;
         
-        public WV(string D) : 
+        public CDRDataReader(string D) : 
                 base(D) {
         }
         
@@ -17,11 +17,11 @@ namespace Rebex.Exchange {
         /// built and passed to XmlReaderCache.Add only when it returns null. Every GetReader factory in this file
         /// follows this pattern.
         /// </summary>
-        public static WV GetReader(string D) {
-            WV parser;
-            parser = XmlReaderCache.Find<WV>(D);
+        public static CDRDataReader GetReader(string D) {
+            CDRDataReader parser;
+            parser = XmlReaderCache.Find<CDRDataReader>(D);
             if ((parser == null)) {
-                parser = new WV(D);
+                parser = new CDRDataReader(D);
                 XmlReaderCache.Add(parser);
             }
             return parser;
@@ -32,7 +32,7 @@ namespace Rebex.Exchange {
         /// first. Names with no case are left alone, and the loop still advances through NeedsAdvance, Advance and
         /// HasMoreNodes.
         /// </summary>
-        public override void Read(System.Xml.XmlReader D, ZMW C) {
+        public override void Read(System.Xml.XmlReader D, CDRData C) {
             if (this.IsAtStart(D)) {
                 this.Advance(D);
             }
@@ -241,10 +241,10 @@ namespace Rebex.Exchange {
                         // on the reply does not change which case is taken. Attributes are matched
                         // the same way.
                         case "AudioQualityMetrics":
-                            // YV.GetReader returns the instance that XmlReaderCache.Find yields for this name when it is
+                            // AudioQualityMetricsReader.GetReader returns the instance that XmlReaderCache.Find yields for this name when it is
                             // not null. Only otherwise does it build one, so the field is
                             // reassigned on every match.
-                            metricsParser = YV.GetReader("AudioQualityMetrics");
+                            metricsParser = AudioQualityMetricsReader.GetReader("AudioQualityMetrics");
                             // The nested parser gets a subtree reader, so it cannot read past the
                             // end of AudioQualityMetrics. C.RC is replaced by whatever that parser
                             // returns.
@@ -280,23 +280,23 @@ namespace Rebex.Exchange {
     /// <summary>
     /// Fills the audio quality figures of one call. All values are floats except AudioCodec.
     /// </summary>
-    internal class YV : XmlObjectReader<HMW> {
+    internal class AudioQualityMetricsReader : XmlObjectReader<AudioQuality> {
         
-        public YV(string D) : 
+        public AudioQualityMetricsReader(string D) : 
                 base(D) {
         }
         
-        public static YV GetReader(string D) {
-            YV parser;
-            parser = XmlReaderCache.Find<YV>(D);
+        public static AudioQualityMetricsReader GetReader(string D) {
+            AudioQualityMetricsReader parser;
+            parser = XmlReaderCache.Find<AudioQualityMetricsReader>(D);
             if ((parser == null)) {
-                parser = new YV(D);
+                parser = new AudioQualityMetricsReader(D);
                 XmlReaderCache.Add(parser);
             }
             return parser;
         }
         
-        public override void Read(System.Xml.XmlReader D, HMW C) {
+        public override void Read(System.Xml.XmlReader D, AudioQuality C) {
             if (this.IsAtStart(D)) {
                 this.Advance(D);
             }
@@ -444,28 +444,28 @@ namespace Rebex.Exchange {
         }
     }
 
-    internal class AV : XmlObjectReader<IMW> {
+    internal class RecognitionResultResponseReader : XmlObjectReader<CompleteFindInGALSpeechRecognitionResponse> {
         
         private ResponseMessageReader itemParser;
         
-        private TV recognitionResultParser;
+        private RecognitionResultReader recognitionResultParser;
         
-        public AV(string D) : 
+        public RecognitionResultResponseReader(string D) : 
                 base(D) {
             this.itemParser = ResponseMessageReader.GetReader(null);
         }
         
-        public static AV GetReader(string D) {
-            AV parser;
-            parser = XmlReaderCache.Find<AV>(D);
+        public static RecognitionResultResponseReader GetReader(string D) {
+            RecognitionResultResponseReader parser;
+            parser = XmlReaderCache.Find<RecognitionResultResponseReader>(D);
             if ((parser == null)) {
-                parser = new AV(D);
+                parser = new RecognitionResultResponseReader(D);
                 XmlReaderCache.Add(parser);
             }
             return parser;
         }
         
-        public override void Read(System.Xml.XmlReader D, IMW C) {
+        public override void Read(System.Xml.XmlReader D, CompleteFindInGALSpeechRecognitionResponse C) {
             if (this.IsAtStart(D)) {
                 this.Advance(D);
             }
@@ -477,7 +477,7 @@ namespace Rebex.Exchange {
                         // RecognitionResult is the only name handled here. Any other name falls
                         // through to the shared ResponseMessageReader, which fills the same object.
                         case "RecognitionResult":
-                            recognitionResultParser = TV.GetReader("RecognitionResult");
+                            recognitionResultParser = RecognitionResultReader.GetReader("RecognitionResult");
                             C.RecognitionResult = recognitionResultParser.Read(D.ReadSubtree());
                             this.SkipToEndElement(D, "RecognitionResult");
                             break;
@@ -496,23 +496,23 @@ namespace Rebex.Exchange {
         }
     }
 
-    internal class TV : XmlObjectReader<BMW> {
+    internal class RecognitionResultReader : XmlObjectReader<RecognitionResult> {
         
-        public TV(string D) : 
+        public RecognitionResultReader(string D) : 
                 base(D) {
         }
         
-        public static TV GetReader(string D) {
-            TV parser;
-            parser = XmlReaderCache.Find<TV>(D);
+        public static RecognitionResultReader GetReader(string D) {
+            RecognitionResultReader parser;
+            parser = XmlReaderCache.Find<RecognitionResultReader>(D);
             if ((parser == null)) {
-                parser = new TV(D);
+                parser = new RecognitionResultReader(D);
                 XmlReaderCache.Add(parser);
             }
             return parser;
         }
         
-        public override void Read(System.Xml.XmlReader D, BMW C) {
+        public override void Read(System.Xml.XmlReader D, RecognitionResult C) {
             if (this.IsAtStart(D)) {
                 this.Advance(D);
             }
@@ -537,28 +537,28 @@ namespace Rebex.Exchange {
         }
     }
 
-    internal class JV : XmlObjectReader<FMW> {
+    internal class RecognitionIdResponseReader : XmlObjectReader<StartFindInGALSpeechRecognitionResponse> {
         
         private ResponseMessageReader itemParser;
         
-        private RV recognitionIdParser;
+        private RecognitionIdReader recognitionIdParser;
         
-        public JV(string D) : 
+        public RecognitionIdResponseReader(string D) : 
                 base(D) {
             this.itemParser = ResponseMessageReader.GetReader(null);
         }
         
-        public static JV GetReader(string D) {
-            JV parser;
-            parser = XmlReaderCache.Find<JV>(D);
+        public static RecognitionIdResponseReader GetReader(string D) {
+            RecognitionIdResponseReader parser;
+            parser = XmlReaderCache.Find<RecognitionIdResponseReader>(D);
             if ((parser == null)) {
-                parser = new JV(D);
+                parser = new RecognitionIdResponseReader(D);
                 XmlReaderCache.Add(parser);
             }
             return parser;
         }
         
-        public override void Read(System.Xml.XmlReader D, FMW C) {
+        public override void Read(System.Xml.XmlReader D, StartFindInGALSpeechRecognitionResponse C) {
             if (this.IsAtStart(D)) {
                 this.Advance(D);
             }
@@ -570,7 +570,7 @@ namespace Rebex.Exchange {
                         // RecognitionId gets its own parser. Every other name goes to the shared
                         // ResponseMessageReader.
                         case "RecognitionId":
-                            recognitionIdParser = RV.GetReader("RecognitionId");
+                            recognitionIdParser = RecognitionIdReader.GetReader("RecognitionId");
                             C.RecognitionId = recognitionIdParser.Read(D.ReadSubtree());
                             this.SkipToEndElement(D, "RecognitionId");
                             break;
@@ -589,23 +589,23 @@ namespace Rebex.Exchange {
         }
     }
 
-    internal class RV : XmlObjectReader<XMW> {
+    internal class RecognitionIdReader : XmlObjectReader<RecognitionId> {
         
-        public RV(string D) : 
+        public RecognitionIdReader(string D) : 
                 base(D) {
         }
         
-        public static RV GetReader(string D) {
-            RV parser;
-            parser = XmlReaderCache.Find<RV>(D);
+        public static RecognitionIdReader GetReader(string D) {
+            RecognitionIdReader parser;
+            parser = XmlReaderCache.Find<RecognitionIdReader>(D);
             if ((parser == null)) {
-                parser = new RV(D);
+                parser = new RecognitionIdReader(D);
                 XmlReaderCache.Add(parser);
             }
             return parser;
         }
         
-        public override void Read(System.Xml.XmlReader D, XMW C) {
+        public override void Read(System.Xml.XmlReader D, RecognitionId C) {
             if (this.IsAtStart(D)) {
                 this.Advance(D);
             }
@@ -702,7 +702,7 @@ namespace Rebex.Exchange {
         
         private ResponseMessageReader itemParser;
         
-        private UV retentionTagParser;
+        private RetentionPolicyTagReader retentionTagParser;
         
         public GetUserRetentionPolicyTagsResponseReader(string D) : 
                 base(D) {
@@ -733,7 +733,7 @@ namespace Rebex.Exchange {
                             // array even when no RetentionPolicyTag child appears; in that case it
                             // has length 0.
                             System.Xml.XmlReader tagsReader = D.ReadSubtree();
-                            System.Collections.Generic.List<CDY> tags = new System.Collections.Generic.List<CDY>();
+                            System.Collections.Generic.List<RetentionPolicyTag> tags = new System.Collections.Generic.List<RetentionPolicyTag>();
                             // HasSubtreeNodes decides when the tag list is done. Advance is called on the subtree
                             // reader after each node, whether it matched or not.
                             while (this.HasSubtreeNodes(tagsReader)) {
@@ -741,7 +741,7 @@ namespace Rebex.Exchange {
                                     string tagName = tagsReader.LocalName;
                                     switch (tagName) {
                                         case "RetentionPolicyTag":
-                                            retentionTagParser = UV.GetReader("RetentionPolicyTag");
+                                            retentionTagParser = RetentionPolicyTagReader.GetReader("RetentionPolicyTag");
                                             tags.Add(retentionTagParser.Read(tagsReader.ReadSubtree()));
                                             this.SkipToEndElement(D, "RetentionPolicyTag");
                                             break;
@@ -772,23 +772,23 @@ namespace Rebex.Exchange {
     /// Fills one retention policy tag. Text, integer, boolean and mapped enumeration fields each
     /// throw on text they cannot parse.
     /// </summary>
-    internal class UV : XmlObjectReader<CDY> {
+    internal class RetentionPolicyTagReader : XmlObjectReader<RetentionPolicyTag> {
         
-        public UV(string D) : 
+        public RetentionPolicyTagReader(string D) : 
                 base(D) {
         }
         
-        public static UV GetReader(string D) {
-            UV parser;
-            parser = XmlReaderCache.Find<UV>(D);
+        public static RetentionPolicyTagReader GetReader(string D) {
+            RetentionPolicyTagReader parser;
+            parser = XmlReaderCache.Find<RetentionPolicyTagReader>(D);
             if ((parser == null)) {
-                parser = new UV(D);
+                parser = new RetentionPolicyTagReader(D);
                 XmlReaderCache.Add(parser);
             }
             return parser;
         }
         
-        public override void Read(System.Xml.XmlReader D, CDY C) {
+        public override void Read(System.Xml.XmlReader D, RetentionPolicyTag C) {
             if (this.IsAtStart(D)) {
                 this.Advance(D);
             }
@@ -829,9 +829,9 @@ namespace Rebex.Exchange {
                             }
                             D.Read();
                             string type = D.Value;
-                            // Type text goes through KEC.D, and RetentionAction text goes through
-                            // UEC.D below. How unknown text is treated depends on those methods.
-                            C.Type = KEC.Parse(type);
+                            // Type text goes through ElcFolderTypeTextParser.Parse, and RetentionAction text goes through
+                            // RetentionActionTypeTextParser.Parse below. How unknown text is treated depends on those methods.
+                            C.Type = ElcFolderTypeTextParser.Parse(type);
                             break;
                         case "RetentionAction":
                             if (D.IsEmptyElement) {
@@ -839,7 +839,7 @@ namespace Rebex.Exchange {
                             }
                             D.Read();
                             string action = D.Value;
-                            C.RetentionAction = UEC.Parse(action);
+                            C.RetentionAction = RetentionActionTypeTextParser.Parse(action);
                             break;
                         case "Description":
                             if (D.IsEmptyElement) {
@@ -1081,7 +1081,7 @@ namespace Rebex.Exchange {
         
         private ResponseMessageReader itemParser;
         
-        private ZV imItemListParser;
+        private ImItemListReader imItemListParser;
         
         public GetImItemsResponseReader(string D) : 
                 base(D) {
@@ -1107,10 +1107,10 @@ namespace Rebex.Exchange {
                             || (D.NodeType == System.Xml.XmlNodeType.Attribute))) {
                     string name = D.LocalName;
                     switch (name) {
-                        // ImItemList is parsed by ZV on its own subtree. The result replaces C.JC,
+                        // ImItemList is parsed by ImItemListReader on its own subtree. The result replaces C.JC,
                         // and other names go to the shared ResponseMessageReader.
                         case "ImItemList":
-                            imItemListParser = ZV.GetReader("ImItemList");
+                            imItemListParser = ImItemListReader.GetReader("ImItemList");
                             C.ImItemList = imItemListParser.Read(D.ReadSubtree());
                             this.SkipToEndElement(D, "ImItemList");
                             break;
@@ -1130,30 +1130,30 @@ namespace Rebex.Exchange {
     }
     
     /// <summary>
-    /// Fills the instant-messaging lists: Groups become an array of QDY and Personas become an
+    /// Fills the instant-messaging lists: Groups become an array of ImGroup and Personas become an
     /// array of Persona.
     /// </summary>
-    internal class ZV : XmlObjectReader<RDY> {
+    internal class ImItemListReader : XmlObjectReader<ImItemList> {
         
-        private HV groupParser;
+        private ImGroupReader groupParser;
         
         private PersonaReader personaParser;
         
-        public ZV(string D) : 
+        public ImItemListReader(string D) : 
                 base(D) {
         }
         
-        public static ZV GetReader(string D) {
-            ZV parser;
-            parser = XmlReaderCache.Find<ZV>(D);
+        public static ImItemListReader GetReader(string D) {
+            ImItemListReader parser;
+            parser = XmlReaderCache.Find<ImItemListReader>(D);
             if ((parser == null)) {
-                parser = new ZV(D);
+                parser = new ImItemListReader(D);
                 XmlReaderCache.Add(parser);
             }
             return parser;
         }
         
-        public override void Read(System.Xml.XmlReader D, RDY C) {
+        public override void Read(System.Xml.XmlReader D, ImItemList C) {
             if (this.IsAtStart(D)) {
                 this.Advance(D);
             }
@@ -1167,13 +1167,13 @@ namespace Rebex.Exchange {
                             // A repeated element replaces the earlier array and does not add to
                             // it.
                             System.Xml.XmlReader groupsReader = D.ReadSubtree();
-                            System.Collections.Generic.List<QDY> groups = new System.Collections.Generic.List<QDY>();
+                            System.Collections.Generic.List<ImGroup> groups = new System.Collections.Generic.List<ImGroup>();
                             while (this.HasSubtreeNodes(groupsReader)) {
                                 if ((D.NodeType == System.Xml.XmlNodeType.Element)) {
                                     string groupName = groupsReader.LocalName;
                                     switch (groupName) {
                                         case "ImGroup":
-                                            groupParser = HV.GetReader("ImGroup");
+                                            groupParser = ImGroupReader.GetReader("ImGroup");
                                             groups.Add(groupParser.Read(groupsReader.ReadSubtree()));
                                             this.SkipToEndElement(D, "ImGroup");
                                             break;
@@ -1217,27 +1217,27 @@ namespace Rebex.Exchange {
     /// Fills one instant-messaging group with its text fields, store id, member keys and extended
     /// properties.
     /// </summary>
-    internal class HV : XmlObjectReader<QDY> {
+    internal class ImGroupReader : XmlObjectReader<ImGroup> {
         
         private ItemIdReader itemIdParser;
         
-        private PV extendedPropertiesParser;
+        private NonEmptyArrayOfExtendedPropertyReader extendedPropertiesParser;
         
-        public HV(string D) : 
+        public ImGroupReader(string D) : 
                 base(D) {
         }
         
-        public static HV GetReader(string D) {
-            HV parser;
-            parser = XmlReaderCache.Find<HV>(D);
+        public static ImGroupReader GetReader(string D) {
+            ImGroupReader parser;
+            parser = XmlReaderCache.Find<ImGroupReader>(D);
             if ((parser == null)) {
-                parser = new HV(D);
+                parser = new ImGroupReader(D);
                 XmlReaderCache.Add(parser);
             }
             return parser;
         }
         
-        public override void Read(System.Xml.XmlReader D, QDY C) {
+        public override void Read(System.Xml.XmlReader D, ImGroup C) {
             if (this.IsAtStart(D)) {
                 this.Advance(D);
             }
@@ -1291,10 +1291,10 @@ namespace Rebex.Exchange {
                             // not null.
                             C.MemberCorrelationKey = keys.ToArray();
                             break;
-                        // The PV parser keeps any properties the group object already has and adds
+                        // The NonEmptyArrayOfExtendedPropertyReader parser keeps any properties the group object already has and adds
                         // the new ones to them.
                         case "ExtendedProperties":
-                            extendedPropertiesParser = PV.GetReader("ExtendedProperties");
+                            extendedPropertiesParser = NonEmptyArrayOfExtendedPropertyReader.GetReader("ExtendedProperties");
                             C.ExtendedProperties = extendedPropertiesParser.Read(D.ReadSubtree());
                             this.SkipToEndElement(D, "ExtendedProperties");
                             break;
@@ -1322,38 +1322,38 @@ namespace Rebex.Exchange {
     /// Collects ExtendedProperty children into the array C.D and adds them to any entries that are
     /// already there.
     /// </summary>
-    internal class PV : XmlObjectReader<KDY> {
+    internal class NonEmptyArrayOfExtendedPropertyReader : XmlObjectReader<NonEmptyArrayOfExtendedProperty> {
         
-        private BV extendedPropertyParser;
+        private ExtendedPropertyReader extendedPropertyParser;
         
-        public PV(string D) : 
+        public NonEmptyArrayOfExtendedPropertyReader(string D) : 
                 base(D) {
         }
         
-        public static PV GetReader(string D) {
-            PV parser;
-            parser = XmlReaderCache.Find<PV>(D);
+        public static NonEmptyArrayOfExtendedPropertyReader GetReader(string D) {
+            NonEmptyArrayOfExtendedPropertyReader parser;
+            parser = XmlReaderCache.Find<NonEmptyArrayOfExtendedPropertyReader>(D);
             if ((parser == null)) {
-                parser = new PV(D);
+                parser = new NonEmptyArrayOfExtendedPropertyReader(D);
                 XmlReaderCache.Add(parser);
             }
             return parser;
         }
         
-        public override void Read(System.Xml.XmlReader D, KDY C) {
+        public override void Read(System.Xml.XmlReader D, NonEmptyArrayOfExtendedProperty C) {
             if (this.IsAtStart(D)) {
                 this.Advance(D);
             }
             // The new properties are added after any the object already holds. If C.D has 2
             // entries and the reply has 3 ExtendedProperty elements, C.D ends with 5.
-            System.Collections.Generic.List<UDY> properties;
+            System.Collections.Generic.List<ExtendedProperty> properties;
             if ((C.D == null)) {
-                properties = new System.Collections.Generic.List<UDY>();
+                properties = new System.Collections.Generic.List<ExtendedProperty>();
             }
             else {
                 // The list copies the existing array, so the old array is not changed. C.D is
                 // replaced as a whole at the end.
-                properties = new System.Collections.Generic.List<UDY>(C.D);
+                properties = new System.Collections.Generic.List<ExtendedProperty>(C.D);
             }
             for (; ; ) {
                 if (((D.NodeType == System.Xml.XmlNodeType.Element) 
@@ -1361,7 +1361,7 @@ namespace Rebex.Exchange {
                     string name = D.LocalName;
                     switch (name) {
                         case "ExtendedProperty":
-                            extendedPropertyParser = BV.GetReader("ExtendedProperty");
+                            extendedPropertyParser = ExtendedPropertyReader.GetReader("ExtendedProperty");
                             properties.Add(extendedPropertyParser.Read(D.ReadSubtree()));
                             this.SkipToEndElement(D, "ExtendedProperty");
                             break;
@@ -1374,7 +1374,7 @@ namespace Rebex.Exchange {
                     break;
                 }
             }
-            // C.D is only assigned after the loop ends. If BV throws partway through, the object
+            // C.D is only assigned after the loop ends. If ExtendedPropertyReader throws partway through, the object
             // keeps its earlier array.
             C.D = properties.ToArray();
         }
@@ -1383,27 +1383,27 @@ namespace Rebex.Exchange {
     /// <summary>
     /// Fills one extended property with its field URI and either a Values list or a single Value.
     /// </summary>
-    internal class BV : XmlObjectReader<UDY> {
+    internal class ExtendedPropertyReader : XmlObjectReader<ExtendedProperty> {
         
         private PathToExtendedFieldReader fieldUriParser;
         
-        private WZ valuesParser;
+        private ExtendedPropertyValuesReader valuesParser;
         
-        public BV(string D) : 
+        public ExtendedPropertyReader(string D) : 
                 base(D) {
         }
         
-        public static BV GetReader(string D) {
-            BV parser;
-            parser = XmlReaderCache.Find<BV>(D);
+        public static ExtendedPropertyReader GetReader(string D) {
+            ExtendedPropertyReader parser;
+            parser = XmlReaderCache.Find<ExtendedPropertyReader>(D);
             if ((parser == null)) {
-                parser = new BV(D);
+                parser = new ExtendedPropertyReader(D);
                 XmlReaderCache.Add(parser);
             }
             return parser;
         }
         
-        public override void Read(System.Xml.XmlReader D, UDY C) {
+        public override void Read(System.Xml.XmlReader D, ExtendedProperty C) {
             if (this.IsAtStart(D)) {
                 this.Advance(D);
             }
@@ -1420,12 +1420,12 @@ namespace Rebex.Exchange {
                         // Values and Value both write C.C. When both appear, the one that comes
                         // later in the reply wins.
                         case "Values":
-                            valuesParser = WZ.GetReader("Values");
+                            valuesParser = ExtendedPropertyValuesReader.GetReader("Values");
                             C.C = valuesParser.Read(D.ReadSubtree());
                             this.SkipToEndElement(D, "Values");
                             break;
                         // A single Value is stored as a plain string in the same slot that Values
-                        // fills from the WZ result.
+                        // fills from the ExtendedPropertyValuesReader result.
                         case "Value":
                             if (D.IsEmptyElement) {
                                 break;
@@ -1466,7 +1466,7 @@ namespace Rebex.Exchange {
         /// No data is read into C. The loop only advances the reader until HasMoreNodes returns something
         /// other than true, so the whole element is passed over.
         /// </summary>
-        public void Read(System.Xml.XmlReader D, GDY C) {
+        public void Read(System.Xml.XmlReader D, BasePathToElement C) {
             if (this.IsAtStart(D)) {
                 this.Advance(D);
             }

@@ -6,7 +6,7 @@ namespace Rebex.Exchange
     /// Contact-style record. Its member list is an array of CTY, which is null until assigned, so
     /// readers must handle null as well as empty.
     /// </summary>
-    internal class DistributionList : AWY
+    internal class DistributionList : Item
     {
         public string DisplayName;
 
@@ -24,11 +24,11 @@ namespace Rebex.Exchange
     }
 
     /// <summary>
-    /// One member entry of DTY. D is a single BDY, not an array.
+    /// One member entry of DTY. D is a single EwsEmailAddress, not an array.
     /// </summary>
     internal class DistributionListMember
     {
-        public BDY Mailbox;
+        public EwsEmailAddress Mailbox;
 
         public MemberStatusType Status;
 
@@ -186,9 +186,9 @@ namespace Rebex.Exchange
         public string ReferenceId;
     }
 
-    internal class ETY : ResponseMessage
+    internal class SearchMailboxesResponseMessage : ResponseMessage
     {
-        public SearchMailboxesResult XC;
+        public SearchMailboxesResult SearchMailboxesResult;
     }
 
     /// <summary>
@@ -315,9 +315,9 @@ namespace Rebex.Exchange
         public bool HasAttachmentSpecified;
 
         /// <summary>
-        /// KDY is a reference, null unless assigned.
+        /// NonEmptyArrayOfExtendedProperty is a reference, null unless assigned.
         /// </summary>
-        public KDY ExtendedProperties;
+        public NonEmptyArrayOfExtendedProperty ExtendedProperties;
     }
 
     internal class PreviewItemMailbox
@@ -418,7 +418,7 @@ namespace Rebex.Exchange
 
     /// <summary>
     /// Rule record. Conditions and Exceptions are both RulePredicates, so the same predicate shape is used twice. Actions holds the
-    /// actions (UJY).
+    /// actions (RuleActions).
     /// </summary>
     internal class Rule
     {
@@ -442,7 +442,7 @@ namespace Rebex.Exchange
 
         public RulePredicates Exceptions;
 
-        public UJY Actions;
+        public RuleActions Actions;
     }
 
     /// <summary>
@@ -469,7 +469,7 @@ namespace Rebex.Exchange
 
         public bool FlaggedForActionSpecified;
 
-        public BDY[] FromAddresses;
+        public EwsEmailAddress[] FromAddresses;
 
         public string[] FromConnectedAccounts;
 
@@ -541,7 +541,7 @@ namespace Rebex.Exchange
 
         public bool SentOnlyToMeSpecified;
 
-        public BDY[] SentToAddresses;
+        public EwsEmailAddress[] SentToAddresses;
 
         public bool SentToMe;
 
@@ -589,22 +589,22 @@ namespace Rebex.Exchange
     }
 
     /// <summary>
-    /// Action set. CopyToFolder and MoveToFolder are both GJY, and instances of the LJY subclass may appear in their
+    /// Action set. CopyToFolder and MoveToFolder are both TargetFolderId, and instances of the UserConfigurationName subclass may appear in their
     /// place.
     /// </summary>
-    internal class UJY
+    internal class RuleActions
     {
         public string[] AssignCategories;
 
-        public GJY CopyToFolder;
+        public TargetFolderId CopyToFolder;
 
         public bool Delete;
 
         public bool DeleteSpecified;
 
-        public BDY[] ForwardAsAttachmentToRecipients;
+        public EwsEmailAddress[] ForwardAsAttachmentToRecipients;
 
-        public BDY[] ForwardToRecipients;
+        public EwsEmailAddress[] ForwardToRecipients;
 
         public ImportanceChoicesType MarkImportance;
 
@@ -614,15 +614,15 @@ namespace Rebex.Exchange
 
         public bool MarkAsReadSpecified;
 
-        public GJY MoveToFolder;
+        public TargetFolderId MoveToFolder;
 
         public bool PermanentDelete;
 
         public bool PermanentDeleteSpecified;
 
-        public BDY[] RedirectToRecipients;
+        public EwsEmailAddress[] RedirectToRecipients;
 
-        public BDY[] SendSMSAlertToRecipients;
+        public EwsEmailAddress[] SendSMSAlertToRecipients;
 
         public ItemId ServerReplyWithMessage;
 
@@ -631,38 +631,38 @@ namespace Rebex.Exchange
         public bool StopProcessingRulesSpecified;
     }
 
-    internal class GJY
+    internal class TargetFolderId
     {
-        public XDY D;
+        public BaseFolderId D;
     }
 
     /// <summary>
-    /// LJY extends GJY with a string, so a GJY-typed field may hold either type.
+    /// UserConfigurationName extends TargetFolderId with a string, so a TargetFolderId-typed field may hold either type.
     /// </summary>
-    internal class LJY : GJY
+    internal class UserConfigurationName : TargetFolderId
     {
         public string Name;
     }
 
     /// <summary>
-    /// Conversation-style response. Properties and the nested EJY.Properties reuse VJY.
+    /// Conversation-style response. Properties and the nested MessageTrackingReport.Properties reuse TrackingProperty.
     /// </summary>
     internal class GetMessageTrackingReportResponse : ResponseMessage
     {
-        public EJY MessageTrackingReport;
+        public MessageTrackingReport MessageTrackingReport;
 
         public string[] Diagnostics;
 
-        public ZJY[] Errors;
+        public ArrayOfTrackingProperties[] Errors;
 
-        public VJY[] Properties;
+        public TrackingProperty[] Properties;
     }
 
-    internal class EJY
+    internal class MessageTrackingReport
     {
-        public BDY Sender;
+        public EwsEmailAddress Sender;
 
-        public BDY PurportedSender;
+        public EwsEmailAddress PurportedSender;
 
         public string Subject;
 
@@ -670,18 +670,18 @@ namespace Rebex.Exchange
 
         public bool SubmitTimeSpecified;
 
-        public BDY[] OriginalRecipients;
+        public EwsEmailAddress[] OriginalRecipients;
 
-        public SJY[] RecipientTrackingEvents;
+        public RecipientTrackingEvent[] RecipientTrackingEvents;
 
-        public VJY[] Properties;
+        public TrackingProperty[] Properties;
     }
 
-    internal class SJY
+    internal class RecipientTrackingEvent
     {
         public System.DateTime Date;
 
-        public BDY Recipient;
+        public EwsEmailAddress Recipient;
 
         public string DeliveryStatus;
 
@@ -705,10 +705,10 @@ namespace Rebex.Exchange
 
         public string RootAddress;
 
-        public VJY[] Properties;
+        public TrackingProperty[] Properties;
     }
 
-    internal class VJY
+    internal class TrackingProperty
     {
         public string Name;
 
@@ -716,36 +716,36 @@ namespace Rebex.Exchange
     }
 
     /// <summary>
-    /// A wrapper around a VJY array, used as an array element in GetMessageTrackingReportResponse and FindMessageTrackingReportResponse, so the data is nested
+    /// A wrapper around a TrackingProperty array, used as an array element in GetMessageTrackingReportResponse and FindMessageTrackingReportResponse, so the data is nested
     /// two levels deep.
     /// </summary>
-    internal class ZJY
+    internal class ArrayOfTrackingProperties
     {
-        public VJY[] D;
+        public TrackingProperty[] D;
     }
 
     internal class FindMessageTrackingReportResponse : ResponseMessage
     {
         public string[] Diagnostics;
 
-        public PJY[] MessageTrackingSearchResults;
+        public MessageTrackingSearchResult[] MessageTrackingSearchResults;
 
         public string ExecutedSearchScope;
 
-        public ZJY[] Errors;
+        public ArrayOfTrackingProperties[] Errors;
 
-        public VJY[] Properties;
+        public TrackingProperty[] Properties;
     }
 
-    internal class PJY
+    internal class MessageTrackingSearchResult
     {
         public string Subject;
 
-        public BDY Sender;
+        public EwsEmailAddress Sender;
 
-        public BDY PurportedSender;
+        public EwsEmailAddress PurportedSender;
 
-        public BDY[] Recipients;
+        public EwsEmailAddress[] Recipients;
 
         public System.DateTime SubmittedTime;
 
@@ -755,7 +755,7 @@ namespace Rebex.Exchange
 
         public string FirstHopServer;
 
-        public VJY[] Properties;
+        public TrackingProperty[] Properties;
     }
 
     /// <summary>
@@ -765,7 +765,7 @@ namespace Rebex.Exchange
     {
         public MailTipsConfiguration MailTipsConfiguration;
 
-        public JRY UnifiedMessagingConfiguration;
+        public UnifiedMessagingConfiguration UnifiedMessagingConfiguration;
 
         public ProtectionRulesConfiguration ProtectionRulesConfiguration;
 
@@ -773,7 +773,7 @@ namespace Rebex.Exchange
     }
 
     /// <summary>
-    /// Empty base class. MailTipsConfiguration, ProtectionRulesConfiguration and JRY derive from it, so a ServiceConfiguration reference is told apart by its
+    /// Empty base class. MailTipsConfiguration, ProtectionRulesConfiguration and UnifiedMessagingConfiguration derive from it, so a ServiceConfiguration reference is told apart by its
     /// runtime type.
     /// </summary>
     internal class ServiceConfiguration
@@ -873,7 +873,7 @@ namespace Rebex.Exchange
         public string Value;
     }
 
-    internal class JRY : ServiceConfiguration
+    internal class UnifiedMessagingConfiguration : ServiceConfiguration
     {
         public bool UmEnabled;
 
@@ -930,24 +930,24 @@ namespace Rebex.Exchange
 
     internal class GetRoomsResponse : ResponseMessage
     {
-        public ERY[] Rooms;
+        public Room[] Rooms;
     }
 
     /// <summary>
-    /// ERY derives from NRY and adds no fields, so the two types carry the same data.
+    /// Room derives from NRY and adds no fields, so the two types carry the same data.
     /// </summary>
     internal class NRY
     {
-        public BDY Id;
+        public EwsEmailAddress Id;
     }
 
-    internal class ERY : NRY
+    internal class Room : NRY
     {
     }
 
     internal class GetRoomListsResponse : ResponseMessage
     {
-        public BDY[] RoomLists;
+        public EwsEmailAddress[] RoomLists;
     }
 
     /// <summary>
@@ -961,21 +961,21 @@ namespace Rebex.Exchange
     {
     }
 
-    internal class HRY : ResponseMessage
+    internal class GetUserConfigurationResponseMessage : ResponseMessage
     {
-        public PRY UserConfiguration;
+        public UserConfiguration UserConfiguration;
     }
 
     /// <summary>
     /// Two byte arrays (XmlData and BinaryData) are carried as-is; they are null when unset.
     /// </summary>
-    internal class PRY
+    internal class UserConfiguration
     {
-        public LJY UserConfigurationName;
+        public UserConfigurationName UserConfigurationName;
 
         public ItemId ItemId;
 
-        public IRY[] Dictionary;
+        public UserConfigurationDictionaryEntry[] Dictionary;
 
         public byte[] XmlData;
 
@@ -983,16 +983,16 @@ namespace Rebex.Exchange
     }
 
     /// <summary>
-    /// Key/value pair where both sides use the same BRY shape.
+    /// Key/value pair where both sides use the same UserConfigurationDictionaryObject shape.
     /// </summary>
-    internal class IRY
+    internal class UserConfigurationDictionaryEntry
     {
-        public BRY DictionaryKey;
+        public UserConfigurationDictionaryObject DictionaryKey;
 
-        public BRY C;
+        public UserConfigurationDictionaryObject C;
     }
 
-    internal class BRY
+    internal class UserConfigurationDictionaryObject
     {
         public UserConfigurationDictionaryObjectTypesType Type;
 
@@ -1001,7 +1001,7 @@ namespace Rebex.Exchange
 
     internal class GetSharingFolderResponse : ResponseMessage
     {
-        public MDY SharingFolderId;
+        public FolderId SharingFolderId;
     }
 
     internal class RefreshSharingFolderResponse : ResponseMessage
@@ -1010,19 +1010,19 @@ namespace Rebex.Exchange
 
     internal class GetSharingMetadataResponse : ResponseMessage
     {
-        public DQY[] EncryptedSharedFolderDataCollection;
+        public EncryptedSharedFolderData[] EncryptedSharedFolderDataCollection;
 
-        public CQY[] InvalidRecipients;
+        public InvalidRecipient[] InvalidRecipients;
     }
 
-    internal class DQY
+    internal class EncryptedSharedFolderData
     {
         public System.Xml.XmlElement D;
 
         public System.Xml.XmlElement C;
     }
 
-    internal class CQY
+    internal class InvalidRecipient
     {
         public string SmtpAddress;
 
@@ -1035,24 +1035,24 @@ namespace Rebex.Exchange
     /// Abstract base for the delegate responses. UpdateDelegateResponse, RemoveDelegateResponse, AddDelegateResponse and GetDelegateResponse derive from it, and only GetDelegateResponse
     /// adds fields.
     /// </summary>
-    internal abstract class WQY : ResponseMessage
+    internal abstract class BaseDelegateResponseMessage : ResponseMessage
     {
-        public YQY[] ResponseMessages;
+        public DelegateUserResponseMessage[] ResponseMessages;
     }
 
     /// <summary>
-    /// YQY is itself a ResponseMessage and is also stored as an element of WQY.SW.
+    /// DelegateUserResponseMessage is itself a ResponseMessage and is also stored as an element of BaseDelegateResponseMessage.SW.
     /// </summary>
-    internal class YQY : ResponseMessage
+    internal class DelegateUserResponseMessage : ResponseMessage
     {
-        public OQY DelegateUser;
+        public DelegateUser DelegateUser;
     }
 
-    internal class OQY
+    internal class DelegateUser
     {
-        public AQY UserId;
+        public UserId UserId;
 
-        public TQY DelegatePermissions;
+        public DelegatePermissions DelegatePermissions;
 
         public bool ReceiveCopiesOfMeetingMessages;
 
@@ -1063,7 +1063,7 @@ namespace Rebex.Exchange
         public bool ViewPrivateItemsSpecified;
     }
 
-    internal class AQY
+    internal class UserId
     {
         public string SID;
 
@@ -1081,7 +1081,7 @@ namespace Rebex.Exchange
     /// <summary>
     /// Six permission levels, each followed by a bool. Every enum starts at its zero value.
     /// </summary>
-    internal class TQY
+    internal class DelegatePermissions
     {
         public DelegateFolderPermissionLevelType CalendarFolderPermissionLevel;
 
@@ -1108,19 +1108,19 @@ namespace Rebex.Exchange
         public bool JournalFolderPermissionLevelSpecified;
     }
 
-    internal class UpdateDelegateResponse : WQY
+    internal class UpdateDelegateResponse : BaseDelegateResponseMessage
     {
     }
 
-    internal class RemoveDelegateResponse : WQY
+    internal class RemoveDelegateResponse : BaseDelegateResponseMessage
     {
     }
 
-    internal class AddDelegateResponse : WQY
+    internal class AddDelegateResponse : BaseDelegateResponseMessage
     {
     }
 
-    internal class GetDelegateResponse : WQY
+    internal class GetDelegateResponse : BaseDelegateResponseMessage
     {
         public DeliverMeetingRequestsType DeliverMeetingRequests;
 
@@ -1129,29 +1129,29 @@ namespace Rebex.Exchange
 
     internal class ConvertIdResponseMessage : ResponseMessage
     {
-        public GQY WY;
+        public AlternateIdBase WY;
     }
 
     /// <summary>
-    /// Abstract id base. LQY, NQY (which derives from LQY) and EQY are the concrete forms, so a
-    /// type check for LQY also matches NQY.
+    /// Abstract id base. AlternatePublicFolderId, AlternatePublicFolderItemId (which derives from AlternatePublicFolderId) and AlternateId are the concrete forms, so a
+    /// type check for AlternatePublicFolderId also matches AlternatePublicFolderItemId.
     /// </summary>
-    internal abstract class GQY
+    internal abstract class AlternateIdBase
     {
         public IdFormatType Format;
     }
 
-    internal class LQY : GQY
+    internal class AlternatePublicFolderId : AlternateIdBase
     {
         public string FolderId;
     }
 
-    internal class NQY : LQY
+    internal class AlternatePublicFolderItemId : AlternatePublicFolderId
     {
         public string ItemId;
     }
 
-    internal class EQY : GQY
+    internal class AlternateId : AlternateIdBase
     {
         public string Id;
 
@@ -1162,7 +1162,7 @@ namespace Rebex.Exchange
         public bool IsArchiveSpecified;
     }
 
-    internal class SQY : ResponseMessage
+    internal class SyncFolderItemsResponseMessage : ResponseMessage
     {
         public string SyncState;
 
@@ -1170,37 +1170,37 @@ namespace Rebex.Exchange
 
         public bool IncludesLastItemInRangeSpecified;
 
-        public VQY TY;
+        public SyncFolderItemsChanges TY;
     }
 
     /// <summary>
-    /// VQY, BQY and ArrayOfResponseMessages all pair a value array with a tag array in the same way.
+    /// SyncFolderItemsChanges, SyncFolderHierarchyChanges and ArrayOfResponseMessages all pair a value array with a tag array in the same way.
     /// </summary>
-    internal class VQY
+    internal class SyncFolderItemsChanges
     {
         public object[] D;
 
         public ItemsChoiceType2[] C;
     }
 
-    internal class ZQY
+    internal class SyncFolderItemsCreateOrUpdate
     {
-        public AWY D;
+        public Item D;
     }
 
-    internal class HQY
+    internal class SyncFolderItemsDelete
     {
         public ItemId D;
     }
 
-    internal class PQY
+    internal class SyncFolderItemsReadFlag
     {
         public ItemId D;
 
         public bool IsRead;
     }
 
-    internal class IQY : ResponseMessage
+    internal class SyncFolderHierarchyResponseMessage : ResponseMessage
     {
         public string SyncState;
 
@@ -1208,30 +1208,30 @@ namespace Rebex.Exchange
 
         public bool IncludesLastFolderInRangeSpecified;
 
-        public BQY TY;
+        public SyncFolderHierarchyChanges TY;
     }
 
-    internal class BQY
+    internal class SyncFolderHierarchyChanges
     {
         public object[] D;
 
         public ItemsChoiceType1[] C;
     }
 
-    internal class FQY
+    internal class SyncFolderHierarchyCreateOrUpdate
     {
-        public XQY D;
+        public BaseFolder D;
     }
 
     /// <summary>
-    /// Abstract folder base. CalendarFolder, ContactsFolder and JKY specialise it, and TasksFolder and SearchFolder derive in turn from
-    /// JKY.
+    /// Abstract folder base. CalendarFolder, ContactsFolder and Folder specialise it, and TasksFolder and SearchFolder derive in turn from
+    /// Folder.
     /// </summary>
-    internal abstract class XQY
+    internal abstract class BaseFolder
     {
-        public MDY FolderId;
+        public FolderId FolderId;
 
-        public MDY ParentFolderId;
+        public FolderId ParentFolderId;
 
         public string FolderClass;
 
@@ -1245,7 +1245,7 @@ namespace Rebex.Exchange
 
         public bool ChildFolderCountSpecified;
 
-        public UDY[] U;
+        public ExtendedProperty[] U;
 
         public ManagedFolderInformation ManagedFolderInformation;
 
@@ -1260,7 +1260,7 @@ namespace Rebex.Exchange
         public RetentionTag ArchiveTag;
     }
 
-    internal class CalendarFolder : XQY
+    internal class CalendarFolder : BaseFolder
     {
         public CalendarPermissionReadAccessType SharingEffectiveRights;
 
@@ -1277,11 +1277,11 @@ namespace Rebex.Exchange
     }
 
     /// <summary>
-    /// Abstract permission base. CalendarPermission adds calendar-specific levels and YKY adds general ones.
+    /// Abstract permission base. CalendarPermission adds calendar-specific levels and Permission adds general ones.
     /// </summary>
-    internal abstract class CKY
+    internal abstract class BasePermission
     {
-        public AQY UserId;
+        public UserId UserId;
 
         public bool CanCreateItems;
 
@@ -1312,7 +1312,7 @@ namespace Rebex.Exchange
         public bool DeleteItemsSpecified;
     }
 
-    internal class CalendarPermission : CKY
+    internal class CalendarPermission : BasePermission
     {
         public CalendarPermissionReadAccessType ReadItems;
 
@@ -1321,7 +1321,7 @@ namespace Rebex.Exchange
         public CalendarPermissionLevelType CalendarPermissionLevel;
     }
 
-    internal class YKY : CKY
+    internal class Permission : BasePermission
     {
         public PermissionReadAccessType ReadItems;
 
@@ -1367,7 +1367,7 @@ namespace Rebex.Exchange
         public string HomePage;
     }
 
-    internal class ContactsFolder : XQY
+    internal class ContactsFolder : BaseFolder
     {
         public PermissionReadAccessType SharingEffectiveRights;
 
@@ -1378,12 +1378,12 @@ namespace Rebex.Exchange
 
     internal class PermissionSet
     {
-        public YKY[] Permissions;
+        public Permission[] Permissions;
 
         public string[] UnknownEntries;
     }
 
-    internal class JKY : XQY
+    internal class Folder : BaseFolder
     {
         public PermissionSet PermissionSet;
 
@@ -1392,14 +1392,14 @@ namespace Rebex.Exchange
         public bool UnreadCountSpecified;
     }
 
-    internal class TasksFolder : JKY
+    internal class TasksFolder : Folder
     {
     }
 
     /// <summary>
-    /// SearchFolder adds search parameters (SearchParameters) on top of JKY.
+    /// SearchFolder adds search parameters (SearchParameters) on top of Folder.
     /// </summary>
-    internal class SearchFolder : JKY
+    internal class SearchFolder : Folder
     {
         public SearchParameters SearchParameters;
     }
@@ -1408,7 +1408,7 @@ namespace Rebex.Exchange
     {
         public Restriction Restriction;
 
-        public XDY[] BaseFolderIds;
+        public BaseFolderId[] BaseFolderIds;
 
         public SearchFolderTraversalType Traversal;
 
@@ -1443,7 +1443,7 @@ namespace Rebex.Exchange
 
     internal class ContainsExpression : SearchExpression
     {
-        public GDY Field;
+        public BasePathToElement Field;
 
         public ConstantValue Constant;
 
@@ -1468,7 +1468,7 @@ namespace Rebex.Exchange
 
     internal class Excludes : SearchExpression
     {
-        public GDY C;
+        public BasePathToElement C;
 
         public ExcludesValue Bitmask;
     }
@@ -1480,16 +1480,16 @@ namespace Rebex.Exchange
 
     internal class Exists : SearchExpression
     {
-        public GDY LSD;
+        public BasePathToElement LSD;
     }
 
     /// <summary>
-    /// Abstract comparison node with a GDY and a FieldURIOrConstant operand. Its five empty subclasses differ
+    /// Abstract comparison node with a BasePathToElement and a FieldURIOrConstant operand. Its five empty subclasses differ
     /// only by type.
     /// </summary>
     internal abstract class TwoOperandExpression : SearchExpression
     {
-        public GDY LSD;
+        public BasePathToElement LSD;
 
         public FieldURIOrConstant FieldURIOrConstant;
     }
@@ -1537,17 +1537,17 @@ namespace Rebex.Exchange
     {
     }
 
-    internal class OUY
+    internal class SyncFolderHierarchyDelete
     {
-        public MDY D;
+        public FolderId D;
     }
 
-    internal class AUY : ResponseMessage
+    internal class SendNotificationResponseMessage : ResponseMessage
     {
-        public TUY QY;
+        public Notification QY;
     }
 
-    internal class TUY
+    internal class Notification
     {
         public string SubscriptionId;
 
@@ -1576,14 +1576,14 @@ namespace Rebex.Exchange
 
         public object O;
 
-        public MDY ParentFolderId;
+        public FolderId ParentFolderId;
     }
 
     internal class MovedCopiedEvent : BaseObjectChangedEvent
     {
         public object T;
 
-        public MDY OldParentFolderId;
+        public FolderId OldParentFolderId;
     }
 
     internal class ModifiedEvent : BaseObjectChangedEvent
@@ -1595,7 +1595,7 @@ namespace Rebex.Exchange
 
     internal class GetStreamingEventsResponseMessage : ResponseMessage
     {
-        public TUY[] Notifications;
+        public Notification[] Notifications;
 
         public string[] ErrorSubscriptionIds;
 
@@ -1604,12 +1604,12 @@ namespace Rebex.Exchange
         public bool ConnectionStatusSpecified;
     }
 
-    internal class GUY : ResponseMessage
+    internal class GetEventsResponseMessage : ResponseMessage
     {
-        public TUY QY;
+        public Notification QY;
     }
 
-    internal class LUY : ResponseMessage
+    internal class SubscribeResponseMessage : ResponseMessage
     {
         public string SubscriptionId;
 
@@ -1656,7 +1656,7 @@ namespace Rebex.Exchange
 
     internal class DLExpansion
     {
-        public BDY[] D;
+        public EwsEmailAddress[] D;
 
         public int IndexedPagingOffset;
 
@@ -1742,7 +1742,7 @@ namespace Rebex.Exchange
     /// </summary>
     internal class MailTips
     {
-        public BDY RecipientAddress;
+        public EwsEmailAddress RecipientAddress;
 
         public MailTipTypes PendingMailTips;
 
@@ -1798,7 +1798,7 @@ namespace Rebex.Exchange
     }
 
     /// <summary>
-    /// Two DateTime values (StartTime and EndTime), shared with ULY.Duration; unset values read as MinValue.
+    /// Two DateTime values (StartTime and EndTime), shared with UserOofSettings.Duration; unset values read as MinValue.
     /// </summary>
     internal class Duration
     {
@@ -1849,9 +1849,9 @@ namespace Rebex.Exchange
 
     internal class Resolution
     {
-        public BDY Mailbox;
+        public EwsEmailAddress Mailbox;
 
-        public TOY Contact;
+        public Contact Contact;
     }
 
     internal class GetClientAccessTokenResponseMessage : ResponseMessage
@@ -1878,7 +1878,7 @@ namespace Rebex.Exchange
     }
 
     /// <summary>
-    /// D is an untyped object, followed by the same int/bool counters as ResolutionSet and TLY.
+    /// D is an untyped object, followed by the same int/bool counters as ResolutionSet and FindFolderParent.
     /// </summary>
     internal class FindItemParent
     {
@@ -1905,7 +1905,7 @@ namespace Rebex.Exchange
         public bool TotalItemsInViewSpecified;
     }
 
-    internal class EGY
+    internal class ArrayOfGroupedItems
     {
         public GroupedItems[] GroupedItems;
     }
@@ -1914,12 +1914,12 @@ namespace Rebex.Exchange
     {
         public string GroupIndex;
 
-        public VGY Items;
+        public ArrayOfRealItems Items;
     }
 
-    internal class VGY
+    internal class ArrayOfRealItems
     {
-        public AWY[] D;
+        public Item[] D;
     }
 
     internal class HighlightTerm
@@ -1931,12 +1931,12 @@ namespace Rebex.Exchange
 
     internal class HGY : ResponseMessage
     {
-        public PGY[] Groups;
+        public FederatedDirectoryGroup[] Groups;
 
         public string PhotoUrl;
     }
 
-    internal class PGY
+    internal class FederatedDirectoryGroup
     {
         public string Alias;
 
@@ -2096,9 +2096,9 @@ namespace Rebex.Exchange
 
         public bool GlobalImportanceSpecified;
 
-        public XXW[] ItemIds;
+        public BaseItemId[] ItemIds;
 
-        public XXW[] GlobalItemIds;
+        public BaseItemId[] GlobalItemIds;
 
         public System.DateTime LastModifiedTime;
 
@@ -2128,7 +2128,7 @@ namespace Rebex.Exchange
 
         public bool GlobalIconIndexSpecified;
 
-        public XXW[] DraftItemIds;
+        public BaseItemId[] DraftItemIds;
 
         public bool HasIrm;
 
@@ -2139,49 +2139,49 @@ namespace Rebex.Exchange
         public bool GlobalHasIrmSpecified;
     }
 
-    internal class MGY : ResponseMessage
+    internal class DeleteAttachmentResponseMessage : ResponseMessage
     {
         public WMW RootItemId;
     }
 
-    internal class DLY : ResponseMessage
+    internal class AttachmentInfoResponseMessage : ResponseMessage
     {
-        public HWY[] Attachments;
+        public EwsAttachment[] Attachments;
     }
 
-    internal class CLY : ResponseMessage
+    internal class ItemInfoResponseMessage : ResponseMessage
     {
-        public VGY Items;
+        public ArrayOfRealItems Items;
     }
 
     /// <summary>
-    /// WLY and OLY both extend CLY and add a YLY, and WLY also adds an HWY array.
+    /// UpdateItemInRecoverableItemsResponseMessage and UpdateItemResponseMessage both extend ItemInfoResponseMessage and add a ConflictResults, and UpdateItemInRecoverableItemsResponseMessage also adds an EwsAttachment array.
     /// </summary>
-    internal class WLY : CLY
+    internal class UpdateItemInRecoverableItemsResponseMessage : ItemInfoResponseMessage
     {
-        public HWY[] Attachments;
+        public EwsAttachment[] Attachments;
 
-        public YLY ConflictResults;
+        public ConflictResults ConflictResults;
     }
 
-    internal class YLY
+    internal class ConflictResults
     {
         public int Count;
     }
 
-    internal class OLY : CLY
+    internal class UpdateItemResponseMessage : ItemInfoResponseMessage
     {
-        public YLY ConflictResults;
+        public ConflictResults ConflictResults;
     }
 
-    internal class ALY : ResponseMessage
+    internal class FindFolderResponseMessage : ResponseMessage
     {
-        public TLY RootFolder;
+        public FindFolderParent RootFolder;
     }
 
-    internal class TLY
+    internal class FindFolderParent
     {
-        public XQY[] Folders;
+        public BaseFolder[] Folders;
 
         public int IndexedPagingOffset;
 
@@ -2204,19 +2204,19 @@ namespace Rebex.Exchange
         public bool TotalItemsInViewSpecified;
     }
 
-    internal class JLY : ResponseMessage
+    internal class FolderInfoResponseMessage : ResponseMessage
     {
-        public XQY[] Folders;
+        public BaseFolder[] Folders;
     }
 
-    internal class RLY : ResponseMessage
+    internal class ExportItemsResponseMessage : ResponseMessage
     {
         public ItemId ItemId;
 
         public byte[] Data;
     }
 
-    internal class QLY : ResponseMessage
+    internal class UploadItemsResponseMessage : ResponseMessage
     {
         public ItemId ItemId;
     }
@@ -2228,14 +2228,14 @@ namespace Rebex.Exchange
     {
         public ResponseMessage ResponseMessage;
 
-        public ULY C;
+        public UserOofSettings C;
 
         public ExternalAudience AllowExternalOof;
 
         public bool AllowExternalOofSpecified;
     }
 
-    internal class ULY
+    internal class UserOofSettings
     {
         public OofState OofState;
 
@@ -2249,14 +2249,14 @@ namespace Rebex.Exchange
     }
 
     /// <summary>
-    /// Abstract base for the suggestion detail entries stored in VLY.A. Only LLY and NLY add
+    /// Abstract base for the suggestion detail entries stored in Suggestion.A. Only GroupAttendeeConflictData and IndividualAttendeeConflictData add
     /// fields.
     /// </summary>
-    internal abstract class GLY
+    internal abstract class AttendeeConflictData
     {
     }
 
-    internal class LLY : GLY
+    internal class GroupAttendeeConflictData : AttendeeConflictData
     {
         public int NumberOfMembers;
 
@@ -2267,20 +2267,20 @@ namespace Rebex.Exchange
         public int NumberOfMembersWithNoData;
     }
 
-    internal class NLY : GLY
+    internal class IndividualAttendeeConflictData : AttendeeConflictData
     {
         public LegacyFreeBusyType BusyType;
     }
 
-    internal class ELY : GLY
+    internal class TooBigGroupAttendeeConflictData : AttendeeConflictData
     {
     }
 
-    internal class SLY : GLY
+    internal class UnknownAttendeeConflictData : AttendeeConflictData
     {
     }
 
-    internal class VLY
+    internal class Suggestion
     {
         public System.DateTime MeetingTime;
 
@@ -2288,26 +2288,26 @@ namespace Rebex.Exchange
 
         public SuggestionQuality SuggestionQuality;
 
-        public GLY[] AttendeeConflictDataArray;
+        public AttendeeConflictData[] AttendeeConflictDataArray;
     }
 
-    internal class ZLY
+    internal class SuggestionDayResult
     {
         public System.DateTime Date;
 
         public SuggestionQuality DayQuality;
 
-        public VLY[] SuggestionArray;
+        public Suggestion[] SuggestionArray;
     }
 
-    internal class HLY
+    internal class SuggestionsResponse
     {
         public ResponseMessage ResponseMessage;
 
-        public ZLY[] SuggestionDayResultArray;
+        public SuggestionDayResult[] SuggestionDayResultArray;
     }
 
-    internal class PLY
+    internal class WorkingPeriod
     {
         public string DayOfWeek;
 
@@ -2316,26 +2316,26 @@ namespace Rebex.Exchange
         public int EndTimeInMinutes;
     }
 
-    internal class ILY
+    internal class WorkingHours
     {
-        public BLY TimeZone;
+        public SerializableTimeZone TimeZone;
 
-        public PLY[] WorkingPeriodArray;
+        public WorkingPeriod[] WorkingPeriodArray;
     }
 
-    internal class BLY
+    internal class SerializableTimeZone
     {
         public int Bias;
 
-        public FLY StandardTime;
+        public SerializableTimeZoneTime StandardTime;
 
-        public FLY DaylightTime;
+        public SerializableTimeZoneTime DaylightTime;
     }
 
     /// <summary>
     /// DayOrder and Month are shorts, so they cover a narrower range than the surrounding int fields.
     /// </summary>
-    internal class FLY
+    internal class SerializableTimeZoneTime
     {
         public int Bias;
 
@@ -2388,7 +2388,7 @@ namespace Rebex.Exchange
 
         public CalendarEvent[] CalendarEventArray;
 
-        public ILY WorkingHours;
+        public WorkingHours WorkingHours;
     }
 
     internal class FreeBusyResponse
@@ -2402,7 +2402,7 @@ namespace Rebex.Exchange
     {
         public FreeBusyResponse[] FreeBusyResponseArray;
 
-        public HLY SuggestionsResponse;
+        public SuggestionsResponse SuggestionsResponse;
     }
 
     internal class IdentityDetails

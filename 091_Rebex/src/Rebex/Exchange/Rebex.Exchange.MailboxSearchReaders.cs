@@ -4,37 +4,37 @@ using System.Xml;
 
 namespace Rebex.Exchange
 {
-    #region WX
+    #region SearchMailboxesResultReader
     
     ///<summary>
     ///<para>Reads a mailbox search result: queries, counts, keyword statistics, preview items, failed mailboxes, refiners and mailbox statistics.</para>
     ///</summary>
-    class WX : XmlObjectReader< SearchMailboxesResult>
+    class SearchMailboxesResultReader : XmlObjectReader< SearchMailboxesResult>
     {
 		#region Fields
 		
-		private YX mailboxQueryReader;
-		private TX keywordStatReader;
-		private JX previewItemReader;
-		private VF failedMailboxReader;
-		private QX refinerReader;
-		private KX mailboxStatReader;
+		private MailboxQueryReader mailboxQueryReader;
+		private KeywordStatReader keywordStatReader;
+		private SearchPreviewItemReader previewItemReader;
+		private FailedMailboxReader failedMailboxReader;
+		private RefinerReader refinerReader;
+		private MailboxStatReader mailboxStatReader;
 		#endregion
         #region Constructor
-    public WX(string n) : base(n) {}
+    public SearchMailboxesResultReader(string n) : base(n) {}
     /// <summary>
     /// Returns the reader registered under name n, creating and registering it on first use. Later
     /// calls with the same n return that same shared instance, so the instance must not keep state
     /// between reads.
     /// </summary>
-    public static WX GetReader(string n)
+    public static SearchMailboxesResultReader GetReader(string n)
 			{
 				// A hit here skips construction, so this constructor runs at most once for each
 				// registered name.
-				WX r = XmlReaderCache.Find<WX>(n);
+				SearchMailboxesResultReader r = XmlReaderCache.Find<SearchMailboxesResultReader>(n);
 				if(r == null)
 				{
-					r = new WX(n);
+					r = new SearchMailboxesResultReader(n);
 					XmlReaderCache.Add(r);
 				}
 				return r;
@@ -78,9 +78,9 @@ namespace Rebex.Exchange
                                 {
 
                                 case "MailboxQuery": 
-                                    // The YX reader is shared through the registry, so this field
+                                    // The MailboxQueryReader reader is shared through the registry, so this field
                                     // only holds the last instance fetched.
-                                    mailboxQueryReader = YX.GetReader("MailboxQuery");
+                                    mailboxQueryReader = MailboxQueryReader.GetReader("MailboxQuery");
                                     // The nested reader gets its own subtree, so a MailboxQuery
                                     // with unknown children cannot move l past the query's end.
                                     queries.Add(mailboxQueryReader.Read(queriesReader.ReadSubtree()));
@@ -108,8 +108,8 @@ namespace Rebex.Exchange
                     l.Read();
                     string resultTypeText;
                     resultTypeText = l.Value;
-                    // AVC.D maps the text to the result-type value stored in t.C.
-                    t.ResultType = AVC.Parse(resultTypeText);
+                    // SearchResultTypeTextParser.Parse maps the text to the result-type value stored in t.C.
+                    t.ResultType = SearchResultTypeTextParser.Parse(resultTypeText);
                     break;
                      
                 case "ItemCount": 
@@ -152,7 +152,7 @@ namespace Rebex.Exchange
                     break;
                      
                 case "KeywordStats": 
-                        // Same subtree pattern as SearchQueries. One TX-read entry is added per
+                        // Same subtree pattern as SearchQueries. One KeywordStatReader-read entry is added per
                         // KeywordStat child.
                         XmlReader statsReader = l.ReadSubtree();
                         List< KeywordStat> keywordStats = new List< KeywordStat>();
@@ -166,10 +166,10 @@ namespace Rebex.Exchange
                                 {
 
                                 case "KeywordStat": 
-                                    // TX is also registered under the name
-                                    // KeywordStatisticsSearchResult in LX. The two names give
+                                    // KeywordStatReader is also registered under the name
+                                    // KeywordStatisticsSearchResult in MailboxStatisticsSearchResultReader. The two names give
                                     // separate registry entries of the same reader type.
-                                    keywordStatReader = TX.GetReader("KeywordStat");
+                                    keywordStatReader = KeywordStatReader.GetReader("KeywordStat");
                                     keywordStats.Add(keywordStatReader.Read(statsReader.ReadSubtree()));
                                     SkipToEndElement(l, "KeywordStat" );
                                     break;
@@ -197,7 +197,7 @@ namespace Rebex.Exchange
                                 {
 
                                 case "SearchPreviewItem": 
-                                    previewItemReader = JX.GetReader("SearchPreviewItem");
+                                    previewItemReader = SearchPreviewItemReader.GetReader("SearchPreviewItem");
                                     items.Add(previewItemReader.Read(itemsReader.ReadSubtree()));
                                     SkipToEndElement(l, "SearchPreviewItem" );
                                     break;
@@ -210,7 +210,7 @@ namespace Rebex.Exchange
                         break;
                      
                 case "FailedMailboxes": 
-                        // Uses the same VF reader and the same FailedMailbox element name as GetSearchableMailboxesResponseReader,
+                        // Uses the same FailedMailboxReader reader and the same FailedMailbox element name as GetSearchableMailboxesResponseReader,
                         // so both share one registry entry.
                         XmlReader failedReader = l.ReadSubtree();
                         List< FailedMailbox> failedMailboxes = new List< FailedMailbox>();
@@ -224,7 +224,7 @@ namespace Rebex.Exchange
                                 {
 
                                 case "FailedMailbox": 
-                                    failedMailboxReader = VF.GetReader("FailedMailbox");
+                                    failedMailboxReader = FailedMailboxReader.GetReader("FailedMailbox");
                                     failedMailboxes.Add(failedMailboxReader.Read(failedReader.ReadSubtree()));
                                     SkipToEndElement(l, "FailedMailbox" );
                                     break;
@@ -237,7 +237,7 @@ namespace Rebex.Exchange
                         break;
                      
                 case "Refiners": 
-                        // One QX-read entry is added per Refiner child, in document order.
+                        // One RefinerReader-read entry is added per Refiner child, in document order.
                         XmlReader refinersReader = l.ReadSubtree();
                         List< Refiner> refiners = new List< Refiner>();
                         while (HasSubtreeNodes(refinersReader))
@@ -250,7 +250,7 @@ namespace Rebex.Exchange
                                 {
 
                                 case "Refiner": 
-                                    refinerReader = QX.GetReader("Refiner");
+                                    refinerReader = RefinerReader.GetReader("Refiner");
                                     refiners.Add(refinerReader.Read(refinersReader.ReadSubtree()));
                                     SkipToEndElement(l, "Refiner" );
                                     break;
@@ -262,7 +262,7 @@ namespace Rebex.Exchange
                         break;
                      
                 case "MailboxStats": 
-                        // One KX-read entry is added per MailboxStat child, in document order.
+                        // One MailboxStatReader-read entry is added per MailboxStat child, in document order.
                         XmlReader mailboxStatsReader = l.ReadSubtree();
                         List< MailboxStat> mailboxStats = new List< MailboxStat>();
                         while (HasSubtreeNodes(mailboxStatsReader))
@@ -275,7 +275,7 @@ namespace Rebex.Exchange
                                 {
 
                                 case "MailboxStat": 
-                                    mailboxStatReader = KX.GetReader("MailboxStat");
+                                    mailboxStatReader = MailboxStatReader.GetReader("MailboxStat");
                                     mailboxStats.Add(mailboxStatReader.Read(mailboxStatsReader.ReadSubtree()));
                                     SkipToEndElement(l, "MailboxStat" );
                                     break;
@@ -299,20 +299,20 @@ namespace Rebex.Exchange
     ///<summary>
     ///<para>Reads a MailboxQuery.</para>
     ///</summary>
-    class YX : XmlObjectReader< MailboxQuery>
+    class MailboxQueryReader : XmlObjectReader< MailboxQuery>
     {
 		#region Fields
 		
-		private OX searchScopeReader;
+		private MailboxSearchScopeReader searchScopeReader;
 		#endregion
         #region Constructor
-    public YX(string n) : base(n) {}
-    public static YX GetReader(string n)
+    public MailboxQueryReader(string n) : base(n) {}
+    public static MailboxQueryReader GetReader(string n)
 			{
-				YX r = XmlReaderCache.Find<YX>(n);
+				MailboxQueryReader r = XmlReaderCache.Find<MailboxQueryReader>(n);
 				if(r == null)
 				{
-					r = new YX(n);
+					r = new MailboxQueryReader(n);
 					XmlReaderCache.Add(r);
 				}
 				return r;
@@ -346,7 +346,7 @@ namespace Rebex.Exchange
                     break;
                      
                 case "MailboxSearchScopes": 
-                        // Each MailboxSearchScope child becomes one entry, read by OX. Other names
+                        // Each MailboxSearchScope child becomes one entry, read by MailboxSearchScopeReader. Other names
                         // are skipped.
                         XmlReader scopesReader = l.ReadSubtree();
                         List< MailboxSearchScope> scopes = new List< MailboxSearchScope>();
@@ -360,7 +360,7 @@ namespace Rebex.Exchange
                                 {
 
                                 case "MailboxSearchScope": 
-                                    searchScopeReader = OX.GetReader("MailboxSearchScope");
+                                    searchScopeReader = MailboxSearchScopeReader.GetReader("MailboxSearchScope");
                                     scopes.Add(searchScopeReader.Read(scopesReader.ReadSubtree()));
                                     SkipToEndElement(l, "MailboxSearchScope" );
                                     break;
@@ -384,20 +384,20 @@ namespace Rebex.Exchange
     ///<summary>
     ///<para>Reads a MailboxSearchScope.</para>
     ///</summary>
-    class OX : XmlObjectReader< MailboxSearchScope>
+    class MailboxSearchScopeReader : XmlObjectReader< MailboxSearchScope>
     {
 		#region Fields
 		
-		private AX extendedAttributeReader;
+		private ExtendedAttributeReader extendedAttributeReader;
 		#endregion
         #region Constructor
-    public OX(string n) : base(n) {}
-    public static OX GetReader(string n)
+    public MailboxSearchScopeReader(string n) : base(n) {}
+    public static MailboxSearchScopeReader GetReader(string n)
 			{
-				OX r = XmlReaderCache.Find<OX>(n);
+				MailboxSearchScopeReader r = XmlReaderCache.Find<MailboxSearchScopeReader>(n);
 				if(r == null)
 				{
-					r = new OX(n);
+					r = new MailboxSearchScopeReader(n);
 					XmlReaderCache.Add(r);
 				}
 				return r;
@@ -434,12 +434,12 @@ namespace Rebex.Exchange
                     l.Read();
                     string scopeText;
                     scopeText = l.Value;
-                    // OVC.D turns the scope text into the value kept in t.C.
-                    t.SearchScope = OVC.Parse(scopeText);
+                    // MailboxSearchLocationTypeTextParser.Parse turns the scope text into the value kept in t.C.
+                    t.SearchScope = MailboxSearchLocationTypeTextParser.Parse(scopeText);
                     break;
                      
                 case "ExtendedAttributes": 
-                        // Each ExtendedAttribute child becomes one name/value pair, read by AX.
+                        // Each ExtendedAttribute child becomes one name/value pair, read by ExtendedAttributeReader.
                         XmlReader attributesReader = l.ReadSubtree();
                         List< ExtendedAttribute> attributes = new List< ExtendedAttribute>();
                         while (HasSubtreeNodes(attributesReader))
@@ -452,7 +452,7 @@ namespace Rebex.Exchange
                                 {
 
                                 case "ExtendedAttribute": 
-                                    extendedAttributeReader = AX.GetReader("ExtendedAttribute");
+                                    extendedAttributeReader = ExtendedAttributeReader.GetReader("ExtendedAttribute");
                                     attributes.Add(extendedAttributeReader.Read(attributesReader.ReadSubtree()));
                                     SkipToEndElement(l, "ExtendedAttribute" );
                                     break;
@@ -475,16 +475,16 @@ namespace Rebex.Exchange
     ///<summary>
     ///<para>Reads an ExtendedAttribute.</para>
     ///</summary>
-    class AX : XmlObjectReader< ExtendedAttribute>
+    class ExtendedAttributeReader : XmlObjectReader< ExtendedAttribute>
     {
         #region Constructor
-    public AX(string n) : base(n) {}
-    public static AX GetReader(string n)
+    public ExtendedAttributeReader(string n) : base(n) {}
+    public static ExtendedAttributeReader GetReader(string n)
 			{
-				AX r = XmlReaderCache.Find<AX>(n);
+				ExtendedAttributeReader r = XmlReaderCache.Find<ExtendedAttributeReader>(n);
 				if(r == null)
 				{
-					r = new AX(n);
+					r = new ExtendedAttributeReader(n);
 					XmlReaderCache.Add(r);
 				}
 				return r;
@@ -535,16 +535,16 @@ namespace Rebex.Exchange
     ///<summary>
     ///<para>Reads a KeywordStat.</para>
     ///</summary>
-    class TX : XmlObjectReader< KeywordStat>
+    class KeywordStatReader : XmlObjectReader< KeywordStat>
     {
         #region Constructor
-    public TX(string n) : base(n) {}
-    public static TX GetReader(string n)
+    public KeywordStatReader(string n) : base(n) {}
+    public static KeywordStatReader GetReader(string n)
 			{
-				TX r = XmlReaderCache.Find<TX>(n);
+				KeywordStatReader r = XmlReaderCache.Find<KeywordStatReader>(n);
 				if(r == null)
 				{
-					r = new TX(n);
+					r = new KeywordStatReader(n);
 					XmlReaderCache.Add(r);
 				}
 				return r;
@@ -552,7 +552,7 @@ namespace Rebex.Exchange
         #endregion
         #region Read
         /// <summary>
-        /// Reads one keyword statistic. LX also uses it for KeywordStatisticsSearchResult, so both
+        /// Reads one keyword statistic. MailboxStatisticsSearchResultReader also uses it for KeywordStatisticsSearchResult, so both
         /// element names must keep the same child layout.
         /// </summary>
         public override void Read(XmlReader l, KeywordStat t)
@@ -607,22 +607,22 @@ namespace Rebex.Exchange
     ///<summary>
     ///<para>Reads a SearchPreviewItem.</para>
     ///</summary>
-    class JX : XmlObjectReader< SearchPreviewItem>
+    class SearchPreviewItemReader : XmlObjectReader< SearchPreviewItem>
     {
 		#region Fields
 		
 		private ItemIdReader itemIdReader;
-		private RX mailboxReader;
-		private PV extendedPropertiesReader;
+		private PreviewItemMailboxReader mailboxReader;
+		private NonEmptyArrayOfExtendedPropertyReader extendedPropertiesReader;
 		#endregion
         #region Constructor
-    public JX(string n) : base(n) {}
-    public static JX GetReader(string n)
+    public SearchPreviewItemReader(string n) : base(n) {}
+    public static SearchPreviewItemReader GetReader(string n)
 			{
-				JX r = XmlReaderCache.Find<JX>(n);
+				SearchPreviewItemReader r = XmlReaderCache.Find<SearchPreviewItemReader>(n);
 				if(r == null)
 				{
-					r = new JX(n);
+					r = new SearchPreviewItemReader(n);
 					XmlReaderCache.Add(r);
 				}
 				return r;
@@ -658,7 +658,7 @@ namespace Rebex.Exchange
                     break;
                      
                 case "Mailbox": 
-                    mailboxReader = RX.GetReader("Mailbox");
+                    mailboxReader = PreviewItemMailboxReader.GetReader("Mailbox");
                     t.Mailbox = mailboxReader.Read(l.ReadSubtree());
                     SkipToEndElement(l, "Mailbox" );
                     break;
@@ -858,9 +858,9 @@ namespace Rebex.Exchange
                     l.Read();
                     string importanceText;
                     importanceText = l.Value;
-                    // ISC.D maps the text to the importance value. t.JC records that it was
+                    // ImportanceChoicesTypeTextParser.Parse maps the text to the importance value. t.JC records that it was
                     // present.
-                    t.Importance = ISC.Parse(importanceText);
+                    t.Importance = ImportanceChoicesTypeTextParser.Parse(importanceText);
                     t.ImportanceSpecified = true;
                     break;
                      
@@ -887,9 +887,9 @@ namespace Rebex.Exchange
                     break;
                      
                 case "ExtendedProperties": 
-                    // The whole ExtendedProperties element is handed to PV. SkipToEndElement then settles l
+                    // The whole ExtendedProperties element is handed to NonEmptyArrayOfExtendedPropertyReader. SkipToEndElement then settles l
                     // after it.
-                    extendedPropertiesReader = PV.GetReader("ExtendedProperties");
+                    extendedPropertiesReader = NonEmptyArrayOfExtendedPropertyReader.GetReader("ExtendedProperties");
                     t.ExtendedProperties = extendedPropertiesReader.Read(l.ReadSubtree());
                     SkipToEndElement(l, "ExtendedProperties" );
                     break;
@@ -905,16 +905,16 @@ namespace Rebex.Exchange
     ///<summary>
     ///<para>Reads the Mailbox of a preview item.</para>
     ///</summary>
-    class RX : XmlObjectReader< PreviewItemMailbox>
+    class PreviewItemMailboxReader : XmlObjectReader< PreviewItemMailbox>
     {
         #region Constructor
-    public RX(string n) : base(n) {}
-    public static RX GetReader(string n)
+    public PreviewItemMailboxReader(string n) : base(n) {}
+    public static PreviewItemMailboxReader GetReader(string n)
 			{
-				RX r = XmlReaderCache.Find<RX>(n);
+				PreviewItemMailboxReader r = XmlReaderCache.Find<PreviewItemMailboxReader>(n);
 				if(r == null)
 				{
-					r = new RX(n);
+					r = new PreviewItemMailboxReader(n);
 					XmlReaderCache.Add(r);
 				}
 				return r;
@@ -966,16 +966,16 @@ namespace Rebex.Exchange
     ///<summary>
     ///<para>Reads a Refiner.</para>
     ///</summary>
-    class QX : XmlObjectReader< Refiner>
+    class RefinerReader : XmlObjectReader< Refiner>
     {
         #region Constructor
-    public QX(string n) : base(n) {}
-    public static QX GetReader(string n)
+    public RefinerReader(string n) : base(n) {}
+    public static RefinerReader GetReader(string n)
 			{
-				QX r = XmlReaderCache.Find<QX>(n);
+				RefinerReader r = XmlReaderCache.Find<RefinerReader>(n);
 				if(r == null)
 				{
-					r = new QX(n);
+					r = new RefinerReader(n);
 					XmlReaderCache.Add(r);
 				}
 				return r;
@@ -1043,16 +1043,16 @@ namespace Rebex.Exchange
     ///<summary>
     ///<para>Reads a MailboxStat.</para>
     ///</summary>
-    class KX : XmlObjectReader< MailboxStat>
+    class MailboxStatReader : XmlObjectReader< MailboxStat>
     {
         #region Constructor
-    public KX(string n) : base(n) {}
-    public static KX GetReader(string n)
+    public MailboxStatReader(string n) : base(n) {}
+    public static MailboxStatReader GetReader(string n)
 			{
-				KX r = XmlReaderCache.Find<KX>(n);
+				MailboxStatReader r = XmlReaderCache.Find<MailboxStatReader>(n);
 				if(r == null)
 				{
-					r = new KX(n);
+					r = new MailboxStatReader(n);
 					XmlReaderCache.Add(r);
 				}
 				return r;
@@ -1125,8 +1125,8 @@ namespace Rebex.Exchange
 		#region Fields
 		
 		private ResponseMessageReader baseReader;
-		private DX searchableMailboxReader;
-		private VF failedMailboxReader;
+		private SearchableMailboxReader searchableMailboxReader;
+		private FailedMailboxReader failedMailboxReader;
 		#endregion
         #region Constructor
     /// <summary>
@@ -1168,7 +1168,7 @@ namespace Rebex.Exchange
                 switch (n)
                 {
 
-                // Each SearchableMailbox child becomes one DX-read entry, in document order.
+                // Each SearchableMailbox child becomes one SearchableMailboxReader-read entry, in document order.
                 case "SearchableMailboxes": 
                         XmlReader searchableReader = l.ReadSubtree();
                         List< SearchableMailbox> searchableMailboxes = new List< SearchableMailbox>();
@@ -1182,7 +1182,7 @@ namespace Rebex.Exchange
                                 {
 
                                 case "SearchableMailbox": 
-                                    searchableMailboxReader = DX.GetReader("SearchableMailbox");
+                                    searchableMailboxReader = SearchableMailboxReader.GetReader("SearchableMailbox");
                                     searchableMailboxes.Add(searchableMailboxReader.Read(searchableReader.ReadSubtree()));
                                     SkipToEndElement(l, "SearchableMailbox" );
                                     break;
@@ -1194,7 +1194,7 @@ namespace Rebex.Exchange
                         t.SearchableMailboxes = searchableMailboxes.ToArray();
                         break;
                      
-                // Same handling as the FailedMailboxes case in WX, but the result is stored in
+                // Same handling as the FailedMailboxes case in SearchMailboxesResultReader, but the result is stored in
                 // t.DW.
                 case "FailedMailboxes": 
                         XmlReader failedReader = l.ReadSubtree();
@@ -1209,7 +1209,7 @@ namespace Rebex.Exchange
                                 {
 
                                 case "FailedMailbox": 
-                                    failedMailboxReader = VF.GetReader("FailedMailbox");
+                                    failedMailboxReader = FailedMailboxReader.GetReader("FailedMailbox");
                                     failedMailboxes.Add(failedMailboxReader.Read(failedReader.ReadSubtree()));
                                     SkipToEndElement(l, "FailedMailbox" );
                                     break;
@@ -1237,25 +1237,25 @@ namespace Rebex.Exchange
     ///<summary>
     ///<para>Reads a response message holding a MailboxStatisticsSearchResult.</para>
     ///</summary>
-    class GX : XmlObjectReader< MailboxStatisticsSearchResponse>
+    class MailboxStatisticsSearchResponseReader : XmlObjectReader< MailboxStatisticsSearchResponse>
     {
 		#region Fields
 		
 		private ResponseMessageReader baseReader;
-		private LX statisticsResultReader;
+		private MailboxStatisticsSearchResultReader statisticsResultReader;
 		#endregion
         #region Constructor
-    public GX(string n) : base(n)
+    public MailboxStatisticsSearchResponseReader(string n) : base(n)
     {
         this.baseReader = ResponseMessageReader.GetReader(null);
     }
 
-    public static GX GetReader(string n)
+    public static MailboxStatisticsSearchResponseReader GetReader(string n)
 			{
-				GX r = XmlReaderCache.Find<GX>(n);
+				MailboxStatisticsSearchResponseReader r = XmlReaderCache.Find<MailboxStatisticsSearchResponseReader>(n);
 				if(r == null)
 				{
-					r = new GX(n);
+					r = new MailboxStatisticsSearchResponseReader(n);
 					XmlReaderCache.Add(r);
 				}
 				return r;
@@ -1282,7 +1282,7 @@ namespace Rebex.Exchange
                 {
 
                 case "MailboxStatisticsSearchResult": 
-                    statisticsResultReader = LX.GetReader("MailboxStatisticsSearchResult");
+                    statisticsResultReader = MailboxStatisticsSearchResultReader.GetReader("MailboxStatisticsSearchResult");
                     // Only one result is kept. A second MailboxStatisticsSearchResult element
                     // overwrites t.CW.
                     t.MailboxStatisticsSearchResult = statisticsResultReader.Read(l.ReadSubtree());
@@ -1305,21 +1305,21 @@ namespace Rebex.Exchange
     ///<summary>
     ///<para>Reads a MailboxStatisticsSearchResult.</para>
     ///</summary>
-    class LX : XmlObjectReader< MailboxStatisticsSearchResult>
+    class MailboxStatisticsSearchResultReader : XmlObjectReader< MailboxStatisticsSearchResult>
     {
 		#region Fields
 		
-		private NX userMailboxReader;
-		private TX keywordStatReader;
+		private UserMailboxReader userMailboxReader;
+		private KeywordStatReader keywordStatReader;
 		#endregion
         #region Constructor
-    public LX(string n) : base(n) {}
-    public static LX GetReader(string n)
+    public MailboxStatisticsSearchResultReader(string n) : base(n) {}
+    public static MailboxStatisticsSearchResultReader GetReader(string n)
 			{
-				LX r = XmlReaderCache.Find<LX>(n);
+				MailboxStatisticsSearchResultReader r = XmlReaderCache.Find<MailboxStatisticsSearchResultReader>(n);
 				if(r == null)
 				{
-					r = new LX(n);
+					r = new MailboxStatisticsSearchResultReader(n);
 					XmlReaderCache.Add(r);
 				}
 				return r;
@@ -1345,15 +1345,15 @@ namespace Rebex.Exchange
                 {
 
                 case "UserMailbox": 
-                    userMailboxReader = NX.GetReader("UserMailbox");
+                    userMailboxReader = UserMailboxReader.GetReader("UserMailbox");
                     t.UserMailbox = userMailboxReader.Read(l.ReadSubtree());
                     SkipToEndElement(l, "UserMailbox" );
                     break;
                      
                 case "KeywordStatisticsSearchResult": 
-                    // Reuses TX, so this element must have the same Keyword, ItemHits and Size
+                    // Reuses KeywordStatReader, so this element must have the same Keyword, ItemHits and Size
                     // children as KeywordStat.
-                    keywordStatReader = TX.GetReader("KeywordStatisticsSearchResult");
+                    keywordStatReader = KeywordStatReader.GetReader("KeywordStatisticsSearchResult");
                     t.KeywordStatisticsSearchResult = keywordStatReader.Read(l.ReadSubtree());
                     SkipToEndElement(l, "KeywordStatisticsSearchResult" );
                     break;
@@ -1369,16 +1369,16 @@ namespace Rebex.Exchange
     ///<summary>
     ///<para>Reads a UserMailbox.</para>
     ///</summary>
-    class NX : XmlObjectReader< UserMailbox>
+    class UserMailboxReader : XmlObjectReader< UserMailbox>
     {
         #region Constructor
-    public NX(string n) : base(n) {}
-    public static NX GetReader(string n)
+    public UserMailboxReader(string n) : base(n) {}
+    public static UserMailboxReader GetReader(string n)
 			{
-				NX r = XmlReaderCache.Find<NX>(n);
+				UserMailboxReader r = XmlReaderCache.Find<UserMailboxReader>(n);
 				if(r == null)
 				{
-					r = new NX(n);
+					r = new UserMailboxReader(n);
 					XmlReaderCache.Add(r);
 				}
 				return r;

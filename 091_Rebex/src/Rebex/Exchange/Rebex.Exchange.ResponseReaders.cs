@@ -8,30 +8,30 @@ namespace Rebex.Exchange
 	/// Fills a folder-list result: the folders of all five kinds plus the paging values, each
 	/// paging value with its own presence flag.
 	/// </summary>
-	internal class VOC : XmlObjectReader<TLY>
+	internal class RootFolderReader : XmlObjectReader<FindFolderParent>
 	{
 		private TasksFolderReader tasksFolderDeserializer = null;
-		private KCC calendarFolderDeserializer = null;
+		private CalendarFolderReader calendarFolderDeserializer = null;
 		private ContactsFolderReader contactsFolderDeserializer = null;
 		private FolderReader folderDeserializer = null;
 		private SearchFolderReader searchFolderDeserializer = null;
 		
-		public VOC(string namespaceUri) : base(namespaceUri) {}
+		public RootFolderReader(string namespaceUri) : base(namespaceUri) {}
 		
 		/// <summary>
 		/// Looks up an existing instance for this namespace first; only when the lookup returns
 		/// null is a new one built and passed to XmlReaderCache.Add, so later calls with the same namespace get
 		/// that instance.
 		/// </summary>
-		public static VOC GetReader(string namespaceUri) {
-			VOC deserializer = XmlReaderCache.Find<VOC>(namespaceUri);
+		public static RootFolderReader GetReader(string namespaceUri) {
+			RootFolderReader deserializer = XmlReaderCache.Find<RootFolderReader>(namespaceUri);
 			if (deserializer == null) {
-				deserializer = new VOC(namespaceUri);
+				deserializer = new RootFolderReader(namespaceUri);
 				XmlReaderCache.Add(deserializer);
 			}
 			return deserializer;
 		}
-		public override void Read(XmlReader reader, TLY result) {
+		public override void Read(XmlReader reader, FindFolderParent result) {
 			 
 			if (IsAtStart(reader)) Advance(reader); 
 			do {
@@ -44,7 +44,7 @@ namespace Rebex.Exchange
 							XmlReader folderReader = reader.ReadSubtree(); 
 							// The list starts empty, so a Folders element with no children still
 							// yields an empty array rather than null.
-							List<XQY> folders = new List<XQY>(); 
+							List<BaseFolder> folders = new List<BaseFolder>(); 
 							while (HasSubtreeNodes(folderReader)) { 
 								if (reader.NodeType == XmlNodeType.Element) { 
 									 // Child names not matched below are passed over without
@@ -63,7 +63,7 @@ namespace Rebex.Exchange
 										 } 
 										 case "CalendarFolder": { 
 											 
-											calendarFolderDeserializer = KCC.GetReader("CalendarFolder"); 
+											calendarFolderDeserializer = CalendarFolderReader.GetReader("CalendarFolder"); 
 											folders.Add(calendarFolderDeserializer.Read(folderReader.ReadSubtree())); 
 											SkipToEndElement(reader, "CalendarFolder"); 
 											break;
@@ -144,30 +144,30 @@ namespace Rebex.Exchange
 	/// Reads a folder list holding the five folder kinds; every other element is handed to the
 	/// shared base deserializer so the common response fields are filled on the same result.
 	/// </summary>
-	internal class ZOC : XmlObjectReader<JLY>
+	internal class FolderInfoResponseMessageReader : XmlObjectReader<FolderInfoResponseMessage>
 	{
 		private ResponseMessageReader baseDeserializer;
 		private FolderReader folderDeserializer = null;
 		private SearchFolderReader searchFolderDeserializer = null;
 		private TasksFolderReader tasksFolderDeserializer = null;
 		private ContactsFolderReader contactsFolderDeserializer = null;
-		private KCC calendarFolderDeserializer = null;
+		private CalendarFolderReader calendarFolderDeserializer = null;
 		
-		public ZOC(string namespaceUri) : base(namespaceUri) {
+		public FolderInfoResponseMessageReader(string namespaceUri) : base(namespaceUri) {
 			// The base deserializer is fetched with a null namespace, so it is shared regardless
 			// of the namespace this instance was created for.
 			baseDeserializer = ResponseMessageReader.GetReader(null);
 		}
 		
-		public static ZOC GetReader(string namespaceUri) {
-			ZOC deserializer = XmlReaderCache.Find<ZOC>(namespaceUri);
+		public static FolderInfoResponseMessageReader GetReader(string namespaceUri) {
+			FolderInfoResponseMessageReader deserializer = XmlReaderCache.Find<FolderInfoResponseMessageReader>(namespaceUri);
 			if (deserializer == null) {
-				deserializer = new ZOC(namespaceUri);
+				deserializer = new FolderInfoResponseMessageReader(namespaceUri);
 				XmlReaderCache.Add(deserializer);
 			}
 			return deserializer;
 		}
-		public override void Read(XmlReader reader, JLY result) {
+		public override void Read(XmlReader reader, FolderInfoResponseMessage result) {
 			 
 			if (IsAtStart(reader)) Advance(reader); 
 			do {
@@ -176,7 +176,7 @@ namespace Rebex.Exchange
 						 case "Folders": { 
 							 
 							XmlReader folderReader = reader.ReadSubtree(); 
-							List<XQY> folders = new List<XQY>(); 
+							List<BaseFolder> folders = new List<BaseFolder>(); 
 							while (HasSubtreeNodes(folderReader)) { 
 								if (reader.NodeType == XmlNodeType.Element) { 
 									 switch (folderReader.LocalName) { 
@@ -210,7 +210,7 @@ namespace Rebex.Exchange
 										 } 
 										 case "CalendarFolder": { 
 											 
-											calendarFolderDeserializer = KCC.GetReader("CalendarFolder"); 
+											calendarFolderDeserializer = CalendarFolderReader.GetReader("CalendarFolder"); 
 											folders.Add(calendarFolderDeserializer.Read(folderReader.ReadSubtree())); 
 											SkipToEndElement(reader, "CalendarFolder"); 
 											break;
@@ -226,7 +226,7 @@ namespace Rebex.Exchange
 						 } 
 						 default: { 
 							 
-							// The cast to ResponseMessage compiles only because JLY derives from it, so the
+							// The cast to ResponseMessage compiles only because FolderInfoResponseMessage derives from it, so the
 							// base deserializer writes into this same object.
 							baseDeserializer.Read(reader, result); 
 							break;
@@ -241,24 +241,24 @@ namespace Rebex.Exchange
 	/// Reads an attachment: the item id, the raw bytes from Base64, and everything else through the
 	/// base deserializer.
 	/// </summary>
-	internal class HOC : XmlObjectReader<RLY>
+	internal class ExportItemsResponseMessageReader : XmlObjectReader<ExportItemsResponseMessage>
 	{
 		private ResponseMessageReader baseDeserializer;
 		private ItemIdReader itemIdDeserializer = null;
 		
-		public HOC(string namespaceUri) : base(namespaceUri) {
+		public ExportItemsResponseMessageReader(string namespaceUri) : base(namespaceUri) {
 			baseDeserializer = ResponseMessageReader.GetReader(null);
 		}
 		
-		public static HOC GetReader(string namespaceUri) {
-			HOC deserializer = XmlReaderCache.Find<HOC>(namespaceUri);
+		public static ExportItemsResponseMessageReader GetReader(string namespaceUri) {
+			ExportItemsResponseMessageReader deserializer = XmlReaderCache.Find<ExportItemsResponseMessageReader>(namespaceUri);
 			if (deserializer == null) {
-				deserializer = new HOC(namespaceUri);
+				deserializer = new ExportItemsResponseMessageReader(namespaceUri);
 				XmlReaderCache.Add(deserializer);
 			}
 			return deserializer;
 		}
-		public override void Read(XmlReader reader, RLY result) {
+		public override void Read(XmlReader reader, ExportItemsResponseMessage result) {
 			 
 			if (IsAtStart(reader)) Advance(reader); 
 			do {
@@ -303,24 +303,24 @@ namespace Rebex.Exchange
 	/// Same as the attachment reader above but without a Data element; any bytes sent are left to
 	/// the base deserializer.
 	/// </summary>
-	internal class POC : XmlObjectReader<QLY>
+	internal class UploadItemsResponseMessageReader : XmlObjectReader<UploadItemsResponseMessage>
 	{
 		private ResponseMessageReader baseDeserializer;
 		private ItemIdReader itemIdDeserializer = null;
 		
-		public POC(string namespaceUri) : base(namespaceUri) {
+		public UploadItemsResponseMessageReader(string namespaceUri) : base(namespaceUri) {
 			baseDeserializer = ResponseMessageReader.GetReader(null);
 		}
 		
-		public static POC GetReader(string namespaceUri) {
-			POC deserializer = XmlReaderCache.Find<POC>(namespaceUri);
+		public static UploadItemsResponseMessageReader GetReader(string namespaceUri) {
+			UploadItemsResponseMessageReader deserializer = XmlReaderCache.Find<UploadItemsResponseMessageReader>(namespaceUri);
 			if (deserializer == null) {
-				deserializer = new POC(namespaceUri);
+				deserializer = new UploadItemsResponseMessageReader(namespaceUri);
 				XmlReaderCache.Add(deserializer);
 			}
 			return deserializer;
 		}
-		public override void Read(XmlReader reader, QLY result) {
+		public override void Read(XmlReader reader, UploadItemsResponseMessage result) {
 			 
 			if (IsAtStart(reader)) Advance(reader); 
 			do {
@@ -351,7 +351,7 @@ namespace Rebex.Exchange
 	internal class GetUserOofSettingsResponseReader : XmlObjectReader<GetUserOofSettingsResponse>
 	{
 		private ResponseMessageReader responseMessageDeserializer;
-		private BOC oofSettingsDeserializer = null;
+		private UserOofSettingsReader oofSettingsDeserializer = null;
 		
 		public GetUserOofSettingsResponseReader(string namespaceUri) : base(namespaceUri) {}
 		
@@ -378,7 +378,7 @@ namespace Rebex.Exchange
 						 } 
 						 case "OofSettings": { 
 							 
-							oofSettingsDeserializer = BOC.GetReader("OofSettings"); 
+							oofSettingsDeserializer = UserOofSettingsReader.GetReader("OofSettings"); 
 							result.C = oofSettingsDeserializer.Read(reader.ReadSubtree()); 
 							SkipToEndElement(reader, "OofSettings"); 
 							break;
@@ -388,7 +388,7 @@ namespace Rebex.Exchange
 							if (reader.IsEmptyElement) break; 
 							bool incre=reader.Read(); 
 							string value = reader.Value; 
-							result.AllowExternalOof = UZC.Parse(value); 
+							result.AllowExternalOof = ExternalAudienceTextParser.Parse(value); 
 							// Flag A marks that AllowExternalOof was present; an empty element
 							// leaves both the value and the flag untouched.
 							result.AllowExternalOofSpecified = true; 
@@ -402,24 +402,24 @@ namespace Rebex.Exchange
 	}
 	/// <summary>
 	/// Reads the out-of-office settings block; the state and audience texts are mapped through
-	/// KZC.D and UZC.D.
+	/// OofStateTextParser.Parse and ExternalAudienceTextParser.Parse.
 	/// </summary>
-	internal class BOC : XmlObjectReader<ULY>
+	internal class UserOofSettingsReader : XmlObjectReader<UserOofSettings>
 	{
 		private DurationReader durationDeserializer = null;
 		private ReplyBodyReader replyDeserializer = null;
 		
-		public BOC(string namespaceUri) : base(namespaceUri) {}
+		public UserOofSettingsReader(string namespaceUri) : base(namespaceUri) {}
 		
-		public static BOC GetReader(string namespaceUri) {
-			BOC deserializer = XmlReaderCache.Find<BOC>(namespaceUri);
+		public static UserOofSettingsReader GetReader(string namespaceUri) {
+			UserOofSettingsReader deserializer = XmlReaderCache.Find<UserOofSettingsReader>(namespaceUri);
 			if (deserializer == null) {
-				deserializer = new BOC(namespaceUri);
+				deserializer = new UserOofSettingsReader(namespaceUri);
 				XmlReaderCache.Add(deserializer);
 			}
 			return deserializer;
 		}
-		public override void Read(XmlReader reader, ULY result) {
+		public override void Read(XmlReader reader, UserOofSettings result) {
 			 
 			if (IsAtStart(reader)) Advance(reader); 
 			do {
@@ -430,7 +430,7 @@ namespace Rebex.Exchange
 							if (reader.IsEmptyElement) break; 
 							bool incre=reader.Read(); 
 							string value = reader.Value;
-							result.OofState = KZC.Parse(value); 
+							result.OofState = OofStateTextParser.Parse(value); 
 							break;
 						 } 
 						 case "ExternalAudience": { 
@@ -438,7 +438,7 @@ namespace Rebex.Exchange
 							if (reader.IsEmptyElement) break; 
 							bool incre=reader.Read(); 
 							string value = reader.Value;
-							result.ExternalAudience = UZC.Parse(value); 
+							result.ExternalAudience = ExternalAudienceTextParser.Parse(value); 
 							break;
 						 } 
 						 case "Duration": { 
@@ -475,19 +475,19 @@ namespace Rebex.Exchange
 	/// Has no element cases, so it walks past every element it is given without storing anything;
 	/// the conflict readers use it as their fallback.
 	/// </summary>
-	internal class FOC : XmlObjectReader
+	internal class AttendeeConflictDataReader : XmlObjectReader
 	{	
-		public FOC(string namespaceUri) : base(namespaceUri) {}
+		public AttendeeConflictDataReader(string namespaceUri) : base(namespaceUri) {}
 		
-		public static FOC GetReader(string namespaceUri) {
-			FOC deserializer = XmlReaderCache.Find<FOC>(namespaceUri);
+		public static AttendeeConflictDataReader GetReader(string namespaceUri) {
+			AttendeeConflictDataReader deserializer = XmlReaderCache.Find<AttendeeConflictDataReader>(namespaceUri);
 			if (deserializer == null) {
-				deserializer = new FOC(namespaceUri);
+				deserializer = new AttendeeConflictDataReader(namespaceUri);
 				XmlReaderCache.Add(deserializer);
 			}
 			return deserializer;
 		}
-		public void Read(XmlReader reader, GLY result) {
+		public void Read(XmlReader reader, AttendeeConflictData result) {
 			 
 			if (IsAtStart(reader)) Advance(reader); 
 			do { 
@@ -499,23 +499,23 @@ namespace Rebex.Exchange
 	/// Reads group conflict counts; any element not named here falls through to the no-op base and
 	/// is ignored.
 	/// </summary>
-	internal class XOC : XmlObjectReader<LLY>
+	internal class GroupAttendeeConflictDataReader : XmlObjectReader<GroupAttendeeConflictData>
 	{
-		private FOC baseDeserializer;
+		private AttendeeConflictDataReader baseDeserializer;
 		
-		public XOC(string namespaceUri) : base(namespaceUri) {
-			baseDeserializer = FOC.GetReader(null);
+		public GroupAttendeeConflictDataReader(string namespaceUri) : base(namespaceUri) {
+			baseDeserializer = AttendeeConflictDataReader.GetReader(null);
 		}
 		
-		public static XOC GetReader(string namespaceUri) {
-			XOC deserializer = XmlReaderCache.Find<XOC>(namespaceUri);
+		public static GroupAttendeeConflictDataReader GetReader(string namespaceUri) {
+			GroupAttendeeConflictDataReader deserializer = XmlReaderCache.Find<GroupAttendeeConflictDataReader>(namespaceUri);
 			if (deserializer == null) {
-				deserializer = new XOC(namespaceUri);
+				deserializer = new GroupAttendeeConflictDataReader(namespaceUri);
 				XmlReaderCache.Add(deserializer);
 			}
 			return deserializer;
 		}
-		public override void Read(XmlReader reader, LLY result) {
+		public override void Read(XmlReader reader, GroupAttendeeConflictData result) {
 			 
 			if (IsAtStart(reader)) Advance(reader); 
 			do {
@@ -569,23 +569,23 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// Reads an individual attendee conflict, of which only the busy type is stored.
 	/// </summary>
-	internal class MOC : XmlObjectReader<NLY>
+	internal class IndividualAttendeeConflictDataReader : XmlObjectReader<IndividualAttendeeConflictData>
 	{
-		private FOC baseDeserializer;
+		private AttendeeConflictDataReader baseDeserializer;
 		
-		public MOC(string namespaceUri) : base(namespaceUri) {
-			baseDeserializer = FOC.GetReader(null);
+		public IndividualAttendeeConflictDataReader(string namespaceUri) : base(namespaceUri) {
+			baseDeserializer = AttendeeConflictDataReader.GetReader(null);
 		}
 		
-		public static MOC GetReader(string namespaceUri) {
-			MOC deserializer = XmlReaderCache.Find<MOC>(namespaceUri);
+		public static IndividualAttendeeConflictDataReader GetReader(string namespaceUri) {
+			IndividualAttendeeConflictDataReader deserializer = XmlReaderCache.Find<IndividualAttendeeConflictDataReader>(namespaceUri);
 			if (deserializer == null) {
-				deserializer = new MOC(namespaceUri);
+				deserializer = new IndividualAttendeeConflictDataReader(namespaceUri);
 				XmlReaderCache.Add(deserializer);
 			}
 			return deserializer;
 		}
-		public override void Read(XmlReader reader, NLY result) {
+		public override void Read(XmlReader reader, IndividualAttendeeConflictData result) {
 			 
 			if (IsAtStart(reader)) Advance(reader); 
 			do { 
@@ -596,7 +596,7 @@ namespace Rebex.Exchange
 							if (reader.IsEmptyElement) break; 
 							reader.Read(); 
 							string value = reader.Value; 
-							result.BusyType = DSC.Parse(value); 
+							result.BusyType = LegacyFreeBusyTypeTextParser.Parse(value); 
 							break;
 						 } 
 						 default: { 
@@ -613,23 +613,23 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// Has only a default arm, so a too-big group conflict carries no data beyond its type.
 	/// </summary>
-	internal class DAC : XmlObjectReader<ELY>
+	internal class TooBigGroupAttendeeConflictDataReader : XmlObjectReader<TooBigGroupAttendeeConflictData>
 	{
-		private FOC baseDeserializer;
+		private AttendeeConflictDataReader baseDeserializer;
 		
-		public DAC(string namespaceUri) : base(namespaceUri) {
-			baseDeserializer = FOC.GetReader(null);
+		public TooBigGroupAttendeeConflictDataReader(string namespaceUri) : base(namespaceUri) {
+			baseDeserializer = AttendeeConflictDataReader.GetReader(null);
 		}
 		
-		public static DAC GetReader(string namespaceUri) {
-			DAC deserializer = XmlReaderCache.Find<DAC>(namespaceUri);
+		public static TooBigGroupAttendeeConflictDataReader GetReader(string namespaceUri) {
+			TooBigGroupAttendeeConflictDataReader deserializer = XmlReaderCache.Find<TooBigGroupAttendeeConflictDataReader>(namespaceUri);
 			if (deserializer == null) {
-				deserializer = new DAC(namespaceUri);
+				deserializer = new TooBigGroupAttendeeConflictDataReader(namespaceUri);
 				XmlReaderCache.Add(deserializer);
 			}
 			return deserializer;
 		}
-		public override void Read(XmlReader reader, ELY result) {
+		public override void Read(XmlReader reader, TooBigGroupAttendeeConflictData result) {
 			 
 			if (IsAtStart(reader)) Advance(reader); 
 			do { 
@@ -649,23 +649,23 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// Likewise an unknown attendee conflict stores nothing but its type.
 	/// </summary>
-	internal class CAC : XmlObjectReader<SLY>
+	internal class UnknownAttendeeConflictDataReader : XmlObjectReader<UnknownAttendeeConflictData>
 	{
-		private FOC baseDeserializer;
+		private AttendeeConflictDataReader baseDeserializer;
 		
-		public CAC(string namespaceUri) : base(namespaceUri) {
-			baseDeserializer = FOC.GetReader(null);
+		public UnknownAttendeeConflictDataReader(string namespaceUri) : base(namespaceUri) {
+			baseDeserializer = AttendeeConflictDataReader.GetReader(null);
 		}
 		
-		public static CAC GetReader(string namespaceUri) {
-			CAC deserializer = XmlReaderCache.Find<CAC>(namespaceUri);
+		public static UnknownAttendeeConflictDataReader GetReader(string namespaceUri) {
+			UnknownAttendeeConflictDataReader deserializer = XmlReaderCache.Find<UnknownAttendeeConflictDataReader>(namespaceUri);
 			if (deserializer == null) {
-				deserializer = new CAC(namespaceUri);
+				deserializer = new UnknownAttendeeConflictDataReader(namespaceUri);
 				XmlReaderCache.Add(deserializer);
 			}
 			return deserializer;
 		}
-		public override void Read(XmlReader reader, SLY result) {
+		public override void Read(XmlReader reader, UnknownAttendeeConflictData result) {
 			 
 			if (IsAtStart(reader)) Advance(reader); 
 			do { 
@@ -686,24 +686,24 @@ namespace Rebex.Exchange
 	/// Reads one meeting suggestion: its time, whether it is work time, its quality and the
 	/// attendee conflicts.
 	/// </summary>
-	internal class WAC : XmlObjectReader<VLY>
+	internal class SuggestionReader : XmlObjectReader<Suggestion>
 	{
-		private XOC groupConflictDeserializer = null;
-		private DAC tooBigGroupConflictDeserializer = null;
-		private CAC unknownConflictDeserializer = null;
-		private MOC individualConflictDeserializer = null;
+		private GroupAttendeeConflictDataReader groupConflictDeserializer = null;
+		private TooBigGroupAttendeeConflictDataReader tooBigGroupConflictDeserializer = null;
+		private UnknownAttendeeConflictDataReader unknownConflictDeserializer = null;
+		private IndividualAttendeeConflictDataReader individualConflictDeserializer = null;
 		
-		public WAC(string namespaceUri) : base(namespaceUri) {}
+		public SuggestionReader(string namespaceUri) : base(namespaceUri) {}
 		
-		public static WAC GetReader(string namespaceUri) {
-			WAC deserializer = XmlReaderCache.Find<WAC>(namespaceUri);
+		public static SuggestionReader GetReader(string namespaceUri) {
+			SuggestionReader deserializer = XmlReaderCache.Find<SuggestionReader>(namespaceUri);
 			if (deserializer == null) {
-				deserializer = new WAC(namespaceUri);
+				deserializer = new SuggestionReader(namespaceUri);
 				XmlReaderCache.Add(deserializer);
 			}
 			return deserializer;
 		}
-		public override void Read(XmlReader reader, VLY result) {
+		public override void Read(XmlReader reader, Suggestion result) {
 			 
 			if (IsAtStart(reader)) Advance(reader); 
 			do {
@@ -734,43 +734,43 @@ namespace Rebex.Exchange
 							if (reader.IsEmptyElement) break; 
 							reader.Read(); 
 							string value = reader.Value; 
-							result.SuggestionQuality = GZC.Parse(value); 
+							result.SuggestionQuality = SuggestionQualityTextParser.Parse(value); 
 							break;
 						 } 
 						 case "AttendeeConflictDataArray": { 
 							 
 							XmlReader conflictReader = reader.ReadSubtree(); 
-							List<GLY> conflicts = new List<GLY>(); 
+							List<AttendeeConflictData> conflicts = new List<AttendeeConflictData>(); 
 							while (HasSubtreeNodes(conflictReader)) { 
 								if (reader.NodeType == XmlNodeType.Element) { 
 									 switch (conflictReader.LocalName) { 
 										 // Each conflict kind is read by its own deserializer, and
-										 // all of them are stored through the common GLY type in
+										 // all of them are stored through the common AttendeeConflictData type in
 										 // document order.
 										 case "GroupAttendeeConflictData": { 
 											 
-											groupConflictDeserializer = XOC.GetReader("GroupAttendeeConflictData"); 
+											groupConflictDeserializer = GroupAttendeeConflictDataReader.GetReader("GroupAttendeeConflictData"); 
 											conflicts.Add(groupConflictDeserializer.Read(conflictReader.ReadSubtree())); 
 											SkipToEndElement(reader, "GroupAttendeeConflictData"); 
 											break;
 										 } 
 										 case "TooBigGroupAttendeeConflictData": { 
 											 
-											tooBigGroupConflictDeserializer = DAC.GetReader("TooBigGroupAttendeeConflictData"); 
+											tooBigGroupConflictDeserializer = TooBigGroupAttendeeConflictDataReader.GetReader("TooBigGroupAttendeeConflictData"); 
 											conflicts.Add(tooBigGroupConflictDeserializer.Read(conflictReader.ReadSubtree())); 
 											SkipToEndElement(reader, "TooBigGroupAttendeeConflictData"); 
 											break;
 										 } 
 										 case "UnknownAttendeeConflictData": { 
 											 
-											unknownConflictDeserializer = CAC.GetReader("UnknownAttendeeConflictData"); 
+											unknownConflictDeserializer = UnknownAttendeeConflictDataReader.GetReader("UnknownAttendeeConflictData"); 
 											conflicts.Add(unknownConflictDeserializer.Read(conflictReader.ReadSubtree())); 
 											SkipToEndElement(reader, "UnknownAttendeeConflictData"); 
 											break;
 										 } 
 										 case "IndividualAttendeeConflictData": { 
 											 
-											individualConflictDeserializer = MOC.GetReader("IndividualAttendeeConflictData"); 
+											individualConflictDeserializer = IndividualAttendeeConflictDataReader.GetReader("IndividualAttendeeConflictData"); 
 											conflicts.Add(individualConflictDeserializer.Read(conflictReader.ReadSubtree())); 
 											SkipToEndElement(reader, "IndividualAttendeeConflictData"); 
 											break;
@@ -791,21 +791,21 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// Reads one day of suggestions: date, day quality and the list of suggestions.
 	/// </summary>
-	internal class YAC : XmlObjectReader<ZLY>
+	internal class SuggestionDayResultReader : XmlObjectReader<SuggestionDayResult>
 	{
-		private WAC suggestionDeserializer = null;
+		private SuggestionReader suggestionDeserializer = null;
 		
-		public YAC(string namespaceUri) : base(namespaceUri) {}
+		public SuggestionDayResultReader(string namespaceUri) : base(namespaceUri) {}
 		
-		public static YAC GetReader(string namespaceUri) {
-			YAC deserializer = XmlReaderCache.Find<YAC>(namespaceUri);
+		public static SuggestionDayResultReader GetReader(string namespaceUri) {
+			SuggestionDayResultReader deserializer = XmlReaderCache.Find<SuggestionDayResultReader>(namespaceUri);
 			if (deserializer == null) {
-				deserializer = new YAC(namespaceUri);
+				deserializer = new SuggestionDayResultReader(namespaceUri);
 				XmlReaderCache.Add(deserializer);
 			}
 			return deserializer;
 		}
-		public override void Read(XmlReader reader, ZLY result) {
+		public override void Read(XmlReader reader, SuggestionDayResult result) {
 			 
 			if (IsAtStart(reader)) Advance(reader); 
 			do {
@@ -824,19 +824,19 @@ namespace Rebex.Exchange
 							if (reader.IsEmptyElement) break; 
 							bool incre=reader.Read(); 
 							string value = reader.Value; 
-							result.DayQuality = GZC.Parse(value); 
+							result.DayQuality = SuggestionQualityTextParser.Parse(value); 
 							break;
 						 } 
 						 case "SuggestionArray": { 
 							 
 							XmlReader suggestionReader = reader.ReadSubtree(); 
-							List<VLY> suggestions = new List<VLY>(); 
+							List<Suggestion> suggestions = new List<Suggestion>(); 
 							while (HasSubtreeNodes(suggestionReader)) { 
 								if (reader.NodeType == XmlNodeType.Element) { 
 									 switch (suggestionReader.LocalName) { 
 										 case "Suggestion": { 
 											 
-											suggestionDeserializer = WAC.GetReader("Suggestion"); 
+											suggestionDeserializer = SuggestionReader.GetReader("Suggestion"); 
 											suggestions.Add(suggestionDeserializer.Read(suggestionReader.ReadSubtree())); 
 											SkipToEndElement(reader, "Suggestion"); 
 											break;
@@ -857,22 +857,22 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// Reads the suggestions reply: the response message and one entry per suggested day.
 	/// </summary>
-	internal class OAC : XmlObjectReader<HLY>
+	internal class SuggestionsResponseReader : XmlObjectReader<SuggestionsResponse>
 	{
 		private ResponseMessageReader responseMessageDeserializer;
-		private YAC suggestionDayResultDeserializer = null;
+		private SuggestionDayResultReader suggestionDayResultDeserializer = null;
 		
-		public OAC(string namespaceUri) : base(namespaceUri) {}
+		public SuggestionsResponseReader(string namespaceUri) : base(namespaceUri) {}
 		
-		public static OAC GetReader(string namespaceUri) {
-			OAC deserializer = XmlReaderCache.Find<OAC>(namespaceUri);
+		public static SuggestionsResponseReader GetReader(string namespaceUri) {
+			SuggestionsResponseReader deserializer = XmlReaderCache.Find<SuggestionsResponseReader>(namespaceUri);
 			if (deserializer == null) {
-				deserializer = new OAC(namespaceUri);
+				deserializer = new SuggestionsResponseReader(namespaceUri);
 				XmlReaderCache.Add(deserializer);
 			}
 			return deserializer;
 		}
-		public override void Read(XmlReader reader, HLY result) {
+		public override void Read(XmlReader reader, SuggestionsResponse result) {
 			 
 			if (IsAtStart(reader)) Advance(reader); 
 			do {
@@ -888,13 +888,13 @@ namespace Rebex.Exchange
 						 case "SuggestionDayResultArray": { 
 							 
 							XmlReader dayResultReader = reader.ReadSubtree(); 
-							List<ZLY> dayResults = new List<ZLY>(); 
+							List<SuggestionDayResult> dayResults = new List<SuggestionDayResult>(); 
 							while (HasSubtreeNodes(dayResultReader)) { 
 								if (reader.NodeType == XmlNodeType.Element) { 
 									 switch (dayResultReader.LocalName) { 
 										 case "SuggestionDayResult": { 
 											 
-											suggestionDayResultDeserializer = YAC.GetReader("SuggestionDayResult"); 
+											suggestionDayResultDeserializer = SuggestionDayResultReader.GetReader("SuggestionDayResult"); 
 											dayResults.Add(suggestionDayResultDeserializer.Read(dayResultReader.ReadSubtree())); 
 											SkipToEndElement(reader, "SuggestionDayResult"); 
 											break;
@@ -915,20 +915,20 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// Reads one working period; the day of week stays as raw text.
 	/// </summary>
-	internal class AAC : XmlObjectReader<PLY>
+	internal class WorkingPeriodReader : XmlObjectReader<WorkingPeriod>
 	{
 		
-		public AAC(string namespaceUri) : base(namespaceUri) {}
+		public WorkingPeriodReader(string namespaceUri) : base(namespaceUri) {}
 		
-		public static AAC GetReader(string namespaceUri) {
-			AAC deserializer = XmlReaderCache.Find<AAC>(namespaceUri);
+		public static WorkingPeriodReader GetReader(string namespaceUri) {
+			WorkingPeriodReader deserializer = XmlReaderCache.Find<WorkingPeriodReader>(namespaceUri);
 			if (deserializer == null) {
-				deserializer = new AAC(namespaceUri);
+				deserializer = new WorkingPeriodReader(namespaceUri);
 				XmlReaderCache.Add(deserializer);
 			}
 			return deserializer;
 		}
-		public override void Read(XmlReader reader, PLY result) {
+		public override void Read(XmlReader reader, WorkingPeriod result) {
 			 
 			if (IsAtStart(reader)) Advance(reader); 
 			do {
@@ -969,22 +969,22 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// Reads working hours: the time zone and the list of working periods.
 	/// </summary>
-	internal class TAC : XmlObjectReader<ILY>
+	internal class WorkingHoursReader : XmlObjectReader<WorkingHours>
 	{
-		private JAC timeZoneDeserializer = null;
-		private AAC workingPeriodDeserializer = null;
+		private SerializableTimeZoneReader timeZoneDeserializer = null;
+		private WorkingPeriodReader workingPeriodDeserializer = null;
 		
-		public TAC(string namespaceUri) : base(namespaceUri) {}
+		public WorkingHoursReader(string namespaceUri) : base(namespaceUri) {}
 		
-		public static TAC GetReader(string namespaceUri) {
-			TAC deserializer = XmlReaderCache.Find<TAC>(namespaceUri);
+		public static WorkingHoursReader GetReader(string namespaceUri) {
+			WorkingHoursReader deserializer = XmlReaderCache.Find<WorkingHoursReader>(namespaceUri);
 			if (deserializer == null) {
-				deserializer = new TAC(namespaceUri);
+				deserializer = new WorkingHoursReader(namespaceUri);
 				XmlReaderCache.Add(deserializer);
 			}
 			return deserializer;
 		}
-		public override void Read(XmlReader reader, ILY result) {
+		public override void Read(XmlReader reader, WorkingHours result) {
 			 
 			if (IsAtStart(reader)) Advance(reader); 
 			do {
@@ -992,7 +992,7 @@ namespace Rebex.Exchange
 					 switch (reader.LocalName) {
 						 case "TimeZone": { 
 							 
-							timeZoneDeserializer = JAC.GetReader("TimeZone"); 
+							timeZoneDeserializer = SerializableTimeZoneReader.GetReader("TimeZone"); 
 							result.TimeZone = timeZoneDeserializer.Read(reader.ReadSubtree()); 
 							SkipToEndElement(reader, "TimeZone"); 
 							break;
@@ -1000,13 +1000,13 @@ namespace Rebex.Exchange
 						 case "WorkingPeriodArray": { 
 							 
 							XmlReader periodReader = reader.ReadSubtree(); 
-							List<PLY> periods = new List<PLY>(); 
+							List<WorkingPeriod> periods = new List<WorkingPeriod>(); 
 							while (HasSubtreeNodes(periodReader)) { 
 								if (reader.NodeType == XmlNodeType.Element) { 
 									 switch (periodReader.LocalName) { 
 										 case "WorkingPeriod": { 
 											 
-											workingPeriodDeserializer = AAC.GetReader("WorkingPeriod"); 
+											workingPeriodDeserializer = WorkingPeriodReader.GetReader("WorkingPeriod"); 
 											periods.Add(workingPeriodDeserializer.Read(periodReader.ReadSubtree())); 
 											SkipToEndElement(reader, "WorkingPeriod"); 
 											break;
@@ -1027,21 +1027,21 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// Reads a time zone: its bias and the standard and daylight transitions.
 	/// </summary>
-	internal class JAC : XmlObjectReader<BLY>
+	internal class SerializableTimeZoneReader : XmlObjectReader<SerializableTimeZone>
 	{
-		private RAC transitionDeserializer = null;
+		private SerializableTimeZoneTimeReader transitionDeserializer = null;
 		
-		public JAC(string namespaceUri) : base(namespaceUri) {}
+		public SerializableTimeZoneReader(string namespaceUri) : base(namespaceUri) {}
 		
-		public static JAC GetReader(string namespaceUri) {
-			JAC deserializer = XmlReaderCache.Find<JAC>(namespaceUri);
+		public static SerializableTimeZoneReader GetReader(string namespaceUri) {
+			SerializableTimeZoneReader deserializer = XmlReaderCache.Find<SerializableTimeZoneReader>(namespaceUri);
 			if (deserializer == null) {
-				deserializer = new JAC(namespaceUri);
+				deserializer = new SerializableTimeZoneReader(namespaceUri);
 				XmlReaderCache.Add(deserializer);
 			}
 			return deserializer;
 		}
-		public override void Read(XmlReader reader, BLY result) {
+		public override void Read(XmlReader reader, SerializableTimeZone result) {
 			 
 			if (IsAtStart(reader)) Advance(reader); 
 			do {
@@ -1059,14 +1059,14 @@ namespace Rebex.Exchange
 							 
 							// One transition field serves both StandardTime and DaylightTime; the
 							// results go to C and O respectively.
-							transitionDeserializer = RAC.GetReader("StandardTime"); 
+							transitionDeserializer = SerializableTimeZoneTimeReader.GetReader("StandardTime"); 
 							result.StandardTime = transitionDeserializer.Read(reader.ReadSubtree()); 
 							SkipToEndElement(reader, "StandardTime"); 
 							break;
 						 } 
 						 case "DaylightTime": { 
 							 
-							transitionDeserializer = RAC.GetReader("DaylightTime"); 
+							transitionDeserializer = SerializableTimeZoneTimeReader.GetReader("DaylightTime"); 
 							result.DaylightTime = transitionDeserializer.Read(reader.ReadSubtree()); 
 							SkipToEndElement(reader, "DaylightTime"); 
 							break;
@@ -1081,20 +1081,20 @@ namespace Rebex.Exchange
 	/// Reads one time zone transition; Time, DayOfWeek and Year are kept as raw text, while
 	/// DayOrder and Month are parsed.
 	/// </summary>
-	internal class RAC : XmlObjectReader<FLY>
+	internal class SerializableTimeZoneTimeReader : XmlObjectReader<SerializableTimeZoneTime>
 	{
 		
-		public RAC(string namespaceUri) : base(namespaceUri) {}
+		public SerializableTimeZoneTimeReader(string namespaceUri) : base(namespaceUri) {}
 		
-		public static RAC GetReader(string namespaceUri) {
-			RAC deserializer = XmlReaderCache.Find<RAC>(namespaceUri);
+		public static SerializableTimeZoneTimeReader GetReader(string namespaceUri) {
+			SerializableTimeZoneTimeReader deserializer = XmlReaderCache.Find<SerializableTimeZoneTimeReader>(namespaceUri);
 			if (deserializer == null) {
-				deserializer = new RAC(namespaceUri);
+				deserializer = new SerializableTimeZoneTimeReader(namespaceUri);
 				XmlReaderCache.Add(deserializer);
 			}
 			return deserializer;
 		}
-		public override void Read(XmlReader reader, FLY result) {
+		public override void Read(XmlReader reader, SerializableTimeZoneTime result) {
 			 
 			if (IsAtStart(reader)) Advance(reader); 
 			do {

@@ -7,21 +7,21 @@ namespace Rebex.Exchange
     /// Writer for an element whose content is always empty. With a null name it writes nothing at
     /// all, so the writers that nest it emit no extra markup for it.
     /// </summary>
-    internal class SYW : XmlObjectWriter<ServiceConfiguration>
+    internal class ServiceConfigurationXmlWriter : XmlObjectWriter<ServiceConfiguration>
     {
-        public SYW(string name, string ns) : base(name, ns) { }
+        public ServiceConfigurationXmlWriter(string name, string ns) : base(name, ns) { }
 
         /// <summary>
         /// Returns the writer cached under "namespace/name", creating and registering it on first
         /// use. Later calls with the same pair get the same instance. A null name concatenates as
         /// empty, so every unnamed writer in a namespace shares the key "ns/".
         /// </summary>
-        public static SYW GetWriter(string name, string ns)
+        public static ServiceConfigurationXmlWriter GetWriter(string name, string ns)
         {
-            SYW element = XmlWriterCache.Find<SYW>(ns + "/" + name);
+            ServiceConfigurationXmlWriter element = XmlWriterCache.Find<ServiceConfigurationXmlWriter>(ns + "/" + name);
             if (element == null)
             {
-                element = new SYW(name, ns);
+                element = new ServiceConfigurationXmlWriter(name, ns);
                 XmlWriterCache.Add(element);
             }
             return element;
@@ -49,26 +49,26 @@ namespace Rebex.Exchange
     /// and that order is the order the schema sequence expects. Reordering the calls changes the
     /// XML.
     /// </summary>
-    internal class VYW : XmlObjectWriter<MailTipsConfiguration>
+    internal class MailTipsConfigurationXmlWriter : XmlObjectWriter<MailTipsConfiguration>
     {
-        private SYW extensionDataField;
+        private ServiceConfigurationXmlWriter extensionDataField;
 
-        private ZYW internalDomainsField;
+        private SmtpDomainXmlWriter internalDomainsField;
 
-        public VYW(string name, string ns) : base(name, ns)
+        public MailTipsConfigurationXmlWriter(string name, string ns) : base(name, ns)
         {
             // Built with a null name, so the extension-data part adds no wrapper inside this
             // element. It is fetched once per namespace and kept for the life of this cached
             // writer.
-            extensionDataField = SYW.GetWriter(null, ns);
+            extensionDataField = ServiceConfigurationXmlWriter.GetWriter(null, ns);
         }
 
-        public static VYW GetWriter(string name, string ns)
+        public static MailTipsConfigurationXmlWriter GetWriter(string name, string ns)
         {
-            VYW element = XmlWriterCache.Find<VYW>(ns + "/" + name);
+            MailTipsConfigurationXmlWriter element = XmlWriterCache.Find<MailTipsConfigurationXmlWriter>(ns + "/" + name);
             if (element == null)
             {
-                element = new VYW(name, ns);
+                element = new MailTipsConfigurationXmlWriter(name, ns);
                 XmlWriterCache.Add(element);
             }
             return element;
@@ -105,7 +105,7 @@ namespace Rebex.Exchange
                 {
                     // The lookup returns the cached writer after the first call, so repeating it
                     // on every item creates no new writer.
-                    internalDomainsField = ZYW.GetWriter("Domain", "http://schemas.microsoft.com/exchange/services/2006/types");
+                    internalDomainsField = SmtpDomainXmlWriter.GetWriter("Domain", "http://schemas.microsoft.com/exchange/services/2006/types");
                     internalDomainsField.Write(xml, item);
                 }
 
@@ -126,16 +126,16 @@ namespace Rebex.Exchange
     /// <summary>
     /// Writes one domain entry: its Name, then IncludeSubdomains.
     /// </summary>
-    internal class ZYW : XmlObjectWriter<SmtpDomain>
+    internal class SmtpDomainXmlWriter : XmlObjectWriter<SmtpDomain>
     {
-        public ZYW(string name, string ns) : base(name, ns) { }
+        public SmtpDomainXmlWriter(string name, string ns) : base(name, ns) { }
 
-        public static ZYW GetWriter(string name, string ns)
+        public static SmtpDomainXmlWriter GetWriter(string name, string ns)
         {
-            ZYW element = XmlWriterCache.Find<ZYW>(ns + "/" + name);
+            SmtpDomainXmlWriter element = XmlWriterCache.Find<SmtpDomainXmlWriter>(ns + "/" + name);
             if (element == null)
             {
-                element = new ZYW(name, ns);
+                element = new SmtpDomainXmlWriter(name, ns);
                 XmlWriterCache.Add(element);
             }
             return element;
@@ -168,25 +168,25 @@ namespace Rebex.Exchange
     /// Writes policy-tip style configuration: extension data, RefreshInterval, the Rules list and
     /// InternalDomains, in that order.
     /// </summary>
-    internal class HYW : XmlObjectWriter<ProtectionRulesConfiguration>
+    internal class ProtectionRulesConfigurationXmlWriter : XmlObjectWriter<ProtectionRulesConfiguration>
     {
-        private SYW extensionDataField;
+        private ServiceConfigurationXmlWriter extensionDataField;
 
-        private PYW rulesField;
+        private ProtectionRuleXmlWriter rulesField;
 
-        private ZYW internalDomainsField;
+        private SmtpDomainXmlWriter internalDomainsField;
 
-        public HYW(string name, string ns) : base(name, ns)
+        public ProtectionRulesConfigurationXmlWriter(string name, string ns) : base(name, ns)
         {
-            extensionDataField = SYW.GetWriter(null, ns);
+            extensionDataField = ServiceConfigurationXmlWriter.GetWriter(null, ns);
         }
 
-        public static HYW GetWriter(string name, string ns)
+        public static ProtectionRulesConfigurationXmlWriter GetWriter(string name, string ns)
         {
-            HYW element = XmlWriterCache.Find<HYW>(ns + "/" + name);
+            ProtectionRulesConfigurationXmlWriter element = XmlWriterCache.Find<ProtectionRulesConfigurationXmlWriter>(ns + "/" + name);
             if (element == null)
             {
-                element = new HYW(name, ns);
+                element = new ProtectionRulesConfigurationXmlWriter(name, ns);
                 XmlWriterCache.Add(element);
             }
             return element;
@@ -210,7 +210,7 @@ namespace Rebex.Exchange
                 xml.WriteStartElement("t", "Rules", "http://schemas.microsoft.com/exchange/services/2006/types");
                 foreach (ProtectionRule item in data.Rules)
                 {
-                    rulesField = PYW.GetWriter("Rule", "http://schemas.microsoft.com/exchange/services/2006/types");
+                    rulesField = ProtectionRuleXmlWriter.GetWriter("Rule", "http://schemas.microsoft.com/exchange/services/2006/types");
                     rulesField.Write(xml, item);
                 }
 
@@ -222,7 +222,7 @@ namespace Rebex.Exchange
                 xml.WriteStartElement("t", "InternalDomains", "http://schemas.microsoft.com/exchange/services/2006/types");
                 foreach (SmtpDomain item in data.InternalDomains)
                 {
-                    internalDomainsField = ZYW.GetWriter("Domain", "http://schemas.microsoft.com/exchange/services/2006/types");
+                    internalDomainsField = SmtpDomainXmlWriter.GetWriter("Domain", "http://schemas.microsoft.com/exchange/services/2006/types");
                     internalDomainsField.Write(xml, item);
                 }
 
@@ -240,20 +240,20 @@ namespace Rebex.Exchange
     /// Writes one rule. Name, UserOverridable and Priority are always passed to the value writer.
     /// Condition and Action appear only when they are not null.
     /// </summary>
-    internal class PYW : XmlObjectWriter<ProtectionRule>
+    internal class ProtectionRuleXmlWriter : XmlObjectWriter<ProtectionRule>
     {
-        private IYW conditionField;
+        private ProtectionRuleConditionXmlWriter conditionField;
 
-        private MYW actionField;
+        private ProtectionRuleActionXmlWriter actionField;
 
-        public PYW(string name, string ns) : base(name, ns) { }
+        public ProtectionRuleXmlWriter(string name, string ns) : base(name, ns) { }
 
-        public static PYW GetWriter(string name, string ns)
+        public static ProtectionRuleXmlWriter GetWriter(string name, string ns)
         {
-            PYW element = XmlWriterCache.Find<PYW>(ns + "/" + name);
+            ProtectionRuleXmlWriter element = XmlWriterCache.Find<ProtectionRuleXmlWriter>(ns + "/" + name);
             if (element == null)
             {
-                element = new PYW(name, ns);
+                element = new ProtectionRuleXmlWriter(name, ns);
                 XmlWriterCache.Add(element);
             }
             return element;
@@ -274,13 +274,13 @@ namespace Rebex.Exchange
 
             if (data.Condition != null)
             {
-                conditionField = IYW.GetWriter("Condition", "http://schemas.microsoft.com/exchange/services/2006/types");
+                conditionField = ProtectionRuleConditionXmlWriter.GetWriter("Condition", "http://schemas.microsoft.com/exchange/services/2006/types");
                 conditionField.Write(xml, data.Condition);
             }
 
             if (data.Action != null)
             {
-                actionField = MYW.GetWriter("Action", "http://schemas.microsoft.com/exchange/services/2006/types");
+                actionField = ProtectionRuleActionXmlWriter.GetWriter("Action", "http://schemas.microsoft.com/exchange/services/2006/types");
                 actionField.Write(xml, data.Action);
             }
 
@@ -295,22 +295,22 @@ namespace Rebex.Exchange
     /// Writes a condition holding a single choice. data.C names which element to emit, and data.D
     /// must hold the matching .NET type.
     /// </summary>
-    internal class IYW : XmlObjectWriter<ProtectionRuleCondition>
+    internal class ProtectionRuleConditionXmlWriter : XmlObjectWriter<ProtectionRuleCondition>
     {
-        private XYW sendersDepartmentsField;
+        private ProtectionRuleSenderDepartmentsXmlWriter sendersDepartmentsField;
 
-        private BYW andField;
+        private ProtectionRuleAndXmlWriter andField;
 
-        private FYW recipientIsField;
+        private ProtectionRuleRecipientIsXmlWriter recipientIsField;
 
-        public IYW(string name, string ns) : base(name, ns) { }
+        public ProtectionRuleConditionXmlWriter(string name, string ns) : base(name, ns) { }
 
-        public static IYW GetWriter(string name, string ns)
+        public static ProtectionRuleConditionXmlWriter GetWriter(string name, string ns)
         {
-            IYW element = XmlWriterCache.Find<IYW>(ns + "/" + name);
+            ProtectionRuleConditionXmlWriter element = XmlWriterCache.Find<ProtectionRuleConditionXmlWriter>(ns + "/" + name);
             if (element == null)
             {
-                element = new IYW(name, ns);
+                element = new ProtectionRuleConditionXmlWriter(name, ns);
                 XmlWriterCache.Add(element);
             }
             return element;
@@ -332,13 +332,13 @@ namespace Rebex.Exchange
                 switch (data.C)
                 {
                     case ItemChoiceType.And:
-                        // And takes a nested ProtectionRuleAnd list. Its writer recurses through BYW for deeper
+                        // And takes a nested ProtectionRuleAnd list. Its writer recurses through ProtectionRuleAndXmlWriter for deeper
                         // And groups.
                         if (!(data.D is ProtectionRuleAnd))
                         {
                             throw new InvalidOperationException("Element name does not match its type.");
                         }
-                        andField = BYW.GetWriter("And", "http://schemas.microsoft.com/exchange/services/2006/types");
+                        andField = ProtectionRuleAndXmlWriter.GetWriter("And", "http://schemas.microsoft.com/exchange/services/2006/types");
                         andField.Write(xml, (ProtectionRuleAnd)data.D);
                         break;
                     case ItemChoiceType.AllInternal:
@@ -355,7 +355,7 @@ namespace Rebex.Exchange
                         {
                             throw new InvalidOperationException("Element name does not match its type.");
                         }
-                        recipientIsField = FYW.GetWriter("RecipientIs", "http://schemas.microsoft.com/exchange/services/2006/types");
+                        recipientIsField = ProtectionRuleRecipientIsXmlWriter.GetWriter("RecipientIs", "http://schemas.microsoft.com/exchange/services/2006/types");
                         recipientIsField.Write(xml, (ProtectionRuleRecipientIs)data.D);
                         break;
                     case ItemChoiceType.SenderDepartments:
@@ -363,7 +363,7 @@ namespace Rebex.Exchange
                         {
                             throw new InvalidOperationException("Element name does not match its type.");
                         }
-                        sendersDepartmentsField = XYW.GetWriter("SenderDepartments", "http://schemas.microsoft.com/exchange/services/2006/types");
+                        sendersDepartmentsField = ProtectionRuleSenderDepartmentsXmlWriter.GetWriter("SenderDepartments", "http://schemas.microsoft.com/exchange/services/2006/types");
                         sendersDepartmentsField.Write(xml, (ProtectionRuleSenderDepartments)data.D);
                         break;
                     case ItemChoiceType.True:
@@ -389,22 +389,22 @@ namespace Rebex.Exchange
     /// Writes an And group. data.D holds the values and data.C holds the element choice for each
     /// one, as parallel arrays matched by index.
     /// </summary>
-    internal class BYW : XmlObjectWriter<ProtectionRuleAnd>
+    internal class ProtectionRuleAndXmlWriter : XmlObjectWriter<ProtectionRuleAnd>
     {
-        private BYW andField;
+        private ProtectionRuleAndXmlWriter andField;
 
-        private FYW recipientIsField;
+        private ProtectionRuleRecipientIsXmlWriter recipientIsField;
 
-        private XYW sendersDepartmentsField;
+        private ProtectionRuleSenderDepartmentsXmlWriter sendersDepartmentsField;
 
-        public BYW(string name, string ns) : base(name, ns) { }
+        public ProtectionRuleAndXmlWriter(string name, string ns) : base(name, ns) { }
 
-        public static BYW GetWriter(string name, string ns)
+        public static ProtectionRuleAndXmlWriter GetWriter(string name, string ns)
         {
-            BYW element = XmlWriterCache.Find<BYW>(ns + "/" + name);
+            ProtectionRuleAndXmlWriter element = XmlWriterCache.Find<ProtectionRuleAndXmlWriter>(ns + "/" + name);
             if (element == null)
             {
-                element = new BYW(name, ns);
+                element = new ProtectionRuleAndXmlWriter(name, ns);
                 XmlWriterCache.Add(element);
             }
             return element;
@@ -436,9 +436,9 @@ namespace Rebex.Exchange
                             {
                                 throw new InvalidOperationException("Element name does not match its type.");
                             }
-                            // A nested And resolves to the same cached BYW, so the writer calls
+                            // A nested And resolves to the same cached ProtectionRuleAndXmlWriter, so the writer calls
                             // itself recursively and depth follows the data.
-                            andField = BYW.GetWriter("And", "http://schemas.microsoft.com/exchange/services/2006/types");
+                            andField = ProtectionRuleAndXmlWriter.GetWriter("And", "http://schemas.microsoft.com/exchange/services/2006/types");
                             andField.Write(xml, (ProtectionRuleAnd)data.D[index]);
                             continue;
                         case ItemsChoiceType3.AllInternal:
@@ -453,7 +453,7 @@ namespace Rebex.Exchange
                             {
                                 throw new InvalidOperationException("Element name does not match its type.");
                             }
-                            recipientIsField = FYW.GetWriter("RecipientIs", "http://schemas.microsoft.com/exchange/services/2006/types");
+                            recipientIsField = ProtectionRuleRecipientIsXmlWriter.GetWriter("RecipientIs", "http://schemas.microsoft.com/exchange/services/2006/types");
                             recipientIsField.Write(xml, (ProtectionRuleRecipientIs)data.D[index]);
                             continue;
                         case ItemsChoiceType3.SenderDepartments:
@@ -461,7 +461,7 @@ namespace Rebex.Exchange
                             {
                                 throw new InvalidOperationException("Element name does not match its type.");
                             }
-                            sendersDepartmentsField = XYW.GetWriter("SenderDepartments", "http://schemas.microsoft.com/exchange/services/2006/types");
+                            sendersDepartmentsField = ProtectionRuleSenderDepartmentsXmlWriter.GetWriter("SenderDepartments", "http://schemas.microsoft.com/exchange/services/2006/types");
                             sendersDepartmentsField.Write(xml, (ProtectionRuleSenderDepartments)data.D[index]);
                             continue;
                         case ItemsChoiceType3.True:
@@ -488,16 +488,16 @@ namespace Rebex.Exchange
     /// <summary>
     /// Writes RecipientIs as one Value element per string, in list order.
     /// </summary>
-    internal class FYW : XmlObjectWriter<ProtectionRuleRecipientIs>
+    internal class ProtectionRuleRecipientIsXmlWriter : XmlObjectWriter<ProtectionRuleRecipientIs>
     {
-        public FYW(string name, string ns) : base(name, ns) { }
+        public ProtectionRuleRecipientIsXmlWriter(string name, string ns) : base(name, ns) { }
 
-        public static FYW GetWriter(string name, string ns)
+        public static ProtectionRuleRecipientIsXmlWriter GetWriter(string name, string ns)
         {
-            FYW element = XmlWriterCache.Find<FYW>(ns + "/" + name);
+            ProtectionRuleRecipientIsXmlWriter element = XmlWriterCache.Find<ProtectionRuleRecipientIsXmlWriter>(ns + "/" + name);
             if (element == null)
             {
-                element = new FYW(name, ns);
+                element = new ProtectionRuleRecipientIsXmlWriter(name, ns);
                 XmlWriterCache.Add(element);
             }
             return element;
@@ -533,16 +533,16 @@ namespace Rebex.Exchange
     /// <summary>
     /// Writes SenderDepartments with the same Value-per-string layout as RecipientIs.
     /// </summary>
-    internal class XYW : XmlObjectWriter<ProtectionRuleSenderDepartments>
+    internal class ProtectionRuleSenderDepartmentsXmlWriter : XmlObjectWriter<ProtectionRuleSenderDepartments>
     {
-        public XYW(string name, string ns) : base(name, ns) { }
+        public ProtectionRuleSenderDepartmentsXmlWriter(string name, string ns) : base(name, ns) { }
 
-        public static XYW GetWriter(string name, string ns)
+        public static ProtectionRuleSenderDepartmentsXmlWriter GetWriter(string name, string ns)
         {
-            XYW element = XmlWriterCache.Find<XYW>(ns + "/" + name);
+            ProtectionRuleSenderDepartmentsXmlWriter element = XmlWriterCache.Find<ProtectionRuleSenderDepartmentsXmlWriter>(ns + "/" + name);
             if (element == null)
             {
-                element = new XYW(name, ns);
+                element = new ProtectionRuleSenderDepartmentsXmlWriter(name, ns);
                 XmlWriterCache.Add(element);
             }
             return element;
@@ -576,18 +576,18 @@ namespace Rebex.Exchange
     /// <summary>
     /// Writes a rule action: its Name from the enum, then one Argument per entry.
     /// </summary>
-    internal class MYW : XmlObjectWriter<ProtectionRuleAction>
+    internal class ProtectionRuleActionXmlWriter : XmlObjectWriter<ProtectionRuleAction>
     {
-        private DOW argumentField;
+        private ProtectionRuleArgumentXmlWriter argumentField;
 
-        public MYW(string name, string ns) : base(name, ns) { }
+        public ProtectionRuleActionXmlWriter(string name, string ns) : base(name, ns) { }
 
-        public static MYW GetWriter(string name, string ns)
+        public static ProtectionRuleActionXmlWriter GetWriter(string name, string ns)
         {
-            MYW element = XmlWriterCache.Find<MYW>(ns + "/" + name);
+            ProtectionRuleActionXmlWriter element = XmlWriterCache.Find<ProtectionRuleActionXmlWriter>(ns + "/" + name);
             if (element == null)
             {
-                element = new MYW(name, ns);
+                element = new ProtectionRuleActionXmlWriter(name, ns);
                 XmlWriterCache.Add(element);
             }
             return element;
@@ -610,7 +610,7 @@ namespace Rebex.Exchange
                     // itself. Items of a derived type are skipped rather than written.
                     if (item.GetType() == typeof(ProtectionRuleArgument))
                     {
-                        argumentField = DOW.GetWriter("Argument", "http://schemas.microsoft.com/exchange/services/2006/types");
+                        argumentField = ProtectionRuleArgumentXmlWriter.GetWriter("Argument", "http://schemas.microsoft.com/exchange/services/2006/types");
                         argumentField.Write(xml, item);
                     }
                 }
@@ -626,16 +626,16 @@ namespace Rebex.Exchange
     /// <summary>
     /// Writes one action argument as a single Value element.
     /// </summary>
-    internal class DOW : XmlObjectWriter<ProtectionRuleArgument>
+    internal class ProtectionRuleArgumentXmlWriter : XmlObjectWriter<ProtectionRuleArgument>
     {
-        public DOW(string name, string ns) : base(name, ns) { }
+        public ProtectionRuleArgumentXmlWriter(string name, string ns) : base(name, ns) { }
 
-        public static DOW GetWriter(string name, string ns)
+        public static ProtectionRuleArgumentXmlWriter GetWriter(string name, string ns)
         {
-            DOW element = XmlWriterCache.Find<DOW>(ns + "/" + name);
+            ProtectionRuleArgumentXmlWriter element = XmlWriterCache.Find<ProtectionRuleArgumentXmlWriter>(ns + "/" + name);
             if (element == null)
             {
-                element = new DOW(name, ns);
+                element = new ProtectionRuleArgumentXmlWriter(name, ns);
                 XmlWriterCache.Add(element);
             }
             return element;
@@ -661,27 +661,27 @@ namespace Rebex.Exchange
     /// Writes unified-messaging settings: extension data, then UmEnabled, PlayOnPhoneDialString and
     /// PlayOnPhoneEnabled, in that order.
     /// </summary>
-    internal class COW : XmlObjectWriter<JRY>
+    internal class UnifiedMessagingConfigurationXmlWriter : XmlObjectWriter<UnifiedMessagingConfiguration>
     {
-        private SYW extensionDataField;
+        private ServiceConfigurationXmlWriter extensionDataField;
 
-        public COW(string name, string ns) : base(name, ns)
+        public UnifiedMessagingConfigurationXmlWriter(string name, string ns) : base(name, ns)
         {
-            extensionDataField = SYW.GetWriter(null, ns);
+            extensionDataField = ServiceConfigurationXmlWriter.GetWriter(null, ns);
         }
 
-        public static COW GetWriter(string name, string ns)
+        public static UnifiedMessagingConfigurationXmlWriter GetWriter(string name, string ns)
         {
-            COW element = XmlWriterCache.Find<COW>(ns + "/" + name);
+            UnifiedMessagingConfigurationXmlWriter element = XmlWriterCache.Find<UnifiedMessagingConfigurationXmlWriter>(ns + "/" + name);
             if (element == null)
             {
-                element = new COW(name, ns);
+                element = new UnifiedMessagingConfigurationXmlWriter(name, ns);
                 XmlWriterCache.Add(element);
             }
             return element;
         }
 
-        public override void Write(XmlWriter xml, JRY data)
+        public override void Write(XmlWriter xml, UnifiedMessagingConfiguration data)
         {
             if (ElementName != null)
             {
@@ -707,16 +707,16 @@ namespace Rebex.Exchange
     /// Writes an element with no content for PolicyNudgeRulesConfiguration. Only the start and end tags are emitted when a
     /// name is set.
     /// </summary>
-    internal class WOW : XmlObjectWriter<PolicyNudgeRulesConfiguration>
+    internal class PolicyNudgeRulesConfigurationXmlWriter : XmlObjectWriter<PolicyNudgeRulesConfiguration>
     {
-        public WOW(string name, string ns) : base(name, ns) { }
+        public PolicyNudgeRulesConfigurationXmlWriter(string name, string ns) : base(name, ns) { }
 
-        public static WOW GetWriter(string name, string ns)
+        public static PolicyNudgeRulesConfigurationXmlWriter GetWriter(string name, string ns)
         {
-            WOW element = XmlWriterCache.Find<WOW>(ns + "/" + name);
+            PolicyNudgeRulesConfigurationXmlWriter element = XmlWriterCache.Find<PolicyNudgeRulesConfigurationXmlWriter>(ns + "/" + name);
             if (element == null)
             {
-                element = new WOW(name, ns);
+                element = new PolicyNudgeRulesConfigurationXmlWriter(name, ns);
                 XmlWriterCache.Add(element);
             }
             return element;
@@ -739,25 +739,25 @@ namespace Rebex.Exchange
     /// <summary>
     /// Writes a response holding the shared item-ids part followed by a ResponseMessages list.
     /// </summary>
-    internal class YOW : XmlObjectWriter<GetServiceConfigurationResponse>
+    internal class GetServiceConfigurationResponseXmlWriter : XmlObjectWriter<GetServiceConfigurationResponse>
     {
         private ResponseMessageXmlWriter itemIdsField;
 
-        private EYW responseMessagesField;
+        private ServiceConfigurationResponseMessageWriter responseMessagesField;
 
-        public YOW(string name, string ns) : base(name, ns)
+        public GetServiceConfigurationResponseXmlWriter(string name, string ns) : base(name, ns)
         {
             // The item-ids part is created without a name, so its content lands directly in this
             // element ahead of the list.
             itemIdsField = ResponseMessageXmlWriter.GetWriter(null, ns);
         }
 
-        public static YOW GetWriter(string name, string ns)
+        public static GetServiceConfigurationResponseXmlWriter GetWriter(string name, string ns)
         {
-            YOW element = XmlWriterCache.Find<YOW>(ns + "/" + name);
+            GetServiceConfigurationResponseXmlWriter element = XmlWriterCache.Find<GetServiceConfigurationResponseXmlWriter>(ns + "/" + name);
             if (element == null)
             {
-                element = new YOW(name, ns);
+                element = new GetServiceConfigurationResponseXmlWriter(name, ns);
                 XmlWriterCache.Add(element);
             }
             return element;
@@ -775,11 +775,11 @@ namespace Rebex.Exchange
             if (data.ResponseMessages != null)
             {
                 // The response list lives in the messages namespace with the fixed "m" prefix,
-                // while its items come from the messages-namespace EYW writer.
+                // while its items come from the messages-namespace ServiceConfigurationResponseMessageWriter writer.
                 xml.WriteStartElement("m", "ResponseMessages", "http://schemas.microsoft.com/exchange/services/2006/messages");
                 foreach (ServiceConfigurationResponseMessage item in data.ResponseMessages)
                 {
-                    responseMessagesField = EYW.GetWriter("" , "http://schemas.microsoft.com/exchange/services/2006/messages");
+                    responseMessagesField = ServiceConfigurationResponseMessageWriter.GetWriter("" , "http://schemas.microsoft.com/exchange/services/2006/messages");
                     responseMessagesField.Write(xml, item);
                 }
 
@@ -797,23 +797,23 @@ namespace Rebex.Exchange
     /// Writes a response with the shared item-ids part and then UpdatedItemIds. The wrapper is in
     /// the messages namespace, and each ItemId is in the types namespace.
     /// </summary>
-    internal class OOW : XmlObjectWriter<PerformReminderActionResponse>
+    internal class PerformReminderActionResponseXmlWriter : XmlObjectWriter<PerformReminderActionResponse>
     {
         private ResponseMessageXmlWriter itemIdsField;
 
         private ItemIdXmlWriter itemIdField;
 
-        public OOW(string name, string ns) : base(name, ns)
+        public PerformReminderActionResponseXmlWriter(string name, string ns) : base(name, ns)
         {
             itemIdsField = ResponseMessageXmlWriter.GetWriter(null, ns);
         }
 
-        public static OOW GetWriter(string name, string ns)
+        public static PerformReminderActionResponseXmlWriter GetWriter(string name, string ns)
         {
-            OOW element = XmlWriterCache.Find<OOW>(ns + "/" + name);
+            PerformReminderActionResponseXmlWriter element = XmlWriterCache.Find<PerformReminderActionResponseXmlWriter>(ns + "/" + name);
             if (element == null)
             {
-                element = new OOW(name, ns);
+                element = new PerformReminderActionResponseXmlWriter(name, ns);
                 XmlWriterCache.Add(element);
             }
             return element;
@@ -851,23 +851,23 @@ namespace Rebex.Exchange
     /// Writes a reminders response: the item-ids part, then a Reminders wrapper of Reminder
     /// elements.
     /// </summary>
-    internal class AOW : XmlObjectWriter<GetRemindersResponse>
+    internal class GetRemindersResponseXmlWriter : XmlObjectWriter<GetRemindersResponse>
     {
         private ResponseMessageXmlWriter itemIdsField;
 
-        private TOW remindersField;
+        private ReminderXmlWriter remindersField;
 
-        public AOW(string name, string ns) : base(name, ns)
+        public GetRemindersResponseXmlWriter(string name, string ns) : base(name, ns)
         {
             itemIdsField = ResponseMessageXmlWriter.GetWriter(null, ns);
         }
 
-        public static AOW GetWriter(string name, string ns)
+        public static GetRemindersResponseXmlWriter GetWriter(string name, string ns)
         {
-            AOW element = XmlWriterCache.Find<AOW>(ns + "/" + name);
+            GetRemindersResponseXmlWriter element = XmlWriterCache.Find<GetRemindersResponseXmlWriter>(ns + "/" + name);
             if (element == null)
             {
-                element = new AOW(name, ns);
+                element = new GetRemindersResponseXmlWriter(name, ns);
                 XmlWriterCache.Add(element);
             }
             return element;
@@ -887,7 +887,7 @@ namespace Rebex.Exchange
                 xml.WriteStartElement("m", "Reminders", "http://schemas.microsoft.com/exchange/services/2006/messages");
                 foreach (Reminder item in data.Reminders)
                 {
-                    remindersField = TOW.GetWriter("Reminder", "http://schemas.microsoft.com/exchange/services/2006/types");
+                    remindersField = ReminderXmlWriter.GetWriter("Reminder", "http://schemas.microsoft.com/exchange/services/2006/types");
                     remindersField.Write(xml, item);
                 }
 
@@ -905,18 +905,18 @@ namespace Rebex.Exchange
     /// Writes one reminder. Subject, Location, ReminderTime, StartDate and EndDate come first, then
     /// the item ids, ReminderGroup and UID, in that order.
     /// </summary>
-    internal class TOW : XmlObjectWriter<Reminder>
+    internal class ReminderXmlWriter : XmlObjectWriter<Reminder>
     {
         private ItemIdXmlWriter itemIdField;
 
-        public TOW(string name, string ns) : base(name, ns) { }
+        public ReminderXmlWriter(string name, string ns) : base(name, ns) { }
 
-        public static TOW GetWriter(string name, string ns)
+        public static ReminderXmlWriter GetWriter(string name, string ns)
         {
-            TOW element = XmlWriterCache.Find<TOW>(ns + "/" + name);
+            ReminderXmlWriter element = XmlWriterCache.Find<ReminderXmlWriter>(ns + "/" + name);
             if (element == null)
             {
-                element = new TOW(name, ns);
+                element = new ReminderXmlWriter(name, ns);
                 XmlWriterCache.Add(element);
             }
             return element;
@@ -972,23 +972,23 @@ namespace Rebex.Exchange
     /// <summary>
     /// Writes a rooms response: the item-ids part, then a Rooms wrapper with one Room per entry.
     /// </summary>
-    internal class JOW : XmlObjectWriter<GetRoomsResponse>
+    internal class GetRoomsResponseXmlWriter : XmlObjectWriter<GetRoomsResponse>
     {
         private ResponseMessageXmlWriter itemIdsField;
 
-        private QOW roomsField;
+        private RoomXmlWriter roomsField;
 
-        public JOW(string name, string ns) : base(name, ns)
+        public GetRoomsResponseXmlWriter(string name, string ns) : base(name, ns)
         {
             itemIdsField = ResponseMessageXmlWriter.GetWriter(null, ns);
         }
 
-        public static JOW GetWriter(string name, string ns)
+        public static GetRoomsResponseXmlWriter GetWriter(string name, string ns)
         {
-            JOW element = XmlWriterCache.Find<JOW>(ns + "/" + name);
+            GetRoomsResponseXmlWriter element = XmlWriterCache.Find<GetRoomsResponseXmlWriter>(ns + "/" + name);
             if (element == null)
             {
-                element = new JOW(name, ns);
+                element = new GetRoomsResponseXmlWriter(name, ns);
                 XmlWriterCache.Add(element);
             }
             return element;
@@ -1006,9 +1006,9 @@ namespace Rebex.Exchange
             if (data.Rooms != null)
             {
                 xml.WriteStartElement("m", "Rooms", "http://schemas.microsoft.com/exchange/services/2006/messages");
-                foreach (ERY item in data.Rooms)
+                foreach (Room item in data.Rooms)
                 {
-                    roomsField = QOW.GetWriter("Room", "http://schemas.microsoft.com/exchange/services/2006/types");
+                    roomsField = RoomXmlWriter.GetWriter("Room", "http://schemas.microsoft.com/exchange/services/2006/types");
                     roomsField.Write(xml, item);
                 }
 
@@ -1025,18 +1025,18 @@ namespace Rebex.Exchange
     /// <summary>
     /// Writes a room id. The Id child appears only when data.D is not null.
     /// </summary>
-    internal class ROW : XmlObjectWriter<NRY>
+    internal class RoomIdXmlWriter : XmlObjectWriter<NRY>
     {
         private EmailAddressXmlWriter idField;
 
-        public ROW(string name, string ns) : base(name, ns) { }
+        public RoomIdXmlWriter(string name, string ns) : base(name, ns) { }
 
-        public static ROW GetWriter(string name, string ns)
+        public static RoomIdXmlWriter GetWriter(string name, string ns)
         {
-            ROW element = XmlWriterCache.Find<ROW>(ns + "/" + name);
+            RoomIdXmlWriter element = XmlWriterCache.Find<RoomIdXmlWriter>(ns + "/" + name);
             if (element == null)
             {
-                element = new ROW(name, ns);
+                element = new RoomIdXmlWriter(name, ns);
                 XmlWriterCache.Add(element);
             }
             return element;
@@ -1065,27 +1065,27 @@ namespace Rebex.Exchange
     /// <summary>
     /// Writes one Room element. Its id part is unnamed, so the Id child sits directly inside Room.
     /// </summary>
-    internal class QOW : XmlObjectWriter<ERY>
+    internal class RoomXmlWriter : XmlObjectWriter<Room>
     {
-        private ROW roomIdField;
+        private RoomIdXmlWriter roomIdField;
 
-        public QOW(string name, string ns) : base(name, ns)
+        public RoomXmlWriter(string name, string ns) : base(name, ns)
         {
-            roomIdField = ROW.GetWriter(null, ns);
+            roomIdField = RoomIdXmlWriter.GetWriter(null, ns);
         }
 
-        public static QOW GetWriter(string name, string ns)
+        public static RoomXmlWriter GetWriter(string name, string ns)
         {
-            QOW element = XmlWriterCache.Find<QOW>(ns + "/" + name);
+            RoomXmlWriter element = XmlWriterCache.Find<RoomXmlWriter>(ns + "/" + name);
             if (element == null)
             {
-                element = new QOW(name, ns);
+                element = new RoomXmlWriter(name, ns);
                 XmlWriterCache.Add(element);
             }
             return element;
         }
 
-        public override void Write(XmlWriter xml, ERY data)
+        public override void Write(XmlWriter xml, Room data)
         {
             if (ElementName != null)
             {
@@ -1105,23 +1105,23 @@ namespace Rebex.Exchange
     /// Writes a room-lists response. Each list entry is written as an Address element in the types
     /// namespace.
     /// </summary>
-    internal class KOW : XmlObjectWriter<GetRoomListsResponse>
+    internal class GetRoomListsResponseXmlWriter : XmlObjectWriter<GetRoomListsResponse>
     {
         private ResponseMessageXmlWriter itemIdsField;
 
         private EmailAddressXmlWriter roomListsField;
 
-        public KOW(string name, string ns) : base(name, ns)
+        public GetRoomListsResponseXmlWriter(string name, string ns) : base(name, ns)
         {
             itemIdsField = ResponseMessageXmlWriter.GetWriter(null, ns);
         }
 
-        public static KOW GetWriter(string name, string ns)
+        public static GetRoomListsResponseXmlWriter GetWriter(string name, string ns)
         {
-            KOW element = XmlWriterCache.Find<KOW>(ns + "/" + name);
+            GetRoomListsResponseXmlWriter element = XmlWriterCache.Find<GetRoomListsResponseXmlWriter>(ns + "/" + name);
             if (element == null)
             {
-                element = new KOW(name, ns);
+                element = new GetRoomListsResponseXmlWriter(name, ns);
                 XmlWriterCache.Add(element);
             }
             return element;
@@ -1139,7 +1139,7 @@ namespace Rebex.Exchange
             if (data.RoomLists != null)
             {
                 xml.WriteStartElement("m", "RoomLists", "http://schemas.microsoft.com/exchange/services/2006/messages");
-                foreach (BDY item in data.RoomLists)
+                foreach (EwsEmailAddress item in data.RoomLists)
                 {
                     roomListsField = EmailAddressXmlWriter.GetWriter("Address", "http://schemas.microsoft.com/exchange/services/2006/types");
                     roomListsField.Write(xml, item);
@@ -1158,21 +1158,21 @@ namespace Rebex.Exchange
     /// <summary>
     /// Writes a response that carries only the shared item-ids part inside its own element.
     /// </summary>
-    internal class UOW : XmlObjectWriter<UnpinTeamMailboxResponse>
+    internal class UnpinTeamMailboxResponseXmlWriter : XmlObjectWriter<UnpinTeamMailboxResponse>
     {
         private ResponseMessageXmlWriter itemIdsField;
 
-        public UOW(string name, string ns) : base(name, ns)
+        public UnpinTeamMailboxResponseXmlWriter(string name, string ns) : base(name, ns)
         {
             itemIdsField = ResponseMessageXmlWriter.GetWriter(null, ns);
         }
 
-        public static UOW GetWriter(string name, string ns)
+        public static UnpinTeamMailboxResponseXmlWriter GetWriter(string name, string ns)
         {
-            UOW element = XmlWriterCache.Find<UOW>(ns + "/" + name);
+            UnpinTeamMailboxResponseXmlWriter element = XmlWriterCache.Find<UnpinTeamMailboxResponseXmlWriter>(ns + "/" + name);
             if (element == null)
             {
-                element = new UOW(name, ns);
+                element = new UnpinTeamMailboxResponseXmlWriter(name, ns);
                 XmlWriterCache.Add(element);
             }
             return element;
@@ -1197,21 +1197,21 @@ namespace Rebex.Exchange
     /// <summary>
     /// Writes a response that carries only the shared item-ids part inside its own element.
     /// </summary>
-    internal class GOW : XmlObjectWriter<SetTeamMailboxResponse>
+    internal class SetTeamMailboxResponseXmlWriter : XmlObjectWriter<SetTeamMailboxResponse>
     {
         private ResponseMessageXmlWriter itemIdsField;
 
-        public GOW(string name, string ns) : base(name, ns)
+        public SetTeamMailboxResponseXmlWriter(string name, string ns) : base(name, ns)
         {
             itemIdsField = ResponseMessageXmlWriter.GetWriter(null, ns);
         }
 
-        public static GOW GetWriter(string name, string ns)
+        public static SetTeamMailboxResponseXmlWriter GetWriter(string name, string ns)
         {
-            GOW element = XmlWriterCache.Find<GOW>(ns + "/" + name);
+            SetTeamMailboxResponseXmlWriter element = XmlWriterCache.Find<SetTeamMailboxResponseXmlWriter>(ns + "/" + name);
             if (element == null)
             {
-                element = new GOW(name, ns);
+                element = new SetTeamMailboxResponseXmlWriter(name, ns);
                 XmlWriterCache.Add(element);
             }
             return element;
@@ -1237,29 +1237,29 @@ namespace Rebex.Exchange
     /// Writes a user-configuration response: the item-ids part, then UserConfiguration when
     /// present.
     /// </summary>
-    internal class LOW : XmlObjectWriter<HRY>
+    internal class GetUserConfigurationResponseXmlWriter : XmlObjectWriter<GetUserConfigurationResponseMessage>
     {
         private ResponseMessageXmlWriter itemIdsField;
 
-        private NOW userConfigurationField;
+        private UserConfigurationXmlWriter userConfigurationField;
 
-        public LOW(string name, string ns) : base(name, ns)
+        public GetUserConfigurationResponseXmlWriter(string name, string ns) : base(name, ns)
         {
             itemIdsField = ResponseMessageXmlWriter.GetWriter(null, ns);
         }
 
-        public static LOW GetWriter(string name, string ns)
+        public static GetUserConfigurationResponseXmlWriter GetWriter(string name, string ns)
         {
-            LOW element = XmlWriterCache.Find<LOW>(ns + "/" + name);
+            GetUserConfigurationResponseXmlWriter element = XmlWriterCache.Find<GetUserConfigurationResponseXmlWriter>(ns + "/" + name);
             if (element == null)
             {
-                element = new LOW(name, ns);
+                element = new GetUserConfigurationResponseXmlWriter(name, ns);
                 XmlWriterCache.Add(element);
             }
             return element;
         }
 
-        public override void Write(XmlWriter xml, HRY data)
+        public override void Write(XmlWriter xml, GetUserConfigurationResponseMessage data)
         {
             if (ElementName != null)
             {
@@ -1270,7 +1270,7 @@ namespace Rebex.Exchange
 
             if (data.UserConfiguration != null)
             {
-                userConfigurationField = NOW.GetWriter("UserConfiguration", "http://schemas.microsoft.com/exchange/services/2006/messages");
+                userConfigurationField = UserConfigurationXmlWriter.GetWriter("UserConfiguration", "http://schemas.microsoft.com/exchange/services/2006/messages");
                 userConfigurationField.Write(xml, data.UserConfiguration);
             }
 
@@ -1285,28 +1285,28 @@ namespace Rebex.Exchange
     /// Writes a user configuration in this order: UserConfigurationName, ItemId, Dictionary,
     /// XmlData, BinaryData.
     /// </summary>
-    internal class NOW : XmlObjectWriter<PRY>
+    internal class UserConfigurationXmlWriter : XmlObjectWriter<UserConfiguration>
     {
-        private JYW userConfigurationNameField;
+        private UserConfigurationNameWriter userConfigurationNameField;
 
         private ItemIdXmlWriter itemIdField;
 
-        private EOW dictionaryField;
+        private UserConfigurationDictionaryEntryXmlWriter dictionaryField;
 
-        public NOW(string name, string ns) : base(name, ns) { }
+        public UserConfigurationXmlWriter(string name, string ns) : base(name, ns) { }
 
-        public static NOW GetWriter(string name, string ns)
+        public static UserConfigurationXmlWriter GetWriter(string name, string ns)
         {
-            NOW element = XmlWriterCache.Find<NOW>(ns + "/" + name);
+            UserConfigurationXmlWriter element = XmlWriterCache.Find<UserConfigurationXmlWriter>(ns + "/" + name);
             if (element == null)
             {
-                element = new NOW(name, ns);
+                element = new UserConfigurationXmlWriter(name, ns);
                 XmlWriterCache.Add(element);
             }
             return element;
         }
 
-        public override void Write(XmlWriter xml, PRY data)
+        public override void Write(XmlWriter xml, UserConfiguration data)
         {
             if (ElementName != null)
             {
@@ -1315,7 +1315,7 @@ namespace Rebex.Exchange
 
             if (data.UserConfigurationName != null)
             {
-                userConfigurationNameField = JYW.GetWriter("UserConfigurationName", "http://schemas.microsoft.com/exchange/services/2006/types");
+                userConfigurationNameField = UserConfigurationNameWriter.GetWriter("UserConfigurationName", "http://schemas.microsoft.com/exchange/services/2006/types");
                 userConfigurationNameField.Write(xml, data.UserConfigurationName);
             }
 
@@ -1330,9 +1330,9 @@ namespace Rebex.Exchange
             if (data.Dictionary != null)
             {
                 xml.WriteStartElement("t", "Dictionary", "http://schemas.microsoft.com/exchange/services/2006/types");
-                foreach (IRY item in data.Dictionary)
+                foreach (UserConfigurationDictionaryEntry item in data.Dictionary)
                 {
-                    dictionaryField = EOW.GetWriter("DictionaryEntry", "http://schemas.microsoft.com/exchange/services/2006/types");
+                    dictionaryField = UserConfigurationDictionaryEntryXmlWriter.GetWriter("DictionaryEntry", "http://schemas.microsoft.com/exchange/services/2006/types");
                     dictionaryField.Write(xml, item);
                 }
 
@@ -1353,24 +1353,24 @@ namespace Rebex.Exchange
     /// <summary>
     /// Writes one dictionary entry: DictionaryKey, then DictionaryValue.
     /// </summary>
-    internal class EOW : XmlObjectWriter<IRY>
+    internal class UserConfigurationDictionaryEntryXmlWriter : XmlObjectWriter<UserConfigurationDictionaryEntry>
     {
-        private SOW dictionaryKeyField;
+        private UserConfigurationDictionaryObjectXmlWriter dictionaryKeyField;
 
-        public EOW(string name, string ns) : base(name, ns) { }
+        public UserConfigurationDictionaryEntryXmlWriter(string name, string ns) : base(name, ns) { }
 
-        public static EOW GetWriter(string name, string ns)
+        public static UserConfigurationDictionaryEntryXmlWriter GetWriter(string name, string ns)
         {
-            EOW element = XmlWriterCache.Find<EOW>(ns + "/" + name);
+            UserConfigurationDictionaryEntryXmlWriter element = XmlWriterCache.Find<UserConfigurationDictionaryEntryXmlWriter>(ns + "/" + name);
             if (element == null)
             {
-                element = new EOW(name, ns);
+                element = new UserConfigurationDictionaryEntryXmlWriter(name, ns);
                 XmlWriterCache.Add(element);
             }
             return element;
         }
 
-        public override void Write(XmlWriter xml, IRY data)
+        public override void Write(XmlWriter xml, UserConfigurationDictionaryEntry data)
         {
             if (ElementName != null)
             {
@@ -1379,19 +1379,19 @@ namespace Rebex.Exchange
 
             if (data.DictionaryKey != null)
             {
-                dictionaryKeyField = SOW.GetWriter("DictionaryKey", "http://schemas.microsoft.com/exchange/services/2006/types");
+                dictionaryKeyField = UserConfigurationDictionaryObjectXmlWriter.GetWriter("DictionaryKey", "http://schemas.microsoft.com/exchange/services/2006/types");
                 dictionaryKeyField.Write(xml, data.DictionaryKey);
             }
 
             if (data.C != null)
             {
-                // DictionaryValue is written only when the value's exact runtime type is BRY.
+                // DictionaryValue is written only when the value's exact runtime type is UserConfigurationDictionaryObject.
                 // Instances of derived types are left out.
-                if (data.C.GetType() == typeof(BRY))
+                if (data.C.GetType() == typeof(UserConfigurationDictionaryObject))
                 {
                     // The key field is reused here, and the lookup by the different name returns
                     // the DictionaryValue writer.
-                    dictionaryKeyField = SOW.GetWriter("DictionaryValue", "http://schemas.microsoft.com/exchange/services/2006/types");
+                    dictionaryKeyField = UserConfigurationDictionaryObjectXmlWriter.GetWriter("DictionaryValue", "http://schemas.microsoft.com/exchange/services/2006/types");
                     dictionaryKeyField.Write(xml, data.C);
                 }
             }
@@ -1406,22 +1406,22 @@ namespace Rebex.Exchange
     /// <summary>
     /// Writes a dictionary key or value: its Type enum, then one Value element per string.
     /// </summary>
-    internal class SOW : XmlObjectWriter<BRY>
+    internal class UserConfigurationDictionaryObjectXmlWriter : XmlObjectWriter<UserConfigurationDictionaryObject>
     {
-        public SOW(string name, string ns) : base(name, ns) { }
+        public UserConfigurationDictionaryObjectXmlWriter(string name, string ns) : base(name, ns) { }
 
-        public static SOW GetWriter(string name, string ns)
+        public static UserConfigurationDictionaryObjectXmlWriter GetWriter(string name, string ns)
         {
-            SOW element = XmlWriterCache.Find<SOW>(ns + "/" + name);
+            UserConfigurationDictionaryObjectXmlWriter element = XmlWriterCache.Find<UserConfigurationDictionaryObjectXmlWriter>(ns + "/" + name);
             if (element == null)
             {
-                element = new SOW(name, ns);
+                element = new UserConfigurationDictionaryObjectXmlWriter(name, ns);
                 XmlWriterCache.Add(element);
             }
             return element;
         }
 
-        public override void Write(XmlWriter xml, BRY data)
+        public override void Write(XmlWriter xml, UserConfigurationDictionaryObject data)
         {
             if (ElementName != null)
             {
@@ -1452,23 +1452,23 @@ namespace Rebex.Exchange
     /// Writes a sharing response: the item-ids part, then SharingFolderId in the messages namespace
     /// when it is not null.
     /// </summary>
-    internal class VOW : XmlObjectWriter<GetSharingFolderResponse>
+    internal class GetSharingFolderResponseXmlWriter : XmlObjectWriter<GetSharingFolderResponse>
     {
         private ResponseMessageXmlWriter itemIdsField;
 
-        private HBC sharingFolderIdField;
+        private FolderIdXmlWriter sharingFolderIdField;
 
-        public VOW(string name, string ns) : base(name, ns)
+        public GetSharingFolderResponseXmlWriter(string name, string ns) : base(name, ns)
         {
             itemIdsField = ResponseMessageXmlWriter.GetWriter(null, ns);
         }
 
-        public static VOW GetWriter(string name, string ns)
+        public static GetSharingFolderResponseXmlWriter GetWriter(string name, string ns)
         {
-            VOW element = XmlWriterCache.Find<VOW>(ns + "/" + name);
+            GetSharingFolderResponseXmlWriter element = XmlWriterCache.Find<GetSharingFolderResponseXmlWriter>(ns + "/" + name);
             if (element == null)
             {
-                element = new VOW(name, ns);
+                element = new GetSharingFolderResponseXmlWriter(name, ns);
                 XmlWriterCache.Add(element);
             }
             return element;
@@ -1485,7 +1485,7 @@ namespace Rebex.Exchange
 
             if (data.SharingFolderId != null)
             {
-                sharingFolderIdField = HBC.GetWriter("SharingFolderId", "http://schemas.microsoft.com/exchange/services/2006/messages");
+                sharingFolderIdField = FolderIdXmlWriter.GetWriter("SharingFolderId", "http://schemas.microsoft.com/exchange/services/2006/messages");
                 sharingFolderIdField.Write(xml, data.SharingFolderId);
             }
 

@@ -8,11 +8,11 @@ namespace Rebex.Exchange {
     /// Fills an ItemShape from XML; only the known children are read and any other
     /// element name is passed over with no error.
     /// </summary>
-    internal class LQC : XmlObjectReader<ItemShape> {
+    internal class ItemShapeReader : XmlObjectReader<ItemShape> {
         private PathToExtendedFieldReader m_extendedCZ;
         private PathToUnindexedFieldReader m_fieldUriReader;
         private PathToIndexedFieldReader m_indexedCZ;
-        public LQC(string _rootName)
+        public ItemShapeReader(string _rootName)
             : base(_rootName) {
         }
 
@@ -20,10 +20,10 @@ namespace Rebex.Exchange {
         /// Readers are shared per root name through XmlReaderCache, so repeated lookups for the
         /// same name reuse one instance instead of building a new one each time.
         /// </summary>
-        public static LQC GetReader(string _rootName) {
-            LQC _xsr = (XmlReaderCache.Find<LQC>(_rootName));
+        public static ItemShapeReader GetReader(string _rootName) {
+            ItemShapeReader _xsr = (XmlReaderCache.Find<ItemShapeReader>(_rootName));
             if (_xsr == null) {
-                _xsr = new LQC(_rootName);
+                _xsr = new ItemShapeReader(_rootName);
                 // The new instance is stored so the next Get with this root name finds it.
                 XmlReaderCache.Add(_xsr);
             }
@@ -145,7 +145,7 @@ namespace Rebex.Exchange {
                                 // element, so a path reader cannot run past its closing tag into
                                 // sibling elements of the shape.
                                 var innerReader = reader.ReadSubtree();
-                                var items = new List<GDY>();
+                                var items = new List<BasePathToElement>();
                                 while (HasSubtreeNodes(innerReader)) {
                                     // Nested property paths are read through a subtree reader, so
                                     // each path element is consumed inside the
@@ -195,29 +195,29 @@ namespace Rebex.Exchange {
     }
 
     /// <summary>
-    /// Fills a YZY with the folder it targets and the list of updates applied to that
+    /// Fills a FolderChangeType with the folder it targets and the list of updates applied to that
     /// folder.
     /// </summary>
-    internal class NQC : XmlObjectReader<YZY> {
+    internal class FolderChangeReader : XmlObjectReader<FolderChangeType> {
         private FolderIdReader m_folderIdReader;
         private DistinguishedFolderIdReader m_distinguishedKZ;
         private DeleteFolderFieldReader m_deleteFolderFieldReader;
-        private RQC m_appendToFolderFieldReader;
-        private KQC m_setFolderFieldReader;
-        public NQC(string _rootName)
+        private AppendToFolderFieldReader m_appendToFolderFieldReader;
+        private SetFolderFieldReader m_setFolderFieldReader;
+        public FolderChangeReader(string _rootName)
             : base(_rootName) {
         }
 
-        public static NQC GetReader(string _rootName) {
-            NQC _xsr = (XmlReaderCache.Find<NQC>(_rootName));
+        public static FolderChangeReader GetReader(string _rootName) {
+            FolderChangeReader _xsr = (XmlReaderCache.Find<FolderChangeReader>(_rootName));
             if (_xsr == null) {
-                _xsr = new NQC(_rootName);
+                _xsr = new FolderChangeReader(_rootName);
                 XmlReaderCache.Add(_xsr);
             }
             return _xsr;
         }
 
-        public override void Read(XmlReader reader, YZY item) {
+        public override void Read(XmlReader reader, FolderChangeType item) {
             if (IsAtStart(reader)) Advance(reader);
             do {
                 if ((reader.NodeType == XmlNodeType.Element) || (reader.NodeType == XmlNodeType.Attribute)) {
@@ -237,7 +237,7 @@ namespace Rebex.Exchange {
                         case "Updates":
                             {
                                 var innerReader = reader.ReadSubtree();
-                                var items = new List<BVY>();
+                                var items = new List<FolderChangeDescriptionType>();
                                 // Each update kind is read by its own reader, and the updates keep
                                 // the order they have in the XML.
                                 while (HasSubtreeNodes(innerReader)) {
@@ -249,12 +249,12 @@ namespace Rebex.Exchange {
                                                 SkipToEndElement(reader, "DeleteFolderField");
                                                 break;
                                             case "AppendToFolderField":
-                                                m_appendToFolderFieldReader = RQC.GetReader("AppendToFolderField");
+                                                m_appendToFolderFieldReader = AppendToFolderFieldReader.GetReader("AppendToFolderField");
                                                 items.Add(m_appendToFolderFieldReader.Read(innerReader.ReadSubtree()));
                                                 SkipToEndElement(reader, "AppendToFolderField");
                                                 break;
                                             case "SetFolderField":
-                                                m_setFolderFieldReader = KQC.GetReader("SetFolderField");
+                                                m_setFolderFieldReader = SetFolderFieldReader.GetReader("SetFolderField");
                                                 items.Add(m_setFolderFieldReader.Read(innerReader.ReadSubtree()));
                                                 SkipToEndElement(reader, "SetFolderField");
                                                 break;
@@ -292,7 +292,7 @@ namespace Rebex.Exchange {
             return _xsr;
         }
 
-        public void Read(XmlReader reader, OZY item) {
+        public void Read(XmlReader reader, BasePaging item) {
             if (IsAtStart(reader)) Advance(reader);
             do {
                 if ((reader.NodeType == XmlNodeType.Element) || (reader.NodeType == XmlNodeType.Attribute)) {
@@ -316,26 +316,26 @@ namespace Rebex.Exchange {
     /// Reads the name range of a contacts view and hands every other child to the shared paging
     /// reader.
     /// </summary>
-    internal class SQC : XmlObjectReader<AZY> {
+    internal class ContactsViewReader : XmlObjectReader<ContactsView> {
         /// <summary>
         /// The paging reader is fetched once with a null root name and shared across calls, since
         /// it is only handed nodes already inside this element.
         /// </summary>
         private BasePagingReader m_basePagingReader = BasePagingReader.GetReader(null);
-        public SQC(string _rootName)
+        public ContactsViewReader(string _rootName)
             : base(_rootName) {
         }
 
-        public static SQC GetReader(string _rootName) {
-            SQC _xsr = (XmlReaderCache.Find<SQC>(_rootName));
+        public static ContactsViewReader GetReader(string _rootName) {
+            ContactsViewReader _xsr = (XmlReaderCache.Find<ContactsViewReader>(_rootName));
             if (_xsr == null) {
-                _xsr = new SQC(_rootName);
+                _xsr = new ContactsViewReader(_rootName);
                 XmlReaderCache.Add(_xsr);
             }
             return _xsr;
         }
 
-        public override void Read(XmlReader reader, AZY item) {
+        public override void Read(XmlReader reader, ContactsView item) {
             if (IsAtStart(reader)) Advance(reader);
             do {
                 if ((reader.NodeType == XmlNodeType.Element) || (reader.NodeType == XmlNodeType.Attribute)) {
@@ -364,22 +364,22 @@ namespace Rebex.Exchange {
     /// Reads the date range of a calendar view and hands every other child to the shared paging
     /// reader.
     /// </summary>
-    internal class VQC : XmlObjectReader<TZY> {
+    internal class CalendarViewReader : XmlObjectReader<CalendarView> {
         private BasePagingReader m_basePagingReader = BasePagingReader.GetReader(null);
-        public VQC(string _rootName)
+        public CalendarViewReader(string _rootName)
             : base(_rootName) {
         }
 
-        public static VQC GetReader(string _rootName) {
-            VQC _xsr = (XmlReaderCache.Find<VQC>(_rootName));
+        public static CalendarViewReader GetReader(string _rootName) {
+            CalendarViewReader _xsr = (XmlReaderCache.Find<CalendarViewReader>(_rootName));
             if (_xsr == null) {
-                _xsr = new VQC(_rootName);
+                _xsr = new CalendarViewReader(_rootName);
                 XmlReaderCache.Add(_xsr);
             }
             return _xsr;
         }
 
-        public override void Read(XmlReader reader, TZY item) {
+        public override void Read(XmlReader reader, CalendarView item) {
             if (IsAtStart(reader)) Advance(reader);
             do {
                 if ((reader.NodeType == XmlNodeType.Element) || (reader.NodeType == XmlNodeType.Attribute)) {
@@ -406,23 +406,23 @@ namespace Rebex.Exchange {
     /// Reads a view that seeks to the first item matching a condition, then pages from the chosen
     /// base point.
     /// </summary>
-    internal class ZQC : XmlObjectReader<JZY> {
+    internal class SeekToConditionPageViewReader : XmlObjectReader<SeekToConditionPageItemView> {
         private BasePagingReader m_basePagingReader = BasePagingReader.GetReader(null);
         private RestrictionReader m_restrictionReader;
-        public ZQC(string _rootName)
+        public SeekToConditionPageViewReader(string _rootName)
             : base(_rootName) {
         }
 
-        public static ZQC GetReader(string _rootName) {
-            ZQC _xsr = (XmlReaderCache.Find<ZQC>(_rootName));
+        public static SeekToConditionPageViewReader GetReader(string _rootName) {
+            SeekToConditionPageViewReader _xsr = (XmlReaderCache.Find<SeekToConditionPageViewReader>(_rootName));
             if (_xsr == null) {
-                _xsr = new ZQC(_rootName);
+                _xsr = new SeekToConditionPageViewReader(_rootName);
                 XmlReaderCache.Add(_xsr);
             }
             return _xsr;
         }
 
-        public override void Read(XmlReader reader, JZY item) {
+        public override void Read(XmlReader reader, SeekToConditionPageItemView item) {
             if (IsAtStart(reader)) Advance(reader);
             do {
                 if ((reader.NodeType == XmlNodeType.Element) || (reader.NodeType == XmlNodeType.Attribute)) {
@@ -457,22 +457,22 @@ namespace Rebex.Exchange {
     /// Reads a view whose start is given as the fraction Numerator over Denominator of the whole
     /// set, for example 1 over 4 starting a quarter of the way through.
     /// </summary>
-    internal class HQC : XmlObjectReader<RZY> {
+    internal class FractionalPageViewReader : XmlObjectReader<FractionalPageViewType> {
         private BasePagingReader m_basePagingReader = BasePagingReader.GetReader(null);
-        public HQC(string _rootName)
+        public FractionalPageViewReader(string _rootName)
             : base(_rootName) {
         }
 
-        public static HQC GetReader(string _rootName) {
-            HQC _xsr = (XmlReaderCache.Find<HQC>(_rootName));
+        public static FractionalPageViewReader GetReader(string _rootName) {
+            FractionalPageViewReader _xsr = (XmlReaderCache.Find<FractionalPageViewReader>(_rootName));
             if (_xsr == null) {
-                _xsr = new HQC(_rootName);
+                _xsr = new FractionalPageViewReader(_rootName);
                 XmlReaderCache.Add(_xsr);
             }
             return _xsr;
         }
 
-        public override void Read(XmlReader reader, RZY item) {
+        public override void Read(XmlReader reader, FractionalPageViewType item) {
             if (IsAtStart(reader)) Advance(reader);
             do {
                 if ((reader.NodeType == XmlNodeType.Element) || (reader.NodeType == XmlNodeType.Attribute)) {
@@ -499,22 +499,22 @@ namespace Rebex.Exchange {
     /// Reads a view that starts a fixed number of items away from the chosen base point, for
     /// example Offset 10 from the start skips the first ten items.
     /// </summary>
-    internal class PQC : XmlObjectReader<QZY> {
+    internal class IndexedPageViewReader : XmlObjectReader<IndexedPageViewType> {
         private BasePagingReader m_basePagingReader = BasePagingReader.GetReader(null);
-        public PQC(string _rootName)
+        public IndexedPageViewReader(string _rootName)
             : base(_rootName) {
         }
 
-        public static PQC GetReader(string _rootName) {
-            PQC _xsr = (XmlReaderCache.Find<PQC>(_rootName));
+        public static IndexedPageViewReader GetReader(string _rootName) {
+            IndexedPageViewReader _xsr = (XmlReaderCache.Find<IndexedPageViewReader>(_rootName));
             if (_xsr == null) {
-                _xsr = new PQC(_rootName);
+                _xsr = new IndexedPageViewReader(_rootName);
                 XmlReaderCache.Add(_xsr);
             }
             return _xsr;
         }
 
-        public override void Read(XmlReader reader, QZY item) {
+        public override void Read(XmlReader reader, IndexedPageViewType item) {
             if (IsAtStart(reader)) Advance(reader);
             do {
                 if ((reader.NodeType == XmlNodeType.Element) || (reader.NodeType == XmlNodeType.Attribute)) {
@@ -539,10 +539,10 @@ namespace Rebex.Exchange {
     }
 
     /// <summary>
-    /// Fills an KZY with the target folder, the item to replace, the raw item bytes and
+    /// Fills an UploadItemType with the target folder, the item to replace, the raw item bytes and
     /// the upload action.
     /// </summary>
-    internal class UploadItemReader : XmlObjectReader<KZY> {
+    internal class UploadItemReader : XmlObjectReader<UploadItemType> {
         private FolderIdReader m_folderIdReader;
         private ItemIdReader m_itemIdReader;
         public UploadItemReader(string _rootName)
@@ -558,7 +558,7 @@ namespace Rebex.Exchange {
             return _xsr;
         }
 
-        public override void Read(XmlReader reader, KZY item) {
+        public override void Read(XmlReader reader, UploadItemType item) {
             if (IsAtStart(reader)) Advance(reader);
             do {
                 if ((reader.NodeType == XmlNodeType.Element) || (reader.NodeType == XmlNodeType.Attribute)) {
@@ -607,18 +607,18 @@ namespace Rebex.Exchange {
     /// Fills a ResponseShape with a base shape and any extra property paths, in the same
     /// way as the item shape reader.
     /// </summary>
-    internal class BQC : XmlObjectReader<ResponseShape> {
+    internal class ResponseShapeReader : XmlObjectReader<ResponseShape> {
         private PathToIndexedFieldReader m_indexedCZ;
         private PathToExtendedFieldReader m_extendedCZ;
         private PathToUnindexedFieldReader m_fieldUriReader;
-        public BQC(string _rootName)
+        public ResponseShapeReader(string _rootName)
             : base(_rootName) {
         }
 
-        public static BQC GetReader(string _rootName) {
-            BQC _xsr = (XmlReaderCache.Find<BQC>(_rootName));
+        public static ResponseShapeReader GetReader(string _rootName) {
+            ResponseShapeReader _xsr = (XmlReaderCache.Find<ResponseShapeReader>(_rootName));
             if (_xsr == null) {
-                _xsr = new BQC(_rootName);
+                _xsr = new ResponseShapeReader(_rootName);
                 XmlReaderCache.Add(_xsr);
             }
             return _xsr;
@@ -639,7 +639,7 @@ namespace Rebex.Exchange {
                         case "AdditionalProperties":
                             {
                                 var innerReader = reader.ReadSubtree();
-                                var items = new List<GDY>();
+                                var items = new List<BasePathToElement>();
                                 // Each recognised property path is added in document order; other
                                 // child names are passed over.
                                 while (HasSubtreeNodes(innerReader)) {
@@ -675,11 +675,11 @@ namespace Rebex.Exchange {
     }
 
     // Readers of the UM and call-record requests, on the built reader base (XmlObjectReader, BaseRequestReader for the request base part) and
-    // data classes: LZY (GetUMSubscriberCallAnsweringData: Timeout), GZY (the field-less Basic/SimpleRequest), SZY/VZY
-    // (InitUMMailbox/ResetUMMailbox: PinInfo A read by SS, UserUMMailboxPolicyGuid T; the two have one
-    // shape), ZZY (DisableUMMailbox: KeepProperties J), PZY (GetUMCallSummary), IZY
-    // (GetUMCallDataRecords), as their writers GetUMSubscriberCallAnsweringDataRequestSerializer, InitUMMailboxRequestSerializer, ResetUMMailboxRequestSerializer, DisableUMMailboxRequestSerializer, GetUMCallSummaryRequestSerializer, GetUMCallDataRecordsRequestSerializer write them; GetClientIntentReader reads NZY
-    // (GlobalObjectId C, StateDefinition O as the QSY that PJC reads).
+    // data classes: GetUMSubscriberCallAnsweringDataType (GetUMSubscriberCallAnsweringData: Timeout), GZY (the field-less Basic/SimpleRequest), InitUMMailboxType/ResetUMMailboxType
+    // (InitUMMailbox/ResetUMMailbox: PinInfo A read by PinInfoReader, UserUMMailboxPolicyGuid T; the two have one
+    // shape), DisableUMMailboxType (DisableUMMailbox: KeepProperties J), GetUMCallSummaryType (GetUMCallSummary), GetUMCallDataRecordsType
+    // (GetUMCallDataRecords), as their writers GetUMSubscriberCallAnsweringDataRequestSerializer, InitUMMailboxRequestSerializer, ResetUMMailboxRequestSerializer, DisableUMMailboxRequestSerializer, GetUMCallSummaryRequestSerializer, GetUMCallDataRecordsRequestSerializer write them; GetClientIntentReader reads GetClientIntentType
+    // (GlobalObjectId C, StateDefinition O as the StateDefinitionType that StateDefinitionReader reads).
     // Not built (EWS_READERS_3_UNCONVERTED is never defined): BaseRequestReader repeats the built BaseRequestReader of EwsCommonSerializers.cs.
 #if EWS_READERS_3_UNCONVERTED
     /// <summary>
@@ -716,7 +716,7 @@ namespace Rebex.Exchange {
     /// Reads the timeout of a call answering data request and hands other children to the shared
     /// request reader.
     /// </summary>
-    internal class GetUMSubscriberCallAnsweringDataReader : XmlObjectReader<LZY> {
+    internal class GetUMSubscriberCallAnsweringDataReader : XmlObjectReader<GetUMSubscriberCallAnsweringDataType> {
         private BaseRequestReader m_baseRequestReader = BaseRequestReader.GetReader(null);
         public GetUMSubscriberCallAnsweringDataReader(string _rootName)
             : base(_rootName) {
@@ -731,7 +731,7 @@ namespace Rebex.Exchange {
             return _xsr;
         }
 
-        public override void Read(XmlReader reader, LZY item) {
+        public override void Read(XmlReader reader, GetUMSubscriberCallAnsweringDataType item) {
             if (IsAtStart(reader)) Advance(reader);
             do {
                 if ((reader.NodeType == XmlNodeType.Element) || (reader.NodeType == XmlNodeType.Attribute)) {
@@ -758,9 +758,9 @@ namespace Rebex.Exchange {
     /// <summary>
     /// Reads the object id and state definition used to look up a client intent.
     /// </summary>
-    internal class GetClientIntentReader : XmlObjectReader<NZY> {
+    internal class GetClientIntentReader : XmlObjectReader<GetClientIntentType> {
         private BaseRequestReader m_baseRequestReader = BaseRequestReader.GetReader(null);
-        private PJC m_stateDefinitionReader;
+        private StateDefinitionReader m_stateDefinitionReader;
         public GetClientIntentReader(string _rootName)
             : base(_rootName) {
         }
@@ -774,7 +774,7 @@ namespace Rebex.Exchange {
             return _xsr;
         }
 
-        public override void Read(XmlReader reader, NZY item) {
+        public override void Read(XmlReader reader, GetClientIntentType item) {
             if (IsAtStart(reader)) Advance(reader);
             do {
                 if ((reader.NodeType == XmlNodeType.Element) || (reader.NodeType == XmlNodeType.Attribute)) {
@@ -788,7 +788,7 @@ namespace Rebex.Exchange {
                             }
                             break;
                         case "StateDefinition":
-                            m_stateDefinitionReader = PJC.GetReader("StateDefinition");
+                            m_stateDefinitionReader = StateDefinitionReader.GetReader("StateDefinition");
                             // The state definition subtree is handed to its own reader, and
                             // ReadPastEndElement then moves past its closing tag.
                             item.StateDefinition = (m_stateDefinitionReader.Read(reader.ReadSubtree()));
@@ -837,9 +837,9 @@ namespace Rebex.Exchange {
     /// <summary>
     /// Reads the PIN settings and mailbox policy id used when a voicemail mailbox is set up.
     /// </summary>
-    internal class InitUMMailboxReader : XmlObjectReader<SZY> {
+    internal class InitUMMailboxReader : XmlObjectReader<InitUMMailboxType> {
         private BaseRequestReader m_baseRequestReader = BaseRequestReader.GetReader(null);
-        private SS m_pinInfoReader;
+        private PinInfoReader m_pinInfoReader;
         public InitUMMailboxReader(string _rootName)
             : base(_rootName) {
         }
@@ -853,13 +853,13 @@ namespace Rebex.Exchange {
             return _xsr;
         }
 
-        public override void Read(XmlReader reader, SZY item) {
+        public override void Read(XmlReader reader, InitUMMailboxType item) {
             if (IsAtStart(reader)) Advance(reader);
             do {
                 if ((reader.NodeType == XmlNodeType.Element) || (reader.NodeType == XmlNodeType.Attribute)) {
                     switch (reader.LocalName) {
                         case "PinInfo":
-                            m_pinInfoReader = SS.GetReader("PinInfo");
+                            m_pinInfoReader = PinInfoReader.GetReader("PinInfo");
                             // The PIN settings are read from their own subtree so the outer loop
                             // resumes after the closing PinInfo tag.
                             item.PinInfo = (m_pinInfoReader.Read(reader.ReadSubtree()));
@@ -887,9 +887,9 @@ namespace Rebex.Exchange {
     /// <summary>
     /// Reads the same two fields as the set-up request, this time for a mailbox reset.
     /// </summary>
-    internal class ResetUMMailboxReader : XmlObjectReader<VZY> {
+    internal class ResetUMMailboxReader : XmlObjectReader<ResetUMMailboxType> {
         private BaseRequestReader m_baseRequestReader = BaseRequestReader.GetReader(null);
-        private SS m_pinInfoReader;
+        private PinInfoReader m_pinInfoReader;
         public ResetUMMailboxReader(string _rootName)
             : base(_rootName) {
         }
@@ -903,13 +903,13 @@ namespace Rebex.Exchange {
             return _xsr;
         }
 
-        public override void Read(XmlReader reader, VZY item) {
+        public override void Read(XmlReader reader, ResetUMMailboxType item) {
             if (IsAtStart(reader)) Advance(reader);
             do {
                 if ((reader.NodeType == XmlNodeType.Element) || (reader.NodeType == XmlNodeType.Attribute)) {
                     switch (reader.LocalName) {
                         case "PinInfo":
-                            m_pinInfoReader = SS.GetReader("PinInfo");
+                            m_pinInfoReader = PinInfoReader.GetReader("PinInfo");
                             item.PinInfo = (m_pinInfoReader.Read(reader.ReadSubtree()));
                             SkipToEndElement(reader, "PinInfo");
                             break;
@@ -933,7 +933,7 @@ namespace Rebex.Exchange {
     /// <summary>
     /// Reads whether mailbox properties are kept when voicemail is turned off.
     /// </summary>
-    internal class DisableUMMailboxReader : XmlObjectReader<ZZY> {
+    internal class DisableUMMailboxReader : XmlObjectReader<DisableUMMailboxType> {
         private BaseRequestReader m_baseRequestReader = BaseRequestReader.GetReader(null);
         public DisableUMMailboxReader(string _rootName)
             : base(_rootName) {
@@ -948,7 +948,7 @@ namespace Rebex.Exchange {
             return _xsr;
         }
 
-        public override void Read(XmlReader reader, ZZY item) {
+        public override void Read(XmlReader reader, DisableUMMailboxType item) {
             if (IsAtStart(reader)) Advance(reader);
             do {
                 if ((reader.NodeType == XmlNodeType.Element) || (reader.NodeType == XmlNodeType.Attribute)) {
@@ -1009,7 +1009,7 @@ namespace Rebex.Exchange {
     /// <summary>
     /// Reads the dial plan, gateway and grouping options of a call summary request.
     /// </summary>
-    internal class GetUMCallSummaryReader : XmlObjectReader<PZY> {
+    internal class GetUMCallSummaryReader : XmlObjectReader<GetUMCallSummaryType> {
         private BaseRequestReader m_baseRequestReader = BaseRequestReader.GetReader(null);
         public GetUMCallSummaryReader(string _rootName)
             : base(_rootName) {
@@ -1024,7 +1024,7 @@ namespace Rebex.Exchange {
             return _xsr;
         }
 
-        public override void Read(XmlReader reader, PZY item) {
+        public override void Read(XmlReader reader, GetUMCallSummaryType item) {
             if (IsAtStart(reader)) Advance(reader);
             do {
                 if ((reader.NodeType == XmlNodeType.Element) || (reader.NodeType == XmlNodeType.Attribute)) {
@@ -1066,7 +1066,7 @@ namespace Rebex.Exchange {
     /// <summary>
     /// Reads the date range, paging and filter of a call data record request.
     /// </summary>
-    internal class GetUMCallDataRecordsReader : XmlObjectReader<IZY> {
+    internal class GetUMCallDataRecordsReader : XmlObjectReader<GetUMCallDataRecordsType> {
         private BaseRequestReader m_baseRequestReader = BaseRequestReader.GetReader(null);
         public GetUMCallDataRecordsReader(string _rootName)
             : base(_rootName) {
@@ -1081,7 +1081,7 @@ namespace Rebex.Exchange {
             return _xsr;
         }
 
-        public override void Read(XmlReader reader, IZY item) {
+        public override void Read(XmlReader reader, GetUMCallDataRecordsType item) {
             if (IsAtStart(reader)) Advance(reader);
             do {
                 if ((reader.NodeType == XmlNodeType.Element) || (reader.NodeType == XmlNodeType.Attribute)) {

@@ -13,10 +13,10 @@ namespace Rebex.Exchange
     /// Writes one response element. The shared base content comes first and this class adds no
     /// child elements of its own.
     /// </summary>
-    internal class ZOW : XmlObjectWriter<RefreshSharingFolderResponse> {
+    internal class RefreshSharingFolderResponseXmlWriter : XmlObjectWriter<RefreshSharingFolderResponse> {
         private ResponseMessageXmlWriter baseSerializer;
         
-        public ZOW(global::System.String elementName, global::System.String xmlNamespace) : 
+        public RefreshSharingFolderResponseXmlWriter(global::System.String elementName, global::System.String xmlNamespace) : 
                 base(elementName, xmlNamespace) {
             this.baseSerializer = ResponseMessageXmlWriter.GetWriter(null, xmlNamespace);
         }
@@ -27,10 +27,10 @@ namespace Rebex.Exchange
         /// name. A null name produces the same key text as an empty name, because concatenating
         /// null adds nothing.
         /// </summary>
-        public static ZOW GetWriter(global::System.String elementName, global::System.String xmlNamespace) {
-            ZOW serializer = XmlWriterCache.Find<ZOW>((xmlNamespace + ("/" + elementName)));
+        public static RefreshSharingFolderResponseXmlWriter GetWriter(global::System.String elementName, global::System.String xmlNamespace) {
+            RefreshSharingFolderResponseXmlWriter serializer = XmlWriterCache.Find<RefreshSharingFolderResponseXmlWriter>((xmlNamespace + ("/" + elementName)));
             if ((serializer == null)) {
-                serializer = new ZOW(elementName, xmlNamespace);
+                serializer = new RefreshSharingFolderResponseXmlWriter(elementName, xmlNamespace);
                 XmlWriterCache.Add(serializer);
             }
             return serializer;
@@ -58,22 +58,22 @@ namespace Rebex.Exchange
     /// Writes a sharing-data response: the base content, then the encrypted folder data collection,
     /// then the invalid recipients, in that fixed order.
     /// </summary>
-    internal class HOW : XmlObjectWriter<GetSharingMetadataResponse> {
+    internal class GetSharingMetadataResponseXmlWriter : XmlObjectWriter<GetSharingMetadataResponse> {
         private ResponseMessageXmlWriter baseSerializer;
         
-        private POW encryptedDataSerializer;
+        private EncryptedSharedFolderDataXmlWriter encryptedDataSerializer;
         
-        private IOW invalidRecipientSerializer;
+        private InvalidRecipientXmlWriter invalidRecipientSerializer;
         
-        public HOW(global::System.String elementName, global::System.String xmlNamespace) : 
+        public GetSharingMetadataResponseXmlWriter(global::System.String elementName, global::System.String xmlNamespace) : 
                 base(elementName, xmlNamespace) {
             this.baseSerializer = ResponseMessageXmlWriter.GetWriter(null, xmlNamespace);
         }
         
-        public static HOW GetWriter(global::System.String elementName, global::System.String xmlNamespace) {
-            HOW serializer = XmlWriterCache.Find<HOW>((xmlNamespace + ("/" + elementName)));
+        public static GetSharingMetadataResponseXmlWriter GetWriter(global::System.String elementName, global::System.String xmlNamespace) {
+            GetSharingMetadataResponseXmlWriter serializer = XmlWriterCache.Find<GetSharingMetadataResponseXmlWriter>((xmlNamespace + ("/" + elementName)));
             if ((serializer == null)) {
-                serializer = new HOW(elementName, xmlNamespace);
+                serializer = new GetSharingMetadataResponseXmlWriter(elementName, xmlNamespace);
                 XmlWriterCache.Add(serializer);
             }
             return serializer;
@@ -95,7 +95,7 @@ namespace Rebex.Exchange
                 for (int i = 0; (i < value.EncryptedSharedFolderDataCollection.Length); i = (i + 1)) {
                     // GetWriter returns the cached instance after the first call, so reassigning the
                     // field inside the loop keeps reusing the same serializer.
-                    this.encryptedDataSerializer = POW.GetWriter("EncryptedSharedFolderData", "http://schemas.microsoft.com/exchange/services/2006/types");
+                    this.encryptedDataSerializer = EncryptedSharedFolderDataXmlWriter.GetWriter("EncryptedSharedFolderData", "http://schemas.microsoft.com/exchange/services/2006/types");
                     this.encryptedDataSerializer.Write(writer, value.EncryptedSharedFolderDataCollection[i]);
                 }
                 writer.WriteEndElement();
@@ -105,7 +105,7 @@ namespace Rebex.Exchange
             if ((value.InvalidRecipients != null)) {
                 writer.WriteStartElement("m", "InvalidRecipients", "http://schemas.microsoft.com/exchange/services/2006/messages");
                 for (int i = 0; (i < value.InvalidRecipients.Length); i = (i + 1)) {
-                    this.invalidRecipientSerializer = IOW.GetWriter("InvalidRecipient", "http://schemas.microsoft.com/exchange/services/2006/types");
+                    this.invalidRecipientSerializer = InvalidRecipientXmlWriter.GetWriter("InvalidRecipient", "http://schemas.microsoft.com/exchange/services/2006/types");
                     this.invalidRecipientSerializer.Write(writer, value.InvalidRecipients[i]);
                 }
                 writer.WriteEndElement();
@@ -116,22 +116,22 @@ namespace Rebex.Exchange
         }
     }
     
-    internal class POW : XmlObjectWriter<DQY> {
+    internal class EncryptedSharedFolderDataXmlWriter : XmlObjectWriter<EncryptedSharedFolderData> {
         
-        public POW(global::System.String elementName, global::System.String xmlNamespace) : 
+        public EncryptedSharedFolderDataXmlWriter(global::System.String elementName, global::System.String xmlNamespace) : 
                 base(elementName, xmlNamespace) {
         }
         
-        public static POW GetWriter(global::System.String elementName, global::System.String xmlNamespace) {
-            POW serializer = XmlWriterCache.Find<POW>((xmlNamespace + ("/" + elementName)));
+        public static EncryptedSharedFolderDataXmlWriter GetWriter(global::System.String elementName, global::System.String xmlNamespace) {
+            EncryptedSharedFolderDataXmlWriter serializer = XmlWriterCache.Find<EncryptedSharedFolderDataXmlWriter>((xmlNamespace + ("/" + elementName)));
             if ((serializer == null)) {
-                serializer = new POW(elementName, xmlNamespace);
+                serializer = new EncryptedSharedFolderDataXmlWriter(elementName, xmlNamespace);
                 XmlWriterCache.Add(serializer);
             }
             return serializer;
         }
         
-        public override void Write(System.Xml.XmlWriter writer, DQY value) {
+        public override void Write(System.Xml.XmlWriter writer, EncryptedSharedFolderData value) {
             if ((ElementName != null)) {
                 writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
             }
@@ -141,16 +141,16 @@ namespace Rebex.Exchange
         }
     }
     
-    internal class IOW : XmlObjectWriter<CQY> {
+    internal class InvalidRecipientXmlWriter : XmlObjectWriter<InvalidRecipient> {
         
-        public IOW(global::System.String elementName, global::System.String xmlNamespace) : 
+        public InvalidRecipientXmlWriter(global::System.String elementName, global::System.String xmlNamespace) : 
                 base(elementName, xmlNamespace) {
         }
         
-        public static IOW GetWriter(global::System.String elementName, global::System.String xmlNamespace) {
-            IOW serializer = XmlWriterCache.Find<IOW>((xmlNamespace + ("/" + elementName)));
+        public static InvalidRecipientXmlWriter GetWriter(global::System.String elementName, global::System.String xmlNamespace) {
+            InvalidRecipientXmlWriter serializer = XmlWriterCache.Find<InvalidRecipientXmlWriter>((xmlNamespace + ("/" + elementName)));
             if ((serializer == null)) {
-                serializer = new IOW(elementName, xmlNamespace);
+                serializer = new InvalidRecipientXmlWriter(elementName, xmlNamespace);
                 XmlWriterCache.Add(serializer);
             }
             return serializer;
@@ -160,7 +160,7 @@ namespace Rebex.Exchange
         /// The three child values are always written in this order: SmtpAddress, ResponseCode,
         /// MessageText.
         /// </summary>
-        public override void Write(System.Xml.XmlWriter writer, CQY value) {
+        public override void Write(System.Xml.XmlWriter writer, InvalidRecipient value) {
             if ((ElementName != null)) {
                 writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
             }
@@ -177,30 +177,30 @@ namespace Rebex.Exchange
     /// Writes the base content followed by a ResponseMessages list. Several response serializers
     /// below reuse this class with a null name to inline that list inside their own element.
     /// </summary>
-    internal class BOW : XmlObjectWriter {
+    internal class BaseDelegateResponseXmlWriter : XmlObjectWriter {
         private ResponseMessageXmlWriter baseSerializer;
         
-        private FOW responseMessageSerializer;
+        private DelegateUserResponseMessageXmlWriter responseMessageSerializer;
         
-        public BOW(global::System.String elementName, global::System.String xmlNamespace) : 
+        public BaseDelegateResponseXmlWriter(global::System.String elementName, global::System.String xmlNamespace) : 
                 base(elementName, xmlNamespace) {
             this.baseSerializer = ResponseMessageXmlWriter.GetWriter(null, xmlNamespace);
         }
         
-        public static BOW GetWriter(global::System.String elementName, global::System.String xmlNamespace) {
-            BOW serializer = XmlWriterCache.Find<BOW>((xmlNamespace + ("/" + elementName)));
+        public static BaseDelegateResponseXmlWriter GetWriter(global::System.String elementName, global::System.String xmlNamespace) {
+            BaseDelegateResponseXmlWriter serializer = XmlWriterCache.Find<BaseDelegateResponseXmlWriter>((xmlNamespace + ("/" + elementName)));
             if ((serializer == null)) {
-                serializer = new BOW(elementName, xmlNamespace);
+                serializer = new BaseDelegateResponseXmlWriter(elementName, xmlNamespace);
                 XmlWriterCache.Add(serializer);
             }
             return serializer;
         }
         
         /// <summary>
-        /// This method does not override a base method. Callers must hold a BOW reference to reach
+        /// This method does not override a base method. Callers must hold a BaseDelegateResponseXmlWriter reference to reach
         /// it.
         /// </summary>
-        public void Write(System.Xml.XmlWriter writer, WQY value) {
+        public void Write(System.Xml.XmlWriter writer, BaseDelegateResponseMessage value) {
             if ((ElementName != null)) {
                 writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
             }
@@ -212,8 +212,8 @@ namespace Rebex.Exchange
                 for (int i = 0; (i < value.ResponseMessages.Length); i = (i + 1)) {
                     // Each message is written through a serializer built with an empty element
                     // name rather than null. An empty name is not null, so the ElementName checks
-                    // in FOW still pass.
-                    this.responseMessageSerializer = FOW.GetWriter("", "http://schemas.microsoft.com/exchange/services/2006/messages");
+                    // in DelegateUserResponseMessageXmlWriter still pass.
+                    this.responseMessageSerializer = DelegateUserResponseMessageXmlWriter.GetWriter("", "http://schemas.microsoft.com/exchange/services/2006/messages");
                     this.responseMessageSerializer.Write(writer, value.ResponseMessages[i]);
                 }
                 writer.WriteEndElement();
@@ -228,33 +228,33 @@ namespace Rebex.Exchange
     /// Writes one delegate response message: the base content, then an optional DelegateUser
     /// element in the messages namespace.
     /// </summary>
-    internal class FOW : XmlObjectWriter<YQY> {
+    internal class DelegateUserResponseMessageXmlWriter : XmlObjectWriter<DelegateUserResponseMessage> {
         private ResponseMessageXmlWriter baseSerializer;
         
-        private XOW delegateUserSerializer;
+        private DelegateUserXmlWriter delegateUserSerializer;
         
-        public FOW(global::System.String elementName, global::System.String xmlNamespace) : 
+        public DelegateUserResponseMessageXmlWriter(global::System.String elementName, global::System.String xmlNamespace) : 
                 base(elementName, xmlNamespace) {
             this.baseSerializer = ResponseMessageXmlWriter.GetWriter(null, xmlNamespace);
         }
         
-        public static FOW GetWriter(global::System.String elementName, global::System.String xmlNamespace) {
-            FOW serializer = XmlWriterCache.Find<FOW>((xmlNamespace + ("/" + elementName)));
+        public static DelegateUserResponseMessageXmlWriter GetWriter(global::System.String elementName, global::System.String xmlNamespace) {
+            DelegateUserResponseMessageXmlWriter serializer = XmlWriterCache.Find<DelegateUserResponseMessageXmlWriter>((xmlNamespace + ("/" + elementName)));
             if ((serializer == null)) {
-                serializer = new FOW(elementName, xmlNamespace);
+                serializer = new DelegateUserResponseMessageXmlWriter(elementName, xmlNamespace);
                 XmlWriterCache.Add(serializer);
             }
             return serializer;
         }
         
-        public override void Write(System.Xml.XmlWriter writer, YQY value) {
+        public override void Write(System.Xml.XmlWriter writer, DelegateUserResponseMessage value) {
             if ((ElementName != null)) {
                 writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
             }
             this.baseSerializer.Write(writer, value);
             // The DelegateUser element is written only when a user is present.
             if ((value.DelegateUser != null)) {
-                this.delegateUserSerializer = XOW.GetWriter("DelegateUser", "http://schemas.microsoft.com/exchange/services/2006/messages");
+                this.delegateUserSerializer = DelegateUserXmlWriter.GetWriter("DelegateUser", "http://schemas.microsoft.com/exchange/services/2006/messages");
                 this.delegateUserSerializer.Write(writer, value.DelegateUser);
             }
             if ((ElementName != null)) {
@@ -267,34 +267,34 @@ namespace Rebex.Exchange
     /// Writes one delegate user. The fixed order of its children is UserId, DelegatePermissions,
     /// ReceiveCopiesOfMeetingMessages, ViewPrivateItems.
     /// </summary>
-    internal class XOW : XmlObjectWriter<OQY> {
-        private MOW userIdSerializer;
+    internal class DelegateUserXmlWriter : XmlObjectWriter<DelegateUser> {
+        private UserIdXmlWriter userIdSerializer;
         
-        private DAW permissionsSerializer;
+        private DelegatePermissionsXmlWriter permissionsSerializer;
         
-        public XOW(global::System.String elementName, global::System.String xmlNamespace) : 
+        public DelegateUserXmlWriter(global::System.String elementName, global::System.String xmlNamespace) : 
                 base(elementName, xmlNamespace) {
         }
         
-        public static XOW GetWriter(global::System.String elementName, global::System.String xmlNamespace) {
-            XOW serializer = XmlWriterCache.Find<XOW>((xmlNamespace + ("/" + elementName)));
+        public static DelegateUserXmlWriter GetWriter(global::System.String elementName, global::System.String xmlNamespace) {
+            DelegateUserXmlWriter serializer = XmlWriterCache.Find<DelegateUserXmlWriter>((xmlNamespace + ("/" + elementName)));
             if ((serializer == null)) {
-                serializer = new XOW(elementName, xmlNamespace);
+                serializer = new DelegateUserXmlWriter(elementName, xmlNamespace);
                 XmlWriterCache.Add(serializer);
             }
             return serializer;
         }
         
-        public override void Write(System.Xml.XmlWriter writer, OQY value) {
+        public override void Write(System.Xml.XmlWriter writer, DelegateUser value) {
             if ((ElementName != null)) {
                 writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
             }
             if ((value.UserId != null)) {
-                this.userIdSerializer = MOW.GetWriter("UserId", "http://schemas.microsoft.com/exchange/services/2006/types");
+                this.userIdSerializer = UserIdXmlWriter.GetWriter("UserId", "http://schemas.microsoft.com/exchange/services/2006/types");
                 this.userIdSerializer.Write(writer, value.UserId);
             }
             if ((value.DelegatePermissions != null)) {
-                this.permissionsSerializer = DAW.GetWriter("DelegatePermissions", "http://schemas.microsoft.com/exchange/services/2006/types");
+                this.permissionsSerializer = DelegatePermissionsXmlWriter.GetWriter("DelegatePermissions", "http://schemas.microsoft.com/exchange/services/2006/types");
                 this.permissionsSerializer.Write(writer, value.DelegatePermissions);
             }
             // The two boolean settings are written only when their companion flags are set. An
@@ -311,16 +311,16 @@ namespace Rebex.Exchange
         }
     }
     
-    internal class MOW : XmlObjectWriter<AQY> {
+    internal class UserIdXmlWriter : XmlObjectWriter<UserId> {
         
-        public MOW(global::System.String elementName, global::System.String xmlNamespace) : 
+        public UserIdXmlWriter(global::System.String elementName, global::System.String xmlNamespace) : 
                 base(elementName, xmlNamespace) {
         }
         
-        public static MOW GetWriter(global::System.String elementName, global::System.String xmlNamespace) {
-            MOW serializer = XmlWriterCache.Find<MOW>((xmlNamespace + ("/" + elementName)));
+        public static UserIdXmlWriter GetWriter(global::System.String elementName, global::System.String xmlNamespace) {
+            UserIdXmlWriter serializer = XmlWriterCache.Find<UserIdXmlWriter>((xmlNamespace + ("/" + elementName)));
             if ((serializer == null)) {
-                serializer = new MOW(elementName, xmlNamespace);
+                serializer = new UserIdXmlWriter(elementName, xmlNamespace);
                 XmlWriterCache.Add(serializer);
             }
             return serializer;
@@ -331,7 +331,7 @@ namespace Rebex.Exchange
         /// are passed through unconditionally. DistinguishedUser is written only when its companion
         /// flag is set.
         /// </summary>
-        public override void Write(System.Xml.XmlWriter writer, AQY value) {
+        public override void Write(System.Xml.XmlWriter writer, UserId value) {
             if ((ElementName != null)) {
                 writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
             }
@@ -348,16 +348,16 @@ namespace Rebex.Exchange
         }
     }
     
-    internal class DAW : XmlObjectWriter<TQY> {
+    internal class DelegatePermissionsXmlWriter : XmlObjectWriter<DelegatePermissions> {
         
-        public DAW(global::System.String elementName, global::System.String xmlNamespace) : 
+        public DelegatePermissionsXmlWriter(global::System.String elementName, global::System.String xmlNamespace) : 
                 base(elementName, xmlNamespace) {
         }
         
-        public static DAW GetWriter(global::System.String elementName, global::System.String xmlNamespace) {
-            DAW serializer = XmlWriterCache.Find<DAW>((xmlNamespace + ("/" + elementName)));
+        public static DelegatePermissionsXmlWriter GetWriter(global::System.String elementName, global::System.String xmlNamespace) {
+            DelegatePermissionsXmlWriter serializer = XmlWriterCache.Find<DelegatePermissionsXmlWriter>((xmlNamespace + ("/" + elementName)));
             if ((serializer == null)) {
-                serializer = new DAW(elementName, xmlNamespace);
+                serializer = new DelegatePermissionsXmlWriter(elementName, xmlNamespace);
                 XmlWriterCache.Add(serializer);
             }
             return serializer;
@@ -368,7 +368,7 @@ namespace Rebex.Exchange
         /// flag is set. The output order is always Calendar, Tasks, Inbox, Contacts, Notes,
         /// Journal, whatever order the flags were set in.
         /// </summary>
-        public override void Write(System.Xml.XmlWriter writer, TQY value) {
+        public override void Write(System.Xml.XmlWriter writer, DelegatePermissions value) {
             if ((ElementName != null)) {
                 writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
             }
@@ -397,21 +397,21 @@ namespace Rebex.Exchange
     }
     
     /// <summary>
-    /// This response adds nothing to the ResponseMessages list that BOW writes inline, using a null
+    /// This response adds nothing to the ResponseMessages list that BaseDelegateResponseXmlWriter writes inline, using a null
     /// name.
     /// </summary>
-    internal class CAW : XmlObjectWriter<UpdateDelegateResponse> {
-        private BOW baseSerializer;
+    internal class UpdateDelegateResponseXmlWriter : XmlObjectWriter<UpdateDelegateResponse> {
+        private BaseDelegateResponseXmlWriter baseSerializer;
         
-        public CAW(global::System.String elementName, global::System.String xmlNamespace) : 
+        public UpdateDelegateResponseXmlWriter(global::System.String elementName, global::System.String xmlNamespace) : 
                 base(elementName, xmlNamespace) {
-            this.baseSerializer = BOW.GetWriter(null, xmlNamespace);
+            this.baseSerializer = BaseDelegateResponseXmlWriter.GetWriter(null, xmlNamespace);
         }
         
-        public static CAW GetWriter(global::System.String elementName, global::System.String xmlNamespace) {
-            CAW serializer = XmlWriterCache.Find<CAW>((xmlNamespace + ("/" + elementName)));
+        public static UpdateDelegateResponseXmlWriter GetWriter(global::System.String elementName, global::System.String xmlNamespace) {
+            UpdateDelegateResponseXmlWriter serializer = XmlWriterCache.Find<UpdateDelegateResponseXmlWriter>((xmlNamespace + ("/" + elementName)));
             if ((serializer == null)) {
-                serializer = new CAW(elementName, xmlNamespace);
+                serializer = new UpdateDelegateResponseXmlWriter(elementName, xmlNamespace);
                 XmlWriterCache.Add(serializer);
             }
             return serializer;
@@ -431,18 +431,18 @@ namespace Rebex.Exchange
     /// <summary>
     /// This response adds nothing beyond the inline ResponseMessages list.
     /// </summary>
-    internal class WAW : XmlObjectWriter<RemoveDelegateResponse> {
-        private BOW baseSerializer;
+    internal class RemoveDelegateResponseXmlWriter : XmlObjectWriter<RemoveDelegateResponse> {
+        private BaseDelegateResponseXmlWriter baseSerializer;
         
-        public WAW(global::System.String elementName, global::System.String xmlNamespace) : 
+        public RemoveDelegateResponseXmlWriter(global::System.String elementName, global::System.String xmlNamespace) : 
                 base(elementName, xmlNamespace) {
-            this.baseSerializer = BOW.GetWriter(null, xmlNamespace);
+            this.baseSerializer = BaseDelegateResponseXmlWriter.GetWriter(null, xmlNamespace);
         }
         
-        public static WAW GetWriter(global::System.String elementName, global::System.String xmlNamespace) {
-            WAW serializer = XmlWriterCache.Find<WAW>((xmlNamespace + ("/" + elementName)));
+        public static RemoveDelegateResponseXmlWriter GetWriter(global::System.String elementName, global::System.String xmlNamespace) {
+            RemoveDelegateResponseXmlWriter serializer = XmlWriterCache.Find<RemoveDelegateResponseXmlWriter>((xmlNamespace + ("/" + elementName)));
             if ((serializer == null)) {
-                serializer = new WAW(elementName, xmlNamespace);
+                serializer = new RemoveDelegateResponseXmlWriter(elementName, xmlNamespace);
                 XmlWriterCache.Add(serializer);
             }
             return serializer;
@@ -462,18 +462,18 @@ namespace Rebex.Exchange
     /// <summary>
     /// This response adds nothing beyond the inline ResponseMessages list.
     /// </summary>
-    internal class YAW : XmlObjectWriter<AddDelegateResponse> {
-        private BOW baseSerializer;
+    internal class AddDelegateResponseXmlWriter : XmlObjectWriter<AddDelegateResponse> {
+        private BaseDelegateResponseXmlWriter baseSerializer;
         
-        public YAW(global::System.String elementName, global::System.String xmlNamespace) : 
+        public AddDelegateResponseXmlWriter(global::System.String elementName, global::System.String xmlNamespace) : 
                 base(elementName, xmlNamespace) {
-            this.baseSerializer = BOW.GetWriter(null, xmlNamespace);
+            this.baseSerializer = BaseDelegateResponseXmlWriter.GetWriter(null, xmlNamespace);
         }
         
-        public static YAW GetWriter(global::System.String elementName, global::System.String xmlNamespace) {
-            YAW serializer = XmlWriterCache.Find<YAW>((xmlNamespace + ("/" + elementName)));
+        public static AddDelegateResponseXmlWriter GetWriter(global::System.String elementName, global::System.String xmlNamespace) {
+            AddDelegateResponseXmlWriter serializer = XmlWriterCache.Find<AddDelegateResponseXmlWriter>((xmlNamespace + ("/" + elementName)));
             if ((serializer == null)) {
-                serializer = new YAW(elementName, xmlNamespace);
+                serializer = new AddDelegateResponseXmlWriter(elementName, xmlNamespace);
                 XmlWriterCache.Add(serializer);
             }
             return serializer;
@@ -493,18 +493,18 @@ namespace Rebex.Exchange
     /// <summary>
     /// Writes the inline ResponseMessages list, then the optional DeliverMeetingRequests element.
     /// </summary>
-    internal class OAW : XmlObjectWriter<GetDelegateResponse> {
-        private BOW baseSerializer;
+    internal class GetDelegateResponseXmlWriter : XmlObjectWriter<GetDelegateResponse> {
+        private BaseDelegateResponseXmlWriter baseSerializer;
         
-        public OAW(global::System.String elementName, global::System.String xmlNamespace) : 
+        public GetDelegateResponseXmlWriter(global::System.String elementName, global::System.String xmlNamespace) : 
                 base(elementName, xmlNamespace) {
-            this.baseSerializer = BOW.GetWriter(null, xmlNamespace);
+            this.baseSerializer = BaseDelegateResponseXmlWriter.GetWriter(null, xmlNamespace);
         }
         
-        public static OAW GetWriter(global::System.String elementName, global::System.String xmlNamespace) {
-            OAW serializer = XmlWriterCache.Find<OAW>((xmlNamespace + ("/" + elementName)));
+        public static GetDelegateResponseXmlWriter GetWriter(global::System.String elementName, global::System.String xmlNamespace) {
+            GetDelegateResponseXmlWriter serializer = XmlWriterCache.Find<GetDelegateResponseXmlWriter>((xmlNamespace + ("/" + elementName)));
             if ((serializer == null)) {
-                serializer = new OAW(elementName, xmlNamespace);
+                serializer = new GetDelegateResponseXmlWriter(elementName, xmlNamespace);
                 XmlWriterCache.Add(serializer);
             }
             return serializer;
@@ -530,20 +530,20 @@ namespace Rebex.Exchange
     /// Writes an identifier conversion response: the base content, then an optional AlternateId
     /// element in the messages namespace.
     /// </summary>
-    internal class AAW : XmlObjectWriter<ConvertIdResponseMessage> {
+    internal class ConvertIdResponseMessageXmlWriter : XmlObjectWriter<ConvertIdResponseMessage> {
         private ResponseMessageXmlWriter baseSerializer;
         
-        private TAW alternateIdSerializer;
+        private AlternateIdBaseXmlWriter alternateIdSerializer;
         
-        public AAW(global::System.String elementName, global::System.String xmlNamespace) : 
+        public ConvertIdResponseMessageXmlWriter(global::System.String elementName, global::System.String xmlNamespace) : 
                 base(elementName, xmlNamespace) {
             this.baseSerializer = ResponseMessageXmlWriter.GetWriter(null, xmlNamespace);
         }
         
-        public static AAW GetWriter(global::System.String elementName, global::System.String xmlNamespace) {
-            AAW serializer = XmlWriterCache.Find<AAW>((xmlNamespace + ("/" + elementName)));
+        public static ConvertIdResponseMessageXmlWriter GetWriter(global::System.String elementName, global::System.String xmlNamespace) {
+            ConvertIdResponseMessageXmlWriter serializer = XmlWriterCache.Find<ConvertIdResponseMessageXmlWriter>((xmlNamespace + ("/" + elementName)));
             if ((serializer == null)) {
-                serializer = new AAW(elementName, xmlNamespace);
+                serializer = new ConvertIdResponseMessageXmlWriter(elementName, xmlNamespace);
                 XmlWriterCache.Add(serializer);
             }
             return serializer;
@@ -555,7 +555,7 @@ namespace Rebex.Exchange
             }
             this.baseSerializer.Write(writer, value);
             if ((value.WY != null)) {
-                this.alternateIdSerializer = TAW.GetWriter("AlternateId", "http://schemas.microsoft.com/exchange/services/2006/messages");
+                this.alternateIdSerializer = AlternateIdBaseXmlWriter.GetWriter("AlternateId", "http://schemas.microsoft.com/exchange/services/2006/messages");
                 this.alternateIdSerializer.Write(writer, value.WY);
             }
             if ((ElementName != null)) {
@@ -565,29 +565,29 @@ namespace Rebex.Exchange
     }
     
     /// <summary>
-    /// The base of the alternate-id chain. It writes only the Format value, and JAW, RAW and QAW
+    /// The base of the alternate-id chain. It writes only the Format value, and AlternatePublicFolderIdXmlWriter, AlternatePublicFolderItemIdXmlWriter and AlternateIdXmlWriter
     /// each inline it first with a null name.
     /// </summary>
-    internal class TAW : XmlObjectWriter {
+    internal class AlternateIdBaseXmlWriter : XmlObjectWriter {
         
-        public TAW(global::System.String elementName, global::System.String xmlNamespace) : 
+        public AlternateIdBaseXmlWriter(global::System.String elementName, global::System.String xmlNamespace) : 
                 base(elementName, xmlNamespace) {
         }
         
-        public static TAW GetWriter(global::System.String elementName, global::System.String xmlNamespace) {
-            TAW serializer = XmlWriterCache.Find<TAW>((xmlNamespace + ("/" + elementName)));
+        public static AlternateIdBaseXmlWriter GetWriter(global::System.String elementName, global::System.String xmlNamespace) {
+            AlternateIdBaseXmlWriter serializer = XmlWriterCache.Find<AlternateIdBaseXmlWriter>((xmlNamespace + ("/" + elementName)));
             if ((serializer == null)) {
-                serializer = new TAW(elementName, xmlNamespace);
+                serializer = new AlternateIdBaseXmlWriter(elementName, xmlNamespace);
                 XmlWriterCache.Add(serializer);
             }
             return serializer;
         }
         
         /// <summary>
-        /// This is a plain method rather than an override, so JAW and QAW call it through a TAW
+        /// This is a plain method rather than an override, so AlternatePublicFolderIdXmlWriter and AlternateIdXmlWriter call it through a AlternateIdBaseXmlWriter
         /// field.
         /// </summary>
-        public void Write(System.Xml.XmlWriter writer, GQY value) {
+        public void Write(System.Xml.XmlWriter writer, AlternateIdBase value) {
             if ((ElementName != null)) {
                 writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
             }
@@ -598,18 +598,18 @@ namespace Rebex.Exchange
         }
     }
     
-    internal class JAW : XmlObjectWriter<LQY> {
-        private TAW baseSerializer;
+    internal class AlternatePublicFolderIdXmlWriter : XmlObjectWriter<AlternatePublicFolderId> {
+        private AlternateIdBaseXmlWriter baseSerializer;
         
-        public JAW(global::System.String elementName, global::System.String xmlNamespace) : 
+        public AlternatePublicFolderIdXmlWriter(global::System.String elementName, global::System.String xmlNamespace) : 
                 base(elementName, xmlNamespace) {
-            this.baseSerializer = TAW.GetWriter(null, xmlNamespace);
+            this.baseSerializer = AlternateIdBaseXmlWriter.GetWriter(null, xmlNamespace);
         }
         
-        public static JAW GetWriter(global::System.String elementName, global::System.String xmlNamespace) {
-            JAW serializer = XmlWriterCache.Find<JAW>((xmlNamespace + ("/" + elementName)));
+        public static AlternatePublicFolderIdXmlWriter GetWriter(global::System.String elementName, global::System.String xmlNamespace) {
+            AlternatePublicFolderIdXmlWriter serializer = XmlWriterCache.Find<AlternatePublicFolderIdXmlWriter>((xmlNamespace + ("/" + elementName)));
             if ((serializer == null)) {
-                serializer = new JAW(elementName, xmlNamespace);
+                serializer = new AlternatePublicFolderIdXmlWriter(elementName, xmlNamespace);
                 XmlWriterCache.Add(serializer);
             }
             return serializer;
@@ -618,7 +618,7 @@ namespace Rebex.Exchange
         /// <summary>
         /// The resulting order is Format from the base, then FolderId.
         /// </summary>
-        public override void Write(System.Xml.XmlWriter writer, LQY value) {
+        public override void Write(System.Xml.XmlWriter writer, AlternatePublicFolderId value) {
             if ((ElementName != null)) {
                 writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
             }
@@ -630,27 +630,27 @@ namespace Rebex.Exchange
         }
     }
     
-    internal class RAW : XmlObjectWriter<NQY> {
-        private JAW baseSerializer;
+    internal class AlternatePublicFolderItemIdXmlWriter : XmlObjectWriter<AlternatePublicFolderItemId> {
+        private AlternatePublicFolderIdXmlWriter baseSerializer;
         
-        public RAW(global::System.String elementName, global::System.String xmlNamespace) : 
+        public AlternatePublicFolderItemIdXmlWriter(global::System.String elementName, global::System.String xmlNamespace) : 
                 base(elementName, xmlNamespace) {
-            this.baseSerializer = JAW.GetWriter(null, xmlNamespace);
+            this.baseSerializer = AlternatePublicFolderIdXmlWriter.GetWriter(null, xmlNamespace);
         }
         
-        public static RAW GetWriter(global::System.String elementName, global::System.String xmlNamespace) {
-            RAW serializer = XmlWriterCache.Find<RAW>((xmlNamespace + ("/" + elementName)));
+        public static AlternatePublicFolderItemIdXmlWriter GetWriter(global::System.String elementName, global::System.String xmlNamespace) {
+            AlternatePublicFolderItemIdXmlWriter serializer = XmlWriterCache.Find<AlternatePublicFolderItemIdXmlWriter>((xmlNamespace + ("/" + elementName)));
             if ((serializer == null)) {
-                serializer = new RAW(elementName, xmlNamespace);
+                serializer = new AlternatePublicFolderItemIdXmlWriter(elementName, xmlNamespace);
                 XmlWriterCache.Add(serializer);
             }
             return serializer;
         }
         
         /// <summary>
-        /// Through JAW and TAW the resulting order is Format, FolderId, ItemId.
+        /// Through AlternatePublicFolderIdXmlWriter and AlternateIdBaseXmlWriter the resulting order is Format, FolderId, ItemId.
         /// </summary>
-        public override void Write(System.Xml.XmlWriter writer, NQY value) {
+        public override void Write(System.Xml.XmlWriter writer, AlternatePublicFolderItemId value) {
             if ((ElementName != null)) {
                 writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
             }
@@ -662,18 +662,18 @@ namespace Rebex.Exchange
         }
     }
     
-    internal class QAW : XmlObjectWriter<EQY> {
-        private TAW baseSerializer;
+    internal class AlternateIdXmlWriter : XmlObjectWriter<AlternateId> {
+        private AlternateIdBaseXmlWriter baseSerializer;
         
-        public QAW(global::System.String elementName, global::System.String xmlNamespace) : 
+        public AlternateIdXmlWriter(global::System.String elementName, global::System.String xmlNamespace) : 
                 base(elementName, xmlNamespace) {
-            this.baseSerializer = TAW.GetWriter(null, xmlNamespace);
+            this.baseSerializer = AlternateIdBaseXmlWriter.GetWriter(null, xmlNamespace);
         }
         
-        public static QAW GetWriter(global::System.String elementName, global::System.String xmlNamespace) {
-            QAW serializer = XmlWriterCache.Find<QAW>((xmlNamespace + ("/" + elementName)));
+        public static AlternateIdXmlWriter GetWriter(global::System.String elementName, global::System.String xmlNamespace) {
+            AlternateIdXmlWriter serializer = XmlWriterCache.Find<AlternateIdXmlWriter>((xmlNamespace + ("/" + elementName)));
             if ((serializer == null)) {
-                serializer = new QAW(elementName, xmlNamespace);
+                serializer = new AlternateIdXmlWriter(elementName, xmlNamespace);
                 XmlWriterCache.Add(serializer);
             }
             return serializer;
@@ -683,7 +683,7 @@ namespace Rebex.Exchange
         /// The resulting order is Format, Id, Mailbox, and then IsArchive only when its companion
         /// flag is set.
         /// </summary>
-        public override void Write(System.Xml.XmlWriter writer, EQY value) {
+        public override void Write(System.Xml.XmlWriter writer, AlternateId value) {
             if ((ElementName != null)) {
                 writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
             }
@@ -703,26 +703,26 @@ namespace Rebex.Exchange
     /// Writes an item synchronisation response in this order: base content, SyncState, the optional
     /// IncludesLastItemInRange, then Changes.
     /// </summary>
-    internal class KAW : XmlObjectWriter<SQY> {
+    internal class SyncFolderItemsResponseMessageXmlWriter : XmlObjectWriter<SyncFolderItemsResponseMessage> {
         private ResponseMessageXmlWriter baseSerializer;
         
-        private UAW changesSerializer;
+        private SyncFolderItemsChangesXmlWriter changesSerializer;
         
-        public KAW(global::System.String elementName, global::System.String xmlNamespace) : 
+        public SyncFolderItemsResponseMessageXmlWriter(global::System.String elementName, global::System.String xmlNamespace) : 
                 base(elementName, xmlNamespace) {
             this.baseSerializer = ResponseMessageXmlWriter.GetWriter(null, xmlNamespace);
         }
         
-        public static KAW GetWriter(global::System.String elementName, global::System.String xmlNamespace) {
-            KAW serializer = XmlWriterCache.Find<KAW>((xmlNamespace + ("/" + elementName)));
+        public static SyncFolderItemsResponseMessageXmlWriter GetWriter(global::System.String elementName, global::System.String xmlNamespace) {
+            SyncFolderItemsResponseMessageXmlWriter serializer = XmlWriterCache.Find<SyncFolderItemsResponseMessageXmlWriter>((xmlNamespace + ("/" + elementName)));
             if ((serializer == null)) {
-                serializer = new KAW(elementName, xmlNamespace);
+                serializer = new SyncFolderItemsResponseMessageXmlWriter(elementName, xmlNamespace);
                 XmlWriterCache.Add(serializer);
             }
             return serializer;
         }
         
-        public override void Write(System.Xml.XmlWriter writer, SQY value) {
+        public override void Write(System.Xml.XmlWriter writer, SyncFolderItemsResponseMessage value) {
             if ((ElementName != null)) {
                 writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
             }
@@ -734,7 +734,7 @@ namespace Rebex.Exchange
             }
             // A null change list omits the Changes element.
             if ((value.TY != null)) {
-                this.changesSerializer = UAW.GetWriter("Changes", "http://schemas.microsoft.com/exchange/services/2006/messages");
+                this.changesSerializer = SyncFolderItemsChangesXmlWriter.GetWriter("Changes", "http://schemas.microsoft.com/exchange/services/2006/messages");
                 this.changesSerializer.Write(writer, value.TY);
             }
             if ((ElementName != null)) {
@@ -747,27 +747,27 @@ namespace Rebex.Exchange
     /// Writes item changes from two parallel arrays. D holds the change objects and C holds the
     /// matching choice for each, which picks the element name.
     /// </summary>
-    internal class UAW : XmlObjectWriter<VQY> {
-        private GAW itemChangeSerializer;
+    internal class SyncFolderItemsChangesXmlWriter : XmlObjectWriter<SyncFolderItemsChanges> {
+        private SyncFolderItemsCreateOrUpdateXmlWriter itemChangeSerializer;
         
-        private LAW deleteSerializer;
+        private SyncFolderItemsDeleteXmlWriter deleteSerializer;
         
-        private NAW readFlagChangeSerializer;
+        private SyncFolderItemsReadFlagXmlWriter readFlagChangeSerializer;
         
-        public UAW(global::System.String elementName, global::System.String xmlNamespace) : 
+        public SyncFolderItemsChangesXmlWriter(global::System.String elementName, global::System.String xmlNamespace) : 
                 base(elementName, xmlNamespace) {
         }
         
-        public static UAW GetWriter(global::System.String elementName, global::System.String xmlNamespace) {
-            UAW serializer = XmlWriterCache.Find<UAW>((xmlNamespace + ("/" + elementName)));
+        public static SyncFolderItemsChangesXmlWriter GetWriter(global::System.String elementName, global::System.String xmlNamespace) {
+            SyncFolderItemsChangesXmlWriter serializer = XmlWriterCache.Find<SyncFolderItemsChangesXmlWriter>((xmlNamespace + ("/" + elementName)));
             if ((serializer == null)) {
-                serializer = new UAW(elementName, xmlNamespace);
+                serializer = new SyncFolderItemsChangesXmlWriter(elementName, xmlNamespace);
                 XmlWriterCache.Add(serializer);
             }
             return serializer;
         }
         
-        public override void Write(System.Xml.XmlWriter writer, VQY value) {
+        public override void Write(System.Xml.XmlWriter writer, SyncFolderItemsChanges value) {
             if ((ElementName != null)) {
                 writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
             }
@@ -786,37 +786,37 @@ namespace Rebex.Exchange
                         case ItemsChoiceType2.Create:
                             // The object at each position must match the type the choice requires.
                             // A mismatch throws and stops the output partway through.
-                            if ((value.D[i] is ZQY == false)) {
+                            if ((value.D[i] is SyncFolderItemsCreateOrUpdate == false)) {
                                 throw new System.InvalidOperationException("Element name does not match its type.");
                             }
                             // Create and Update share one serializer class and differ only by
                             // element name, so both require the same object type.
-                            this.itemChangeSerializer = GAW.GetWriter("Create", "http://schemas.microsoft.com/exchange/services/2006/types");
-                            this.itemChangeSerializer.Write(writer, ((ZQY)(value.D[i])));
+                            this.itemChangeSerializer = SyncFolderItemsCreateOrUpdateXmlWriter.GetWriter("Create", "http://schemas.microsoft.com/exchange/services/2006/types");
+                            this.itemChangeSerializer.Write(writer, ((SyncFolderItemsCreateOrUpdate)(value.D[i])));
                             break;
                         case ItemsChoiceType2.Delete:
-                            if ((value.D[i] is HQY == false)) {
+                            if ((value.D[i] is SyncFolderItemsDelete == false)) {
                                 throw new System.InvalidOperationException("Element name does not match its type.");
                             }
-                            this.deleteSerializer = LAW.GetWriter("Delete", "http://schemas.microsoft.com/exchange/services/2006/types");
-                            this.deleteSerializer.Write(writer, ((HQY)(value.D[i])));
+                            this.deleteSerializer = SyncFolderItemsDeleteXmlWriter.GetWriter("Delete", "http://schemas.microsoft.com/exchange/services/2006/types");
+                            this.deleteSerializer.Write(writer, ((SyncFolderItemsDelete)(value.D[i])));
                             break;
                         case ItemsChoiceType2.ReadFlagChange:
-                            if ((value.D[i] is PQY == false)) {
+                            if ((value.D[i] is SyncFolderItemsReadFlag == false)) {
                                 throw new System.InvalidOperationException("Element name does not match its type.");
                             }
-                            this.readFlagChangeSerializer = NAW.GetWriter("ReadFlagChange", "http://schemas.microsoft.com/exchange/services/2006/types");
-                            this.readFlagChangeSerializer.Write(writer, ((PQY)(value.D[i])));
+                            this.readFlagChangeSerializer = SyncFolderItemsReadFlagXmlWriter.GetWriter("ReadFlagChange", "http://schemas.microsoft.com/exchange/services/2006/types");
+                            this.readFlagChangeSerializer.Write(writer, ((SyncFolderItemsReadFlag)(value.D[i])));
                             break;
                         // Update is handled inside the default branch. Any other choice value
                         // writes nothing for that position and does not throw.
                         default:
                             if ((item == ItemsChoiceType2.Update)) {
-                                if ((value.D[i] is ZQY == false)) {
+                                if ((value.D[i] is SyncFolderItemsCreateOrUpdate == false)) {
                                     throw new System.InvalidOperationException("Element name does not match its type.");
                                 }
-                                this.itemChangeSerializer = GAW.GetWriter("Update", "http://schemas.microsoft.com/exchange/services/2006/types");
-                                this.itemChangeSerializer.Write(writer, ((ZQY)(value.D[i])));
+                                this.itemChangeSerializer = SyncFolderItemsCreateOrUpdateXmlWriter.GetWriter("Update", "http://schemas.microsoft.com/exchange/services/2006/types");
+                                this.itemChangeSerializer.Write(writer, ((SyncFolderItemsCreateOrUpdate)(value.D[i])));
                             }
                             break;
                     }
@@ -832,7 +832,7 @@ namespace Rebex.Exchange
     /// Writes one created or updated item. The item's runtime type picks the element name and the
     /// serializer.
     /// </summary>
-    internal class GAW : XmlObjectWriter<ZQY> {
+    internal class SyncFolderItemsCreateOrUpdateXmlWriter : XmlObjectWriter<SyncFolderItemsCreateOrUpdate> {
         private MeetingCancellationXmlWriter meetingCancellationSerializer;
         
         private MeetingMessageXmlWriter meetingMessageSerializer;
@@ -855,20 +855,20 @@ namespace Rebex.Exchange
         
         private ItemXmlWriter itemSerializer;
         
-        public GAW(global::System.String elementName, global::System.String xmlNamespace) : 
+        public SyncFolderItemsCreateOrUpdateXmlWriter(global::System.String elementName, global::System.String xmlNamespace) : 
                 base(elementName, xmlNamespace) {
         }
         
-        public static GAW GetWriter(global::System.String elementName, global::System.String xmlNamespace) {
-            GAW serializer = XmlWriterCache.Find<GAW>((xmlNamespace + ("/" + elementName)));
+        public static SyncFolderItemsCreateOrUpdateXmlWriter GetWriter(global::System.String elementName, global::System.String xmlNamespace) {
+            SyncFolderItemsCreateOrUpdateXmlWriter serializer = XmlWriterCache.Find<SyncFolderItemsCreateOrUpdateXmlWriter>((xmlNamespace + ("/" + elementName)));
             if ((serializer == null)) {
-                serializer = new GAW(elementName, xmlNamespace);
+                serializer = new SyncFolderItemsCreateOrUpdateXmlWriter(elementName, xmlNamespace);
                 XmlWriterCache.Add(serializer);
             }
             return serializer;
         }
         
-        public override void Write(System.Xml.XmlWriter writer, ZQY value) {
+        public override void Write(System.Xml.XmlWriter writer, SyncFolderItemsCreateOrUpdate value) {
             if ((ElementName != null)) {
                 writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
             }
@@ -885,9 +885,9 @@ namespace Rebex.Exchange
                     this.meetingMessageSerializer = MeetingMessageXmlWriter.GetWriter("MeetingMessage", "http://schemas.microsoft.com/exchange/services/2006/types");
                     this.meetingMessageSerializer.Write(writer, ((MeetingMessage)(value.D)));
                 }
-                if ((value.D.GetType() == typeof(TOY))) {
+                if ((value.D.GetType() == typeof(Contact))) {
                     this.contactSerializer = ContactXmlWriter.GetWriter("Contact", "http://schemas.microsoft.com/exchange/services/2006/types");
-                    this.contactSerializer.Write(writer, ((TOY)(value.D)));
+                    this.contactSerializer.Write(writer, ((Contact)(value.D)));
                 }
                 if ((value.D.GetType() == typeof(MeetingRequest))) {
                     this.meetingRequestSerializer = MeetingRequestXmlWriter.GetWriter("MeetingRequest", "http://schemas.microsoft.com/exchange/services/2006/types");
@@ -905,20 +905,20 @@ namespace Rebex.Exchange
                     this.distributionListSerializer = DistributionListXmlWriter.GetWriter("DistributionList", "http://schemas.microsoft.com/exchange/services/2006/types");
                     this.distributionListSerializer.Write(writer, ((DistributionList)(value.D)));
                 }
-                if ((value.D.GetType() == typeof(TWY))) {
+                if ((value.D.GetType() == typeof(Message))) {
                     this.messageSerializer = MessageXmlWriter.GetWriter("Message", "http://schemas.microsoft.com/exchange/services/2006/types");
-                    this.messageSerializer.Write(writer, ((TWY)(value.D)));
+                    this.messageSerializer.Write(writer, ((Message)(value.D)));
                 }
                 if ((value.D.GetType() == typeof(PostItem))) {
                     this.postItemSerializer = PostItemXmlWriter.GetWriter("PostItem", "http://schemas.microsoft.com/exchange/services/2006/types");
                     this.postItemSerializer.Write(writer, ((PostItem)(value.D)));
                 }
-                if ((value.D.GetType() == typeof(ZOY))) {
+                if ((value.D.GetType() == typeof(TaskItem))) {
                     this.taskSerializer = TaskXmlWriter.GetWriter("Task", "http://schemas.microsoft.com/exchange/services/2006/types");
-                    this.taskSerializer.Write(writer, ((ZOY)(value.D)));
+                    this.taskSerializer.Write(writer, ((TaskItem)(value.D)));
                 }
                 // This branch handles the generic item type and passes the value without a cast.
-                if ((value.D.GetType() == typeof(AWY))) {
+                if ((value.D.GetType() == typeof(Item))) {
                     this.itemSerializer = ItemXmlWriter.GetWriter("Item", "http://schemas.microsoft.com/exchange/services/2006/types");
                     this.itemSerializer.Write(writer, value.D);
                 }
@@ -929,17 +929,17 @@ namespace Rebex.Exchange
         }
     }
     
-    internal class LAW : XmlObjectWriter<HQY> {
+    internal class SyncFolderItemsDeleteXmlWriter : XmlObjectWriter<SyncFolderItemsDelete> {
         private ItemIdXmlWriter itemIdSerializer;
         
-        public LAW(global::System.String elementName, global::System.String xmlNamespace) : 
+        public SyncFolderItemsDeleteXmlWriter(global::System.String elementName, global::System.String xmlNamespace) : 
                 base(elementName, xmlNamespace) {
         }
         
-        public static LAW GetWriter(global::System.String elementName, global::System.String xmlNamespace) {
-            LAW serializer = XmlWriterCache.Find<LAW>((xmlNamespace + ("/" + elementName)));
+        public static SyncFolderItemsDeleteXmlWriter GetWriter(global::System.String elementName, global::System.String xmlNamespace) {
+            SyncFolderItemsDeleteXmlWriter serializer = XmlWriterCache.Find<SyncFolderItemsDeleteXmlWriter>((xmlNamespace + ("/" + elementName)));
             if ((serializer == null)) {
-                serializer = new LAW(elementName, xmlNamespace);
+                serializer = new SyncFolderItemsDeleteXmlWriter(elementName, xmlNamespace);
                 XmlWriterCache.Add(serializer);
             }
             return serializer;
@@ -949,7 +949,7 @@ namespace Rebex.Exchange
         /// Writes a deleted item. Only its ItemId is written, and nothing inside the element when
         /// the id is null.
         /// </summary>
-        public override void Write(System.Xml.XmlWriter writer, HQY value) {
+        public override void Write(System.Xml.XmlWriter writer, SyncFolderItemsDelete value) {
             if ((ElementName != null)) {
                 writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
             }
@@ -963,17 +963,17 @@ namespace Rebex.Exchange
         }
     }
     
-    internal class NAW : XmlObjectWriter<PQY> {
+    internal class SyncFolderItemsReadFlagXmlWriter : XmlObjectWriter<SyncFolderItemsReadFlag> {
         private ItemIdXmlWriter itemIdSerializer;
         
-        public NAW(global::System.String elementName, global::System.String xmlNamespace) : 
+        public SyncFolderItemsReadFlagXmlWriter(global::System.String elementName, global::System.String xmlNamespace) : 
                 base(elementName, xmlNamespace) {
         }
         
-        public static NAW GetWriter(global::System.String elementName, global::System.String xmlNamespace) {
-            NAW serializer = XmlWriterCache.Find<NAW>((xmlNamespace + ("/" + elementName)));
+        public static SyncFolderItemsReadFlagXmlWriter GetWriter(global::System.String elementName, global::System.String xmlNamespace) {
+            SyncFolderItemsReadFlagXmlWriter serializer = XmlWriterCache.Find<SyncFolderItemsReadFlagXmlWriter>((xmlNamespace + ("/" + elementName)));
             if ((serializer == null)) {
-                serializer = new NAW(elementName, xmlNamespace);
+                serializer = new SyncFolderItemsReadFlagXmlWriter(elementName, xmlNamespace);
                 XmlWriterCache.Add(serializer);
             }
             return serializer;
@@ -982,7 +982,7 @@ namespace Rebex.Exchange
         /// <summary>
         /// ItemId is written only when present, but IsRead is always passed through after it.
         /// </summary>
-        public override void Write(System.Xml.XmlWriter writer, PQY value) {
+        public override void Write(System.Xml.XmlWriter writer, SyncFolderItemsReadFlag value) {
             if ((ElementName != null)) {
                 writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
             }
@@ -1001,26 +1001,26 @@ namespace Rebex.Exchange
     /// Writes a folder synchronisation response in this order: base content, SyncState, the
     /// optional IncludesLastFolderInRange, then Changes.
     /// </summary>
-    internal class EAW : XmlObjectWriter<IQY> {
+    internal class SyncFolderHierarchyResponseMessageXmlWriter : XmlObjectWriter<SyncFolderHierarchyResponseMessage> {
         private ResponseMessageXmlWriter baseSerializer;
         
-        private SAW changesSerializer;
+        private SyncFolderHierarchyChangesXmlWriter changesSerializer;
         
-        public EAW(global::System.String elementName, global::System.String xmlNamespace) : 
+        public SyncFolderHierarchyResponseMessageXmlWriter(global::System.String elementName, global::System.String xmlNamespace) : 
                 base(elementName, xmlNamespace) {
             this.baseSerializer = ResponseMessageXmlWriter.GetWriter(null, xmlNamespace);
         }
         
-        public static EAW GetWriter(global::System.String elementName, global::System.String xmlNamespace) {
-            EAW serializer = XmlWriterCache.Find<EAW>((xmlNamespace + ("/" + elementName)));
+        public static SyncFolderHierarchyResponseMessageXmlWriter GetWriter(global::System.String elementName, global::System.String xmlNamespace) {
+            SyncFolderHierarchyResponseMessageXmlWriter serializer = XmlWriterCache.Find<SyncFolderHierarchyResponseMessageXmlWriter>((xmlNamespace + ("/" + elementName)));
             if ((serializer == null)) {
-                serializer = new EAW(elementName, xmlNamespace);
+                serializer = new SyncFolderHierarchyResponseMessageXmlWriter(elementName, xmlNamespace);
                 XmlWriterCache.Add(serializer);
             }
             return serializer;
         }
         
-        public override void Write(System.Xml.XmlWriter writer, IQY value) {
+        public override void Write(System.Xml.XmlWriter writer, SyncFolderHierarchyResponseMessage value) {
             if ((ElementName != null)) {
                 writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
             }
@@ -1031,7 +1031,7 @@ namespace Rebex.Exchange
                 ValueWriter.Write(writer, value.IncludesLastFolderInRange, "IncludesLastFolderInRange", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
             }
             if ((value.TY != null)) {
-                this.changesSerializer = SAW.GetWriter("Changes", "http://schemas.microsoft.com/exchange/services/2006/messages");
+                this.changesSerializer = SyncFolderHierarchyChangesXmlWriter.GetWriter("Changes", "http://schemas.microsoft.com/exchange/services/2006/messages");
                 this.changesSerializer.Write(writer, value.TY);
             }
             if ((ElementName != null)) {
@@ -1045,25 +1045,25 @@ namespace Rebex.Exchange
     /// item change list: the lengths must match, and the type at each position must match its
     /// choice.
     /// </summary>
-    internal class SAW : XmlObjectWriter<BQY> {
-        private VAW folderChangeSerializer;
+    internal class SyncFolderHierarchyChangesXmlWriter : XmlObjectWriter<SyncFolderHierarchyChanges> {
+        private SyncFolderHierarchyCreateOrUpdateXmlWriter folderChangeSerializer;
         
-        private XTW deleteSerializer;
+        private SyncFolderHierarchyDeleteWriter deleteSerializer;
         
-        public SAW(global::System.String elementName, global::System.String xmlNamespace) : 
+        public SyncFolderHierarchyChangesXmlWriter(global::System.String elementName, global::System.String xmlNamespace) : 
                 base(elementName, xmlNamespace) {
         }
         
-        public static SAW GetWriter(global::System.String elementName, global::System.String xmlNamespace) {
-            SAW serializer = XmlWriterCache.Find<SAW>((xmlNamespace + ("/" + elementName)));
+        public static SyncFolderHierarchyChangesXmlWriter GetWriter(global::System.String elementName, global::System.String xmlNamespace) {
+            SyncFolderHierarchyChangesXmlWriter serializer = XmlWriterCache.Find<SyncFolderHierarchyChangesXmlWriter>((xmlNamespace + ("/" + elementName)));
             if ((serializer == null)) {
-                serializer = new SAW(elementName, xmlNamespace);
+                serializer = new SyncFolderHierarchyChangesXmlWriter(elementName, xmlNamespace);
                 XmlWriterCache.Add(serializer);
             }
             return serializer;
         }
         
-        public override void Write(System.Xml.XmlWriter writer, BQY value) {
+        public override void Write(System.Xml.XmlWriter writer, SyncFolderHierarchyChanges value) {
             if ((ElementName != null)) {
                 writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
             }
@@ -1076,28 +1076,28 @@ namespace Rebex.Exchange
                     ItemsChoiceType1 item = value.C[i];
                     switch (item) {
                         case ItemsChoiceType1.Create:
-                            if ((value.D[i] is FQY == false)) {
+                            if ((value.D[i] is SyncFolderHierarchyCreateOrUpdate == false)) {
                                 throw new System.InvalidOperationException("Element name does not match its type.");
                             }
-                            this.folderChangeSerializer = VAW.GetWriter("Create", "http://schemas.microsoft.com/exchange/services/2006/types");
-                            this.folderChangeSerializer.Write(writer, ((FQY)(value.D[i])));
+                            this.folderChangeSerializer = SyncFolderHierarchyCreateOrUpdateXmlWriter.GetWriter("Create", "http://schemas.microsoft.com/exchange/services/2006/types");
+                            this.folderChangeSerializer.Write(writer, ((SyncFolderHierarchyCreateOrUpdate)(value.D[i])));
                             break;
                         case ItemsChoiceType1.Delete:
-                            if ((value.D[i] is OUY == false)) {
+                            if ((value.D[i] is SyncFolderHierarchyDelete == false)) {
                                 throw new System.InvalidOperationException("Element name does not match its type.");
                             }
-                            this.deleteSerializer = XTW.GetWriter("Delete", "http://schemas.microsoft.com/exchange/services/2006/types");
-                            this.deleteSerializer.Write(writer, ((OUY)(value.D[i])));
+                            this.deleteSerializer = SyncFolderHierarchyDeleteWriter.GetWriter("Delete", "http://schemas.microsoft.com/exchange/services/2006/types");
+                            this.deleteSerializer.Write(writer, ((SyncFolderHierarchyDelete)(value.D[i])));
                             break;
                         // Update is handled in the default branch. Any other choice value is
                         // skipped silently.
                         default:
                             if ((item == ItemsChoiceType1.Update)) {
-                                if ((value.D[i] is FQY == false)) {
+                                if ((value.D[i] is SyncFolderHierarchyCreateOrUpdate == false)) {
                                     throw new System.InvalidOperationException("Element name does not match its type.");
                                 }
-                                this.folderChangeSerializer = VAW.GetWriter("Update", "http://schemas.microsoft.com/exchange/services/2006/types");
-                                this.folderChangeSerializer.Write(writer, ((FQY)(value.D[i])));
+                                this.folderChangeSerializer = SyncFolderHierarchyCreateOrUpdateXmlWriter.GetWriter("Update", "http://schemas.microsoft.com/exchange/services/2006/types");
+                                this.folderChangeSerializer.Write(writer, ((SyncFolderHierarchyCreateOrUpdate)(value.D[i])));
                             }
                             break;
                     }
@@ -1112,7 +1112,7 @@ namespace Rebex.Exchange
     /// <summary>
     /// Writes one created or updated folder, with the element picked by the exact runtime type.
     /// </summary>
-    internal class VAW : XmlObjectWriter<FQY> {
+    internal class SyncFolderHierarchyCreateOrUpdateXmlWriter : XmlObjectWriter<SyncFolderHierarchyCreateOrUpdate> {
         private FolderXmlWriter folderSerializer;
         
         private TasksFolderXmlWriter tasksFolderSerializer;
@@ -1123,29 +1123,29 @@ namespace Rebex.Exchange
         
         private SearchFolderXmlWriter searchFolderSerializer;
         
-        public VAW(global::System.String elementName, global::System.String xmlNamespace) : 
+        public SyncFolderHierarchyCreateOrUpdateXmlWriter(global::System.String elementName, global::System.String xmlNamespace) : 
                 base(elementName, xmlNamespace) {
         }
         
-        public static VAW GetWriter(global::System.String elementName, global::System.String xmlNamespace) {
-            VAW serializer = XmlWriterCache.Find<VAW>((xmlNamespace + ("/" + elementName)));
+        public static SyncFolderHierarchyCreateOrUpdateXmlWriter GetWriter(global::System.String elementName, global::System.String xmlNamespace) {
+            SyncFolderHierarchyCreateOrUpdateXmlWriter serializer = XmlWriterCache.Find<SyncFolderHierarchyCreateOrUpdateXmlWriter>((xmlNamespace + ("/" + elementName)));
             if ((serializer == null)) {
-                serializer = new VAW(elementName, xmlNamespace);
+                serializer = new SyncFolderHierarchyCreateOrUpdateXmlWriter(elementName, xmlNamespace);
                 XmlWriterCache.Add(serializer);
             }
             return serializer;
         }
         
-        public override void Write(System.Xml.XmlWriter writer, FQY value) {
+        public override void Write(System.Xml.XmlWriter writer, SyncFolderHierarchyCreateOrUpdate value) {
             if ((ElementName != null)) {
                 writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
             }
             // GetType is compared exactly, so a subclass of a listed folder type writes nothing
             // inside the element.
             if ((value.D != null)) {
-                if ((value.D.GetType() == typeof(JKY))) {
+                if ((value.D.GetType() == typeof(Folder))) {
                     this.folderSerializer = FolderXmlWriter.GetWriter("Folder", "http://schemas.microsoft.com/exchange/services/2006/types");
-                    this.folderSerializer.Write(writer, ((JKY)(value.D)));
+                    this.folderSerializer.Write(writer, ((Folder)(value.D)));
                 }
                 if ((value.D.GetType() == typeof(TasksFolder))) {
                     this.tasksFolderSerializer = TasksFolderXmlWriter.GetWriter("TasksFolder", "http://schemas.microsoft.com/exchange/services/2006/types");

@@ -70,7 +70,7 @@ namespace Rebex.Exchange
 				// The lookup table is built on first use and kept in a static field. The indices
 				// given here must match the case labels below, or a known string will map to the
 				// wrong value or fall through to the throw.
-				if (IFY.FO == null)
+				if (StringSwitchTables.FO == null)
 				{
 					global::System.Collections.Generic.Dictionary<string, int> map;
 					// The capacity equals the number of entries added. Dictionary.Add throws on a
@@ -88,11 +88,11 @@ namespace Rebex.Exchange
 					map.Add("Faxes", 9);
 					map.Add("Posts", 10);
 					map.Add("Rssfeeds", 11);
-					IFY.FO = map;
+					StringSwitchTables.FO = map;
 				}
 				// Lookups use the default string comparer, so matching is ordinal and
 				// case-sensitive. "email" does not match "Email".
-				if (IFY.FO.TryGetValue(text, out index))
+				if (StringSwitchTables.FO.TryGetValue(text, out index))
 				{
 					switch (index)
 					{
@@ -270,7 +270,7 @@ namespace Rebex.Exchange
 				int index;
 				// Same lazy table pattern as the item kind parser. The ten indices must line up
 				// with the case labels below.
-				if (IFY.XO == null)
+				if (StringSwitchTables.XO == null)
 				{
 					global::System.Collections.Generic.Dictionary<string, int> map;
 					map = new global::System.Collections.Generic.Dictionary<string, int>(10);
@@ -284,9 +284,9 @@ namespace Rebex.Exchange
 					map.Add("TaskCompleted", 7);
 					map.Add("NoClutter", 8);
 					map.Add("Clutter", 9);
-					IFY.XO = map;
+					StringSwitchTables.XO = map;
 				}
-				if (IFY.XO.TryGetValue(text, out index))
+				if (StringSwitchTables.XO.TryGetValue(text, out index))
 				{
 					switch (index)
 					{
@@ -430,7 +430,7 @@ namespace Rebex.Exchange
 				int index;
 				// Same lazy table pattern. The seven indices must line up with the case labels
 				// below.
-				if (IFY.MO == null)
+				if (StringSwitchTables.MO == null)
 				{
 					global::System.Collections.Generic.Dictionary<string, int> map;
 					map = new global::System.Collections.Generic.Dictionary<string, int>(7);
@@ -441,9 +441,9 @@ namespace Rebex.Exchange
 					map.Add("Exchange2010_SP2", 4);
 					map.Add("Exchange2013", 5);
 					map.Add("Exchange2013_SP1", 6);
-					IFY.MO = map;
+					StringSwitchTables.MO = map;
 				}
-				if (IFY.MO.TryGetValue(text, out index))
+				if (StringSwitchTables.MO.TryGetValue(text, out index))
 				{
 					switch (index)
 					{
@@ -885,10 +885,10 @@ namespace Rebex.Exchange
 			}
 		}
 	}
-	internal class ClientIntentResponseSerializer : ElementSerializer<BXW>
+	internal class ClientIntentResponseSerializer : ElementSerializer<GetClientIntentResponse>
 	{
 		private ResponseMessageSerializer baseSerializer;
-		private SPC clientIntentSerializer;
+		private ClientIntentXmlWriter clientIntentSerializer;
 		public static ClientIntentResponseSerializer GetInstance(string elementName, string xmlNamespace)
 		{
 			ClientIntentResponseSerializer serializer = XmlWriterCache.Find<ClientIntentResponseSerializer>(xmlNamespace + "/" + elementName);
@@ -904,7 +904,7 @@ namespace Rebex.Exchange
 			// inside this element rather than into a nested one.
 			this.baseSerializer = ResponseMessageSerializer.GetInstance(null, xmlNamespace);
 		}
-		public override void Write(global::System.Xml.XmlWriter writer, BXW instance)
+		public override void Write(global::System.Xml.XmlWriter writer, GetClientIntentResponse instance)
 		{
 			if (this.ElementName != null)
 			{
@@ -916,7 +916,7 @@ namespace Rebex.Exchange
 			// The ClientIntent child is omitted when null.
 			if (instance.ClientIntent != null)
 			{
-				this.clientIntentSerializer = SPC.GetWriter("ClientIntent", "http://schemas.microsoft.com/exchange/services/2006/messages");
+				this.clientIntentSerializer = ClientIntentXmlWriter.GetWriter("ClientIntent", "http://schemas.microsoft.com/exchange/services/2006/messages");
 				this.clientIntentSerializer.Write(writer, instance.ClientIntent);
 			}
 			if (this.ElementName != null)

@@ -5,8 +5,8 @@ using System.Collections.Generic;
 
 namespace Rebex.Exchange
 {
-	/// <remarks>Deserializes NewSubscriptionRequestType (the streaming subscription request, XSY).</remarks>
-	internal class StreamingSubscriptionRequestReader : XmlObjectReader<XSY> {
+	/// <remarks>Deserializes NewSubscriptionRequestType (the streaming subscription request, StreamingSubscriptionRequestType).</remarks>
+	internal class StreamingSubscriptionRequestReader : XmlObjectReader<StreamingSubscriptionRequestType> {
 
 		#region instance fields
 
@@ -46,7 +46,7 @@ namespace Rebex.Exchange
 		/// Reads the child elements of a NewSubscriptionRequest into result. Unrecognized names are
 		/// skipped, and when an element repeats, the last occurrence overwrites the earlier value.
 		/// </summary>
-		public override void Read(XmlReader reader, XSY result)
+		public override void Read(XmlReader reader, StreamingSubscriptionRequestType result)
 		{
 			if (IsAtStart(reader))
 			{
@@ -68,7 +68,7 @@ namespace Rebex.Exchange
 							var children = reader.ReadSubtree();
 							// An empty FolderIds still yields an empty array rather than null. The
 							// field stays null only when the element is absent.
-							var items = new List<XDY>();
+							var items = new List<BaseFolderId>();
 
 							while (HasSubtreeNodes(children))
 							{
@@ -535,8 +535,8 @@ namespace Rebex.Exchange
 	}
 
 #endif
-	/// <remarks>Deserializes TokenRequestType (WVY).</remarks>
-	internal class TokenRequestReader : XmlObjectReader<WVY>
+	/// <remarks>Deserializes TokenRequestType (TokenRequestType).</remarks>
+	internal class TokenRequestReader : XmlObjectReader<TokenRequestType>
 	{
 
 		#region constructors
@@ -570,7 +570,7 @@ namespace Rebex.Exchange
 		/// <summary>
 		/// Reads Id, TokenType and Scope. An empty element leaves its property at its default.
 		/// </summary>
-		public override void Read(XmlReader reader, WVY result)
+		public override void Read(XmlReader reader, TokenRequestType result)
 		{
 			if (IsAtStart(reader))
 			{
@@ -647,9 +647,9 @@ namespace Rebex.Exchange
 
 	// Readers of the modern-group, directory-entity, membership and shape types on the built reader base (XmlObjectReader) and the data
 	// classes their writers (ExchangeDataContract5.0.cs) write: ContactMode reads ModernGroup (the modern group), PrimarySmtpMode DirectoryEntity
-	// and UserMode/GroupMode its UserEntity/GroupEntity, MemberMode GroupMembership, ItemPropertiesMode QVY (item response shape: BaseShape, additional
-	// properties) and UserConfigurationPropertiesMode YVY (the attachment shape that GetAttachmentRequestReader reads through it).
-	// Its field paths are read by PathToUnindexedFieldReader/PathToExtendedFieldReader/PathToIndexedFieldReader into GDY.
+	// and UserMode/GroupMode its UserEntity/GroupEntity, MemberMode GroupMembership, ItemPropertiesMode ItemResponseShapeType (item response shape: BaseShape, additional
+	// properties) and UserConfigurationPropertiesMode AttachmentShapeType (the attachment shape that GetAttachmentRequestReader reads through it).
+	// Its field paths are read by PathToUnindexedFieldReader/PathToExtendedFieldReader/PathToIndexedFieldReader into BasePathToElement.
 	/// <remarks>Deserializes ModernGroup.</remarks>
 	internal class ContactMode : XmlObjectReader<ModernGroup>
 	{
@@ -1099,8 +1099,8 @@ namespace Rebex.Exchange
 
 	}
 
-	/// <remarks>Deserializes YVY.</remarks>
-	internal class UserConfigurationPropertiesMode : XmlObjectReader<YVY>
+	/// <remarks>Deserializes AttachmentShapeType.</remarks>
+	internal class UserConfigurationPropertiesMode : XmlObjectReader<AttachmentShapeType>
 	{
 
 		#region instance fields
@@ -1142,7 +1142,7 @@ namespace Rebex.Exchange
 		/// Reads content flags, body type and the extra property paths requested for a user
 		/// configuration.
 		/// </summary>
-		public override void Read(XmlReader reader, YVY result)
+		public override void Read(XmlReader reader, AttachmentShapeType result)
 		{
 			if (IsAtStart(reader))
 			{
@@ -1216,7 +1216,7 @@ namespace Rebex.Exchange
 						case "AdditionalProperties":
 						{
 							var children = reader.ReadSubtree();
-							var items = new List<GDY>();
+							var items = new List<BasePathToElement>();
 
 							while (HasSubtreeNodes(children))
 							{
@@ -1419,8 +1419,8 @@ namespace Rebex.Exchange
 
 	}
 
-	/// <remarks>Deserializes QVY.</remarks>
-	internal class ItemPropertiesMode : XmlObjectReader<QVY>
+	/// <remarks>Deserializes ItemResponseShapeType.</remarks>
+	internal class ItemPropertiesMode : XmlObjectReader<ItemResponseShapeType>
 	{
 
 		#region instance fields
@@ -1461,7 +1461,7 @@ namespace Rebex.Exchange
 		/// <summary>
 		/// BaseShape plus any additional property paths requested for items.
 		/// </summary>
-		public override void Read(XmlReader reader, QVY result)
+		public override void Read(XmlReader reader, ItemResponseShapeType result)
 		{
 			if (IsAtStart(reader))
 			{
@@ -1496,7 +1496,7 @@ namespace Rebex.Exchange
 						case "AdditionalProperties":
 						{
 							var children = reader.ReadSubtree();
-							var items = new List<GDY>();
+							var items = new List<BasePathToElement>();
 
 							while (HasSubtreeNodes(children))
 							{
@@ -1546,7 +1546,7 @@ namespace Rebex.Exchange
 
 	}
 
-	// Not built: ConversationActionMode repeats IRC (EwsGeneratedReaders.cs, KVY) and FolderShapeMode repeats BQC
+	// Not built: ConversationActionMode repeats ConversationActionReader (EwsGeneratedReaders.cs, ConversationActionType) and FolderShapeMode repeats ResponseShapeReader
 	// (Rebex.Exchange.ShapeAndPagingReaders.cs); nothing calls them.
 #if EWS_PARSERS_UNCONVERTED
 	/// <remarks>Deserializes ConversationActionType.</remarks>

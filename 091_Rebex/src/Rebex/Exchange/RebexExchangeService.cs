@@ -243,7 +243,7 @@ namespace Rebex.Exchange
 	}
 	internal class StreamingSubscriptionRequest
 	{
-		public XDY[] FolderIds;
+		public BaseFolderId[] FolderIds;
 		public NotificationEventTypeType[] EventTypes;
 		/// <summary>
 		/// SubscribeToAllFolders only counts when its Specified flag is true. FolderIds may still
@@ -261,7 +261,7 @@ namespace Rebex.Exchange
 	/// </summary>
 	internal abstract class BaseSubscriptionRequest
 	{
-		public XDY[] FolderIds;
+		public BaseFolderId[] FolderIds;
 		public NotificationEventTypeType[] EventTypes;
 		/// <summary>
 		/// A watermark resumes a subscription from an earlier point. Null leaves it out.
@@ -314,7 +314,7 @@ namespace Rebex.Exchange
 		public bool BodyTypeSpecified;
 		public bool FilterHtmlContent;
 		public bool FilterHtmlContentSpecified;
-		public GDY[] AdditionalProperties;
+		public BasePathToElement[] AdditionalProperties;
 		public ContentResponseShape()
 		{
 		}
@@ -375,7 +375,7 @@ namespace Rebex.Exchange
 	internal class PersonaResponseShape
 	{
 		public DefaultShapeNamesType BaseShape;
-		public GDY[] AdditionalProperties;
+		public BasePathToElement[] AdditionalProperties;
 		public PersonaResponseShape()
 		{
 		}
@@ -384,12 +384,12 @@ namespace Rebex.Exchange
 	{
 		public ConversationActionTypeType Action;
 		public ItemId ConversationId;
-		public GJY ContextFolderId;
+		public TargetFolderId ContextFolderId;
 		public System.DateTime ConversationLastSyncTime;
 		public bool ConversationLastSyncTimeSpecified;
 		public bool ProcessRightAway;
 		public bool ProcessRightAwaySpecified;
-		public GJY DestinationFolderId;
+		public TargetFolderId DestinationFolderId;
 		public string[] Categories;
 		public bool EnableAlwaysDelete;
 		public bool EnableAlwaysDeleteSpecified;
@@ -410,7 +410,7 @@ namespace Rebex.Exchange
 	internal class ConversationResponseShape
 	{
 		public DefaultShapeNamesType BaseShape;
-		public GDY[] AdditionalProperties;
+		public BasePathToElement[] AdditionalProperties;
 		public ConversationResponseShape()
 		{
 		}
@@ -430,7 +430,7 @@ namespace Rebex.Exchange
 	}
 	internal class FieldOrder
 	{
-		public GDY Path;
+		public BasePathToElement Path;
 		public SortDirectionType Order;
 		public FieldOrder()
 		{
@@ -438,7 +438,7 @@ namespace Rebex.Exchange
 	}
 	internal class AggregateOnInfo
 	{
-		public GDY Path;
+		public BasePathToElement Path;
 		public AggregateType Aggregate;
 		public AggregateOnInfo()
 		{
@@ -464,7 +464,7 @@ namespace Rebex.Exchange
 	}
 	internal class FieldGroupBy : GroupByBase
 	{
-		public GDY Path;
+		public BasePathToElement Path;
 		public AggregateOnInfo AggregateOn;
 		public FieldGroupBy()
 		{
@@ -472,7 +472,7 @@ namespace Rebex.Exchange
 	}
 	internal class ItemChange
 	{
-		public XXW ItemId;
+		public BaseItemId ItemId;
 		/// <summary>
 		/// The Updates array is sent as it is given, in that order.
 		/// </summary>
@@ -486,7 +486,7 @@ namespace Rebex.Exchange
 	/// </summary>
 	internal abstract class ChangeDescription
 	{
-		public GDY Path;
+		public BasePathToElement Path;
 		protected ChangeDescription()
 		{
 		}
@@ -504,7 +504,7 @@ namespace Rebex.Exchange
 	}
 	internal class SetItemField : ItemChangeDescription
 	{
-		public AWY Item;
+		public Item Item;
 		public SetItemField()
 		{
 		}
@@ -517,7 +517,7 @@ namespace Rebex.Exchange
 	}
 	internal class SetFolderField : FolderChangeDescription
 	{
-		public XQY Folder;
+		public BaseFolder Folder;
 		public SetFolderField()
 		{
 		}
@@ -530,7 +530,7 @@ namespace Rebex.Exchange
 	}
 	internal class AppendToFolderField : FolderChangeDescription
 	{
-		public XQY Folder;
+		public BaseFolder Folder;
 		public AppendToFolderField()
 		{
 		}
@@ -543,7 +543,7 @@ namespace Rebex.Exchange
 	}
 	internal class AppendToItemField : ItemChangeDescription
 	{
-		public AWY Item;
+		public Item Item;
 		public AppendToItemField()
 		{
 		}
@@ -570,14 +570,14 @@ namespace Rebex.Exchange
 		public bool AddBlankTargetToLinksSpecified;
 		public int MaximumBodySize;
 		public bool MaximumBodySizeSpecified;
-		public GDY[] AdditionalProperties;
+		public BasePathToElement[] AdditionalProperties;
 		public ItemResponseShape()
 		{
 		}
 	}
 	internal class FolderChange
 	{
-		public XDY FolderId;
+		public BaseFolderId FolderId;
 		/// <summary>
 		/// The Updates array is sent as it is given, in that order.
 		/// </summary>
@@ -653,7 +653,7 @@ namespace Rebex.Exchange
 	}
 	internal class UploadItem
 	{
-		public MDY ParentFolderId;
+		public FolderId ParentFolderId;
 		public ItemId ItemId;
 		/// <summary>
 		/// The item's raw data is sent as it is given.
@@ -669,7 +669,7 @@ namespace Rebex.Exchange
 	internal class FolderResponseShape
 	{
 		public DefaultShapeNamesType BaseShape;
-		public GDY[] AdditionalProperties;
+		public BasePathToElement[] AdditionalProperties;
 		public FolderResponseShape()
 		{
 		}
@@ -709,7 +709,7 @@ namespace Rebex.Exchange
 	}
 	internal class ValidateUMPinRequest : ExchangeRequest
 	{
-		public RMW PinInfo;
+		public PinInfo PinInfo;
 		public string UserUMMailboxPolicyGuid;
 		public ValidateUMPinRequest()
 		{
@@ -717,7 +717,7 @@ namespace Rebex.Exchange
 	}
 	internal class SaveUMPinRequest : ExchangeRequest
 	{
-		public RMW PinInfo;
+		public PinInfo PinInfo;
 		public string UserUMMailboxPolicyGuid;
 		public SaveUMPinRequest()
 		{
@@ -766,14 +766,14 @@ namespace Rebex.Exchange
 	}
 	internal class CreateUMCallDataRecordRequest : ExchangeRequest
 	{
-		public ZMW CallDataRecord;
+		public CDRData CallDataRecord;
 		public CreateUMCallDataRecordRequest()
 		{
 		}
 	}
 	internal class CompleteFindInGALSpeechRecognitionRequest : ExchangeRequest
 	{
-		public XMW RecognitionId;
+		public RecognitionId RecognitionId;
 		/// <summary>
 		/// The audio bytes are sent as they are given.
 		/// </summary>
@@ -844,8 +844,8 @@ namespace Rebex.Exchange
 	}
 	internal class GetImItemsRequest : ExchangeRequest
 	{
-		public XXW[] ContactIds;
-		public XXW[] GroupIds;
+		public BaseItemId[] ContactIds;
+		public BaseItemId[] GroupIds;
 		public PathToExtendedField[] ExtendedProperties;
 		public GetImItemsRequest()
 		{
@@ -935,7 +935,7 @@ namespace Rebex.Exchange
 	}
 	internal class MarkAsJunkRequest : ExchangeRequest
 	{
-		public XXW[] ItemIds;
+		public BaseItemId[] ItemIds;
 		/// <summary>
 		/// IsJunk and MoveItem are always sent. An instance that is never assigned sends false for
 		/// both.
@@ -997,7 +997,7 @@ namespace Rebex.Exchange
 	internal class GetConversationItemsRequest : ExchangeRequest
 	{
 		public ItemResponseShape ItemShape;
-		public XDY[] FoldersToIgnore;
+		public BaseFolderId[] FoldersToIgnore;
 		public int MaxItemsToReturn;
 		public bool MaxItemsToReturnSpecified;
 		public ConversationNodeSortOrder SortOrder;
@@ -1017,7 +1017,7 @@ namespace Rebex.Exchange
 		/// </summary>
 		public bool ReadFlag;
 		public bool SuppressReadReceipts;
-		public XDY[] FolderIds;
+		public BaseFolderId[] FolderIds;
 		public MarkAllItemsAsReadRequest()
 		{
 		}
@@ -1157,12 +1157,12 @@ namespace Rebex.Exchange
 	{
 		public string Scope;
 		public MessageTrackingReportTemplateType ReportTemplate;
-		public BDY RecipientFilter;
+		public EwsEmailAddress RecipientFilter;
 		public string MessageTrackingReportId;
 		public bool ReturnQueueEvents;
 		public bool ReturnQueueEventsSpecified;
 		public string DiagnosticsLevel;
-		public VJY[] Properties;
+		public TrackingProperty[] Properties;
 		public GetMessageTrackingReportRequest()
 		{
 		}
@@ -1171,26 +1171,26 @@ namespace Rebex.Exchange
 	{
 		public string Scope;
 		public string Domain;
-		public BDY Sender;
-		public BDY PurportedSender;
-		public BDY Recipient;
+		public EwsEmailAddress Sender;
+		public EwsEmailAddress PurportedSender;
+		public EwsEmailAddress Recipient;
 		public string Subject;
 		public System.DateTime StartDateTime;
 		public bool StartDateTimeSpecified;
 		public System.DateTime EndDateTime;
 		public bool EndDateTimeSpecified;
 		public string MessageId;
-		public BDY FederatedDeliveryMailbox;
+		public EwsEmailAddress FederatedDeliveryMailbox;
 		public string DiagnosticsLevel;
 		public string ServerHint;
-		public VJY[] Properties;
+		public TrackingProperty[] Properties;
 		public FindMessageTrackingReportRequest()
 		{
 		}
 	}
 	internal class GetServiceConfigurationRequest : ExchangeRequest
 	{
-		public BDY ActingAs;
+		public EwsEmailAddress ActingAs;
 		public ServiceConfigurationType[] RequestedConfiguration;
 		public ConfigurationRequestDetails ConfigurationRequestDetails;
 		public GetServiceConfigurationRequest()
@@ -1220,7 +1220,7 @@ namespace Rebex.Exchange
 	}
 	internal class GetRoomsRequest : ExchangeRequest
 	{
-		public BDY RoomList;
+		public EwsEmailAddress RoomList;
 		public GetRoomsRequest()
 		{
 		}
@@ -1233,14 +1233,14 @@ namespace Rebex.Exchange
 	}
 	internal class UnpinTeamMailboxRequest : ExchangeRequest
 	{
-		public BDY EmailAddress;
+		public EwsEmailAddress EmailAddress;
 		public UnpinTeamMailboxRequest()
 		{
 		}
 	}
 	internal class SetTeamMailboxRequest : ExchangeRequest
 	{
-		public BDY EmailAddress;
+		public EwsEmailAddress EmailAddress;
 		public string SharePointSiteUrl;
 		public TeamMailboxLifecycleStateType State;
 		public SetTeamMailboxRequest()
@@ -1249,14 +1249,14 @@ namespace Rebex.Exchange
 	}
 	internal class UpdateUserConfigurationRequest : ExchangeRequest
 	{
-		public PRY UserConfiguration;
+		public UserConfiguration UserConfiguration;
 		public UpdateUserConfigurationRequest()
 		{
 		}
 	}
 	internal class GetUserConfigurationRequest : ExchangeRequest
 	{
-		public LJY UserConfigurationName;
+		public UserConfigurationName UserConfigurationName;
 		/// <summary>
 		/// UserConfigurationProperties has no flag, so it is always sent.
 		/// </summary>
@@ -1267,14 +1267,14 @@ namespace Rebex.Exchange
 	}
 	internal class DeleteUserConfigurationRequest : ExchangeRequest
 	{
-		public LJY UserConfigurationName;
+		public UserConfigurationName UserConfigurationName;
 		public DeleteUserConfigurationRequest()
 		{
 		}
 	}
 	internal class CreateUserConfigurationRequest : ExchangeRequest
 	{
-		public PRY UserConfiguration;
+		public UserConfiguration UserConfiguration;
 		public CreateUserConfigurationRequest()
 		{
 		}
@@ -1291,14 +1291,14 @@ namespace Rebex.Exchange
 	}
 	internal class RefreshSharingFolderRequest : ExchangeRequest
 	{
-		public MDY FolderId;
+		public FolderId FolderId;
 		public RefreshSharingFolderRequest()
 		{
 		}
 	}
 	internal class GetSharingMetadataRequest : ExchangeRequest
 	{
-		public MDY IdOfFolderToShare;
+		public FolderId IdOfFolderToShare;
 		public string SenderSmtpAddress;
 		public string[] Recipients;
 		public GetSharingMetadataRequest()
@@ -1310,14 +1310,14 @@ namespace Rebex.Exchange
 	/// </summary>
 	internal abstract class DelegateRequestBase : ExchangeRequest
 	{
-		public BDY Mailbox;
+		public EwsEmailAddress Mailbox;
 		protected DelegateRequestBase()
 		{
 		}
 	}
 	internal class AddDelegateRequest : DelegateRequestBase
 	{
-		public OQY[] DelegateUsers;
+		public DelegateUser[] DelegateUsers;
 		public DeliverMeetingRequestsType DeliverMeetingRequests;
 		public bool DeliverMeetingRequestsSpecified;
 		public AddDelegateRequest()
@@ -1326,14 +1326,14 @@ namespace Rebex.Exchange
 	}
 	internal class RemoveDelegateRequest : DelegateRequestBase
 	{
-		public AQY[] UserIds;
+		public UserId[] UserIds;
 		public RemoveDelegateRequest()
 		{
 		}
 	}
 	internal class UpdateDelegateRequest : DelegateRequestBase
 	{
-		public OQY[] DelegateUsers;
+		public DelegateUser[] DelegateUsers;
 		public DeliverMeetingRequestsType DeliverMeetingRequests;
 		public bool DeliverMeetingRequestsSpecified;
 		public UpdateDelegateRequest()
@@ -1342,7 +1342,7 @@ namespace Rebex.Exchange
 	}
 	internal class GetDelegateRequest : DelegateRequestBase
 	{
-		public AQY[] UserIds;
+		public UserId[] UserIds;
 		/// <summary>
 		/// IncludePermissions is always sent. An instance that is never assigned sends false.
 		/// </summary>
@@ -1353,7 +1353,7 @@ namespace Rebex.Exchange
 	}
 	internal class ConvertIdRequest : ExchangeRequest
 	{
-		public GQY[] SourceIds;
+		public AlternateIdBase[] SourceIds;
 		public IdFormatType DestinationFormat;
 		public ConvertIdRequest()
 		{
@@ -1362,7 +1362,7 @@ namespace Rebex.Exchange
 	internal class SetUserOofSettingsRequest : ExchangeRequest
 	{
 		public EmailAddressInfo Mailbox;
-		public ULY UserOofSettings;
+		public UserOofSettings UserOofSettings;
 		public SetUserOofSettingsRequest()
 		{
 		}
@@ -1376,7 +1376,7 @@ namespace Rebex.Exchange
 	}
 	internal class GetUserAvailabilityRequest : ExchangeRequest
 	{
-		public BLY TimeZone;
+		public SerializableTimeZone TimeZone;
 		public MailboxData[] MailboxDataArray;
 		public FreeBusyViewOptions FreeBusyViewOptions;
 		public SuggestionsViewOptions SuggestionsViewOptions;
@@ -1387,7 +1387,7 @@ namespace Rebex.Exchange
 	internal class SyncFolderItemsRequest : ExchangeRequest
 	{
 		public ItemResponseShape ItemShape;
-		public GJY SyncFolderId;
+		public TargetFolderId SyncFolderId;
 		/// <summary>
 		/// The state returned by the previous sync is passed back here to continue from that point.
 		/// Null leaves it out.
@@ -1408,7 +1408,7 @@ namespace Rebex.Exchange
 	internal class SyncFolderHierarchyRequest : ExchangeRequest
 	{
 		public FolderResponseShape FolderShape;
-		public GJY SyncFolderId;
+		public TargetFolderId SyncFolderId;
 		/// <summary>
 		/// The state from the previous hierarchy sync goes here. Null leaves it out.
 		/// </summary>
@@ -1460,7 +1460,7 @@ namespace Rebex.Exchange
 	internal class GetMailboxPropertiesRequest : ExchangeRequest
 	{
 		public string[] PropertyNames;
-		public BDY Mailbox;
+		public EwsEmailAddress Mailbox;
 		public GetMailboxPropertiesRequest()
 		{
 		}
@@ -1476,7 +1476,7 @@ namespace Rebex.Exchange
 	}
 	internal class ExpandDLRequest : ExchangeRequest
 	{
-		public BDY Mailbox;
+		public EwsEmailAddress Mailbox;
 		public ExpandDLRequest()
 		{
 		}
@@ -1545,8 +1545,8 @@ namespace Rebex.Exchange
 	}
 	internal class GetMailTipsRequest : ExchangeRequest
 	{
-		public BDY SendingAs;
-		public BDY[] Recipients;
+		public EwsEmailAddress SendingAs;
+		public EwsEmailAddress[] Recipients;
 		public MailTipTypes MailTipsRequested;
 		public GetMailTipsRequest()
 		{
@@ -1561,7 +1561,7 @@ namespace Rebex.Exchange
 	}
 	internal class ResolveNamesRequest : ExchangeRequest
 	{
-		public XDY[] ParentFolderIds;
+		public BaseFolderId[] ParentFolderIds;
 		public string UnresolvedEntry;
 		/// <summary>
 		/// ReturnFullContactData has no flag and is always sent, while ContactDataShape is only
@@ -1589,14 +1589,14 @@ namespace Rebex.Exchange
 	internal class GetItemContentRequest : ExchangeRequest
 	{
 		public ContentResponseShape ResponseShape;
-		public YMW[] Targets;
+		public RequestAttachmentId[] Targets;
 		public GetItemContentRequest()
 		{
 		}
 	}
 	internal class ReleaseItemContentRequest : ExchangeRequest
 	{
-		public YMW[] Targets;
+		public RequestAttachmentId[] Targets;
 		public ReleaseItemContentRequest()
 		{
 		}
@@ -1604,7 +1604,7 @@ namespace Rebex.Exchange
 	internal class CreateAttachmentRequest : ExchangeRequest
 	{
 		public ItemId ParentItemId;
-		public HWY[] Attachments;
+		public EwsAttachment[] Attachments;
 		public CreateAttachmentRequest()
 		{
 		}
@@ -1635,7 +1635,7 @@ namespace Rebex.Exchange
 	internal class UpdateGroupMailboxRequest : ExchangeRequest
 	{
 		public ItemId GroupId;
-		public BDY EmailAddress;
+		public EwsEmailAddress EmailAddress;
 		public UpdateGroupMailboxRequest()
 		{
 		}
@@ -1647,7 +1647,7 @@ namespace Rebex.Exchange
 		public Restriction Restriction;
 		public Restriction AggregationRestriction;
 		public FieldOrder[] SortOrder;
-		public GJY ParentFolderId;
+		public TargetFolderId ParentFolderId;
 		public string QueryString;
 		public FindPeopleRequest()
 		{
@@ -1664,7 +1664,7 @@ namespace Rebex.Exchange
 	{
 		public PagingBase Paging;
 		public FieldOrder[] SortOrder;
-		public GJY ParentFolderId;
+		public TargetFolderId ParentFolderId;
 		public MailboxSearchLocationType MailboxScope;
 		public bool MailboxScopeSpecified;
 		public QueryStringOptions QueryString;
@@ -1684,7 +1684,7 @@ namespace Rebex.Exchange
 		public GroupByBase Grouping;
 		public Restriction Restriction;
 		public FieldOrder[] SortOrder;
-		public XDY[] ParentFolderIds;
+		public BaseFolderId[] ParentFolderIds;
 		public QueryStringOptions QueryString;
 		/// <summary>
 		/// Traversal has no flag and is always sent. An instance that is never assigned sends the
@@ -1697,8 +1697,8 @@ namespace Rebex.Exchange
 	}
 	internal class SendItemRequest : ExchangeRequest
 	{
-		public XXW[] ItemIds;
-		public GJY SavedItemFolderId;
+		public BaseItemId[] ItemIds;
+		public TargetFolderId SavedItemFolderId;
 		/// <summary>
 		/// SaveItemToFolder has no flag and is always sent. An instance that is never assigned
 		/// sends false.
@@ -1710,8 +1710,8 @@ namespace Rebex.Exchange
 	}
 	internal class ArchiveItemRequest : ExchangeRequest
 	{
-		public GJY ArchiveSourceFolderId;
-		public XXW[] ItemIds;
+		public TargetFolderId ArchiveSourceFolderId;
+		public BaseItemId[] ItemIds;
 		public ArchiveItemRequest()
 		{
 		}
@@ -1722,8 +1722,8 @@ namespace Rebex.Exchange
 	/// </summary>
 	internal class MoveCopyItemRequestBase : ExchangeRequest
 	{
-		public GJY ToFolderId;
-		public XXW[] ItemIds;
+		public TargetFolderId ToFolderId;
+		public BaseItemId[] ItemIds;
 		/// <summary>
 		/// ReturnNewItemIds only counts when ReturnNewItemIdsSpecified is true.
 		/// </summary>
@@ -1747,7 +1747,7 @@ namespace Rebex.Exchange
 	}
 	internal class DeleteItemRequest : ExchangeRequest
 	{
-		public XXW[] ItemIds;
+		public BaseItemId[] ItemIds;
 		/// <summary>
 		/// DeleteType has no flag and is always sent. An instance that is never assigned sends the
 		/// enum's zero member.
@@ -1767,7 +1767,7 @@ namespace Rebex.Exchange
 	{
 		public ItemId ItemId;
 		public ItemChangeDescription[] Updates;
-		public HWY[] Attachments;
+		public EwsAttachment[] Attachments;
 		public bool MakeItemImmutable;
 		public bool MakeItemImmutableSpecified;
 		public UpdateItemInRecoverableItemsRequest()
@@ -1776,7 +1776,7 @@ namespace Rebex.Exchange
 	}
 	internal class UpdateItemRequest : ExchangeRequest
 	{
-		public GJY SavedItemFolderId;
+		public TargetFolderId SavedItemFolderId;
 		public ItemChange[] ItemChanges;
 		/// <summary>
 		/// ConflictResolution has no flag and is always sent. An instance that is never assigned
@@ -1795,7 +1795,7 @@ namespace Rebex.Exchange
 	}
 	internal class CreateItemRequest : ExchangeRequest
 	{
-		public GJY SavedItemFolderId;
+		public TargetFolderId SavedItemFolderId;
 		public ArrayOfItems Items;
 		public MessageDispositionType MessageDisposition;
 		public bool MessageDispositionSpecified;
@@ -1808,15 +1808,15 @@ namespace Rebex.Exchange
 	internal class GetItemRequest : ExchangeRequest
 	{
 		public ItemResponseShape ItemShape;
-		public XXW[] ItemIds;
+		public BaseItemId[] ItemIds;
 		public GetItemRequest()
 		{
 		}
 	}
 	internal class CreateFolderRequest : ExchangeRequest
 	{
-		public GJY ParentFolderId;
-		public XQY[] Folders;
+		public TargetFolderId ParentFolderId;
+		public BaseFolder[] Folders;
 		public CreateFolderRequest()
 		{
 		}
@@ -1834,8 +1834,8 @@ namespace Rebex.Exchange
 	/// </summary>
 	internal class MoveCopyFolderRequestBase : ExchangeRequest
 	{
-		public GJY ToFolderId;
-		public XDY[] FolderIds;
+		public TargetFolderId ToFolderId;
+		public BaseFolderId[] FolderIds;
 		public MoveCopyFolderRequestBase()
 		{
 		}
@@ -1854,7 +1854,7 @@ namespace Rebex.Exchange
 	}
 	internal class EmptyFolderRequest : ExchangeRequest
 	{
-		public XDY[] FolderIds;
+		public BaseFolderId[] FolderIds;
 		public DisposalType DeleteType;
 		/// <summary>
 		/// DeleteSubFolders has no flag and is always sent. An instance that is never assigned
@@ -1867,7 +1867,7 @@ namespace Rebex.Exchange
 	}
 	internal class DeleteFolderRequest : ExchangeRequest
 	{
-		public XDY[] FolderIds;
+		public BaseFolderId[] FolderIds;
 		public DisposalType DeleteType;
 		public DeleteFolderRequest()
 		{
@@ -1878,7 +1878,7 @@ namespace Rebex.Exchange
 		public FolderResponseShape FolderShape;
 		public PagingBase Paging;
 		public Restriction Restriction;
-		public XDY[] ParentFolderIds;
+		public BaseFolderId[] ParentFolderIds;
 		/// <summary>
 		/// Traversal has no flag and is always sent. An instance that is never assigned sends the
 		/// enum's zero member.
@@ -1890,8 +1890,8 @@ namespace Rebex.Exchange
 	}
 	internal class CreateFolderPathRequest : ExchangeRequest
 	{
-		public GJY ParentFolderId;
-		public XQY[] RelativeFolderPath;
+		public TargetFolderId ParentFolderId;
+		public BaseFolder[] RelativeFolderPath;
 		public CreateFolderPathRequest()
 		{
 		}
@@ -1913,7 +1913,7 @@ namespace Rebex.Exchange
 	internal class GetFolderRequest : ExchangeRequest
 	{
 		public FolderResponseShape FolderShape;
-		public XDY[] FolderIds;
+		public BaseFolderId[] FolderIds;
 		public GetFolderRequest()
 		{
 		}

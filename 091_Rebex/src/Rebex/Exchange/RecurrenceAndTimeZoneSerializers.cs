@@ -7,7 +7,7 @@ namespace Rebex.Exchange
 	/// Writes a recurrence as its pattern element followed by its range element, both in the types
 	/// namespace, wrapped in the outer element when one is named.
 	/// </summary>
-	internal class RecurrenceSerializer : XmlObjectWriter<MWY>
+	internal class RecurrenceSerializer : XmlObjectWriter<Recurrence>
 	{
 		private RelativeMonthlyRecurrenceSerializer relativeMonthlySerializer;
 
@@ -51,7 +51,7 @@ namespace Rebex.Exchange
 		/// The pattern must be written before the range; the two blocks below keep that order, and
 		/// a null pattern or null range simply omits that child.
 		/// </summary>
-		public override void Write(XmlWriter writer, MWY value)
+		public override void Write(XmlWriter writer, Recurrence value)
 		{
 			if (ElementName != null)
 			{
@@ -150,7 +150,7 @@ namespace Rebex.Exchange
 		/// Start and end tags are written only when an element name is set; a named instance
 		/// therefore yields an empty element.
 		/// </summary>
-		public void Write(XmlWriter writer, DYY value)
+		public void Write(XmlWriter writer, RecurrencePatternBase value)
 		{
 			if (ElementName != null)
 			{
@@ -190,7 +190,7 @@ namespace Rebex.Exchange
 			return serializer;
 		}
 
-		public void Write(XmlWriter writer, CYY value)
+		public void Write(XmlWriter writer, IntervalRecurrencePatternBase value)
 		{
 			if (ElementName != null)
 			{
@@ -484,7 +484,7 @@ namespace Rebex.Exchange
 			return serializer;
 		}
 
-		public void Write(XmlWriter writer, RYY value)
+		public void Write(XmlWriter writer, RegeneratingPatternBase value)
 		{
 			if (ElementName != null)
 			{
@@ -503,28 +503,28 @@ namespace Rebex.Exchange
 	/// This and the next three writers differ only in the value type and element name they are
 	/// registered under; each writes just the interval fields.
 	/// </summary>
-	internal class FirstRegeneratingPatternSerializer : XmlObjectWriter<QYY>
+	internal class YearlyRegeneratingPatternSerializer : XmlObjectWriter<YearlyRegeneratingPattern>
 	{
 		private RegeneratingPatternBaseSerializer baseSerializer;
 
-		public FirstRegeneratingPatternSerializer(string elementName, string xmlNamespace)
+		public YearlyRegeneratingPatternSerializer(string elementName, string xmlNamespace)
 			: base(elementName, xmlNamespace)
 		{
 			baseSerializer = RegeneratingPatternBaseSerializer.GetInstance(null, xmlNamespace);
 		}
 
-		public static FirstRegeneratingPatternSerializer GetInstance(string elementName, string xmlNamespace)
+		public static YearlyRegeneratingPatternSerializer GetInstance(string elementName, string xmlNamespace)
 		{
-			FirstRegeneratingPatternSerializer serializer = XmlWriterCache.Find<FirstRegeneratingPatternSerializer>(xmlNamespace + "/" + elementName);
+			YearlyRegeneratingPatternSerializer serializer = XmlWriterCache.Find<YearlyRegeneratingPatternSerializer>(xmlNamespace + "/" + elementName);
 			if (serializer == null)
 			{
-				serializer = new FirstRegeneratingPatternSerializer(elementName, xmlNamespace);
+				serializer = new YearlyRegeneratingPatternSerializer(elementName, xmlNamespace);
 				XmlWriterCache.Add(serializer);
 			}
 			return serializer;
 		}
 
-		public override void Write(XmlWriter writer, QYY value)
+		public override void Write(XmlWriter writer, YearlyRegeneratingPattern value)
 		{
 			if (ElementName != null)
 			{
@@ -539,28 +539,28 @@ namespace Rebex.Exchange
 			}
 		}
 	}
-	internal class SecondRegeneratingPatternSerializer : XmlObjectWriter<KYY>
+	internal class MonthlyRegeneratingPatternSerializer : XmlObjectWriter<MonthlyRegeneratingPattern>
 	{
 		private RegeneratingPatternBaseSerializer baseSerializer;
 
-		public SecondRegeneratingPatternSerializer(string elementName, string xmlNamespace)
+		public MonthlyRegeneratingPatternSerializer(string elementName, string xmlNamespace)
 			: base(elementName, xmlNamespace)
 		{
 			baseSerializer = RegeneratingPatternBaseSerializer.GetInstance(null, xmlNamespace);
 		}
 
-		public static SecondRegeneratingPatternSerializer GetInstance(string elementName, string xmlNamespace)
+		public static MonthlyRegeneratingPatternSerializer GetInstance(string elementName, string xmlNamespace)
 		{
-			SecondRegeneratingPatternSerializer serializer = XmlWriterCache.Find<SecondRegeneratingPatternSerializer>(xmlNamespace + "/" + elementName);
+			MonthlyRegeneratingPatternSerializer serializer = XmlWriterCache.Find<MonthlyRegeneratingPatternSerializer>(xmlNamespace + "/" + elementName);
 			if (serializer == null)
 			{
-				serializer = new SecondRegeneratingPatternSerializer(elementName, xmlNamespace);
+				serializer = new MonthlyRegeneratingPatternSerializer(elementName, xmlNamespace);
 				XmlWriterCache.Add(serializer);
 			}
 			return serializer;
 		}
 
-		public override void Write(XmlWriter writer, KYY value)
+		public override void Write(XmlWriter writer, MonthlyRegeneratingPattern value)
 		{
 			if (ElementName != null)
 			{
@@ -575,28 +575,28 @@ namespace Rebex.Exchange
 			}
 		}
 	}
-	internal class ThirdRegeneratingPatternSerializer : XmlObjectWriter<UYY>
+	internal class WeeklyRegeneratingPatternSerializer : XmlObjectWriter<WeeklyRegeneratingPattern>
 	{
 		private RegeneratingPatternBaseSerializer baseSerializer;
 
-		public ThirdRegeneratingPatternSerializer(string elementName, string xmlNamespace)
+		public WeeklyRegeneratingPatternSerializer(string elementName, string xmlNamespace)
 			: base(elementName, xmlNamespace)
 		{
 			baseSerializer = RegeneratingPatternBaseSerializer.GetInstance(null, xmlNamespace);
 		}
 
-		public static ThirdRegeneratingPatternSerializer GetInstance(string elementName, string xmlNamespace)
+		public static WeeklyRegeneratingPatternSerializer GetInstance(string elementName, string xmlNamespace)
 		{
-			ThirdRegeneratingPatternSerializer serializer = XmlWriterCache.Find<ThirdRegeneratingPatternSerializer>(xmlNamespace + "/" + elementName);
+			WeeklyRegeneratingPatternSerializer serializer = XmlWriterCache.Find<WeeklyRegeneratingPatternSerializer>(xmlNamespace + "/" + elementName);
 			if (serializer == null)
 			{
-				serializer = new ThirdRegeneratingPatternSerializer(elementName, xmlNamespace);
+				serializer = new WeeklyRegeneratingPatternSerializer(elementName, xmlNamespace);
 				XmlWriterCache.Add(serializer);
 			}
 			return serializer;
 		}
 
-		public override void Write(XmlWriter writer, UYY value)
+		public override void Write(XmlWriter writer, WeeklyRegeneratingPattern value)
 		{
 			if (ElementName != null)
 			{
@@ -611,28 +611,28 @@ namespace Rebex.Exchange
 			}
 		}
 	}
-	internal class FourthRegeneratingPatternSerializer : XmlObjectWriter<GYY>
+	internal class DailyRegeneratingPatternSerializer : XmlObjectWriter<DailyRegeneratingPattern>
 	{
 		private RegeneratingPatternBaseSerializer baseSerializer;
 
-		public FourthRegeneratingPatternSerializer(string elementName, string xmlNamespace)
+		public DailyRegeneratingPatternSerializer(string elementName, string xmlNamespace)
 			: base(elementName, xmlNamespace)
 		{
 			baseSerializer = RegeneratingPatternBaseSerializer.GetInstance(null, xmlNamespace);
 		}
 
-		public static FourthRegeneratingPatternSerializer GetInstance(string elementName, string xmlNamespace)
+		public static DailyRegeneratingPatternSerializer GetInstance(string elementName, string xmlNamespace)
 		{
-			FourthRegeneratingPatternSerializer serializer = XmlWriterCache.Find<FourthRegeneratingPatternSerializer>(xmlNamespace + "/" + elementName);
+			DailyRegeneratingPatternSerializer serializer = XmlWriterCache.Find<DailyRegeneratingPatternSerializer>(xmlNamespace + "/" + elementName);
 			if (serializer == null)
 			{
-				serializer = new FourthRegeneratingPatternSerializer(elementName, xmlNamespace);
+				serializer = new DailyRegeneratingPatternSerializer(elementName, xmlNamespace);
 				XmlWriterCache.Add(serializer);
 			}
 			return serializer;
 		}
 
-		public override void Write(XmlWriter writer, GYY value)
+		public override void Write(XmlWriter writer, DailyRegeneratingPattern value)
 		{
 			if (ElementName != null)
 			{
@@ -667,7 +667,7 @@ namespace Rebex.Exchange
 			return serializer;
 		}
 
-		public void Write(XmlWriter writer, LYY value)
+		public void Write(XmlWriter writer, RecurrenceRangeBase value)
 		{
 			if (ElementName != null)
 			{
@@ -887,7 +887,7 @@ namespace Rebex.Exchange
 	/// Legacy time zone form: TimeZoneName, BaseOffset, then optional Standard and Daylight
 	/// changes.
 	/// </summary>
-	internal class TimeZoneSerializer : XmlObjectWriter<HYY>
+	internal class TimeZoneSerializer : XmlObjectWriter<MeetingTimeZone>
 	{
 		private TimeChangeSerializer timeChangeSerializer;
 
@@ -906,7 +906,7 @@ namespace Rebex.Exchange
 			return serializer;
 		}
 
-		public override void Write(XmlWriter writer, HYY value)
+		public override void Write(XmlWriter writer, MeetingTimeZone value)
 		{
 			if (ElementName != null)
 			{
@@ -1035,7 +1035,7 @@ namespace Rebex.Exchange
 				// The wrapper uses the literal prefix "t" rather than XmlNamespacePrefixes.GetPrefix; it is written
 				// whenever the list is non-null, so an empty list gives an empty Periods element.
 				writer.WriteStartElement("t", "Periods", "http://schemas.microsoft.com/exchange/services/2006/types");
-				foreach (BYY current in value.Periods)
+				foreach (Period current in value.Periods)
 				{
 					periodSerializer = PeriodSerializer.GetInstance("Period", "http://schemas.microsoft.com/exchange/services/2006/types");
 					periodSerializer.Write(writer, current);
@@ -1070,7 +1070,7 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// One period: Bias, Name and Id, all written through XmlValueKind.Attribute.
 	/// </summary>
-	internal class PeriodSerializer : XmlObjectWriter<BYY>
+	internal class PeriodSerializer : XmlObjectWriter<Period>
 	{
 		public PeriodSerializer(string elementName, string xmlNamespace)
 			: base(elementName, xmlNamespace)
@@ -1087,7 +1087,7 @@ namespace Rebex.Exchange
 			return serializer;
 		}
 
-		public override void Write(XmlWriter writer, BYY value)
+		public override void Write(XmlWriter writer, Period value)
 		{
 			if (ElementName != null)
 			{
@@ -1317,7 +1317,7 @@ namespace Rebex.Exchange
 			return serializer;
 		}
 
-		public void Write(XmlWriter writer, COY value)
+		public void Write(XmlWriter writer, RecurringTimeTransition value)
 		{
 			if (ElementName != null)
 			{
@@ -1423,7 +1423,7 @@ namespace Rebex.Exchange
 	/// </summary>
 	internal class AnnotatedPostalAddressSerializer : XmlObjectWriter<AnnotatedPostalAddress>
 	{
-		private CFC postalAddressSerializer;
+		private PostalAddressXmlWriter postalAddressSerializer;
 
 		public AnnotatedPostalAddressSerializer(string elementName, string xmlNamespace)
 			: base(elementName, xmlNamespace)
@@ -1453,7 +1453,7 @@ namespace Rebex.Exchange
 			// A null address leaves out PostalAddress; the two text fields are written either way.
 			if (value.PostalAddress != null)
 			{
-				postalAddressSerializer = CFC.GetWriter("PostalAddress", "http://schemas.microsoft.com/exchange/services/2006/types");
+				postalAddressSerializer = PostalAddressXmlWriter.GetWriter("PostalAddress", "http://schemas.microsoft.com/exchange/services/2006/types");
 				postalAddressSerializer.Write(writer, value.PostalAddress);
 			}
 

@@ -24,7 +24,7 @@ namespace Rebex.Exchange
 			return instance;
 		}
 
-		public void Read(XmlReader reader, DYY pattern)
+		public void Read(XmlReader reader, RecurrencePatternBase pattern)
 		{
 			if (IsAtStart(reader))
 			{

@@ -7,7 +7,7 @@ namespace Rebex.Exchange
 	/// Reads a recurrence: one pattern child fills the pattern field and one range child fills the
 	/// range field.
 	/// </summary>
-	internal class RecurrenceReader : XmlObjectReader<MWY>
+	internal class RecurrenceReader : XmlObjectReader<Recurrence>
 	{
 		/// <summary>
 		/// Name-to-case table shared by all instances, built lazily on first use.
@@ -26,11 +26,11 @@ namespace Rebex.Exchange
 
 		private RelativeYearlyRecurrenceReader relativeYearlyReader;
 
-		private CI numberedReader;
+		private NumberedRecurrenceReader numberedReader;
 
-		private DI endDateReader;
+		private EndDateRecurrenceReader endDateReader;
 
-		private WI noEndReader;
+		private NoEndRecurrenceReader noEndReader;
 
 		public RecurrenceReader(string name)
 			: base(name)
@@ -48,7 +48,7 @@ namespace Rebex.Exchange
 			return instance;
 		}
 
-		public override void Read(XmlReader reader, MWY recurrence)
+		public override void Read(XmlReader reader, Recurrence recurrence)
 		{
 			if (IsAtStart(reader))
 			{
@@ -119,17 +119,17 @@ namespace Rebex.Exchange
 								break;
 							// Cases 6 to 8 share the range field: a count, an end date, or no end.
 							case 6:
-								numberedReader = CI.GetReader("NumberedRecurrence");
+								numberedReader = NumberedRecurrenceReader.GetReader("NumberedRecurrence");
 								recurrence.C = numberedReader.Read(reader.ReadSubtree());
 								SkipToEndElement(reader, "NumberedRecurrence");
 								break;
 							case 7:
-								endDateReader = DI.GetReader("EndDateRecurrence");
+								endDateReader = EndDateRecurrenceReader.GetReader("EndDateRecurrence");
 								recurrence.C = endDateReader.Read(reader.ReadSubtree());
 								SkipToEndElement(reader, "EndDateRecurrence");
 								break;
 							case 8:
-								noEndReader = WI.GetReader("NoEndRecurrence");
+								noEndReader = NoEndRecurrenceReader.GetReader("NoEndRecurrence");
 								recurrence.C = noEndReader.Read(reader.ReadSubtree());
 								SkipToEndElement(reader, "NoEndRecurrence");
 								break;

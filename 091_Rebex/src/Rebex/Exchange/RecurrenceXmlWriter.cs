@@ -8,27 +8,27 @@ namespace Rebex.Exchange
     /// Writes a recurrence as one pattern element followed by one range element. Each branch is
     /// chosen by an exact runtime type match.
     /// </summary>
-    internal class RecurrenceXmlWriter : XmlObjectWriter<HOY>
+    internal class RecurrenceXmlWriter : XmlObjectWriter<TaskRecurrence>
     {
         private AbsoluteYearlyRecurrenceSerializer absoluteYearlyWriter;
 
         private RelativeYearlyRecurrenceSerializer relativeYearlyWriter;
 
-        private FirstRegeneratingPatternSerializer yearlyRegenerationWriter;
+        private YearlyRegeneratingPatternSerializer yearlyRegenerationWriter;
 
         private AbsoluteMonthlyRecurrenceSerializer absoluteMonthlyWriter;
 
         private DailyRecurrenceSerializer dailyWriter;
 
-        private FourthRegeneratingPatternSerializer dailyRegenerationWriter;
+        private DailyRegeneratingPatternSerializer dailyRegenerationWriter;
 
-        private SecondRegeneratingPatternSerializer monthlyRegenerationWriter;
+        private MonthlyRegeneratingPatternSerializer monthlyRegenerationWriter;
 
         private RelativeMonthlyRecurrenceSerializer relativeMonthlyWriter;
 
         private WeeklyRecurrenceSerializer weeklyWriter;
 
-        private ThirdRegeneratingPatternSerializer weeklyRegenerationWriter;
+        private WeeklyRegeneratingPatternSerializer weeklyRegenerationWriter;
 
         private NoEndRecurrenceSerializer noEndWriter;
 
@@ -57,7 +57,7 @@ namespace Rebex.Exchange
             return instance;
         }
 
-        public override void Write(XmlWriter writer, HOY value)
+        public override void Write(XmlWriter writer, TaskRecurrence value)
         {
             if (ElementName != null)
             {
@@ -81,10 +81,10 @@ namespace Rebex.Exchange
                     relativeYearlyWriter = RelativeYearlyRecurrenceSerializer.GetInstance("RelativeYearlyRecurrence", "http://schemas.microsoft.com/exchange/services/2006/types");
                     relativeYearlyWriter.Write(writer, (RelativeYearlyRecurrence)value.property_Recurrence);
                 }
-                if (value.property_Recurrence.GetType() == typeof(QYY))
+                if (value.property_Recurrence.GetType() == typeof(YearlyRegeneratingPattern))
                 {
-                    yearlyRegenerationWriter = FirstRegeneratingPatternSerializer.GetInstance("YearlyRegeneration", "http://schemas.microsoft.com/exchange/services/2006/types");
-                    yearlyRegenerationWriter.Write(writer, (QYY)value.property_Recurrence);
+                    yearlyRegenerationWriter = YearlyRegeneratingPatternSerializer.GetInstance("YearlyRegeneration", "http://schemas.microsoft.com/exchange/services/2006/types");
+                    yearlyRegenerationWriter.Write(writer, (YearlyRegeneratingPattern)value.property_Recurrence);
                 }
                 if (value.property_Recurrence.GetType() == typeof(AbsoluteMonthlyRecurrence))
                 {
@@ -96,15 +96,15 @@ namespace Rebex.Exchange
                     dailyWriter = DailyRecurrenceSerializer.GetInstance("DailyRecurrence", "http://schemas.microsoft.com/exchange/services/2006/types");
                     dailyWriter.Write(writer, (DailyRecurrence)value.property_Recurrence);
                 }
-                if (value.property_Recurrence.GetType() == typeof(GYY))
+                if (value.property_Recurrence.GetType() == typeof(DailyRegeneratingPattern))
                 {
-                    dailyRegenerationWriter = FourthRegeneratingPatternSerializer.GetInstance("DailyRegeneration", "http://schemas.microsoft.com/exchange/services/2006/types");
-                    dailyRegenerationWriter.Write(writer, (GYY)value.property_Recurrence);
+                    dailyRegenerationWriter = DailyRegeneratingPatternSerializer.GetInstance("DailyRegeneration", "http://schemas.microsoft.com/exchange/services/2006/types");
+                    dailyRegenerationWriter.Write(writer, (DailyRegeneratingPattern)value.property_Recurrence);
                 }
-                if (value.property_Recurrence.GetType() == typeof(KYY))
+                if (value.property_Recurrence.GetType() == typeof(MonthlyRegeneratingPattern))
                 {
-                    monthlyRegenerationWriter = SecondRegeneratingPatternSerializer.GetInstance("MonthlyRegeneration", "http://schemas.microsoft.com/exchange/services/2006/types");
-                    monthlyRegenerationWriter.Write(writer, (KYY)value.property_Recurrence);
+                    monthlyRegenerationWriter = MonthlyRegeneratingPatternSerializer.GetInstance("MonthlyRegeneration", "http://schemas.microsoft.com/exchange/services/2006/types");
+                    monthlyRegenerationWriter.Write(writer, (MonthlyRegeneratingPattern)value.property_Recurrence);
                 }
                 if (value.property_Recurrence.GetType() == typeof(RelativeMonthlyRecurrence))
                 {
@@ -116,10 +116,10 @@ namespace Rebex.Exchange
                     weeklyWriter = WeeklyRecurrenceSerializer.GetInstance("WeeklyRecurrence", "http://schemas.microsoft.com/exchange/services/2006/types");
                     weeklyWriter.Write(writer, (WeeklyRecurrence)value.property_Recurrence);
                 }
-                if (value.property_Recurrence.GetType() == typeof(UYY))
+                if (value.property_Recurrence.GetType() == typeof(WeeklyRegeneratingPattern))
                 {
-                    weeklyRegenerationWriter = ThirdRegeneratingPatternSerializer.GetInstance("WeeklyRegeneration", "http://schemas.microsoft.com/exchange/services/2006/types");
-                    weeklyRegenerationWriter.Write(writer, (UYY)value.property_Recurrence);
+                    weeklyRegenerationWriter = WeeklyRegeneratingPatternSerializer.GetInstance("WeeklyRegeneration", "http://schemas.microsoft.com/exchange/services/2006/types");
+                    weeklyRegenerationWriter.Write(writer, (WeeklyRegeneratingPattern)value.property_Recurrence);
                 }
             }
             // The range is written after the pattern, and this order matches the element sequence.

@@ -58,7 +58,7 @@ namespace Rebex.Exchange
     /// Writes a search-mailboxes response: the fields handled by the null-named base serializer
     /// first, then the optional SearchMailboxesResult element in the messages namespace.
     /// </summary>
-    internal class SearchMailboxesResponseSerializer : XmlObjectWriter<ETY>
+    internal class SearchMailboxesResponseSerializer : XmlObjectWriter<SearchMailboxesResponseMessage>
     {
         private ResponseMessageXmlWriter baseSerializer;
         
@@ -84,7 +84,7 @@ namespace Rebex.Exchange
             return ret;
         }
         
-        public override void Write(System.Xml.XmlWriter writer, ETY value)
+        public override void Write(System.Xml.XmlWriter writer, SearchMailboxesResponseMessage value)
         {
             if ((base.ElementName != null))
             {
@@ -95,10 +95,10 @@ namespace Rebex.Exchange
             baseSerializer.Write(writer, value);
             // When the result is null, the SearchMailboxesResult element is left out entirely
             // rather than written empty.
-            if ((value.XC != null))
+            if ((value.SearchMailboxesResult != null))
             {
                 resultSerializer = SearchMailboxesResultSerializer.GetInstance("SearchMailboxesResult", "http://schemas.microsoft.com/exchange/services/2006/messages");
-                resultSerializer.Write(writer, value.XC);
+                resultSerializer.Write(writer, value.SearchMailboxesResult);
             }
             if ((base.ElementName != null))
             {
@@ -120,7 +120,7 @@ namespace Rebex.Exchange
         
         private SearchPreviewItemSerializer previewItemSerializer;
         
-        private MCW failedMailboxSerializer;
+        private FailedMailboxWriter failedMailboxSerializer;
         
         private RefinerSerializer refinerSerializer;
         
@@ -199,7 +199,7 @@ namespace Rebex.Exchange
                 {
                     // Each failed mailbox is written under the element name "FailedMailbox" in the
                     // types namespace, inside a "t:FailedMailboxes" container.
-                    failedMailboxSerializer = MCW.GetWriter("FailedMailbox", "http://schemas.microsoft.com/exchange/services/2006/types");
+                    failedMailboxSerializer = FailedMailboxWriter.GetWriter("FailedMailbox", "http://schemas.microsoft.com/exchange/services/2006/types");
                     failedMailboxSerializer.Write(writer, value.FailedMailboxes[i]);
                 }
                 writer.WriteEndElement();
@@ -418,7 +418,7 @@ namespace Rebex.Exchange
         
         private PreviewItemMailboxSerializer mailboxSerializer;
         
-        private OBC extendedPropertiesSerializer;
+        private NonEmptyArrayOfExtendedPropertyWriter extendedPropertiesSerializer;
         
         public SearchPreviewItemSerializer(string name, string xmlNamespace) : 
                 base(name, xmlNamespace)
@@ -532,7 +532,7 @@ namespace Rebex.Exchange
             }
             if ((value.ExtendedProperties != null))
             {
-                extendedPropertiesSerializer = OBC.GetWriter("ExtendedProperties", "http://schemas.microsoft.com/exchange/services/2006/types");
+                extendedPropertiesSerializer = NonEmptyArrayOfExtendedPropertyWriter.GetWriter("ExtendedProperties", "http://schemas.microsoft.com/exchange/services/2006/types");
                 extendedPropertiesSerializer.Write(writer, value.ExtendedProperties);
             }
             if ((base.ElementName != null))
@@ -668,7 +668,7 @@ namespace Rebex.Exchange
         
         private SearchableMailboxXmlWriter searchableMailboxSerializer;
         
-        private MCW failedMailboxSerializer;
+        private FailedMailboxWriter failedMailboxSerializer;
         
         public GetSearchableMailboxesResponseSerializer(string name, string xmlNamespace) : 
                 base(name, xmlNamespace)
@@ -714,7 +714,7 @@ namespace Rebex.Exchange
                 writer.WriteStartElement("m", "FailedMailboxes", "http://schemas.microsoft.com/exchange/services/2006/messages");
                 for (int i = 0; (i < value.FailedMailboxes.Length); i++)
                 {
-                    failedMailboxSerializer = MCW.GetWriter("FailedMailbox", "http://schemas.microsoft.com/exchange/services/2006/types");
+                    failedMailboxSerializer = FailedMailboxWriter.GetWriter("FailedMailbox", "http://schemas.microsoft.com/exchange/services/2006/types");
                     failedMailboxSerializer.Write(writer, value.FailedMailboxes[i]);
                 }
                 writer.WriteEndElement();
@@ -1068,9 +1068,9 @@ namespace Rebex.Exchange
     /// </summary>
     internal class RuleSerializer : XmlObjectWriter<Rule>
     {
-        private WYW predicatesSerializer;
+        private RulePredicatesWriter predicatesSerializer;
         
-        private AYW actionsSerializer;
+        private RuleActionsWriter actionsSerializer;
         
         public RuleSerializer(string name, string xmlNamespace) : 
                 base(name, xmlNamespace)
@@ -1112,17 +1112,17 @@ namespace Rebex.Exchange
                 // Conditions and Exceptions share one field, which is re-fetched under each
                 // element name. This keeps the two elements distinct even though they hold the
                 // same kind of value.
-                predicatesSerializer = WYW.GetWriter("Conditions", "http://schemas.microsoft.com/exchange/services/2006/types");
+                predicatesSerializer = RulePredicatesWriter.GetWriter("Conditions", "http://schemas.microsoft.com/exchange/services/2006/types");
                 predicatesSerializer.Write(writer, value.Conditions);
             }
             if ((value.Exceptions != null))
             {
-                predicatesSerializer = WYW.GetWriter("Exceptions", "http://schemas.microsoft.com/exchange/services/2006/types");
+                predicatesSerializer = RulePredicatesWriter.GetWriter("Exceptions", "http://schemas.microsoft.com/exchange/services/2006/types");
                 predicatesSerializer.Write(writer, value.Exceptions);
             }
             if ((value.Actions != null))
             {
-                actionsSerializer = AYW.GetWriter("Actions", "http://schemas.microsoft.com/exchange/services/2006/types");
+                actionsSerializer = RuleActionsWriter.GetWriter("Actions", "http://schemas.microsoft.com/exchange/services/2006/types");
                 actionsSerializer.Write(writer, value.Actions);
             }
             if ((base.ElementName != null))

@@ -8,7 +8,7 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// Reads the SharingFolderId child into target.SharingFolderId; the rest goes to the fallback reader.
 	/// </summary>
-	internal class RefreshSharingFolderRequestReader : XmlObjectReader<XPY>
+	internal class RefreshSharingFolderRequestReader : XmlObjectReader<RefreshSharingFolderType>
 	{
 		private BaseRequestReader baseSerializer;
 
@@ -31,7 +31,7 @@ namespace Rebex.Exchange
 			return serializer;
 		}
 
-		public override void Read(XmlReader reader, XPY target)
+		public override void Read(XmlReader reader, RefreshSharingFolderType target)
 		{
 			if (IsAtStart(reader))
 			{

@@ -47,7 +47,7 @@ namespace Rebex.Exchange
 							text = reader.Value;
 							// Unlike the weekly and relative yearly readers, the days of week are
 							// converted rather than kept as text.
-							pattern.DaysOfWeek = TSC.Parse(text);
+							pattern.DaysOfWeek = DayOfWeekTypeTextParser.Parse(text);
 						}
 					}
 					else if (localName == "DayOfWeekIndex")
@@ -56,7 +56,7 @@ namespace Rebex.Exchange
 						{
 							reader.Read();
 							text = reader.Value;
-							pattern.DayOfWeekIndex = ASC.Parse(text);
+							pattern.DayOfWeekIndex = DayOfWeekIndexTypeTextParser.Parse(text);
 						}
 					}
 					else

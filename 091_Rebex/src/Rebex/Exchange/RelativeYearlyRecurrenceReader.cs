@@ -59,7 +59,7 @@ namespace Rebex.Exchange
 							text = reader.Value;
 							// The week index text is converted by the same converter the relative
 							// monthly reader uses.
-							pattern.DayOfWeekIndex = ASC.Parse(text);
+							pattern.DayOfWeekIndex = DayOfWeekIndexTypeTextParser.Parse(text);
 						}
 					}
 					else if (localName == "Month")
@@ -68,7 +68,7 @@ namespace Rebex.Exchange
 						{
 							reader.Read();
 							text = reader.Value;
-							pattern.Month = YSC.Parse(text);
+							pattern.Month = MonthNamesTypeTextParser.Parse(text);
 						}
 					}
 					else

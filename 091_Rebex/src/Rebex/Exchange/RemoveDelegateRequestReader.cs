@@ -10,11 +10,11 @@ namespace Rebex.Exchange
 	/// Reads the UserIds list of delegates to remove; other elements fall back to the
 	/// Mailbox-aware reader.
 	/// </summary>
-	internal class RemoveDelegateRequestReader : XmlObjectReader<WIY>
+	internal class RemoveDelegateRequestReader : XmlObjectReader<RemoveDelegateType>
 	{
 		private BaseDelegateRequestReader baseSerializer;
 
-		private VDC userIdSerializer;
+		private UserIdReader userIdSerializer;
 
 		public RemoveDelegateRequestReader(string elementName)
 			: base(elementName)
@@ -33,7 +33,7 @@ namespace Rebex.Exchange
 			return serializer;
 		}
 
-		public override void Read(XmlReader reader, WIY target)
+		public override void Read(XmlReader reader, RemoveDelegateType target)
 		{
 			if (IsAtStart(reader))
 			{
@@ -48,7 +48,7 @@ namespace Rebex.Exchange
 					if (localName != null && localName == "UserIds")
 					{
 						XmlReader xmlReader = reader.ReadSubtree();
-						List<AQY> list = new List<AQY>();
+						List<UserId> list = new List<UserId>();
 						// Only UserId children are collected; GT is never set here, since this
 						// request has no delegate user list.
 						while (HasSubtreeNodes(xmlReader))
@@ -60,7 +60,7 @@ namespace Rebex.Exchange
 								{
 									if (childName == "UserId")
 									{
-										this.userIdSerializer = VDC.GetReader("UserId");
+										this.userIdSerializer = UserIdReader.GetReader("UserId");
 										list.Add(this.userIdSerializer.Read(xmlReader.ReadSubtree()));
 										SkipToEndElement(xmlReader, "UserId");
 									}

@@ -17,7 +17,7 @@ namespace Rebex.Exchange
 			case "FolderIds":
 			{
 				XmlReader subtree = reader.ReadSubtree();
-				List<XDY> folderIds = new List<XDY>();
+				List<BaseFolderId> folderIds = new List<BaseFolderId>();
 				while (owner.HasSubtreeNodes(subtree))
 				{
 					if (subtree.NodeType == XmlNodeType.Element && subtree.LocalName == "DistinguishedFolderId")
@@ -59,9 +59,9 @@ namespace Rebex.Exchange
 	}
 
 	/// <summary>
-	/// Reads a PushSubscriptionRequest (CVY), the opposite of IGW.
+	/// Reads a PushSubscriptionRequest (PushSubscriptionRequestType), the opposite of PushSubscriptionRequestWriter.
 	/// </summary>
-	internal class PushSubscriptionRequestReader : XmlObjectReader<CVY>
+	internal class PushSubscriptionRequestReader : XmlObjectReader<PushSubscriptionRequestType>
 	{
 		public PushSubscriptionRequestReader(string name) : base(name)
 		{
@@ -78,7 +78,7 @@ namespace Rebex.Exchange
 			return instance;
 		}
 
-		public override void Read(XmlReader reader, CVY request)
+		public override void Read(XmlReader reader, PushSubscriptionRequestType request)
 		{
 			if (IsAtStart(reader))
 			{
@@ -118,9 +118,9 @@ namespace Rebex.Exchange
 	}
 
 	/// <summary>
-	/// Reads a PullSubscriptionRequest (DVY), the opposite of PGW.
+	/// Reads a PullSubscriptionRequest (PullSubscriptionRequestType), the opposite of PullSubscriptionRequestWriter.
 	/// </summary>
-	internal class PullSubscriptionRequestReader : XmlObjectReader<DVY>
+	internal class PullSubscriptionRequestReader : XmlObjectReader<PullSubscriptionRequestType>
 	{
 		public PullSubscriptionRequestReader(string name) : base(name)
 		{
@@ -137,7 +137,7 @@ namespace Rebex.Exchange
 			return instance;
 		}
 
-		public override void Read(XmlReader reader, DVY request)
+		public override void Read(XmlReader reader, PullSubscriptionRequestType request)
 		{
 			if (IsAtStart(reader))
 			{

@@ -3,7 +3,7 @@ using System.Xml;
 
 namespace Rebex.Exchange
 {
-	internal class ExportItemsRequestReader : XmlObjectReader<JFY>
+	internal class ExportItemsRequestReader : XmlObjectReader<ExportItemsType>
 	{
 		BaseRequestReader unknownElementParser;
 		ItemIdReader itemIdParser;
@@ -31,7 +31,7 @@ namespace Rebex.Exchange
 			return parser;
 		}
 
-		public override void Read(XmlReader reader, JFY target)
+		public override void Read(XmlReader reader, ExportItemsType target)
 		{
 			// When IsAtStart reports true, the reader is moved once before the loop, so the first pass
 			// already sees the node after it.
@@ -98,7 +98,7 @@ namespace Rebex.Exchange
 		}
 	}
 
-	internal class UploadItemsRequestReader : XmlObjectReader<RFY>
+	internal class UploadItemsRequestReader : XmlObjectReader<UploadItemsType>
 	{
 		BaseRequestReader unknownElementParser;
 		UploadItemReader itemParser;
@@ -119,7 +119,7 @@ namespace Rebex.Exchange
 			return parser;
 		}
 
-		public override void Read(XmlReader reader, RFY target)
+		public override void Read(XmlReader reader, UploadItemsType target)
 		{
 			if (IsAtStart(reader))
 			{
@@ -136,7 +136,7 @@ namespace Rebex.Exchange
 							// Same collect-then-assign pattern as ItemIds. An empty Items element
 							// yields an empty array.
 							XmlReader subtreeReader = reader.ReadSubtree();
-							System.Collections.Generic.List<KZY> items = new System.Collections.Generic.List<KZY>();
+							System.Collections.Generic.List<UploadItemType> items = new System.Collections.Generic.List<UploadItemType>();
 							while (HasSubtreeNodes(subtreeReader))
 							{
 								if (reader.NodeType == XmlNodeType.Element)
@@ -173,10 +173,10 @@ namespace Rebex.Exchange
 		}
 	}
 
-	internal class GetFolderRequestReader : XmlObjectReader<QFY>
+	internal class GetFolderRequestReader : XmlObjectReader<GetFolderType>
 	{
 		BaseRequestReader unknownElementParser;
-		BQC folderShapeParser;
+		ResponseShapeReader folderShapeParser;
 		DistinguishedFolderIdReader distinguishedFolderIdParser;
 		FolderIdReader folderIdParser;
 		public GetFolderRequestReader(String elementName)
@@ -196,7 +196,7 @@ namespace Rebex.Exchange
 			return parser;
 		}
 
-		public override void Read(XmlReader reader, QFY target)
+		public override void Read(XmlReader reader, GetFolderType target)
 		{
 			if (IsAtStart(reader))
 			{
@@ -210,7 +210,7 @@ namespace Rebex.Exchange
 					{
 						case "FolderShape":
 						{
-							this.folderShapeParser = BQC.GetReader("FolderShape");
+							this.folderShapeParser = ResponseShapeReader.GetReader("FolderShape");
 							// FolderShape is parsed from its own subtree and stored whole. A
 							// repeated element replaces the earlier value.
 							target.FolderShape = this.folderShapeParser.Read(reader.ReadSubtree());
@@ -220,9 +220,9 @@ namespace Rebex.Exchange
 						case "FolderIds":
 						{
 							XmlReader subtreeReader = reader.ReadSubtree();
-							// Both id kinds are cast to XDY and kept in one list in document
+							// Both id kinds are cast to BaseFolderId and kept in one list in document
 							// order, so distinguished and plain ids can be mixed.
-							System.Collections.Generic.List<XDY> folderIds = new System.Collections.Generic.List<XDY>();
+							System.Collections.Generic.List<BaseFolderId> folderIds = new System.Collections.Generic.List<BaseFolderId>();
 							while (HasSubtreeNodes(subtreeReader))
 							{
 								if (reader.NodeType == XmlNodeType.Element)
@@ -266,7 +266,7 @@ namespace Rebex.Exchange
 		}
 	}
 
-	internal class SmtpAddressReader : XmlObjectReader<KFY>
+	internal class SmtpAddressReader : XmlObjectReader<SmtpAddress>
 	{
 		public SmtpAddressReader(String elementName)
 			: base(elementName)
@@ -284,7 +284,7 @@ namespace Rebex.Exchange
 			return parser;
 		}
 
-		public override void Read(XmlReader reader, KFY target)
+		public override void Read(XmlReader reader, SmtpAddress target)
 		{
 			if (IsAtStart(reader))
 			{
@@ -306,7 +306,7 @@ namespace Rebex.Exchange
 		}
 	}
 
-	internal class PrimarySmtpAddressReader : XmlObjectReader<UFY>
+	internal class PrimarySmtpAddressReader : XmlObjectReader<PrimarySmtpAddress>
 	{
 		public PrimarySmtpAddressReader(String elementName)
 			: base(elementName)
@@ -324,7 +324,7 @@ namespace Rebex.Exchange
 			return parser;
 		}
 
-		public override void Read(XmlReader reader, UFY target)
+		public override void Read(XmlReader reader, PrimarySmtpAddress target)
 		{
 			if (IsAtStart(reader))
 			{
@@ -345,7 +345,7 @@ namespace Rebex.Exchange
 		}
 	}
 
-	internal class SidReader : XmlObjectReader<GFY>
+	internal class SidReader : XmlObjectReader<Sid>
 	{
 		public SidReader(String elementName)
 			: base(elementName)
@@ -363,7 +363,7 @@ namespace Rebex.Exchange
 			return parser;
 		}
 
-		public override void Read(XmlReader reader, GFY target)
+		public override void Read(XmlReader reader, Sid target)
 		{
 			if (IsAtStart(reader))
 			{
@@ -384,7 +384,7 @@ namespace Rebex.Exchange
 		}
 	}
 
-	internal class PrincipalNameReader : XmlObjectReader<LFY>
+	internal class PrincipalNameReader : XmlObjectReader<PrincipalName>
 	{
 		public PrincipalNameReader(String elementName)
 			: base(elementName)
@@ -402,7 +402,7 @@ namespace Rebex.Exchange
 			return parser;
 		}
 
-		public override void Read(XmlReader reader, LFY target)
+		public override void Read(XmlReader reader, PrincipalName target)
 		{
 			if (IsAtStart(reader))
 			{
@@ -423,7 +423,7 @@ namespace Rebex.Exchange
 		}
 	}
 
-	internal class ConnectingSidReader : XmlObjectReader<NFY>
+	internal class ConnectingSidReader : XmlObjectReader<ConnectingSID>
 	{
 		/// <summary>
 		/// Each child element has its own parser type, but every case below writes its result to
@@ -449,7 +449,7 @@ namespace Rebex.Exchange
 			return parser;
 		}
 
-		public override void Read(XmlReader reader, NFY target)
+		public override void Read(XmlReader reader, ConnectingSID target)
 		{
 			if (IsAtStart(reader))
 			{
@@ -581,7 +581,7 @@ namespace Rebex.Exchange
 
 	internal class TimeZoneContextReader : XmlObjectReader<TimeZoneContextType>
 	{
-		JI timeZoneDefinitionParser;
+		TimeZoneDefinitionReader timeZoneDefinitionParser;
 		public TimeZoneContextReader(String elementName)
 			: base(elementName)
 		{
@@ -612,7 +612,7 @@ namespace Rebex.Exchange
 					{
 						case "TimeZoneDefinition":
 						{
-							this.timeZoneDefinitionParser = JI.GetReader("TimeZoneDefinition");
+							this.timeZoneDefinitionParser = TimeZoneDefinitionReader.GetReader("TimeZoneDefinition");
 							// Only TimeZoneDefinition is read. Other children are passed over.
 							target.TimeZoneDefinition = this.timeZoneDefinitionParser.Read(reader.ReadSubtree());
 							SkipToEndElement(reader, "TimeZoneDefinition");
@@ -713,9 +713,9 @@ namespace Rebex.Exchange
 						case "Version":
 						{
 							String version = reader.ReadContentAsString();
-							// Unlike the other reader, this one stores the result of OPC.D, not
+							// Unlike the other reader, this one stores the result of ExchangeVersionTypeTextParser.Parse, not
 							// the raw text.
-							target.Version = OPC.Parse(version);
+							target.Version = ExchangeVersionTypeTextParser.Parse(version);
 							break;
 						}
 					}

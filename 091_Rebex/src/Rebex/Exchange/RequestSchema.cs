@@ -220,7 +220,7 @@ namespace Rebex.Exchange
 	/// Base for the calendar state definitions. It writes nothing but its own element, and nothing
 	/// at all when created with a null name, as its derived serializers do.
 	/// </summary>
-	internal class BaseCalendarItemStateDefinitionTypeSerializable : XmlObjectWriter<ASY> {
+	internal class BaseCalendarItemStateDefinitionTypeSerializable : XmlObjectWriter<BaseCalendarItemStateDefinition> {
 		
 
 		public BaseCalendarItemStateDefinitionTypeSerializable(string elementName, string xmlNamespace)
@@ -244,7 +244,7 @@ namespace Rebex.Exchange
 			return serializer;
 		}
 		
-		public override void Write(XmlWriter writer, ASY value) {
+		public override void Write(XmlWriter writer, BaseCalendarItemStateDefinition value) {
 			
 			if (ElementName != null) {
 				
@@ -266,7 +266,7 @@ namespace Rebex.Exchange
 	/// Writes the base state definition content, then OrganizerLocation and AttendeeLocation in
 	/// that order. Reordering the writes changes element order in the output.
 	/// </summary>
-	internal class LocationBasedStateDefinitionTypeSerializable : XmlObjectWriter<TSY> {
+	internal class LocationBasedStateDefinitionTypeSerializable : XmlObjectWriter<LocationBasedStateDefinitionType> {
 		
 		private BaseCalendarItemStateDefinitionTypeSerializable m_baseStateDefinition;
 
@@ -294,7 +294,7 @@ namespace Rebex.Exchange
 			return serializer;
 		}
 		
-		public override void Write(XmlWriter writer, TSY value) {
+		public override void Write(XmlWriter writer, LocationBasedStateDefinitionType value) {
 			
 			if (ElementName != null) {
 				
@@ -332,7 +332,7 @@ namespace Rebex.Exchange
 	/// Serializes a delete-from-folder state definition, whose content is only what the base state
 	/// definition writes.
 	/// </summary>
-	internal class DeleteFromFolderStateDefinitionTypeSerializable : XmlObjectWriter<JSY> {
+	internal class DeleteFromFolderStateDefinitionTypeSerializable : XmlObjectWriter<DeleteFromFolderStateDefinitionType> {
 		
 		private BaseCalendarItemStateDefinitionTypeSerializable m_baseStateDefinition;
 
@@ -360,7 +360,7 @@ namespace Rebex.Exchange
 			return serializer;
 		}
 		
-		public override void Write(XmlWriter writer, JSY value) {
+		public override void Write(XmlWriter writer, DeleteFromFolderStateDefinitionType value) {
 			
 			if (ElementName != null) {
 				
@@ -384,7 +384,7 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// Writes OccurrenceDate always, and IsOccurrencePresent only when its Specified flag is set.
 	/// </summary>
-	internal class DeletedOccurrenceStateDefinitionTypeSerializable : XmlObjectWriter<RSY> {
+	internal class DeletedOccurrenceStateDefinitionTypeSerializable : XmlObjectWriter<DeletedOccurrenceStateDefinitionType> {
 		
 		private BaseCalendarItemStateDefinitionTypeSerializable m_baseStateDefinition;
 
@@ -411,7 +411,7 @@ namespace Rebex.Exchange
 			return serializer;
 		}
 		
-		public override void Write(XmlWriter writer, RSY value) {
+		public override void Write(XmlWriter writer, DeletedOccurrenceStateDefinitionType value) {
 			
 			if (ElementName != null) {
 				
@@ -451,7 +451,7 @@ namespace Rebex.Exchange
 	/// Wraps one of three concrete state definitions, choosing the child element name from the
 	/// runtime type of StateDefinition.
 	/// </summary>
-	internal class YGW : XmlObjectWriter<QSY> {
+	internal class StateDefinitionWriter : XmlObjectWriter<StateDefinitionType> {
 		
 		private DeleteFromFolderStateDefinitionTypeSerializable m_deleteFromFolderStateDefinition;
 
@@ -459,19 +459,19 @@ namespace Rebex.Exchange
 
 		private LocationBasedStateDefinitionTypeSerializable m_locationBasedStateDefinition;
 
-		public YGW(string elementName, string xmlNamespace)
+		public StateDefinitionWriter(string elementName, string xmlNamespace)
 					: base(elementName, xmlNamespace) {
 			
 		}	
 			
-		public static YGW GetWriter(string elementName, string xmlNamespace) {
+		public static StateDefinitionWriter GetWriter(string elementName, string xmlNamespace) {
 			
-			YGW serializer;
+			StateDefinitionWriter serializer;
 			
-			serializer = XmlWriterCache.Find<YGW>(xmlNamespace + "/" + elementName);
+			serializer = XmlWriterCache.Find<StateDefinitionWriter>(xmlNamespace + "/" + elementName);
 			if (serializer == null) {
 				
-				serializer = new YGW(elementName, xmlNamespace);
+				serializer = new StateDefinitionWriter(elementName, xmlNamespace);
 				
 				XmlWriterCache.Add(serializer);
 				
@@ -480,7 +480,7 @@ namespace Rebex.Exchange
 			return serializer;
 		}
 		
-		public override void Write(XmlWriter writer, QSY value) {
+		public override void Write(XmlWriter writer, StateDefinitionType value) {
 			
 			if (ElementName != null) {
 				
@@ -495,30 +495,30 @@ namespace Rebex.Exchange
 				
 				// Exact runtime type comparison: a subclass of any of the three definition types
 				// matches no branch, leaving the StateDefinition element empty.
-				if (value.D.GetType() == typeof(JSY)) {
+				if (value.D.GetType() == typeof(DeleteFromFolderStateDefinitionType)) {
 					
 					// The field is reassigned from the cache on every call rather than held from
 					// construction. It only ever holds the cached instance for this element name
 					// and namespace.
 					m_deleteFromFolderStateDefinition = DeleteFromFolderStateDefinitionTypeSerializable.Create("DeleteFromFolderStateDefinition", "http://schemas.microsoft.com/exchange/services/2006/types");
 					
-					m_deleteFromFolderStateDefinition.Write(writer, (JSY)value.D);
+					m_deleteFromFolderStateDefinition.Write(writer, (DeleteFromFolderStateDefinitionType)value.D);
 					
 				}
 				
-				if (value.D.GetType() == typeof(RSY)) {
+				if (value.D.GetType() == typeof(DeletedOccurrenceStateDefinitionType)) {
 					
 					m_deletedOccurrenceStateDefinition = DeletedOccurrenceStateDefinitionTypeSerializable.Create("DeletedOccurrenceStateDefinition", "http://schemas.microsoft.com/exchange/services/2006/types");
 					
-					m_deletedOccurrenceStateDefinition.Write(writer, (RSY)value.D);
+					m_deletedOccurrenceStateDefinition.Write(writer, (DeletedOccurrenceStateDefinitionType)value.D);
 					
 				}
 				
-				if (value.D.GetType() == typeof(TSY)) {
+				if (value.D.GetType() == typeof(LocationBasedStateDefinitionType)) {
 					
 					m_locationBasedStateDefinition = LocationBasedStateDefinitionTypeSerializable.Create("LocationBasedStateDefinition", "http://schemas.microsoft.com/exchange/services/2006/types");
 					
-					m_locationBasedStateDefinition.Write(writer, (TSY)value.D);
+					m_locationBasedStateDefinition.Write(writer, (LocationBasedStateDefinitionType)value.D);
 					
 				}
 				
@@ -537,24 +537,24 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// Writes ActionId and ExtensionId as attributes, then an optional ClientExtension child.
 	/// </summary>
-	internal class OGW : XmlObjectWriter<KSY> {
+	internal class SetClientExtensionActionWriter : XmlObjectWriter<SetClientExtensionAction> {
 		
 		private ClientExtensionXmlWriter m_clientExtension;
 
 
-		public OGW(string elementName, string xmlNamespace)
+		public SetClientExtensionActionWriter(string elementName, string xmlNamespace)
 					: base(elementName, xmlNamespace) {
 			
 		}	
 			
-		public static OGW GetWriter(string elementName, string xmlNamespace) {
+		public static SetClientExtensionActionWriter GetWriter(string elementName, string xmlNamespace) {
 			
-			OGW serializer;
+			SetClientExtensionActionWriter serializer;
 			
-			serializer = XmlWriterCache.Find<OGW>(xmlNamespace + "/" + elementName);
+			serializer = XmlWriterCache.Find<SetClientExtensionActionWriter>(xmlNamespace + "/" + elementName);
 			if (serializer == null) {
 				
-				serializer = new OGW(elementName, xmlNamespace);
+				serializer = new SetClientExtensionActionWriter(elementName, xmlNamespace);
 				
 				XmlWriterCache.Add(serializer);
 				
@@ -563,7 +563,7 @@ namespace Rebex.Exchange
 			return serializer;
 		}
 		
-		public override void Write(XmlWriter writer, KSY value) {
+		public override void Write(XmlWriter writer, SetClientExtensionAction value) {
 			
 			if (ElementName != null) {
 				
@@ -605,22 +605,22 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// Writes the user id and the enabled-only flag as attributes, then two optional string lists.
 	/// </summary>
-	internal class AGW : XmlObjectWriter<USY> {
+	internal class GetClientExtensionUserParametersWriter : XmlObjectWriter<GetClientExtensionUserParameters> {
 		
 
-		public AGW(string elementName, string xmlNamespace)
+		public GetClientExtensionUserParametersWriter(string elementName, string xmlNamespace)
 					: base(elementName, xmlNamespace) {
 			
 		}	
 			
-		public static AGW GetWriter(string elementName, string xmlNamespace) {
+		public static GetClientExtensionUserParametersWriter GetWriter(string elementName, string xmlNamespace) {
 			
-			AGW serializer;
+			GetClientExtensionUserParametersWriter serializer;
 			
-			serializer = XmlWriterCache.Find<AGW>(xmlNamespace + "/" + elementName);
+			serializer = XmlWriterCache.Find<GetClientExtensionUserParametersWriter>(xmlNamespace + "/" + elementName);
 			if (serializer == null) {
 				
-				serializer = new AGW(elementName, xmlNamespace);
+				serializer = new GetClientExtensionUserParametersWriter(elementName, xmlNamespace);
 				
 				XmlWriterCache.Add(serializer);
 				
@@ -629,7 +629,7 @@ namespace Rebex.Exchange
 			return serializer;
 		}
 		
-		public override void Write(XmlWriter writer, USY value) {
+		public override void Write(XmlWriter writer, GetClientExtensionUserParameters value) {
 			
 			if (ElementName != null) {
 				
@@ -703,24 +703,24 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// Writes an optional ConversationId, then SyncState, in that order.
 	/// </summary>
-	internal class TGW : XmlObjectWriter<GSY> {
+	internal class ConversationRequestWriter : XmlObjectWriter<ConversationRequestType> {
 		
 		private ItemIdXmlWriter m_conversationId;
 
 
-		public TGW(string elementName, string xmlNamespace)
+		public ConversationRequestWriter(string elementName, string xmlNamespace)
 					: base(elementName, xmlNamespace) {
 			
 		}	
 			
-		public static TGW GetWriter(string elementName, string xmlNamespace) {
+		public static ConversationRequestWriter GetWriter(string elementName, string xmlNamespace) {
 			
-			TGW serializer;
+			ConversationRequestWriter serializer;
 			
-			serializer = XmlWriterCache.Find<TGW>(xmlNamespace + "/" + elementName);
+			serializer = XmlWriterCache.Find<ConversationRequestWriter>(xmlNamespace + "/" + elementName);
 			if (serializer == null) {
 				
-				serializer = new TGW(elementName, xmlNamespace);
+				serializer = new ConversationRequestWriter(elementName, xmlNamespace);
 				
 				XmlWriterCache.Add(serializer);
 				
@@ -729,7 +729,7 @@ namespace Rebex.Exchange
 			return serializer;
 		}
 		
-		public override void Write(XmlWriter writer, GSY value) {
+		public override void Write(XmlWriter writer, ConversationRequestType value) {
 			
 			if (ElementName != null) {
 				
@@ -764,24 +764,24 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// Writes BaseShape, then an optional list of extended field paths.
 	/// </summary>
-	internal class JGW : XmlObjectWriter<LSY> {
+	internal class PreviewItemResponseShapeWriter : XmlObjectWriter<PreviewItemResponseShapeType> {
 		
 
-		private JBC m_extendedFieldUri;
+		private PathToExtendedFieldWriter m_extendedFieldUri;
 
-		public JGW(string elementName, string xmlNamespace)
+		public PreviewItemResponseShapeWriter(string elementName, string xmlNamespace)
 					: base(elementName, xmlNamespace) {
 			
 		}	
 			
-		public static JGW GetWriter(string elementName, string xmlNamespace) {
+		public static PreviewItemResponseShapeWriter GetWriter(string elementName, string xmlNamespace) {
 			
-			JGW serializer;
+			PreviewItemResponseShapeWriter serializer;
 			
-			serializer = XmlWriterCache.Find<JGW>(xmlNamespace + "/" + elementName);
+			serializer = XmlWriterCache.Find<PreviewItemResponseShapeWriter>(xmlNamespace + "/" + elementName);
 			if (serializer == null) {
 				
-				serializer = new JGW(elementName, xmlNamespace);
+				serializer = new PreviewItemResponseShapeWriter(elementName, xmlNamespace);
 				
 				XmlWriterCache.Add(serializer);
 				
@@ -790,7 +790,7 @@ namespace Rebex.Exchange
 			return serializer;
 		}
 		
-		public override void Write(XmlWriter writer, LSY value) {
+		public override void Write(XmlWriter writer, PreviewItemResponseShapeType value) {
 			
 			if (ElementName != null) {
 				
@@ -814,7 +814,7 @@ namespace Rebex.Exchange
 					// Create is called once per property, but after the first lookup it returns
 					// the same cached instance, so the loop does not allocate a serializer per
 					// item.
-					m_extendedFieldUri = JBC.GetWriter("ExtendedFieldURI", "http://schemas.microsoft.com/exchange/services/2006/types");
+					m_extendedFieldUri = PathToExtendedFieldWriter.GetWriter("ExtendedFieldURI", "http://schemas.microsoft.com/exchange/services/2006/types");
 					m_extendedFieldUri.Write(writer, property);
 					
 					
@@ -861,7 +861,7 @@ namespace Rebex.Exchange
 			return serializer;
 		}
 		
-		public void Write(XmlWriter writer, NSY value) {
+		public void Write(XmlWriter writer, RuleOperationType value) {
 			
 			if (ElementName != null) {
 				
@@ -882,12 +882,12 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// Writes the empty rule operation base, then RuleId.
 	/// </summary>
-	internal class QGW : XmlObjectWriter<ESY> {
+	internal class DeleteRuleOperationWriter : XmlObjectWriter<DeleteRuleOperationType> {
 		
 		private RuleOperationTypeSerializable m_ruleOperationSerializable;
 
 
-		public QGW(string elementName, string xmlNamespace)
+		public DeleteRuleOperationWriter(string elementName, string xmlNamespace)
 					: base(elementName, xmlNamespace) {
 			
 			// Base created with a null element name so that it adds nothing around this element's
@@ -896,14 +896,14 @@ namespace Rebex.Exchange
 			
 		}	
 			
-		public static QGW GetWriter(string elementName, string xmlNamespace) {
+		public static DeleteRuleOperationWriter GetWriter(string elementName, string xmlNamespace) {
 			
-			QGW serializer;
+			DeleteRuleOperationWriter serializer;
 			
-			serializer = XmlWriterCache.Find<QGW>(xmlNamespace + "/" + elementName);
+			serializer = XmlWriterCache.Find<DeleteRuleOperationWriter>(xmlNamespace + "/" + elementName);
 			if (serializer == null) {
 				
-				serializer = new QGW(elementName, xmlNamespace);
+				serializer = new DeleteRuleOperationWriter(elementName, xmlNamespace);
 				
 				XmlWriterCache.Add(serializer);
 				
@@ -912,7 +912,7 @@ namespace Rebex.Exchange
 			return serializer;
 		}
 		
-		public override void Write(XmlWriter writer, ESY value) {
+		public override void Write(XmlWriter writer, DeleteRuleOperationType value) {
 			
 			if (ElementName != null) {
 				
@@ -942,27 +942,27 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// Writes the rule operation base, then the Rule child when present.
 	/// </summary>
-	internal class KGW : XmlObjectWriter<SSY> {
+	internal class SetRuleOperationWriter : XmlObjectWriter<SetRuleOperationType> {
 		
 		private RuleOperationTypeSerializable m_ruleOperationSerializable;
 
 		private RuleSerializer m_rule;
 
-		public KGW(string elementName, string xmlNamespace)
+		public SetRuleOperationWriter(string elementName, string xmlNamespace)
 					: base(elementName, xmlNamespace) {
 			
 			m_ruleOperationSerializable = RuleOperationTypeSerializable.GetWriter(null, xmlNamespace); 
 			
 		}	
 			
-		public static KGW GetWriter(string elementName, string xmlNamespace) {
+		public static SetRuleOperationWriter GetWriter(string elementName, string xmlNamespace) {
 			
-			KGW serializer;
+			SetRuleOperationWriter serializer;
 			
-			serializer = XmlWriterCache.Find<KGW>(xmlNamespace + "/" + elementName);
+			serializer = XmlWriterCache.Find<SetRuleOperationWriter>(xmlNamespace + "/" + elementName);
 			if (serializer == null) {
 				
-				serializer = new KGW(elementName, xmlNamespace);
+				serializer = new SetRuleOperationWriter(elementName, xmlNamespace);
 				
 				XmlWriterCache.Add(serializer);
 				
@@ -971,7 +971,7 @@ namespace Rebex.Exchange
 			return serializer;
 		}
 		
-		public override void Write(XmlWriter writer, SSY value) {
+		public override void Write(XmlWriter writer, SetRuleOperationType value) {
 			
 			if (ElementName != null) {
 				
@@ -1116,24 +1116,24 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// Writes ActionType, the optional ItemId, then NewReminderTime, in that order.
 	/// </summary>
-	internal class LGW : XmlObjectWriter<HSY> {
+	internal class ReminderItemActionWriter : XmlObjectWriter<ReminderItemActionType> {
 		
 		private ItemIdXmlWriter m_itemId;
 
 
-		public LGW(string elementName, string xmlNamespace)
+		public ReminderItemActionWriter(string elementName, string xmlNamespace)
 					: base(elementName, xmlNamespace) {
 			
 		}	
 			
-		public static LGW GetWriter(string elementName, string xmlNamespace) {
+		public static ReminderItemActionWriter GetWriter(string elementName, string xmlNamespace) {
 			
-			LGW serializer;
+			ReminderItemActionWriter serializer;
 			
-			serializer = XmlWriterCache.Find<LGW>(xmlNamespace + "/" + elementName);
+			serializer = XmlWriterCache.Find<ReminderItemActionWriter>(xmlNamespace + "/" + elementName);
 			if (serializer == null) {
 				
-				serializer = new LGW(elementName, xmlNamespace);
+				serializer = new ReminderItemActionWriter(elementName, xmlNamespace);
 				
 				XmlWriterCache.Add(serializer);
 				
@@ -1142,7 +1142,7 @@ namespace Rebex.Exchange
 			return serializer;
 		}
 		
-		public override void Write(XmlWriter writer, HSY value) {
+		public override void Write(XmlWriter writer, ReminderItemActionType value) {
 			
 			if (ElementName != null) {
 				
@@ -1180,23 +1180,23 @@ namespace Rebex.Exchange
 	/// Each optional value type is written only when its Specified flag is set. That way an unset
 	/// number is omitted rather than sent as zero.
 	/// </summary>
-	internal class NGW : XmlObjectWriter<PSY> {
+	internal class SuggestionsViewOptionsWriter : XmlObjectWriter<SuggestionsViewOptionsType> {
 		
 		private DurationSerializer m_detailedSuggestionsWindow;
 
-		public NGW(string elementName, string xmlNamespace)
+		public SuggestionsViewOptionsWriter(string elementName, string xmlNamespace)
 					: base(elementName, xmlNamespace) {
 			
 		}	
 			
-		public static NGW GetWriter(string elementName, string xmlNamespace) {
+		public static SuggestionsViewOptionsWriter GetWriter(string elementName, string xmlNamespace) {
 			
-			NGW serializer;
+			SuggestionsViewOptionsWriter serializer;
 			
-			serializer = XmlWriterCache.Find<NGW>(xmlNamespace + "/" + elementName);
+			serializer = XmlWriterCache.Find<SuggestionsViewOptionsWriter>(xmlNamespace + "/" + elementName);
 			if (serializer == null) {
 				
-				serializer = new NGW(elementName, xmlNamespace);
+				serializer = new SuggestionsViewOptionsWriter(elementName, xmlNamespace);
 				
 				XmlWriterCache.Add(serializer);
 				
@@ -1205,7 +1205,7 @@ namespace Rebex.Exchange
 			return serializer;
 		}
 		
-		public override void Write(XmlWriter writer, PSY value) {
+		public override void Write(XmlWriter writer, SuggestionsViewOptionsType value) {
 			
 			if (ElementName != null) {
 				
@@ -1292,23 +1292,23 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// Writes the optional TimeWindow, then the merge interval and requested view when flagged.
 	/// </summary>
-	internal class EGW : XmlObjectWriter<ISY> {
+	internal class FreeBusyViewOptionsWriter : XmlObjectWriter<FreeBusyViewOptionsType> {
 		
 		private DurationSerializer m_timeWindow;
 
-		public EGW(string elementName, string xmlNamespace)
+		public FreeBusyViewOptionsWriter(string elementName, string xmlNamespace)
 					: base(elementName, xmlNamespace) {
 			
 		}	
 			
-		public static EGW GetWriter(string elementName, string xmlNamespace) {
+		public static FreeBusyViewOptionsWriter GetWriter(string elementName, string xmlNamespace) {
 			
-			EGW serializer;
+			FreeBusyViewOptionsWriter serializer;
 			
-			serializer = XmlWriterCache.Find<EGW>(xmlNamespace + "/" + elementName);
+			serializer = XmlWriterCache.Find<FreeBusyViewOptionsWriter>(xmlNamespace + "/" + elementName);
 			if (serializer == null) {
 				
-				serializer = new EGW(elementName, xmlNamespace);
+				serializer = new FreeBusyViewOptionsWriter(elementName, xmlNamespace);
 				
 				XmlWriterCache.Add(serializer);
 				
@@ -1317,7 +1317,7 @@ namespace Rebex.Exchange
 			return serializer;
 		}
 		
-		public override void Write(XmlWriter writer, ISY value) {
+		public override void Write(XmlWriter writer, FreeBusyViewOptionsType value) {
 			
 			if (ElementName != null) {
 				
@@ -1496,25 +1496,25 @@ namespace Rebex.Exchange
 	/// Writes the subscribe-all attribute, then FolderIds and EventTypes. Unlike the base
 	/// subscription serializer, it writes no Watermark.
 	/// </summary>
-	internal class ZGW : XmlObjectWriter<XSY> {
+	internal class StreamingSubscriptionRequestWriter : XmlObjectWriter<StreamingSubscriptionRequestType> {
 		
-		private IBC m_distinguishedFolderId;
+		private DistinguishedFolderIdXmlWriter m_distinguishedFolderId;
 
-		private HBC m_folderId;
+		private FolderIdXmlWriter m_folderId;
 
-		public ZGW(string elementName, string xmlNamespace)
+		public StreamingSubscriptionRequestWriter(string elementName, string xmlNamespace)
 					: base(elementName, xmlNamespace) {
 			
 		}	
 			
-		public static ZGW GetWriter(string elementName, string xmlNamespace) {
+		public static StreamingSubscriptionRequestWriter GetWriter(string elementName, string xmlNamespace) {
 			
-			ZGW serializer;
+			StreamingSubscriptionRequestWriter serializer;
 			
-			serializer = XmlWriterCache.Find<ZGW>(xmlNamespace + "/" + elementName);
+			serializer = XmlWriterCache.Find<StreamingSubscriptionRequestWriter>(xmlNamespace + "/" + elementName);
 			if (serializer == null) {
 				
-				serializer = new ZGW(elementName, xmlNamespace);
+				serializer = new StreamingSubscriptionRequestWriter(elementName, xmlNamespace);
 				
 				XmlWriterCache.Add(serializer);
 				
@@ -1523,7 +1523,7 @@ namespace Rebex.Exchange
 			return serializer;
 		}
 		
-		public override void Write(XmlWriter writer, XSY value) {
+		public override void Write(XmlWriter writer, StreamingSubscriptionRequestType value) {
 			
 			if (ElementName != null) {
 				
@@ -1546,7 +1546,7 @@ namespace Rebex.Exchange
 			if (value.FolderIds != null) {
 			
 				writer.WriteStartElement("t", "FolderIds", "http://schemas.microsoft.com/exchange/services/2006/types");
-				foreach(XDY folder in value.FolderIds) {
+				foreach(BaseFolderId folder in value.FolderIds) {
 					
 					// Type checks use exact equality, not "is", so a subclass of either folder id
 					// type matches neither branch and is silently left out of FolderIds.
@@ -1554,16 +1554,16 @@ namespace Rebex.Exchange
 					{
 						// Fetched inside the loop, so the cache is consulted once per matching
 						// folder id. The field keeps whichever instance was fetched last.
-						m_distinguishedFolderId = IBC.GetWriter("DistinguishedFolderId", "http://schemas.microsoft.com/exchange/services/2006/types");
+						m_distinguishedFolderId = DistinguishedFolderIdXmlWriter.GetWriter("DistinguishedFolderId", "http://schemas.microsoft.com/exchange/services/2006/types");
 						
 						m_distinguishedFolderId.Write(writer, (DistinguishedFolderId)folder);
 					}
 					
-					if (folder.GetType() == typeof(MDY))
+					if (folder.GetType() == typeof(FolderId))
 					{
-						m_folderId = HBC.GetWriter("FolderId", "http://schemas.microsoft.com/exchange/services/2006/types");
+						m_folderId = FolderIdXmlWriter.GetWriter("FolderId", "http://schemas.microsoft.com/exchange/services/2006/types");
 						
-						m_folderId.Write(writer, (MDY)folder);
+						m_folderId.Write(writer, (FolderId)folder);
 					}
 					
 				}
@@ -1606,9 +1606,9 @@ namespace Rebex.Exchange
 	/// </summary>
 	internal class BaseSubscriptionRequestTypeSerializable : XmlObjectWriter {
 		
-		private IBC m_distinguishedFolderId;
+		private DistinguishedFolderIdXmlWriter m_distinguishedFolderId;
 
-		private HBC m_folderId;
+		private FolderIdXmlWriter m_folderId;
 
 		public BaseSubscriptionRequestTypeSerializable(string elementName, string xmlNamespace)
 					: base(elementName, xmlNamespace) {
@@ -1654,23 +1654,23 @@ namespace Rebex.Exchange
 			if (value.FolderIds != null) {
 			
 				writer.WriteStartElement("t", "FolderIds", "http://schemas.microsoft.com/exchange/services/2006/types");
-				foreach(XDY folder in value.FolderIds) {
+				foreach(BaseFolderId folder in value.FolderIds) {
 					
 					// Type checks use exact equality, so an id whose runtime type derives from
-					// DistinguishedFolderId or MDY is skipped, and FolderIds can come
+					// DistinguishedFolderId or FolderId is skipped, and FolderIds can come
 					// out shorter than the input list.
 					if (folder.GetType() == typeof(DistinguishedFolderId))
 					{
-						m_distinguishedFolderId = IBC.GetWriter("DistinguishedFolderId", "http://schemas.microsoft.com/exchange/services/2006/types");
+						m_distinguishedFolderId = DistinguishedFolderIdXmlWriter.GetWriter("DistinguishedFolderId", "http://schemas.microsoft.com/exchange/services/2006/types");
 						
 						m_distinguishedFolderId.Write(writer, (DistinguishedFolderId)folder);
 					}
 					
-					if (folder.GetType() == typeof(MDY))
+					if (folder.GetType() == typeof(FolderId))
 					{
-						m_folderId = HBC.GetWriter("FolderId", "http://schemas.microsoft.com/exchange/services/2006/types");
+						m_folderId = FolderIdXmlWriter.GetWriter("FolderId", "http://schemas.microsoft.com/exchange/services/2006/types");
 						
-						m_folderId.Write(writer, (MDY)folder);
+						m_folderId.Write(writer, (FolderId)folder);
 					}
 					
 				}
@@ -1714,12 +1714,12 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// Writes the base subscription content, then Timeout.
 	/// </summary>
-	internal class PGW : XmlObjectWriter<DVY> {
+	internal class PullSubscriptionRequestWriter : XmlObjectWriter<PullSubscriptionRequestType> {
 		
 		private BaseSubscriptionRequestTypeSerializable m_subscriptionRequest;
 
 
-		public PGW(string elementName, string xmlNamespace)
+		public PullSubscriptionRequestWriter(string elementName, string xmlNamespace)
 					: base(elementName, xmlNamespace) {
 			
 			// Null element name: the base content, including its attribute, is placed directly on
@@ -1728,14 +1728,14 @@ namespace Rebex.Exchange
 			
 		}	
 			
-		public static PGW GetWriter(string elementName, string xmlNamespace) {
+		public static PullSubscriptionRequestWriter GetWriter(string elementName, string xmlNamespace) {
 			
-			PGW serializer;
+			PullSubscriptionRequestWriter serializer;
 			
-			serializer = XmlWriterCache.Find<PGW>(xmlNamespace + "/" + elementName);
+			serializer = XmlWriterCache.Find<PullSubscriptionRequestWriter>(xmlNamespace + "/" + elementName);
 			if (serializer == null) {
 				
-				serializer = new PGW(elementName, xmlNamespace);
+				serializer = new PullSubscriptionRequestWriter(elementName, xmlNamespace);
 				
 				XmlWriterCache.Add(serializer);
 				
@@ -1744,7 +1744,7 @@ namespace Rebex.Exchange
 			return serializer;
 		}
 		
-		public override void Write(XmlWriter writer, DVY value) {
+		public override void Write(XmlWriter writer, PullSubscriptionRequestType value) {
 			
 			if (ElementName != null) {
 				
@@ -1776,26 +1776,26 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// Writes the base subscription content, then StatusFrequency, URL and CallerData.
 	/// </summary>
-	internal class IGW : XmlObjectWriter<CVY> {
+	internal class PushSubscriptionRequestWriter : XmlObjectWriter<PushSubscriptionRequestType> {
 		
 		private BaseSubscriptionRequestTypeSerializable m_subscriptionRequest;
 
 
-		public IGW(string elementName, string xmlNamespace)
+		public PushSubscriptionRequestWriter(string elementName, string xmlNamespace)
 					: base(elementName, xmlNamespace) {
 			
 			m_subscriptionRequest = BaseSubscriptionRequestTypeSerializable.Create(null, xmlNamespace); 
 			
 		}	
 			
-		public static IGW GetWriter(string elementName, string xmlNamespace) {
+		public static PushSubscriptionRequestWriter GetWriter(string elementName, string xmlNamespace) {
 			
-			IGW serializer;
+			PushSubscriptionRequestWriter serializer;
 			
-			serializer = XmlWriterCache.Find<IGW>(xmlNamespace + "/" + elementName);
+			serializer = XmlWriterCache.Find<PushSubscriptionRequestWriter>(xmlNamespace + "/" + elementName);
 			if (serializer == null) {
 				
-				serializer = new IGW(elementName, xmlNamespace);
+				serializer = new PushSubscriptionRequestWriter(elementName, xmlNamespace);
 				
 				XmlWriterCache.Add(serializer);
 				
@@ -1804,7 +1804,7 @@ namespace Rebex.Exchange
 			return serializer;
 		}
 		
-		public override void Write(XmlWriter writer, CVY value) {
+		public override void Write(XmlWriter writer, PushSubscriptionRequestType value) {
 			
 			if (ElementName != null) {
 				
@@ -1847,22 +1847,22 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// Writes Id, TokenType and Scope in that order with no presence checks.
 	/// </summary>
-	internal class BGW : XmlObjectWriter<WVY> {
+	internal class TokenRequestWriter : XmlObjectWriter<TokenRequestType> {
 		
 
-		public BGW(string elementName, string xmlNamespace)
+		public TokenRequestWriter(string elementName, string xmlNamespace)
 					: base(elementName, xmlNamespace) {
 			
 		}	
 			
-		public static BGW GetWriter(string elementName, string xmlNamespace) {
+		public static TokenRequestWriter GetWriter(string elementName, string xmlNamespace) {
 			
-			BGW serializer;
+			TokenRequestWriter serializer;
 			
-			serializer = XmlWriterCache.Find<BGW>(xmlNamespace + "/" + elementName);
+			serializer = XmlWriterCache.Find<TokenRequestWriter>(xmlNamespace + "/" + elementName);
 			if (serializer == null) {
 				
-				serializer = new BGW(elementName, xmlNamespace);
+				serializer = new TokenRequestWriter(elementName, xmlNamespace);
 				
 				XmlWriterCache.Add(serializer);
 				
@@ -1871,7 +1871,7 @@ namespace Rebex.Exchange
 			return serializer;
 		}
 		
-		public override void Write(XmlWriter writer, WVY value) {
+		public override void Write(XmlWriter writer, TokenRequestType value) {
 			
 			if (ElementName != null) {
 				
@@ -1907,29 +1907,29 @@ namespace Rebex.Exchange
 	/// Writes three flagged options, then additional properties, choosing each property's element
 	/// name from its exact runtime type.
 	/// </summary>
-	internal class FGW : XmlObjectWriter<YVY> {
+	internal class AttachmentShapeWriter : XmlObjectWriter<AttachmentShapeType> {
 		
-		private QBC m_indexedFieldUri;
+		private PathToIndexedFieldWriter m_indexedFieldUri;
 
-		private TBC m_path;
+		private BasePathToElementWriter m_path;
 
-		private JBC m_extendedFieldUri;
+		private PathToExtendedFieldWriter m_extendedFieldUri;
 
-		private KBC m_fieldUri;
+		private PathToUnindexedFieldWriter m_fieldUri;
 
-		public FGW(string elementName, string xmlNamespace)
+		public AttachmentShapeWriter(string elementName, string xmlNamespace)
 					: base(elementName, xmlNamespace) {
 			
 		}	
 			
-		public static FGW GetWriter(string elementName, string xmlNamespace) {
+		public static AttachmentShapeWriter GetWriter(string elementName, string xmlNamespace) {
 			
-			FGW serializer;
+			AttachmentShapeWriter serializer;
 			
-			serializer = XmlWriterCache.Find<FGW>(xmlNamespace + "/" + elementName);
+			serializer = XmlWriterCache.Find<AttachmentShapeWriter>(xmlNamespace + "/" + elementName);
 			if (serializer == null) {
 				
-				serializer = new FGW(elementName, xmlNamespace);
+				serializer = new AttachmentShapeWriter(elementName, xmlNamespace);
 				
 				XmlWriterCache.Add(serializer);
 				
@@ -1938,7 +1938,7 @@ namespace Rebex.Exchange
 			return serializer;
 		}
 		
-		public override void Write(XmlWriter writer, YVY value) {
+		public override void Write(XmlWriter writer, AttachmentShapeType value) {
 			
 			if (ElementName != null) {
 				
@@ -1977,23 +1977,23 @@ namespace Rebex.Exchange
 			if (value.AdditionalProperties != null) {
 			
 				writer.WriteStartElement("t", "AdditionalProperties", "http://schemas.microsoft.com/exchange/services/2006/types");
-				foreach(GDY property in value.AdditionalProperties) {
+				foreach(BasePathToElement property in value.AdditionalProperties) {
 					
 					// Each branch compares the exact runtime type, so a path type deriving from
 					// one of these four writes nothing. Because the checks are independent ifs
 					// rather than else-ifs, at most one can match for any object.
 					if (property.GetType() == typeof(PathToIndexedField))
 					{
-						m_indexedFieldUri = QBC.GetWriter("IndexedFieldURI", "http://schemas.microsoft.com/exchange/services/2006/types");
+						m_indexedFieldUri = PathToIndexedFieldWriter.GetWriter("IndexedFieldURI", "http://schemas.microsoft.com/exchange/services/2006/types");
 						
 						m_indexedFieldUri.Write(writer, (PathToIndexedField)property);
 					}
 					
 					// This branch only matches objects whose runtime type is exactly the base path
 					// type, so it never catches subclasses that missed the other branches.
-					if (property.GetType() == typeof(GDY))
+					if (property.GetType() == typeof(BasePathToElement))
 					{
-						m_path = TBC.GetWriter("Path", "http://schemas.microsoft.com/exchange/services/2006/types");
+						m_path = BasePathToElementWriter.GetWriter("Path", "http://schemas.microsoft.com/exchange/services/2006/types");
 						
 						// No cast is needed here, since the variable already has the base path
 						// type.
@@ -2002,14 +2002,14 @@ namespace Rebex.Exchange
 					
 					if (property.GetType() == typeof(PathToExtendedField))
 					{
-						m_extendedFieldUri = JBC.GetWriter("ExtendedFieldURI", "http://schemas.microsoft.com/exchange/services/2006/types");
+						m_extendedFieldUri = PathToExtendedFieldWriter.GetWriter("ExtendedFieldURI", "http://schemas.microsoft.com/exchange/services/2006/types");
 						
 						m_extendedFieldUri.Write(writer, (PathToExtendedField)property);
 					}
 					
 					if (property.GetType() == typeof(PathToUnindexedField))
 					{
-						m_fieldUri = KBC.GetWriter("FieldURI", "http://schemas.microsoft.com/exchange/services/2006/types");
+						m_fieldUri = PathToUnindexedFieldWriter.GetWriter("FieldURI", "http://schemas.microsoft.com/exchange/services/2006/types");
 						
 						m_fieldUri.Write(writer, (PathToUnindexedField)property);
 					}

@@ -3,7 +3,7 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// TokenRequestType of GetClientAccessToken: the app id, the token type and the scope.
 	/// </summary>
-	internal class WVY
+	internal class TokenRequestType
 	{
 		public string Id;
 		public ClientAccessTokenTypeType TokenType;
@@ -14,7 +14,7 @@ namespace Rebex.Exchange
 	/// AttachmentShapeType of GetAttachment: D IncludeMimeContent, C FilterHtmlContent, the body type and additional
 	/// properties (read by UserConfigurationPropertiesMode, RebexExchange.cs).
 	/// </summary>
-	internal class YVY
+	internal class AttachmentShapeType
 	{
 		public bool D;
 		public bool IncludeMimeContentSpecified;
@@ -22,7 +22,7 @@ namespace Rebex.Exchange
 		public bool BodyTypeSpecified;
 		public bool C;
 		public bool FilterHtmlContentSpecified;
-		public GDY[] AdditionalProperties;
+		public BasePathToElement[] AdditionalProperties;
 	}
 
 	/// <summary>
@@ -32,7 +32,7 @@ namespace Rebex.Exchange
 	{
 		public bool SubscribeToAllFolders;
 		public bool SubscribeToAllFoldersSpecified;
-		public XDY[] FolderIds;
+		public BaseFolderId[] FolderIds;
 		public NotificationEventTypeType[] EventTypes;
 		public string Watermark;
 	}
@@ -40,7 +40,7 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// PushSubscriptionRequestType: the server posts notifications to Url.
 	/// </summary>
-	internal class CVY : SubscriptionRequestBase
+	internal class PushSubscriptionRequestType : SubscriptionRequestBase
 	{
 		public int StatusFrequency;
 		public string Url;
@@ -50,7 +50,7 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// PullSubscriptionRequestType: the client polls with GetEvents before Timeout minutes pass.
 	/// </summary>
-	internal class DVY : SubscriptionRequestBase
+	internal class PullSubscriptionRequestType : SubscriptionRequestBase
 	{
 		public int Timeout;
 	}
@@ -58,7 +58,7 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// StreamingSubscriptionRequestType.
 	/// </summary>
-	internal class XSY : SubscriptionRequestBase
+	internal class StreamingSubscriptionRequestType : SubscriptionRequestBase
 	{
 	}
 }

@@ -18,38 +18,38 @@ namespace Rebex.Exchange
 			writer.WriteEndElement();
 		}
 
-		public static void Addresses(XmlWriter writer, string wrapper, BDY[] addresses)
+		public static void Addresses(XmlWriter writer, string wrapper, EwsEmailAddress[] addresses)
 		{
 			if (addresses == null)
 				return;
 			writer.WriteStartElement("t", wrapper, "http://schemas.microsoft.com/exchange/services/2006/types");
-			foreach (BDY address in addresses)
+			foreach (EwsEmailAddress address in addresses)
 				EmailAddressXmlWriter.GetWriter("Address", "http://schemas.microsoft.com/exchange/services/2006/types").Write(writer, address);
 			writer.WriteEndElement();
 		}
 	}
 
 	/// <summary>
-	/// Writes a MailboxData entry: Email, AttendeeType, ExcludeConflicts (the elements RRC reads).
+	/// Writes a MailboxData entry: Email, AttendeeType, ExcludeConflicts (the elements MailboxDataReader reads).
 	/// </summary>
-	internal class VGW : XmlObjectWriter<FSY>
+	internal class MailboxDataWriter : XmlObjectWriter<MailboxDataType>
 	{
-		public VGW(string elementName, string xmlNamespace) : base(elementName, xmlNamespace)
+		public MailboxDataWriter(string elementName, string xmlNamespace) : base(elementName, xmlNamespace)
 		{
 		}
 
-		public static VGW GetWriter(string elementName, string xmlNamespace)
+		public static MailboxDataWriter GetWriter(string elementName, string xmlNamespace)
 		{
-			VGW instance = XmlWriterCache.Find<VGW>(xmlNamespace + "/" + elementName);
+			MailboxDataWriter instance = XmlWriterCache.Find<MailboxDataWriter>(xmlNamespace + "/" + elementName);
 			if (instance == null)
 			{
-				instance = new VGW(elementName, xmlNamespace);
+				instance = new MailboxDataWriter(elementName, xmlNamespace);
 				XmlWriterCache.Add(instance);
 			}
 			return instance;
 		}
 
-		public override void Write(XmlWriter writer, FSY value)
+		public override void Write(XmlWriter writer, MailboxDataType value)
 		{
 			string name = string.IsNullOrEmpty(ElementName) ? "MailboxData" : ElementName;
 			writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), name, XmlNamespace);
@@ -71,24 +71,24 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// Writes a CreateRuleOperation: the Rule.
 	/// </summary>
-	internal class UGW : XmlObjectWriter<VSY>
+	internal class CreateRuleOperationWriter : XmlObjectWriter<CreateRuleOperationType>
 	{
-		public UGW(string elementName, string xmlNamespace) : base(elementName, xmlNamespace)
+		public CreateRuleOperationWriter(string elementName, string xmlNamespace) : base(elementName, xmlNamespace)
 		{
 		}
 
-		public static UGW GetWriter(string elementName, string xmlNamespace)
+		public static CreateRuleOperationWriter GetWriter(string elementName, string xmlNamespace)
 		{
-			UGW instance = XmlWriterCache.Find<UGW>(xmlNamespace + "/" + elementName);
+			CreateRuleOperationWriter instance = XmlWriterCache.Find<CreateRuleOperationWriter>(xmlNamespace + "/" + elementName);
 			if (instance == null)
 			{
-				instance = new UGW(elementName, xmlNamespace);
+				instance = new CreateRuleOperationWriter(elementName, xmlNamespace);
 				XmlWriterCache.Add(instance);
 			}
 			return instance;
 		}
 
-		public override void Write(XmlWriter writer, VSY value)
+		public override void Write(XmlWriter writer, CreateRuleOperationType value)
 		{
 			if (ElementName != null)
 				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
@@ -100,26 +100,26 @@ namespace Rebex.Exchange
 	}
 
 	/// <summary>
-	/// Writes a TrackingPropertyType: Name and Value (the elements YM reads).
+	/// Writes a TrackingPropertyType: Name and Value (the elements TrackingPropertyReader reads).
 	/// </summary>
-	internal class UYW : XmlObjectWriter<VJY>
+	internal class TrackingPropertyWriter : XmlObjectWriter<TrackingProperty>
 	{
-		public UYW(string elementName, string xmlNamespace) : base(elementName, xmlNamespace)
+		public TrackingPropertyWriter(string elementName, string xmlNamespace) : base(elementName, xmlNamespace)
 		{
 		}
 
-		public static UYW GetWriter(string elementName, string xmlNamespace)
+		public static TrackingPropertyWriter GetWriter(string elementName, string xmlNamespace)
 		{
-			UYW instance = XmlWriterCache.Find<UYW>(xmlNamespace + "/" + elementName);
+			TrackingPropertyWriter instance = XmlWriterCache.Find<TrackingPropertyWriter>(xmlNamespace + "/" + elementName);
 			if (instance == null)
 			{
-				instance = new UYW(elementName, xmlNamespace);
+				instance = new TrackingPropertyWriter(elementName, xmlNamespace);
 				XmlWriterCache.Add(instance);
 			}
 			return instance;
 		}
 
-		public override void Write(XmlWriter writer, VJY value)
+		public override void Write(XmlWriter writer, TrackingProperty value)
 		{
 			string name = string.IsNullOrEmpty(ElementName) ? "TrackingPropertyType" : ElementName;
 			writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), name, XmlNamespace);
@@ -130,26 +130,26 @@ namespace Rebex.Exchange
 	}
 
 	/// <summary>
-	/// Writes ConfigurationRequestDetails: the XML content YRC keeps.
+	/// Writes ConfigurationRequestDetails: the XML content ConfigurationRequestDetailsReader keeps.
 	/// </summary>
-	internal class GGW : XmlObjectWriter<ZSY>
+	internal class ConfigurationRequestDetailsWriter : XmlObjectWriter<ConfigurationRequestDetailsType>
 	{
-		public GGW(string elementName, string xmlNamespace) : base(elementName, xmlNamespace)
+		public ConfigurationRequestDetailsWriter(string elementName, string xmlNamespace) : base(elementName, xmlNamespace)
 		{
 		}
 
-		public static GGW GetWriter(string elementName, string xmlNamespace)
+		public static ConfigurationRequestDetailsWriter GetWriter(string elementName, string xmlNamespace)
 		{
-			GGW instance = XmlWriterCache.Find<GGW>(xmlNamespace + "/" + elementName);
+			ConfigurationRequestDetailsWriter instance = XmlWriterCache.Find<ConfigurationRequestDetailsWriter>(xmlNamespace + "/" + elementName);
 			if (instance == null)
 			{
-				instance = new GGW(elementName, xmlNamespace);
+				instance = new ConfigurationRequestDetailsWriter(elementName, xmlNamespace);
 				XmlWriterCache.Add(instance);
 			}
 			return instance;
 		}
 
-		public override void Write(XmlWriter writer, ZSY value)
+		public override void Write(XmlWriter writer, ConfigurationRequestDetailsType value)
 		{
 			if (ElementName != null)
 				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
@@ -161,20 +161,20 @@ namespace Rebex.Exchange
 	}
 
 	/// <summary>
-	/// Writes a FailedMailbox: Mailbox, ErrorCode, ErrorMessage, IsArchive (the elements VF reads).
+	/// Writes a FailedMailbox: Mailbox, ErrorCode, ErrorMessage, IsArchive (the elements FailedMailboxReader reads).
 	/// </summary>
-	internal class MCW : XmlObjectWriter<FailedMailbox>
+	internal class FailedMailboxWriter : XmlObjectWriter<FailedMailbox>
 	{
-		public MCW(string elementName, string xmlNamespace) : base(elementName, xmlNamespace)
+		public FailedMailboxWriter(string elementName, string xmlNamespace) : base(elementName, xmlNamespace)
 		{
 		}
 
-		public static MCW GetWriter(string elementName, string xmlNamespace)
+		public static FailedMailboxWriter GetWriter(string elementName, string xmlNamespace)
 		{
-			MCW instance = XmlWriterCache.Find<MCW>(xmlNamespace + "/" + elementName);
+			FailedMailboxWriter instance = XmlWriterCache.Find<FailedMailboxWriter>(xmlNamespace + "/" + elementName);
 			if (instance == null)
 			{
-				instance = new MCW(elementName, xmlNamespace);
+				instance = new FailedMailboxWriter(elementName, xmlNamespace);
 				XmlWriterCache.Add(instance);
 			}
 			return instance;
@@ -196,18 +196,18 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// Writes rule predicates (Conditions or Exceptions) in schema order, the elements RulePredicatesReader reads; a flag-guarded value is written only when its flag is set.
 	/// </summary>
-	internal class WYW : XmlObjectWriter<RulePredicates>
+	internal class RulePredicatesWriter : XmlObjectWriter<RulePredicates>
 	{
-		public WYW(string elementName, string xmlNamespace) : base(elementName, xmlNamespace)
+		public RulePredicatesWriter(string elementName, string xmlNamespace) : base(elementName, xmlNamespace)
 		{
 		}
 
-		public static WYW GetWriter(string elementName, string xmlNamespace)
+		public static RulePredicatesWriter GetWriter(string elementName, string xmlNamespace)
 		{
-			WYW instance = XmlWriterCache.Find<WYW>(xmlNamespace + "/" + elementName);
+			RulePredicatesWriter instance = XmlWriterCache.Find<RulePredicatesWriter>(xmlNamespace + "/" + elementName);
 			if (instance == null)
 			{
-				instance = new WYW(elementName, xmlNamespace);
+				instance = new RulePredicatesWriter(elementName, xmlNamespace);
 				XmlWriterCache.Add(instance);
 			}
 			return instance;
@@ -293,32 +293,32 @@ namespace Rebex.Exchange
 	}
 
 	/// <summary>
-	/// Writes rule actions in schema order, the elements FX reads.
+	/// Writes rule actions in schema order, the elements RuleActionsReader reads.
 	/// </summary>
-	internal class AYW : XmlObjectWriter<UJY>
+	internal class RuleActionsWriter : XmlObjectWriter<RuleActions>
 	{
-		public AYW(string elementName, string xmlNamespace) : base(elementName, xmlNamespace)
+		public RuleActionsWriter(string elementName, string xmlNamespace) : base(elementName, xmlNamespace)
 		{
 		}
 
-		public static AYW GetWriter(string elementName, string xmlNamespace)
+		public static RuleActionsWriter GetWriter(string elementName, string xmlNamespace)
 		{
-			AYW instance = XmlWriterCache.Find<AYW>(xmlNamespace + "/" + elementName);
+			RuleActionsWriter instance = XmlWriterCache.Find<RuleActionsWriter>(xmlNamespace + "/" + elementName);
 			if (instance == null)
 			{
-				instance = new AYW(elementName, xmlNamespace);
+				instance = new RuleActionsWriter(elementName, xmlNamespace);
 				XmlWriterCache.Add(instance);
 			}
 			return instance;
 		}
 
-		public override void Write(XmlWriter writer, UJY value)
+		public override void Write(XmlWriter writer, RuleActions value)
 		{
 			if (ElementName != null)
 				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
 			RequestWriterParts.Strings(writer, "AssignCategories", value.AssignCategories);
 			if (value.CopyToFolder != null)
-				TYW.GetWriter("CopyToFolder", "http://schemas.microsoft.com/exchange/services/2006/types").Write(writer, value.CopyToFolder);
+				TargetFolderIdWriter.GetWriter("CopyToFolder", "http://schemas.microsoft.com/exchange/services/2006/types").Write(writer, value.CopyToFolder);
 			if (value.DeleteSpecified)
 				ValueWriter.Write(writer, value.Delete, "Delete", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 			RequestWriterParts.Addresses(writer, "ForwardAsAttachmentToRecipients", value.ForwardAsAttachmentToRecipients);
@@ -328,7 +328,7 @@ namespace Rebex.Exchange
 			if (value.MarkAsReadSpecified)
 				ValueWriter.Write(writer, value.MarkAsRead, "MarkAsRead", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 			if (value.MoveToFolder != null)
-				TYW.GetWriter("MoveToFolder", "http://schemas.microsoft.com/exchange/services/2006/types").Write(writer, value.MoveToFolder);
+				TargetFolderIdWriter.GetWriter("MoveToFolder", "http://schemas.microsoft.com/exchange/services/2006/types").Write(writer, value.MoveToFolder);
 			if (value.PermanentDeleteSpecified)
 				ValueWriter.Write(writer, value.PermanentDelete, "PermanentDelete", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 			RequestWriterParts.Addresses(writer, "RedirectToRecipients", value.RedirectToRecipients);

@@ -5,10 +5,10 @@ namespace Rebex.Exchange
 	/// Same layout as the other PinInfo writer, but for a different request type: optional PinInfo,
 	/// then UserUMMailboxPolicyGuid.
 	/// </summary>
-	internal class ResetUMMailboxRequestSerializer : XmlObjectWriter<VZY>
+	internal class ResetUMMailboxRequestSerializer : XmlObjectWriter<ResetUMMailboxType>
 	{
 		private BaseRequestXmlWriter baseWriter;
-		private CIC pinInfoWriter;
+		private PinInfoXmlWriter pinInfoWriter;
 		public ResetUMMailboxRequestSerializer(string elementName, string xmlNamespace) : base(elementName, xmlNamespace)
 		{
 			baseWriter = BaseRequestXmlWriter.GetWriter(null, xmlNamespace);
@@ -23,7 +23,7 @@ namespace Rebex.Exchange
 			}
 			return instance;
 		}
-		public override void Write(XmlWriter writer, VZY value)
+		public override void Write(XmlWriter writer, ResetUMMailboxType value)
 		{
 			if (ElementName != null)
 			{
@@ -34,7 +34,7 @@ namespace Rebex.Exchange
 			// order.
 			if (value.PinInfo != null)
 			{
-				pinInfoWriter = CIC.GetWriter("PinInfo", "http://schemas.microsoft.com/exchange/services/2006/messages");
+				pinInfoWriter = PinInfoXmlWriter.GetWriter("PinInfo", "http://schemas.microsoft.com/exchange/services/2006/messages");
 				pinInfoWriter.Write(writer, value.PinInfo);
 			}
 			ValueWriter.Write(writer, value.UserUMMailboxPolicyGuid, "UserUMMailboxPolicyGuid", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);

@@ -3,14 +3,14 @@ namespace Rebex.Exchange {
 	/// <summary>
 	/// Deserializer for a mailbox and its contact.
 	/// </summary>
-	internal class IYC : XmlObjectReader<Resolution> {
-		private JZ mailboxDeserializer;
+	internal class ResolutionReader : XmlObjectReader<Resolution> {
+		private EmailAddressTypeReader mailboxDeserializer;
 		private ContactReader contactDeserializer;
 
 		/// <summary>
 		/// Creates a new deserializer.
 		/// </summary>
-		public IYC(string D)
+		public ResolutionReader(string D)
 			: base(D) {
 		}
 
@@ -18,10 +18,10 @@ namespace Rebex.Exchange {
 		/// Returns the instance that XmlReaderCache.Find gives for this name. Only when that is null is a new one
 		/// built and handed to XmlReaderCache.Add, so repeated calls with one name share an instance.
 		/// </summary>
-		public static IYC GetReader(string D) {
-			IYC iYC = XmlReaderCache.Find<IYC>(D);
+		public static ResolutionReader GetReader(string D) {
+			ResolutionReader iYC = XmlReaderCache.Find<ResolutionReader>(D);
 			if (iYC == null) {
-				iYC = new IYC(D);
+				iYC = new ResolutionReader(D);
 				XmlReaderCache.Add(iYC);
 			}
 			return iYC;
@@ -36,7 +36,7 @@ namespace Rebex.Exchange {
 				if ((D.NodeType == System.Xml.XmlNodeType.Element) || (D.NodeType == System.Xml.XmlNodeType.Attribute)) {
 					switch (D.LocalName) {
 					case "Mailbox":
-						mailboxDeserializer = JZ.GetReader("Mailbox");
+						mailboxDeserializer = EmailAddressTypeReader.GetReader("Mailbox");
 						// ReadSubtree limits the inner deserializer to this element, so it cannot
 						// read past its closing tag.
 						C.Mailbox = this.mailboxDeserializer.Read(D.ReadSubtree());

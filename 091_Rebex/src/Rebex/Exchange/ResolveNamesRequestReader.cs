@@ -7,7 +7,7 @@ namespace Rebex.Exchange {
 	/// Fills a ResolveNamesRequest with parent folders, the entry to resolve, the search scope and
 	/// the contact shape.
 	/// </summary>
-	internal class ResolveNamesRequestReader : XmlObjectReader<CBY> {
+	internal class ResolveNamesRequestReader : XmlObjectReader<ResolveNamesType> {
 		BaseRequestReader fallbackReader;
 		DistinguishedFolderIdReader distinguishedFolderIdReader;
 		FolderIdReader folderIdReader;
@@ -26,7 +26,7 @@ namespace Rebex.Exchange {
 			return instance;
 		}
 		
-		public override void Read(XmlReader reader, CBY request)
+		public override void Read(XmlReader reader, ResolveNamesType request)
 		{
 			if (IsAtStart(reader))
 			{
@@ -43,7 +43,7 @@ namespace Rebex.Exchange {
 							// Parent folders may mix DistinguishedFolderId and FolderId children.
 							// Both are cast to the shared FolderIdType and kept in document order.
 							XmlReader subtree = reader.ReadSubtree();
-							List<XDY> parentFolderIds = new List<XDY>();
+							List<BaseFolderId> parentFolderIds = new List<BaseFolderId>();
 							while (HasSubtreeNodes(subtree))
 							{
 								if (reader.NodeType == XmlNodeType.Element)

@@ -4,7 +4,7 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// Writes contact data options, parent folders and an unresolved entry.
 	/// </summary>
-	internal class ResolveNamesRequestSerializer : XmlObjectWriter<CBY>
+	internal class ResolveNamesRequestSerializer : XmlObjectWriter<ResolveNamesType>
 	{
 
 	
@@ -12,8 +12,8 @@ namespace Rebex.Exchange
 		/// Shared writer for the base part; the same instance serves every call of this singleton.
 		/// </summary>
 		private BaseRequestXmlWriter baseWriter;
-		private IBC distinguishedFolderIdWriter;
-		private HBC folderIdWriter;
+		private DistinguishedFolderIdXmlWriter distinguishedFolderIdWriter;
+		private FolderIdXmlWriter folderIdWriter;
 	
 		/// <summary>
 		/// Initializes a new instance of the  <see cref="ResolveNamesRequestSerializer"/> class.
@@ -49,7 +49,7 @@ namespace Rebex.Exchange
 		/// </summary>
 		/// <param name="writer">An <see cref="T:System.Xml.XmlWriter">XmlWriter</see> instance to write with..</param>
 		/// <param name="value">The object to write.</param>
-		public override void Write(System.Xml.XmlWriter writer, CBY value)
+		public override void Write(System.Xml.XmlWriter writer, ResolveNamesType value)
 		{
 			// With no element name only the content is written, and the caller supplies the
 			// enclosing element.
@@ -62,20 +62,20 @@ namespace Rebex.Exchange
 			// on its own.
 			if (value.ContactDataShapeSpecified)
 			ValueWriter.Write(writer, (System.Enum)value.ContactDataShape, "ContactDataShape", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Attribute);
-			// Only the exact types DistinguishedFolderId and MDY are written; an item of any other runtime type, a
+			// Only the exact types DistinguishedFolderId and FolderId are written; an item of any other runtime type, a
 			// subclass included, writes nothing inside the wrapper.
 			if (value.ParentFolderIds != null)
 			{
 				writer.WriteStartElement("m", "ParentFolderIds", "http://schemas.microsoft.com/exchange/services/2006/messages");
-				foreach (XDY item in value.ParentFolderIds)
+				foreach (BaseFolderId item in value.ParentFolderIds)
 				{
 					if (item.GetType() == typeof(DistinguishedFolderId)) {
-						this.distinguishedFolderIdWriter = IBC.GetWriter("DistinguishedFolderId", "http://schemas.microsoft.com/exchange/services/2006/types");
+						this.distinguishedFolderIdWriter = DistinguishedFolderIdXmlWriter.GetWriter("DistinguishedFolderId", "http://schemas.microsoft.com/exchange/services/2006/types");
 						this.distinguishedFolderIdWriter.Write(writer, (DistinguishedFolderId)(object)item);
 					}
-					if (item.GetType() == typeof(MDY)) {
-						this.folderIdWriter = HBC.GetWriter("FolderId", "http://schemas.microsoft.com/exchange/services/2006/types");
-						this.folderIdWriter.Write(writer, (MDY)(object)item);
+					if (item.GetType() == typeof(FolderId)) {
+						this.folderIdWriter = FolderIdXmlWriter.GetWriter("FolderId", "http://schemas.microsoft.com/exchange/services/2006/types");
+						this.folderIdWriter.Write(writer, (FolderId)(object)item);
 					}
 				}
 				writer.WriteEndElement();

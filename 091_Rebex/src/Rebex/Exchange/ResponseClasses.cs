@@ -71,7 +71,7 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// Writes a user photo request: the base fields, then Email, then SizeRequested.
 	/// </summary>
-	internal class GetUserPhotoRequestSerializer : XmlObjectWriter<MZY>
+	internal class GetUserPhotoRequestSerializer : XmlObjectWriter<GetUserPhotoType>
 	{
 		
 		private BaseRequestXmlWriter baseSerializer;
@@ -92,7 +92,7 @@ namespace Rebex.Exchange
 			return serializer;
 		}
 		
-		public override void Write(XmlWriter writer, MZY value)
+		public override void Write(XmlWriter writer, GetUserPhotoType value)
 		{
 			if (ElementName != null)
 			{
@@ -111,7 +111,7 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// Writes only the base request fields. This request type adds no elements of its own.
 	/// </summary>
-	internal class EmptyRequestSerializer1 : XmlObjectWriter<DHY>
+	internal class EmptyRequestSerializer1 : XmlObjectWriter<GetUserRetentionPolicyTagsType>
 	{
 		
 		private BaseRequestXmlWriter baseSerializer;
@@ -132,7 +132,7 @@ namespace Rebex.Exchange
 			return serializer;
 		}
 		
-		public override void Write(XmlWriter writer, DHY value)
+		public override void Write(XmlWriter writer, GetUserRetentionPolicyTagsType value)
 		{
 			if (ElementName != null)
 			{
@@ -149,7 +149,7 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// Writes the base fields plus the single ImListMigrationCompleted value.
 	/// </summary>
-	internal class SetImListMigrationCompletedRequestSerializer : XmlObjectWriter<CHY>
+	internal class SetImListMigrationCompletedRequestSerializer : XmlObjectWriter<SetImListMigrationCompletedType>
 	{
 		
 		private BaseRequestXmlWriter baseSerializer;
@@ -170,7 +170,7 @@ namespace Rebex.Exchange
 			return serializer;
 		}
 		
-		public override void Write(XmlWriter writer, CHY value)
+		public override void Write(XmlWriter writer, SetImListMigrationCompletedType value)
 		{
 			if (ElementName != null)
 			{
@@ -189,7 +189,7 @@ namespace Rebex.Exchange
 	/// Writes a request that renames an instant-messaging group: GroupId first, then
 	/// NewDisplayName.
 	/// </summary>
-	internal class SetImGroupRequestSerializer : XmlObjectWriter<WHY>
+	internal class SetImGroupRequestSerializer : XmlObjectWriter<SetImGroupType>
 	{
 		
 		private BaseRequestXmlWriter baseSerializer;
@@ -216,7 +216,7 @@ namespace Rebex.Exchange
 			return serializer;
 		}
 		
-		public override void Write(XmlWriter writer, WHY value)
+		public override void Write(XmlWriter writer, SetImGroupType value)
 		{
 			if (ElementName != null)
 			{
@@ -242,7 +242,7 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// Writes a request that removes an instant-messaging group, identified by GroupId only.
 	/// </summary>
-	internal class RemoveImGroupRequestSerializer : XmlObjectWriter<YHY>
+	internal class RemoveImGroupRequestSerializer : XmlObjectWriter<RemoveImGroupType>
 	{
 		
 		private BaseRequestXmlWriter baseSerializer;
@@ -265,7 +265,7 @@ namespace Rebex.Exchange
 			return serializer;
 		}
 		
-		public override void Write(XmlWriter writer, YHY value)
+		public override void Write(XmlWriter writer, RemoveImGroupType value)
 		{
 			if (ElementName != null)
 			{
@@ -288,7 +288,7 @@ namespace Rebex.Exchange
 	/// Writes a request that removes a distribution group from the instant-messaging list,
 	/// identified by GroupId only.
 	/// </summary>
-	internal class RemoveDistributionGroupFromImListRequestSerializer : XmlObjectWriter<OHY>
+	internal class RemoveDistributionGroupFromImListRequestSerializer : XmlObjectWriter<RemoveDistributionGroupFromImListType>
 	{
 		
 		private BaseRequestXmlWriter baseSerializer;
@@ -311,7 +311,7 @@ namespace Rebex.Exchange
 			return serializer;
 		}
 		
-		public override void Write(XmlWriter writer, OHY value)
+		public override void Write(XmlWriter writer, RemoveDistributionGroupFromImListType value)
 		{
 			if (ElementName != null)
 			{
@@ -334,7 +334,7 @@ namespace Rebex.Exchange
 	/// Writes a request that removes a contact from the instant-messaging list, identified by
 	/// ContactId only.
 	/// </summary>
-	internal class RemoveContactFromImListRequestSerializer : XmlObjectWriter<AHY>
+	internal class RemoveContactFromImListRequestSerializer : XmlObjectWriter<RemoveContactFromImListType>
 	{
 		
 		private BaseRequestXmlWriter baseSerializer;
@@ -357,7 +357,7 @@ namespace Rebex.Exchange
 			return serializer;
 		}
 		
-		public override void Write(XmlWriter writer, AHY value)
+		public override void Write(XmlWriter writer, RemoveContactFromImListType value)
 		{
 			if (ElementName != null)
 			{
@@ -381,21 +381,21 @@ namespace Rebex.Exchange
 	/// Writes an instant-messaging item query: ContactIds, then GroupIds, then ExtendedProperties,
 	/// each only when its collection is non-null.
 	/// </summary>
-	internal class GetImItemsRequestSerializer : XmlObjectWriter<THY>
+	internal class GetImItemsRequestSerializer : XmlObjectWriter<GetImItemsType>
 	{
 		
 		private BaseRequestXmlWriter baseSerializer;
 		
 		
-		private HPC recurringMasterSerializer;
+		private RecurringMasterItemIdXmlWriter recurringMasterSerializer;
 		
-		private XPC recurringRangesSerializer;
+		private RecurringMasterItemIdRangesXmlWriter recurringRangesSerializer;
 		
 		private ItemIdXmlWriter idSerializer;
 		
-		private PPC occurrenceSerializer;
+		private OccurrenceItemIdXmlWriter occurrenceSerializer;
 		
-		private JBC extendedPropertySerializer;
+		private PathToExtendedFieldWriter extendedPropertySerializer;
 		public GetImItemsRequestSerializer(string elementName, string xmlNamespace)
 			: base(elementName, xmlNamespace)
 		{
@@ -413,7 +413,7 @@ namespace Rebex.Exchange
 			return serializer;
 		}
 		
-		public override void Write(XmlWriter writer, THY value)
+		public override void Write(XmlWriter writer, GetImItemsType value)
 		{
 			if (ElementName != null)
 			{
@@ -427,32 +427,32 @@ namespace Rebex.Exchange
 				// The wrapper prefix is fixed as "m", while the outer element's prefix comes from
 				// XmlNamespacePrefixes.GetPrefix. Each child id is written in the types namespace.
 				writer.WriteStartElement("m", "ContactIds", "http://schemas.microsoft.com/exchange/services/2006/messages");
-				foreach (XXW itemId in value.ContactIds)
+				foreach (BaseItemId itemId in value.ContactIds)
 				{
 					// Types are matched by exact equality, not by "is". An id whose runtime type
-					// is a subclass of these four, or any other XXW type, writes nothing and is
+					// is a subclass of these four, or any other BaseItemId type, writes nothing and is
 					// dropped from the list.
-					if (itemId.GetType() == typeof(DMW))
+					if (itemId.GetType() == typeof(RecurringMasterItemId))
 					{
 						// A serializer is looked up for each item. Each branch's element name
 						// decides how that id kind appears in the output.
-						this.recurringMasterSerializer = HPC.GetWriter("RecurringMasterItemId", "http://schemas.microsoft.com/exchange/services/2006/types");
-						this.recurringMasterSerializer.Write(writer, (DMW)itemId);
+						this.recurringMasterSerializer = RecurringMasterItemIdXmlWriter.GetWriter("RecurringMasterItemId", "http://schemas.microsoft.com/exchange/services/2006/types");
+						this.recurringMasterSerializer.Write(writer, (RecurringMasterItemId)itemId);
 					}
-					if (itemId.GetType() == typeof(AMW))
+					if (itemId.GetType() == typeof(RecurringMasterItemIdRanges))
 					{
-						recurringRangesSerializer = XPC.GetWriter("RecurringMasterItemIdRanges", "http://schemas.microsoft.com/exchange/services/2006/types");
-						recurringRangesSerializer.Write(writer, (AMW)itemId);
+						recurringRangesSerializer = RecurringMasterItemIdRangesXmlWriter.GetWriter("RecurringMasterItemIdRanges", "http://schemas.microsoft.com/exchange/services/2006/types");
+						recurringRangesSerializer.Write(writer, (RecurringMasterItemIdRanges)itemId);
 					}
 					if (itemId.GetType() == typeof(ItemId))
 					{
 						idSerializer = ItemIdXmlWriter.GetWriter("ItemId", "http://schemas.microsoft.com/exchange/services/2006/types");
 						idSerializer.Write(writer, (ItemId)itemId);
 					}
-					if (itemId.GetType() == typeof(CMW))
+					if (itemId.GetType() == typeof(OccurrenceItemId))
 					{
-						occurrenceSerializer = PPC.GetWriter("OccurrenceItemId", "http://schemas.microsoft.com/exchange/services/2006/types");
-						occurrenceSerializer.Write(writer, (CMW)itemId);
+						occurrenceSerializer = OccurrenceItemIdXmlWriter.GetWriter("OccurrenceItemId", "http://schemas.microsoft.com/exchange/services/2006/types");
+						occurrenceSerializer.Write(writer, (OccurrenceItemId)itemId);
 					}
 				}
 				writer.WriteEndElement();
@@ -462,22 +462,22 @@ namespace Rebex.Exchange
 			if (value.GroupIds != null)
 			{
 				writer.WriteStartElement("m", "GroupIds", "http://schemas.microsoft.com/exchange/services/2006/messages");
-				foreach (XXW itemId in value.GroupIds)
+				foreach (BaseItemId itemId in value.GroupIds)
 				{
-					if (itemId.GetType() == typeof(AMW))
+					if (itemId.GetType() == typeof(RecurringMasterItemIdRanges))
 					{
-						recurringRangesSerializer = XPC.GetWriter("RecurringMasterItemIdRanges", "http://schemas.microsoft.com/exchange/services/2006/types");
-						recurringRangesSerializer.Write(writer, (AMW)itemId);
+						recurringRangesSerializer = RecurringMasterItemIdRangesXmlWriter.GetWriter("RecurringMasterItemIdRanges", "http://schemas.microsoft.com/exchange/services/2006/types");
+						recurringRangesSerializer.Write(writer, (RecurringMasterItemIdRanges)itemId);
 					}
-					if (itemId.GetType() == typeof(CMW))
+					if (itemId.GetType() == typeof(OccurrenceItemId))
 					{
-						occurrenceSerializer = PPC.GetWriter("OccurrenceItemId", "http://schemas.microsoft.com/exchange/services/2006/types");
-						occurrenceSerializer.Write(writer, (CMW)itemId);
+						occurrenceSerializer = OccurrenceItemIdXmlWriter.GetWriter("OccurrenceItemId", "http://schemas.microsoft.com/exchange/services/2006/types");
+						occurrenceSerializer.Write(writer, (OccurrenceItemId)itemId);
 					}
-					if (itemId.GetType() == typeof(DMW))
+					if (itemId.GetType() == typeof(RecurringMasterItemId))
 					{
-						this.recurringMasterSerializer = HPC.GetWriter("RecurringMasterItemId", "http://schemas.microsoft.com/exchange/services/2006/types");
-						this.recurringMasterSerializer.Write(writer, (DMW)itemId);
+						this.recurringMasterSerializer = RecurringMasterItemIdXmlWriter.GetWriter("RecurringMasterItemId", "http://schemas.microsoft.com/exchange/services/2006/types");
+						this.recurringMasterSerializer.Write(writer, (RecurringMasterItemId)itemId);
 					}
 					if (itemId.GetType() == typeof(ItemId))
 					{
@@ -494,7 +494,7 @@ namespace Rebex.Exchange
 				writer.WriteStartElement("m", "ExtendedProperties", "http://schemas.microsoft.com/exchange/services/2006/messages");
 				foreach (PathToExtendedField property in value.ExtendedProperties)
 				{
-					extendedPropertySerializer = JBC.GetWriter("ExtendedProperty", "http://schemas.microsoft.com/exchange/services/2006/types");
+					extendedPropertySerializer = PathToExtendedFieldWriter.GetWriter("ExtendedProperty", "http://schemas.microsoft.com/exchange/services/2006/types");
 					extendedPropertySerializer.Write(writer, property);
 				}
 				writer.WriteEndElement();
@@ -510,12 +510,12 @@ namespace Rebex.Exchange
 	/// Writes an instant-messaging item list request: the base fields plus optional
 	/// ExtendedProperties.
 	/// </summary>
-	internal class GetImItemListRequestSerializer : XmlObjectWriter<JHY>
+	internal class GetImItemListRequestSerializer : XmlObjectWriter<GetImItemListType>
 	{
 		
 		private BaseRequestXmlWriter baseSerializer;
 		
-		private JBC extendedPropertySerializer;
+		private PathToExtendedFieldWriter extendedPropertySerializer;
 		public GetImItemListRequestSerializer(string elementName, string xmlNamespace)
 			: base(elementName, xmlNamespace)
 		{
@@ -533,7 +533,7 @@ namespace Rebex.Exchange
 			return serializer;
 		}
 		
-		public override void Write(XmlWriter writer, JHY value)
+		public override void Write(XmlWriter writer, GetImItemListType value)
 		{
 			if (ElementName != null)
 			{
@@ -547,7 +547,7 @@ namespace Rebex.Exchange
 				writer.WriteStartElement("m", "ExtendedProperties", "http://schemas.microsoft.com/exchange/services/2006/messages");
 				foreach (PathToExtendedField property in value.ExtendedProperties)
 				{
-					extendedPropertySerializer = JBC.GetWriter("ExtendedProperty", "http://schemas.microsoft.com/exchange/services/2006/types");
+					extendedPropertySerializer = PathToExtendedFieldWriter.GetWriter("ExtendedProperty", "http://schemas.microsoft.com/exchange/services/2006/types");
 					extendedPropertySerializer.Write(writer, property);
 				}
 				writer.WriteEndElement();
@@ -563,7 +563,7 @@ namespace Rebex.Exchange
 	/// Writes a request that adds a distribution group to the instant-messaging list: SmtpAddress,
 	/// then DisplayName.
 	/// </summary>
-	internal class AddDistributionGroupToImListRequestSerializer : XmlObjectWriter<RHY>
+	internal class AddDistributionGroupToImListRequestSerializer : XmlObjectWriter<AddDistributionGroupToImListType>
 	{
 		
 		private BaseRequestXmlWriter baseSerializer;
@@ -584,7 +584,7 @@ namespace Rebex.Exchange
 			return serializer;
 		}
 		
-		public override void Write(XmlWriter writer, RHY value)
+		public override void Write(XmlWriter writer, AddDistributionGroupToImListType value)
 		{
 			if (ElementName != null)
 			{
@@ -603,7 +603,7 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// Writes a request that adds an instant-messaging group, carrying only its DisplayName.
 	/// </summary>
-	internal class AddImGroupRequestSerializer : XmlObjectWriter<QHY>
+	internal class AddImGroupRequestSerializer : XmlObjectWriter<AddImGroupType>
 	{
 		
 		private BaseRequestXmlWriter baseSerializer;
@@ -624,7 +624,7 @@ namespace Rebex.Exchange
 			return serializer;
 		}
 		
-		public override void Write(XmlWriter writer, QHY value)
+		public override void Write(XmlWriter writer, AddImGroupType value)
 		{
 			if (ElementName != null)
 			{
@@ -643,30 +643,30 @@ namespace Rebex.Exchange
 	/// Writes a request that adds an existing contact to a group. ContactId precedes GroupId, and
 	/// either one is skipped when null.
 	/// </summary>
-	internal class AddImContactToGroupRequestSerializer : XmlObjectWriter<KHY>
+	internal class RemoveImContactFromGroupRequestSerializer : XmlObjectWriter<RemoveImContactFromGroupType>
 	{
 		
 		private BaseRequestXmlWriter baseSerializer;
 		
 		private ItemIdXmlWriter idSerializer;
-		public AddImContactToGroupRequestSerializer(string elementName, string xmlNamespace)
+		public RemoveImContactFromGroupRequestSerializer(string elementName, string xmlNamespace)
 			: base(elementName, xmlNamespace)
 		{
 			baseSerializer = BaseRequestXmlWriter.GetWriter(null, xmlNamespace);
 		}
 		
-		public static AddImContactToGroupRequestSerializer GetInstance(string elementName, string xmlNamespace)
+		public static RemoveImContactFromGroupRequestSerializer GetInstance(string elementName, string xmlNamespace)
 		{
-			AddImContactToGroupRequestSerializer serializer = XmlWriterCache.Find<AddImContactToGroupRequestSerializer>(xmlNamespace + '/' + elementName);
+			RemoveImContactFromGroupRequestSerializer serializer = XmlWriterCache.Find<RemoveImContactFromGroupRequestSerializer>(xmlNamespace + '/' + elementName);
 			if (serializer == null)
 			{
-				serializer = new AddImContactToGroupRequestSerializer(elementName, xmlNamespace);
+				serializer = new RemoveImContactFromGroupRequestSerializer(elementName, xmlNamespace);
 				XmlWriterCache.Add(serializer);
 			}
 			return serializer;
 		}
 		
-		public override void Write(XmlWriter writer, KHY value)
+		public override void Write(XmlWriter writer, RemoveImContactFromGroupType value)
 		{
 			if (ElementName != null)
 			{
@@ -696,30 +696,30 @@ namespace Rebex.Exchange
 	/// Writes a request that removes a contact from a group: ContactId, then GroupId, each
 	/// optional.
 	/// </summary>
-	internal class RemoveImContactFromGroupRequestSerializer : XmlObjectWriter<UHY>
+	internal class AddImContactToGroupRequestSerializer : XmlObjectWriter<AddImContactToGroupType>
 	{
 		
 		private BaseRequestXmlWriter baseSerializer;
 		
 		private ItemIdXmlWriter idSerializer;
-		public RemoveImContactFromGroupRequestSerializer(string elementName, string xmlNamespace)
+		public AddImContactToGroupRequestSerializer(string elementName, string xmlNamespace)
 			: base(elementName, xmlNamespace)
 		{
 			baseSerializer = BaseRequestXmlWriter.GetWriter(null, xmlNamespace);
 		}
 		
-		public static RemoveImContactFromGroupRequestSerializer GetInstance(string elementName, string xmlNamespace)
+		public static AddImContactToGroupRequestSerializer GetInstance(string elementName, string xmlNamespace)
 		{
-			RemoveImContactFromGroupRequestSerializer serializer = XmlWriterCache.Find<RemoveImContactFromGroupRequestSerializer>(xmlNamespace + '/' + elementName);
+			AddImContactToGroupRequestSerializer serializer = XmlWriterCache.Find<AddImContactToGroupRequestSerializer>(xmlNamespace + '/' + elementName);
 			if (serializer == null)
 			{
-				serializer = new RemoveImContactFromGroupRequestSerializer(elementName, xmlNamespace);
+				serializer = new AddImContactToGroupRequestSerializer(elementName, xmlNamespace);
 				XmlWriterCache.Add(serializer);
 			}
 			return serializer;
 		}
 		
-		public override void Write(XmlWriter writer, UHY value)
+		public override void Write(XmlWriter writer, AddImContactToGroupType value)
 		{
 			if (ElementName != null)
 			{
@@ -747,7 +747,7 @@ namespace Rebex.Exchange
 	/// Writes a request that adds a new telephone-URI contact to a group. TelUriAddress,
 	/// ImContactSipUriAddress and ImTelephoneNumber come before the optional GroupId.
 	/// </summary>
-	internal class AddNewTelUriContactToGroupRequestSerializer : XmlObjectWriter<GHY>
+	internal class AddNewTelUriContactToGroupRequestSerializer : XmlObjectWriter<AddNewTelUriContactToGroupType>
 	{
 		
 		private BaseRequestXmlWriter baseSerializer;
@@ -770,7 +770,7 @@ namespace Rebex.Exchange
 			return serializer;
 		}
 		
-		public override void Write(XmlWriter writer, GHY value)
+		public override void Write(XmlWriter writer, AddNewTelUriContactToGroupType value)
 		{
 			if (ElementName != null)
 			{
@@ -796,7 +796,7 @@ namespace Rebex.Exchange
 	/// Writes a request that adds a new instant-messaging contact to a group: ImAddress,
 	/// DisplayName, then the optional GroupId.
 	/// </summary>
-	internal class AddNewImContactToGroupRequestSerializer : XmlObjectWriter<LHY>
+	internal class AddNewImContactToGroupRequestSerializer : XmlObjectWriter<AddNewImContactToGroupType>
 	{
 		
 		private BaseRequestXmlWriter baseSerializer;
@@ -819,7 +819,7 @@ namespace Rebex.Exchange
 			return serializer;
 		}
 		
-		public override void Write(XmlWriter writer, LHY value)
+		public override void Write(XmlWriter writer, AddNewImContactToGroupType value)
 		{
 			if (ElementName != null)
 			{
@@ -843,7 +843,7 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// Writes a request that disables an add-in: its ID, then DisableReason.
 	/// </summary>
-	internal class DisableAppRequestSerializer : XmlObjectWriter<NHY>
+	internal class DisableAppRequestSerializer : XmlObjectWriter<DisableAppType>
 	{
 		
 		private BaseRequestXmlWriter baseSerializer;
@@ -864,7 +864,7 @@ namespace Rebex.Exchange
 			return serializer;
 		}
 		
-		public override void Write(XmlWriter writer, NHY value)
+		public override void Write(XmlWriter writer, DisableAppType value)
 		{
 			if (ElementName != null)
 			{
@@ -883,7 +883,7 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// Writes a request that uninstalls an add-in, identified by ID.
 	/// </summary>
-	internal class UninstallAppRequestSerializer : XmlObjectWriter<EHY>
+	internal class UninstallAppRequestSerializer : XmlObjectWriter<UninstallAppType>
 	{
 		
 		private BaseRequestXmlWriter baseSerializer;
@@ -904,7 +904,7 @@ namespace Rebex.Exchange
 			return serializer;
 		}
 		
-		public override void Write(XmlWriter writer, EHY value)
+		public override void Write(XmlWriter writer, UninstallAppType value)
 		{
 			if (ElementName != null)
 			{
@@ -922,7 +922,7 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// Writes a request that installs an add-in from the Manifest value.
 	/// </summary>
-	internal class InstallAppRequestSerializer : XmlObjectWriter<SHY>
+	internal class InstallAppRequestSerializer : XmlObjectWriter<InstallAppType>
 	{
 		
 		private BaseRequestXmlWriter baseSerializer;
@@ -943,7 +943,7 @@ namespace Rebex.Exchange
 			return serializer;
 		}
 		
-		public override void Write(XmlWriter writer, SHY value)
+		public override void Write(XmlWriter writer, InstallAppType value)
 		{
 			if (ElementName != null)
 			{
@@ -961,20 +961,20 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// Writes a request that marks items as junk: IsJunk, MoveItem, then the ItemIds list.
 	/// </summary>
-	internal class MarkAsJunkRequestSerializer : XmlObjectWriter<VHY>
+	internal class MarkAsJunkRequestSerializer : XmlObjectWriter<MarkAsJunkType>
 	{
 		
 		private BaseRequestXmlWriter baseSerializer;
 		
 		
-		private XPC recurringRangesSerializer;
+		private RecurringMasterItemIdRangesXmlWriter recurringRangesSerializer;
 		
 		
-		private HPC recurringMasterSerializer;
+		private RecurringMasterItemIdXmlWriter recurringMasterSerializer;
 		
 		private ItemIdXmlWriter idSerializer;
 		
-		private PPC occurrenceSerializer;
+		private OccurrenceItemIdXmlWriter occurrenceSerializer;
 		public MarkAsJunkRequestSerializer(string elementName, string xmlNamespace)
 			: base(elementName, xmlNamespace)
 		{
@@ -992,7 +992,7 @@ namespace Rebex.Exchange
 			return serializer;
 		}
 		
-		public override void Write(XmlWriter writer, VHY value)
+		public override void Write(XmlWriter writer, MarkAsJunkType value)
 		{
 			if (ElementName != null)
 			{
@@ -1007,30 +1007,30 @@ namespace Rebex.Exchange
 			if (value.ItemIds != null)
 			{
 				writer.WriteStartElement("m", "ItemIds", "http://schemas.microsoft.com/exchange/services/2006/messages");
-				foreach (XXW itemId in value.ItemIds)
+				foreach (BaseItemId itemId in value.ItemIds)
 				{
 					// Only ids whose exact runtime type is one of these four are written. Any
-					// other XXW type is skipped silently, so the request may name fewer items than
+					// other BaseItemId type is skipped silently, so the request may name fewer items than
 					// the list holds.
-					if (itemId.GetType() == typeof(AMW))
+					if (itemId.GetType() == typeof(RecurringMasterItemIdRanges))
 					{
-						recurringRangesSerializer = XPC.GetWriter("RecurringMasterItemIdRanges", "http://schemas.microsoft.com/exchange/services/2006/types");
-						recurringRangesSerializer.Write(writer, (AMW)itemId);
+						recurringRangesSerializer = RecurringMasterItemIdRangesXmlWriter.GetWriter("RecurringMasterItemIdRanges", "http://schemas.microsoft.com/exchange/services/2006/types");
+						recurringRangesSerializer.Write(writer, (RecurringMasterItemIdRanges)itemId);
 					}
-					if (itemId.GetType() == typeof(DMW))
+					if (itemId.GetType() == typeof(RecurringMasterItemId))
 					{
-						this.recurringMasterSerializer = HPC.GetWriter("RecurringMasterItemId", "http://schemas.microsoft.com/exchange/services/2006/types");
-						this.recurringMasterSerializer.Write(writer, (DMW)itemId);
+						this.recurringMasterSerializer = RecurringMasterItemIdXmlWriter.GetWriter("RecurringMasterItemId", "http://schemas.microsoft.com/exchange/services/2006/types");
+						this.recurringMasterSerializer.Write(writer, (RecurringMasterItemId)itemId);
 					}
 					if (itemId.GetType() == typeof(ItemId))
 					{
 						idSerializer = ItemIdXmlWriter.GetWriter("ItemId", "http://schemas.microsoft.com/exchange/services/2006/types");
 						idSerializer.Write(writer, (ItemId)itemId);
 					}
-					if (itemId.GetType() == typeof(CMW))
+					if (itemId.GetType() == typeof(OccurrenceItemId))
 					{
-						occurrenceSerializer = PPC.GetWriter("OccurrenceItemId", "http://schemas.microsoft.com/exchange/services/2006/types");
-						occurrenceSerializer.Write(writer, (CMW)itemId);
+						occurrenceSerializer = OccurrenceItemIdXmlWriter.GetWriter("OccurrenceItemId", "http://schemas.microsoft.com/exchange/services/2006/types");
+						occurrenceSerializer.Write(writer, (OccurrenceItemId)itemId);
 					}
 				}
 				writer.WriteEndElement();
@@ -1045,7 +1045,7 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// Writes only the base request fields.
 	/// </summary>
-	internal class EmptyRequestSerializer2 : XmlObjectWriter<ZHY>
+	internal class EmptyRequestSerializer2 : XmlObjectWriter<GetAppMarketplaceUrlType>
 	{
 		
 		private BaseRequestXmlWriter baseSerializer;
@@ -1066,7 +1066,7 @@ namespace Rebex.Exchange
 			return serializer;
 		}
 		
-		public override void Write(XmlWriter writer, ZHY value)
+		public override void Write(XmlWriter writer, GetAppMarketplaceUrlType value)
 		{
 			if (ElementName != null)
 			{
@@ -1083,7 +1083,7 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// Writes only the base request fields.
 	/// </summary>
-	internal class EmptyRequestSerializer3 : XmlObjectWriter<HHY>
+	internal class EmptyRequestSerializer3 : XmlObjectWriter<GetAppManifestsType>
 	{
 		
 		private BaseRequestXmlWriter baseSerializer;
@@ -1104,7 +1104,7 @@ namespace Rebex.Exchange
 			return serializer;
 		}
 		
-		public override void Write(XmlWriter writer, HHY value)
+		public override void Write(XmlWriter writer, GetAppManifestsType value)
 		{
 			if (ElementName != null)
 			{
@@ -1122,7 +1122,7 @@ namespace Rebex.Exchange
 	/// Writes encryption configuration: ImageBase64, EmailText, PortalText and DisclaimerText, in
 	/// that order.
 	/// </summary>
-	internal class SetEncryptionConfigurationRequestSerializer : XmlObjectWriter<PHY>
+	internal class SetEncryptionConfigurationRequestSerializer : XmlObjectWriter<SetEncryptionConfigurationType>
 	{
 		
 		private BaseRequestXmlWriter baseSerializer;
@@ -1143,7 +1143,7 @@ namespace Rebex.Exchange
 			return serializer;
 		}
 		
-		public override void Write(XmlWriter writer, PHY value)
+		public override void Write(XmlWriter writer, SetEncryptionConfigurationType value)
 		{
 			if (ElementName != null)
 			{
@@ -1167,13 +1167,13 @@ namespace Rebex.Exchange
 	/// Writes the Actions list. Each entry is written as an Action element in the types namespace,
 	/// in list order.
 	/// </summary>
-	internal class ActionListRequestSerializer : XmlObjectWriter<IHY>
+	internal class ActionListRequestSerializer : XmlObjectWriter<SetClientExtensionType>
 	{
 		
 		private BaseRequestXmlWriter baseSerializer;
 		
 		
-		private OGW actionSerializer;
+		private SetClientExtensionActionWriter actionSerializer;
 		public ActionListRequestSerializer(string elementName, string xmlNamespace)
 			: base(elementName, xmlNamespace)
 		{
@@ -1191,7 +1191,7 @@ namespace Rebex.Exchange
 			return serializer;
 		}
 		
-		public override void Write(XmlWriter writer, IHY value)
+		public override void Write(XmlWriter writer, SetClientExtensionType value)
 		{
 			if (ElementName != null)
 			{
@@ -1202,9 +1202,9 @@ namespace Rebex.Exchange
 			if (value.Actions != null)
 			{
 				writer.WriteStartElement("m", "Actions", "http://schemas.microsoft.com/exchange/services/2006/messages");
-				foreach (KSY action in value.Actions)
+				foreach (SetClientExtensionAction action in value.Actions)
 				{
-					actionSerializer = OGW.GetWriter("Action", "http://schemas.microsoft.com/exchange/services/2006/types");
+					actionSerializer = SetClientExtensionActionWriter.GetWriter("Action", "http://schemas.microsoft.com/exchange/services/2006/types");
 					actionSerializer.Write(writer, action);
 				}
 				writer.WriteEndElement();
@@ -1257,13 +1257,13 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// Writes a client extension request: RequestedExtensionIds, UserParameters, then IsDebug.
 	/// </summary>
-	internal class GetClientExtensionRequestSerializer : XmlObjectWriter<FHY>
+	internal class GetClientExtensionRequestSerializer : XmlObjectWriter<GetClientExtensionType>
 	{
 		
 		private BaseRequestXmlWriter baseSerializer;
 		
 		
-		private AGW userParametersSerializer;
+		private GetClientExtensionUserParametersWriter userParametersSerializer;
 		public GetClientExtensionRequestSerializer(string elementName, string xmlNamespace)
 			: base(elementName, xmlNamespace)
 		{
@@ -1281,7 +1281,7 @@ namespace Rebex.Exchange
 			return serializer;
 		}
 		
-		public override void Write(XmlWriter writer, FHY value)
+		public override void Write(XmlWriter writer, GetClientExtensionType value)
 		{
 			if (ElementName != null)
 			{
@@ -1301,7 +1301,7 @@ namespace Rebex.Exchange
 			}
 			if (value.GW != null)
 			{
-				userParametersSerializer = AGW.GetWriter("UserParameters", "http://schemas.microsoft.com/exchange/services/2006/messages");
+				userParametersSerializer = GetClientExtensionUserParametersWriter.GetWriter("UserParameters", "http://schemas.microsoft.com/exchange/services/2006/messages");
 				userParametersSerializer.WriteObject(writer, value.GW);
 			}
 			// IsDebug is written only when NW is set. This lets a false value be sent explicitly,
@@ -1321,7 +1321,7 @@ namespace Rebex.Exchange
 	/// Writes a conversation items query: ItemShape, FoldersToIgnore, MaxItemsToReturn, SortOrder,
 	/// MailboxScope, then Conversations. The order is fixed by the statement order below.
 	/// </summary>
-	internal class GetConversationItemsRequestSerializer : XmlObjectWriter<XHY>
+	internal class GetConversationItemsRequestSerializer : XmlObjectWriter<GetConversationItemsType>
 	{
 		
 		private BaseRequestXmlWriter baseSerializer;
@@ -1329,11 +1329,11 @@ namespace Rebex.Exchange
 		
 		private ItemShapeXmlWriter itemShapeSerializer;
 		
-		private IBC distinguishedFolderSerializer;
+		private DistinguishedFolderIdXmlWriter distinguishedFolderSerializer;
 		
-		private HBC folderSerializer;
+		private FolderIdXmlWriter folderSerializer;
 		
-		private TGW conversationSerializer;
+		private ConversationRequestWriter conversationSerializer;
 		public GetConversationItemsRequestSerializer(string elementName, string xmlNamespace)
 			: base(elementName, xmlNamespace)
 		{
@@ -1351,7 +1351,7 @@ namespace Rebex.Exchange
 			return serializer;
 		}
 		
-		public override void Write(XmlWriter writer, XHY value)
+		public override void Write(XmlWriter writer, GetConversationItemsType value)
 		{
 			if (ElementName != null)
 			{
@@ -1367,19 +1367,19 @@ namespace Rebex.Exchange
 			if (value.FoldersToIgnore != null)
 			{
 				writer.WriteStartElement("m", "FoldersToIgnore", "http://schemas.microsoft.com/exchange/services/2006/messages");
-				foreach (XDY folderId in value.FoldersToIgnore)
+				foreach (BaseFolderId folderId in value.FoldersToIgnore)
 				{
 					// Folder ids are matched by exact type. Only the two listed types produce
-					// output, and any other XDY type is skipped.
+					// output, and any other BaseFolderId type is skipped.
 					if (folderId.GetType() == typeof(DistinguishedFolderId))
 					{
-						distinguishedFolderSerializer = IBC.GetWriter("DistinguishedFolderId", "http://schemas.microsoft.com/exchange/services/2006/types");
+						distinguishedFolderSerializer = DistinguishedFolderIdXmlWriter.GetWriter("DistinguishedFolderId", "http://schemas.microsoft.com/exchange/services/2006/types");
 						distinguishedFolderSerializer.Write(writer, (DistinguishedFolderId)folderId);
 					}
-					if (folderId.GetType() == typeof(MDY))
+					if (folderId.GetType() == typeof(FolderId))
 					{
-						folderSerializer = HBC.GetWriter("FolderId", "http://schemas.microsoft.com/exchange/services/2006/types");
-						folderSerializer.Write(writer, (MDY)folderId);
+						folderSerializer = FolderIdXmlWriter.GetWriter("FolderId", "http://schemas.microsoft.com/exchange/services/2006/types");
+						folderSerializer.Write(writer, (FolderId)folderId);
 					}
 				}
 				writer.WriteEndElement();
@@ -1403,9 +1403,9 @@ namespace Rebex.Exchange
 				writer.WriteStartElement("m", "Conversations", "http://schemas.microsoft.com/exchange/services/2006/messages");
 				// Each conversation is written as a Conversation element in the types namespace. A
 				// null FW omits the wrapper, and an empty list writes an empty one.
-				foreach (GSY conversation in value.Conversations)
+				foreach (ConversationRequestType conversation in value.Conversations)
 				{
-					conversationSerializer = TGW.GetWriter("Conversation", "http://schemas.microsoft.com/exchange/services/2006/types");
+					conversationSerializer = ConversationRequestWriter.GetWriter("Conversation", "http://schemas.microsoft.com/exchange/services/2006/types");
 					conversationSerializer.Write(writer, conversation);
 				}
 				writer.WriteEndElement();

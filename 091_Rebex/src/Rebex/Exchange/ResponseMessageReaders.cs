@@ -56,11 +56,11 @@ namespace Rebex.Exchange
     }
     /// <summary>
     /// Collects each TimeZoneDefinition child into the target's D array, read one at a time through
-    /// JI.
+    /// TimeZoneDefinitionReader.
     /// </summary>
     internal class ArrayOfTimeZoneDefinitionsReader : XmlObjectReader<ArrayOfTimeZoneDefinitions>
     {
-        JI timeZoneDefinitionReader;
+        TimeZoneDefinitionReader timeZoneDefinitionReader;
         public ArrayOfTimeZoneDefinitionsReader( string name ) : base( name ) { }
         public static new ArrayOfTimeZoneDefinitionsReader GetReader( string name ) {
             var instance = XmlReaderCache.Find<ArrayOfTimeZoneDefinitionsReader> ( name );
@@ -80,7 +80,7 @@ namespace Rebex.Exchange
                 if ( reader.NodeType == XmlNodeType.Element || reader.NodeType == XmlNodeType.Attribute ) {
 					switch ( reader.LocalName ) {
 						case "TimeZoneDefinition":
-								timeZoneDefinitionReader = JI.GetReader ( "TimeZoneDefinition" );
+								timeZoneDefinitionReader = TimeZoneDefinitionReader.GetReader ( "TimeZoneDefinition" );
 								items.Add ( 	 timeZoneDefinitionReader.Read ( reader.ReadSubtree ( )) );
 								SkipToEndElement ( reader , "TimeZoneDefinition" );
 							break;
@@ -101,7 +101,7 @@ namespace Rebex.Exchange
     internal class ExpandDLResponseMessageReader : XmlObjectReader<ExpandDLResponseMessage>
     {
         ResponseMessageReader baseReader;
-        WYC expansionReader;
+        DLExpansionReader expansionReader;
         public ExpandDLResponseMessageReader( string name ) : base( name ) { 
             baseReader = ResponseMessageReader.GetReader ( null );
         }
@@ -119,7 +119,7 @@ namespace Rebex.Exchange
                 if ( reader.NodeType == XmlNodeType.Element || reader.NodeType == XmlNodeType.Attribute ) {
 					switch ( reader.LocalName ) {
 						case "DLExpansion":
-								expansionReader = WYC.GetReader ( "DLExpansion" );
+								expansionReader = DLExpansionReader.GetReader ( "DLExpansion" );
 								target.DLExpansion = expansionReader.Read ( reader.ReadSubtree ( )) ;
 								SkipToEndElement ( reader , "DLExpansion" );
 							break;
@@ -160,14 +160,14 @@ namespace Rebex.Exchange
     /// <summary>
     /// Reads the mailboxes of an expansion plus the same paging values found on the response.
     /// </summary>
-    internal class WYC : XmlObjectReader<DLExpansion>
+    internal class DLExpansionReader : XmlObjectReader<DLExpansion>
     {
-        JZ mailboxReader;
-        public WYC( string name ) : base( name ) { }
-        public static new WYC GetReader( string name ) {
-            var instance = XmlReaderCache.Find<WYC> ( name );
+        EmailAddressTypeReader mailboxReader;
+        public DLExpansionReader( string name ) : base( name ) { }
+        public static new DLExpansionReader GetReader( string name ) {
+            var instance = XmlReaderCache.Find<DLExpansionReader> ( name );
             if ( instance == null ) {
-                instance = new WYC ( name );
+                instance = new DLExpansionReader ( name );
                 XmlReaderCache.Add ( instance );
             }
             return instance;
@@ -177,12 +177,12 @@ namespace Rebex.Exchange
             // Seeds the list from the existing D, so mailboxes from an earlier call are kept and
             // new ones are appended after them. With no Mailbox elements, D becomes an empty array
             // rather than null.
-            var items = target.D == null ? new List<BDY>( ) : new List<BDY> ( target.D ) ;
+            var items = target.D == null ? new List<EwsEmailAddress>( ) : new List<EwsEmailAddress> ( target.D ) ;
             do {
                 if ( reader.NodeType == XmlNodeType.Element || reader.NodeType == XmlNodeType.Attribute ) {
 					switch ( reader.LocalName ) {
 						case "Mailbox":
-								mailboxReader = JZ.GetReader ( "Mailbox" );
+								mailboxReader = EmailAddressTypeReader.GetReader ( "Mailbox" );
 								items.Add ( 	 mailboxReader.Read ( reader.ReadSubtree ( )) );
 								SkipToEndElement ( reader , "Mailbox" );
 							break;
@@ -223,16 +223,16 @@ namespace Rebex.Exchange
     /// <summary>
     /// Reads a response that may carry base64 AudioData, decoded into DO.
     /// </summary>
-    internal class YYC : XmlObjectReader<GetUMPromptResponseMessage>
+    internal class GetUMPromptResponseMessageReader : XmlObjectReader<GetUMPromptResponseMessage>
     {
         ResponseMessageReader baseReader;
-        public YYC( string name ) : base( name ) { 
+        public GetUMPromptResponseMessageReader( string name ) : base( name ) { 
             baseReader = ResponseMessageReader.GetReader ( null );
         }
-        public static new YYC GetReader( string name ) {
-            var instance = XmlReaderCache.Find<YYC> ( name );
+        public static new GetUMPromptResponseMessageReader GetReader( string name ) {
+            var instance = XmlReaderCache.Find<GetUMPromptResponseMessageReader> ( name );
             if ( instance == null ) {
-                instance = new YYC ( name );
+                instance = new GetUMPromptResponseMessageReader ( name );
                 XmlReaderCache.Add ( instance );
             }
             return instance;
@@ -265,16 +265,16 @@ namespace Rebex.Exchange
     /// <summary>
     /// Reads a response whose PromptNames children become the CO string array.
     /// </summary>
-    internal class OYC : XmlObjectReader<GetUMPromptNamesResponseMessage>
+    internal class GetUMPromptNamesResponseMessageReader : XmlObjectReader<GetUMPromptNamesResponseMessage>
     {
         ResponseMessageReader baseReader;
-        public OYC( string name ) : base( name ) { 
+        public GetUMPromptNamesResponseMessageReader( string name ) : base( name ) { 
             baseReader = ResponseMessageReader.GetReader ( null );
         }
-        public static new OYC GetReader( string name ) {
-            var instance = XmlReaderCache.Find<OYC> ( name );
+        public static new GetUMPromptNamesResponseMessageReader GetReader( string name ) {
+            var instance = XmlReaderCache.Find<GetUMPromptNamesResponseMessageReader> ( name );
             if ( instance == null ) {
-                instance = new OYC ( name );
+                instance = new GetUMPromptNamesResponseMessageReader ( name );
                 XmlReaderCache.Add ( instance );
             }
             return instance;
@@ -319,16 +319,16 @@ namespace Rebex.Exchange
     /// <summary>
     /// Defines no elements of its own, so every child is passed to ResponseMessageReader.
     /// </summary>
-    internal class AYC : XmlObjectReader<CreateUMPromptResponseMessage>
+    internal class CreateUMPromptResponseMessageReader : XmlObjectReader<CreateUMPromptResponseMessage>
     {
         ResponseMessageReader baseReader;
-        public AYC( string name ) : base( name ) { 
+        public CreateUMPromptResponseMessageReader( string name ) : base( name ) { 
             baseReader = ResponseMessageReader.GetReader ( null );
         }
-        public static new AYC GetReader( string name ) {
-            var instance = XmlReaderCache.Find<AYC> ( name );
+        public static new CreateUMPromptResponseMessageReader GetReader( string name ) {
+            var instance = XmlReaderCache.Find<CreateUMPromptResponseMessageReader> ( name );
             if ( instance == null ) {
-                instance = new AYC ( name );
+                instance = new CreateUMPromptResponseMessageReader ( name );
                 XmlReaderCache.Add ( instance );
             }
             return instance;
@@ -351,16 +351,16 @@ namespace Rebex.Exchange
     /// <summary>
     /// Defines no elements of its own. All children go to the shared reader.
     /// </summary>
-    internal class TYC : XmlObjectReader<DeleteUMPromptsResponseMessage>
+    internal class DeleteUMPromptsResponseMessageReader : XmlObjectReader<DeleteUMPromptsResponseMessage>
     {
         ResponseMessageReader baseReader;
-        public TYC( string name ) : base( name ) { 
+        public DeleteUMPromptsResponseMessageReader( string name ) : base( name ) { 
             baseReader = ResponseMessageReader.GetReader ( null );
         }
-        public static new TYC GetReader( string name ) {
-            var instance = XmlReaderCache.Find<TYC> ( name );
+        public static new DeleteUMPromptsResponseMessageReader GetReader( string name ) {
+            var instance = XmlReaderCache.Find<DeleteUMPromptsResponseMessageReader> ( name );
             if ( instance == null ) {
-                instance = new TYC ( name );
+                instance = new DeleteUMPromptsResponseMessageReader ( name );
                 XmlReaderCache.Add ( instance );
             }
             return instance;
@@ -413,12 +413,12 @@ namespace Rebex.Exchange
         }
     }
     /// <summary>
-    /// Reads a response holding PhoneCallInformation, filled through QYC.
+    /// Reads a response holding PhoneCallInformation, filled through PhoneCallInformationReader.
     /// </summary>
     internal class GetPhoneCallInformationResponseReader : XmlObjectReader<GetPhoneCallInformationResponse>
     {
         ResponseMessageReader baseReader;
-        QYC phoneCallInformationReader;
+        PhoneCallInformationReader phoneCallInformationReader;
         public GetPhoneCallInformationResponseReader( string name ) : base( name ) { 
             baseReader = ResponseMessageReader.GetReader ( null );
         }
@@ -436,7 +436,7 @@ namespace Rebex.Exchange
                 if ( reader.NodeType == XmlNodeType.Element || reader.NodeType == XmlNodeType.Attribute ) {
 					switch ( reader.LocalName ) {
 						case "PhoneCallInformation":
-								phoneCallInformationReader = QYC.GetReader ( "PhoneCallInformation" );
+								phoneCallInformationReader = PhoneCallInformationReader.GetReader ( "PhoneCallInformation" );
 								target.PhoneCallInformation = phoneCallInformationReader.Read ( reader.ReadSubtree ( )) ;
 								SkipToEndElement ( reader , "PhoneCallInformation" );
 							break;
@@ -454,13 +454,13 @@ namespace Rebex.Exchange
     /// Reads call state, failure cause and SIP response details. Unknown children are ignored,
     /// since there is no default case.
     /// </summary>
-    internal class QYC : XmlObjectReader<PhoneCallInformation>
+    internal class PhoneCallInformationReader : XmlObjectReader<PhoneCallInformation>
     {
-        public QYC( string name ) : base( name ) { }
-        public static new QYC GetReader( string name ) {
-            var instance = XmlReaderCache.Find<QYC> ( name );
+        public PhoneCallInformationReader( string name ) : base( name ) { }
+        public static new PhoneCallInformationReader GetReader( string name ) {
+            var instance = XmlReaderCache.Find<PhoneCallInformationReader> ( name );
             if ( instance == null ) {
-                instance = new QYC ( name );
+                instance = new PhoneCallInformationReader ( name );
                 XmlReaderCache.Add ( instance );
             }
             return instance;
@@ -579,20 +579,20 @@ namespace Rebex.Exchange
         }
     }
     /// <summary>
-    /// Reads one mail tips response message. Its MailTips child is read by LYC, and other children
+    /// Reads one mail tips response message. Its MailTips child is read by MailTipsReader, and other children
     /// go to ResponseMessageReader.
     /// </summary>
-    internal class GYC : XmlObjectReader<MailTipsResponseMessage>
+    internal class MailTipsResponseMessageReader : XmlObjectReader<MailTipsResponseMessage>
     {
         ResponseMessageReader baseReader;
-        LYC mailTipsReader;
-        public GYC( string name ) : base( name ) { 
+        MailTipsReader mailTipsReader;
+        public MailTipsResponseMessageReader( string name ) : base( name ) { 
             baseReader = ResponseMessageReader.GetReader ( null );
         }
-        public static new GYC GetReader( string name ) {
-            var instance = XmlReaderCache.Find<GYC> ( name );
+        public static new MailTipsResponseMessageReader GetReader( string name ) {
+            var instance = XmlReaderCache.Find<MailTipsResponseMessageReader> ( name );
             if ( instance == null ) {
-                instance = new GYC ( name );
+                instance = new MailTipsResponseMessageReader ( name );
                 XmlReaderCache.Add ( instance );
             }
             return instance;
@@ -603,7 +603,7 @@ namespace Rebex.Exchange
                 if ( reader.NodeType == XmlNodeType.Element || reader.NodeType == XmlNodeType.Attribute ) {
 					switch ( reader.LocalName ) {
 						case "MailTips":
-								mailTipsReader = LYC.GetReader ( "MailTips" );
+								mailTipsReader = MailTipsReader.GetReader ( "MailTips" );
 								target.MailTips = mailTipsReader.Read ( reader.ReadSubtree ( )) ;
 								SkipToEndElement ( reader , "MailTips" );
 							break;
@@ -621,15 +621,15 @@ namespace Rebex.Exchange
     /// Reads one recipient's mail tips. Numeric and boolean tips each set a presence flag beside
     /// the value.
     /// </summary>
-    internal class LYC : XmlObjectReader<MailTips>
+    internal class MailTipsReader : XmlObjectReader<MailTips>
     {
-        JZ mailboxReader;
-        NYC outOfOfficeReader;
-        public LYC( string name ) : base( name ) { }
-        public static new LYC GetReader( string name ) {
-            var instance = XmlReaderCache.Find<LYC> ( name );
+        EmailAddressTypeReader mailboxReader;
+        OutOfOfficeMailTipReader outOfOfficeReader;
+        public MailTipsReader( string name ) : base( name ) { }
+        public static new MailTipsReader GetReader( string name ) {
+            var instance = XmlReaderCache.Find<MailTipsReader> ( name );
             if ( instance == null ) {
-                instance = new LYC ( name );
+                instance = new MailTipsReader ( name );
                 XmlReaderCache.Add ( instance );
             }
             return instance;
@@ -640,7 +640,7 @@ namespace Rebex.Exchange
                 if ( reader.NodeType == XmlNodeType.Element || reader.NodeType == XmlNodeType.Attribute ) {
 					switch ( reader.LocalName ) {
 						case "RecipientAddress":
-								mailboxReader = JZ.GetReader ( "RecipientAddress" );
+								mailboxReader = EmailAddressTypeReader.GetReader ( "RecipientAddress" );
 								target.RecipientAddress = mailboxReader.Read ( reader.ReadSubtree ( )) ;
 								SkipToEndElement ( reader , "RecipientAddress" );
 							break;
@@ -654,7 +654,7 @@ namespace Rebex.Exchange
                             }
 							break;
 						case "OutOfOffice":
-								outOfOfficeReader = NYC.GetReader ( "OutOfOffice" );
+								outOfOfficeReader = OutOfOfficeMailTipReader.GetReader ( "OutOfOffice" );
 								target.OutOfOffice = outOfOfficeReader.Read ( reader.ReadSubtree ( )) ;
 								SkipToEndElement ( reader , "OutOfOffice" );
 							break;
@@ -755,15 +755,15 @@ namespace Rebex.Exchange
     /// <summary>
     /// Reads an out-of-office notice: the reply body and the duration. Other children are ignored.
     /// </summary>
-    internal class NYC : XmlObjectReader<OutOfOfficeMailTip>
+    internal class OutOfOfficeMailTipReader : XmlObjectReader<OutOfOfficeMailTip>
     {
         ReplyBodyReader replyBodyReader;
         DurationReader durationReader;
-        public NYC( string name ) : base( name ) { }
-        public static new NYC GetReader( string name ) {
-            var instance = XmlReaderCache.Find<NYC> ( name );
+        public OutOfOfficeMailTipReader( string name ) : base( name ) { }
+        public static new OutOfOfficeMailTipReader GetReader( string name ) {
+            var instance = XmlReaderCache.Find<OutOfOfficeMailTipReader> ( name );
             if ( instance == null ) {
-                instance = new NYC ( name );
+                instance = new OutOfOfficeMailTipReader ( name );
                 XmlReaderCache.Add ( instance );
             }
             return instance;
@@ -880,7 +880,7 @@ namespace Rebex.Exchange
     internal class GetMailTipsResponseReader : XmlObjectReader<GetMailTipsResponse>
     {
         ResponseMessageReader baseReader;
-        GYC responseMessageReader;
+        MailTipsResponseMessageReader responseMessageReader;
         public GetMailTipsResponseReader( string name ) : base( name ) { 
             baseReader = ResponseMessageReader.GetReader ( null );
         }
@@ -907,7 +907,7 @@ namespace Rebex.Exchange
 								if ( reader.NodeType == XmlNodeType.Element ) {
 									switch ( subtree.LocalName ) {
 										case "MailTipsResponseMessageType":
-												responseMessageReader = GYC.GetReader ( "MailTipsResponseMessageType" );
+												responseMessageReader = MailTipsResponseMessageReader.GetReader ( "MailTipsResponseMessageType" );
 												// Each MailTipsResponseMessageType child is read
 												// from its own nested subtree and added in document
 												// order.
@@ -972,12 +972,12 @@ namespace Rebex.Exchange
         }
     }
     /// <summary>
-    /// Reads a name resolution response. Its ResolutionSet is read by PYC.
+    /// Reads a name resolution response. Its ResolutionSet is read by ResolutionSetReader.
     /// </summary>
     internal class ResolveNamesResponseMessageReader : XmlObjectReader<ResolveNamesResponseMessage>
     {
         ResponseMessageReader baseReader;
-        PYC resolutionSetReader;
+        ResolutionSetReader resolutionSetReader;
         public ResolveNamesResponseMessageReader( string name ) : base( name ) { 
             baseReader = ResponseMessageReader.GetReader ( null );
         }
@@ -995,7 +995,7 @@ namespace Rebex.Exchange
                 if ( reader.NodeType == XmlNodeType.Element || reader.NodeType == XmlNodeType.Attribute ) {
 					switch ( reader.LocalName ) {
 						case "ResolutionSet":
-								resolutionSetReader = PYC.GetReader ( "ResolutionSet" );
+								resolutionSetReader = ResolutionSetReader.GetReader ( "ResolutionSet" );
 								target.ResolutionSet = resolutionSetReader.Read ( reader.ReadSubtree ( )) ;
 								SkipToEndElement ( reader , "ResolutionSet" );
 							break;
@@ -1012,14 +1012,14 @@ namespace Rebex.Exchange
     /// <summary>
     /// Reads the Resolution items of a set along with its paging values and flags.
     /// </summary>
-    internal class PYC : XmlObjectReader<ResolutionSet>
+    internal class ResolutionSetReader : XmlObjectReader<ResolutionSet>
     {
-        IYC resolutionReader;
-        public PYC( string name ) : base( name ) { }
-        public static new PYC GetReader( string name ) {
-            var instance = XmlReaderCache.Find<PYC> ( name );
+        ResolutionReader resolutionReader;
+        public ResolutionSetReader( string name ) : base( name ) { }
+        public static new ResolutionSetReader GetReader( string name ) {
+            var instance = XmlReaderCache.Find<ResolutionSetReader> ( name );
             if ( instance == null ) {
-                instance = new PYC ( name );
+                instance = new ResolutionSetReader ( name );
                 XmlReaderCache.Add ( instance );
             }
             return instance;
@@ -1034,11 +1034,11 @@ namespace Rebex.Exchange
                 if ( reader.NodeType == XmlNodeType.Element || reader.NodeType == XmlNodeType.Attribute ) {
 					switch ( reader.LocalName ) {
 						case "Resolution":
-								resolutionReader = IYC.GetReader ( "Resolution" );
+								resolutionReader = ResolutionReader.GetReader ( "Resolution" );
 								items.Add ( 	 resolutionReader.Read ( reader.ReadSubtree ( )) );
 								SkipToEndElement ( reader , "Resolution" );
 							break;
-						// The paging fields mirror those in WYC. Each value is paired with a
+						// The paging fields mirror those in DLExpansionReader. Each value is paired with a
 						// presence flag that is set only after the content parses.
 						case "IndexedPagingOffset":
 								target.IndexedPagingOffset = reader.ReadContentAsInt ( ) ;

@@ -7,10 +7,10 @@ namespace Rebex.Exchange
 	/// </summary>
 	internal class ResponseShapeXmlWriter : XmlObjectWriter<ResponseShape>
 	{
-		private QBC indexedFieldUriWriter;
-		private TBC pathWriter;
-		private JBC extendedFieldUriWriter;
-		private KBC fieldUriWriter;
+		private PathToIndexedFieldWriter indexedFieldUriWriter;
+		private BasePathToElementWriter pathWriter;
+		private PathToExtendedFieldWriter extendedFieldUriWriter;
+		private PathToUnindexedFieldWriter fieldUriWriter;
 		public ResponseShapeXmlWriter(string elementName, string xmlNamespace) : base(elementName, xmlNamespace)
 		{
 		}
@@ -36,28 +36,28 @@ namespace Rebex.Exchange
 			if (value.AdditionalProperties != null)
 			{
 				writer.WriteStartElement("t", "AdditionalProperties", "http://schemas.microsoft.com/exchange/services/2006/types");
-				foreach (GDY path in value.AdditionalProperties)
+				foreach (BasePathToElement path in value.AdditionalProperties)
 				{
 					// Paths are matched by exact type. The order of the checks makes no
 					// difference, because at most one can match.
 					if (path.GetType() == typeof(PathToIndexedField))
 					{
-						indexedFieldUriWriter = QBC.GetWriter("IndexedFieldURI", "http://schemas.microsoft.com/exchange/services/2006/types");
+						indexedFieldUriWriter = PathToIndexedFieldWriter.GetWriter("IndexedFieldURI", "http://schemas.microsoft.com/exchange/services/2006/types");
 						indexedFieldUriWriter.Write(writer, (PathToIndexedField)(object)path);
 					}
-					if (path.GetType() == typeof(GDY))
+					if (path.GetType() == typeof(BasePathToElement))
 					{
-						pathWriter = TBC.GetWriter("Path", "http://schemas.microsoft.com/exchange/services/2006/types");
+						pathWriter = BasePathToElementWriter.GetWriter("Path", "http://schemas.microsoft.com/exchange/services/2006/types");
 						pathWriter.Write(writer, path);
 					}
 					if (path.GetType() == typeof(PathToExtendedField))
 					{
-						extendedFieldUriWriter = JBC.GetWriter("ExtendedFieldURI", "http://schemas.microsoft.com/exchange/services/2006/types");
+						extendedFieldUriWriter = PathToExtendedFieldWriter.GetWriter("ExtendedFieldURI", "http://schemas.microsoft.com/exchange/services/2006/types");
 						extendedFieldUriWriter.Write(writer, (PathToExtendedField)(object)path);
 					}
 					if (path.GetType() == typeof(PathToUnindexedField))
 					{
-						fieldUriWriter = KBC.GetWriter("FieldURI", "http://schemas.microsoft.com/exchange/services/2006/types");
+						fieldUriWriter = PathToUnindexedFieldWriter.GetWriter("FieldURI", "http://schemas.microsoft.com/exchange/services/2006/types");
 						fieldUriWriter.Write(writer, (PathToUnindexedField)(object)path);
 					}
 				}

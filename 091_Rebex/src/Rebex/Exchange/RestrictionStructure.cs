@@ -466,26 +466,26 @@ namespace Rebex.Exchange
 		/// Keeps only FolderId. All other children are skipped, and a repeated FolderId replaces
 		/// the earlier one.
 		/// </summary>
-		internal class EWC : XmlObjectReader<OUY>
+		internal class SyncFolderHierarchyDeleteReader : XmlObjectReader<SyncFolderHierarchyDelete>
 		{
 			private FolderIdReader folderIdSerializer;
 
-			public EWC(string elementName) : base(elementName)
+			public SyncFolderHierarchyDeleteReader(string elementName) : base(elementName)
 			{
 			}
 
-			public static EWC GetReader(string elementName)
+			public static SyncFolderHierarchyDeleteReader GetReader(string elementName)
 			{
-				EWC instance = XmlReaderCache.Find<EWC>(elementName);
+				SyncFolderHierarchyDeleteReader instance = XmlReaderCache.Find<SyncFolderHierarchyDeleteReader>(elementName);
 				if (instance == null)
 				{
-					instance = new EWC(elementName);
+					instance = new SyncFolderHierarchyDeleteReader(elementName);
 					XmlReaderCache.Add(instance);
 				}
 				return instance;
 			}
 
-			public override void Read(XmlReader reader, OUY target)
+			public override void Read(XmlReader reader, SyncFolderHierarchyDelete target)
 			{
 				if (IsAtStart(reader))
 				{

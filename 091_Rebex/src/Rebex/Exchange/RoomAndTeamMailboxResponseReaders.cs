@@ -11,7 +11,7 @@ namespace Rebex.Exchange
 	class GetRoomsResponseReader : XmlObjectReader<GetRoomsResponse>
 	{
 		ResponseMessageReader baseParser;
-		CDC roomParser;
+		RoomReader roomParser;
 	
 		
 		public GetRoomsResponseReader(string elementName) : 
@@ -50,7 +50,7 @@ namespace Rebex.Exchange
 							// The subtree reader limits the inner loop to the Rooms element, so a
 							// missing end tag cannot pull sibling elements into the list.
 							XmlReader subtree = reader.ReadSubtree();
-							List<ERY> rooms = new List<ERY>();
+							List<Room> rooms = new List<Room>();
 							while (HasSubtreeNodes(subtree)) {
 								// The node-type test reads the outer reader while the name test
 								// reads the subtree; both sit on the same node because the subtree
@@ -61,7 +61,7 @@ namespace Rebex.Exchange
                                         break;
                                     case "Room":
                                         {
-                                            roomParser = CDC.GetReader ("Room");
+                                            roomParser = RoomReader.GetReader ("Room");
                                             // Each Room gets its own nested subtree, so the room
                                             // parser only ever sees one Room element.
                                             rooms.Add(roomParser.Read(subtree.ReadSubtree()));
@@ -94,22 +94,22 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// Reads an element holding an Id child into the D field of its target.
 	/// </summary>
-	class DDC : XmlObjectReader<NRY>
+	class RoomTypeReader : XmlObjectReader<NRY>
 	{
-		JZ idParser;
+		EmailAddressTypeReader idParser;
 	
 		
-		public DDC(string elementName) : 
+		public RoomTypeReader(string elementName) : 
 				base(elementName)
 		{
 		}
 	
 		
-		public static DDC GetReader(string elementName)
+		public static RoomTypeReader GetReader(string elementName)
 		{
-			DDC parser = XmlReaderCache.Find<DDC>(elementName);
+			RoomTypeReader parser = XmlReaderCache.Find<RoomTypeReader>(elementName);
 			if (parser == null) {
-				parser = new DDC(elementName);
+				parser = new RoomTypeReader(elementName);
 				XmlReaderCache.Add(parser);
 			}
 			return parser;
@@ -123,7 +123,7 @@ namespace Rebex.Exchange
 				if (reader.NodeType == XmlNodeType.Element || reader.NodeType == XmlNodeType.Attribute) {
 					switch (reader.LocalName) {
 						case "Id":
-							this.idParser = JZ.GetReader("Id");
+							this.idParser = EmailAddressTypeReader.GetReader("Id");
 							target.Id = this.idParser.Read(reader.ReadSubtree());
 							SkipToEndElement(reader, "Id");
 							break;
@@ -138,30 +138,30 @@ namespace Rebex.Exchange
 	/// Parses a single Room; every child goes to the Id parser, so the target must also be an NRY
 	/// for the cast to succeed.
 	/// </summary>
-	class CDC : XmlObjectReader<ERY>
+	class RoomReader : XmlObjectReader<Room>
 	{
-		DDC idParser;
+		RoomTypeReader idParser;
 	
 		
-		public CDC(string elementName) : 
+		public RoomReader(string elementName) : 
 				base(elementName)
 		{
-			idParser = DDC.GetReader(null);
+			idParser = RoomTypeReader.GetReader(null);
 		}
 	
 		
-		public static CDC GetReader(string elementName)
+		public static RoomReader GetReader(string elementName)
 		{
-			CDC parser = XmlReaderCache.Find<CDC>(elementName);
+			RoomReader parser = XmlReaderCache.Find<RoomReader>(elementName);
 			if (parser == null) {
-				parser = new CDC(elementName);
+				parser = new RoomReader(elementName);
 				XmlReaderCache.Add(parser);
 			}
 			return parser;
 		}
 	
 		
-		public override void Read(XmlReader reader, ERY target)
+		public override void Read(XmlReader reader, Room target)
 		{
 			if (IsAtStart(reader)) Advance(reader);
 			do {
@@ -184,7 +184,7 @@ namespace Rebex.Exchange
 	class GetRoomListsResponseReader : XmlObjectReader<GetRoomListsResponse>
 	{
 		ResponseMessageReader baseParser;
-		JZ addressParser;
+		EmailAddressTypeReader addressParser;
 	
 		
 		public GetRoomListsResponseReader(string elementName) : 
@@ -213,7 +213,7 @@ namespace Rebex.Exchange
 					switch (reader.LocalName) {
 						case "RoomLists":
 							XmlReader subtree = reader.ReadSubtree();
-							List<BDY> addresses = new List<BDY>();
+							List<EwsEmailAddress> addresses = new List<EwsEmailAddress>();
 							while (HasSubtreeNodes(subtree)) {
 								if (reader.NodeType == XmlNodeType.Element) {
 									switch (subtree.LocalName) {
@@ -221,7 +221,7 @@ namespace Rebex.Exchange
                                         break;
                                     case "Address":
                                         {
-                                            addressParser = JZ.GetReader ("Address");
+                                            addressParser = EmailAddressTypeReader.GetReader ("Address");
                                             addresses.Add(addressParser.Read(subtree.ReadSubtree()));
                                             SkipToEndElement(reader, "Address");
                                         }
@@ -283,23 +283,23 @@ namespace Rebex.Exchange
 		}
 	}
 	
-	class NORVOBEX : XmlObjectReader<SetTeamMailboxResponse>
+	class SetTeamMailboxResponseReader : XmlObjectReader<SetTeamMailboxResponse>
 	{
 		ResponseMessageReader baseParser;
 	
 		
-		public NORVOBEX(string elementName) : 
+		public SetTeamMailboxResponseReader(string elementName) : 
 				base(elementName)
 		{
 			baseParser = ResponseMessageReader.GetReader(null);
 		}
 	
 		
-		public static NORVOBEX GetReader(string elementName)
+		public static SetTeamMailboxResponseReader GetReader(string elementName)
 		{
-			NORVOBEX parser = XmlReaderCache.Find<NORVOBEX>(elementName);
+			SetTeamMailboxResponseReader parser = XmlReaderCache.Find<SetTeamMailboxResponseReader>(elementName);
 			if (parser == null) {
-				parser = new NORVOBEX(elementName);
+				parser = new SetTeamMailboxResponseReader(elementName);
 				XmlReaderCache.Add(parser);
 			}
 			return parser;

@@ -16,10 +16,10 @@ namespace Rebex.Exchange {
 	/// writes, then ReadFlag, SuppressReadReceipts and FolderIds. Reordering the calls changes the
 	/// emitted document.
 	/// </summary>
-	internal class MarkAllItemsAsReadRequestSerializer : XmlObjectWriter<MHY> {
+	internal class MarkAllItemsAsReadRequestSerializer : XmlObjectWriter<MarkAllItemsAsReadType> {
 		private BaseRequestXmlWriter Note;
-			private IBC DistinguishedFolderId;
-			private HBC FolderId;
+			private DistinguishedFolderIdXmlWriter DistinguishedFolderId;
+			private FolderIdXmlWriter FolderId;
 		public MarkAllItemsAsReadRequestSerializer(string name, string ns) : base(name, ns) {
 			this.Note = BaseRequestXmlWriter.GetWriter(null, ns);
 		}
@@ -37,7 +37,7 @@ namespace Rebex.Exchange {
 			}
 			return binding;
 		}
-		public override void Write(XmlWriter s, MHY o) {
+		public override void Write(XmlWriter s, MarkAllItemsAsReadType o) {
 			// A null ElementName writes no wrapper element. The children then go straight into
 			// whatever element the caller has open, and the matching end call below is skipped
 			// too.
@@ -53,19 +53,19 @@ namespace Rebex.Exchange {
 			// element.
 			if (o.FolderIds != null) {
 				s.WriteStartElement("m", "FolderIds", "http://schemas.microsoft.com/exchange/services/2006/messages");
-				foreach (XDY value in o.FolderIds) {
+				foreach (BaseFolderId value in o.FolderIds) {
 					// The match is on the exact runtime type, not on assignability. An item whose
-					// type is neither DistinguishedFolderId nor MDY, including a subclass of either, writes nothing,
+					// type is neither DistinguishedFolderId nor FolderId, including a subclass of either, writes nothing,
 					// while the FolderIds wrapper is still written.
 					if (value.GetType() == typeof(DistinguishedFolderId)) {
 						// The child binding is fetched from the registry on each item. The field
 						// only keeps the last one used.
-						this.DistinguishedFolderId = IBC.GetWriter("DistinguishedFolderId", "http://schemas.microsoft.com/exchange/services/2006/types");
+						this.DistinguishedFolderId = DistinguishedFolderIdXmlWriter.GetWriter("DistinguishedFolderId", "http://schemas.microsoft.com/exchange/services/2006/types");
 						this.DistinguishedFolderId.Write(s, (DistinguishedFolderId)value);
 						}
-					if (value.GetType() == typeof(MDY)) {
-						this.FolderId = HBC.GetWriter("FolderId", "http://schemas.microsoft.com/exchange/services/2006/types");
-						this.FolderId.Write(s, (MDY)value);
+					if (value.GetType() == typeof(FolderId)) {
+						this.FolderId = FolderIdXmlWriter.GetWriter("FolderId", "http://schemas.microsoft.com/exchange/services/2006/types");
+						this.FolderId.Write(s, (FolderId)value);
 						}
 						}
 				s.WriteEndElement();
@@ -81,7 +81,7 @@ namespace Rebex.Exchange {
 	/// Writer for a request that lists mailboxes by LegacyDN, with paging options and an
 	/// archive-only switch.
 	/// </summary>
-	internal class GetNonIndexableItemDetailsRequestSerializer : XmlObjectWriter<DPY> {
+	internal class GetNonIndexableItemDetailsRequestSerializer : XmlObjectWriter<GetNonIndexableItemDetailsType> {
 		private BaseRequestXmlWriter Note;
 		public GetNonIndexableItemDetailsRequestSerializer(string name, string ns) : base(name, ns) {
 			this.Note = BaseRequestXmlWriter.GetWriter(null, ns);
@@ -94,7 +94,7 @@ namespace Rebex.Exchange {
 			}
 			return binding;
 		}
-		public override void Write(XmlWriter s, DPY o) {
+		public override void Write(XmlWriter s, GetNonIndexableItemDetailsType o) {
 			if (this.ElementName != null) {
 				s.WriteStartElement(XmlNamespacePrefixes.GetPrefix(base.XmlNamespace), this.ElementName, base.XmlNamespace);
 			}
@@ -132,7 +132,7 @@ namespace Rebex.Exchange {
 	/// <summary>
 	/// Same mailbox list as GetNonIndexableItemDetailsRequestSerializer, without paging. Only the archive-only switch is optional.
 	/// </summary>
-	internal class GetNonIndexableItemStatisticsRequestSerializer : XmlObjectWriter<CPY> {
+	internal class GetNonIndexableItemStatisticsRequestSerializer : XmlObjectWriter<GetNonIndexableItemStatisticsType> {
 		private BaseRequestXmlWriter Note;
 		public GetNonIndexableItemStatisticsRequestSerializer(string name, string ns) : base(name, ns) {
 			this.Note = BaseRequestXmlWriter.GetWriter(null, ns);
@@ -145,7 +145,7 @@ namespace Rebex.Exchange {
 			}
 			return binding;
 		}
-		public override void Write(XmlWriter s, CPY o) {
+		public override void Write(XmlWriter s, GetNonIndexableItemStatisticsType o) {
 			if (this.ElementName != null) {
 				s.WriteStartElement(XmlNamespacePrefixes.GetPrefix(base.XmlNamespace), this.ElementName, base.XmlNamespace);
 			}
@@ -172,7 +172,7 @@ namespace Rebex.Exchange {
 	/// emission is left to ValueWriter.C. The mailbox list uses String elements rather than
 	/// LegacyDN.
 	/// </summary>
-	internal class SetHoldOnMailboxesRequestSerializer : XmlObjectWriter<WPY> {
+	internal class SetHoldOnMailboxesRequestSerializer : XmlObjectWriter<SetHoldOnMailboxesType> {
 		private BaseRequestXmlWriter Note;
 		public SetHoldOnMailboxesRequestSerializer(string name, string ns) : base(name, ns) {
 			this.Note = BaseRequestXmlWriter.GetWriter(null, ns);
@@ -185,7 +185,7 @@ namespace Rebex.Exchange {
 			}
 			return binding;
 		}
-		public override void Write(XmlWriter s, WPY o) {
+		public override void Write(XmlWriter s, SetHoldOnMailboxesType o) {
 			if (this.ElementName != null) {
 				s.WriteStartElement(XmlNamespacePrefixes.GetPrefix(base.XmlNamespace), this.ElementName, base.XmlNamespace);
 			}
@@ -219,7 +219,7 @@ namespace Rebex.Exchange {
 	/// <summary>
 	/// Writer whose only own child is HoldId.
 	/// </summary>
-	internal class GetHoldOnMailboxesRequestSerializer : XmlObjectWriter<YPY> {
+	internal class GetHoldOnMailboxesRequestSerializer : XmlObjectWriter<GetHoldOnMailboxesType> {
 		private BaseRequestXmlWriter Note;
 		public GetHoldOnMailboxesRequestSerializer(string name, string ns) : base(name, ns) {
 			this.Note = BaseRequestXmlWriter.GetWriter(null, ns);
@@ -232,7 +232,7 @@ namespace Rebex.Exchange {
 			}
 			return binding;
 		}
-		public override void Write(XmlWriter s, YPY o) {
+		public override void Write(XmlWriter s, GetHoldOnMailboxesType o) {
 			if (this.ElementName != null) {
 				s.WriteStartElement(XmlNamespacePrefixes.GetPrefix(base.XmlNamespace), this.ElementName, base.XmlNamespace);
 			}
@@ -247,7 +247,7 @@ namespace Rebex.Exchange {
 	/// Writer for a request keyed by SearchId, with two optional booleans each gated by its own
 	/// flag (IY for PY, FY for BY).
 	/// </summary>
-	internal class GetDiscoverySearchConfigurationRequestSerializer : XmlObjectWriter<OPY> {
+	internal class GetDiscoverySearchConfigurationRequestSerializer : XmlObjectWriter<GetDiscoverySearchConfigurationType> {
 		private BaseRequestXmlWriter Note;
 		public GetDiscoverySearchConfigurationRequestSerializer(string name, string ns) : base(name, ns) {
 			this.Note = BaseRequestXmlWriter.GetWriter(null, ns);
@@ -260,7 +260,7 @@ namespace Rebex.Exchange {
 			}
 			return binding;
 		}
-		public override void Write(XmlWriter s, OPY o) {
+		public override void Write(XmlWriter s, GetDiscoverySearchConfigurationType o) {
 			if (this.ElementName != null) {
 				s.WriteStartElement(XmlNamespacePrefixes.GetPrefix(base.XmlNamespace), this.ElementName, base.XmlNamespace);
 			}
@@ -282,10 +282,10 @@ namespace Rebex.Exchange {
 	/// PreviewItemResponseShape, SortBy, Language, Deduplication, PageSize, PageItemReference,
 	/// PageDirection. Each nested object is written only when it is non-null.
 	/// </summary>
-	internal class SearchMailboxesRequestSerializer : XmlObjectWriter<APY> {
+	internal class SearchMailboxesRequestSerializer : XmlObjectWriter<SearchMailboxesType> {
 		private BaseRequestXmlWriter Note;
 			private MailboxQuerySerializer SearchQuery;
-			private JGW PreviewItemResponseShape;
+			private PreviewItemResponseShapeWriter PreviewItemResponseShape;
 			private FieldOrderSerializer SortBy;
 		public SearchMailboxesRequestSerializer(string name, string ns) : base(name, ns) {
 			this.Note = BaseRequestXmlWriter.GetWriter(null, ns);
@@ -298,7 +298,7 @@ namespace Rebex.Exchange {
 			}
 			return binding;
 		}
-		public override void Write(XmlWriter s, APY o) {
+		public override void Write(XmlWriter s, SearchMailboxesType o) {
 			if (this.ElementName != null) {
 				s.WriteStartElement(XmlNamespacePrefixes.GetPrefix(base.XmlNamespace), this.ElementName, base.XmlNamespace);
 			}
@@ -316,7 +316,7 @@ namespace Rebex.Exchange {
 			// ResultType is always passed, with no null or flag check.
 			ValueWriter.Write(s, o.ResultType, "ResultType", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
 			if (o.PreviewItemResponseShape != null) {
-				this.PreviewItemResponseShape = JGW.GetWriter("PreviewItemResponseShape", "http://schemas.microsoft.com/exchange/services/2006/messages");
+				this.PreviewItemResponseShape = PreviewItemResponseShapeWriter.GetWriter("PreviewItemResponseShape", "http://schemas.microsoft.com/exchange/services/2006/messages");
 				this.PreviewItemResponseShape.WriteObject(s, o.PreviewItemResponseShape);
 				}
 			if (o.SortBy != null) {
@@ -343,7 +343,7 @@ namespace Rebex.Exchange {
 	/// Writer for a request whose own children are SearchFilter and, when IY is set,
 	/// ExpandGroupMembership.
 	/// </summary>
-	internal class GetSearchableMailboxesRequestSerializer : XmlObjectWriter<TPY> {
+	internal class GetSearchableMailboxesRequestSerializer : XmlObjectWriter<GetSearchableMailboxesType> {
 		private BaseRequestXmlWriter Note;
 		public GetSearchableMailboxesRequestSerializer(string name, string ns) : base(name, ns) {
 			this.Note = BaseRequestXmlWriter.GetWriter(null, ns);
@@ -356,7 +356,7 @@ namespace Rebex.Exchange {
 			}
 			return binding;
 		}
-		public override void Write(XmlWriter s, TPY o) {
+		public override void Write(XmlWriter s, GetSearchableMailboxesType o) {
 			if (this.ElementName != null) {
 				s.WriteStartElement(XmlNamespacePrefixes.GetPrefix(base.XmlNamespace), this.ElementName, base.XmlNamespace);
 			}
@@ -374,9 +374,9 @@ namespace Rebex.Exchange {
 	/// Writer for a mailbox search with keyword, sender, recipient, date and item-kind filters.
 	/// Every list is omitted when null and written as an empty wrapper when empty.
 	/// </summary>
-	internal class CSW : XmlObjectWriter<JPY> {
+	internal class CSW : XmlObjectWriter<FindMailboxStatisticsByKeywordsType> {
 		private BaseRequestXmlWriter Note;
-			private BWW UserMailbox;
+			private UserMailboxWriter UserMailbox;
 		public CSW(string name, string ns) : base(name, ns) {
 			this.Note = BaseRequestXmlWriter.GetWriter(null, ns);
 		}
@@ -388,7 +388,7 @@ namespace Rebex.Exchange {
 			}
 			return binding;
 		}
-		public override void Write(XmlWriter s, JPY o) {
+		public override void Write(XmlWriter s, FindMailboxStatisticsByKeywordsType o) {
 			if (this.ElementName != null) {
 				s.WriteStartElement(XmlNamespacePrefixes.GetPrefix(base.XmlNamespace), this.ElementName, base.XmlNamespace);
 			}
@@ -396,7 +396,7 @@ namespace Rebex.Exchange {
 			if (o.Mailboxes != null) {
 				s.WriteStartElement("m", "Mailboxes", "http://schemas.microsoft.com/exchange/services/2006/messages");
 				foreach (UserMailbox value in o.Mailboxes) {
-					this.UserMailbox = BWW.GetWriter("UserMailbox", "http://schemas.microsoft.com/exchange/services/2006/types");
+					this.UserMailbox = UserMailboxWriter.GetWriter("UserMailbox", "http://schemas.microsoft.com/exchange/services/2006/types");
 					this.UserMailbox.Write(s, value);
 						}
 				s.WriteEndElement();
@@ -461,11 +461,11 @@ namespace Rebex.Exchange {
 	/// Writer for an inbox-rule update. It writes the target mailbox address, an optional
 	/// RemoveOutlookRuleBlob switch, then the operations in list order.
 	/// </summary>
-	internal class UpdateInboxRulesRequestSerializer : XmlObjectWriter<RPY> {
+	internal class UpdateInboxRulesRequestSerializer : XmlObjectWriter<UpdateInboxRulesType> {
 		private BaseRequestXmlWriter Note;
-			private QGW DeleteRuleOperation;
-			private KGW SetRuleOperation;
-			private UGW CreateRuleOperation;
+			private DeleteRuleOperationWriter DeleteRuleOperation;
+			private SetRuleOperationWriter SetRuleOperation;
+			private CreateRuleOperationWriter CreateRuleOperation;
 		public UpdateInboxRulesRequestSerializer(string name, string ns) : base(name, ns) {
 			this.Note = BaseRequestXmlWriter.GetWriter(null, ns);
 		}
@@ -477,7 +477,7 @@ namespace Rebex.Exchange {
 			}
 			return binding;
 		}
-		public override void Write(XmlWriter s, RPY o) {
+		public override void Write(XmlWriter s, UpdateInboxRulesType o) {
 			if (this.ElementName != null) {
 				s.WriteStartElement(XmlNamespacePrefixes.GetPrefix(base.XmlNamespace), this.ElementName, base.XmlNamespace);
 			}
@@ -491,18 +491,18 @@ namespace Rebex.Exchange {
 				// Operations are dispatched on the exact runtime type to DeleteRuleOperation,
 				// SetRuleOperation or CreateRuleOperation. An item of any other type, including a
 				// subclass, writes no element, but the Operations wrapper is still written.
-				foreach (NSY value in o.Operations) {
-					if (value.GetType() == typeof(ESY)) {
-						this.DeleteRuleOperation = QGW.GetWriter("DeleteRuleOperation", "http://schemas.microsoft.com/exchange/services/2006/types");
-						this.DeleteRuleOperation.Write(s, (ESY)value);
+				foreach (RuleOperationType value in o.Operations) {
+					if (value.GetType() == typeof(DeleteRuleOperationType)) {
+						this.DeleteRuleOperation = DeleteRuleOperationWriter.GetWriter("DeleteRuleOperation", "http://schemas.microsoft.com/exchange/services/2006/types");
+						this.DeleteRuleOperation.Write(s, (DeleteRuleOperationType)value);
 						}
-					if (value.GetType() == typeof(SSY)) {
-						this.SetRuleOperation = KGW.GetWriter("SetRuleOperation", "http://schemas.microsoft.com/exchange/services/2006/types");
-						this.SetRuleOperation.Write(s, (SSY)value);
+					if (value.GetType() == typeof(SetRuleOperationType)) {
+						this.SetRuleOperation = SetRuleOperationWriter.GetWriter("SetRuleOperation", "http://schemas.microsoft.com/exchange/services/2006/types");
+						this.SetRuleOperation.Write(s, (SetRuleOperationType)value);
 						}
-					if (value.GetType() == typeof(VSY)) {
-						this.CreateRuleOperation = UGW.GetWriter("CreateRuleOperation", "http://schemas.microsoft.com/exchange/services/2006/types");
-						this.CreateRuleOperation.Write(s, (VSY)value);
+					if (value.GetType() == typeof(CreateRuleOperationType)) {
+						this.CreateRuleOperation = CreateRuleOperationWriter.GetWriter("CreateRuleOperation", "http://schemas.microsoft.com/exchange/services/2006/types");
+						this.CreateRuleOperation.Write(s, (CreateRuleOperationType)value);
 						}
 						}
 				s.WriteEndElement();
@@ -515,7 +515,7 @@ namespace Rebex.Exchange {
 	/// <summary>
 	/// Writer whose only own child is MailboxSmtpAddress.
 	/// </summary>
-	internal class GetInboxRulesRequestSerializer : XmlObjectWriter<QPY> {
+	internal class GetInboxRulesRequestSerializer : XmlObjectWriter<GetInboxRulesType> {
 		private BaseRequestXmlWriter Note;
 		public GetInboxRulesRequestSerializer(string name, string ns) : base(name, ns) {
 			this.Note = BaseRequestXmlWriter.GetWriter(null, ns);
@@ -528,7 +528,7 @@ namespace Rebex.Exchange {
 			}
 			return binding;
 		}
-		public override void Write(XmlWriter s, QPY o) {
+		public override void Write(XmlWriter s, GetInboxRulesType o) {
 			if (this.ElementName != null) {
 				s.WriteStartElement(XmlNamespacePrefixes.GetPrefix(base.XmlNamespace), this.ElementName, base.XmlNamespace);
 			}
@@ -543,10 +543,10 @@ namespace Rebex.Exchange {
 	/// Writer for a tracking-report request. RecipientFilter is written through the address binding
 	/// under that element name, only when FO is non-null.
 	/// </summary>
-	internal class GetMessageTrackingReportRequestSerializer : XmlObjectWriter<KPY> {
+	internal class GetMessageTrackingReportRequestSerializer : XmlObjectWriter<GetMessageTrackingReportRequestType> {
 		private BaseRequestXmlWriter Note;
 			private EmailAddressXmlWriter RecipientAddress;
-			private UYW AnyPropertyReference;
+			private TrackingPropertyWriter AnyPropertyReference;
 		public GetMessageTrackingReportRequestSerializer(string name, string ns) : base(name, ns) {
 			this.Note = BaseRequestXmlWriter.GetWriter(null, ns);
 		}
@@ -558,7 +558,7 @@ namespace Rebex.Exchange {
 			}
 			return binding;
 		}
-		public override void Write(XmlWriter s, KPY o) {
+		public override void Write(XmlWriter s, GetMessageTrackingReportRequestType o) {
 			if (this.ElementName != null) {
 				s.WriteStartElement(XmlNamespacePrefixes.GetPrefix(base.XmlNamespace), this.ElementName, base.XmlNamespace);
 			}
@@ -577,10 +577,10 @@ namespace Rebex.Exchange {
 			ValueWriter.Write(s, o.DiagnosticsLevel, "DiagnosticsLevel", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
 			if (o.Properties != null) {
 				s.WriteStartElement("m", "Properties", "http://schemas.microsoft.com/exchange/services/2006/messages");
-				foreach (VJY value in o.Properties) {
+				foreach (TrackingProperty value in o.Properties) {
 					// A binding is fetched per property, and every property in YA is written
 					// inside a single Properties wrapper.
-					this.AnyPropertyReference = UYW.GetWriter("", "http://schemas.microsoft.com/exchange/services/2006/types");
+					this.AnyPropertyReference = TrackingPropertyWriter.GetWriter("", "http://schemas.microsoft.com/exchange/services/2006/types");
 					this.AnyPropertyReference.Write(s, value);
 						}
 				s.WriteEndElement();
@@ -596,10 +596,10 @@ namespace Rebex.Exchange {
 	/// each only when non-null. The field ends up holding whichever address binding was fetched
 	/// last.
 	/// </summary>
-	internal class FindMessageTrackingReportRequestSerializer : XmlObjectWriter<UPY> {
+	internal class FindMessageTrackingReportRequestSerializer : XmlObjectWriter<FindMessageTrackingReportRequestType> {
 		private BaseRequestXmlWriter Note;
 			private EmailAddressXmlWriter RecipientAddress;
-			private UYW AnyPropertyReference;
+			private TrackingPropertyWriter AnyPropertyReference;
 		public FindMessageTrackingReportRequestSerializer(string name, string ns) : base(name, ns) {
 			this.Note = BaseRequestXmlWriter.GetWriter(null, ns);
 		}
@@ -611,7 +611,7 @@ namespace Rebex.Exchange {
 			}
 			return binding;
 		}
-		public override void Write(XmlWriter s, UPY o) {
+		public override void Write(XmlWriter s, FindMessageTrackingReportRequestType o) {
 			if (this.ElementName != null) {
 				s.WriteStartElement(XmlNamespacePrefixes.GetPrefix(base.XmlNamespace), this.ElementName, base.XmlNamespace);
 			}
@@ -622,13 +622,13 @@ namespace Rebex.Exchange {
 				this.RecipientAddress = EmailAddressXmlWriter.GetWriter("Sender", "http://schemas.microsoft.com/exchange/services/2006/messages");
 				this.RecipientAddress.WriteObject(s, o.AA);
 				}
-			if (o.TA != null) {
+			if (o.PurportedSender != null) {
 				this.RecipientAddress = EmailAddressXmlWriter.GetWriter("PurportedSender", "http://schemas.microsoft.com/exchange/services/2006/messages");
-				this.RecipientAddress.WriteObject(s, o.TA);
+				this.RecipientAddress.WriteObject(s, o.PurportedSender);
 				}
-			if (o.JA != null) {
+			if (o.Recipient != null) {
 				this.RecipientAddress = EmailAddressXmlWriter.GetWriter("Recipient", "http://schemas.microsoft.com/exchange/services/2006/messages");
-				this.RecipientAddress.WriteObject(s, o.JA);
+				this.RecipientAddress.WriteObject(s, o.Recipient);
 				}
 			ValueWriter.Write(s, o.Subject, "Subject", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
 			// StartDateTime and EndDateTime are gated by N and Z independently, so an open-ended
@@ -640,16 +640,16 @@ namespace Rebex.Exchange {
 				ValueWriter.Write(s, o.EndDateTime, "EndDateTime", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
 				}
 			ValueWriter.Write(s, o.MessageId, "MessageId", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
-			if (o.KA != null) {
+			if (o.FederatedDeliveryMailbox != null) {
 				this.RecipientAddress = EmailAddressXmlWriter.GetWriter("FederatedDeliveryMailbox", "http://schemas.microsoft.com/exchange/services/2006/messages");
-				this.RecipientAddress.WriteObject(s, o.KA);
+				this.RecipientAddress.WriteObject(s, o.FederatedDeliveryMailbox);
 				}
 			ValueWriter.Write(s, o.DiagnosticsLevel, "DiagnosticsLevel", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
 			ValueWriter.Write(s, o.ServerHint, "ServerHint", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
 			if (o.Properties != null) {
 				s.WriteStartElement("m", "Properties", "http://schemas.microsoft.com/exchange/services/2006/messages");
-				foreach (VJY value in o.Properties) {
-					this.AnyPropertyReference = UYW.GetWriter("", "http://schemas.microsoft.com/exchange/services/2006/types");
+				foreach (TrackingProperty value in o.Properties) {
+					this.AnyPropertyReference = TrackingPropertyWriter.GetWriter("", "http://schemas.microsoft.com/exchange/services/2006/types");
 					this.AnyPropertyReference.Write(s, value);
 						}
 				s.WriteEndElement();
@@ -663,10 +663,10 @@ namespace Rebex.Exchange {
 	/// Writer for a service-configuration request. ActingAs, RequestedConfiguration and
 	/// ConfigurationRequestDetails are each omitted when null.
 	/// </summary>
-	internal class GetServiceConfigurationRequestSerializer : XmlObjectWriter<GPY> {
+	internal class GetServiceConfigurationRequestSerializer : XmlObjectWriter<GetServiceConfigurationType> {
 		private BaseRequestXmlWriter Note;
 			private EmailAddressXmlWriter RecipientAddress;
-			private GGW ConfigurationRequestDetails;
+			private ConfigurationRequestDetailsWriter ConfigurationRequestDetails;
 		public GetServiceConfigurationRequestSerializer(string name, string ns) : base(name, ns) {
 			this.Note = BaseRequestXmlWriter.GetWriter(null, ns);
 		}
@@ -678,14 +678,14 @@ namespace Rebex.Exchange {
 			}
 			return binding;
 		}
-		public override void Write(XmlWriter s, GPY o) {
+		public override void Write(XmlWriter s, GetServiceConfigurationType o) {
 			if (this.ElementName != null) {
 				s.WriteStartElement(XmlNamespacePrefixes.GetPrefix(base.XmlNamespace), this.ElementName, base.XmlNamespace);
 			}
 			this.Note.Write(s, o);
-			if (o.GA != null) {
+			if (o.ActingAs != null) {
 				this.RecipientAddress = EmailAddressXmlWriter.GetWriter("ActingAs", "http://schemas.microsoft.com/exchange/services/2006/messages");
-				this.RecipientAddress.WriteObject(s, o.GA);
+				this.RecipientAddress.WriteObject(s, o.ActingAs);
 				}
 			if (o.RequestedConfiguration != null) {
 				s.WriteStartElement("m", "RequestedConfiguration", "http://schemas.microsoft.com/exchange/services/2006/messages");
@@ -697,7 +697,7 @@ namespace Rebex.Exchange {
 				s.WriteEndElement();
 				}
 			if (o.NA != null) {
-				this.ConfigurationRequestDetails = GGW.GetWriter("ConfigurationRequestDetails", "http://schemas.microsoft.com/exchange/services/2006/messages");
+				this.ConfigurationRequestDetails = ConfigurationRequestDetailsWriter.GetWriter("ConfigurationRequestDetails", "http://schemas.microsoft.com/exchange/services/2006/messages");
 				this.ConfigurationRequestDetails.WriteObject(s, o.NA);
 				}
 			if (this.ElementName != null) {
@@ -709,29 +709,29 @@ namespace Rebex.Exchange {
 	/// Writer for reminder actions. Each action becomes a ReminderItemAction element inside a
 	/// single ReminderItemActions wrapper.
 	/// </summary>
-	internal class JSW : XmlObjectWriter<LPY> {
+	internal class PerformReminderActionRequestSerializer : XmlObjectWriter<PerformReminderActionType> {
 		private BaseRequestXmlWriter Note;
-			private LGW ReminderItemAction;
-		public JSW(string name, string ns) : base(name, ns) {
+			private ReminderItemActionWriter ReminderItemAction;
+		public PerformReminderActionRequestSerializer(string name, string ns) : base(name, ns) {
 			this.Note = BaseRequestXmlWriter.GetWriter(null, ns);
 		}
-		public static JSW GetWriter(string name, string ns) {
-			JSW binding = XmlWriterCache.Find<JSW>(ns + "/" + name);
+		public static PerformReminderActionRequestSerializer GetWriter(string name, string ns) {
+			PerformReminderActionRequestSerializer binding = XmlWriterCache.Find<PerformReminderActionRequestSerializer>(ns + "/" + name);
 			if (binding == null) {
-				binding = new JSW(name, ns);
+				binding = new PerformReminderActionRequestSerializer(name, ns);
 				XmlWriterCache.Add(binding);
 			}
 			return binding;
 		}
-		public override void Write(XmlWriter s, LPY o) {
+		public override void Write(XmlWriter s, PerformReminderActionType o) {
 			if (this.ElementName != null) {
 				s.WriteStartElement(XmlNamespacePrefixes.GetPrefix(base.XmlNamespace), this.ElementName, base.XmlNamespace);
 			}
 			this.Note.Write(s, o);
 			if (o.ReminderItemActions != null) {
 				s.WriteStartElement("m", "ReminderItemActions", "http://schemas.microsoft.com/exchange/services/2006/messages");
-				foreach (HSY value in o.ReminderItemActions) {
-					this.ReminderItemAction = LGW.GetWriter("ReminderItemAction", "http://schemas.microsoft.com/exchange/services/2006/types");
+				foreach (ReminderItemActionType value in o.ReminderItemActions) {
+					this.ReminderItemAction = ReminderItemActionWriter.GetWriter("ReminderItemAction", "http://schemas.microsoft.com/exchange/services/2006/types");
 					this.ReminderItemAction.Write(s, value);
 						}
 				s.WriteEndElement();
@@ -746,20 +746,20 @@ namespace Rebex.Exchange {
 	/// its flag is set: VA for BeginTime, HA for EndTime, IA for MaxItems and FA for ReminderType.
 	/// A zero MaxItems is therefore sent only when IA is true.
 	/// </summary>
-	internal class RSW : XmlObjectWriter<NPY> {
+	internal class GetRemindersRequestSerializer : XmlObjectWriter<GetRemindersType> {
 		private BaseRequestXmlWriter Note;
-		public RSW(string name, string ns) : base(name, ns) {
+		public GetRemindersRequestSerializer(string name, string ns) : base(name, ns) {
 			this.Note = BaseRequestXmlWriter.GetWriter(null, ns);
 		}
-		public static RSW GetWriter(string name, string ns) {
-			RSW binding = XmlWriterCache.Find<RSW>(ns + "/" + name);
+		public static GetRemindersRequestSerializer GetWriter(string name, string ns) {
+			GetRemindersRequestSerializer binding = XmlWriterCache.Find<GetRemindersRequestSerializer>(ns + "/" + name);
 			if (binding == null) {
-				binding = new RSW(name, ns);
+				binding = new GetRemindersRequestSerializer(name, ns);
 				XmlWriterCache.Add(binding);
 			}
 			return binding;
 		}
-		public override void Write(XmlWriter s, NPY o) {
+		public override void Write(XmlWriter s, GetRemindersType o) {
 			if (this.ElementName != null) {
 				s.WriteStartElement(XmlNamespacePrefixes.GetPrefix(base.XmlNamespace), this.ElementName, base.XmlNamespace);
 			}
@@ -782,9 +782,9 @@ namespace Rebex.Exchange {
 		}
 	}
 	/// <summary>
-	/// Writer whose only own child is RoomList, omitted when XA is null.
+	/// Writer whose only own child is RoomList, omitted when RoomList is null.
 	/// </summary>
-	internal class GetRoomsRequestSerializer : XmlObjectWriter<EPY> {
+	internal class GetRoomsRequestSerializer : XmlObjectWriter<GetRoomsType> {
 		private BaseRequestXmlWriter Note;
 			private EmailAddressXmlWriter RecipientAddress;
 		public GetRoomsRequestSerializer(string name, string ns) : base(name, ns) {
@@ -798,14 +798,14 @@ namespace Rebex.Exchange {
 			}
 			return binding;
 		}
-		public override void Write(XmlWriter s, EPY o) {
+		public override void Write(XmlWriter s, GetRoomsType o) {
 			if (this.ElementName != null) {
 				s.WriteStartElement(XmlNamespacePrefixes.GetPrefix(base.XmlNamespace), this.ElementName, base.XmlNamespace);
 			}
 			this.Note.Write(s, o);
-			if (o.XA != null) {
+			if (o.RoomList != null) {
 				this.RecipientAddress = EmailAddressXmlWriter.GetWriter("RoomList", "http://schemas.microsoft.com/exchange/services/2006/messages");
-				this.RecipientAddress.WriteObject(s, o.XA);
+				this.RecipientAddress.WriteObject(s, o.RoomList);
 				}
 			if (this.ElementName != null) {
 				s.WriteEndElement();
@@ -816,7 +816,7 @@ namespace Rebex.Exchange {
 	/// Writer with no own children. Only the wrapper, when named, and the output of Note are
 	/// written.
 	/// </summary>
-	internal class GetRoomListsRequestSerializer : XmlObjectWriter<SPY> {
+	internal class GetRoomListsRequestSerializer : XmlObjectWriter<GetRoomListsType> {
 		private BaseRequestXmlWriter Note;
 		public GetRoomListsRequestSerializer(string name, string ns) : base(name, ns) {
 			this.Note = BaseRequestXmlWriter.GetWriter(null, ns);
@@ -829,7 +829,7 @@ namespace Rebex.Exchange {
 			}
 			return binding;
 		}
-		public override void Write(XmlWriter s, SPY o) {
+		public override void Write(XmlWriter s, GetRoomListsType o) {
 			if (this.ElementName != null) {
 				s.WriteStartElement(XmlNamespacePrefixes.GetPrefix(base.XmlNamespace), this.ElementName, base.XmlNamespace);
 			}
@@ -840,9 +840,9 @@ namespace Rebex.Exchange {
 		}
 	}
 	/// <summary>
-	/// Writer whose only own child is EmailAddress, omitted when MA is null.
+	/// Writer whose only own child is EmailAddress, omitted when EmailAddress is null.
 	/// </summary>
-	internal class UnpinTeamMailboxRequestSerializer : XmlObjectWriter<VPY> {
+	internal class UnpinTeamMailboxRequestSerializer : XmlObjectWriter<UnpinTeamMailboxType> {
 		private BaseRequestXmlWriter Note;
 			private EmailAddressXmlWriter EmailAddress;
 		public UnpinTeamMailboxRequestSerializer(string name, string ns) : base(name, ns) {
@@ -856,14 +856,14 @@ namespace Rebex.Exchange {
 			}
 			return binding;
 		}
-		public override void Write(XmlWriter s, VPY o) {
+		public override void Write(XmlWriter s, UnpinTeamMailboxType o) {
 			if (this.ElementName != null) {
 				s.WriteStartElement(XmlNamespacePrefixes.GetPrefix(base.XmlNamespace), this.ElementName, base.XmlNamespace);
 			}
 			this.Note.Write(s, o);
-			if (o.MA != null) {
+			if (o.EmailAddress != null) {
 				this.EmailAddress = EmailAddressXmlWriter.GetWriter("EmailAddress", "http://schemas.microsoft.com/exchange/services/2006/messages");
-				this.EmailAddress.WriteObject(s, o.MA);
+				this.EmailAddress.WriteObject(s, o.EmailAddress);
 				}
 			if (this.ElementName != null) {
 				s.WriteEndElement();
@@ -874,7 +874,7 @@ namespace Rebex.Exchange {
 	/// Writer for a mailbox connection. EmailAddress is optional, while SharePointSiteUrl and State
 	/// are always passed to ValueWriter.C.
 	/// </summary>
-	internal class SetTeamMailboxRequestSerializer : XmlObjectWriter<ZPY> {
+	internal class SetTeamMailboxRequestSerializer : XmlObjectWriter<SetTeamMailboxType> {
 		private BaseRequestXmlWriter Note;
 			private EmailAddressXmlWriter EmailAddress;
 		public SetTeamMailboxRequestSerializer(string name, string ns) : base(name, ns) {
@@ -888,28 +888,28 @@ namespace Rebex.Exchange {
 			}
 			return binding;
 		}
-		public override void Write(XmlWriter s, ZPY o) {
+		public override void Write(XmlWriter s, SetTeamMailboxType o) {
 			if (this.ElementName != null) {
 				s.WriteStartElement(XmlNamespacePrefixes.GetPrefix(base.XmlNamespace), this.ElementName, base.XmlNamespace);
 			}
 			this.Note.Write(s, o);
-			if (o.MA != null) {
+			if (o.EmailAddress != null) {
 				this.EmailAddress = EmailAddressXmlWriter.GetWriter("EmailAddress", "http://schemas.microsoft.com/exchange/services/2006/messages");
-				this.EmailAddress.WriteObject(s, o.MA);
+				this.EmailAddress.WriteObject(s, o.EmailAddress);
 				}
 			ValueWriter.Write(s, o.SharePointSiteUrl, "SharePointSiteUrl", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
-			ValueWriter.Write(s, (Enum)o.CT, "State", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
+			ValueWriter.Write(s, (Enum)o.State, "State", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
 			if (this.ElementName != null) {
 				s.WriteEndElement();
 			}
 		}
 	}
 	/// <summary>
-	/// Writer whose only own child is UserConfiguration, omitted when WT is null.
+	/// Writer whose only own child is UserConfiguration, omitted when UserConfiguration is null.
 	/// </summary>
-	internal class UpdateUserConfigurationRequestSerializer : XmlObjectWriter<HPY> {
+	internal class UpdateUserConfigurationRequestSerializer : XmlObjectWriter<UpdateUserConfigurationType> {
 		private BaseRequestXmlWriter Note;
-			private NOW UserConfiguration;
+			private UserConfigurationXmlWriter UserConfiguration;
 		public UpdateUserConfigurationRequestSerializer(string name, string ns) : base(name, ns) {
 			this.Note = BaseRequestXmlWriter.GetWriter(null, ns);
 		}
@@ -921,14 +921,14 @@ namespace Rebex.Exchange {
 			}
 			return binding;
 		}
-		public override void Write(XmlWriter s, HPY o) {
+		public override void Write(XmlWriter s, UpdateUserConfigurationType o) {
 			if (this.ElementName != null) {
 				s.WriteStartElement(XmlNamespacePrefixes.GetPrefix(base.XmlNamespace), this.ElementName, base.XmlNamespace);
 			}
 			this.Note.Write(s, o);
-			if (o.WT != null) {
-				this.UserConfiguration = NOW.GetWriter("UserConfiguration", "http://schemas.microsoft.com/exchange/services/2006/messages");
-				this.UserConfiguration.WriteObject(s, o.WT);
+			if (o.UserConfiguration != null) {
+				this.UserConfiguration = UserConfigurationXmlWriter.GetWriter("UserConfiguration", "http://schemas.microsoft.com/exchange/services/2006/messages");
+				this.UserConfiguration.WriteObject(s, o.UserConfiguration);
 				}
 			if (this.ElementName != null) {
 				s.WriteEndElement();

@@ -60,7 +60,7 @@ namespace Rebex.Exchange
 							XmlReader sdr = dr.ReadSubtree();
 							// Distinguished and ordinary folder ids go into one list, in document
 							// order.
-							List<XDY> __Arr_XDY = new List<XDY>();
+							List<BaseFolderId> __Arr_XDY = new List<BaseFolderId>();
 							while (HasSubtreeNodes(sdr))
 							{
 								if (dr.NodeType == XmlNodeType.Element)

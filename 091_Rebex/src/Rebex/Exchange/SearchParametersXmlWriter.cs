@@ -18,8 +18,8 @@ namespace Rebex.Exchange
 
         private RestrictionXmlWriter UR = null;
 
-        IBC UT = null;
-        HBC LC = null;
+        DistinguishedFolderIdXmlWriter UT = null;
+        FolderIdXmlWriter LC = null;
 
         public SearchParametersXmlWriter(string ElementName, string XmlNamespace)
             : base(ElementName, XmlNamespace)
@@ -54,20 +54,20 @@ namespace Rebex.Exchange
             if (value.BaseFolderIds != null)
             {
                 xw.WriteStartElement("t", "BaseFolderIds", "http://schemas.microsoft.com/exchange/services/2006/types");
-                foreach (XDY o in value.BaseFolderIds)
+                foreach (BaseFolderId o in value.BaseFolderIds)
                 {
-                    // Only the two exact types are written; any other XDY subtype in the list is
+                    // Only the two exact types are written; any other BaseFolderId subtype in the list is
                     // skipped, which may leave BaseFolderIds empty.
                     if (o.GetType() == typeof(DistinguishedFolderId))
                     {
-                        UT = IBC.GetWriter("DistinguishedFolderId", "http://schemas.microsoft.com/exchange/services/2006/types");
+                        UT = DistinguishedFolderIdXmlWriter.GetWriter("DistinguishedFolderId", "http://schemas.microsoft.com/exchange/services/2006/types");
                         UT.Write(xw, (DistinguishedFolderId)o);
                     }
 
-                    if (o.GetType() == typeof(MDY))
+                    if (o.GetType() == typeof(FolderId))
                     {
-                        LC = HBC.GetWriter("FolderId", "http://schemas.microsoft.com/exchange/services/2006/types");
-                        LC.Write(xw, (MDY)o);
+                        LC = FolderIdXmlWriter.GetWriter("FolderId", "http://schemas.microsoft.com/exchange/services/2006/types");
+                        LC.Write(xw, (FolderId)o);
                     }
                 }
 

@@ -6,7 +6,7 @@ namespace Rebex.Exchange
 	/// Writes seek-to-condition paging: the shared field comes first, then BasePoint, then the optional
 	/// Condition.
 	/// </summary>
-	internal class SeekToConditionPageViewXmlWriter : XmlObjectWriter<JZY>
+	internal class SeekToConditionPageViewXmlWriter : XmlObjectWriter<SeekToConditionPageItemView>
 	{
 		private BasePagingXmlWriter baseWriter;
 		private RestrictionXmlWriter conditionWriter;
@@ -24,7 +24,7 @@ namespace Rebex.Exchange
 			}
 			return instance;
 		}
-		public override void Write(XmlWriter writer, JZY value)
+		public override void Write(XmlWriter writer, SeekToConditionPageItemView value)
 		{
 			if (ElementName != null)
 			{

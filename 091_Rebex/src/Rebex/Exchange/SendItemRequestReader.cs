@@ -1,13 +1,13 @@
 using System.Xml;
 using System.Collections.Generic;
 namespace Rebex.Exchange {
-internal class SendItemRequestReader:XmlObjectReader<NBY> {
+internal class SendItemRequestReader:XmlObjectReader<SendItemType> {
 private BaseRequestReader baseReader;
-private RS recurringMasterReader;
-private LS recurringRangesReader;
+private RecurringMasterItemIdReader recurringMasterReader;
+private RecurringMasterItemIdRangesReader recurringRangesReader;
 private ItemIdReader itemIdReader;
-private QS occurrenceReader;
-private XX savedFolderReader;
+private OccurrenceItemIdReader occurrenceReader;
+private TargetFolderIdReader savedFolderReader;
 public SendItemRequestReader(string name):base(name) {
 baseReader=BaseRequestReader.GetReader(null);
 }
@@ -20,10 +20,10 @@ XmlReaderCache.Add(instance);
 return instance;
 }
 /// <summary>
-/// Send request: the four id kinds are collected into one XXW array, keeping their mixed document
+/// Send request: the four id kinds are collected into one BaseItemId array, keeping their mixed document
 /// order.
 /// </summary>
-public override void Read(XmlReader reader,NBY target) {
+public override void Read(XmlReader reader,SendItemType target) {
 if(IsAtStart(reader)) {
 Advance(reader);
 }
@@ -32,17 +32,17 @@ if(reader.NodeType==XmlNodeType.Element||reader.NodeType==XmlNodeType.Attribute)
 switch(reader.LocalName) {
 case "ItemIds":
 XmlReader idsReader=reader.ReadSubtree();
-List<XXW> itemIds=new List<XXW>();
+List<BaseItemId> itemIds=new List<BaseItemId>();
 while(HasSubtreeNodes(idsReader)) {
 if(reader.NodeType==XmlNodeType.Element) {
 switch(idsReader.LocalName) {
 case "RecurringMasterItemId":
-recurringMasterReader=RS.GetReader("RecurringMasterItemId");
+recurringMasterReader=RecurringMasterItemIdReader.GetReader("RecurringMasterItemId");
 itemIds.Add(recurringMasterReader.Read(idsReader.ReadSubtree()));
 SkipToEndElement(reader,"RecurringMasterItemId");
 break;
 case "RecurringMasterItemIdRanges":
-recurringRangesReader=LS.GetReader("RecurringMasterItemIdRanges");
+recurringRangesReader=RecurringMasterItemIdRangesReader.GetReader("RecurringMasterItemIdRanges");
 itemIds.Add(recurringRangesReader.Read(idsReader.ReadSubtree()));
 SkipToEndElement(reader,"RecurringMasterItemIdRanges");
 break;
@@ -52,7 +52,7 @@ itemIds.Add(itemIdReader.Read(idsReader.ReadSubtree()));
 SkipToEndElement(reader,"ItemId");
 break;
 case "OccurrenceItemId":
-occurrenceReader=QS.GetReader("OccurrenceItemId");
+occurrenceReader=OccurrenceItemIdReader.GetReader("OccurrenceItemId");
 itemIds.Add(occurrenceReader.Read(idsReader.ReadSubtree()));
 SkipToEndElement(reader,"OccurrenceItemId");
 break;
@@ -63,7 +63,7 @@ Advance(idsReader);
 target.ItemIds=itemIds.ToArray();
 break;
 case "SavedItemFolderId":
-savedFolderReader=XX.GetReader("SavedItemFolderId");
+savedFolderReader=TargetFolderIdReader.GetReader("SavedItemFolderId");
 target.SavedItemFolderId=savedFolderReader.Read(reader.ReadSubtree());
 SkipToEndElement(reader,"SavedItemFolderId");
 break;

@@ -4,7 +4,7 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// Writes a save-to-folder flag, a list of item identifiers and the saved item folder.
 	/// </summary>
-	internal class SendItemRequestSerializer : XmlObjectWriter<NBY>
+	internal class SendItemRequestSerializer : XmlObjectWriter<SendItemType>
 	{
 
 	
@@ -12,11 +12,11 @@ namespace Rebex.Exchange
 		/// Shared writer for the base part; the same instance serves every call of this singleton.
 		/// </summary>
 		private BaseRequestXmlWriter baseWriter;
-		private HPC recurringMasterItemIdWriter;
-		private XPC recurringMasterItemIdRangesWriter;
+		private RecurringMasterItemIdXmlWriter recurringMasterItemIdWriter;
+		private RecurringMasterItemIdRangesXmlWriter recurringMasterItemIdRangesWriter;
 		private ItemIdXmlWriter itemIdWriter;
-		private PPC occurrenceItemIdWriter;
-		private TYW targetFolderIdWriter;
+		private OccurrenceItemIdXmlWriter occurrenceItemIdWriter;
+		private TargetFolderIdWriter targetFolderIdWriter;
 	
 		/// <summary>
 		/// Initializes a new instance of the  <see cref="SendItemRequestSerializer"/> class.
@@ -52,7 +52,7 @@ namespace Rebex.Exchange
 		/// </summary>
 		/// <param name="writer">An <see cref="T:System.Xml.XmlWriter">XmlWriter</see> instance to write with..</param>
 		/// <param name="value">The object to write.</param>
-		public override void Write(System.Xml.XmlWriter writer, NBY value)
+		public override void Write(System.Xml.XmlWriter writer, SendItemType value)
 		{
 			// With no element name only the content is written, and the caller supplies the
 			// enclosing element.
@@ -65,23 +65,23 @@ namespace Rebex.Exchange
 			if (value.ItemIds != null)
 			{
 				writer.WriteStartElement("m", "ItemIds", "http://schemas.microsoft.com/exchange/services/2006/messages");
-				foreach (XXW item in value.ItemIds)
+				foreach (BaseItemId item in value.ItemIds)
 				{
-					if (item.GetType() == typeof(DMW)) {
-						this.recurringMasterItemIdWriter = HPC.GetWriter("RecurringMasterItemId", "http://schemas.microsoft.com/exchange/services/2006/types");
-						this.recurringMasterItemIdWriter.Write(writer, (DMW)(object)item);
+					if (item.GetType() == typeof(RecurringMasterItemId)) {
+						this.recurringMasterItemIdWriter = RecurringMasterItemIdXmlWriter.GetWriter("RecurringMasterItemId", "http://schemas.microsoft.com/exchange/services/2006/types");
+						this.recurringMasterItemIdWriter.Write(writer, (RecurringMasterItemId)(object)item);
 					}
-					if (item.GetType() == typeof(AMW)) {
-						this.recurringMasterItemIdRangesWriter = XPC.GetWriter("RecurringMasterItemIdRanges", "http://schemas.microsoft.com/exchange/services/2006/types");
-						this.recurringMasterItemIdRangesWriter.Write(writer, (AMW)(object)item);
+					if (item.GetType() == typeof(RecurringMasterItemIdRanges)) {
+						this.recurringMasterItemIdRangesWriter = RecurringMasterItemIdRangesXmlWriter.GetWriter("RecurringMasterItemIdRanges", "http://schemas.microsoft.com/exchange/services/2006/types");
+						this.recurringMasterItemIdRangesWriter.Write(writer, (RecurringMasterItemIdRanges)(object)item);
 					}
 					if (item.GetType() == typeof(ItemId)) {
 						this.itemIdWriter = ItemIdXmlWriter.GetWriter("ItemId", "http://schemas.microsoft.com/exchange/services/2006/types");
 						this.itemIdWriter.Write(writer, (ItemId)(object)item);
 					}
-					if (item.GetType() == typeof(CMW)) {
-						this.occurrenceItemIdWriter = PPC.GetWriter("OccurrenceItemId", "http://schemas.microsoft.com/exchange/services/2006/types");
-						this.occurrenceItemIdWriter.Write(writer, (CMW)(object)item);
+					if (item.GetType() == typeof(OccurrenceItemId)) {
+						this.occurrenceItemIdWriter = OccurrenceItemIdXmlWriter.GetWriter("OccurrenceItemId", "http://schemas.microsoft.com/exchange/services/2006/types");
+						this.occurrenceItemIdWriter.Write(writer, (OccurrenceItemId)(object)item);
 					}
 				}
 				writer.WriteEndElement();
@@ -90,7 +90,7 @@ namespace Rebex.Exchange
 			{
 				// The folder writer is reused under the element name SavedItemFolderId, which
 				// comes after ItemIds.
-				this.targetFolderIdWriter = TYW.GetWriter("SavedItemFolderId", "http://schemas.microsoft.com/exchange/services/2006/messages");
+				this.targetFolderIdWriter = TargetFolderIdWriter.GetWriter("SavedItemFolderId", "http://schemas.microsoft.com/exchange/services/2006/messages");
 				this.targetFolderIdWriter.Write(writer, value.SavedItemFolderId);
 			}
 			if (this.ElementName != null) writer.WriteEndElement();

@@ -5,7 +5,7 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// XmlNodes.
 	/// </summary>
-	internal class MTW : XmlObjectWriter<AUY>
+	internal class SendNotificationResponseMessageWriter : XmlObjectWriter<SendNotificationResponseMessage>
 	{
 		/// <summary>
 		/// Gets or sets unnamed node.
@@ -19,11 +19,11 @@ namespace Rebex.Exchange
 		private NotificationXmlWriter notificationNode;
 
 		/// <summary>
-		/// Initializes a new instance of the <see cref="MTW"/> class.
+		/// Initializes a new instance of the <see cref="SendNotificationResponseMessageWriter"/> class.
 		/// </summary>
 		/// <param name="name">The name.</param>
 		/// <param name="ns">The namespace.</param>
-		public MTW(String name, String ns) : 
+		public SendNotificationResponseMessageWriter(String name, String ns) : 
 				base(name, ns)
 		{
 			// The nameless base writer emits the shared response content before the notification.
@@ -37,12 +37,12 @@ namespace Rebex.Exchange
 		/// <param name="ns">The namespace.</param>
 		/// <returns>An instance of a node with the specified name and namespace.</returns>
 		/// <value>An instance of a node with the specified name and namespace.</value>
-		public static MTW GetWriter(String name, String ns)
+		public static SendNotificationResponseMessageWriter GetWriter(String name, String ns)
 		{
-			MTW node = XmlWriterCache.Find<MTW>(ns + "/" + name);
+			SendNotificationResponseMessageWriter node = XmlWriterCache.Find<SendNotificationResponseMessageWriter>(ns + "/" + name);
 			if (node == null)
 			{
-				node = new MTW(name, ns);
+				node = new SendNotificationResponseMessageWriter(name, ns);
 				XmlWriterCache.Add(node);
 			}
 			return node;
@@ -53,7 +53,7 @@ namespace Rebex.Exchange
 		/// </summary>
 		/// <param name="writer">The writer.</param>
 		/// <param name="element">The element.</param>
-		public override void Write(XmlWriter writer, AUY element)
+		public override void Write(XmlWriter writer, SendNotificationResponseMessage element)
 		{
 			if ((this.ElementName != null))
 			{

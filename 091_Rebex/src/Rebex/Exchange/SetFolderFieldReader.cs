@@ -5,29 +5,29 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// Reads a folder field set or append: one folder payload plus the field reference.
 	/// </summary>
-	internal class KQC : XmlObjectReader<MVY>
+	internal class SetFolderFieldReader : XmlObjectReader<SetFolderFieldType>
 	{
 		private FolderChangeDescriptionReader baseReader;
 		private FolderReader folderReader;
 		private TasksFolderReader tasksFolderReader;
-		private KCC calendarFolderReader;
+		private CalendarFolderReader calendarFolderReader;
 		private ContactsFolderReader contactsFolderReader;
 		private SearchFolderReader searchFolderReader;
-		public KQC(string name) : base(name)
+		public SetFolderFieldReader(string name) : base(name)
 		{
 			this.baseReader = FolderChangeDescriptionReader.GetReader(null);
 		}
-		public static KQC GetReader(string name)
+		public static SetFolderFieldReader GetReader(string name)
 		{
-			KQC a = XmlReaderCache.Find<KQC>(name);
+			SetFolderFieldReader a = XmlReaderCache.Find<SetFolderFieldReader>(name);
 			if (a == null)
 			{
-				a = new KQC(name);
+				a = new SetFolderFieldReader(name);
 				XmlReaderCache.Add(a);
 			}
 			return a;
 		}
-		public override void Read(System.Xml.XmlReader reader, MVY target)
+		public override void Read(System.Xml.XmlReader reader, SetFolderFieldType target)
 		{
 			if (IsAtStart(reader))
 			{
@@ -55,7 +55,7 @@ namespace Rebex.Exchange
 					}
 					else if (name == "CalendarFolder")
 					{
-						calendarFolderReader = KCC.GetReader("CalendarFolder");
+						calendarFolderReader = CalendarFolderReader.GetReader("CalendarFolder");
 						target.C = calendarFolderReader.Read(reader.ReadSubtree());
 						SkipToEndElement(reader, "CalendarFolder");
 					}

@@ -5,7 +5,7 @@ namespace Rebex.Exchange
 	/// Writes a folder set-field update: the base update fields come first, then the one folder
 	/// whose exact runtime type matches.
 	/// </summary>
-	internal class HLW : XmlObjectWriter<MVY>
+	internal class SetFolderFieldWriter : XmlObjectWriter<SetFolderFieldType>
 	{
 		private FolderChangeDescriptionSerializer baseWriter;
 		private FolderXmlWriter folderWriter;
@@ -13,23 +13,23 @@ namespace Rebex.Exchange
 		private CalendarFolderXmlWriter calendarFolderWriter;
 		private ContactsFolderXmlWriter contactsFolderWriter;
 		private SearchFolderXmlWriter searchFolderWriter;
-		public HLW(string elementName, string xmlNamespace) : base(elementName, xmlNamespace)
+		public SetFolderFieldWriter(string elementName, string xmlNamespace) : base(elementName, xmlNamespace)
 		{
 			baseWriter = FolderChangeDescriptionSerializer.GetInstance(null, xmlNamespace);
 		}
-		public static HLW GetWriter(string elementName, string xmlNamespace)
+		public static SetFolderFieldWriter GetWriter(string elementName, string xmlNamespace)
 		{
 			// The cache key is namespace plus "/" plus element name, so a null element name gets
 			// its own cached entry.
-			HLW instance = XmlWriterCache.Find<HLW>(xmlNamespace + "/" + elementName);
+			SetFolderFieldWriter instance = XmlWriterCache.Find<SetFolderFieldWriter>(xmlNamespace + "/" + elementName);
 			if (instance == null)
 			{
-				instance = new HLW(elementName, xmlNamespace);
+				instance = new SetFolderFieldWriter(elementName, xmlNamespace);
 				XmlWriterCache.Add(instance);
 			}
 			return instance;
 		}
-		public override void Write(XmlWriter writer, MVY value)
+		public override void Write(XmlWriter writer, SetFolderFieldType value)
 		{
 			// A null element name writes no wrapper element, and the fields are added straight
 			// into the caller's open element.
@@ -42,10 +42,10 @@ namespace Rebex.Exchange
 			{
 				// The type checks use exact GetType equality, so a subclass of a listed folder
 				// type writes nothing at all.
-				if (value.C.GetType() == typeof(JKY))
+				if (value.C.GetType() == typeof(Folder))
 				{
 					folderWriter = FolderXmlWriter.GetWriter("Folder", "http://schemas.microsoft.com/exchange/services/2006/types");
-					folderWriter.Write(writer, (JKY)value.C);
+					folderWriter.Write(writer, (Folder)value.C);
 				}
 				if (value.C.GetType() == typeof(TasksFolder))
 				{

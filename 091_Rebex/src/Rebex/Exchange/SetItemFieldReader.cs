@@ -4,22 +4,22 @@ namespace Rebex.Exchange
 {
 	/// <summary>
 	/// Reads an item field set: the field reference and one item payload, as in the append reader
-	/// but filling CZY.
+	/// but filling SetItemFieldType.
 	/// </summary>
-	internal class SetItemFieldReader : XmlObjectReader<CZY>
+	internal class SetItemFieldReader : XmlObjectReader<SetItemFieldType>
 	{
 		private ItemChangeDescriptionReader baseReader;
 		private MessageReader messageReader;
 		private CalendarItemReader calendarItemReader;
 		private ContactReader contactReader;
-		private GF distributionListReader;
+		private DistributionListReader distributionListReader;
 		private ItemReader itemReader;
 		private MeetingCancellationReader meetingCancellationReader;
 		private MeetingMessageReader meetingMessageReader;
-		private CB meetingRequestReader;
-		private DB meetingResponseReader;
-		private YB postItemReader;
-		private OB taskReader;
+		private MeetingRequestReader meetingRequestReader;
+		private MeetingResponseReader meetingResponseReader;
+		private PostItemReader postItemReader;
+		private TaskReader taskReader;
 		public SetItemFieldReader(string name) : base(name)
 		{
 			this.baseReader = ItemChangeDescriptionReader.GetReader(null);
@@ -34,7 +34,7 @@ namespace Rebex.Exchange
 			}
 			return a;
 		}
-		public override void Read(System.Xml.XmlReader reader, CZY target)
+		public override void Read(System.Xml.XmlReader reader, SetItemFieldType target)
 		{
 			if (IsAtStart(reader))
 			{
@@ -65,7 +65,7 @@ namespace Rebex.Exchange
 						SkipToEndElement(reader, "Contact");
 						break;
 					case "DistributionList":
-						distributionListReader = GF.GetReader("DistributionList");
+						distributionListReader = DistributionListReader.GetReader("DistributionList");
 						target.C = distributionListReader.Read(reader.ReadSubtree());
 						SkipToEndElement(reader, "DistributionList");
 						break;
@@ -85,22 +85,22 @@ namespace Rebex.Exchange
 						SkipToEndElement(reader, "MeetingMessage");
 						break;
 					case "MeetingRequest":
-						meetingRequestReader = CB.GetReader("MeetingRequest");
+						meetingRequestReader = MeetingRequestReader.GetReader("MeetingRequest");
 						target.C = meetingRequestReader.Read(reader.ReadSubtree());
 						SkipToEndElement(reader, "MeetingRequest");
 						break;
 					case "MeetingResponse":
-						meetingResponseReader = DB.GetReader("MeetingResponse");
+						meetingResponseReader = MeetingResponseReader.GetReader("MeetingResponse");
 						target.C = meetingResponseReader.Read(reader.ReadSubtree());
 						SkipToEndElement(reader, "MeetingResponse");
 						break;
 					case "PostItem":
-						postItemReader = YB.GetReader("PostItem");
+						postItemReader = PostItemReader.GetReader("PostItem");
 						target.C = postItemReader.Read(reader.ReadSubtree());
 						SkipToEndElement(reader, "PostItem");
 						break;
 					case "Task":
-						taskReader = OB.GetReader("Task");
+						taskReader = TaskReader.GetReader("Task");
 						target.C = taskReader.Read(reader.ReadSubtree());
 						SkipToEndElement(reader, "Task");
 						break;

@@ -5,7 +5,7 @@ namespace Rebex.Exchange
 	/// Writes an item set-field update: the base update fields come first, then the single item
 	/// element that matches.
 	/// </summary>
-	internal class SetItemFieldSerializer : XmlObjectWriter<CZY>
+	internal class SetItemFieldSerializer : XmlObjectWriter<SetItemFieldType>
 	{
 		private ItemChangeDescriptionSerializer baseWriter;
 		private MessageXmlWriter messageWriter;
@@ -33,7 +33,7 @@ namespace Rebex.Exchange
 			}
 			return instance;
 		}
-		public override void Write(XmlWriter writer, CZY value)
+		public override void Write(XmlWriter writer, SetItemFieldType value)
 		{
 			if (ElementName != null)
 			{
@@ -46,20 +46,20 @@ namespace Rebex.Exchange
 			{
 				// Only an exact type match writes the item, so a derived type that is not listed
 				// produces no item element.
-				if (value.C.GetType() == typeof(TWY))
+				if (value.C.GetType() == typeof(Message))
 				{
 					messageWriter = MessageXmlWriter.GetWriter("Message", "http://schemas.microsoft.com/exchange/services/2006/types");
-					messageWriter.Write(writer, (TWY)value.C);
+					messageWriter.Write(writer, (Message)value.C);
 				}
 				if (value.C.GetType() == typeof(CalendarItem))
 				{
 					calendarItemWriter = CalendarItemXmlWriter.GetObjectXmlWriter("CalendarItem", "http://schemas.microsoft.com/exchange/services/2006/types");
 					calendarItemWriter.Write(writer, (CalendarItem)value.C);
 				}
-				if (value.C.GetType() == typeof(TOY))
+				if (value.C.GetType() == typeof(Contact))
 				{
 					contactWriter = ContactXmlWriter.GetWriter("Contact", "http://schemas.microsoft.com/exchange/services/2006/types");
-					contactWriter.Write(writer, (TOY)value.C);
+					contactWriter.Write(writer, (Contact)value.C);
 				}
 				if (value.C.GetType() == typeof(DistributionList))
 				{
@@ -68,7 +68,7 @@ namespace Rebex.Exchange
 				}
 				// This is the plain item type, so it needs no cast, because C is already of that
 				// type.
-				if (value.C.GetType() == typeof(AWY))
+				if (value.C.GetType() == typeof(Item))
 				{
 					itemWriter = ItemXmlWriter.GetWriter("Item", "http://schemas.microsoft.com/exchange/services/2006/types");
 					itemWriter.WriteObject(writer, value.C);
@@ -98,10 +98,10 @@ namespace Rebex.Exchange
 					postItemWriter = PostItemXmlWriter.GetWriter("PostItem", "http://schemas.microsoft.com/exchange/services/2006/types");
 					postItemWriter.Write(writer, (PostItem)value.C);
 				}
-				if (value.C.GetType() == typeof(ZOY))
+				if (value.C.GetType() == typeof(TaskItem))
 				{
 					taskWriter = TaskXmlWriter.GetWriter("Task", "http://schemas.microsoft.com/exchange/services/2006/types");
-					taskWriter.Write(writer, (ZOY)value.C);
+					taskWriter.Write(writer, (TaskItem)value.C);
 				}
 			}
 			if (ElementName != null)

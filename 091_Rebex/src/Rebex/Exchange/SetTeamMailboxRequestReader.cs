@@ -6,11 +6,11 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// Reads a site-mailbox request: an email address, a site URL kept as raw text, and a state.
 	/// </summary>
-	internal class SetTeamMailboxRequestReader : Rebex.Exchange.XmlObjectReader<Rebex.Exchange.ZPY>
+	internal class SetTeamMailboxRequestReader : Rebex.Exchange.XmlObjectReader<Rebex.Exchange.SetTeamMailboxType>
 	{
 		private Rebex.Exchange.BaseRequestReader baseSerializer;
 
-		private Rebex.Exchange.JZ emailAddressSerializer;
+		private Rebex.Exchange.EmailAddressTypeReader emailAddressSerializer;
 
 		public SetTeamMailboxRequestReader(string name) : base(name)
 		{
@@ -28,7 +28,7 @@ namespace Rebex.Exchange
 			return instance;
 		}
 
-		public override void Read(XmlReader reader, Rebex.Exchange.ZPY request)
+		public override void Read(XmlReader reader, Rebex.Exchange.SetTeamMailboxType request)
 		{
 			if (base.IsAtStart(reader))
 			{
@@ -41,8 +41,8 @@ namespace Rebex.Exchange
 					string localName = reader.LocalName;
 					if (localName == "EmailAddress")
 					{
-						this.emailAddressSerializer = Rebex.Exchange.JZ.GetReader("EmailAddress");
-						request.MA = this.emailAddressSerializer.Read(reader.ReadSubtree());
+						this.emailAddressSerializer = Rebex.Exchange.EmailAddressTypeReader.GetReader("EmailAddress");
+						request.EmailAddress = this.emailAddressSerializer.Read(reader.ReadSubtree());
 						base.SkipToEndElement(reader, "EmailAddress");
 					}
 					else if (localName == "SharePointSiteUrl")
@@ -62,7 +62,7 @@ namespace Rebex.Exchange
 							reader.Read();
 							string value = reader.Value;
 							// The state text is converted to its enum by TeamMailboxLifecycleStateTypeParser.Parse.
-							request.CT = TeamMailboxLifecycleStateTypeParser.Parse(value);
+							request.State = TeamMailboxLifecycleStateTypeParser.Parse(value);
 						}
 					}
 					else

@@ -8,13 +8,13 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// Reads the Mailbox and UserOofSettings children; all others go to the fallback.
 	/// </summary>
-	internal class SetUserOofSettingsRequestReader : XmlObjectReader<TIY>
+	internal class SetUserOofSettingsRequestReader : XmlObjectReader<SetUserOofSettingsRequestType>
 	{
 		private BaseRequestReader baseSerializer;
 
-		private JRC mailboxSerializer;
+		private MailboxEmailAddressReader mailboxSerializer;
 
-		private BOC oofSettingsSerializer;
+		private UserOofSettingsReader oofSettingsSerializer;
 
 		public SetUserOofSettingsRequestReader(string elementName)
 			: base(elementName)
@@ -33,7 +33,7 @@ namespace Rebex.Exchange
 			return serializer;
 		}
 
-		public override void Read(XmlReader reader, TIY target)
+		public override void Read(XmlReader reader, SetUserOofSettingsRequestType target)
 		{
 			if (IsAtStart(reader))
 			{
@@ -47,12 +47,12 @@ namespace Rebex.Exchange
 					switch (reader.LocalName)
 					{
 					case "Mailbox":
-						this.mailboxSerializer = JRC.GetReader("Mailbox");
+						this.mailboxSerializer = MailboxEmailAddressReader.GetReader("Mailbox");
 						target.UT = this.mailboxSerializer.Read(reader.ReadSubtree());
 						SkipToEndElement(reader, "Mailbox");
 						break;
 					case "UserOofSettings":
-						this.oofSettingsSerializer = BOC.GetReader("UserOofSettings");
+						this.oofSettingsSerializer = UserOofSettingsReader.GetReader("UserOofSettings");
 						target.HT = this.oofSettingsSerializer.Read(reader.ReadSubtree());
 						SkipToEndElement(reader, "UserOofSettings");
 						break;

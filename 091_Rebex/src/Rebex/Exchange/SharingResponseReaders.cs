@@ -95,8 +95,8 @@ namespace Rebex.Exchange
 	class GetSharingMetadataResponseReader : XmlObjectReader<GetSharingMetadataResponse>
 	{
 		ResponseMessageReader baseParser;
-		GDC folderDataParser;
-		LDC recipientParser;
+		EncryptedSharedFolderDataReader folderDataParser;
+		InvalidRecipientReader recipientParser;
 	
 		
 		public GetSharingMetadataResponseReader(string elementName) : 
@@ -125,7 +125,7 @@ namespace Rebex.Exchange
 					switch (reader.LocalName) {
 						case "EncryptedSharedFolderDataCollection":
 							XmlReader dataSubtree = reader.ReadSubtree();
-							List<DQY> folderData = new List<DQY>();
+							List<EncryptedSharedFolderData> folderData = new List<EncryptedSharedFolderData>();
 							while (HasSubtreeNodes(dataSubtree)) {
 								if (reader.NodeType == XmlNodeType.Element) {
 									switch (dataSubtree.LocalName) {
@@ -133,7 +133,7 @@ namespace Rebex.Exchange
                                         break;
                                     case "EncryptedSharedFolderData":
                                         {
-                                            folderDataParser = GDC.GetReader ("EncryptedSharedFolderData");
+                                            folderDataParser = EncryptedSharedFolderDataReader.GetReader ("EncryptedSharedFolderData");
                                             folderData.Add(folderDataParser.Read(dataSubtree.ReadSubtree()));
                                             SkipToEndElement(reader, "EncryptedSharedFolderData");
                                         }
@@ -149,7 +149,7 @@ namespace Rebex.Exchange
 							// A separate subtree keeps this loop inside InvalidRecipients,
 							// independent of the earlier data collection.
 							XmlReader recipientSubtree = reader.ReadSubtree();
-							List<CQY> recipients = new List<CQY>();
+							List<InvalidRecipient> recipients = new List<InvalidRecipient>();
 							while (HasSubtreeNodes(recipientSubtree)) {
 								if (reader.NodeType == XmlNodeType.Element) {
 									switch (recipientSubtree.LocalName) {
@@ -157,7 +157,7 @@ namespace Rebex.Exchange
                                         break;
                                     case "InvalidRecipient":
                                         {
-                                            recipientParser = LDC.GetReader ("InvalidRecipient");
+                                            recipientParser = InvalidRecipientReader.GetReader ("InvalidRecipient");
                                             recipients.Add(recipientParser.Read(recipientSubtree.ReadSubtree()));
                                             SkipToEndElement(reader, "InvalidRecipient");
                                         }
@@ -184,30 +184,30 @@ namespace Rebex.Exchange
 	/// Hands the whole element, with no node-type check, to the XmlElementReader parser and stores what it
 	/// returns in C.
 	/// </summary>
-	class GDC : XmlObjectReader<DQY>
+	class EncryptedSharedFolderDataReader : XmlObjectReader<EncryptedSharedFolderData>
 	{
 		XmlElementReader xmlParser;
 	
 		
-		public GDC(string elementName) : 
+		public EncryptedSharedFolderDataReader(string elementName) : 
 				base(elementName)
 		{
 			this.xmlParser = XmlElementReader.GetReader (null);
 		}
 	
 		
-		public static GDC GetReader(string elementName)
+		public static EncryptedSharedFolderDataReader GetReader(string elementName)
 		{
-			GDC parser = XmlReaderCache.Find<GDC>(elementName);
+			EncryptedSharedFolderDataReader parser = XmlReaderCache.Find<EncryptedSharedFolderDataReader>(elementName);
 			if (parser == null) {
-				parser = new GDC(elementName);
+				parser = new EncryptedSharedFolderDataReader(elementName);
 				XmlReaderCache.Add(parser);
 			}
 			return parser;
 		}
 	
 		
-		public override void Read(XmlReader reader, DQY target)
+		public override void Read(XmlReader reader, EncryptedSharedFolderData target)
 		{
 			if (IsAtStart(reader)) Advance(reader);
 			do {
@@ -223,28 +223,28 @@ namespace Rebex.Exchange
 	/// Reads one rejected recipient: its SMTP address, a response code converted by InvalidRecipientResponseCodeTypeParser, and an
 	/// optional message text.
 	/// </summary>
-	class LDC : XmlObjectReader<CQY>
+	class InvalidRecipientReader : XmlObjectReader<InvalidRecipient>
 	{
 	
 		
-		public LDC(string elementName) : 
+		public InvalidRecipientReader(string elementName) : 
 				base(elementName)
 		{
 		}
 	
 		
-		public static LDC GetReader(string elementName)
+		public static InvalidRecipientReader GetReader(string elementName)
 		{
-			LDC parser = XmlReaderCache.Find<LDC>(elementName);
+			InvalidRecipientReader parser = XmlReaderCache.Find<InvalidRecipientReader>(elementName);
 			if (parser == null) {
-				parser = new LDC(elementName);
+				parser = new InvalidRecipientReader(elementName);
 				XmlReaderCache.Add(parser);
 			}
 			return parser;
 		}
 	
 		
-		public override void Read(XmlReader reader, CQY target)
+		public override void Read(XmlReader reader, InvalidRecipient target)
 		{
 			if (IsAtStart(reader)) Advance(reader);
 			do {

@@ -4,10 +4,10 @@ using System.Xml;
 namespace Rebex.Exchange {
 
 	/// <summary>
-	/// Reads a single Mailbox child into target.D through the cached JZ reader.
+	/// Reads a single Mailbox child into target.D through the cached EmailAddressTypeReader reader.
 	/// </summary>
 	internal class SingleRecipientReader : XmlObjectReader<SingleRecipient> {
-		private  JZ mailboxParser;
+		private  EmailAddressTypeReader mailboxParser;
 		// Constructor
 
 		public SingleRecipientReader(string name) : base(name) {
@@ -33,8 +33,8 @@ namespace Rebex.Exchange {
 				if (reader.NodeType == XmlNodeType.Element || reader.NodeType == XmlNodeType.Attribute) {
 					switch (reader.LocalName) {
 					case "Mailbox":
-						mailboxParser = JZ.GetReader("Mailbox");
-					    // The subtree reader is consumed by JZ; SkipToEndElement then moves the outer reader
+						mailboxParser = EmailAddressTypeReader.GetReader("Mailbox");
+					    // The subtree reader is consumed by EmailAddressTypeReader; SkipToEndElement then moves the outer reader
 					    // past the Mailbox end tag.
 					    target.D = mailboxParser.Read(reader.ReadSubtree());
                         SkipToEndElement(reader, "Mailbox");						

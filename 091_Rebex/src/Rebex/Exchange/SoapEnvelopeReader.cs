@@ -84,7 +84,7 @@ namespace Rebex.Exchange {
 			serializers.Add(typeof(GetSharingMetadataResponse), GetSharingMetadataResponseReader.GetReader("GetSharingMetadataResponse"));
 			serializers.Add(typeof(RefreshSharingFolderResponse), RefreshSharingFolderResponseReader.GetReader("RefreshSharingFolderResponse"));
 			serializers.Add(typeof(GetSharingFolderResponse), GetSharingFolderResponseReader.GetReader("GetSharingFolderResponse"));
-			serializers.Add(typeof(SetTeamMailboxResponse), NORVOBEX.GetReader("SetTeamMailboxResponse"));
+			serializers.Add(typeof(SetTeamMailboxResponse), SetTeamMailboxResponseReader.GetReader("SetTeamMailboxResponse"));
 			serializers.Add(typeof(UnpinTeamMailboxResponse), UnpinTeamMailboxResponseReader.GetReader("UnpinTeamMailboxResponse"));
 			serializers.Add(typeof(ResolveNamesResponse), ResolveNamesResponseReader.GetReader("ResolveNamesResponse"));
 			serializers.Add(typeof(ExpandDLResponse), ExpandDLResponseReader.GetReader("ExpandDLResponse"));

@@ -5,7 +5,7 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// Holds the string-to-case tables of the enum parsers: each parser builds its table on first use.
 	/// </summary>
-	internal static class IFY
+	internal static class StringSwitchTables
 	{
 		public static Dictionary<string, int> BO;
 		public static Dictionary<string, int> EO;

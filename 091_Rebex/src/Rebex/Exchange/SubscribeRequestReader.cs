@@ -6,7 +6,7 @@ namespace Rebex.Exchange {
 	/// Fills a SubscribeRequest from XML. Push, pull and streaming children all write
 	/// SubscriptionRequest, so when several appear, the last one read wins.
 	/// </summary>
-	internal class SubscribeRequestReader : XmlObjectReader<NIY> {
+	internal class SubscribeRequestReader : XmlObjectReader<SubscribeType> {
 		BaseRequestReader fallbackReader;
 		PushSubscriptionRequestReader pushReader;
 		PullSubscriptionRequestReader pullReader;
@@ -31,7 +31,7 @@ namespace Rebex.Exchange {
 			return instance;
 		}
 		
-		public override void Read(XmlReader reader, NIY request)
+		public override void Read(XmlReader reader, SubscribeType request)
 		{
 			// When positioned on the element's own start, step inside so the loop begins at its
 			// first child.

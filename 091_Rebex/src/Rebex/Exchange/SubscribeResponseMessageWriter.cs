@@ -5,7 +5,7 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// XmlNodes.
 	/// </summary>
-	internal class JJW : XmlObjectWriter<LUY>
+	internal class SubscribeResponseMessageWriter : XmlObjectWriter<SubscribeResponseMessage>
 	{
 		/// <summary>
 		/// Gets or sets unnamed node.
@@ -14,11 +14,11 @@ namespace Rebex.Exchange
 		private ResponseMessageXmlWriter baseNode;
 
 		/// <summary>
-		/// Initializes a new instance of the <see cref="JJW"/> class.
+		/// Initializes a new instance of the <see cref="SubscribeResponseMessageWriter"/> class.
 		/// </summary>
 		/// <param name="name">The name.</param>
 		/// <param name="ns">The namespace.</param>
-		public JJW(String name, String ns) : 
+		public SubscribeResponseMessageWriter(String name, String ns) : 
 				base(name, ns)
 		{
 			// The shared response content comes first, and SubscriptionId and Watermark follow it.
@@ -32,12 +32,12 @@ namespace Rebex.Exchange
 		/// <param name="ns">The namespace.</param>
 		/// <returns>An instance of a node with the specified name and namespace.</returns>
 		/// <value>An instance of a node with the specified name and namespace.</value>
-		public static JJW GetWriter(String name, String ns)
+		public static SubscribeResponseMessageWriter GetWriter(String name, String ns)
 		{
-			JJW node = XmlWriterCache.Find<JJW>(ns + "/" + name);
+			SubscribeResponseMessageWriter node = XmlWriterCache.Find<SubscribeResponseMessageWriter>(ns + "/" + name);
 			if (node == null)
 			{
-				node = new JJW(name, ns);
+				node = new SubscribeResponseMessageWriter(name, ns);
 				XmlWriterCache.Add(node);
 			}
 			return node;
@@ -48,7 +48,7 @@ namespace Rebex.Exchange
 		/// </summary>
 		/// <param name="writer">The writer.</param>
 		/// <param name="element">The element.</param>
-		public override void Write(XmlWriter writer, LUY element)
+		public override void Write(XmlWriter writer, SubscribeResponseMessage element)
 		{
 			if ((this.ElementName != null))
 			{

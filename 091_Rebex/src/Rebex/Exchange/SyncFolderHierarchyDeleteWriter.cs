@@ -5,20 +5,20 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// XmlNodes.
 	/// </summary>
-	internal class XTW : XmlObjectWriter<OUY>
+	internal class SyncFolderHierarchyDeleteWriter : XmlObjectWriter<SyncFolderHierarchyDelete>
 	{
 		/// <summary>
 		/// Gets or sets FolderId node.
 		/// </summary>
 		/// <value>The node.</value>
-		private HBC folderIdNode;
+		private FolderIdXmlWriter folderIdNode;
 
 		/// <summary>
-		/// Initializes a new instance of the <see cref="XTW"/> class.
+		/// Initializes a new instance of the <see cref="SyncFolderHierarchyDeleteWriter"/> class.
 		/// </summary>
 		/// <param name="name">The name.</param>
 		/// <param name="ns">The namespace.</param>
-		public XTW(String name, String ns) : 
+		public SyncFolderHierarchyDeleteWriter(String name, String ns) : 
 				base(name, ns)
 		{
 		}
@@ -30,12 +30,12 @@ namespace Rebex.Exchange
 		/// <param name="ns">The namespace.</param>
 		/// <returns>An instance of a node with the specified name and namespace.</returns>
 		/// <value>An instance of a node with the specified name and namespace.</value>
-		public static XTW GetWriter(String name, String ns)
+		public static SyncFolderHierarchyDeleteWriter GetWriter(String name, String ns)
 		{
-			XTW node = XmlWriterCache.Find<XTW>(ns + "/" + name);
+			SyncFolderHierarchyDeleteWriter node = XmlWriterCache.Find<SyncFolderHierarchyDeleteWriter>(ns + "/" + name);
 			if (node == null)
 			{
-				node = new XTW(name, ns);
+				node = new SyncFolderHierarchyDeleteWriter(name, ns);
 				XmlWriterCache.Add(node);
 			}
 			return node;
@@ -46,7 +46,7 @@ namespace Rebex.Exchange
 		/// </summary>
 		/// <param name="writer">The writer.</param>
 		/// <param name="element">The element.</param>
-		public override void Write(XmlWriter writer, OUY element)
+		public override void Write(XmlWriter writer, SyncFolderHierarchyDelete element)
 		{
 			// If ElementName is null, the FolderId child is written directly into the caller's
 			// element.
@@ -60,7 +60,7 @@ namespace Rebex.Exchange
 			{
 				// The child namespace is fixed to the types schema, whatever namespace this node
 				// was created with.
-				this.folderIdNode = HBC.GetWriter("FolderId", "http://schemas.microsoft.com/exchange/services/2006/types");
+				this.folderIdNode = FolderIdXmlWriter.GetWriter("FolderId", "http://schemas.microsoft.com/exchange/services/2006/types");
 				this.folderIdNode.Write(writer, element.D);
 			}
 			if ((this.ElementName != null))

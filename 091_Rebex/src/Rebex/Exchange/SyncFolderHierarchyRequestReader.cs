@@ -8,13 +8,13 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// Reads the folder shape, the sync folder id and the sync state.
 	/// </summary>
-	internal class SyncFolderHierarchyRequestReader : XmlObjectReader<KIY>
+	internal class SyncFolderHierarchyRequestReader : XmlObjectReader<SyncFolderHierarchyType>
 	{
 		private BaseRequestReader baseSerializer;
 
-		private BQC folderShapeSerializer;
+		private ResponseShapeReader folderShapeSerializer;
 
-		private XX syncFolderIdSerializer;
+		private TargetFolderIdReader syncFolderIdSerializer;
 
 		public SyncFolderHierarchyRequestReader(string elementName)
 			: base(elementName)
@@ -33,7 +33,7 @@ namespace Rebex.Exchange
 			return serializer;
 		}
 
-		public override void Read(XmlReader reader, KIY target)
+		public override void Read(XmlReader reader, SyncFolderHierarchyType target)
 		{
 			if (IsAtStart(reader))
 			{
@@ -47,12 +47,12 @@ namespace Rebex.Exchange
 					switch (reader.LocalName)
 					{
 					case "FolderShape":
-						this.folderShapeSerializer = BQC.GetReader("FolderShape");
+						this.folderShapeSerializer = ResponseShapeReader.GetReader("FolderShape");
 						target.FolderShape = this.folderShapeSerializer.Read(reader.ReadSubtree());
 						SkipToEndElement(reader, "FolderShape");
 						break;
 					case "SyncFolderId":
-						this.syncFolderIdSerializer = XX.GetReader("SyncFolderId");
+						this.syncFolderIdSerializer = TargetFolderIdReader.GetReader("SyncFolderId");
 						target.SyncFolderId = this.syncFolderIdSerializer.Read(reader.ReadSubtree());
 						SkipToEndElement(reader, "SyncFolderId");
 						break;

@@ -10,13 +10,13 @@ namespace Rebex.Exchange
 	/// Reads the sync id, the item shape, the sync state, the ignore list, the change limit and the
 	/// scope.
 	/// </summary>
-	internal class SyncFolderItemsRequestReader : XmlObjectReader<QIY>
+	internal class SyncFolderItemsRequestReader : XmlObjectReader<SyncFolderItemsType>
 	{
 		private BaseRequestReader baseSerializer;
 
-		private LQC itemShapeSerializer;
+		private ItemShapeReader itemShapeSerializer;
 
-		private XX syncFolderIdSerializer;
+		private TargetFolderIdReader syncFolderIdSerializer;
 
 		private ItemIdReader itemIdSerializer;
 
@@ -37,7 +37,7 @@ namespace Rebex.Exchange
 			return serializer;
 		}
 
-		public override void Read(XmlReader reader, QIY target)
+		public override void Read(XmlReader reader, SyncFolderItemsType target)
 		{
 			if (IsAtStart(reader))
 			{
@@ -57,12 +57,12 @@ namespace Rebex.Exchange
 						this.baseSerializer.Read(reader, target);
 						break;
 					case "SyncFolderId":
-						this.syncFolderIdSerializer = XX.GetReader("SyncFolderId");
+						this.syncFolderIdSerializer = TargetFolderIdReader.GetReader("SyncFolderId");
 						target.SyncFolderId = this.syncFolderIdSerializer.Read(reader.ReadSubtree());
 						SkipToEndElement(reader, "SyncFolderId");
 						break;
 					case "ItemShape":
-						this.itemShapeSerializer = LQC.GetReader("ItemShape");
+						this.itemShapeSerializer = ItemShapeReader.GetReader("ItemShape");
 						target.ItemShape = this.itemShapeSerializer.Read(reader.ReadSubtree());
 						SkipToEndElement(reader, "ItemShape");
 						break;

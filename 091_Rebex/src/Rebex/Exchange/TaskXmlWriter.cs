@@ -10,7 +10,7 @@ namespace Rebex.Exchange
     /// value type is guarded by its Specified flag, while reference fields are passed through
     /// unguarded.
     /// </summary>
-    internal class TaskXmlWriter : XmlObjectWriter<ZOY>
+    internal class TaskXmlWriter : XmlObjectWriter<TaskItem>
     {
         private ItemXmlWriter baseWriter;
 
@@ -38,7 +38,7 @@ namespace Rebex.Exchange
             return instance;
         }
 
-        public override void Write(XmlWriter writer, ZOY value)
+        public override void Write(XmlWriter writer, TaskItem value)
         {
             if (ElementName != null)
             {

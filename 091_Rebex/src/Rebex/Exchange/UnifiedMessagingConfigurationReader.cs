@@ -7,7 +7,7 @@ namespace Rebex.Exchange
     /// <summary>
     /// Reads the unified messaging configuration: two flags and a dial string.
     /// </summary>
-    internal class UnifiedMessagingConfigurationReader : XmlObjectReader<JRY>
+    internal class UnifiedMessagingConfigurationReader : XmlObjectReader<UnifiedMessagingConfiguration>
     {
         private ServiceConfigurationReader baseReader;
 
@@ -29,7 +29,7 @@ namespace Rebex.Exchange
             return instance;
         }
 
-        public override void Read(XmlReader reader, JRY target)
+        public override void Read(XmlReader reader, UnifiedMessagingConfiguration target)
         {
             if (IsAtStart(reader))
             {

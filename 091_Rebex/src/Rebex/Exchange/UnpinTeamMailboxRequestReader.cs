@@ -6,11 +6,11 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// Reads a request whose single own element is EmailAddress.
 	/// </summary>
-	internal class UnpinTeamMailboxRequestReader : Rebex.Exchange.XmlObjectReader<Rebex.Exchange.VPY>
+	internal class UnpinTeamMailboxRequestReader : Rebex.Exchange.XmlObjectReader<Rebex.Exchange.UnpinTeamMailboxType>
 	{
 		private Rebex.Exchange.BaseRequestReader baseSerializer;
 
-		private Rebex.Exchange.JZ emailAddressSerializer;
+		private Rebex.Exchange.EmailAddressTypeReader emailAddressSerializer;
 
 		public UnpinTeamMailboxRequestReader(string name) : base(name)
 		{
@@ -28,7 +28,7 @@ namespace Rebex.Exchange
 			return instance;
 		}
 
-		public override void Read(XmlReader reader, Rebex.Exchange.VPY request)
+		public override void Read(XmlReader reader, Rebex.Exchange.UnpinTeamMailboxType request)
 		{
 			if (base.IsAtStart(reader))
 			{
@@ -41,10 +41,10 @@ namespace Rebex.Exchange
 					string localName;
 					if ((localName = reader.LocalName) != null && localName == "EmailAddress")
 					{
-						this.emailAddressSerializer = Rebex.Exchange.JZ.GetReader("EmailAddress");
-						// EmailAddress is parsed from its own subtree by the JZ reader registered
+						this.emailAddressSerializer = Rebex.Exchange.EmailAddressTypeReader.GetReader("EmailAddress");
+						// EmailAddress is parsed from its own subtree by the EmailAddressTypeReader reader registered
 						// under that name; any other element goes to BaseRequestReader.
-						request.MA = this.emailAddressSerializer.Read(reader.ReadSubtree());
+						request.EmailAddress = this.emailAddressSerializer.Read(reader.ReadSubtree());
 						base.SkipToEndElement(reader, "EmailAddress");
 					}
 					else

@@ -8,7 +8,7 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// Reads only SubscriptionId; every other element goes to the fallback.
 	/// </summary>
-	internal class UnsubscribeRequestReader : XmlObjectReader<LIY>
+	internal class UnsubscribeRequestReader : XmlObjectReader<UnsubscribeType>
 	{
 		private BaseRequestReader baseSerializer;
 
@@ -29,7 +29,7 @@ namespace Rebex.Exchange
 			return serializer;
 		}
 
-		public override void Read(XmlReader reader, LIY target)
+		public override void Read(XmlReader reader, UnsubscribeType target)
 		{
 			if (IsAtStart(reader))
 			{

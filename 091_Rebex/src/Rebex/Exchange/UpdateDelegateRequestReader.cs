@@ -10,11 +10,11 @@ namespace Rebex.Exchange
 	/// Reads the delegate users and the meeting-request delivery setting; other elements go to the
 	/// Mailbox-aware base reader.
 	/// </summary>
-	internal class UpdateDelegateRequestReader : XmlObjectReader<CIY>
+	internal class UpdateDelegateRequestReader : XmlObjectReader<UpdateDelegateType>
 	{
 		private BaseDelegateRequestReader baseSerializer;
 
-		private SDC delegateUserSerializer;
+		private DelegateUserReader delegateUserSerializer;
 
 		public UpdateDelegateRequestReader(string elementName)
 			: base(elementName)
@@ -33,7 +33,7 @@ namespace Rebex.Exchange
 			return serializer;
 		}
 
-		public override void Read(XmlReader reader, CIY target)
+		public override void Read(XmlReader reader, UpdateDelegateType target)
 		{
 			if (IsAtStart(reader))
 			{
@@ -51,7 +51,7 @@ namespace Rebex.Exchange
 						// Collects DelegateUser children in order and ignores other child names;
 						// an empty list becomes a zero-length array.
 						XmlReader xmlReader = reader.ReadSubtree();
-						List<OQY> list = new List<OQY>();
+						List<DelegateUser> list = new List<DelegateUser>();
 						while (HasSubtreeNodes(xmlReader))
 						{
 							if (reader.NodeType == XmlNodeType.Element)
@@ -59,7 +59,7 @@ namespace Rebex.Exchange
 								string text = xmlReader.LocalName;
 								if (text != null && text == "DelegateUser")
 								{
-									this.delegateUserSerializer = SDC.GetReader("DelegateUser");
+									this.delegateUserSerializer = DelegateUserReader.GetReader("DelegateUser");
 									list.Add(this.delegateUserSerializer.Read(xmlReader.ReadSubtree()));
 									SkipToEndElement(reader, "DelegateUser");
 								}

@@ -5,14 +5,14 @@ using System.Xml;
 namespace Rebex.Exchange
 {
 	/// <summary>
-	/// Reads a folder-update element into an MBY. Only FolderChanges is handled here; the rest goes
+	/// Reads a folder-update element into an UpdateFolderType. Only FolderChanges is handled here; the rest goes
 	/// to BaseRequestReader.
 	/// </summary>
-	internal class UpdateFolderRequestReader : XmlObjectReader<MBY>
+	internal class UpdateFolderRequestReader : XmlObjectReader<UpdateFolderType>
 	{
 		// Fields
 		private BaseRequestReader baseReader;
-		private NQC folderChangeReader;
+		private FolderChangeReader folderChangeReader;
 
 		public UpdateFolderRequestReader(String elementName) : base(elementName)
 		{
@@ -30,7 +30,7 @@ namespace Rebex.Exchange
 			return instance;
 		}
 
-		public override void Read(XmlReader reader, MBY target)
+		public override void Read(XmlReader reader, UpdateFolderType target)
 		{
 			if (IsAtStart(reader))
 				Advance(reader);
@@ -46,7 +46,7 @@ namespace Rebex.Exchange
 							XmlReader changesReader = reader.ReadSubtree();
 							// Only FolderChange children count, kept in document order. An empty
 							// list gives an empty array.
-							List<YZY> changes = new List<YZY>();
+							List<FolderChangeType> changes = new List<FolderChangeType>();
 							while (HasSubtreeNodes(changesReader))
 							{
 								if (reader.NodeType == XmlNodeType.Element)
@@ -55,7 +55,7 @@ namespace Rebex.Exchange
 									{
 										case "FolderChange":
 										{
-											folderChangeReader = NQC.GetReader("FolderChange");
+											folderChangeReader = FolderChangeReader.GetReader("FolderChange");
 											changes.Add(folderChangeReader.Read(changesReader.ReadSubtree()));
 											SkipToEndElement(reader, "FolderChange");
 											break;

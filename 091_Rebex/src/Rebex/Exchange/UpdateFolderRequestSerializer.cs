@@ -5,7 +5,7 @@ namespace Rebex.Exchange
     /// <summary>
     /// Writes an update-folders request containing a list of folder changes.
     /// </summary>
-    internal class UpdateFolderRequestSerializer : XmlObjectWriter<MBY>
+    internal class UpdateFolderRequestSerializer : XmlObjectWriter<UpdateFolderType>
     {
         private BaseRequestXmlWriter requestSerializer;
 
@@ -28,7 +28,7 @@ namespace Rebex.Exchange
             return serializer;
         }
 
-        public override void Write(XmlWriter writer, MBY request)
+        public override void Write(XmlWriter writer, UpdateFolderType request)
 		{
             if (base.ElementName != null)
             {
@@ -40,7 +40,7 @@ namespace Rebex.Exchange
             if (request.FolderChanges != null)
             {
                 writer.WriteStartElement("m", "FolderChanges", "http://schemas.microsoft.com/exchange/services/2006/messages");
-                foreach (YZY change in request.FolderChanges)
+                foreach (FolderChangeType change in request.FolderChanges)
                 {
                     this.folderChangeSerializer = FolderChangeXmlWriter.GetWriter("FolderChange", "http://schemas.microsoft.com/exchange/services/2006/types");
                     this.folderChangeSerializer.Write(writer, change);

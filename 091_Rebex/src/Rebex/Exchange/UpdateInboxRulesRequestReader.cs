@@ -8,15 +8,15 @@ namespace Rebex.Exchange
 	/// Reads an update request for inbox rules: the mailbox address, the flag for removing the rule
 	/// blob, and an ordered list of rule operations.
 	/// </summary>
-	internal class UpdateInboxRulesRequestReader : Rebex.Exchange.XmlObjectReader<Rebex.Exchange.RPY> // UpdateInboxRulesRequest
+	internal class UpdateInboxRulesRequestReader : Rebex.Exchange.XmlObjectReader<Rebex.Exchange.UpdateInboxRulesType> // UpdateInboxRulesRequest
 	{
 		private Rebex.Exchange.BaseRequestReader baseSerializer;
 
-		private Rebex.Exchange.DRC deleteRuleSerializer;
+		private Rebex.Exchange.DeleteRuleOperationReader deleteRuleSerializer;
 
-		private Rebex.Exchange.CRC setRuleSerializer;
+		private Rebex.Exchange.SetRuleOperationReader setRuleSerializer;
 
-		private Rebex.Exchange.WRC createRuleSerializer;
+		private Rebex.Exchange.CreateRuleOperationReader createRuleSerializer;
 
 		public UpdateInboxRulesRequestReader(string name) : base(name)
 		{
@@ -34,7 +34,7 @@ namespace Rebex.Exchange
 			return instance;
 		}
 
-		public override void Read(XmlReader reader, Rebex.Exchange.RPY request)
+		public override void Read(XmlReader reader, Rebex.Exchange.UpdateInboxRulesType request)
 		{
 			if (base.IsAtStart(reader))
 			{
@@ -68,8 +68,8 @@ namespace Rebex.Exchange
 					{
 						XmlReader xmlReader = reader.ReadSubtree();
 						// Delete, set and create operations are collected into one list in
-						// document order, and each is cast to the common NSY type.
-						List<Rebex.Exchange.NSY> list = new List<Rebex.Exchange.NSY>();
+						// document order, and each is cast to the common RuleOperationType type.
+						List<Rebex.Exchange.RuleOperationType> list = new List<Rebex.Exchange.RuleOperationType>();
 						while (HasSubtreeNodes(xmlReader))
 						{
 							if (reader.NodeType == XmlNodeType.Element)
@@ -77,21 +77,21 @@ namespace Rebex.Exchange
 								string childName = xmlReader.LocalName;
 								if (childName == "DeleteRuleOperation")
 								{
-									this.deleteRuleSerializer = Rebex.Exchange.DRC.GetReader("DeleteRuleOperation");
-									// The cast to NSY throws InvalidCastException if the DRC
-									// reader returns something that is not an NSY.
+									this.deleteRuleSerializer = Rebex.Exchange.DeleteRuleOperationReader.GetReader("DeleteRuleOperation");
+									// The cast to RuleOperationType throws InvalidCastException if the DeleteRuleOperationReader
+									// reader returns something that is not an RuleOperationType.
 									list.Add(this.deleteRuleSerializer.Read(xmlReader.ReadSubtree()));
 									base.SkipToEndElement(reader, "DeleteRuleOperation");
 								}
 								else if (childName == "SetRuleOperation")
 								{
-									this.setRuleSerializer = Rebex.Exchange.CRC.GetReader("SetRuleOperation");
+									this.setRuleSerializer = Rebex.Exchange.SetRuleOperationReader.GetReader("SetRuleOperation");
 									list.Add(this.setRuleSerializer.Read(xmlReader.ReadSubtree()));
 									base.SkipToEndElement(reader, "SetRuleOperation");
 								}
 								else if (childName == "CreateRuleOperation")
 								{
-									this.createRuleSerializer = Rebex.Exchange.WRC.GetReader("CreateRuleOperation");
+									this.createRuleSerializer = Rebex.Exchange.CreateRuleOperationReader.GetReader("CreateRuleOperation");
 									list.Add(this.createRuleSerializer.Read(xmlReader.ReadSubtree()));
 									base.SkipToEndElement(reader, "CreateRuleOperation");
 								}

@@ -5,10 +5,10 @@ using System.Xml;
 namespace Rebex.Exchange
 {
 	/// <summary>
-	/// Reads an item-update element into a PBY. Child elements it does not name are passed to the
+	/// Reads an item-update element into a UpdateItemInRecoverableItemsType. Child elements it does not name are passed to the
 	/// shared BaseRequestReader reader.
 	/// </summary>
-	internal class UpdateItemInRecoverableItemsRequestReader : XmlObjectReader<PBY>
+	internal class UpdateItemInRecoverableItemsRequestReader : XmlObjectReader<UpdateItemInRecoverableItemsType>
 	{
 		// Fields
 		private BaseRequestReader baseReader;
@@ -39,7 +39,7 @@ namespace Rebex.Exchange
 			return instance;
 		}
 
-		public override void Read(XmlReader reader, PBY target)
+		public override void Read(XmlReader reader, UpdateItemInRecoverableItemsType target)
 		{
 			if (IsAtStart(reader))
 				Advance(reader);
@@ -65,7 +65,7 @@ namespace Rebex.Exchange
 							XmlReader updatesReader = reader.ReadSubtree();
 							// Entries are kept in document order. An empty Updates element yields
 							// an empty array, not null.
-							List<PVY> updates = new List<PVY>();
+							List<ItemChangeDescriptionType> updates = new List<ItemChangeDescriptionType>();
 							while (HasSubtreeNodes(updatesReader))
 							{
 								if (reader.NodeType == XmlNodeType.Element)
@@ -110,7 +110,7 @@ namespace Rebex.Exchange
 							XmlReader attachmentsReader = reader.ReadSubtree();
 							// Item and file attachments share one array in document order,
 							// whatever their mix.
-							List<HWY> attachments = new List<HWY>();
+							List<EwsAttachment> attachments = new List<EwsAttachment>();
 							while (HasSubtreeNodes(attachmentsReader))
 							{
 								if (reader.NodeType == XmlNodeType.Element)

@@ -6,7 +6,7 @@ namespace Rebex.Exchange
     /// Writes an update of an item held among recoverable items: the item id, the field updates,
     /// the attachments and, optionally, MakeItemImmutable.
     /// </summary>
-    internal class UpdateItemInRecoverableItemsRequestSerializer : XmlObjectWriter<PBY>
+    internal class UpdateItemInRecoverableItemsRequestSerializer : XmlObjectWriter<UpdateItemInRecoverableItemsType>
     {
         private BaseRequestXmlWriter requestSerializer;
 
@@ -42,7 +42,7 @@ namespace Rebex.Exchange
         /// <summary>
         /// The elements come out in the order of the steps below.
         /// </summary>
-        public override void Write(XmlWriter writer, PBY request)
+        public override void Write(XmlWriter writer, UpdateItemInRecoverableItemsType request)
 		{
             if (base.ElementName != null)
             {
@@ -59,24 +59,24 @@ namespace Rebex.Exchange
             if (request.Updates != null)
             {
                 writer.WriteStartElement("m", "Updates", "http://schemas.microsoft.com/exchange/services/2006/messages");
-                // Only the exact IVY, DZY and CZY types are written, as append, delete and set;
+                // Only the exact AppendToItemFieldType, DeleteItemFieldType and SetItemFieldType types are written, as append, delete and set;
                 // any other update is skipped. An empty list writes an empty Updates element.
-                foreach (PVY update in request.Updates)
+                foreach (ItemChangeDescriptionType update in request.Updates)
                 {
-                    if (update.GetType() == typeof(IVY))
+                    if (update.GetType() == typeof(AppendToItemFieldType))
                     {
                         this.appendToItemFieldSerializer = ItemChangeDescriptionSerializer.GetInstance("AppendToItemField", "http://schemas.microsoft.com/exchange/services/2006/types");
-                        this.appendToItemFieldSerializer.Write(writer, (IVY)update);
+                        this.appendToItemFieldSerializer.Write(writer, (AppendToItemFieldType)update);
                     }
-                    if (update.GetType() == typeof(DZY))
+                    if (update.GetType() == typeof(DeleteItemFieldType))
                     {
                         this.deleteItemFieldSerializer = DeleteItemFieldSerializer.GetWriter("DeleteItemField", "http://schemas.microsoft.com/exchange/services/2006/types");
-                        this.deleteItemFieldSerializer.Write(writer, (DZY)update);
+                        this.deleteItemFieldSerializer.Write(writer, (DeleteItemFieldType)update);
                     }
-                    if (update.GetType() == typeof(CZY))
+                    if (update.GetType() == typeof(SetItemFieldType))
                     {
                         this.setItemFieldSerializer = SetItemFieldSerializer.GetWriter("SetItemField", "http://schemas.microsoft.com/exchange/services/2006/types");
-                        this.setItemFieldSerializer.Write(writer, (CZY)update);
+                        this.setItemFieldSerializer.Write(writer, (SetItemFieldType)update);
                     }
                 }
                 writer.WriteEndElement();
@@ -84,19 +84,19 @@ namespace Rebex.Exchange
             if (request.Attachments != null)
             {
                 writer.WriteStartElement("m", "Attachments", "http://schemas.microsoft.com/exchange/services/2006/messages");
-                // Only the exact BWY and PWY types are written, as an item or a file attachment;
+                // Only the exact ItemAttachment and FileAttachment types are written, as an item or a file attachment;
                 // others are skipped.
-                foreach (HWY attachment in request.Attachments)
+                foreach (EwsAttachment attachment in request.Attachments)
                 {
-                    if (attachment.GetType() == typeof(BWY))
+                    if (attachment.GetType() == typeof(ItemAttachment))
                     {
                         this.itemAttachmentSerializer = ItemAttachmentXmlWriter.GetObjectXmlWriter("ItemAttachment", "http://schemas.microsoft.com/exchange/services/2006/types");
-                        this.itemAttachmentSerializer.Write(writer, (BWY)attachment);
+                        this.itemAttachmentSerializer.Write(writer, (ItemAttachment)attachment);
                     }
-                    if (attachment.GetType() == typeof(PWY))
+                    if (attachment.GetType() == typeof(FileAttachment))
                     {
                         this.fileAttachmentSerializer = FileAttachmentXmlWriter.GetObjectXmlWriter("FileAttachment", "http://schemas.microsoft.com/exchange/services/2006/types");
-                        this.fileAttachmentSerializer.Write(writer, (PWY)attachment);
+                        this.fileAttachmentSerializer.Write(writer, (FileAttachment)attachment);
                     }
                 }
                 writer.WriteEndElement();

@@ -5,13 +5,13 @@ using System.Xml;
 namespace Rebex.Exchange
 {
 	/// <summary>
-	/// Reads an item-change element into an IBY. Unrecognised elements go to the shared BaseRequestReader reader.
+	/// Reads an item-change element into an UpdateItemType. Unrecognised elements go to the shared BaseRequestReader reader.
 	/// </summary>
-	internal class UpdateItemRequestReader : XmlObjectReader<IBY>
+	internal class UpdateItemRequestReader : XmlObjectReader<UpdateItemType>
 	{
 		// Fields
 		private BaseRequestReader baseReader;
-		private XX targetFolderReader;
+		private TargetFolderIdReader targetFolderReader;
 		private ItemChangeReader itemChangeReader;
 
 		public UpdateItemRequestReader(String elementName) : base(elementName)
@@ -30,7 +30,7 @@ namespace Rebex.Exchange
 			return instance;
 		}
 
-		public override void Read(XmlReader reader, IBY target)
+		public override void Read(XmlReader reader, UpdateItemType target)
 		{
 			if (IsAtStart(reader))
 				Advance(reader);
@@ -43,7 +43,7 @@ namespace Rebex.Exchange
 					{
 						case "SavedItemFolderId":
 						{
-							targetFolderReader = XX.GetReader("SavedItemFolderId");
+							targetFolderReader = TargetFolderIdReader.GetReader("SavedItemFolderId");
 							target.SavedItemFolderId = targetFolderReader.Read(reader.ReadSubtree());
 							SkipToEndElement(reader, "SavedItemFolderId");
 							break;
@@ -54,7 +54,7 @@ namespace Rebex.Exchange
 							XmlReader changesReader = reader.ReadSubtree();
 							// Only ItemChange children are collected, in document order. With
 							// none, ItemChanges becomes an empty array.
-							List<ZVY> changes = new List<ZVY>();
+							List<ItemChangeType> changes = new List<ItemChangeType>();
 							while (HasSubtreeNodes(changesReader))
 							{
 								if (reader.NodeType == XmlNodeType.Element)

@@ -7,11 +7,11 @@ namespace Rebex.Exchange
     /// Writes an update-items request: the resolution and disposition options, the folder to save
     /// into, then the item changes.
     /// </summary>
-    internal class UpdateItemRequestSerializer : XmlObjectWriter<IBY>
+    internal class UpdateItemRequestSerializer : XmlObjectWriter<UpdateItemType>
     {
         private BaseRequestXmlWriter requestSerializer;
 
-        private TYW folderIdSerializer;
+        private TargetFolderIdWriter folderIdSerializer;
 
         private ItemChangeSerializer itemChangeSerializer;
 
@@ -32,7 +32,7 @@ namespace Rebex.Exchange
             return serializer;
         }
 
-        public override void Write(XmlWriter writer, IBY request)
+        public override void Write(XmlWriter writer, UpdateItemType request)
 		{
             if (base.ElementName != null)
             {
@@ -58,7 +58,7 @@ namespace Rebex.Exchange
             // The save folder is written before ItemChanges and is left out when null.
             if (request.SavedItemFolderId != null)
             {
-                this.folderIdSerializer = TYW.GetWriter("SavedItemFolderId", "http://schemas.microsoft.com/exchange/services/2006/messages");
+                this.folderIdSerializer = TargetFolderIdWriter.GetWriter("SavedItemFolderId", "http://schemas.microsoft.com/exchange/services/2006/messages");
                 this.folderIdSerializer.Write(writer, request.SavedItemFolderId);
             }
             if (request.ItemChanges != null)
@@ -66,7 +66,7 @@ namespace Rebex.Exchange
                 writer.WriteStartElement("m", "ItemChanges", "http://schemas.microsoft.com/exchange/services/2006/messages");
                 // Every element of the list is written as an ItemChange, with no type filter. An
                 // empty list writes an empty ItemChanges element.
-                foreach (ZVY change in request.ItemChanges)
+                foreach (ItemChangeType change in request.ItemChanges)
                 {
                     this.itemChangeSerializer = ItemChangeSerializer.GetInstance("ItemChange", "http://schemas.microsoft.com/exchange/services/2006/types");
                     this.itemChangeSerializer.Write(writer, change);

@@ -1,20 +1,20 @@
 using System.Xml;
 namespace Rebex.Exchange {
-internal class HLC:XmlObjectReader<RBY> {
+internal class UpdateMailboxAssociationRequestReader:XmlObjectReader<RBY> {
 private BaseRequestReader baseReader;
-private HRC associationReader;
-private ERC masterReader;
-public HLC(string name):base(name) {
+private MailboxAssociationReader associationReader;
+private MasterMailboxReader masterReader;
+public UpdateMailboxAssociationRequestReader(string name):base(name) {
 baseReader=BaseRequestReader.GetReader(null);
 }
 /// <summary>
 /// Returns the instance registered under this name, creating and registering one on first use so
 /// later calls share it.
 /// </summary>
-public static HLC GetReader(string name) {
-HLC instance=XmlReaderCache.Find<HLC>(name);
+public static UpdateMailboxAssociationRequestReader GetReader(string name) {
+UpdateMailboxAssociationRequestReader instance=XmlReaderCache.Find<UpdateMailboxAssociationRequestReader>(name);
 if(instance==null) {
-instance=new HLC(name);
+instance=new UpdateMailboxAssociationRequestReader(name);
 XmlReaderCache.Add(instance);
 }
 return instance;
@@ -31,13 +31,13 @@ do {
 if(reader.NodeType==XmlNodeType.Element||reader.NodeType==XmlNodeType.Attribute) {
 switch(reader.LocalName) {
 case "Association":
-associationReader=HRC.GetReader("Association");
+associationReader=MailboxAssociationReader.GetReader("Association");
 // ReadSubtree confines the nested reader to this element, so it cannot consume siblings.
 target.Association=associationReader.Read(reader.ReadSubtree());
 SkipToEndElement(reader,"Association");
 break;
 case "Master":
-masterReader=ERC.GetReader("Master");
+masterReader=MasterMailboxReader.GetReader("Master");
 target.Master=masterReader.Read(reader.ReadSubtree());
 SkipToEndElement(reader,"Master");
 break;

@@ -4,7 +4,7 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// Writes an association and a master.
 	/// </summary>
-	internal class WZW : XmlObjectWriter<RBY>
+	internal class UpdateMailboxAssociationRequestSerializer : XmlObjectWriter<RBY>
 	{
 
 	
@@ -12,15 +12,15 @@ namespace Rebex.Exchange
 		/// Shared writer for the base part; the same instance serves every call of this singleton.
 		/// </summary>
 		private BaseRequestXmlWriter baseWriter;
-		private WLW associationWriter;
-		private XGW masterWriter;
+		private MailboxAssociationWriter associationWriter;
+		private MasterMailboxWriter masterWriter;
 	
 		/// <summary>
-		/// Initializes a new instance of the  <see cref="WZW"/> class.
+		/// Initializes a new instance of the  <see cref="UpdateMailboxAssociationRequestSerializer"/> class.
 		/// </summary>
 		/// <param name="qname">qname</param>
 		/// <param name="ns">XML namespace.</param>
-		public WZW(string qname, string ns) : 
+		public UpdateMailboxAssociationRequestSerializer(string qname, string ns) : 
 				base(qname, ns)
 		{
 			// Passes no element name, so the base part gets no element of its own.
@@ -30,15 +30,15 @@ namespace Rebex.Exchange
 		/// <summary>
 		/// Gets a singleton.
 		/// </summary>
-		public static WZW GetWriter(string qname, string ns)
+		public static UpdateMailboxAssociationRequestSerializer GetWriter(string qname, string ns)
 		{
 			// The cache key joins namespace and element name, so the same type with another name
 			// gets a separate writer.
 			var singletonId = $"{ns}/{qname}";
-			var singleton = XmlWriterCache.Find<WZW>(singletonId);
+			var singleton = XmlWriterCache.Find<UpdateMailboxAssociationRequestSerializer>(singletonId);
 			if (singleton == null)
 			{
-				singleton = new WZW(qname, ns);
+				singleton = new UpdateMailboxAssociationRequestSerializer(qname, ns);
 				XmlWriterCache.Add(singleton);
 			}
 			return singleton;
@@ -58,12 +58,12 @@ namespace Rebex.Exchange
 			// Association comes before Master, and either one is left out when it is null.
 			if (value.Association != null)
 			{
-				this.associationWriter = WLW.GetWriter("Association", "http://schemas.microsoft.com/exchange/services/2006/messages");
+				this.associationWriter = MailboxAssociationWriter.GetWriter("Association", "http://schemas.microsoft.com/exchange/services/2006/messages");
 				this.associationWriter.WriteObject(writer, value.Association);
 			}
 			if (value.Master != null)
 			{
-				this.masterWriter = XGW.GetWriter("Master", "http://schemas.microsoft.com/exchange/services/2006/messages");
+				this.masterWriter = MasterMailboxWriter.GetWriter("Master", "http://schemas.microsoft.com/exchange/services/2006/messages");
 				this.masterWriter.WriteObject(writer, value.Master);
 			}
 			if (this.ElementName != null) writer.WriteEndElement();

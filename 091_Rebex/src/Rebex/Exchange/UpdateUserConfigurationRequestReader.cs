@@ -6,11 +6,11 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// Reads a request that carries one UserConfiguration element.
 	/// </summary>
-	internal class UpdateUserConfigurationRequestReader : Rebex.Exchange.XmlObjectReader<Rebex.Exchange.HPY>
+	internal class UpdateUserConfigurationRequestReader : Rebex.Exchange.XmlObjectReader<Rebex.Exchange.UpdateUserConfigurationType>
 	{
 		private Rebex.Exchange.BaseRequestReader baseSerializer;
 
-		private Rebex.Exchange.TDC userConfigurationSerializer;
+		private Rebex.Exchange.UserConfigurationReader userConfigurationSerializer;
 
 		public UpdateUserConfigurationRequestReader(string name) : base(name)
 		{
@@ -28,7 +28,7 @@ namespace Rebex.Exchange
 			return instance;
 		}
 
-		public override void Read(XmlReader reader, Rebex.Exchange.HPY request)
+		public override void Read(XmlReader reader, Rebex.Exchange.UpdateUserConfigurationType request)
 		{
 			if (base.IsAtStart(reader))
 			{
@@ -41,10 +41,10 @@ namespace Rebex.Exchange
 					string localName = reader.LocalName;
 					if (localName != null && localName == "UserConfiguration")
 					{
-						this.userConfigurationSerializer = Rebex.Exchange.TDC.GetReader("UserConfiguration");
-						// The whole UserConfiguration subtree is read by TDC, which is registered
+						this.userConfigurationSerializer = Rebex.Exchange.UserConfigurationReader.GetReader("UserConfiguration");
+						// The whole UserConfiguration subtree is read by UserConfigurationReader, which is registered
 						// under that name.
-						request.WT = this.userConfigurationSerializer.Read(reader.ReadSubtree());
+						request.UserConfiguration = this.userConfigurationSerializer.Read(reader.ReadSubtree());
 						base.SkipToEndElement(reader, "UserConfiguration");
 					}
 					else

@@ -6,9 +6,9 @@ namespace Rebex.Exchange
 	/// Writes a create-action request: CreateAction, an optional IsAssociated, the parent folder
 	/// id, the item id, then Data.
 	/// </summary>
-	internal class UploadItemXmlWriter : XmlObjectWriter<KZY>
+	internal class UploadItemXmlWriter : XmlObjectWriter<UploadItemType>
 	{
-		private HBC parentFolderIdWriter;
+		private FolderIdXmlWriter parentFolderIdWriter;
 		private ItemIdXmlWriter itemIdWriter;
 		public UploadItemXmlWriter(string elementName, string xmlNamespace) : base(elementName, xmlNamespace)
 		{
@@ -23,7 +23,7 @@ namespace Rebex.Exchange
 			}
 			return instance;
 		}
-		public override void Write(XmlWriter writer, KZY value)
+		public override void Write(XmlWriter writer, UploadItemType value)
 		{
 			if (ElementName != null)
 			{
@@ -40,7 +40,7 @@ namespace Rebex.Exchange
 			// other.
 			if (value.ParentFolderId != null)
 			{
-				parentFolderIdWriter = HBC.GetWriter("ParentFolderId", "http://schemas.microsoft.com/exchange/services/2006/types");
+				parentFolderIdWriter = FolderIdXmlWriter.GetWriter("ParentFolderId", "http://schemas.microsoft.com/exchange/services/2006/types");
 				parentFolderIdWriter.Write(writer, value.ParentFolderId);
 			}
 			if (value.ItemId != null)

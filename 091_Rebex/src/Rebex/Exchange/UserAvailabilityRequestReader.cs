@@ -10,36 +10,36 @@ namespace Rebex.Exchange
 	/// Reads the time zone, the mailbox list and both view option blocks of an availability
 	/// request.
 	/// </summary>
-	internal class HGC : XmlObjectReader<RIY>
+	internal class UserAvailabilityRequestReader : XmlObjectReader<GetUserAvailabilityRequestType>
 	{
 		private BaseRequestReader baseSerializer;
 
-		private JAC timeZoneSerializer;
+		private SerializableTimeZoneReader timeZoneSerializer;
 
-		private RRC mailboxDataSerializer;
+		private MailboxDataReader mailboxDataSerializer;
 
-		private TRC freeBusyOptionsSerializer;
+		private FreeBusyViewOptionsReader freeBusyOptionsSerializer;
 
-		private ARC suggestionsOptionsSerializer;
+		private SuggestionsViewOptionsReader suggestionsOptionsSerializer;
 
-		public HGC(string elementName)
+		public UserAvailabilityRequestReader(string elementName)
 			: base(elementName)
 		{
 			this.baseSerializer = BaseRequestReader.GetReader(null);
 		}
 
-		public static HGC GetReader(string elementName)
+		public static UserAvailabilityRequestReader GetReader(string elementName)
 		{
-			HGC serializer = XmlReaderCache.Find<HGC>(elementName);
+			UserAvailabilityRequestReader serializer = XmlReaderCache.Find<UserAvailabilityRequestReader>(elementName);
 			if (serializer == null)
 			{
-				serializer = new HGC(elementName);
+				serializer = new UserAvailabilityRequestReader(elementName);
 				XmlReaderCache.Add(serializer);
 			}
 			return serializer;
 		}
 
-		public override void Read(XmlReader reader, RIY target)
+		public override void Read(XmlReader reader, GetUserAvailabilityRequestType target)
 		{
 			if (IsAtStart(reader))
 			{
@@ -53,15 +53,15 @@ namespace Rebex.Exchange
 					switch (reader.LocalName)
 					{
 					case "TimeZone":
-						this.timeZoneSerializer = JAC.GetReader("TimeZone");
+						this.timeZoneSerializer = SerializableTimeZoneReader.GetReader("TimeZone");
 						target.RC = this.timeZoneSerializer.Read(reader.ReadSubtree());
 						SkipToEndElement(reader, "TimeZone");
 						break;
 					case "MailboxDataArray":
 					{
 						XmlReader xmlReader = reader.ReadSubtree();
-						List<FSY> list = new List<FSY>();
-						// Each MailboxData child becomes one FSY entry in document order; other
+						List<MailboxDataType> list = new List<MailboxDataType>();
+						// Each MailboxData child becomes one MailboxDataType entry in document order; other
 						// children are skipped.
 						while (HasSubtreeNodes(xmlReader))
 						{
@@ -70,7 +70,7 @@ namespace Rebex.Exchange
 								string childName;
 								if ((childName = xmlReader.LocalName) != null && childName == "MailboxData")
 								{
-									this.mailboxDataSerializer = RRC.GetReader("MailboxData");
+									this.mailboxDataSerializer = MailboxDataReader.GetReader("MailboxData");
 									list.Add(this.mailboxDataSerializer.Read(xmlReader.ReadSubtree()));
 									SkipToEndElement(reader, "MailboxData");
 								}
@@ -81,13 +81,13 @@ namespace Rebex.Exchange
 						break;
 					}
 					case "FreeBusyViewOptions":
-						this.freeBusyOptionsSerializer = TRC.GetReader("FreeBusyViewOptions");
-						target.IT = this.freeBusyOptionsSerializer.Read(reader.ReadSubtree());
+						this.freeBusyOptionsSerializer = FreeBusyViewOptionsReader.GetReader("FreeBusyViewOptions");
+						target.FreeBusyViewOptions = this.freeBusyOptionsSerializer.Read(reader.ReadSubtree());
 						SkipToEndElement(reader, "FreeBusyViewOptions");
 						break;
 					case "SuggestionsViewOptions":
-						this.suggestionsOptionsSerializer = ARC.GetReader("SuggestionsViewOptions");
-						target.BT = this.suggestionsOptionsSerializer.Read(reader.ReadSubtree());
+						this.suggestionsOptionsSerializer = SuggestionsViewOptionsReader.GetReader("SuggestionsViewOptions");
+						target.SuggestionsViewOptions = this.suggestionsOptionsSerializer.Read(reader.ReadSubtree());
 						SkipToEndElement(reader, "SuggestionsViewOptions");
 						break;
 					default:

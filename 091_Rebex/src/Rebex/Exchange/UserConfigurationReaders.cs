@@ -8,38 +8,38 @@ namespace Rebex.Exchange
 	/// Parses a user-configuration reply: the UserConfiguration element fills IW and the base
 	/// parser handles everything else.
 	/// </summary>
-	class ADC : XmlObjectReader<HRY>
+	class GetUserConfigurationResponseMessageReader : XmlObjectReader<GetUserConfigurationResponseMessage>
 	{
 		ResponseMessageReader baseParser;
-		TDC configurationParser;
+		UserConfigurationReader configurationParser;
 	
 		
-		public ADC(string elementName) : 
+		public GetUserConfigurationResponseMessageReader(string elementName) : 
 				base(elementName)
 		{
 			baseParser = ResponseMessageReader.GetReader(null);
 		}
 	
 		
-		public static ADC GetReader(string elementName)
+		public static GetUserConfigurationResponseMessageReader GetReader(string elementName)
 		{
-			ADC parser = XmlReaderCache.Find<ADC>(elementName);
+			GetUserConfigurationResponseMessageReader parser = XmlReaderCache.Find<GetUserConfigurationResponseMessageReader>(elementName);
 			if (parser == null) {
-				parser = new ADC(elementName);
+				parser = new GetUserConfigurationResponseMessageReader(elementName);
 				XmlReaderCache.Add(parser);
 			}
 			return parser;
 		}
 	
 		
-		public override void Read(XmlReader reader, HRY target)
+		public override void Read(XmlReader reader, GetUserConfigurationResponseMessage target)
 		{
 			if (IsAtStart(reader)) Advance(reader);
 			do {
 				if (reader.NodeType == XmlNodeType.Element || reader.NodeType == XmlNodeType.Attribute) {
 					switch (reader.LocalName) {
 						case "UserConfiguration":
-							configurationParser = TDC.GetReader("UserConfiguration");
+							configurationParser = UserConfigurationReader.GetReader("UserConfiguration");
 							target.UserConfiguration = configurationParser.Read(reader.ReadSubtree());
 							SkipToEndElement(reader, "UserConfiguration");
 							break;
@@ -58,38 +58,38 @@ namespace Rebex.Exchange
 	/// Fills a stored user configuration from its name, its item id, its Dictionary entries and its
 	/// two base64 payloads.
 	/// </summary>
-	class TDC : XmlObjectReader<PRY>
+	class UserConfigurationReader : XmlObjectReader<UserConfiguration>
 	{
-		MX nameParser;
+		UserConfigurationNameReader nameParser;
 		ItemIdReader itemIdParser;
-		JDC entryParser;
+		UserConfigurationDictionaryEntryReader entryParser;
 	
 		
-		public TDC(string elementName) : 
+		public UserConfigurationReader(string elementName) : 
 				base(elementName)
 		{
 		}
 	
 		
-		public static TDC GetReader(string elementName)
+		public static UserConfigurationReader GetReader(string elementName)
 		{
-			TDC parser = XmlReaderCache.Find<TDC>(elementName);
+			UserConfigurationReader parser = XmlReaderCache.Find<UserConfigurationReader>(elementName);
 			if (parser == null) {
-				parser = new TDC(elementName);
+				parser = new UserConfigurationReader(elementName);
 				XmlReaderCache.Add(parser);
 			}
 			return parser;
 		}
 	
 		
-		public override void Read(XmlReader reader, PRY target)
+		public override void Read(XmlReader reader, UserConfiguration target)
 		{
 			if (IsAtStart(reader)) Advance(reader);
 			do {
 				if (reader.NodeType == XmlNodeType.Element || reader.NodeType == XmlNodeType.Attribute) {
 					switch (reader.LocalName) {
 						case "UserConfigurationName":
-							this.nameParser = MX.GetReader("UserConfigurationName");
+							this.nameParser = UserConfigurationNameReader.GetReader("UserConfigurationName");
 							target.UserConfigurationName = this.nameParser.Read(reader.ReadSubtree());
 							SkipToEndElement(reader, "UserConfigurationName");
 							break;
@@ -100,7 +100,7 @@ namespace Rebex.Exchange
 							break;
 						case "Dictionary":
 							XmlReader subtree = reader.ReadSubtree();
-							List<IRY> entries = new List<IRY>();
+							List<UserConfigurationDictionaryEntry> entries = new List<UserConfigurationDictionaryEntry>();
 							while (HasSubtreeNodes(subtree)) {
 								if (reader.NodeType == XmlNodeType.Element) {
 									switch (subtree.LocalName) {
@@ -108,7 +108,7 @@ namespace Rebex.Exchange
                                         break;
                                     case "DictionaryEntry":
                                         {
-                                            entryParser = JDC.GetReader ("DictionaryEntry");
+                                            entryParser = UserConfigurationDictionaryEntryReader.GetReader ("DictionaryEntry");
                                             entries.Add(entryParser.Read(subtree.ReadSubtree()));
                                             SkipToEndElement(reader, "DictionaryEntry");
                                         }
@@ -146,43 +146,43 @@ namespace Rebex.Exchange
 	}
 	
 	/// <summary>
-	/// The same RDC type parses both key and value, each cached under its own element name.
+	/// The same UserConfigurationDictionaryObjectReader type parses both key and value, each cached under its own element name.
 	/// </summary>
-	class JDC : XmlObjectReader<IRY>
+	class UserConfigurationDictionaryEntryReader : XmlObjectReader<UserConfigurationDictionaryEntry>
 	{
-		RDC valueParser;
+		UserConfigurationDictionaryObjectReader valueParser;
 	
 		
-		public JDC(string elementName) : 
+		public UserConfigurationDictionaryEntryReader(string elementName) : 
 				base(elementName)
 		{
 		}
 	
 		
-		public static JDC GetReader(string elementName)
+		public static UserConfigurationDictionaryEntryReader GetReader(string elementName)
 		{
-			JDC parser = XmlReaderCache.Find<JDC>(elementName);
+			UserConfigurationDictionaryEntryReader parser = XmlReaderCache.Find<UserConfigurationDictionaryEntryReader>(elementName);
 			if (parser == null) {
-				parser = new JDC(elementName);
+				parser = new UserConfigurationDictionaryEntryReader(elementName);
 				XmlReaderCache.Add(parser);
 			}
 			return parser;
 		}
 	
 		
-		public override void Read(XmlReader reader, IRY target)
+		public override void Read(XmlReader reader, UserConfigurationDictionaryEntry target)
 		{
 			if (IsAtStart(reader)) Advance(reader);
 			do {
 				if (reader.NodeType == XmlNodeType.Element || reader.NodeType == XmlNodeType.Attribute) {
 					switch (reader.LocalName) {
 						case "DictionaryKey":
-							this.valueParser = RDC.GetReader("DictionaryKey");
+							this.valueParser = UserConfigurationDictionaryObjectReader.GetReader("DictionaryKey");
 							target.DictionaryKey = this.valueParser.Read(reader.ReadSubtree());
 							SkipToEndElement(reader, "DictionaryKey");
 							break;
 						case "DictionaryValue":
-							this.valueParser = RDC.GetReader("DictionaryValue");
+							this.valueParser = UserConfigurationDictionaryObjectReader.GetReader("DictionaryValue");
 							target.C = this.valueParser.Read(reader.ReadSubtree());
 							SkipToEndElement(reader, "DictionaryValue");
 							break;
@@ -197,28 +197,28 @@ namespace Rebex.Exchange
 	/// Parses a typed dictionary value, collecting each Value child in order and naming its type in
 	/// D.
 	/// </summary>
-	class RDC : XmlObjectReader<BRY>
+	class UserConfigurationDictionaryObjectReader : XmlObjectReader<UserConfigurationDictionaryObject>
 	{
 	
 		
-		public RDC(string elementName) : 
+		public UserConfigurationDictionaryObjectReader(string elementName) : 
 				base(elementName)
 		{
 		}
 	
 		
-		public static RDC GetReader(string elementName)
+		public static UserConfigurationDictionaryObjectReader GetReader(string elementName)
 		{
-			RDC parser = XmlReaderCache.Find<RDC>(elementName);
+			UserConfigurationDictionaryObjectReader parser = XmlReaderCache.Find<UserConfigurationDictionaryObjectReader>(elementName);
 			if (parser == null) {
-				parser = new RDC(elementName);
+				parser = new UserConfigurationDictionaryObjectReader(elementName);
 				XmlReaderCache.Add(parser);
 			}
 			return parser;
 		}
 	
 		
-		public override void Read(XmlReader reader, BRY target)
+		public override void Read(XmlReader reader, UserConfigurationDictionaryObject target)
 		{
 			if (IsAtStart(reader)) Advance(reader);
             // Builds on any values already in C, so calling the parser again on the same target

@@ -38,9 +38,9 @@ namespace Rebex.Exchange {
 					case "SendPrompt":
 						if (!reader.IsEmptyElement) {
 							reader.Read();
-							// XEC.D turns the prompt text into its value; SendPromptSpecified marks that one was
+							// SendPromptTypeTextParser.Parse turns the prompt text into its value; SendPromptSpecified marks that one was
 							// present.
-							target.SendPrompt =  XEC.Parse(reader.Value);
+							target.SendPrompt =  SendPromptTypeTextParser.Parse(reader.Value);
 							target.SendPromptSpecified = true;
 						}
 						break;

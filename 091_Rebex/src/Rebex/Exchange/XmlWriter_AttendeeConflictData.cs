@@ -43,7 +43,7 @@ namespace Rebex.Exchange
 		/// </remarks>
 		/// <param name="writer">XmlWriter to write to.</param>
 		/// <param name="value">Object to serialize.</param>
-		public void Write(System.Xml.XmlWriter writer, GLY value)
+		public void Write(System.Xml.XmlWriter writer, AttendeeConflictData value)
 		{
 			// Only the element wrapper is written, and no fields of the value are emitted here.
 			if (this.ElementName != null)

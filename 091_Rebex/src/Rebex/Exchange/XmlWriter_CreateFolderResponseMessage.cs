@@ -9,7 +9,7 @@ namespace Rebex.Exchange
 	/// <remarks>	/// See XML reference for CreateFolder response documentation.
 	/// </remarks>
 	///<exclude/>
-	internal class XmlWriter_CreateFolderResponseMessage : XmlObjectWriter<JLY>
+	internal class XmlWriter_CreateFolderResponseMessage : XmlObjectWriter<FolderInfoResponseMessage>
 	{
 		/// <summary>
 		/// These writers are fetched again for every folder, so the fields only keep the last
@@ -52,7 +52,7 @@ namespace Rebex.Exchange
 		/// </remarks>
 		/// <param name="writer">XmlWriter to write to.</param>
 		/// <param name="value">Object to serialize.</param>
-		public override void Write(System.Xml.XmlWriter writer, JLY value)
+		public override void Write(System.Xml.XmlWriter writer, FolderInfoResponseMessage value)
 		{
 			if (this.ElementName != null)
 				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(this.XmlNamespace), this.ElementName, this.XmlNamespace);
@@ -64,14 +64,14 @@ namespace Rebex.Exchange
 				// The wrapper is in the messages namespace, while each folder inside it is in the
 				// types namespace.
 				writer.WriteStartElement("m", "Folders", "http://schemas.microsoft.com/exchange/services/2006/messages");
-				foreach (XQY baseValue in value.Folders)
+				foreach (BaseFolder baseValue in value.Folders)
 				{
 					// An exact type match is used, so derived folder types are dropped without
 					// error, and the order of the checks does not change the result.
-					if (baseValue.GetType() == typeof(JKY))
+					if (baseValue.GetType() == typeof(Folder))
 					{
 						foldersFolderWriter = FolderXmlWriter.GetWriter("Folder", "http://schemas.microsoft.com/exchange/services/2006/types");
-						foldersFolderWriter.Write(writer, (JKY)baseValue);
+						foldersFolderWriter.Write(writer, (Folder)baseValue);
 						continue;
 					}
 					if (baseValue.GetType() == typeof(SearchFolder))

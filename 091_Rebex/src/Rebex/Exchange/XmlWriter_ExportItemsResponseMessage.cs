@@ -9,7 +9,7 @@ namespace Rebex.Exchange
 	/// <remarks>	/// See XML reference for ExportItems response documentation.
 	/// </remarks>
 	///<exclude/>
-	internal class XmlWriter_ExportItemsResponseMessage : XmlObjectWriter<RLY>
+	internal class XmlWriter_ExportItemsResponseMessage : XmlObjectWriter<ExportItemsResponseMessage>
 	{
 		/// <summary>
 		/// itemIdWriter is overwritten from the cache whenever an ItemId is present.
@@ -47,7 +47,7 @@ namespace Rebex.Exchange
 		/// </remarks>
 		/// <param name="writer">XmlWriter to write to.</param>
 		/// <param name="value">Object to serialize.</param>
-		public override void Write(System.Xml.XmlWriter writer, RLY value)
+		public override void Write(System.Xml.XmlWriter writer, ExportItemsResponseMessage value)
 		{
 			if (this.ElementName != null)
 				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(this.XmlNamespace), this.ElementName, this.XmlNamespace);

@@ -9,7 +9,7 @@ namespace Rebex.Exchange
 	/// <remarks>	/// See XML reference for FindFolder response documentation.
 	/// </remarks>
 	///<exclude/>
-	internal class XmlWriter_FindFolderResponse_Folders : XmlObjectWriter<TLY>
+	internal class XmlWriter_FindFolderResponse_Folders : XmlObjectWriter<FindFolderParent>
 	{
 		/// <summary>
 		/// Each nested writer is fetched from the shared cache per folder, so these fields only
@@ -53,7 +53,7 @@ namespace Rebex.Exchange
 		/// </remarks>
 		/// <param name="writer">XmlWriter to write to.</param>
 		/// <param name="value">Object to serialize.</param>
-		public override void Write(System.Xml.XmlWriter writer, TLY value)
+		public override void Write(System.Xml.XmlWriter writer, FindFolderParent value)
 		{
 			// A null element name lets a caller emit only the contents inside an element it has
 			// already opened.
@@ -76,7 +76,7 @@ namespace Rebex.Exchange
 			if (value.Folders != null)
 			{
 				writer.WriteStartElement("t", "Folders", "http://schemas.microsoft.com/exchange/services/2006/types");
-				foreach (XQY baseValue in value.Folders)
+				foreach (BaseFolder baseValue in value.Folders)
 				{
 					// Matching is by exact runtime type, so a subclass of any of these folder
 					// types matches no branch and is silently skipped.
@@ -92,10 +92,10 @@ namespace Rebex.Exchange
 						contactsFolderWriter.Write(writer, (ContactsFolder)baseValue);
 						continue;
 					}
-					if (baseValue.GetType() == typeof(JKY))
+					if (baseValue.GetType() == typeof(Folder))
 					{
 						folderWriter = FolderXmlWriter.GetWriter("Folder", "http://schemas.microsoft.com/exchange/services/2006/types");
-						folderWriter.Write(writer, (JKY)baseValue);
+						folderWriter.Write(writer, (Folder)baseValue);
 						continue;
 					}
 					if (baseValue.GetType() == typeof(SearchFolder))

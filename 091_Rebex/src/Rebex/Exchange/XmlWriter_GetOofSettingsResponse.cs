@@ -60,7 +60,7 @@ namespace Rebex.Exchange
 			{
 				// Only an exact MailboxOofSettings is written, and other types are skipped
 				// silently.
-				if (value.C.GetType() == typeof(ULY))
+				if (value.C.GetType() == typeof(UserOofSettings))
 				{
 					oofSettingsWriter = XmlWriter_OofSettings.GetWriter("OofSettings", "http://schemas.microsoft.com/exchange/services/2006/types");
 					oofSettingsWriter.Write(writer, value.C);

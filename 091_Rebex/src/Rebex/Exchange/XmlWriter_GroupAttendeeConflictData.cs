@@ -9,30 +9,30 @@ namespace Rebex.Exchange
 	/// <remarks>	/// See XML reference for IndividualAttendeeConflictData documentation.
 	/// </remarks>
 	///<exclude/>
-	internal class XmlWriter_IndividualAttendeeConflictData : XmlObjectWriter<LLY>
+	internal class XmlWriter_GroupAttendeeConflictData : XmlObjectWriter<GroupAttendeeConflictData>
 	{
 		/// <summary>
 		/// This writer is created once in the constructor and reused.
 		/// </summary>
 		private XmlWriter_AttendeeConflictData conflictDataWriter;
 
-		public XmlWriter_IndividualAttendeeConflictData(string elementName, string xmlNamespace)
+		public XmlWriter_GroupAttendeeConflictData(string elementName, string xmlNamespace)
 			: base(elementName, xmlNamespace)
 		{
 			// A null name makes the base output merge into this element.
 			conflictDataWriter = XmlWriter_AttendeeConflictData.GetWriter(null, xmlNamespace);
 		}
 
-		public static XmlWriter_IndividualAttendeeConflictData GetWriter(string elementName, string xmlNamespace)
+		public static XmlWriter_GroupAttendeeConflictData GetWriter(string elementName, string xmlNamespace)
 		{
 			// one instance for each elementName/xmlNamespace combination is cached
 			// and used for all serializations
 
 			string cacheKey = xmlNamespace + "/" + elementName;
-			XmlWriter_IndividualAttendeeConflictData instance = XmlWriterCache.Find<XmlWriter_IndividualAttendeeConflictData>(cacheKey);
+			XmlWriter_GroupAttendeeConflictData instance = XmlWriterCache.Find<XmlWriter_GroupAttendeeConflictData>(cacheKey);
 			if (instance == null)
 			{
-				instance = new XmlWriter_IndividualAttendeeConflictData(elementName, xmlNamespace);
+				instance = new XmlWriter_GroupAttendeeConflictData(elementName, xmlNamespace);
 				XmlWriterCache.Add(instance);
 			}
 			return instance;
@@ -46,7 +46,7 @@ namespace Rebex.Exchange
 		/// </remarks>
 		/// <param name="writer">XmlWriter to write to.</param>
 		/// <param name="value">Object to serialize.</param>
-		public override void Write(System.Xml.XmlWriter writer, LLY value)
+		public override void Write(System.Xml.XmlWriter writer, GroupAttendeeConflictData value)
 		{
 			if (this.ElementName != null)
 				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(this.XmlNamespace), this.ElementName, this.XmlNamespace);

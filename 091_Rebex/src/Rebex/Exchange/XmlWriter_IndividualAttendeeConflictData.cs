@@ -9,30 +9,30 @@ namespace Rebex.Exchange
 	/// <remarks>	/// See XML reference for FreeBusyAttendeeConflictData documentation.
 	/// </remarks>
 	///<exclude/>
-	internal class XmlWriter_FreeBusyAttendeeConflictData : XmlObjectWriter<NLY>
+	internal class XmlWriter_IndividualAttendeeConflictData : XmlObjectWriter<IndividualAttendeeConflictData>
 	{
 		/// <summary>
 		/// This writer is created once in the constructor.
 		/// </summary>
 		private XmlWriter_AttendeeConflictData conflictDataWriter;
 
-		public XmlWriter_FreeBusyAttendeeConflictData(string elementName, string xmlNamespace)
+		public XmlWriter_IndividualAttendeeConflictData(string elementName, string xmlNamespace)
 			: base(elementName, xmlNamespace)
 		{
 			// A null element name makes the base content merge inline.
 			conflictDataWriter = XmlWriter_AttendeeConflictData.GetWriter(null, xmlNamespace);
 		}
 
-		public static XmlWriter_FreeBusyAttendeeConflictData GetWriter(string elementName, string xmlNamespace)
+		public static XmlWriter_IndividualAttendeeConflictData GetWriter(string elementName, string xmlNamespace)
 		{
 			// one instance for each elementName/xmlNamespace combination is cached
 			// and used for all serializations
 
 			string cacheKey = xmlNamespace + "/" + elementName;
-			XmlWriter_FreeBusyAttendeeConflictData instance = XmlWriterCache.Find<XmlWriter_FreeBusyAttendeeConflictData>(cacheKey);
+			XmlWriter_IndividualAttendeeConflictData instance = XmlWriterCache.Find<XmlWriter_IndividualAttendeeConflictData>(cacheKey);
 			if (instance == null)
 			{
-				instance = new XmlWriter_FreeBusyAttendeeConflictData(elementName, xmlNamespace);
+				instance = new XmlWriter_IndividualAttendeeConflictData(elementName, xmlNamespace);
 				XmlWriterCache.Add(instance);
 			}
 			return instance;
@@ -46,7 +46,7 @@ namespace Rebex.Exchange
 		/// </remarks>
 		/// <param name="writer">XmlWriter to write to.</param>
 		/// <param name="value">Object to serialize.</param>
-		public override void Write(System.Xml.XmlWriter writer, NLY value)
+		public override void Write(System.Xml.XmlWriter writer, IndividualAttendeeConflictData value)
 		{
 			if (this.ElementName != null)
 				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(this.XmlNamespace), this.ElementName, this.XmlNamespace);

@@ -9,7 +9,7 @@ namespace Rebex.Exchange
 	/// <remarks>	/// See XML reference for OofSettings documentation.
 	/// </remarks>
 	///<exclude/>
-	internal class XmlWriter_OofSettings : XmlObjectWriter<ULY>
+	internal class XmlWriter_OofSettings : XmlObjectWriter<UserOofSettings>
 	{
 		/// <summary>
 		/// durationWriter is fetched from the cache on each call.
@@ -49,7 +49,7 @@ namespace Rebex.Exchange
 		/// </remarks>
 		/// <param name="writer">XmlWriter to write to.</param>
 		/// <param name="value">Object to serialize.</param>
-		public override void Write(System.Xml.XmlWriter writer, ULY value)
+		public override void Write(System.Xml.XmlWriter writer, UserOofSettings value)
 		{
 			if (this.ElementName != null)
 				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(this.XmlNamespace), this.ElementName, this.XmlNamespace);

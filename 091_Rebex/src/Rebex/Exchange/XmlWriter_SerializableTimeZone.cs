@@ -10,7 +10,7 @@ namespace Rebex.Exchange
 	/// <remarks>	/// See XML reference for SerializableTimeZone documentation.
 	/// </remarks>
 	///<exclude/>
-	internal class XmlWriter_SerializableTimeZone : XmlObjectWriter<BLY>
+	internal class XmlWriter_SerializableTimeZone : XmlObjectWriter<SerializableTimeZone>
 	{
 		/// <summary>
 		/// One field serves both the standard and daylight writers, each fetched under its own
@@ -46,7 +46,7 @@ namespace Rebex.Exchange
 		/// </remarks>
 		/// <param name="writer">XmlWriter to write to.</param>
 		/// <param name="value">Object to serialize.</param>
-		public override void Write(System.Xml.XmlWriter writer, BLY value)
+		public override void Write(System.Xml.XmlWriter writer, SerializableTimeZone value)
 		{
 			if (this.ElementName != null)
 				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(this.XmlNamespace), this.ElementName, this.XmlNamespace);

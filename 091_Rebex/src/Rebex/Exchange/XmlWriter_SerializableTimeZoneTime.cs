@@ -9,7 +9,7 @@ namespace Rebex.Exchange
 	/// <remarks>	/// See XML reference for SerializableTimeZoneTime documentation.
 	/// </remarks>
 	///<exclude/>
-	internal class XmlWriter_SerializableTimeZoneTime : XmlObjectWriter<FLY>
+	internal class XmlWriter_SerializableTimeZoneTime : XmlObjectWriter<SerializableTimeZoneTime>
 	{
 		/// <summary>
 		/// This writer keeps no fields.
@@ -42,7 +42,7 @@ namespace Rebex.Exchange
 		/// </remarks>
 		/// <param name="writer">XmlWriter to write to.</param>
 		/// <param name="value">Object to serialize.</param>
-		public override void Write(System.Xml.XmlWriter writer, FLY value)
+		public override void Write(System.Xml.XmlWriter writer, SerializableTimeZoneTime value)
 		{
 			if (this.ElementName != null)
 				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(this.XmlNamespace), this.ElementName, this.XmlNamespace);

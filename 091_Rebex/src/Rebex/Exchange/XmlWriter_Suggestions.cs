@@ -9,7 +9,7 @@ namespace Rebex.Exchange
 	/// <remarks>	/// See XML reference for SuggestionDay documentation.
 	/// </remarks>
 	///<exclude/>
-	internal class XmlWriter_Suggestions : XmlObjectWriter<ZLY>
+	internal class XmlWriter_Suggestions : XmlObjectWriter<SuggestionDayResult>
 	{
 		/// <summary>
 		/// This field is reassigned from the cache inside the loop.
@@ -44,7 +44,7 @@ namespace Rebex.Exchange
 		/// </remarks>
 		/// <param name="writer">XmlWriter to write to.</param>
 		/// <param name="value">Object to serialize.</param>
-		public override void Write(System.Xml.XmlWriter writer, ZLY value)
+		public override void Write(System.Xml.XmlWriter writer, SuggestionDayResult value)
 		{
 			if (this.ElementName != null)
 				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(this.XmlNamespace), this.ElementName, this.XmlNamespace);
@@ -56,7 +56,7 @@ namespace Rebex.Exchange
 				// A null Suggestions list omits SuggestionArray, while an empty one writes an
 				// empty array.
 				writer.WriteStartElement("t", "SuggestionArray", "http://schemas.microsoft.com/exchange/services/2006/types");
-				foreach (VLY item in value.SuggestionArray)
+				foreach (Suggestion item in value.SuggestionArray)
 				{
 					// An empty name still makes the writer open an element, because only a null
 					// name suppresses it.

@@ -9,7 +9,7 @@ namespace Rebex.Exchange
 	/// <remarks>	/// See XML reference for SuggestionsResponse documentation.
 	/// </remarks>
 	///<exclude/>
-	internal class XmlWriter_SuggestionsResponse : XmlObjectWriter<HLY>
+	internal class XmlWriter_SuggestionsResponse : XmlObjectWriter<SuggestionsResponse>
 	{
 		/// <summary>
 		/// These fields are reassigned from the cache and only keep the last instance.
@@ -45,7 +45,7 @@ namespace Rebex.Exchange
 		/// </remarks>
 		/// <param name="writer">XmlWriter to write to.</param>
 		/// <param name="value">Object to serialize.</param>
-		public override void Write(System.Xml.XmlWriter writer, HLY value)
+		public override void Write(System.Xml.XmlWriter writer, SuggestionsResponse value)
 		{
 			if (this.ElementName != null)
 				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(this.XmlNamespace), this.ElementName, this.XmlNamespace);
@@ -58,7 +58,7 @@ namespace Rebex.Exchange
 			if (value.SuggestionDayResultArray != null)
 			{
 				writer.WriteStartElement("m", "SuggestionDayResultArray", "http://schemas.microsoft.com/exchange/services/2006/messages");
-				foreach (ZLY item in value.SuggestionDayResultArray)
+				foreach (SuggestionDayResult item in value.SuggestionDayResultArray)
 				{
 					// An empty element name is not null, so the Suggestions writer still opens an
 					// element, named with an empty string, for each day.

@@ -9,15 +9,15 @@ namespace Rebex.Exchange
 	/// <remarks>	/// See XML reference for Suggestion documentation.
 	/// </remarks>
 	///<exclude/>
-	internal class XmlWriter_SuggestionsView : XmlObjectWriter<VLY>
+	internal class XmlWriter_SuggestionsView : XmlObjectWriter<Suggestion>
 	{
 		/// <summary>
 		/// Each of these is reassigned from the cache when its type is seen.
 		/// </summary>
-		private XmlWriter_IndividualAttendeeConflictData individualDataWriter;
+		private XmlWriter_GroupAttendeeConflictData individualDataWriter;
 		private XmlWriter_TooBigAttendeeConflictData tooBigDataWriter;
 		private XmlWriter_UnknownAttendeeConflictData unknownDataWriter;
-		private XmlWriter_FreeBusyAttendeeConflictData freeBusyDataWriter;
+		private XmlWriter_IndividualAttendeeConflictData freeBusyDataWriter;
 
 		public XmlWriter_SuggestionsView(string elementName, string xmlNamespace)
 			: base(elementName, xmlNamespace)
@@ -47,7 +47,7 @@ namespace Rebex.Exchange
 		/// </remarks>
 		/// <param name="writer">XmlWriter to write to.</param>
 		/// <param name="value">Object to serialize.</param>
-		public override void Write(System.Xml.XmlWriter writer, VLY value)
+		public override void Write(System.Xml.XmlWriter writer, Suggestion value)
 		{
 			if (this.ElementName != null)
 				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(this.XmlNamespace), this.ElementName, this.XmlNamespace);
@@ -60,34 +60,34 @@ namespace Rebex.Exchange
 			if (value.AttendeeConflictDataArray != null)
 			{
 				writer.WriteStartElement("t", "AttendeeConflictDataArray", "http://schemas.microsoft.com/exchange/services/2006/types");
-				foreach (GLY baseValue in value.AttendeeConflictDataArray)
+				foreach (AttendeeConflictData baseValue in value.AttendeeConflictDataArray)
 				{
 					// Entries are matched by exact type, so subclasses and plain
 					// AttendeeConflictData match no branch and are skipped without output.
-					if (baseValue.GetType() == typeof(LLY))
+					if (baseValue.GetType() == typeof(GroupAttendeeConflictData))
 					{
 						// An empty name is not null, so each entry is written inside an element
 						// with an empty name.
-						individualDataWriter = XmlWriter_IndividualAttendeeConflictData.GetWriter("", "http://schemas.microsoft.com/exchange/services/2006/types");
-						individualDataWriter.Write(writer, (LLY)baseValue);
+						individualDataWriter = XmlWriter_GroupAttendeeConflictData.GetWriter("", "http://schemas.microsoft.com/exchange/services/2006/types");
+						individualDataWriter.Write(writer, (GroupAttendeeConflictData)baseValue);
 						continue;
 					}
-					if (baseValue.GetType() == typeof(ELY))
+					if (baseValue.GetType() == typeof(TooBigGroupAttendeeConflictData))
 					{
 						tooBigDataWriter = XmlWriter_TooBigAttendeeConflictData.GetWriter("", "http://schemas.microsoft.com/exchange/services/2006/types");
-						tooBigDataWriter.Write(writer, (ELY)baseValue);
+						tooBigDataWriter.Write(writer, (TooBigGroupAttendeeConflictData)baseValue);
 						continue;
 					}
-					if (baseValue.GetType() == typeof(SLY))
+					if (baseValue.GetType() == typeof(UnknownAttendeeConflictData))
 					{
 						unknownDataWriter = XmlWriter_UnknownAttendeeConflictData.GetWriter("", "http://schemas.microsoft.com/exchange/services/2006/types");
-						unknownDataWriter.Write(writer, (SLY)baseValue);
+						unknownDataWriter.Write(writer, (UnknownAttendeeConflictData)baseValue);
 						continue;
 					}
-					if (baseValue.GetType() == typeof(NLY))
+					if (baseValue.GetType() == typeof(IndividualAttendeeConflictData))
 					{
-						freeBusyDataWriter = XmlWriter_FreeBusyAttendeeConflictData.GetWriter("", "http://schemas.microsoft.com/exchange/services/2006/types");
-						freeBusyDataWriter.Write(writer, (NLY)baseValue);
+						freeBusyDataWriter = XmlWriter_IndividualAttendeeConflictData.GetWriter("", "http://schemas.microsoft.com/exchange/services/2006/types");
+						freeBusyDataWriter.Write(writer, (IndividualAttendeeConflictData)baseValue);
 						continue;
 					}
 				}

@@ -9,7 +9,7 @@ namespace Rebex.Exchange
 	/// <remarks>	/// See XML reference for TooBigAttendeeConflictData documentation.
 	/// </remarks>
 	///<exclude/>
-	internal class XmlWriter_TooBigAttendeeConflictData : XmlObjectWriter<ELY>
+	internal class XmlWriter_TooBigAttendeeConflictData : XmlObjectWriter<TooBigGroupAttendeeConflictData>
 	{
 		/// <summary>
 		/// This writer is built once in the constructor, because it is always needed.
@@ -46,7 +46,7 @@ namespace Rebex.Exchange
 		/// </remarks>
 		/// <param name="writer">XmlWriter to write to.</param>
 		/// <param name="value">Object to serialize.</param>
-		public override void Write(System.Xml.XmlWriter writer, ELY value)
+		public override void Write(System.Xml.XmlWriter writer, TooBigGroupAttendeeConflictData value)
 		{
 			if (this.ElementName != null)
 				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(this.XmlNamespace), this.ElementName, this.XmlNamespace);

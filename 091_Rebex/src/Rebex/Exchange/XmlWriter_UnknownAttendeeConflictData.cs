@@ -9,7 +9,7 @@ namespace Rebex.Exchange
 	/// <remarks>	/// See XML reference for UnknownAttendeeConflictData documentation.
 	/// </remarks>
 	///<exclude/>
-	internal class XmlWriter_UnknownAttendeeConflictData : XmlObjectWriter<SLY>
+	internal class XmlWriter_UnknownAttendeeConflictData : XmlObjectWriter<UnknownAttendeeConflictData>
 	{
 		/// <summary>
 		/// This writer is created once, in the constructor.
@@ -47,7 +47,7 @@ namespace Rebex.Exchange
 		/// </remarks>
 		/// <param name="writer">XmlWriter to write to.</param>
 		/// <param name="value">Object to serialize.</param>
-		public override void Write(System.Xml.XmlWriter writer, SLY value)
+		public override void Write(System.Xml.XmlWriter writer, UnknownAttendeeConflictData value)
 		{
 			if (this.ElementName != null)
 				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(this.XmlNamespace), this.ElementName, this.XmlNamespace);

@@ -9,7 +9,7 @@ namespace Rebex.Exchange
 	/// <remarks>	/// See XML reference for UploadItems response documentation.
 	/// </remarks>
 	///<exclude/>
-	internal class XmlWriter_UploadItemsResponseMessage : XmlObjectWriter<QLY>
+	internal class XmlWriter_UploadItemsResponseMessage : XmlObjectWriter<UploadItemsResponseMessage>
 	{
 		/// <summary>
 		/// itemIdWriter is re-fetched on each call and holds the last instance used.
@@ -48,7 +48,7 @@ namespace Rebex.Exchange
 		/// </remarks>
 		/// <param name="writer">XmlWriter to write to.</param>
 		/// <param name="value">Object to serialize.</param>
-		public override void Write(System.Xml.XmlWriter writer, QLY value)
+		public override void Write(System.Xml.XmlWriter writer, UploadItemsResponseMessage value)
 		{
 			if (this.ElementName != null)
 				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(this.XmlNamespace), this.ElementName, this.XmlNamespace);

@@ -9,7 +9,7 @@ namespace Rebex.Exchange
 	/// <remarks>	/// See XML reference for WorkingHours documentation.
 	/// </remarks>
 	///<exclude/>
-	internal class XmlWriter_WorkingHours : XmlObjectWriter<ILY>
+	internal class XmlWriter_WorkingHours : XmlObjectWriter<WorkingHours>
 	{
 		/// <summary>
 		/// These writers are fetched from the cache on demand.
@@ -45,7 +45,7 @@ namespace Rebex.Exchange
 		/// </remarks>
 		/// <param name="writer">XmlWriter to write to.</param>
 		/// <param name="value">Object to serialize.</param>
-		public override void Write(System.Xml.XmlWriter writer, ILY value)
+		public override void Write(System.Xml.XmlWriter writer, WorkingHours value)
 		{
 			if (this.ElementName != null)
 				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(this.XmlNamespace), this.ElementName, this.XmlNamespace);
@@ -59,7 +59,7 @@ namespace Rebex.Exchange
 			if (value.WorkingPeriodArray != null)
 			{
 				writer.WriteStartElement("t", "WorkingPeriodArray", "http://schemas.microsoft.com/exchange/services/2006/types");
-				foreach (PLY item in value.WorkingPeriodArray)
+				foreach (WorkingPeriod item in value.WorkingPeriodArray)
 				{
 					// An empty name is distinct from null, so each period still opens an element.
 					workingPeriodWriter = XmlWriter_WorkingPeriod.GetWriter("", "http://schemas.microsoft.com/exchange/services/2006/types");

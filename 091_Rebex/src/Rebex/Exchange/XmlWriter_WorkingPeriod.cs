@@ -9,7 +9,7 @@ namespace Rebex.Exchange
 	/// <remarks>	/// See XML reference for WorkingPeriod documentation.
 	/// </remarks>
 	///<exclude/>
-	internal class XmlWriter_WorkingPeriod : XmlObjectWriter<PLY>
+	internal class XmlWriter_WorkingPeriod : XmlObjectWriter<WorkingPeriod>
 	{
 		/// <summary>
 		/// This writer keeps no state, so one cached instance can be shared.
@@ -42,7 +42,7 @@ namespace Rebex.Exchange
 		/// </remarks>
 		/// <param name="writer">XmlWriter to write to.</param>
 		/// <param name="value">Object to serialize.</param>
-		public override void Write(System.Xml.XmlWriter writer, PLY value)
+		public override void Write(System.Xml.XmlWriter writer, WorkingPeriod value)
 		{
 			if (this.ElementName != null)
 				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(this.XmlNamespace), this.ElementName, this.XmlNamespace);

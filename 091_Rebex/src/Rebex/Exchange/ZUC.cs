@@ -8,11 +8,11 @@ namespace Rebex.Exchange
 	/// Builds a mailbox search request from its child elements, collecting repeated children such
 	/// as UserMailbox, String and SmtpAddress into arrays.
 	/// </summary>
-	internal class ZUC : Rebex.Exchange.XmlObjectReader<Rebex.Exchange.JPY> // SearchMailboxesRequest
+	internal class ZUC : Rebex.Exchange.XmlObjectReader<Rebex.Exchange.FindMailboxStatisticsByKeywordsType> // SearchMailboxesRequest
 	{
 		private Rebex.Exchange.BaseRequestReader baseSerializer;
 
-		private Rebex.Exchange.NX userMailboxSerializer;
+		private Rebex.Exchange.UserMailboxReader userMailboxSerializer;
 
 		public ZUC(string name) : base(name)
 		{
@@ -30,7 +30,7 @@ namespace Rebex.Exchange
 			return instance;
 		}
 
-		public override void Read(XmlReader reader, Rebex.Exchange.JPY request)
+		public override void Read(XmlReader reader, Rebex.Exchange.FindMailboxStatisticsByKeywordsType request)
 		{
 			if (base.IsAtStart(reader))
 			{
@@ -49,7 +49,7 @@ namespace Rebex.Exchange
 						// The name-to-index table is built lazily and cached in a static field.
 						// Two threads may each build it, but both copies hold the same eleven
 						// entries.
-						Dictionary<string, int> elementIndexes = Rebex.Exchange.IFY.JY;
+						Dictionary<string, int> elementIndexes = Rebex.Exchange.StringSwitchTables.JY;
 						if (elementIndexes == null)
 						{
 							// The capacity of 11 matches the number of entries added below.
@@ -65,7 +65,7 @@ namespace Rebex.Exchange
 							dictionary.Add("SearchDumpster", 8);
 							dictionary.Add("IncludePersonalArchive", 9);
 							dictionary.Add("IncludeUnsearchableItems", 10);
-							elementIndexes = (Rebex.Exchange.IFY.JY = dictionary);
+							elementIndexes = (Rebex.Exchange.StringSwitchTables.JY = dictionary);
 						}
 						if (!elementIndexes.TryGetValue(localName, out value))
 						{
@@ -87,7 +87,7 @@ namespace Rebex.Exchange
 								string childName;
 								if ((childName = subtree.LocalName) != null && childName == "UserMailbox")
 								{
-									this.userMailboxSerializer = Rebex.Exchange.NX.GetReader("UserMailbox");
+									this.userMailboxSerializer = Rebex.Exchange.UserMailboxReader.GetReader("UserMailbox");
 									mailboxes.Add(this.userMailboxSerializer.Read(subtree.ReadSubtree()));
 									base.SkipToEndElement(reader, "UserMailbox");
 								}

@@ -106,10 +106,10 @@ namespace Rebex.Exchange {
             }
             // A null member list writes no Mailbox elements. An empty list does the same.
             if (value.D != null) {
-                foreach (BDY item in value.D) {
-                    // Only items whose runtime type is exactly BDY are written. Instances of a
+                foreach (EwsEmailAddress item in value.D) {
+                    // Only items whose runtime type is exactly EwsEmailAddress are written. Instances of a
                     // subclass are skipped without any error. A null item would throw at GetType.
-                    if (item.GetType() == typeof(BDY)) {
+                    if (item.GetType() == typeof(EwsEmailAddress)) {
                         mailboxSerializer = EmailAddressXmlWriter.GetWriter("Mailbox", "http://schemas.microsoft.com/exchange/services/2006/types");
                         mailboxSerializer.Write(writer, item);
                     }
@@ -819,7 +819,7 @@ namespace Rebex.Exchange {
     internal class FindItemResponseMessageSerializer : XmlObjectWriter<FindItemResponseMessage> {
         private ResponseMessageXmlWriter responseMessageSerializer;
         private FindItemParentSerializer rootFolderSerializer;
-        private GRW termSerializer;
+        private HighlightTermWriter termSerializer;
         public FindItemResponseMessageSerializer(string elementName, string xmlNamespace) : base(elementName, xmlNamespace) {
             responseMessageSerializer = ResponseMessageXmlWriter.GetWriter(null, xmlNamespace);
         }
@@ -844,7 +844,7 @@ namespace Rebex.Exchange {
             if (value.HighlightTerms != null) {
                 writer.WriteStartElement("m", "HighlightTerms", "http://schemas.microsoft.com/exchange/services/2006/messages");
                 foreach (HighlightTerm item in value.HighlightTerms) {
-                    termSerializer = GRW.GetWriter("Term", "http://schemas.microsoft.com/exchange/services/2006/types");
+                    termSerializer = HighlightTermWriter.GetWriter("Term", "http://schemas.microsoft.com/exchange/services/2006/types");
                     termSerializer.Write(writer, item);
                 }
                 writer.WriteEndElement();
@@ -860,7 +860,7 @@ namespace Rebex.Exchange {
     /// </summary>
     internal class FindItemParentSerializer : XmlObjectWriter<FindItemParent> {
         private GroupsSerializer groupsSerializer;
-        private URW itemsSerializer;
+        private ArrayOfRealItemsWriter itemsSerializer;
         public FindItemParentSerializer(string elementName, string xmlNamespace) : base(elementName, xmlNamespace) {
         }
         public static FindItemParentSerializer GetInstance(string elementName, string xmlNamespace) {
@@ -893,13 +893,13 @@ namespace Rebex.Exchange {
             // The two type checks are independent and compare exact types. Content of any other
             // type, including a subclass of either one, writes nothing after the paging values.
             if (value.D != null) {
-                if (value.D.GetType() == typeof(EGY)) {
+                if (value.D.GetType() == typeof(ArrayOfGroupedItems)) {
                     groupsSerializer = GroupsSerializer.GetInstance("Groups", "http://schemas.microsoft.com/exchange/services/2006/types");
-                    groupsSerializer.Write(writer, (EGY)value.D);
+                    groupsSerializer.Write(writer, (ArrayOfGroupedItems)value.D);
                 }
-                if (value.D.GetType() == typeof(VGY)) {
-                    this.itemsSerializer = URW.GetWriter("Items", "http://schemas.microsoft.com/exchange/services/2006/types");
-                    this.itemsSerializer.Write(writer, (VGY)value.D);
+                if (value.D.GetType() == typeof(ArrayOfRealItems)) {
+                    this.itemsSerializer = ArrayOfRealItemsWriter.GetWriter("Items", "http://schemas.microsoft.com/exchange/services/2006/types");
+                    this.itemsSerializer.Write(writer, (ArrayOfRealItems)value.D);
                 }
             }
             if (ElementName != null) {
@@ -910,7 +910,7 @@ namespace Rebex.Exchange {
     /// <summary>
     /// Writes the Groups element, with one GroupedItems child per group whose type is exactly GroupedItems.
     /// </summary>
-    internal class GroupsSerializer : XmlObjectWriter<EGY> {
+    internal class GroupsSerializer : XmlObjectWriter<ArrayOfGroupedItems> {
         private GroupedItemsSerializer groupedItemsSerializer;
         public GroupsSerializer(string elementName, string xmlNamespace) : base(elementName, xmlNamespace) {
         }
@@ -922,7 +922,7 @@ namespace Rebex.Exchange {
             }
             return serializer;
         }
-        public override void Write(XmlWriter writer, EGY value) {
+        public override void Write(XmlWriter writer, ArrayOfGroupedItems value) {
             if (ElementName != null) {
                 writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
             }
@@ -944,7 +944,7 @@ namespace Rebex.Exchange {
     /// list is not null.
     /// </summary>
     internal class GroupedItemsSerializer : XmlObjectWriter<GroupedItems> {
-        private URW itemsSerializer;
+        private ArrayOfRealItemsWriter itemsSerializer;
         public GroupedItemsSerializer(string elementName, string xmlNamespace) : base(elementName, xmlNamespace) {
         }
         public static GroupedItemsSerializer GetInstance(string elementName, string xmlNamespace) {
@@ -961,7 +961,7 @@ namespace Rebex.Exchange {
             }
             ValueWriter.Write(writer, value.GroupIndex, "GroupIndex", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             if (value.Items != null) {
-                this.itemsSerializer = URW.GetWriter("Items", "http://schemas.microsoft.com/exchange/services/2006/types");
+                this.itemsSerializer = ArrayOfRealItemsWriter.GetWriter("Items", "http://schemas.microsoft.com/exchange/services/2006/types");
                 this.itemsSerializer.Write(writer, value.Items);
             }
             if (ElementName != null) {

@@ -28,9 +28,9 @@ namespace Rebex.Exchange {
 	class ConvertIdResponseMessageReader : XmlObjectReader<ConvertIdResponseMessage>
 	{
 		private ResponseMessageReader responseMessageSerializer;
-		private XDC publicFolderIdSerializer;
-		private MDC publicFolderItemIdSerializer;
-		private DCC alternateIdSerializer;
+		private AlternatePublicFolderIdReader publicFolderIdSerializer;
+		private AlternatePublicFolderItemIdReader publicFolderItemIdSerializer;
+		private AlternateIdReader alternateIdSerializer;
 		public ConvertIdResponseMessageReader(string name) : base(name)
 		{
 			// Built once with no element name, so it reads fields of the current element rather
@@ -81,15 +81,15 @@ namespace Rebex.Exchange {
 						switch (typeName)
 						{
 						case "AlternatePublicFolderIdType":
-							this.publicFolderIdSerializer = XDC.GetReader("AlternateId");
+							this.publicFolderIdSerializer = AlternatePublicFolderIdReader.GetReader("AlternateId");
 							message.WY = this.publicFolderIdSerializer.Read(reader.ReadSubtree());
 							break;
 						case "AlternatePublicFolderItemIdType":
-							this.publicFolderItemIdSerializer = MDC.GetReader("AlternateId");
+							this.publicFolderItemIdSerializer = AlternatePublicFolderItemIdReader.GetReader("AlternateId");
 							message.WY = this.publicFolderItemIdSerializer.Read(reader.ReadSubtree());
 							break;
 						case "AlternateIdType":
-							this.alternateIdSerializer = DCC.GetReader("AlternateId");
+							this.alternateIdSerializer = AlternateIdReader.GetReader("AlternateId");
 							message.WY = this.alternateIdSerializer.Read(reader.ReadSubtree());
 							break;
 						}

@@ -1,9 +1,9 @@
 namespace Rebex.Mail
 {
     /// <summary>
-    /// Every value is explicit and none is 0, so default(KGO) matches no member.
+    /// Every value is explicit and none is 0, so default(MapiPropertyId) matches no member.
     /// </summary>
-    internal enum KGO
+    internal enum MapiPropertyId
     {
         D = 125,
         C = 4105,

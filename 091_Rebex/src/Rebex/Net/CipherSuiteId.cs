@@ -5,7 +5,7 @@ namespace Rebex.Net
     /// RSA_WITH_AES_128_CBC_SHA = 47 (0x002F). Declaration order is not numeric order, so never
     /// infer a value from position.
     /// </summary>
-    internal enum EZO
+    internal enum CipherSuiteId
     {
         /// <summary>
         /// NULL (0) is the suite with no key exchange, cipher or MAC.

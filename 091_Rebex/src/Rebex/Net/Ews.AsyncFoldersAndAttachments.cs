@@ -1020,13 +1020,13 @@ namespace Rebex.Net
                 shape.IncludeMimeContentSpecified = true;
                 shape.BaseShape = DefaultShapeNamesType.IdOnly;
 
-                FBY request = new FBY();
-                request.ItemIds = new XXW[] { id };
+                GetItemType request = new GetItemType();
+                request.ItemIds = new BaseItemId[] { id };
                 request.ItemShape = shape;
 
                 try
                 {
-                    CLY response = Owner.GetResponseMessage<CLY>(Owner.soapClient.GetItem(request));
+                    ItemInfoResponseMessage response = Owner.GetResponseMessage<ItemInfoResponseMessage>(Owner.soapClient.GetItem(request));
                     // An empty or missing item list counts as "not found" as well, so false is
                     // returned in both that case and the error case below.
                     return response.Items != null && response.Items.D != null && response.Items.D.Length != 0;

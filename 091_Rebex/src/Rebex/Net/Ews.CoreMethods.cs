@@ -22,12 +22,12 @@ namespace Rebex.Net
 		/// </summary>
 		private EwsItemInfo GetItemInfoCore(EwsItemId itemId)
 		{
-			AWY item = GetNativeItem<AWY>(itemId, DefaultShapeNamesType.Default, false, null);
+			Item item = GetNativeItem<Item>(itemId, DefaultShapeNamesType.Default, false, null);
 			// Message items get the richer EwsMessageInfo; all other items get the base
 			// EwsItemInfo.
-			if (item is TWY)
+			if (item is Message)
 			{
-				return new EwsMessageInfo((TWY)item);
+				return new EwsMessageInfo((Message)item);
 			}
 			return new EwsItemInfo(item);
 		}
@@ -38,7 +38,7 @@ namespace Rebex.Net
 		private EwsItemInfo GetItemInfoCore(EwsItemId itemId, EwsItemFields fields)
 		{
 			EwsItemFieldSet shape = CreateFieldSet(fields);
-			return GetItemInfoWithFallback<AWY, EwsItemInfo>(itemId, shape, GetItemInfo, yy => yy is TWY ? new EwsMessageInfo((TWY)yy) : new EwsItemInfo(yy));
+			return GetItemInfoWithFallback<Item, EwsItemInfo>(itemId, shape, GetItemInfo, yy => yy is Message ? new EwsMessageInfo((Message)yy) : new EwsItemInfo(yy));
 		}
 
 		/// <summary>
@@ -46,10 +46,10 @@ namespace Rebex.Net
 		/// </summary>
 		private EwsMessageInfo GetMessageInfoCore(EwsItemId itemId)
 		{
-			AWY item = GetNativeItem<AWY>(itemId, DefaultShapeNamesType.Default, false, null);
-			if (item is TWY)
+			Item item = GetNativeItem<Item>(itemId, DefaultShapeNamesType.Default, false, null);
+			if (item is Message)
 			{
-				return new EwsMessageInfo(item as TWY);
+				return new EwsMessageInfo(item as Message);
 			}
 			// Non-message items are converted through EC so callers always get an EwsMessageInfo.
 			return EwsMessageInfo.WrapAsMessage(item);
@@ -61,11 +61,11 @@ namespace Rebex.Net
 		private EwsMessageInfo GetMessageInfoCore(EwsItemId itemId, EwsItemFields fields)
 		{
 			EwsItemFieldSet shape = CreateFieldSet(fields);
-			return GetItemInfoWithFallback<AWY, EwsMessageInfo>(itemId, shape, GetMessageInfo, yy =>
+			return GetItemInfoWithFallback<Item, EwsMessageInfo>(itemId, shape, GetMessageInfo, yy =>
 			{
-				if (yy is TWY)
+				if (yy is Message)
 				{
-					return new EwsMessageInfo(yy as TWY);
+					return new EwsMessageInfo(yy as Message);
 				}
 				return EwsMessageInfo.WrapAsMessage(yy);
 			});
@@ -83,7 +83,7 @@ namespace Rebex.Net
 			EwsItemFieldSet fieldShape = CreateFieldSet(fields);
 			DefaultShapeNamesType shape = GetShape(fieldShape);
 
-			var request = new QIY();
+			var request = new SyncFolderItemsType();
 			request.MaxChangesReturned = maxUpdates;
 			// A null or empty sync state is left unset, which starts the sync from the beginning;
 			// otherwise only changes since that state are returned.
@@ -93,10 +93,10 @@ namespace Rebex.Net
 			}
 			request.ItemShape = new ItemShape();
 			request.ItemShape.BaseShape = shape;
-			request.SyncFolderId = new GJY();
+			request.SyncFolderId = new TargetFolderId();
 			request.SyncFolderId.D = ToNativeFolderId(folderId);
 
-			SQY response = GetResponseMessage<SQY>(soapClient.SyncFolderItems(request));
+			SyncFolderItemsResponseMessage response = GetResponseMessage<SyncFolderItemsResponseMessage>(soapClient.SyncFolderItems(request));
 			EwsUpdatedItemsInfo result = new EwsUpdatedItemsInfo(response.SyncState);
 			// IsLastResult is taken from the response only when the server marks the flag as
 			// present; otherwise the default stays.
@@ -138,7 +138,7 @@ namespace Rebex.Net
 				{
 					// XML export requests AllProperties, so the output carries every property, not
 					// only the default fields.
-					AWY item = GetNativeItem<AWY>(itemId, DefaultShapeNamesType.AllProperties, false, null);
+					Item item = GetNativeItem<Item>(itemId, DefaultShapeNamesType.AllProperties, false, null);
 					EwsItemInfo itemInfo = new EwsItemInfo(item);
 					string xml = itemInfo.ToXml();
 					// The XML string is written as UTF-8 bytes with no byte order mark, since
@@ -217,14 +217,14 @@ namespace Rebex.Net
 			FindItemParent response = FindNativeItems(folderId, fields, page, null);
 
 			// initialize item collection
-			VGY fiResult = response.D as VGY;
+			ArrayOfRealItems fiResult = response.D as ArrayOfRealItems;
 			EwsItemCollection items = new EwsItemCollection();
 			CopyPageViewInfo(items.PageResult, response);
 			if (fiResult.D != null)
 			{
-				foreach (AWY item in fiResult.D)
+				foreach (Item item in fiResult.D)
 				{
-					TWY msg = item as TWY;
+					Message msg = item as Message;
 					if (msg != null)
 					{
 						items.Add(new EwsMessageInfo(msg));
@@ -248,14 +248,14 @@ namespace Rebex.Net
 			FindItemParent response = FindNativeItems(folderId, fields, page, null);
 
 			// initialize message collection
-			VGY fiResult = response.D as VGY;
+			ArrayOfRealItems fiResult = response.D as ArrayOfRealItems;
 			EwsMessageCollection items = new EwsMessageCollection();
 			CopyPageViewInfo(items.PageResult, response);
 			if (fiResult.D != null)
 			{
-				foreach (AWY item in fiResult.D)
+				foreach (Item item in fiResult.D)
 				{
-					TWY msg = item as TWY;
+					Message msg = item as Message;
 
 					EwsMessageInfo emi;
 					// Items that are not messages are still returned, converted through EC so the
@@ -304,15 +304,15 @@ namespace Rebex.Net
 			// All non-null filters are combined with AND, so an item must match every one.
 			EwsSearchParameter criteria = EwsSearchParameter.And(validFilters.ToArray());
 			FindItemParent response = FindNativeItems(folderId, fields, page, criteria);
-			VGY fiResult = response.D as VGY;
+			ArrayOfRealItems fiResult = response.D as ArrayOfRealItems;
 
 			EwsItemCollection items = new EwsItemCollection();
 			CopyPageViewInfo(items.PageResult, response);
 			if (fiResult.D != null)
 			{
-				foreach (AWY item in fiResult.D)
+				foreach (Item item in fiResult.D)
 				{
-					TWY msg = item as TWY;
+					Message msg = item as Message;
 					if (msg != null)
 					{
 						items.Add(new EwsMessageInfo(msg));
@@ -355,15 +355,15 @@ namespace Rebex.Net
 
 			EwsSearchParameter criteria = EwsSearchParameter.And(validFilters.ToArray());
 			FindItemParent response = FindNativeItems(folderId, fields, page, criteria);
-			VGY fiResult = response.D as VGY;
+			ArrayOfRealItems fiResult = response.D as ArrayOfRealItems;
 
 			EwsMessageCollection items = new EwsMessageCollection();
 			CopyPageViewInfo(items.PageResult, response);
 			if (fiResult.D != null)
 			{
-				foreach (AWY item in fiResult.D)
+				foreach (Item item in fiResult.D)
 				{
-					TWY msg = item as TWY;
+					Message msg = item as Message;
 					if (msg != null)
 					{
 						items.Add(new EwsMessageInfo(msg));
@@ -401,13 +401,13 @@ namespace Rebex.Net
 			ResponseShape shape = new ResponseShape();
 			shape.BaseShape = DefaultShapeNamesType.IdOnly;
 
-			QFY request = new QFY();
+			GetFolderType request = new GetFolderType();
 			request.FolderIds = ToNativeFolderIds(folderId);
 			request.FolderShape = shape;
 
 			try
 			{
-				JLY response = GetResponseMessage<JLY>(soapClient.GetFolder(request));
+				FolderInfoResponseMessage response = GetResponseMessage<FolderInfoResponseMessage>(soapClient.GetFolder(request));
 				// A response with a null or empty folder array also counts as not existing.
 				return response.Folders != null && response.Folders.Length != 0;
 			}
@@ -445,7 +445,7 @@ namespace Rebex.Net
 		/// </summary>
 		private EwsUpdatedFoldersInfo GetFoldersUpdatedCore(EwsFolderId folderId, string syncState)
 		{
-			var request = new KIY();
+			var request = new SyncFolderHierarchyType();
 			request.FolderShape = new ResponseShape();
 			request.FolderShape.BaseShape = DefaultShapeNamesType.AllProperties;
 			// Same as item sync: an empty state requests the full folder hierarchy from the start.
@@ -453,11 +453,11 @@ namespace Rebex.Net
 			{
 				request.SyncState = syncState;
 			}
-			request.SyncFolderId = new GJY();
+			request.SyncFolderId = new TargetFolderId();
 			request.SyncFolderId.D = ToNativeFolderId(folderId);
 
 			// submit request
-			IQY response = GetResponseMessage<IQY>(soapClient.SyncFolderHierarchy(request));
+			SyncFolderHierarchyResponseMessage response = GetResponseMessage<SyncFolderHierarchyResponseMessage>(soapClient.SyncFolderHierarchy(request));
 			EwsUpdatedFoldersInfo result = new EwsUpdatedFoldersInfo(response.SyncState);
 			// The last-result flag is copied only when the response marks it as present.
 			if (response.IncludesLastFolderInRangeSpecified)
@@ -479,13 +479,13 @@ namespace Rebex.Net
 			ResponseShape shape = new ResponseShape();
 			shape.BaseShape = DefaultShapeNamesType.AllProperties;
 
-			var req = new AFY();
+			var req = new FindFolderType();
 			req.ParentFolderIds = ToNativeFolderIds(folderId);
 			req.FolderShape = shape;
 			req.Traversal = EwsEnumConversions.ToFolderTraversal(scope);
 
 			// submit request
-			ALY response = GetResponseMessage<ALY>(soapClient.FindFolder(req));
+			FindFolderResponseMessage response = GetResponseMessage<FindFolderResponseMessage>(soapClient.FindFolder(req));
 
 			// Both the container and its folder array are checked, so a malformed response fails
 			// with a clear error instead of a null reference below.
@@ -493,14 +493,14 @@ namespace Rebex.Net
 			{
 				throw new EwsException("Folder missing in response.", EwsExceptionStatus.UnexpectedResponse);
 			}
-			XQY[] folders = response.RootFolder.Folders;
+			BaseFolder[] folders = response.RootFolder.Folders;
 			if (folders == null)
 			{
 				throw new EwsException("Folders missing in response.", EwsExceptionStatus.UnexpectedResponse);
 			}
 
 			// go through response and construct all paths
-			Dictionary<string, XQY> foldersByIdName = new Dictionary<string, XQY>();
+			Dictionary<string, BaseFolder> foldersByIdName = new Dictionary<string, BaseFolder>();
 			foreach (var baseFolderType in folders)
 			{
 				// Dictionary.Add throws ArgumentException if the response holds the same folder id
@@ -509,10 +509,10 @@ namespace Rebex.Net
 			}
 
 			List<EwsFolderInfo> resultingFolders = new List<EwsFolderInfo>();
-			foreach (XQY bft in foldersByIdName.Values)
+			foreach (BaseFolder bft in foldersByIdName.Values)
 			{
 				string path = bft.DisplayName;
-				XQY tempBft = bft;
+				BaseFolder tempBft = bft;
 				// Walks up the parent chain while the parent id is one of the returned folders,
 				// prepending each ancestor name with "/"; a folder whose parent is 'a' under
 				// 'root' gets "root/a/name". The walk stops at the first parent not in the
@@ -547,8 +547,8 @@ namespace Rebex.Net
 		/// </summary>
 		private EwsItemId CreateItemCore(EwsFolderId folderId, EwsItemInfo item)
 		{
-			CLY createResponse = CreateNativeItem(folderId, item.NativeItem, MessageDispositionType.SaveOnly);
-			AWY newItem = GetFirstItem<AWY>(createResponse.Items);
+			ItemInfoResponseMessage createResponse = CreateNativeItem(folderId, item.NativeItem, MessageDispositionType.SaveOnly);
+			Item newItem = GetFirstItem<Item>(createResponse.Items);
 			return new EwsItemId(newItem.ItemId.Id, newItem.ItemId.ChangeKey);
 		}
 
@@ -558,8 +558,8 @@ namespace Rebex.Net
 		private EwsItemId StoreMailMessageCore(EwsFolderId folderId, MailMessage message)
 		{
 			// SaveOnly stores the message in the folder without sending it.
-			CLY response = CreateMimeItem(folderId, message.ToByteArray(), MessageDispositionType.SaveOnly);
-			TWY item = GetFirstItem<TWY>(response.Items);
+			ItemInfoResponseMessage response = CreateMimeItem(folderId, message.ToByteArray(), MessageDispositionType.SaveOnly);
+			Message item = GetFirstItem<Message>(response.Items);
 			return new EwsItemId(item.ItemId.Id, item.ItemId.ChangeKey);
 		}
 
@@ -570,8 +570,8 @@ namespace Rebex.Net
 		{
 			MemoryStream ms = new MemoryStream();
 			message.Save(ms);
-			CLY response = CreateMimeItem(folderId, ms.ToArray(), MessageDispositionType.SaveOnly);
-			TWY item = GetFirstItem<TWY>(response.Items);
+			ItemInfoResponseMessage response = CreateMimeItem(folderId, ms.ToArray(), MessageDispositionType.SaveOnly);
+			Message item = GetFirstItem<Message>(response.Items);
 			return new EwsItemId(item.ItemId.Id, item.ItemId.ChangeKey);
 		}
 
@@ -580,11 +580,11 @@ namespace Rebex.Net
 		/// </summary>
 		private bool CheckProvisioning(IEnumerable<string> customHeaders)
 		{
-			TWY message = new TWY();
-			List<UDY> xHeaders = new List<UDY>();
+			Message message = new Message();
+			List<ExtendedProperty> xHeaders = new List<ExtendedProperty>();
 			foreach (string customHeader in customHeaders)
 			{
-				UDY xHeaderProp = new UDY();
+				ExtendedProperty xHeaderProp = new ExtendedProperty();
 				xHeaderProp.ExtendedFieldURI = new PathToExtendedField();
 				xHeaderProp.ExtendedFieldURI.DistinguishedPropertySetId = DistinguishedPropertySetType.InternetHeaders;
 				xHeaderProp.ExtendedFieldURI.DistinguishedPropertySetIdSpecified = true;
@@ -608,22 +608,22 @@ namespace Rebex.Net
 			message.YW = xHeaders.ToArray();
 
 			// save message in EWS
-			BDY[] toRecipients = new BDY[] { new BDY { EmailAddress = "user@example.org" } };
+			EwsEmailAddress[] toRecipients = new EwsEmailAddress[] { new EwsEmailAddress { EmailAddress = "user@example.org" } };
 			message.ToRecipients = toRecipients;
 
-			BBY req = new BBY
+			CreateItemType req = new CreateItemType
 			{
 				MessageDisposition = MessageDispositionType.SaveOnly,
 				MessageDispositionSpecified = true,
 				Items = new ArrayOfItems
 				{
-					D = new AWY[] { message }
+					D = new Item[] { message }
 				}
 			};
-			CLY response = GetResponseMessage<CLY>(soapClient.CreateItem(req));
+			ItemInfoResponseMessage response = GetResponseMessage<ItemInfoResponseMessage>(soapClient.CreateItem(req));
 
 			// delete it after saving
-			AWY item = GetFirstItem<AWY>(response.Items);
+			Item item = GetFirstItem<Item>(response.Items);
 			EwsItemId newItemId = new EwsItemId(item.ItemId.Id, item.ItemId.ChangeKey);
 			DeleteItemCore(newItemId, EwsDeleteMode.Permanent);
 
@@ -714,11 +714,11 @@ namespace Rebex.Net
 		private bool SendItemCore(EwsItemId itemId, EwsFolderId saveFolderId)
 		{
 			ItemId id = ToNativeItemId(itemId);
-			NBY request = new NBY();
-			request.ItemIds = new XXW[] { id };
+			SendItemType request = new SendItemType();
+			request.ItemIds = new BaseItemId[] { id };
 			if (saveFolderId != null)
 			{
-				request.SavedItemFolderId = new GJY();
+				request.SavedItemFolderId = new TargetFolderId();
 				request.SavedItemFolderId.D = ToNativeFolderId(saveFolderId);
 			}
 			// Saving a copy is requested only when a folder is given, matching the folder set
@@ -737,13 +737,13 @@ namespace Rebex.Net
 			ItemId id = ToNativeItemId(itemId);
 
 			// create delete request
-			HBY request = new HBY();
+			DeleteItemType request = new DeleteItemType();
 			request.DeleteType = EwsEnumConversions.ToDisposalType(mode);
 			// AllOccurrences makes deleting a recurring task remove every occurrence, not just the
 			// current one.
 			request.AffectedTaskOccurrences = AffectedTaskOccurrencesType.AllOccurrences;
 			request.AffectedTaskOccurrencesSpecified = true;
-			request.ItemIds = new XXW[] { id };
+			request.ItemIds = new BaseItemId[] { id };
 
 			// submit deletion request
 			DeleteItemResponse rawResponse = soapClient.DeleteItem(request);
@@ -757,8 +757,8 @@ namespace Rebex.Net
 		private EwsItemId CopyItemCore(EwsItemId itemId, EwsFolderId destinationFolderId)
 		{
 			ItemId id = ToNativeItemId(itemId);
-			VBY request = new VBY();
-			request.ItemIds = new XXW[] { id };
+			CopyItemType request = new CopyItemType();
+			request.ItemIds = new BaseItemId[] { id };
 			// These two request flags are only set for Exchange 2010 SP1 or later; older servers
 			// get the request without them.
 			if (serverInfo.ExchangeVersion >= ExchangeVersion.Exchange2010_SP1)
@@ -766,11 +766,11 @@ namespace Rebex.Net
 				request.ReturnNewItemIds = true;
 				request.ReturnNewItemIdsSpecified = true;
 			}
-			request.ToFolderId = new GJY();
+			request.ToFolderId = new TargetFolderId();
 			request.ToFolderId.D = ToNativeFolderId(destinationFolderId);
 
-			CLY response = GetResponseMessage<CLY>(soapClient.CopyItem(request));
-			AWY item = GetFirstItem<AWY>(response.Items);
+			ItemInfoResponseMessage response = GetResponseMessage<ItemInfoResponseMessage>(soapClient.CopyItem(request));
+			Item item = GetFirstItem<Item>(response.Items);
 			return new EwsItemId(item.ItemId.Id, item.ItemId.ChangeKey);
 		}
 
@@ -780,8 +780,8 @@ namespace Rebex.Net
 		private EwsItemId MoveItemCore(EwsItemId itemId, EwsFolderId destinationFolderId)
 		{
 			ItemId id = ToNativeItemId(itemId);
-			ZBY request = new ZBY();
-			request.ItemIds = new XXW[] { id };
+			MoveItemType request = new MoveItemType();
+			request.ItemIds = new BaseItemId[] { id };
 			// Same version rule as in copying: the flags are set only for Exchange 2010 SP1 or
 			// later.
 			if (serverInfo.ExchangeVersion >= ExchangeVersion.Exchange2010_SP1)
@@ -789,14 +789,14 @@ namespace Rebex.Net
 				request.ReturnNewItemIds = true;
 				request.ReturnNewItemIdsSpecified = true;
 			}
-			request.ToFolderId = new GJY();
+			request.ToFolderId = new TargetFolderId();
 			request.ToFolderId.D = ToNativeFolderId(destinationFolderId);
 
 			// submit the request
-			CLY response = GetResponseMessage<CLY>(soapClient.MoveItem(request));
+			ItemInfoResponseMessage response = GetResponseMessage<ItemInfoResponseMessage>(soapClient.MoveItem(request));
 
 			// obtain item info from response; keep the original id when none is returned
-			AWY item = GetFirstItemOrDefault<AWY>(response.Items);
+			Item item = GetFirstItemOrDefault<Item>(response.Items);
 			if (item == null)
 			{
 				return new EwsItemId(itemId);
@@ -810,11 +810,11 @@ namespace Rebex.Net
 		private byte[] ExportItemCore(EwsItemId itemId)
 		{
 			ItemId id = ToNativeItemId(itemId);
-			var exportRequest = new JFY();
+			var exportRequest = new ExportItemsType();
 			exportRequest.ItemIds = new ItemId[] { id };
 
 			// send the request, obtain a binary item, return it
-			RLY response = GetResponseMessage<RLY>(soapClient.ExportItems(exportRequest));
+			ExportItemsResponseMessage response = GetResponseMessage<ExportItemsResponseMessage>(soapClient.ExportItems(exportRequest));
 			return response.Data;
 		}
 
@@ -829,18 +829,18 @@ namespace Rebex.Net
 				folderId = GetFolderIdCore(folderId);
 			}
 
-			MDY id = new MDY();
+			FolderId id = new FolderId();
 			id.Id = folderId.GetNativeValue();
 
-			KZY item = new KZY();
+			UploadItemType item = new UploadItemType();
 			item.CreateAction = CreateActionType.CreateNew;
 			item.Data = itemBuffer;
 			item.ParentFolderId = id;
 
-			RFY request = new RFY();
-			request.Items = new KZY[] { item };
+			UploadItemsType request = new UploadItemsType();
+			request.Items = new UploadItemType[] { item };
 
-			QLY response = GetResponseMessage<QLY>(soapClient.UploadItems(request));
+			UploadItemsResponseMessage response = GetResponseMessage<UploadItemsResponseMessage>(soapClient.UploadItems(request));
 			return new EwsItemId(response.ItemId.Id, response.ItemId.ChangeKey);
 		}
 
@@ -849,12 +849,12 @@ namespace Rebex.Net
 		/// </summary>
 		private EwsFolderId CopyFolderCore(EwsFolderId srcFolderId, EwsFolderId destFolderId)
 		{
-			CFY request = new CFY();
+			CopyFolderType request = new CopyFolderType();
 			request.FolderIds = ToNativeFolderIds(srcFolderId);
-			request.ToFolderId = new GJY();
+			request.ToFolderId = new TargetFolderId();
 			request.ToFolderId.D = ToNativeFolderId(destFolderId);
 
-			JLY response = GetResponseMessage<JLY>(soapClient.CopyFolder(request));
+			FolderInfoResponseMessage response = GetResponseMessage<FolderInfoResponseMessage>(soapClient.CopyFolder(request));
 
 			// An empty or missing folder array means nothing was copied, so it is reported as an
 			// unexpected response rather than failing on index 0.

@@ -12,7 +12,7 @@ namespace Rebex.Net
 	{
 		private delegate O ItemInfoFallback<O>(EwsItemId itemId);
 		private delegate A ResultProjection<out A, T>(T source);
-		private delegate C ItemInfoConverter<D, C>(D item) where D : Rebex.Exchange.AWY where C : EwsItemInfo;
+		private delegate C ItemInfoConverter<D, C>(D item) where D : Rebex.Exchange.Item where C : EwsItemInfo;
 
 		private enum ConnectionCheck { Required, Skipped }
 		private enum AsyncOperation
@@ -77,14 +77,14 @@ namespace Rebex.Net
 		{
 			public EwsFolderId CreateFolder()
 			{
-				TFY createFolder = new TFY();
+				CreateFolderType createFolder = new CreateFolderType();
 				createFolder.ParentFolderId = this.Owner.ToTargetFolderId(this.ParentId);
-				JKY folder = new JKY();
+				Folder folder = new Folder();
 				folder.DisplayName = this.FolderName;
-				createFolder.Folders = new XQY[] { folder };
+				createFolder.Folders = new BaseFolder[] { folder };
 				// The server's reply is read as a folder response; at least one folder is
 				// required, and the first one supplies the new id and change key.
-				JLY response = this.Owner.GetResponseMessage<JLY>(this.Owner.soapClient.CreateFolder(createFolder));
+				FolderInfoResponseMessage response = this.Owner.GetResponseMessage<FolderInfoResponseMessage>(this.Owner.soapClient.CreateFolder(createFolder));
 				if (response.Folders == null || response.Folders.Length == 0)
 				{
 					throw new EwsException("Folder was not created.", EwsExceptionStatus.UnexpectedResponse);
@@ -104,9 +104,9 @@ namespace Rebex.Net
 
 			public bool DeleteFolder()
 			{
-				XDY folderId = this.Owner.ToNativeFolderId(this.FolderId);
-				OFY deleteFolder = new OFY();
-				deleteFolder.FolderIds = new XDY[] { folderId };
+				BaseFolderId folderId = this.Owner.ToNativeFolderId(this.FolderId);
+				DeleteFolderType deleteFolder = new DeleteFolderType();
+				deleteFolder.FolderIds = new BaseFolderId[] { folderId };
 				deleteFolder.DeleteType = EwsEnumConversions.ToDisposalType(this.Owner.DeleteMode);
 				this.Owner.GetResponseMessage<ResponseMessage>(this.Owner.soapClient.DeleteFolder(deleteFolder));
 				return true;
@@ -125,7 +125,7 @@ namespace Rebex.Net
 
 			public bool DeleteFolderContent()
 			{
-				YFY emptyFolder = new YFY();
+				EmptyFolderType emptyFolder = new EmptyFolderType();
 				// Subfolders are removed only for ItemsAndSubfolders; any other scope empties
 				// items alone.
 				emptyFolder.DeleteSubFolders = this.DeleteScope == EwsDeleteScope.ItemsAndSubfolders;
@@ -148,14 +148,14 @@ namespace Rebex.Net
 
 			public EwsFolderId MoveFolder()
 			{
-				WFY moveFolder = new WFY();
-				moveFolder.ToFolderId = new GJY();
+				MoveFolderType moveFolder = new MoveFolderType();
+				moveFolder.ToFolderId = new TargetFolderId();
 				moveFolder.ToFolderId.D = this.Owner.ToNativeFolderId(this.TargetFolderId);
-				XDY folderId = this.Owner.ToNativeFolderId(this.FolderId);
-				moveFolder.FolderIds = new XDY[] { folderId };
+				BaseFolderId folderId = this.Owner.ToNativeFolderId(this.FolderId);
+				moveFolder.FolderIds = new BaseFolderId[] { folderId };
 				// A move returns the folder under a new id, and the caller must use that id from
 				// then on.
-				JLY response = this.Owner.GetResponseMessage<JLY>(this.Owner.soapClient.MoveFolder(moveFolder));
+				FolderInfoResponseMessage response = this.Owner.GetResponseMessage<FolderInfoResponseMessage>(this.Owner.soapClient.MoveFolder(moveFolder));
 				if (response.Folders == null || response.Folders.Length == 0)
 				{
 					throw new EwsException("Folder was not created.", EwsExceptionStatus.UnexpectedResponse);
@@ -178,13 +178,13 @@ namespace Rebex.Net
 
 			public EwsAttachmentId AddAttachment()
 			{
-				ABY createAttachment = new ABY();
+				CreateAttachmentType createAttachment = new CreateAttachmentType();
 				createAttachment.ParentItemId = Ews.ToNativeItemId(this.ItemId);
-				PWY fileAttachment = new PWY();
+				FileAttachment fileAttachment = new FileAttachment();
 				fileAttachment.Name = this.Name;
 				fileAttachment.Content = this.Content;
 				fileAttachment.ContentType = ContentType;
-				createAttachment.Attachments = new HWY[] { fileAttachment };
+				createAttachment.Attachments = new EwsAttachment[] { fileAttachment };
 				return this.Owner.CreateAttachmentCore(createAttachment);
 			}
 		}
@@ -222,13 +222,13 @@ namespace Rebex.Net
 
 			public EwsAttachmentId AddMimeAttachment()
 			{
-				TWY content = new TWY();
+				Message content = new Message();
 				content.MimeContent = new MimeContent();
 				content.MimeContent.CharacterSet = "UTF-8";
 				// The message bytes travel as base64 MIME content tagged UTF-8, and the content
 				// type below marks the attachment as an RFC 822 message.
 				content.MimeContent.C = Convert.ToBase64String(this.MimeContent);
-				BWY itemAttachment = new BWY();
+				ItemAttachment itemAttachment = new ItemAttachment();
 				itemAttachment.Name = this.Name;
 				// The two extra flags are set only when the configured Exchange version is 5 or
 				// higher in the enum's numbering; older versions get the attachment without them.
@@ -239,9 +239,9 @@ namespace Rebex.Net
 				}
 				itemAttachment.M = content;
 				itemAttachment.ContentType = "message/rfc822";
-				ABY createAttachment = new ABY();
+				CreateAttachmentType createAttachment = new CreateAttachmentType();
 				createAttachment.ParentItemId = Ews.ToNativeItemId(this.ItemId);
-				createAttachment.Attachments = new HWY[] { itemAttachment };
+				createAttachment.Attachments = new EwsAttachment[] { itemAttachment };
 				return this.Owner.CreateAttachmentCore(createAttachment);
 			}
 		}
@@ -257,24 +257,24 @@ namespace Rebex.Net
 
 			public Attachment GetAttachment()
 			{
-				YBY getAttachment = Ews.CreateGetAttachmentRequest(this.AttachmentId);
-				DLY response = this.Owner.GetResponseMessage<DLY>(this.Owner.soapClient.GetAttachment(getAttachment));
+				GetAttachmentType getAttachment = Ews.CreateGetAttachmentRequest(this.AttachmentId);
+				AttachmentInfoResponseMessage response = this.Owner.GetResponseMessage<AttachmentInfoResponseMessage>(this.Owner.soapClient.GetAttachment(getAttachment));
 				if (response.Attachments == null || response.Attachments.Length == 0)
 				{
 					throw new EwsException("Attachment was not received.", EwsExceptionStatus.UnexpectedResponse);
 				}
-				HWY attachment = response.Attachments[0];
+				EwsAttachment attachment = response.Attachments[0];
 				Attachment attach = null;
 				// Anything that is not a file attachment is treated as an item attachment, and its
 				// base64 content is parsed as a MIME message.
-				if (attachment is PWY)
+				if (attachment is FileAttachment)
 				{
-					PWY fileAttachment = (PWY) attachment;
+					FileAttachment fileAttachment = (FileAttachment) attachment;
 					attach = new Attachment(new MemoryStream(fileAttachment.Content), fileAttachment.Name);
 				}
 				else
 				{
-					BWY itemAttachment = (BWY) attachment;
+					ItemAttachment itemAttachment = (ItemAttachment) attachment;
 					MimeMessage m = new MimeMessage();
 					byte[] bytes = Convert.FromBase64String(itemAttachment.M.MimeContent.C);
 					m.Load(new MemoryStream(bytes));
@@ -296,11 +296,11 @@ namespace Rebex.Net
 
 			public bool DeleteAttachment()
 			{
-				OMW attachmentId = new OMW();
+				AttachmentId attachmentId = new AttachmentId();
 				attachmentId.Id = this.AttachmentId.GetNativeValue();
-				OBY deleteAttachment = new OBY();
-				deleteAttachment.AttachmentIds = new YMW[] { attachmentId };
-				this.Owner.GetResponseMessage<MGY>(this.Owner.soapClient.DeleteAttachment(deleteAttachment));
+				DeleteAttachmentType deleteAttachment = new DeleteAttachmentType();
+				deleteAttachment.AttachmentIds = new RequestAttachmentId[] { attachmentId };
+				this.Owner.GetResponseMessage<DeleteAttachmentResponseMessage>(this.Owner.soapClient.DeleteAttachment(deleteAttachment));
 				return true;
 			}
 		}
@@ -316,7 +316,7 @@ namespace Rebex.Net
 
 			public List<EwsResolvedName> ResolveNames()
 			{
-				CBY resolveNames = new CBY();
+				ResolveNamesType resolveNames = new ResolveNamesType();
 				resolveNames.UnresolvedEntry = this.Name;
 				// The lookup covers both the directory and contacts; XJ is turned off.
 				resolveNames.SearchScope = ResolveNamesSearchScopeType.ActiveDirectoryContacts;
@@ -352,19 +352,19 @@ namespace Rebex.Net
 
 			public EwsFolderId RenameFolder()
 			{
-				YZY folderChange = new YZY();
+				FolderChangeType folderChange = new FolderChangeType();
 				folderChange.D = this.Owner.ToNativeFolderId(this.FolderId);
 				PathToUnindexedField field = new PathToUnindexedField();
 				field.FieldURI = UnindexedFieldURIType.folderDisplayName;
-				JKY folder = new JKY();
+				Folder folder = new Folder();
 				folder.DisplayName = this.NewName;
-				MVY setField = new MVY();
+				SetFolderFieldType setField = new SetFolderFieldType();
 				setField.D = field;
 				setField.C = folder;
-				folderChange.Updates = new BVY[] { setField };
-				MBY updateFolder = new MBY();
-				updateFolder.FolderChanges = new YZY[] { folderChange };
-				JLY response = this.Owner.GetResponseMessage<JLY>(this.Owner.soapClient.UpdateFolder(updateFolder));
+				folderChange.Updates = new FolderChangeDescriptionType[] { setField };
+				UpdateFolderType updateFolder = new UpdateFolderType();
+				updateFolder.FolderChanges = new FolderChangeType[] { folderChange };
+				FolderInfoResponseMessage response = this.Owner.GetResponseMessage<FolderInfoResponseMessage>(this.Owner.soapClient.UpdateFolder(updateFolder));
 				// Unlike create and move, only null is checked here, so an empty result array
 				// fails on the index below with IndexOutOfRangeException instead of EwsException.
 				if (response.Folders == null)
@@ -394,17 +394,17 @@ namespace Rebex.Net
 				{
 					return new EwsItemId(this.ItemId.Value);
 				}
-				ZVY itemChange = new ZVY();
+				ItemChangeType itemChange = new ItemChangeType();
 				itemChange.D = Ews.ToNativeItemId(this.ItemId);
 				((ItemId) itemChange.D).ChangeKey = this.ItemId.GetNativeChangeKey();
-				List<PVY> fields = this.Metadata.GetItemChanges();
+				List<ItemChangeDescriptionType> fields = this.Metadata.GetItemChanges();
 				itemChange.Updates = fields.ToArray();
-				IBY updateItem = new IBY();
+				UpdateItemType updateItem = new UpdateItemType();
 				updateItem.ConflictResolution = ConflictResolutionType.AutoResolve;
-				updateItem.ItemChanges = new ZVY[] { itemChange };
+				updateItem.ItemChanges = new ItemChangeType[] { itemChange };
 				updateItem.MessageDisposition = MessageDispositionType.SaveOnly;
 				updateItem.MessageDispositionSpecified = true;
-				OLY response = this.Owner.GetResponseMessage<OLY>(this.Owner.soapClient.UpdateItem(updateItem));
+				UpdateItemResponseMessage response = this.Owner.GetResponseMessage<UpdateItemResponseMessage>(this.Owner.soapClient.UpdateItem(updateItem));
 				if (response.Items == null || response.Items.D == null || response.Items.D.Length == 0)
 				{
 					throw new EwsException("Updated items was not found in the response.", EwsExceptionStatus.UnexpectedResponse);

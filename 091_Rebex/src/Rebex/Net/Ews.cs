@@ -178,7 +178,7 @@ namespace Rebex.Net
 		}
 #endif
 
-		private void UnpackItemChanges(Exchange.VQY changes, EwsUpdatedItemsInfo info)
+		private void UnpackItemChanges(Exchange.SyncFolderItemsChanges changes, EwsUpdatedItemsInfo info)
 		{
 			// C holds the kind of each change and D its payload at the same index. The two arrays
 			// are read in step.
@@ -188,13 +188,13 @@ namespace Rebex.Net
 				{
 					case Exchange.ItemsChoiceType2.Create:
 					case Exchange.ItemsChoiceType2.Update:
-						Exchange.ZQY innerInfo = (Exchange.ZQY)changes.D[i];
+						Exchange.SyncFolderItemsCreateOrUpdate innerInfo = (Exchange.SyncFolderItemsCreateOrUpdate)changes.D[i];
 						EwsItemInfo item;
 						// Message payloads are wrapped as EwsMessageInfo so callers can use
 						// message fields. Everything else becomes plain item info.
-						if (innerInfo.D is Exchange.TWY)
+						if (innerInfo.D is Exchange.Message)
 						{
-							item = new EwsMessageInfo((Exchange.TWY)(innerInfo.D));
+							item = new EwsMessageInfo((Exchange.Message)(innerInfo.D));
 						}
 						else
 						{
@@ -213,12 +213,12 @@ namespace Rebex.Net
 						break;
 
 					case Exchange.ItemsChoiceType2.Delete:
-						Exchange.HQY deleted = (Exchange.HQY)changes.D[i];
+						Exchange.SyncFolderItemsDelete deleted = (Exchange.SyncFolderItemsDelete)changes.D[i];
 						info.Deleted.Add(new EwsItemId(deleted.D.Id, deleted.D.ChangeKey));
 						break;
 
 					case Exchange.ItemsChoiceType2.ReadFlagChange:
-						Exchange.PQY readFlagMessage = (Exchange.PQY)changes.D[i];
+						Exchange.SyncFolderItemsReadFlag readFlagMessage = (Exchange.SyncFolderItemsReadFlag)changes.D[i];
 						// A read-flag change carries only the id and the new flag value, not a
 						// full item.
 						info.ReadFlagChanged.Add(new EwsItemReadFlagInfo(new EwsItemId(readFlagMessage.D.Id, readFlagMessage.D.ChangeKey), readFlagMessage.IsRead));
@@ -1479,7 +1479,7 @@ namespace Rebex.Net
 			};
 
 			// define what to search and how to filter out results
-			Exchange.AFY request = new Exchange.AFY()
+			Exchange.FindFolderType request = new Exchange.FindFolderType()
 			{
 				ParentFolderIds = ToNativeFolderIds(id),
 				FolderShape = folderDetails,
@@ -1493,7 +1493,7 @@ namespace Rebex.Net
 			request.Restriction.D = EwsSearchParameterHelper.Equal(displayNameField, nameConstant);
 
 			// do the search
-			Exchange.ALY response = GetResponseMessage<Exchange.ALY>(soapClient.FindFolder(request));
+			Exchange.FindFolderResponseMessage response = GetResponseMessage<Exchange.FindFolderResponseMessage>(soapClient.FindFolder(request));
 
 			// check whether there is any results
 			if (response.RootFolder == null)
@@ -1502,7 +1502,7 @@ namespace Rebex.Net
 				return null;
 			}
 
-			Exchange.XQY[] folders = response.RootFolder.Folders;
+			Exchange.BaseFolder[] folders = response.RootFolder.Folders;
 
 			// No match returns null, which FolderExists relies on. More than one match counts as
 			// an unexpected response.
@@ -1516,7 +1516,7 @@ namespace Rebex.Net
 			}
 			else
 			{
-				Exchange.XQY info = folders[0];
+				Exchange.BaseFolder info = folders[0];
 				return new EwsFolderInfo(info.DisplayName, info);
 			}
 		}
@@ -1551,13 +1551,13 @@ namespace Rebex.Net
 				BaseShape = details,
 			};
 
-			Exchange.QFY request = new Exchange.QFY
+			Exchange.GetFolderType request = new Exchange.GetFolderType
 			{
 				FolderIds = ToNativeFolderIds(id),
 				FolderShape = folderDetails,
 			};
 
-			Exchange.JLY response = GetResponseMessage<Exchange.JLY>(soapClient.GetFolder(request));
+			Exchange.FolderInfoResponseMessage response = GetResponseMessage<Exchange.FolderInfoResponseMessage>(soapClient.GetFolder(request));
 
 			// GetFolder has to return exactly one folder, and zero or several both throw. A
 			// missing folder therefore surfaces as an exception, not null.
@@ -1571,7 +1571,7 @@ namespace Rebex.Net
 			}
 			else
 			{
-				Exchange.XQY info = response.Folders[0];
+				Exchange.BaseFolder info = response.Folders[0];
 				return new EwsFolderInfo(info.DisplayName, info);
 			}
 		}
@@ -1624,7 +1624,7 @@ namespace Rebex.Net
 		}
 #endif
 
-		private void UnpackFolderChange(Exchange.BQY changes, EwsUpdatedFoldersInfo info)
+		private void UnpackFolderChange(Exchange.SyncFolderHierarchyChanges changes, EwsUpdatedFoldersInfo info)
 		{
 			for (int i = 0; i < changes.C.Length; i++)
 			{
@@ -1632,7 +1632,7 @@ namespace Rebex.Net
 				{
 					case Exchange.ItemsChoiceType1.Create:
 					case Exchange.ItemsChoiceType1.Update:
-						Exchange.FQY innerInfo = (Exchange.FQY)changes.D[i];
+						Exchange.SyncFolderHierarchyCreateOrUpdate innerInfo = (Exchange.SyncFolderHierarchyCreateOrUpdate)changes.D[i];
 						EwsFolderInfo folder = new EwsFolderInfo(innerInfo.D.DisplayName, innerInfo.D);
 						// Created and updated folders are unpacked the same way, and only the
 						// destination list differs.
@@ -1647,7 +1647,7 @@ namespace Rebex.Net
 						break;
 
 					case Exchange.ItemsChoiceType1.Delete:
-						Exchange.OUY deleted = (Exchange.OUY)changes.D[i];
+						Exchange.SyncFolderHierarchyDelete deleted = (Exchange.SyncFolderHierarchyDelete)changes.D[i];
 						info.Deleted.Add(new EwsFolderId(deleted.D.Id, deleted.D.ChangeKey));
 						break;
 

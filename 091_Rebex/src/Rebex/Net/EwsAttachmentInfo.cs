@@ -19,7 +19,7 @@ namespace Rebex.Net
 		/// <summary>
 		/// The change key of the attachment ID is never copied, so Id carries only the identifier.
 		/// </summary>
-		internal EwsAttachmentInfo(HWY attachment)
+		internal EwsAttachmentInfo(EwsAttachment attachment)
 		{
 			this.Id = new EwsAttachmentId(attachment.AttachmentId.Id);
 			this.Name = attachment.Name;

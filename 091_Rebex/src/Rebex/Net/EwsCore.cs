@@ -120,7 +120,7 @@ namespace Rebex.Net
 		}
 
 		/// <summary>The restriction "field is equal to constant".</summary>
-		public static IsEqualTo Equal(GDY field, ConstantValue constant)
+		public static IsEqualTo Equal(BasePathToElement field, ConstantValue constant)
 		{
 			IsEqualTo isEqualTo = new IsEqualTo();
 			isEqualTo.LSD = field;
@@ -200,7 +200,7 @@ namespace Rebex.Net
 		/// <summary>
 		/// The additional property paths for a server of the version.
 		/// </summary>
-		public IEnumerable<GDY> GetPropertyPaths(ExchangeVersion version)
+		public IEnumerable<BasePathToElement> GetPropertyPaths(ExchangeVersion version)
 		{
 			var fast = new[] { UnindexedFieldURIType.itemSize, UnindexedFieldURIType.itemDateTimeReceived,
 				UnindexedFieldURIType.itemDateTimeSent, UnindexedFieldURIType.messageIsRead };
@@ -261,7 +261,7 @@ namespace Rebex.Net
 						break;
 				}
 			}
-			var paths = new List<GDY>();
+			var paths = new List<BasePathToElement>();
 			foreach (UnindexedFieldURIType uri in fields)
 			{
 				if (!paths.Exists(p => ((PathToUnindexedField)p).FieldURI == uri))
@@ -338,7 +338,7 @@ namespace Rebex.Net
 		/// <summary>
 		/// The first item of a response, which must be of the type asked for.
 		/// </summary>
-		private static TItem GetFirstItem<TItem>(AWY[] items)
+		private static TItem GetFirstItem<TItem>(Item[] items)
 		{
 			object item = items[0];
 			if (!(item is TItem))

@@ -19,7 +19,7 @@ namespace Rebex.Net
 		/// <summary>
 		/// Id and ParentId stay null when the server omitted them.
 		/// </summary>
-		internal EwsFolderInfo(string relativePath, XQY folder)
+		internal EwsFolderInfo(string relativePath, BaseFolder folder)
 		{
 			this.RelativePath = relativePath;
 

@@ -14,9 +14,9 @@ namespace Rebex.Net
 	{
 		private const string TypesNamespace = "http://schemas.microsoft.com/exchange/services/2006/types";
 
-		private readonly AWY _item;
+		private readonly Item _item;
 
-		internal EwsItemInfo(AWY item)
+		internal EwsItemInfo(Item item)
 		{
 			_item = item;
 		}
@@ -24,7 +24,7 @@ namespace Rebex.Net
 		/// <summary>
 		/// The item in its serializer form (ItemType; MessageType for messages).
 		/// </summary>
-		internal AWY NativeItem
+		internal Item NativeItem
 		{
 			get { return _item; }
 		}
@@ -50,8 +50,8 @@ namespace Rebex.Net
 			StringBuilder xml = new StringBuilder();
 			using (XmlWriter writer = XmlWriter.Create(xml, new XmlWriterSettings { OmitXmlDeclaration = true }))
 			{
-				if (_item is TWY)
-					MessageXmlWriter.GetWriter("Message", TypesNamespace).Write(writer, (TWY)_item);
+				if (_item is Message)
+					MessageXmlWriter.GetWriter("Message", TypesNamespace).Write(writer, (Message)_item);
 				else
 					ItemXmlWriter.GetWriter("Item", TypesNamespace).Write(writer, _item);
 			}
@@ -65,12 +65,12 @@ namespace Rebex.Net
 	[System.Runtime.InteropServices.ComVisible(false)]
 	public class EwsMessageInfo : EwsItemInfo
 	{
-		internal EwsMessageInfo(TWY message)
+		internal EwsMessageInfo(Message message)
 			: base(message)
 		{
 		}
 
-		private EwsMessageInfo(AWY item)
+		private EwsMessageInfo(Item item)
 			: base(item)
 		{
 		}
@@ -78,7 +78,7 @@ namespace Rebex.Net
 		/// <summary>
 		/// Wraps an item that is no message, so that lists of messages keep one element type.
 		/// </summary>
-		internal static EwsMessageInfo WrapAsMessage(AWY item)
+		internal static EwsMessageInfo WrapAsMessage(Item item)
 		{
 			return new EwsMessageInfo(item);
 		}

@@ -21,26 +21,26 @@ namespace Rebex.Net
 		}
 
 		/// <summary>The item changes (SetItemField / DeleteItemField) of the UpdateItem request.</summary>
-		internal List<PVY> GetItemChanges()
+		internal List<ItemChangeDescriptionType> GetItemChanges()
 		{
-			List<PVY> changes = new List<PVY>();
+			List<ItemChangeDescriptionType> changes = new List<ItemChangeDescriptionType>();
 			if (Flag != null)
 			{
 				PathToExtendedField path = EwsFlag.GetMapiProperty();
 				if (Flag.Status == EwsFlagStatus.NoFlag)
 				{
-					DZY delete = new DZY();
+					DeleteItemFieldType delete = new DeleteItemFieldType();
 					delete.D = path;
 					changes.Add(delete);
 				}
 				else
 				{
-					UDY property = new UDY();
+					ExtendedProperty property = new ExtendedProperty();
 					property.ExtendedFieldURI = EwsFlag.GetMapiProperty();
 					property.C = Flag.Status.ConvertToEws();
-					TWY message = new TWY();
-					message.YW = new UDY[] { property };
-					CZY set = new CZY();
+					Message message = new Message();
+					message.YW = new ExtendedProperty[] { property };
+					SetItemFieldType set = new SetItemFieldType();
 					set.D = path;
 					set.C = message;
 					changes.Add(set);

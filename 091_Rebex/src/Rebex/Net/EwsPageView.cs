@@ -16,7 +16,7 @@ namespace Rebex.Net
 		int count;
 
 
-		abstract internal OZY CreateEwsPagingType();
+		abstract internal BasePaging CreateEwsPagingType();
 
 
 		// internal constructor prevents other implementations
@@ -98,7 +98,7 @@ namespace Rebex.Net
 			throw new ArgumentException("Unexpected page view.", "pageView");
 		}
 
-		internal OZY ToEws()
+		internal BasePaging ToEws()
 		{
 			var ewsPaging = CreateEwsPagingType();
 			ewsPaging.MaxEntriesReturned = this.count;
@@ -133,9 +133,9 @@ namespace Rebex.Net
 		}
 
 
-		internal override OZY CreateEwsPagingType()
+		internal override BasePaging CreateEwsPagingType()
 		{
-			var indexedPaging = new QZY();
+			var indexedPaging = new IndexedPageViewType();
 			indexedPaging.BasePoint = this.basePoint;
 			indexedPaging.Offset = this.offset;
 			return indexedPaging;
@@ -164,9 +164,9 @@ namespace Rebex.Net
 		}
 
 
-		internal override OZY CreateEwsPagingType()
+		internal override BasePaging CreateEwsPagingType()
 		{
-			var fractionalPaging = new RZY();
+			var fractionalPaging = new FractionalPageViewType();
 			fractionalPaging.Numerator = this.numerator;
 			fractionalPaging.Denominator = this.denominator;
 			return fractionalPaging;

@@ -135,7 +135,7 @@ namespace Rebex.Net
 			return new ConstantValue { Value = value.ToUniversalTime().ToString(EwsRestriction.EwsDateFormat, CultureInfo.InvariantCulture) };
 		}
 
-		internal static IsEqualTo IsEqual(GDY path, ConstantValue value)
+		internal static IsEqualTo IsEqual(BasePathToElement path, ConstantValue value)
 		{
 			var equals = new IsEqualTo();
 			equals.FieldURIOrConstant = new FieldURIOrConstant();
@@ -145,7 +145,7 @@ namespace Rebex.Net
 			return equals;
 		}
 
-		internal static SearchExpression IsNotEqual(GDY path, ConstantValue value)
+		internal static SearchExpression IsNotEqual(BasePathToElement path, ConstantValue value)
 		{
 			var notEquals = new IsNotEqualTo();
 			notEquals.FieldURIOrConstant = new FieldURIOrConstant();

@@ -413,22 +413,22 @@ namespace Rebex.Net
 			return fieldSet;
 		}
 
-		private Rebex.Exchange.XDY[] ToNativeFolderIds(EwsFolderId folderId)
+		private Rebex.Exchange.BaseFolderId[] ToNativeFolderIds(EwsFolderId folderId)
 		{
-			return new Rebex.Exchange.XDY[] {
+			return new Rebex.Exchange.BaseFolderId[] {
 				ToNativeFolderId(folderId)
 			};
 		}
 
-		private Rebex.Exchange.XDY ToNativeFolderId(EwsFolderId folderId)
+		private Rebex.Exchange.BaseFolderId ToNativeFolderId(EwsFolderId folderId)
 		{
-			Rebex.Exchange.XDY result;
+			Rebex.Exchange.BaseFolderId result;
 
 			// An ordinary folder is sent with its ID and change key. A special folder is sent by
 			// name, with an optional mailbox for another user's folder.
 			if(!folderId.IsSpecial)
 			{
-				Rebex.Exchange.MDY plainId = new Rebex.Exchange.MDY();
+				Rebex.Exchange.FolderId plainId = new Rebex.Exchange.FolderId();
 				plainId.Id = folderId.GetNativeValue();
 				plainId.ChangeKey = folderId.GetNativeChangeKey();
 				result = plainId;
@@ -439,7 +439,7 @@ namespace Rebex.Net
 				specialId.Id = EwsEnumConversions.ToDistinguishedFolderId(folderId.SpecialFolder);
 				if(folderId.Mailbox != null)
 				{
-					specialId.Mailbox = new Rebex.Exchange.BDY();
+					specialId.Mailbox = new Rebex.Exchange.EwsEmailAddress();
 					specialId.Mailbox.EmailAddress = folderId.Mailbox;
 				}
 				result = specialId;
@@ -457,9 +457,9 @@ namespace Rebex.Net
 			return result;
 		}
 
-		private Rebex.Exchange.GJY ToTargetFolderId(EwsFolderId folderId)
+		private Rebex.Exchange.TargetFolderId ToTargetFolderId(EwsFolderId folderId)
 		{
-			Rebex.Exchange.GJY target = new Rebex.Exchange.GJY();
+			Rebex.Exchange.TargetFolderId target = new Rebex.Exchange.TargetFolderId();
 			target.D = ToNativeFolderId(folderId);
 
 			return target;
@@ -481,16 +481,16 @@ namespace Rebex.Net
 			return shape;
 		}
 
-		private static Rebex.Exchange.YBY CreateGetAttachmentRequest(EwsAttachmentId attachmentId)
+		private static Rebex.Exchange.GetAttachmentType CreateGetAttachmentRequest(EwsAttachmentId attachmentId)
 		{
-			Rebex.Exchange.YMW nativeId = new Rebex.Exchange.YMW();
+			Rebex.Exchange.RequestAttachmentId nativeId = new Rebex.Exchange.RequestAttachmentId();
 			nativeId.Id = attachmentId.GetNativeValue();
 
-			Rebex.Exchange.YBY request = new Rebex.Exchange.YBY();
-			request.AttachmentIds = new Rebex.Exchange.YMW[] {
+			Rebex.Exchange.GetAttachmentType request = new Rebex.Exchange.GetAttachmentType();
+			request.AttachmentIds = new Rebex.Exchange.RequestAttachmentId[] {
 				nativeId
 			};
-			request.AttachmentShape = new Rebex.Exchange.YVY();
+			request.AttachmentShape = new Rebex.Exchange.AttachmentShapeType();
 			// Both options of the attachment shape are switched on for every attachment fetch.
 			request.AttachmentShape.D = true;
 			request.AttachmentShape.C = true;
@@ -498,9 +498,9 @@ namespace Rebex.Net
 			return request;
 		}
 
-		private EwsAttachmentId CreateAttachmentCore(Rebex.Exchange.ABY request)
+		private EwsAttachmentId CreateAttachmentCore(Rebex.Exchange.CreateAttachmentType request)
 		{
-			Rebex.Exchange.DLY response = this.GetResponseMessage<Rebex.Exchange.DLY>(soapClient.CreateAttachment(request));
+			Rebex.Exchange.AttachmentInfoResponseMessage response = this.GetResponseMessage<Rebex.Exchange.AttachmentInfoResponseMessage>(soapClient.CreateAttachment(request));
 
 			// Exactly one attachment is sent per request, so only the first returned attachment is
 			// read. Its ID is the result.
@@ -509,7 +509,7 @@ namespace Rebex.Net
 				throw new EwsException("Attachment was not created.", EwsExceptionStatus.UnexpectedResponse);
 			}
 
-			Rebex.Exchange.HWY attachment = response.Attachments[0];
+			Rebex.Exchange.EwsAttachment attachment = response.Attachments[0];
 
 			if(attachment.AttachmentId == null)
 			{
@@ -548,18 +548,18 @@ namespace Rebex.Net
 			return buffer.ToArray();
 		}
 
-		private Rebex.Exchange.CLY CreateNativeItem(EwsFolderId folderId, Rebex.Exchange.AWY item, Rebex.Exchange.MessageDispositionType disposition)
+		private Rebex.Exchange.ItemInfoResponseMessage CreateNativeItem(EwsFolderId folderId, Rebex.Exchange.Item item, Rebex.Exchange.MessageDispositionType disposition)
 		{
-			Rebex.Exchange.GJY target = null;
+			Rebex.Exchange.TargetFolderId target = null;
 			// A null folderId leaves the target unset, so the request is sent without a
 			// destination folder.
 			if(folderId != null)
 			{
-				target = new Rebex.Exchange.GJY();
+				target = new Rebex.Exchange.TargetFolderId();
 				target.D = ToNativeFolderId(folderId);
 			}
 
-			Rebex.Exchange.BBY request = new Rebex.Exchange.BBY();
+			Rebex.Exchange.CreateItemType request = new Rebex.Exchange.CreateItemType();
 			request.MessageDisposition = disposition;
 			request.MessageDispositionSpecified = true;
 			request.SavedItemFolderId = target;
@@ -573,17 +573,17 @@ namespace Rebex.Net
 			}
 
 			request.Items = new Rebex.Exchange.ArrayOfItems();
-			request.Items.D = new Rebex.Exchange.AWY[] { item };
+			request.Items.D = new Rebex.Exchange.Item[] { item };
 
-			return this.GetResponseMessage<Rebex.Exchange.CLY>(this.soapClient.CreateItem(request));
+			return this.GetResponseMessage<Rebex.Exchange.ItemInfoResponseMessage>(this.soapClient.CreateItem(request));
 		}
 
-		private Rebex.Exchange.CLY CreateMimeItem(EwsFolderId folderId, byte[] mime, Rebex.Exchange.MessageDispositionType disposition)
+		private Rebex.Exchange.ItemInfoResponseMessage CreateMimeItem(EwsFolderId folderId, byte[] mime, Rebex.Exchange.MessageDispositionType disposition)
 		{
-			Rebex.Exchange.GJY target = null;
+			Rebex.Exchange.TargetFolderId target = null;
 			if(folderId != null)
 			{
-				target = new Rebex.Exchange.GJY();
+				target = new Rebex.Exchange.TargetFolderId();
 				target.D = ToNativeFolderId(folderId);
 			}
 
@@ -592,22 +592,22 @@ namespace Rebex.Net
 			// is not rejected here.
 			content.C = Convert.ToBase64String(mime, 0, mime.Length);
 
-			Rebex.Exchange.TWY message = new Rebex.Exchange.TWY();
+			Rebex.Exchange.Message message = new Rebex.Exchange.Message();
 			message.MimeContent = content;
 
-			Rebex.Exchange.BBY request = new Rebex.Exchange.BBY();
+			Rebex.Exchange.CreateItemType request = new Rebex.Exchange.CreateItemType();
 			request.MessageDisposition = disposition;
 			request.MessageDispositionSpecified = true;
 			request.SavedItemFolderId = target;
 			request.Items = new Rebex.Exchange.ArrayOfItems();
-			request.Items.D = new Rebex.Exchange.AWY[] { message };
+			request.Items.D = new Rebex.Exchange.Item[] { message };
 
-			return this.GetResponseMessage<Rebex.Exchange.CLY>(this.soapClient.CreateItem(request));
+			return this.GetResponseMessage<Rebex.Exchange.ItemInfoResponseMessage>(this.soapClient.CreateItem(request));
 		}
 
 		private byte[] GetMimeContent(EwsItemId itemId)
 		{
-			Rebex.Exchange.TWY message = this.GetNativeItem<Rebex.Exchange.TWY>(itemId, Rebex.Exchange.DefaultShapeNamesType.IdOnly, true, null);
+			Rebex.Exchange.Message message = this.GetNativeItem<Rebex.Exchange.Message>(itemId, Rebex.Exchange.DefaultShapeNamesType.IdOnly, true, null);
 
 			Rebex.Exchange.MimeContent content = message.MimeContent;
 			if(content == null)
@@ -633,7 +633,7 @@ namespace Rebex.Net
 		{
 			EwsItemFieldSet fieldSet = CreateFieldSet(fields);
 
-			Rebex.Exchange.LBY request = new Rebex.Exchange.LBY();
+			Rebex.Exchange.FindItemType request = new Rebex.Exchange.FindItemType();
 			request.ParentFolderIds = ToNativeFolderIds(folderId);
 			request.ItemShape = new Rebex.Exchange.ItemShape();
 			request.ItemShape.BaseShape = GetShape(fieldSet);
@@ -681,7 +681,7 @@ namespace Rebex.Net
 
 			// Only an item list is accepted as the folder content. Any other result type is
 			// treated as an unexpected response.
-			Rebex.Exchange.VGY items = response.RootFolder.D as Rebex.Exchange.VGY;
+			Rebex.Exchange.ArrayOfRealItems items = response.RootFolder.D as Rebex.Exchange.ArrayOfRealItems;
 
 			if(items == null)
 			{
@@ -691,24 +691,24 @@ namespace Rebex.Net
 			return response.RootFolder;
 		}
 
-		private Rebex.Exchange.LVY[] GetDefaultSortOrder()
+		private Rebex.Exchange.FieldOrderType[] GetDefaultSortOrder()
 		{
-			Rebex.Exchange.LVY byReceived = new Rebex.Exchange.LVY();
+			Rebex.Exchange.FieldOrderType byReceived = new Rebex.Exchange.FieldOrderType();
 			byReceived.D = EwsSearchParameterHelper.CreateLeftSide(Rebex.Exchange.UnindexedFieldURIType.itemDateTimeReceived);
 			byReceived.C = Rebex.Exchange.SortDirectionType.Descending;
 
-			Rebex.Exchange.LVY bySent = new Rebex.Exchange.LVY();
+			Rebex.Exchange.FieldOrderType bySent = new Rebex.Exchange.FieldOrderType();
 			bySent.D = EwsSearchParameterHelper.CreateLeftSide(Rebex.Exchange.UnindexedFieldURIType.itemDateTimeSent);
 			bySent.C = Rebex.Exchange.SortDirectionType.Descending;
 
 			// Newest items come first: sorted by received time, with sent time breaking ties.
-			Rebex.Exchange.LVY[] order = new Rebex.Exchange.LVY[] { byReceived, bySent };
+			Rebex.Exchange.FieldOrderType[] order = new Rebex.Exchange.FieldOrderType[] { byReceived, bySent };
 
 			return order;
 		}
 
 		private TResult GetItemInfoWithFallback<TNative, TResult>(EwsItemId itemId, EwsItemFieldSet fieldSet, ItemInfoFallback<TResult> fallback, ItemInfoConverter<TNative, TResult> convert)
-			where TNative : Rebex.Exchange.AWY where TResult : EwsItemInfo
+			where TNative : Rebex.Exchange.Item where TResult : EwsItemInfo
 		{
 			// A null field set skips the server request and returns the fallback result for the
 			// ID.
@@ -717,7 +717,7 @@ namespace Rebex.Net
 				return fallback(itemId);
 			}
 
-			Rebex.Exchange.GDY[] properties = fieldSet.GetPropertyPaths(serverInfo.ExchangeVersion).ToArray();
+			Rebex.Exchange.BasePathToElement[] properties = fieldSet.GetPropertyPaths(serverInfo.ExchangeVersion).ToArray();
 
 			TNative native;
 
@@ -734,7 +734,7 @@ namespace Rebex.Net
 			return convert(native);
 		}
 
-		private TNative GetNativeItem<TNative>(EwsItemId itemId, Rebex.Exchange.DefaultShapeNamesType shape, bool includeMime, Rebex.Exchange.GDY[] properties)
+		private TNative GetNativeItem<TNative>(EwsItemId itemId, Rebex.Exchange.DefaultShapeNamesType shape, bool includeMime, Rebex.Exchange.BasePathToElement[] properties)
 		{
 			Rebex.Exchange.ItemId nativeId = ToNativeItemId(itemId);
 			Rebex.Exchange.ItemShape shapeType = new Rebex.Exchange.ItemShape();
@@ -745,13 +745,13 @@ namespace Rebex.Net
 			shapeType.BaseShape = shape;
 			shapeType.AdditionalProperties = properties;
 
-			Rebex.Exchange.FBY request = new Rebex.Exchange.FBY();
-			request.ItemIds = new Rebex.Exchange.XXW[] {
+			Rebex.Exchange.GetItemType request = new Rebex.Exchange.GetItemType();
+			request.ItemIds = new Rebex.Exchange.BaseItemId[] {
 				nativeId
 			};
 			request.ItemShape = shapeType;
 
-			Rebex.Exchange.CLY response = this.GetResponseMessage<Rebex.Exchange.CLY>(this.soapClient.GetItem(request));
+			Rebex.Exchange.ItemInfoResponseMessage response = this.GetResponseMessage<Rebex.Exchange.ItemInfoResponseMessage>(this.soapClient.GetItem(request));
 
 			TNative item = GetFirstItem<TNative>(response.Items);
 
@@ -830,7 +830,7 @@ namespace Rebex.Net
 			return message;
 		}
 
-		private static TItem GetFirstItem<TItem>(Rebex.Exchange.VGY items)
+		private static TItem GetFirstItem<TItem>(Rebex.Exchange.ArrayOfRealItems items)
 		{
 			if(items.D == null || items.D.Length == 0)
 			{
@@ -844,7 +844,7 @@ namespace Rebex.Net
 		/// Same as GetFirstItem, except an empty or missing item array returns default(TItem) instead of
 		/// throwing.
 		/// </summary>
-		private static TItem GetFirstItemOrDefault<TItem>(Rebex.Exchange.VGY items)
+		private static TItem GetFirstItemOrDefault<TItem>(Rebex.Exchange.ArrayOfRealItems items)
 		{
 			if(items.D == null || items.D.Length == 0)
 			{
@@ -903,11 +903,11 @@ namespace Rebex.Net
 
 						if(Settings.Impersonation != null)
 						{
-							Rebex.Exchange.UFY userId = new Rebex.Exchange.UFY();
+							Rebex.Exchange.PrimarySmtpAddress userId = new Rebex.Exchange.PrimarySmtpAddress();
 							userId.D = Settings.Impersonation.SmtpAddress;
 
 							Rebex.Exchange.ExchangeImpersonationType impersonation = new Rebex.Exchange.ExchangeImpersonationType();
-							impersonation.ConnectingSID = new Rebex.Exchange.NFY();
+							impersonation.ConnectingSID = new Rebex.Exchange.ConnectingSID();
 							impersonation.ConnectingSID.D = userId;
 
 							this.soapClient.ExchangeImpersonation = impersonation;

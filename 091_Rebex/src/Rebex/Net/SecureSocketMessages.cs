@@ -8,7 +8,7 @@ namespace Rebex.Net
     /// placeholders are String.Format patterns: supplying fewer arguments than the highest index
     /// needs throws FormatException.
     /// </summary>
-    internal class BZO
+    internal class SecureSocketMessages
     {
         public const String D = "Cannot change parameters that are being used for a socket at the moment.";
 
@@ -165,6 +165,6 @@ namespace Rebex.Net
         /// <summary>
         /// Private so the class is never instantiated; it exists only for its constants.
         /// </summary>
-        private BZO() {}
+        private SecureSocketMessages() {}
     }
 }
