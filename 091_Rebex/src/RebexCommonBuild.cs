@@ -6,7 +6,7 @@ using System.Reflection;
 /// </summary>
 internal static class RebexCommonBuild
 {
-	public const TO Product = TO.D;
+	public const RebexProduct Product = RebexProduct.Common;
 
 	public const string AssemblyName = "Rebex.Common";
 

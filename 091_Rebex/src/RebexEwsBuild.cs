@@ -6,7 +6,7 @@ using System.Reflection;
 /// </summary>
 internal static class RebexEwsBuild
 {
-	public const TO Product = TO.C;
+	public const RebexProduct Product = RebexProduct.Ews;
 
 	public const string AssemblyName = "Rebex.Ews";
 

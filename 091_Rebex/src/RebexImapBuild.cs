@@ -6,7 +6,7 @@ using System.Reflection;
 /// </summary>
 internal static class RebexImapBuild
 {
-	public const TO Product = TO.J;
+	public const RebexProduct Product = RebexProduct.Imap;
 
 	public const string AssemblyName = "Rebex.Imap";
 

@@ -6,7 +6,7 @@ using System.Reflection;
 /// </summary>
 internal static class RebexMailBuild
 {
-	public const TO Product = TO.R;
+	public const RebexProduct Product = RebexProduct.Mail;
 
 	public const string AssemblyName = "Rebex.Mail";
 

@@ -7,7 +7,7 @@ using System.Reflection;
 /// </summary>
 internal static class RebexNetworkingBuild
 {
-	public const TO Product = TO.Q;
+	public const RebexProduct Product = RebexProduct.Networking;
 
 	public const string AssemblyName = "Rebex.Networking";
 

@@ -6,7 +6,7 @@ using System.Reflection;
 /// </summary>
 internal static class RebexPop3Build
 {
-	public const TO Product = TO.U;
+	public const RebexProduct Product = RebexProduct.Pop3;
 
 	public const string AssemblyName = "Rebex.Pop3";
 

@@ -6,7 +6,7 @@ using System.Reflection;
 /// </summary>
 internal static class RebexSmtpBuild
 {
-	public const TO Product = TO.V;
+	public const RebexProduct Product = RebexProduct.Smtp;
 
 	public const string AssemblyName = "Rebex.Smtp";
 

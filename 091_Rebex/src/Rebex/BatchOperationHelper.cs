@@ -19,10 +19,10 @@ namespace Rebex
             switch (step)
             {
                 case 0: return 0;
-                case BatchOperationStep.D: return TraversingState.HierarchyRetrieving;
-                case BatchOperationStep.C: return TraversingState.HierarchyRetrieved;
-                case BatchOperationStep.M: return TraversingState.DirectoryRetrieving;
-                case BatchOperationStep.DC: return TraversingState.DirectoryRetrieved;
+                case BatchOperationStep.HierarchyRetrieving: return TraversingState.HierarchyRetrieving;
+                case BatchOperationStep.HierarchyRetrieved: return TraversingState.HierarchyRetrieved;
+                case BatchOperationStep.DirectoryRetrieving: return TraversingState.DirectoryRetrieving;
+                case BatchOperationStep.DirectoryRetrieved: return TraversingState.DirectoryRetrieved;
 
                 default: throw new ArgumentException("Invalid BatchOperationStep to convert.", "step");
             }
@@ -36,11 +36,11 @@ namespace Rebex
             switch (step)
             {
                 case 0: return 0;
-                case BatchOperationStep.A: return DeleteProgressState.FileDeleting;
-                case BatchOperationStep.U: return DeleteProgressState.DirectoryProcessing;
-                case BatchOperationStep.I: return DeleteProgressState.FileDeleted;
-                case BatchOperationStep.B: return DeleteProgressState.DirectoryDeleted;
-                case BatchOperationStep.OC: return DeleteProgressState.DeleteCompleted;
+                case BatchOperationStep.FileProcessing: return DeleteProgressState.FileDeleting;
+                case BatchOperationStep.DirectoryProcessing: return DeleteProgressState.DirectoryProcessing;
+                case BatchOperationStep.FileDeleted: return DeleteProgressState.FileDeleted;
+                case BatchOperationStep.DirectoryDeleted: return DeleteProgressState.DirectoryDeleted;
+                case BatchOperationStep.Completed: return DeleteProgressState.DeleteCompleted;
 
                 default: throw new ArgumentException("Invalid BatchOperationStep to convert.", "step");
             }
@@ -54,11 +54,11 @@ namespace Rebex
             switch (step)
             {
                 case 0: return 0;
-                case BatchOperationStep.A: return TransferProgressState.FileTransferring;
-                case BatchOperationStep.J: return TransferProgressState.FileTransferred;
-                case BatchOperationStep.U: return TransferProgressState.DirectoryProcessing;
-                case BatchOperationStep.Z: return TransferProgressState.DataBlockProcessed;
-                case BatchOperationStep.OC: return TransferProgressState.TransferCompleted;
+                case BatchOperationStep.FileProcessing: return TransferProgressState.FileTransferring;
+                case BatchOperationStep.FileTransferred: return TransferProgressState.FileTransferred;
+                case BatchOperationStep.DirectoryProcessing: return TransferProgressState.DirectoryProcessing;
+                case BatchOperationStep.DataBlockProcessed: return TransferProgressState.DataBlockProcessed;
+                case BatchOperationStep.Completed: return TransferProgressState.TransferCompleted;
                 default: throw new ArgumentException("Invalid BatchOperationStep to convert.", "step");
             }
         }

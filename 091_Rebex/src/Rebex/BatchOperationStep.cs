@@ -7,26 +7,26 @@ namespace Rebex
 	internal enum BatchOperationStep
 	{
 		/// <summary>Retrieving the directory hierarchy.</summary>
-		D = 1,
+		HierarchyRetrieving = 1,
 		/// <summary>Hierarchy retrieved.</summary>
-		C,
+		HierarchyRetrieved,
 		/// <summary>Retrieving a directory.</summary>
-		M,
+		DirectoryRetrieving,
 		/// <summary>Directory retrieved.</summary>
-		DC,
+		DirectoryRetrieved,
 		/// <summary>A file is being processed (deleted or transferred).</summary>
-		A,
+		FileProcessing,
 		/// <summary>A file has been transferred.</summary>
-		J,
+		FileTransferred,
 		/// <summary>A file has been deleted.</summary>
-		I,
+		FileDeleted,
 		/// <summary>A directory is being processed.</summary>
-		U,
+		DirectoryProcessing,
 		/// <summary>A directory has been deleted.</summary>
-		B,
+		DirectoryDeleted,
 		/// <summary>A block of file data has been processed.</summary>
-		Z,
+		DataBlockProcessed,
 		/// <summary>The operation is complete.</summary>
-		OC,
+		Completed,
 	}
 }

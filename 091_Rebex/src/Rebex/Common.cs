@@ -89,15 +89,15 @@ namespace Rebex
 	/// <summary>
 	/// The products merged into this assembly, as named by the Rebex*Build constants.
 	/// </summary>
-	internal enum TO
+	internal enum RebexProduct
 	{
-		D, // Common
-		C, // Ews
-		J, // Imap
-		R, // Mail
-		Q, // Networking
-		U, // Pop3
-		V, // Smtp
+		Common, // Common
+		Ews, // Ews
+		Imap, // Imap
+		Mail, // Mail
+		Networking, // Networking
+		Pop3, // Pop3
+		Smtp, // Smtp
 	}
 
 	/// <summary>

@@ -36,23 +36,23 @@ namespace Rebex.Exchange
 				{
 					string name = reader.LocalName;
 					// Field kinds can appear in any order; whichever is read last overwrites
-					// target.D.
+					// target.Path.
 					if (name == "ExtendedFieldURI")
 					{
 						extendedFieldReader = PathToExtendedFieldReader.GetReader("ExtendedFieldURI");
-						target.D = extendedFieldReader.Read(reader.ReadSubtree());
+						target.Path = extendedFieldReader.Read(reader.ReadSubtree());
 						SkipToEndElement(reader, "ExtendedFieldURI");
 					}
 					else if (name == "IndexedFieldURI")
 					{
 						indexedFieldReader = PathToIndexedFieldReader.GetReader("IndexedFieldURI");
-						target.D = indexedFieldReader.Read(reader.ReadSubtree());
+						target.Path = indexedFieldReader.Read(reader.ReadSubtree());
 						SkipToEndElement(reader, "IndexedFieldURI");
 					}
 					else if (name == "FieldURI")
 					{
 						fieldReader = PathToUnindexedFieldReader.GetReader("FieldURI");
-						target.D = fieldReader.Read(reader.ReadSubtree());
+						target.Path = fieldReader.Read(reader.ReadSubtree());
 						SkipToEndElement(reader, "FieldURI");
 					}
 					else if (name == "Aggregate")

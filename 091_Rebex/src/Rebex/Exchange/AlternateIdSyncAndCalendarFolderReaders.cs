@@ -179,20 +179,20 @@ namespace Rebex.Exchange
 	
 	
 	// Deserializer [SyncFolderItemsResponse]
-	internal class CCC : XmlObjectReader<SyncFolderItemsResponseMessage> {
+	internal class SyncFolderItemsResponseMessageReader : XmlObjectReader<SyncFolderItemsResponseMessage> {
 	
 		private ResponseMessageReader baseReader;
 		
 		private SyncFolderItemsChangesReader changesReader;
 		
-		public CCC(string sNamespace) : base(sNamespace) {
+		public SyncFolderItemsResponseMessageReader(string sNamespace) : base(sNamespace) {
 			this.baseReader = ResponseMessageReader.GetReader(null);	}
 	
-		public static CCC GetReader(string sNamespace) {
+		public static SyncFolderItemsResponseMessageReader GetReader(string sNamespace) {
 	       
-			CCC ret = XmlReaderCache.Find<CCC>(sNamespace);
+			SyncFolderItemsResponseMessageReader ret = XmlReaderCache.Find<SyncFolderItemsResponseMessageReader>(sNamespace);
 			if(ret == null) {
-				ret = new CCC(sNamespace);
+				ret = new SyncFolderItemsResponseMessageReader(sNamespace);
 				XmlReaderCache.Add(ret);
 			}
 			return ret;
@@ -233,7 +233,7 @@ namespace Rebex.Exchange
 								// ReadSubtree restricts the changes reader to this element. SkipToEndElement
 								// then advances the outer reader past its end, and skipping this
 								// step would make the loop reparse the inner nodes.
-								o.TY = changesReader.Read(reader.ReadSubtree());
+								o.Changes = changesReader.Read(reader.ReadSubtree());
 								SkipToEndElement(reader, "Changes");
 								break;							}						default:
 							baseReader.Read(reader, o);
@@ -270,12 +270,12 @@ namespace Rebex.Exchange
 		public override void Read(XmlReader reader, SyncFolderItemsChanges o) {
 			if( IsAtStart(reader))
 				Advance(reader);
-			// Items already on o.D and o.C are copied in first, so a second call on the same
+			// Items already on o.Items and o.ItemsElementName are copied in first, so a second call on the same
 			// object appends to them. Both lists grow in step: items[i] is described by
 			// itemsChoiceType[i], and the arrays must stay equal in length and order for consumers
 			// that pair them by index.
-			var items = o.D == null ? new List<object>() : new List<object>(o.D);
-			var itemsChoiceType = o.C == null ? new List<ItemsChoiceType2>() : new List<ItemsChoiceType2>(o.C);
+			var items = o.Items == null ? new List<object>() : new List<object>(o.Items);
+			var itemsChoiceType = o.ItemsElementName == null ? new List<ItemsChoiceType2>() : new List<ItemsChoiceType2>(o.ItemsElementName);
 			do {
 				switch(reader.NodeType) {
 					case(XmlNodeType.Element):
@@ -307,8 +307,8 @@ namespace Rebex.Exchange
 								break;							}						}
 						break;				}
 				if(NeedsAdvance) Advance(reader);			} while(HasMoreNodes(reader));
-			o.D = items.ToArray();
-			o.C = itemsChoiceType.ToArray();
+			o.Items = items.ToArray();
+			o.ItemsElementName = itemsChoiceType.ToArray();
 		}	}
 	
 	
@@ -352,7 +352,7 @@ namespace Rebex.Exchange
 		#pragma warning disable 168
 		
 		/// <summary>
-		/// Each recognised child overwrites o.D. If several item elements appear, only the last one
+		/// Each recognised child overwrites o.Item. If several item elements appear, only the last one
 		/// survives, and unknown element names are ignored.
 		/// </summary>
 		public override void Read(XmlReader reader, SyncFolderItemsCreateOrUpdate o) {
@@ -365,57 +365,57 @@ namespace Rebex.Exchange
 					switch(reader.LocalName) {
 					case("MeetingCancellation"):
 						meetingCancellationReader = MeetingCancellationReader.GetReader("MeetingCancellation");
-						o.D = meetingCancellationReader.Read(reader.ReadSubtree());
+						o.Item = meetingCancellationReader.Read(reader.ReadSubtree());
 						SkipToEndElement(reader, "MeetingCancellation");
 						break;
 					case("MeetingMessage"):
 						meetingMessageReader = MeetingMessageReader.GetReader("MeetingMessage");
-						o.D = meetingMessageReader.Read(reader.ReadSubtree());
+						o.Item = meetingMessageReader.Read(reader.ReadSubtree());
 						SkipToEndElement(reader, "MeetingMessage");
 						break;
 					case("Contact"):
 						this.contactReader = ContactReader.GetReader("Contact");
-						o.D = this.contactReader.Read(reader.ReadSubtree());
+						o.Item = this.contactReader.Read(reader.ReadSubtree());
 						SkipToEndElement(reader, "Contact");
 						break;
 					case("MeetingRequest"):
 						meetingRequestReader = MeetingRequestReader.GetReader("MeetingRequest");
-						o.D = meetingRequestReader.Read(reader.ReadSubtree());
+						o.Item = meetingRequestReader.Read(reader.ReadSubtree());
 						SkipToEndElement(reader, "MeetingRequest");
 						break;
 					case("MeetingResponse"):
 						meetingResponseReader = MeetingResponseReader.GetReader("MeetingResponse");
-						o.D = meetingResponseReader.Read(reader.ReadSubtree());
+						o.Item = meetingResponseReader.Read(reader.ReadSubtree());
 						SkipToEndElement(reader, "MeetingResponse");
 						break;
 					case("CalendarItem"):
 						calendarItemReader = CalendarItemReader.GetReader("CalendarItem");
-						o.D = calendarItemReader.Read(reader.ReadSubtree());
+						o.Item = calendarItemReader.Read(reader.ReadSubtree());
 						SkipToEndElement(reader, "CalendarItem");
 						break;
 					case("DistributionList"):
 						distributionListReader = DistributionListReader.GetReader("DistributionList");
-						o.D = distributionListReader.Read(reader.ReadSubtree());
+						o.Item = distributionListReader.Read(reader.ReadSubtree());
 						SkipToEndElement(reader, "DistributionList");
 						break;
 					case("Message"):
 						messageReader = MessageReader.GetReader("Message");
-						o.D = messageReader.Read(reader.ReadSubtree());
+						o.Item = messageReader.Read(reader.ReadSubtree());
 						SkipToEndElement(reader, "Message");
 						break;
 					case("PostItem"):
 						postItemReader = PostItemReader.GetReader("PostItem");
-						o.D = postItemReader.Read(reader.ReadSubtree());
+						o.Item = postItemReader.Read(reader.ReadSubtree());
 						SkipToEndElement(reader, "PostItem");
 						break;
 					case("Task"):
 						taskReader = TaskReader.GetReader("Task");
-						o.D = taskReader.Read(reader.ReadSubtree());
+						o.Item = taskReader.Read(reader.ReadSubtree());
 						SkipToEndElement(reader, "Task");
 						break;
 					case("Item"):
 						itemReader = ItemReader.GetReader("Item");
-						o.D = itemReader.Read(reader.ReadSubtree());
+						o.Item = itemReader.Read(reader.ReadSubtree());
 						SkipToEndElement(reader, "Item");
 						break;
 					}
@@ -456,7 +456,7 @@ namespace Rebex.Exchange
 					switch(localName) {
 					case("ItemId"):
 						itemIdReader = ItemIdReader.GetReader("ItemId");
-						o.D = itemIdReader.Read(reader.ReadSubtree());
+						o.ItemId = itemIdReader.Read(reader.ReadSubtree());
 						SkipToEndElement(reader, "ItemId");
 						break;
 					}
@@ -493,7 +493,7 @@ namespace Rebex.Exchange
 							switch(reader.LocalName) {
 							case("ItemId"):
 								itemIdReader = ItemIdReader.GetReader("ItemId");
-								o.D = itemIdReader.Read(reader.ReadSubtree());
+								o.ItemId = itemIdReader.Read(reader.ReadSubtree());
 								SkipToEndElement(reader, "ItemId");
 								break;							case("IsRead"):
 								if (!reader.IsEmptyElement) {
@@ -551,7 +551,7 @@ namespace Rebex.Exchange
 								o.IncludesLastFolderInRangeSpecified = true;
 								break;							}							case("Changes"): {
 								changesReader = SyncFolderHierarchyChangesReader.GetReader("Changes");
-								o.TY = changesReader.Read(reader.ReadSubtree());
+								o.Changes = changesReader.Read(reader.ReadSubtree());
 								SkipToEndElement(reader, "Changes");
 								break;							}						default:
 							baseReader.Read(reader, o);
@@ -586,8 +586,8 @@ namespace Rebex.Exchange
 				Advance(reader);
 			// Same parallel-list scheme as for item changes, with ItemsChoiceType1. Create and
 			// Update share one reader type; only the choice tag tells them apart.
-			var items = o.D == null ? new List<object>() : new List<object>(o.D);
-			var itemsChoiceType = o.C == null ? new List<ItemsChoiceType1>() : new List<ItemsChoiceType1>(o.C);
+			var items = o.Items == null ? new List<object>() : new List<object>(o.Items);
+			var itemsChoiceType = o.ItemsElementName == null ? new List<ItemsChoiceType1>() : new List<ItemsChoiceType1>(o.ItemsElementName);
 			do {
 				switch(reader.NodeType) {
 					case(XmlNodeType.Element):
@@ -611,8 +611,8 @@ namespace Rebex.Exchange
 								break;							}						}
 						break;				}
 				if(NeedsAdvance) Advance(reader);			} while(HasMoreNodes(reader));
-			o.D = items.ToArray();
-			o.C = itemsChoiceType.ToArray();
+			o.Items = items.ToArray();
+			o.ItemsElementName = itemsChoiceType.ToArray();
 		}	}
 	
 	
@@ -644,7 +644,7 @@ namespace Rebex.Exchange
 		#pragma warning disable 168
 		
 		/// <summary>
-		/// As with item creation, o.D holds only the last recognised folder element. Folder kinds
+		/// As with item creation, o.Item holds only the last recognised folder element. Folder kinds
 		/// not listed are skipped.
 		/// </summary>
 		public override void Read(XmlReader reader, SyncFolderHierarchyCreateOrUpdate o) {
@@ -657,27 +657,27 @@ namespace Rebex.Exchange
 					switch(reader.LocalName) {
 					case("Folder"):
 						folderReader = FolderReader.GetReader("Folder");
-						o.D = folderReader.Read(reader.ReadSubtree());
+						o.Item = folderReader.Read(reader.ReadSubtree());
 						SkipToEndElement(reader, "Folder");
 						break;
 					case("TasksFolder"):
 						tasksFolderReader = TasksFolderReader.GetReader("TasksFolder");
-						o.D = tasksFolderReader.Read(reader.ReadSubtree());
+						o.Item = tasksFolderReader.Read(reader.ReadSubtree());
 						SkipToEndElement(reader, "TasksFolder");
 						break;
 					case("CalendarFolder"):
 						calendarFolderReader = CalendarFolderReader.GetReader("CalendarFolder");
-						o.D = calendarFolderReader.Read(reader.ReadSubtree());
+						o.Item = calendarFolderReader.Read(reader.ReadSubtree());
 						SkipToEndElement(reader, "CalendarFolder");
 						break;
 					case("ContactsFolder"):
 						contactsFolderReader = ContactsFolderReader.GetReader("ContactsFolder");
-						o.D = contactsFolderReader.Read(reader.ReadSubtree());
+						o.Item = contactsFolderReader.Read(reader.ReadSubtree());
 						SkipToEndElement(reader, "ContactsFolder");
 						break;
 					case("SearchFolder"):
 						searchFolderReader = SearchFolderReader.GetReader("SearchFolder");
-						o.D = searchFolderReader.Read(reader.ReadSubtree());
+						o.Item = searchFolderReader.Read(reader.ReadSubtree());
 						SkipToEndElement(reader, "SearchFolder");
 						break;
 					}
@@ -719,9 +719,9 @@ namespace Rebex.Exchange
 		public void Read(XmlReader reader, BaseFolder o) {
 			if( IsAtStart(reader))
 				Advance(reader);
-			// ExtendedProperty elements accumulate here and are written back to o.U once the loop
+			// ExtendedProperty elements accumulate here and are written back to o.ExtendedProperty once the loop
 			// ends. Existing entries are kept and new ones follow them.
-			var items = o.U == null ? new List<ExtendedProperty>() : new List<ExtendedProperty>(o.U);
+			var items = o.ExtendedProperty == null ? new List<ExtendedProperty>() : new List<ExtendedProperty>(o.ExtendedProperty);
 			do {
 				switch(reader.NodeType) {
 					case(XmlNodeType.Element):
@@ -806,9 +806,9 @@ namespace Rebex.Exchange
 					}
 						break;				}
 				if(NeedsAdvance) Advance(reader);			} while(HasMoreNodes(reader));
-			// o.U is assigned even when no ExtendedProperty appears. An object that started with
+			// o.ExtendedProperty is assigned even when no ExtendedProperty appears. An object that started with
 			// null therefore ends with an empty array, not null.
-			o.U = items.ToArray();
+			o.ExtendedProperty = items.ToArray();
 		}	}
 	
 	
@@ -941,7 +941,7 @@ namespace Rebex.Exchange
 									break;							}
 							Advance(entriesReader);
 						}
-						// UnknownEntries replaces any earlier array in o.C; it is not merged with
+						// UnknownEntries replaces any earlier array in o.UnknownEntries; it is not merged with
 						// it. The same holds for CalendarPermissions and o.D.
 						o.UnknownEntries = entries.ToArray();
 						break;					}

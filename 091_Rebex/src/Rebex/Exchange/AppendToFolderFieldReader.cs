@@ -39,30 +39,30 @@ namespace Rebex.Exchange
 				if (reader.NodeType == System.Xml.XmlNodeType.Element || reader.NodeType == System.Xml.XmlNodeType.Attribute)
 				{
 					string name = reader.LocalName;
-					// All five folder kinds write target.C, so a second folder element replaces
+					// All five folder kinds write target.Folder, so a second folder element replaces
 					// the first.
 					if (name == "TasksFolder")
 					{
 						tasksFolderReader = TasksFolderReader.GetReader("TasksFolder");
-						target.C = tasksFolderReader.Read(reader.ReadSubtree());
+						target.Folder = tasksFolderReader.Read(reader.ReadSubtree());
 						SkipToEndElement(reader, "TasksFolder");
 					}
 					else if (name == "Folder")
 					{
 						folderReader = FolderReader.GetReader("Folder");
-						target.C = folderReader.Read(reader.ReadSubtree());
+						target.Folder = folderReader.Read(reader.ReadSubtree());
 						SkipToEndElement(reader, "Folder");
 					}
 					else if (name == "SearchFolder")
 					{
 						searchFolderReader = SearchFolderReader.GetReader("SearchFolder");
-						target.C = searchFolderReader.Read(reader.ReadSubtree());
+						target.Folder = searchFolderReader.Read(reader.ReadSubtree());
 						SkipToEndElement(reader, "SearchFolder");
 					}
 					else if (name == "CalendarFolder")
 					{
 						calendarFolderReader = CalendarFolderReader.GetReader("CalendarFolder");
-						target.C = calendarFolderReader.Read(reader.ReadSubtree());
+						target.Folder = calendarFolderReader.Read(reader.ReadSubtree());
 						SkipToEndElement(reader, "CalendarFolder");
 					}
 					else if (name == "ContactsFolder")
@@ -70,7 +70,7 @@ namespace Rebex.Exchange
 						// Each branch fetches its reader from the cache by name before use, so the
 						// fields hold the last reader used and no state between calls.
 						contactsFolderReader = ContactsFolderReader.GetReader("ContactsFolder");
-						target.C = contactsFolderReader.Read(reader.ReadSubtree());
+						target.Folder = contactsFolderReader.Read(reader.ReadSubtree());
 						SkipToEndElement(reader, "ContactsFolder");
 					}
 					else

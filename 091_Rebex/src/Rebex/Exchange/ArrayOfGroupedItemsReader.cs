@@ -9,43 +9,43 @@ namespace Rebex.Exchange {
 		/// <summary>
 		/// Creates a new deserializer.
 		/// </summary>
-		public ArrayOfGroupedItemsReader(string D) : base(D) {
+		public ArrayOfGroupedItemsReader(string elementName) : base(elementName) {
 		}
 
-		public static ArrayOfGroupedItemsReader GetReader(string D) {
-			ArrayOfGroupedItemsReader instance = XmlReaderCache.Find<ArrayOfGroupedItemsReader>(D);
+		public static ArrayOfGroupedItemsReader GetReader(string elementName) {
+			ArrayOfGroupedItemsReader instance = XmlReaderCache.Find<ArrayOfGroupedItemsReader>(elementName);
 			if (instance == null) {
-				instance = new ArrayOfGroupedItemsReader(D);
+				instance = new ArrayOfGroupedItemsReader(elementName);
 				XmlReaderCache.Add(instance);
 			}
 			return instance;
 		}
 		
-		public override void Read(System.Xml.XmlReader D, ArrayOfGroupedItems C)  {
-			if (IsAtStart(D)) {
-				Advance(D);
+		public override void Read(System.Xml.XmlReader reader, ArrayOfGroupedItems target)  {
+			if (IsAtStart(reader)) {
+				Advance(reader);
 			}
 
-			// Existing entries in C.GroupedItems are kept, and new groups are appended after them. For
+			// Existing entries in target.GroupedItems are kept, and new groups are appended after them. For
 			// example, 2 existing groups plus 3 read here gives an array of 5.
-			System.Collections.Generic.List<GroupedItems> list = ((C.GroupedItems != null) ? new System.Collections.Generic.List<GroupedItems>(C.GroupedItems) : new System.Collections.Generic.List<GroupedItems>());
+			System.Collections.Generic.List<GroupedItems> list = ((target.GroupedItems != null) ? new System.Collections.Generic.List<GroupedItems>(target.GroupedItems) : new System.Collections.Generic.List<GroupedItems>());
 			do {
-				if ((D.NodeType == System.Xml.XmlNodeType.Element) || (D.NodeType == System.Xml.XmlNodeType.Attribute)) {
-					string localName = D.LocalName;
+				if ((reader.NodeType == System.Xml.XmlNodeType.Element) || (reader.NodeType == System.Xml.XmlNodeType.Attribute)) {
+					string localName = reader.LocalName;
 					string text = localName;
 					if (localName != null && text == "GroupedItems") {
 						groupedItemsDeserializer = GroupedItemsReader.GetReader("GroupedItems");
-						list.Add(groupedItemsDeserializer.Read(D.ReadSubtree()));
-						this.SkipToEndElement(D, "GroupedItems");
+						list.Add(groupedItemsDeserializer.Read(reader.ReadSubtree()));
+						this.SkipToEndElement(reader, "GroupedItems");
 					}
 				}
 				if (NeedsAdvance) {
-					Advance(D);
+					Advance(reader);
 				}
-			} while (HasMoreNodes(D));
-			// The array is rebuilt even when no GroupedItems appear, so a null C.GroupedItems becomes an
+			} while (HasMoreNodes(reader));
+			// The array is rebuilt even when no GroupedItems appear, so a null target.GroupedItems becomes an
 			// empty array.
-			C.GroupedItems = list.ToArray();
+			target.GroupedItems = list.ToArray();
 		}
 	}
 

@@ -70,7 +70,7 @@ namespace Rebex.Exchange {
         }
 
         /// <summary>
-        /// Items already in D are kept and new ones are appended after them, so reading into the
+        /// Items already in the Items array are kept and new ones are appended after them, so reading into the
         /// same object twice adds to the list rather than replacing it.
         /// </summary>
         public override void Read(XmlReader reader, ArrayOfItems item) {
@@ -78,12 +78,12 @@ namespace Rebex.Exchange {
                 Advance(reader);
             }
             List<Item> items;
-            // A null D starts an empty list, so the result is never null, even when no child
+            // A null Items starts an empty list, so the result is never null, even when no child
             // element matches.
-            if (item.D == null) {
+            if (item.Items == null) {
                 items = new List<Item>();
             } else {
-                items = new List<Item>(item.D);
+                items = new List<Item>(item.Items);
             }
             do {
                 // Children are handled in document order, so the resulting array keeps the order
@@ -212,9 +212,9 @@ namespace Rebex.Exchange {
                     Advance(reader);
                 }
             } while (HasMoreNodes(reader));
-            // D is written once, after the loop, so an exception part way through leaves D exactly
+            // Items is written once, after the loop, so an exception part way through leaves Items exactly
             // as it was before the call.
-            item.D = items.ToArray();
+            item.Items = items.ToArray();
         }
     }
 }

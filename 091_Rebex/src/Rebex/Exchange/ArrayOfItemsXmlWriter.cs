@@ -78,9 +78,9 @@ namespace Rebex.Exchange
 				writer.WriteStartElement (XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
 			}
 			// A null list writes only the enclosing element, if there is one.
-			if (value.D != null)
+			if (value.Items != null)
 			{
-				foreach (Item item in value.D)
+				foreach (Item item in value.Items)
 				{
 					// The checks compare exact types, not "is", so a subclass is never written
 					// under its base type's element. The base Item check further down only matches

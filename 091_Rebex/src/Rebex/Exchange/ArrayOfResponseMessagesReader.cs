@@ -102,7 +102,7 @@ namespace Rebex.Exchange
 
 		private SyncFolderHierarchyResponseMessageReader syncFolderHierarchySerializer;
 
-		private CCC syncFolderItemsSerializer;
+		private SyncFolderItemsResponseMessageReader syncFolderItemsSerializer;
 
 		private UpdateItemInRecoverableItemsResponseMessageReader updateItemInRecoverableItemsSerializer;
 
@@ -132,7 +132,7 @@ namespace Rebex.Exchange
 		}
 
 		/// <summary>
-		/// Existing entries in target.D and target.C are kept, and new messages are appended after
+		/// Existing entries in target.Items and target.ItemsElementName are kept, and new messages are appended after
 		/// them. Both arrays are replaced wholesale at the end. If reading throws partway, the
 		/// target keeps its old arrays, because nothing is written back before the loop ends.
 		/// </summary>
@@ -142,13 +142,13 @@ namespace Rebex.Exchange
 			{
 				Advance(reader);
 			}
-			// Copies are taken so the caller's arrays are never modified in place. When target.D
-			// is null this starts empty, so target.D is never null after a successful read.
-			List<ResponseMessage> list = ((target.D != null) ? new List<ResponseMessage>(target.D) : new List<ResponseMessage>());
-			// The kind list is seeded the same way. Index i of D matches index i of C only if the
+			// Copies are taken so the caller's arrays are never modified in place. When target.Items
+			// is null this starts empty, so target.Items is never null after a successful read.
+			List<ResponseMessage> list = ((target.Items != null) ? new List<ResponseMessage>(target.Items) : new List<ResponseMessage>());
+			// The kind list is seeded the same way. Index i of Items matches index i of ItemsElementName only if the
 			// two incoming arrays had equal length. Each case below adds exactly one entry to each
 			// list, which keeps that pairing.
-			List<ItemsChoiceType4> list2 = ((target.C != null) ? new List<ItemsChoiceType4>(target.C) : new List<ItemsChoiceType4>());
+			List<ItemsChoiceType4> list2 = ((target.ItemsElementName != null) ? new List<ItemsChoiceType4>(target.ItemsElementName) : new List<ItemsChoiceType4>());
 			bool flag;
 			do
 			{
@@ -555,7 +555,7 @@ namespace Rebex.Exchange
 						list2.Add(ItemsChoiceType4.SyncFolderHierarchyResponseMessage);
 						break;
 					case "SyncFolderItemsResponseMessage":
-						syncFolderItemsSerializer = CCC.GetReader("SyncFolderItemsResponseMessage");
+						syncFolderItemsSerializer = SyncFolderItemsResponseMessageReader.GetReader("SyncFolderItemsResponseMessage");
 						list.Add(syncFolderItemsSerializer.Read(reader.ReadSubtree()));
 						SkipToEndElement(reader, "SyncFolderItemsResponseMessage");
 						list2.Add(ItemsChoiceType4.SyncFolderItemsResponseMessage);
@@ -617,8 +617,8 @@ namespace Rebex.Exchange
 			// Both arrays are written together, so a caller never sees new messages without their
 			// kinds. With no prior entries and no matched messages, both become empty arrays
 			// rather than null.
-			target.D = list.ToArray();
-			target.C = list2.ToArray();
+			target.Items = list.ToArray();
+			target.ItemsElementName = list2.ToArray();
 		}
 	}
 }

@@ -52,10 +52,10 @@ namespace Rebex.Exchange
 			{
 				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(this.XmlNamespace), this.ElementName, this.XmlNamespace);
 			}
-			// If D is null, the wrapper stays empty. An empty array gives the same result.
-			if ((element.D != null))
+			// If TimeZoneDefinition is null, the wrapper stays empty. An empty array gives the same result.
+			if ((element.TimeZoneDefinition != null))
 			{
-				TimeZoneDefinition[] definitions = element.D;
+				TimeZoneDefinition[] definitions = element.TimeZoneDefinition;
 				for (int i = 0; (i < definitions.Length); i = (i + 1))
 				{
 					// Every entry must be non-null, because GetType is called on it.

@@ -75,9 +75,9 @@ namespace Rebex.Exchange
             if (value.ChildFolderCountSpecified)
                 ValueWriter.Write(xw, value.ChildFolderCount, "ChildFolderCount", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 
-            if (value.U != null)
+            if (value.ExtendedProperty != null)
             {
-                foreach (ExtendedProperty o in value.U)
+                foreach (ExtendedProperty o in value.ExtendedProperty)
                 {
                     // The exact-type check skips entries whose runtime type is a subclass of ExtendedProperty,
                     // so only plain ExtendedProperty instances are written.

@@ -68,19 +68,19 @@ namespace Rebex.Exchange
 			// order.
 			this.baseNode.Write(writer, element);
 			ValueWriter.Write(writer, element.TimeStamp, "TimeStamp", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
-			if ((element.O != null))
+			if ((element.Item != null))
 			{
-				// O is either an item id or a folder id, matched by exact type. Any other type
+				// Item is either an item id or a folder id, matched by exact type. Any other type
 				// writes neither.
-				if ((element.O.GetType() == typeof(ItemId)))
+				if ((element.Item.GetType() == typeof(ItemId)))
 				{
 					this.itemIdNode = ItemIdXmlWriter.GetWriter("ItemId", "http://schemas.microsoft.com/exchange/services/2006/types");
-					this.itemIdNode.Write(writer, ((ItemId)(element.O)));
+					this.itemIdNode.Write(writer, ((ItemId)(element.Item)));
 				}
-				if ((element.O.GetType() == typeof(FolderId)))
+				if ((element.Item.GetType() == typeof(FolderId)))
 				{
 					this.folderIdNode = FolderIdXmlWriter.GetWriter("FolderId", "http://schemas.microsoft.com/exchange/services/2006/types");
-					this.folderIdNode.Write(writer, ((FolderId)(element.O)));
+					this.folderIdNode.Write(writer, ((FolderId)(element.Item)));
 				}
 			}
 			// ParentFolderId uses the folder id writer under a different tag name. The field is

@@ -16,7 +16,7 @@ namespace Rebex.Exchange
     internal class BasePermissionXmlWriter : XmlObjectWriter
     {
 
-        private UserIdXmlWriter EJ = null;
+        private UserIdXmlWriter userIdWriter = null;
 
         public BasePermissionXmlWriter(string ElementName, string XmlNamespace)
             : base(ElementName, XmlNamespace)
@@ -45,8 +45,8 @@ namespace Rebex.Exchange
             // identity.
             if (value.UserId != null)
             {
-                EJ = UserIdXmlWriter.GetWriter("UserId", "http://schemas.microsoft.com/exchange/services/2006/types");
-                EJ.Write(xw, value.UserId);
+                userIdWriter = UserIdXmlWriter.GetWriter("UserId", "http://schemas.microsoft.com/exchange/services/2006/types");
+                userIdWriter.Write(xw, value.UserId);
             }
 
             // Each flag decides whether its element appears, so a false value is only sent when

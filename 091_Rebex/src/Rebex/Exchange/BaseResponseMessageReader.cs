@@ -44,13 +44,13 @@ namespace Rebex.Exchange
 					string localName = reader.LocalName;
 					string text = localName;
 					// If ResponseMessages appears more than once, each occurrence replaces
-					// target.D, so only the last one is kept.
+					// target.ResponseMessages, so only the last one is kept.
 					if (text != null && text == "ResponseMessages")
 					{
 						responseMessagesSerializer = ArrayOfResponseMessagesReader.GetReader("ResponseMessages");
-						// This assigns the result of ArrayOfResponseMessagesReader's one-argument read to target.D,
-						// replacing whatever target.D held before.
-						target.D = responseMessagesSerializer.Read(reader.ReadSubtree());
+						// This assigns the result of ArrayOfResponseMessagesReader's one-argument read to target.ResponseMessages,
+						// replacing whatever target.ResponseMessages held before.
+						target.ResponseMessages = responseMessagesSerializer.Read(reader.ReadSubtree());
 						SkipToEndElement(reader, "ResponseMessages");
 					}
 				}

@@ -44,8 +44,8 @@ namespace Rebex.Exchange {
 					}
 				}
 				if (reader.NodeType == XmlNodeType.Text) {
-					// The body text goes to A; later text nodes overwrite earlier ones.
-					target.A = reader.Value;
+					// The body text goes to Value; later text nodes overwrite earlier ones.
+					target.Value = reader.Value;
 				}
 				if (NeedsAdvance) Advance(reader);
 			} while (HasMoreNodes(reader));

@@ -239,12 +239,12 @@ namespace Rebex.Exchange
 
 			// Only a mailbox whose runtime type is exactly EmailAddress is written; any subclass
 			// yields an empty recipient element with no Mailbox inside.
-			if (data.D!=null)
+			if (data.Mailbox!=null)
 			{
-				if (data.D.GetType()==typeof(EwsEmailAddress))
+				if (data.Mailbox.GetType()==typeof(EwsEmailAddress))
 				{
 					_mailboxXmlWriter=EmailAddressXmlWriter.GetWriter("Mailbox","http://schemas.microsoft.com/exchange/services/2006/types");
-					_mailboxXmlWriter.Write(writer,data.D);
+					_mailboxXmlWriter.Write(writer,data.Mailbox);
 				}
 			}
 
@@ -446,7 +446,7 @@ namespace Rebex.Exchange
 
 			ValueWriter.Write(writer, data.CharacterSet, "CharacterSet", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
 			// The value is written as the element's text rather than as a child element.
-			ValueWriter.WriteContent(writer, data.C);
+			ValueWriter.WriteContent(writer, data.Value);
 
 			if (ElementName!=null)
 				writer.WriteEndElement();
@@ -485,7 +485,7 @@ namespace Rebex.Exchange
 			if (data.IsTruncatedSpecified)
 				ValueWriter.Write(writer, data.IsTruncated, "IsTruncated", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
 
-			ValueWriter.WriteContent(writer, data.A);
+			ValueWriter.WriteContent(writer, data.Value);
 
 			if (ElementName!=null)
 				writer.WriteEndElement();
@@ -670,59 +670,59 @@ namespace Rebex.Exchange
 			// Types are compared exactly, so a subclass of Message or Item that is not listed
 			// below matches no branch and its content is silently left out. The branches are
 			// mutually exclusive for that reason, even though none of them uses else.
-			if (data.M!=null)
+			if (data.Item!=null)
 			{
-				if (data.M.GetType()==typeof(MeetingMessage))
+				if (data.Item.GetType()==typeof(MeetingMessage))
 				{
 					_meetingMessageXmlWriter=MeetingMessageXmlWriter.GetWriter("MeetingMessage","http://schemas.microsoft.com/exchange/services/2006/types");
-					_meetingMessageXmlWriter.Write(writer,(MeetingMessage)data.M);
+					_meetingMessageXmlWriter.Write(writer,(MeetingMessage)data.Item);
 				}
-				if (data.M.GetType()==typeof(MeetingCancellation))
+				if (data.Item.GetType()==typeof(MeetingCancellation))
 				{
 					_meetingCancellationXmlWriter=MeetingCancellationXmlWriter.GetWriter("MeetingCancellation","http://schemas.microsoft.com/exchange/services/2006/types");
-					_meetingCancellationXmlWriter.Write(writer,(MeetingCancellation)data.M);
+					_meetingCancellationXmlWriter.Write(writer,(MeetingCancellation)data.Item);
 				}
-				if (data.M.GetType()==typeof(CalendarItem))
+				if (data.Item.GetType()==typeof(CalendarItem))
 				{
 					_calendarItemXmlWriter=CalendarItemXmlWriter.GetObjectXmlWriter("CalendarItem","http://schemas.microsoft.com/exchange/services/2006/types");
-					_calendarItemXmlWriter.Write(writer,(CalendarItem)data.M);
+					_calendarItemXmlWriter.Write(writer,(CalendarItem)data.Item);
 				}
-				if (data.M.GetType()==typeof(Contact))
+				if (data.Item.GetType()==typeof(Contact))
 				{
 					_contactXmlWriter=ContactXmlWriter.GetWriter("Contact","http://schemas.microsoft.com/exchange/services/2006/types");
-					_contactXmlWriter.Write(writer,(Contact)data.M);
+					_contactXmlWriter.Write(writer,(Contact)data.Item);
 				}
 				// The Item branch matches only objects whose runtime type is exactly Item, not the
 				// derived item types handled by the other branches.
-				if (data.M.GetType()==typeof(Item))
+				if (data.Item.GetType()==typeof(Item))
 				{
 					_itemXmlWriter=ItemXmlWriter.GetWriter("Item","http://schemas.microsoft.com/exchange/services/2006/types");
-					_itemXmlWriter.Write(writer,data.M);
+					_itemXmlWriter.Write(writer,data.Item);
 				}
-				if (data.M.GetType()==typeof(MeetingResponse))
+				if (data.Item.GetType()==typeof(MeetingResponse))
 				{
 					_meetingResponseXmlWriter=MeetingResponseXmlWriter.GetWriter("MeetingResponse","http://schemas.microsoft.com/exchange/services/2006/types");
-					_meetingResponseXmlWriter.Write(writer,(MeetingResponse)data.M);
+					_meetingResponseXmlWriter.Write(writer,(MeetingResponse)data.Item);
 				}
-				if (data.M.GetType()==typeof(MeetingRequest))
+				if (data.Item.GetType()==typeof(MeetingRequest))
 				{
 					_meetingRequestXmlWriter=MeetingRequestXmlWriter.GetWriter("MeetingRequest","http://schemas.microsoft.com/exchange/services/2006/types");
-					_meetingRequestXmlWriter.Write(writer,(MeetingRequest)data.M);
+					_meetingRequestXmlWriter.Write(writer,(MeetingRequest)data.Item);
 				}
-				if (data.M.GetType()==typeof(Message))
+				if (data.Item.GetType()==typeof(Message))
 				{
 					_messageXmlWriter=MessageXmlWriter.GetWriter("Message","http://schemas.microsoft.com/exchange/services/2006/types");
-					_messageXmlWriter.Write(writer,(Message)data.M);
+					_messageXmlWriter.Write(writer,(Message)data.Item);
 				}
-				if (data.M.GetType()==typeof(PostItem))
+				if (data.Item.GetType()==typeof(PostItem))
 				{
 					_postItemXmlWriter=PostItemXmlWriter.GetWriter("PostItem","http://schemas.microsoft.com/exchange/services/2006/types");
-					_postItemXmlWriter.Write(writer,(PostItem)data.M);
+					_postItemXmlWriter.Write(writer,(PostItem)data.Item);
 				}
-				if (data.M.GetType()==typeof(TaskItem))
+				if (data.Item.GetType()==typeof(TaskItem))
 				{
 					_taskXmlWriter=TaskXmlWriter.GetWriter("Task","http://schemas.microsoft.com/exchange/services/2006/types");
-					_taskXmlWriter.Write(writer,(TaskItem)data.M);
+					_taskXmlWriter.Write(writer,(TaskItem)data.Item);
 				}
 			}
 

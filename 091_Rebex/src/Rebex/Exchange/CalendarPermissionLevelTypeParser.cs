@@ -19,11 +19,11 @@ namespace Rebex.Exchange
             if ((text = value) != null)
             {
                 // The table is built on the first call and then reused from the static field.
-                if (StringSwitchTables.LO == null)
+                if (StringSwitchTables.CalendarPermissionLevelTypeValues == null)
                 {
                     // The capacity of 12 equals the entry count, and each number must equal a case
                     // label below. The spelling "NoneditingAuthor" must be matched exactly.
-                    StringSwitchTables.LO = new Dictionary<string, int>(12)
+                    StringSwitchTables.CalendarPermissionLevelTypeValues = new Dictionary<string, int>(12)
                     {
                         {
                             "None",
@@ -77,7 +77,7 @@ namespace Rebex.Exchange
                 }
                 // For example, "FreeBusyTimeOnly" gives index 9, which returns FreeBusyTimeOnly.
                 // Unlisted text throws.
-                if (StringSwitchTables.LO.TryGetValue(text, out int index))
+                if (StringSwitchTables.CalendarPermissionLevelTypeValues.TryGetValue(text, out int index))
                 {
                     switch (index)
                     {

@@ -16,7 +16,7 @@ namespace Rebex.Exchange
     internal class CalendarPermissionSetXmlWriter : XmlObjectWriter<CalendarPermissionSet>
     {
 
-        private CalendarPermissionXmlWriter JR;
+        private CalendarPermissionXmlWriter calendarPermissionWriter;
 
         public CalendarPermissionSetXmlWriter(string ElementName, string XmlNamespace)
             : base(ElementName, XmlNamespace)
@@ -46,8 +46,8 @@ namespace Rebex.Exchange
                 {
                     // The lookup is repeated per item but always resolves to the same pooled
                     // instance.
-                    JR = CalendarPermissionXmlWriter.GetWriter("CalendarPermission", "http://schemas.microsoft.com/exchange/services/2006/types");
-                    JR.Write(xw, o);
+                    calendarPermissionWriter = CalendarPermissionXmlWriter.GetWriter("CalendarPermission", "http://schemas.microsoft.com/exchange/services/2006/types");
+                    calendarPermissionWriter.Write(xw, o);
                 }
 
                 xw.WriteEndElement();

@@ -16,12 +16,12 @@ namespace Rebex.Exchange
     internal class CalendarPermissionXmlWriter : XmlObjectWriter<CalendarPermission>
     {
 
-        private BasePermissionXmlWriter J;
+        private BasePermissionXmlWriter basePermissionWriter;
 
         public CalendarPermissionXmlWriter(string ElementName, string XmlNamespace)
             : base(ElementName, XmlNamespace)
         {
-            J = BasePermissionXmlWriter.GetWriter(null, XmlNamespace);
+            basePermissionWriter = BasePermissionXmlWriter.GetWriter(null, XmlNamespace);
         }
         public static CalendarPermissionXmlWriter GetWriter(string ElementName, string XmlNamespace)
         {
@@ -39,7 +39,7 @@ namespace Rebex.Exchange
                 xw.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
 
             // The shared fields must precede ReadItems and the level to keep schema order.
-            J.Write(xw, value);
+            basePermissionWriter.Write(xw, value);
 
             if (value.ReadItemsSpecified)
                 ValueWriter.Write(xw, value.ReadItems, "ReadItems", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);

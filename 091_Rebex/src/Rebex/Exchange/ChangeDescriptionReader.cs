@@ -40,23 +40,23 @@ namespace Rebex.Exchange
 				if (reader.NodeType == System.Xml.XmlNodeType.Element || reader.NodeType == System.Xml.XmlNodeType.Attribute)
 				{
 					string name = reader.LocalName;
-					// All three kinds write target.D; the last one read takes effect.
+					// All three kinds write target.Path; the last one read takes effect.
 					if (name == "IndexedFieldURI")
 					{
 						indexedFieldReader = PathToIndexedFieldReader.GetReader("IndexedFieldURI");
-						target.D = indexedFieldReader.Read(reader.ReadSubtree());
+						target.Path = indexedFieldReader.Read(reader.ReadSubtree());
 						SkipToEndElement(reader, "IndexedFieldURI");
 					}
 					else if (name == "ExtendedFieldURI")
 					{
 						extendedFieldReader = PathToExtendedFieldReader.GetReader("ExtendedFieldURI");
-						target.D = extendedFieldReader.Read(reader.ReadSubtree());
+						target.Path = extendedFieldReader.Read(reader.ReadSubtree());
 						SkipToEndElement(reader, "ExtendedFieldURI");
 					}
 					else if (name == "FieldURI")
 					{
 						fieldReader = PathToUnindexedFieldReader.GetReader("FieldURI");
-						target.D = fieldReader.Read(reader.ReadSubtree());
+						target.Path = fieldReader.Read(reader.ReadSubtree());
 						SkipToEndElement(reader, "FieldURI");
 					}
 				}

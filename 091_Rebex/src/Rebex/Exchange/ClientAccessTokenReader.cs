@@ -8,70 +8,70 @@ namespace Rebex.Exchange {
 		/// <summary>
 		/// Creates a new deserializer.
 		/// </summary>
-		public ClientAccessTokenReader(string D) : base(D) {
+		public ClientAccessTokenReader(string elementName) : base(elementName) {
 		}
 
-		public static ClientAccessTokenReader GetReader(string D) {
-			ClientAccessTokenReader instance = XmlReaderCache.Find<ClientAccessTokenReader>(D);
+		public static ClientAccessTokenReader GetReader(string elementName) {
+			ClientAccessTokenReader instance = XmlReaderCache.Find<ClientAccessTokenReader>(elementName);
 			if (instance == null) {
-				instance = new ClientAccessTokenReader(D);
+				instance = new ClientAccessTokenReader(elementName);
 				XmlReaderCache.Add(instance);
 			}
 			return instance;
 		}
 		
-		public override void Read(System.Xml.XmlReader D, ClientAccessToken C)  {
-			if (IsAtStart(D)) {
-				Advance(D);
+		public override void Read(System.Xml.XmlReader reader, ClientAccessToken target)  {
+			if (IsAtStart(reader)) {
+				Advance(reader);
 			}
 
 			do {
-				switch (D.NodeType) {
+				switch (reader.NodeType) {
 				case System.Xml.XmlNodeType.Element:
 				case System.Xml.XmlNodeType.Attribute:
-					switch (D.LocalName) {
+					switch (reader.LocalName) {
 					case "Id":
 						// On an empty element there is no text node to step onto, so nothing is
 						// read and the field keeps its prior value.
-						if (!D.IsEmptyElement) {
+						if (!reader.IsEmptyElement) {
 							// Moves onto the first child node. If that node is not text (for
 							// example a nested element), Value is empty.
-							D.Read();
-							string value = D.Value;
-							C.Id = value;
+							reader.Read();
+							string value = reader.Value;
+							target.Id = value;
 						}
 						break;
 					case "TokenType":
-						if (!D.IsEmptyElement) {
-							D.Read();
-							string value2 = D.Value;
+						if (!reader.IsEmptyElement) {
+							reader.Read();
+							string value2 = reader.Value;
 							// The token type text is mapped through ClientAccessTokenTypeTypeTextParser.Parse rather than stored raw.
-							C.TokenType = ClientAccessTokenTypeTypeTextParser.Parse(value2);
+							target.TokenType = ClientAccessTokenTypeTypeTextParser.Parse(value2);
 						}
 						break;
 					case "TokenValue":
-						if (!D.IsEmptyElement) {
-							D.Read();
-							string value3 = D.Value;
-							C.TokenValue = value3;
+						if (!reader.IsEmptyElement) {
+							reader.Read();
+							string value3 = reader.Value;
+							target.TokenValue = value3;
 						}
 						break;
 					case "TTL":
-						if (!D.IsEmptyElement) {
-							D.Read();
-							string value4 = D.Value;
+						if (!reader.IsEmptyElement) {
+							reader.Read();
+							string value4 = reader.Value;
 							// TTL is kept as the raw string and is not converted to a number or
 							// time span.
-							C.TTL = value4;
+							target.TTL = value4;
 						}
 						break;
 					}
 					break;
 				}
 				if (NeedsAdvance) {
-					Advance(D);
+					Advance(reader);
 				}
-			} while (HasMoreNodes(D));
+			} while (HasMoreNodes(reader));
 		}
 	}
 

@@ -39,9 +39,9 @@ namespace Rebex.Exchange
                 if ((r.NodeType == XmlNodeType.Element || r.NodeType == XmlNodeType.Attribute)) {
                     string localName;
                     if ((localName = r.LocalName) != null) {
-                        // The table is built lazily into the static StringSwitchTables.JC and shared by every
+                        // The table is built lazily into the static StringSwitchTables.CompleteNameElements and shared by every
                         // call. Ten names fill indexes 0 to 9, matching the case labels below.
-                        if (StringSwitchTables.JC == null) {
+                        if (StringSwitchTables.CompleteNameElements == null) {
                             Dictionary<string, int> indexes = new Dictionary<string, int> (10);
                             indexes.Add ("Title", 0);
                             indexes.Add ("FirstName", 1);
@@ -53,12 +53,12 @@ namespace Rebex.Exchange
                             indexes.Add ("Nickname", 7);
                             indexes.Add ("YomiFirstName", 8);
                             indexes.Add ("YomiLastName", 9);
-                            StringSwitchTables.JC = indexes;
+                            StringSwitchTables.CompleteNameElements = indexes;
                         }
                         int index;
                         // Unknown names fall through with no action, because this reader has no
                         // fallback.
-                        if (StringSwitchTables.JC.TryGetValue (localName, out index)) {
+                        if (StringSwitchTables.CompleteNameElements.TryGetValue (localName, out index)) {
                             switch (index) {
                                 case 0:
                                     // An empty element leaves its field unchanged.

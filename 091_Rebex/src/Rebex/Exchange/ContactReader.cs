@@ -55,10 +55,10 @@ namespace Rebex.Exchange
                     string localName;
                     if ((localName = r.LocalName) != null) {
                         // The name-to-index table is built on first use and kept in the static
-                        // StringSwitchTables.TC, so every later call and every instance shares it. Two threads
+                        // StringSwitchTables.ContactElements, so every later call and every instance shares it. Two threads
                         // arriving first together may each build a table; the last assignment wins
                         // and both tables hold the same entries.
-                        if (StringSwitchTables.TC == null) {
+                        if (StringSwitchTables.ContactElements == null) {
                             // The capacity of 42 matches the number of names added below, indexes
                             // 0 to 41.
                             Dictionary<string, int> indexes = new Dictionary<string, int> (42);
@@ -107,12 +107,12 @@ namespace Rebex.Exchange
                             indexes.Add ("DirectoryId", 39);
                             indexes.Add ("ManagerMailbox", 40);
                             indexes.Add ("DirectReports", 41);
-                            StringSwitchTables.TC = indexes;
+                            StringSwitchTables.ContactElements = indexes;
                         }
                         int index;
                         // Names missing from the table go to the fallback reader rather than being
                         // dropped.
-                        if (StringSwitchTables.TC.TryGetValue (localName, out index)) {
+                        if (StringSwitchTables.ContactElements.TryGetValue (localName, out index)) {
                             switch (index) {
                                 case 0:
                                     // An empty element such as <FileAs/> has no text node, so the
@@ -269,10 +269,10 @@ namespace Rebex.Exchange
                                         r.Read ();
                                         string value = r.Value;
                                         // Convert.ToDateTime uses the current culture and throws
-                                        // FormatException on text it cannot parse. In that case TR
+                                        // FormatException on text it cannot parse. In that case BirthdaySpecified
                                         // stays false and the exception leaves this method.
-                                        xmlResponse.AR = System.Convert.ToDateTime (value);
-                                        xmlResponse.TR = true;
+                                        xmlResponse.Birthday = System.Convert.ToDateTime (value);
+                                        xmlResponse.BirthdaySpecified = true;
                                     }
                                     break;
                                 case 14:
@@ -402,8 +402,8 @@ namespace Rebex.Exchange
                                         string value = r.Value;
                                         // The flag pairs with the converted value, as for
                                         // FileAsMapping.
-                                        xmlResponse.HR = PhysicalAddressIndexTypeTextParser.Parse (value);
-                                        xmlResponse.PR = true;
+                                        xmlResponse.PostalAddressIndex = PhysicalAddressIndexTypeTextParser.Parse (value);
+                                        xmlResponse.PostalAddressIndexSpecified = true;
                                     }
                                     break;
                                 case 26:
@@ -431,8 +431,8 @@ namespace Rebex.Exchange
                                     if (!r.IsEmptyElement) {
                                         r.Read ();
                                         string value = r.Value;
-                                        xmlResponse.XR = System.Convert.ToDateTime (value);
-                                        xmlResponse.MR = true;
+                                        xmlResponse.WeddingAnniversary = System.Convert.ToDateTime (value);
+                                        xmlResponse.WeddingAnniversarySpecified = true;
                                     }
                                     break;
                                 case 30:
@@ -442,8 +442,8 @@ namespace Rebex.Exchange
                                         // Convert.ToBoolean accepts only "True" or "False" in any
                                         // letter case and throws on anything else, including "1"
                                         // and "0".
-                                        xmlResponse.DQ = System.Convert.ToBoolean (value);
-                                        xmlResponse.CQ = true;
+                                        xmlResponse.HasPicture = System.Convert.ToBoolean (value);
+                                        xmlResponse.HasPictureSpecified = true;
                                     }
                                     break;
                                 case 31:

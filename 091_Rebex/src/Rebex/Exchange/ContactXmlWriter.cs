@@ -106,11 +106,11 @@ namespace Rebex.Exchange
                 writer.WriteEndElement();
             }
             ValueWriter.Write(writer, contact.AssistantName, "AssistantName", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
-            // Birthday is written only when TR is set. Without the flag, an unset date would go
+            // Birthday is written only when BirthdaySpecified is set. Without the flag, an unset date would go
             // out as its default value.
-            if (contact.TR)
+            if (contact.BirthdaySpecified)
             {
-                ValueWriter.Write(writer, contact.AR, "Birthday", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+                ValueWriter.Write(writer, contact.Birthday, "Birthday", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             }
             ValueWriter.Write(writer, contact.BusinessHomePage, "BusinessHomePage", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             if (contact.Children != null)
@@ -134,7 +134,7 @@ namespace Rebex.Exchange
                 writer.WriteEndElement();
             }
             // ContactSource is written only when ContactSourceSpecified is set. The same flag-then-value pattern
-            // applies to PostalAddressIndex (PR), WeddingAnniversary (MR) and HasPicture (CQ).
+            // applies to PostalAddressIndex (PostalAddressIndexSpecified), WeddingAnniversary (WeddingAnniversarySpecified) and HasPicture (HasPictureSpecified).
             if (contact.ContactSourceSpecified)
             {
                 ValueWriter.Write(writer, contact.ContactSource, "ContactSource", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
@@ -155,20 +155,20 @@ namespace Rebex.Exchange
             ValueWriter.Write(writer, contact.Manager, "Manager", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             ValueWriter.Write(writer, contact.Mileage, "Mileage", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             ValueWriter.Write(writer, contact.OfficeLocation, "OfficeLocation", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
-            if (contact.PR)
+            if (contact.PostalAddressIndexSpecified)
             {
-                ValueWriter.Write(writer, contact.HR, "PostalAddressIndex", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+                ValueWriter.Write(writer, contact.PostalAddressIndex, "PostalAddressIndex", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             }
             ValueWriter.Write(writer, contact.Profession, "Profession", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             ValueWriter.Write(writer, contact.SpouseName, "SpouseName", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             ValueWriter.Write(writer, contact.Surname, "Surname", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
-            if (contact.MR)
+            if (contact.WeddingAnniversarySpecified)
             {
-                ValueWriter.Write(writer, contact.XR, "WeddingAnniversary", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+                ValueWriter.Write(writer, contact.WeddingAnniversary, "WeddingAnniversary", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             }
-            if (contact.CQ)
+            if (contact.HasPictureSpecified)
             {
-                ValueWriter.Write(writer, contact.DQ, "HasPicture", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+                ValueWriter.Write(writer, contact.HasPicture, "HasPicture", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             }
             ValueWriter.Write(writer, contact.PhoneticFullName, "PhoneticFullName", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             ValueWriter.Write(writer, contact.PhoneticFirstName, "PhoneticFirstName", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);

@@ -19,11 +19,11 @@ namespace Rebex.Exchange
             if ((text = value) != null)
             {
                 // The table is built on the first call and reused afterwards.
-                if (StringSwitchTables.EO == null)
+                if (StringSwitchTables.ContainmentComparisonTypeValues == null)
                 {
                     // The capacity of 8 equals the entry count, and each number must equal a case
                     // label below.
-                    StringSwitchTables.EO = new Dictionary<string, int>(8)
+                    StringSwitchTables.ContainmentComparisonTypeValues = new Dictionary<string, int>(8)
                     {
                         {
                             "Exact",
@@ -61,7 +61,7 @@ namespace Rebex.Exchange
                 }
                 // For example, "LooseAndIgnoreNonSpace" gives index 6, which returns
                 // LooseAndIgnoreNonSpace. Unlisted names throw.
-                if (StringSwitchTables.EO.TryGetValue(text, out int index))
+                if (StringSwitchTables.ContainmentComparisonTypeValues.TryGetValue(text, out int index))
                 {
                     switch (index)
                     {

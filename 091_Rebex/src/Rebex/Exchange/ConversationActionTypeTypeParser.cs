@@ -12,7 +12,7 @@ namespace Rebex.Exchange {
             if ((text = value) != null) {
                 // The static field stays null until the first non-null call. Then all nine names
                 // are added and the table is stored.
-                if (StringSwitchTables.IO == null) {
+                if (StringSwitchTables.ConversationActionTypeTypeValues == null) {
                     // The capacity of 9 matches the entries. "Delete" and "AlwaysDelete" are
                     // separate keys, because the whole string is compared. Each index from 0 to 8
                     // must stay unique, since Add throws on a duplicate key.
@@ -26,11 +26,11 @@ namespace Rebex.Exchange {
                     dictionary.Add("SetReadState", 6);
                     dictionary.Add("SetRetentionPolicy", 7);
                     dictionary.Add("Flag", 8);
-                    StringSwitchTables.IO = dictionary;
+                    StringSwitchTables.ConversationActionTypeTypeValues = dictionary;
                 }
                 // Here the index equals the case order, but the link comes from the switch, not
                 // the position. A name without a case falls through to the exception.
-                if (StringSwitchTables.IO.TryGetValue(text, out int index)) switch (index) {
+                if (StringSwitchTables.ConversationActionTypeTypeValues.TryGetValue(text, out int index)) switch (index) {
                         case 0:return ConversationActionTypeType.AlwaysCategorize;
                         case 1:return ConversationActionTypeType.AlwaysDelete;
                         case 2:return ConversationActionTypeType.AlwaysMove;

@@ -4,7 +4,7 @@ using System.Xml;
 namespace Rebex.Exchange
 {
 	using System.Collections.Generic;
-	internal class ConversationSummaryReader:XmlObjectReader<XGY> {
+	internal class ConversationSummaryReader:XmlObjectReader<ConversationSummary> {
 		ItemIdReader itemIdParser;
 		RecurringMasterItemIdReader recurringMasterParser;
 		RecurringMasterItemIdRangesReader recurringRangesParser;
@@ -27,7 +27,7 @@ namespace Rebex.Exchange
 		/// response leaves the member, and its "was set" flag, at whatever value the target already
 		/// had.
 		/// </summary>
-		public override void Read(XmlReader reader,XGY target) {
+		public override void Read(XmlReader reader,ConversationSummary target) {
 			if(IsAtStart(reader)) Advance(reader);
 			do {
 				// Attributes are handled like elements here, so an attribute whose local name
@@ -70,7 +70,7 @@ namespace Rebex.Exchange
 							}
 							// Only children named "String" are collected; any other child in the
 							// list is passed over without being added.
-							target.O = recipients.ToArray();
+							target.UniqueRecipients = recipients.ToArray();
 							break;
 						case "GlobalUniqueRecipients":
 							XmlReader globalRecipientsReader=reader.ReadSubtree();
@@ -87,7 +87,7 @@ namespace Rebex.Exchange
 								}
 								Advance(globalRecipientsReader);
 							}
-							target.A = globalRecipients.ToArray();
+							target.GlobalUniqueRecipients = globalRecipients.ToArray();
 							break;
 						case "UniqueUnreadSenders":
 							XmlReader unreadSendersReader=reader.ReadSubtree();
@@ -104,7 +104,7 @@ namespace Rebex.Exchange
 								}
 								Advance(unreadSendersReader);
 							}
-							target.T = unreadSenders.ToArray();
+							target.UniqueUnreadSenders = unreadSenders.ToArray();
 							break;
 						case "GlobalUniqueUnreadSenders":
 							XmlReader globalUnreadSendersReader=reader.ReadSubtree();
@@ -121,7 +121,7 @@ namespace Rebex.Exchange
 								}
 								Advance(globalUnreadSendersReader);
 							}
-							target.J = globalUnreadSenders.ToArray();
+							target.GlobalUniqueUnreadSenders = globalUnreadSenders.ToArray();
 							break;
 						case "UniqueSenders":
 							XmlReader sendersReader=reader.ReadSubtree();
@@ -138,7 +138,7 @@ namespace Rebex.Exchange
 								}
 								Advance(sendersReader);
 							}
-							target.R = senders.ToArray();
+							target.UniqueSenders = senders.ToArray();
 							break;
 						case "GlobalUniqueSenders":
 							XmlReader globalSendersReader=reader.ReadSubtree();
@@ -155,7 +155,7 @@ namespace Rebex.Exchange
 								}
 								Advance(globalSendersReader);
 							}
-							target.Q = globalSenders.ToArray();
+							target.GlobalUniqueSenders = globalSenders.ToArray();
 							break;
 						case "LastDeliveryTime":
 							// The timestamp is parsed with Convert.ToDateTime, which uses the
@@ -192,7 +192,7 @@ namespace Rebex.Exchange
 								}
 								Advance(categoriesReader);
 							}
-							target.Z = categories.ToArray();
+							target.Categories = categories.ToArray();
 							break;
 						case "GlobalCategories":
 							XmlReader globalCategoriesReader=reader.ReadSubtree();
@@ -209,7 +209,7 @@ namespace Rebex.Exchange
 								}
 								Advance(globalCategoriesReader);
 							}
-							target.I = globalCategories.ToArray();
+							target.GlobalCategories = globalCategories.ToArray();
 							break;
 						case "FlagStatus":
 							if(reader.IsEmptyElement) {break;}
@@ -309,7 +309,7 @@ namespace Rebex.Exchange
 								}
 								Advance(itemClassesReader);
 							}
-							target.HC = itemClasses.ToArray();
+							target.ItemClasses = itemClasses.ToArray();
 							break;
 						case "GlobalItemClasses":
 							XmlReader globalItemClassesReader=reader.ReadSubtree();
@@ -326,7 +326,7 @@ namespace Rebex.Exchange
 								}
 								Advance(globalItemClassesReader);
 							}
-							target.PC = globalItemClasses.ToArray();
+							target.GlobalItemClasses = globalItemClasses.ToArray();
 							break;
 						case "Importance":
 							if(reader.IsEmptyElement) {break;}

@@ -58,73 +58,73 @@ namespace Rebex.Exchange
             }
             // A null array writes nothing inside the wrapper. An empty array still produces the
             // wrapper element with no children.
-            if ((obj.D != null))
+            if ((obj.Items != null))
             {
-                for (int i = 0; (i < obj.D.Length); i = (i + 1))
+                for (int i = 0; (i < obj.Items.Length); i = (i + 1))
                 {
                     // Dispatch compares the exact runtime type, not assignability. An element
                     // whose type is a subclass of one of these types, or any other unlisted type,
                     // is skipped silently. A null element throws here. Because the types are
                     // distinct, at most one branch runs per element even though the checks are not
                     // chained with else.
-                    if ((obj.D[i].GetType() == typeof(Message)))
+                    if ((obj.Items[i].GetType() == typeof(Message)))
                     {
                         // The writer is fetched from the shared cache on every element. The field
                         // only holds the last writer fetched and carries no state between calls.
                         this.messageWriter = MessageXmlWriter.GetWriter("Message", "http://schemas.microsoft.com/exchange/services/2006/types");
-                        this.messageWriter.Write(writer, ((Message)(obj.D[i])));
+                        this.messageWriter.Write(writer, ((Message)(obj.Items[i])));
                     }
-                    if ((obj.D[i].GetType() == typeof(DistributionList)))
+                    if ((obj.Items[i].GetType() == typeof(DistributionList)))
                     {
                         this.distributionListWriter = DistributionListXmlWriter.GetWriter("DistributionList", "http://schemas.microsoft.com/exchange/services/2006/types");
-                        this.distributionListWriter.Write(writer, ((DistributionList)(obj.D[i])));
+                        this.distributionListWriter.Write(writer, ((DistributionList)(obj.Items[i])));
                     }
-                    if ((obj.D[i].GetType() == typeof(MeetingRequest)))
+                    if ((obj.Items[i].GetType() == typeof(MeetingRequest)))
                     {
                         this.meetingRequestWriter = MeetingRequestXmlWriter.GetWriter("MeetingRequest", "http://schemas.microsoft.com/exchange/services/2006/types");
-                        this.meetingRequestWriter.Write(writer, ((MeetingRequest)(obj.D[i])));
+                        this.meetingRequestWriter.Write(writer, ((MeetingRequest)(obj.Items[i])));
                     }
-                    if ((obj.D[i].GetType() == typeof(MeetingMessage)))
+                    if ((obj.Items[i].GetType() == typeof(MeetingMessage)))
                     {
                         this.meetingMessageWriter = MeetingMessageXmlWriter.GetWriter("MeetingMessage", "http://schemas.microsoft.com/exchange/services/2006/types");
-                        this.meetingMessageWriter.Write(writer, ((MeetingMessage)(obj.D[i])));
+                        this.meetingMessageWriter.Write(writer, ((MeetingMessage)(obj.Items[i])));
                     }
-                    if ((obj.D[i].GetType() == typeof(CalendarItem)))
+                    if ((obj.Items[i].GetType() == typeof(CalendarItem)))
                     {
                         this.calendarItemWriter = CalendarItemXmlWriter.GetObjectXmlWriter("CalendarItem", "http://schemas.microsoft.com/exchange/services/2006/types");
-                        this.calendarItemWriter.Write(writer, ((CalendarItem)(obj.D[i])));
+                        this.calendarItemWriter.Write(writer, ((CalendarItem)(obj.Items[i])));
                     }
-                    if ((obj.D[i].GetType() == typeof(MeetingCancellation)))
+                    if ((obj.Items[i].GetType() == typeof(MeetingCancellation)))
                     {
                         this.meetingCancellationWriter = MeetingCancellationXmlWriter.GetWriter("MeetingCancellation", "http://schemas.microsoft.com/exchange/services/2006/types");
-                        this.meetingCancellationWriter.Write(writer, ((MeetingCancellation)(obj.D[i])));
+                        this.meetingCancellationWriter.Write(writer, ((MeetingCancellation)(obj.Items[i])));
                     }
-                    if ((obj.D[i].GetType() == typeof(PostItem)))
+                    if ((obj.Items[i].GetType() == typeof(PostItem)))
                     {
                         this.postItemWriter = PostItemXmlWriter.GetWriter("PostItem", "http://schemas.microsoft.com/exchange/services/2006/types");
-                        this.postItemWriter.Write(writer, ((PostItem)(obj.D[i])));
+                        this.postItemWriter.Write(writer, ((PostItem)(obj.Items[i])));
                     }
-                    if ((obj.D[i].GetType() == typeof(TaskItem)))
+                    if ((obj.Items[i].GetType() == typeof(TaskItem)))
                     {
                         this.taskWriter = TaskXmlWriter.GetWriter("Task", "http://schemas.microsoft.com/exchange/services/2006/types");
-                        this.taskWriter.Write(writer, ((TaskItem)(obj.D[i])));
+                        this.taskWriter.Write(writer, ((TaskItem)(obj.Items[i])));
                     }
-                    if ((obj.D[i].GetType() == typeof(Contact)))
+                    if ((obj.Items[i].GetType() == typeof(Contact)))
                     {
                         this.contactWriter = ContactXmlWriter.GetWriter("Contact", "http://schemas.microsoft.com/exchange/services/2006/types");
-                        this.contactWriter.Write(writer, ((Contact)(obj.D[i])));
+                        this.contactWriter.Write(writer, ((Contact)(obj.Items[i])));
                     }
-                    if ((obj.D[i].GetType() == typeof(Item)))
+                    if ((obj.Items[i].GetType() == typeof(Item)))
                     {
                         this.itemWriter = ItemXmlWriter.GetWriter("Item", "http://schemas.microsoft.com/exchange/services/2006/types");
                         // This branch passes the element without a cast, which fits because this
                         // is the exact base item type.
-                        this.itemWriter.Write(writer, obj.D[i]);
+                        this.itemWriter.Write(writer, obj.Items[i]);
                     }
-                    if ((obj.D[i].GetType() == typeof(MeetingResponse)))
+                    if ((obj.Items[i].GetType() == typeof(MeetingResponse)))
                     {
                         this.meetingResponseWriter = MeetingResponseXmlWriter.GetWriter("MeetingResponse", "http://schemas.microsoft.com/exchange/services/2006/types");
-                        this.meetingResponseWriter.Write(writer, ((MeetingResponse)(obj.D[i])));
+                        this.meetingResponseWriter.Write(writer, ((MeetingResponse)(obj.Items[i])));
                     }
                 }
             }
@@ -482,7 +482,7 @@ namespace Rebex.Exchange
     /// fields are left out when their flag is false. The calls run in the order the elements must
     /// appear.
     /// </summary>
-    internal class ConversationSummaryWriter : XmlObjectWriter<XGY>
+    internal class ConversationSummaryWriter : XmlObjectWriter<ConversationSummary>
     {
         ItemIdXmlWriter itemIdWriter;
         RecurringMasterItemIdXmlWriter recurringMasterItemIdWriter;
@@ -506,7 +506,7 @@ namespace Rebex.Exchange
                 return w;
             }
         }
-        public override void Write(XmlWriter writer, XGY obj)
+        public override void Write(XmlWriter writer, ConversationSummary obj)
         {
             if ((ElementName != null))
             {
@@ -521,60 +521,60 @@ namespace Rebex.Exchange
                 this.itemIdWriter.Write(writer, obj.ConversationId);
             }
             ValueWriter.Write(writer, obj.ConversationTopic, "ConversationTopic", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
-            if ((obj.O != null))
+            if ((obj.UniqueRecipients != null))
             {
                 // Each string list becomes a wrapper with the fixed prefix "t" and one String
                 // child per entry. The entries are passed on unchanged, so a null entry is handled
                 // however ValueWriter.C treats null.
                 writer.WriteStartElement("t", "UniqueRecipients", "http://schemas.microsoft.com/exchange/services/2006/types");
-                for (int i = 0; (i < obj.O.Length); i = (i + 1))
+                for (int i = 0; (i < obj.UniqueRecipients.Length); i = (i + 1))
                 {
-                    ValueWriter.Write(writer, obj.O[i], "String", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+                    ValueWriter.Write(writer, obj.UniqueRecipients[i], "String", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
                 }
                 writer.WriteEndElement();
             }
-            if ((obj.A != null))
+            if ((obj.GlobalUniqueRecipients != null))
             {
                 writer.WriteStartElement("t", "GlobalUniqueRecipients", "http://schemas.microsoft.com/exchange/services/2006/types");
-                for (int i = 0; (i < obj.A.Length); i = (i + 1))
+                for (int i = 0; (i < obj.GlobalUniqueRecipients.Length); i = (i + 1))
                 {
-                    ValueWriter.Write(writer, obj.A[i], "String", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+                    ValueWriter.Write(writer, obj.GlobalUniqueRecipients[i], "String", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
                 }
                 writer.WriteEndElement();
             }
-            if ((obj.T != null))
+            if ((obj.UniqueUnreadSenders != null))
             {
                 writer.WriteStartElement("t", "UniqueUnreadSenders", "http://schemas.microsoft.com/exchange/services/2006/types");
-                for (int i = 0; (i < obj.T.Length); i = (i + 1))
+                for (int i = 0; (i < obj.UniqueUnreadSenders.Length); i = (i + 1))
                 {
-                    ValueWriter.Write(writer, obj.T[i], "String", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+                    ValueWriter.Write(writer, obj.UniqueUnreadSenders[i], "String", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
                 }
                 writer.WriteEndElement();
             }
-            if ((obj.J != null))
+            if ((obj.GlobalUniqueUnreadSenders != null))
             {
                 writer.WriteStartElement("t", "GlobalUniqueUnreadSenders", "http://schemas.microsoft.com/exchange/services/2006/types");
-                for (int i = 0; (i < obj.J.Length); i = (i + 1))
+                for (int i = 0; (i < obj.GlobalUniqueUnreadSenders.Length); i = (i + 1))
                 {
-                    ValueWriter.Write(writer, obj.J[i], "String", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+                    ValueWriter.Write(writer, obj.GlobalUniqueUnreadSenders[i], "String", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
                 }
                 writer.WriteEndElement();
             }
-            if ((obj.R != null))
+            if ((obj.UniqueSenders != null))
             {
                 writer.WriteStartElement("t", "UniqueSenders", "http://schemas.microsoft.com/exchange/services/2006/types");
-                for (int i = 0; (i < obj.R.Length); i = (i + 1))
+                for (int i = 0; (i < obj.UniqueSenders.Length); i = (i + 1))
                 {
-                    ValueWriter.Write(writer, obj.R[i], "String", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+                    ValueWriter.Write(writer, obj.UniqueSenders[i], "String", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
                 }
                 writer.WriteEndElement();
             }
-            if ((obj.Q != null))
+            if ((obj.GlobalUniqueSenders != null))
             {
                 writer.WriteStartElement("t", "GlobalUniqueSenders", "http://schemas.microsoft.com/exchange/services/2006/types");
-                for (int i = 0; (i < obj.Q.Length); i = (i + 1))
+                for (int i = 0; (i < obj.GlobalUniqueSenders.Length); i = (i + 1))
                 {
-                    ValueWriter.Write(writer, obj.Q[i], "String", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+                    ValueWriter.Write(writer, obj.GlobalUniqueSenders[i], "String", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
                 }
                 writer.WriteEndElement();
             }
@@ -588,21 +588,21 @@ namespace Rebex.Exchange
             {
                 ValueWriter.Write(writer, obj.GlobalLastDeliveryTime, "GlobalLastDeliveryTime", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             }
-            if ((obj.Z != null))
+            if ((obj.Categories != null))
             {
                 writer.WriteStartElement("t", "Categories", "http://schemas.microsoft.com/exchange/services/2006/types");
-                for (int i = 0; (i < obj.Z.Length); i = (i + 1))
+                for (int i = 0; (i < obj.Categories.Length); i = (i + 1))
                 {
-                    ValueWriter.Write(writer, obj.Z[i], "String", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+                    ValueWriter.Write(writer, obj.Categories[i], "String", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
                 }
                 writer.WriteEndElement();
             }
-            if ((obj.I != null))
+            if ((obj.GlobalCategories != null))
             {
                 writer.WriteStartElement("t", "GlobalCategories", "http://schemas.microsoft.com/exchange/services/2006/types");
-                for (int i = 0; (i < obj.I.Length); i = (i + 1))
+                for (int i = 0; (i < obj.GlobalCategories.Length); i = (i + 1))
                 {
-                    ValueWriter.Write(writer, obj.I[i], "String", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+                    ValueWriter.Write(writer, obj.GlobalCategories[i], "String", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
                 }
                 writer.WriteEndElement();
             }
@@ -646,22 +646,22 @@ namespace Rebex.Exchange
             {
                 ValueWriter.Write(writer, obj.GlobalSize, "GlobalSize", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             }
-            if ((obj.HC != null))
+            if ((obj.ItemClasses != null))
             {
                 // Item classes are written as ItemClass children rather than String children.
                 writer.WriteStartElement("t", "ItemClasses", "http://schemas.microsoft.com/exchange/services/2006/types");
-                for (int i = 0; (i < obj.HC.Length); i = (i + 1))
+                for (int i = 0; (i < obj.ItemClasses.Length); i = (i + 1))
                 {
-                    ValueWriter.Write(writer, obj.HC[i], "ItemClass", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+                    ValueWriter.Write(writer, obj.ItemClasses[i], "ItemClass", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
                 }
                 writer.WriteEndElement();
             }
-            if ((obj.PC != null))
+            if ((obj.GlobalItemClasses != null))
             {
                 writer.WriteStartElement("t", "GlobalItemClasses", "http://schemas.microsoft.com/exchange/services/2006/types");
-                for (int i = 0; (i < obj.PC.Length); i = (i + 1))
+                for (int i = 0; (i < obj.GlobalItemClasses.Length); i = (i + 1))
                 {
-                    ValueWriter.Write(writer, obj.PC[i], "ItemClass", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+                    ValueWriter.Write(writer, obj.GlobalItemClasses[i], "ItemClass", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
                 }
                 writer.WriteEndElement();
             }

@@ -57,12 +57,12 @@ namespace Rebex.Exchange
       if (ElementName != null)
         writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
       baseWriter.Write(writer, request);
-      if (request.YT != null)
+      if (request.UserConfigurationName != null)
       {
         // The child writer comes from the shared cache on each call. The field only holds the last
         // instance returned; it is not set up in the constructor.
         configurationNameWriter = UserConfigurationNameWriter.GetWriter("UserConfigurationName", "http://schemas.microsoft.com/exchange/services/2006/messages");
-        configurationNameWriter.WriteObject(writer, request.YT);
+        configurationNameWriter.WriteObject(writer, request.UserConfigurationName);
       }
       // The value is cast to Enum so the enum overload of ValueWriter.C is chosen. It is written
       // even when the configuration name was skipped.
@@ -709,19 +709,19 @@ namespace Rebex.Exchange
       baseWriter.Write(writer, request);
       // The mailbox is written only when its runtime type is exactly EmailAddress. Any other type,
       // including a subclass, is dropped without an error.
-      if (request.UT != null)
-        if (request.UT.GetType() == typeof(EmailAddress))
+      if (request.Mailbox != null)
+        if (request.Mailbox.GetType() == typeof(EmailAddress))
         {
           mailboxWriter = EmailAddressXmlWriter.GetWriter("Mailbox", "http://schemas.microsoft.com/exchange/services/2006/types");
-          mailboxWriter.WriteObject(writer, request.UT);
+          mailboxWriter.WriteObject(writer, request.Mailbox);
         }
       // The settings are written only when their runtime type is exactly UserOofSettings. Other types are
       // dropped.
-      if (request.HT != null)
-        if (request.HT.GetType() == typeof(UserOofSettings))
+      if (request.UserOofSettings != null)
+        if (request.UserOofSettings.GetType() == typeof(UserOofSettings))
         {
           oofSettingsWriter = XmlWriter_OofSettings.GetWriter("UserOofSettings", "http://schemas.microsoft.com/exchange/services/2006/types");
-          oofSettingsWriter.WriteObject(writer, request.HT);
+          oofSettingsWriter.WriteObject(writer, request.UserOofSettings);
         }
       if (ElementName != null)
         writer.WriteEndElement();
@@ -819,11 +819,11 @@ namespace Rebex.Exchange
       if (ElementName != null)
         writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
       baseWriter.Write(writer, request);
-      if (request.RC != null)
-        if (request.RC.GetType() == typeof(SerializableTimeZone))
+      if (request.TimeZone != null)
+        if (request.TimeZone.GetType() == typeof(SerializableTimeZone))
         {
           timeZoneWriter = XmlWriter_SerializableTimeZone.GetWriter("TimeZone", "http://schemas.microsoft.com/exchange/services/2006/types");
-          timeZoneWriter.WriteObject(writer, request.RC);
+          timeZoneWriter.WriteObject(writer, request.TimeZone);
         }
       if (request.MailboxDataArray != null)
       {
@@ -1152,7 +1152,7 @@ namespace Rebex.Exchange
     }
 
     /// <summary>
-    /// At most one subscription element is written, chosen by the exact runtime type of RJ. Any
+    /// At most one subscription element is written, chosen by the exact runtime type of SubscriptionRequest. Any
     /// other type, or a subclass, writes no subscription element and still closes the request.
     /// </summary>
     public override void Write(XmlWriter writer, SubscribeType request)
@@ -1160,23 +1160,23 @@ namespace Rebex.Exchange
       if (ElementName != null)
         writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
       baseWriter.Write(writer, request);
-      if (request.RJ != null)
+      if (request.SubscriptionRequest != null)
       {
         // Each branch casts to the type it has just tested, so the cast cannot fail.
-        if (request.RJ.GetType() == typeof(PushSubscriptionRequestType))
+        if (request.SubscriptionRequest.GetType() == typeof(PushSubscriptionRequestType))
         {
           pushSubscriptionWriter = PushSubscriptionRequestWriter.GetWriter("PushSubscriptionRequest", "http://schemas.microsoft.com/exchange/services/2006/messages");
-          pushSubscriptionWriter.Write(writer, (PushSubscriptionRequestType)request.RJ);
+          pushSubscriptionWriter.Write(writer, (PushSubscriptionRequestType)request.SubscriptionRequest);
         }
-        if (request.RJ.GetType() == typeof(PullSubscriptionRequestType))
+        if (request.SubscriptionRequest.GetType() == typeof(PullSubscriptionRequestType))
         {
           pullSubscriptionWriter = PullSubscriptionRequestWriter.GetWriter("PullSubscriptionRequest", "http://schemas.microsoft.com/exchange/services/2006/messages");
-          pullSubscriptionWriter.Write(writer, (PullSubscriptionRequestType)request.RJ);
+          pullSubscriptionWriter.Write(writer, (PullSubscriptionRequestType)request.SubscriptionRequest);
         }
-        if (request.RJ.GetType() == typeof(StreamingSubscriptionRequestType))
+        if (request.SubscriptionRequest.GetType() == typeof(StreamingSubscriptionRequestType))
         {
           streamingSubscriptionWriter = StreamingSubscriptionRequestWriter.GetWriter("StreamingSubscriptionRequest", "http://schemas.microsoft.com/exchange/services/2006/messages");
-          streamingSubscriptionWriter.Write(writer, (StreamingSubscriptionRequestType)request.RJ);
+          streamingSubscriptionWriter.Write(writer, (StreamingSubscriptionRequestType)request.SubscriptionRequest);
         }
       }
       if (ElementName != null)

@@ -126,21 +126,21 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// Adds no fields of its own, so every element is handed to the shared fallback reader.
 	/// </summary>
-	internal class YUC : XmlObjectReader<GetAppMarketplaceUrlType>
+	internal class GetAppMarketplaceUrlReader : XmlObjectReader<GetAppMarketplaceUrlType>
 	{
 		private BaseRequestReader baseReader;
 
-		public YUC(string name) : base(name)
+		public GetAppMarketplaceUrlReader(string name) : base(name)
 		{
 			this.baseReader = BaseRequestReader.GetReader(null);
 		}
 
-		public static YUC GetReader(string name)
+		public static GetAppMarketplaceUrlReader GetReader(string name)
 		{
-			YUC yUC = XmlReaderCache.Find<YUC>(name);
+			GetAppMarketplaceUrlReader yUC = XmlReaderCache.Find<GetAppMarketplaceUrlReader>(name);
 			if (yUC == null)
 			{
-				yUC = new YUC(name);
+				yUC = new GetAppMarketplaceUrlReader(name);
 				XmlReaderCache.Add(yUC);
 			}
 			return yUC;
@@ -170,21 +170,21 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// Adds no fields of its own, so every element is handed to the shared fallback reader.
 	/// </summary>
-	internal class OUC : XmlObjectReader<GetAppManifestsType>
+	internal class GetAppManifestsReader : XmlObjectReader<GetAppManifestsType>
 	{
 		private BaseRequestReader baseReader;
 
-		public OUC(string name) : base(name)
+		public GetAppManifestsReader(string name) : base(name)
 		{
 			this.baseReader = BaseRequestReader.GetReader(null);
 		}
 
-		public static OUC GetReader(string name)
+		public static GetAppManifestsReader GetReader(string name)
 		{
-			OUC oUC = XmlReaderCache.Find<OUC>(name);
+			GetAppManifestsReader oUC = XmlReaderCache.Find<GetAppManifestsReader>(name);
 			if (oUC == null)
 			{
-				oUC = new OUC(name);
+				oUC = new GetAppManifestsReader(name);
 				XmlReaderCache.Add(oUC);
 			}
 			return oUC;
@@ -485,7 +485,7 @@ namespace Rebex.Exchange
 					else if (localName == "UserParameters")
 					{
 						this.userParametersReader = GetClientExtensionUserParametersReader.GetReader("UserParameters");
-						target.GW = this.userParametersReader.Read(reader.ReadSubtree());
+						target.UserParameters = this.userParametersReader.Read(reader.ReadSubtree());
 						SkipToEndElement(reader, "UserParameters");
 					}
 					else if (localName == "IsDebug")

@@ -11,7 +11,7 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// Parser for an element holding a mailbox, its status and a key.
 	/// </summary>
-	internal class LF : XmlObjectReader<DistributionListMember>
+	internal class DistributionListMemberReader : XmlObjectReader<DistributionListMember>
 	{	
 		/// <summary>
 		/// Holds the last parser fetched for a Mailbox child. It is fetched again for every
@@ -19,7 +19,7 @@ namespace Rebex.Exchange
 		/// </summary>
 		private EmailAddressTypeReader mailboxParser;
 
-		public LF(string defaultNamespace)
+		public DistributionListMemberReader(string defaultNamespace)
 			: base(defaultNamespace)
 		{
 		}
@@ -27,14 +27,14 @@ namespace Rebex.Exchange
 		/// <summary>
 		/// Getter for default instance.
 		/// </summary>
-		public static LF GetReader(string defaultNamespace)
+		public static DistributionListMemberReader GetReader(string defaultNamespace)
 		{
 			// The first call for a namespace creates a parser and registers it with XmlReaderCache. Later
 			// calls get back whatever XmlReaderCache.Find returns for that namespace.
-			LF parser = XmlReaderCache.Find<LF>(defaultNamespace);
+			DistributionListMemberReader parser = XmlReaderCache.Find<DistributionListMemberReader>(defaultNamespace);
 			if (parser == null)
 			{
-				parser = new LF(defaultNamespace);
+				parser = new DistributionListMemberReader(defaultNamespace);
 				XmlReaderCache.Add(parser);
 			}
 			return parser;
@@ -914,7 +914,7 @@ namespace Rebex.Exchange
 								reader.Read();
 								string text2 = reader.Value;
 								// The Status text is mapped by HoldStatusTypeTextParser.Parse. This is a different mapping
-								// from the one MemberStatusTypeTextParser.Parse applies in LF.
+								// from the one MemberStatusTypeTextParser.Parse applies in DistributionListMemberReader.
 								value.Status = HoldStatusTypeTextParser.Parse(text2);
 							}
 						}

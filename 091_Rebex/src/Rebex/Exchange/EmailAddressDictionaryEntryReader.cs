@@ -34,7 +34,7 @@ namespace Rebex.Exchange
                             string key = r.ReadContentAsString ();
                             // The Key text is converted through EmailAddressKeyTypeTextParser.Parse, and no presence flag is
                             // kept for it.
-                            xmlResponse.D = EmailAddressKeyTypeTextParser.Parse (key);
+                            xmlResponse.Key = EmailAddressKeyTypeTextParser.Parse (key);
                         } else {
                             if (localName == "Name") {
                                 xmlResponse.Name = r.ReadContentAsString ();
@@ -44,10 +44,10 @@ namespace Rebex.Exchange
                                 } else {
                                     if (localName == "MailboxType") {
                                         string mailboxType = r.ReadContentAsString ();
-                                        xmlResponse.A = MailboxTypeTypeTextParser.Parse (mailboxType);
-                                        // T records that MailboxType was present, since the
-                                        // converted value in A cannot show absence by itself.
-                                        xmlResponse.T = true;
+                                        xmlResponse.MailboxType = MailboxTypeTypeTextParser.Parse (mailboxType);
+                                        // MailboxTypeSpecified records that MailboxType was present, since the
+                                        // converted value in MailboxType cannot show absence by itself.
+                                        xmlResponse.MailboxTypeSpecified = true;
                                     }
                                 }
                             }
@@ -57,7 +57,7 @@ namespace Rebex.Exchange
                 // Any text node reached in the loop is taken as the address, and a later text node
                 // overwrites an earlier one.
                 if (r.NodeType == XmlNodeType.Text) {
-                    xmlResponse.J = r.Value;
+                    xmlResponse.Value = r.Value;
                 }
                 if (NeedsAdvance) {
                     Advance(r);

@@ -33,17 +33,17 @@ namespace Rebex.Exchange
             {
                 writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
             }
-            ValueWriter.Write(writer, entry.D, "Key", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
+            ValueWriter.Write(writer, entry.Key, "Key", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
             ValueWriter.Write(writer, entry.Name, "Name", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
             ValueWriter.Write(writer, entry.RoutingType, "RoutingType", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
-            // MailboxType is written only when T is set, so an unset value is not sent.
-            if (entry.T)
+            // MailboxType is written only when MailboxTypeSpecified is set, so an unset value is not sent.
+            if (entry.MailboxTypeSpecified)
             {
-                ValueWriter.Write(writer, entry.A, "MailboxType", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
+                ValueWriter.Write(writer, entry.MailboxType, "MailboxType", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
             }
             // The entry's own value is written last, through ValueWriter.D, after all the XmlValueKind.Attribute
             // fields.
-            ValueWriter.WriteContent(writer, entry.J);
+            ValueWriter.WriteContent(writer, entry.Value);
             if (ElementName != null)
             {
                 writer.WriteEndElement();

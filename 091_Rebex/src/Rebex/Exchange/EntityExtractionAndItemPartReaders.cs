@@ -13,7 +13,7 @@ namespace Rebex.Exchange
 		EmailAddressEntityReader emailAddressEntityParser;
 		ContactEntityReader contactParser;
 		UrlEntityReader urlEntityParser;
-		OF phoneParser;
+		PhoneEntityReader phoneParser;
 		public EntityExtractionResultReader(string name) : 
 				base(name) {
 		}
@@ -167,7 +167,7 @@ namespace Rebex.Exchange
 								if ((reader.NodeType == System.Xml.XmlNodeType.Element)) {
 									switch (phonesReader.LocalName) {
 										case "Phone":
-											phoneParser = OF.GetReader("Phone");
+											phoneParser = PhoneEntityReader.GetReader("Phone");
 											phones.Add(phoneParser.Read(phonesReader.ReadSubtree()));
 											SkipToEndElement(reader, "Phone");
 											break;
@@ -212,14 +212,14 @@ namespace Rebex.Exchange
                 Advance(reader);
             }
             // The list is seeded from any positions already on the target, so repeated calls for
-            // the same entity append rather than replace; target.D is rebuilt as a fresh array
+            // the same entity append rather than replace; target.Position is rebuilt as a fresh array
             // after the loop.
             System.Collections.Generic.List<EmailPositionType> positions;
-            if ((target.D == null)) {
+            if ((target.Position == null)) {
                 positions = new System.Collections.Generic.List<EmailPositionType>();
             }
             else {
-                positions = new System.Collections.Generic.List<EmailPositionType>(target.D);
+                positions = new System.Collections.Generic.List<EmailPositionType>(target.Position);
             }
             do {
                 if (((reader.NodeType == System.Xml.XmlNodeType.Element) 
@@ -243,9 +243,9 @@ namespace Rebex.Exchange
                 }
             }
             while (HasMoreNodes(reader));
-            // Written back even when no Position was seen, so target.D becomes an empty array
+            // Written back even when no Position was seen, so target.Position becomes an empty array
             // rather than staying null after any pass through this parser.
-            target.D = positions.ToArray();
+            target.Position = positions.ToArray();
         }
     }
     
@@ -423,18 +423,18 @@ namespace Rebex.Exchange
         }
     }
     
-    internal class OF : XmlObjectReader<PhoneEntity> {
+    internal class PhoneEntityReader : XmlObjectReader<PhoneEntity> {
         ExtractedEntityReader entityParser;
         
-        public OF(string name) : 
+        public PhoneEntityReader(string name) : 
                 base(name) {
             this.entityParser = ExtractedEntityReader.GetReader(null);
         }
         
-        public static OF GetReader(string name) {
-            OF instance = XmlReaderCache.Find<OF>(name);
+        public static PhoneEntityReader GetReader(string name) {
+            PhoneEntityReader instance = XmlReaderCache.Find<PhoneEntityReader>(name);
             if ((instance == null)) {
-                instance = new OF(name);
+                instance = new PhoneEntityReader(name);
                 XmlReaderCache.Add(instance);
             }
             return instance;
@@ -1140,7 +1140,7 @@ namespace Rebex.Exchange
     
     internal class DistributionListReader : XmlObjectReader<DistributionList> {
         ItemReader itemParser;
-        LF memberParser;
+        DistributionListMemberReader memberParser;
         
         public DistributionListReader(string name) : 
                 base(name) {
@@ -1207,7 +1207,7 @@ namespace Rebex.Exchange
                                 if ((reader.NodeType == System.Xml.XmlNodeType.Element)) {
                                     switch (membersReader.LocalName) {
                                         case "Member":
-                                            memberParser = LF.GetReader("Member");
+                                            memberParser = DistributionListMemberReader.GetReader("Member");
                                             members.Add(memberParser.Read(membersReader.ReadSubtree()));
                                             // Realigns the outer reader on the Member end tag so
                                             // the next advance moves to the following member.

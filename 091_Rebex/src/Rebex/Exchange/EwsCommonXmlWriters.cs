@@ -848,22 +848,22 @@ namespace Rebex.Exchange
 	#endregion
 
 	#region RFC
-	internal class RFC : XmlObjectWriter<AddImContactToGroupResponse>
+	internal class AddImContactToGroupResponseXmlWriter : XmlObjectWriter<AddImContactToGroupResponse>
 	{
 		private ResponseMessageXmlWriter baseWriter;
 
-		public RFC(string elementName, string xmlNamespace)
+		public AddImContactToGroupResponseXmlWriter(string elementName, string xmlNamespace)
 			: base(elementName, xmlNamespace)
 		{
 			this.baseWriter = ResponseMessageXmlWriter.GetWriter(null, xmlNamespace);
 		}
 
-		public static RFC GetWriter(string elementName, string xmlNamespace)
+		public static AddImContactToGroupResponseXmlWriter GetWriter(string elementName, string xmlNamespace)
 		{
-			var instance = XmlWriterCache.Find<RFC>(xmlNamespace + "/" + elementName);
+			var instance = XmlWriterCache.Find<AddImContactToGroupResponseXmlWriter>(xmlNamespace + "/" + elementName);
 			if (instance == null)
 			{
-				instance = new RFC(elementName, xmlNamespace);
+				instance = new AddImContactToGroupResponseXmlWriter(elementName, xmlNamespace);
 				XmlWriterCache.Add(instance);
 			}
 			return instance;

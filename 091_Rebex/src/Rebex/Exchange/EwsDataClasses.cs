@@ -29,7 +29,7 @@ namespace Rebex.Exchange
 		public BaseFolderId[] ParentFolderIds;
 		public Restriction Restriction;
 		public object Traversal;
-		public object RJ;
+		public object PageView;
 		public ResponseShape FolderShape;
 	}
 
@@ -46,7 +46,7 @@ namespace Rebex.Exchange
 
 	internal class RecurringMasterItemIdRanges : ItemId
 	{
-		public OccurrencesRange[] Q;
+		public OccurrencesRange[] Ranges;
 	}
 
 	internal class OnlineMeetingSettings
@@ -160,7 +160,7 @@ namespace Rebex.Exchange
 		public String ReminderMinutesBeforeStart;
 		public String Preview;
 		public bool IsSubmittedSpecified;
-		public ExtendedProperty[] YW;
+		public ExtendedProperty[] ExtendedProperties;
 		public bool GroupingActionSpecified;
 		public bool SizeSpecified;
 		public DateTime ReminderDueBy;
@@ -244,7 +244,7 @@ namespace Rebex.Exchange
 
 	internal class ItemAttachment : EwsAttachment
 	{
-		public Item M;
+		public Item Item;
 	}
 
 	internal class GetClientIntentResponse : ResponseMessage
@@ -350,7 +350,7 @@ namespace Rebex.Exchange
 
 	internal class SetItemFieldType : ItemChangeDescriptionType
 	{
-		public object C;
+		public object Item;
 	}
 
 	internal class SmartResponse : SmartResponseBase
@@ -396,7 +396,7 @@ namespace Rebex.Exchange
 
 	internal class TransitionTarget
 	{
-		public string C;
+		public string Value;
 		public TransitionTargetKindType Kind;
 	}
 
@@ -628,7 +628,7 @@ namespace Rebex.Exchange
 
 	internal class GetClientExtensionType : BaseRequest
 	{
-		public object GW;
+		public object UserParameters;
 		public bool IsDebug;
 		public bool IsDebugSpecified;
 		public string[] RequestedExtensionIds;
@@ -660,13 +660,13 @@ namespace Rebex.Exchange
 	{
 		public bool ExcludeConflictsSpecified;
 		public object AttendeeType;
-		public EmailAddress D;
+		public EmailAddress Email;
 		public bool ExcludeConflicts;
 	}
 
 	internal class AppendToFolderFieldType : FolderChangeDescriptionType
 	{
-		public object C;
+		public object Folder;
 	}
 
 	internal class CalendarItem : Item
@@ -755,8 +755,8 @@ namespace Rebex.Exchange
 	{
 		public bool WouldRepair;
 		public int Intent;
-		public ItemId D;
-		public bool J;
+		public ItemId ItemId;
+		public bool PredictedActionSpecified;
 		public int ItemVersion;
 		public ClientIntentMeetingInquiryActionType PredictedAction;
 	}
@@ -764,7 +764,7 @@ namespace Rebex.Exchange
 	internal class TransitionsGroup
 	{
 		public string Id;
-		public Transition[] D;
+		public Transition[] Transitions;
 	}
 
 	internal class CompleteFindInGALSpeechRecognitionType : BaseRequest
@@ -779,9 +779,9 @@ namespace Rebex.Exchange
 		public DateTime StartDate;
 		public FlagStatusType FlagStatus;
 		public DateTime CompleteDate;
-		public bool O;
-		public bool R;
-		public bool T;
+		public bool StartDateSpecified;
+		public bool CompleteDateSpecified;
+		public bool DueDateSpecified;
 		public bool property_CompleteDateSet;
 		public bool property_DueDateSet;
 		public bool property_StartDateSet;
@@ -796,7 +796,7 @@ namespace Rebex.Exchange
 		public object Traversal;
 		public MailboxSearchLocationType MailboxScope;
 		public object ConversationShape;
-		public object RJ;
+		public object PageView;
 		public TargetFolderId ParentFolderId;
 		public bool ViewFilterSpecified;
 		public QueryString QueryString;
@@ -813,7 +813,7 @@ namespace Rebex.Exchange
 
 	internal class Sid
 	{
-		public string D;
+		public string Value;
 	}
 
 	internal class AddNewTelUriContactToGroupType : BaseRequest
@@ -858,7 +858,7 @@ namespace Rebex.Exchange
 	{
 		public object ActingAs;
 		public ServiceConfigurationType[] RequestedConfiguration;
-		public object NA;
+		public object ConfigurationRequestDetails;
 	}
 
 	internal class ConversationRequestType
@@ -874,13 +874,13 @@ namespace Rebex.Exchange
 		public bool ResetCache;
 		public bool ReturnDeletedItemsSpecified;
 		public bool ReturnHighlightTerms;
-		public string R;
+		public string Value;
 		public bool ReturnDeletedItems;
 	}
 
 	internal class SingleRecipient
 	{
-		public EwsEmailAddress D;
+		public EwsEmailAddress Mailbox;
 	}
 
 	internal class DailyRegeneratingPattern : RegeneratingPatternBase
@@ -956,8 +956,8 @@ namespace Rebex.Exchange
 
 	internal class TaskRecurrence
 	{
-		public RecurrenceRangeBase C;
-		public RecurrencePatternBase D;
+		public RecurrenceRangeBase Range;
+		public RecurrencePatternBase Pattern;
 		public object property_Recurrence;
 		public object property_RecurrenceRange;
 	}
@@ -976,7 +976,7 @@ namespace Rebex.Exchange
 
 	internal class ChangeDescriptionType
 	{
-		public BasePathToElement D;
+		public BasePathToElement Path;
 	}
 
 	internal class EwsAttachment
@@ -1087,7 +1087,7 @@ namespace Rebex.Exchange
 
 	internal class AppendToItemFieldType : ItemChangeDescriptionType
 	{
-		public object C;
+		public object Item;
 	}
 
 	internal class ReferenceAttachment : EwsAttachment
@@ -1186,7 +1186,7 @@ namespace Rebex.Exchange
 
 	internal class JMW : ResponseMessage
 	{
-		public PinInfo B;
+		public PinInfo PinInfo;
 	}
 
 	internal class CompleteName
@@ -1270,12 +1270,12 @@ namespace Rebex.Exchange
 
 	internal class NonEmptyArrayOfExtendedProperty
 	{
-		public ExtendedProperty[] D;
+		public ExtendedProperty[] ExtendedProperties;
 	}
 
 	internal class SmtpAddress
 	{
-		public string D;
+		public string Value;
 	}
 
 	internal class RemoveImContactFromGroupType : BaseRequest
@@ -1293,20 +1293,20 @@ namespace Rebex.Exchange
 
 	internal class KMW : ResponseMessage
 	{
-		public PinInfo B;
+		public PinInfo PinInfo;
 	}
 
 	internal class PhoneNumberDictionaryEntry
 	{
-		public string C;
-		public object D;
+		public string Value;
+		public object Key;
 	}
 
 	internal class GetMessageTrackingReportRequestType : GZY
 	{
-		public object BO;
+		public object ReportTemplate;
 		public bool ReturnQueueEventsSpecified;
-		public object FO;
+		public object RecipientFilter;
 		public string Scope;
 		public bool ReturnQueueEvents;
 		public string DiagnosticsLevel;
@@ -1393,8 +1393,8 @@ namespace Rebex.Exchange
 		public ItemShape ItemShape;
 		public FieldOrderType[] SortOrder;
 		public object Traversal;
-		public BaseGroupBy MR;
-		public object RJ;
+		public BaseGroupBy Grouping;
+		public object PageView;
 		public QueryString QueryString;
 	}
 
@@ -1416,7 +1416,7 @@ namespace Rebex.Exchange
 
 	internal class PrincipalName
 	{
-		public string D;
+		public string Value;
 	}
 
 	internal class AddNewImContactToGroupType : BaseRequest
@@ -1433,16 +1433,16 @@ namespace Rebex.Exchange
 
 	internal class GetUMCallSummaryResponse : ResponseMessage
 	{
-		public UMReportRawCounters[] M;
+		public UMReportRawCounters[] UMReportRawCountersCollection;
 	}
 
 	internal class MeetingCancellation : MeetingMessage
 	{
-		public object BO;
+		public object Start;
 		public string CalendarItemType;
-		public bool FO;
+		public bool StartSpecified;
 		public string Location;
-		public object LT;
+		public object Recurrence;
 		public bool EndSpecified;
 		public object End;
 		public object EnhancedLocation;
@@ -1461,8 +1461,8 @@ namespace Rebex.Exchange
 
 	internal class FieldOrderType
 	{
-		public object C;
-		public BasePathToElement D;
+		public object Order;
+		public BasePathToElement Path;
 	}
 
 	internal class ApprovalRequestData
@@ -1567,13 +1567,13 @@ namespace Rebex.Exchange
 
 	internal class SetFolderFieldType : FolderChangeDescriptionType
 	{
-		public object C;
+		public object Folder;
 	}
 
 	internal class Recurrence
 	{
-		public RecurrenceRangeBase C;
-		public RecurrencePatternBase D;
+		public RecurrenceRangeBase Range;
+		public RecurrencePatternBase Pattern;
 	}
 
 	internal class ItemId : BaseItemId
@@ -1595,7 +1595,7 @@ namespace Rebex.Exchange
 
 	internal class ExtractedEntity
 	{
-		public EmailPositionType[] D;
+		public EmailPositionType[] Position;
 		public EmailPositionType[] property_Name;
 	}
 
@@ -1617,7 +1617,7 @@ namespace Rebex.Exchange
 
 	internal class ConnectingSID
 	{
-		public object D;
+		public object Identity;
 	}
 
 	internal class DisableAppType : BaseRequest
@@ -1628,7 +1628,7 @@ namespace Rebex.Exchange
 
 	internal class SubscribeType : GZY
 	{
-		public object RJ;
+		public object SubscriptionRequest;
 	}
 
 	internal class UMReportRawCounters
@@ -1664,8 +1664,8 @@ namespace Rebex.Exchange
 
 	internal class GetRemindersType : GZY
 	{
-		public object BA;
-		public bool FA;
+		public object ReminderType;
+		public bool ReminderTypeSpecified;
 		public bool EndTimeSpecified;
 		public bool MaxItemsSpecified;
 		public int MaxItems;
@@ -1681,7 +1681,7 @@ namespace Rebex.Exchange
 	internal class AggregateOn
 	{
 		public AggregateType Aggregate;
-		public BasePathToElement D;
+		public BasePathToElement Path;
 	}
 
 	internal class VotingInformation
@@ -1781,7 +1781,7 @@ namespace Rebex.Exchange
 
 	internal class ArrayOfItems
 	{
-		public Item[] D;
+		public Item[] Items;
 	}
 
 	internal class RelativeYearlyRecurrence : RecurrencePatternBase
@@ -1850,7 +1850,7 @@ namespace Rebex.Exchange
 
 	internal class InternetMessageHeader
 	{
-		public string C;
+		public string Value;
 		public string HeaderName;
 		public object property_HeaderValue;
 	}
@@ -1858,7 +1858,7 @@ namespace Rebex.Exchange
 	internal class GetUserConfigurationType : BaseRequest
 	{
 		public object UserConfigurationProperties;
-		public object YT;
+		public object UserConfigurationName;
 	}
 
 	internal class SuggestionsViewOptionsType
@@ -1967,7 +1967,7 @@ namespace Rebex.Exchange
 		public string CountryOrRegion;
 		public string City;
 		public string Street;
-		public object J;
+		public object Key;
 		public string State;
 		public string PostalCode;
 	}
@@ -1979,7 +1979,7 @@ namespace Rebex.Exchange
 
 	internal class StateDefinitionType
 	{
-		public BaseCalendarItemStateDefinition D;
+		public BaseCalendarItemStateDefinition StateDefinition;
 	}
 
 	internal class ItemResponseShapeType
@@ -2040,7 +2040,7 @@ namespace Rebex.Exchange
 		public object SuggestionsViewOptions;
 		public object FreeBusyViewOptions;
 		public MailboxDataType[] MailboxDataArray;
-		public object RC;
+		public object TimeZone;
 	}
 
 	internal class PinInfo
@@ -2054,12 +2054,12 @@ namespace Rebex.Exchange
 
 	internal class EmailAddressDictionaryEntry
 	{
-		public object A;
+		public object MailboxType;
 		public string Name;
-		public object D;
-		public string J;
+		public object Key;
+		public string Value;
 		public string RoutingType;
-		public bool T;
+		public bool MailboxTypeSpecified;
 	}
 
 	internal class UpdateInboxRulesType : GZY
@@ -2254,18 +2254,18 @@ namespace Rebex.Exchange
 
 	internal class SetUserOofSettingsRequestType : BaseRequest
 	{
-		public object HT;
-		public EmailAddress UT;
+		public object UserOofSettings;
+		public EmailAddress Mailbox;
 	}
 
 	internal class OccurrencesRange
 	{
-		public bool A;
-		public bool C;
-		public object D;
-		public bool J;
-		public object O;
-		public bool Q;
+		public bool EndSpecified;
+		public bool StartSpecified;
+		public object Start;
+		public bool CountSpecified;
+		public object End;
+		public bool CompareOriginalStartTimeSpecified;
 		public bool CompareOriginalStartTime;
 		public int Count;
 	}
@@ -2273,11 +2273,11 @@ namespace Rebex.Exchange
 	internal class Contact : Item
 	{
 		public string Alias;
-		public object AR;
+		public object Birthday;
 		public string MiddleName;
 		public string SpouseName;
-		public bool CQ;
-		public object DQ;
+		public bool HasPictureSpecified;
+		public object HasPicture;
 		public EmailAddressDictionaryEntry[] EmailAddresses;
 		public string JobTitle;
 		public string Nickname;
@@ -2285,7 +2285,7 @@ namespace Rebex.Exchange
 		public EwsEmailAddress[] DirectReports;
 		public string Department;
 		public string DisplayName;
-		public object HR;
+		public object PostalAddressIndex;
 		public string Initials;
 		public string Profession;
 		public object Photo;
@@ -2294,12 +2294,12 @@ namespace Rebex.Exchange
 		public object ContactSource;
 		public string Generation;
 		public string CompanyName;
-		public bool MR;
+		public bool WeddingAnniversarySpecified;
 		public ImAddressDictionaryEntry[] ImAddresses;
 		public string PhoneticLastName;
 		public string AssistantName;
 		public string GivenName;
-		public bool PR;
+		public bool PostalAddressIndexSpecified;
 		public byte[][] MSExchangeCertificate;
 		public string[] Companies;
 		public byte[][] UserSMIMECertificate;
@@ -2307,7 +2307,7 @@ namespace Rebex.Exchange
 		public string FileAs;
 		public string Manager;
 		public string Notes;
-		public bool TR;
+		public bool BirthdaySpecified;
 		public object ManagerMailbox;
 		public bool ContactSourceSpecified;
 		public object FileAsMapping;
@@ -2315,7 +2315,7 @@ namespace Rebex.Exchange
 		public string PhoneticFullName;
 		public PhysicalAddressDictionaryEntry[] PhysicalAddresses;
 		public CompleteName CompleteName;
-		public object XR;
+		public object WeddingAnniversary;
 		public string PhoneticFirstName;
 		public PhoneNumberDictionaryEntry[] PhoneNumbers;
 		public bool FileAsMappingSpecified;
@@ -2410,7 +2410,7 @@ namespace Rebex.Exchange
 
 	internal class PrimarySmtpAddress
 	{
-		public string D;
+		public string Value;
 	}
 
 	internal class AddImContactToGroupType : BaseRequest
@@ -2431,13 +2431,13 @@ namespace Rebex.Exchange
 
 	internal class ImAddressDictionaryEntry
 	{
-		public string C;
-		public object D;
+		public string Value;
+		public object Key;
 	}
 
 	internal class FindMessageTrackingReportRequestType : GZY
 	{
-		public object AA;
+		public object Sender;
 		public string Scope;
 		public object Recipient;
 		public object FederatedDeliveryMailbox;
@@ -2466,7 +2466,7 @@ namespace Rebex.Exchange
 	internal class FolderResponseShapeType
 	{
 		public BasePathToElement[] AdditionalProperties;
-		public object D;
+		public object BaseShape;
 	}
 
 	internal class AcceptItem : MeetingRegistrationResponseObject
@@ -2521,7 +2521,7 @@ namespace Rebex.Exchange
 
 	internal class GetUMCallDataRecordsResponse : ResponseMessage
 	{
-		public CDRData[] DC;
+		public CDRData[] CallDataRecords;
 	}
 
 	internal class PostItem : Item
@@ -2559,18 +2559,18 @@ namespace Rebex.Exchange
 	internal class GroupBy : BaseGroupBy
 	{
 		public AggregateOn AggregateOn;
-		public BasePathToElement O;
+		public BasePathToElement Path;
 	}
 
 	internal class MimeContent
 	{
-		public string C;
+		public string Value;
 		public string CharacterSet;
 	}
 
 	internal class MailboxCultureType : SoapHeader
 	{
-		public string C;
+		public string Value;
 	}
 
 	internal class OccurrenceInfo
@@ -2862,7 +2862,7 @@ namespace Rebex.Exchange
 	internal class FolderChangeType
 	{
 		public FolderChangeDescriptionType[] Updates;
-		public object D;
+		public object FolderId;
 	}
 
 	internal class PhoneEntity : ExtractedEntity
@@ -2895,7 +2895,7 @@ namespace Rebex.Exchange
 		public StringAttributedValue[] Hobbies;
 		public StringAttributedValue[] FileAses;
 		public PhoneNumberAttributedValue[] Pagers;
-		public ItemId D;
+		public ItemId PersonaId;
 		public string FileAs;
 		public StringAttributedValue[] Schools;
 		public StringAttributedValue[] DisplayNames;
@@ -3043,7 +3043,7 @@ namespace Rebex.Exchange
 		public int TotalWork;
 		public bool ChangeCountSpecified;
 		public bool IsRecurring;
-		public string[] LK;
+		public string[] Contacts;
 		public TaskRecurrence Recurrence;
 		public string Owner;
 		public bool IsRecurringSpecified;
@@ -3051,7 +3051,7 @@ namespace Rebex.Exchange
 		public TaskStatusType Status;
 		public bool IsAssignmentEditableSpecified;
 		public int ChangeCount;
-		public string[] QR;
+		public string[] Companies;
 		public string BillingInformation;
 		public bool TotalWorkSpecified;
 		public string Delegator;
@@ -3084,12 +3084,12 @@ namespace Rebex.Exchange
 	internal class ItemChangeType
 	{
 		public ItemChangeDescriptionType[] Updates;
-		public BaseItemId D;
+		public BaseItemId ItemId;
 	}
 
 	internal class Body
 	{
-		public string A;
+		public string Value;
 		public bool IsTruncated;
 		public BodyTypeType BodyType;
 		public bool IsTruncatedSpecified;
@@ -3097,7 +3097,7 @@ namespace Rebex.Exchange
 
 	internal class SetUserOofSettingsResponse
 	{
-		public object D;
+		public object ResponseMessage;
 	}
 
 	internal class DeletedOccurrence

@@ -65,17 +65,17 @@ namespace Rebex.Exchange
 				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
 			}
 			// The folder id is a choice: the element is picked by the exact runtime type.
-			if (value.D != null && value.D.GetType() == typeof(DistinguishedFolderId))
+			if (value.Item != null && value.Item.GetType() == typeof(DistinguishedFolderId))
 			{
-				DistinguishedFolderIdXmlWriter.GetWriter("DistinguishedFolderId", "http://schemas.microsoft.com/exchange/services/2006/types").Write(writer, (DistinguishedFolderId)value.D);
+				DistinguishedFolderIdXmlWriter.GetWriter("DistinguishedFolderId", "http://schemas.microsoft.com/exchange/services/2006/types").Write(writer, (DistinguishedFolderId)value.Item);
 			}
-			if (value.D != null && value.D.GetType() == typeof(AddressListId))
+			if (value.Item != null && value.Item.GetType() == typeof(AddressListId))
 			{
-				AddressListIdXmlWriter.GetWriter("AddressListId", "http://schemas.microsoft.com/exchange/services/2006/types").Write(writer, (AddressListId)value.D);
+				AddressListIdXmlWriter.GetWriter("AddressListId", "http://schemas.microsoft.com/exchange/services/2006/types").Write(writer, (AddressListId)value.Item);
 			}
-			if (value.D != null && value.D.GetType() == typeof(FolderId))
+			if (value.Item != null && value.Item.GetType() == typeof(FolderId))
 			{
-				FolderIdXmlWriter.GetWriter("FolderId", "http://schemas.microsoft.com/exchange/services/2006/types").Write(writer, (FolderId)value.D);
+				FolderIdXmlWriter.GetWriter("FolderId", "http://schemas.microsoft.com/exchange/services/2006/types").Write(writer, (FolderId)value.Item);
 			}
 			if (ElementName != null)
 			{
@@ -148,17 +148,17 @@ namespace Rebex.Exchange
 			{
 				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
 			}
-			if (value.D != null)
+			if (value.Path != null)
 			{
-				PathToIndexedFieldWriter.GetWriter("IndexedFieldURI", "http://schemas.microsoft.com/exchange/services/2006/types").WriteObject(writer, value.D);
+				PathToIndexedFieldWriter.GetWriter("IndexedFieldURI", "http://schemas.microsoft.com/exchange/services/2006/types").WriteObject(writer, value.Path);
 			}
-			if (value.D != null)
+			if (value.Path != null)
 			{
-				PathToExtendedFieldWriter.GetWriter("ExtendedFieldURI", "http://schemas.microsoft.com/exchange/services/2006/types").WriteObject(writer, value.D);
+				PathToExtendedFieldWriter.GetWriter("ExtendedFieldURI", "http://schemas.microsoft.com/exchange/services/2006/types").WriteObject(writer, value.Path);
 			}
-			if (value.D != null)
+			if (value.Path != null)
 			{
-				PathToUnindexedFieldWriter.GetWriter("FieldURI", "http://schemas.microsoft.com/exchange/services/2006/types").WriteObject(writer, value.D);
+				PathToUnindexedFieldWriter.GetWriter("FieldURI", "http://schemas.microsoft.com/exchange/services/2006/types").WriteObject(writer, value.Path);
 			}
 			if (ElementName != null)
 			{

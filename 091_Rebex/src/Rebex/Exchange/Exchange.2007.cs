@@ -760,7 +760,7 @@ namespace Rebex.Exchange
             // Transitions already on the item are kept and new ones are appended after them.
             // Reading into the same object twice therefore gathers the transitions of both reads
             // rather than replacing the first set.
-            var transitions = item.D == null ? new List<Transition>() : new List<Transition>(item.D);
+            var transitions = item.Transitions == null ? new List<Transition>() : new List<Transition>(item.Transitions);
             do
             {
                 if (reader.NodeType == System.Xml.XmlNodeType.Element || reader.NodeType == System.Xml.XmlNodeType.Attribute)
@@ -814,7 +814,7 @@ namespace Rebex.Exchange
             } while (HasMoreNodes(reader));
             // The item's array is replaced only once the whole element has been read. If a child
             // reader throws partway through, the item keeps its earlier transitions.
-            item.D = transitions.ToArray();
+            item.Transitions = transitions.ToArray();
         }
     }
 
@@ -949,7 +949,7 @@ namespace Rebex.Exchange
                 if (reader.NodeType == System.Xml.XmlNodeType.Text)
                 {
                     string text = reader.Value;
-                    item.C = text;
+                    item.Value = text;
                 }
                 if (NeedsAdvance) Advance(reader);
             } while (HasMoreNodes(reader));

@@ -96,7 +96,7 @@ namespace Rebex.Exchange
 					if (localName == "ItemId")
 					{
 						itemIdParser = ItemIdReader.GetReader("ItemId");
-						target.D = itemIdParser.Read(reader.ReadSubtree());
+						target.ItemId = itemIdParser.Read(reader.ReadSubtree());
 						SkipToEndElement(reader, "ItemId");
 					}
 					else if (localName == "Intent")
@@ -138,10 +138,10 @@ namespace Rebex.Exchange
 						{
 							reader.Read();
 							string value = reader.Value;
-							// The flag J is set only once a PredictedAction value has been parsed.
+							// The flag PredictedActionSpecified is set only once a PredictedAction value has been parsed.
 							// This lets callers tell an absent action from a default enum value.
 							target.PredictedAction = ClientIntentMeetingInquiryActionTypeTextParser.Parse(value);
-							target.J = true;
+							target.PredictedActionSpecified = true;
 						}
 					}
 				}
@@ -549,7 +549,7 @@ namespace Rebex.Exchange
 						}
 						// The array is always assigned, even when it is empty. A Ranges element
 						// with no Range children yields a zero-length array, not null.
-						target.Q = list.ToArray();
+						target.Ranges = list.ToArray();
 					}
 					else
 					{
@@ -596,23 +596,23 @@ namespace Rebex.Exchange
 					{
 						// Each value is paired with a presence flag, so a zero or default value
 						// can be told apart from a missing element.
-						target.D = reader.ReadContentAsDateTime();
-						target.C = true;
+						target.Start = reader.ReadContentAsDateTime();
+						target.StartSpecified = true;
 					}
 					else if (localName == "End")
 					{
-						target.O = reader.ReadContentAsDateTime();
-						target.A = true;
+						target.End = reader.ReadContentAsDateTime();
+						target.EndSpecified = true;
 					}
 					else if (localName == "Count")
 					{
 						target.Count = reader.ReadContentAsInt();
-						target.J = true;
+						target.CountSpecified = true;
 					}
 					else if (localName == "CompareOriginalStartTime")
 					{
 						target.CompareOriginalStartTime = reader.ReadContentAsBoolean();
-						target.Q = true;
+						target.CompareOriginalStartTimeSpecified = true;
 					}
 				}
 				if (NeedsAdvance)
@@ -655,9 +655,9 @@ namespace Rebex.Exchange
 					if ((localName = reader.LocalName) != null && localName == "PinInfo")
 					{
 						pinInfoParser = PinInfoReader.GetReader("PinInfo");
-						// The PIN details are parsed into a separate object and stored on B. SkipToEndElement
+						// The PIN details are parsed into a separate object and stored on PinInfo. SkipToEndElement
 						// then positions the outer reader past the PinInfo element.
-						target.B = pinInfoParser.Read(reader.ReadSubtree());
+						target.PinInfo = pinInfoParser.Read(reader.ReadSubtree());
 						SkipToEndElement(reader, "PinInfo");
 					}
 					else
@@ -826,7 +826,7 @@ namespace Rebex.Exchange
 					if ((localName = reader.LocalName) != null && localName == "PinInfo")
 					{
 						pinInfoParser = PinInfoReader.GetReader("PinInfo");
-						target.B = pinInfoParser.Read(reader.ReadSubtree());
+						target.PinInfo = pinInfoParser.Read(reader.ReadSubtree());
 						SkipToEndElement(reader, "PinInfo");
 					}
 					else
@@ -967,7 +967,7 @@ namespace Rebex.Exchange
 						}
 						// The array is always assigned. An empty collection yields a zero-length
 						// array.
-						target.M = list.ToArray();
+						target.UMReportRawCountersCollection = list.ToArray();
 					}
 					else
 					{
@@ -1301,7 +1301,7 @@ namespace Rebex.Exchange
 						}
 						// The array is always assigned. A CallDataRecords element with no CDRData
 						// children yields a zero-length array.
-						target.DC = list.ToArray();
+						target.CallDataRecords = list.ToArray();
 					}
 					else
 					{

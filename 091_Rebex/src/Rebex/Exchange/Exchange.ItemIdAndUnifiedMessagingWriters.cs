@@ -53,21 +53,21 @@ namespace Rebex.Exchange
 			{
 				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
 			}
-			// A null D writes no ItemId element at all, not an empty one.
-			bool hasItemId = value.D != null;
+			// A null ItemId writes no ItemId element at all, not an empty one.
+			bool hasItemId = value.ItemId != null;
 			if (hasItemId)
 			{
 				// The ItemId serializer is fetched from the registry on each call rather than in
 				// the constructor. The field keeps the last one fetched.
 				itemIdSerializer = ItemIdXmlWriter.GetWriter("ItemId", "http://schemas.microsoft.com/exchange/services/2006/types");
-				itemIdSerializer.Write(writer, value.D);
+				itemIdSerializer.Write(writer, value.ItemId);
 			}
 			ValueWriter.Write(writer, value.Intent, "Intent", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 			ValueWriter.Write(writer, value.ItemVersion, "ItemVersion", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 			ValueWriter.Write(writer, value.WouldRepair, "WouldRepair", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
-			// PredictedAction is gated by the boolean J, not by a null test on T. When J is false,
+			// PredictedAction is gated by the boolean PredictedActionSpecified, not by a null test on T. When PredictedActionSpecified is false,
 			// T is not written whatever it holds.
-			bool hasPredictedAction = value.J;
+			bool hasPredictedAction = value.PredictedActionSpecified;
 			if (hasPredictedAction)
 			{
 				ValueWriter.Write(writer, value.PredictedAction, "PredictedAction", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
@@ -496,15 +496,15 @@ namespace Rebex.Exchange
 			}
 			// The cast routes the value through ZPC's ItemId overload. The id children come first.
 			baseSerializer.Write(writer, value);
-			// A null Q omits Ranges entirely. A non-null but empty Q still writes an empty Ranges
+			// A null Ranges omits Ranges entirely. A non-null but empty Ranges still writes an empty Ranges
 			// element.
-			bool hasRanges = value.Q != null;
+			bool hasRanges = value.Ranges != null;
 			if (hasRanges)
 			{
 				// The wrapper uses the fixed prefix "t" in the types namespace, not the prefix
 				// from XmlNamespacePrefixes.GetPrefix used for the element itself.
 				writer.WriteStartElement("t", "Ranges", "http://schemas.microsoft.com/exchange/services/2006/types");
-				foreach (OccurrencesRange range in value.Q)
+				foreach (OccurrencesRange range in value.Ranges)
 				{
 					// Each entry becomes a Range element. The serializer is looked up once per
 					// item; the registry returns the same instance each time.
@@ -559,24 +559,24 @@ namespace Rebex.Exchange
 			{
 				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
 			}
-			// The flag C controls Start. The value D is not checked for null here.
-			bool hasStart = value.C;
+			// The flag StartSpecified controls Start. The value Start is not checked for null here.
+			bool hasStart = value.StartSpecified;
 			if (hasStart)
 			{
-				ValueWriter.Write(writer, value.D, "Start", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
+				ValueWriter.Write(writer, value.Start, "Start", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
 			}
-			bool hasEnd = value.A;
+			bool hasEnd = value.EndSpecified;
 			if (hasEnd)
 			{
-				ValueWriter.Write(writer, value.O, "End", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
+				ValueWriter.Write(writer, value.End, "End", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
 			}
-			bool hasCount = value.J;
+			bool hasCount = value.CountSpecified;
 			if (hasCount)
 			{
 				ValueWriter.Write(writer, value.Count, "Count", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
 			}
-			// Q is a boolean flag here, not a collection.
-			bool hasCompare = value.Q;
+			// CompareOriginalStartTimeSpecified is a boolean flag here, not a collection.
+			bool hasCompare = value.CompareOriginalStartTimeSpecified;
 			if (hasCompare)
 			{
 				ValueWriter.Write(writer, value.CompareOriginalStartTime, "CompareOriginalStartTime", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
@@ -633,13 +633,13 @@ namespace Rebex.Exchange
 			}
 			// The base content precedes PinInfo. The cast picks the ResponseMessage overload.
 			baseSerializer.Write(writer, value);
-			bool hasPinInfo = value.B != null;
+			bool hasPinInfo = value.PinInfo != null;
 			if (hasPinInfo)
 			{
 				// The PinInfo wrapper is in the messages namespace, while its children are written
 				// in the types namespace by PinInfoXmlWriter.
 				pinInfoSerializer = PinInfoXmlWriter.GetWriter("PinInfo", "http://schemas.microsoft.com/exchange/services/2006/messages");
-				pinInfoSerializer.Write(writer, value.B);
+				pinInfoSerializer.Write(writer, value.PinInfo);
 			}
 			bool writeEnd = ElementName != null;
 			if (writeEnd)
@@ -749,7 +749,7 @@ namespace Rebex.Exchange
 		}
 	}
 	/// <summary>
-	/// Same shape as DIC: the base content, then PinInfo when B is non-null.
+	/// Same shape as DIC: the base content, then PinInfo when PinInfo is non-null.
 	/// </summary>
 	internal class YIC : XmlObjectWriter<KMW>
 	{
@@ -792,11 +792,11 @@ namespace Rebex.Exchange
 				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
 			}
 			baseSerializer.Write(writer, value);
-			bool hasPinInfo = value.B != null;
+			bool hasPinInfo = value.PinInfo != null;
 			if (hasPinInfo)
 			{
 				pinInfoSerializer = PinInfoXmlWriter.GetWriter("PinInfo", "http://schemas.microsoft.com/exchange/services/2006/messages");
-				pinInfoSerializer.Write(writer, value.B);
+				pinInfoSerializer.Write(writer, value.PinInfo);
 			}
 			bool writeEnd = ElementName != null;
 			if (writeEnd)
@@ -905,7 +905,7 @@ namespace Rebex.Exchange
 	}
 	/// <summary>
 	/// Serializes an GetUMCallSummaryResponse value: the base content, then a UMReportRawCountersCollection holding one
-	/// UMReportRawCounters per entry of M.
+	/// UMReportRawCounters per entry of UMReportRawCountersCollection.
 	/// </summary>
 	internal class GetUMCallSummaryResponseXmlWriter : XmlObjectWriter<GetUMCallSummaryResponse>
 	{
@@ -948,15 +948,15 @@ namespace Rebex.Exchange
 				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
 			}
 			baseSerializer.Write(writer, value);
-			// A null M omits the collection element. An empty M writes an empty collection
+			// A null UMReportRawCountersCollection omits the collection element. An empty UMReportRawCountersCollection writes an empty collection
 			// element.
-			bool hasCounters = value.M != null;
+			bool hasCounters = value.UMReportRawCountersCollection != null;
 			if (hasCounters)
 			{
 				// The collection wrapper is in the messages namespace with the fixed prefix "m".
 				// Its items are in the types namespace.
 				writer.WriteStartElement("m", "UMReportRawCountersCollection", "http://schemas.microsoft.com/exchange/services/2006/messages");
-				foreach (UMReportRawCounters counters in value.M)
+				foreach (UMReportRawCounters counters in value.UMReportRawCountersCollection)
 				{
 					countersSerializer = UMReportRawCountersXmlWriter.GetWriter("UMReportRawCounters", "http://schemas.microsoft.com/exchange/services/2006/types");
 					countersSerializer.Write(writer, counters);
@@ -1172,7 +1172,7 @@ namespace Rebex.Exchange
 	}
 	/// <summary>
 	/// Serializes a GetUMCallDataRecordsResponse value: the base content, then CallDataRecords with one CDRData per entry of
-	/// DC.
+	/// CallDataRecords.
 	/// </summary>
 	internal class GetUMCallDataRecordsResponseXmlWriter : XmlObjectWriter<GetUMCallDataRecordsResponse>
 	{
@@ -1215,14 +1215,14 @@ namespace Rebex.Exchange
 				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
 			}
 			baseSerializer.Write(writer, value);
-			// A null DC omits CallDataRecords. An empty DC writes an empty element.
-			bool hasRecords = value.DC != null;
+			// A null CallDataRecords field omits CallDataRecords. An empty one writes an empty element.
+			bool hasRecords = value.CallDataRecords != null;
 			if (hasRecords)
 			{
 				// The wrapper is in the messages namespace with prefix "m". Each record element is
 				// in the types namespace.
 				writer.WriteStartElement("m", "CallDataRecords", "http://schemas.microsoft.com/exchange/services/2006/messages");
-				foreach (CDRData record in value.DC)
+				foreach (CDRData record in value.CallDataRecords)
 				{
 					callDataSerializer = CDRDataXmlWriter.GetWriter("CDRData", "http://schemas.microsoft.com/exchange/services/2006/types");
 					callDataSerializer.Write(writer, record);

@@ -527,7 +527,7 @@ namespace Rebex.Exchange
 		}
 
 		/// <summary>
-		/// All three definition kinds write to the same field D. If the message holds more than
+		/// All three definition kinds write to the same field StateDefinition. If the message holds more than
 		/// one, the last one read wins.
 		/// </summary>
 		public override void Read(XmlReader reader, StateDefinitionType target)
@@ -549,17 +549,17 @@ namespace Rebex.Exchange
 						deleteFromFolderReader = DeleteFromFolderStateDefinitionReader.GetReader("DeleteFromFolderStateDefinition");
 						// The subtree reader covers only this element. SkipToEndElement then runs on the outer
 						// reader with the same element name before the loop moves on.
-						target.D = deleteFromFolderReader.Read(reader.ReadSubtree());
+						target.StateDefinition = deleteFromFolderReader.Read(reader.ReadSubtree());
 						SkipToEndElement(reader, "DeleteFromFolderStateDefinition");
 						break;
 					case "DeletedOccurrenceStateDefinition":
 						deletedOccurrenceReader = DeletedOccurrenceStateDefinitionReader.GetReader("DeletedOccurrenceStateDefinition");
-						target.D = deletedOccurrenceReader.Read(reader.ReadSubtree());
+						target.StateDefinition = deletedOccurrenceReader.Read(reader.ReadSubtree());
 						SkipToEndElement(reader, "DeletedOccurrenceStateDefinition");
 						break;
 					case "LocationBasedStateDefinition":
 						locationBasedReader = LocationBasedStateDefinitionReader.GetReader("LocationBasedStateDefinition");
-						target.D = locationBasedReader.Read(reader.ReadSubtree());
+						target.StateDefinition = locationBasedReader.Read(reader.ReadSubtree());
 						SkipToEndElement(reader, "LocationBasedStateDefinition");
 						break;
 					}
@@ -1451,8 +1451,8 @@ namespace Rebex.Exchange
 					case "Email":
 						emailReader = MailboxEmailAddressReader.GetReader("Email");
 						// The nested address is read through the cached MailboxEmailAddressReader for "Email" and then
-						// stored whole in D.
-						target.D = emailReader.Read(reader.ReadSubtree());
+						// stored whole in Email.
+						target.Email = emailReader.Read(reader.ReadSubtree());
 						SkipToEndElement(reader, "Email");
 						break;
 					case "AttendeeType":

@@ -157,7 +157,7 @@ namespace Rebex.Exchange
 
 								// An array is always assigned, even when there are no String
 								// children. In that case it is empty rather than null.
-								target.QR = values.ToArray();
+								target.Companies = values.ToArray();
 							}
 							break;
 
@@ -200,7 +200,7 @@ namespace Rebex.Exchange
 
 								// An array is always assigned, even when there are no String
 								// children. In that case it is empty rather than null.
-								target.LK = values.ToArray();
+								target.Contacts = values.ToArray();
 							}
 							break;
 
@@ -424,8 +424,8 @@ namespace Rebex.Exchange
 
 
     /// <summary>
-    /// Reads a Recurrence element into a TaskRecurrence. The pattern elements all write D and the range
-    /// elements all write C, so each group keeps only the last matching child.
+    /// Reads a Recurrence element into a TaskRecurrence. The pattern elements all write Pattern and the range
+    /// elements all write Range, so each group keeps only the last matching child.
     /// </summary>
     internal class TaskRecurrenceReader: XmlObjectReader<TaskRecurrence> 
 	{
@@ -482,9 +482,9 @@ namespace Rebex.Exchange
 							// Each pattern reader is fetched from the cache by element name. The
 							// same instance is reused across documents.
 							absoluteYearlyReader = AbsoluteYearlyRecurrenceReader.GetReader("AbsoluteYearlyRecurrence");
-							// Any pattern element overwrites D. If a reply held two pattern
+							// Any pattern element overwrites Pattern. If a reply held two pattern
 							// elements, the earlier one would be lost.
-							target.D = absoluteYearlyReader.Read(reader.ReadSubtree());
+							target.Pattern = absoluteYearlyReader.Read(reader.ReadSubtree());
 							SkipToEndElement(reader, "AbsoluteYearlyRecurrence");
 							break;
 
@@ -493,7 +493,7 @@ namespace Rebex.Exchange
 						//
 						case "RelativeYearlyRecurrence":
 							relativeYearlyReader = RelativeYearlyRecurrenceReader.GetReader("RelativeYearlyRecurrence");
-							target.D = relativeYearlyReader.Read(reader.ReadSubtree());
+							target.Pattern = relativeYearlyReader.Read(reader.ReadSubtree());
 							SkipToEndElement(reader, "RelativeYearlyRecurrence");
 							break;
 
@@ -502,7 +502,7 @@ namespace Rebex.Exchange
 						//
 						case "YearlyRegeneration":
 							yearlyRegenerationReader = IntervalPatternReader.GetReader("YearlyRegeneration");
-							target.D = yearlyRegenerationReader.Read(reader.ReadSubtree());
+							target.Pattern = yearlyRegenerationReader.Read(reader.ReadSubtree());
 							SkipToEndElement(reader, "YearlyRegeneration");
 							break;
 
@@ -511,7 +511,7 @@ namespace Rebex.Exchange
 						//
 						case "AbsoluteMonthlyRecurrence":
 							absoluteMonthlyReader = AbsoluteMonthlyRecurrenceReader.GetReader("AbsoluteMonthlyRecurrence");
-							target.D = absoluteMonthlyReader.Read(reader.ReadSubtree());
+							target.Pattern = absoluteMonthlyReader.Read(reader.ReadSubtree());
 							SkipToEndElement(reader, "AbsoluteMonthlyRecurrence");
 							break;
 
@@ -520,7 +520,7 @@ namespace Rebex.Exchange
 						//
 						case "DailyRecurrence":
 							dailyRecurrenceReader = DailyRecurrenceReader.GetReader("DailyRecurrence");
-							target.D = dailyRecurrenceReader.Read(reader.ReadSubtree());
+							target.Pattern = dailyRecurrenceReader.Read(reader.ReadSubtree());
 							SkipToEndElement(reader, "DailyRecurrence");
 							break;
 
@@ -529,7 +529,7 @@ namespace Rebex.Exchange
 						//
 						case "DailyRegeneration":
 							dailyRegenerationReader = DailyRegenerationReader.GetReader("DailyRegeneration");
-							target.D = dailyRegenerationReader.Read(reader.ReadSubtree());
+							target.Pattern = dailyRegenerationReader.Read(reader.ReadSubtree());
 							SkipToEndElement(reader, "DailyRegeneration");
 							break;
 
@@ -538,7 +538,7 @@ namespace Rebex.Exchange
 						//
 						case "MonthlyRegeneration":
 							monthlyRegenerationReader = MonthlyRegenerationReader.GetReader("MonthlyRegeneration");
-							target.D = monthlyRegenerationReader.Read(reader.ReadSubtree());
+							target.Pattern = monthlyRegenerationReader.Read(reader.ReadSubtree());
 							SkipToEndElement(reader, "MonthlyRegeneration");
 							break;
 
@@ -547,7 +547,7 @@ namespace Rebex.Exchange
 						//
 						case "RelativeMonthlyRecurrence":
 							relativeMonthlyReader = RelativeMonthlyRecurrenceReader.GetReader("RelativeMonthlyRecurrence");
-							target.D = relativeMonthlyReader.Read(reader.ReadSubtree());
+							target.Pattern = relativeMonthlyReader.Read(reader.ReadSubtree());
 							SkipToEndElement(reader, "RelativeMonthlyRecurrence");
 							break;
 
@@ -556,7 +556,7 @@ namespace Rebex.Exchange
 						//
 						case "WeeklyRecurrence":
 							weeklyRecurrenceReader = WeeklyRecurrenceReader.GetReader("WeeklyRecurrence");
-							target.D = weeklyRecurrenceReader.Read(reader.ReadSubtree());
+							target.Pattern = weeklyRecurrenceReader.Read(reader.ReadSubtree());
 							SkipToEndElement(reader, "WeeklyRecurrence");
 							break;
 
@@ -565,7 +565,7 @@ namespace Rebex.Exchange
 						//
 						case "WeeklyRegeneration":
 							weeklyRegenerationReader = WeeklyRegenerationReader.GetReader("WeeklyRegeneration");
-							target.D = weeklyRegenerationReader.Read(reader.ReadSubtree());
+							target.Pattern = weeklyRegenerationReader.Read(reader.ReadSubtree());
 							SkipToEndElement(reader, "WeeklyRegeneration");
 							break;
 
@@ -574,9 +574,9 @@ namespace Rebex.Exchange
 						//
 						case "NoEndRecurrence":
 							noEndReader = NoEndRecurrenceReader.GetReader("NoEndRecurrence");
-							// Any range element overwrites C. If a reply held two range elements,
+							// Any range element overwrites Range. If a reply held two range elements,
 							// the earlier one would be lost.
-							target.C = noEndReader.Read(reader.ReadSubtree());
+							target.Range = noEndReader.Read(reader.ReadSubtree());
 							SkipToEndElement(reader, "NoEndRecurrence");
 							break;
 
@@ -585,7 +585,7 @@ namespace Rebex.Exchange
 						//
 						case "EndDateRecurrence":
 							endDateReader = EndDateRecurrenceReader.GetReader("EndDateRecurrence");
-							target.C = endDateReader.Read(reader.ReadSubtree());
+							target.Range = endDateReader.Read(reader.ReadSubtree());
 							SkipToEndElement(reader, "EndDateRecurrence");
 							break;
 
@@ -594,7 +594,7 @@ namespace Rebex.Exchange
 						//
 						case "NumberedRecurrence":
 							numberedReader = NumberedRecurrenceReader.GetReader("NumberedRecurrence");
-							target.C = numberedReader.Read(reader.ReadSubtree());
+							target.Range = numberedReader.Read(reader.ReadSubtree());
 							SkipToEndElement(reader, "NumberedRecurrence");
 							break;
 					}
@@ -614,7 +614,7 @@ namespace Rebex.Exchange
 
 
     /// <summary>
-    /// Reads a header into an InternetMessageHeader. The element named HeaderName sets HeaderName, and text content sets C.
+    /// Reads a header into an InternetMessageHeader. The element named HeaderName sets HeaderName, and text content sets Value.
     /// </summary>
     internal class InternetMessageHeaderReader: XmlObjectReader<InternetMessageHeader> 
 	{
@@ -666,7 +666,7 @@ namespace Rebex.Exchange
 				if (reader.NodeType == XmlNodeType.Text)
 				{
 
-					target.C = reader.Value;
+					target.Value = reader.Value;
                     
 				}
 
@@ -1771,7 +1771,7 @@ namespace Rebex.Exchange
 								// The date is parsed with the current culture, and an explicit
 								// offset or Z suffix is converted to local time.
 								target.StartDate = Convert.ToDateTime(value);
-								target.O = true;
+								target.StartDateSpecified = true;
 							}
 							break;
 
@@ -1784,7 +1784,7 @@ namespace Rebex.Exchange
 								reader.Read();
 								string value = reader.Value;
 								target.DueDate = Convert.ToDateTime(value);
-								target.T = true;
+								target.DueDateSpecified = true;
 							}
 							break;
 
@@ -1797,7 +1797,7 @@ namespace Rebex.Exchange
 								reader.Read();
 								string value = reader.Value;
 								target.CompleteDate = Convert.ToDateTime(value);
-								target.R = true;
+								target.CompleteDateSpecified = true;
 							}
 							break;
 					}

@@ -450,7 +450,7 @@ namespace Rebex.Exchange
             {
                 writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
             }
-            ValueWriter.Write(writer, value.D, "BaseShape", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+            ValueWriter.Write(writer, value.BaseShape, "BaseShape", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             // A null list omits the wrapper, and an empty list writes an empty one.
             if (value.AdditionalProperties != null)
             {
@@ -530,7 +530,7 @@ namespace Rebex.Exchange
                 ValueWriter.Write(writer, value.ReturnDeletedItems, "ReturnDeletedItems", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Attribute);
             }
             // This trailing call runs unconditionally after the flagged options.
-            ValueWriter.WriteContent(writer, value.R);
+            ValueWriter.WriteContent(writer, value.Value);
             if (ElementName != null)
             {
                 writer.WriteEndElement();
@@ -567,25 +567,25 @@ namespace Rebex.Exchange
             {
                 writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
             }
-            ValueWriter.Write(writer, value.C, "Order", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
+            ValueWriter.Write(writer, value.Order, "Order", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
             // When no field path is set, only Order is written. A path of any type other than
             // these three exact types is also dropped.
-            if (value.D != null)
+            if (value.Path != null)
             {
-                if (value.D.GetType() == typeof(PathToExtendedField))
+                if (value.Path.GetType() == typeof(PathToExtendedField))
                 {
                     extendedFieldUriSerializer=PathToExtendedFieldWriter.GetWriter( "ExtendedFieldURI", "http://schemas.microsoft.com/exchange/services/2006/types");
-                    extendedFieldUriSerializer.Write(writer, (PathToExtendedField)value.D);
+                    extendedFieldUriSerializer.Write(writer, (PathToExtendedField)value.Path);
                 }
-                if (value.D.GetType() == typeof(PathToUnindexedField))
+                if (value.Path.GetType() == typeof(PathToUnindexedField))
                 {
                     fieldUriSerializer=PathToUnindexedFieldWriter.GetWriter( "FieldURI", "http://schemas.microsoft.com/exchange/services/2006/types");
-                    fieldUriSerializer.Write(writer, (PathToUnindexedField)value.D);
+                    fieldUriSerializer.Write(writer, (PathToUnindexedField)value.Path);
                 }
-                if (value.D.GetType() == typeof(PathToIndexedField))
+                if (value.Path.GetType() == typeof(PathToIndexedField))
                 {
                     indexedFieldUriSerializer=PathToIndexedFieldWriter.GetWriter( "IndexedFieldURI", "http://schemas.microsoft.com/exchange/services/2006/types");
-                    indexedFieldUriSerializer.Write(writer, (PathToIndexedField)value.D);
+                    indexedFieldUriSerializer.Write(writer, (PathToIndexedField)value.Path);
                 }
             }
             if (ElementName != null)
@@ -627,22 +627,22 @@ namespace Rebex.Exchange
             ValueWriter.Write(writer, value.Aggregate, "Aggregate", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
             // A null path leaves only the Aggregate value. Matching is by exact type, so at most
             // one path element is written.
-            if (value.D != null)
+            if (value.Path != null)
             {
-                if (value.D.GetType() == typeof(PathToExtendedField))
+                if (value.Path.GetType() == typeof(PathToExtendedField))
                 {
                     extendedFieldUriSerializer=PathToExtendedFieldWriter.GetWriter( "ExtendedFieldURI", "http://schemas.microsoft.com/exchange/services/2006/types");
-                    extendedFieldUriSerializer.Write(writer, (PathToExtendedField)value.D);
+                    extendedFieldUriSerializer.Write(writer, (PathToExtendedField)value.Path);
                 }
-                if (value.D.GetType() == typeof(PathToIndexedField))
+                if (value.Path.GetType() == typeof(PathToIndexedField))
                 {
                     indexedFieldUriSerializer=PathToIndexedFieldWriter.GetWriter( "IndexedFieldURI", "http://schemas.microsoft.com/exchange/services/2006/types");
-                    indexedFieldUriSerializer.Write(writer, (PathToIndexedField)value.D);
+                    indexedFieldUriSerializer.Write(writer, (PathToIndexedField)value.Path);
                 }
-                if (value.D.GetType() == typeof(PathToUnindexedField))
+                if (value.Path.GetType() == typeof(PathToUnindexedField))
                 {
                     fieldUriSerializer=PathToUnindexedFieldWriter.GetWriter( "FieldURI", "http://schemas.microsoft.com/exchange/services/2006/types");
-                    fieldUriSerializer.Write(writer, (PathToUnindexedField)value.D);
+                    fieldUriSerializer.Write(writer, (PathToUnindexedField)value.Path);
                 }
             }
             if (ElementName != null)
@@ -764,22 +764,22 @@ namespace Rebex.Exchange
             baseSerializer.WriteContent(writer, value);
             // Only the three exact path types are written. Any other type, or null, leaves the
             // grouping without a field path.
-            if (value.O != null)
+            if (value.Path != null)
             {
-                if (value.O.GetType() == typeof(PathToUnindexedField))
+                if (value.Path.GetType() == typeof(PathToUnindexedField))
                 {
                     fieldUriSerializer=PathToUnindexedFieldWriter.GetWriter( "FieldURI", "http://schemas.microsoft.com/exchange/services/2006/types");
-                    fieldUriSerializer.Write(writer, (PathToUnindexedField)value.O);
+                    fieldUriSerializer.Write(writer, (PathToUnindexedField)value.Path);
                 }
-                if (value.O.GetType() == typeof(PathToExtendedField))
+                if (value.Path.GetType() == typeof(PathToExtendedField))
                 {
                     extendedFieldUriSerializer=PathToExtendedFieldWriter.GetWriter( "ExtendedFieldURI", "http://schemas.microsoft.com/exchange/services/2006/types");
-                    extendedFieldUriSerializer.Write(writer, (PathToExtendedField)value.O);
+                    extendedFieldUriSerializer.Write(writer, (PathToExtendedField)value.Path);
                 }
-                if (value.O.GetType() == typeof(PathToIndexedField))
+                if (value.Path.GetType() == typeof(PathToIndexedField))
                 {
                     indexedFieldUriSerializer=PathToIndexedFieldWriter.GetWriter( "IndexedFieldURI", "http://schemas.microsoft.com/exchange/services/2006/types");
-                    indexedFieldUriSerializer.Write(writer, (PathToIndexedField)value.O);
+                    indexedFieldUriSerializer.Write(writer, (PathToIndexedField)value.Path);
                 }
             }
             // AggregateOn is written after the field path. Swapping these two blocks changes the
@@ -830,22 +830,22 @@ namespace Rebex.Exchange
             }
             // The id element's name depends on the exact id type: plain item, recurring master or
             // occurrence. Any other type writes no id.
-            if (value.D != null)
+            if (value.ItemId != null)
             {
-                if (value.D.GetType() == typeof(ItemId))
+                if (value.ItemId.GetType() == typeof(ItemId))
                 {
                     itemIdSerializer=ItemIdXmlWriter.GetWriter( "ItemId", "http://schemas.microsoft.com/exchange/services/2006/types");
-                    itemIdSerializer.Write(writer, (ItemId)value.D);
+                    itemIdSerializer.Write(writer, (ItemId)value.ItemId);
                 }
-                if (value.D.GetType() == typeof(RecurringMasterItemId))
+                if (value.ItemId.GetType() == typeof(RecurringMasterItemId))
                 {
                     recurringMasterItemIdSerializer=RecurringMasterItemIdXmlWriter.GetWriter( "RecurringMasterItemId", "http://schemas.microsoft.com/exchange/services/2006/types");
-                    recurringMasterItemIdSerializer.Write(writer, (RecurringMasterItemId)value.D);
+                    recurringMasterItemIdSerializer.Write(writer, (RecurringMasterItemId)value.ItemId);
                 }
-                if (value.D.GetType() == typeof(OccurrenceItemId))
+                if (value.ItemId.GetType() == typeof(OccurrenceItemId))
                 {
                     occurrenceItemIdSerializer=OccurrenceItemIdXmlWriter.GetWriter( "OccurrenceItemId", "http://schemas.microsoft.com/exchange/services/2006/types");
-                    occurrenceItemIdSerializer.Write(writer, (OccurrenceItemId)value.D);
+                    occurrenceItemIdSerializer.Write(writer, (OccurrenceItemId)value.ItemId);
                 }
             }
             // A null change list omits Updates. An empty list writes an empty Updates element.
@@ -917,22 +917,22 @@ namespace Rebex.Exchange
             }
             // With a null path nothing is written here. Any path type other than these three exact
             // ones is also skipped.
-            if (value.D != null)
+            if (value.Path != null)
             {
-                if (value.D.GetType() == typeof(PathToIndexedField))
+                if (value.Path.GetType() == typeof(PathToIndexedField))
                 {
                     indexedFieldUriSerializer=PathToIndexedFieldWriter.GetWriter( "IndexedFieldURI", "http://schemas.microsoft.com/exchange/services/2006/types");
-                    indexedFieldUriSerializer.Write(writer, (PathToIndexedField)value.D);
+                    indexedFieldUriSerializer.Write(writer, (PathToIndexedField)value.Path);
                 }
-                if (value.D.GetType() == typeof(PathToExtendedField))
+                if (value.Path.GetType() == typeof(PathToExtendedField))
                 {
                     extendedFieldUriSerializer=PathToExtendedFieldWriter.GetWriter( "ExtendedFieldURI", "http://schemas.microsoft.com/exchange/services/2006/types");
-                    extendedFieldUriSerializer.Write(writer, (PathToExtendedField)value.D);
+                    extendedFieldUriSerializer.Write(writer, (PathToExtendedField)value.Path);
                 }
-                if (value.D.GetType() == typeof(PathToUnindexedField))
+                if (value.Path.GetType() == typeof(PathToUnindexedField))
                 {
                     fieldUriSerializer=PathToUnindexedFieldWriter.GetWriter( "FieldURI", "http://schemas.microsoft.com/exchange/services/2006/types");
-                    fieldUriSerializer.Write(writer, (PathToUnindexedField)value.D);
+                    fieldUriSerializer.Write(writer, (PathToUnindexedField)value.Path);
                 }
             }
             if (ElementName != null)
@@ -1020,66 +1020,66 @@ namespace Rebex.Exchange
             }
             // The path must precede the item element, so the base content is written first.
             baseSerializer.Write(writer, value);
-            if (value.C != null)
+            if (value.Item != null)
             {
                 // One branch at most matches per value, because each compares the exact runtime
                 // type. An item of an unlisted type writes the path alone.
-                if (value.C.GetType() == typeof(TaskItem))
+                if (value.Item.GetType() == typeof(TaskItem))
                 {
                     taskSerializer=TaskXmlWriter.GetWriter( "Task", "http://schemas.microsoft.com/exchange/services/2006/types");
-                    taskSerializer.Write(writer, (TaskItem)value.C);
+                    taskSerializer.Write(writer, (TaskItem)value.Item);
                 }
-                if (value.C.GetType() == typeof(PostItem))
+                if (value.Item.GetType() == typeof(PostItem))
                 {
                     postItemSerializer=PostItemXmlWriter.GetWriter( "PostItem", "http://schemas.microsoft.com/exchange/services/2006/types");
-                    postItemSerializer.Write(writer, (PostItem)value.C);
+                    postItemSerializer.Write(writer, (PostItem)value.Item);
                 }
                 // The generic item type is passed without a cast, since it already has the type
                 // the item serializer expects.
-                if (value.C.GetType() == typeof(Item))
+                if (value.Item.GetType() == typeof(Item))
                 {
                     itemSerializer=ItemXmlWriter.GetWriter( "Item", "http://schemas.microsoft.com/exchange/services/2006/types");
-                    itemSerializer.WriteObject(writer, value.C);
+                    itemSerializer.WriteObject(writer, value.Item);
                 }
-                if (value.C.GetType() == typeof(MeetingCancellation))
+                if (value.Item.GetType() == typeof(MeetingCancellation))
                 {
                     meetingCancellationSerializer=MeetingCancellationXmlWriter.GetWriter( "MeetingCancellation", "http://schemas.microsoft.com/exchange/services/2006/types");
-                    meetingCancellationSerializer.Write(writer, (MeetingCancellation)value.C);
+                    meetingCancellationSerializer.Write(writer, (MeetingCancellation)value.Item);
                 }
-                if (value.C.GetType() == typeof(Message))
+                if (value.Item.GetType() == typeof(Message))
                 {
                     messageSerializer=MessageXmlWriter.GetWriter( "Message", "http://schemas.microsoft.com/exchange/services/2006/types");
-                    messageSerializer.Write(writer, (Message)value.C);
+                    messageSerializer.Write(writer, (Message)value.Item);
                 }
-                if (value.C.GetType() == typeof(CalendarItem))
+                if (value.Item.GetType() == typeof(CalendarItem))
                 {
                     calendarItemSerializer=CalendarItemXmlWriter.GetObjectXmlWriter( "CalendarItem", "http://schemas.microsoft.com/exchange/services/2006/types");
-                    calendarItemSerializer.Write(writer, (CalendarItem)value.C);
+                    calendarItemSerializer.Write(writer, (CalendarItem)value.Item);
                 }
-                if (value.C.GetType() == typeof(Contact))
+                if (value.Item.GetType() == typeof(Contact))
                 {
                     contactSerializer=ContactXmlWriter.GetWriter( "Contact", "http://schemas.microsoft.com/exchange/services/2006/types");
-                    contactSerializer.Write(writer, (Contact)value.C);
+                    contactSerializer.Write(writer, (Contact)value.Item);
                 }
-                if (value.C.GetType() == typeof(DistributionList))
+                if (value.Item.GetType() == typeof(DistributionList))
                 {
                     distributionListSerializer=DistributionListXmlWriter.GetWriter( "DistributionList", "http://schemas.microsoft.com/exchange/services/2006/types");
-                    distributionListSerializer.Write(writer, (DistributionList)value.C);
+                    distributionListSerializer.Write(writer, (DistributionList)value.Item);
                 }
-                if (value.C.GetType() == typeof(MeetingMessage))
+                if (value.Item.GetType() == typeof(MeetingMessage))
                 {
                     meetingMessageSerializer=MeetingMessageXmlWriter.GetWriter( "MeetingMessage", "http://schemas.microsoft.com/exchange/services/2006/types");
-                    meetingMessageSerializer.Write(writer, (MeetingMessage)value.C);
+                    meetingMessageSerializer.Write(writer, (MeetingMessage)value.Item);
                 }
-                if (value.C.GetType() == typeof(MeetingRequest))
+                if (value.Item.GetType() == typeof(MeetingRequest))
                 {
                     meetingRequestSerializer=MeetingRequestXmlWriter.GetWriter( "MeetingRequest", "http://schemas.microsoft.com/exchange/services/2006/types");
-                    meetingRequestSerializer.Write(writer, (MeetingRequest)value.C);
+                    meetingRequestSerializer.Write(writer, (MeetingRequest)value.Item);
                 }
-                if (value.C.GetType() == typeof(MeetingResponse))
+                if (value.Item.GetType() == typeof(MeetingResponse))
                 {
                     meetingResponseSerializer=MeetingResponseXmlWriter.GetWriter( "MeetingResponse", "http://schemas.microsoft.com/exchange/services/2006/types");
-                    meetingResponseSerializer.Write(writer, (MeetingResponse)value.C);
+                    meetingResponseSerializer.Write(writer, (MeetingResponse)value.Item);
                 }
             }
             if (ElementName != null)
@@ -1160,32 +1160,32 @@ namespace Rebex.Exchange
             }
             baseSerializer.Write(writer, value);
             // A null folder value or an unlisted folder type leaves only the path in the output.
-            if (value.C != null)
+            if (value.Folder != null)
             {
-                if (value.C.GetType() == typeof(TasksFolder))
+                if (value.Folder.GetType() == typeof(TasksFolder))
                 {
                     tasksFolderSerializer=TasksFolderXmlWriter.GetWriter( "TasksFolder", "http://schemas.microsoft.com/exchange/services/2006/types");
-                    tasksFolderSerializer.Write(writer, (TasksFolder)value.C);
+                    tasksFolderSerializer.Write(writer, (TasksFolder)value.Folder);
                 }
-                if (value.C.GetType() == typeof(Folder))
+                if (value.Folder.GetType() == typeof(Folder))
                 {
                     folderSerializer=FolderXmlWriter.GetWriter( "Folder", "http://schemas.microsoft.com/exchange/services/2006/types");
-                    folderSerializer.Write(writer, (Folder)value.C);
+                    folderSerializer.Write(writer, (Folder)value.Folder);
                 }
-                if (value.C.GetType() == typeof(SearchFolder))
+                if (value.Folder.GetType() == typeof(SearchFolder))
                 {
                     searchFolderSerializer=SearchFolderXmlWriter.GetWriter( "SearchFolder", "http://schemas.microsoft.com/exchange/services/2006/types");
-                    searchFolderSerializer.Write(writer, (SearchFolder)value.C);
+                    searchFolderSerializer.Write(writer, (SearchFolder)value.Folder);
                 }
-                if (value.C.GetType() == typeof(CalendarFolder))
+                if (value.Folder.GetType() == typeof(CalendarFolder))
                 {
                     calendarFolderSerializer=CalendarFolderXmlWriter.GetWriter( "CalendarFolder", "http://schemas.microsoft.com/exchange/services/2006/types");
-                    calendarFolderSerializer.Write(writer, (CalendarFolder)value.C);
+                    calendarFolderSerializer.Write(writer, (CalendarFolder)value.Folder);
                 }
-                if (value.C.GetType() == typeof(ContactsFolder))
+                if (value.Folder.GetType() == typeof(ContactsFolder))
                 {
                     contactsFolderSerializer=ContactsFolderXmlWriter.GetWriter( "ContactsFolder", "http://schemas.microsoft.com/exchange/services/2006/types");
-                    contactsFolderSerializer.Write(writer, (ContactsFolder)value.C);
+                    contactsFolderSerializer.Write(writer, (ContactsFolder)value.Folder);
                 }
             }
             if (ElementName != null)

@@ -77,24 +77,24 @@ namespace Rebex.Exchange
 			// Base content comes first, then the field choice, then Bitmask, which matches the
 			// order of the calls below.
 			this.baseNode.Write(writer, element);
-			if ((element.C != null))
+			if ((element.Item != null))
 			{
 				// The field choice is matched by exact type. Any other type, including a subclass,
 				// writes no field element.
-				if ((element.C.GetType() == typeof(PathToIndexedField)))
+				if ((element.Item.GetType() == typeof(PathToIndexedField)))
 				{
 					this.indexedFieldUriNode = PathToIndexedFieldWriter.GetWriter("IndexedFieldURI", "http://schemas.microsoft.com/exchange/services/2006/types");
-					this.indexedFieldUriNode.Write(writer, ((PathToIndexedField)(element.C)));
+					this.indexedFieldUriNode.Write(writer, ((PathToIndexedField)(element.Item)));
 				}
-				if ((element.C.GetType() == typeof(PathToUnindexedField)))
+				if ((element.Item.GetType() == typeof(PathToUnindexedField)))
 				{
 					this.fieldUriNode = PathToUnindexedFieldWriter.GetWriter("FieldURI", "http://schemas.microsoft.com/exchange/services/2006/types");
-					this.fieldUriNode.Write(writer, ((PathToUnindexedField)(element.C)));
+					this.fieldUriNode.Write(writer, ((PathToUnindexedField)(element.Item)));
 				}
-				if ((element.C.GetType() == typeof(PathToExtendedField)))
+				if ((element.Item.GetType() == typeof(PathToExtendedField)))
 				{
 					this.extendedFieldUriNode = PathToExtendedFieldWriter.GetWriter("ExtendedFieldURI", "http://schemas.microsoft.com/exchange/services/2006/types");
-					this.extendedFieldUriNode.Write(writer, ((PathToExtendedField)(element.C)));
+					this.extendedFieldUriNode.Write(writer, ((PathToExtendedField)(element.Item)));
 				}
 			}
 			// Bitmask is optional and is skipped when Bitmask is null.

@@ -5,7 +5,7 @@ namespace Rebex.Exchange
 {
 		/// <summary>
 		/// Reads an element whose field path may take any of three forms. All three forms store
-		/// into C, so only the last one read is kept.
+		/// into Item, so only the last one read is kept.
 		/// </summary>
 		internal class ExistsReader : XmlObjectReader<Exists>
 		{
@@ -44,19 +44,19 @@ namespace Rebex.Exchange
 						{
 							case "ExtendedFieldURI":
 								this.extendedFieldUriSerializer = PathToExtendedFieldReader.GetReader("ExtendedFieldURI");
-								target.LSD = this.extendedFieldUriSerializer.Read(reader.ReadSubtree());
+								target.Item = this.extendedFieldUriSerializer.Read(reader.ReadSubtree());
 								SkipToEndElement(reader, "ExtendedFieldURI");
 								break;
 
 							case "FieldURI":
 								this.fieldUriSerializer = PathToUnindexedFieldReader.GetReader("FieldURI");
-								target.LSD = this.fieldUriSerializer.Read(reader.ReadSubtree());
+								target.Item = this.fieldUriSerializer.Read(reader.ReadSubtree());
 								SkipToEndElement(reader, "FieldURI");
 								break;
 
 							case "IndexedFieldURI":
 								this.indexedFieldUriSerializer = PathToIndexedFieldReader.GetReader("IndexedFieldURI");
-								target.LSD = this.indexedFieldUriSerializer.Read(reader.ReadSubtree());
+								target.Item = this.indexedFieldUriSerializer.Read(reader.ReadSubtree());
 								SkipToEndElement(reader, "IndexedFieldURI");
 								break;
 

@@ -70,25 +70,25 @@ namespace Rebex.Exchange
 				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(this.XmlNamespace), this.ElementName, this.XmlNamespace);
 			}
 			this.baseNode.Write(writer, element);
-			// Exists carries at most one field reference, and none is written when C is null.
-			if ((element.LSD != null))
+			// Exists carries at most one field reference, and none is written when Item is null.
+			if ((element.Item != null))
 			{
 				// The types are compared exactly, so subclasses of these field types write
 				// nothing.
-				if ((element.LSD.GetType() == typeof(PathToExtendedField)))
+				if ((element.Item.GetType() == typeof(PathToExtendedField)))
 				{
 					this.extendedFieldUriNode = PathToExtendedFieldWriter.GetWriter("ExtendedFieldURI", "http://schemas.microsoft.com/exchange/services/2006/types");
-					this.extendedFieldUriNode.Write(writer, ((PathToExtendedField)(element.LSD)));
+					this.extendedFieldUriNode.Write(writer, ((PathToExtendedField)(element.Item)));
 				}
-				if ((element.LSD.GetType() == typeof(PathToUnindexedField)))
+				if ((element.Item.GetType() == typeof(PathToUnindexedField)))
 				{
 					this.fieldUriNode = PathToUnindexedFieldWriter.GetWriter("FieldURI", "http://schemas.microsoft.com/exchange/services/2006/types");
-					this.fieldUriNode.Write(writer, ((PathToUnindexedField)(element.LSD)));
+					this.fieldUriNode.Write(writer, ((PathToUnindexedField)(element.Item)));
 				}
-				if ((element.LSD.GetType() == typeof(PathToIndexedField)))
+				if ((element.Item.GetType() == typeof(PathToIndexedField)))
 				{
 					this.indexedFieldUriNode = PathToIndexedFieldWriter.GetWriter("IndexedFieldURI", "http://schemas.microsoft.com/exchange/services/2006/types");
-					this.indexedFieldUriNode.Write(writer, ((PathToIndexedField)(element.LSD)));
+					this.indexedFieldUriNode.Write(writer, ((PathToIndexedField)(element.Item)));
 				}
 			}
 			if ((this.ElementName != null))

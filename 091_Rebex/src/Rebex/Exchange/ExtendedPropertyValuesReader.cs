@@ -6,17 +6,17 @@ namespace Rebex.Exchange
 {
 	internal class ExtendedPropertyValuesReader : XmlObjectReader<NonEmptyArrayOfPropertyValues>
 	{
-		public ExtendedPropertyValuesReader(string D) : base(D)
+		public ExtendedPropertyValuesReader(string elementName) : base(elementName)
 		{
 		}
 
-		public static ExtendedPropertyValuesReader GetReader(string D)
+		public static ExtendedPropertyValuesReader GetReader(string elementName)
 		{
 			ExtendedPropertyValuesReader instance;
-			instance = XmlReaderCache.Find<ExtendedPropertyValuesReader>(D);
+			instance = XmlReaderCache.Find<ExtendedPropertyValuesReader>(elementName);
 			if (instance == null)
 			{
-				instance = new ExtendedPropertyValuesReader(D);
+				instance = new ExtendedPropertyValuesReader(elementName);
 				XmlReaderCache.Add(instance);
 			}
 			return instance;

@@ -35,12 +35,12 @@ namespace Rebex.Exchange
 				if (reader.NodeType == System.Xml.XmlNodeType.Element || reader.NodeType == System.Xml.XmlNodeType.Attribute)
 				{
 					string name = reader.LocalName;
-					// The three field kinds all write target.D, so when more than one is present
+					// The three field kinds all write target.Path, so when more than one is present
 					// the last one in document order wins.
 					if (name == "ExtendedFieldURI")
 					{
 						extendedFieldReader = PathToExtendedFieldReader.GetReader("ExtendedFieldURI");
-						target.D = extendedFieldReader.Read(reader.ReadSubtree());
+						target.Path = extendedFieldReader.Read(reader.ReadSubtree());
 						// ReadSubtree leaves the outer reader on the child's start tag; SkipToEndElement is
 						// called after it with the element name so the outer loop carries on past
 						// that element.
@@ -49,13 +49,13 @@ namespace Rebex.Exchange
 					else if (name == "FieldURI")
 					{
 						fieldReader = PathToUnindexedFieldReader.GetReader("FieldURI");
-						target.D = fieldReader.Read(reader.ReadSubtree());
+						target.Path = fieldReader.Read(reader.ReadSubtree());
 						SkipToEndElement(reader, "FieldURI");
 					}
 					else if (name == "IndexedFieldURI")
 					{
 						indexedFieldReader = PathToIndexedFieldReader.GetReader("IndexedFieldURI");
-						target.D = indexedFieldReader.Read(reader.ReadSubtree());
+						target.Path = indexedFieldReader.Read(reader.ReadSubtree());
 						SkipToEndElement(reader, "IndexedFieldURI");
 					}
 					else if (name == "Order")
@@ -63,7 +63,7 @@ namespace Rebex.Exchange
 						string order = reader.ReadContentAsString();
 						// The order text is turned into a value by SortDirectionTypeParser.Parse, so unknown text follows
 						// that method's rules.
-						target.C = SortDirectionTypeParser.Parse(order);
+						target.Order = SortDirectionTypeParser.Parse(order);
 					}
 				}
 				if (NeedsAdvance)

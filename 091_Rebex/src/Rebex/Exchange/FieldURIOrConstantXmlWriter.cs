@@ -72,38 +72,38 @@ namespace Rebex.Exchange
 			{
 				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(this.XmlNamespace), this.ElementName, this.XmlNamespace);
 			}
-			// D holds exactly one choice. When it is null, an empty element, or no output at all,
+			// Item holds exactly one choice. When it is null, an empty element, or no output at all,
 			// is produced.
-			if ((element.D != null))
+			if ((element.Item != null))
 			{
 				// The type must match exactly. A subtype of any listed type falls through every
 				// branch and writes nothing.
-				if ((element.D.GetType() == typeof(BasePathToElement)))
+				if ((element.Item.GetType() == typeof(BasePathToElement)))
 				{
 					this.pathNode = BasePathToElementWriter.GetWriter("Path", "http://schemas.microsoft.com/exchange/services/2006/types");
-					this.pathNode.Write(writer, ((BasePathToElement)(element.D)));
+					this.pathNode.Write(writer, ((BasePathToElement)(element.Item)));
 				}
-				if ((element.D.GetType() == typeof(PathToExtendedField)))
+				if ((element.Item.GetType() == typeof(PathToExtendedField)))
 				{
 					this.extendedFieldUriNode = PathToExtendedFieldWriter.GetWriter("ExtendedFieldURI", "http://schemas.microsoft.com/exchange/services/2006/types");
-					this.extendedFieldUriNode.Write(writer, ((PathToExtendedField)(element.D)));
+					this.extendedFieldUriNode.Write(writer, ((PathToExtendedField)(element.Item)));
 				}
-				if ((element.D.GetType() == typeof(PathToIndexedField)))
+				if ((element.Item.GetType() == typeof(PathToIndexedField)))
 				{
 					this.indexedFieldUriNode = PathToIndexedFieldWriter.GetWriter("IndexedFieldURI", "http://schemas.microsoft.com/exchange/services/2006/types");
-					this.indexedFieldUriNode.Write(writer, ((PathToIndexedField)(element.D)));
+					this.indexedFieldUriNode.Write(writer, ((PathToIndexedField)(element.Item)));
 				}
-				if ((element.D.GetType() == typeof(PathToUnindexedField)))
+				if ((element.Item.GetType() == typeof(PathToUnindexedField)))
 				{
 					this.fieldUriNode = PathToUnindexedFieldWriter.GetWriter("FieldURI", "http://schemas.microsoft.com/exchange/services/2006/types");
-					this.fieldUriNode.Write(writer, ((PathToUnindexedField)(element.D)));
+					this.fieldUriNode.Write(writer, ((PathToUnindexedField)(element.Item)));
 				}
 				// Constant is the only branch here that is not a field reference. It lets a
 				// comparison be made against a literal value.
-				if ((element.D.GetType() == typeof(ConstantValue)))
+				if ((element.Item.GetType() == typeof(ConstantValue)))
 				{
 					this.constantNode = ConstantValueXmlWriter.GetWriter("Constant", "http://schemas.microsoft.com/exchange/services/2006/types");
-					this.constantNode.Write(writer, ((ConstantValue)(element.D)));
+					this.constantNode.Write(writer, ((ConstantValue)(element.Item)));
 				}
 			}
 			if ((this.ElementName != null))

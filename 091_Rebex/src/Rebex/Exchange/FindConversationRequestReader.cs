@@ -22,7 +22,7 @@ XmlReaderCache.Add(instance);
 return instance;
 }
 /// <summary>
-/// Conversation search: both page view kinds write to RJ, so when both appear the one later in the
+/// Conversation search: both page view kinds write to PageView, so when both appear the one later in the
 /// document wins.
 /// </summary>
 public override void Read(XmlReader reader,FindConversationType target) {
@@ -35,12 +35,12 @@ if(reader.NodeType==XmlNodeType.Element||reader.NodeType==XmlNodeType.Attribute)
 switch(reader.LocalName) {
 case "IndexedPageItemView":
 indexedViewReader=IndexedPageViewReader.GetReader("IndexedPageItemView");
-target.RJ=indexedViewReader.Read(reader.ReadSubtree());
+target.PageView=indexedViewReader.Read(reader.ReadSubtree());
 SkipToEndElement(reader,"IndexedPageItemView");
 break;
 case "SeekToConditionPageItemView":
 seekViewReader=SeekToConditionPageViewReader.GetReader("SeekToConditionPageItemView");
-target.RJ=seekViewReader.Read(reader.ReadSubtree());
+target.PageView=seekViewReader.Read(reader.ReadSubtree());
 SkipToEndElement(reader,"SeekToConditionPageItemView");
 break;
 case "SortOrder":

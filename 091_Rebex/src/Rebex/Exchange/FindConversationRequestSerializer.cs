@@ -67,15 +67,15 @@ namespace Rebex.Exchange
 			ValueWriter.Write(writer, value.ViewFilter, "ViewFilter", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Attribute);
 			// Only the exact types IndexedPageViewType and SeekToConditionPageItemView are written, so any other view type, a subclass
 			// included, writes no paging element.
-			if (value.RJ != null)
+			if (value.PageView != null)
 			{
-				if (value.RJ.GetType() == typeof(IndexedPageViewType)) {
+				if (value.PageView.GetType() == typeof(IndexedPageViewType)) {
 					this.indexedPageItemViewWriter = IndexedPageViewXmlWriter.GetWriter("IndexedPageItemView", "http://schemas.microsoft.com/exchange/services/2006/messages");
-					this.indexedPageItemViewWriter.Write(writer, (IndexedPageViewType)value.RJ);
+					this.indexedPageItemViewWriter.Write(writer, (IndexedPageViewType)value.PageView);
 				}
-				if (value.RJ.GetType() == typeof(SeekToConditionPageItemView)) {
+				if (value.PageView.GetType() == typeof(SeekToConditionPageItemView)) {
 					this.seekToConditionPageItemViewWriter = SeekToConditionPageViewXmlWriter.GetWriter("SeekToConditionPageItemView", "http://schemas.microsoft.com/exchange/services/2006/messages");
-					this.seekToConditionPageItemViewWriter.Write(writer, (SeekToConditionPageItemView)value.RJ);
+					this.seekToConditionPageItemViewWriter.Write(writer, (SeekToConditionPageItemView)value.PageView);
 				}
 			}
 			if (value.SortOrder != null)

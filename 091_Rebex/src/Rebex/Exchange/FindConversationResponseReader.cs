@@ -11,103 +11,103 @@ namespace Rebex.Exchange {
 		/// <summary>
 		/// Creates a new deserializer.
 		/// </summary>
-		public FindConversationResponseReader(string D) : base(D) {
+		public FindConversationResponseReader(string elementName) : base(elementName) {
 			this.baseDeserializer = ResponseMessageReader.GetReader(null);
 		}
 
-		public static FindConversationResponseReader GetReader(string D) {
-			FindConversationResponseReader rOC = XmlReaderCache.Find<FindConversationResponseReader>(D);
+		public static FindConversationResponseReader GetReader(string elementName) {
+			FindConversationResponseReader rOC = XmlReaderCache.Find<FindConversationResponseReader>(elementName);
 			if (rOC == null) {
-				rOC = new FindConversationResponseReader(D);
+				rOC = new FindConversationResponseReader(elementName);
 				XmlReaderCache.Add(rOC);
 			}
 			return rOC;
 		}
 		
-		public override void Read(System.Xml.XmlReader D, FindConversationResponse C)  {
-			if (IsAtStart(D)) {
-				Advance(D);
+		public override void Read(System.Xml.XmlReader reader, FindConversationResponse target)  {
+			if (IsAtStart(reader)) {
+				Advance(reader);
 			}
 
 			do {
-				if ((D.NodeType == System.Xml.XmlNodeType.Element) || (D.NodeType == System.Xml.XmlNodeType.Attribute)) {
-					switch (D.LocalName) {
+				if ((reader.NodeType == System.Xml.XmlNodeType.Element) || (reader.NodeType == System.Xml.XmlNodeType.Attribute)) {
+					switch (reader.LocalName) {
 					case "Conversations":
 						{
-							System.Xml.XmlReader xmlReader = D.ReadSubtree();
+							System.Xml.XmlReader xmlReader = reader.ReadSubtree();
 							// Each Conversations element starts a new list, so only the last one
-							// is kept in C.Conversations.
-							System.Collections.Generic.List<XGY> list = new System.Collections.Generic.List<XGY>();
+							// is kept in target.Conversations.
+							System.Collections.Generic.List<ConversationSummary> list = new System.Collections.Generic.List<ConversationSummary>();
 							// The subtree reader bounds the loop to Conversations. Children other
 							// than Conversation are passed over.
 							while (HasSubtreeNodes(xmlReader)) {
-								if (D.NodeType == System.Xml.XmlNodeType.Element) {
+								if (reader.NodeType == System.Xml.XmlNodeType.Element) {
 									string localName = xmlReader.LocalName;
 									string text = localName;
 									if (localName != null && text == "Conversation") {
 										conversationDeserializer = ConversationSummaryReader.GetReader("Conversation");
 										list.Add(conversationDeserializer.Read(xmlReader.ReadSubtree()));
-										SkipToEndElement(D, "Conversation");
+										SkipToEndElement(reader, "Conversation");
 									}
 								}
 								Advance(xmlReader);
 							}
-							// With no Conversation children, C.Conversations is an empty array, not null.
-							C.Conversations = list.ToArray();
+							// With no Conversation children, target.Conversations is an empty array, not null.
+							target.Conversations = list.ToArray();
 							break;
 						}
 					case "HighlightTerms":
 						{
-							System.Xml.XmlReader xmlReader = D.ReadSubtree();
+							System.Xml.XmlReader xmlReader = reader.ReadSubtree();
 							// Terms are read with the same YOC deserializer that XYC uses. A
-							// repeated HighlightTerms element replaces C.HighlightTerms.
+							// repeated HighlightTerms element replaces target.HighlightTerms.
 							System.Collections.Generic.List<HighlightTerm> list = new System.Collections.Generic.List<HighlightTerm>();
 							while (HasSubtreeNodes(xmlReader)) {
-								if (D.NodeType == System.Xml.XmlNodeType.Element) {
+								if (reader.NodeType == System.Xml.XmlNodeType.Element) {
 									string localName;
 									if ((localName = xmlReader.LocalName) != null) {
 										if (localName == "Term") {
 											termDeserializer = HighlightTermReader.GetReader("Term");
 											list.Add(termDeserializer.Read(xmlReader.ReadSubtree()));
-											SkipToEndElement(D, "Term");
+											SkipToEndElement(reader, "Term");
 										}
 									}
 								}
 								Advance(xmlReader);
 							}
-							C.HighlightTerms = list.ToArray();
+							target.HighlightTerms = list.ToArray();
 							break;
 						}
 					case "TotalConversationsInView":
-						if (!D.IsEmptyElement) {
-							D.Read();
-							string s = D.Value;
+						if (!reader.IsEmptyElement) {
+							reader.Read();
+							string s = reader.Value;
 							// Convert.ToInt32 throws on text that is not an integer or is out of
 							// range, and then TotalConversationsInViewSpecified stays false.
-							C.TotalConversationsInView = System.Convert.ToInt32(s);
-							C.TotalConversationsInViewSpecified = true;
+							target.TotalConversationsInView = System.Convert.ToInt32(s);
+							target.TotalConversationsInViewSpecified = true;
 						}
 						break;
 					case "IndexedOffset":
 						// An empty IndexedOffset element leaves both IndexedOffset and its flag IndexedOffsetSpecified unchanged.
-						if (!D.IsEmptyElement) {
-							D.Read();
-							string s2 = D.Value;
+						if (!reader.IsEmptyElement) {
+							reader.Read();
+							string s2 = reader.Value;
 							// The offset is stored as given. No check ties it to the total in
 							// view.
-							C.IndexedOffset = System.Convert.ToInt32(s2);
-							C.IndexedOffsetSpecified = true;
+							target.IndexedOffset = System.Convert.ToInt32(s2);
+							target.IndexedOffsetSpecified = true;
 						}
 						break;
 					default:
-						baseDeserializer.Read(D, C);
+						baseDeserializer.Read(reader, target);
 						break;
 					}
 				}
 				if (NeedsAdvance) {
-					Advance(D);
+					Advance(reader);
 				}
-			} while (HasMoreNodes(D));
+			} while (HasMoreNodes(reader));
 		}
 	}
 

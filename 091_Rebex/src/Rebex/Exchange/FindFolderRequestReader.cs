@@ -57,9 +57,9 @@ namespace Rebex.Exchange
 						case "FractionalPageFolderView":
 						{
 							fractionalViewReader = FractionalPageViewReader.GetReader("FractionalPageFolderView");
-							// Both paging views write RJ. If both are present, the one later in
+							// Both paging views write PageView. If both are present, the one later in
 							// the document wins.
-							target.RJ = fractionalViewReader.Read(reader.ReadSubtree());
+							target.PageView = fractionalViewReader.Read(reader.ReadSubtree());
 							SkipToEndElement(reader, "FractionalPageFolderView");
 							break;
 						}
@@ -67,7 +67,7 @@ namespace Rebex.Exchange
 						case "IndexedPageFolderView":
 						{
 							indexedViewReader = IndexedPageViewReader.GetReader("IndexedPageFolderView");
-							target.RJ = indexedViewReader.Read(reader.ReadSubtree());
+							target.PageView = indexedViewReader.Read(reader.ReadSubtree());
 							SkipToEndElement(reader, "IndexedPageFolderView");
 							break;
 						}

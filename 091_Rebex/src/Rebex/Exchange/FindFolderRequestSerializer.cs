@@ -61,17 +61,17 @@ namespace Rebex.Exchange
             // The paging view is written as a fractional view for an FractionalPageViewType or an indexed view for a
             // IndexedPageViewType. A view of any other type, including a subclass, writes nothing, as if no paging
             // had been asked for.
-            if (request.RJ != null)
+            if (request.PageView != null)
             {
-                if (request.RJ.GetType() == typeof(FractionalPageViewType))
+                if (request.PageView.GetType() == typeof(FractionalPageViewType))
                 {
                     this.fractionalPageViewSerializer = FractionalPageViewXmlWriter.GetWriter("FractionalPageFolderView", "http://schemas.microsoft.com/exchange/services/2006/messages");
-                    this.fractionalPageViewSerializer.Write(writer, (FractionalPageViewType)request.RJ);
+                    this.fractionalPageViewSerializer.Write(writer, (FractionalPageViewType)request.PageView);
                 }
-                if (request.RJ.GetType() == typeof(IndexedPageViewType))
+                if (request.PageView.GetType() == typeof(IndexedPageViewType))
                 {
                     this.indexedPageViewSerializer = IndexedPageViewXmlWriter.GetWriter("IndexedPageFolderView", "http://schemas.microsoft.com/exchange/services/2006/messages");
-                    this.indexedPageViewSerializer.Write(writer, (IndexedPageViewType)request.RJ);
+                    this.indexedPageViewSerializer.Write(writer, (IndexedPageViewType)request.PageView);
                 }
             }
             if (request.Restriction != null)

@@ -10,31 +10,31 @@ namespace Rebex.Exchange {
 		/// <summary>
 		/// Creates a new deserializer.
 		/// </summary>
-		public FindItemParentReader(string D) : base(D) {
+		public FindItemParentReader(string elementName) : base(elementName) {
 		}
 
-		public static FindItemParentReader GetReader(string D) {
-			FindItemParentReader instance = XmlReaderCache.Find<FindItemParentReader>(D);
+		public static FindItemParentReader GetReader(string elementName) {
+			FindItemParentReader instance = XmlReaderCache.Find<FindItemParentReader>(elementName);
 			if (instance == null) {
-				instance = new FindItemParentReader(D);
+				instance = new FindItemParentReader(elementName);
 				XmlReaderCache.Add(instance);
 			}
 			return instance;
 		}
 
-		public override void Read(System.Xml.XmlReader D, FindItemParent C) {
-			if (IsAtStart(D)) {
-				Advance(D);
+		public override void Read(System.Xml.XmlReader reader, FindItemParent target) {
+			if (IsAtStart(reader)) {
+				Advance(reader);
 			}
 
 			do {
-				if ((D.NodeType == System.Xml.XmlNodeType.Element) || (D.NodeType == System.Xml.XmlNodeType.Attribute)) {
-					string localName = D.LocalName;
+				if ((reader.NodeType == System.Xml.XmlNodeType.Element) || (reader.NodeType == System.Xml.XmlNodeType.Attribute)) {
+					string localName = reader.LocalName;
 					if (localName != null) {
 						// The name-to-case table is built once, on first use, and then shared
-						// through StringSwitchTables.VW by every instance.
-						if (StringSwitchTables.VW == null) {
-							StringSwitchTables.VW = new System.Collections.Generic.Dictionary<string, int>(7) {
+						// through StringSwitchTables.FindItemParentElements by every instance.
+						if (StringSwitchTables.FindItemParentElements == null) {
+							StringSwitchTables.FindItemParentElements = new System.Collections.Generic.Dictionary<string, int>(7) {
 								{ "Groups", 0 },
 								{ "Items", 1 },
 								{ "IndexedPagingOffset", 2 },
@@ -45,52 +45,52 @@ namespace Rebex.Exchange {
 							};
 						}
 						int value;
-						if (StringSwitchTables.VW.TryGetValue(localName, out value)) {
+						if (StringSwitchTables.FindItemParentElements.TryGetValue(localName, out value)) {
 							switch (value) {
 							case 0:
 								this.groupsDeserializer = ArrayOfGroupedItemsReader.GetReader("Groups");
-								// Groups and Items both write C.D, so if both appear, the later
+								// Groups and Items both write target.Item, so if both appear, the later
 								// element wins.
-								C.D = this.groupsDeserializer.Read(D.ReadSubtree());
-								this.SkipToEndElement(D, "Groups");
+								target.Item = this.groupsDeserializer.Read(reader.ReadSubtree());
+								this.SkipToEndElement(reader, "Groups");
 								break;
 							case 1:
 								this.itemsDeserializer = ArrayOfRealItemsReader.GetReader("Items");
-								C.D = this.itemsDeserializer.Read(D.ReadSubtree());
-								this.SkipToEndElement(D, "Items");
+								target.Item = this.itemsDeserializer.Read(reader.ReadSubtree());
+								this.SkipToEndElement(reader, "Items");
 								break;
 							case 2:
 								// ReadContentAsInt throws on text that is not an integer. The
 								// paired flag is set only after a successful read, so a zero value
 								// can be told apart from a missing one.
-								C.IndexedPagingOffset = D.ReadContentAsInt();
-								C.IndexedPagingOffsetSpecified = true;
+								target.IndexedPagingOffset = reader.ReadContentAsInt();
+								target.IndexedPagingOffsetSpecified = true;
 								break;
 							case 3:
-								C.NumeratorOffset = D.ReadContentAsInt();
-								C.NumeratorOffsetSpecified = true;
+								target.NumeratorOffset = reader.ReadContentAsInt();
+								target.NumeratorOffsetSpecified = true;
 								break;
 							case 4:
-								C.AbsoluteDenominator = D.ReadContentAsInt();
-								C.AbsoluteDenominatorSpecified = true;
+								target.AbsoluteDenominator = reader.ReadContentAsInt();
+								target.AbsoluteDenominatorSpecified = true;
 								break;
 							case 5:
 								// ReadContentAsBoolean accepts the XML forms true, false, 1 and 0.
-								C.IncludesLastItemInRange = D.ReadContentAsBoolean();
-								C.IncludesLastItemInRangeSpecified = true;
+								target.IncludesLastItemInRange = reader.ReadContentAsBoolean();
+								target.IncludesLastItemInRangeSpecified = true;
 								break;
 							case 6:
-								C.TotalItemsInView = D.ReadContentAsInt();
-								C.TotalItemsInViewSpecified = true;
+								target.TotalItemsInView = reader.ReadContentAsInt();
+								target.TotalItemsInViewSpecified = true;
 								break;
 							}
 						}
 					}
 				}
 				if (NeedsAdvance) {
-					Advance(D);
+					Advance(reader);
 				}
-			} while (HasMoreNodes(D));
+			} while (HasMoreNodes(reader));
 		}
 	}
 

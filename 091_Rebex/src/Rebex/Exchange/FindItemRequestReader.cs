@@ -29,7 +29,7 @@ XmlReaderCache.Add(instance);
 return instance;
 }
 /// <summary>
-/// Item search: six view elements and two grouping elements share RJ and MR, so the last one in the
+/// Item search: six view elements and two grouping elements share PageView and Grouping, so the last one in the
 /// document decides.
 /// </summary>
 public override void Read(XmlReader reader,FindItemType target) {
@@ -47,37 +47,37 @@ SkipToEndElement(reader,"ItemShape");
 break;
 case "FractionalPageItemView":
 fractionalViewReader=FractionalPageViewReader.GetReader("FractionalPageItemView");
-target.RJ=fractionalViewReader.Read(reader.ReadSubtree());
+target.PageView=fractionalViewReader.Read(reader.ReadSubtree());
 SkipToEndElement(reader,"FractionalPageItemView");
 break;
 case "IndexedPageItemView":
 indexedViewReader=IndexedPageViewReader.GetReader("IndexedPageItemView");
-target.RJ=indexedViewReader.Read(reader.ReadSubtree());
+target.PageView=indexedViewReader.Read(reader.ReadSubtree());
 SkipToEndElement(reader,"IndexedPageItemView");
 break;
 case "ContactsView":
 contactsViewReader=ContactsViewReader.GetReader("ContactsView");
-target.RJ=contactsViewReader.Read(reader.ReadSubtree());
+target.PageView=contactsViewReader.Read(reader.ReadSubtree());
 SkipToEndElement(reader,"ContactsView");
 break;
 case "CalendarView":
 calendarViewReader=CalendarViewReader.GetReader("CalendarView");
-target.RJ=calendarViewReader.Read(reader.ReadSubtree());
+target.PageView=calendarViewReader.Read(reader.ReadSubtree());
 SkipToEndElement(reader,"CalendarView");
 break;
 case "SeekToConditionPageItemView":
 seekViewReader=SeekToConditionPageViewReader.GetReader("SeekToConditionPageItemView");
-target.RJ=seekViewReader.Read(reader.ReadSubtree());
+target.PageView=seekViewReader.Read(reader.ReadSubtree());
 SkipToEndElement(reader,"SeekToConditionPageItemView");
 break;
 case "GroupBy":
 groupByReader=GroupByReader.GetReader("GroupBy");
-target.MR=groupByReader.Read(reader.ReadSubtree());
+target.Grouping=groupByReader.Read(reader.ReadSubtree());
 SkipToEndElement(reader,"GroupBy");
 break;
 case "DistinguishedGroupBy":
 distinguishedGroupByReader=DistinguishedGroupByReader.GetReader("DistinguishedGroupBy");
-target.MR=distinguishedGroupByReader.Read(reader.ReadSubtree());
+target.Grouping=distinguishedGroupByReader.Read(reader.ReadSubtree());
 SkipToEndElement(reader,"DistinguishedGroupBy");
 break;
 case "Restriction":

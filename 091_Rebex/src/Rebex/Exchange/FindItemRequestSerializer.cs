@@ -76,40 +76,40 @@ namespace Rebex.Exchange
 			}
 			// The view is chosen by exact runtime type among five kinds; any other type, a
 			// subclass included, writes no view element. At most one of them matches.
-			if (value.RJ != null)
+			if (value.PageView != null)
 			{
-				if (value.RJ.GetType() == typeof(FractionalPageViewType)) {
+				if (value.PageView.GetType() == typeof(FractionalPageViewType)) {
 					this.fractionalPageItemViewWriter = FractionalPageViewXmlWriter.GetWriter("FractionalPageItemView", "http://schemas.microsoft.com/exchange/services/2006/messages");
-					this.fractionalPageItemViewWriter.Write(writer, (FractionalPageViewType)value.RJ);
+					this.fractionalPageItemViewWriter.Write(writer, (FractionalPageViewType)value.PageView);
 				}
-				if (value.RJ.GetType() == typeof(IndexedPageViewType)) {
+				if (value.PageView.GetType() == typeof(IndexedPageViewType)) {
 					this.indexedPageItemViewWriter = IndexedPageViewXmlWriter.GetWriter("IndexedPageItemView", "http://schemas.microsoft.com/exchange/services/2006/messages");
-					this.indexedPageItemViewWriter.Write(writer, (IndexedPageViewType)value.RJ);
+					this.indexedPageItemViewWriter.Write(writer, (IndexedPageViewType)value.PageView);
 				}
-				if (value.RJ.GetType() == typeof(ContactsView)) {
+				if (value.PageView.GetType() == typeof(ContactsView)) {
 					this.contactsViewWriter = ContactsViewXmlWriter.GetWriter("ContactsView", "http://schemas.microsoft.com/exchange/services/2006/messages");
-					this.contactsViewWriter.Write(writer, (ContactsView)value.RJ);
+					this.contactsViewWriter.Write(writer, (ContactsView)value.PageView);
 				}
-				if (value.RJ.GetType() == typeof(CalendarView)) {
+				if (value.PageView.GetType() == typeof(CalendarView)) {
 					this.calendarViewWriter = CalendarViewXmlWriter.GetWriter("CalendarView", "http://schemas.microsoft.com/exchange/services/2006/messages");
-					this.calendarViewWriter.Write(writer, (CalendarView)value.RJ);
+					this.calendarViewWriter.Write(writer, (CalendarView)value.PageView);
 				}
-				if (value.RJ.GetType() == typeof(SeekToConditionPageItemView)) {
+				if (value.PageView.GetType() == typeof(SeekToConditionPageItemView)) {
 					this.seekToConditionPageItemViewWriter = SeekToConditionPageViewXmlWriter.GetWriter("SeekToConditionPageItemView", "http://schemas.microsoft.com/exchange/services/2006/messages");
-					this.seekToConditionPageItemViewWriter.Write(writer, (SeekToConditionPageItemView)value.RJ);
+					this.seekToConditionPageItemViewWriter.Write(writer, (SeekToConditionPageItemView)value.PageView);
 				}
 			}
 			// Grouping is written as either GroupBy or DistinguishedGroupBy, by exact type; any
 			// other type writes nothing.
-			if (value.MR != null)
+			if (value.Grouping != null)
 			{
-				if (value.MR.GetType() == typeof(GroupBy)) {
+				if (value.Grouping.GetType() == typeof(GroupBy)) {
 					this.groupByWriter = GroupBySerializer.GetInstance("GroupBy", "http://schemas.microsoft.com/exchange/services/2006/messages");
-					this.groupByWriter.Write(writer, (GroupBy)(object)value.MR);
+					this.groupByWriter.Write(writer, (GroupBy)(object)value.Grouping);
 				}
-				if (value.MR.GetType() == typeof(DistinguishedGroupByType)) {
+				if (value.Grouping.GetType() == typeof(DistinguishedGroupByType)) {
 					this.distinguishedGroupByWriter = DistinguishedGroupBySerializer.GetInstance("DistinguishedGroupBy", "http://schemas.microsoft.com/exchange/services/2006/messages");
-					this.distinguishedGroupByWriter.Write(writer, (DistinguishedGroupByType)(object)value.MR);
+					this.distinguishedGroupByWriter.Write(writer, (DistinguishedGroupByType)(object)value.Grouping);
 				}
 			}
 			if (value.Restriction != null)

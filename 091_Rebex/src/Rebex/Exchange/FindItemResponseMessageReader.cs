@@ -11,66 +11,66 @@ namespace Rebex.Exchange {
 		/// <summary>
 		/// Creates a new deserializer.
 		/// </summary>
-		public FindItemResponseMessageReader(string D) : base(D) {
+		public FindItemResponseMessageReader(string elementName) : base(elementName) {
 			this.baseDeserializer = ResponseMessageReader.GetReader(null);
 		}
 
-		public static FindItemResponseMessageReader GetReader(string D) {
-			FindItemResponseMessageReader instance = XmlReaderCache.Find<FindItemResponseMessageReader>(D);
+		public static FindItemResponseMessageReader GetReader(string elementName) {
+			FindItemResponseMessageReader instance = XmlReaderCache.Find<FindItemResponseMessageReader>(elementName);
 			if (instance == null) {
-				instance = new FindItemResponseMessageReader(D);
+				instance = new FindItemResponseMessageReader(elementName);
 				XmlReaderCache.Add(instance);
 			}
 			return instance;
 		}
 
-		public override void Read(System.Xml.XmlReader D, FindItemResponseMessage C) {
-			if (IsAtStart(D)) {
-				Advance(D);
+		public override void Read(System.Xml.XmlReader reader, FindItemResponseMessage target) {
+			if (IsAtStart(reader)) {
+				Advance(reader);
 			}
 
 			do {
-				if ((D.NodeType == System.Xml.XmlNodeType.Element) || (D.NodeType == System.Xml.XmlNodeType.Attribute)) {
-					switch (D.LocalName) {
+				if ((reader.NodeType == System.Xml.XmlNodeType.Element) || (reader.NodeType == System.Xml.XmlNodeType.Attribute)) {
+					switch (reader.LocalName) {
 					case "RootFolder":
 						rootFolderDeserializer = FindItemParentReader.GetReader("RootFolder");
-						C.RootFolder = this.rootFolderDeserializer.Read(D.ReadSubtree());
-						this.SkipToEndElement(D, "RootFolder");
+						target.RootFolder = this.rootFolderDeserializer.Read(reader.ReadSubtree());
+						this.SkipToEndElement(reader, "RootFolder");
 						break;
 					case "HighlightTerms":
 						{
 							// The subtree reader bounds the loop to the HighlightTerms element.
 							// Each Term inside it adds one entry.
-							System.Xml.XmlReader xmlReader = D.ReadSubtree();
+							System.Xml.XmlReader xmlReader = reader.ReadSubtree();
 							// Starts empty on every HighlightTerms element, so a repeated element
 							// replaces the earlier terms instead of adding to them.
 							System.Collections.Generic.List<HighlightTerm> list = new System.Collections.Generic.List<HighlightTerm>();
 							while (HasSubtreeNodes(xmlReader)) {
-								if (D.NodeType == System.Xml.XmlNodeType.Element) {
+								if (reader.NodeType == System.Xml.XmlNodeType.Element) {
 									string localName = xmlReader.LocalName;
 									string text = localName;
 									if (localName != null && text == "Term") {
 										this.termDeserializer = HighlightTermReader.GetReader("Term");
 										list.Add(this.termDeserializer.Read(xmlReader.ReadSubtree()));
-										this.SkipToEndElement(D, "Term");
+										this.SkipToEndElement(reader, "Term");
 									}
 								}
 								this.Advance(xmlReader);
 							}
-							// When HighlightTerms has no Term children, C.HighlightTerms is an empty array,
+							// When HighlightTerms has no Term children, target.HighlightTerms is an empty array,
 							// not null.
-							C.HighlightTerms = list.ToArray();
+							target.HighlightTerms = list.ToArray();
 							break;
 						}
 					default:
-						this.baseDeserializer.Read(D, C);
+						this.baseDeserializer.Read(reader, target);
 						break;
 					}
 				}
 				if (NeedsAdvance) {
-					Advance(D);
+					Advance(reader);
 				}
-			} while (HasMoreNodes(D));
+			} while (HasMoreNodes(reader));
 		}
 	}
 

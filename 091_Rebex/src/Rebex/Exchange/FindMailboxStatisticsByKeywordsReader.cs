@@ -8,23 +8,23 @@ namespace Rebex.Exchange
 	/// Builds a mailbox search request from its child elements, collecting repeated children such
 	/// as UserMailbox, String and SmtpAddress into arrays.
 	/// </summary>
-	internal class ZUC : Rebex.Exchange.XmlObjectReader<Rebex.Exchange.FindMailboxStatisticsByKeywordsType> // SearchMailboxesRequest
+	internal class FindMailboxStatisticsByKeywordsReader : Rebex.Exchange.XmlObjectReader<Rebex.Exchange.FindMailboxStatisticsByKeywordsType> // SearchMailboxesRequest
 	{
 		private Rebex.Exchange.BaseRequestReader baseSerializer;
 
 		private Rebex.Exchange.UserMailboxReader userMailboxSerializer;
 
-		public ZUC(string name) : base(name)
+		public FindMailboxStatisticsByKeywordsReader(string name) : base(name)
 		{
 			this.baseSerializer = Rebex.Exchange.BaseRequestReader.GetReader(null);
 		}
 
-		public static Rebex.Exchange.ZUC GetReader(string name)
+		public static Rebex.Exchange.FindMailboxStatisticsByKeywordsReader GetReader(string name)
 		{
-			Rebex.Exchange.ZUC instance = Rebex.Exchange.XmlReaderCache.Find<Rebex.Exchange.ZUC>(name);
+			Rebex.Exchange.FindMailboxStatisticsByKeywordsReader instance = Rebex.Exchange.XmlReaderCache.Find<Rebex.Exchange.FindMailboxStatisticsByKeywordsReader>(name);
 			if (instance == null)
 			{
-				instance = new Rebex.Exchange.ZUC(name);
+				instance = new Rebex.Exchange.FindMailboxStatisticsByKeywordsReader(name);
 				Rebex.Exchange.XmlReaderCache.Add(instance);
 			}
 			return instance;
@@ -49,7 +49,7 @@ namespace Rebex.Exchange
 						// The name-to-index table is built lazily and cached in a static field.
 						// Two threads may each build it, but both copies hold the same eleven
 						// entries.
-						Dictionary<string, int> elementIndexes = Rebex.Exchange.StringSwitchTables.JY;
+						Dictionary<string, int> elementIndexes = Rebex.Exchange.StringSwitchTables.FindMailboxStatisticsByKeywordsElements;
 						if (elementIndexes == null)
 						{
 							// The capacity of 11 matches the number of entries added below.
@@ -65,7 +65,7 @@ namespace Rebex.Exchange
 							dictionary.Add("SearchDumpster", 8);
 							dictionary.Add("IncludePersonalArchive", 9);
 							dictionary.Add("IncludeUnsearchableItems", 10);
-							elementIndexes = (Rebex.Exchange.StringSwitchTables.JY = dictionary);
+							elementIndexes = (Rebex.Exchange.StringSwitchTables.FindMailboxStatisticsByKeywordsElements = dictionary);
 						}
 						if (!elementIndexes.TryGetValue(localName, out value))
 						{

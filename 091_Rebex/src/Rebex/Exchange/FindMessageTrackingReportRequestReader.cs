@@ -48,12 +48,12 @@ namespace Rebex.Exchange
 					int value = -1;
 					if ((localName = reader.LocalName) != null)
 					{
-						Dictionary<string, int> elementIndexes = Rebex.Exchange.StringSwitchTables.QY;
+						Dictionary<string, int> elementIndexes = Rebex.Exchange.StringSwitchTables.FindMessageTrackingReportRequestElements;
 						if (elementIndexes == null)
 						{
-							// The table is cached in StringSwitchTables.QY on first use. A concurrent first call
+							// The table is cached in StringSwitchTables.FindMessageTrackingReportRequestElements on first use. A concurrent first call
 							// may build it twice, each time with the same thirteen entries.
-							elementIndexes = (Rebex.Exchange.StringSwitchTables.QY = new Dictionary<string, int>(13)
+							elementIndexes = (Rebex.Exchange.StringSwitchTables.FindMessageTrackingReportRequestElements = new Dictionary<string, int>(13)
 							{
 								{
 									"Scope",
@@ -137,7 +137,7 @@ namespace Rebex.Exchange
 						// FederatedDeliveryMailbox, but each name fetches its own cached instance
 						// first.
 						this.emailAddressSerializer = Rebex.Exchange.EmailAddressTypeReader.GetReader("Sender");
-						request.AA = this.emailAddressSerializer.Read(reader.ReadSubtree());
+						request.Sender = this.emailAddressSerializer.Read(reader.ReadSubtree());
 						base.SkipToEndElement(reader, "Sender");
 						break;
 					case 3:

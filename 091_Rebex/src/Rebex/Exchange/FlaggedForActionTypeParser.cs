@@ -20,11 +20,11 @@ namespace Rebex.Exchange
             {
                 // The table is built once and then reused through a static field shared with the
                 // other converters' tables.
-                if (StringSwitchTables.UO == null)
+                if (StringSwitchTables.FlaggedForActionTypeValues == null)
                 {
                     // The capacity of 11 matches the number of entries, and each number must equal
                     // a case label in the switch below.
-                    StringSwitchTables.UO = new Dictionary<string, int>(11)
+                    StringSwitchTables.FlaggedForActionTypeValues = new Dictionary<string, int>(11)
                     {
                         {
                             "Any",
@@ -74,7 +74,7 @@ namespace Rebex.Exchange
                 }
                 // For example, "ReplyToAll" gives index 9, which returns ReplyToAll. Any name not
                 // listed skips the switch and throws.
-                if (StringSwitchTables.UO.TryGetValue(text, out int index))
+                if (StringSwitchTables.FlaggedForActionTypeValues.TryGetValue(text, out int index))
                 {
                     switch (index)
                     {

@@ -30,18 +30,18 @@ namespace Rebex.Exchange
 			{
 				writer.WriteStartElement(Rebex.Exchange.XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
 			}
-			// Exactly one of the two id forms is written, chosen by the exact runtime type of D.
-			if (value.D != null)
+			// Exactly one of the two id forms is written, chosen by the exact runtime type of FolderId.
+			if (value.FolderId != null)
 			{
-				if (value.D.GetType() == typeof(FolderId))
+				if (value.FolderId.GetType() == typeof(FolderId))
 				{
 					folderIdWriter = FolderIdXmlWriter.GetWriter("FolderId", "http://schemas.microsoft.com/exchange/services/2006/types");
-					folderIdWriter.Write(writer, (FolderId)value.D);
+					folderIdWriter.Write(writer, (FolderId)value.FolderId);
 				}
-				if (value.D.GetType() == typeof(DistinguishedFolderId))
+				if (value.FolderId.GetType() == typeof(DistinguishedFolderId))
 				{
 					distinguishedFolderIdWriter = DistinguishedFolderIdXmlWriter.GetWriter("DistinguishedFolderId", "http://schemas.microsoft.com/exchange/services/2006/types");
-					distinguishedFolderIdWriter.Write(writer, (DistinguishedFolderId)value.D);
+					distinguishedFolderIdWriter.Write(writer, (DistinguishedFolderId)value.FolderId);
 				}
 			}
 			// A null Updates leaves out Updates, while an empty list writes an empty Updates element.

@@ -183,7 +183,7 @@ namespace Rebex.Exchange {
             if ((ElementName != null)) {
                 writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
             }
-            ValueWriter.WriteContent(writer, value.D);
+            ValueWriter.WriteContent(writer, value.Value);
             if ((ElementName != null)) {
                 writer.WriteEndElement();
             }
@@ -212,7 +212,7 @@ namespace Rebex.Exchange {
             if ((ElementName != null)) {
                 writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
             }
-            ValueWriter.WriteContent(writer, value.D);
+            ValueWriter.WriteContent(writer, value.Value);
             if ((ElementName != null)) {
                 writer.WriteEndElement();
             }
@@ -241,7 +241,7 @@ namespace Rebex.Exchange {
             if ((ElementName != null)) {
                 writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
             }
-            ValueWriter.WriteContent(writer, value.D);
+            ValueWriter.WriteContent(writer, value.Value);
             if ((ElementName != null)) {
                 writer.WriteEndElement();
             }
@@ -270,7 +270,7 @@ namespace Rebex.Exchange {
             if ((ElementName != null)) {
                 writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
             }
-            ValueWriter.WriteContent(writer, value.D);
+            ValueWriter.WriteContent(writer, value.Value);
             if ((ElementName != null)) {
                 writer.WriteEndElement();
             }
@@ -278,7 +278,7 @@ namespace Rebex.Exchange {
     }
     
     /// <summary>
-    /// Writes one of four identity forms chosen by the runtime type of value.D: PrincipalName, SID,
+    /// Writes one of four identity forms chosen by the runtime type of value.Identity: PrincipalName, SID,
     /// PrimarySmtpAddress or SmtpAddress.
     /// </summary>
     internal class ConnectingSidWriter : XmlObjectWriter<ConnectingSID> {
@@ -304,26 +304,26 @@ namespace Rebex.Exchange {
             if ((ElementName != null)) {
                 writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
             }
-            // A null D leaves the element empty. So does a D whose exact type is none of the four
+            // A null Identity leaves the element empty. So does an Identity whose exact type is none of the four
             // listed, including subclasses of them.
-            if ((value.D != null)) {
+            if ((value.Identity != null)) {
                 // The checks use exact type equality, so at most one branch runs for a given
                 // value.
-                if ((value.D.GetType() == typeof(PrincipalName))) {
+                if ((value.Identity.GetType() == typeof(PrincipalName))) {
                     principalNameWriter = PrincipalNameWriter.GetInstance("PrincipalName", "http://schemas.microsoft.com/exchange/services/2006/types");
-                    principalNameWriter.Write(writer, ((PrincipalName)(value.D)));
+                    principalNameWriter.Write(writer, ((PrincipalName)(value.Identity)));
                 }
-                if ((value.D.GetType() == typeof(Sid))) {
+                if ((value.Identity.GetType() == typeof(Sid))) {
                     sidWriter = SidWriter.GetInstance("SID", "http://schemas.microsoft.com/exchange/services/2006/types");
-                    sidWriter.Write(writer, ((Sid)(value.D)));
+                    sidWriter.Write(writer, ((Sid)(value.Identity)));
                 }
-                if ((value.D.GetType() == typeof(PrimarySmtpAddress))) {
+                if ((value.Identity.GetType() == typeof(PrimarySmtpAddress))) {
                     primarySmtpAddressWriter = PrimarySmtpAddressWriter.GetInstance("PrimarySmtpAddress", "http://schemas.microsoft.com/exchange/services/2006/types");
-                    primarySmtpAddressWriter.Write(writer, ((PrimarySmtpAddress)(value.D)));
+                    primarySmtpAddressWriter.Write(writer, ((PrimarySmtpAddress)(value.Identity)));
                 }
-                if ((value.D.GetType() == typeof(SmtpAddress))) {
+                if ((value.Identity.GetType() == typeof(SmtpAddress))) {
                     smtpAddressWriter = SmtpAddressWriter.GetInstance("SmtpAddress", "http://schemas.microsoft.com/exchange/services/2006/types");
-                    smtpAddressWriter.Write(writer, ((SmtpAddress)(value.D)));
+                    smtpAddressWriter.Write(writer, ((SmtpAddress)(value.Identity)));
                 }
             }
             if ((ElementName != null)) {

@@ -10,46 +10,46 @@ namespace Rebex.Exchange {
 		/// <summary>
 		/// Creates a new deserializer.
 		/// </summary>
-		public GetClientAccessTokenResponseMessageReader(string D) : base(D) {
+		public GetClientAccessTokenResponseMessageReader(string elementName) : base(elementName) {
 			// The base deserializer is built with a null name and is not tied to an element.
 			this.baseDeserializer = ResponseMessageReader.GetReader(null);
 		}
 
-		public static GetClientAccessTokenResponseMessageReader GetReader(string D) {
-			GetClientAccessTokenResponseMessageReader instance = XmlReaderCache.Find<GetClientAccessTokenResponseMessageReader>(D);
+		public static GetClientAccessTokenResponseMessageReader GetReader(string elementName) {
+			GetClientAccessTokenResponseMessageReader instance = XmlReaderCache.Find<GetClientAccessTokenResponseMessageReader>(elementName);
 			if (instance == null) {
-				instance = new GetClientAccessTokenResponseMessageReader(D);
+				instance = new GetClientAccessTokenResponseMessageReader(elementName);
 				XmlReaderCache.Add(instance);
 			}
 			return instance;
 		}
 		
-		public override void Read(System.Xml.XmlReader D, GetClientAccessTokenResponseMessage C)  {
-			if (IsAtStart(D)) {
-				Advance(D);
+		public override void Read(System.Xml.XmlReader reader, GetClientAccessTokenResponseMessage target)  {
+			if (IsAtStart(reader)) {
+				Advance(reader);
 			}
 
 			do {
-				switch (D.NodeType) {
+				switch (reader.NodeType) {
 				case System.Xml.XmlNodeType.Element:
 				case System.Xml.XmlNodeType.Attribute:
-					switch (D.LocalName) {
+					switch (reader.LocalName) {
 					case "Token":
 						tokenDeserializer = ClientAccessTokenReader.GetReader("Token");
-						// A second Token element replaces the earlier token in C.Token.
-						C.Token = tokenDeserializer.Read(D.ReadSubtree());
-						this.SkipToEndElement(D, "Token");
+						// A second Token element replaces the earlier token in target.Token.
+						target.Token = tokenDeserializer.Read(reader.ReadSubtree());
+						this.SkipToEndElement(reader, "Token");
 						break;
 					default:
-						baseDeserializer.Read(D, C);
+						baseDeserializer.Read(reader, target);
 						break;
 					}
 					break;
 				}
 				if (NeedsAdvance) {
-					Advance(D);
+					Advance(reader);
 				}
-			} while (HasMoreNodes(D));
+			} while (HasMoreNodes(reader));
 		}
 	}
 

@@ -6,18 +6,18 @@ namespace Rebex.Exchange {
     /// Reads branding texts: ImageBase64 into ImageBase64, EmailText into EmailText, PortalText into PortalText and
     /// DisclaimerText into SC.
     /// </summary>
-    internal class QH : XmlObjectReader<GetEncryptionConfigurationResponse> {
+    internal class GetEncryptionConfigurationResponseReader : XmlObjectReader<GetEncryptionConfigurationResponse> {
 
         private ResponseMessageReader responseReader;
 
-        public QH(string elementName) : base(elementName) {
+        public GetEncryptionConfigurationResponseReader(string elementName) : base(elementName) {
             this.responseReader = ResponseMessageReader.GetReader(null);
         }
 
-        public static QH GetReader(string elementName) {
-            QH instance = XmlReaderCache.Find<QH>(elementName);
+        public static GetEncryptionConfigurationResponseReader GetReader(string elementName) {
+            GetEncryptionConfigurationResponseReader instance = XmlReaderCache.Find<GetEncryptionConfigurationResponseReader>(elementName);
             if (instance == null) {
-                instance = new QH(elementName);
+                instance = new GetEncryptionConfigurationResponseReader(elementName);
                 XmlReaderCache.Add(instance);
             }
             return instance;

@@ -60,12 +60,12 @@ namespace Rebex.Exchange
 				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(this.XmlNamespace), this.ElementName, this.XmlNamespace);
 			}
 			this.baseNode.Write(writer, element);
-			// The notification is written in the messages namespace, and it is skipped when QY is
+			// The notification is written in the messages namespace, and it is skipped when Notification is
 			// null.
-			if ((element.QY != null))
+			if ((element.Notification != null))
 			{
 				this.notificationNode = NotificationXmlWriter.GetWriter("Notification", "http://schemas.microsoft.com/exchange/services/2006/messages");
-				this.notificationNode.Write(writer, element.QY);
+				this.notificationNode.Write(writer, element.Notification);
 			}
 			if ((this.ElementName != null))
 			{

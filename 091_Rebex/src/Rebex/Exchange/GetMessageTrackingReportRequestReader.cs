@@ -59,7 +59,7 @@ namespace Rebex.Exchange
 							reader.Read();
 							string text = reader.Value;
 							// The template text is converted to its enum by MessageTrackingReportTemplateTypeParser.Parse.
-							request.BO = MessageTrackingReportTemplateTypeParser.Parse(text);
+							request.ReportTemplate = MessageTrackingReportTemplateTypeParser.Parse(text);
 						}
 						break;
 					case "RecipientFilter":
@@ -68,7 +68,7 @@ namespace Rebex.Exchange
 						this.emailAddressSerializer = Rebex.Exchange.EmailAddressTypeReader.GetReader("RecipientFilter");
 						// RecipientFilter is parsed from its own subtree. It is not skipped when
 						// empty, because the child reader handles that case itself.
-						request.FO = this.emailAddressSerializer.Read(reader.ReadSubtree());
+						request.RecipientFilter = this.emailAddressSerializer.Read(reader.ReadSubtree());
 						base.SkipToEndElement(reader, "RecipientFilter");
 						break;
 					case "MessageTrackingReportId":

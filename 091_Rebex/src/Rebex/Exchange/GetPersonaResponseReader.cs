@@ -10,42 +10,42 @@ namespace Rebex.Exchange {
 		/// <summary>
 		/// Creates a new deserializer.
 		/// </summary>
-		public GetPersonaResponseReader(string D) : base(D) {
+		public GetPersonaResponseReader(string elementName) : base(elementName) {
 			this.baseDeserializer = ResponseMessageReader.GetReader(null);
 		}
 
-		public static GetPersonaResponseReader GetReader(string D) {
-			GetPersonaResponseReader tOC = XmlReaderCache.Find<GetPersonaResponseReader>(D);
+		public static GetPersonaResponseReader GetReader(string elementName) {
+			GetPersonaResponseReader tOC = XmlReaderCache.Find<GetPersonaResponseReader>(elementName);
 			if (tOC == null) {
-				tOC = new GetPersonaResponseReader(D);
+				tOC = new GetPersonaResponseReader(elementName);
 				XmlReaderCache.Add(tOC);
 			}
 			return tOC;
 		}
 		
-		public override void Read(System.Xml.XmlReader D, GetPersonaResponse C)  {
-			if (IsAtStart(D)) {
-				Advance(D);
+		public override void Read(System.Xml.XmlReader reader, GetPersonaResponse target)  {
+			if (IsAtStart(reader)) {
+				Advance(reader);
 			}
 
 			do {
-				if ((D.NodeType == System.Xml.XmlNodeType.Element) || (D.NodeType == System.Xml.XmlNodeType.Attribute)) {
-					switch (D.LocalName) {
+				if ((reader.NodeType == System.Xml.XmlNodeType.Element) || (reader.NodeType == System.Xml.XmlNodeType.Attribute)) {
+					switch (reader.LocalName) {
 					case "Persona":
 						personaDeserializer = PersonaReader.GetReader("Persona");
-						// A repeated Persona element overwrites C.Persona.
-						C.Persona = this.personaDeserializer.Read(D.ReadSubtree());
-						SkipToEndElement(D, "Persona");
+						// A repeated Persona element overwrites target.Persona.
+						target.Persona = this.personaDeserializer.Read(reader.ReadSubtree());
+						SkipToEndElement(reader, "Persona");
 						break;
 					default:
-						baseDeserializer.Read(D, C);
+						baseDeserializer.Read(reader, target);
 						break;
 					}
 				}
 				if (NeedsAdvance) {
-					Advance(D);
+					Advance(reader);
 				}
-			} while (HasMoreNodes(D));
+			} while (HasMoreNodes(reader));
 		}
 	}
 

@@ -80,10 +80,10 @@ namespace Rebex.Exchange
 						{
 							reader.Read();
 							string value = reader.Value;
-							// GetRemindersTypeReminderTypeParser.Parse maps the text to the reminder type, and FA records that a type
+							// GetRemindersTypeReminderTypeParser.Parse maps the text to the reminder type, and ReminderTypeSpecified records that a type
 							// was given.
-							request.BA = GetRemindersTypeReminderTypeParser.Parse(value);
-							request.FA = true;
+							request.ReminderType = GetRemindersTypeReminderTypeParser.Parse(value);
+							request.ReminderTypeSpecified = true;
 						}
 					}
 					else

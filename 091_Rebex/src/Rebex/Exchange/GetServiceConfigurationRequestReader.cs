@@ -79,7 +79,7 @@ namespace Rebex.Exchange
 						this.configurationDetailsSerializer = Rebex.Exchange.ConfigurationRequestDetailsReader.GetReader("ConfigurationRequestDetails");
 						// The details are parsed from the element's own subtree by a ConfigurationRequestDetailsReader reader
 						// registered under this name.
-						request.NA = this.configurationDetailsSerializer.Read(reader.ReadSubtree());
+						request.ConfigurationRequestDetails = this.configurationDetailsSerializer.Read(reader.ReadSubtree());
 						base.SkipToEndElement(reader, "ConfigurationRequestDetails");
 					}
 					else

@@ -44,7 +44,7 @@ namespace Rebex.Exchange
 						this.configurationNameSerializer = Rebex.Exchange.UserConfigurationNameReader.GetReader("UserConfigurationName");
 						// The name element has structure of its own, so it is read from a subtree
 						// by UserConfigurationNameReader rather than as text.
-						request.YT = this.configurationNameSerializer.Read(reader.ReadSubtree());
+						request.UserConfigurationName = this.configurationNameSerializer.Read(reader.ReadSubtree());
 						base.SkipToEndElement(reader, "UserConfigurationName");
 					}
 					else if (localName == "UserConfigurationProperties")

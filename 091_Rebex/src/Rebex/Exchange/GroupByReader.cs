@@ -38,24 +38,24 @@ namespace Rebex.Exchange
 				if (reader.NodeType == System.Xml.XmlNodeType.Element || reader.NodeType == System.Xml.XmlNodeType.Attribute)
 				{
 					string name = reader.LocalName;
-					// FieldURI, ExtendedFieldURI and IndexedFieldURI all write target.O, so only
+					// FieldURI, ExtendedFieldURI and IndexedFieldURI all write target.Path, so only
 					// the last one read is kept.
 					if (name == "FieldURI")
 					{
 						this.fieldReader = PathToUnindexedFieldReader.GetReader("FieldURI");
-						target.O = this.fieldReader.Read(reader.ReadSubtree());
+						target.Path = this.fieldReader.Read(reader.ReadSubtree());
 						SkipToEndElement(reader, "FieldURI");
 					}
 					else if (name == "ExtendedFieldURI")
 					{
 						extendedFieldReader = PathToExtendedFieldReader.GetReader("ExtendedFieldURI");
-						target.O = extendedFieldReader.Read(reader.ReadSubtree());
+						target.Path = extendedFieldReader.Read(reader.ReadSubtree());
 						SkipToEndElement(reader, "ExtendedFieldURI");
 					}
 					else if (name == "IndexedFieldURI")
 					{
 						this.indexedFieldReader = PathToIndexedFieldReader.GetReader("IndexedFieldURI");
-						target.O = this.indexedFieldReader.Read(reader.ReadSubtree());
+						target.Path = this.indexedFieldReader.Read(reader.ReadSubtree());
 						SkipToEndElement(reader, "IndexedFieldURI");
 					}
 					else if (name == "AggregateOn")

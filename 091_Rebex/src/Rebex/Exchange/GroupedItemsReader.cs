@@ -9,47 +9,47 @@ namespace Rebex.Exchange {
 		/// <summary>
 		/// Creates a new deserializer.
 		/// </summary>
-		public GroupedItemsReader(string D) : base(D) {
+		public GroupedItemsReader(string elementName) : base(elementName) {
 		}
 
-		public static GroupedItemsReader GetReader(string D) {
-			GroupedItemsReader instance = XmlReaderCache.Find<GroupedItemsReader>(D);
+		public static GroupedItemsReader GetReader(string elementName) {
+			GroupedItemsReader instance = XmlReaderCache.Find<GroupedItemsReader>(elementName);
 			if (instance == null) {
-				instance = new GroupedItemsReader(D);
+				instance = new GroupedItemsReader(elementName);
 				XmlReaderCache.Add(instance);
 			}
 			return instance;
 		}
 		
-		public override void Read(System.Xml.XmlReader D, GroupedItems C)  {
-			if (IsAtStart(D)) {
-				Advance(D);
+		public override void Read(System.Xml.XmlReader reader, GroupedItems target)  {
+			if (IsAtStart(reader)) {
+				Advance(reader);
 			}
 
 			do {
-				if ((D.NodeType == System.Xml.XmlNodeType.Element) || (D.NodeType == System.Xml.XmlNodeType.Attribute)) {
-					switch (D.LocalName) {
+				if ((reader.NodeType == System.Xml.XmlNodeType.Element) || (reader.NodeType == System.Xml.XmlNodeType.Attribute)) {
+					switch (reader.LocalName) {
 					case "GroupIndex":
-						if (!D.IsEmptyElement) {
-							D.Read();
-							string value = D.Value;
+						if (!reader.IsEmptyElement) {
+							reader.Read();
+							string value = reader.Value;
 							// GroupIndex stays a string and is not parsed as a number.
-							C.GroupIndex = value;
+							target.GroupIndex = value;
 						}
 						break;
 					case "Items":
 						itemsDeserializer = ArrayOfRealItemsReader.GetReader("Items");
 						// The items are read through the same ArrayOfRealItemsReader deserializer that plain folder
 						// items use.
-						C.Items = itemsDeserializer.Read(D.ReadSubtree());
-						this.SkipToEndElement(D, "Items");
+						target.Items = itemsDeserializer.Read(reader.ReadSubtree());
+						this.SkipToEndElement(reader, "Items");
 						break;
 					}
 				}
 				if (NeedsAdvance) {
-					Advance(D);
+					Advance(reader);
 				}
-			} while (HasMoreNodes(D));
+			} while (HasMoreNodes(reader));
 		}
 	}
 

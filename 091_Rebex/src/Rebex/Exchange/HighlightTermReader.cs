@@ -8,48 +8,48 @@ namespace Rebex.Exchange {
 		/// <summary>
 		/// Creates a new deserializer.
 		/// </summary>
-		public HighlightTermReader(string D) : base(D) {
+		public HighlightTermReader(string elementName) : base(elementName) {
 		}
 
-		public static HighlightTermReader GetReader(string D) {
-			HighlightTermReader instance = XmlReaderCache.Find<HighlightTermReader>(D);
+		public static HighlightTermReader GetReader(string elementName) {
+			HighlightTermReader instance = XmlReaderCache.Find<HighlightTermReader>(elementName);
 			if (instance == null) {
-				instance = new HighlightTermReader(D);
+				instance = new HighlightTermReader(elementName);
 				XmlReaderCache.Add(instance);
 			}
 			return instance;
 		}
 		
-		public override void Read(System.Xml.XmlReader D, HighlightTerm C)  {
-			if (IsAtStart(D)) {
-				Advance(D);
+		public override void Read(System.Xml.XmlReader reader, HighlightTerm target)  {
+			if (IsAtStart(reader)) {
+				Advance(reader);
 			}
 
 			do {
-				if ((D.NodeType == System.Xml.XmlNodeType.Element) || (D.NodeType == System.Xml.XmlNodeType.Attribute)) {
-					switch (D.LocalName) {
+				if ((reader.NodeType == System.Xml.XmlNodeType.Element) || (reader.NodeType == System.Xml.XmlNodeType.Attribute)) {
+					switch (reader.LocalName) {
 					case "Scope":
 						// An empty Scope or Value element leaves the matching field unchanged
 						// rather than setting it to an empty string.
-						if (!D.IsEmptyElement) {
-							D.Read();
-							string value = D.Value;
-							C.Scope = value;
+						if (!reader.IsEmptyElement) {
+							reader.Read();
+							string value = reader.Value;
+							target.Scope = value;
 						}
 						break;
 					case "Value":
-						if (!D.IsEmptyElement) {
-							D.Read();
-							string value2 = D.Value;
-							C.Value = value2;
+						if (!reader.IsEmptyElement) {
+							reader.Read();
+							string value2 = reader.Value;
+							target.Value = value2;
 						}
 						break;
 					}
 				}
 				if (NeedsAdvance) {
-					Advance(D);
+					Advance(reader);
 				}
-			} while (HasMoreNodes(D));
+			} while (HasMoreNodes(reader));
 		}
 	}
 

@@ -30,8 +30,8 @@ namespace Rebex.Exchange
                 writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
             }
             // Key has to come before the ValueWriter.D call.
-            ValueWriter.Write(writer, entry.D, "Key", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
-            ValueWriter.WriteContent(writer, entry.C);
+            ValueWriter.Write(writer, entry.Key, "Key", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
+            ValueWriter.WriteContent(writer, entry.Value);
             if (ElementName != null)
             {
                 writer.WriteEndElement();

@@ -492,8 +492,8 @@ namespace Rebex.Exchange
 				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
 			}
 
-			if (value.D != null) {
-				foreach (ExtendedProperty property in value.D) {
+			if (value.ExtendedProperties != null) {
+				foreach (ExtendedProperty property in value.ExtendedProperties) {
 					// The type test is exact, so entries whose runtime type is a subclass of ExtendedProperty
 					// are skipped silently rather than written.
 					if (property.GetType() == typeof(ExtendedProperty)) {

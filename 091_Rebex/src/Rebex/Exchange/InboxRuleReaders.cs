@@ -711,12 +711,12 @@ namespace Rebex.Exchange {
             // only its own subtree.
             case "WithinDateRange":
                 dateRangeSerializer = RulePredicateDateRangeReader.GetReader("WithinDateRange");
-                result.UW = dateRangeSerializer.Read(reader.ReadSubtree());
+                result.WithinDateRange = dateRangeSerializer.Read(reader.ReadSubtree());
                 SkipToEndElement(reader, "WithinDateRange");
                 break;
             case "WithinSizeRange":
                 sizeRangeSerializer = RulePredicateSizeRangeReader.GetReader("WithinSizeRange");
-                result.GW = sizeRangeSerializer.Read(reader.ReadSubtree());
+                result.WithinSizeRange = sizeRangeSerializer.Read(reader.ReadSubtree());
                 SkipToEndElement(reader, "WithinSizeRange");
                 break;
             }

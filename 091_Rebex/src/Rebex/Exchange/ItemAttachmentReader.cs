@@ -44,7 +44,7 @@ namespace Rebex.Exchange {
 			if (IsAtStart(reader)) Advance(reader);
 			do {
 				if (reader.NodeType == XmlNodeType.Element || reader.NodeType == XmlNodeType.Attribute) {
-					// Every item kind writes the same field M, so if several appear the last one
+					// Every item kind writes the same field Item, so if several appear the last one
 					// read wins.
 					switch (reader.LocalName) {
 					case "MeetingMessage":
@@ -52,52 +52,52 @@ namespace Rebex.Exchange {
 					    // Each kind is read from its own subtree by the cached reader for that
 					    // element name; SkipToEndElement then moves past the end tag so sibling elements are
 					    // still seen.
-					    target.M = meetingMessageParser.Read(reader.ReadSubtree());
+					    target.Item = meetingMessageParser.Read(reader.ReadSubtree());
                         SkipToEndElement(reader, "MeetingMessage");						
 						break;
 					case "MeetingCancellation":
 						meetingCancellationParser = MeetingCancellationReader.GetReader("MeetingCancellation");
-					    target.M = meetingCancellationParser.Read(reader.ReadSubtree());
+					    target.Item = meetingCancellationParser.Read(reader.ReadSubtree());
                         SkipToEndElement(reader, "MeetingCancellation");						
 						break;
 					case "CalendarItem":
 						calendarItemParser = CalendarItemReader.GetReader("CalendarItem");
-					    target.M = calendarItemParser.Read(reader.ReadSubtree());
+					    target.Item = calendarItemParser.Read(reader.ReadSubtree());
                         SkipToEndElement(reader, "CalendarItem");						
 						break;
 					case "Contact":
 						this.contactParser = ContactReader.GetReader("Contact");
-					    target.M = this.contactParser.Read(reader.ReadSubtree());
+					    target.Item = this.contactParser.Read(reader.ReadSubtree());
                         SkipToEndElement(reader, "Contact");						
 						break;
 					case "Item":
 						itemParser = ItemReader.GetReader("Item");
-					    target.M = itemParser.Read(reader.ReadSubtree());
+					    target.Item = itemParser.Read(reader.ReadSubtree());
                         SkipToEndElement(reader, "Item");						
 						break;
 					case "MeetingResponse":
 						meetingResponseParser = MeetingResponseReader.GetReader("MeetingResponse");
-					    target.M = meetingResponseParser.Read(reader.ReadSubtree());
+					    target.Item = meetingResponseParser.Read(reader.ReadSubtree());
                         SkipToEndElement(reader, "MeetingResponse");						
 						break;
 					case "MeetingRequest":
 						meetingRequestParser = MeetingRequestReader.GetReader("MeetingRequest");
-					    target.M = meetingRequestParser.Read(reader.ReadSubtree());
+					    target.Item = meetingRequestParser.Read(reader.ReadSubtree());
                         SkipToEndElement(reader, "MeetingRequest");						
 						break;
 					case "Message":
 						messageParser = MessageReader.GetReader("Message");
-					    target.M = messageParser.Read(reader.ReadSubtree());
+					    target.Item = messageParser.Read(reader.ReadSubtree());
                         SkipToEndElement(reader, "Message");						
 						break;
 					case "PostItem":
 						postItemParser = PostItemReader.GetReader("PostItem");
-					    target.M = postItemParser.Read(reader.ReadSubtree());
+					    target.Item = postItemParser.Read(reader.ReadSubtree());
                         SkipToEndElement(reader, "PostItem");						
 						break;
 					case "Task":
 						taskParser = TaskReader.GetReader("Task");
-					    target.M = taskParser.Read(reader.ReadSubtree());
+					    target.Item = taskParser.Read(reader.ReadSubtree());
                         SkipToEndElement(reader, "Task");						
 						break;
 					// Names not listed as item kinds are treated as common attachment fields such

@@ -37,23 +37,23 @@ namespace Rebex.Exchange
 				if (reader.NodeType == System.Xml.XmlNodeType.Element || reader.NodeType == System.Xml.XmlNodeType.Attribute)
 				{
 					string name = reader.LocalName;
-					// The three id kinds all write target.D; the last one present wins.
+					// The three id kinds all write target.ItemId; the last one present wins.
 					if (name == "ItemId")
 					{
 						itemIdReader = ItemIdReader.GetReader("ItemId");
-						target.D = itemIdReader.Read(reader.ReadSubtree());
+						target.ItemId = itemIdReader.Read(reader.ReadSubtree());
 						SkipToEndElement(reader, "ItemId");
 					}
 					else if (name == "RecurringMasterItemId")
 					{
 						recurringMasterItemIdReader = RecurringMasterItemIdReader.GetReader("RecurringMasterItemId");
-						target.D = recurringMasterItemIdReader.Read(reader.ReadSubtree());
+						target.ItemId = recurringMasterItemIdReader.Read(reader.ReadSubtree());
 						SkipToEndElement(reader, "RecurringMasterItemId");
 					}
 					else if (name == "OccurrenceItemId")
 					{
 						occurrenceItemIdReader = OccurrenceItemIdReader.GetReader("OccurrenceItemId");
-						target.D = occurrenceItemIdReader.Read(reader.ReadSubtree());
+						target.ItemId = occurrenceItemIdReader.Read(reader.ReadSubtree());
 						SkipToEndElement(reader, "OccurrenceItemId");
 					}
 					else if (name == "Updates")

@@ -60,10 +60,10 @@ using System.Collections.Generic;
 			// over the same target keeps the earlier ones and appends the new ones. When the
 			// target has none yet, the list starts empty.
 			List<ExtendedProperty> extendedProperties;
-			if (target.YW == null) {
+			if (target.ExtendedProperties == null) {
 				extendedProperties = new List<ExtendedProperty>();
 			}else {
-				extendedProperties = new List<ExtendedProperty>(target.YW);
+				extendedProperties = new List<ExtendedProperty>(target.ExtendedProperties);
 			}
 			
 			do {
@@ -833,7 +833,7 @@ using System.Collections.Generic;
 			// This assignment runs after the loop, so it always replaces the array, even when no
 			// ExtendedProperty element was seen. In that case the target gets a copy of its
 			// previous entries, or an empty array if it had none, and never ends up null.
-			target.YW = extendedProperties.ToArray();
+			target.ExtendedProperties = extendedProperties.ToArray();
 		}
 	}
 	

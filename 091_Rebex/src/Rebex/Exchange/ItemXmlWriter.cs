@@ -372,9 +372,9 @@ namespace Rebex.Exchange
 				
 			// Extended properties go in one after another with no wrapper. The exact-type test
 			// skips subclasses of ExtendedProperty.
-			if (value.YW != null)
+			if (value.ExtendedProperties != null)
 			{
-				foreach (ExtendedProperty property in value.YW)
+				foreach (ExtendedProperty property in value.ExtendedProperties)
 				{
 					if (property.GetType() == typeof(ExtendedProperty))
 					{

@@ -12,7 +12,7 @@ namespace Rebex.Exchange {
             if ((text = value) != null) {
                 // The name table is built on the first call with non-null text and kept in a
                 // static field. Later calls only read it.
-                if (StringSwitchTables.HO == null) {
+                if (StringSwitchTables.ItemsChoiceType4Values == null) {
                     // The capacity of 71 equals the number of entries added below, so filling the
                     // table never triggers a resize.
                     Dictionary<string, int> dictionary = new Dictionary<string, int>(71);
@@ -99,12 +99,12 @@ namespace Rebex.Exchange {
                     dictionary.Add("UploadItemsResponseMessage", 70);
                     // The field is assigned only after every entry has been added, so it never
                     // refers to a half-filled table.
-                    StringSwitchTables.HO = dictionary;
+                    StringSwitchTables.ItemsChoiceType4Values = dictionary;
                 }
                 // The default dictionary comparer is ordinal and case-sensitive, so the text must
                 // match exactly. A name that is missing from the table, or an index with no case,
                 // skips the switch and reaches the exception.
-                if (StringSwitchTables.HO.TryGetValue(text, out int index)) switch (index) {
+                if (StringSwitchTables.ItemsChoiceType4Values.TryGetValue(text, out int index)) switch (index) {
                         // The cases are not in index order. Each index is matched exactly once, so
                         // their order does not change the result.
                         case 52:return ItemsChoiceType4.PerformReminderActionResponse;

@@ -18,11 +18,11 @@ namespace Rebex.Exchange
             if ((text = value) != null)
             {
                 // The table is built once on first use.
-                if (StringSwitchTables.SO == null)
+                if (StringSwitchTables.ItemsChoiceTypeValues == null)
                 {
                     // The capacity of 8 equals the entry count, and each number must equal a case
                     // label below.
-                    StringSwitchTables.SO = new Dictionary<string, int>(8)
+                    StringSwitchTables.ItemsChoiceTypeValues = new Dictionary<string, int>(8)
                     {
                         {
                             "CopiedEvent",
@@ -60,7 +60,7 @@ namespace Rebex.Exchange
                 }
                 // For example, "NewMailEvent" gives index 6, which returns NewMailEvent. Unlisted
                 // names throw.
-                if (StringSwitchTables.SO.TryGetValue(text, out int index))
+                if (StringSwitchTables.ItemsChoiceTypeValues.TryGetValue(text, out int index))
                 {
                     switch (index)
                     {

@@ -7,18 +7,18 @@ namespace Rebex.Exchange
 	{
 		private BasePathToElementReader baseDeserializer;
 
-		public MV(string D) : base(D)
+		public MV(string elementName) : base(elementName)
 		{
 			baseDeserializer = BasePathToElementReader.GetReader(null);
 		}
 
-		public static MV GetReader(string D)
+		public static MV GetReader(string elementName)
 		{
 			MV instance;
-			instance = XmlReaderCache.Find<MV>(D);
+			instance = XmlReaderCache.Find<MV>(elementName);
 			if (instance == null)
 			{
-				instance = new MV(D);
+				instance = new MV(elementName);
 				XmlReaderCache.Add(instance);
 			}
 			return instance;

@@ -19,11 +19,11 @@ namespace Rebex.Exchange
             if ((text = value) != null)
             {
                 // The table is built on first use and then reused.
-                if (StringSwitchTables.ZO == null)
+                if (StringSwitchTables.MailTipTypesValues == null)
                 {
                     // The capacity of 11 equals the entry count, and each number must equal a case
                     // label below.
-                    StringSwitchTables.ZO = new Dictionary<string, int>(11)
+                    StringSwitchTables.MailTipTypesValues = new Dictionary<string, int>(11)
                     {
                         {
                             "All",
@@ -73,7 +73,7 @@ namespace Rebex.Exchange
                 }
                 // For example, "ModerationStatus" gives index 8, which returns ModerationStatus.
                 // Unlisted names throw.
-                if (StringSwitchTables.ZO.TryGetValue(text, out int index))
+                if (StringSwitchTables.MailTipTypesValues.TryGetValue(text, out int index))
                 {
                     switch (index)
                     {

@@ -40,9 +40,9 @@ namespace Rebex.Exchange
                 if ((r.NodeType == XmlNodeType.Element || r.NodeType == XmlNodeType.Attribute)) {
                     string localName;
                     if ((localName = r.LocalName) != null) {
-                        // The table is built lazily into the static StringSwitchTables.QC. Six names fill indexes
+                        // The table is built lazily into the static StringSwitchTables.MeetingCancellationElements. Six names fill indexes
                         // 0 to 5, matching the cases below.
-                        if (StringSwitchTables.QC == null) {
+                        if (StringSwitchTables.MeetingCancellationElements == null) {
                             Dictionary<string, int> indexes = new Dictionary<string, int> (6);
                             indexes.Add ("Start", 0);
                             indexes.Add ("End", 1);
@@ -50,20 +50,20 @@ namespace Rebex.Exchange
                             indexes.Add ("Recurrence", 3);
                             indexes.Add ("CalendarItemType", 4);
                             indexes.Add ("EnhancedLocation", 5);
-                            StringSwitchTables.QC = indexes;
+                            StringSwitchTables.MeetingCancellationElements = indexes;
                         }
                         int index;
-                        if (StringSwitchTables.QC.TryGetValue (localName, out index)) {
+                        if (StringSwitchTables.MeetingCancellationElements.TryGetValue (localName, out index)) {
                             switch (index) {
                                 case 0:
-                                    // An empty Start element leaves both BO and FO unset.
+                                    // An empty Start element leaves both Start and StartSpecified unset.
                                     if (!r.IsEmptyElement) {
                                         r.Read ();
                                         string value = r.Value;
-                                        xmlResponse.BO = System.Convert.ToDateTime (value);
-                                        // FO marks that Start was present. BO, a date and time,
+                                        xmlResponse.Start = System.Convert.ToDateTime (value);
+                                        // StartSpecified marks that Start was present. Start, a date and time,
                                         // cannot itself show absence.
-                                        xmlResponse.FO = true;
+                                        xmlResponse.StartSpecified = true;
                                     }
                                     break;
                                 case 1:
@@ -85,7 +85,7 @@ namespace Rebex.Exchange
                                     // Recurrence is read as a subtree by its own reader, and SkipToEndElement is
                                     // called with the same tag afterwards.
                                     this._recurrenceFactory = RecurrenceReader.GetReader ("Recurrence");
-                                    xmlResponse.LT = this._recurrenceFactory.Read (r.ReadSubtree ());
+                                    xmlResponse.Recurrence = this._recurrenceFactory.Read (r.ReadSubtree ());
                                     SkipToEndElement (r, "Recurrence");
                                     break;
                                 case 4:

@@ -38,21 +38,21 @@ namespace Rebex.Exchange
                 writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
             }
             meetingMessageWriter.Write(writer, message);
-            // Start and End are written only when FO and EndSpecified are set. An unset time would otherwise
+            // Start and End are written only when StartSpecified and EndSpecified are set. An unset time would otherwise
             // be sent as the default date.
-            if (message.FO)
+            if (message.StartSpecified)
             {
-                ValueWriter.Write(writer, message.BO, "Start", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+                ValueWriter.Write(writer, message.Start, "Start", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             }
             if (message.EndSpecified)
             {
                 ValueWriter.Write(writer, message.End, "End", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             }
             ValueWriter.Write(writer, message.Location, "Location", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
-            if (message.LT != null)
+            if (message.Recurrence != null)
             {
                 recurrenceWriter = RecurrenceSerializer.GetInstance("Recurrence", "http://schemas.microsoft.com/exchange/services/2006/types");
-                recurrenceWriter.WriteObject(writer, message.LT);
+                recurrenceWriter.WriteObject(writer, message.Recurrence);
             }
             ValueWriter.Write(writer, message.CalendarItemType, "CalendarItemType", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             // EnhancedLocation comes after CalendarItemType. This matches the schema sequence, so

@@ -376,9 +376,9 @@ namespace Rebex.Exchange
                         case "DistinguishedFolderId":
                         {
                             distinguishedFolderIdSerializer = DistinguishedFolderIdReader.GetReader("DistinguishedFolderId");
-                            // All three folder identifier forms write to the same D field. If
+                            // All three folder identifier forms write to the same Item field. If
                             // several are present, the last one read wins.
-                            value.D = distinguishedFolderIdSerializer.Read(reader.ReadSubtree());
+                            value.Item = distinguishedFolderIdSerializer.Read(reader.ReadSubtree());
                             this.SkipToEndElement(reader, "DistinguishedFolderId");
                             break;
                         }
@@ -386,7 +386,7 @@ namespace Rebex.Exchange
                         case "AddressListId":
                         {
                             addressListIdSerializer = AddressListIdReader.GetReader("AddressListId");
-                            value.D = addressListIdSerializer.Read(reader.ReadSubtree());
+                            value.Item = addressListIdSerializer.Read(reader.ReadSubtree());
                             this.SkipToEndElement(reader, "AddressListId");
                             break;
                         }
@@ -394,7 +394,7 @@ namespace Rebex.Exchange
                         case "FolderId":
                         {
                             folderIdSerializer = FolderIdReader.GetReader("FolderId");
-                            value.D = folderIdSerializer.Read(reader.ReadSubtree());
+                            value.Item = folderIdSerializer.Read(reader.ReadSubtree());
                             this.SkipToEndElement(reader, "FolderId");
                             break;
                         }
@@ -1147,9 +1147,9 @@ namespace Rebex.Exchange
                 Advance(reader);
             }
 
-            // Existing entries in D are copied first, so parsing into an object that already holds
+            // Existing entries in TrackingPropertyType are copied first, so parsing into an object that already holds
             // properties appends instead of replacing them.
-            var items = value.D == null ? new List<TrackingProperty>() : new List<TrackingProperty>(value.D);
+            var items = value.TrackingPropertyType == null ? new List<TrackingProperty>() : new List<TrackingProperty>(value.TrackingPropertyType);
             do
             {
                 if (reader.NodeType == XmlNodeType.Element || reader.NodeType == XmlNodeType.Attribute)
@@ -1176,9 +1176,9 @@ namespace Rebex.Exchange
             }
             while (HasMoreNodes(reader));
 
-            // D is written once after the loop, so a parse exception leaves the earlier array in
+            // TrackingPropertyType is written once after the loop, so a parse exception leaves the earlier array in
             // place.
-            value.D = items.ToArray();
+            value.TrackingPropertyType = items.ToArray();
         }
     }
 

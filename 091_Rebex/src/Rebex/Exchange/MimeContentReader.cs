@@ -40,7 +40,7 @@ namespace Rebex.Exchange {
 				if (reader.NodeType == XmlNodeType.Text) {
 					// Text nodes are taken whole; several text nodes would leave only the last
 					// one.
-					target.C = reader.Value;
+					target.Value = reader.Value;
 				}
 
 				if (NeedsAdvance) Advance(reader);

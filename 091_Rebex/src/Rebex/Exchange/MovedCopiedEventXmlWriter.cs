@@ -65,19 +65,19 @@ namespace Rebex.Exchange
 				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(this.XmlNamespace), this.ElementName, this.XmlNamespace);
 			}
 			this.baseNode.Write(writer, element);
-			// T holds either the old item id or the old folder id. The type is matched exactly and
+			// OldItem holds either the old item id or the old folder id. The type is matched exactly and
 			// nothing is written for other types.
-			if ((element.T != null))
+			if ((element.OldItem != null))
 			{
-				if ((element.T.GetType() == typeof(ItemId)))
+				if ((element.OldItem.GetType() == typeof(ItemId)))
 				{
 					this.oldItemIdNode = ItemIdXmlWriter.GetWriter("OldItemId", "http://schemas.microsoft.com/exchange/services/2006/types");
-					this.oldItemIdNode.Write(writer, ((ItemId)(element.T)));
+					this.oldItemIdNode.Write(writer, ((ItemId)(element.OldItem)));
 				}
-				if ((element.T.GetType() == typeof(FolderId)))
+				if ((element.OldItem.GetType() == typeof(FolderId)))
 				{
 					this.oldFolderIdNode = FolderIdXmlWriter.GetWriter("OldFolderId", "http://schemas.microsoft.com/exchange/services/2006/types");
-					this.oldFolderIdNode.Write(writer, ((FolderId)(element.T)));
+					this.oldFolderIdNode.Write(writer, ((FolderId)(element.OldItem)));
 				}
 			}
 			// OldParentFolderId reuses the folder id writer and replaces the node held in

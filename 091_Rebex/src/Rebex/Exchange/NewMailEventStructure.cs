@@ -43,29 +43,29 @@ namespace Rebex.Exchange
 					{
 						switch (reader.LocalName)
 						{
-							// FieldURI, IndexedFieldURI and ExtendedFieldURI all write C, so
+							// FieldURI, IndexedFieldURI and ExtendedFieldURI all write Item, so
 							// whichever path element comes last in the document wins.
 							case "IndexedFieldURI":
 								this.indexedFieldUriSerializer = PathToIndexedFieldReader.GetReader("IndexedFieldURI");
 								// ReadSubtree limits the child reader to this element, so the
 								// nested reader cannot consume siblings that belong to this loop.
-								target.C = this.indexedFieldUriSerializer.Read(reader.ReadSubtree());
+								target.Item = this.indexedFieldUriSerializer.Read(reader.ReadSubtree());
 								SkipToEndElement(reader, "IndexedFieldURI");
 								break;
 
 							case "FieldURI":
 								this.fieldUriSerializer = PathToUnindexedFieldReader.GetReader("FieldURI");
-								target.C = this.fieldUriSerializer.Read(reader.ReadSubtree());
+								target.Item = this.fieldUriSerializer.Read(reader.ReadSubtree());
 								SkipToEndElement(reader, "FieldURI");
 								break;
 
 							case "ExtendedFieldURI":
 								this.extendedFieldUriSerializer = PathToExtendedFieldReader.GetReader("ExtendedFieldURI");
-								target.C = this.extendedFieldUriSerializer.Read(reader.ReadSubtree());
+								target.Item = this.extendedFieldUriSerializer.Read(reader.ReadSubtree());
 								SkipToEndElement(reader, "ExtendedFieldURI");
 								break;
 
-							// The mask goes into Q, separate from the path in C, so a path and a
+							// The mask goes into Q, separate from the path in Item, so a path and a
 							// mask can sit side by side in one target.
 							case "Bitmask":
 								this.bitmaskSerializer = ExcludesValueReader.GetReader("Bitmask");
@@ -119,7 +119,7 @@ namespace Rebex.Exchange
 						if (reader.LocalName == "Value")
 						{
 							// ReadContentAsString joins text, CDATA and whitespace content into
-							// one string. A repeated Value overwrites D, so the last one wins.
+							// one string. A repeated Value overwrites Value, so the last one wins.
 							target.Value = reader.ReadContentAsString();
 						}
 					}

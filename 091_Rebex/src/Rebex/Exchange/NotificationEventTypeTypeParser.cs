@@ -11,7 +11,7 @@ namespace Rebex.Exchange {
             if ((text = value) != null) {
                 // The table is filled on the first non-null call and kept in a static field. It is
                 // assigned only after all seven entries have been added.
-                if (StringSwitchTables.PO == null) {
+                if (StringSwitchTables.NotificationEventTypeTypeValues == null) {
                     // The capacity of 7 matches the entry count. The indices 0 to 6 only link each
                     // name to its case below, so every new name needs both a unique index and a
                     // case.
@@ -23,11 +23,11 @@ namespace Rebex.Exchange {
                     dictionary.Add("MovedEvent", 4);
                     dictionary.Add("NewMailEvent", 5);
                     dictionary.Add("FreeBusyChangedEvent", 6);
-                    StringSwitchTables.PO = dictionary;
+                    StringSwitchTables.NotificationEventTypeTypeValues = dictionary;
                 }
                 // The lookup is case-sensitive. The case order does not matter because each index
                 // is matched once.
-                if (StringSwitchTables.PO.TryGetValue(text, out int index)) switch (index) {
+                if (StringSwitchTables.NotificationEventTypeTypeValues.TryGetValue(text, out int index)) switch (index) {
                         case 6:return NotificationEventTypeType.FreeBusyChangedEvent;
                         case 0:return NotificationEventTypeType.CopiedEvent;
                         case 1:return NotificationEventTypeType.CreatedEvent;

@@ -42,9 +42,9 @@ namespace Rebex.Exchange
 						if (reader.LocalName == "Notification")
 						{
 							this.notificationSerializer = NotificationReader.GetReader("Notification");
-							// QY holds only one notification, so a second Notification element
+							// Notification holds only one notification, so a second Notification element
 							// replaces the first.
-							target.QY = this.notificationSerializer.Read(reader.ReadSubtree());
+							target.Notification = this.notificationSerializer.Read(reader.ReadSubtree());
 							SkipToEndElement(reader, "Notification");
 						}
 						else
@@ -94,24 +94,24 @@ namespace Rebex.Exchange
 				// Starts from any events already in the target and appends to them, so reading
 				// into the same target twice adds to the lists rather than replacing them.
 				List<BaseNotificationEvent> events;
-				if (target.T == null)
+				if (target.Items == null)
 				{
 					events = new List<BaseNotificationEvent>();
 				}
 				else
 				{
-					events = new List<BaseNotificationEvent>(target.T);
+					events = new List<BaseNotificationEvent>(target.Items);
 				}
 				// eventTypes runs parallel to events: index i names the kind of event at index i.
 				// Every case below adds to both lists so the two stay the same length.
 				List<ItemsChoiceType> eventTypes;
-				if (target.J == null)
+				if (target.ItemsElementName == null)
 				{
 					eventTypes = new List<ItemsChoiceType>();
 				}
 				else
 				{
-					eventTypes = new List<ItemsChoiceType>(target.J);
+					eventTypes = new List<ItemsChoiceType>(target.ItemsElementName);
 				}
 				do
 				{
@@ -221,8 +221,8 @@ namespace Rebex.Exchange
 				} while (HasMoreNodes(reader));
 				// The arrays are written only after the loop has finished. If parsing throws
 				// partway, the target keeps its previous arrays.
-				target.T = events.ToArray();
-				target.J = eventTypes.ToArray();
+				target.Items = events.ToArray();
+				target.ItemsElementName = eventTypes.ToArray();
 			}
 		}
 		/// <summary>
@@ -271,7 +271,7 @@ namespace Rebex.Exchange
 			}
 		}
 		/// <summary>
-		/// Reader for events about a single object. ItemId and FolderId both write O, so an event
+		/// Reader for events about a single object. ItemId and FolderId both write Item, so an event
 		/// records either an item or a folder, and the last one read wins.
 		/// </summary>
 		internal class BaseObjectChangedEventReader : XmlObjectReader<BaseObjectChangedEvent>
@@ -321,17 +321,17 @@ namespace Rebex.Exchange
 
 							case "ItemId":
 								this.itemIdSerializer = ItemIdReader.GetReader("ItemId");
-								target.O = this.itemIdSerializer.Read(reader.ReadSubtree());
+								target.Item = this.itemIdSerializer.Read(reader.ReadSubtree());
 								SkipToEndElement(reader, "ItemId");
 								break;
 
 							case "FolderId":
 								this.folderIdSerializer = FolderIdReader.GetReader("FolderId");
-								target.O = this.folderIdSerializer.Read(reader.ReadSubtree());
+								target.Item = this.folderIdSerializer.Read(reader.ReadSubtree());
 								SkipToEndElement(reader, "FolderId");
 								break;
 
-							// The parent folder goes into A, separate from O, so it never
+							// The parent folder goes into A, separate from Item, so it never
 							// overwrites the item or folder id.
 							case "ParentFolderId":
 								this.folderIdSerializer = FolderIdReader.GetReader("ParentFolderId");
@@ -354,8 +354,8 @@ namespace Rebex.Exchange
 			}
 		}
 		/// <summary>
-		/// Moved and copied events add the earlier location. OldItemId and OldFolderId share T,
-		/// just as the current ids share O.
+		/// Moved and copied events add the earlier location. OldItemId and OldFolderId share OldItem,
+		/// just as the current ids share Item.
 		/// </summary>
 		internal class MovedCopiedEventReader : XmlObjectReader<MovedCopiedEvent>
 		{
@@ -393,13 +393,13 @@ namespace Rebex.Exchange
 						{
 							case "OldItemId":
 								this.itemIdSerializer = ItemIdReader.GetReader("OldItemId");
-								target.T = this.itemIdSerializer.Read(reader.ReadSubtree());
+								target.OldItem = this.itemIdSerializer.Read(reader.ReadSubtree());
 								SkipToEndElement(reader, "OldItemId");
 								break;
 
 							case "OldFolderId":
 								this.folderIdSerializer = FolderIdReader.GetReader("OldFolderId");
-								target.T = this.folderIdSerializer.Read(reader.ReadSubtree());
+								target.OldItem = this.folderIdSerializer.Read(reader.ReadSubtree());
 								SkipToEndElement(reader, "OldFolderId");
 								break;
 
@@ -620,7 +620,7 @@ namespace Rebex.Exchange
 						if (reader.LocalName == "Notification")
 						{
 							this.notificationSerializer = NotificationReader.GetReader("Notification");
-							target.QY = this.notificationSerializer.Read(reader.ReadSubtree());
+							target.Notification = this.notificationSerializer.Read(reader.ReadSubtree());
 							SkipToEndElement(reader, "Notification");
 						}
 						else

@@ -76,93 +76,93 @@ namespace Rebex.Exchange
 			{
 				ValueWriter.Write(writer, element.MoreEvents, "MoreEvents", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 			}
-			// T holds the events and J holds the name of each one, matched by index.
-			if ((element.T != null))
+			// Items holds the events and ItemsElementName holds the name of each one, matched by index.
+			if ((element.Items != null))
 			{
 				// The two arrays must have the same length. For example, 3 events with 2 names
 				// throws before anything is written for the events.
-				if ((element.T.Length != element.J.Length))
+				if ((element.Items.Length != element.ItemsElementName.Length))
 				{
 					throw new System.InvalidOperationException("Element and its metadata element have different lengths.");
 				}
 				// The events are written in array order, and each one must match the type its name
 				// requires. A mismatch throws, which can happen partway through after earlier
 				// events have already been written.
-				for (int i = 0; (i < element.T.Length); i = (i + 1))
+				for (int i = 0; (i < element.Items.Length); i = (i + 1))
 				{
 					// A name that is not listed in this switch writes nothing for that event and
 					// does not throw.
-					switch (element.J[i])
+					switch (element.ItemsElementName[i])
 					{
 						// Copied and moved events share one writer and differ only by their tag
 						// name.
 						case ItemsChoiceType.CopiedEvent:
-							if ((element.T[i] is MovedCopiedEvent == false))
+							if ((element.Items[i] is MovedCopiedEvent == false))
 							{
 								throw new System.InvalidOperationException("Element name does not match its type.");
 							}
 							this.movedOrCopiedEventNode = MovedCopiedEventXmlWriter.GetWriter("CopiedEvent", "http://schemas.microsoft.com/exchange/services/2006/types");
-							this.movedOrCopiedEventNode.Write(writer, ((MovedCopiedEvent)(element.T[i])));
+							this.movedOrCopiedEventNode.Write(writer, ((MovedCopiedEvent)(element.Items[i])));
 							break;
 						// Created, deleted, free-busy-changed and new-mail events share one
 						// writer, and the tag name is chosen by the case.
 						case ItemsChoiceType.CreatedEvent:
-							if ((element.T[i] is BaseObjectChangedEvent == false))
+							if ((element.Items[i] is BaseObjectChangedEvent == false))
 							{
 								throw new System.InvalidOperationException("Element name does not match its type.");
 							}
 							this.itemEventNode = BaseObjectChangedEventXmlWriter.GetWriter("CreatedEvent", "http://schemas.microsoft.com/exchange/services/2006/types");
-							this.itemEventNode.Write(writer, ((BaseObjectChangedEvent)(element.T[i])));
+							this.itemEventNode.Write(writer, ((BaseObjectChangedEvent)(element.Items[i])));
 							break;
 						case ItemsChoiceType.DeletedEvent:
-							if ((element.T[i] is BaseObjectChangedEvent == false))
+							if ((element.Items[i] is BaseObjectChangedEvent == false))
 							{
 								throw new System.InvalidOperationException("Element name does not match its type.");
 							}
 							this.itemEventNode = BaseObjectChangedEventXmlWriter.GetWriter("DeletedEvent", "http://schemas.microsoft.com/exchange/services/2006/types");
-							this.itemEventNode.Write(writer, ((BaseObjectChangedEvent)(element.T[i])));
+							this.itemEventNode.Write(writer, ((BaseObjectChangedEvent)(element.Items[i])));
 							break;
 						case ItemsChoiceType.FreeBusyChangedEvent:
-							if ((element.T[i] is BaseObjectChangedEvent == false))
+							if ((element.Items[i] is BaseObjectChangedEvent == false))
 							{
 								throw new System.InvalidOperationException("Element name does not match its type.");
 							}
 							this.itemEventNode = BaseObjectChangedEventXmlWriter.GetWriter("FreeBusyChangedEvent", "http://schemas.microsoft.com/exchange/services/2006/types");
-							this.itemEventNode.Write(writer, ((BaseObjectChangedEvent)(element.T[i])));
+							this.itemEventNode.Write(writer, ((BaseObjectChangedEvent)(element.Items[i])));
 							break;
 						case ItemsChoiceType.ModifiedEvent:
-							if ((element.T[i] is ModifiedEvent == false))
+							if ((element.Items[i] is ModifiedEvent == false))
 							{
 								throw new System.InvalidOperationException("Element name does not match its type.");
 							}
 							this.modifiedEventNode = ModifiedEventXmlWriter.GetWriter("ModifiedEvent", "http://schemas.microsoft.com/exchange/services/2006/types");
-							this.modifiedEventNode.Write(writer, ((ModifiedEvent)(element.T[i])));
+							this.modifiedEventNode.Write(writer, ((ModifiedEvent)(element.Items[i])));
 							break;
 						case ItemsChoiceType.MovedEvent:
-							if ((element.T[i] is MovedCopiedEvent == false))
+							if ((element.Items[i] is MovedCopiedEvent == false))
 							{
 								throw new System.InvalidOperationException("Element name does not match its type.");
 							}
 							this.movedOrCopiedEventNode = MovedCopiedEventXmlWriter.GetWriter("MovedEvent", "http://schemas.microsoft.com/exchange/services/2006/types");
-							this.movedOrCopiedEventNode.Write(writer, ((MovedCopiedEvent)(element.T[i])));
+							this.movedOrCopiedEventNode.Write(writer, ((MovedCopiedEvent)(element.Items[i])));
 							break;
 						case ItemsChoiceType.NewMailEvent:
-							if ((element.T[i] is BaseObjectChangedEvent == false))
+							if ((element.Items[i] is BaseObjectChangedEvent == false))
 							{
 								throw new System.InvalidOperationException("Element name does not match its type.");
 							}
 							this.itemEventNode = BaseObjectChangedEventXmlWriter.GetWriter("NewMailEvent", "http://schemas.microsoft.com/exchange/services/2006/types");
-							this.itemEventNode.Write(writer, ((BaseObjectChangedEvent)(element.T[i])));
+							this.itemEventNode.Write(writer, ((BaseObjectChangedEvent)(element.Items[i])));
 							break;
 						case ItemsChoiceType.StatusEvent:
 							// StatusEvent only rejects null. Any event type is accepted and
 							// written through the status writer.
-							if ((element.T[i] == null))
+							if ((element.Items[i] == null))
 							{
 								throw new System.InvalidOperationException("Element name does not match its type.");
 							}
 							this.statusEventNode = BaseNotificationEventXmlWriter.GetWriter("StatusEvent", "http://schemas.microsoft.com/exchange/services/2006/types");
-							this.statusEventNode.Write(writer, element.T[i]);
+							this.statusEventNode.Write(writer, element.Items[i]);
 							break;
 					}
 				}

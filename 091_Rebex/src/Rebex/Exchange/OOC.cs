@@ -10,70 +10,70 @@ namespace Rebex.Exchange {
 		/// <summary>
 		/// Creates a new deserializer.
 		/// </summary>
-		public OOC(string D) : base(D) {
+		public OOC(string elementName) : base(elementName) {
 			this.baseDeserializer = ResponseMessageReader.GetReader(null);
 		}
 
-		public static OOC GetReader(string D) {
-			OOC oOC = XmlReaderCache.Find<OOC>(D);
+		public static OOC GetReader(string elementName) {
+			OOC oOC = XmlReaderCache.Find<OOC>(elementName);
 			if (oOC == null) {
-				oOC = new OOC(D);
+				oOC = new OOC(elementName);
 				XmlReaderCache.Add(oOC);
 			}
 			return oOC;
 		}
 		
-		public override void Read(System.Xml.XmlReader D, HGY C)  {
-			if (IsAtStart(D)) {
-				Advance(D);
+		public override void Read(System.Xml.XmlReader reader, HGY target)  {
+			if (IsAtStart(reader)) {
+				Advance(reader);
 			}
 
 			do {
-				if ((D.NodeType == System.Xml.XmlNodeType.Element) || (D.NodeType == System.Xml.XmlNodeType.Attribute)) {
-					switch (D.LocalName) {
+				if ((reader.NodeType == System.Xml.XmlNodeType.Element) || (reader.NodeType == System.Xml.XmlNodeType.Attribute)) {
+					switch (reader.LocalName) {
 					case "Groups":
 						{
-							System.Xml.XmlReader xmlReader = D.ReadSubtree();
+							System.Xml.XmlReader xmlReader = reader.ReadSubtree();
 							// The list is rebuilt on each Groups element, so only the last one
 							// counts.
 							System.Collections.Generic.List<FederatedDirectoryGroup> list = new System.Collections.Generic.List<FederatedDirectoryGroup>();
 							// The subtree reader stops at the end of Groups. Children other than
 							// Group are passed over.
 							while (HasSubtreeNodes(xmlReader)) {
-								if (D.NodeType == System.Xml.XmlNodeType.Element) {
+								if (reader.NodeType == System.Xml.XmlNodeType.Element) {
 									string localName;
 									if ((localName = xmlReader.LocalName) != null) {
 										if (localName == "Group") {
 											groupDeserializer = FederatedDirectoryGroupReader.GetReader("Group");
 											list.Add(groupDeserializer.Read(xmlReader.ReadSubtree()));
-											SkipToEndElement(D, "Group");
+											SkipToEndElement(reader, "Group");
 										}
 									}
 								}
 								Advance(xmlReader);
 							}
-							// With no Group children, C.Groups becomes an empty array.
-							C.Groups = list.ToArray();
+							// With no Group children, target.Groups becomes an empty array.
+							target.Groups = list.ToArray();
 							break;
 						}
 					case "PhotoUrl":
-						if (!D.IsEmptyElement) {
-							D.Read();
-							string value = D.Value;
+						if (!reader.IsEmptyElement) {
+							reader.Read();
+							string value = reader.Value;
 							// This PhotoUrl is the response-level one, kept apart from each
 							// group's own PhotoUrl.
-							C.PhotoUrl = value;
+							target.PhotoUrl = value;
 						}
 						break;
 					default:
-						baseDeserializer.Read(D, C);
+						baseDeserializer.Read(reader, target);
 						break;
 					}
 				}
 				if (NeedsAdvance) {
-					Advance(D);
+					Advance(reader);
 				}
-			} while (HasMoreNodes(D));
+			} while (HasMoreNodes(reader));
 		}
 	}
 

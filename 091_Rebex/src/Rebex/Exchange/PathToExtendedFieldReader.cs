@@ -12,18 +12,18 @@ namespace Rebex.Exchange
 	{
 		private BasePathToElementReader baseDeserializer;
 
-		public PathToExtendedFieldReader(string D) : base(D)
+		public PathToExtendedFieldReader(string elementName) : base(elementName)
 		{
 			baseDeserializer = BasePathToElementReader.GetReader(null);
 		}
 
-		public static PathToExtendedFieldReader GetReader(string D)
+		public static PathToExtendedFieldReader GetReader(string elementName)
 		{
 			PathToExtendedFieldReader instance;
-			instance = XmlReaderCache.Find<PathToExtendedFieldReader>(D);
+			instance = XmlReaderCache.Find<PathToExtendedFieldReader>(elementName);
 			if (instance == null)
 			{
-				instance = new PathToExtendedFieldReader(D);
+				instance = new PathToExtendedFieldReader(elementName);
 				XmlReaderCache.Add(instance);
 			}
 			return instance;
@@ -43,9 +43,9 @@ namespace Rebex.Exchange
 					string localName;
 					if ((localName = reader.LocalName) != null)
 					{
-						// The name-to-case table is built once, on first use, and kept in StringSwitchTables.Q
+						// The name-to-case table is built once, on first use, and kept in StringSwitchTables.PathToExtendedFieldElements
 						// for every later call.
-						if (StringSwitchTables.Q == null)
+						if (StringSwitchTables.PathToExtendedFieldElements == null)
 						{
 							Dictionary<string, int> dictionary = new Dictionary<string, int>(6);
 							dictionary.Add("DistinguishedPropertySetId", 0);
@@ -54,10 +54,10 @@ namespace Rebex.Exchange
 							dictionary.Add("PropertyName", 3);
 							dictionary.Add("PropertyId", 4);
 							dictionary.Add("PropertyType", 5);
-							StringSwitchTables.Q = dictionary;
+							StringSwitchTables.PathToExtendedFieldElements = dictionary;
 						}
 						int index;
-						if (StringSwitchTables.Q.TryGetValue(localName, out index))
+						if (StringSwitchTables.PathToExtendedFieldElements.TryGetValue(localName, out index))
 						{
 							switch (index)
 							{

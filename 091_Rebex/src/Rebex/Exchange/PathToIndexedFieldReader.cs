@@ -7,18 +7,18 @@ namespace Rebex.Exchange
 	{
 		private BasePathToElementReader baseDeserializer;
 
-		public PathToIndexedFieldReader(string D) : base(D)
+		public PathToIndexedFieldReader(string elementName) : base(elementName)
 		{
 			baseDeserializer = BasePathToElementReader.GetReader(null);
 		}
 
-		public static PathToIndexedFieldReader GetReader(string D)
+		public static PathToIndexedFieldReader GetReader(string elementName)
 		{
 			PathToIndexedFieldReader instance;
-			instance = XmlReaderCache.Find<PathToIndexedFieldReader>(D);
+			instance = XmlReaderCache.Find<PathToIndexedFieldReader>(elementName);
 			if (instance == null)
 			{
-				instance = new PathToIndexedFieldReader(D);
+				instance = new PathToIndexedFieldReader(elementName);
 				XmlReaderCache.Add(instance);
 			}
 			return instance;

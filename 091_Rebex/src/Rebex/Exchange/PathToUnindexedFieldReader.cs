@@ -7,18 +7,18 @@ namespace Rebex.Exchange
 	{
 		private BasePathToElementReader baseDeserializer;
 
-		public PathToUnindexedFieldReader(string D) : base(D)
+		public PathToUnindexedFieldReader(string elementName) : base(elementName)
 		{
 			baseDeserializer = BasePathToElementReader.GetReader(null);
 		}
 
-		public static PathToUnindexedFieldReader GetReader(string D)
+		public static PathToUnindexedFieldReader GetReader(string elementName)
 		{
 			PathToUnindexedFieldReader instance;
-			instance = XmlReaderCache.Find<PathToUnindexedFieldReader>(D);
+			instance = XmlReaderCache.Find<PathToUnindexedFieldReader>(elementName);
 			if (instance == null)
 			{
-				instance = new PathToUnindexedFieldReader(D);
+				instance = new PathToUnindexedFieldReader(elementName);
 				XmlReaderCache.Add(instance);
 			}
 			return instance;

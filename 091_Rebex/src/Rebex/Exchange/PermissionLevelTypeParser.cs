@@ -19,11 +19,11 @@ namespace Rebex.Exchange
             if ((text = value) != null)
             {
                 // The table is created once on first use.
-                if (StringSwitchTables.NO == null)
+                if (StringSwitchTables.PermissionLevelTypeValues == null)
                 {
                     // The capacity of 10 equals the entry count, and each number must match a case
                     // label below.
-                    StringSwitchTables.NO = new Dictionary<string, int>(10)
+                    StringSwitchTables.PermissionLevelTypeValues = new Dictionary<string, int>(10)
                     {
                         {
                             "None",
@@ -69,7 +69,7 @@ namespace Rebex.Exchange
                 }
                 // For example, "Contributor" gives index 8, which returns Contributor. A FreeBusy
                 // name is not in this table and throws.
-                if (StringSwitchTables.NO.TryGetValue(text, out int index))
+                if (StringSwitchTables.PermissionLevelTypeValues.TryGetValue(text, out int index))
                 {
                     switch (index)
                     {

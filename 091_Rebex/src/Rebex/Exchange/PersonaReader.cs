@@ -84,7 +84,7 @@ namespace Rebex.Exchange
 						// The name-to-case table is built once, the first time any persona is
 						// read, and is then reused from the shared static. The capacity of 97
 						// matches the 97 entries, numbered 0 to 96.
-						if (StringSwitchTables.U == null)
+						if (StringSwitchTables.PersonaElements == null)
 						{
 							// The case numbers are only switch labels. Each case must keep the
 							// number listed here; renumbering one side without the other sends an
@@ -190,11 +190,11 @@ namespace Rebex.Exchange
 							// The table is published only after it is fully filled. Two threads
 							// meeting a null here each build an identical table, and the last
 							// assignment wins, which gives the same result.
-							StringSwitchTables.U = dictionary;
+							StringSwitchTables.PersonaElements = dictionary;
 						}
 						// Lookup is by local name with no namespace check, so elements with a
 						// matching name in any namespace land in the same field.
-						if (StringSwitchTables.U.TryGetValue(local, out var value))
+						if (StringSwitchTables.PersonaElements.TryGetValue(local, out var value))
 						{
 							switch (value)
 							{
@@ -203,7 +203,7 @@ namespace Rebex.Exchange
 								// The single-value nested parts go through ReadSubtree, so the
 								// sub-parser sees only this element. SkipToEndElement is then called with the
 								// element name to move the outer reader past it.
-								persona.D = personaIdParser.Read(reader.ReadSubtree());
+								persona.PersonaId = personaIdParser.Read(reader.ReadSubtree());
 								SkipToEndElement(reader, "PersonaId");
 								break;
 							case 1:

@@ -74,13 +74,13 @@ namespace Rebex.Exchange
 
 			// The persona id is written only when present; leaving it out omits the element
 			// entirely rather than writing an empty one.
-			if (value.D != null)
+			if (value.PersonaId != null)
 			{
 				// The child writer is fetched from the shared cache on every call and stored in a
 				// field, so the field holds whichever writer was used last and is not per-call
 				// state.
 				this.personaIdSerializer = ItemIdXmlWriter.GetWriter("PersonaId", "http://schemas.microsoft.com/exchange/services/2006/types");
-				this.personaIdSerializer.Write(writer, value.D);
+				this.personaIdSerializer.Write(writer, value.PersonaId);
 			}
 
 			// The order of the writes below fixes the order of the child elements in the output,

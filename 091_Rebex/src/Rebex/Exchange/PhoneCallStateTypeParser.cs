@@ -18,11 +18,11 @@ namespace Rebex.Exchange
             if ((text = value) != null)
             {
                 // The table is created on the first call and then reused.
-                if (StringSwitchTables.VO == null)
+                if (StringSwitchTables.PhoneCallStateTypeValues == null)
                 {
                     // The capacity of 8 equals the entry count, and each number must equal a case
                     // label below.
-                    StringSwitchTables.VO = new Dictionary<string, int>(8)
+                    StringSwitchTables.PhoneCallStateTypeValues = new Dictionary<string, int>(8)
                     {
                         {
                             "Idle",
@@ -60,7 +60,7 @@ namespace Rebex.Exchange
                 }
                 // For example, "Disconnected" gives index 4, which returns Disconnected. Unlisted
                 // states throw.
-                if (StringSwitchTables.VO.TryGetValue(text, out int index))
+                if (StringSwitchTables.PhoneCallStateTypeValues.TryGetValue(text, out int index))
                 {
                     switch (index)
                     {

@@ -32,13 +32,13 @@ namespace Rebex.Exchange
                     if ((localName = r.LocalName) != null) {
                         if (localName == "Key") {
                             string key = r.ReadContentAsString ();
-                            xmlResponse.D = PhoneNumberKeyTypeTextParser.Parse (key);
+                            xmlResponse.Key = PhoneNumberKeyTypeTextParser.Parse (key);
                         }
                     }
                 }
                 // The last text node seen becomes the number.
                 if (r.NodeType == XmlNodeType.Text) {
-                    xmlResponse.C = r.Value;
+                    xmlResponse.Value = r.Value;
                 }
                 if (NeedsAdvance) {
                     Advance(r);

@@ -32,8 +32,8 @@ namespace Rebex.Exchange
             }
             // Key has to come before the ValueWriter.D call, the same as in the other entry
             // writers.
-            ValueWriter.Write(writer, entry.D, "Key", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
-            ValueWriter.WriteContent(writer, entry.C);
+            ValueWriter.Write(writer, entry.Key, "Key", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
+            ValueWriter.WriteContent(writer, entry.Value);
             if (ElementName != null)
             {
                 writer.WriteEndElement();

@@ -71,7 +71,7 @@ namespace Rebex.Exchange
                                                 // ReadContentAsString is used for Key, which also
                                                 // serves when Key arrives as an attribute.
                                                 string key = r.ReadContentAsString ();
-                                                xmlResponse.J = PhysicalAddressKeyTypeTextParser.Parse (key);
+                                                xmlResponse.Key = PhysicalAddressKeyTypeTextParser.Parse (key);
                                             }
                                         }
                                     }

@@ -31,7 +31,7 @@ namespace Rebex.Exchange
             }
             // Only Key uses XmlValueKind.Attribute. The address parts below it use XmlValueKind.Element and must stay in the order
             // Street, City, State, CountryOrRegion, PostalCode.
-            ValueWriter.Write(writer, entry.J, "Key", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
+            ValueWriter.Write(writer, entry.Key, "Key", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
             ValueWriter.Write(writer, entry.Street, "Street", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             ValueWriter.Write(writer, entry.City, "City", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             ValueWriter.Write(writer, entry.State, "State", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);

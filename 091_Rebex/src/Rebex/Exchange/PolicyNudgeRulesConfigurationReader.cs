@@ -38,7 +38,7 @@ namespace Rebex.Exchange
                 Advance(reader);
             }
             // Elements already on the target are kept, and new ones are added after them.
-            List<XmlElement> xmlElementList = ((target.D == null) ? new List<XmlElement>() : new List<XmlElement>(target.D));
+            List<XmlElement> xmlElementList = ((target.Any == null) ? new List<XmlElement>() : new List<XmlElement>(target.Any));
             do
             {
                 // Every element visited at this level is added; other nodes such as whitespace
@@ -58,7 +58,7 @@ namespace Rebex.Exchange
                 }
             }
             while (HasMoreNodes(reader));
-            target.D = xmlElementList.ToArray();
+            target.Any = xmlElementList.ToArray();
         }
     }
 }

@@ -34,7 +34,7 @@ namespace Rebex.Exchange
                 Advance(reader);
             }
             // Arguments already on the target are kept, and new ones are added in document order.
-            List<ProtectionRuleArgument> list = ((target.D == null) ? new List<ProtectionRuleArgument>() : new List<ProtectionRuleArgument>(target.D));
+            List<ProtectionRuleArgument> list = ((target.Argument == null) ? new List<ProtectionRuleArgument>() : new List<ProtectionRuleArgument>(target.Argument));
             do
             {
                 if (reader.NodeType == XmlNodeType.Element || reader.NodeType == XmlNodeType.Attribute)
@@ -64,7 +64,7 @@ namespace Rebex.Exchange
             }
             while (HasMoreNodes(reader));
             // An action with no Argument children gets an empty array.
-            target.D = list.ToArray();
+            target.Argument = list.ToArray();
         }
     }
 }

@@ -5,8 +5,8 @@ using System.Xml.Serialization;
 namespace Rebex.Exchange
 {
     /// <summary>
-    /// Reads an And group: parallel lists of values and their choice kinds, where index i of C
-    /// describes index i of D.
+    /// Reads an And group: parallel lists of values and their choice kinds, where index i of ItemsElementName
+    /// describes index i of Items.
     /// </summary>
     internal class ProtectionRuleAndReader : XmlObjectReader<ProtectionRuleAnd>
     {
@@ -38,8 +38,8 @@ namespace Rebex.Exchange
             }
             // Existing arrays are copied in, so reading appends to any items the target already
             // has.
-            List<object> list = ((target.D == null) ? new List<object>() : new List<object>(target.D));
-            List<ItemsChoiceType3> list2 = ((target.C == null) ? new List<ItemsChoiceType3>() : new List<ItemsChoiceType3>(target.C));
+            List<object> list = ((target.Items == null) ? new List<object>() : new List<object>(target.Items));
+            List<ItemsChoiceType3> list2 = ((target.ItemsElementName == null) ? new List<ItemsChoiceType3>() : new List<ItemsChoiceType3>(target.ItemsElementName));
             do
             {
                 if (reader.NodeType == XmlNodeType.Element || reader.NodeType == XmlNodeType.Attribute)
@@ -95,8 +95,8 @@ namespace Rebex.Exchange
             }
             while (HasMoreNodes(reader));
             // Both arrays are written together at the end so they stay the same length.
-            target.D = list.ToArray();
-            target.C = list2.ToArray();
+            target.Items = list.ToArray();
+            target.ItemsElementName = list2.ToArray();
         }
     }
 }

@@ -4,7 +4,7 @@ using System.Xml.Serialization;
 namespace Rebex.Exchange
 {
     /// <summary>
-    /// Reads a rule condition as a single choice: D holds the value and C records which element it
+    /// Reads a rule condition as a single choice: Item holds the value and ItemElementName records which element it
     /// came from.
     /// </summary>
     internal class ProtectionRuleConditionReader : XmlObjectReader<ProtectionRuleCondition>
@@ -43,26 +43,26 @@ namespace Rebex.Exchange
                     if ((localName = reader.LocalName) != null)
                     {
                         // If several choice elements appear, the last one wins, because each
-                        // branch overwrites both D and C.
+                        // branch overwrites both Item and ItemElementName.
                         if (localName == "True")
                         {
-                            // An empty True or AllInternal element leaves both D and C unchanged,
+                            // An empty True or AllInternal element leaves both Item and ItemElementName unchanged,
                             // so the choice stays unset.
                             if (!reader.IsEmptyElement)
                             {
                                 reader.Read();
                                 string value = reader.Value;
-                                target.D = value;
-                                target.C = ItemChoiceType.True;
+                                target.Item = value;
+                                target.ItemElementName = ItemChoiceType.True;
                             }
                         }
                         else if (localName == "SenderDepartments")
                         {
                             senderDepartmentsReader = ProtectionRuleSenderDepartmentsReader.GetReader("SenderDepartments");
-                            target.D = senderDepartmentsReader.Read(reader.ReadSubtree());
+                            target.Item = senderDepartmentsReader.Read(reader.ReadSubtree());
                             SkipToEndElement(reader, "SenderDepartments");
                             // The choice kind is set only after the sub-reader has returned.
-                            target.C = ItemChoiceType.SenderDepartments;
+                            target.ItemElementName = ItemChoiceType.SenderDepartments;
                         }
                         else if (localName == "AllInternal")
                         {
@@ -70,23 +70,23 @@ namespace Rebex.Exchange
                             {
                                 reader.Read();
                                 string value2 = reader.Value;
-                                target.D = value2;
-                                target.C = ItemChoiceType.AllInternal;
+                                target.Item = value2;
+                                target.ItemElementName = ItemChoiceType.AllInternal;
                             }
                         }
                         else if (localName == "And")
                         {
                             andReader = ProtectionRuleAndReader.GetReader("And");
-                            target.D = andReader.Read(reader.ReadSubtree());
+                            target.Item = andReader.Read(reader.ReadSubtree());
                             SkipToEndElement(reader, "And");
-                            target.C = ItemChoiceType.And;
+                            target.ItemElementName = ItemChoiceType.And;
                         }
                         else if (localName == "RecipientIs")
                         {
                             recipientIsReader = ProtectionRuleRecipientIsReader.GetReader("RecipientIs");
-                            target.D = recipientIsReader.Read(reader.ReadSubtree());
+                            target.Item = recipientIsReader.Read(reader.ReadSubtree());
                             SkipToEndElement(reader, "RecipientIs");
-                            target.C = ItemChoiceType.RecipientIs;
+                            target.ItemElementName = ItemChoiceType.RecipientIs;
                         }
                     }
                 }

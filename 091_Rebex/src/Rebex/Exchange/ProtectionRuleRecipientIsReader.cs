@@ -33,7 +33,7 @@ namespace Rebex.Exchange
                 Advance(reader);
             }
             // Existing values are kept and the new ones are added after them.
-            List<string> list = ((target.D == null) ? new List<string>() : new List<string>(target.D));
+            List<string> list = ((target.Value == null) ? new List<string>() : new List<string>(target.Value));
             do
             {
                 if (reader.NodeType == XmlNodeType.Element || reader.NodeType == XmlNodeType.Attribute)
@@ -60,7 +60,7 @@ namespace Rebex.Exchange
             while (HasMoreNodes(reader));
             // With no Value children the result is the existing values, or an empty array if there
             // were none.
-            target.D = list.ToArray();
+            target.Value = list.ToArray();
         }
     }
 }

@@ -32,7 +32,7 @@ namespace Rebex.Exchange
                 Advance(reader);
             }
             // Values already on the target are kept, and the new ones are added after them.
-            List<string> list = ((target.D == null) ? new List<string>() : new List<string>(target.D));
+            List<string> list = ((target.Value == null) ? new List<string>() : new List<string>(target.Value));
             do
             {
                 if (reader.NodeType == XmlNodeType.Element || reader.NodeType == XmlNodeType.Attribute)
@@ -57,7 +57,7 @@ namespace Rebex.Exchange
             }
             while (HasMoreNodes(reader));
             // The array is always replaced, and it is empty when there were no values at all.
-            target.D = list.ToArray();
+            target.Value = list.ToArray();
         }
     }
 }

@@ -56,7 +56,7 @@ namespace Rebex.Exchange
 				// one is kept.
 				if (reader.NodeType == System.Xml.XmlNodeType.Text)
 				{
-					target.R = reader.Value;
+					target.Value = reader.Value;
 				}
 				if (NeedsAdvance)
 				{

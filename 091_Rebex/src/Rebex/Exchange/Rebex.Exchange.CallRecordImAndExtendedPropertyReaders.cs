@@ -8,8 +8,8 @@ namespace Rebex.Exchange {
         
         private AudioQualityMetricsReader metricsParser;
         
-        public CDRDataReader(string D) : 
-                base(D) {
+        public CDRDataReader(string elementName) : 
+                base(elementName) {
         }
         
         /// <summary>
@@ -17,11 +17,11 @@ namespace Rebex.Exchange {
         /// built and passed to XmlReaderCache.Add only when it returns null. Every GetReader factory in this file
         /// follows this pattern.
         /// </summary>
-        public static CDRDataReader GetReader(string D) {
+        public static CDRDataReader GetReader(string elementName) {
             CDRDataReader parser;
-            parser = XmlReaderCache.Find<CDRDataReader>(D);
+            parser = XmlReaderCache.Find<CDRDataReader>(elementName);
             if ((parser == null)) {
-                parser = new CDRDataReader(D);
+                parser = new CDRDataReader(elementName);
                 XmlReaderCache.Add(parser);
             }
             return parser;
@@ -32,210 +32,210 @@ namespace Rebex.Exchange {
         /// first. Names with no case are left alone, and the loop still advances through NeedsAdvance, Advance and
         /// HasMoreNodes.
         /// </summary>
-        public override void Read(System.Xml.XmlReader D, CDRData C) {
-            if (this.IsAtStart(D)) {
-                this.Advance(D);
+        public override void Read(System.Xml.XmlReader reader, CDRData target) {
+            if (this.IsAtStart(reader)) {
+                this.Advance(reader);
             }
             for (; ; ) {
-                if (((D.NodeType == System.Xml.XmlNodeType.Element) 
-                            || (D.NodeType == System.Xml.XmlNodeType.Attribute))) {
-                    string name = D.LocalName;
+                if (((reader.NodeType == System.Xml.XmlNodeType.Element) 
+                            || (reader.NodeType == System.Xml.XmlNodeType.Attribute))) {
+                    string name = reader.LocalName;
                     switch (name) {
                         case "CallStartTime":
                             // A self-closing element has no text node, so the field keeps its
                             // prior value. An element written as an open and close pair with
                             // nothing inside is not empty here. For it, Read lands on the end tag
                             // and Value is the empty string.
-                            if (D.IsEmptyElement) {
+                            if (reader.IsEmptyElement) {
                                 break;
                             }
                             // Read moves from the start tag to its first child, and Value is that
                             // child's text. The code assumes the text is the first child.
-                            D.Read();
-                            string startTime = D.Value;
+                            reader.Read();
+                            string startTime = reader.Value;
                             // Convert.ToDateTime parses with the current thread culture, so how
                             // day and month are ordered depends on that culture. Text that does
                             // not parse throws FormatException, and the rest of the record is not
                             // filled.
-                            C.CallStartTime = System.Convert.ToDateTime(startTime);
+                            target.CallStartTime = System.Convert.ToDateTime(startTime);
                             break;
                         case "CallType":
-                            if (D.IsEmptyElement) {
+                            if (reader.IsEmptyElement) {
                                 break;
                             }
-                            D.Read();
-                            string callType = D.Value;
-                            C.CallType = callType;
+                            reader.Read();
+                            string callType = reader.Value;
+                            target.CallType = callType;
                             break;
                         case "CallIdentity":
-                            if (D.IsEmptyElement) {
+                            if (reader.IsEmptyElement) {
                                 break;
                             }
-                            D.Read();
-                            string callIdentity = D.Value;
-                            C.CallIdentity = callIdentity;
+                            reader.Read();
+                            string callIdentity = reader.Value;
+                            target.CallIdentity = callIdentity;
                             break;
                         case "ParentCallIdentity":
-                            if (D.IsEmptyElement) {
+                            if (reader.IsEmptyElement) {
                                 break;
                             }
-                            D.Read();
-                            string parentCallIdentity = D.Value;
-                            C.ParentCallIdentity = parentCallIdentity;
+                            reader.Read();
+                            string parentCallIdentity = reader.Value;
+                            target.ParentCallIdentity = parentCallIdentity;
                             break;
                         case "UMServerName":
-                            if (D.IsEmptyElement) {
+                            if (reader.IsEmptyElement) {
                                 break;
                             }
-                            D.Read();
-                            string serverName = D.Value;
-                            C.UMServerName = serverName;
+                            reader.Read();
+                            string serverName = reader.Value;
+                            target.UMServerName = serverName;
                             break;
                         case "DialPlanGuid":
-                            if (D.IsEmptyElement) {
+                            if (reader.IsEmptyElement) {
                                 break;
                             }
-                            D.Read();
-                            string dialPlanGuid = D.Value;
-                            C.DialPlanGuid = dialPlanGuid;
+                            reader.Read();
+                            string dialPlanGuid = reader.Value;
+                            target.DialPlanGuid = dialPlanGuid;
                             break;
                         case "DialPlanName":
-                            if (D.IsEmptyElement) {
+                            if (reader.IsEmptyElement) {
                                 break;
                             }
-                            D.Read();
-                            string dialPlanName = D.Value;
-                            C.DialPlanName = dialPlanName;
+                            reader.Read();
+                            string dialPlanName = reader.Value;
+                            target.DialPlanName = dialPlanName;
                             break;
                         case "CallDuration":
-                            if (D.IsEmptyElement) {
+                            if (reader.IsEmptyElement) {
                                 break;
                             }
-                            D.Read();
-                            string duration = D.Value;
+                            reader.Read();
+                            string duration = reader.Value;
                             // Convert.ToInt32 throws FormatException for an empty or non-numeric
                             // value. It throws OverflowException above 2147483647.
-                            C.CallDuration = System.Convert.ToInt32(duration);
+                            target.CallDuration = System.Convert.ToInt32(duration);
                             break;
                         case "IPGatewayAddress":
-                            if (D.IsEmptyElement) {
+                            if (reader.IsEmptyElement) {
                                 break;
                             }
-                            D.Read();
-                            string gatewayAddress = D.Value;
-                            C.IPGatewayAddress = gatewayAddress;
+                            reader.Read();
+                            string gatewayAddress = reader.Value;
+                            target.IPGatewayAddress = gatewayAddress;
                             break;
                         case "IPGatewayName":
-                            if (D.IsEmptyElement) {
+                            if (reader.IsEmptyElement) {
                                 break;
                             }
-                            D.Read();
-                            string gatewayName = D.Value;
-                            C.IPGatewayName = gatewayName;
+                            reader.Read();
+                            string gatewayName = reader.Value;
+                            target.IPGatewayName = gatewayName;
                             break;
                         case "GatewayGuid":
-                            if (D.IsEmptyElement) {
+                            if (reader.IsEmptyElement) {
                                 break;
                             }
-                            D.Read();
-                            string gatewayGuid = D.Value;
-                            C.GatewayGuid = gatewayGuid;
+                            reader.Read();
+                            string gatewayGuid = reader.Value;
+                            target.GatewayGuid = gatewayGuid;
                             break;
                         case "CalledPhoneNumber":
-                            if (D.IsEmptyElement) {
+                            if (reader.IsEmptyElement) {
                                 break;
                             }
-                            D.Read();
-                            string calledNumber = D.Value;
-                            C.CalledPhoneNumber = calledNumber;
+                            reader.Read();
+                            string calledNumber = reader.Value;
+                            target.CalledPhoneNumber = calledNumber;
                             break;
                         case "CallerPhoneNumber":
-                            if (D.IsEmptyElement) {
+                            if (reader.IsEmptyElement) {
                                 break;
                             }
-                            D.Read();
-                            string callerNumber = D.Value;
-                            C.CallerPhoneNumber = callerNumber;
+                            reader.Read();
+                            string callerNumber = reader.Value;
+                            target.CallerPhoneNumber = callerNumber;
                             break;
                         case "OfferResult":
-                            if (D.IsEmptyElement) {
+                            if (reader.IsEmptyElement) {
                                 break;
                             }
-                            D.Read();
-                            string offerResult = D.Value;
-                            C.OfferResult = offerResult;
+                            reader.Read();
+                            string offerResult = reader.Value;
+                            target.OfferResult = offerResult;
                             break;
                         case "DropCallReason":
-                            if (D.IsEmptyElement) {
+                            if (reader.IsEmptyElement) {
                                 break;
                             }
-                            D.Read();
-                            string dropReason = D.Value;
-                            C.DropCallReason = dropReason;
+                            reader.Read();
+                            string dropReason = reader.Value;
+                            target.DropCallReason = dropReason;
                             break;
                         case "ReasonForCall":
-                            if (D.IsEmptyElement) {
+                            if (reader.IsEmptyElement) {
                                 break;
                             }
-                            D.Read();
-                            string callReason = D.Value;
-                            C.ReasonForCall = callReason;
+                            reader.Read();
+                            string callReason = reader.Value;
+                            target.ReasonForCall = callReason;
                             break;
                         case "TransferredNumber":
-                            if (D.IsEmptyElement) {
+                            if (reader.IsEmptyElement) {
                                 break;
                             }
-                            D.Read();
-                            string transferredNumber = D.Value;
-                            C.TransferredNumber = transferredNumber;
+                            reader.Read();
+                            string transferredNumber = reader.Value;
+                            target.TransferredNumber = transferredNumber;
                             break;
                         case "DialedString":
-                            if (D.IsEmptyElement) {
+                            if (reader.IsEmptyElement) {
                                 break;
                             }
-                            D.Read();
-                            string dialedString = D.Value;
-                            C.DialedString = dialedString;
+                            reader.Read();
+                            string dialedString = reader.Value;
+                            target.DialedString = dialedString;
                             break;
                         case "CallerMailboxAlias":
-                            if (D.IsEmptyElement) {
+                            if (reader.IsEmptyElement) {
                                 break;
                             }
-                            D.Read();
-                            string callerAlias = D.Value;
-                            C.CallerMailboxAlias = callerAlias;
+                            reader.Read();
+                            string callerAlias = reader.Value;
+                            target.CallerMailboxAlias = callerAlias;
                             break;
                         case "CalleeMailboxAlias":
-                            if (D.IsEmptyElement) {
+                            if (reader.IsEmptyElement) {
                                 break;
                             }
-                            D.Read();
-                            string calleeAlias = D.Value;
-                            C.CalleeMailboxAlias = calleeAlias;
+                            reader.Read();
+                            string calleeAlias = reader.Value;
+                            target.CalleeMailboxAlias = calleeAlias;
                             break;
                         case "CallerLegacyExchangeDN":
-                            if (D.IsEmptyElement) {
+                            if (reader.IsEmptyElement) {
                                 break;
                             }
-                            D.Read();
-                            string callerDn = D.Value;
-                            C.CallerLegacyExchangeDN = callerDn;
+                            reader.Read();
+                            string callerDn = reader.Value;
+                            target.CallerLegacyExchangeDN = callerDn;
                             break;
                         case "CalleeLegacyExchangeDN":
-                            if (D.IsEmptyElement) {
+                            if (reader.IsEmptyElement) {
                                 break;
                             }
-                            D.Read();
-                            string calleeDn = D.Value;
-                            C.CalleeLegacyExchangeDN = calleeDn;
+                            reader.Read();
+                            string calleeDn = reader.Value;
+                            target.CalleeLegacyExchangeDN = calleeDn;
                             break;
                         case "AutoAttendantName":
-                            if (D.IsEmptyElement) {
+                            if (reader.IsEmptyElement) {
                                 break;
                             }
-                            D.Read();
-                            string attendantName = D.Value;
-                            C.AutoAttendantName = attendantName;
+                            reader.Read();
+                            string attendantName = reader.Value;
+                            target.AutoAttendantName = attendantName;
                             break;
                         // Every element name is matched by LocalName alone, so a namespace prefix
                         // on the reply does not change which case is taken. Attributes are matched
@@ -246,31 +246,31 @@ namespace Rebex.Exchange {
                             // reassigned on every match.
                             metricsParser = AudioQualityMetricsReader.GetReader("AudioQualityMetrics");
                             // The nested parser gets a subtree reader, so it cannot read past the
-                            // end of AudioQualityMetrics. C.RC is replaced by whatever that parser
+                            // end of AudioQualityMetrics. target.AudioQualityMetrics is replaced by whatever that parser
                             // returns.
-                            C.AudioQualityMetrics = metricsParser.Read(D.ReadSubtree());
+                            target.AudioQualityMetrics = metricsParser.Read(reader.ReadSubtree());
                             // SkipToEndElement runs after the subtree is consumed, with the element name, before
                             // the outer loop moves on.
-                            this.SkipToEndElement(D, "AudioQualityMetrics");
+                            this.SkipToEndElement(reader, "AudioQualityMetrics");
                             break;
                         case "CreationTime":
-                            if (D.IsEmptyElement) {
+                            if (reader.IsEmptyElement) {
                                 break;
                             }
-                            D.Read();
-                            string creationTime = D.Value;
+                            reader.Read();
+                            string creationTime = reader.Value;
                             // CreationTime follows the same culture-dependent date parsing as
                             // CallStartTime.
-                            C.CreationTime = System.Convert.ToDateTime(creationTime);
+                            target.CreationTime = System.Convert.ToDateTime(creationTime);
                             break;
                     }
                 }
                 // NeedsAdvance is checked after every node, whether or not a case matched.
                 if (this.NeedsAdvance) {
-                    this.Advance(D);
+                    this.Advance(reader);
                 }
                 // The loop ends only when HasMoreNodes returns anything other than true.
-                if ((this.HasMoreNodes(D) != true)) {
+                if ((this.HasMoreNodes(reader) != true)) {
                     break;
                 }
             }
@@ -282,120 +282,120 @@ namespace Rebex.Exchange {
     /// </summary>
     internal class AudioQualityMetricsReader : XmlObjectReader<AudioQuality> {
         
-        public AudioQualityMetricsReader(string D) : 
-                base(D) {
+        public AudioQualityMetricsReader(string elementName) : 
+                base(elementName) {
         }
         
-        public static AudioQualityMetricsReader GetReader(string D) {
+        public static AudioQualityMetricsReader GetReader(string elementName) {
             AudioQualityMetricsReader parser;
-            parser = XmlReaderCache.Find<AudioQualityMetricsReader>(D);
+            parser = XmlReaderCache.Find<AudioQualityMetricsReader>(elementName);
             if ((parser == null)) {
-                parser = new AudioQualityMetricsReader(D);
+                parser = new AudioQualityMetricsReader(elementName);
                 XmlReaderCache.Add(parser);
             }
             return parser;
         }
         
-        public override void Read(System.Xml.XmlReader D, AudioQuality C) {
-            if (this.IsAtStart(D)) {
-                this.Advance(D);
+        public override void Read(System.Xml.XmlReader reader, AudioQuality target) {
+            if (this.IsAtStart(reader)) {
+                this.Advance(reader);
             }
             for (; ; ) {
-                if (((D.NodeType == System.Xml.XmlNodeType.Element) 
-                            || (D.NodeType == System.Xml.XmlNodeType.Attribute))) {
-                    string name = D.LocalName;
+                if (((reader.NodeType == System.Xml.XmlNodeType.Element) 
+                            || (reader.NodeType == System.Xml.XmlNodeType.Attribute))) {
+                    string name = reader.LocalName;
                     switch (name) {
                         case "NMOS":
-                            if (D.IsEmptyElement) {
+                            if (reader.IsEmptyElement) {
                                 break;
                             }
-                            D.Read();
-                            string nmos = D.Value;
+                            reader.Read();
+                            string nmos = reader.Value;
                             // Convert.ToSingle parses with the invariant culture, so the decimal
                             // and group separators do not depend on the thread culture. Empty text
                             // throws FormatException.
-                            C.NMOS = System.Convert.ToSingle(nmos, System.Globalization.CultureInfo.InvariantCulture);
+                            target.NMOS = System.Convert.ToSingle(nmos, System.Globalization.CultureInfo.InvariantCulture);
                             break;
                         case "NMOSDegradation":
-                            if (D.IsEmptyElement) {
+                            if (reader.IsEmptyElement) {
                                 break;
                             }
-                            D.Read();
-                            string degradation = D.Value;
-                            C.NMOSDegradation = System.Convert.ToSingle(degradation, System.Globalization.CultureInfo.InvariantCulture);
+                            reader.Read();
+                            string degradation = reader.Value;
+                            target.NMOSDegradation = System.Convert.ToSingle(degradation, System.Globalization.CultureInfo.InvariantCulture);
                             break;
                         case "NMOSDegradationPacketLoss":
-                            if (D.IsEmptyElement) {
+                            if (reader.IsEmptyElement) {
                                 break;
                             }
-                            D.Read();
-                            string packetLossDegradation = D.Value;
-                            C.NMOSDegradationPacketLoss = System.Convert.ToSingle(packetLossDegradation, System.Globalization.CultureInfo.InvariantCulture);
+                            reader.Read();
+                            string packetLossDegradation = reader.Value;
+                            target.NMOSDegradationPacketLoss = System.Convert.ToSingle(packetLossDegradation, System.Globalization.CultureInfo.InvariantCulture);
                             break;
                         case "NMOSDegradationJitter":
-                            if (D.IsEmptyElement) {
+                            if (reader.IsEmptyElement) {
                                 break;
                             }
-                            D.Read();
-                            string jitterDegradation = D.Value;
-                            C.NMOSDegradationJitter = System.Convert.ToSingle(jitterDegradation, System.Globalization.CultureInfo.InvariantCulture);
+                            reader.Read();
+                            string jitterDegradation = reader.Value;
+                            target.NMOSDegradationJitter = System.Convert.ToSingle(jitterDegradation, System.Globalization.CultureInfo.InvariantCulture);
                             break;
                         case "Jitter":
-                            if (D.IsEmptyElement) {
+                            if (reader.IsEmptyElement) {
                                 break;
                             }
-                            D.Read();
-                            string jitter = D.Value;
-                            C.Jitter = System.Convert.ToSingle(jitter, System.Globalization.CultureInfo.InvariantCulture);
+                            reader.Read();
+                            string jitter = reader.Value;
+                            target.Jitter = System.Convert.ToSingle(jitter, System.Globalization.CultureInfo.InvariantCulture);
                             break;
                         case "PacketLoss":
-                            if (D.IsEmptyElement) {
+                            if (reader.IsEmptyElement) {
                                 break;
                             }
-                            D.Read();
-                            string packetLoss = D.Value;
-                            C.PacketLoss = System.Convert.ToSingle(packetLoss, System.Globalization.CultureInfo.InvariantCulture);
+                            reader.Read();
+                            string packetLoss = reader.Value;
+                            target.PacketLoss = System.Convert.ToSingle(packetLoss, System.Globalization.CultureInfo.InvariantCulture);
                             break;
                         case "RoundTrip":
-                            if (D.IsEmptyElement) {
+                            if (reader.IsEmptyElement) {
                                 break;
                             }
-                            D.Read();
-                            string roundTrip = D.Value;
-                            C.RoundTrip = System.Convert.ToSingle(roundTrip, System.Globalization.CultureInfo.InvariantCulture);
+                            reader.Read();
+                            string roundTrip = reader.Value;
+                            target.RoundTrip = System.Convert.ToSingle(roundTrip, System.Globalization.CultureInfo.InvariantCulture);
                             break;
                         case "BurstDensity":
-                            if (D.IsEmptyElement) {
+                            if (reader.IsEmptyElement) {
                                 break;
                             }
-                            D.Read();
-                            string burstDensity = D.Value;
-                            C.BurstDensity = System.Convert.ToSingle(burstDensity, System.Globalization.CultureInfo.InvariantCulture);
+                            reader.Read();
+                            string burstDensity = reader.Value;
+                            target.BurstDensity = System.Convert.ToSingle(burstDensity, System.Globalization.CultureInfo.InvariantCulture);
                             break;
                         case "BurstDuration":
-                            if (D.IsEmptyElement) {
+                            if (reader.IsEmptyElement) {
                                 break;
                             }
-                            D.Read();
-                            string burstDuration = D.Value;
-                            C.BurstDuration = System.Convert.ToSingle(burstDuration, System.Globalization.CultureInfo.InvariantCulture);
+                            reader.Read();
+                            string burstDuration = reader.Value;
+                            target.BurstDuration = System.Convert.ToSingle(burstDuration, System.Globalization.CultureInfo.InvariantCulture);
                             break;
                         case "AudioCodec":
-                            if (D.IsEmptyElement) {
+                            if (reader.IsEmptyElement) {
                                 break;
                             }
-                            D.Read();
-                            string codec = D.Value;
+                            reader.Read();
+                            string codec = reader.Value;
                             // AudioCodec is the only text field in this record. All the others
                             // become float.
-                            C.AudioCodec = codec;
+                            target.AudioCodec = codec;
                             break;
                     }
                 }
                 if (this.NeedsAdvance) {
-                    this.Advance(D);
+                    this.Advance(reader);
                 }
-                if ((this.HasMoreNodes(D) != true)) {
+                if ((this.HasMoreNodes(reader) != true)) {
                     break;
                 }
             }
@@ -406,41 +406,41 @@ namespace Rebex.Exchange {
         
         private ResponseMessageReader itemParser;
         
-        public OV(string D) : 
-                base(D) {
+        public OV(string elementName) : 
+                base(elementName) {
             // ResponseMessageReader.GetReader is called with null, so this parser's item handler is shared through the same
             // factory and does not depend on a name.
             this.itemParser = ResponseMessageReader.GetReader(null);
         }
         
-        public static OV GetReader(string D) {
+        public static OV GetReader(string elementName) {
             OV parser;
-            parser = XmlReaderCache.Find<OV>(D);
+            parser = XmlReaderCache.Find<OV>(elementName);
             if ((parser == null)) {
-                parser = new OV(D);
+                parser = new OV(elementName);
                 XmlReaderCache.Add(parser);
             }
             return parser;
         }
         
-        public override void Read(System.Xml.XmlReader D, PMW C) {
-            if (this.IsAtStart(D)) {
-                this.Advance(D);
+        public override void Read(System.Xml.XmlReader reader, PMW target) {
+            if (this.IsAtStart(reader)) {
+                this.Advance(reader);
             }
             // This do-while and the for loop with a closing break in the other parsers take the
             // same steps. Each runs the body once before HasMoreNodes is first called.
             do  {
-                if (((D.NodeType == System.Xml.XmlNodeType.Element) 
-                            || (D.NodeType == System.Xml.XmlNodeType.Attribute))) {
+                if (((reader.NodeType == System.Xml.XmlNodeType.Element) 
+                            || (reader.NodeType == System.Xml.XmlNodeType.Attribute))) {
                     // Every element or attribute is handed to the ResponseMessageReader. This type adds no
                     // fields of its own.
-                    this.itemParser.Read(D, C);
+                    this.itemParser.Read(reader, target);
                 }
                 if (this.NeedsAdvance) {
-                    this.Advance(D);
+                    this.Advance(reader);
                 }
             }
-            while ((this.HasMoreNodes(D) == true));
+            while ((this.HasMoreNodes(reader) == true));
         }
     }
 
@@ -450,46 +450,46 @@ namespace Rebex.Exchange {
         
         private RecognitionResultReader recognitionResultParser;
         
-        public RecognitionResultResponseReader(string D) : 
-                base(D) {
+        public RecognitionResultResponseReader(string elementName) : 
+                base(elementName) {
             this.itemParser = ResponseMessageReader.GetReader(null);
         }
         
-        public static RecognitionResultResponseReader GetReader(string D) {
+        public static RecognitionResultResponseReader GetReader(string elementName) {
             RecognitionResultResponseReader parser;
-            parser = XmlReaderCache.Find<RecognitionResultResponseReader>(D);
+            parser = XmlReaderCache.Find<RecognitionResultResponseReader>(elementName);
             if ((parser == null)) {
-                parser = new RecognitionResultResponseReader(D);
+                parser = new RecognitionResultResponseReader(elementName);
                 XmlReaderCache.Add(parser);
             }
             return parser;
         }
         
-        public override void Read(System.Xml.XmlReader D, CompleteFindInGALSpeechRecognitionResponse C) {
-            if (this.IsAtStart(D)) {
-                this.Advance(D);
+        public override void Read(System.Xml.XmlReader reader, CompleteFindInGALSpeechRecognitionResponse target) {
+            if (this.IsAtStart(reader)) {
+                this.Advance(reader);
             }
             for (; ; ) {
-                if (((D.NodeType == System.Xml.XmlNodeType.Element) 
-                            || (D.NodeType == System.Xml.XmlNodeType.Attribute))) {
-                    string name = D.LocalName;
+                if (((reader.NodeType == System.Xml.XmlNodeType.Element) 
+                            || (reader.NodeType == System.Xml.XmlNodeType.Attribute))) {
+                    string name = reader.LocalName;
                     switch (name) {
                         // RecognitionResult is the only name handled here. Any other name falls
                         // through to the shared ResponseMessageReader, which fills the same object.
                         case "RecognitionResult":
                             recognitionResultParser = RecognitionResultReader.GetReader("RecognitionResult");
-                            C.RecognitionResult = recognitionResultParser.Read(D.ReadSubtree());
-                            this.SkipToEndElement(D, "RecognitionResult");
+                            target.RecognitionResult = recognitionResultParser.Read(reader.ReadSubtree());
+                            this.SkipToEndElement(reader, "RecognitionResult");
                             break;
                         default:
-                            this.itemParser.Read(D, C);
+                            this.itemParser.Read(reader, target);
                             break;
                     }
                 }
                 if (this.NeedsAdvance) {
-                    this.Advance(D);
+                    this.Advance(reader);
                 }
-                if ((this.HasMoreNodes(D) != true)) {
+                if ((this.HasMoreNodes(reader) != true)) {
                     break;
                 }
             }
@@ -498,39 +498,39 @@ namespace Rebex.Exchange {
 
     internal class RecognitionResultReader : XmlObjectReader<RecognitionResult> {
         
-        public RecognitionResultReader(string D) : 
-                base(D) {
+        public RecognitionResultReader(string elementName) : 
+                base(elementName) {
         }
         
-        public static RecognitionResultReader GetReader(string D) {
+        public static RecognitionResultReader GetReader(string elementName) {
             RecognitionResultReader parser;
-            parser = XmlReaderCache.Find<RecognitionResultReader>(D);
+            parser = XmlReaderCache.Find<RecognitionResultReader>(elementName);
             if ((parser == null)) {
-                parser = new RecognitionResultReader(D);
+                parser = new RecognitionResultReader(elementName);
                 XmlReaderCache.Add(parser);
             }
             return parser;
         }
         
-        public override void Read(System.Xml.XmlReader D, RecognitionResult C) {
-            if (this.IsAtStart(D)) {
-                this.Advance(D);
+        public override void Read(System.Xml.XmlReader reader, RecognitionResult target) {
+            if (this.IsAtStart(reader)) {
+                this.Advance(reader);
             }
             for (; ; ) {
-                if (((D.NodeType == System.Xml.XmlNodeType.Element) 
-                            || (D.NodeType == System.Xml.XmlNodeType.Attribute))) {
-                    string name = D.LocalName;
+                if (((reader.NodeType == System.Xml.XmlNodeType.Element) 
+                            || (reader.NodeType == System.Xml.XmlNodeType.Attribute))) {
+                    string name = reader.LocalName;
                     // Result is the only name read. Any other node is passed over.
                     if ((name == "Result")) {
                         // ReadContentAsString reads the text content at the current position and
                         // moves the reader past it.
-                        C.Result = D.ReadContentAsString();
+                        target.Result = reader.ReadContentAsString();
                     }
                 }
                 if (this.NeedsAdvance) {
-                    this.Advance(D);
+                    this.Advance(reader);
                 }
-                if ((this.HasMoreNodes(D) != true)) {
+                if ((this.HasMoreNodes(reader) != true)) {
                     break;
                 }
             }
@@ -543,46 +543,46 @@ namespace Rebex.Exchange {
         
         private RecognitionIdReader recognitionIdParser;
         
-        public RecognitionIdResponseReader(string D) : 
-                base(D) {
+        public RecognitionIdResponseReader(string elementName) : 
+                base(elementName) {
             this.itemParser = ResponseMessageReader.GetReader(null);
         }
         
-        public static RecognitionIdResponseReader GetReader(string D) {
+        public static RecognitionIdResponseReader GetReader(string elementName) {
             RecognitionIdResponseReader parser;
-            parser = XmlReaderCache.Find<RecognitionIdResponseReader>(D);
+            parser = XmlReaderCache.Find<RecognitionIdResponseReader>(elementName);
             if ((parser == null)) {
-                parser = new RecognitionIdResponseReader(D);
+                parser = new RecognitionIdResponseReader(elementName);
                 XmlReaderCache.Add(parser);
             }
             return parser;
         }
         
-        public override void Read(System.Xml.XmlReader D, StartFindInGALSpeechRecognitionResponse C) {
-            if (this.IsAtStart(D)) {
-                this.Advance(D);
+        public override void Read(System.Xml.XmlReader reader, StartFindInGALSpeechRecognitionResponse target) {
+            if (this.IsAtStart(reader)) {
+                this.Advance(reader);
             }
             for (; ; ) {
-                if (((D.NodeType == System.Xml.XmlNodeType.Element) 
-                            || (D.NodeType == System.Xml.XmlNodeType.Attribute))) {
-                    string name = D.LocalName;
+                if (((reader.NodeType == System.Xml.XmlNodeType.Element) 
+                            || (reader.NodeType == System.Xml.XmlNodeType.Attribute))) {
+                    string name = reader.LocalName;
                     switch (name) {
                         // RecognitionId gets its own parser. Every other name goes to the shared
                         // ResponseMessageReader.
                         case "RecognitionId":
                             recognitionIdParser = RecognitionIdReader.GetReader("RecognitionId");
-                            C.RecognitionId = recognitionIdParser.Read(D.ReadSubtree());
-                            this.SkipToEndElement(D, "RecognitionId");
+                            target.RecognitionId = recognitionIdParser.Read(reader.ReadSubtree());
+                            this.SkipToEndElement(reader, "RecognitionId");
                             break;
                         default:
-                            this.itemParser.Read(D, C);
+                            this.itemParser.Read(reader, target);
                             break;
                     }
                 }
                 if (this.NeedsAdvance) {
-                    this.Advance(D);
+                    this.Advance(reader);
                 }
-                if ((this.HasMoreNodes(D) != true)) {
+                if ((this.HasMoreNodes(reader) != true)) {
                     break;
                 }
             }
@@ -591,37 +591,37 @@ namespace Rebex.Exchange {
 
     internal class RecognitionIdReader : XmlObjectReader<RecognitionId> {
         
-        public RecognitionIdReader(string D) : 
-                base(D) {
+        public RecognitionIdReader(string elementName) : 
+                base(elementName) {
         }
         
-        public static RecognitionIdReader GetReader(string D) {
+        public static RecognitionIdReader GetReader(string elementName) {
             RecognitionIdReader parser;
-            parser = XmlReaderCache.Find<RecognitionIdReader>(D);
+            parser = XmlReaderCache.Find<RecognitionIdReader>(elementName);
             if ((parser == null)) {
-                parser = new RecognitionIdReader(D);
+                parser = new RecognitionIdReader(elementName);
                 XmlReaderCache.Add(parser);
             }
             return parser;
         }
         
-        public override void Read(System.Xml.XmlReader D, RecognitionId C) {
-            if (this.IsAtStart(D)) {
-                this.Advance(D);
+        public override void Read(System.Xml.XmlReader reader, RecognitionId target) {
+            if (this.IsAtStart(reader)) {
+                this.Advance(reader);
             }
             for (; ; ) {
-                if (((D.NodeType == System.Xml.XmlNodeType.Element) 
-                            || (D.NodeType == System.Xml.XmlNodeType.Attribute))) {
-                    string name = D.LocalName;
-                    // RequestId is the only name stored in C.D.
+                if (((reader.NodeType == System.Xml.XmlNodeType.Element) 
+                            || (reader.NodeType == System.Xml.XmlNodeType.Attribute))) {
+                    string name = reader.LocalName;
+                    // RequestId is the only name stored in target.RequestId.
                     if ((name == "RequestId")) {
-                        C.RequestId = D.ReadContentAsString();
+                        target.RequestId = reader.ReadContentAsString();
                     }
                 }
                 if (this.NeedsAdvance) {
-                    this.Advance(D);
+                    this.Advance(reader);
                 }
-                if ((this.HasMoreNodes(D) != true)) {
+                if ((this.HasMoreNodes(reader) != true)) {
                     break;
                 }
             }
@@ -636,62 +636,62 @@ namespace Rebex.Exchange {
         
         private ResponseMessageReader itemParser;
         
-        public GetUserPhotoResponseReader(string D) : 
-                base(D) {
+        public GetUserPhotoResponseReader(string elementName) : 
+                base(elementName) {
             this.itemParser = ResponseMessageReader.GetReader(null);
         }
         
-        public static GetUserPhotoResponseReader GetReader(string D) {
+        public static GetUserPhotoResponseReader GetReader(string elementName) {
             GetUserPhotoResponseReader parser;
-            parser = XmlReaderCache.Find<GetUserPhotoResponseReader>(D);
+            parser = XmlReaderCache.Find<GetUserPhotoResponseReader>(elementName);
             if ((parser == null)) {
-                parser = new GetUserPhotoResponseReader(D);
+                parser = new GetUserPhotoResponseReader(elementName);
                 XmlReaderCache.Add(parser);
             }
             return parser;
         }
         
-        public override void Read(System.Xml.XmlReader D, GetUserPhotoResponse C) {
-            if (this.IsAtStart(D)) {
-                this.Advance(D);
+        public override void Read(System.Xml.XmlReader reader, GetUserPhotoResponse target) {
+            if (this.IsAtStart(reader)) {
+                this.Advance(reader);
             }
             for (; ; ) {
-                if (((D.NodeType == System.Xml.XmlNodeType.Element) 
-                            || (D.NodeType == System.Xml.XmlNodeType.Attribute))) {
-                    string name = D.LocalName;
+                if (((reader.NodeType == System.Xml.XmlNodeType.Element) 
+                            || (reader.NodeType == System.Xml.XmlNodeType.Attribute))) {
+                    string name = reader.LocalName;
                     switch (name) {
                         case "HasChanged":
-                            if (D.IsEmptyElement) {
+                            if (reader.IsEmptyElement) {
                                 break;
                             }
-                            D.Read();
-                            string hasChanged = D.Value;
+                            reader.Read();
+                            string hasChanged = reader.Value;
                             // Convert.ToBoolean accepts only "True" or "False" in any letter case,
                             // with surrounding spaces allowed. "1" and "0" throw FormatException.
-                            C.HasChanged = System.Convert.ToBoolean(hasChanged);
+                            target.HasChanged = System.Convert.ToBoolean(hasChanged);
                             break;
                         case "PictureData":
-                            if (D.IsEmptyElement) {
+                            if (reader.IsEmptyElement) {
                                 break;
                             }
-                            D.Read();
-                            string pictureData = D.Value;
+                            reader.Read();
+                            string pictureData = reader.Value;
                             // PictureData is decoded from base64. Text with invalid characters or
                             // a bad length throws FormatException. A value with no characters
                             // gives an empty byte array.
-                            C.PictureData = System.Convert.FromBase64String(pictureData);
+                            target.PictureData = System.Convert.FromBase64String(pictureData);
                             break;
                         // Names other than HasChanged and PictureData go to the shared ResponseMessageReader.
                         // This lets one object take both picture fields and common item fields.
                         default:
-                            this.itemParser.Read(D, C);
+                            this.itemParser.Read(reader, target);
                             break;
                     }
                 }
                 if (this.NeedsAdvance) {
-                    this.Advance(D);
+                    this.Advance(reader);
                 }
-                if ((this.HasMoreNodes(D) != true)) {
+                if ((this.HasMoreNodes(reader) != true)) {
                     break;
                 }
             }
@@ -704,64 +704,64 @@ namespace Rebex.Exchange {
         
         private RetentionPolicyTagReader retentionTagParser;
         
-        public GetUserRetentionPolicyTagsResponseReader(string D) : 
-                base(D) {
+        public GetUserRetentionPolicyTagsResponseReader(string elementName) : 
+                base(elementName) {
             this.itemParser = ResponseMessageReader.GetReader(null);
         }
         
-        public static GetUserRetentionPolicyTagsResponseReader GetReader(string D) {
+        public static GetUserRetentionPolicyTagsResponseReader GetReader(string elementName) {
             GetUserRetentionPolicyTagsResponseReader parser;
-            parser = XmlReaderCache.Find<GetUserRetentionPolicyTagsResponseReader>(D);
+            parser = XmlReaderCache.Find<GetUserRetentionPolicyTagsResponseReader>(elementName);
             if ((parser == null)) {
-                parser = new GetUserRetentionPolicyTagsResponseReader(D);
+                parser = new GetUserRetentionPolicyTagsResponseReader(elementName);
                 XmlReaderCache.Add(parser);
             }
             return parser;
         }
         
-        public override void Read(System.Xml.XmlReader D, GetUserRetentionPolicyTagsResponse C) {
-            if (this.IsAtStart(D)) {
-                this.Advance(D);
+        public override void Read(System.Xml.XmlReader reader, GetUserRetentionPolicyTagsResponse target) {
+            if (this.IsAtStart(reader)) {
+                this.Advance(reader);
             }
             for (; ; ) {
-                if (((D.NodeType == System.Xml.XmlNodeType.Element) 
-                            || (D.NodeType == System.Xml.XmlNodeType.Attribute))) {
-                    string name = D.LocalName;
+                if (((reader.NodeType == System.Xml.XmlNodeType.Element) 
+                            || (reader.NodeType == System.Xml.XmlNodeType.Attribute))) {
+                    string name = reader.LocalName;
                     switch (name) {
                         case "RetentionPolicyTags":
-                            // The tags are read through their own subtree reader. C.TC gets an
+                            // The tags are read through their own subtree reader. target.RetentionPolicyTags gets an
                             // array even when no RetentionPolicyTag child appears; in that case it
                             // has length 0.
-                            System.Xml.XmlReader tagsReader = D.ReadSubtree();
+                            System.Xml.XmlReader tagsReader = reader.ReadSubtree();
                             System.Collections.Generic.List<RetentionPolicyTag> tags = new System.Collections.Generic.List<RetentionPolicyTag>();
                             // HasSubtreeNodes decides when the tag list is done. Advance is called on the subtree
                             // reader after each node, whether it matched or not.
                             while (this.HasSubtreeNodes(tagsReader)) {
-                                if ((D.NodeType == System.Xml.XmlNodeType.Element)) {
+                                if ((reader.NodeType == System.Xml.XmlNodeType.Element)) {
                                     string tagName = tagsReader.LocalName;
                                     switch (tagName) {
                                         case "RetentionPolicyTag":
                                             retentionTagParser = RetentionPolicyTagReader.GetReader("RetentionPolicyTag");
                                             tags.Add(retentionTagParser.Read(tagsReader.ReadSubtree()));
-                                            this.SkipToEndElement(D, "RetentionPolicyTag");
+                                            this.SkipToEndElement(reader, "RetentionPolicyTag");
                                             break;
                                     }
                                 }
                                 this.Advance(tagsReader);
                             }
-                            // This replaces any array already in C.TC. Tags from an earlier
+                            // This replaces any array already in target.RetentionPolicyTags. Tags from an earlier
                             // RetentionPolicyTags element are not kept.
-                            C.RetentionPolicyTags = tags.ToArray();
+                            target.RetentionPolicyTags = tags.ToArray();
                             break;
                         default:
-                            this.itemParser.Read(D, C);
+                            this.itemParser.Read(reader, target);
                             break;
                     }
                 }
                 if (this.NeedsAdvance) {
-                    this.Advance(D);
+                    this.Advance(reader);
                 }
-                if ((this.HasMoreNodes(D) != true)) {
+                if ((this.HasMoreNodes(reader) != true)) {
                     break;
                 }
             }
@@ -774,113 +774,113 @@ namespace Rebex.Exchange {
     /// </summary>
     internal class RetentionPolicyTagReader : XmlObjectReader<RetentionPolicyTag> {
         
-        public RetentionPolicyTagReader(string D) : 
-                base(D) {
+        public RetentionPolicyTagReader(string elementName) : 
+                base(elementName) {
         }
         
-        public static RetentionPolicyTagReader GetReader(string D) {
+        public static RetentionPolicyTagReader GetReader(string elementName) {
             RetentionPolicyTagReader parser;
-            parser = XmlReaderCache.Find<RetentionPolicyTagReader>(D);
+            parser = XmlReaderCache.Find<RetentionPolicyTagReader>(elementName);
             if ((parser == null)) {
-                parser = new RetentionPolicyTagReader(D);
+                parser = new RetentionPolicyTagReader(elementName);
                 XmlReaderCache.Add(parser);
             }
             return parser;
         }
         
-        public override void Read(System.Xml.XmlReader D, RetentionPolicyTag C) {
-            if (this.IsAtStart(D)) {
-                this.Advance(D);
+        public override void Read(System.Xml.XmlReader reader, RetentionPolicyTag target) {
+            if (this.IsAtStart(reader)) {
+                this.Advance(reader);
             }
             for (; ; ) {
-                if (((D.NodeType == System.Xml.XmlNodeType.Element) 
-                            || (D.NodeType == System.Xml.XmlNodeType.Attribute))) {
-                    string name = D.LocalName;
+                if (((reader.NodeType == System.Xml.XmlNodeType.Element) 
+                            || (reader.NodeType == System.Xml.XmlNodeType.Attribute))) {
+                    string name = reader.LocalName;
                     switch (name) {
                         case "DisplayName":
-                            if (D.IsEmptyElement) {
+                            if (reader.IsEmptyElement) {
                                 break;
                             }
-                            D.Read();
-                            string displayName = D.Value;
-                            C.DisplayName = displayName;
+                            reader.Read();
+                            string displayName = reader.Value;
+                            target.DisplayName = displayName;
                             break;
                         case "RetentionId":
-                            if (D.IsEmptyElement) {
+                            if (reader.IsEmptyElement) {
                                 break;
                             }
-                            D.Read();
-                            string retentionId = D.Value;
-                            C.RetentionId = retentionId;
+                            reader.Read();
+                            string retentionId = reader.Value;
+                            target.RetentionId = retentionId;
                             break;
                         case "RetentionPeriod":
-                            if (D.IsEmptyElement) {
+                            if (reader.IsEmptyElement) {
                                 break;
                             }
-                            D.Read();
-                            string period = D.Value;
+                            reader.Read();
+                            string period = reader.Value;
                             // RetentionPeriod must be a whole number in Int32 range. Otherwise
                             // Convert.ToInt32 throws.
-                            C.RetentionPeriod = System.Convert.ToInt32(period);
+                            target.RetentionPeriod = System.Convert.ToInt32(period);
                             break;
                         case "Type":
-                            if (D.IsEmptyElement) {
+                            if (reader.IsEmptyElement) {
                                 break;
                             }
-                            D.Read();
-                            string type = D.Value;
+                            reader.Read();
+                            string type = reader.Value;
                             // Type text goes through ElcFolderTypeTextParser.Parse, and RetentionAction text goes through
                             // RetentionActionTypeTextParser.Parse below. How unknown text is treated depends on those methods.
-                            C.Type = ElcFolderTypeTextParser.Parse(type);
+                            target.Type = ElcFolderTypeTextParser.Parse(type);
                             break;
                         case "RetentionAction":
-                            if (D.IsEmptyElement) {
+                            if (reader.IsEmptyElement) {
                                 break;
                             }
-                            D.Read();
-                            string action = D.Value;
-                            C.RetentionAction = RetentionActionTypeTextParser.Parse(action);
+                            reader.Read();
+                            string action = reader.Value;
+                            target.RetentionAction = RetentionActionTypeTextParser.Parse(action);
                             break;
                         case "Description":
-                            if (D.IsEmptyElement) {
+                            if (reader.IsEmptyElement) {
                                 break;
                             }
-                            D.Read();
-                            string description = D.Value;
-                            C.Description = description;
+                            reader.Read();
+                            string description = reader.Value;
+                            target.Description = description;
                             break;
                         case "IsVisible":
-                            if (D.IsEmptyElement) {
+                            if (reader.IsEmptyElement) {
                                 break;
                             }
-                            D.Read();
-                            string isVisible = D.Value;
+                            reader.Read();
+                            string isVisible = reader.Value;
                             // IsVisible, OptedInto and IsArchive each use Convert.ToBoolean, so
                             // only "true" or "false" in any letter case will parse.
-                            C.IsVisible = System.Convert.ToBoolean(isVisible);
+                            target.IsVisible = System.Convert.ToBoolean(isVisible);
                             break;
                         case "OptedInto":
-                            if (D.IsEmptyElement) {
+                            if (reader.IsEmptyElement) {
                                 break;
                             }
-                            D.Read();
-                            string optedInto = D.Value;
-                            C.OptedInto = System.Convert.ToBoolean(optedInto);
+                            reader.Read();
+                            string optedInto = reader.Value;
+                            target.OptedInto = System.Convert.ToBoolean(optedInto);
                             break;
                         case "IsArchive":
-                            if (D.IsEmptyElement) {
+                            if (reader.IsEmptyElement) {
                                 break;
                             }
-                            D.Read();
-                            string isArchive = D.Value;
-                            C.IsArchive = System.Convert.ToBoolean(isArchive);
+                            reader.Read();
+                            string isArchive = reader.Value;
+                            target.IsArchive = System.Convert.ToBoolean(isArchive);
                             break;
                     }
                 }
                 if (this.NeedsAdvance) {
-                    this.Advance(D);
+                    this.Advance(reader);
                 }
-                if ((this.HasMoreNodes(D) != true)) {
+                if ((this.HasMoreNodes(reader) != true)) {
                     break;
                 }
             }
@@ -891,36 +891,36 @@ namespace Rebex.Exchange {
         
         private ResponseMessageReader itemParser;
         
-        public SetImListMigrationCompletedResponseReader(string D) : 
-                base(D) {
+        public SetImListMigrationCompletedResponseReader(string elementName) : 
+                base(elementName) {
             this.itemParser = ResponseMessageReader.GetReader(null);
         }
         
-        public static SetImListMigrationCompletedResponseReader GetReader(string D) {
+        public static SetImListMigrationCompletedResponseReader GetReader(string elementName) {
             SetImListMigrationCompletedResponseReader parser;
-            parser = XmlReaderCache.Find<SetImListMigrationCompletedResponseReader>(D);
+            parser = XmlReaderCache.Find<SetImListMigrationCompletedResponseReader>(elementName);
             if ((parser == null)) {
-                parser = new SetImListMigrationCompletedResponseReader(D);
+                parser = new SetImListMigrationCompletedResponseReader(elementName);
                 XmlReaderCache.Add(parser);
             }
             return parser;
         }
         
-        public override void Read(System.Xml.XmlReader D, SetImListMigrationCompletedResponse C) {
-            if (this.IsAtStart(D)) {
-                this.Advance(D);
+        public override void Read(System.Xml.XmlReader reader, SetImListMigrationCompletedResponse target) {
+            if (this.IsAtStart(reader)) {
+                this.Advance(reader);
             }
             for (; ; ) {
-                if (((D.NodeType == System.Xml.XmlNodeType.Element) 
-                            || (D.NodeType == System.Xml.XmlNodeType.Attribute))) {
+                if (((reader.NodeType == System.Xml.XmlNodeType.Element) 
+                            || (reader.NodeType == System.Xml.XmlNodeType.Attribute))) {
                     // SetImListMigrationCompletedResponseReader, SetImGroupResponseReader, RemoveImGroupResponseReader, RemoveDistributionGroupFromImListResponseReader and RemoveContactFromImListResponseReader do no work of their own. Every element or attribute
                     // goes to the shared ResponseMessageReader.
-                    this.itemParser.Read(D, C);
+                    this.itemParser.Read(reader, target);
                 }
                 if (this.NeedsAdvance) {
-                    this.Advance(D);
+                    this.Advance(reader);
                 }
-                if ((this.HasMoreNodes(D) != true)) {
+                if ((this.HasMoreNodes(reader) != true)) {
                     break;
                 }
             }
@@ -931,34 +931,34 @@ namespace Rebex.Exchange {
         
         private ResponseMessageReader itemParser;
         
-        public SetImGroupResponseReader(string D) : 
-                base(D) {
+        public SetImGroupResponseReader(string elementName) : 
+                base(elementName) {
             this.itemParser = ResponseMessageReader.GetReader(null);
         }
         
-        public static SetImGroupResponseReader GetReader(string D) {
+        public static SetImGroupResponseReader GetReader(string elementName) {
             SetImGroupResponseReader parser;
-            parser = XmlReaderCache.Find<SetImGroupResponseReader>(D);
+            parser = XmlReaderCache.Find<SetImGroupResponseReader>(elementName);
             if ((parser == null)) {
-                parser = new SetImGroupResponseReader(D);
+                parser = new SetImGroupResponseReader(elementName);
                 XmlReaderCache.Add(parser);
             }
             return parser;
         }
         
-        public override void Read(System.Xml.XmlReader D, SetImGroupResponse C) {
-            if (this.IsAtStart(D)) {
-                this.Advance(D);
+        public override void Read(System.Xml.XmlReader reader, SetImGroupResponse target) {
+            if (this.IsAtStart(reader)) {
+                this.Advance(reader);
             }
             for (; ; ) {
-                if (((D.NodeType == System.Xml.XmlNodeType.Element) 
-                            || (D.NodeType == System.Xml.XmlNodeType.Attribute))) {
-                    this.itemParser.Read(D, C);
+                if (((reader.NodeType == System.Xml.XmlNodeType.Element) 
+                            || (reader.NodeType == System.Xml.XmlNodeType.Attribute))) {
+                    this.itemParser.Read(reader, target);
                 }
                 if (this.NeedsAdvance) {
-                    this.Advance(D);
+                    this.Advance(reader);
                 }
-                if ((this.HasMoreNodes(D) != true)) {
+                if ((this.HasMoreNodes(reader) != true)) {
                     break;
                 }
             }
@@ -969,35 +969,35 @@ namespace Rebex.Exchange {
         
         private ResponseMessageReader itemParser;
         
-        public RemoveImGroupResponseReader(string D) : 
-                base(D) {
+        public RemoveImGroupResponseReader(string elementName) : 
+                base(elementName) {
             this.itemParser = ResponseMessageReader.GetReader(null);
         }
         
-        public static RemoveImGroupResponseReader GetReader(string D) {
+        public static RemoveImGroupResponseReader GetReader(string elementName) {
             RemoveImGroupResponseReader parser;
-            parser = XmlReaderCache.Find<RemoveImGroupResponseReader>(D);
+            parser = XmlReaderCache.Find<RemoveImGroupResponseReader>(elementName);
             if ((parser == null)) {
-                parser = new RemoveImGroupResponseReader(D);
+                parser = new RemoveImGroupResponseReader(elementName);
                 XmlReaderCache.Add(parser);
             }
             return parser;
         }
         
-        public override void Read(System.Xml.XmlReader D, RemoveImGroupResponse C) {
-            if (this.IsAtStart(D)) {
-                this.Advance(D);
+        public override void Read(System.Xml.XmlReader reader, RemoveImGroupResponse target) {
+            if (this.IsAtStart(reader)) {
+                this.Advance(reader);
             }
             do  {
-                if (((D.NodeType == System.Xml.XmlNodeType.Element) 
-                            || (D.NodeType == System.Xml.XmlNodeType.Attribute))) {
-                    this.itemParser.Read(D, C);
+                if (((reader.NodeType == System.Xml.XmlNodeType.Element) 
+                            || (reader.NodeType == System.Xml.XmlNodeType.Attribute))) {
+                    this.itemParser.Read(reader, target);
                 }
                 if (this.NeedsAdvance) {
-                    this.Advance(D);
+                    this.Advance(reader);
                 }
             }
-            while ((this.HasMoreNodes(D) == true));
+            while ((this.HasMoreNodes(reader) == true));
         }
     }
 
@@ -1005,34 +1005,34 @@ namespace Rebex.Exchange {
         
         private ResponseMessageReader itemParser;
         
-        public RemoveDistributionGroupFromImListResponseReader(string D) : 
-                base(D) {
+        public RemoveDistributionGroupFromImListResponseReader(string elementName) : 
+                base(elementName) {
             this.itemParser = ResponseMessageReader.GetReader(null);
         }
         
-        public static RemoveDistributionGroupFromImListResponseReader GetReader(string D) {
+        public static RemoveDistributionGroupFromImListResponseReader GetReader(string elementName) {
             RemoveDistributionGroupFromImListResponseReader parser;
-            parser = XmlReaderCache.Find<RemoveDistributionGroupFromImListResponseReader>(D);
+            parser = XmlReaderCache.Find<RemoveDistributionGroupFromImListResponseReader>(elementName);
             if ((parser == null)) {
-                parser = new RemoveDistributionGroupFromImListResponseReader(D);
+                parser = new RemoveDistributionGroupFromImListResponseReader(elementName);
                 XmlReaderCache.Add(parser);
             }
             return parser;
         }
         
-        public override void Read(System.Xml.XmlReader D, RemoveDistributionGroupFromImListResponse C) {
-            if (this.IsAtStart(D)) {
-                this.Advance(D);
+        public override void Read(System.Xml.XmlReader reader, RemoveDistributionGroupFromImListResponse target) {
+            if (this.IsAtStart(reader)) {
+                this.Advance(reader);
             }
             for (; ; ) {
-                if (((D.NodeType == System.Xml.XmlNodeType.Element) 
-                            || (D.NodeType == System.Xml.XmlNodeType.Attribute))) {
-                    this.itemParser.Read(D, C);
+                if (((reader.NodeType == System.Xml.XmlNodeType.Element) 
+                            || (reader.NodeType == System.Xml.XmlNodeType.Attribute))) {
+                    this.itemParser.Read(reader, target);
                 }
                 if (this.NeedsAdvance) {
-                    this.Advance(D);
+                    this.Advance(reader);
                 }
-                if ((this.HasMoreNodes(D) != true)) {
+                if ((this.HasMoreNodes(reader) != true)) {
                     break;
                 }
             }
@@ -1043,34 +1043,34 @@ namespace Rebex.Exchange {
         
         private ResponseMessageReader itemParser;
         
-        public RemoveContactFromImListResponseReader(string D) : 
-                base(D) {
+        public RemoveContactFromImListResponseReader(string elementName) : 
+                base(elementName) {
             this.itemParser = ResponseMessageReader.GetReader(null);
         }
         
-        public static RemoveContactFromImListResponseReader GetReader(string D) {
+        public static RemoveContactFromImListResponseReader GetReader(string elementName) {
             RemoveContactFromImListResponseReader parser;
-            parser = XmlReaderCache.Find<RemoveContactFromImListResponseReader>(D);
+            parser = XmlReaderCache.Find<RemoveContactFromImListResponseReader>(elementName);
             if ((parser == null)) {
-                parser = new RemoveContactFromImListResponseReader(D);
+                parser = new RemoveContactFromImListResponseReader(elementName);
                 XmlReaderCache.Add(parser);
             }
             return parser;
         }
         
-        public override void Read(System.Xml.XmlReader D, RemoveContactFromImListResponse C) {
-            if (this.IsAtStart(D)) {
-                this.Advance(D);
+        public override void Read(System.Xml.XmlReader reader, RemoveContactFromImListResponse target) {
+            if (this.IsAtStart(reader)) {
+                this.Advance(reader);
             }
             for (; ; ) {
-                if (((D.NodeType == System.Xml.XmlNodeType.Element) 
-                            || (D.NodeType == System.Xml.XmlNodeType.Attribute))) {
-                    this.itemParser.Read(D, C);
+                if (((reader.NodeType == System.Xml.XmlNodeType.Element) 
+                            || (reader.NodeType == System.Xml.XmlNodeType.Attribute))) {
+                    this.itemParser.Read(reader, target);
                 }
                 if (this.NeedsAdvance) {
-                    this.Advance(D);
+                    this.Advance(reader);
                 }
-                if ((this.HasMoreNodes(D) != true)) {
+                if ((this.HasMoreNodes(reader) != true)) {
                     break;
                 }
             }
@@ -1083,46 +1083,46 @@ namespace Rebex.Exchange {
         
         private ImItemListReader imItemListParser;
         
-        public GetImItemsResponseReader(string D) : 
-                base(D) {
+        public GetImItemsResponseReader(string elementName) : 
+                base(elementName) {
             this.itemParser = ResponseMessageReader.GetReader(null);
         }
         
-        public static GetImItemsResponseReader GetReader(string D) {
+        public static GetImItemsResponseReader GetReader(string elementName) {
             GetImItemsResponseReader parser;
-            parser = XmlReaderCache.Find<GetImItemsResponseReader>(D);
+            parser = XmlReaderCache.Find<GetImItemsResponseReader>(elementName);
             if ((parser == null)) {
-                parser = new GetImItemsResponseReader(D);
+                parser = new GetImItemsResponseReader(elementName);
                 XmlReaderCache.Add(parser);
             }
             return parser;
         }
         
-        public override void Read(System.Xml.XmlReader D, GetImItemsResponse C) {
-            if (this.IsAtStart(D)) {
-                this.Advance(D);
+        public override void Read(System.Xml.XmlReader reader, GetImItemsResponse target) {
+            if (this.IsAtStart(reader)) {
+                this.Advance(reader);
             }
             for (; ; ) {
-                if (((D.NodeType == System.Xml.XmlNodeType.Element) 
-                            || (D.NodeType == System.Xml.XmlNodeType.Attribute))) {
-                    string name = D.LocalName;
+                if (((reader.NodeType == System.Xml.XmlNodeType.Element) 
+                            || (reader.NodeType == System.Xml.XmlNodeType.Attribute))) {
+                    string name = reader.LocalName;
                     switch (name) {
-                        // ImItemList is parsed by ImItemListReader on its own subtree. The result replaces C.JC,
+                        // ImItemList is parsed by ImItemListReader on its own subtree. The result replaces target.ImItemList,
                         // and other names go to the shared ResponseMessageReader.
                         case "ImItemList":
                             imItemListParser = ImItemListReader.GetReader("ImItemList");
-                            C.ImItemList = imItemListParser.Read(D.ReadSubtree());
-                            this.SkipToEndElement(D, "ImItemList");
+                            target.ImItemList = imItemListParser.Read(reader.ReadSubtree());
+                            this.SkipToEndElement(reader, "ImItemList");
                             break;
                         default:
-                            this.itemParser.Read(D, C);
+                            this.itemParser.Read(reader, target);
                             break;
                     }
                 }
                 if (this.NeedsAdvance) {
-                    this.Advance(D);
+                    this.Advance(reader);
                 }
-                if ((this.HasMoreNodes(D) != true)) {
+                if ((this.HasMoreNodes(reader) != true)) {
                     break;
                 }
             }
@@ -1139,74 +1139,74 @@ namespace Rebex.Exchange {
         
         private PersonaReader personaParser;
         
-        public ImItemListReader(string D) : 
-                base(D) {
+        public ImItemListReader(string elementName) : 
+                base(elementName) {
         }
         
-        public static ImItemListReader GetReader(string D) {
+        public static ImItemListReader GetReader(string elementName) {
             ImItemListReader parser;
-            parser = XmlReaderCache.Find<ImItemListReader>(D);
+            parser = XmlReaderCache.Find<ImItemListReader>(elementName);
             if ((parser == null)) {
-                parser = new ImItemListReader(D);
+                parser = new ImItemListReader(elementName);
                 XmlReaderCache.Add(parser);
             }
             return parser;
         }
         
-        public override void Read(System.Xml.XmlReader D, ImItemList C) {
-            if (this.IsAtStart(D)) {
-                this.Advance(D);
+        public override void Read(System.Xml.XmlReader reader, ImItemList target) {
+            if (this.IsAtStart(reader)) {
+                this.Advance(reader);
             }
             for (; ; ) {
-                if (((D.NodeType == System.Xml.XmlNodeType.Element) 
-                            || (D.NodeType == System.Xml.XmlNodeType.Attribute))) {
-                    string name = D.LocalName;
+                if (((reader.NodeType == System.Xml.XmlNodeType.Element) 
+                            || (reader.NodeType == System.Xml.XmlNodeType.Attribute))) {
+                    string name = reader.LocalName;
                     switch (name) {
                         case "Groups":
                             // Groups and Personas each build a fresh array from their own subtree.
                             // A repeated element replaces the earlier array and does not add to
                             // it.
-                            System.Xml.XmlReader groupsReader = D.ReadSubtree();
+                            System.Xml.XmlReader groupsReader = reader.ReadSubtree();
                             System.Collections.Generic.List<ImGroup> groups = new System.Collections.Generic.List<ImGroup>();
                             while (this.HasSubtreeNodes(groupsReader)) {
-                                if ((D.NodeType == System.Xml.XmlNodeType.Element)) {
+                                if ((reader.NodeType == System.Xml.XmlNodeType.Element)) {
                                     string groupName = groupsReader.LocalName;
                                     switch (groupName) {
                                         case "ImGroup":
                                             groupParser = ImGroupReader.GetReader("ImGroup");
                                             groups.Add(groupParser.Read(groupsReader.ReadSubtree()));
-                                            this.SkipToEndElement(D, "ImGroup");
+                                            this.SkipToEndElement(reader, "ImGroup");
                                             break;
                                     }
                                 }
                                 this.Advance(groupsReader);
                             }
-                            C.Groups = groups.ToArray();
+                            target.Groups = groups.ToArray();
                             break;
                         case "Personas":
-                            System.Xml.XmlReader personasReader = D.ReadSubtree();
+                            System.Xml.XmlReader personasReader = reader.ReadSubtree();
                             System.Collections.Generic.List<Persona> personas = new System.Collections.Generic.List<Persona>();
                             while (this.HasSubtreeNodes(personasReader)) {
-                                if ((D.NodeType == System.Xml.XmlNodeType.Element)) {
+                                if ((reader.NodeType == System.Xml.XmlNodeType.Element)) {
                                     string personaName = personasReader.LocalName;
                                     switch (personaName) {
                                         case "Persona":
                                             personaParser = PersonaReader.GetReader("Persona");
                                             personas.Add(personaParser.Read(personasReader.ReadSubtree()));
-                                            this.SkipToEndElement(D, "Persona");
+                                            this.SkipToEndElement(reader, "Persona");
                                             break;
                                     }
                                 }
                                 this.Advance(personasReader);
                             }
-                            C.Personas = personas.ToArray();
+                            target.Personas = personas.ToArray();
                             break;
                     }
                 }
                 if (this.NeedsAdvance) {
-                    this.Advance(D);
+                    this.Advance(reader);
                 }
-                if ((this.HasMoreNodes(D) != true)) {
+                if ((this.HasMoreNodes(reader) != true)) {
                     break;
                 }
             }
@@ -1223,65 +1223,65 @@ namespace Rebex.Exchange {
         
         private NonEmptyArrayOfExtendedPropertyReader extendedPropertiesParser;
         
-        public ImGroupReader(string D) : 
-                base(D) {
+        public ImGroupReader(string elementName) : 
+                base(elementName) {
         }
         
-        public static ImGroupReader GetReader(string D) {
+        public static ImGroupReader GetReader(string elementName) {
             ImGroupReader parser;
-            parser = XmlReaderCache.Find<ImGroupReader>(D);
+            parser = XmlReaderCache.Find<ImGroupReader>(elementName);
             if ((parser == null)) {
-                parser = new ImGroupReader(D);
+                parser = new ImGroupReader(elementName);
                 XmlReaderCache.Add(parser);
             }
             return parser;
         }
         
-        public override void Read(System.Xml.XmlReader D, ImGroup C) {
-            if (this.IsAtStart(D)) {
-                this.Advance(D);
+        public override void Read(System.Xml.XmlReader reader, ImGroup target) {
+            if (this.IsAtStart(reader)) {
+                this.Advance(reader);
             }
             for (; ; ) {
-                if (((D.NodeType == System.Xml.XmlNodeType.Element) 
-                            || (D.NodeType == System.Xml.XmlNodeType.Attribute))) {
-                    string name = D.LocalName;
+                if (((reader.NodeType == System.Xml.XmlNodeType.Element) 
+                            || (reader.NodeType == System.Xml.XmlNodeType.Attribute))) {
+                    string name = reader.LocalName;
                     switch (name) {
                         case "DisplayName":
-                            if (D.IsEmptyElement) {
+                            if (reader.IsEmptyElement) {
                                 break;
                             }
-                            D.Read();
-                            string displayName = D.Value;
-                            C.DisplayName = displayName;
+                            reader.Read();
+                            string displayName = reader.Value;
+                            target.DisplayName = displayName;
                             break;
                         case "GroupType":
-                            if (D.IsEmptyElement) {
+                            if (reader.IsEmptyElement) {
                                 break;
                             }
-                            D.Read();
-                            string groupType = D.Value;
-                            C.GroupType = groupType;
+                            reader.Read();
+                            string groupType = reader.Value;
+                            target.GroupType = groupType;
                             break;
                         // ExchangeStoreId and the ItemId entries use the same ItemIdReader type. The
                         // field is reassigned from ItemIdReader.GetReader each time.
                         case "ExchangeStoreId":
                             itemIdParser = ItemIdReader.GetReader("ExchangeStoreId");
-                            C.ExchangeStoreId = itemIdParser.Read(D.ReadSubtree());
-                            this.SkipToEndElement(D, "ExchangeStoreId");
+                            target.ExchangeStoreId = itemIdParser.Read(reader.ReadSubtree());
+                            this.SkipToEndElement(reader, "ExchangeStoreId");
                             break;
                         case "MemberCorrelationKey":
                             // Only ItemId children become keys. Other child names are read past
                             // without being stored.
-                            System.Xml.XmlReader keysReader = D.ReadSubtree();
+                            System.Xml.XmlReader keysReader = reader.ReadSubtree();
                             System.Collections.Generic.List<ItemId> keys = new System.Collections.Generic.List<ItemId>();
                             while (this.HasSubtreeNodes(keysReader)) {
-                                if ((D.NodeType == System.Xml.XmlNodeType.Element)) {
+                                if ((reader.NodeType == System.Xml.XmlNodeType.Element)) {
                                     string keyName = keysReader.LocalName;
                                     switch (keyName) {
                                         case "ItemId":
                                             itemIdParser = ItemIdReader.GetReader("ItemId");
                                             keys.Add(itemIdParser.Read(keysReader.ReadSubtree()));
-                                            this.SkipToEndElement(D, "ItemId");
+                                            this.SkipToEndElement(reader, "ItemId");
                                             break;
                                     }
                                 }
@@ -1289,29 +1289,29 @@ namespace Rebex.Exchange {
                             }
                             // An empty MemberCorrelationKey element gives an array of length 0,
                             // not null.
-                            C.MemberCorrelationKey = keys.ToArray();
+                            target.MemberCorrelationKey = keys.ToArray();
                             break;
                         // The NonEmptyArrayOfExtendedPropertyReader parser keeps any properties the group object already has and adds
                         // the new ones to them.
                         case "ExtendedProperties":
                             extendedPropertiesParser = NonEmptyArrayOfExtendedPropertyReader.GetReader("ExtendedProperties");
-                            C.ExtendedProperties = extendedPropertiesParser.Read(D.ReadSubtree());
-                            this.SkipToEndElement(D, "ExtendedProperties");
+                            target.ExtendedProperties = extendedPropertiesParser.Read(reader.ReadSubtree());
+                            this.SkipToEndElement(reader, "ExtendedProperties");
                             break;
                         case "SmtpAddress":
-                            if (D.IsEmptyElement) {
+                            if (reader.IsEmptyElement) {
                                 break;
                             }
-                            D.Read();
-                            string smtpAddress = D.Value;
-                            C.SmtpAddress = smtpAddress;
+                            reader.Read();
+                            string smtpAddress = reader.Value;
+                            target.SmtpAddress = smtpAddress;
                             break;
                     }
                 }
                 if (this.NeedsAdvance) {
-                    this.Advance(D);
+                    this.Advance(reader);
                 }
-                if ((this.HasMoreNodes(D) != true)) {
+                if ((this.HasMoreNodes(reader) != true)) {
                     break;
                 }
             }
@@ -1319,64 +1319,64 @@ namespace Rebex.Exchange {
     }
 
     /// <summary>
-    /// Collects ExtendedProperty children into the array C.D and adds them to any entries that are
+    /// Collects ExtendedProperty children into the array target.ExtendedProperties and adds them to any entries that are
     /// already there.
     /// </summary>
     internal class NonEmptyArrayOfExtendedPropertyReader : XmlObjectReader<NonEmptyArrayOfExtendedProperty> {
         
         private ExtendedPropertyReader extendedPropertyParser;
         
-        public NonEmptyArrayOfExtendedPropertyReader(string D) : 
-                base(D) {
+        public NonEmptyArrayOfExtendedPropertyReader(string elementName) : 
+                base(elementName) {
         }
         
-        public static NonEmptyArrayOfExtendedPropertyReader GetReader(string D) {
+        public static NonEmptyArrayOfExtendedPropertyReader GetReader(string elementName) {
             NonEmptyArrayOfExtendedPropertyReader parser;
-            parser = XmlReaderCache.Find<NonEmptyArrayOfExtendedPropertyReader>(D);
+            parser = XmlReaderCache.Find<NonEmptyArrayOfExtendedPropertyReader>(elementName);
             if ((parser == null)) {
-                parser = new NonEmptyArrayOfExtendedPropertyReader(D);
+                parser = new NonEmptyArrayOfExtendedPropertyReader(elementName);
                 XmlReaderCache.Add(parser);
             }
             return parser;
         }
         
-        public override void Read(System.Xml.XmlReader D, NonEmptyArrayOfExtendedProperty C) {
-            if (this.IsAtStart(D)) {
-                this.Advance(D);
+        public override void Read(System.Xml.XmlReader reader, NonEmptyArrayOfExtendedProperty target) {
+            if (this.IsAtStart(reader)) {
+                this.Advance(reader);
             }
-            // The new properties are added after any the object already holds. If C.D has 2
-            // entries and the reply has 3 ExtendedProperty elements, C.D ends with 5.
+            // The new properties are added after any the object already holds. If target.ExtendedProperties has 2
+            // entries and the reply has 3 ExtendedProperty elements, target.ExtendedProperties ends with 5.
             System.Collections.Generic.List<ExtendedProperty> properties;
-            if ((C.D == null)) {
+            if ((target.ExtendedProperties == null)) {
                 properties = new System.Collections.Generic.List<ExtendedProperty>();
             }
             else {
-                // The list copies the existing array, so the old array is not changed. C.D is
+                // The list copies the existing array, so the old array is not changed. target.ExtendedProperties is
                 // replaced as a whole at the end.
-                properties = new System.Collections.Generic.List<ExtendedProperty>(C.D);
+                properties = new System.Collections.Generic.List<ExtendedProperty>(target.ExtendedProperties);
             }
             for (; ; ) {
-                if (((D.NodeType == System.Xml.XmlNodeType.Element) 
-                            || (D.NodeType == System.Xml.XmlNodeType.Attribute))) {
-                    string name = D.LocalName;
+                if (((reader.NodeType == System.Xml.XmlNodeType.Element) 
+                            || (reader.NodeType == System.Xml.XmlNodeType.Attribute))) {
+                    string name = reader.LocalName;
                     switch (name) {
                         case "ExtendedProperty":
                             extendedPropertyParser = ExtendedPropertyReader.GetReader("ExtendedProperty");
-                            properties.Add(extendedPropertyParser.Read(D.ReadSubtree()));
-                            this.SkipToEndElement(D, "ExtendedProperty");
+                            properties.Add(extendedPropertyParser.Read(reader.ReadSubtree()));
+                            this.SkipToEndElement(reader, "ExtendedProperty");
                             break;
                     }
                 }
                 if (this.NeedsAdvance) {
-                    this.Advance(D);
+                    this.Advance(reader);
                 }
-                if ((this.HasMoreNodes(D) != true)) {
+                if ((this.HasMoreNodes(reader) != true)) {
                     break;
                 }
             }
-            // C.D is only assigned after the loop ends. If ExtendedPropertyReader throws partway through, the object
+            // target.ExtendedProperties is only assigned after the loop ends. If ExtendedPropertyReader throws partway through, the object
             // keeps its earlier array.
-            C.D = properties.ToArray();
+            target.ExtendedProperties = properties.ToArray();
         }
     }
     
@@ -1389,57 +1389,57 @@ namespace Rebex.Exchange {
         
         private ExtendedPropertyValuesReader valuesParser;
         
-        public ExtendedPropertyReader(string D) : 
-                base(D) {
+        public ExtendedPropertyReader(string elementName) : 
+                base(elementName) {
         }
         
-        public static ExtendedPropertyReader GetReader(string D) {
+        public static ExtendedPropertyReader GetReader(string elementName) {
             ExtendedPropertyReader parser;
-            parser = XmlReaderCache.Find<ExtendedPropertyReader>(D);
+            parser = XmlReaderCache.Find<ExtendedPropertyReader>(elementName);
             if ((parser == null)) {
-                parser = new ExtendedPropertyReader(D);
+                parser = new ExtendedPropertyReader(elementName);
                 XmlReaderCache.Add(parser);
             }
             return parser;
         }
         
-        public override void Read(System.Xml.XmlReader D, ExtendedProperty C) {
-            if (this.IsAtStart(D)) {
-                this.Advance(D);
+        public override void Read(System.Xml.XmlReader reader, ExtendedProperty target) {
+            if (this.IsAtStart(reader)) {
+                this.Advance(reader);
             }
             for (; ; ) {
-                if (((D.NodeType == System.Xml.XmlNodeType.Element) 
-                            || (D.NodeType == System.Xml.XmlNodeType.Attribute))) {
-                    string name = D.LocalName;
+                if (((reader.NodeType == System.Xml.XmlNodeType.Element) 
+                            || (reader.NodeType == System.Xml.XmlNodeType.Attribute))) {
+                    string name = reader.LocalName;
                     switch (name) {
                         case "ExtendedFieldURI":
                             fieldUriParser = PathToExtendedFieldReader.GetReader("ExtendedFieldURI");
-                            C.ExtendedFieldURI = fieldUriParser.Read(D.ReadSubtree());
-                            this.SkipToEndElement(D, "ExtendedFieldURI");
+                            target.ExtendedFieldURI = fieldUriParser.Read(reader.ReadSubtree());
+                            this.SkipToEndElement(reader, "ExtendedFieldURI");
                             break;
-                        // Values and Value both write C.C. When both appear, the one that comes
+                        // Values and Value both write target.C. When both appear, the one that comes
                         // later in the reply wins.
                         case "Values":
                             valuesParser = ExtendedPropertyValuesReader.GetReader("Values");
-                            C.C = valuesParser.Read(D.ReadSubtree());
-                            this.SkipToEndElement(D, "Values");
+                            target.C = valuesParser.Read(reader.ReadSubtree());
+                            this.SkipToEndElement(reader, "Values");
                             break;
                         // A single Value is stored as a plain string in the same slot that Values
                         // fills from the ExtendedPropertyValuesReader result.
                         case "Value":
-                            if (D.IsEmptyElement) {
+                            if (reader.IsEmptyElement) {
                                 break;
                             }
-                            D.Read();
-                            string value = D.Value;
-                            C.C = value;
+                            reader.Read();
+                            string value = reader.Value;
+                            target.C = value;
                             break;
                     }
                 }
                 if (this.NeedsAdvance) {
-                    this.Advance(D);
+                    this.Advance(reader);
                 }
-                if ((this.HasMoreNodes(D) != true)) {
+                if ((this.HasMoreNodes(reader) != true)) {
                     break;
                 }
             }
@@ -1448,15 +1448,15 @@ namespace Rebex.Exchange {
     
     internal class BasePathToElementReader : XmlObjectReader {
         
-        public BasePathToElementReader(string D) : 
-                base(D) {
+        public BasePathToElementReader(string elementName) : 
+                base(elementName) {
         }
         
-        public static BasePathToElementReader GetReader(string D) {
+        public static BasePathToElementReader GetReader(string elementName) {
             BasePathToElementReader parser;
-            parser = XmlReaderCache.Find<BasePathToElementReader>(D);
+            parser = XmlReaderCache.Find<BasePathToElementReader>(elementName);
             if ((parser == null)) {
-                parser = new BasePathToElementReader(D);
+                parser = new BasePathToElementReader(elementName);
                 XmlReaderCache.Add(parser);
             }
             return parser;
@@ -1466,16 +1466,16 @@ namespace Rebex.Exchange {
         /// No data is read into C. The loop only advances the reader until HasMoreNodes returns something
         /// other than true, so the whole element is passed over.
         /// </summary>
-        public void Read(System.Xml.XmlReader D, BasePathToElement C) {
-            if (this.IsAtStart(D)) {
-                this.Advance(D);
+        public void Read(System.Xml.XmlReader reader, BasePathToElement target) {
+            if (this.IsAtStart(reader)) {
+                this.Advance(reader);
             }
             do  {
                 if (this.NeedsAdvance) {
-                    this.Advance(D);
+                    this.Advance(reader);
                 }
             }
-            while ((this.HasMoreNodes(D) == true));
+            while ((this.HasMoreNodes(reader) == true));
         }
     }
 }

@@ -276,11 +276,11 @@ namespace Rebex.Exchange
 
         public string Sender;
 
-        public string[] U;
+        public string[] ToRecipients;
 
-        public string[] L;
+        public string[] CcRecipients;
 
-        public string[] N;
+        public string[] BccRecipients;
 
         public System.DateTime CreatedTime;
 
@@ -555,9 +555,9 @@ namespace Rebex.Exchange
 
         public bool SensitivitySpecified;
 
-        public RulePredicateDateRange UW;
+        public RulePredicateDateRange WithinDateRange;
 
-        public RulePredicateSizeRange GW;
+        public RulePredicateSizeRange WithinSizeRange;
     }
 
     /// <summary>
@@ -633,7 +633,7 @@ namespace Rebex.Exchange
 
     internal class TargetFolderId
     {
-        public BaseFolderId D;
+        public BaseFolderId Item;
     }
 
     /// <summary>
@@ -721,7 +721,7 @@ namespace Rebex.Exchange
     /// </summary>
     internal class ArrayOfTrackingProperties
     {
-        public TrackingProperty[] D;
+        public TrackingProperty[] TrackingPropertyType;
     }
 
     internal class FindMessageTrackingReportResponse : ResponseMessage
@@ -831,14 +831,14 @@ namespace Rebex.Exchange
     }
 
     /// <summary>
-    /// D is typed object. C gives the enum tag that goes with it, so D has to be cast according to
-    /// C.
+    /// Item is typed object. ItemElementName gives the enum tag that goes with it, so Item has to be cast according to
+    /// ItemElementName.
     /// </summary>
     internal class ProtectionRuleCondition
     {
-        public object D;
+        public object Item;
 
-        public ItemChoiceType C;
+        public ItemChoiceType ItemElementName;
     }
 
     /// <summary>
@@ -846,24 +846,24 @@ namespace Rebex.Exchange
     /// </summary>
     internal class ProtectionRuleAnd
     {
-        public object[] D;
+        public object[] Items;
 
-        public ItemsChoiceType3[] C;
+        public ItemsChoiceType3[] ItemsElementName;
     }
 
     internal class ProtectionRuleRecipientIs
     {
-        public string[] D;
+        public string[] Value;
     }
 
     internal class ProtectionRuleSenderDepartments
     {
-        public string[] D;
+        public string[] Value;
     }
 
     internal class ProtectionRuleAction
     {
-        public ProtectionRuleArgument[] D;
+        public ProtectionRuleArgument[] Argument;
 
         public ProtectionRuleActionKindType Name;
     }
@@ -887,7 +887,7 @@ namespace Rebex.Exchange
     /// </summary>
     internal class PolicyNudgeRulesConfiguration
     {
-        public System.Xml.XmlElement[] D;
+        public System.Xml.XmlElement[] Any;
     }
 
     internal class GetServiceConfigurationResponse : ResponseMessage
@@ -989,14 +989,14 @@ namespace Rebex.Exchange
     {
         public UserConfigurationDictionaryObject DictionaryKey;
 
-        public UserConfigurationDictionaryObject C;
+        public UserConfigurationDictionaryObject DictionaryValue;
     }
 
     internal class UserConfigurationDictionaryObject
     {
         public UserConfigurationDictionaryObjectTypesType Type;
 
-        public string[] C;
+        public string[] Value;
     }
 
     internal class GetSharingFolderResponse : ResponseMessage
@@ -1129,7 +1129,7 @@ namespace Rebex.Exchange
 
     internal class ConvertIdResponseMessage : ResponseMessage
     {
-        public AlternateIdBase WY;
+        public AlternateIdBase AlternateId;
     }
 
     /// <summary>
@@ -1170,7 +1170,7 @@ namespace Rebex.Exchange
 
         public bool IncludesLastItemInRangeSpecified;
 
-        public SyncFolderItemsChanges TY;
+        public SyncFolderItemsChanges Changes;
     }
 
     /// <summary>
@@ -1178,24 +1178,24 @@ namespace Rebex.Exchange
     /// </summary>
     internal class SyncFolderItemsChanges
     {
-        public object[] D;
+        public object[] Items;
 
-        public ItemsChoiceType2[] C;
+        public ItemsChoiceType2[] ItemsElementName;
     }
 
     internal class SyncFolderItemsCreateOrUpdate
     {
-        public Item D;
+        public Item Item;
     }
 
     internal class SyncFolderItemsDelete
     {
-        public ItemId D;
+        public ItemId ItemId;
     }
 
     internal class SyncFolderItemsReadFlag
     {
-        public ItemId D;
+        public ItemId ItemId;
 
         public bool IsRead;
     }
@@ -1208,19 +1208,19 @@ namespace Rebex.Exchange
 
         public bool IncludesLastFolderInRangeSpecified;
 
-        public SyncFolderHierarchyChanges TY;
+        public SyncFolderHierarchyChanges Changes;
     }
 
     internal class SyncFolderHierarchyChanges
     {
-        public object[] D;
+        public object[] Items;
 
-        public ItemsChoiceType1[] C;
+        public ItemsChoiceType1[] ItemsElementName;
     }
 
     internal class SyncFolderHierarchyCreateOrUpdate
     {
-        public BaseFolder D;
+        public BaseFolder Item;
     }
 
     /// <summary>
@@ -1245,7 +1245,7 @@ namespace Rebex.Exchange
 
         public bool ChildFolderCountSpecified;
 
-        public ExtendedProperty[] U;
+        public ExtendedProperty[] ExtendedProperty;
 
         public ManagedFolderInformation ManagedFolderInformation;
 
@@ -1417,7 +1417,7 @@ namespace Rebex.Exchange
 
     internal class Restriction
     {
-        public SearchExpression D;
+        public SearchExpression Item;
     }
 
     /// <summary>
@@ -1468,7 +1468,7 @@ namespace Rebex.Exchange
 
     internal class Excludes : SearchExpression
     {
-        public BasePathToElement C;
+        public BasePathToElement Item;
 
         public ExcludesValue Bitmask;
     }
@@ -1480,7 +1480,7 @@ namespace Rebex.Exchange
 
     internal class Exists : SearchExpression
     {
-        public BasePathToElement LSD;
+        public BasePathToElement Item;
     }
 
     /// <summary>
@@ -1489,7 +1489,7 @@ namespace Rebex.Exchange
     /// </summary>
     internal abstract class TwoOperandExpression : SearchExpression
     {
-        public BasePathToElement LSD;
+        public BasePathToElement Item;
 
         public FieldURIOrConstant FieldURIOrConstant;
     }
@@ -1499,17 +1499,17 @@ namespace Rebex.Exchange
     }
 
     /// <summary>
-    /// D is an untyped object.
+    /// Item is an untyped object.
     /// </summary>
     internal class FieldURIOrConstant
     {
-        public object D;
+        public object Item;
 
         /// <summary>The constant this operand holds (null when it holds a field path).</summary>
         public ConstantValue Constant
         {
-            get { return D as ConstantValue; }
-            set { D = value; }
+            get { return Item as ConstantValue; }
+            set { Item = value; }
         }
     }
 
@@ -1539,12 +1539,12 @@ namespace Rebex.Exchange
 
     internal class SyncFolderHierarchyDelete
     {
-        public FolderId D;
+        public FolderId FolderId;
     }
 
     internal class SendNotificationResponseMessage : ResponseMessage
     {
-        public Notification QY;
+        public Notification Notification;
     }
 
     internal class Notification
@@ -1557,9 +1557,9 @@ namespace Rebex.Exchange
 
         public bool MoreEventsSpecified;
 
-        public BaseNotificationEvent[] T;
+        public BaseNotificationEvent[] Items;
 
-        public ItemsChoiceType[] J;
+        public ItemsChoiceType[] ItemsElementName;
     }
 
     /// <summary>
@@ -1574,14 +1574,14 @@ namespace Rebex.Exchange
     {
         public System.DateTime TimeStamp;
 
-        public object O;
+        public object Item;
 
         public FolderId ParentFolderId;
     }
 
     internal class MovedCopiedEvent : BaseObjectChangedEvent
     {
-        public object T;
+        public object OldItem;
 
         public FolderId OldParentFolderId;
     }
@@ -1606,7 +1606,7 @@ namespace Rebex.Exchange
 
     internal class GetEventsResponseMessage : ResponseMessage
     {
-        public Notification QY;
+        public Notification Notification;
     }
 
     internal class SubscribeResponseMessage : ResponseMessage
@@ -1623,7 +1623,7 @@ namespace Rebex.Exchange
 
     internal class ArrayOfTimeZoneDefinitions
     {
-        public TimeZoneDefinition[] D;
+        public TimeZoneDefinition[] TimeZoneDefinition;
     }
 
     /// <summary>
@@ -1656,7 +1656,7 @@ namespace Rebex.Exchange
 
     internal class DLExpansion
     {
-        public EwsEmailAddress[] D;
+        public EwsEmailAddress[] Mailbox;
 
         public int IndexedPagingOffset;
 
@@ -1824,7 +1824,7 @@ namespace Rebex.Exchange
 
     internal class ResolutionSet
     {
-        public Resolution[] D;
+        public Resolution[] Resolution;
 
         public int IndexedPagingOffset;
 
@@ -1878,11 +1878,11 @@ namespace Rebex.Exchange
     }
 
     /// <summary>
-    /// D is an untyped object, followed by the same int/bool counters as ResolutionSet and FindFolderParent.
+    /// Item is an untyped object, followed by the same int/bool counters as ResolutionSet and FindFolderParent.
     /// </summary>
     internal class FindItemParent
     {
-        public object D;
+        public object Item;
 
         public int IndexedPagingOffset;
 
@@ -1919,7 +1919,7 @@ namespace Rebex.Exchange
 
     internal class ArrayOfRealItems
     {
-        public Item[] D;
+        public Item[] Items;
     }
 
     internal class HighlightTerm
@@ -1997,7 +1997,7 @@ namespace Rebex.Exchange
 
     internal class FindConversationResponse : ResponseMessage
     {
-        public XGY[] Conversations;
+        public ConversationSummary[] Conversations;
 
         public HighlightTerm[] HighlightTerms;
 
@@ -2014,23 +2014,23 @@ namespace Rebex.Exchange
     /// Large item-summary record. Enum fields start at their zero values and arrays stay null when
     /// absent.
     /// </summary>
-    internal class XGY
+    internal class ConversationSummary
     {
         public ItemId ConversationId;
 
         public string ConversationTopic;
 
-        public string[] O;
+        public string[] UniqueRecipients;
 
-        public string[] A;
+        public string[] GlobalUniqueRecipients;
 
-        public string[] T;
+        public string[] UniqueUnreadSenders;
 
-        public string[] J;
+        public string[] GlobalUniqueUnreadSenders;
 
-        public string[] R;
+        public string[] UniqueSenders;
 
-        public string[] Q;
+        public string[] GlobalUniqueSenders;
 
         public System.DateTime LastDeliveryTime;
 
@@ -2040,9 +2040,9 @@ namespace Rebex.Exchange
 
         public bool GlobalLastDeliveryTimeSpecified;
 
-        public string[] Z;
+        public string[] Categories;
 
-        public string[] I;
+        public string[] GlobalCategories;
 
         public FlagStatusType FlagStatus;
 
@@ -2084,9 +2084,9 @@ namespace Rebex.Exchange
 
         public bool GlobalSizeSpecified;
 
-        public string[] HC;
+        public string[] ItemClasses;
 
-        public string[] PC;
+        public string[] GlobalItemClasses;
 
         public ImportanceChoicesType Importance;
 
@@ -2228,7 +2228,7 @@ namespace Rebex.Exchange
     {
         public ResponseMessage ResponseMessage;
 
-        public UserOofSettings C;
+        public UserOofSettings OofSettings;
 
         public ExternalAudience AllowExternalOof;
 
@@ -2411,13 +2411,13 @@ namespace Rebex.Exchange
     }
 
     /// <summary>
-    /// Value array typed ResponseMessage, paired with a tag array (C).
+    /// Value array typed ResponseMessage, paired with a tag array (ItemsElementName).
     /// </summary>
     internal class ArrayOfResponseMessages
     {
-        public ResponseMessage[] D;
+        public ResponseMessage[] Items;
 
-        public ItemsChoiceType4[] C;
+        public ItemsChoiceType4[] ItemsElementName;
     }
 
     /// <summary>
@@ -2426,7 +2426,7 @@ namespace Rebex.Exchange
     /// </summary>
     internal class BaseResponseMessage
     {
-        public ArrayOfResponseMessages D;
+        public ArrayOfResponseMessages ResponseMessages;
     }
 
     internal class TNY : BaseResponseMessage

@@ -738,8 +738,8 @@ namespace Rebex.Exchange
                             Advance(toReader);
                         }
                         // No SmtpAddress children give an empty array. If ToRecipients is absent,
-                        // t.U keeps its earlier value.
-                        t.U = toRecipients.ToArray();
+                        // t.ToRecipients keeps its earlier value.
+                        t.ToRecipients = toRecipients.ToArray();
                         break;
                      
                 case "CcRecipients": 
@@ -765,7 +765,7 @@ namespace Rebex.Exchange
                             } // Unexpected node.
                             Advance(ccReader);
                         }
-                        t.L = ccRecipients.ToArray();
+                        t.CcRecipients = ccRecipients.ToArray();
                         break;
                      
                 case "BccRecipients": 
@@ -791,7 +791,7 @@ namespace Rebex.Exchange
                             } // Unexpected node.
                             Advance(bccReader);
                         }
-                        t.N = bccRecipients.ToArray();
+                        t.BccRecipients = bccRecipients.ToArray();
                         break;
                      
                 case "CreatedTime": 

@@ -379,7 +379,7 @@ namespace Rebex.Exchange
 						 case "OofSettings": { 
 							 
 							oofSettingsDeserializer = UserOofSettingsReader.GetReader("OofSettings"); 
-							result.C = oofSettingsDeserializer.Read(reader.ReadSubtree()); 
+							result.OofSettings = oofSettingsDeserializer.Read(reader.ReadSubtree()); 
 							SkipToEndElement(reader, "OofSettings"); 
 							break;
 						 } 

@@ -292,7 +292,7 @@ namespace Rebex.Exchange
     }
 
     /// <summary>
-    /// Writes a condition holding a single choice. data.C names which element to emit, and data.D
+    /// Writes a condition holding a single choice. data.ItemElementName names which element to emit, and data.Item
     /// must hold the matching .NET type.
     /// </summary>
     internal class ProtectionRuleConditionXmlWriter : XmlObjectWriter<ProtectionRuleCondition>
@@ -324,54 +324,54 @@ namespace Rebex.Exchange
             }
 
             // A null value writes an empty Condition element with no child.
-            if (data.D != null)
+            if (data.Item != null)
             {
                 // A mismatch between the choice name and the value type throws after the start tag
                 // has been written, which leaves the XmlWriter with an open element. A choice not
                 // listed below writes nothing inside the element.
-                switch (data.C)
+                switch (data.ItemElementName)
                 {
                     case ItemChoiceType.And:
                         // And takes a nested ProtectionRuleAnd list. Its writer recurses through ProtectionRuleAndXmlWriter for deeper
                         // And groups.
-                        if (!(data.D is ProtectionRuleAnd))
+                        if (!(data.Item is ProtectionRuleAnd))
                         {
                             throw new InvalidOperationException("Element name does not match its type.");
                         }
                         andField = ProtectionRuleAndXmlWriter.GetWriter("And", "http://schemas.microsoft.com/exchange/services/2006/types");
-                        andField.Write(xml, (ProtectionRuleAnd)data.D);
+                        andField.Write(xml, (ProtectionRuleAnd)data.Item);
                         break;
                     case ItemChoiceType.AllInternal:
                         // AllInternal and True carry their content as a string, written as a
                         // simple value element.
-                        if (!(data.D is string))
+                        if (!(data.Item is string))
                         {
                             throw new InvalidOperationException("Element name does not match its type.");
                         }
-                        ValueWriter.Write(xml, (string)data.D, "AllInternal", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+                        ValueWriter.Write(xml, (string)data.Item, "AllInternal", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
                         break;
                     case ItemChoiceType.RecipientIs:
-                        if (!(data.D is ProtectionRuleRecipientIs))
+                        if (!(data.Item is ProtectionRuleRecipientIs))
                         {
                             throw new InvalidOperationException("Element name does not match its type.");
                         }
                         recipientIsField = ProtectionRuleRecipientIsXmlWriter.GetWriter("RecipientIs", "http://schemas.microsoft.com/exchange/services/2006/types");
-                        recipientIsField.Write(xml, (ProtectionRuleRecipientIs)data.D);
+                        recipientIsField.Write(xml, (ProtectionRuleRecipientIs)data.Item);
                         break;
                     case ItemChoiceType.SenderDepartments:
-                        if (!(data.D is ProtectionRuleSenderDepartments))
+                        if (!(data.Item is ProtectionRuleSenderDepartments))
                         {
                             throw new InvalidOperationException("Element name does not match its type.");
                         }
                         sendersDepartmentsField = ProtectionRuleSenderDepartmentsXmlWriter.GetWriter("SenderDepartments", "http://schemas.microsoft.com/exchange/services/2006/types");
-                        sendersDepartmentsField.Write(xml, (ProtectionRuleSenderDepartments)data.D);
+                        sendersDepartmentsField.Write(xml, (ProtectionRuleSenderDepartments)data.Item);
                         break;
                     case ItemChoiceType.True:
-                        if (!(data.D is string))
+                        if (!(data.Item is string))
                         {
                             throw new InvalidOperationException("Element name does not match its type.");
                         }
-                        ValueWriter.Write(xml, (string)data.D, "True", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+                        ValueWriter.Write(xml, (string)data.Item, "True", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
                         break;
                     default:
                         break;
@@ -386,7 +386,7 @@ namespace Rebex.Exchange
     }
 
     /// <summary>
-    /// Writes an And group. data.D holds the values and data.C holds the element choice for each
+    /// Writes an And group. data.Items holds the values and data.ItemsElementName holds the element choice for each
     /// one, as parallel arrays matched by index.
     /// </summary>
     internal class ProtectionRuleAndXmlWriter : XmlObjectWriter<ProtectionRuleAnd>
@@ -417,59 +417,59 @@ namespace Rebex.Exchange
                 xml.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
             }
 
-            if (data.D != null)
+            if (data.Items != null)
             {
                 // The lengths are checked before any child is written. For example, three values
                 // with two choices throw here with the element start already written.
-                if (data.D.Length != data.C.Length)
+                if (data.Items.Length != data.ItemsElementName.Length)
                 {
                     throw new InvalidOperationException("Element and its metadata element have different lengths.");
                 }
-                for (var index = 0; index < data.D.Length; index++)
+                for (var index = 0; index < data.Items.Length; index++)
                 {
                     // Each index is checked the same way as in the single-choice condition. The
                     // first mismatch throws, and children already written stay in the output.
-                    switch (data.C[index])
+                    switch (data.ItemsElementName[index])
                     {
                         case ItemsChoiceType3.And:
-                            if (!(data.D[index] is ProtectionRuleAnd))
+                            if (!(data.Items[index] is ProtectionRuleAnd))
                             {
                                 throw new InvalidOperationException("Element name does not match its type.");
                             }
                             // A nested And resolves to the same cached ProtectionRuleAndXmlWriter, so the writer calls
                             // itself recursively and depth follows the data.
                             andField = ProtectionRuleAndXmlWriter.GetWriter("And", "http://schemas.microsoft.com/exchange/services/2006/types");
-                            andField.Write(xml, (ProtectionRuleAnd)data.D[index]);
+                            andField.Write(xml, (ProtectionRuleAnd)data.Items[index]);
                             continue;
                         case ItemsChoiceType3.AllInternal:
-                            if (!(data.D[index] is string))
+                            if (!(data.Items[index] is string))
                             {
                                 throw new InvalidOperationException("Element name does not match its type.");
                             }
-                            ValueWriter.Write(xml, (string)data.D[index], "AllInternal", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+                            ValueWriter.Write(xml, (string)data.Items[index], "AllInternal", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
                             continue;
                         case ItemsChoiceType3.RecipientIs:
-                            if (!(data.D[index] is ProtectionRuleRecipientIs))
+                            if (!(data.Items[index] is ProtectionRuleRecipientIs))
                             {
                                 throw new InvalidOperationException("Element name does not match its type.");
                             }
                             recipientIsField = ProtectionRuleRecipientIsXmlWriter.GetWriter("RecipientIs", "http://schemas.microsoft.com/exchange/services/2006/types");
-                            recipientIsField.Write(xml, (ProtectionRuleRecipientIs)data.D[index]);
+                            recipientIsField.Write(xml, (ProtectionRuleRecipientIs)data.Items[index]);
                             continue;
                         case ItemsChoiceType3.SenderDepartments:
-                            if (!(data.D[index] is ProtectionRuleSenderDepartments))
+                            if (!(data.Items[index] is ProtectionRuleSenderDepartments))
                             {
                                 throw new InvalidOperationException("Element name does not match its type.");
                             }
                             sendersDepartmentsField = ProtectionRuleSenderDepartmentsXmlWriter.GetWriter("SenderDepartments", "http://schemas.microsoft.com/exchange/services/2006/types");
-                            sendersDepartmentsField.Write(xml, (ProtectionRuleSenderDepartments)data.D[index]);
+                            sendersDepartmentsField.Write(xml, (ProtectionRuleSenderDepartments)data.Items[index]);
                             continue;
                         case ItemsChoiceType3.True:
-                            if (!(data.D[index] is string))
+                            if (!(data.Items[index] is string))
                             {
                                 throw new InvalidOperationException("Element name does not match its type.");
                             }
-                            ValueWriter.Write(xml, (string)data.D[index], "True", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+                            ValueWriter.Write(xml, (string)data.Items[index], "True", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
                             continue;
                         // Unknown choices are skipped, and the remaining indexes are still
                         // written.
@@ -512,9 +512,9 @@ namespace Rebex.Exchange
 
             // A null list writes an empty element. Only items whose exact runtime type is string
             // are written.
-            if (data.D != null)
+            if (data.Value != null)
             {
-                foreach (string item in data.D)
+                foreach (string item in data.Value)
                 {
                     if (item.GetType() == typeof(string))
                     {
@@ -555,9 +555,9 @@ namespace Rebex.Exchange
                 xml.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
             }
 
-            if (data.D != null)
+            if (data.Value != null)
             {
-                foreach (string item in data.D)
+                foreach (string item in data.Value)
                 {
                     if (item.GetType() == typeof(string))
                     {
@@ -602,9 +602,9 @@ namespace Rebex.Exchange
 
             ValueWriter.Write(xml, data.Name, "Name", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
 
-            if (data.D != null)
+            if (data.Argument != null)
             {
-                foreach (ProtectionRuleArgument item in data.D)
+                foreach (ProtectionRuleArgument item in data.Argument)
                 {
                     // The exact-type comparison writes only items whose runtime type is ProtectionRuleArgument
                     // itself. Items of a derived type are skipped rather than written.
@@ -1023,7 +1023,7 @@ namespace Rebex.Exchange
     }
 
     /// <summary>
-    /// Writes a room id. The Id child appears only when data.D is not null.
+    /// Writes a room id. The Id child appears only when data.Id is not null.
     /// </summary>
     internal class RoomIdXmlWriter : XmlObjectWriter<NRY>
     {
@@ -1383,16 +1383,16 @@ namespace Rebex.Exchange
                 dictionaryKeyField.Write(xml, data.DictionaryKey);
             }
 
-            if (data.C != null)
+            if (data.DictionaryValue != null)
             {
                 // DictionaryValue is written only when the value's exact runtime type is UserConfigurationDictionaryObject.
                 // Instances of derived types are left out.
-                if (data.C.GetType() == typeof(UserConfigurationDictionaryObject))
+                if (data.DictionaryValue.GetType() == typeof(UserConfigurationDictionaryObject))
                 {
                     // The key field is reused here, and the lookup by the different name returns
                     // the DictionaryValue writer.
                     dictionaryKeyField = UserConfigurationDictionaryObjectXmlWriter.GetWriter("DictionaryValue", "http://schemas.microsoft.com/exchange/services/2006/types");
-                    dictionaryKeyField.Write(xml, data.C);
+                    dictionaryKeyField.Write(xml, data.DictionaryValue);
                 }
             }
 
@@ -1430,9 +1430,9 @@ namespace Rebex.Exchange
 
             ValueWriter.Write(xml, data.Type, "Type", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 
-            if (data.C != null)
+            if (data.Value != null)
             {
-                foreach (string item in data.C)
+                foreach (string item in data.Value)
                 {
                     if (item.GetType() == typeof(string))
                     {

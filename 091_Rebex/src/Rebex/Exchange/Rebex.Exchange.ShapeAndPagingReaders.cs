@@ -226,12 +226,12 @@ namespace Rebex.Exchange {
                             m_folderIdReader = FolderIdReader.GetReader("FolderId");
                             // FolderId and DistinguishedFolderId both write the same Folder
                             // property, so if both appear the one read last wins.
-                            item.D = (m_folderIdReader.Read(reader.ReadSubtree()));
+                            item.FolderId = (m_folderIdReader.Read(reader.ReadSubtree()));
                             SkipToEndElement(reader, "FolderId");
                             break;
                         case "DistinguishedFolderId":
                             m_distinguishedKZ = DistinguishedFolderIdReader.GetReader("DistinguishedFolderId");
-                            item.D = (m_distinguishedKZ.Read(reader.ReadSubtree()));
+                            item.FolderId = (m_distinguishedKZ.Read(reader.ReadSubtree()));
                             SkipToEndElement(reader, "DistinguishedFolderId");
                             break;
                         case "Updates":

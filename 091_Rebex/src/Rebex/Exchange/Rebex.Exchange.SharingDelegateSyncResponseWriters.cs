@@ -554,9 +554,9 @@ namespace Rebex.Exchange
                 writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
             }
             this.baseSerializer.Write(writer, value);
-            if ((value.WY != null)) {
+            if ((value.AlternateId != null)) {
                 this.alternateIdSerializer = AlternateIdBaseXmlWriter.GetWriter("AlternateId", "http://schemas.microsoft.com/exchange/services/2006/messages");
-                this.alternateIdSerializer.Write(writer, value.WY);
+                this.alternateIdSerializer.Write(writer, value.AlternateId);
             }
             if ((ElementName != null)) {
                 writer.WriteEndElement();
@@ -733,9 +733,9 @@ namespace Rebex.Exchange
                 ValueWriter.Write(writer, value.IncludesLastItemInRange, "IncludesLastItemInRange", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
             }
             // A null change list omits the Changes element.
-            if ((value.TY != null)) {
+            if ((value.Changes != null)) {
                 this.changesSerializer = SyncFolderItemsChangesXmlWriter.GetWriter("Changes", "http://schemas.microsoft.com/exchange/services/2006/messages");
-                this.changesSerializer.Write(writer, value.TY);
+                this.changesSerializer.Write(writer, value.Changes);
             }
             if ((ElementName != null)) {
                 writer.WriteEndElement();
@@ -744,7 +744,7 @@ namespace Rebex.Exchange
     }
     
     /// <summary>
-    /// Writes item changes from two parallel arrays. D holds the change objects and C holds the
+    /// Writes item changes from two parallel arrays. Items holds the change objects and ItemsElementName holds the
     /// matching choice for each, which picks the element name.
     /// </summary>
     internal class SyncFolderItemsChangesXmlWriter : XmlObjectWriter<SyncFolderItemsChanges> {
@@ -771,52 +771,52 @@ namespace Rebex.Exchange
             if ((ElementName != null)) {
                 writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
             }
-            // When D is null, nothing is written inside the element and C is not read.
-            if ((value.D != null)) {
+            // When Items is null, nothing is written inside the element and ItemsElementName is not read.
+            if ((value.Items != null)) {
                 // The two arrays must have equal lengths. Otherwise an InvalidOperationException
                 // is thrown before anything is written for the list.
-                if ((value.D.Length != value.C.Length)) {
+                if ((value.Items.Length != value.ItemsElementName.Length)) {
                     throw new System.InvalidOperationException("Element and its metadata element have different lengths.");
                 }
                 // Changes are written in array order. For example, the choices Create,
                 // ReadFlagChange, Delete produce those three elements in that order.
-                for (int i = 0; (i < value.D.Length); i = (i + 1)) {
-                    ItemsChoiceType2 item = value.C[i];
+                for (int i = 0; (i < value.Items.Length); i = (i + 1)) {
+                    ItemsChoiceType2 item = value.ItemsElementName[i];
                     switch (item) {
                         case ItemsChoiceType2.Create:
                             // The object at each position must match the type the choice requires.
                             // A mismatch throws and stops the output partway through.
-                            if ((value.D[i] is SyncFolderItemsCreateOrUpdate == false)) {
+                            if ((value.Items[i] is SyncFolderItemsCreateOrUpdate == false)) {
                                 throw new System.InvalidOperationException("Element name does not match its type.");
                             }
                             // Create and Update share one serializer class and differ only by
                             // element name, so both require the same object type.
                             this.itemChangeSerializer = SyncFolderItemsCreateOrUpdateXmlWriter.GetWriter("Create", "http://schemas.microsoft.com/exchange/services/2006/types");
-                            this.itemChangeSerializer.Write(writer, ((SyncFolderItemsCreateOrUpdate)(value.D[i])));
+                            this.itemChangeSerializer.Write(writer, ((SyncFolderItemsCreateOrUpdate)(value.Items[i])));
                             break;
                         case ItemsChoiceType2.Delete:
-                            if ((value.D[i] is SyncFolderItemsDelete == false)) {
+                            if ((value.Items[i] is SyncFolderItemsDelete == false)) {
                                 throw new System.InvalidOperationException("Element name does not match its type.");
                             }
                             this.deleteSerializer = SyncFolderItemsDeleteXmlWriter.GetWriter("Delete", "http://schemas.microsoft.com/exchange/services/2006/types");
-                            this.deleteSerializer.Write(writer, ((SyncFolderItemsDelete)(value.D[i])));
+                            this.deleteSerializer.Write(writer, ((SyncFolderItemsDelete)(value.Items[i])));
                             break;
                         case ItemsChoiceType2.ReadFlagChange:
-                            if ((value.D[i] is SyncFolderItemsReadFlag == false)) {
+                            if ((value.Items[i] is SyncFolderItemsReadFlag == false)) {
                                 throw new System.InvalidOperationException("Element name does not match its type.");
                             }
                             this.readFlagChangeSerializer = SyncFolderItemsReadFlagXmlWriter.GetWriter("ReadFlagChange", "http://schemas.microsoft.com/exchange/services/2006/types");
-                            this.readFlagChangeSerializer.Write(writer, ((SyncFolderItemsReadFlag)(value.D[i])));
+                            this.readFlagChangeSerializer.Write(writer, ((SyncFolderItemsReadFlag)(value.Items[i])));
                             break;
                         // Update is handled inside the default branch. Any other choice value
                         // writes nothing for that position and does not throw.
                         default:
                             if ((item == ItemsChoiceType2.Update)) {
-                                if ((value.D[i] is SyncFolderItemsCreateOrUpdate == false)) {
+                                if ((value.Items[i] is SyncFolderItemsCreateOrUpdate == false)) {
                                     throw new System.InvalidOperationException("Element name does not match its type.");
                                 }
                                 this.itemChangeSerializer = SyncFolderItemsCreateOrUpdateXmlWriter.GetWriter("Update", "http://schemas.microsoft.com/exchange/services/2006/types");
-                                this.itemChangeSerializer.Write(writer, ((SyncFolderItemsCreateOrUpdate)(value.D[i])));
+                                this.itemChangeSerializer.Write(writer, ((SyncFolderItemsCreateOrUpdate)(value.Items[i])));
                             }
                             break;
                     }
@@ -874,53 +874,53 @@ namespace Rebex.Exchange
             }
             // Types are compared exactly with GetType, not with "is". A subclass of any listed
             // type matches no branch, and the element is left empty.
-            if ((value.D != null)) {
+            if ((value.Item != null)) {
                 // Each check compares against a different exact type, so at most one branch writes
                 // even though the checks are separate ifs rather than else-ifs.
-                if ((value.D.GetType() == typeof(MeetingCancellation))) {
+                if ((value.Item.GetType() == typeof(MeetingCancellation))) {
                     this.meetingCancellationSerializer = MeetingCancellationXmlWriter.GetWriter("MeetingCancellation", "http://schemas.microsoft.com/exchange/services/2006/types");
-                    this.meetingCancellationSerializer.Write(writer, ((MeetingCancellation)(value.D)));
+                    this.meetingCancellationSerializer.Write(writer, ((MeetingCancellation)(value.Item)));
                 }
-                if ((value.D.GetType() == typeof(MeetingMessage))) {
+                if ((value.Item.GetType() == typeof(MeetingMessage))) {
                     this.meetingMessageSerializer = MeetingMessageXmlWriter.GetWriter("MeetingMessage", "http://schemas.microsoft.com/exchange/services/2006/types");
-                    this.meetingMessageSerializer.Write(writer, ((MeetingMessage)(value.D)));
+                    this.meetingMessageSerializer.Write(writer, ((MeetingMessage)(value.Item)));
                 }
-                if ((value.D.GetType() == typeof(Contact))) {
+                if ((value.Item.GetType() == typeof(Contact))) {
                     this.contactSerializer = ContactXmlWriter.GetWriter("Contact", "http://schemas.microsoft.com/exchange/services/2006/types");
-                    this.contactSerializer.Write(writer, ((Contact)(value.D)));
+                    this.contactSerializer.Write(writer, ((Contact)(value.Item)));
                 }
-                if ((value.D.GetType() == typeof(MeetingRequest))) {
+                if ((value.Item.GetType() == typeof(MeetingRequest))) {
                     this.meetingRequestSerializer = MeetingRequestXmlWriter.GetWriter("MeetingRequest", "http://schemas.microsoft.com/exchange/services/2006/types");
-                    this.meetingRequestSerializer.Write(writer, ((MeetingRequest)(value.D)));
+                    this.meetingRequestSerializer.Write(writer, ((MeetingRequest)(value.Item)));
                 }
-                if ((value.D.GetType() == typeof(MeetingResponse))) {
+                if ((value.Item.GetType() == typeof(MeetingResponse))) {
                     this.meetingResponseSerializer = MeetingResponseXmlWriter.GetWriter("MeetingResponse", "http://schemas.microsoft.com/exchange/services/2006/types");
-                    this.meetingResponseSerializer.Write(writer, ((MeetingResponse)(value.D)));
+                    this.meetingResponseSerializer.Write(writer, ((MeetingResponse)(value.Item)));
                 }
-                if ((value.D.GetType() == typeof(CalendarItem))) {
+                if ((value.Item.GetType() == typeof(CalendarItem))) {
                     this.calendarItemSerializer = CalendarItemXmlWriter.GetObjectXmlWriter("CalendarItem", "http://schemas.microsoft.com/exchange/services/2006/types");
-                    this.calendarItemSerializer.Write(writer, ((CalendarItem)(value.D)));
+                    this.calendarItemSerializer.Write(writer, ((CalendarItem)(value.Item)));
                 }
-                if ((value.D.GetType() == typeof(DistributionList))) {
+                if ((value.Item.GetType() == typeof(DistributionList))) {
                     this.distributionListSerializer = DistributionListXmlWriter.GetWriter("DistributionList", "http://schemas.microsoft.com/exchange/services/2006/types");
-                    this.distributionListSerializer.Write(writer, ((DistributionList)(value.D)));
+                    this.distributionListSerializer.Write(writer, ((DistributionList)(value.Item)));
                 }
-                if ((value.D.GetType() == typeof(Message))) {
+                if ((value.Item.GetType() == typeof(Message))) {
                     this.messageSerializer = MessageXmlWriter.GetWriter("Message", "http://schemas.microsoft.com/exchange/services/2006/types");
-                    this.messageSerializer.Write(writer, ((Message)(value.D)));
+                    this.messageSerializer.Write(writer, ((Message)(value.Item)));
                 }
-                if ((value.D.GetType() == typeof(PostItem))) {
+                if ((value.Item.GetType() == typeof(PostItem))) {
                     this.postItemSerializer = PostItemXmlWriter.GetWriter("PostItem", "http://schemas.microsoft.com/exchange/services/2006/types");
-                    this.postItemSerializer.Write(writer, ((PostItem)(value.D)));
+                    this.postItemSerializer.Write(writer, ((PostItem)(value.Item)));
                 }
-                if ((value.D.GetType() == typeof(TaskItem))) {
+                if ((value.Item.GetType() == typeof(TaskItem))) {
                     this.taskSerializer = TaskXmlWriter.GetWriter("Task", "http://schemas.microsoft.com/exchange/services/2006/types");
-                    this.taskSerializer.Write(writer, ((TaskItem)(value.D)));
+                    this.taskSerializer.Write(writer, ((TaskItem)(value.Item)));
                 }
                 // This branch handles the generic item type and passes the value without a cast.
-                if ((value.D.GetType() == typeof(Item))) {
+                if ((value.Item.GetType() == typeof(Item))) {
                     this.itemSerializer = ItemXmlWriter.GetWriter("Item", "http://schemas.microsoft.com/exchange/services/2006/types");
-                    this.itemSerializer.Write(writer, value.D);
+                    this.itemSerializer.Write(writer, value.Item);
                 }
             }
             if ((ElementName != null)) {
@@ -953,9 +953,9 @@ namespace Rebex.Exchange
             if ((ElementName != null)) {
                 writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
             }
-            if ((value.D != null)) {
+            if ((value.ItemId != null)) {
                 this.itemIdSerializer = ItemIdXmlWriter.GetWriter("ItemId", "http://schemas.microsoft.com/exchange/services/2006/types");
-                this.itemIdSerializer.Write(writer, value.D);
+                this.itemIdSerializer.Write(writer, value.ItemId);
             }
             if ((ElementName != null)) {
                 writer.WriteEndElement();
@@ -986,9 +986,9 @@ namespace Rebex.Exchange
             if ((ElementName != null)) {
                 writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
             }
-            if ((value.D != null)) {
+            if ((value.ItemId != null)) {
                 this.itemIdSerializer = ItemIdXmlWriter.GetWriter("ItemId", "http://schemas.microsoft.com/exchange/services/2006/types");
-                this.itemIdSerializer.Write(writer, value.D);
+                this.itemIdSerializer.Write(writer, value.ItemId);
             }
             ValueWriter.Write(writer, value.IsRead, "IsRead", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             if ((ElementName != null)) {
@@ -1030,9 +1030,9 @@ namespace Rebex.Exchange
             if (value.IncludesLastFolderInRangeSpecified) {
                 ValueWriter.Write(writer, value.IncludesLastFolderInRange, "IncludesLastFolderInRange", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
             }
-            if ((value.TY != null)) {
+            if ((value.Changes != null)) {
                 this.changesSerializer = SyncFolderHierarchyChangesXmlWriter.GetWriter("Changes", "http://schemas.microsoft.com/exchange/services/2006/messages");
-                this.changesSerializer.Write(writer, value.TY);
+                this.changesSerializer.Write(writer, value.Changes);
             }
             if ((ElementName != null)) {
                 writer.WriteEndElement();
@@ -1041,7 +1041,7 @@ namespace Rebex.Exchange
     }
     
     /// <summary>
-    /// Writes folder changes from the parallel arrays D and C. It follows the same rules as the
+    /// Writes folder changes from the parallel arrays Items and ItemsElementName. It follows the same rules as the
     /// item change list: the lengths must match, and the type at each position must match its
     /// choice.
     /// </summary>
@@ -1067,37 +1067,37 @@ namespace Rebex.Exchange
             if ((ElementName != null)) {
                 writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
             }
-            if ((value.D != null)) {
+            if ((value.Items != null)) {
                 // Unequal lengths throw before any change is written.
-                if ((value.D.Length != value.C.Length)) {
+                if ((value.Items.Length != value.ItemsElementName.Length)) {
                     throw new System.InvalidOperationException("Element and its metadata element have different lengths.");
                 }
-                for (int i = 0; (i < value.D.Length); i = (i + 1)) {
-                    ItemsChoiceType1 item = value.C[i];
+                for (int i = 0; (i < value.Items.Length); i = (i + 1)) {
+                    ItemsChoiceType1 item = value.ItemsElementName[i];
                     switch (item) {
                         case ItemsChoiceType1.Create:
-                            if ((value.D[i] is SyncFolderHierarchyCreateOrUpdate == false)) {
+                            if ((value.Items[i] is SyncFolderHierarchyCreateOrUpdate == false)) {
                                 throw new System.InvalidOperationException("Element name does not match its type.");
                             }
                             this.folderChangeSerializer = SyncFolderHierarchyCreateOrUpdateXmlWriter.GetWriter("Create", "http://schemas.microsoft.com/exchange/services/2006/types");
-                            this.folderChangeSerializer.Write(writer, ((SyncFolderHierarchyCreateOrUpdate)(value.D[i])));
+                            this.folderChangeSerializer.Write(writer, ((SyncFolderHierarchyCreateOrUpdate)(value.Items[i])));
                             break;
                         case ItemsChoiceType1.Delete:
-                            if ((value.D[i] is SyncFolderHierarchyDelete == false)) {
+                            if ((value.Items[i] is SyncFolderHierarchyDelete == false)) {
                                 throw new System.InvalidOperationException("Element name does not match its type.");
                             }
                             this.deleteSerializer = SyncFolderHierarchyDeleteWriter.GetWriter("Delete", "http://schemas.microsoft.com/exchange/services/2006/types");
-                            this.deleteSerializer.Write(writer, ((SyncFolderHierarchyDelete)(value.D[i])));
+                            this.deleteSerializer.Write(writer, ((SyncFolderHierarchyDelete)(value.Items[i])));
                             break;
                         // Update is handled in the default branch. Any other choice value is
                         // skipped silently.
                         default:
                             if ((item == ItemsChoiceType1.Update)) {
-                                if ((value.D[i] is SyncFolderHierarchyCreateOrUpdate == false)) {
+                                if ((value.Items[i] is SyncFolderHierarchyCreateOrUpdate == false)) {
                                     throw new System.InvalidOperationException("Element name does not match its type.");
                                 }
                                 this.folderChangeSerializer = SyncFolderHierarchyCreateOrUpdateXmlWriter.GetWriter("Update", "http://schemas.microsoft.com/exchange/services/2006/types");
-                                this.folderChangeSerializer.Write(writer, ((SyncFolderHierarchyCreateOrUpdate)(value.D[i])));
+                                this.folderChangeSerializer.Write(writer, ((SyncFolderHierarchyCreateOrUpdate)(value.Items[i])));
                             }
                             break;
                     }
@@ -1142,26 +1142,26 @@ namespace Rebex.Exchange
             }
             // GetType is compared exactly, so a subclass of a listed folder type writes nothing
             // inside the element.
-            if ((value.D != null)) {
-                if ((value.D.GetType() == typeof(Folder))) {
+            if ((value.Item != null)) {
+                if ((value.Item.GetType() == typeof(Folder))) {
                     this.folderSerializer = FolderXmlWriter.GetWriter("Folder", "http://schemas.microsoft.com/exchange/services/2006/types");
-                    this.folderSerializer.Write(writer, ((Folder)(value.D)));
+                    this.folderSerializer.Write(writer, ((Folder)(value.Item)));
                 }
-                if ((value.D.GetType() == typeof(TasksFolder))) {
+                if ((value.Item.GetType() == typeof(TasksFolder))) {
                     this.tasksFolderSerializer = TasksFolderXmlWriter.GetWriter("TasksFolder", "http://schemas.microsoft.com/exchange/services/2006/types");
-                    this.tasksFolderSerializer.Write(writer, ((TasksFolder)(value.D)));
+                    this.tasksFolderSerializer.Write(writer, ((TasksFolder)(value.Item)));
                 }
-                if ((value.D.GetType() == typeof(CalendarFolder))) {
+                if ((value.Item.GetType() == typeof(CalendarFolder))) {
                     this.calendarFolderSerializer = CalendarFolderXmlWriter.GetWriter("CalendarFolder", "http://schemas.microsoft.com/exchange/services/2006/types");
-                    this.calendarFolderSerializer.Write(writer, ((CalendarFolder)(value.D)));
+                    this.calendarFolderSerializer.Write(writer, ((CalendarFolder)(value.Item)));
                 }
-                if ((value.D.GetType() == typeof(ContactsFolder))) {
+                if ((value.Item.GetType() == typeof(ContactsFolder))) {
                     this.contactsFolderSerializer = ContactsFolderXmlWriter.GetWriter("ContactsFolder", "http://schemas.microsoft.com/exchange/services/2006/types");
-                    this.contactsFolderSerializer.Write(writer, ((ContactsFolder)(value.D)));
+                    this.contactsFolderSerializer.Write(writer, ((ContactsFolder)(value.Item)));
                 }
-                if ((value.D.GetType() == typeof(SearchFolder))) {
+                if ((value.Item.GetType() == typeof(SearchFolder))) {
                     this.searchFolderSerializer = SearchFolderXmlWriter.GetWriter("SearchFolder", "http://schemas.microsoft.com/exchange/services/2006/types");
-                    this.searchFolderSerializer.Write(writer, ((SearchFolder)(value.D)));
+                    this.searchFolderSerializer.Write(writer, ((SearchFolder)(value.Item)));
                 }
             }
             if ((ElementName != null)) {

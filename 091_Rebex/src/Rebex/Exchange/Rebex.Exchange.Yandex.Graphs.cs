@@ -70,7 +70,7 @@ namespace Rebex.Exchange
 				// The lookup table is built on first use and kept in a static field. The indices
 				// given here must match the case labels below, or a known string will map to the
 				// wrong value or fall through to the throw.
-				if (StringSwitchTables.FO == null)
+				if (StringSwitchTables.SearchItemKindTypeValues == null)
 				{
 					global::System.Collections.Generic.Dictionary<string, int> map;
 					// The capacity equals the number of entries added. Dictionary.Add throws on a
@@ -88,11 +88,11 @@ namespace Rebex.Exchange
 					map.Add("Faxes", 9);
 					map.Add("Posts", 10);
 					map.Add("Rssfeeds", 11);
-					StringSwitchTables.FO = map;
+					StringSwitchTables.SearchItemKindTypeValues = map;
 				}
 				// Lookups use the default string comparer, so matching is ordinal and
 				// case-sensitive. "email" does not match "Email".
-				if (StringSwitchTables.FO.TryGetValue(text, out index))
+				if (StringSwitchTables.SearchItemKindTypeValues.TryGetValue(text, out index))
 				{
 					switch (index)
 					{
@@ -270,7 +270,7 @@ namespace Rebex.Exchange
 				int index;
 				// Same lazy table pattern as the item kind parser. The ten indices must line up
 				// with the case labels below.
-				if (StringSwitchTables.XO == null)
+				if (StringSwitchTables.ViewFilterTypeValues == null)
 				{
 					global::System.Collections.Generic.Dictionary<string, int> map;
 					map = new global::System.Collections.Generic.Dictionary<string, int>(10);
@@ -284,9 +284,9 @@ namespace Rebex.Exchange
 					map.Add("TaskCompleted", 7);
 					map.Add("NoClutter", 8);
 					map.Add("Clutter", 9);
-					StringSwitchTables.XO = map;
+					StringSwitchTables.ViewFilterTypeValues = map;
 				}
-				if (StringSwitchTables.XO.TryGetValue(text, out index))
+				if (StringSwitchTables.ViewFilterTypeValues.TryGetValue(text, out index))
 				{
 					switch (index)
 					{
@@ -430,7 +430,7 @@ namespace Rebex.Exchange
 				int index;
 				// Same lazy table pattern. The seven indices must line up with the case labels
 				// below.
-				if (StringSwitchTables.MO == null)
+				if (StringSwitchTables.ExchangeVersionTypeValues == null)
 				{
 					global::System.Collections.Generic.Dictionary<string, int> map;
 					map = new global::System.Collections.Generic.Dictionary<string, int>(7);
@@ -441,9 +441,9 @@ namespace Rebex.Exchange
 					map.Add("Exchange2010_SP2", 4);
 					map.Add("Exchange2013", 5);
 					map.Add("Exchange2013_SP1", 6);
-					StringSwitchTables.MO = map;
+					StringSwitchTables.ExchangeVersionTypeValues = map;
 				}
-				if (StringSwitchTables.MO.TryGetValue(text, out index))
+				if (StringSwitchTables.ExchangeVersionTypeValues.TryGetValue(text, out index))
 				{
 					switch (index)
 					{
@@ -723,7 +723,7 @@ namespace Rebex.Exchange
 			}
 			// The text is written directly. When ElementName is null, it becomes character content
 			// of the caller's open element.
-			this.ValueWriter.WriteText(writer, instance.C);
+			this.ValueWriter.WriteText(writer, instance.Value);
 			if (this.ElementName != null)
 			{
 				writer.WriteEndElement();
@@ -751,12 +751,12 @@ namespace Rebex.Exchange
 				writer.WriteStartElement(XmlNamespaces.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
 			}
 			// The ResponseMessage child is omitted when the property is null.
-			if (instance.D != null)
+			if (instance.ResponseMessage != null)
 			{
 				// The child serializer is fetched on each write rather than in the constructor, so
 				// the field holds only the most recent lookup.
 				this.responseMessageSerializer = ResponseMessageSerializer.GetInstance("ResponseMessage", "http://schemas.microsoft.com/exchange/services/2006/messages");
-				this.responseMessageSerializer.Write(writer, instance.D);
+				this.responseMessageSerializer.Write(writer, instance.ResponseMessage);
 			}
 			if (this.ElementName != null)
 			{

@@ -1171,7 +1171,7 @@ namespace Rebex.Exchange
 								// Convert.ToBoolean accepts "true" or "false" in any case, with
 								// surrounding spaces allowed. The XML forms "1" and "0" throw
 								// FormatException here, unlike ReadContentAsBoolean.
-								result.D = Convert.ToBoolean(value);
+								result.IncludeMimeContent = Convert.ToBoolean(value);
 								// The Specified flag is set only after a successful conversion, so
 								// a failed parse never marks the value as present.
 								result.IncludeMimeContentSpecified = true;
@@ -1205,7 +1205,7 @@ namespace Rebex.Exchange
 								reader.Read();
 								var value = reader.Value;
 
-								result.C = Convert.ToBoolean(value);
+								result.FilterHtmlContent = Convert.ToBoolean(value);
 								result.FilterHtmlContentSpecified = true;
 								break;
 							}

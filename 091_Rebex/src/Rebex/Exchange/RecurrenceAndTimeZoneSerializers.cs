@@ -59,64 +59,64 @@ namespace Rebex.Exchange
 			}
 
 
-			if (value.D != null)
+			if (value.Pattern != null)
 			{
 				// Types are matched exactly with GetType(), not with "is", so a subclass of one of
 				// these pattern types matches none of the branches and nothing is written for the
 				// pattern.
-				if (value.D.GetType() == typeof(RelativeMonthlyRecurrence))
+				if (value.Pattern.GetType() == typeof(RelativeMonthlyRecurrence))
 				{
 					// The serializer is fetched from the cache on every call and stored in a
 					// field; the field only holds the last one used, so the cached instance is the
 					// real owner.
 					relativeMonthlySerializer = RelativeMonthlyRecurrenceSerializer.GetInstance("RelativeMonthlyRecurrence", "http://schemas.microsoft.com/exchange/services/2006/types");
-					relativeMonthlySerializer.Write(writer, (RelativeMonthlyRecurrence)value.D);
+					relativeMonthlySerializer.Write(writer, (RelativeMonthlyRecurrence)value.Pattern);
 				}
-				if (value.D.GetType() == typeof(AbsoluteMonthlyRecurrence))
+				if (value.Pattern.GetType() == typeof(AbsoluteMonthlyRecurrence))
 				{
 					absoluteMonthlySerializer = AbsoluteMonthlyRecurrenceSerializer.GetInstance("AbsoluteMonthlyRecurrence", "http://schemas.microsoft.com/exchange/services/2006/types");
-					absoluteMonthlySerializer.Write(writer, (AbsoluteMonthlyRecurrence)value.D);
+					absoluteMonthlySerializer.Write(writer, (AbsoluteMonthlyRecurrence)value.Pattern);
 				}
-				if (value.D.GetType() == typeof(WeeklyRecurrence))
+				if (value.Pattern.GetType() == typeof(WeeklyRecurrence))
 				{
 					weeklySerializer = WeeklyRecurrenceSerializer.GetInstance("WeeklyRecurrence", "http://schemas.microsoft.com/exchange/services/2006/types");
-					weeklySerializer.Write(writer, (WeeklyRecurrence)value.D);
+					weeklySerializer.Write(writer, (WeeklyRecurrence)value.Pattern);
 				}
-				if (value.D.GetType() == typeof(AbsoluteYearlyRecurrence))
+				if (value.Pattern.GetType() == typeof(AbsoluteYearlyRecurrence))
 				{
 					absoluteYearlySerializer = AbsoluteYearlyRecurrenceSerializer.GetInstance("AbsoluteYearlyRecurrence", "http://schemas.microsoft.com/exchange/services/2006/types");
-					absoluteYearlySerializer.Write(writer, (AbsoluteYearlyRecurrence)value.D);
+					absoluteYearlySerializer.Write(writer, (AbsoluteYearlyRecurrence)value.Pattern);
 				}
-				if (value.D.GetType() == typeof(DailyRecurrence))
+				if (value.Pattern.GetType() == typeof(DailyRecurrence))
 				{
 					dailySerializer = DailyRecurrenceSerializer.GetInstance("DailyRecurrence", "http://schemas.microsoft.com/exchange/services/2006/types");
-					dailySerializer.Write(writer, (DailyRecurrence)value.D);
+					dailySerializer.Write(writer, (DailyRecurrence)value.Pattern);
 				}
-				if (value.D.GetType() == typeof(RelativeYearlyRecurrence))
+				if (value.Pattern.GetType() == typeof(RelativeYearlyRecurrence))
 				{
 					relativeYearlySerializer = RelativeYearlyRecurrenceSerializer.GetInstance("RelativeYearlyRecurrence", "http://schemas.microsoft.com/exchange/services/2006/types");
-					relativeYearlySerializer.Write(writer, (RelativeYearlyRecurrence)value.D);
+					relativeYearlySerializer.Write(writer, (RelativeYearlyRecurrence)value.Pattern);
 				}
 			}
 
-			if (value.C != null)
+			if (value.Range != null)
 			{
 				// As with the pattern, matching is on the exact runtime type, and a range of any
 				// other type is skipped without error.
-				if (value.C.GetType() == typeof(NumberedRecurrence))
+				if (value.Range.GetType() == typeof(NumberedRecurrence))
 				{
 					numberedSerializer = NumberedRecurrenceSerializer.GetInstance("NumberedRecurrence", "http://schemas.microsoft.com/exchange/services/2006/types");
-					numberedSerializer.Write(writer, (NumberedRecurrence)value.C);
+					numberedSerializer.Write(writer, (NumberedRecurrence)value.Range);
 				}
-				if (value.C.GetType() == typeof(EndDateRecurrence))
+				if (value.Range.GetType() == typeof(EndDateRecurrence))
 				{
 					endDateSerializer = EndDateRecurrenceSerializer.GetInstance("EndDateRecurrence", "http://schemas.microsoft.com/exchange/services/2006/types");
-					endDateSerializer.Write(writer, (EndDateRecurrence)value.C);
+					endDateSerializer.Write(writer, (EndDateRecurrence)value.Range);
 				}
-				if (value.C.GetType() == typeof(NoEndRecurrence))
+				if (value.Range.GetType() == typeof(NoEndRecurrence))
 				{
 					noEndSerializer = NoEndRecurrenceSerializer.GetInstance("NoEndRecurrence", "http://schemas.microsoft.com/exchange/services/2006/types");
-					noEndSerializer.Write(writer, (NoEndRecurrence)value.C);
+					noEndSerializer.Write(writer, (NoEndRecurrence)value.Range);
 				}
 			}
 			if (ElementName != null)
@@ -1139,9 +1139,9 @@ namespace Rebex.Exchange
 			// The group Id comes before the transitions.
 			ValueWriter.Write(writer, value.Id, "Id", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
 
-			if (value.D != null)
+			if (value.Transitions != null)
 			{
-				foreach (Transition current in value.D)
+				foreach (Transition current in value.Transitions)
 				{
 					// Exact type checks: the base transition type matches only the last branch,
 					// and each subtype matches only its own, so no item is written twice.
@@ -1285,7 +1285,7 @@ namespace Rebex.Exchange
 			}
 
 			ValueWriter.Write(writer, value.Kind, "Kind", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
-			ValueWriter.WriteContent(writer, value.C);
+			ValueWriter.WriteContent(writer, value.Value);
 
 			if (ElementName != null)
 			{

@@ -89,48 +89,48 @@ namespace Rebex.Exchange
 							// patterns appear only the last is kept.
 							case 0:
 								relativeMonthlyReader = RelativeMonthlyRecurrenceReader.GetReader("RelativeMonthlyRecurrence");
-								recurrence.D = relativeMonthlyReader.Read(reader.ReadSubtree());
+								recurrence.Pattern = relativeMonthlyReader.Read(reader.ReadSubtree());
 								SkipToEndElement(reader, "RelativeMonthlyRecurrence");
 								break;
 							case 1:
 								absoluteMonthlyReader = AbsoluteMonthlyRecurrenceReader.GetReader("AbsoluteMonthlyRecurrence");
-								recurrence.D = absoluteMonthlyReader.Read(reader.ReadSubtree());
+								recurrence.Pattern = absoluteMonthlyReader.Read(reader.ReadSubtree());
 								SkipToEndElement(reader, "AbsoluteMonthlyRecurrence");
 								break;
 							case 2:
 								weeklyReader = WeeklyRecurrenceReader.GetReader("WeeklyRecurrence");
-								recurrence.D = weeklyReader.Read(reader.ReadSubtree());
+								recurrence.Pattern = weeklyReader.Read(reader.ReadSubtree());
 								SkipToEndElement(reader, "WeeklyRecurrence");
 								break;
 							case 3:
 								absoluteYearlyReader = AbsoluteYearlyRecurrenceReader.GetReader("AbsoluteYearlyRecurrence");
-								recurrence.D = absoluteYearlyReader.Read(reader.ReadSubtree());
+								recurrence.Pattern = absoluteYearlyReader.Read(reader.ReadSubtree());
 								SkipToEndElement(reader, "AbsoluteYearlyRecurrence");
 								break;
 							case 4:
 								dailyReader = DailyRecurrenceReader.GetReader("DailyRecurrence");
-								recurrence.D = dailyReader.Read(reader.ReadSubtree());
+								recurrence.Pattern = dailyReader.Read(reader.ReadSubtree());
 								SkipToEndElement(reader, "DailyRecurrence");
 								break;
 							case 5:
 								relativeYearlyReader = RelativeYearlyRecurrenceReader.GetReader("RelativeYearlyRecurrence");
-								recurrence.D = relativeYearlyReader.Read(reader.ReadSubtree());
+								recurrence.Pattern = relativeYearlyReader.Read(reader.ReadSubtree());
 								SkipToEndElement(reader, "RelativeYearlyRecurrence");
 								break;
 							// Cases 6 to 8 share the range field: a count, an end date, or no end.
 							case 6:
 								numberedReader = NumberedRecurrenceReader.GetReader("NumberedRecurrence");
-								recurrence.C = numberedReader.Read(reader.ReadSubtree());
+								recurrence.Range = numberedReader.Read(reader.ReadSubtree());
 								SkipToEndElement(reader, "NumberedRecurrence");
 								break;
 							case 7:
 								endDateReader = EndDateRecurrenceReader.GetReader("EndDateRecurrence");
-								recurrence.C = endDateReader.Read(reader.ReadSubtree());
+								recurrence.Range = endDateReader.Read(reader.ReadSubtree());
 								SkipToEndElement(reader, "EndDateRecurrence");
 								break;
 							case 8:
 								noEndReader = NoEndRecurrenceReader.GetReader("NoEndRecurrence");
-								recurrence.C = noEndReader.Read(reader.ReadSubtree());
+								recurrence.Range = noEndReader.Read(reader.ReadSubtree());
 								SkipToEndElement(reader, "NoEndRecurrence");
 								break;
 							}

@@ -468,30 +468,30 @@ namespace Rebex.Exchange
             ValueWriter.Write(writer, value.Sender, "Sender", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             // Each recipient list writes one "SmtpAddress" element per string. A null list omits
             // its container, and an empty list writes an empty container.
-            if ((value.U != null))
+            if ((value.ToRecipients != null))
             {
                 writer.WriteStartElement("t", "ToRecipients", "http://schemas.microsoft.com/exchange/services/2006/types");
-                for (int i = 0; (i < value.U.Length); i++)
+                for (int i = 0; (i < value.ToRecipients.Length); i++)
                 {
-                    ValueWriter.Write(writer, value.U[i], "SmtpAddress", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+                    ValueWriter.Write(writer, value.ToRecipients[i], "SmtpAddress", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
                 }
                 writer.WriteEndElement();
             }
-            if ((value.L != null))
+            if ((value.CcRecipients != null))
             {
                 writer.WriteStartElement("t", "CcRecipients", "http://schemas.microsoft.com/exchange/services/2006/types");
-                for (int i = 0; (i < value.L.Length); i++)
+                for (int i = 0; (i < value.CcRecipients.Length); i++)
                 {
-                    ValueWriter.Write(writer, value.L[i], "SmtpAddress", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+                    ValueWriter.Write(writer, value.CcRecipients[i], "SmtpAddress", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
                 }
                 writer.WriteEndElement();
             }
-            if ((value.N != null))
+            if ((value.BccRecipients != null))
             {
                 writer.WriteStartElement("t", "BccRecipients", "http://schemas.microsoft.com/exchange/services/2006/types");
-                for (int i = 0; (i < value.N.Length); i++)
+                for (int i = 0; (i < value.BccRecipients.Length); i++)
                 {
-                    ValueWriter.Write(writer, value.N[i], "SmtpAddress", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+                    ValueWriter.Write(writer, value.BccRecipients[i], "SmtpAddress", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
                 }
                 writer.WriteEndElement();
             }

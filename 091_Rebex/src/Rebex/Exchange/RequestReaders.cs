@@ -295,7 +295,7 @@ namespace Rebex.Exchange
 				// Only text nodes are stored. If there are several, the last one read is kept.
 				if (reader.NodeType == XmlNodeType.Text)
 				{
-					target.D = reader.Value;
+					target.Value = reader.Value;
 				}
 
 				if (NeedsAdvance)
@@ -334,7 +334,7 @@ namespace Rebex.Exchange
 			{
 				if (reader.NodeType == XmlNodeType.Text)
 				{
-					target.D = reader.Value;
+					target.Value = reader.Value;
 				}
 
 				if (NeedsAdvance)
@@ -373,7 +373,7 @@ namespace Rebex.Exchange
 			{
 				if (reader.NodeType == XmlNodeType.Text)
 				{
-					target.D = reader.Value;
+					target.Value = reader.Value;
 				}
 
 				if (NeedsAdvance)
@@ -412,7 +412,7 @@ namespace Rebex.Exchange
 			{
 				if (reader.NodeType == XmlNodeType.Text)
 				{
-					target.D = reader.Value;
+					target.Value = reader.Value;
 				}
 
 				if (NeedsAdvance)
@@ -427,7 +427,7 @@ namespace Rebex.Exchange
 	{
 		/// <summary>
 		/// Each child element has its own parser type, but every case below writes its result to
-		/// the same field D.
+		/// the same field Identity.
 		/// </summary>
 		PrincipalNameReader principalNameParser;
 		SidReader sidParser;
@@ -466,28 +466,28 @@ namespace Rebex.Exchange
 						case "PrincipalName":
 						{
 							this.principalNameParser = PrincipalNameReader.GetReader("PrincipalName");
-							target.D = this.principalNameParser.Read(reader.ReadSubtree());
+							target.Identity = this.principalNameParser.Read(reader.ReadSubtree());
 							SkipToEndElement(reader, "PrincipalName");
 							break;
 						}
 						case "SID":
 						{
 							this.sidParser = SidReader.GetReader("SID");
-							target.D = this.sidParser.Read(reader.ReadSubtree());
+							target.Identity = this.sidParser.Read(reader.ReadSubtree());
 							SkipToEndElement(reader, "SID");
 							break;
 						}
 						case "PrimarySmtpAddress":
 						{
 							this.primarySmtpAddressParser = PrimarySmtpAddressReader.GetReader("PrimarySmtpAddress");
-							target.D = this.primarySmtpAddressParser.Read(reader.ReadSubtree());
+							target.Identity = this.primarySmtpAddressParser.Read(reader.ReadSubtree());
 							SkipToEndElement(reader, "PrimarySmtpAddress");
 							break;
 						}
 						case "SmtpAddress":
 						{
 							this.smtpAddressParser = SmtpAddressReader.GetReader("SmtpAddress");
-							target.D = this.smtpAddressParser.Read(reader.ReadSubtree());
+							target.Identity = this.smtpAddressParser.Read(reader.ReadSubtree());
 							SkipToEndElement(reader, "SmtpAddress");
 							break;
 						}

@@ -491,34 +491,34 @@ namespace Rebex.Exchange
 		
 			// When StateDefinition is null, or of a type none of the checks match, the wrapper
 			// element is still written but stays empty.
-			if (value.D != null) {
+			if (value.StateDefinition != null) {
 				
 				// Exact runtime type comparison: a subclass of any of the three definition types
 				// matches no branch, leaving the StateDefinition element empty.
-				if (value.D.GetType() == typeof(DeleteFromFolderStateDefinitionType)) {
+				if (value.StateDefinition.GetType() == typeof(DeleteFromFolderStateDefinitionType)) {
 					
 					// The field is reassigned from the cache on every call rather than held from
 					// construction. It only ever holds the cached instance for this element name
 					// and namespace.
 					m_deleteFromFolderStateDefinition = DeleteFromFolderStateDefinitionTypeSerializable.Create("DeleteFromFolderStateDefinition", "http://schemas.microsoft.com/exchange/services/2006/types");
 					
-					m_deleteFromFolderStateDefinition.Write(writer, (DeleteFromFolderStateDefinitionType)value.D);
+					m_deleteFromFolderStateDefinition.Write(writer, (DeleteFromFolderStateDefinitionType)value.StateDefinition);
 					
 				}
 				
-				if (value.D.GetType() == typeof(DeletedOccurrenceStateDefinitionType)) {
+				if (value.StateDefinition.GetType() == typeof(DeletedOccurrenceStateDefinitionType)) {
 					
 					m_deletedOccurrenceStateDefinition = DeletedOccurrenceStateDefinitionTypeSerializable.Create("DeletedOccurrenceStateDefinition", "http://schemas.microsoft.com/exchange/services/2006/types");
 					
-					m_deletedOccurrenceStateDefinition.Write(writer, (DeletedOccurrenceStateDefinitionType)value.D);
+					m_deletedOccurrenceStateDefinition.Write(writer, (DeletedOccurrenceStateDefinitionType)value.StateDefinition);
 					
 				}
 				
-				if (value.D.GetType() == typeof(LocationBasedStateDefinitionType)) {
+				if (value.StateDefinition.GetType() == typeof(LocationBasedStateDefinitionType)) {
 					
 					m_locationBasedStateDefinition = LocationBasedStateDefinitionTypeSerializable.Create("LocationBasedStateDefinition", "http://schemas.microsoft.com/exchange/services/2006/types");
 					
-					m_locationBasedStateDefinition.Write(writer, (LocationBasedStateDefinitionType)value.D);
+					m_locationBasedStateDefinition.Write(writer, (LocationBasedStateDefinitionType)value.StateDefinition);
 					
 				}
 				
@@ -1952,7 +1952,7 @@ namespace Rebex.Exchange
 			if (value.IncludeMimeContentSpecified) {
 			
 				
-				ValueWriter.Write(writer, value.D, "IncludeMimeContent", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+				ValueWriter.Write(writer, value.IncludeMimeContent, "IncludeMimeContent", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 											
 			}
 			
@@ -1968,7 +1968,7 @@ namespace Rebex.Exchange
 			if (value.FilterHtmlContentSpecified) {
 			
 				
-				ValueWriter.Write(writer, value.C, "FilterHtmlContent", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+				ValueWriter.Write(writer, value.FilterHtmlContent, "FilterHtmlContent", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 											
 			}
 			

@@ -11,16 +11,16 @@ namespace Rebex.Exchange
 	}
 
 	/// <summary>
-	/// AttachmentShapeType of GetAttachment: D IncludeMimeContent, C FilterHtmlContent, the body type and additional
+	/// AttachmentShapeType of GetAttachment: IncludeMimeContent, FilterHtmlContent, the body type and additional
 	/// properties (read by UserConfigurationPropertiesMode, RebexExchange.cs).
 	/// </summary>
 	internal class AttachmentShapeType
 	{
-		public bool D;
+		public bool IncludeMimeContent;
 		public bool IncludeMimeContentSpecified;
 		public BodyTypeResponseType BodyType;
 		public bool BodyTypeSpecified;
-		public bool C;
+		public bool FilterHtmlContent;
 		public bool FilterHtmlContentSpecified;
 		public BasePathToElement[] AdditionalProperties;
 	}

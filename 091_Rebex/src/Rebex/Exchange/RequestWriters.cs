@@ -53,12 +53,12 @@ namespace Rebex.Exchange
 		{
 			string name = string.IsNullOrEmpty(ElementName) ? "MailboxData" : ElementName;
 			writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), name, XmlNamespace);
-			if (value.D != null)
+			if (value.Email != null)
 			{
 				writer.WriteStartElement("t", "Email", "http://schemas.microsoft.com/exchange/services/2006/types");
-				ValueWriter.Write(writer, value.D.Name, "Name", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
-				ValueWriter.Write(writer, value.D.Address, "Address", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
-				ValueWriter.Write(writer, value.D.RoutingType, "RoutingType", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+				ValueWriter.Write(writer, value.Email.Name, "Name", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+				ValueWriter.Write(writer, value.Email.Address, "Address", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+				ValueWriter.Write(writer, value.Email.RoutingType, "RoutingType", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 				writer.WriteEndElement();
 			}
 			ValueWriter.Write(writer, (Enum)value.AttendeeType, "AttendeeType", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
@@ -269,22 +269,22 @@ namespace Rebex.Exchange
 				ValueWriter.Write(writer, value.SentToOrCcMe, "SentToOrCcMe", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 			if (value.SensitivitySpecified)
 				ValueWriter.Write(writer, value.Sensitivity, "Sensitivity", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
-			if (value.UW != null)
+			if (value.WithinDateRange != null)
 			{
 				writer.WriteStartElement("t", "WithinDateRange", "http://schemas.microsoft.com/exchange/services/2006/types");
-				if (value.UW.StartDateTimeSpecified)
-					ValueWriter.Write(writer, value.UW.StartDateTime, "StartDateTime", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
-				if (value.UW.EndDateTimeSpecified)
-					ValueWriter.Write(writer, value.UW.EndDateTime, "EndDateTime", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+				if (value.WithinDateRange.StartDateTimeSpecified)
+					ValueWriter.Write(writer, value.WithinDateRange.StartDateTime, "StartDateTime", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+				if (value.WithinDateRange.EndDateTimeSpecified)
+					ValueWriter.Write(writer, value.WithinDateRange.EndDateTime, "EndDateTime", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 				writer.WriteEndElement();
 			}
-			if (value.GW != null)
+			if (value.WithinSizeRange != null)
 			{
 				writer.WriteStartElement("t", "WithinSizeRange", "http://schemas.microsoft.com/exchange/services/2006/types");
-				if (value.GW.MinimumSizeSpecified)
-					ValueWriter.Write(writer, value.GW.MinimumSize, "MinimumSize", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
-				if (value.GW.MaximumSizeSpecified)
-					ValueWriter.Write(writer, value.GW.MaximumSize, "MaximumSize", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+				if (value.WithinSizeRange.MinimumSizeSpecified)
+					ValueWriter.Write(writer, value.WithinSizeRange.MinimumSize, "MinimumSize", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+				if (value.WithinSizeRange.MaximumSizeSpecified)
+					ValueWriter.Write(writer, value.WithinSizeRange.MaximumSize, "MaximumSize", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 				writer.WriteEndElement();
 			}
 			if (ElementName != null)

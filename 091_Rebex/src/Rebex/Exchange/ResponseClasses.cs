@@ -1299,10 +1299,10 @@ namespace Rebex.Exchange
 				}
 				writer.WriteEndElement();
 			}
-			if (value.GW != null)
+			if (value.UserParameters != null)
 			{
 				userParametersSerializer = GetClientExtensionUserParametersWriter.GetWriter("UserParameters", "http://schemas.microsoft.com/exchange/services/2006/messages");
-				userParametersSerializer.WriteObject(writer, value.GW);
+				userParametersSerializer.WriteObject(writer, value.UserParameters);
 			}
 			// IsDebug is written only when NW is set. This lets a false value be sent explicitly,
 			// rather than being confused with the field not being set.

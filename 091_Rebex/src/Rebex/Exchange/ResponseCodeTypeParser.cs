@@ -17,13 +17,13 @@ namespace Rebex.Exchange
         /// default or fallback value: either a listed name matches or the call throws. A new
         /// ResponseCodeType member cannot be parsed until a matching case is added here.
         /// </summary>
-        public static ResponseCodeType Parse(string D)
+        public static ResponseCodeType Parse(string value)
         {
             // Matching uses exact, ordinal comparison. "noerror" or "NoError " finds no case and
             // throws below, and nothing is trimmed or normalised first. Each label must be unique,
             // since C# rejects duplicate case labels at compile time. The order of the cases has
             // no effect on the result.
-            switch(D)
+            switch(value)
             {
                 // This is the only case that is not an error code. Callers can compare the result
                 // with ResponseCodeType.NoError to tell success from failure.
@@ -963,7 +963,7 @@ namespace Rebex.Exchange
                     // argument as nothing. The exception type is InvalidOperationException rather
                     // than ArgumentException, so callers that catch around this call must catch
                     // that type.
-                    throw new System.InvalidOperationException(string.Format("Could not parse string enum value '{0}' to enum type 'ResponseCodeType'.", D));
+                    throw new System.InvalidOperationException(string.Format("Could not parse string enum value '{0}' to enum type 'ResponseCodeType'.", value));
             }
         }
     }

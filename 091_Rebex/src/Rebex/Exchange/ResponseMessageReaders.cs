@@ -55,7 +55,7 @@ namespace Rebex.Exchange
         }
     }
     /// <summary>
-    /// Collects each TimeZoneDefinition child into the target's D array, read one at a time through
+    /// Collects each TimeZoneDefinition child into the target's TimeZoneDefinition array, read one at a time through
     /// TimeZoneDefinitionReader.
     /// </summary>
     internal class ArrayOfTimeZoneDefinitionsReader : XmlObjectReader<ArrayOfTimeZoneDefinitions>
@@ -73,9 +73,9 @@ namespace Rebex.Exchange
         public override void Read( XmlReader reader , ArrayOfTimeZoneDefinitions target ) {
             if ( IsAtStart( reader ) ) Advance( reader ); 
             // Starts from a copy of any items already on the target, so a repeated call appends to
-            // them rather than replacing them. When no TimeZoneDefinition element is seen, D still
+            // them rather than replacing them. When no TimeZoneDefinition element is seen, TimeZoneDefinition still
             // ends up as an empty array, never null.
-            var items = target.D == null ? new List<TimeZoneDefinition>( ) : new List<TimeZoneDefinition> ( target.D ) ;
+            var items = target.TimeZoneDefinition == null ? new List<TimeZoneDefinition>( ) : new List<TimeZoneDefinition> ( target.TimeZoneDefinition ) ;
             do {
                 if ( reader.NodeType == XmlNodeType.Element || reader.NodeType == XmlNodeType.Attribute ) {
 					switch ( reader.LocalName ) {
@@ -89,9 +89,9 @@ namespace Rebex.Exchange
                     
                 if ( NeedsAdvance ) Advance ( reader );
             } while ( HasMoreNodes( reader ) );
-            // Written once, after the loop ends, so D changes only if the whole subtree reads
+            // Written once, after the loop ends, so TimeZoneDefinition changes only if the whole subtree reads
             // without throwing.
-            target.D = ( items.ToArray ( ) );
+            target.TimeZoneDefinition = ( items.ToArray ( ) );
         }
     }
     /// <summary>
@@ -174,10 +174,10 @@ namespace Rebex.Exchange
         }
         public override void Read( XmlReader reader , DLExpansion target ) {
             if ( IsAtStart( reader ) ) Advance( reader ); 
-            // Seeds the list from the existing D, so mailboxes from an earlier call are kept and
-            // new ones are appended after them. With no Mailbox elements, D becomes an empty array
+            // Seeds the list from the existing Mailbox, so mailboxes from an earlier call are kept and
+            // new ones are appended after them. With no Mailbox elements, Mailbox becomes an empty array
             // rather than null.
-            var items = target.D == null ? new List<EwsEmailAddress>( ) : new List<EwsEmailAddress> ( target.D ) ;
+            var items = target.Mailbox == null ? new List<EwsEmailAddress>( ) : new List<EwsEmailAddress> ( target.Mailbox ) ;
             do {
                 if ( reader.NodeType == XmlNodeType.Element || reader.NodeType == XmlNodeType.Attribute ) {
 					switch ( reader.LocalName ) {
@@ -215,9 +215,9 @@ namespace Rebex.Exchange
                     
                 if ( NeedsAdvance ) Advance ( reader );
             } while ( HasMoreNodes( reader ) );
-            // Assigned after the loop, so an exception partway through leaves D as it was before
+            // Assigned after the loop, so an exception partway through leaves Mailbox as it was before
             // the call.
-            target.D = ( items.ToArray ( ) );
+            target.Mailbox = ( items.ToArray ( ) );
         }
     }
     /// <summary>
@@ -1026,10 +1026,10 @@ namespace Rebex.Exchange
         }
         public override void Read( XmlReader reader , ResolutionSet target ) {
             if ( IsAtStart( reader ) ) Advance( reader ); 
-            // Copies any resolutions already in D, so a second pass over another page appends
-            // rather than replaces. With no Resolution elements, D is still an empty array, never
+            // Copies any resolutions already in Resolution, so a second pass over another page appends
+            // rather than replaces. With no Resolution elements, Resolution is still an empty array, never
             // null.
-            var items = target.D == null ? new List<Resolution>( ) : new List<Resolution> ( target.D ) ;
+            var items = target.Resolution == null ? new List<Resolution>( ) : new List<Resolution> ( target.Resolution ) ;
             do {
                 if ( reader.NodeType == XmlNodeType.Element || reader.NodeType == XmlNodeType.Attribute ) {
 					switch ( reader.LocalName ) {
@@ -1065,9 +1065,9 @@ namespace Rebex.Exchange
                     
                 if ( NeedsAdvance ) Advance ( reader );
             } while ( HasMoreNodes( reader ) );
-            // Set only after the full loop, so a failure while reading a Resolution leaves D
+            // Set only after the full loop, so a failure while reading a Resolution leaves Resolution
             // unchanged.
-            target.D = ( items.ToArray ( ) );
+            target.Resolution = ( items.ToArray ( ) );
         }
     }
 }

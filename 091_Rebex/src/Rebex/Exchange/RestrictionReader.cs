@@ -6,7 +6,7 @@ namespace Rebex.Exchange
 {
 	/// <summary>
 	/// Reads a restriction. It holds a single expression, so if there are several, each later one
-	/// overwrites obj.D and only the last is kept.
+	/// overwrites obj.Item and only the last is kept.
 	/// </summary>
 	class RestrictionReader : XmlObjectReader<Restriction>
 	{
@@ -51,84 +51,84 @@ namespace Rebex.Exchange
 						case @"Or":
 						{
 							orReader = OrReader.GetReader("Or");
-							obj.D = orReader.Read(dr.ReadSubtree());
+							obj.Item = orReader.Read(dr.ReadSubtree());
 							SkipToEndElement(dr, "Or");
 							break;
 						}
 						case @"IsEqualTo":
 						{
 							isEqualToReader = IsEqualToReader.GetReader("IsEqualTo");
-							obj.D = isEqualToReader.Read(dr.ReadSubtree());
+							obj.Item = isEqualToReader.Read(dr.ReadSubtree());
 							SkipToEndElement(dr, "IsEqualTo");
 							break;
 						}
 						case @"Not":
 						{
 							notReader = ObjectNotReader.GetReader("Not");
-							obj.D = notReader.Read(dr.ReadSubtree());
+							obj.Item = notReader.Read(dr.ReadSubtree());
 							SkipToEndElement(dr, "Not");
 							break;
 						}
 						case @"IsGreaterThan":
 						{
 							isGreaterThanReader = IsGreaterThanReader.GetReader("IsGreaterThan");
-							obj.D = isGreaterThanReader.Read(dr.ReadSubtree());
+							obj.Item = isGreaterThanReader.Read(dr.ReadSubtree());
 							SkipToEndElement(dr, "IsGreaterThan");
 							break;
 						}
 						case @"IsGreaterThanOrEqualTo":
 						{
 							isGreaterThanOrEqualToReader = IsGreaterThanOrEqualToReader.GetReader("IsGreaterThanOrEqualTo");
-							obj.D = isGreaterThanOrEqualToReader.Read(dr.ReadSubtree());
+							obj.Item = isGreaterThanOrEqualToReader.Read(dr.ReadSubtree());
 							SkipToEndElement(dr, "IsGreaterThanOrEqualTo");
 							break;
 						}
 						case @"IsNotEqualTo":
 						{
 							isNotEqualToReader = IsNotEqualToReader.GetReader("IsNotEqualTo");
-							obj.D = isNotEqualToReader.Read(dr.ReadSubtree());
+							obj.Item = isNotEqualToReader.Read(dr.ReadSubtree());
 							SkipToEndElement(dr, "IsNotEqualTo");
 							break;
 						}
 						case @"And":
 						{
 							andReader = AndReader.GetReader("And");
-							obj.D = andReader.Read(dr.ReadSubtree());
+							obj.Item = andReader.Read(dr.ReadSubtree());
 							SkipToEndElement(dr, "And");
 							break;
 						}
 						case @"Contains":
 						{
 							containsReader = ContainsExpressionReader.GetReader("Contains");
-							obj.D = containsReader.Read(dr.ReadSubtree());
+							obj.Item = containsReader.Read(dr.ReadSubtree());
 							SkipToEndElement(dr, "Contains");
 							break;
 						}
 						case @"Excludes":
 						{
 							excludesReader = ExcludesReader.GetReader("Excludes");
-							obj.D = excludesReader.Read(dr.ReadSubtree());
+							obj.Item = excludesReader.Read(dr.ReadSubtree());
 							SkipToEndElement(dr, "Excludes");
 							break;
 						}
 						case @"Exists":
 						{
 							existsReader = ExistsReader.GetReader("Exists");
-							obj.D = existsReader.Read(dr.ReadSubtree());
+							obj.Item = existsReader.Read(dr.ReadSubtree());
 							SkipToEndElement(dr, "Exists");
 							break;
 						}
 						case @"IsLessThan":
 						{
 							isLessThanReader = IsLessThanReader.GetReader("IsLessThan");
-							obj.D = isLessThanReader.Read(dr.ReadSubtree());
+							obj.Item = isLessThanReader.Read(dr.ReadSubtree());
 							SkipToEndElement(dr, "IsLessThan");
 							break;
 						}
 						case @"IsLessThanOrEqualTo":
 						{
 							isLessThanOrEqualToReader = IsLessThanOrEqualToReader.GetReader("IsLessThanOrEqualTo");
-							obj.D = isLessThanOrEqualToReader.Read(dr.ReadSubtree());
+							obj.Item = isLessThanOrEqualToReader.Read(dr.ReadSubtree());
 							SkipToEndElement(dr, "IsLessThanOrEqualTo");
 							break;
 						}

@@ -15,7 +15,7 @@ namespace Rebex.Exchange
 			private PathToExtendedFieldReader extendedFieldUriSerializer;
 			/// <summary>
 			/// Kept apart from the path readers because its result goes to U, the right-hand side
-			/// of a comparison, rather than to C.
+			/// of a comparison, rather than to Item.
 			/// </summary>
 			private FieldURIOrConstantReader fieldUriOrConstantSerializer;
 
@@ -47,28 +47,28 @@ namespace Rebex.Exchange
 					{
 						switch (reader.LocalName)
 						{
-							// The three path forms all land in C, so a second path element
+							// The three path forms all land in Item, so a second path element
 							// replaces the first.
 							case "FieldURI":
 								this.fieldUriSerializer = PathToUnindexedFieldReader.GetReader("FieldURI");
-								target.LSD = this.fieldUriSerializer.Read(reader.ReadSubtree());
+								target.Item = this.fieldUriSerializer.Read(reader.ReadSubtree());
 								SkipToEndElement(reader, "FieldURI");
 								break;
 
 							case "IndexedFieldURI":
 								this.indexedFieldUriSerializer = PathToIndexedFieldReader.GetReader("IndexedFieldURI");
-								target.LSD = this.indexedFieldUriSerializer.Read(reader.ReadSubtree());
+								target.Item = this.indexedFieldUriSerializer.Read(reader.ReadSubtree());
 								SkipToEndElement(reader, "IndexedFieldURI");
 								break;
 
 							case "ExtendedFieldURI":
 								this.extendedFieldUriSerializer = PathToExtendedFieldReader.GetReader("ExtendedFieldURI");
-								target.LSD = this.extendedFieldUriSerializer.Read(reader.ReadSubtree());
+								target.Item = this.extendedFieldUriSerializer.Read(reader.ReadSubtree());
 								SkipToEndElement(reader, "ExtendedFieldURI");
 								break;
 
 							// The nested reader may return a path or a constant. Either way it is
-							// stored in U and never touches C.
+							// stored in U and never touches Item.
 							case "FieldURIOrConstant":
 								this.fieldUriOrConstantSerializer = FieldURIOrConstantReader.GetReader("FieldURIOrConstant");
 								target.FieldURIOrConstant = this.fieldUriOrConstantSerializer.Read(reader.ReadSubtree());
@@ -133,7 +133,7 @@ namespace Rebex.Exchange
 			}
 		}
 		/// <summary>
-		/// Reads the right-hand side of a comparison. Every form, including Constant, writes D, so
+		/// Reads the right-hand side of a comparison. Every form, including Constant, writes Item, so
 		/// only the last one read survives.
 		/// </summary>
 		internal class FieldURIOrConstantReader : XmlObjectReader<FieldURIOrConstant>
@@ -161,7 +161,7 @@ namespace Rebex.Exchange
 
 			/// <summary>
 			/// Unlike the readers above, there is no default branch here. Unknown names are skipped
-			/// silently and leave D unchanged.
+			/// silently and leave Item unchanged.
 			/// </summary>
 			public override void Read(XmlReader reader, FieldURIOrConstant target)
 			{
@@ -177,27 +177,27 @@ namespace Rebex.Exchange
 						{
 							case "ExtendedFieldURI":
 								this.extendedFieldUriSerializer = PathToExtendedFieldReader.GetReader("ExtendedFieldURI");
-								target.D = this.extendedFieldUriSerializer.Read(reader.ReadSubtree());
+								target.Item = this.extendedFieldUriSerializer.Read(reader.ReadSubtree());
 								SkipToEndElement(reader, "ExtendedFieldURI");
 								break;
 
 							case "IndexedFieldURI":
 								this.indexedFieldUriSerializer = PathToIndexedFieldReader.GetReader("IndexedFieldURI");
-								target.D = this.indexedFieldUriSerializer.Read(reader.ReadSubtree());
+								target.Item = this.indexedFieldUriSerializer.Read(reader.ReadSubtree());
 								SkipToEndElement(reader, "IndexedFieldURI");
 								break;
 
 							case "FieldURI":
 								this.fieldUriSerializer = PathToUnindexedFieldReader.GetReader("FieldURI");
-								target.D = this.fieldUriSerializer.Read(reader.ReadSubtree());
+								target.Item = this.fieldUriSerializer.Read(reader.ReadSubtree());
 								SkipToEndElement(reader, "FieldURI");
 								break;
 
-							// A constant shares D with the path forms, so a consumer has to check
-							// the runtime type of D to tell them apart.
+							// A constant shares Item with the path forms, so a consumer has to check
+							// the runtime type of Item to tell them apart.
 							case "Constant":
 								this.constantSerializer = ConstantValueReader.GetReader("Constant");
-								target.D = this.constantSerializer.Read(reader.ReadSubtree());
+								target.Item = this.constantSerializer.Read(reader.ReadSubtree());
 								SkipToEndElement(reader, "Constant");
 								break;
 						}
@@ -498,7 +498,7 @@ namespace Rebex.Exchange
 						if (reader.LocalName == "FolderId")
 						{
 							this.folderIdSerializer = FolderIdReader.GetReader("FolderId");
-							target.D = this.folderIdSerializer.Read(reader.ReadSubtree());
+							target.FolderId = this.folderIdSerializer.Read(reader.ReadSubtree());
 							SkipToEndElement(reader, "FolderId");
 						}
 					}

@@ -50,76 +50,76 @@ namespace Rebex.Exchange
                 xw.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
 
             // A null expression writes an empty Restriction element.
-            if (value.D != null)
+            if (value.Item != null)
             {
                 // Exact-type matching means a subclass of any listed type matches no branch and
                 // writes nothing. The types are distinct, so at most one branch applies.
-                if (value.D.GetType() == typeof(Or))
+                if (value.Item.GetType() == typeof(Or))
                 {
                     GR = OrXmlWriter.GetWriter("Or", "http://schemas.microsoft.com/exchange/services/2006/types");
-                    GR.Write(xw, (Or)value.D);
+                    GR.Write(xw, (Or)value.Item);
                 }
-                if (value.D.GetType() == typeof(IsEqualTo))
+                if (value.Item.GetType() == typeof(IsEqualTo))
                 {
                     LR = IsEqualToXmlWriter.GetWriter("IsEqualTo", "http://schemas.microsoft.com/exchange/services/2006/types");
-                    LR.Write(xw, (IsEqualTo)value.D);
+                    LR.Write(xw, (IsEqualTo)value.Item);
                 }
-                if (value.D.GetType() == typeof(ObjectNot))
+                if (value.Item.GetType() == typeof(ObjectNot))
                 {
                     NR = ObjectNotXmlWriter.GetWriter("Not", "http://schemas.microsoft.com/exchange/services/2006/types");
-                    NR.Write(xw, (ObjectNot)value.D);
+                    NR.Write(xw, (ObjectNot)value.Item);
                 }
-                if (value.D.GetType() == typeof(IsGreaterThan))
+                if (value.Item.GetType() == typeof(IsGreaterThan))
                 {
                     ER = IsGreaterThanXmlWriter.GetWriter("IsGreaterThan", "http://schemas.microsoft.com/exchange/services/2006/types");
-                    ER.Write(xw, (IsGreaterThan)value.D);
+                    ER.Write(xw, (IsGreaterThan)value.Item);
                 }
                 // SearchExpression is the base expression type; a plain SearchExpression writes an empty SearchExpression
                 // element.
-                if (value.D.GetType() == typeof(SearchExpression))
+                if (value.Item.GetType() == typeof(SearchExpression))
                 {
                     SR = SearchExpressionXmlWriter.GetWriter("SearchExpression", "http://schemas.microsoft.com/exchange/services/2006/types");
-                    SR.Write(xw, value.D);
+                    SR.Write(xw, value.Item);
                 }
-                if (value.D.GetType() == typeof(IsGreaterThanOrEqualTo))
+                if (value.Item.GetType() == typeof(IsGreaterThanOrEqualTo))
                 {
                     VR = IsGreaterThanOrEqualToXmlWriter.GetWriter("IsGreaterThanOrEqualTo", "http://schemas.microsoft.com/exchange/services/2006/types");
-                    VR.Write(xw, (IsGreaterThanOrEqualTo)value.D);
+                    VR.Write(xw, (IsGreaterThanOrEqualTo)value.Item);
                 }
-                if (value.D.GetType() == typeof(IsNotEqualTo))
+                if (value.Item.GetType() == typeof(IsNotEqualTo))
                 {
                     ZR = IsNotEqualToXmlWriter.GetWriter("IsNotEqualTo", "http://schemas.microsoft.com/exchange/services/2006/types");
-                    ZR.Write(xw, (IsNotEqualTo)value.D);
+                    ZR.Write(xw, (IsNotEqualTo)value.Item);
                 }
-                if (value.D.GetType() == typeof(And))
+                if (value.Item.GetType() == typeof(And))
                 {
                     HR = AndXmlWriter.GetWriter("And", "http://schemas.microsoft.com/exchange/services/2006/types");
-                    HR.Write(xw, (And)value.D);
+                    HR.Write(xw, (And)value.Item);
                 }
-                if (value.D.GetType() == typeof(ContainsExpression))
+                if (value.Item.GetType() == typeof(ContainsExpression))
                 {
                     PR = ContainsExpressionXmlWriter.GetWriter("Contains", "http://schemas.microsoft.com/exchange/services/2006/types");
-                    PR.Write(xw, (ContainsExpression)value.D);
+                    PR.Write(xw, (ContainsExpression)value.Item);
                 }
-                if (value.D.GetType() == typeof(Excludes))
+                if (value.Item.GetType() == typeof(Excludes))
                 {
                     IR = ExcludesXmlWriter.GetWriter("Excludes", "http://schemas.microsoft.com/exchange/services/2006/types");
-                    IR.Write(xw, (Excludes)value.D);
+                    IR.Write(xw, (Excludes)value.Item);
                 }
-                if (value.D.GetType() == typeof(Exists))
+                if (value.Item.GetType() == typeof(Exists))
                 {
                     BR = ExistsXmlWriter.GetWriter("Exists", "http://schemas.microsoft.com/exchange/services/2006/types");
-                    BR.Write(xw, (Exists)value.D);
+                    BR.Write(xw, (Exists)value.Item);
                 }
-                if (value.D.GetType() == typeof(IsLessThan))
+                if (value.Item.GetType() == typeof(IsLessThan))
                 {
                     FR = IsLessThanXmlWriter.GetWriter("IsLessThan", "http://schemas.microsoft.com/exchange/services/2006/types");
-                    FR.Write(xw, (IsLessThan)value.D);
+                    FR.Write(xw, (IsLessThan)value.Item);
                 }
-                if (value.D.GetType() == typeof(IsLessThanOrEqualTo))
+                if (value.Item.GetType() == typeof(IsLessThanOrEqualTo))
                 {
                     XR = IsLessThanOrEqualToXmlWriter.GetWriter("IsLessThanOrEqualTo", "http://schemas.microsoft.com/exchange/services/2006/types");
-                    XR.Write(xw, (IsLessThanOrEqualTo)value.D);
+                    XR.Write(xw, (IsLessThanOrEqualTo)value.Item);
                 }
             }
 

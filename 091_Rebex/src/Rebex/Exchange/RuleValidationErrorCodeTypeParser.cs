@@ -21,12 +21,12 @@ namespace Rebex.Exchange
             {
                 // The lookup table is built on the first call and kept in a shared static field,
                 // so later calls skip the build.
-                if (StringSwitchTables.KO == null)
+                if (StringSwitchTables.RuleValidationErrorCodeTypeValues == null)
                 {
                     // The capacity of 24 equals the number of entries. Each number is the case
                     // label below that returns the matching member, so adding a name means adding
                     // both an entry and a case with the same number.
-                    StringSwitchTables.KO = new Dictionary<string, int>(24)
+                    StringSwitchTables.RuleValidationErrorCodeTypeValues = new Dictionary<string, int>(24)
                     {
                         {
                             "ADOperationFailure",
@@ -128,7 +128,7 @@ namespace Rebex.Exchange
                 }
                 // A name that is not in the table leaves the lookup and reaches the throw. For
                 // example, "MissingAction" gives index 13, and case 13 returns MissingAction.
-                if (StringSwitchTables.KO.TryGetValue(text, out int index))
+                if (StringSwitchTables.RuleValidationErrorCodeTypeValues.TryGetValue(text, out int index))
                 {
                     // Every index stored in the table has a case here. An index without a case
                     // would also fall through to the exception.

@@ -374,16 +374,16 @@ namespace Rebex.Exchange {
 	/// Writer for a mailbox search with keyword, sender, recipient, date and item-kind filters.
 	/// Every list is omitted when null and written as an empty wrapper when empty.
 	/// </summary>
-	internal class CSW : XmlObjectWriter<FindMailboxStatisticsByKeywordsType> {
+	internal class FindMailboxStatisticsByKeywordsXmlWriter : XmlObjectWriter<FindMailboxStatisticsByKeywordsType> {
 		private BaseRequestXmlWriter Note;
 			private UserMailboxWriter UserMailbox;
-		public CSW(string name, string ns) : base(name, ns) {
+		public FindMailboxStatisticsByKeywordsXmlWriter(string name, string ns) : base(name, ns) {
 			this.Note = BaseRequestXmlWriter.GetWriter(null, ns);
 		}
-		public static CSW GetWriter(string name, string ns) {
-			CSW binding = XmlWriterCache.Find<CSW>(ns + "/" + name);
+		public static FindMailboxStatisticsByKeywordsXmlWriter GetWriter(string name, string ns) {
+			FindMailboxStatisticsByKeywordsXmlWriter binding = XmlWriterCache.Find<FindMailboxStatisticsByKeywordsXmlWriter>(ns + "/" + name);
 			if (binding == null) {
-				binding = new CSW(name, ns);
+				binding = new FindMailboxStatisticsByKeywordsXmlWriter(name, ns);
 				XmlWriterCache.Add(binding);
 			}
 			return binding;
@@ -541,7 +541,7 @@ namespace Rebex.Exchange {
 	}
 	/// <summary>
 	/// Writer for a tracking-report request. RecipientFilter is written through the address binding
-	/// under that element name, only when FO is non-null.
+	/// under that element name, only when RecipientFilter is non-null.
 	/// </summary>
 	internal class GetMessageTrackingReportRequestSerializer : XmlObjectWriter<GetMessageTrackingReportRequestType> {
 		private BaseRequestXmlWriter Note;
@@ -564,10 +564,10 @@ namespace Rebex.Exchange {
 			}
 			this.Note.Write(s, o);
 			ValueWriter.Write(s, o.Scope, "Scope", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
-			ValueWriter.Write(s, (Enum)o.BO, "ReportTemplate", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
-			if (o.FO != null) {
+			ValueWriter.Write(s, (Enum)o.ReportTemplate, "ReportTemplate", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
+			if (o.RecipientFilter != null) {
 				this.RecipientAddress = EmailAddressXmlWriter.GetWriter("RecipientFilter", "http://schemas.microsoft.com/exchange/services/2006/messages");
-				this.RecipientAddress.WriteObject(s, o.FO);
+				this.RecipientAddress.WriteObject(s, o.RecipientFilter);
 				}
 			ValueWriter.Write(s, o.MessageTrackingReportId, "MessageTrackingReportId", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
 			// ReturnQueueEvents is sent only when DA is set.
@@ -618,9 +618,9 @@ namespace Rebex.Exchange {
 			this.Note.Write(s, o);
 			ValueWriter.Write(s, o.Scope, "Scope", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
 			ValueWriter.Write(s, o.Domain, "Domain", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
-			if (o.AA != null) {
+			if (o.Sender != null) {
 				this.RecipientAddress = EmailAddressXmlWriter.GetWriter("Sender", "http://schemas.microsoft.com/exchange/services/2006/messages");
-				this.RecipientAddress.WriteObject(s, o.AA);
+				this.RecipientAddress.WriteObject(s, o.Sender);
 				}
 			if (o.PurportedSender != null) {
 				this.RecipientAddress = EmailAddressXmlWriter.GetWriter("PurportedSender", "http://schemas.microsoft.com/exchange/services/2006/messages");
@@ -696,9 +696,9 @@ namespace Rebex.Exchange {
 						}
 				s.WriteEndElement();
 				}
-			if (o.NA != null) {
+			if (o.ConfigurationRequestDetails != null) {
 				this.ConfigurationRequestDetails = ConfigurationRequestDetailsWriter.GetWriter("ConfigurationRequestDetails", "http://schemas.microsoft.com/exchange/services/2006/messages");
-				this.ConfigurationRequestDetails.WriteObject(s, o.NA);
+				this.ConfigurationRequestDetails.WriteObject(s, o.ConfigurationRequestDetails);
 				}
 			if (this.ElementName != null) {
 				s.WriteEndElement();
@@ -743,7 +743,7 @@ namespace Rebex.Exchange {
 	}
 	/// <summary>
 	/// Writer for a reminders request. All four children are optional and each is sent only when
-	/// its flag is set: VA for BeginTime, HA for EndTime, IA for MaxItems and FA for ReminderType.
+	/// its flag is set: VA for BeginTime, HA for EndTime, IA for MaxItems and ReminderTypeSpecified for ReminderType.
 	/// A zero MaxItems is therefore sent only when IA is true.
 	/// </summary>
 	internal class GetRemindersRequestSerializer : XmlObjectWriter<GetRemindersType> {
@@ -773,8 +773,8 @@ namespace Rebex.Exchange {
 			if (o.MaxItemsSpecified) {
 				ValueWriter.Write(s, o.MaxItems, "MaxItems", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
 				}
-			if (o.FA) {
-				ValueWriter.Write(s, (Enum)o.BA, "ReminderType", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
+			if (o.ReminderTypeSpecified) {
+				ValueWriter.Write(s, (Enum)o.ReminderType, "ReminderType", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
 				}
 			if (this.ElementName != null) {
 				s.WriteEndElement();

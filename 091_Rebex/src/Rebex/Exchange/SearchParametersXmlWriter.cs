@@ -16,7 +16,7 @@ namespace Rebex.Exchange
     internal class SearchParametersXmlWriter : XmlObjectWriter<SearchParameters>
     {
 
-        private RestrictionXmlWriter UR = null;
+        private RestrictionXmlWriter restrictionWriter = null;
 
         DistinguishedFolderIdXmlWriter UT = null;
         FolderIdXmlWriter LC = null;
@@ -47,8 +47,8 @@ namespace Rebex.Exchange
 
             if (value.Restriction != null)
             {
-                UR = RestrictionXmlWriter.GetWriter("Restriction", "http://schemas.microsoft.com/exchange/services/2006/types");
-                UR.Write(xw, value.Restriction);
+                restrictionWriter = RestrictionXmlWriter.GetWriter("Restriction", "http://schemas.microsoft.com/exchange/services/2006/types");
+                restrictionWriter.Write(xw, value.Restriction);
             }
 
             if (value.BaseFolderIds != null)

@@ -61,12 +61,12 @@ namespace Rebex.Exchange
 			}
 			// The cast selects the base writer's overload for the common response fields.
 			this.baseNode.Write(writer, element);
-			// Notification is written in the messages namespace here, and it is skipped when QY is
+			// Notification is written in the messages namespace here, and it is skipped when Notification is
 			// null.
-			if ((element.QY != null))
+			if ((element.Notification != null))
 			{
 				this.notificationNode = NotificationXmlWriter.GetWriter("Notification", "http://schemas.microsoft.com/exchange/services/2006/messages");
-				this.notificationNode.Write(writer, element.QY);
+				this.notificationNode.Write(writer, element.Notification);
 			}
 			if ((this.ElementName != null))
 			{

@@ -44,31 +44,31 @@ namespace Rebex.Exchange
 					if (name == "Folder")
 					{
 						folderReader = FolderReader.GetReader("Folder");
-						target.C = folderReader.Read(reader.ReadSubtree());
+						target.Folder = folderReader.Read(reader.ReadSubtree());
 						SkipToEndElement(reader, "Folder");
 					}
 					else if (name == "TasksFolder")
 					{
 						tasksFolderReader = TasksFolderReader.GetReader("TasksFolder");
-						target.C = tasksFolderReader.Read(reader.ReadSubtree());
+						target.Folder = tasksFolderReader.Read(reader.ReadSubtree());
 						SkipToEndElement(reader, "TasksFolder");
 					}
 					else if (name == "CalendarFolder")
 					{
 						calendarFolderReader = CalendarFolderReader.GetReader("CalendarFolder");
-						target.C = calendarFolderReader.Read(reader.ReadSubtree());
+						target.Folder = calendarFolderReader.Read(reader.ReadSubtree());
 						SkipToEndElement(reader, "CalendarFolder");
 					}
 					else if (name == "ContactsFolder")
 					{
 						contactsFolderReader = ContactsFolderReader.GetReader("ContactsFolder");
-						target.C = contactsFolderReader.Read(reader.ReadSubtree());
+						target.Folder = contactsFolderReader.Read(reader.ReadSubtree());
 						SkipToEndElement(reader, "ContactsFolder");
 					}
 					else if (name == "SearchFolder")
 					{
 						searchFolderReader = SearchFolderReader.GetReader("SearchFolder");
-						target.C = searchFolderReader.Read(reader.ReadSubtree());
+						target.Folder = searchFolderReader.Read(reader.ReadSubtree());
 						SkipToEndElement(reader, "SearchFolder");
 					}
 					else

@@ -38,34 +38,34 @@ namespace Rebex.Exchange
 				writer.WriteStartElement(Rebex.Exchange.XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
 			}
 			baseWriter.Write(writer, value);
-			if (value.C != null)
+			if (value.Folder != null)
 			{
 				// The type checks use exact GetType equality, so a subclass of a listed folder
 				// type writes nothing at all.
-				if (value.C.GetType() == typeof(Folder))
+				if (value.Folder.GetType() == typeof(Folder))
 				{
 					folderWriter = FolderXmlWriter.GetWriter("Folder", "http://schemas.microsoft.com/exchange/services/2006/types");
-					folderWriter.Write(writer, (Folder)value.C);
+					folderWriter.Write(writer, (Folder)value.Folder);
 				}
-				if (value.C.GetType() == typeof(TasksFolder))
+				if (value.Folder.GetType() == typeof(TasksFolder))
 				{
 					tasksFolderWriter = TasksFolderXmlWriter.GetWriter("TasksFolder", "http://schemas.microsoft.com/exchange/services/2006/types");
-					tasksFolderWriter.Write(writer, (TasksFolder)value.C);
+					tasksFolderWriter.Write(writer, (TasksFolder)value.Folder);
 				}
-				if (value.C.GetType() == typeof(CalendarFolder))
+				if (value.Folder.GetType() == typeof(CalendarFolder))
 				{
 					calendarFolderWriter = CalendarFolderXmlWriter.GetWriter("CalendarFolder", "http://schemas.microsoft.com/exchange/services/2006/types");
-					calendarFolderWriter.Write(writer, (CalendarFolder)value.C);
+					calendarFolderWriter.Write(writer, (CalendarFolder)value.Folder);
 				}
-				if (value.C.GetType() == typeof(ContactsFolder))
+				if (value.Folder.GetType() == typeof(ContactsFolder))
 				{
 					contactsFolderWriter = ContactsFolderXmlWriter.GetWriter("ContactsFolder", "http://schemas.microsoft.com/exchange/services/2006/types");
-					contactsFolderWriter.Write(writer, (ContactsFolder)value.C);
+					contactsFolderWriter.Write(writer, (ContactsFolder)value.Folder);
 				}
-				if (value.C.GetType() == typeof(SearchFolder))
+				if (value.Folder.GetType() == typeof(SearchFolder))
 				{
 					searchFolderWriter = SearchFolderXmlWriter.GetWriter("SearchFolder", "http://schemas.microsoft.com/exchange/services/2006/types");
-					searchFolderWriter.Write(writer, (SearchFolder)value.C);
+					searchFolderWriter.Write(writer, (SearchFolder)value.Folder);
 				}
 			}
 			if (ElementName != null)

@@ -45,63 +45,63 @@ namespace Rebex.Exchange
 			{
 				if (reader.NodeType == System.Xml.XmlNodeType.Element || reader.NodeType == System.Xml.XmlNodeType.Attribute)
 				{
-					// Each item type sets target.C; several payloads in one update leave only the
+					// Each item type sets target.Item; several payloads in one update leave only the
 					// last.
 					switch (reader.LocalName)
 					{
 					case "Message":
 						messageReader = MessageReader.GetReader("Message");
-						target.C = messageReader.Read(reader.ReadSubtree());
+						target.Item = messageReader.Read(reader.ReadSubtree());
 						SkipToEndElement(reader, "Message");
 						break;
 					case "CalendarItem":
 						calendarItemReader = CalendarItemReader.GetReader("CalendarItem");
-						target.C = calendarItemReader.Read(reader.ReadSubtree());
+						target.Item = calendarItemReader.Read(reader.ReadSubtree());
 						SkipToEndElement(reader, "CalendarItem");
 						break;
 					case "Contact":
 						this.contactReader = ContactReader.GetReader("Contact");
-						target.C = this.contactReader.Read(reader.ReadSubtree());
+						target.Item = this.contactReader.Read(reader.ReadSubtree());
 						SkipToEndElement(reader, "Contact");
 						break;
 					case "DistributionList":
 						distributionListReader = DistributionListReader.GetReader("DistributionList");
-						target.C = distributionListReader.Read(reader.ReadSubtree());
+						target.Item = distributionListReader.Read(reader.ReadSubtree());
 						SkipToEndElement(reader, "DistributionList");
 						break;
 					case "Item":
 						itemReader = ItemReader.GetReader("Item");
-						target.C = itemReader.Read(reader.ReadSubtree());
+						target.Item = itemReader.Read(reader.ReadSubtree());
 						SkipToEndElement(reader, "Item");
 						break;
 					case "MeetingCancellation":
 						meetingCancellationReader = MeetingCancellationReader.GetReader("MeetingCancellation");
-						target.C = meetingCancellationReader.Read(reader.ReadSubtree());
+						target.Item = meetingCancellationReader.Read(reader.ReadSubtree());
 						SkipToEndElement(reader, "MeetingCancellation");
 						break;
 					case "MeetingMessage":
 						meetingMessageReader = MeetingMessageReader.GetReader("MeetingMessage");
-						target.C = meetingMessageReader.Read(reader.ReadSubtree());
+						target.Item = meetingMessageReader.Read(reader.ReadSubtree());
 						SkipToEndElement(reader, "MeetingMessage");
 						break;
 					case "MeetingRequest":
 						meetingRequestReader = MeetingRequestReader.GetReader("MeetingRequest");
-						target.C = meetingRequestReader.Read(reader.ReadSubtree());
+						target.Item = meetingRequestReader.Read(reader.ReadSubtree());
 						SkipToEndElement(reader, "MeetingRequest");
 						break;
 					case "MeetingResponse":
 						meetingResponseReader = MeetingResponseReader.GetReader("MeetingResponse");
-						target.C = meetingResponseReader.Read(reader.ReadSubtree());
+						target.Item = meetingResponseReader.Read(reader.ReadSubtree());
 						SkipToEndElement(reader, "MeetingResponse");
 						break;
 					case "PostItem":
 						postItemReader = PostItemReader.GetReader("PostItem");
-						target.C = postItemReader.Read(reader.ReadSubtree());
+						target.Item = postItemReader.Read(reader.ReadSubtree());
 						SkipToEndElement(reader, "PostItem");
 						break;
 					case "Task":
 						taskReader = TaskReader.GetReader("Task");
-						target.C = taskReader.Read(reader.ReadSubtree());
+						target.Item = taskReader.Read(reader.ReadSubtree());
 						SkipToEndElement(reader, "Task");
 						break;
 					// Elements that are not item payloads are taken as field references by the

@@ -42,66 +42,66 @@ namespace Rebex.Exchange
 			// Base fields must come before the item element, because the child order in the XML
 			// follows the call order.
 			baseWriter.Write(writer, value);
-			if (value.C != null)
+			if (value.Item != null)
 			{
 				// Only an exact type match writes the item, so a derived type that is not listed
 				// produces no item element.
-				if (value.C.GetType() == typeof(Message))
+				if (value.Item.GetType() == typeof(Message))
 				{
 					messageWriter = MessageXmlWriter.GetWriter("Message", "http://schemas.microsoft.com/exchange/services/2006/types");
-					messageWriter.Write(writer, (Message)value.C);
+					messageWriter.Write(writer, (Message)value.Item);
 				}
-				if (value.C.GetType() == typeof(CalendarItem))
+				if (value.Item.GetType() == typeof(CalendarItem))
 				{
 					calendarItemWriter = CalendarItemXmlWriter.GetObjectXmlWriter("CalendarItem", "http://schemas.microsoft.com/exchange/services/2006/types");
-					calendarItemWriter.Write(writer, (CalendarItem)value.C);
+					calendarItemWriter.Write(writer, (CalendarItem)value.Item);
 				}
-				if (value.C.GetType() == typeof(Contact))
+				if (value.Item.GetType() == typeof(Contact))
 				{
 					contactWriter = ContactXmlWriter.GetWriter("Contact", "http://schemas.microsoft.com/exchange/services/2006/types");
-					contactWriter.Write(writer, (Contact)value.C);
+					contactWriter.Write(writer, (Contact)value.Item);
 				}
-				if (value.C.GetType() == typeof(DistributionList))
+				if (value.Item.GetType() == typeof(DistributionList))
 				{
 					distributionListWriter = DistributionListXmlWriter.GetWriter("DistributionList", "http://schemas.microsoft.com/exchange/services/2006/types");
-					distributionListWriter.Write(writer, (DistributionList)value.C);
+					distributionListWriter.Write(writer, (DistributionList)value.Item);
 				}
-				// This is the plain item type, so it needs no cast, because C is already of that
+				// This is the plain item type, so it needs no cast, because Item is already of that
 				// type.
-				if (value.C.GetType() == typeof(Item))
+				if (value.Item.GetType() == typeof(Item))
 				{
 					itemWriter = ItemXmlWriter.GetWriter("Item", "http://schemas.microsoft.com/exchange/services/2006/types");
-					itemWriter.WriteObject(writer, value.C);
+					itemWriter.WriteObject(writer, value.Item);
 				}
-				if (value.C.GetType() == typeof(MeetingCancellation))
+				if (value.Item.GetType() == typeof(MeetingCancellation))
 				{
 					meetingCancellationWriter = MeetingCancellationXmlWriter.GetWriter("MeetingCancellation", "http://schemas.microsoft.com/exchange/services/2006/types");
-					meetingCancellationWriter.Write(writer, (MeetingCancellation)value.C);
+					meetingCancellationWriter.Write(writer, (MeetingCancellation)value.Item);
 				}
-				if (value.C.GetType() == typeof(MeetingMessage))
+				if (value.Item.GetType() == typeof(MeetingMessage))
 				{
 					meetingMessageWriter = MeetingMessageXmlWriter.GetWriter("MeetingMessage", "http://schemas.microsoft.com/exchange/services/2006/types");
-					meetingMessageWriter.Write(writer, (MeetingMessage)value.C);
+					meetingMessageWriter.Write(writer, (MeetingMessage)value.Item);
 				}
-				if (value.C.GetType() == typeof(MeetingRequest))
+				if (value.Item.GetType() == typeof(MeetingRequest))
 				{
 					meetingRequestWriter = MeetingRequestXmlWriter.GetWriter("MeetingRequest", "http://schemas.microsoft.com/exchange/services/2006/types");
-					meetingRequestWriter.Write(writer, (MeetingRequest)value.C);
+					meetingRequestWriter.Write(writer, (MeetingRequest)value.Item);
 				}
-				if (value.C.GetType() == typeof(MeetingResponse))
+				if (value.Item.GetType() == typeof(MeetingResponse))
 				{
 					meetingResponseWriter = MeetingResponseXmlWriter.GetWriter("MeetingResponse", "http://schemas.microsoft.com/exchange/services/2006/types");
-					meetingResponseWriter.Write(writer, (MeetingResponse)value.C);
+					meetingResponseWriter.Write(writer, (MeetingResponse)value.Item);
 				}
-				if (value.C.GetType() == typeof(PostItem))
+				if (value.Item.GetType() == typeof(PostItem))
 				{
 					postItemWriter = PostItemXmlWriter.GetWriter("PostItem", "http://schemas.microsoft.com/exchange/services/2006/types");
-					postItemWriter.Write(writer, (PostItem)value.C);
+					postItemWriter.Write(writer, (PostItem)value.Item);
 				}
-				if (value.C.GetType() == typeof(TaskItem))
+				if (value.Item.GetType() == typeof(TaskItem))
 				{
 					taskWriter = TaskXmlWriter.GetWriter("Task", "http://schemas.microsoft.com/exchange/services/2006/types");
-					taskWriter.Write(writer, (TaskItem)value.C);
+					taskWriter.Write(writer, (TaskItem)value.Item);
 				}
 			}
 			if (ElementName != null)

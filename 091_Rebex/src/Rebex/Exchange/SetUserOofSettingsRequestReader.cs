@@ -48,12 +48,12 @@ namespace Rebex.Exchange
 					{
 					case "Mailbox":
 						this.mailboxSerializer = MailboxEmailAddressReader.GetReader("Mailbox");
-						target.UT = this.mailboxSerializer.Read(reader.ReadSubtree());
+						target.Mailbox = this.mailboxSerializer.Read(reader.ReadSubtree());
 						SkipToEndElement(reader, "Mailbox");
 						break;
 					case "UserOofSettings":
 						this.oofSettingsSerializer = UserOofSettingsReader.GetReader("UserOofSettings");
-						target.HT = this.oofSettingsSerializer.Read(reader.ReadSubtree());
+						target.UserOofSettings = this.oofSettingsSerializer.Read(reader.ReadSubtree());
 						SkipToEndElement(reader, "UserOofSettings");
 						break;
 					default:

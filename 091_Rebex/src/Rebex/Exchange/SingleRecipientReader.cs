@@ -4,7 +4,7 @@ using System.Xml;
 namespace Rebex.Exchange {
 
 	/// <summary>
-	/// Reads a single Mailbox child into target.D through the cached EmailAddressTypeReader reader.
+	/// Reads a single Mailbox child into target.Mailbox through the cached EmailAddressTypeReader reader.
 	/// </summary>
 	internal class SingleRecipientReader : XmlObjectReader<SingleRecipient> {
 		private  EmailAddressTypeReader mailboxParser;
@@ -36,7 +36,7 @@ namespace Rebex.Exchange {
 						mailboxParser = EmailAddressTypeReader.GetReader("Mailbox");
 					    // The subtree reader is consumed by EmailAddressTypeReader; SkipToEndElement then moves the outer reader
 					    // past the Mailbox end tag.
-					    target.D = mailboxParser.Read(reader.ReadSubtree());
+					    target.Mailbox = mailboxParser.Read(reader.ReadSubtree());
                         SkipToEndElement(reader, "Mailbox");						
 						break;
 					}

@@ -7,29 +7,29 @@ namespace Rebex.Exchange
 	/// </summary>
 	internal static class StringSwitchTables
 	{
-		public static Dictionary<string, int> BO;
-		public static Dictionary<string, int> EO;
-		public static Dictionary<string, int> FO;
-		public static Dictionary<string, int> GO;
-		public static Dictionary<string, int> HO;
-		public static Dictionary<string, int> IO;
-		public static Dictionary<string, int> JC;
-		public static Dictionary<string, int> JY;
-		public static Dictionary<string, int> KO;
-		public static Dictionary<string, int> LO;
-		public static Dictionary<string, int> MO;
-		public static Dictionary<string, int> NO;
-		public static Dictionary<string, int> PO;
-		public static Dictionary<string, int> Q;
-		public static Dictionary<string, int> QC;
-		public static Dictionary<string, int> QY;
-		public static Dictionary<string, int> SO;
-		public static Dictionary<string, int> TC;
-		public static Dictionary<string, int> U;
-		public static Dictionary<string, int> UO;
-		public static Dictionary<string, int> VO;
-		public static Dictionary<string, int> VW;
-		public static Dictionary<string, int> XO;
-		public static Dictionary<string, int> ZO;
+		public static Dictionary<string, int> UserPhotoSizeTypeValues;
+		public static Dictionary<string, int> ContainmentComparisonTypeValues;
+		public static Dictionary<string, int> SearchItemKindTypeValues;
+		public static Dictionary<string, int> UserConfigurationDictionaryObjectTypesTypeValues;
+		public static Dictionary<string, int> ItemsChoiceType4Values;
+		public static Dictionary<string, int> ConversationActionTypeTypeValues;
+		public static Dictionary<string, int> CompleteNameElements;
+		public static Dictionary<string, int> FindMailboxStatisticsByKeywordsElements;
+		public static Dictionary<string, int> RuleValidationErrorCodeTypeValues;
+		public static Dictionary<string, int> CalendarPermissionLevelTypeValues;
+		public static Dictionary<string, int> ExchangeVersionTypeValues;
+		public static Dictionary<string, int> PermissionLevelTypeValues;
+		public static Dictionary<string, int> NotificationEventTypeTypeValues;
+		public static Dictionary<string, int> PathToExtendedFieldElements;
+		public static Dictionary<string, int> MeetingCancellationElements;
+		public static Dictionary<string, int> FindMessageTrackingReportRequestElements;
+		public static Dictionary<string, int> ItemsChoiceTypeValues;
+		public static Dictionary<string, int> ContactElements;
+		public static Dictionary<string, int> PersonaElements;
+		public static Dictionary<string, int> FlaggedForActionTypeValues;
+		public static Dictionary<string, int> PhoneCallStateTypeValues;
+		public static Dictionary<string, int> FindItemParentElements;
+		public static Dictionary<string, int> ViewFilterTypeValues;
+		public static Dictionary<string, int> MailTipTypesValues;
 	}
 }

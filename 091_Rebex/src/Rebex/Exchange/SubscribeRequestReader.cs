@@ -50,17 +50,17 @@ namespace Rebex.Exchange {
 							// The child reader gets its own subtree. SkipToEndElement then moves
 							// the outer reader past the closing tag so the loop resumes at the
 							// next sibling.
-							request.RJ = this.pushReader.Read(reader.ReadSubtree());
+							request.SubscriptionRequest = this.pushReader.Read(reader.ReadSubtree());
 							SkipToEndElement(reader, "PushSubscriptionRequest");
 							break;
 						case "PullSubscriptionRequest":
 							this.pullReader = PullSubscriptionRequestReader.GetReader("PullSubscriptionRequest");
-							request.RJ = this.pullReader.Read(reader.ReadSubtree());
+							request.SubscriptionRequest = this.pullReader.Read(reader.ReadSubtree());
 							SkipToEndElement(reader, "PullSubscriptionRequest");
 							break;
 						case "StreamingSubscriptionRequest":
 							this.streamingReader = StreamingSubscriptionRequestReader.GetReader("StreamingSubscriptionRequest");
-							request.RJ = this.streamingReader.Read(reader.ReadSubtree());
+							request.SubscriptionRequest = this.streamingReader.Read(reader.ReadSubtree());
 							SkipToEndElement(reader, "StreamingSubscriptionRequest");
 							break;
 						default:

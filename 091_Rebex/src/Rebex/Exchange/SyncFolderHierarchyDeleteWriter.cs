@@ -54,14 +54,14 @@ namespace Rebex.Exchange
 			{
 				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(this.XmlNamespace), this.ElementName, this.XmlNamespace);
 			}
-			// FolderId is optional, so an element with a null D produces an empty wrapper or no
+			// FolderId is optional, so an element with a null FolderId produces an empty wrapper or no
 			// output.
-			if ((element.D != null))
+			if ((element.FolderId != null))
 			{
 				// The child namespace is fixed to the types schema, whatever namespace this node
 				// was created with.
 				this.folderIdNode = FolderIdXmlWriter.GetWriter("FolderId", "http://schemas.microsoft.com/exchange/services/2006/types");
-				this.folderIdNode.Write(writer, element.D);
+				this.folderIdNode.Write(writer, element.FolderId);
 			}
 			if ((this.ElementName != null))
 			{

@@ -78,23 +78,23 @@ namespace Rebex.Exchange
 			this.baseNode.Write(writer, element);
 			// The left-hand field is written before FieldURIOrConstant, and that order is fixed by
 			// the call sequence.
-			if ((element.LSD != null))
+			if ((element.Item != null))
 			{
 				// Exact type checks apply, so an unlisted or derived type writes no field element.
-				if ((element.LSD.GetType() == typeof(PathToUnindexedField)))
+				if ((element.Item.GetType() == typeof(PathToUnindexedField)))
 				{
 					this.fieldUriNode = PathToUnindexedFieldWriter.GetWriter("FieldURI", "http://schemas.microsoft.com/exchange/services/2006/types");
-					this.fieldUriNode.Write(writer, ((PathToUnindexedField)(element.LSD)));
+					this.fieldUriNode.Write(writer, ((PathToUnindexedField)(element.Item)));
 				}
-				if ((element.LSD.GetType() == typeof(PathToIndexedField)))
+				if ((element.Item.GetType() == typeof(PathToIndexedField)))
 				{
 					this.indexedFieldUriNode = PathToIndexedFieldWriter.GetWriter("IndexedFieldURI", "http://schemas.microsoft.com/exchange/services/2006/types");
-					this.indexedFieldUriNode.Write(writer, ((PathToIndexedField)(element.LSD)));
+					this.indexedFieldUriNode.Write(writer, ((PathToIndexedField)(element.Item)));
 				}
-				if ((element.LSD.GetType() == typeof(PathToExtendedField)))
+				if ((element.Item.GetType() == typeof(PathToExtendedField)))
 				{
 					this.extendedFieldUriNode = PathToExtendedFieldWriter.GetWriter("ExtendedFieldURI", "http://schemas.microsoft.com/exchange/services/2006/types");
-					this.extendedFieldUriNode.Write(writer, ((PathToExtendedField)(element.LSD)));
+					this.extendedFieldUriNode.Write(writer, ((PathToExtendedField)(element.Item)));
 				}
 			}
 			// The right-hand operand is optional and is skipped when U is null.

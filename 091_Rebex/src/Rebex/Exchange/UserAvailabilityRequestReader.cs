@@ -54,7 +54,7 @@ namespace Rebex.Exchange
 					{
 					case "TimeZone":
 						this.timeZoneSerializer = SerializableTimeZoneReader.GetReader("TimeZone");
-						target.RC = this.timeZoneSerializer.Read(reader.ReadSubtree());
+						target.TimeZone = this.timeZoneSerializer.Read(reader.ReadSubtree());
 						SkipToEndElement(reader, "TimeZone");
 						break;
 					case "MailboxDataArray":

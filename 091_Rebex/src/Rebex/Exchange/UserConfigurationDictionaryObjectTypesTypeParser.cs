@@ -19,11 +19,11 @@ namespace Rebex.Exchange
             if ((text = value) != null)
             {
                 // The table is created on first use and reused by later calls.
-                if (StringSwitchTables.GO == null)
+                if (StringSwitchTables.UserConfigurationDictionaryObjectTypesTypeValues == null)
                 {
                     // The capacity of 10 equals the entry count, and each number must match a case
                     // label below.
-                    StringSwitchTables.GO = new Dictionary<string, int>(10)
+                    StringSwitchTables.UserConfigurationDictionaryObjectTypesTypeValues = new Dictionary<string, int>(10)
                     {
                         {
                             "DateTime",
@@ -69,7 +69,7 @@ namespace Rebex.Exchange
                 }
                 // For example, "Integer64" gives index 6, which returns Integer64. Names not in
                 // the table throw.
-                if (StringSwitchTables.GO.TryGetValue(text, out int index))
+                if (StringSwitchTables.UserConfigurationDictionaryObjectTypesTypeValues.TryGetValue(text, out int index))
                 {
                     switch (index)
                     {

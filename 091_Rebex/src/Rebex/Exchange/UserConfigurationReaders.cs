@@ -183,7 +183,7 @@ namespace Rebex.Exchange
 							break;
 						case "DictionaryValue":
 							this.valueParser = UserConfigurationDictionaryObjectReader.GetReader("DictionaryValue");
-							target.C = this.valueParser.Read(reader.ReadSubtree());
+							target.DictionaryValue = this.valueParser.Read(reader.ReadSubtree());
 							SkipToEndElement(reader, "DictionaryValue");
 							break;
 					}
@@ -195,7 +195,7 @@ namespace Rebex.Exchange
 	
 	/// <summary>
 	/// Parses a typed dictionary value, collecting each Value child in order and naming its type in
-	/// D.
+	/// Type.
 	/// </summary>
 	class UserConfigurationDictionaryObjectReader : XmlObjectReader<UserConfigurationDictionaryObject>
 	{
@@ -221,13 +221,13 @@ namespace Rebex.Exchange
 		public override void Read(XmlReader reader, UserConfigurationDictionaryObject target)
 		{
 			if (IsAtStart(reader)) Advance(reader);
-            // Builds on any values already in C, so calling the parser again on the same target
+            // Builds on any values already in Value, so calling the parser again on the same target
             // appends instead of replacing.
             List<string> list;
-			if (target.C == null) {
+			if (target.Value == null) {
 				list = new List<string>();
 			} else {
-				list = new List<string>(target.C);
+				list = new List<string>(target.Value);
 			}
 			do {
 				if (reader.NodeType == XmlNodeType.Element || reader.NodeType == XmlNodeType.Attribute) {
@@ -254,9 +254,9 @@ namespace Rebex.Exchange
 				}
 				if (NeedsAdvance) Advance(reader);
 			} while (HasMoreNodes(reader));
-			// C is replaced with a new array even when no Value was read, so afterwards it is
+			// Value is replaced with a new array even when no Value was read, so afterwards it is
 			// never null.
-			target.C = list.ToArray();
+			target.Value = list.ToArray();
 		}
 	}
 }

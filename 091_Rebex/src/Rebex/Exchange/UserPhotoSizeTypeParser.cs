@@ -11,7 +11,7 @@ namespace Rebex.Exchange {
             if ((text = value) != null) {
                 // The table is filled once, on the first non-null call, and stored only after all
                 // nine sizes are added.
-                if (StringSwitchTables.BO == null) {
+                if (StringSwitchTables.UserPhotoSizeTypeValues == null) {
                     // The capacity of 9 matches the entry count. The indices follow ascending
                     // size, for example 0 is "HR48x48" and 8 is "HR648x648", but they only select
                     // the case below. Keys are case-sensitive, so "hr48x48" does not match.
@@ -25,11 +25,11 @@ namespace Rebex.Exchange {
                     dictionary.Add("HR432x432", 6);
                     dictionary.Add("HR504x504", 7);
                     dictionary.Add("HR648x648", 8);
-                    StringSwitchTables.BO = dictionary;
+                    StringSwitchTables.UserPhotoSizeTypeValues = dictionary;
                 }
                 // A size missing from the table, or an index without a case, falls through to the
                 // exception.
-                if (StringSwitchTables.BO.TryGetValue(text, out int index)) switch (index) {
+                if (StringSwitchTables.UserPhotoSizeTypeValues.TryGetValue(text, out int index)) switch (index) {
                         case 0:return UserPhotoSizeType.HR48x48;
                         case 1:return UserPhotoSizeType.HR64x64;
                         case 2:return UserPhotoSizeType.HR96x96;

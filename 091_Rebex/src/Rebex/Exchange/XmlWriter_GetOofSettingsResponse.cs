@@ -56,14 +56,14 @@ namespace Rebex.Exchange
 				responseMessageWriter = ResponseMessageXmlWriter.GetWriter("ResponseMessage", "http://schemas.microsoft.com/exchange/services/2006/messages");
 				responseMessageWriter.Write(writer, value.ResponseMessage);
 			}
-			if (value.C != null)
+			if (value.OofSettings != null)
 			{
 				// Only an exact MailboxOofSettings is written, and other types are skipped
 				// silently.
-				if (value.C.GetType() == typeof(UserOofSettings))
+				if (value.OofSettings.GetType() == typeof(UserOofSettings))
 				{
 					oofSettingsWriter = XmlWriter_OofSettings.GetWriter("OofSettings", "http://schemas.microsoft.com/exchange/services/2006/types");
-					oofSettingsWriter.Write(writer, value.C);
+					oofSettingsWriter.Write(writer, value.OofSettings);
 				}
 			}
 			// AllowExternalOof is written only when it was marked as specified, and it goes in the

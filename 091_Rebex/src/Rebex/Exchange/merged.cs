@@ -105,8 +105,8 @@ namespace Rebex.Exchange {
                 ValueWriter.Write(writer, value.TotalItemsInView, "TotalItemsInView", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
             }
             // A null member list writes no Mailbox elements. An empty list does the same.
-            if (value.D != null) {
-                foreach (EwsEmailAddress item in value.D) {
+            if (value.Mailbox != null) {
+                foreach (EwsEmailAddress item in value.Mailbox) {
                     // Only items whose runtime type is exactly EwsEmailAddress are written. Instances of a
                     // subclass are skipped without any error. A null item would throw at GetType.
                     if (item.GetType() == typeof(EwsEmailAddress)) {
@@ -704,8 +704,8 @@ namespace Rebex.Exchange {
             if (value.TotalItemsInViewSpecified) {
                 ValueWriter.Write(writer, value.TotalItemsInView, "TotalItemsInView", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
             }
-            if (value.D != null) {
-                foreach (Resolution item in value.D) {
+            if (value.Resolution != null) {
+                foreach (Resolution item in value.Resolution) {
                     // Only entries whose type is exactly Resolution are written. Subclass instances are
                     // skipped, and a null entry would throw at GetType.
                     if (item.GetType() == typeof(Resolution)) {
@@ -892,14 +892,14 @@ namespace Rebex.Exchange {
             }
             // The two type checks are independent and compare exact types. Content of any other
             // type, including a subclass of either one, writes nothing after the paging values.
-            if (value.D != null) {
-                if (value.D.GetType() == typeof(ArrayOfGroupedItems)) {
+            if (value.Item != null) {
+                if (value.Item.GetType() == typeof(ArrayOfGroupedItems)) {
                     groupsSerializer = GroupsSerializer.GetInstance("Groups", "http://schemas.microsoft.com/exchange/services/2006/types");
-                    groupsSerializer.Write(writer, (ArrayOfGroupedItems)value.D);
+                    groupsSerializer.Write(writer, (ArrayOfGroupedItems)value.Item);
                 }
-                if (value.D.GetType() == typeof(ArrayOfRealItems)) {
+                if (value.Item.GetType() == typeof(ArrayOfRealItems)) {
                     this.itemsSerializer = ArrayOfRealItemsWriter.GetWriter("Items", "http://schemas.microsoft.com/exchange/services/2006/types");
-                    this.itemsSerializer.Write(writer, (ArrayOfRealItems)value.D);
+                    this.itemsSerializer.Write(writer, (ArrayOfRealItems)value.Item);
                 }
             }
             if (ElementName != null) {

@@ -82,15 +82,15 @@ namespace Rebex.Exchange {
 						{
 						case "AlternatePublicFolderIdType":
 							this.publicFolderIdSerializer = AlternatePublicFolderIdReader.GetReader("AlternateId");
-							message.WY = this.publicFolderIdSerializer.Read(reader.ReadSubtree());
+							message.AlternateId = this.publicFolderIdSerializer.Read(reader.ReadSubtree());
 							break;
 						case "AlternatePublicFolderItemIdType":
 							this.publicFolderItemIdSerializer = AlternatePublicFolderItemIdReader.GetReader("AlternateId");
-							message.WY = this.publicFolderItemIdSerializer.Read(reader.ReadSubtree());
+							message.AlternateId = this.publicFolderItemIdSerializer.Read(reader.ReadSubtree());
 							break;
 						case "AlternateIdType":
 							this.alternateIdSerializer = AlternateIdReader.GetReader("AlternateId");
-							message.WY = this.alternateIdSerializer.Read(reader.ReadSubtree());
+							message.AlternateId = this.alternateIdSerializer.Read(reader.ReadSubtree());
 							break;
 						}
 						// ReadSubtree leaves the outer reader on the AlternateId start tag; this
@@ -168,7 +168,7 @@ namespace Rebex.Exchange {
 				{
 					// Only text nodes carry the culture name; if several text nodes appear, the
 					// last one wins.
-					culture.C = reader.Value;
+					culture.Value = reader.Value;
 				}
 				if (this.NeedsAdvance)
 				{
@@ -218,7 +218,7 @@ namespace Rebex.Exchange {
 							this.responseMessageSerializer = ResponseMessageReader.GetReader("ResponseMessage");
 							// Only the last ResponseMessage element read is kept; an earlier one
 							// is overwritten.
-							response.D = this.responseMessageSerializer.Read(reader.ReadSubtree());
+							response.ResponseMessage = this.responseMessageSerializer.Read(reader.ReadSubtree());
 							// Moves the outer reader past the element consumed through
 							// ReadSubtree, so the next sibling is examined.
 							this.SkipToEndElement(reader, "ResponseMessage");

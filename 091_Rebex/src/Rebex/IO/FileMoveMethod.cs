@@ -1,12 +1,12 @@
 namespace Rebex.IO
 {
     /// <summary>
-    /// D is 0, so an unassigned field of this type holds D.
+    /// Begin is 0, so an unassigned field of this type holds Begin.
     /// </summary>
     internal enum FileMoveMethod
     {
-        D,
-        C,
-        O
+        Begin,
+        Current,
+        End
     }
 }

@@ -14,14 +14,14 @@ namespace Rebex.IO
 	}
 
 	/// <summary>
-	/// A window from..to of a SmartMemoryStream, read (WindowMode.C) or written (WindowMode.O) through its own position.
+	/// A window from..to of a SmartMemoryStream, read (WindowMode.Read) or written (WindowMode.Write) through its own position.
 	/// </summary>
 	internal class MemoryWindowStream : Stream
 	{
 		internal enum WindowMode
 		{
-			C,
-			O,
+			Read,
+			Write,
 		}
 
 		private readonly SmartMemoryStream _owner;
@@ -42,9 +42,9 @@ namespace Rebex.IO
 			_mode = mode;
 		}
 
-		public override bool CanRead { get { return _mode == WindowMode.C; } }
+		public override bool CanRead { get { return _mode == WindowMode.Read; } }
 		public override bool CanSeek { get { return true; } }
-		public override bool CanWrite { get { return _mode == WindowMode.O; } }
+		public override bool CanWrite { get { return _mode == WindowMode.Write; } }
 		public override long Length { get { return _to - _from; } }
 
 		public override long Position

@@ -377,7 +377,7 @@ namespace Rebex.IO
 		/// <returns>Streem from desired offset to desired length.</returns>
 		public MemoryWindowStream CreateReadingStream(long from, long to)
 		{
-			return new MemoryWindowStream(this, from, to, MemoryWindowStream.WindowMode.C);
+			return new MemoryWindowStream(this, from, to, MemoryWindowStream.WindowMode.Read);
 		}
 
 		/// <summary>
@@ -388,7 +388,7 @@ namespace Rebex.IO
 		/// <returns>Streem from desired offset to desired length.</returns>
 		public MemoryWindowStream CreateWritingStream(long from, long to)
 		{
-			return new MemoryWindowStream(this, from, to, MemoryWindowStream.WindowMode.O);
+			return new MemoryWindowStream(this, from, to, MemoryWindowStream.WindowMode.Write);
 		}
 
 		#endregion

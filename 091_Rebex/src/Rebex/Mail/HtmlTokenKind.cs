@@ -5,9 +5,9 @@ namespace Rebex.Mail
     /// </summary>
     internal enum HtmlTokenKind
     {
-        D,
-        C,
-        O,
-        A
+        End,
+        Tag,
+        Text,
+        Comment
     }
 }

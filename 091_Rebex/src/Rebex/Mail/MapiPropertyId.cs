@@ -5,21 +5,21 @@ namespace Rebex.Mail
     /// </summary>
     internal enum MapiPropertyId
     {
-        D = 125,
-        C = 4105,
-        O = 4115,
-        A = 3098,
-        T = 3103,
-        J = 3586,
-        R = 3587,
-        Q = 3588,
-        U = 3613,
-        L = 4094,
-        N = 12289,
-        V = 12295,
-        Z = 14081,
-        I = 14087,
-        B = 14094,
-        M = 14098
+        TransportMessageHeaders = 125,
+        RtfCompressed = 4105,
+        BodyHtml = 4115,
+        SenderName = 3098,
+        SenderEmailAddress = 3103,
+        DisplayBcc = 3586,
+        DisplayCc = 3587,
+        DisplayTo = 3588,
+        NormalizedSubject = 3613,
+        ObjectType = 4094,
+        DisplayName = 12289,
+        CreationTime = 12295,
+        AttachDataBinary = 14081,
+        AttachLongFilename = 14087,
+        AttachMimeTag = 14094,
+        AttachContentId = 14098
     }
 }

@@ -48,7 +48,7 @@ namespace Rebex.Net
 		/// </summary>
 		public SSO ReasonCode
 		{
-			get { return (this.reasonCode >= 1 && this.reasonCode <= 15) ? (SSO)this.reasonCode : SSO.D; }
+			get { return (this.reasonCode >= 1 && this.reasonCode <= 15) ? (SSO)this.reasonCode : SSO.Unknown; }
 		}
 
 		/// <summary>

@@ -38,7 +38,7 @@ namespace Rebex.Net
                 KexDhInitMessage initPacket = new KexDhInitMessage(clientContrib);
                 session.WritePacket(initPacket, true);
 
-                byte[] responsePacket = session.ReadPacket((byte)SshMessageNumber.L);
+                byte[] responsePacket = session.ReadPacket((byte)SshMessageNumber.KexDhReply);
                 KexDhReplyMessage reply = new KexDhReplyMessage(responsePacket, 0, responsePacket.Length, EncodingTools.ASCII);
                 sshHostKey = reply.GetHostKey();
                 serverContrib = reply.GetServerValue();

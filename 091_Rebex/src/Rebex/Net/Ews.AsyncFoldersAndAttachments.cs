@@ -1029,7 +1029,7 @@ namespace Rebex.Net
                     ItemInfoResponseMessage response = Owner.GetResponseMessage<ItemInfoResponseMessage>(Owner.soapClient.GetItem(request));
                     // An empty or missing item list counts as "not found" as well, so false is
                     // returned in both that case and the error case below.
-                    return response.Items != null && response.Items.D != null && response.Items.D.Length != 0;
+                    return response.Items != null && response.Items.Items != null && response.Items.Items.Length != 0;
                 }
                 catch (EwsException ex)
                 {

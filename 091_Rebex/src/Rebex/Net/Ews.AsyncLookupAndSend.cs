@@ -60,11 +60,11 @@ namespace Rebex.Net
 		/// </summary>
 		/// <exception cref="ArgumentNullException"><c>result</c> is <c>null</c>.</exception>
 		/// <exception cref="ArgumentException">Result does not represent operation started by <see cref="BeginFindFolder"/>.</exception>
-		internal EwsFolderInfo EndFindFolder(IAsyncResult AR)
+		internal EwsFolderInfo EndFindFolder(IAsyncResult asyncResult)
 		{
-			// The result is cast from object. It is valid only when AR came from BeginFindFolder,
+			// The result is cast from object. It is valid only when asyncResult came from BeginFindFolder,
 			// and EndOperation checks the action before the cast happens.
-			return (EwsFolderInfo)EndAsyncOperation(AR, this, "FindFolder", new Enum[] { AsyncOperation.FindFolder });
+			return (EwsFolderInfo)EndAsyncOperation(asyncResult, this, "FindFolder", new Enum[] { AsyncOperation.FindFolder });
 		}
 
 		/// <summary>
@@ -102,9 +102,9 @@ namespace Rebex.Net
 		/// </summary>
 		/// <exception cref="ArgumentNullException"><c>result</c> is <c>null</c>.</exception>
 		/// <exception cref="ArgumentException">Result does not represent operation started by <see cref="BeginGetFolderInfo"/>.</exception>
-		internal EwsFolderInfo EndGetFolderInfo(IAsyncResult AR)
+		internal EwsFolderInfo EndGetFolderInfo(IAsyncResult asyncResult)
 		{
-			return (EwsFolderInfo)EndAsyncOperation(AR, this, "GetFolderInfo", new Enum[] { AsyncOperation.GetFolderInfo });
+			return (EwsFolderInfo)EndAsyncOperation(asyncResult, this, "GetFolderInfo", new Enum[] { AsyncOperation.GetFolderInfo });
 		}
 
 		/// <summary>
@@ -145,9 +145,9 @@ namespace Rebex.Net
 		/// </summary>
 		/// <exception cref="ArgumentNullException"><c>result</c> is <c>null</c>.</exception>
 		/// <exception cref="ArgumentException">Result does not represent operation started by <see cref="BeginGetUpdatedFolders"/>.</exception>
-		internal EwsUpdatedFoldersInfo EndGetUpdatedFolders(IAsyncResult AR)
+		internal EwsUpdatedFoldersInfo EndGetUpdatedFolders(IAsyncResult asyncResult)
 		{
-			return (EwsUpdatedFoldersInfo)EndAsyncOperation(AR, this, "GetUpdatedFolders", new Enum[] { AsyncOperation.GetUpdatedFolders });
+			return (EwsUpdatedFoldersInfo)EndAsyncOperation(asyncResult, this, "GetUpdatedFolders", new Enum[] { AsyncOperation.GetUpdatedFolders });
 		}
 
 		/// <summary>
@@ -229,9 +229,9 @@ namespace Rebex.Net
 		/// </summary>
 		/// <exception cref="ArgumentNullException"><c>result</c> is <c>null</c>.</exception>
 		/// <exception cref="ArgumentException">Result does not represent operation started by <see cref="BeginGetFolderList"/>.</exception>
-		internal IList<EwsFolderInfo> EndGetFolderList(IAsyncResult AR)
+		internal IList<EwsFolderInfo> EndGetFolderList(IAsyncResult asyncResult)
 		{
-			return (IList<EwsFolderInfo>)EndAsyncOperation(AR, this, "GetFolderList", new Enum[] { AsyncOperation.GetFolderList });
+			return (IList<EwsFolderInfo>)EndAsyncOperation(asyncResult, this, "GetFolderList", new Enum[] { AsyncOperation.GetFolderList });
 		}
 
 		/// <summary>
@@ -294,9 +294,9 @@ namespace Rebex.Net
 		/// </summary>
 		/// <exception cref="ArgumentNullException"><c>result</c> is <c>null</c>.</exception>
 		/// <exception cref="ArgumentException">Result does not represent operation started by <see cref="BeginGetFolderId"/>.</exception>
-		internal EwsFolderId EndGetFolderId(IAsyncResult AR)
+		internal EwsFolderId EndGetFolderId(IAsyncResult asyncResult)
 		{
-			return (EwsFolderId)EndAsyncOperation(AR, this, "GetFolderId", new Enum[] { AsyncOperation.GetFolderId });
+			return (EwsFolderId)EndAsyncOperation(asyncResult, this, "GetFolderId", new Enum[] { AsyncOperation.GetFolderId });
 		}
 
 		/// <summary>
@@ -339,9 +339,9 @@ namespace Rebex.Net
 		/// </summary>
 		/// <exception cref="ArgumentNullException"><c>result</c> is <c>null</c>.</exception>
 		/// <exception cref="ArgumentException">Result does not represent operation started by <see cref="BeginStoreItem"/>.</exception>
-		internal EwsItemId EndStoreItem(IAsyncResult AR)
+		internal EwsItemId EndStoreItem(IAsyncResult asyncResult)
 		{
-			return (EwsItemId)EndAsyncOperation(AR, this, "StoreItem", new Enum[] { AsyncOperation.StoreItem });
+			return (EwsItemId)EndAsyncOperation(asyncResult, this, "StoreItem", new Enum[] { AsyncOperation.StoreItem });
 		}
 
 		/// <summary>
@@ -414,11 +414,11 @@ namespace Rebex.Net
 		/// </summary>
 		/// <exception cref="ArgumentNullException"><c>result</c> is <c>null</c>.</exception>
 		/// <exception cref="ArgumentException">Result does not represent operation started by one of the <c>BeginStoreMessage</c> overloads.</exception>
-		internal EwsItemId EndStoreMessage(IAsyncResult AR)
+		internal EwsItemId EndStoreMessage(IAsyncResult asyncResult)
 		{
 			// Both store actions are accepted, because the MailMessage and MimeMessage overloads
 			// of BeginStoreMessage share this End method.
-			return (EwsItemId)EndAsyncOperation(AR, this, "StoreMessage", new Enum[] { AsyncOperation.StoreMailMessage, AsyncOperation.StoreMimeMessage });
+			return (EwsItemId)EndAsyncOperation(asyncResult, this, "StoreMessage", new Enum[] { AsyncOperation.StoreMailMessage, AsyncOperation.StoreMimeMessage });
 		}
 
 		/// <summary>
@@ -487,9 +487,9 @@ namespace Rebex.Net
 		/// </summary>
 		/// <exception cref="ArgumentNullException"><c>result</c> is <c>null</c>.</exception>
 		/// <exception cref="ArgumentException">Result does not represent operation started by <see cref="BeginProvisionHeaders"/>.</exception>
-		internal void EndProvisionHeaders(IAsyncResult AR)
+		internal void EndProvisionHeaders(IAsyncResult asyncResult)
 		{
-			EndAsyncOperation(AR, this, "ProvisionHeaders", new Enum[] { AsyncOperation.ProvisionHeaders });
+			EndAsyncOperation(asyncResult, this, "ProvisionHeaders", new Enum[] { AsyncOperation.ProvisionHeaders });
 		}
 
 		/// <summary>
@@ -903,12 +903,12 @@ namespace Rebex.Net
 		/// </summary>
 		/// <exception cref="ArgumentNullException"><c>result</c> is <c>null</c>.</exception>
 		/// <exception cref="ArgumentException">Result does not represent operation started by <see cref="BeginSendMessage"/>.</exception>
-		internal void EndSendMessage(IAsyncResult AR)
+		internal void EndSendMessage(IAsyncResult asyncResult)
 		{
 			// One End method serves every send overload. Any of these five actions is accepted, so
 			// an IAsyncResult from any BeginSendMessage variant may be passed in. If a new send
 			// action is added, it must also be listed here.
-			EndAsyncOperation(AR, this, "SendMessage", new Enum[] { AsyncOperation.SendMailMessage, AsyncOperation.SendMimeMessage, AsyncOperation.SendNewMessage, AsyncOperation.SendNewMessageFrom, AsyncOperation.SendItem });
+			EndAsyncOperation(asyncResult, this, "SendMessage", new Enum[] { AsyncOperation.SendMailMessage, AsyncOperation.SendMimeMessage, AsyncOperation.SendNewMessage, AsyncOperation.SendNewMessageFrom, AsyncOperation.SendItem });
 		}
 
 		/// <summary>
@@ -981,9 +981,9 @@ namespace Rebex.Net
 		/// </summary>
 		/// <exception cref="ArgumentNullException"><c>result</c> is <c>null</c>.</exception>
 		/// <exception cref="ArgumentException">Result does not represent operation started by one of the <c>BeginDeleteItem</c> overloads.</exception>
-		internal void EndDeleteItem(IAsyncResult AR)
+		internal void EndDeleteItem(IAsyncResult asyncResult)
 		{
-			EndAsyncOperation(AR, this, "DeleteItem", new Enum[] { AsyncOperation.DeleteItem });
+			EndAsyncOperation(asyncResult, this, "DeleteItem", new Enum[] { AsyncOperation.DeleteItem });
 		}
 
 
@@ -1028,9 +1028,9 @@ namespace Rebex.Net
 		/// </summary>
 		/// <exception cref="ArgumentNullException"><c>result</c> is <c>null</c>.</exception>
 		/// <exception cref="ArgumentException">Result does not represent operation started by <see cref="BeginCopyItem"/>.</exception>
-		internal EwsItemId EndCopyItem(IAsyncResult AR)
+		internal EwsItemId EndCopyItem(IAsyncResult asyncResult)
 		{
-			return (EwsItemId)EndAsyncOperation(AR, this, "CopyItem", new Enum[] { AsyncOperation.CopyItem });
+			return (EwsItemId)EndAsyncOperation(asyncResult, this, "CopyItem", new Enum[] { AsyncOperation.CopyItem });
 		}
 
 		/// <summary>
@@ -1073,9 +1073,9 @@ namespace Rebex.Net
 		/// </summary>
 		/// <exception cref="ArgumentNullException"><c>result</c> is <c>null</c>.</exception>
 		/// <exception cref="ArgumentException">Result does not represent operation started by <see cref="BeginMoveItem"/>.</exception>
-		internal EwsItemId EndMoveItem(IAsyncResult AR)
+		internal EwsItemId EndMoveItem(IAsyncResult asyncResult)
 		{
-			return (EwsItemId)EndAsyncOperation(AR, this, "MoveItem", new Enum[] { AsyncOperation.MoveItem });
+			return (EwsItemId)EndAsyncOperation(asyncResult, this, "MoveItem", new Enum[] { AsyncOperation.MoveItem });
 		}
 
 		/// <summary>
@@ -1128,11 +1128,11 @@ namespace Rebex.Net
 		/// </summary>
 		/// <exception cref="ArgumentNullException"><c>result</c> is <c>null</c>.</exception>
 		/// <exception cref="ArgumentException">Result does not represent operation started by <see cref="BeginExportItem"/>.</exception>
-		internal byte[] EndExportItem(IAsyncResult AR)
+		internal byte[] EndExportItem(IAsyncResult asyncResult)
 		{
 			// The exported data is returned as a raw byte array. Callers can feed it to ImportItem
 			// unchanged.
-			return (byte[])EndAsyncOperation(AR, this, "ExportItem", new Enum[] { AsyncOperation.ExportItem });
+			return (byte[])EndAsyncOperation(asyncResult, this, "ExportItem", new Enum[] { AsyncOperation.ExportItem });
 		}
 
 		/// <summary>

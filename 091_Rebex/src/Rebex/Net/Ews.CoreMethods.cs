@@ -94,7 +94,7 @@ namespace Rebex.Net
 			request.ItemShape = new ItemShape();
 			request.ItemShape.BaseShape = shape;
 			request.SyncFolderId = new TargetFolderId();
-			request.SyncFolderId.D = ToNativeFolderId(folderId);
+			request.SyncFolderId.Item = ToNativeFolderId(folderId);
 
 			SyncFolderItemsResponseMessage response = GetResponseMessage<SyncFolderItemsResponseMessage>(soapClient.SyncFolderItems(request));
 			EwsUpdatedItemsInfo result = new EwsUpdatedItemsInfo(response.SyncState);
@@ -104,7 +104,7 @@ namespace Rebex.Net
 			{
 				result.IsLastResult = response.IncludesLastItemInRange;
 			}
-			UnpackItemChanges(response.TY, result);
+			UnpackItemChanges(response.Changes, result);
 			return result;
 		}
 
@@ -217,12 +217,12 @@ namespace Rebex.Net
 			FindItemParent response = FindNativeItems(folderId, fields, page, null);
 
 			// initialize item collection
-			ArrayOfRealItems fiResult = response.D as ArrayOfRealItems;
+			ArrayOfRealItems fiResult = response.Item as ArrayOfRealItems;
 			EwsItemCollection items = new EwsItemCollection();
 			CopyPageViewInfo(items.PageResult, response);
-			if (fiResult.D != null)
+			if (fiResult.Items != null)
 			{
-				foreach (Item item in fiResult.D)
+				foreach (Item item in fiResult.Items)
 				{
 					Message msg = item as Message;
 					if (msg != null)
@@ -248,12 +248,12 @@ namespace Rebex.Net
 			FindItemParent response = FindNativeItems(folderId, fields, page, null);
 
 			// initialize message collection
-			ArrayOfRealItems fiResult = response.D as ArrayOfRealItems;
+			ArrayOfRealItems fiResult = response.Item as ArrayOfRealItems;
 			EwsMessageCollection items = new EwsMessageCollection();
 			CopyPageViewInfo(items.PageResult, response);
-			if (fiResult.D != null)
+			if (fiResult.Items != null)
 			{
-				foreach (Item item in fiResult.D)
+				foreach (Item item in fiResult.Items)
 				{
 					Message msg = item as Message;
 
@@ -304,13 +304,13 @@ namespace Rebex.Net
 			// All non-null filters are combined with AND, so an item must match every one.
 			EwsSearchParameter criteria = EwsSearchParameter.And(validFilters.ToArray());
 			FindItemParent response = FindNativeItems(folderId, fields, page, criteria);
-			ArrayOfRealItems fiResult = response.D as ArrayOfRealItems;
+			ArrayOfRealItems fiResult = response.Item as ArrayOfRealItems;
 
 			EwsItemCollection items = new EwsItemCollection();
 			CopyPageViewInfo(items.PageResult, response);
-			if (fiResult.D != null)
+			if (fiResult.Items != null)
 			{
-				foreach (Item item in fiResult.D)
+				foreach (Item item in fiResult.Items)
 				{
 					Message msg = item as Message;
 					if (msg != null)
@@ -355,13 +355,13 @@ namespace Rebex.Net
 
 			EwsSearchParameter criteria = EwsSearchParameter.And(validFilters.ToArray());
 			FindItemParent response = FindNativeItems(folderId, fields, page, criteria);
-			ArrayOfRealItems fiResult = response.D as ArrayOfRealItems;
+			ArrayOfRealItems fiResult = response.Item as ArrayOfRealItems;
 
 			EwsMessageCollection items = new EwsMessageCollection();
 			CopyPageViewInfo(items.PageResult, response);
-			if (fiResult.D != null)
+			if (fiResult.Items != null)
 			{
-				foreach (Item item in fiResult.D)
+				foreach (Item item in fiResult.Items)
 				{
 					Message msg = item as Message;
 					if (msg != null)
@@ -454,7 +454,7 @@ namespace Rebex.Net
 				request.SyncState = syncState;
 			}
 			request.SyncFolderId = new TargetFolderId();
-			request.SyncFolderId.D = ToNativeFolderId(folderId);
+			request.SyncFolderId.Item = ToNativeFolderId(folderId);
 
 			// submit request
 			SyncFolderHierarchyResponseMessage response = GetResponseMessage<SyncFolderHierarchyResponseMessage>(soapClient.SyncFolderHierarchy(request));
@@ -464,7 +464,7 @@ namespace Rebex.Net
 			{
 				result.IsLastResult = response.IncludesLastFolderInRange;
 			}
-			UnpackFolderChange(response.TY, result);
+			UnpackFolderChange(response.Changes, result);
 			return result;
 		}
 		#endregion
@@ -605,7 +605,7 @@ namespace Rebex.Net
 			// Each header becomes an extended property in the InternetHeaders property set, so
 			// saving one message carrying all of them provisions every name in a single round
 			// trip.
-			message.YW = xHeaders.ToArray();
+			message.ExtendedProperties = xHeaders.ToArray();
 
 			// save message in EWS
 			EwsEmailAddress[] toRecipients = new EwsEmailAddress[] { new EwsEmailAddress { EmailAddress = "user@example.org" } };
@@ -617,7 +617,7 @@ namespace Rebex.Net
 				MessageDispositionSpecified = true,
 				Items = new ArrayOfItems
 				{
-					D = new Item[] { message }
+					Items = new Item[] { message }
 				}
 			};
 			ItemInfoResponseMessage response = GetResponseMessage<ItemInfoResponseMessage>(soapClient.CreateItem(req));
@@ -719,7 +719,7 @@ namespace Rebex.Net
 			if (saveFolderId != null)
 			{
 				request.SavedItemFolderId = new TargetFolderId();
-				request.SavedItemFolderId.D = ToNativeFolderId(saveFolderId);
+				request.SavedItemFolderId.Item = ToNativeFolderId(saveFolderId);
 			}
 			// Saving a copy is requested only when a folder is given, matching the folder set
 			// above.
@@ -767,7 +767,7 @@ namespace Rebex.Net
 				request.ReturnNewItemIdsSpecified = true;
 			}
 			request.ToFolderId = new TargetFolderId();
-			request.ToFolderId.D = ToNativeFolderId(destinationFolderId);
+			request.ToFolderId.Item = ToNativeFolderId(destinationFolderId);
 
 			ItemInfoResponseMessage response = GetResponseMessage<ItemInfoResponseMessage>(soapClient.CopyItem(request));
 			Item item = GetFirstItem<Item>(response.Items);
@@ -790,7 +790,7 @@ namespace Rebex.Net
 				request.ReturnNewItemIdsSpecified = true;
 			}
 			request.ToFolderId = new TargetFolderId();
-			request.ToFolderId.D = ToNativeFolderId(destinationFolderId);
+			request.ToFolderId.Item = ToNativeFolderId(destinationFolderId);
 
 			// submit the request
 			ItemInfoResponseMessage response = GetResponseMessage<ItemInfoResponseMessage>(soapClient.MoveItem(request));
@@ -852,7 +852,7 @@ namespace Rebex.Net
 			CopyFolderType request = new CopyFolderType();
 			request.FolderIds = ToNativeFolderIds(srcFolderId);
 			request.ToFolderId = new TargetFolderId();
-			request.ToFolderId.D = ToNativeFolderId(destFolderId);
+			request.ToFolderId.Item = ToNativeFolderId(destFolderId);
 
 			FolderInfoResponseMessage response = GetResponseMessage<FolderInfoResponseMessage>(soapClient.CopyFolder(request));
 

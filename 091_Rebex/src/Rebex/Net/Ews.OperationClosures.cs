@@ -150,7 +150,7 @@ namespace Rebex.Net
 			{
 				MoveFolderType moveFolder = new MoveFolderType();
 				moveFolder.ToFolderId = new TargetFolderId();
-				moveFolder.ToFolderId.D = this.Owner.ToNativeFolderId(this.TargetFolderId);
+				moveFolder.ToFolderId.Item = this.Owner.ToNativeFolderId(this.TargetFolderId);
 				BaseFolderId folderId = this.Owner.ToNativeFolderId(this.FolderId);
 				moveFolder.FolderIds = new BaseFolderId[] { folderId };
 				// A move returns the folder under a new id, and the caller must use that id from
@@ -227,7 +227,7 @@ namespace Rebex.Net
 				content.MimeContent.CharacterSet = "UTF-8";
 				// The message bytes travel as base64 MIME content tagged UTF-8, and the content
 				// type below marks the attachment as an RFC 822 message.
-				content.MimeContent.C = Convert.ToBase64String(this.MimeContent);
+				content.MimeContent.Value = Convert.ToBase64String(this.MimeContent);
 				ItemAttachment itemAttachment = new ItemAttachment();
 				itemAttachment.Name = this.Name;
 				// The two extra flags are set only when the configured Exchange version is 5 or
@@ -237,7 +237,7 @@ namespace Rebex.Net
 					itemAttachment.IsInline = false;
 					itemAttachment.IsInlineSpecified = true;
 				}
-				itemAttachment.M = content;
+				itemAttachment.Item = content;
 				itemAttachment.ContentType = "message/rfc822";
 				CreateAttachmentType createAttachment = new CreateAttachmentType();
 				createAttachment.ParentItemId = Ews.ToNativeItemId(this.ItemId);
@@ -276,7 +276,7 @@ namespace Rebex.Net
 				{
 					ItemAttachment itemAttachment = (ItemAttachment) attachment;
 					MimeMessage m = new MimeMessage();
-					byte[] bytes = Convert.FromBase64String(itemAttachment.M.MimeContent.C);
+					byte[] bytes = Convert.FromBase64String(itemAttachment.Item.MimeContent.Value);
 					m.Load(new MemoryStream(bytes));
 					MailMessage mail = new MailMessage(m);
 					attach = new Attachment(mail);
@@ -322,14 +322,14 @@ namespace Rebex.Net
 				resolveNames.SearchScope = ResolveNamesSearchScopeType.ActiveDirectoryContacts;
 				resolveNames.ReturnFullContactData = false;
 				ResolveNamesResponseMessage response = this.Owner.GetResponseMessage<ResolveNamesResponseMessage>(this.Owner.soapClient.ResolveNames(resolveNames));
-				if (response.ResolutionSet == null || response.ResolutionSet.D == null)
+				if (response.ResolutionSet == null || response.ResolutionSet.Resolution == null)
 				{
 					throw new EwsException("Resolution set was not found in a ResolveName response.", EwsExceptionStatus.UnexpectedResponse);
 				}
 				List<EwsResolvedName> rn = new List<EwsResolvedName>();
-				foreach (Resolution resolution in response.ResolutionSet.D)
+				foreach (Resolution resolution in response.ResolutionSet.Resolution)
 				{
-					// Resolutions whose D is null are skipped, so the returned list may be shorter
+					// Resolutions whose Mailbox is null are skipped, so the returned list may be shorter
 					// than the server's set, or empty.
 					if (resolution.Mailbox != null)
 					{
@@ -353,14 +353,14 @@ namespace Rebex.Net
 			public EwsFolderId RenameFolder()
 			{
 				FolderChangeType folderChange = new FolderChangeType();
-				folderChange.D = this.Owner.ToNativeFolderId(this.FolderId);
+				folderChange.FolderId = this.Owner.ToNativeFolderId(this.FolderId);
 				PathToUnindexedField field = new PathToUnindexedField();
 				field.FieldURI = UnindexedFieldURIType.folderDisplayName;
 				Folder folder = new Folder();
 				folder.DisplayName = this.NewName;
 				SetFolderFieldType setField = new SetFolderFieldType();
-				setField.D = field;
-				setField.C = folder;
+				setField.Path = field;
+				setField.Folder = folder;
 				folderChange.Updates = new FolderChangeDescriptionType[] { setField };
 				UpdateFolderType updateFolder = new UpdateFolderType();
 				updateFolder.FolderChanges = new FolderChangeType[] { folderChange };
@@ -395,8 +395,8 @@ namespace Rebex.Net
 					return new EwsItemId(this.ItemId.Value);
 				}
 				ItemChangeType itemChange = new ItemChangeType();
-				itemChange.D = Ews.ToNativeItemId(this.ItemId);
-				((ItemId) itemChange.D).ChangeKey = this.ItemId.GetNativeChangeKey();
+				itemChange.ItemId = Ews.ToNativeItemId(this.ItemId);
+				((ItemId) itemChange.ItemId).ChangeKey = this.ItemId.GetNativeChangeKey();
 				List<ItemChangeDescriptionType> fields = this.Metadata.GetItemChanges();
 				itemChange.Updates = fields.ToArray();
 				UpdateItemType updateItem = new UpdateItemType();
@@ -405,11 +405,11 @@ namespace Rebex.Net
 				updateItem.MessageDisposition = MessageDispositionType.SaveOnly;
 				updateItem.MessageDispositionSpecified = true;
 				UpdateItemResponseMessage response = this.Owner.GetResponseMessage<UpdateItemResponseMessage>(this.Owner.soapClient.UpdateItem(updateItem));
-				if (response.Items == null || response.Items.D == null || response.Items.D.Length == 0)
+				if (response.Items == null || response.Items.Items == null || response.Items.Items.Length == 0)
 				{
 					throw new EwsException("Updated items was not found in the response.", EwsExceptionStatus.UnexpectedResponse);
 				}
-				return new EwsItemId(response.Items.D[0].ItemId.Id, response.Items.D[0].ItemId.ChangeKey);
+				return new EwsItemId(response.Items.Items[0].ItemId.Id, response.Items.Items[0].ItemId.ChangeKey);
 			}
 		}
 #endif

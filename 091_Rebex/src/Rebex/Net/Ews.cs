@@ -180,29 +180,29 @@ namespace Rebex.Net
 
 		private void UnpackItemChanges(Exchange.SyncFolderItemsChanges changes, EwsUpdatedItemsInfo info)
 		{
-			// C holds the kind of each change and D its payload at the same index. The two arrays
+			// ItemsElementName holds the kind of each change and Items its payload at the same index. The two arrays
 			// are read in step.
-			for (int i = 0; i < changes.C.Length; i++)
+			for (int i = 0; i < changes.ItemsElementName.Length; i++)
 			{
-				switch (changes.C[i])
+				switch (changes.ItemsElementName[i])
 				{
 					case Exchange.ItemsChoiceType2.Create:
 					case Exchange.ItemsChoiceType2.Update:
-						Exchange.SyncFolderItemsCreateOrUpdate innerInfo = (Exchange.SyncFolderItemsCreateOrUpdate)changes.D[i];
+						Exchange.SyncFolderItemsCreateOrUpdate innerInfo = (Exchange.SyncFolderItemsCreateOrUpdate)changes.Items[i];
 						EwsItemInfo item;
 						// Message payloads are wrapped as EwsMessageInfo so callers can use
 						// message fields. Everything else becomes plain item info.
-						if (innerInfo.D is Exchange.Message)
+						if (innerInfo.Item is Exchange.Message)
 						{
-							item = new EwsMessageInfo((Exchange.Message)(innerInfo.D));
+							item = new EwsMessageInfo((Exchange.Message)(innerInfo.Item));
 						}
 						else
 						{
-							item = new EwsItemInfo(innerInfo.D);
+							item = new EwsItemInfo(innerInfo.Item);
 						}
 
 						// Create and Update share the unpacking. Only the target list differs.
-						if (changes.C[i] == Exchange.ItemsChoiceType2.Create)
+						if (changes.ItemsElementName[i] == Exchange.ItemsChoiceType2.Create)
 						{
 							info.Created.Add(item);
 						}
@@ -213,15 +213,15 @@ namespace Rebex.Net
 						break;
 
 					case Exchange.ItemsChoiceType2.Delete:
-						Exchange.SyncFolderItemsDelete deleted = (Exchange.SyncFolderItemsDelete)changes.D[i];
-						info.Deleted.Add(new EwsItemId(deleted.D.Id, deleted.D.ChangeKey));
+						Exchange.SyncFolderItemsDelete deleted = (Exchange.SyncFolderItemsDelete)changes.Items[i];
+						info.Deleted.Add(new EwsItemId(deleted.ItemId.Id, deleted.ItemId.ChangeKey));
 						break;
 
 					case Exchange.ItemsChoiceType2.ReadFlagChange:
-						Exchange.SyncFolderItemsReadFlag readFlagMessage = (Exchange.SyncFolderItemsReadFlag)changes.D[i];
+						Exchange.SyncFolderItemsReadFlag readFlagMessage = (Exchange.SyncFolderItemsReadFlag)changes.Items[i];
 						// A read-flag change carries only the id and the new flag value, not a
 						// full item.
-						info.ReadFlagChanged.Add(new EwsItemReadFlagInfo(new EwsItemId(readFlagMessage.D.Id, readFlagMessage.D.ChangeKey), readFlagMessage.IsRead));
+						info.ReadFlagChanged.Add(new EwsItemReadFlagInfo(new EwsItemId(readFlagMessage.ItemId.Id, readFlagMessage.ItemId.ChangeKey), readFlagMessage.IsRead));
 						break;
 
 					// An unknown change kind fails the whole batch instead of being dropped
@@ -1490,7 +1490,7 @@ namespace Rebex.Net
 			Exchange.PathToUnindexedField displayNameField = EwsSearchParameterHelper.CreateLeftSide(Exchange.UnindexedFieldURIType.folderDisplayName);
 			Exchange.ConstantValue nameConstant = EwsSearchParameterHelper.CreateConstant(name);
 			request.Restriction = new Exchange.Restriction();
-			request.Restriction.D = EwsSearchParameterHelper.Equal(displayNameField, nameConstant);
+			request.Restriction.Item = EwsSearchParameterHelper.Equal(displayNameField, nameConstant);
 
 			// do the search
 			Exchange.FindFolderResponseMessage response = GetResponseMessage<Exchange.FindFolderResponseMessage>(soapClient.FindFolder(request));
@@ -1626,17 +1626,17 @@ namespace Rebex.Net
 
 		private void UnpackFolderChange(Exchange.SyncFolderHierarchyChanges changes, EwsUpdatedFoldersInfo info)
 		{
-			for (int i = 0; i < changes.C.Length; i++)
+			for (int i = 0; i < changes.ItemsElementName.Length; i++)
 			{
-				switch (changes.C[i])
+				switch (changes.ItemsElementName[i])
 				{
 					case Exchange.ItemsChoiceType1.Create:
 					case Exchange.ItemsChoiceType1.Update:
-						Exchange.SyncFolderHierarchyCreateOrUpdate innerInfo = (Exchange.SyncFolderHierarchyCreateOrUpdate)changes.D[i];
-						EwsFolderInfo folder = new EwsFolderInfo(innerInfo.D.DisplayName, innerInfo.D);
+						Exchange.SyncFolderHierarchyCreateOrUpdate innerInfo = (Exchange.SyncFolderHierarchyCreateOrUpdate)changes.Items[i];
+						EwsFolderInfo folder = new EwsFolderInfo(innerInfo.Item.DisplayName, innerInfo.Item);
 						// Created and updated folders are unpacked the same way, and only the
 						// destination list differs.
-						if (changes.C[i] == Exchange.ItemsChoiceType1.Create)
+						if (changes.ItemsElementName[i] == Exchange.ItemsChoiceType1.Create)
 						{
 							info.Created.Add(folder);
 						}
@@ -1647,8 +1647,8 @@ namespace Rebex.Net
 						break;
 
 					case Exchange.ItemsChoiceType1.Delete:
-						Exchange.SyncFolderHierarchyDelete deleted = (Exchange.SyncFolderHierarchyDelete)changes.D[i];
-						info.Deleted.Add(new EwsFolderId(deleted.D.Id, deleted.D.ChangeKey));
+						Exchange.SyncFolderHierarchyDelete deleted = (Exchange.SyncFolderHierarchyDelete)changes.Items[i];
+						info.Deleted.Add(new EwsFolderId(deleted.FolderId.Id, deleted.FolderId.ChangeKey));
 						break;
 
 					default:

@@ -123,9 +123,9 @@ namespace Rebex.Net
 		public static IsEqualTo Equal(BasePathToElement field, ConstantValue constant)
 		{
 			IsEqualTo isEqualTo = new IsEqualTo();
-			isEqualTo.LSD = field;
+			isEqualTo.Item = field;
 			isEqualTo.FieldURIOrConstant = new FieldURIOrConstant();
-			isEqualTo.FieldURIOrConstant.D = constant;
+			isEqualTo.FieldURIOrConstant.Item = constant;
 			return isEqualTo;
 		}
 
@@ -149,15 +149,15 @@ namespace Rebex.Net
 	}
 
 	/// <summary>
-	/// Item field groups of a field set. Default and AllProperties pick the Default and AllProperties base shape, D and QW
+	/// Item field groups of a field set. Default and AllProperties pick the Default and AllProperties base shape, Id and IdOnly
 	/// the id only; the others stand for the EwsItemFields group CreateFieldSet adds them under and request that
 	/// group's properties: Fast (ids, size, dates, flags), Envelope (addresses, subject), Info (the other
 	/// item properties), Body, TextBody, attachments; the unnamed values are the ones CreateFieldSet adds by number.
 	/// </summary>
 	internal enum EwsItemFieldGroup
 	{
-		D = 0,
-		QW = 1,
+		Id = 0,
+		IdOnly = 1,
 		Default = 2,
 		AllProperties = 3,
 		Body = 4,

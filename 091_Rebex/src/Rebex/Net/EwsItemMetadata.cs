@@ -30,7 +30,7 @@ namespace Rebex.Net
 				if (Flag.Status == EwsFlagStatus.NoFlag)
 				{
 					DeleteItemFieldType delete = new DeleteItemFieldType();
-					delete.D = path;
+					delete.Path = path;
 					changes.Add(delete);
 				}
 				else
@@ -39,10 +39,10 @@ namespace Rebex.Net
 					property.ExtendedFieldURI = EwsFlag.GetMapiProperty();
 					property.C = Flag.Status.ConvertToEws();
 					Message message = new Message();
-					message.YW = new ExtendedProperty[] { property };
+					message.ExtendedProperties = new ExtendedProperty[] { property };
 					SetItemFieldType set = new SetItemFieldType();
-					set.D = path;
-					set.C = message;
+					set.Path = path;
+					set.Item = message;
 					changes.Add(set);
 				}
 			}

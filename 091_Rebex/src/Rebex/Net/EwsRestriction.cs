@@ -107,19 +107,19 @@ namespace Rebex.Net
 		{
 			// Date >= dayStart
 			var isGreaterOrEqual = new IsGreaterThanOrEqualTo();
-			isGreaterOrEqual.LSD = EwsRestriction.Property(dayProperty);
+			isGreaterOrEqual.Item = EwsRestriction.Property(dayProperty);
 			isGreaterOrEqual.FieldURIOrConstant = new FieldURIOrConstant();
 			// Lower bound is local midnight of dayDate, sent as UTC. For example, 2020-03-05 14:30
 			// gives 2020-03-05 00:00 local.
-			isGreaterOrEqual.FieldURIOrConstant.D = EwsRestriction.Constant(dayDate.Date);
+			isGreaterOrEqual.FieldURIOrConstant.Item = EwsRestriction.Constant(dayDate.Date);
 
 			// Date <= dayEnd
 			var isLessOrEqual = new IsLessThanOrEqualTo();
-			isLessOrEqual.LSD = EwsRestriction.Property(dayProperty);
+			isLessOrEqual.Item = EwsRestriction.Property(dayProperty);
 			isLessOrEqual.FieldURIOrConstant = new FieldURIOrConstant();
 			// Upper bound is the next midnight and is inclusive, so an item stamped exactly at the
 			// start of the following day also matches.
-			isLessOrEqual.FieldURIOrConstant.D = EwsRestriction.Constant(dayDate.Date.AddDays(1));
+			isLessOrEqual.FieldURIOrConstant.Item = EwsRestriction.Constant(dayDate.Date.AddDays(1));
 
 			// Date >= dayStart && Date <= dayEnd
 			var isEqual = new And();
@@ -139,8 +139,8 @@ namespace Rebex.Net
 		{
 			var equals = new IsEqualTo();
 			equals.FieldURIOrConstant = new FieldURIOrConstant();
-			equals.FieldURIOrConstant.D = value;
-			equals.LSD = path;
+			equals.FieldURIOrConstant.Item = value;
+			equals.Item = path;
 
 			return equals;
 		}
@@ -149,8 +149,8 @@ namespace Rebex.Net
 		{
 			var notEquals = new IsNotEqualTo();
 			notEquals.FieldURIOrConstant = new FieldURIOrConstant();
-			notEquals.FieldURIOrConstant.D = value;
-			notEquals.LSD = path;
+			notEquals.FieldURIOrConstant.Item = value;
+			notEquals.Item = path;
 
 			return notEquals;
 		}

@@ -151,7 +151,7 @@ namespace Rebex.Net
 			if (since != null)
 			{
 				leParam = new IsGreaterThanOrEqualTo();
-				leParam.LSD = leftSide;
+				leParam.Item = leftSide;
 				leParam.FieldURIOrConstant = new FieldURIOrConstant();
 				leParam.FieldURIOrConstant.Constant = EwsSearchParameterHelper.ConvertDateTimeToString(since.Value);
 				parameter = leParam;
@@ -160,7 +160,7 @@ namespace Rebex.Net
 			if (before != null)
 			{
 				geParam = new IsLessThan();
-				geParam.LSD = leftSide;
+				geParam.Item = leftSide;
 				geParam.FieldURIOrConstant = new FieldURIOrConstant();
 				geParam.FieldURIOrConstant.Constant = EwsSearchParameterHelper.ConvertDateTimeToString(before.Value);
 				parameter = geParam;
@@ -220,7 +220,7 @@ namespace Rebex.Net
 			if (since != null)
 			{
 				leParam = new IsGreaterThanOrEqualTo();
-				leParam.LSD = leftSide;
+				leParam.Item = leftSide;
 				leParam.FieldURIOrConstant = new FieldURIOrConstant();
 				leParam.FieldURIOrConstant.Constant = EwsSearchParameterHelper.ConvertDateTimeToString(since.Value);
 				parameter = leParam;
@@ -229,7 +229,7 @@ namespace Rebex.Net
 			if (before != null)
 			{
 				geParam = new IsLessThan();
-				geParam.LSD = leftSide;
+				geParam.Item = leftSide;
 				geParam.FieldURIOrConstant = new FieldURIOrConstant();
 				geParam.FieldURIOrConstant.Constant = EwsSearchParameterHelper.ConvertDateTimeToString(before.Value);
 				parameter = geParam;
@@ -282,7 +282,7 @@ namespace Rebex.Net
 			{
 				// Items with size greater than or equal to min.
 				leParam = new IsGreaterThanOrEqualTo();
-				leParam.LSD = leftSide;
+				leParam.Item = leftSide;
 				leParam.FieldURIOrConstant = new FieldURIOrConstant();
 				// The bound is non-negative by this point, so the string holds only digits.
 				leParam.FieldURIOrConstant.Constant = EwsSearchParameterHelper.CreateConstant(min.Value.ToString());
@@ -294,7 +294,7 @@ namespace Rebex.Net
 				// Items with size less than or equal to max, unlike the exclusive date upper
 				// bound.
 				geParam = new IsLessThanOrEqualTo();
-				geParam.LSD = leftSide;
+				geParam.Item = leftSide;
 				geParam.FieldURIOrConstant = new FieldURIOrConstant();
 				geParam.FieldURIOrConstant.Constant = EwsSearchParameterHelper.CreateConstant(max.Value.ToString());
 				parameter = geParam;
@@ -565,7 +565,7 @@ namespace Rebex.Net
 			if (flagStatus == EwsFlagStatus.NoFlag)
 			{
 				Exists param = new Exists();
-				param.LSD = flagParameter;
+				param.Item = flagParameter;
 
 				return EwsSearchParameter.Cast(new ObjectNot() { Inner = param });
 			}

@@ -269,7 +269,7 @@ namespace Rebex.Net
 			int received;
 			while (true)
 			{
-				if (this.decompressor == null || this.decompressor.State != Rebex.IO.Compression.CompressionState.C)
+				if (this.decompressor == null || this.decompressor.State != Rebex.IO.Compression.CompressionState.HasOutput)
 				{
 					// wait for new data
 					while (true)
@@ -295,7 +295,7 @@ namespace Rebex.Net
 					break;
 				}
 
-				if (this.decompressor.State == Rebex.IO.Compression.CompressionState.D)
+				if (this.decompressor.State == Rebex.IO.Compression.CompressionState.NeedsInput)
 				{
 					// fill decompression buffer
 					while (true)
@@ -311,8 +311,8 @@ namespace Rebex.Net
 						if (received == 0) // connection closed
 							break;
 
-						decompressor.PushInput(decompressBuffer, 0, received, Rebex.IO.Compression.CompressionFlush.D);
-						if (this.decompressor.State != Rebex.IO.Compression.CompressionState.D)
+						decompressor.PushInput(decompressBuffer, 0, received, Rebex.IO.Compression.CompressionFlush.None);
+						if (this.decompressor.State != Rebex.IO.Compression.CompressionState.NeedsInput)
 							break;
 
 						client.CheckTimeout();
@@ -320,12 +320,12 @@ namespace Rebex.Net
 				}
 
 				Rebex.IO.Compression.CompressionState state = decompressor.State;
-				if (state == Rebex.IO.Compression.CompressionState.C)
+				if (state == Rebex.IO.Compression.CompressionState.HasOutput)
 				{
 					received = decompressor.TakeOutput(buf, offset, count);
 					break;
 				}
-				if (state == Rebex.IO.Compression.CompressionState.D)
+				if (state == Rebex.IO.Compression.CompressionState.NeedsInput)
 				{
 					// no more input available
 					received = 0;
@@ -351,8 +351,8 @@ namespace Rebex.Net
 				return;
 			}
 
-			compressor.PushInput(buf, offset, count, Rebex.IO.Compression.CompressionFlush.C);
-			while (compressor.State == Rebex.IO.Compression.CompressionState.C)
+			compressor.PushInput(buf, offset, count, Rebex.IO.Compression.CompressionFlush.Flush);
+			while (compressor.State == Rebex.IO.Compression.CompressionState.HasOutput)
 			{
 				int received = compressor.TakeOutput(compressionBuffer, 0, compressionBuffer.Length);
 				SendInternal(compressionBuffer, 0, received);

@@ -363,7 +363,7 @@ namespace Rebex.Net
 
 		private static EwsItemFieldSet CreateFieldSet(EwsItemFields itemFields)
 		{
-			EwsItemFieldSet fieldSet = new EwsItemFieldSet(EwsItemFieldGroup.D);
+			EwsItemFieldSet fieldSet = new EwsItemFieldSet(EwsItemFieldGroup.Id);
 
 			// Full returns at once, and any other flags in the same mask are ignored.
 			if((itemFields & EwsItemFields.Full) == EwsItemFields.Full)
@@ -460,7 +460,7 @@ namespace Rebex.Net
 		private Rebex.Exchange.TargetFolderId ToTargetFolderId(EwsFolderId folderId)
 		{
 			Rebex.Exchange.TargetFolderId target = new Rebex.Exchange.TargetFolderId();
-			target.D = ToNativeFolderId(folderId);
+			target.Item = ToNativeFolderId(folderId);
 
 			return target;
 		}
@@ -492,8 +492,8 @@ namespace Rebex.Net
 			};
 			request.AttachmentShape = new Rebex.Exchange.AttachmentShapeType();
 			// Both options of the attachment shape are switched on for every attachment fetch.
-			request.AttachmentShape.D = true;
-			request.AttachmentShape.C = true;
+			request.AttachmentShape.IncludeMimeContent = true;
+			request.AttachmentShape.FilterHtmlContent = true;
 
 			return request;
 		}
@@ -556,7 +556,7 @@ namespace Rebex.Net
 			if(folderId != null)
 			{
 				target = new Rebex.Exchange.TargetFolderId();
-				target.D = ToNativeFolderId(folderId);
+				target.Item = ToNativeFolderId(folderId);
 			}
 
 			Rebex.Exchange.CreateItemType request = new Rebex.Exchange.CreateItemType();
@@ -573,7 +573,7 @@ namespace Rebex.Net
 			}
 
 			request.Items = new Rebex.Exchange.ArrayOfItems();
-			request.Items.D = new Rebex.Exchange.Item[] { item };
+			request.Items.Items = new Rebex.Exchange.Item[] { item };
 
 			return this.GetResponseMessage<Rebex.Exchange.ItemInfoResponseMessage>(this.soapClient.CreateItem(request));
 		}
@@ -584,13 +584,13 @@ namespace Rebex.Net
 			if(folderId != null)
 			{
 				target = new Rebex.Exchange.TargetFolderId();
-				target.D = ToNativeFolderId(folderId);
+				target.Item = ToNativeFolderId(folderId);
 			}
 
 			Rebex.Exchange.MimeContent content = new Rebex.Exchange.MimeContent();
 			// The MIME bytes are sent Base64-encoded. An empty array produces an empty string and
 			// is not rejected here.
-			content.C = Convert.ToBase64String(mime, 0, mime.Length);
+			content.Value = Convert.ToBase64String(mime, 0, mime.Length);
 
 			Rebex.Exchange.Message message = new Rebex.Exchange.Message();
 			message.MimeContent = content;
@@ -600,7 +600,7 @@ namespace Rebex.Net
 			request.MessageDispositionSpecified = true;
 			request.SavedItemFolderId = target;
 			request.Items = new Rebex.Exchange.ArrayOfItems();
-			request.Items.D = new Rebex.Exchange.Item[] { message };
+			request.Items.Items = new Rebex.Exchange.Item[] { message };
 
 			return this.GetResponseMessage<Rebex.Exchange.ItemInfoResponseMessage>(this.soapClient.CreateItem(request));
 		}
@@ -615,7 +615,7 @@ namespace Rebex.Net
 				throw new EwsException("Missing MIME content.", EwsExceptionStatus.UnexpectedResponse);
 			}
 
-			string base64 = content.C;
+			string base64 = content.Value;
 
 			// A malformed Base64 string from the server throws FormatException. RunOperation wraps it as an
 			// UnclassifiableError.
@@ -657,7 +657,7 @@ namespace Rebex.Net
 
 			if(pageView != null)
 			{
-				request.RJ = pageView.ToEws();
+				request.PageView = pageView.ToEws();
 			}
 
 #if EWS_SEARCH_EXPRESSIONS
@@ -668,7 +668,7 @@ namespace Rebex.Net
 				search.Optimize(sessionSettings.CultureOrInvariant);
 
 				request.Restriction = new Rebex.Exchange.Restriction();
-				request.Restriction.D = search.InternalValue;
+				request.Restriction.Item = search.InternalValue;
 			}
 #endif
 
@@ -681,7 +681,7 @@ namespace Rebex.Net
 
 			// Only an item list is accepted as the folder content. Any other result type is
 			// treated as an unexpected response.
-			Rebex.Exchange.ArrayOfRealItems items = response.RootFolder.D as Rebex.Exchange.ArrayOfRealItems;
+			Rebex.Exchange.ArrayOfRealItems items = response.RootFolder.Item as Rebex.Exchange.ArrayOfRealItems;
 
 			if(items == null)
 			{
@@ -694,12 +694,12 @@ namespace Rebex.Net
 		private Rebex.Exchange.FieldOrderType[] GetDefaultSortOrder()
 		{
 			Rebex.Exchange.FieldOrderType byReceived = new Rebex.Exchange.FieldOrderType();
-			byReceived.D = EwsSearchParameterHelper.CreateLeftSide(Rebex.Exchange.UnindexedFieldURIType.itemDateTimeReceived);
-			byReceived.C = Rebex.Exchange.SortDirectionType.Descending;
+			byReceived.Path = EwsSearchParameterHelper.CreateLeftSide(Rebex.Exchange.UnindexedFieldURIType.itemDateTimeReceived);
+			byReceived.Order = Rebex.Exchange.SortDirectionType.Descending;
 
 			Rebex.Exchange.FieldOrderType bySent = new Rebex.Exchange.FieldOrderType();
-			bySent.D = EwsSearchParameterHelper.CreateLeftSide(Rebex.Exchange.UnindexedFieldURIType.itemDateTimeSent);
-			bySent.C = Rebex.Exchange.SortDirectionType.Descending;
+			bySent.Path = EwsSearchParameterHelper.CreateLeftSide(Rebex.Exchange.UnindexedFieldURIType.itemDateTimeSent);
+			bySent.Order = Rebex.Exchange.SortDirectionType.Descending;
 
 			// Newest items come first: sorted by received time, with sent time breaking ties.
 			Rebex.Exchange.FieldOrderType[] order = new Rebex.Exchange.FieldOrderType[] { byReceived, bySent };
@@ -722,7 +722,7 @@ namespace Rebex.Net
 			TNative native;
 
 			// A field set holding just the ID field is requested as IdOnly, with no property list.
-			if(fieldSet.Groups.Count == 1 && (fieldSet.Groups[0] == EwsItemFieldGroup.QW || fieldSet.Groups[0] == EwsItemFieldGroup.D))
+			if(fieldSet.Groups.Count == 1 && (fieldSet.Groups[0] == EwsItemFieldGroup.IdOnly || fieldSet.Groups[0] == EwsItemFieldGroup.Id))
 			{
 				native = GetNativeItem<TNative>(itemId, Rebex.Exchange.DefaultShapeNamesType.IdOnly, false, null);
 			}
@@ -808,12 +808,12 @@ namespace Rebex.Net
 
 		private static Rebex.Exchange.ResponseMessage GetSingleResponseMessage(Rebex.Exchange.BaseResponseMessage response)
 		{
-			if(response.D == null)
+			if(response.ResponseMessages == null)
 			{
 				throw new EwsException("Empty response.", EwsExceptionStatus.UnexpectedResponse);
 			}
 
-			Rebex.Exchange.ResponseMessage[] messages = response.D.D;
+			Rebex.Exchange.ResponseMessage[] messages = response.ResponseMessages.Items;
 			// A reply is accepted only with exactly one response message. Zero messages and more
 			// than one both throw.
 			if(messages.Length == 0)
@@ -832,12 +832,12 @@ namespace Rebex.Net
 
 		private static TItem GetFirstItem<TItem>(Rebex.Exchange.ArrayOfRealItems items)
 		{
-			if(items.D == null || items.D.Length == 0)
+			if(items.Items == null || items.Items.Length == 0)
 			{
 				throw new EwsException("Empty item array.", EwsExceptionStatus.UnexpectedResponse);
 			}
 
-			return GetFirstItem<TItem>(items.D);
+			return GetFirstItem<TItem>(items.Items);
 		}
 
 		/// <summary>
@@ -846,12 +846,12 @@ namespace Rebex.Net
 		/// </summary>
 		private static TItem GetFirstItemOrDefault<TItem>(Rebex.Exchange.ArrayOfRealItems items)
 		{
-			if(items.D == null || items.D.Length == 0)
+			if(items.Items == null || items.Items.Length == 0)
 			{
 				return default(TItem);
 			}
 
-			return GetFirstItem<TItem>(items.D);
+			return GetFirstItem<TItem>(items.Items);
 		}
 
 		private IDisposable EnterOperation(ConnectionCheck kind)
@@ -904,11 +904,11 @@ namespace Rebex.Net
 						if(Settings.Impersonation != null)
 						{
 							Rebex.Exchange.PrimarySmtpAddress userId = new Rebex.Exchange.PrimarySmtpAddress();
-							userId.D = Settings.Impersonation.SmtpAddress;
+							userId.Value = Settings.Impersonation.SmtpAddress;
 
 							Rebex.Exchange.ExchangeImpersonationType impersonation = new Rebex.Exchange.ExchangeImpersonationType();
 							impersonation.ConnectingSID = new Rebex.Exchange.ConnectingSID();
-							impersonation.ConnectingSID.D = userId;
+							impersonation.ConnectingSID.Identity = userId;
 
 							this.soapClient.ExchangeImpersonation = impersonation;
 						}
@@ -979,7 +979,7 @@ namespace Rebex.Net
 			if(!string.IsNullOrEmpty(Settings.CultureOrInvariant.Name))
 			{
 				client.MailboxCulture = new Rebex.Exchange.MailboxCultureType();
-				client.MailboxCulture.C = Settings.CultureOrInvariant.Name;
+				client.MailboxCulture.Value = Settings.CultureOrInvariant.Name;
 			}
 			else
 			{

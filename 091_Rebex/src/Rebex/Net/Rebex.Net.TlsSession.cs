@@ -5,15 +5,15 @@ namespace Rebex.Net
     [System.Runtime.InteropServices.ComVisible(false)]
     public class TlsSession
     {
-        internal TlsSession(string sessionId, byte[] serverDerivedKey, byte[] clientDerivedKey, DerivedKeyExtension SDKEx, DerivedKeyExtension CDKEx)
+        internal TlsSession(string sessionId, byte[] serverDerivedKey, byte[] clientDerivedKey, DerivedKeyExtension serverDerivedKeyEx, DerivedKeyExtension clientDerivedKeyEx)
         {
             this.sessionId_ = sessionId;
             this.lastUsed_ = this.created_ = System.Environment.TickCount;
 
-            SDK = serverDerivedKey;
-            CDK = clientDerivedKey;
-            CDKEx_ = CDKEx;
-            SDKEx_ = SDKEx;
+            serverDerivedKey_ = serverDerivedKey;
+            clientDerivedKey_ = clientDerivedKey;
+            CDKEx_ = clientDerivedKeyEx;
+            SDKEx_ = serverDerivedKeyEx;
             restores_ = 0;
         }
         #region StaticHotList
@@ -157,14 +157,14 @@ namespace Rebex.Net
         {
             get
             {
-                return SDK;
+                return serverDerivedKey_;
             }
         }
         internal byte[] ClientDerivedKey
         {
             get
             {
-                return CDK;
+                return clientDerivedKey_;
             }
         }
         internal DerivedKeyExtension ClientDerivedKeyEx
@@ -194,8 +194,8 @@ namespace Rebex.Net
         private string sessionId_ = null; // tls session ID
         private int lastUsed_ = 0; // last used
         private int created_ = 0; // created
-        private byte[] SDK = null; // server derived key
-        private byte[] CDK = null; // client derived key
+        private byte[] serverDerivedKey_ = null; // server derived key
+        private byte[] clientDerivedKey_ = null; // client derived key
         private DerivedKeyExtension SDKEx_ = null;
         private DerivedKeyExtension CDKEx_ = null;
         private int restores_ = 0;

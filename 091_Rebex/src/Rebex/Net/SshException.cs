@@ -12,7 +12,7 @@ namespace Rebex.Net
 	/// </summary>
 	internal enum SshExceptionCode
 	{
-		D = 0,
+		Unknown = 0,
 		HostNotAllowedToConnect = 1,
 		ProtocolError = 2,
 		Q = ProtocolError,
@@ -92,7 +92,7 @@ namespace Rebex.Net
 			get
 			{
 				int code;
-				return int.TryParse(ProtocolCode, NumberStyles.Integer, CultureInfo.InvariantCulture, out code) ? (SshExceptionCode)code : SshExceptionCode.D;
+				return int.TryParse(ProtocolCode, NumberStyles.Integer, CultureInfo.InvariantCulture, out code) ? (SshExceptionCode)code : SshExceptionCode.Unknown;
 			}
 		}
 

@@ -170,19 +170,19 @@ namespace Rebex.Net
 					if (!stringsRead)
 					{
 						// skip zlib headers (2 bytes) at the beginning of stream
-						decoder.PushInput(buffer, 5 + 2, bufferLength - 2, Rebex.IO.Compression.CompressionFlush.D);
+						decoder.PushInput(buffer, 5 + 2, bufferLength - 2, Rebex.IO.Compression.CompressionFlush.None);
 						stringsRead = true;
 					}
 					else
 					{
-						decoder.PushInput(buffer, 5, bufferLength, Rebex.IO.Compression.CompressionFlush.D);
+						decoder.PushInput(buffer, 5, bufferLength, Rebex.IO.Compression.CompressionFlush.None);
 					}
 
 					for (; ; )
 					{
 						length += decoder.TakeOutput(decodedPacket, length, decodedPacket.Length - length);
 
-						if (decoder.State == Rebex.IO.Compression.CompressionState.D)
+						if (decoder.State == Rebex.IO.Compression.CompressionState.NeedsInput)
 							break;
 
 						if (length == decodedPacket.Length)

@@ -106,7 +106,7 @@ namespace Rebex.Net
 			{
 				try
 				{
-					encoder.PushInput(packet, 0, packetLength, Rebex.IO.Compression.CompressionFlush.C);
+					encoder.PushInput(packet, 0, packetLength, Rebex.IO.Compression.CompressionFlush.Flush);
 
 					if (!stringsWritten)
 					{
@@ -126,7 +126,7 @@ namespace Rebex.Net
 						packetLength = encoder.TakeOutput(encodedPacket, 5, encodedPacket.Length - 5);
 					}
 
-					if (encoder.State != Rebex.IO.Compression.CompressionState.D)
+					if (encoder.State != Rebex.IO.Compression.CompressionState.NeedsInput)
 					{
 						throw new SshException(SSO.C,
 							"Error while compressing data.",

@@ -406,7 +406,7 @@ namespace Rebex.Net
 			return curve.GetValueOrDefault();
 		}
 
-		public byte[] HW()
+		public byte[] GetKeyP()
 		{
 			// Returns the curve point for elliptic-curve exchanges, otherwise P or the modulus.
 			return keyP;

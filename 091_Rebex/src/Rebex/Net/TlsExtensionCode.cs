@@ -1,13 +1,13 @@
 namespace Rebex.Net
 {
     /// <summary>
-    /// Values are 10, 11, 13 and 65281; 12 is unnamed, and A needs int range.
+    /// Values are 10, 11, 13 and 65281; 12 is unnamed, and RenegotiationInfo needs int range.
     /// </summary>
     internal enum TlsExtensionCode
     {
-        D = 10,
-        C,
-        O = 13,
-        A = 65281
+        EllipticCurves = 10,
+        EcPointFormats,
+        SignatureAlgorithms = 13,
+        RenegotiationInfo = 65281
     }
 }

@@ -7,63 +7,63 @@ namespace Rebex.OutlookMessages
 	/// </summary>
 	internal static class LittleEndianReader
 	{
-		public static bool AreEqual(byte[] D, byte[] C)
+		public static bool AreEqual(byte[] first, byte[] second)
 		{
 			// The same reference, including two nulls, counts as equal.
-			if (D == C)
+			if (first == second)
 			{
 				return true;
 			}
-			if (D == null || C == null || D.Length != C.Length)
+			if (first == null || second == null || first.Length != second.Length)
 			{
 				return false;
 			}
-			for (int i = 0; i < D.Length; i++)
+			for (int i = 0; i < first.Length; i++)
 			{
-				if (D[i] != C[i])
+				if (first[i] != second[i])
 				{
 					return false;
 				}
 			}
 			return true;
 		}
-		public static ushort ReadUInt16(byte[] D, int C)
+		public static ushort ReadUInt16(byte[] data, int offset)
 		{
 			// For example, bytes 0x34, 0x12 give 0x1234.
-			return (ushort)(D[C] | D[C + 1] << 8);
+			return (ushort)(data[offset] | data[offset + 1] << 8);
 		}
-		public static short ReadInt16(byte[] D, int C)
+		public static short ReadInt16(byte[] data, int offset)
 		{
-			return (short)(D[C] | D[C + 1] << 8);
+			return (short)(data[offset] | data[offset + 1] << 8);
 		}
-		public static uint ReadUInt32(byte[] D, int C)
+		public static uint ReadUInt32(byte[] data, int offset)
 		{
-			return (uint)(D[C] | D[C + 1] << 8 | D[C + 2] << 16 | D[C + 3] << 24);
+			return (uint)(data[offset] | data[offset + 1] << 8 | data[offset + 2] << 16 | data[offset + 3] << 24);
 		}
-		public static int ReadInt32(byte[] D, int C)
+		public static int ReadInt32(byte[] data, int offset)
 		{
-			return D[C] | D[C + 1] << 8 | D[C + 2] << 16 | D[C + 3] << 24;
+			return data[offset] | data[offset + 1] << 8 | data[offset + 2] << 16 | data[offset + 3] << 24;
 		}
-		public static ulong ReadUInt64(byte[] D, int C)
+		public static ulong ReadUInt64(byte[] data, int offset)
 		{
-			return LittleEndianReader.ReadUInt32(D, C) | (ulong)LittleEndianReader.ReadInt32(D, C + 4) << 32;
+			return LittleEndianReader.ReadUInt32(data, offset) | (ulong)LittleEndianReader.ReadInt32(data, offset + 4) << 32;
 		}
-		public static long ReadInt64(byte[] D, int C)
+		public static long ReadInt64(byte[] data, int offset)
 		{
-			uint low = LittleEndianReader.ReadUInt32(D, C);
+			uint low = LittleEndianReader.ReadUInt32(data, offset);
 			ulong lowBits = low;
-			int high = LittleEndianReader.ReadInt32(D, C + 4);
+			int high = LittleEndianReader.ReadInt32(data, offset + 4);
 			return (long)lowBits | (long)high << 32;
 		}
-		public static float ReadSingle(byte[] D, int C)
+		public static float ReadSingle(byte[] data, int offset)
 		{
 			// BitConverter follows machine byte order, unlike the explicit little-endian reads
 			// above.
-			return BitConverter.ToSingle(D, C);
+			return BitConverter.ToSingle(data, offset);
 		}
-		public static double ReadDouble(byte[] D, int C)
+		public static double ReadDouble(byte[] data, int offset)
 		{
-			return BitConverter.ToDouble(D, C);
+			return BitConverter.ToDouble(data, offset);
 		}
 	}
 }

@@ -9,59 +9,59 @@ namespace Rebex.OutlookMessages
 	/// </summary>
 	internal class MessageAttachmentCollection : MessageItemCollection<MessageAttachment>
 	{
-		internal MessageAttachmentCollection(OutlookMessage D) : base(D)
+		internal MessageAttachmentCollection(OutlookMessage owner) : base(owner)
 		{
 		}
-		public MessageAttachment Add(OutlookMessage D)
+		public MessageAttachment Add(OutlookMessage message)
 		{
-			return this.Add(D, null);
+			return this.Add(message, null);
 		}
-		public MessageAttachment Add(OutlookMessage D, string C)
+		public MessageAttachment Add(OutlookMessage message, string displayName)
 		{
-			return this.Add(new MessageAttachment(this.Owner, D, this.Items.Count, C));
+			return this.Add(new MessageAttachment(this.Owner, message, this.Items.Count, displayName));
 		}
-		public MessageAttachment Add(string D)
+		public MessageAttachment Add(string path)
 		{
-			return this.Add(D, null);
+			return this.Add(path, null);
 		}
-		public MessageAttachment Add(string D, string C)
+		public MessageAttachment Add(string path, string displayName)
 		{
 			MessageAttachment result;
 			// The file is closed once Add returns. MessageAttachment receives only the file-name part of the path.
-			using (FileStream fileStream = File.OpenRead(D))
+			using (FileStream fileStream = File.OpenRead(path))
 			{
-				result = this.Add(fileStream, Path.GetFileName(D), C);
+				result = this.Add(fileStream, Path.GetFileName(path), displayName);
 			}
 			return result;
 		}
-		public MessageAttachment Add(Stream D)
+		public MessageAttachment Add(Stream data)
 		{
-			string fileName = LocalPathHelper.GetFileName(D);
-			return this.Add(D, fileName, null);
+			string fileName = LocalPathHelper.GetFileName(data);
+			return this.Add(data, fileName, null);
 		}
-		public MessageAttachment Add(Stream D, string C, string O)
+		public MessageAttachment Add(Stream data, string fileName, string displayName)
 		{
-			return this.Add(new MessageAttachment(this.Owner, D, this.Items.Count, C, O));
+			return this.Add(new MessageAttachment(this.Owner, data, this.Items.Count, fileName, displayName));
 		}
-		public MessageAttachment Add(Stream D, string C, string O, string A, string T, string J)
+		public MessageAttachment Add(Stream data, string fileName, string displayName, string mimeTag, string contentId, string contentLocation)
 		{
-			return this.Add(new MessageAttachment(this.Owner, D, this.Items.Count, C, O, A, T, J));
+			return this.Add(new MessageAttachment(this.Owner, data, this.Items.Count, fileName, displayName, mimeTag, contentId, contentLocation));
 		}
-		public MessageAttachment Add(Stream D, string C, string O, string A, string T, string J, string R)
+		public MessageAttachment Add(Stream data, string fileName, string displayName, string mimeTag, string contentId, string contentLocation, string contentBase)
 		{
-			return this.Add(new MessageAttachment(this.Owner, D, this.Items.Count, C, O, A, T, J, R));
+			return this.Add(new MessageAttachment(this.Owner, data, this.Items.Count, fileName, displayName, mimeTag, contentId, contentLocation, contentBase));
 		}
-		public MessageAttachment AddHidden(Stream D, string C, string O, string A, string T)
+		public MessageAttachment AddHidden(Stream data, string fileName, string mimeTag, string contentId, string contentLocation)
 		{
 			// Hidden variants pass null as the fifth argument and set AttachmentHidden before the
 			// item is added.
-			MessageAttachment attachment = new MessageAttachment(this.Owner, D, this.Items.Count, C, null, O, A, T);
+			MessageAttachment attachment = new MessageAttachment(this.Owner, data, this.Items.Count, fileName, null, mimeTag, contentId, contentLocation);
 			attachment.Properties.Set(PropertyTag.AttachmentHidden, true);
 			return this.Add(attachment);
 		}
-		public MessageAttachment AddHidden(Stream D, string C, string O, string A, string T, string J)
+		public MessageAttachment AddHidden(Stream data, string fileName, string mimeTag, string contentId, string contentLocation, string contentBase)
 		{
-			MessageAttachment attachment = new MessageAttachment(this.Owner, D, this.Items.Count, C, null, O, A, T, J);
+			MessageAttachment attachment = new MessageAttachment(this.Owner, data, this.Items.Count, fileName, null, mimeTag, contentId, contentLocation, contentBase);
 			attachment.Properties.Set(PropertyTag.AttachmentHidden, true);
 			return this.Add(attachment);
 		}

@@ -7,10 +7,10 @@ namespace Rebex.OutlookMessages
 	/// List owned by an OutlookMessage. Every add, successful remove or clear sets IsChanged, and resetting it
 	/// is left to callers.
 	/// </summary>
-	internal class MessageItemCollection<T0> : IEnumerable<T0>, IEnumerable
+	internal class MessageItemCollection<TItem> : IEnumerable<TItem>, IEnumerable
 	{
 		private readonly OutlookMessage owner;
-		private readonly List<T0> items;
+		private readonly List<TItem> items;
 		private bool changed;
 		internal bool IsChanged
 		{
@@ -30,18 +30,18 @@ namespace Rebex.OutlookMessages
 				return this.owner;
 			}
 		}
-		internal static MessageProperty GetFirst(MessageItemCollection<MessageProperty> D)
+		internal static MessageProperty GetFirst(MessageItemCollection<MessageProperty> list)
 		{
 			// A null or empty list gives null instead of throwing.
-			if (D == null || D.Count == 0)
+			if (list == null || list.Count == 0)
 			{
 				return null;
 			}
-			return D[0];
+			return list[0];
 		}
-		internal static string GetFirstString(MessageItemCollection<MessageProperty> D)
+		internal static string GetFirstString(MessageItemCollection<MessageProperty> list)
 		{
-			MessageProperty first = MessageItemCollection<T0>.GetFirst(D);
+			MessageProperty first = MessageItemCollection<TItem>.GetFirst(list);
 			if (first == null)
 			{
 				return null;
@@ -49,37 +49,37 @@ namespace Rebex.OutlookMessages
 			// Also null when Value is not a string.
 			return first.Value as string;
 		}
-		protected internal MessageItemCollection(OutlookMessage D)
+		protected internal MessageItemCollection(OutlookMessage owner)
 		{
-			this.owner = D;
-			this.items = new List<T0>();
+			this.owner = owner;
+			this.items = new List<TItem>();
 		}
-		protected List<T0> Items
+		protected List<TItem> Items
 		{
 			get
 			{
 				return this.items;
 			}
 		}
-		internal virtual T0 Add(T0 D)
+		internal virtual TItem Add(TItem item)
 		{
-			this.Items.Add(D);
+			this.Items.Add(item);
 			this.IsChanged = true;
-			return D;
+			return item;
 		}
-		internal bool Remove(T0 D)
+		internal bool Remove(TItem item)
 		{
 			// Removing an item that is not present leaves IsChanged untouched.
-			bool removed = this.Items.Remove(D);
+			bool removed = this.Items.Remove(item);
 			if (removed)
 			{
 				this.IsChanged = true;
 			}
 			return removed;
 		}
-		internal void RemoveAt(int D)
+		internal void RemoveAt(int index)
 		{
-			this.Items.RemoveAt(D);
+			this.Items.RemoveAt(index);
 			this.IsChanged = true;
 		}
 		internal void Clear()
@@ -91,11 +91,11 @@ namespace Rebex.OutlookMessages
 		/// Reflection and other languages see the indexer as "YC".
 		/// </summary>
 		[IndexerName("YC")]
-		public T0 this[int D]
+		public TItem this[int index]
 		{
 			get
 			{
-				return this.Items[D];
+				return this.Items[index];
 			}
 		}
 		public int Count
@@ -105,7 +105,7 @@ namespace Rebex.OutlookMessages
 				return this.Items.Count;
 			}
 		}
-		public IEnumerator<T0> GetEnumerator()
+		public IEnumerator<TItem> GetEnumerator()
 		{
 			return Items.GetEnumerator();
 		}
@@ -116,7 +116,7 @@ namespace Rebex.OutlookMessages
 		public override string ToString()
 		{
 			// For example, "[Count:2;a, b]".
-			return string.Format("[Count:{0};{1}]", this.Count, string.Join<T0>(", ", this.Items));
+			return string.Format("[Count:{0};{1}]", this.Count, string.Join<TItem>(", ", this.Items));
 		}
 	}
 }

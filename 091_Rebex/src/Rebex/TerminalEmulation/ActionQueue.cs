@@ -5,7 +5,7 @@ using System.Threading;
 namespace Rebex.TerminalEmulation
 {
 	/// <summary>
-	/// A FIFO queue of actions posted from any thread and run by whichever thread calls C.
+	/// A FIFO queue of actions posted from any thread and run by whichever thread calls RunPending.
 	/// </summary>
 	internal class ActionQueue
 	{
@@ -45,7 +45,7 @@ namespace Rebex.TerminalEmulation
 		/// Runs items until the queue is empty. Each action runs outside the lock, so an action may
 		/// enqueue more work, and that work runs in this same call.
 		/// </summary>
-		public void C()
+		public void RunPending()
 		{
 			bool lockTaken;
 			Queue<WorkItem> lockObject = null;
@@ -73,7 +73,7 @@ namespace Rebex.TerminalEmulation
 		/// Returns a handle that is signalled once the action has run, including when the action
 		/// throws.
 		/// </summary>
-		public WaitHandle O(Action action)
+		public WaitHandle Enqueue(Action action)
 		{
 			bool lockTaken = false;
 			Queue<WorkItem> lockObject = null;

@@ -59,11 +59,11 @@ namespace Rebex.TerminalEmulation
 				{
 					// The parser is reset before each trailing scan so state from an earlier
 					// candidate does not leak into this one.
-					this.parser.VW();
+					this.parser.Reset();
 					int j;
 					// Only line breaks and characters the parser consumes may follow the prompt;
 					// any other character means the prompt is not at the end.
-					for (j = num + value.Length; j < response.Length && (response[j] == '\r' || response[j] == '\n' || this.parser.ZW(response[j])); j++)
+					for (j = num + value.Length; j < response.Length && (response[j] == '\r' || response[j] == '\n' || this.parser.ProcessChar(response[j])); j++)
 					{
 					}
 					// An empty tail also counts, so output ending exactly with the prompt returns

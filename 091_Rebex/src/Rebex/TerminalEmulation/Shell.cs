@@ -300,7 +300,7 @@ namespace Rebex.TerminalEmulation
         /// </summary>
         public void Close()
         {
-            channel.KC();
+            channel.Close();
             connected = false;
         }
 
@@ -333,7 +333,7 @@ namespace Rebex.TerminalEmulation
                     }
                 }
             }
-            return channel.UW(exitCode);
+            return channel.GetExitCode(exitCode);
         }
 
         /// <summary>
@@ -365,7 +365,7 @@ namespace Rebex.TerminalEmulation
                     throw new TerminalException(TerminalExceptionStatus.OperationFailure, "Unsupported shell - unexpected echo command output.");
                 }
             }
-            channel.GW = true;
+            channel.TreatExtendedDataAsNormal = true;
             SendCommand("echo $? ; echo " + marker + ":0");
             // csh-style shells reject "$?" with one of these messages. They are passed as question
             // prompts so the read still ends.
@@ -374,7 +374,7 @@ namespace Rebex.TerminalEmulation
             // echo ".
             if (response == "$? ; echo ")
             {
-                channel.GW = false;
+                channel.TreatExtendedDataAsNormal = false;
                 // Setting PROMPT to the marker makes every prompt act as the response end.
                 SendCommand("set PROMPT=" + exitMarker);
                 isDosShell = true;
@@ -398,7 +398,7 @@ namespace Rebex.TerminalEmulation
             }
             else
             {
-                channel.GW = false;
+                channel.TreatExtendedDataAsNormal = false;
                 // An empty line means "$?" expanded to nothing, so "$status" is tried instead.
                 if (response == "\n")
                 {
@@ -558,7 +558,7 @@ namespace Rebex.TerminalEmulation
                             ReadResponse(false, null);
                             if (responseEnd != 0)
                             {
-                                if (channel.AC(1000) >= 0)
+                                if (channel.Poll(1000) >= 0)
                                 {
                                     throw new TerminalException(TerminalExceptionStatus.ProcessingError, "Unable to process command.");
                                 }
@@ -654,9 +654,9 @@ namespace Rebex.TerminalEmulation
             syncRoot = new object();
             connected = true;
             this.channel = new ShellChannelAdapter();
-            this.channel.OW(channel);
+            this.channel.Bind(channel);
             options = new TerminalOptions();
-            this.channel.TW(options);
+            this.channel.SetOptions(options);
             responseFilter = new EscapeSequenceRecognizer(options);
             echoFilter = new EscapeSequenceRecognizer(options);
             if ((channel.Options & ShellChannelOptions.AwaitingPrompt) != 0)
@@ -680,12 +680,12 @@ namespace Rebex.TerminalEmulation
         /// '*' is emitted as '.' followed by the '*' itself, giving ".*". '?' becomes '.'. Other
         /// regex metacharacters are escaped, and the pattern is anchored at the end.
         /// </summary>
-        private static string BuildMaskPattern(string B)
+        private static string BuildMaskPattern(string mask)
         {
             StringBuilder stringBuilder = new StringBuilder();
-            for (int i = 0; i < B.Length; i++)
+            for (int i = 0; i < mask.Length; i++)
             {
-                char c = B[i];
+                char c = mask[i];
                 if (c < ' ')
                 {
                     throw new ArgumentException(string.Format(CultureInfo.InvariantCulture, "Prompt contains invalid character 0x{0:X2} at position {1}.", (int)c, i), "value");
@@ -712,12 +712,12 @@ namespace Rebex.TerminalEmulation
         /// Every metacharacter including '*' and '?' is escaped, so the prompt matches literally at
         /// the end of a line (Multiline).
         /// </summary>
-        private static string BuildLiteralPattern(string B)
+        private static string BuildLiteralPattern(string text)
         {
             StringBuilder stringBuilder = new StringBuilder();
-            for (int i = 0; i < B.Length; i++)
+            for (int i = 0; i < text.Length; i++)
             {
-                char c = B[i];
+                char c = text[i];
                 if (c < ' ')
                 {
                     throw new ArgumentException(string.Format(CultureInfo.InvariantCulture, "Prompt contains invalid character 0x{0:X2} at position {1}.", (int)c, i), "value");
@@ -737,30 +737,30 @@ namespace Rebex.TerminalEmulation
         /// number of backslashes before the '$' escapes it, e.g. "a\$" becomes "a\$$" while "a$" is
         /// kept.
         /// </summary>
-        private static string BuildRegexPattern(string A)
+        private static string BuildRegexPattern(string pattern)
         {
-            if (!A.EndsWith("$"))
+            if (!pattern.EndsWith("$"))
             {
-                return A + "$";
+                return pattern + "$";
             }
-            int i = A.Length - 2;
-            while (i >= 0 && A[i] == '\\')
+            int i = pattern.Length - 2;
+            while (i >= 0 && pattern[i] == '\\')
             {
                 i--;
             }
-            if (((A.Length - i) & 1) != 0)
+            if (((pattern.Length - i) & 1) != 0)
             {
-                return A + "$";
+                return pattern + "$";
             }
-            return A;
+            return pattern;
         }
 
         /// <summary>
         /// Digits only; no sign, spaces or separators are allowed. Unparsable text gives 0.
         /// </summary>
-        private static int ParseExitCode(string B)
+        private static int ParseExitCode(string text)
         {
-            int.TryParse(B, NumberStyles.None, CultureInfo.InvariantCulture, out var result);
+            int.TryParse(text, NumberStyles.None, CultureInfo.InvariantCulture, out var result);
             return result;
         }
 
@@ -816,7 +816,7 @@ namespace Rebex.TerminalEmulation
             {
                 return;
             }
-            string stripped = responseFilter.XW(buffer);
+            string stripped = responseFilter.Strip(buffer);
             buffer.Length = 0;
             buffer.Append(stripped);
             promptSearchCache = null;
@@ -830,7 +830,7 @@ namespace Rebex.TerminalEmulation
         /// </summary>
         private void ParseEcho(EscapeSequenceRecognizer filter, StringBuilder output, string data)
         {
-            filter.VW();
+            filter.Reset();
             output.Length = 0;
             if (data == null)
             {
@@ -872,22 +872,22 @@ namespace Rebex.TerminalEmulation
                         continue;
                     }
                 }
-                if (filter.ZW(data[i]))
+                if (filter.ProcessChar(data[i]))
                 {
-                    if (filter.KW)
+                    if (filter.CursorUp)
                     {
                         // After a cursor jump, the following characters (line width times the
                         // filter value) are redraw output and are skipped.
-                        skip = channel.JW * filter.UW;
+                        skip = channel.TerminalWidth * filter.CursorUpCount;
                         if (i + 1 < data.Length && (data[i + 1] == '\r' || data[i + 1] == '\b'))
                         {
                             i++;
                         }
                     }
-                    else if (filter.GW)
+                    else if (filter.CursorForward)
                     {
                         // Spaces inserted by the filter first use up any pending skip count.
-                        int spaces = filter.LW;
+                        int spaces = filter.CursorForwardCount;
                         if (skip > 0)
                         {
                             if (spaces < skip)
@@ -906,9 +906,9 @@ namespace Rebex.TerminalEmulation
                             output.Append(' ', spaces);
                         }
                     }
-                    else if (filter.NW)
+                    else if (filter.CursorBack)
                     {
-                        int count = filter.EW;
+                        int count = filter.CursorBackCount;
                         // Backspacing past the start of the output clears it rather than going
                         // negative.
                         if (count > output.Length)
@@ -934,7 +934,7 @@ namespace Rebex.TerminalEmulation
 
         private void Write(string text, bool strip)
         {
-            channel.DC(text);
+            channel.Send(text);
             Receive(strip);
         }
 
@@ -946,29 +946,29 @@ namespace Rebex.TerminalEmulation
         private int Receive(bool strip)
         {
             bool stripNow = stripEscapeSequences && strip;
-            ((IShellChannelReader)channel).UC();
-            int received = channel.AC(1000);
+            ((IShellChannelReader)channel).UpdateEncoding();
+            int received = channel.Poll(1000);
             if (received > 0)
             {
                 // Data goes straight into buffer only when nothing needs filtering. Otherwise it
                 // passes through rawBuffer so the filter can strip sequences or drop a partial
                 // one.
-                if (!stripNow && !responseFilter.QW)
+                if (!stripNow && !responseFilter.InSequence)
                 {
-                    received = channel.TC(buffer);
+                    received = channel.Receive(buffer);
                 }
                 else
                 {
-                    received = channel.TC(rawBuffer);
+                    received = channel.Receive(rawBuffer);
                     string text;
                     if (!stripNow)
                     {
-                        int start = responseFilter.MW(rawBuffer);
+                        int start = responseFilter.SkipPendingSequence(rawBuffer);
                         text = rawBuffer.ToString(start, rawBuffer.Length - start);
                     }
                     else
                     {
-                        text = responseFilter.XW(rawBuffer);
+                        text = responseFilter.Strip(rawBuffer);
                     }
                     buffer.Append(text);
                     rawBuffer.Length = 0;
@@ -1124,7 +1124,7 @@ namespace Rebex.TerminalEmulation
             // original positions.
             promptSearchCache = promptSearchCache.Replace("\r", "");
             promptSearchCache = promptSearchCache.Replace("\n", "");
-            if (questionPrompts != null && questionPrompts.A(promptSearchCache))
+            if (questionPrompts != null && questionPrompts.EndsWithPrompt(promptSearchCache))
             {
                 // A question prompt is returned as part of the response, so promptLength is 0.
                 // promptFound stays false so the caller can keep reading or answer.
@@ -1400,7 +1400,7 @@ namespace Rebex.TerminalEmulation
                 {
                     return null;
                 }
-                PromptMatcher matcher = PromptMatcher.O(options, questionPrompts);
+                PromptMatcher matcher = PromptMatcher.Create(options, questionPrompts);
                 lastDataTick = Environment.TickCount;
                 int position = 0;
                 while (true)
@@ -1417,7 +1417,7 @@ namespace Rebex.TerminalEmulation
                     if (found)
                     {
                         int wait = promptFound ? ExitMarkerWait : PromptWait;
-                        if (channel.AC(wait * 1000) > 0)
+                        if (channel.Poll(wait * 1000) > 0)
                         {
                             responseEnd = -2;
                             continue;
@@ -1535,7 +1535,7 @@ namespace Rebex.TerminalEmulation
         /// <param name="breakLength">Length of the break.</param>
         public void SendBreak(int breakLength)
         {
-            channel.WC(breakLength);
+            channel.SendBreak(breakLength);
         }
 
         /// <summary>

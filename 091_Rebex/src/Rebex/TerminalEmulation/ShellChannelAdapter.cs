@@ -36,10 +36,10 @@ namespace Rebex.TerminalEmulation
             this.charBuffer = new char[256];
             this.sendBuffer = new MemoryStream(4);
             this.charQueue = new StringBuilder();
-            ((IShellChannelReader)this).UC();
+            ((IShellChannelReader)this).UpdateEncoding();
         }
 
-        public bool B
+        public bool IsBound
         {
             get
             {
@@ -47,7 +47,7 @@ namespace Rebex.TerminalEmulation
             }
         }
 
-        public ShellChannel YW
+        public ShellChannel Channel
         {
             get
             {
@@ -55,7 +55,7 @@ namespace Rebex.TerminalEmulation
             }
         }
 
-        public bool M
+        public bool Connected
         {
             get
             {
@@ -69,7 +69,7 @@ namespace Rebex.TerminalEmulation
             }
         }
 
-        bool IShellChannelSettings.LC
+        bool IShellChannelSettings.ForceTelnetSendEscapeCr
         {
             get
             {
@@ -95,7 +95,7 @@ namespace Rebex.TerminalEmulation
         /// <summary>
         /// Attaching a channel drops any pending bytes, queued characters and an earlier exit code.
         /// </summary>
-        public void OW(ShellChannel channel)
+        public void Bind(ShellChannel channel)
         {
             lock (this.syncRoot)
             {
@@ -107,7 +107,7 @@ namespace Rebex.TerminalEmulation
             }
         }
 
-        public TerminalOptions AW
+        public TerminalOptions Options
         {
             get
             {
@@ -115,13 +115,13 @@ namespace Rebex.TerminalEmulation
             }
         }
 
-        public void TW(TerminalOptions options)
+        public void SetOptions(TerminalOptions options)
         {
             this.options = options;
-            ((IShellChannelReader)this).UC();
+            ((IShellChannelReader)this).UpdateEncoding();
         }
 
-        int IShellChannelReader.OC
+        int IShellChannelReader.PendingCount
         {
             get
             {
@@ -136,7 +136,7 @@ namespace Rebex.TerminalEmulation
         /// Returns -1 when there is no channel or the channel is closed, 0 when there is no data,
         /// and 1 when data is ready. Any other poll result closes the channel.
         /// </summary>
-        public int AC(int timeout)
+        public int Poll(int timeout)
         {
             lock (this.syncRoot)
             {
@@ -152,13 +152,13 @@ namespace Rebex.TerminalEmulation
                     case PollResult.DataAvailable:
                         return 1;
                     default:
-                        KC();
+                        Close();
                         return -1;
                 }
             }
         }
 
-        bool IShellChannelReader.M
+        bool IShellChannelReader.Connected
         {
             get
             {
@@ -167,7 +167,7 @@ namespace Rebex.TerminalEmulation
                     // Put-back bytes are decoded first, so they count as available characters.
                     if (this.hasPutBack)
                     {
-                        int num = TC(this.charQueue);
+                        int num = Receive(this.charQueue);
                     }
 
                     if (this.charQueue.Length > this.charIndex)
@@ -175,18 +175,18 @@ namespace Rebex.TerminalEmulation
                         return true;
                     }
 
-                    return this.M;
+                    return this.Connected;
                 }
             }
         }
 
-        int IShellChannelReader.AC(int timeout)
+        int IShellChannelReader.Poll(int timeout)
         {
             lock (this.syncRoot)
             {
                 if (this.hasPutBack)
                 {
-                    int num = TC(this.charQueue);
+                    int num = Receive(this.charQueue);
                 }
 
                 if (this.charQueue.Length > this.charIndex)
@@ -194,11 +194,11 @@ namespace Rebex.TerminalEmulation
                     return 1;
                 }
 
-                return this.AC(timeout);
+                return this.Poll(timeout);
             }
         }
 
-        public int JW
+        public int TerminalWidth
         {
             get
             {
@@ -212,7 +212,7 @@ namespace Rebex.TerminalEmulation
             }
         }
 
-        public int RW
+        public int TerminalHeight
         {
             get
             {
@@ -226,7 +226,7 @@ namespace Rebex.TerminalEmulation
             }
         }
 
-        Encoding IShellChannelReader.GC
+        Encoding IShellChannelReader.Encoding
         {
             get
             {
@@ -234,7 +234,7 @@ namespace Rebex.TerminalEmulation
             }
         }
 
-        bool IShellChannelReader.UC()
+        bool IShellChannelReader.UpdateEncoding()
         {
             // ASCII is used when no options are set. The comparison is by reference, so a new
             // decoder is made only when the Encoding instance changes.
@@ -246,11 +246,11 @@ namespace Rebex.TerminalEmulation
 
             this.encoding = newEncoding;
             this.decoder = this.encoding.GetDecoder();
-            this.decodingMode = DecodingModeHelper.N(this.encoding, this.charBuffer);
+            this.decodingMode = DecodingModeHelper.GetDecodingMode(this.encoding, this.charBuffer);
             return true;
         }
 
-        bool IShellChannelReader.RC(out char character, out int remaining)
+        bool IShellChannelReader.ReadChar(out char character, out int remaining)
         {
             lock (this.syncRoot)
             {
@@ -261,7 +261,7 @@ namespace Rebex.TerminalEmulation
                 {
                     this.charIndex = 0;
                     this.charQueue.Length = 0;
-                    if (this.TC(this.charQueue) == 0)
+                    if (this.Receive(this.charQueue) == 0)
                     {
                         character = '\0';
                         remaining = 0;
@@ -275,7 +275,7 @@ namespace Rebex.TerminalEmulation
                     // one character at a time.
                     this.charQueue.Remove(0, this.charIndex);
                     this.charIndex = 0;
-                    int num2 = this.TC(this.charQueue);
+                    int num2 = this.Receive(this.charQueue);
                 }
 
                 character = this.charQueue[this.charIndex];
@@ -289,7 +289,7 @@ namespace Rebex.TerminalEmulation
         /// Appends decoded characters to target and returns how many were appended. Pending
         /// put-back bytes are decoded without receiving from the channel.
         /// </summary>
-        public int TC(StringBuilder target)
+        public int Receive(StringBuilder target)
         {
             lock (this.syncRoot)
             {
@@ -311,7 +311,7 @@ namespace Rebex.TerminalEmulation
                     // closed.
                     if (num == 0)
                     {
-                        this.KC();
+                        this.Close();
                         return 0;
                     }
 
@@ -334,7 +334,7 @@ namespace Rebex.TerminalEmulation
                                 num2++;
                                 break;
                             }
-                        case DecodingMode.O:
+                        case DecodingMode.EncodingDecoder:
                             {
                                 // Decodes in chunks of at most 256 bytes. The Decoder keeps
                                 // partial sequences between calls, so nothing is held back in
@@ -346,7 +346,7 @@ namespace Rebex.TerminalEmulation
                                 i += num3;
                                 break;
                             }
-                        case DecodingMode.C:
+                        case DecodingMode.Utf8:
                             {
                                 int num3 = this.byteBuffer[i];
                                 char value;
@@ -413,13 +413,13 @@ namespace Rebex.TerminalEmulation
             }
         }
 
-        int IShellChannelReader.TC(byte[] buffer, int offset, int count)
+        int IShellChannelReader.Receive(byte[] buffer, int offset, int count)
         {
             lock (this.syncRoot)
             {
                 // Raw bytes may be read only when nothing decoded or pending remains. Otherwise
                 // data would be delivered out of order.
-                if (((IShellChannelReader)this).OC > 0)
+                if (((IShellChannelReader)this).PendingCount > 0)
                 {
                     throw new InvalidOperationException("Receive method called in invalid state of the channel.");
                 }
@@ -432,18 +432,18 @@ namespace Rebex.TerminalEmulation
                 int num = this.channel.Receive(buffer, offset, count);
                 if (num == 0)
                 {
-                    this.KC();
+                    this.Close();
                 }
 
                 return num;
             }
         }
 
-        void IShellChannelReader.JC(byte[] buffer, int offset, int count)
+        void IShellChannelReader.PutBack(byte[] buffer, int offset, int count)
         {
             lock (this.syncRoot)
             {
-                if (((IShellChannelReader)this).OC > 0)
+                if (((IShellChannelReader)this).PendingCount > 0)
                 {
                     throw new InvalidOperationException("PutBack method called in invalid state of the channel.");
                 }
@@ -466,7 +466,7 @@ namespace Rebex.TerminalEmulation
             }
         }
 
-        public void DC(string data)
+        public void Send(string data)
         {
             if (data == null)
             {
@@ -510,7 +510,7 @@ namespace Rebex.TerminalEmulation
             }
         }
 
-        public void DC(byte[] data)
+        public void Send(byte[] data)
         {
             if (data == null)
             {
@@ -529,7 +529,7 @@ namespace Rebex.TerminalEmulation
             }
         }
 
-        public void DC(byte[] data, int offset, int count)
+        public void Send(byte[] data, int offset, int count)
         {
             if (data == null)
             {
@@ -551,19 +551,19 @@ namespace Rebex.TerminalEmulation
         /// <summary>
         /// Empty input is skipped before the public overload, which would throw on null.
         /// </summary>
-        void IShellChannelWriter.DC(string data)
+        void IShellChannelWriter.Send(string data)
         {
             if (data != null && data.Length != 0)
             {
-                this.DC(data);
+                this.Send(data);
             }
         }
 
-        void IShellChannelWriter.DC(byte[] data, int offset, int count)
+        void IShellChannelWriter.Send(byte[] data, int offset, int count)
         {
             if (count != 0)
             {
-                this.DC(data, offset, count);
+                this.Send(data, offset, count);
             }
         }
 
@@ -571,7 +571,7 @@ namespace Rebex.TerminalEmulation
         /// Closes the channel and drops buffered input. The exit code is kept only for
         /// remote-execute channels.
         /// </summary>
-        public void KC()
+        public void Close()
         {
             lock (this.syncRoot)
             {
@@ -596,7 +596,7 @@ namespace Rebex.TerminalEmulation
         /// <summary>
         /// Disposes the channel without reading an exit code.
         /// </summary>
-        public void QW()
+        public void DisposeChannel()
         {
             lock (this.syncRoot)
             {
@@ -613,7 +613,7 @@ namespace Rebex.TerminalEmulation
             }
         }
 
-        public void KW(int width, int height)
+        public void SetTerminalSize(int width, int height)
         {
             ShellChannel shellChannel = this.channel;
             if (shellChannel != null)
@@ -627,7 +627,7 @@ namespace Rebex.TerminalEmulation
             }
         }
 
-        public void WC(int duration)
+        public void SendBreak(int duration)
         {
             ShellChannel shellChannel = this.channel;
             if (shellChannel != null)
@@ -639,7 +639,7 @@ namespace Rebex.TerminalEmulation
             }
         }
 
-        public void YC()
+        public void KeepAlive()
         {
             ShellChannel shellChannel = this.channel;
             if (shellChannel != null)
@@ -651,7 +651,7 @@ namespace Rebex.TerminalEmulation
             }
         }
 
-        public int? QC
+        public int? ExitCode
         {
             get
             {
@@ -659,7 +659,7 @@ namespace Rebex.TerminalEmulation
             }
         }
 
-        public int UW(int defaultValue)
+        public int GetExitCode(int defaultValue)
         {
             if (this.exitCode.HasValue)
             {
@@ -669,7 +669,7 @@ namespace Rebex.TerminalEmulation
             return defaultValue;
         }
 
-        public bool GW
+        public bool TreatExtendedDataAsNormal
         {
             get
             {

@@ -9,32 +9,32 @@ namespace Rebex.TerminalEmulation
 	/// </summary>
 	internal interface IShellChannelWriter
 	{
-		void DC(string data);
+		void Send(string data);
 
-		void DC(byte[] data, int offset, int count);
+		void Send(byte[] data, int offset, int count);
 	}
 
 	/// <summary>
-	/// Reads from a shell channel: waiting (AC), reading bytes (TC) or characters (RC), putting
-	/// bytes back (JC), the encoding (GC) and whether the channel is bound (M) or still open (UC).
+	/// Reads from a shell channel: waiting (Poll), reading bytes (Receive) or characters (ReadChar), putting
+	/// bytes back (PutBack), the encoding (Encoding, refreshed by UpdateEncoding) and whether the channel is still connected (Connected).
 	/// </summary>
 	internal interface IShellChannelReader
 	{
-		int OC { get; }
+		int PendingCount { get; }
 
-		bool M { get; }
+		bool Connected { get; }
 
-		int AC(int timeout);
+		int Poll(int timeout);
 
-		Encoding GC { get; }
+		Encoding Encoding { get; }
 
-		bool UC();
+		bool UpdateEncoding();
 
-		bool RC(out char character, out int remaining);
+		bool ReadChar(out char character, out int remaining);
 
-		int TC(byte[] buffer, int offset, int count);
+		int Receive(byte[] buffer, int offset, int count);
 
-		void JC(byte[] buffer, int offset, int count);
+		void PutBack(byte[] buffer, int offset, int count);
 	}
 
 	/// <summary>
@@ -42,18 +42,18 @@ namespace Rebex.TerminalEmulation
 	/// </summary>
 	internal interface IShellChannelSettings
 	{
-		bool LC { get; set; }
+		bool ForceTelnetSendEscapeCr { get; set; }
 	}
 
 	/// <summary>
-	/// How bytes are decoded: D through a 256-entry table (single-byte encodings), C as UTF-8,
-	/// O with the encoding's decoder.
+	/// How bytes are decoded: SingleByteTable through a 256-entry table (single-byte encodings), Utf8 as UTF-8,
+	/// EncodingDecoder with the encoding's decoder.
 	/// </summary>
 	internal enum DecodingMode
 	{
-		D,
-		C,
-		O,
+		SingleByteTable,
+		Utf8,
+		EncodingDecoder,
 	}
 
 	internal static class DecodingModeHelper
@@ -62,35 +62,35 @@ namespace Rebex.TerminalEmulation
 		/// Picks the decoding mode of the encoding; for single-byte encodings the table gets the
 		/// character of every byte value.
 		/// </summary>
-		public static DecodingMode N(Encoding encoding, char[] table)
+		public static DecodingMode GetDecodingMode(Encoding encoding, char[] table)
 		{
 			if (encoding.CodePage == Encoding.UTF8.CodePage)
-				return DecodingMode.C;
+				return DecodingMode.Utf8;
 			if (!encoding.IsSingleByte)
-				return DecodingMode.O;
+				return DecodingMode.EncodingDecoder;
 			EncodingTools.GetChars(encoding, table);
-			return DecodingMode.D;
+			return DecodingMode.SingleByteTable;
 		}
 	}
 
 	/// <summary>
-	/// Terminal mode flags: A application cursor keys, C DOS-style wrapping, D auto-wrap, O VT52.
+	/// Terminal mode flags: ApplicationCursorKeys (application cursor keys), DosWrap (DOS-style wrapping), AutoWrap (auto-wrap), VT52 (VT52 mode).
 	/// </summary>
 	[Flags]
 	internal enum TerminalModes
 	{
 		None = 0,
-		A = 1,
-		C = 2,
-		D = 4,
-		O = 8,
+		ApplicationCursorKeys = 1,
+		DosWrap = 2,
+		AutoWrap = 4,
+		VT52 = 8,
 	}
 
 	/// <summary>
 	/// Recognises escape sequences (ESC, CSI and OSC, RFC-less VT100/ANSI conventions) and
 	/// backspaces in shell output, one character at a time. After a character that completes a
-	/// cursor movement the flags tell which: KW cursor up by UW lines, GW forward by LW columns,
-	/// NW back by EW columns. A sequence split between two reads is carried over (QW).
+	/// cursor movement the flags tell which: CursorUp cursor up by CursorUpCount lines, CursorForward forward by CursorForwardCount columns,
+	/// CursorBack back by CursorBackCount columns. A sequence split between two reads is carried over (InSequence).
 	/// </summary>
 	internal class EscapeSequenceRecognizer
 	{
@@ -105,39 +105,39 @@ namespace Rebex.TerminalEmulation
 		{
 		}
 
-		public bool KW { get; private set; }
+		public bool CursorUp { get; private set; }
 
-		public int UW { get; private set; }
+		public int CursorUpCount { get; private set; }
 
-		public bool GW { get; private set; }
+		public bool CursorForward { get; private set; }
 
-		public int LW { get; private set; }
+		public int CursorForwardCount { get; private set; }
 
-		public bool NW { get; private set; }
+		public bool CursorBack { get; private set; }
 
-		public int EW { get; private set; }
+		public int CursorBackCount { get; private set; }
 
 		/// <summary>
 		/// True while a sequence is incomplete.
 		/// </summary>
-		public bool QW { get { return _state != State.Text; } }
+		public bool InSequence { get { return _state != State.Text; } }
 
 		/// <summary>
 		/// Forgets any incomplete sequence.
 		/// </summary>
-		public void VW()
+		public void Reset()
 		{
 			_state = State.Text;
 			_parameters.Length = 0;
-			KW = GW = NW = false;
+			CursorUp = CursorForward = CursorBack = false;
 		}
 
 		/// <summary>
 		/// Takes one character; true when it belongs to a sequence (or is a backspace).
 		/// </summary>
-		public bool ZW(char c)
+		public bool ProcessChar(char c)
 		{
-			KW = GW = NW = false;
+			CursorUp = CursorForward = CursorBack = false;
 			switch (_state)
 			{
 				case State.Text:
@@ -148,8 +148,8 @@ namespace Rebex.TerminalEmulation
 					}
 					if (c == '\b')
 					{
-						NW = true;
-						EW = 1;
+						CursorBack = true;
+						CursorBackCount = 1;
 						return true;
 					}
 					return c == '\a';
@@ -191,9 +191,9 @@ namespace Rebex.TerminalEmulation
 						int count = Count();
 						switch (c)
 						{
-							case 'A': KW = true; UW = count; break;
-							case 'C': GW = true; LW = count; break;
-							case 'D': NW = true; EW = count; break;
+							case 'A': CursorUp = true; CursorUpCount = count; break;
+							case 'C': CursorForward = true; CursorForwardCount = count; break;
+							case 'D': CursorBack = true; CursorBackCount = count; break;
 						}
 					}
 					else
@@ -217,29 +217,29 @@ namespace Rebex.TerminalEmulation
 		/// The index where text starts once the rest of a sequence left over from the previous read
 		/// is skipped.
 		/// </summary>
-		public int MW(StringBuilder data)
+		public int SkipPendingSequence(StringBuilder data)
 		{
 			int i = 0;
-			while (QW && i < data.Length)
-				ZW(data[i++]);
+			while (InSequence && i < data.Length)
+				ProcessChar(data[i++]);
 			return i;
 		}
 
 		/// <summary>
 		/// The text without its escape sequences; an incomplete one at the end is kept for the next call.
 		/// </summary>
-		public string XW(StringBuilder data)
+		public string Strip(StringBuilder data)
 		{
-			return XW(data.ToString());
+			return Strip(data.ToString());
 		}
 
-		public string XW(string data)
+		public string Strip(string data)
 		{
 			var result = new StringBuilder(data.Length);
 			foreach (char c in data)
 			{
 				bool backspace = _state == State.Text && c == '\b';
-				if (!ZW(c) || backspace)
+				if (!ProcessChar(c) || backspace)
 					result.Append(c);
 			}
 			return result.ToString();
@@ -261,7 +261,7 @@ namespace Rebex.TerminalEmulation
 		/// <summary>
 		/// A matcher for the prompts, or null when there are none.
 		/// </summary>
-		public static PromptMatcher O(TerminalOptions options, string[] prompts)
+		public static PromptMatcher Create(TerminalOptions options, string[] prompts)
 		{
 			if (prompts == null || prompts.Length == 0)
 				return null;
@@ -277,7 +277,7 @@ namespace Rebex.TerminalEmulation
 		/// <summary>
 		/// True when the text ends with one of the prompts (trailing spaces ignored).
 		/// </summary>
-		public bool A(string text)
+		public bool EndsWithPrompt(string text)
 		{
 			string trimmed = text.TrimEnd(' ');
 			foreach (string prompt in _prompts)

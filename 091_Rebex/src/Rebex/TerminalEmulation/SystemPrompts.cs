@@ -48,7 +48,7 @@ namespace Rebex.TerminalEmulation
         /// </summary>
         /// <param name="prompt">Prompt of the system.</param>
         /// <returns>Prompt pattern for the specified system prompt.</returns>
-        public static string O(string prompt)
+        public static string CreatePromptPattern(string prompt)
         {
             Match match = SystemPrompts.promptPattern.Match(prompt);
             Group variable = match.Groups["VAR"];

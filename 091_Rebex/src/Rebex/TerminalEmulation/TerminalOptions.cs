@@ -288,9 +288,9 @@ namespace Rebex.TerminalEmulation
         public AutoWrapMode AutoWrapMode
         {
             get { return _autoWrapMode; }
-            // Keeps the mode flags in step: D is set for On and Dos, C only for Dos. IsAutoWrap
+            // Keeps the mode flags in step: AutoWrap is set for On and Dos, DosWrap only for Dos. IsAutoWrap
             // and IsDosWrap read these flags, not the stored value.
-            set { _autoWrapMode = value; SetModeFlag(TerminalModes.D, value != AutoWrapMode.Off); SetModeFlag(TerminalModes.C, value == AutoWrapMode.Dos); }
+            set { _autoWrapMode = value; SetModeFlag(TerminalModes.AutoWrap, value != AutoWrapMode.Off); SetModeFlag(TerminalModes.DosWrap, value == AutoWrapMode.Dos); }
         }
         /// <summary>
         /// The field initializer sets the value but not the mode flags; the constructor assigns
@@ -509,7 +509,7 @@ namespace Rebex.TerminalEmulation
 			set
 			{
 				_cursorKeyMode = value;
-				SetModeFlag(TerminalModes.A, value == CursorKeyMode.Application);
+				SetModeFlag(TerminalModes.ApplicationCursorKeys, value == CursorKeyMode.Application);
 			}
 		}
 
@@ -636,12 +636,12 @@ namespace Rebex.TerminalEmulation
 
 		internal bool IsAutoWrap
 		{
-			get { return (_mode & TerminalModes.D) != 0; }
+			get { return (_mode & TerminalModes.AutoWrap) != 0; }
 		}
 
 		internal bool IsDosWrap
 		{
-			get { return (_mode & TerminalModes.C) != 0; }
+			get { return (_mode & TerminalModes.DosWrap) != 0; }
 		}
 		
 		internal bool IsBackspaceWrap
@@ -667,21 +667,21 @@ namespace Rebex.TerminalEmulation
 
 		internal bool IsVT52
 		{
-			// TerminalModes.O forces VT52 whatever the type; an Ansi type also counts when the terminal name
+			// TerminalModes.VT52 forces VT52 whatever the type; an Ansi type also counts when the terminal name
 			// is VT5 plus one digit.
-			get { return ((_mode & TerminalModes.O) != 0) || _terminalType == TerminalType.VT52 || (_terminalType == TerminalType.Ansi && IsVTxxx(_terminalName)); }
+			get { return ((_mode & TerminalModes.VT52) != 0) || _terminalType == TerminalType.VT52 || (_terminalType == TerminalType.Ansi && IsVTxxx(_terminalName)); }
 		}
 
 		internal bool IsVT52KeyMode
 		{
-			get { return (_mode & TerminalModes.O) != 0 || _functionKeysMode == FunctionKeysMode.VT52; }
+			get { return (_mode & TerminalModes.VT52) != 0 || _functionKeysMode == FunctionKeysMode.VT52; }
 		}
 
 		internal bool IsCursorKeyApplication
 		{
-			// When mode changes are ignored, application cursor mode is reported off even if TerminalModes.A
+			// When mode changes are ignored, application cursor mode is reported off even if TerminalModes.ApplicationCursorKeys
 			// is set.
-			get { return !_ignoreCursorKeyModeChange && ((_mode & TerminalModes.A) != 0); }
+			get { return !_ignoreCursorKeyModeChange && ((_mode & TerminalModes.ApplicationCursorKeys) != 0); }
 		}
 
     	internal string SendCRString()

@@ -3,7 +3,7 @@ using System.Threading;
 
 namespace Rebex.Threading
 {
-	internal delegate void EventHandler<D>(D e);
+	internal delegate void EventHandler<TArgs>(TArgs e);
 
 	/// <summary>
 	/// Runs event handlers in the synchronization context of the thread that created it (a UI
@@ -13,7 +13,7 @@ namespace Rebex.Threading
 	{
 		private SynchronizationContext _context = SynchronizationContext.Current;
 
-		public void BeginInvoke<D>(EventHandler<D> handler, D e)
+		public void BeginInvoke<TArgs>(EventHandler<TArgs> handler, TArgs e)
 		{
 			SynchronizationContext context = _context;
 			if (context == null)
@@ -22,7 +22,7 @@ namespace Rebex.Threading
 				context.Post(_ => handler(e), null);
 		}
 
-		public void Invoke<D>(EventHandler<D> handler, D e)
+		public void Invoke<TArgs>(EventHandler<TArgs> handler, TArgs e)
 		{
 			SynchronizationContext context = _context;
 			if (context == null)
@@ -40,10 +40,10 @@ namespace Rebex.Threading
 	/// <summary>
 	/// Called when an asynchronous operation completes.
 	/// </summary>
-	internal delegate void AsyncCompletedHandler<D>(D data);
+	internal delegate void AsyncCompletedHandler<TData>(TData data);
 
 	/// <summary>
 	/// Called with progress or log data of an asynchronous operation.
 	/// </summary>
-	internal delegate void AsyncDataHandler<D>(D data);
+	internal delegate void AsyncDataHandler<TData>(TData data);
 }

@@ -50,7 +50,7 @@ namespace Rebex.Threading
         /// InvalidOperationException. When forceSynchronous is true, the delegate runs on the
         /// current thread even if a parallel context was captured.
         /// </summary>
-        public void Complete<D>(bool forceSynchronous, AsyncCompletedHandler<D> completionDelegate, D completionDelegateData)
+        public void Complete<TData>(bool forceSynchronous, AsyncCompletedHandler<TData> completionDelegate, TData completionDelegateData)
         {
             CheckDisposed();
 
@@ -65,8 +65,8 @@ namespace Rebex.Threading
                         {
                             object[] pair = (object[])operationState;
 
-                            AsyncCompletedHandler<D> cd = (AsyncCompletedHandler<D>)pair[0];
-                            D delegateData = (D)pair[1];
+                            AsyncCompletedHandler<TData> cd = (AsyncCompletedHandler<TData>)pair[0];
+                            TData delegateData = (TData)pair[1];
 
                             cd(delegateData);
                         }
@@ -84,10 +84,10 @@ namespace Rebex.Threading
         /// <summary>
         /// Handles asynchronous invoke of the progress notification delagate.
         /// </summary>
-        /// <typeparam name="D">Type of progress data.</typeparam>
+        /// <typeparam name="TData">Type of progress data.</typeparam>
         /// <param name="progressDelegate">Prgoress notification delegate.</param>
         /// <param name="progressDelegateData">Progress data.</param>
-        public void SendProgress<D>(AsyncDataHandler<D> progressDelegate, D progressDelegateData)
+        public void SendProgress<TData>(AsyncDataHandler<TData> progressDelegate, TData progressDelegateData)
         {
             CheckDisposed();
 
@@ -97,8 +97,8 @@ namespace Rebex.Threading
                     (operationState) =>
                         {
                             object[] pair = (object[])operationState;
-                            var sendProgress = (AsyncDataHandler<D>)pair[0];
-                            D delegateData = (D)pair[1];
+                            var sendProgress = (AsyncDataHandler<TData>)pair[0];
+                            TData delegateData = (TData)pair[1];
 
                             sendProgress(delegateData);
                         }
@@ -115,7 +115,7 @@ namespace Rebex.Threading
 
         }
 
-        public void SendProgress<D>(System.EventHandler<D> progressDelegate, object sender, D progressDelegateData)
+        public void SendProgress<TData>(System.EventHandler<TData> progressDelegate, object sender, TData progressDelegateData)
         {
             CheckDisposed();
 
@@ -125,9 +125,9 @@ namespace Rebex.Threading
                     (operationState) =>
                     {
                         object[] pair = (object[])operationState;
-                        System.EventHandler<D> sendProgress = (System.EventHandler<D>)pair[0];
+                        System.EventHandler<TData> sendProgress = (System.EventHandler<TData>)pair[0];
                         object sendSender = pair[1];
-                        D delegateData = (D)pair[2];
+                        TData delegateData = (TData)pair[2];
 
                         sendProgress(sendSender, delegateData);
                     }
@@ -146,7 +146,7 @@ namespace Rebex.Threading
         /// the context thread. Do not call it from that context's own thread, because the wait
         /// would hold the very thread that must run the callback.
         /// </summary>
-        public void SendLogData<D>(AsyncDataHandler<D> progressDelegate, D progressDelegateData)
+        public void SendLogData<TData>(AsyncDataHandler<TData> progressDelegate, TData progressDelegateData)
         {
             CheckDisposed();
 
@@ -168,7 +168,7 @@ namespace Rebex.Threading
                     Debug.Assert(success, "Failed to call m_finishEvent.Reset()");
                 }
 
-                SendOrPostCallback reportProgress = new SendOrPostCallback(ProgressSenderWithFinished<D>);
+                SendOrPostCallback reportProgress = new SendOrPostCallback(ProgressSenderWithFinished<TData>);
 
                 m_context.Post(reportProgress, new object[] { progressDelegate, progressDelegateData, m_finishEvent });
 
@@ -182,13 +182,13 @@ namespace Rebex.Threading
         /// <summary>
         /// Handles asynchronous progress notification delegate invoke.
         /// </summary>
-        /// <typeparam name="D">Type of LogData.</typeparam>
+        /// <typeparam name="TData">Type of LogData.</typeparam>
         /// <param name="progressDelegate">Log notification delegate.</param>
         /// <param name="sender">The generic object that acts as source of the event.</param>
         /// <param name="progressDelegateData">Log data.</param>
-        public void SendLogData<D>(System.EventHandler<D> progressDelegate, object sender, D progressDelegateData)
+        public void SendLogData<TData>(System.EventHandler<TData> progressDelegate, object sender, TData progressDelegateData)
         {
-            // Same blocking rule as the HR<D> overload, applied to event-handler delegates.
+            // Same blocking rule as the AsyncDataHandler<TData> overload, applied to event-handler delegates.
             CheckDisposed();
 
             if (!IsParallel)
@@ -208,7 +208,7 @@ namespace Rebex.Threading
                     Debug.Assert(success, "Failed to call m_finishEvent.Reset()");
                 }
 
-                SendOrPostCallback reportProgress = new SendOrPostCallback(ProgressSenderEventWithFinished<D>);
+                SendOrPostCallback reportProgress = new SendOrPostCallback(ProgressSenderEventWithFinished<TData>);
 
                 m_context.Post(reportProgress, new object[] { progressDelegate, sender, progressDelegateData, m_finishEvent });
 
@@ -223,12 +223,12 @@ namespace Rebex.Threading
         /// Runs on the context thread. The event is set only after the delegate returns, which
         /// releases the waiting caller.
         /// </summary>
-        private static void ProgressSenderWithFinished<D>(object operationState)
+        private static void ProgressSenderWithFinished<TData>(object operationState)
         {
             object[] pair = (object[])operationState;
 
-            AsyncDataHandler<D> sendLog = (AsyncDataHandler<D>)pair[0];
-            D delegateData = (D)pair[1];
+            AsyncDataHandler<TData> sendLog = (AsyncDataHandler<TData>)pair[0];
+            TData delegateData = (TData)pair[1];
 
             sendLog(delegateData);
 
@@ -245,13 +245,13 @@ namespace Rebex.Threading
         /// Same contract as ProgressSenderWithFinished, with the arguments laid out as handler,
         /// sender, data and event.
         /// </summary>
-        private static void ProgressSenderEventWithFinished<D>(object operationState)
+        private static void ProgressSenderEventWithFinished<TData>(object operationState)
         {
             object[] pair = (object[])operationState;
 
-            System.EventHandler<D> sendProgress = (System.EventHandler<D>)pair[0];
+            System.EventHandler<TData> sendProgress = (System.EventHandler<TData>)pair[0];
             object sender = pair[1];
-            D delegateData = (D)pair[2];
+            TData delegateData = (TData)pair[2];
 
             sendProgress(sender, delegateData);
 

@@ -3,13 +3,13 @@ using System;
 namespace Rebex.IO.Compression
 {
 	/// <summary>
-	/// O (3) and A (5) both contain C's bit 1, so HasFlag(C) holds for all three.
+	/// O (3) and A (5) both contain Flush's bit 1, so HasFlag(Flush) holds for all three.
 	/// </summary>
 	[Flags]
 	internal enum CompressionFlush
 	{
-		D = 0,
-		C = 1,
+		None = 0,
+		Flush = 1,
 		O = 3,
 		A = 5
 	}

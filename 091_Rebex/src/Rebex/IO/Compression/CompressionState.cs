@@ -1,12 +1,12 @@
 namespace Rebex.IO.Compression
 {
     /// <summary>
-    /// Starts at 1; C and O are 2 and 3, and 0 is unnamed.
+    /// Starts at 1 (NeedsInput); HasOutput and O are 2 and 3, and 0 is unnamed.
     /// </summary>
     internal enum CompressionState
     {
-        D = 1,
-        C,
+        NeedsInput = 1,
+        HasOutput,
         O
     }
 }

@@ -6,8 +6,8 @@ namespace Rebex.IO.Compression
 {
 	/// <summary>
 	/// Deflate compressor of a continuous stream (raw deflate, the zlib header is written by the
-	/// caller): input is pushed with PushInput, a flush mode other than D ends the block with a sync
-	/// flush, and TakeOutput takes the compressed output. State is D once all output has been taken.
+	/// caller): input is pushed with PushInput, a flush mode other than None ends the block with a sync
+	/// flush, and TakeOutput takes the compressed output. State is NeedsInput once all output has been taken.
 	/// </summary>
 	internal class DeflateCompressor : ICompressionTransform
 	{
@@ -20,7 +20,7 @@ namespace Rebex.IO.Compression
 			_deflate = new DeflateStream(_output, CompressionLevel.Optimal, true);
 		}
 
-		public CompressionState State { get { return _taken < _output.Length ? CompressionState.C : CompressionState.D; } }
+		public CompressionState State { get { return _taken < _output.Length ? CompressionState.HasOutput : CompressionState.NeedsInput; } }
 
 		public void PushInput(byte[] data, int offset, int count, CompressionFlush flush)
 		{
@@ -30,7 +30,7 @@ namespace Rebex.IO.Compression
 				_taken = 0;
 			}
 			_deflate.Write(data, offset, count);
-			if (flush != CompressionFlush.D)
+			if (flush != CompressionFlush.None)
 				_deflate.Flush();
 		}
 
@@ -47,7 +47,7 @@ namespace Rebex.IO.Compression
 
 	/// <summary>
 	/// Inflater of a continuous raw deflate stream: compressed input is pushed with PushInput and the
-	/// output read with TakeOutput; State is D when no more output is available for the input so far.
+	/// output read with TakeOutput; State is NeedsInput when no more output is available for the input so far.
 	/// </summary>
 	internal class DeflateDecompressor : ICompressionTransform
 	{
@@ -66,7 +66,7 @@ namespace Rebex.IO.Compression
 			get
 			{
 				Fill();
-				return _pendingStart < _pendingEnd ? CompressionState.C : CompressionState.D;
+				return _pendingStart < _pendingEnd ? CompressionState.HasOutput : CompressionState.NeedsInput;
 			}
 		}
 

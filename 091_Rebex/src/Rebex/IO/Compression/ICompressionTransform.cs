@@ -10,9 +10,9 @@ namespace Rebex.IO.Compression
             get;
         }
 
-        void PushInput(byte[] D, int C, int O, CompressionFlush A);
+        void PushInput(byte[] data, int offset, int count, CompressionFlush flush);
 
-        int TakeOutput(byte[] D, int C, int O);
+        int TakeOutput(byte[] buffer, int offset, int count);
 
         int PendingOutput();
     }

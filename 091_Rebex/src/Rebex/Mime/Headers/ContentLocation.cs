@@ -122,7 +122,7 @@ namespace Rebex.Mime.Headers
 			// load until '('
 			context.SkipWhitespace();
 			char ch;
-			while (!context.T)
+			while (!context.IsAtEnd)
 			{
 				ch = context.ReadChar();
 				if (ch == '(')

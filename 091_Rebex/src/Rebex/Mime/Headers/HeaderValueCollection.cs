@@ -177,7 +177,7 @@ namespace Rebex.Mime.Headers
 		/// </summary>
 		/// <param name="value">The value.</param>
 		/// <returns>The index in the PropertyCollectionBase.</returns>
-		internal int ZL(object value)
+		internal int AddValue(object value)
 		{
 			if (value == null)
 				throw new ArgumentNullException("value");
@@ -263,7 +263,7 @@ namespace Rebex.Mime.Headers
 					list2.Add(o);
 
 				foreach (object o in list2)
-					ZL(o);
+					AddValue(o);
 
 				return;
 			}
@@ -272,7 +272,7 @@ namespace Rebex.Mime.Headers
 			_list.AddRange(collection);
 		}
 
-		internal int AddItem(object value) => ZL(value);
+		internal int AddItem(object value) => AddValue(value);
 
 		internal void SetReadOnly() => _lisvosProxy = true;
 
@@ -376,7 +376,7 @@ namespace Rebex.Mime.Headers
 
 			var size = Count;
 			for (int i = 0; i < size; i++)
-				coll.ZL(((IHeader)this[i]).Clone());
+				coll.AddValue(((IHeader)this[i]).Clone());
 
 			coll.modificationCount = modificationCount;
 

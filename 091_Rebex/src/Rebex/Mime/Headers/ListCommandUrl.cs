@@ -115,7 +115,7 @@ namespace Rebex.Mime.Headers
 			context.SkipWhitespace();
 			StringBuilder str = new StringBuilder();
 
-			while (!context.T)
+			while (!context.IsAtEnd)
 			{
 				char ch = context.ReadChar();
 				if (ch == '>')

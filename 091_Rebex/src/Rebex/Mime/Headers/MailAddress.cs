@@ -345,13 +345,13 @@ namespace Rebex.Mime.Headers
                     else
                     {
                         // Characters that cannot start a word are appended as text from
-                        // parser.So(). A space is inserted only when whitespace preceded them.
+                        // parser.ReadSpecial(). A space is inserted only when whitespace preceded them.
                         if (dName.Length == 0)
-                            dName = new Phrase(parser.So().ToString());
+                            dName = new Phrase(parser.ReadSpecial().ToString());
                         else if (lastNameEnd != itemStart)
-                            dName = new Phrase(dName + " " + parser.So());
+                            dName = new Phrase(dName + " " + parser.ReadSpecial());
                         else
-                            dName = new Phrase(dName + parser.So().ToString());
+                            dName = new Phrase(dName + parser.ReadSpecial().ToString());
                     }
 
                     lastNameEnd = parser.Index;

@@ -33,7 +33,7 @@ namespace Rebex.Mime.Util
 		public char Char => _index < _text.Length ? _text[_index] : '\0';
 
 		/// <summary>True when the whole value has been read.</summary>
-		public bool T => IsFinished;
+		public bool IsAtEnd => IsFinished;
 
 		/// <summary>Reads the current character.</summary>
 		public char ReadChar()
@@ -90,7 +90,7 @@ namespace Rebex.Mime.Util
 		}
 
 		/// <summary>Reads one character that cannot start a word (a special).</summary>
-		public string So()
+		public string ReadSpecial()
 		{
 			return IsFinished ? "" : ReadChar().ToString();
 		}

@@ -12,8 +12,8 @@ namespace Rebex.Security.Cryptography
 	/// </summary>
 	internal enum CngEccBlobMagic
 	{
-		C = 0x45435300,
-		O = 0x45434B00,
+		Ecdsa = 0x45435300,
+		Ecdh = 0x45434B00,
 	}
 
 	/// <summary>

@@ -775,14 +775,14 @@ namespace Rebex.Security.Cryptography
         public override void FromPublicKey(byte[] data)
         {
             this.ThrowIfDisposed();
-            this.QC(data, this.BlobTag);
+            this.ImportPublicKeyBlob(data, this.BlobTag);
         }
 
         /// <summary>
         /// A public import leaves the instance with HasPublicKey true and HasPrivateKey false.
         /// Private operations then fail in EnsurePrivateKey instead of generating a new key.
         /// </summary>
-        public void QC(byte[] data, CngEccBlobMagic tag)
+        public void ImportPublicKeyBlob(byte[] data, CngEccBlobMagic tag)
         {
             this.ThrowIfDisposed();
             if (this.HasKey())
@@ -798,14 +798,14 @@ namespace Rebex.Security.Cryptography
         public override void FromPrivateKey(byte[] data)
         {
             this.ThrowIfDisposed();
-            this.RC(data, this.BlobTag);
+            this.ImportPrivateKeyBlob(data, this.BlobTag);
         }
 
         /// <summary>
         /// Import is allowed only once. Any existing key, public or private, makes this throw, so
         /// an instance never mixes two keys.
         /// </summary>
-        public void RC(byte[] data, CngEccBlobMagic tag)
+        public void ImportPrivateKeyBlob(byte[] data, CngEccBlobMagic tag)
         {
             this.ThrowIfDisposed();
             if (this.HasKey())
@@ -963,9 +963,9 @@ namespace Rebex.Security.Cryptography
             SshDataBuffer reader = new SshDataBuffer(blob);
             int header = reader.ReadInt32();
             // The low byte of the magic holds the size digit and the rest is the tag. Only the
-            // CngEccBlobMagic.C and CngEccBlobMagic.O tags are accepted.
+            // CngEccBlobMagic.Ecdsa and CngEccBlobMagic.Ecdh tags are accepted.
             CngEccBlobMagic tag = (CngEccBlobMagic)(header & ~0xFF);
-            if (tag != CngEccBlobMagic.C && tag != CngEccBlobMagic.O)
+            if (tag != CngEccBlobMagic.Ecdsa && tag != CngEccBlobMagic.Ecdh)
             {
                 throw new CryptographicException("Unsupported EC private key blob.");
             }
@@ -1031,7 +1031,7 @@ namespace Rebex.Security.Cryptography
             SshDataBuffer reader = new SshDataBuffer(blob);
             int header = reader.ReadInt32();
             CngEccBlobMagic tag = (CngEccBlobMagic)(header & ~0xFF);
-            if (tag != CngEccBlobMagic.C && tag != CngEccBlobMagic.O)
+            if (tag != CngEccBlobMagic.Ecdsa && tag != CngEccBlobMagic.Ecdh)
             {
                 throw new CryptographicException("Unsupported EC public key blob.");
             }

@@ -26,7 +26,7 @@ namespace Rebex.Security.Cryptography.OpenSshFileBlob
 			AlgorithmIdentifier identifier;
 			if (SR.IsCurve(algorithm))
 				identifier = new AlgorithmIdentifier(new ObjectIdentifier(EcPublicKey), DerEncoder.Encode(new OBJECT_IDENTIFIER(algorithm)));
-			else if (algorithm.Value == OBJECT_IDENTIFIER.BA)
+			else if (algorithm.Value == OBJECT_IDENTIFIER.RsaEncryption)
 				identifier = new AlgorithmIdentifier(algorithm, DerEncoder.Encode(new NULL()));
 			else
 				identifier = new AlgorithmIdentifier(algorithm, null);

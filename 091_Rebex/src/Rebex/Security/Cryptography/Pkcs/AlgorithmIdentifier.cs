@@ -79,18 +79,18 @@ namespace Rebex.Security.Cryptography.Pkcs
 			{
 				switch (hashAlgorithm)
 				{
-					case SignatureHashAlgorithm.MD5: oid = OBJECT_IDENTIFIER.MA; break;
-					case SignatureHashAlgorithm.SHA1: oid = OBJECT_IDENTIFIER.DT; break;
-					case SignatureHashAlgorithm.SHA256: oid = OBJECT_IDENTIFIER.CT; break;
-					case SignatureHashAlgorithm.SHA384: oid = OBJECT_IDENTIFIER.WT; break;
-					case SignatureHashAlgorithm.SHA512: oid = OBJECT_IDENTIFIER.YT; break;
+					case SignatureHashAlgorithm.MD5: oid = OBJECT_IDENTIFIER.Md5WithRsaEncryption; break;
+					case SignatureHashAlgorithm.SHA1: oid = OBJECT_IDENTIFIER.Sha1WithRsaEncryption; break;
+					case SignatureHashAlgorithm.SHA256: oid = OBJECT_IDENTIFIER.Sha256WithRsaEncryption; break;
+					case SignatureHashAlgorithm.SHA384: oid = OBJECT_IDENTIFIER.Sha384WithRsaEncryption; break;
+					case SignatureHashAlgorithm.SHA512: oid = OBJECT_IDENTIFIER.Sha512WithRsaEncryption; break;
 				}
 				if (oid != null)
 					return new AlgorithmIdentifier(new ObjectIdentifier(oid), DerEncoder.Encode(new NULL()));
 			}
 			else if (keyAlgorithm == KeyAlgorithm.DSA && hashAlgorithm == SignatureHashAlgorithm.SHA1)
 			{
-				return new AlgorithmIdentifier(new ObjectIdentifier(OBJECT_IDENTIFIER.TT), null);
+				return new AlgorithmIdentifier(new ObjectIdentifier(OBJECT_IDENTIFIER.DsaWithSha1), null);
 			}
 			throw new CryptographicException("Unsupported signature algorithm.");
 		}
@@ -103,11 +103,11 @@ namespace Rebex.Security.Cryptography.Pkcs
 			string oid;
 			switch (hashAlgorithm)
 			{
-				case SignatureHashAlgorithm.MD5: oid = OBJECT_IDENTIFIER.JT; break;
-				case SignatureHashAlgorithm.SHA1: oid = OBJECT_IDENTIFIER.RT; break;
-				case SignatureHashAlgorithm.SHA256: oid = OBJECT_IDENTIFIER.QT; break;
-				case SignatureHashAlgorithm.SHA384: oid = OBJECT_IDENTIFIER.KT; break;
-				case SignatureHashAlgorithm.SHA512: oid = OBJECT_IDENTIFIER.UT; break;
+				case SignatureHashAlgorithm.MD5: oid = OBJECT_IDENTIFIER.Md5; break;
+				case SignatureHashAlgorithm.SHA1: oid = OBJECT_IDENTIFIER.Sha1; break;
+				case SignatureHashAlgorithm.SHA256: oid = OBJECT_IDENTIFIER.Sha256; break;
+				case SignatureHashAlgorithm.SHA384: oid = OBJECT_IDENTIFIER.Sha384; break;
+				case SignatureHashAlgorithm.SHA512: oid = OBJECT_IDENTIFIER.Sha512; break;
 				default: return null;
 			}
 			return new AlgorithmIdentifier(new ObjectIdentifier(oid), DerEncoder.Encode(new NULL()));
@@ -120,11 +120,11 @@ namespace Rebex.Security.Cryptography.Pkcs
 		{
 			switch (Oid.Value)
 			{
-				case OBJECT_IDENTIFIER.JT: case OBJECT_IDENTIFIER.MA: return SignatureHashAlgorithm.MD5;
-				case OBJECT_IDENTIFIER.RT: case OBJECT_IDENTIFIER.DT: case OBJECT_IDENTIFIER.TT: return SignatureHashAlgorithm.SHA1;
-				case OBJECT_IDENTIFIER.QT: case OBJECT_IDENTIFIER.CT: return SignatureHashAlgorithm.SHA256;
-				case OBJECT_IDENTIFIER.KT: case OBJECT_IDENTIFIER.WT: return SignatureHashAlgorithm.SHA384;
-				case OBJECT_IDENTIFIER.UT: case OBJECT_IDENTIFIER.YT: return SignatureHashAlgorithm.SHA512;
+				case OBJECT_IDENTIFIER.Md5: case OBJECT_IDENTIFIER.Md5WithRsaEncryption: return SignatureHashAlgorithm.MD5;
+				case OBJECT_IDENTIFIER.Sha1: case OBJECT_IDENTIFIER.Sha1WithRsaEncryption: case OBJECT_IDENTIFIER.DsaWithSha1: return SignatureHashAlgorithm.SHA1;
+				case OBJECT_IDENTIFIER.Sha256: case OBJECT_IDENTIFIER.Sha256WithRsaEncryption: return SignatureHashAlgorithm.SHA256;
+				case OBJECT_IDENTIFIER.Sha384: case OBJECT_IDENTIFIER.Sha384WithRsaEncryption: return SignatureHashAlgorithm.SHA384;
+				case OBJECT_IDENTIFIER.Sha512: case OBJECT_IDENTIFIER.Sha512WithRsaEncryption: return SignatureHashAlgorithm.SHA512;
 				default: return SignatureHashAlgorithm.Unsupported;
 			}
 		}

@@ -34,7 +34,7 @@ namespace Rebex.Security.Cryptography.Pkcs
 			BerDecoder.Decode(keyr, buffer, 0, length);
 			protection = null;
 			algorithm = KeyAlgorithm.Unsupported;
-			format = PrivateKeyInfo.KeyEncoding.D;
+			format = PrivateKeyInfo.KeyEncoding.NoPrivateKey;
 
 			// A leading version INTEGER means either a key made entirely of INTEGERs, or something
 			// followed by an OCTET STRING, which is the PKCS#8 PrivateKeyInfo shape.
@@ -57,7 +57,7 @@ namespace Rebex.Security.Cryptography.Pkcs
 						// here is the minimum requirement for the key check satisfied
 						protection = "";
 
-						format = PrivateKeyInfo.KeyEncoding.C;
+						format = PrivateKeyInfo.KeyEncoding.BareKey;
 						// Six INTEGERs (version, p, q, g, y, x) mean DSA, and nine or more mean
 						// PKCS#1 RSA. Counts 3 to 5, 7 and 8 fall through to the final false.
 						if (keyr.count == 6) // integer objects
@@ -73,7 +73,7 @@ namespace Rebex.Security.Cryptography.Pkcs
 					}
 					else if (keyr.types[2] == Asn1Type.OctetString)
 					{
-						format = PrivateKeyInfo.KeyEncoding.O;
+						format = PrivateKeyInfo.KeyEncoding.Pkcs8;
 						algorithm = KeyAlgorithm.Unsupported;
 						return true;
 					}
@@ -83,13 +83,13 @@ namespace Rebex.Security.Cryptography.Pkcs
 			{
 				if (keyr.types[1] == Asn1Type.OctetString)
 				{
-					format = PrivateKeyInfo.KeyEncoding.A;
+					format = PrivateKeyInfo.KeyEncoding.EncryptedPkcs8;
 					algorithm = KeyAlgorithm.Unsupported;
 					return true;
 				}
 				else if (keyr.types[1] == Asn1Type.BitString)
 				{
-					format = PrivateKeyInfo.KeyEncoding.D;
+					format = PrivateKeyInfo.KeyEncoding.NoPrivateKey;
 					algorithm = KeyAlgorithm.Unsupported;
 					return true;
 				}

@@ -12,40 +12,40 @@ namespace Rebex.Security.Cryptography.Pkcs
 	/// </summary>
 	internal class OBJECT_IDENTIFIER : PrimitiveNode
 	{
-		internal const string UA = "2.5.4.3"; // commonName
-		internal const string GA = "1.2.840.113549.1.9.1"; // emailAddress
-		internal const string LA = "1.2.840.113549.1.9.3"; // contentType
-		internal const string NA = "1.2.840.113549.1.9.4"; // messageDigest
-		internal const string EA = "1.2.840.113549.1.9.5"; // signingTime
-		internal const string SA = "1.2.840.113549.1.9.16.2.11"; // encryption key preference
-		internal const string VA = "1.2.840.113549.1.9.15"; // S/MIME capabilities
-		internal const string ZA = "1.3.6.1.4.1.311.16.4"; // Microsoft encryption key preference
-		internal const string HA = "1.2.840.113549.3.7"; // des-ede3-cbc
-		internal const string PA = "1.3.14.3.2.7"; // desCBC
-		internal const string IA = "1.2.840.113549.3.2"; // rc2-cbc
-		internal const string BA = "1.2.840.113549.1.1.1"; // rsaEncryption
-		internal const string FA = "1.2.840.113549.1.1.2"; // md2WithRSAEncryption
-		internal const string XA = "1.2.840.113549.1.1.3"; // md4WithRSAEncryption
-		internal const string MA = "1.2.840.113549.1.1.4"; // md5WithRSAEncryption
-		internal const string DT = "1.2.840.113549.1.1.5"; // sha1WithRSAEncryption
-		internal const string CT = "1.2.840.113549.1.1.11"; // sha256WithRSAEncryption
-		internal const string WT = "1.2.840.113549.1.1.12"; // sha384WithRSAEncryption
-		internal const string YT = "1.2.840.113549.1.1.13"; // sha512WithRSAEncryption
-		internal const string OT = "1.2.840.113549.1.9.2"; // unstructuredName
-		internal const string AT = "1.2.840.10040.4.1"; // id-dsa
-		internal const string TT = "1.2.840.10040.4.3"; // id-dsa-with-sha1
-		internal const string JT = "1.2.840.113549.2.5"; // md5
-		internal const string RT = "1.3.14.3.2.26"; // sha1
-		internal const string QT = "2.16.840.1.101.3.4.2.1"; // sha256
-		internal const string KT = "2.16.840.1.101.3.4.2.2"; // sha384
-		internal const string UT = "2.16.840.1.101.3.4.2.3"; // sha512
-		internal const string GT = "1.2.840.113549.1.5.3"; // pbeWithMD5AndDES-CBC
-		internal const string LT = "1.2.840.113549.1.5.6"; // pbeWithMD5AndRC2-CBC
-		internal const string NT = "1.2.840.113549.1.5.10"; // pbeWithSHA1AndDES-CBC
-		internal const string ET = "1.2.840.113549.1.5.11"; // pbeWithSHA1AndRC2-CBC
-		internal const string ST = "1.2.840.113549.1.7.1"; // data
-		internal const string VT = "1.2.840.113549.1.7.2"; // signedData
-		internal const string ZT = "1.2.840.113549.1.7.3"; // envelopedData
+		internal const string CommonName = "2.5.4.3"; // commonName
+		internal const string EmailAddress = "1.2.840.113549.1.9.1"; // emailAddress
+		internal const string ContentType = "1.2.840.113549.1.9.3"; // contentType
+		internal const string MessageDigest = "1.2.840.113549.1.9.4"; // messageDigest
+		internal const string SigningTime = "1.2.840.113549.1.9.5"; // signingTime
+		internal const string EncryptionKeyPreference = "1.2.840.113549.1.9.16.2.11"; // encryption key preference
+		internal const string SMimeCapabilities = "1.2.840.113549.1.9.15"; // S/MIME capabilities
+		internal const string MicrosoftEncryptionKeyPreference = "1.3.6.1.4.1.311.16.4"; // Microsoft encryption key preference
+		internal const string DesEde3Cbc = "1.2.840.113549.3.7"; // des-ede3-cbc
+		internal const string DesCbc = "1.3.14.3.2.7"; // desCBC
+		internal const string Rc2Cbc = "1.2.840.113549.3.2"; // rc2-cbc
+		internal const string RsaEncryption = "1.2.840.113549.1.1.1"; // rsaEncryption
+		internal const string Md2WithRsaEncryption = "1.2.840.113549.1.1.2"; // md2WithRSAEncryption
+		internal const string Md4WithRsaEncryption = "1.2.840.113549.1.1.3"; // md4WithRSAEncryption
+		internal const string Md5WithRsaEncryption = "1.2.840.113549.1.1.4"; // md5WithRSAEncryption
+		internal const string Sha1WithRsaEncryption = "1.2.840.113549.1.1.5"; // sha1WithRSAEncryption
+		internal const string Sha256WithRsaEncryption = "1.2.840.113549.1.1.11"; // sha256WithRSAEncryption
+		internal const string Sha384WithRsaEncryption = "1.2.840.113549.1.1.12"; // sha384WithRSAEncryption
+		internal const string Sha512WithRsaEncryption = "1.2.840.113549.1.1.13"; // sha512WithRSAEncryption
+		internal const string UnstructuredName = "1.2.840.113549.1.9.2"; // unstructuredName
+		internal const string Dsa = "1.2.840.10040.4.1"; // id-dsa
+		internal const string DsaWithSha1 = "1.2.840.10040.4.3"; // id-dsa-with-sha1
+		internal const string Md5 = "1.2.840.113549.2.5"; // md5
+		internal const string Sha1 = "1.3.14.3.2.26"; // sha1
+		internal const string Sha256 = "2.16.840.1.101.3.4.2.1"; // sha256
+		internal const string Sha384 = "2.16.840.1.101.3.4.2.2"; // sha384
+		internal const string Sha512 = "2.16.840.1.101.3.4.2.3"; // sha512
+		internal const string PbeWithMd5AndDesCbc = "1.2.840.113549.1.5.3"; // pbeWithMD5AndDES-CBC
+		internal const string PbeWithMd5AndRc2Cbc = "1.2.840.113549.1.5.6"; // pbeWithMD5AndRC2-CBC
+		internal const string PbeWithSha1AndDesCbc = "1.2.840.113549.1.5.10"; // pbeWithSHA1AndDES-CBC
+		internal const string PbeWithSha1AndRc2Cbc = "1.2.840.113549.1.5.11"; // pbeWithSHA1AndRC2-CBC
+		internal const string Data = "1.2.840.113549.1.7.1"; // data
+		internal const string SignedData = "1.2.840.113549.1.7.2"; // signedData
+		internal const string EnvelopedData = "1.2.840.113549.1.7.3"; // envelopedData
 
 		ObjectIdentifier oid;
 		public OBJECT_IDENTIFIER()

@@ -11,7 +11,7 @@ namespace Rebex.Security.Cryptography.Pkcs
 	{
 		private byte[] _encoded;
 
-		/// <param name="encoded">The key as PKCS#8 PrivateKeyInfo (KeyEncoding.O).</param>
+		/// <param name="encoded">The key as PKCS#8 PrivateKeyInfo (KeyEncoding.Pkcs8).</param>
 		internal PrivateKeyInfo(byte[] encoded)
 		{
 			_encoded = encoded;
@@ -142,8 +142,8 @@ namespace Rebex.Security.Cryptography.Pkcs
 				AlgorithmIdentifier algorithm = KeyAlgorithm;
 				switch (algorithm.Oid.Value)
 				{
-					case OBJECT_IDENTIFIER.BA: return "ssh-rsa";
-					case OBJECT_IDENTIFIER.AT: return "ssh-dss";
+					case OBJECT_IDENTIFIER.RsaEncryption: return "ssh-rsa";
+					case OBJECT_IDENTIFIER.Dsa: return "ssh-dss";
 					case EcPublicKey: return "ecdsa-sha2-" + SR.GetCurveName(algorithm);
 					case Ed25519: case Ed25519Legacy: return "ssh-ed25519";
 					default: throw new CryptographicException("Unsupported key algorithm.");
@@ -167,10 +167,10 @@ namespace Rebex.Security.Cryptography.Pkcs
 			byte[] encoded;
 			switch (KeyAlgorithm.Oid.Value)
 			{
-				case OBJECT_IDENTIFIER.BA:
+				case OBJECT_IDENTIFIER.RsaEncryption:
 					using (RSA rsa = RSA.Create()) { rsa.ImportPkcs8PrivateKey(_encoded, out _); encoded = rsa.ExportSubjectPublicKeyInfo(); }
 					break;
-				case OBJECT_IDENTIFIER.AT:
+				case OBJECT_IDENTIFIER.Dsa:
 					using (DSA dsa = DSA.Create()) { dsa.ImportPkcs8PrivateKey(_encoded, out _); encoded = dsa.ExportSubjectPublicKeyInfo(); }
 					break;
 				case EcPublicKey:
@@ -253,13 +253,13 @@ namespace Rebex.Security.Cryptography.Pkcs
 		internal enum KeyEncoding
 		{
 			/// <summary>EncryptedPrivateKeyInfo (PKCS#8): { AlgorithmIdentifier, OCTET STRING }.</summary>
-			A,
+			EncryptedPkcs8,
 			/// <summary>A bare key of INTEGERs: PKCS#1 RSAPrivateKey or the DSA { version, p, q, g, y, x }.</summary>
-			C,
+			BareKey,
 			/// <summary>No private key: { AlgorithmIdentifier, BIT STRING } is a SubjectPublicKeyInfo; also the unrecognized case.</summary>
-			D,
+			NoPrivateKey,
 			/// <summary>PrivateKeyInfo (PKCS#8): { version, AlgorithmIdentifier, OCTET STRING, ... }.</summary>
-			O,
+			Pkcs8,
 		}
 	}
 }

@@ -8,14 +8,14 @@ namespace Rebex.Security.Cryptography.Pkcs
 	/// <summary>
 	/// ThisUpdate and NextUpdate info.
 	/// </summary>
-	internal class MT : IAsn1Node
+	internal class UpdateTimes : IAsn1Node
 	{
 		private Asn1Time effectiveDate;
 		private Asn1Time expirationDate;
 
-		internal MT() { }
+		internal UpdateTimes() { }
 
-		internal MT(DateTime effectiveDate, DateTime expirationDate)
+		internal UpdateTimes(DateTime effectiveDate, DateTime expirationDate)
 		{
 			this.effectiveDate = new Asn1Time(effectiveDate);
 			this.expirationDate = new Asn1Time(expirationDate);

@@ -343,8 +343,8 @@ namespace Rebex.Security.Cryptography.Pkcs
 		{
 			byte[] digest = HashingAlgorithm.ComputeHash(_digestAlgorithm.GetHashingAlgorithmId(), content);
 			_signedAttributes = new CryptographicAttributeCollection();
-			_signedAttributes.Add(new AttributeNode(new ObjectIdentifier(OBJECT_IDENTIFIER.LA), SingleValue(new OBJECT_IDENTIFIER(contentType))));
-			_signedAttributes.Add(new AttributeNode(new ObjectIdentifier(OBJECT_IDENTIFIER.NA), SingleValue(new OCTET_STRING(digest))));
+			_signedAttributes.Add(new AttributeNode(new ObjectIdentifier(OBJECT_IDENTIFIER.ContentType), SingleValue(new OBJECT_IDENTIFIER(contentType))));
+			_signedAttributes.Add(new AttributeNode(new ObjectIdentifier(OBJECT_IDENTIFIER.MessageDigest), SingleValue(new OCTET_STRING(digest))));
 			_signatureAlgorithm = _signer.Algorithm;
 			_signature = new OCTET_STRING(_signer.Sign(DerEncoder.Encode(_signedAttributes)));
 		}
@@ -361,8 +361,8 @@ namespace Rebex.Security.Cryptography.Pkcs
 			byte[] signed = content;
 			if (_signedAttributes != null)
 			{
-				AttributeNode type = _signedAttributes[OBJECT_IDENTIFIER.LA];
-				AttributeNode messageDigest = _signedAttributes[OBJECT_IDENTIFIER.NA];
+				AttributeNode type = _signedAttributes[OBJECT_IDENTIFIER.ContentType];
+				AttributeNode messageDigest = _signedAttributes[OBJECT_IDENTIFIER.MessageDigest];
 				if (type == null || ReadValue(type, new OBJECT_IDENTIFIER()).Oid.Value != contentType.Value)
 					result.AddStatus(SignatureValidationStatus.ContentTypeMismatch);
 				if (messageDigest == null || !INTEGER.Compare(ReadValue(messageDigest, new OCTET_STRING()).Contents, digest))
@@ -378,7 +378,7 @@ namespace Rebex.Security.Cryptography.Pkcs
 			}
 			string algorithm = _signatureAlgorithm.Oid.Value;
 			SignatureHashAlgorithm hashAlgorithm = _digestAlgorithm.GetHashAlgorithmType();
-			if (algorithm != OBJECT_IDENTIFIER.BA && algorithm != OBJECT_IDENTIFIER.AT && _signatureAlgorithm.GetHashAlgorithmType() != hashAlgorithm)
+			if (algorithm != OBJECT_IDENTIFIER.RsaEncryption && algorithm != OBJECT_IDENTIFIER.Dsa && _signatureAlgorithm.GetHashAlgorithmType() != hashAlgorithm)
 			{
 				result.AddStatus(SignatureValidationStatus.UnsupportedSignatureAlgorithm);
 				return result;
