@@ -12,7 +12,7 @@ namespace Rebex.Exchange
 
 	/// <summary>
 	/// AttachmentShapeType of GetAttachment: IncludeMimeContent, FilterHtmlContent, the body type and additional
-	/// properties (read by UserConfigurationPropertiesMode, RebexExchange.cs).
+	/// properties (read by UserConfigurationPropertiesMode, SubscriptionGroupAndShapeRequestReaders.cs).
 	/// </summary>
 	internal class AttachmentShapeType
 	{

@@ -1,4 +1,4 @@
-// Written for the handshake messages of Rebex.Net.Tls.cs: the hello base with its extensions, the extension
+// Written for the handshake messages of TLS_HelloAndCertificateMessages.cs: the hello base with its extensions, the extension
 // types (RFC 4492, RFC 5746), the cipher suite codes (the IANA TLS Cipher Suite registry numbers of the suites
 // TlsCipherSuite names, RFC 5246 appendix A.5, RFC 4346 A.5, RFC 5289, RFC 4492 and the TLS 1.0 export1024
 // draft), the client certificate types (RFC 5246 7.4.4) and the random fill of the hello nonce.

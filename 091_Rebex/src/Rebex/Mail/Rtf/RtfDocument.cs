@@ -1,4 +1,4 @@
-// The RTF document model that RtfSource and MainDocument (swRtfToHtmlConverter.cs) read and write: the parts (AbstractPart, TextRun, tables, style sheet), the character and paragraph formatting and the
+// The RTF document model that RtfSource and MainDocument (RtfSourceAndMainDocument.cs) read and write: the parts (AbstractPart, TextRun, tables, style sheet), the character and paragraph formatting and the
 // reader Rtf2Html that feeds an RTF text through RtfSource into XHTML.
 using System;
 using System.Collections.Generic;

@@ -1,5 +1,5 @@
 #if REBEX_IMAP
-// Types of the IMAP client that stand on ImapState.cs (ImapParenthesis) and ImapEvents.cs (the event
+// Types of the IMAP client that stand on ImapResponse.cs (ImapParenthesis) and ImapEvents.cs (the event
 // arguments); define REBEX_IMAP when those files are built.
 using System.Runtime.InteropServices;
 

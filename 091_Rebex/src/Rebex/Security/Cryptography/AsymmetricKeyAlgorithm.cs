@@ -9,7 +9,7 @@ namespace Rebex.Security.Cryptography
 {
 	/// <summary>
 	/// An RSA or DSA key pair over the managed .NET algorithms: generated, imported from PKCS#8 or
-	/// SubjectPublicKeyInfo, signing and checking hashes. (Rebex.cs's abstract byte-array key class of this
+	/// SubjectPublicKeyInfo, signing and checking hashes. (CngAlgorithmsAndMonoPosix.cs's abstract byte-array key class of this
 	/// name is built as ByteArrayKeyAlgorithm; the CNG key classes' API is in AsymmetricKeyAlgorithm.Keys.cs.)
 	/// </summary>
 	[ComVisible(false)]

@@ -8,7 +8,7 @@ namespace Rebex.Security.Cryptography
 	/// <summary>
 	/// The BCrypt (Windows CNG primitives, bcrypt.dll) algorithm ids of the elliptic-curve key class
 	/// BCryptEllipticCurveAlgorithm: one instance for each, Name the id string BCryptOpenAlgorithmProvider takes
-	/// (the class opens them through Rebex.cs's CngAlgorithmProvider and calls bcrypt.dll through CngNative).
+	/// (the class opens them through CngAlgorithmsAndMonoPosix.cs's CngAlgorithmProvider and calls bcrypt.dll through CngNative).
 	/// </summary>
 	internal sealed class BCryptAlgorithmIdentifiers
 	{

@@ -7,7 +7,7 @@ using System.Text;
 namespace Rebex.Security.Cryptography
 {
 	/// <summary>
-	/// The curve-independent part of a CNG ECC key blob magic (Rebex.Security.Cryptography.cs's EcCngAlgorithm):
+	/// The curve-independent part of a CNG ECC key blob magic (CngNativeAndKeyDerivers.cs's EcCngAlgorithm):
 	/// "ECS" (ECDSA) or "ECK" (ECDH) read big-endian, the low byte left for the size digit.
 	/// </summary>
 	internal enum CngEccBlobMagic
@@ -90,7 +90,7 @@ namespace Rebex.Security.Cryptography
 	}
 
 	/// <summary>
-	/// The methods of a key object's type that AsymmetricKeyAlgorithmWrapper calls (Rebex.cs), found by their names
+	/// The methods of a key object's type that AsymmetricKeyAlgorithmWrapper calls (CngAlgorithmsAndMonoPosix.cs), found by their names
 	/// and parameters (DisposeMethod, FromPublicKeyMethod, FromPrivateKeyMethod, GetPrivateKeyMethod, GetPublicKeyMethod, SignHashMethod,
 	/// VerifyHashMethod, GetSharedSecretMethod); null where the type has none.
 	/// </summary>

@@ -158,7 +158,7 @@ namespace Rebex.Exchange
 
 	// Not built (EWS_PARSERS_UNCONVERTED is never defined): SubscriptionRequestMode reads Watermark into the common
 	// subscription part, which SubscriptionRequestBase (RequestTypes.cs) does not hold, so Pull/Push stay on
-	// PullSubscriptionRequestReader/PushSubscriptionRequestReader in RequestPartReaders.cs.
+	// PullSubscriptionRequestReader/PushSubscriptionRequestReader in SubscriptionRequestReaders.cs.
 #if EWS_PARSERS_UNCONVERTED
 	/// <remarks>Deserializes SubscriptionRequestType.</remarks>
 	internal class SubscriptionRequestMode : XmlParser {
@@ -1546,7 +1546,7 @@ namespace Rebex.Exchange
 
 	}
 
-	// Not built: ConversationActionMode repeats ConversationActionReader (EwsGeneratedReaders.cs, ConversationActionType) and FolderShapeMode repeats ResponseShapeReader
+	// Not built: ConversationActionMode repeats ConversationActionReader (EwsAttributedValueReaders.cs, ConversationActionType) and FolderShapeMode repeats ResponseShapeReader
 	// (Rebex.Exchange.ShapeAndPagingReaders.cs); nothing calls them.
 #if EWS_PARSERS_UNCONVERTED
 	/// <remarks>Deserializes ConversationActionType.</remarks>
