@@ -5,7 +5,7 @@ namespace ASP {
     using System.Web.UI.WebControls;
 
     /// <summary>
-    /// The rest of the precompiled page whose account dialog is in HelpdeskEmailActions.htm.cs: the control tree with
+    /// The rest of the precompiled page whose account dialog is in HelpdeskEmailActions.aspx.AddEmailAccountForm.cs: the control tree with
     /// the forms and fields the code-behind declares, the account dialog (addemailaccountfrm, its fields in the order
     /// its render method takes them) and, for the other forms, empty forms. A GET of the add or edit account action
     /// shows the dialog; the other actions answer

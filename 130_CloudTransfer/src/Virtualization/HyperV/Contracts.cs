@@ -1,4 +1,4 @@
-// The Hyper-V backup service's contracts (svcutil leaves them out of Service_local.cs) and the
+// The Hyper-V backup service's contracts (svcutil leaves them out of ServiceFileStreamClient.cs) and the
 // virtual machines the windows list, as the proxy and its callers use them.
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
