@@ -96,7 +96,7 @@ namespace Enterprise.Tests
         }
 
         /// <summary>
-        /// 076 reads its switches from its CostosWeb table (076_part/CostosWeb.sql): the report button, and the dark mode
+        /// 076 reads its switches from its CostosWeb table (CostosWebRoles/CostosWeb.sql): the report button, and the dark mode
         /// from State, where its mode button stores 'Dark' (the start reads it back with HasState, on which the
         /// delete-column button depends too).
         /// </summary>
@@ -107,7 +107,7 @@ namespace Enterprise.Tests
             {
                 connection.Open();
                 Execute(connection, "DROP TABLE IF EXISTS AspNetRolesWebApplications, AspNetCostosWebUserInRoles");
-                foreach (string batch in File.ReadAllText(RepoFile("076_part/CostosWeb.sql")).Split(new[] { "\nGO" }, StringSplitOptions.RemoveEmptyEntries).Where(b => b.Trim().Length > 0))
+                foreach (string batch in File.ReadAllText(RepoFile("CostosWebRoles/CostosWeb.sql")).Split(new[] { "\nGO" }, StringSplitOptions.RemoveEmptyEntries).Where(b => b.Trim().Length > 0))
                     Execute(connection, batch);
                 Execute(connection, "UPDATE AspNetRolesWebApplications SET State = 'Dark'");
             }
@@ -175,13 +175,13 @@ namespace Enterprise.Tests
         }
 
         /// <summary>
-        /// 087 opens the README's sample config (087_part/example/Agent.exe.config) as its load and Reload do: its sections
+        /// 087 opens the README's sample config (ConfigEditorForm/example/Agent.exe.config) as its load and Reload do: its sections
         /// are declared, so the connection string that Reload lists in the grid is read.
         /// </summary>
         [Fact]
         public void ConfigEditorOpensTheSampleConfig()
         {
-            var config = (System.Configuration.Configuration)Call(typeof(ConfigEditorForm), null, "OpenConfiguration", RepoFile("087_part/example/Agent.exe.config"));
+            var config = (System.Configuration.Configuration)Call(typeof(ConfigEditorForm), null, "OpenConfiguration", RepoFile("ConfigEditorForm/example/Agent.exe.config"));
 
             Assert.Equal("Agent", new SqlConnectionStringBuilder(config.ConnectionStrings.ConnectionStrings["[string -572536254]"].ConnectionString).InitialCatalog);
         }
