@@ -8914,7 +8914,7 @@ CREATE TABLE [dbo].[htblemailverification] (
 GO
 
 -- The helpdesk mail page's page methods (066's HelpdeskEmailActions.aspx.PageMethods.cs and the helpdesk mail logic in
--- 104_ASP/src/HelpdeskEmailApi): the SMTP/IMAP configurations (one row per protocol, `incoming` set for IMAP) with the
+-- Ralvorix.Website/src/HelpdeskEmailApi): the SMTP/IMAP configurations (one row per protocol, `incoming` set for IMAP) with the
 -- IMAP defaults and conditions, the mail rules, the notification templates and the automatic close rules. The page's
 -- SQL compares with `true`/`false`: the columns [true] and [false] hold those values.
 CREATE TABLE [dbo].[emailaccount] (

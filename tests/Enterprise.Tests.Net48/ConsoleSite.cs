@@ -37,7 +37,7 @@ namespace Enterprise.Tests
         }
 
         private static string Script([CallerFilePath] string testFile = "") =>
-            Path.Combine(Path.GetDirectoryName(Path.GetDirectoryName(Path.GetDirectoryName(testFile))), "104_ASP", "start-site.sh");
+            Path.Combine(Path.GetDirectoryName(Path.GetDirectoryName(Path.GetDirectoryName(testFile))), "Ralvorix.Website", "start-site.sh");
 
         private void Run(string argument)
         {

@@ -4,10 +4,10 @@ using Xunit;
 namespace Enterprise.Tests
 {
     /// <summary>
-    /// Pages whose markup 104_ASP/src lays out (markup.txt) over their code-behind: the helpdesk
+    /// Pages whose markup Ralvorix.Website/src lays out (markup.txt) over their code-behind: the helpdesk
     /// ticket's notes (010's helpdesk_TicketNotes on LS.WS.TicketNotes.Load) and the credentials page's edit dialog
     /// (028's credentialsactions code-behind on LS.CF.Credentialsactions; it and the credentials page are precompiled classes
-    /// in 104_ASP/src/ASP), and the report options' dialogs (061's
+    /// in Ralvorix.Website/src/ASP), and the report options' dialogs (061's
     /// Dashboardactions on LS.CF.Dashboardactions), and the asset hover card's named query web50hover, against the SQL
     /// Server stand-in.
     /// </summary>

@@ -7,7 +7,7 @@ using Xunit;
 
 namespace Enterprise.Tests
 {
-    /// <summary>Starts the site as the README does (104_ASP/start-site.sh) and fetches pages through nginx.</summary>
+    /// <summary>Starts the site as the README does (Ralvorix.Website/start-site.sh) and fetches pages through nginx.</summary>
     [Collection(ConsoleSite.Collection)]
     public class SiteTests : IDisposable
     {
@@ -15,7 +15,7 @@ namespace Enterprise.Tests
         private readonly string _siteDir = Path.Combine(Path.GetTempPath(), "site-test-" + Guid.NewGuid().ToString("N"));
 
         private static string Script([CallerFilePath] string testFile = "") =>
-            Path.Combine(Path.GetDirectoryName(Path.GetDirectoryName(Path.GetDirectoryName(testFile))), "104_ASP", "start-site.sh");
+            Path.Combine(Path.GetDirectoryName(Path.GetDirectoryName(Path.GetDirectoryName(testFile))), "Ralvorix.Website", "start-site.sh");
 
         private string Run(string argument = "")
         {
@@ -83,7 +83,7 @@ namespace Enterprise.Tests
             using (var folder = Get("/configuration/Api"))
                 Assert.Equal("http://127.0.0.1:" + Port + "/configuration/Api/", folder.Headers["Location"]);
 
-            // The third-party client libraries at the paths the pages include them from (104_ASP/client/package.json).
+            // The third-party client libraries at the paths the pages include them from (Ralvorix.Website/client/package.json).
             Assert.Contains("jQuery v1.9.1", Body(Get("/js/jquery-1.9.1.min.js")));
             var validate = Get("/js/jquery.validate_1-11-1.js.aspx");
             Assert.StartsWith("application/javascript", validate.ContentType);

@@ -13,7 +13,7 @@ using static Enterprise.Tests.TestDatabase;
 namespace Enterprise.Tests;
 
 /// <summary>
-/// The console (104_ASP/start-site.sh's site on the SQL Server stand-in) adds an IP range with its add-scanning-target
+/// The console (Ralvorix.Website/start-site.sh's site on the SQL Server stand-in) adds an IP range with its add-scanning-target
 /// form, and the scanning service's range cache reads it (tsysIPScanRange, the view over the console's tsysIPScanRanges).
 /// </summary>
 public class ConsoleScanTargetTests
@@ -69,7 +69,7 @@ public class ConsoleScanTargetTests
     /// <summary>Starts (or, with "stop", stops) the console site as the README does.</summary>
     private static void Site(int port, string dir, string argument, [CallerFilePath] string testFile = "")
     {
-        var script = Path.Combine(Path.GetDirectoryName(Path.GetDirectoryName(Path.GetDirectoryName(testFile))), "104_ASP", "start-site.sh");
+        var script = Path.Combine(Path.GetDirectoryName(Path.GetDirectoryName(Path.GetDirectoryName(testFile))), "Ralvorix.Website", "start-site.sh");
         var start = new ProcessStartInfo("bash", $"\"{script}\" {argument}") { UseShellExecute = false, RedirectStandardOutput = true, RedirectStandardError = true };
         start.Environment["SITE_PORT"] = port.ToString();
         start.Environment["SITE_DIR"] = dir;

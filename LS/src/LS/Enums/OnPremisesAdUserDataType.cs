@@ -24,7 +24,7 @@ namespace LS.Enums
 
     public static class OnPremisesAdUserDataTypeMethods
     {
-        /// <summary>The tab's icon under images/ (blank images in 104_ASP/images).</summary>
+        /// <summary>The tab's icon under images/ (blank images in Ralvorix.Website/images).</summary>
         public static string GetIcon(OnPremisesAdUserDataType type)
         {
             switch (type)

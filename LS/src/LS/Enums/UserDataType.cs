@@ -4,7 +4,7 @@ namespace LS.Enums
 {
     // The user page's main tabs (user.aspx) and the sub-tabs of each. The tab pages give On-premises AD 1 and Azure AD
     // 2 (their data-parent-id) and the sub-tabs General 1 .. Audit 5 (data-id); the others take the next free
-    // numbers. The tabs' icons are blank images in 104_ASP/images.
+    // numbers. The tabs' icons are blank images in Ralvorix.Website/images.
 
     public enum UserDataType
     {

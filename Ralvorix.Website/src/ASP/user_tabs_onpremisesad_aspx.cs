@@ -1,7 +1,7 @@
 namespace ASP
 {
     // The user page's on-premises AD tab pages (the audit tab's precompiled file, 026, names their classes in its
-    // object factory), on the code-behinds of 104_ASP/src/User/OnPremisesAdTabs.cs, which render them.
+    // object factory), on the code-behinds of Ralvorix.Website/src/User/OnPremisesAdTabs.cs, which render them.
 
     public class user_tabs_onpremisesad_general_aspx : global::User_Tabs_OnPremisesAd_General
     {

@@ -33,8 +33,8 @@ mapfile -t sources < <(dotnet msbuild "$proj" -nologo -getItem:Compile | python3
   'import json,sys; [print(i["FullPath"]) for i in json.load(sys.stdin)["Items"]["Compile"]]')
 python3 "$here/layout.py" "$dir" "$out" "$connection" "$user" "${sources[@]}"
 
-# The third-party client libraries the pages include (104_ASP/client/package.json): installed with npm once into
-# 104_ASP/client/node_modules (again when package.json changes), then each file of its "layout" copied to its path
+# The third-party client libraries the pages include (Ralvorix.Website/client/package.json): installed with npm once into
+# Ralvorix.Website/client/node_modules (again when package.json changes), then each file of its "layout" copied to its path
 # under the site (nginx serves those at a .aspx path as the script files they are).
 client="$here/client"
 mkdir -p "$client/node_modules"
@@ -58,7 +58,7 @@ for path, source in json.load(open(os.path.join(client, 'package.json')))['layou
     text = open(source, encoding='utf-8', newline='').read()
     # npm's jQuery UI 1.10 starts with a CommonJS require of jQuery, which a page has not: it takes the page's jQuery.
     text = text.replace("var jQuery = require('jquery');\n", '', 1)
-    # The site's own part of such a file (104_ASP/src/<path>: e.g. its validation methods) follows the library's text.
+    # The site's own part of such a file (Ralvorix.Website/src/<path>: e.g. its validation methods) follows the library's text.
     own = os.path.join(client, '..', 'src', path)
     if os.path.exists(own):
         text += open(own, encoding='utf-8', newline='').read()
