@@ -1,7 +1,0 @@
-using LS;
-using LS.Models;
-
-public partial class LocalInstallationNotificationsInfo : System.Web.UI.Page
-{
-    
-}
