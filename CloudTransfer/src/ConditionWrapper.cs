@@ -35,7 +35,7 @@ public sealed class ConditionWrapper : IDisposable
         }
         // Only comparison nodes carry a name, info and text; for other types these fields stay at
         // their defaults.
-        if (GetConditionType2() == ConditionType.Comparison)
+        if (GetConditionType() == ConditionType.Comparison)
         {
             using (ComStringHolder holder = new ComStringHolder())
             {
@@ -84,11 +84,11 @@ public sealed class ConditionWrapper : IDisposable
     {
         comparisonText = value;
     }
-    public ComparisonInfo GetComparisonInfo2()
+    public ComparisonInfo GetComparisonInfo()
     {
         return comparisonInfo;
     }
-    public ConditionType GetConditionType2()
+    public ConditionType GetConditionType()
     {
         return conditionType;
     }
@@ -96,7 +96,7 @@ public sealed class ConditionWrapper : IDisposable
     /// Returns a fresh list on every call, with each sub-condition in its own new wrapper that the
     /// caller owns and should dispose.
     /// </summary>
-    public IEnumerable<ConditionWrapper> GetSubConditions2()
+    public IEnumerable<ConditionWrapper> GetSubConditions()
     {
         List<ConditionWrapper> list = new List<ConditionWrapper>();
         object ppEnum;

@@ -4,7 +4,7 @@ using System.Linq;
 
 internal abstract class ItemSequence : ProtocolBase
 {
-    public abstract ReadOnlyCollection<ItemSequence2> ArgumentExpressionList { get; }
+    public abstract ReadOnlyCollection<LineStringBase> ArgumentExpressionList { get; }
     protected ItemSequence(GeometryInfo astToUse, ComponentBase jToken) : base(astToUse, jToken)
     {
     }

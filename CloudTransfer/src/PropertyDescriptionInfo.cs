@@ -52,7 +52,7 @@ public sealed class PropertyDescriptionInfo
     /// <summary>
     /// Gets the display text.
     /// </summary>
-    public string GetDisplayText2()
+    public string GetDisplayText()
     {
         // Null means not fetched yet. If the native call yields null, it is called again on every
         // request.
@@ -67,7 +67,7 @@ public sealed class PropertyDescriptionInfo
     /// <summary>
     /// Gets the type of the enumerated value.
     /// </summary>
-    public EnumeratedValueType GetEnumType2()
+    public EnumeratedValueType GetEnumType()
     {
         // A nullable field is used so that a default enum value can still be told apart from a
         // value that has not been fetched.
@@ -84,7 +84,7 @@ public sealed class PropertyDescriptionInfo
     /// <summary>
     /// Gets the range min value.
     /// </summary>
-    public object GetRangeMinValue2()
+    public object GetRangeMinValue()
     {
         // A null result is not cached, so a property whose minimum is null goes back to the native
         // object on each call.
@@ -104,7 +104,7 @@ public sealed class PropertyDescriptionInfo
     /// <summary>
     /// Gets the range set value.
     /// </summary>
-    public object GetRangeSetValue2()
+    public object GetRangeSetValue()
     {
         if (this.rangeSet == null)
         {
@@ -121,7 +121,7 @@ public sealed class PropertyDescriptionInfo
     /// <summary>
     /// Gets the actual value.
     /// </summary>
-    public object GetValue2()
+    public object GetValue()
     {
         if (this.value == null)
         {

@@ -3,7 +3,7 @@ using System;
 /// <summary>
 /// Provides helper methods to manipulate Uris.
 /// </summary>
-internal static class UriHelper2
+internal static class RelativeUriHelper
 {
     /// <summary>
     /// Base Uri used to parse fragments.

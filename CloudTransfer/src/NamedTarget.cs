@@ -1,13 +1,13 @@
 /// <summary>
 /// A named reference to a target.
 /// </summary>
-internal sealed class NamedReference2
+internal sealed class NamedTarget
 {
     private readonly string name;
 
     private readonly Target target;
 
-    public NamedReference2(string name, Target target)
+    public NamedTarget(string name, Target target)
     {
         // A null target is rejected, but a null name is accepted and stored as given.
         Guard.NotNull<Target>(target, StringLookup.GetString(-588467060));

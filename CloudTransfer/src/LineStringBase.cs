@@ -4,7 +4,7 @@ using System.Linq;
 /// <summary>
 /// Defines an abstract ordered sequence of points that compares by its content.
 /// </summary>
-internal abstract class ItemSequence2 : PassThroughLeafBase
+internal abstract class LineStringBase : PassThroughLeafBase
 {
     /// <summary>
     /// Gets the items of this sequence.
@@ -13,11 +13,11 @@ internal abstract class ItemSequence2 : PassThroughLeafBase
     public abstract ReadOnlyCollection<SpatialPoint2> ListItems();
 
     /// <summary>
-    /// Initializes a new instance of the <see cref="ItemSequence2"/> class.
+    /// Initializes a new instance of the <see cref="LineStringBase"/> class.
     /// </summary>
     /// <param name="info">The geometry information of this sequence.</param>
     /// <param name="component">The component this sequence belongs to.</param>
-    protected ItemSequence2(GeometryInfo info, ComponentBase component)
+    protected LineStringBase(GeometryInfo info, ComponentBase component)
         : base(info, component)
     {
     }
@@ -27,7 +27,7 @@ internal abstract class ItemSequence2 : PassThroughLeafBase
     /// </summary>
     /// <returns>true if the specified sequence is equal to this sequence; otherwise, false.</returns>
     /// <param name="other">The sequence to compare with the current sequence.</param>
-    public bool ContentEquals(ItemSequence2 other)
+    public bool ContentEquals(LineStringBase other)
     {
         // A null result means the base class could not decide, so only a null falls through to the
         // item comparison.
@@ -50,8 +50,8 @@ internal abstract class ItemSequence2 : PassThroughLeafBase
     /// <param name="obj">The object to compare with the current sequence.</param>
     public override bool Equals(object obj)
     {
-        // An object that is not an ItemSequence2 reaches ContentEquals as null.
-        return this.ContentEquals(obj as ItemSequence2);
+        // An object that is not an LineStringBase reaches ContentEquals as null.
+        return this.ContentEquals(obj as LineStringBase);
     }
 
     /// <summary>

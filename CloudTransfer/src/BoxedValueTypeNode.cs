@@ -4,11 +4,11 @@ using System.Reflection;
 /// <summary>
 /// Value node holding a boxed value type
 /// </summary>
-internal sealed class ValueWrapper2 : ValueNode
+internal sealed class BoxedValueTypeNode : ValueNode
 {
     private object value;
 
-    public ValueWrapper2(object value)
+    public BoxedValueTypeNode(object value)
     {
         // Only null or a boxed value type is accepted; reference types throw ArgumentException.
         if (value != null && !(value is ValueType))
@@ -45,7 +45,7 @@ internal sealed class ValueWrapper2 : ValueNode
     }
 
     /// <summary>
-    /// Kind 7 marks this class; AssignFrom relies on it to cast the other node to ValueWrapper2,
+    /// Kind 7 marks this class; AssignFrom relies on it to cast the other node to BoxedValueTypeNode,
     /// and kind 5 to ValueSource.
     /// </summary>
     public override int GetKind()
@@ -66,7 +66,7 @@ internal sealed class ValueWrapper2 : ValueNode
         {
             if (ReadValue() != null)
             {
-                object otherValue = ((ValueWrapper2)other).ReadValue();
+                object otherValue = ((BoxedValueTypeNode)other).ReadValue();
                 Type type = ReadValue().GetType();
                 // For a non-primitive, non-enum struct of a compatible type, fields are copied
                 // into the existing box, so other holders of this same boxed object see the new
@@ -85,7 +85,7 @@ internal sealed class ValueWrapper2 : ValueNode
             }
             else
             {
-                WriteValue(((ValueWrapper2)other).ReadValue());
+                WriteValue(((BoxedValueTypeNode)other).ReadValue());
             }
         }
         else
@@ -100,7 +100,7 @@ internal sealed class ValueWrapper2 : ValueNode
     {
         // The copy shares the same boxed object, so a later in-place field copy on one also shows
         // in the other.
-        ValueWrapper2 copy = new ValueWrapper2(value);
+        BoxedValueTypeNode copy = new BoxedValueTypeNode(value);
         copy.SetContext(GetContext());
         return copy;
     }

@@ -1,12 +1,12 @@
 using System.Linq;
 
-internal abstract class ItemSequence3 : TreeNodeBase
+internal abstract class MultiPointBase : TreeNodeBase
 {
     #region Methods
 
     public abstract System.Collections.ObjectModel.ReadOnlyCollection<SpatialPoint> GetItems();
 
-    public bool IsEqualTo(ItemSequence3 other)
+    public bool IsEqualTo(MultiPointBase other)
     {
         var equal = EqualsNull(other);
         if (equal == null)
@@ -21,7 +21,7 @@ internal abstract class ItemSequence3 : TreeNodeBase
     public override bool Equals(object obj)
     {
         // An object of any other type is passed on as null.
-        return IsEqualTo(obj as ItemSequence3);
+        return IsEqualTo(obj as MultiPointBase);
     }
 
     public override int GetHashCode()
@@ -33,7 +33,7 @@ internal abstract class ItemSequence3 : TreeNodeBase
 
     #region Constructors
 
-    protected ItemSequence3(GeometryInfo ctx, ComponentBase component)
+    protected MultiPointBase(GeometryInfo ctx, ComponentBase component)
         : base(ctx, component)
     {
     }

@@ -6,11 +6,11 @@ using System.Threading;
 
 #endregion
 
-internal sealed class ResourceStrings2
+internal sealed class ResourceLookup
 {
     #region Fields
 
-    private static ResourceStrings2 instance;
+    private static ResourceLookup instance;
 
     private ResourceManager resourceManager;
 
@@ -20,12 +20,12 @@ internal sealed class ResourceStrings2
 
     #region Constructors
 
-    internal ResourceStrings2()
+    internal ResourceLookup()
     {
         resourceManager = new ResourceManager(StringLookup.GetString(-588381366), GetType().Assembly);
     }
 
-    static ResourceStrings2()
+    static ResourceLookup()
     {
     }
 
@@ -42,7 +42,7 @@ internal sealed class ResourceStrings2
 
     public static string GetFormattedString(string key, object[] parameterList)
     {
-        ResourceStrings2 resources = GetInstance();
+        ResourceLookup resources = GetInstance();
 
         if (resources == null)
         {
@@ -77,7 +77,7 @@ internal sealed class ResourceStrings2
 
     public static string GetString(string resourceName) 
     {
-        ResourceStrings2 resources = GetInstance();
+        ResourceLookup resources = GetInstance();
         
         if (resources == null) return null;
 
@@ -95,7 +95,7 @@ internal sealed class ResourceStrings2
 
     public static object GetObject(string resourceName)
     {
-        ResourceStrings2 resources = GetInstance();
+        ResourceLookup resources = GetInstance();
         if (resources == null)
         {
             return null;
@@ -106,11 +106,11 @@ internal sealed class ResourceStrings2
 
     #endregion
 
-    private static ResourceStrings2 GetInstance()
+    private static ResourceLookup GetInstance()
     {
         if (instance == null)
         {
-            ResourceStrings2 created = new ResourceStrings2();
+            ResourceLookup created = new ResourceLookup();
             // Two threads may each build an instance, but CompareExchange keeps only the first one
             // stored, so every caller then reads the same instance.
             Interlocked.CompareExchange(ref instance, created, null);

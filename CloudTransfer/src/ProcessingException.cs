@@ -2,18 +2,18 @@ using System;
 using System.Runtime.Serialization;
 
 [Serializable]
-internal sealed class ProcessingException2 : Exception
+internal sealed class ProcessingException : Exception
 {
-	public ProcessingException2()
+	public ProcessingException()
 	{
 	}
 
-	public ProcessingException2(string message)
+	public ProcessingException(string message)
 		: base(message)
 	{
 	}
 
-	public ProcessingException2(string message, Exception innerException)
+	public ProcessingException(string message, Exception innerException)
 		: base(message, innerException)
 	{
 	}
@@ -22,7 +22,7 @@ internal sealed class ProcessingException2 : Exception
 	/// The serializer calls this through reflection when deserializing; without it, deserialization
 	/// fails.
 	/// </summary>
-	private ProcessingException2(SerializationInfo info, StreamingContext context)
+	private ProcessingException(SerializationInfo info, StreamingContext context)
 		: base(info, context)
 	{
 	}
