@@ -859,7 +859,7 @@ internal abstract class BackupTask : ErrorAwareBackupTask
 
     protected override string GetEventLogMessage()
     {
-        return BackupReportBuilder2.BuildReport(GetPendingBytes(), Connection2, GetPlanStatus(), RaisePlanFlag(), GetInstanceMutex(), daysLeftToDelete, Name());
+        return FileBackupReportBuilder.BuildReport(GetPendingBytes(), Connection2, GetPlanStatus(), RaisePlanFlag(), GetInstanceMutex(), daysLeftToDelete, Name());
     }
 
     protected override OperationErrorHandler GetAvailableRestore()

@@ -26,7 +26,7 @@ using TorbeRo.Client.Exceptions;
 using DiscUtils;
 using DiscUtils.Partitions;
 
-internal abstract class DiskImageRestoreOperation : DiskImageRestoreTask2
+internal abstract class DiskImageRestoreOperation : DiskImageRestoreBase
 {
 	protected RestoreDiskImagePlan DiskImagePlan;
 

@@ -93,7 +93,7 @@ internal class DiskImageRestorer : FileRestoreBase
         
         ReportWriter2.Start();
 
-        var diskInformationTuple = ((DiskImageRestoreTask2)this).GetRestoreBudget();
+        var diskInformationTuple = ((DiskImageRestoreBase)this).GetRestoreBudget();
 
         // The encryption password is placed in the global settings before any volume stream is
         // opened, so reading the image can decrypt the backup data.

@@ -727,21 +727,21 @@ internal class EsxiRestoreJob : RestoreRunner
 	{
 		// The success count is the number of machines in the plan minus the failures, so machines
 		// skipped because they already exist count as succeeded.
-		return BackupReportBuilder3.BuildDeletionReport((BasePlan)esxiPlan, GetPlanStatus(), Name(), checked(((IRestorePlanView)esxiPlan).A().Count - failedVMCount), failedVMCount, StringTable.GetString686());
+		return VmReportBuilder.BuildDeletionReport((BasePlan)esxiPlan, GetPlanStatus(), Name(), checked(((IRestorePlanView)esxiPlan).A().Count - failedVMCount), failedVMCount, StringTable.GetString686());
 	}
 
 	protected override void SendEmailNotification()
 	{
 		int succeeded = checked(((IRestorePlanView)esxiPlan).A().Count - failedVMCount);
 		int failed = failedVMCount;
-		BackupReportBuilder3.SendVMwareNotification(this, notification, esxiPlan.ConnectionHost, succeeded, failed);
+		VmReportBuilder.SendVMwareNotification(this, notification, esxiPlan.ConnectionHost, succeeded, failed);
 	}
 
 	protected override void SendSmtpNotification()
 	{
 		int succeeded = checked(((IRestorePlanView)esxiPlan).A().Count - failedVMCount);
 		int failed = failedVMCount;
-		BackupReportBuilder3.ReportVMwareStatus(this, esxiPlan.ConnectionHost, succeeded, failed);
+		VmReportBuilder.ReportVMwareStatus(this, esxiPlan.ConnectionHost, succeeded, failed);
 	}
 
 	protected override bool IsCloudAccount()

@@ -36,7 +36,7 @@ using TorbeRo.Client.SG.MBS;
 /// Collects a flat list of items to restore from the image file systems, then copies each one under
 /// the destination folder and keeps the original paths relative to the plan item.
 /// </summary>
-internal abstract class FileRestoreBase : DiskImageRestoreTask2
+internal abstract class FileRestoreBase : DiskImageRestoreBase
 {
     /// <summary>
     /// The returned pattern is used as a regex. Its first match is removed from each plan item path

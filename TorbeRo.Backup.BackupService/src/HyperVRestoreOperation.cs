@@ -1177,7 +1177,7 @@ internal class HyperVRestoreOperation : RestoreRunner
 
     protected override string GetEventLogMessage()
     {
-        return BackupReportBuilder3.BuildDeletionReport(m_plan, ((BackupEngine)this).GetPlanStatus(), Name(),
+        return VmReportBuilder.BuildDeletionReport(m_plan, ((BackupEngine)this).GetPlanStatus(), Name(),
                                                         m_vmsAttemptedCount - m_vmsErrorsCount,
                                                         m_vmsErrorsCount, StringTable.LookupString969());
     }
@@ -1188,14 +1188,14 @@ internal class HyperVRestoreOperation : RestoreRunner
         // GetRestoredVm skipped are not counted.
         int succeededCount = m_vmsAttemptedCount - m_vmsErrorsCount;
         int failedCount = m_vmsErrorsCount;
-        BackupReportBuilder3.SendVMwareNotification(this, this.notification, ((IRestorePlanView)m_plan).GetServerName(), succeededCount, failedCount);
+        VmReportBuilder.SendVMwareNotification(this, this.notification, ((IRestorePlanView)m_plan).GetServerName(), succeededCount, failedCount);
     }
 
     protected override void SendSmtpNotification()
     {
         int succeededCount = m_vmsAttemptedCount - m_vmsErrorsCount;
         int failedCount = m_vmsErrorsCount;
-        BackupReportBuilder3.ReportVMwareStatus(this, ((IRestorePlanView)m_plan).GetServerName(), succeededCount, failedCount);
+        VmReportBuilder.ReportVMwareStatus(this, ((IRestorePlanView)m_plan).GetServerName(), succeededCount, failedCount);
     }
 
     /// <summary>

@@ -1184,7 +1184,7 @@ internal abstract class PlanBackupEngine : BackupEngineBase
 
     protected override string GetEventLogMessage()
     {
-        return BackupReportBuilder2.BuildReport(CurrentPlan, Connection2, ((BackupEngine)this).GetPlanStatus(),
+        return FileBackupReportBuilder.BuildReport(CurrentPlan, Connection2, ((BackupEngine)this).GetPlanStatus(),
             GetErrorTracker(), GetHandlers(), _daysLeftToDelete, Name());
     }
 

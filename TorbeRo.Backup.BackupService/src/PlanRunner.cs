@@ -391,7 +391,7 @@ internal class PlanRunner
             }
             else if (_plan is BackupVirtualMachinesESXiPlan && _plan.IsArchive)
             {
-                _runner = new VmBackupTask2((BackupVirtualMachinesESXiPlan)_plan);
+                _runner = new EsxiBackupTask((BackupVirtualMachinesESXiPlan)_plan);
             }
             else if (_plan is BackupVirtualMachinesESXiPlan)
             {
@@ -461,7 +461,7 @@ internal class PlanRunner
             }
             else if (_plan is BackupDiskImagePlan && !_plan.IsArchive)
             {
-                _runner = new SystemImageBackupTask2((BackupDiskImagePlan) _plan);
+                _runner = new NonArchiveDiskImageBackupTask((BackupDiskImagePlan) _plan);
             }
             else if (_plan is CloudVMBackupEC2Plan)
             {

@@ -422,7 +422,7 @@ internal abstract class VirtualMachineBackupBase : BackupEngineBase
 
     protected override string GetEventLogMessage()
     {
-        return BackupReportBuilder3.BuildBackupReport(base.GetPendingBytes(), this.backupResults, this.Plan(), base.GetPlanStatus(), this.Name());
+        return VmReportBuilder.BuildBackupReport(base.GetPendingBytes(), this.backupResults, this.Plan(), base.GetPlanStatus(), this.Name());
     }
 
     /// <summary>

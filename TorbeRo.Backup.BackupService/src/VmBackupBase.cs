@@ -504,7 +504,7 @@ internal abstract class VmBackupBase : ArchiveEntryBuilderBase
     
     protected override string GetEventLogMessage()
     {
-        return BackupReportBuilder3.BuildBackupReport((ArchiveErrorContext)((BackupPlanRunner<ErrorReporter>)this).GetPendingBytes(), GetBackupSettings2(), Plan(), ((BackupEngine)this).GetPlanStatus(), Name());
+        return VmReportBuilder.BuildBackupReport((ArchiveErrorContext)((BackupPlanRunner<ErrorReporter>)this).GetPendingBytes(), GetBackupSettings2(), Plan(), ((BackupEngine)this).GetPlanStatus(), Name());
     }
     
     protected override void WriteArchiveBlocks(DataWriter writer)

@@ -303,21 +303,21 @@ internal abstract class VmRestoreJobBase : RestoreRunner
 	{
 		// Created count is uploaded files minus failed tasks; example: 5 uploaded and 2 failed
 		// reports 3 created and 2 failed.
-		return BackupReportBuilder3.BuildDeletionReport(Plan2, GetPlanStatus(), Name(), GetPlanStatus().UploadedFileCount - Restorer.GetFailedTasks().Length, Restorer.GetFailedTasks().Length, StringTable.GetString686());
+		return VmReportBuilder.BuildDeletionReport(Plan2, GetPlanStatus(), Name(), GetPlanStatus().UploadedFileCount - Restorer.GetFailedTasks().Length, Restorer.GetFailedTasks().Length, StringTable.GetString686());
 	}
 
 	protected override void SendEmailNotification()
 	{
 		int created = GetPlanStatus().UploadedFileCount - Restorer.GetFailedTasks().Length;
 		int failed = Restorer.GetFailedTasks().Length;
-		BackupReportBuilder3.SendVMwareNotification(this, notification, vmPlan.HostName, created, failed);
+		VmReportBuilder.SendVMwareNotification(this, notification, vmPlan.HostName, created, failed);
 	}
 
 	protected override void SendSmtpNotification()
 	{
 		int created = GetPlanStatus().UploadedFileCount - Restorer.GetFailedTasks().Length;
 		int failed = Restorer.GetFailedTasks().Length;
-		BackupReportBuilder3.ReportVMwareStatus(this, vmPlan.HostName, created, failed);
+		VmReportBuilder.ReportVMwareStatus(this, vmPlan.HostName, created, failed);
 	}
 
 	protected override bool IsCloudAccount()

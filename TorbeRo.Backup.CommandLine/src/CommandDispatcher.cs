@@ -7,7 +7,7 @@ using Properties = TorbeRo.Backup.CommandLine.Properties;
 /// Top-level dispatcher: registers each subcommand's parameter for help and matching, then runs the
 /// first one that matches the first argument.
 /// </summary>
-public class CommzenneNiar : CommandBase
+public class CommandDispatcher : CommandBase
 {
     public override CommandParameter GetParameter()
     {
@@ -141,7 +141,7 @@ public class CommzenneNiar : CommandBase
         }
     }
 
-    public CommzenneNiar()
+    public CommandDispatcher()
     {
     }
 }

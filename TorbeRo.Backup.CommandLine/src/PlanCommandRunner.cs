@@ -93,7 +93,7 @@ public class PlanCommandRunner : ICommandHandler
         // m_restoreOnlyCommands right after registration.
         if ( ProductSettings.A().IsMbs && !ProductSettings.A().IsBootRestoreMode )
         {
-            CommandBase2 encryptCommand = new CommandBase2();
+            MbsAccountCommand encryptCommand = new MbsAccountCommand();
             CommandParameter encryptCommandParameter = encryptCommand.GetParameter();
 
             this.RegisterStep( encryptCommandParameter, encryptCommand );
@@ -180,7 +180,7 @@ public class PlanCommandRunner : ICommandHandler
     /// </summary>
     protected virtual void RegisterStorageSteps()
     {
-        RestoreCommand2 restoreCommand = new RestoreCommand2();
+        RestoreFilesCommand restoreCommand = new RestoreFilesCommand();
         CommandParameter restoreParameter = restoreCommand.GetParameter();
         this.RegisterStep( restoreParameter, restoreCommand );
 
@@ -448,7 +448,7 @@ public class PlanCommandRunner : ICommandHandler
             DiskImageTestCommand diskImageTest = new DiskImageTestCommand();
             this.RegisterStep( diskImageTest.GetParameter(), diskImageTest );
 
-            DiskImageRestoreCommand2 diskImageRestore2 = new DiskImageRestoreCommand2();
+            ExportDiskImageVersionsCommand diskImageRestore2 = new ExportDiskImageVersionsCommand();
             this.RegisterStep( diskImageRestore2.GetParameter(), diskImageRestore2 );
         }
 

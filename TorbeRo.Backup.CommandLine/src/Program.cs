@@ -132,7 +132,7 @@ internal class Program {
 			if( !isVersion && !isServiceRun && !isHelp && !ProductSettings.Instance.IsRestoreOnlyMode &&
 			    !( (ICredentialProvider)LicenseService.Instance ).TryGetState( out licenseState, out licenseFlag ) ) {
 
-				var router = new CommzenneNiar();
+				var router = new CommandDispatcher();
 				router.GetParameter();
 				router.Dispatch( licenseState, args );
 

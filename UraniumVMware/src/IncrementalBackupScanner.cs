@@ -83,7 +83,7 @@ public sealed class IncrementalBackupScanner
                         }
                         catch (Exception)
                         {
-                            Logger2.Log("ThrowException" + Convert.ToString(201) + "in ApplyBackupPolicy" + t);
+                            FileLogger.Log("ThrowException" + Convert.ToString(201) + "in ApplyBackupPolicy" + t);
                             fatalAlert = true;
                             // One unreadable folder stops the whole scan at once and returns
                             // "True" without setting any output.
@@ -293,7 +293,7 @@ public sealed class IncrementalBackupScanner
                                         string pathOfFileToBeCopied = Path.Combine(pathToLastSaved, dinfo.fileName);
                                         if (!DiskSetLoader.Load(ref dinfo, pathOfFileToBeCopied, statusFileInfo))
                                         {
-                                            Logger2.Log("ThrowException" + Convert.ToString(201) + "in ApplyBackupPolicy" + pathToLastSaved);
+                                            FileLogger.Log("ThrowException" + Convert.ToString(201) + "in ApplyBackupPolicy" + pathToLastSaved);
                                             Logger.alert("State file generation fail: " + pathToLastSaved, ServiceEvent.Error, String.Empty);
                                             fatalAlert = true;
                                             break;
@@ -312,7 +312,7 @@ public sealed class IncrementalBackupScanner
                             }
                             catch (Exception)
                             {
-                                Logger2.Log("ThrowException" + Convert.ToString(201) + "in ApplyBackupPolicy" + pathToLastSaved);
+                                FileLogger.Log("ThrowException" + Convert.ToString(201) + "in ApplyBackupPolicy" + pathToLastSaved);
                                 Logger.alert("State file generation fail: " + pathToLastSaved, ServiceEvent.Error, String.Empty);
                                 fatalAlert = true;
                             }
@@ -361,7 +361,7 @@ public sealed class IncrementalBackupScanner
                                             string pathOfFileToBeCopied = File.Exists(Path.Combine(validDisk.path, dinfo.diskName) + Resource.FileFormat_DiskFile) ? Path.Combine(validDisk.path, dinfo.fileName) : Path.Combine(validDisk.path, dinfo.hash + Resource.FileFormat_Vmdk);
                                             if (!DiskSetLoader.Load(ref dinfo, pathOfFileToBeCopied, statusFileInfo))
                                             {
-                                                Logger2.Log("ThrowException" + Convert.ToString(201) + "in ApplyBackupPolicy" + pathToLastSaved);
+                                                FileLogger.Log("ThrowException" + Convert.ToString(201) + "in ApplyBackupPolicy" + pathToLastSaved);
                                                 Logger.alert("State file generation fail: " + pathToLastSaved, ServiceEvent.Error, String.Empty);
                                                 fatalAlert = true;
                                                 break;
@@ -371,7 +371,7 @@ public sealed class IncrementalBackupScanner
                                 }
                                 catch (Exception)
                                 {
-                                    Logger2.Log("ThrowException" + Convert.ToString(201) + "in ApplyBackupPolicy" + pathToLastSaved);
+                                    FileLogger.Log("ThrowException" + Convert.ToString(201) + "in ApplyBackupPolicy" + pathToLastSaved);
                                     Logger.alert("State file generation fail: " + pathToLastSaved, ServiceEvent.Error, String.Empty);
                                     fatalAlert = true;
                                 }
@@ -422,7 +422,7 @@ public sealed class IncrementalBackupScanner
                                 {
                                     if (!DiskSetLoader.Load(ref dinfo, pathOfFileToBeCopied, statusFileInfo))
                                     {
-                                        Logger2.Log("ThrowException" + Convert.ToString(201) + "in ApplyBackupPolicy" + pathToLastSaved);
+                                        FileLogger.Log("ThrowException" + Convert.ToString(201) + "in ApplyBackupPolicy" + pathToLastSaved);
                                         Logger.alert("State file generation fail: " + pathToLastSaved, ServiceEvent.Error, String.Empty);
                                         fatalAlert = true;
                                         break;
@@ -432,7 +432,7 @@ public sealed class IncrementalBackupScanner
                         }
                         catch (Exception)
                         {
-                            Logger2.Log("ThrowException" + Convert.ToString(201) + "in ApplyBackupPolicy" + pathToLastSaved);
+                            FileLogger.Log("ThrowException" + Convert.ToString(201) + "in ApplyBackupPolicy" + pathToLastSaved);
                             Logger.alert("State file generation fail: " + pathToLastSaved, ServiceEvent.Error, String.Empty);
                             fatalAlert = true;
                         }

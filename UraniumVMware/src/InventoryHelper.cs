@@ -13,12 +13,12 @@ public sealed class InventoryHelper
 	/// </summary>
 	public static ManagedObjectReference FindByName(string name)
 	{
-		Logger2.Log(StringTable.gw(201403310) + name);
+		FileLogger.Log(StringTable.gw(201403310) + name);
 		ManagedObjectReference managedObjectReference = Launcher.Session.vo.tu(null, StringTable.gw(201402596), name);
 		if (managedObjectReference != null)
 		{
 			string value = Launcher.Session.vo.asz(managedObjectReference, StringTable.gw(201403299)).ToString();
-			Logger2.Log(StringTable.gw(201403342) + name + StringTable.gw(201406665) + value);
+			FileLogger.Log(StringTable.gw(201403342) + name + StringTable.gw(201406665) + value);
 		}
 		else
 		{

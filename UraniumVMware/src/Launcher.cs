@@ -239,7 +239,7 @@ public sealed class Launcher
 			resultCode = Conversions.ToString(24);
 			return;
 		}
-		Logger2.Log(StringTable.gw(201402321));
+		FileLogger.Log(StringTable.gw(201402321));
 		foreach (string vmName in vmNames.Split(new char[] { ';' }))
 		{
 			Logger.message(StringTable.gw(201402347) + vmName, default(ServiceEvent), string.Empty);
@@ -331,7 +331,7 @@ public sealed class Launcher
 			resultCode = Conversions.ToString(24);
 			return;
 		}
-		Logger2.Log(StringTable.gw(201402123));
+		FileLogger.Log(StringTable.gw(201402123));
 		VmReferences references = new VmReferences();
 		// Each reference argument must hold two parts separated by ';'. Index 0 is the ref value
 		// and index 1 is the typed managed-object value. A value with no ';' throws
@@ -393,9 +393,9 @@ public sealed class Launcher
 		Session.Connection.sa = password;
 		try
 		{
-			Logger2.Log(StringTable.gw(201401444) + host);
+			FileLogger.Log(StringTable.gw(201401444) + host);
 			Session.Connection.ass();
-			Logger2.Log(StringTable.gw(201401465) + host + StringTable.gw(201406665) + Session.Connection.asq().about.fullName);
+			FileLogger.Log(StringTable.gw(201401465) + host + StringTable.gw(201406665) + Session.Connection.asq().about.fullName);
 		}
 		catch (Exception ex)
 		{
@@ -485,7 +485,7 @@ public sealed class Launcher
 		// so that the result is still logged.
 		if (Convert.ToInt32(Session.Connection.sc()) == 0)
 		{
-			Logger2.Log(StringTable.gw(201402141) + host);
+			FileLogger.Log(StringTable.gw(201402141) + host);
 			try
 			{
 				Session.Connection.ast();
@@ -518,7 +518,7 @@ public sealed class Launcher
 	/// </summary>
 	private static void Decrypter(string a)
 	{
-		Logger2.Log(a);
+		FileLogger.Log(a);
 		System.Threading.Thread.Sleep(2000);
 	}
 }

@@ -11,6 +11,6 @@ public sealed class LoggedException : ApplicationException
 	{
 		message = string.Empty;
 		message = text;
-		Logger2.Log(StringTable.gw(201400340));
+		FileLogger.Log(StringTable.gw(201400340));
 	}
 }

@@ -12,6 +12,6 @@ public sealed class ServiceException : ApplicationException
 	{
 		errorCode = 0;
 		errorCode = code;
-		Logger2.Log(StringTable.gw(201406644) + code.ToString() + StringTable.gw(201406665) + text);
+		FileLogger.Log(StringTable.gw(201406644) + code.ToString() + StringTable.gw(201406665) + text);
 	}
 }

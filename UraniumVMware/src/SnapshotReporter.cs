@@ -121,7 +121,7 @@ public sealed partial class SnapshotReporter
 	public void WriteSnapshotReport()
 	{
 		ArrayList arrayList = new ArrayList();
-		Logger2.Log(StringTable.gw(201403128));
+		FileLogger.Log(StringTable.gw(201403128));
 		// The VM lists gathered below are stored in the same order as this list, so arrayList[i]
 		// belongs to arrayList2[i]; both loops rely on that pairing.
 		ArrayList arrayList2 = Launcher.Session.vo.ata(null, StringTable.gw(201403122));
@@ -208,7 +208,7 @@ public sealed partial class SnapshotReporter
 	/// </summary>
 	public void WriteSnapshotTrees()
 	{
-		Logger2.Log(StringTable.gw(201402949));
+		FileLogger.Log(StringTable.gw(201402949));
 		ArrayList arrayList2 = Launcher.Session.vo.ata(null, StringTable.gw(201403122));
 		ArrayList arrayList3 = new ArrayList();
 		ArrayList arrayList4 = new ArrayList();

@@ -96,7 +96,7 @@ public sealed class VirtualMachineSnapshot
 
     public void RemoveSnapshotsNamed(string _UraNapshotname)
     {
-        Logger2.Log(StringTable.gw(201401100));
+        FileLogger.Log(StringTable.gw(201401100));
         // Walks backwards so that removing an entry does not shift the indices still to be
         // visited.
         for (int i = Snapshots.Count - 1; i >= 0; i += -1)
@@ -106,29 +106,29 @@ public sealed class VirtualMachineSnapshot
                 Snapshots.age((SnapshotInfo)Snapshots[i]);
             }
         }
-        Logger2.Log(StringTable.gw(201401094));
+        FileLogger.Log(StringTable.gw(201401094));
     }
 
     public void RemoveLastSnapshot()
     {
-        Logger2.Log(StringTable.gw(201401112));
+        FileLogger.Log(StringTable.gw(201401112));
         // Throws when no snapshots are loaded, since the index becomes -1.
         Snapshots.age((SnapshotInfo)Snapshots[Snapshots.Count - 1]);
-        Logger2.Log(StringTable.gw(201401106));
+        FileLogger.Log(StringTable.gw(201401106));
     }
 
     public void CreateSnapshot(string _UraSnapshotName, string _UraSnapshotDesc, bool _UraEnableMemory, bool _UraEnableQuis)
     {
-        Logger2.Log(StringTable.gw(201401124));
+        FileLogger.Log(StringTable.gw(201401124));
         Snapshots.age(VmReference, _UraSnapshotName, _UraSnapshotDesc, _UraEnableMemory, _UraEnableQuis);
-        Logger2.Log(StringTable.gw(201401150));
+        FileLogger.Log(StringTable.gw(201401150));
     }
 
     public void ShutDown()
     {
         if (GetPowerState() != 0)
         {
-            Logger2.Log(StringTable.gw(201401136) + vmName);
+            FileLogger.Log(StringTable.gw(201401136) + vmName);
             Launcher.Session.vn.asr().ShutdownGuest(VmReference);
             // Polls every 5 seconds for up to about 300 seconds (300000 ms budget) waiting for the
             // guest to power off; the non-short-circuit & still checks the power state each pass.
@@ -142,18 +142,18 @@ public sealed class VirtualMachineSnapshot
             {
                 Launcher.Session.vn.asr().PowerOffVM_Task(VmReference);
                 Thread.Sleep(5000);
-                Logger2.Log(StringTable.gw(201401157) + vmName + StringTable.gw(201401182));
+                FileLogger.Log(StringTable.gw(201401157) + vmName + StringTable.gw(201401182));
             }
             else
             {
-                Logger2.Log(StringTable.gw(201401157) + vmName + StringTable.gw(201401170));
+                FileLogger.Log(StringTable.gw(201401157) + vmName + StringTable.gw(201401170));
             }
         }
     }
 
     public void PowerOn()
     {
-        Logger2.Log(StringTable.gw(201401190) + vmName);
+        FileLogger.Log(StringTable.gw(201401190) + vmName);
         // Power-on is requested only from state 0; other states are logged but left as they are.
         if (GetPowerState() == 0)
         {

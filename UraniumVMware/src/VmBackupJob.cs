@@ -94,7 +94,7 @@ public sealed partial class VmBackupJob
     {
         if (this.isTransferring)
         {
-            Logger2.LogProgress(this.progressFile, e.bytesDone, this.totalBytes);
+            FileLogger.LogProgress(this.progressFile, e.bytesDone, this.totalBytes);
         }
         // Setting abort on the disk client is how a cancel request reaches a running transfer. The
         // failure it causes is turned into CancelledException in the transfer's catch.
@@ -144,7 +144,7 @@ public sealed partial class VmBackupJob
     /// </summary>
     private void EnsureDirectory(string path)
     {
-        Logger2.Log(StringTable.Get(201406481));
+        FileLogger.Log(StringTable.Get(201406481));
         try
         {
             Directory.CreateDirectory(path);
@@ -197,7 +197,7 @@ public sealed partial class VmBackupJob
         string directory;
         string incompleteDirectory;
         string skippedPath;
-        Logger2.Log(StringTable.Get(201406555) + this.versionsToKeep.ToString());
+        FileLogger.Log(StringTable.Get(201406555) + this.versionsToKeep.ToString());
         // Throws if the machine's folder under the destination does not exist.
         string[] directories = Directory.GetDirectories(this.destinationPath + StringTable.Get(201406707) + this.vmName, StringTable.Get(201406572));
         ArrayList completeBackups = new ArrayList();
@@ -311,7 +311,7 @@ public sealed partial class VmBackupJob
         // Set once here. Later steps either reuse this value or rebuild it only after clearing it.
         this.currentBackupPath = this.BuildTargetPath();
         isFull = true;
-        Logger2.Log(StringTable.Get(201407400) + this.vmName + StringTable.Get(201406665) + this.currentBackupPath);
+        FileLogger.Log(StringTable.Get(201407400) + this.vmName + StringTable.Get(201406665) + this.currentBackupPath);
         VirtualMachineSnapshot vm = new VirtualMachineSnapshot(this.vmName, InventoryHelper.FindByName(this.vmName));
         // Power state 1 makes this job stop with BackupException 13 before anything is changed on
         // the machine.
@@ -444,7 +444,7 @@ public sealed partial class VmBackupJob
             this.vmName = scanner.VmName;
             if (this.skippedPaths.Count > 0)
             {
-                Logger2.Log(StringTable.Get(201407114) + Conversions.ToString(202));
+                FileLogger.Log(StringTable.Get(201407114) + Conversions.ToString(202));
             }
         }
         // A tracking reset always makes this a full backup.
@@ -670,7 +670,7 @@ public sealed partial class VmBackupJob
                                         changeInfo = this.QueryChangedAreas(vm.GetReference(), lastSnapshot.SnapshotReference, disk.key, offset, StringTable.Get(201407873));
                                         disk.oldChangeId = StringTable.Get(201407873);
                                         retry = false;
-                                        Logger2.Log(StringTable.Get(201407114) + Conversions.ToString(204) + StringTable.Get(201406665) + diskConfiguration.diskFileName);
+                                        FileLogger.Log(StringTable.Get(201407114) + Conversions.ToString(204) + StringTable.Get(201406665) + diskConfiguration.diskFileName);
                                     }
                                     catch (Exception queryException)
                                     {
@@ -925,7 +925,7 @@ public sealed partial class VmBackupJob
                             // here without reading changeInfo, which is still null in this mode.
                             if (this.mode == BackupMode.Full)
                             {
-                                Logger2.Log(StringTable.Get(201407114) + Conversions.ToString(203) + StringTable.Get(201406665) + diskConfiguration.diskFileName);
+                                FileLogger.Log(StringTable.Get(201407114) + Conversions.ToString(203) + StringTable.Get(201406665) + diskConfiguration.diskFileName);
                                 break;
                             }
                             // Each query returns one range, and the next query starts where that
@@ -947,12 +947,12 @@ public sealed partial class VmBackupJob
                         // cast throws if the rounded value does not fit a long.
                         this.CheckFreeSpace(checked((long)Math.Round(this.totalBytes / 1024.0)));
                         string diskCountText = StringTable.Get(201405344);
-                        Logger2.Log(diskCountText + this.esxi.GetDiskCount().ToString() + StringTable.Get(201406665) + disk.path);
+                        FileLogger.Log(diskCountText + this.esxi.GetDiskCount().ToString() + StringTable.Get(201406665) + disk.path);
                         // The progress file name is the disk hash plus a fixed suffix, placed in
                         // the backup folder.
                         string archivePath = Path.Combine(this.currentBackupPath, disk.hash + StringTable.Get(201405365));
                         this.progressFile = archivePath;
-                        Logger2.LogProgress(archivePath, 0L, this.totalBytes);
+                        FileLogger.LogProgress(archivePath, 0L, this.totalBytes);
                         // Progress is written only during the transfer itself, and the flag is
                         // cleared right after it.
                         this.isTransferring = true;
@@ -990,7 +990,7 @@ public sealed partial class VmBackupJob
                         // skipped above.
                         this.esxi.ConsolidateDisk(handle);
                         // Reports this disk as 100 percent done.
-                        Logger2.LogProgress(archivePath, this.totalBytes, this.totalBytes);
+                        FileLogger.LogProgress(archivePath, this.totalBytes, this.totalBytes);
                     }
                 }
                 while (retry);

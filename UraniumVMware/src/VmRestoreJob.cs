@@ -47,7 +47,7 @@ public sealed partial class VmRestoreJob
 	{
 		if (this._mListenProgress)
 		{
-			Logger2.LogProgress(this._mDiskFileToRestore, e.bytesDone, this._mHostProgressDone);
+			FileLogger.LogProgress(this._mDiskFileToRestore, e.bytesDone, this._mHostProgressDone);
 		}
 		if (RuntimeFlags.IsEnabled)
 		{
@@ -237,7 +237,7 @@ public sealed partial class VmRestoreJob
 			// Refuses the restore before any folder is created when the host version cannot take
 			// this backup.
 			this._m_check_restore_compatibility(this._mInitialIncrementalData.GetSecondaryName());
-			Logger2.Log(StringTable.Get(201402055));
+			FileLogger.Log(StringTable.Get(201402055));
 			try
 			{
 				Launcher.Session.Vim.GetService().MakeDirectory(Launcher.Session.Vim.GetServiceContent().fileManager, StringTable.Get(201403278) + vmSelected.HostRefValue + StringTable.Get(201402073) + vmSelected.Description, vmSelected.ParentRef, false, false);
@@ -246,7 +246,7 @@ public sealed partial class VmRestoreJob
 			{
 				throw new ServiceException(10, ex2.Message);
 			}
-			Logger2.Log(StringTable.Get(201402064));
+			FileLogger.Log(StringTable.Get(201402064));
 			if (this._mInitialIncrementalData.IsMarked())
 			{
 				string[] files2 = Directory.GetFiles(this._mBackupDir, StringTable.Get(201402090));
@@ -504,14 +504,14 @@ public sealed partial class VmRestoreJob
 			// Registration through the backup registry runs with the session logged out, and the
 			// session is logged in again before host properties are read.
 			Launcher.Session.Vim.Logout();
-			Logger2.Log(StringTable.Get(201400482) + this._mInitialIncrementalData.GetSecondTableName() + StringTable.Get(201406665) + this._mBackupLocation);
+			FileLogger.Log(StringTable.Get(201400482) + this._mInitialIncrementalData.GetSecondTableName() + StringTable.Get(201406665) + this._mBackupLocation);
 			BackupRegistry.Register(resourceGroup, vmSelected.HostRefValue, vmSelected.Description, path, this._mInitialIncrementalData.IsMarked());
-			Logger2.Log(StringTable.Get(201400503));
+			FileLogger.Log(StringTable.Get(201400503));
 			Launcher.Session.Vim.Login();
 			ManagedObjectReference hostParent = (ManagedObjectReference)Launcher.Session.Util.GetProperty(vmSelected.DatastoreRef, StringTable.Get(201405646));
 			ManagedObjectReference resourcePool = (ManagedObjectReference)Launcher.Session.Util.GetProperty(hostParent, StringTable.Get(201400521));
 			ManagedObjectReference vmFolder = (ManagedObjectReference)Launcher.Session.Util.GetProperty(vmSelected.ParentRef, StringTable.Get(201400538));
-			Logger2.Log(StringTable.Get(201400555) + this._mBackupLocation);
+			FileLogger.Log(StringTable.Get(201400555) + this._mBackupLocation);
 			ManagedObjectReference managedObjectReference = null;
 			managedObjectReference = Launcher.Session.Vim.GetService().RegisterVM_Task(vmFolder, StringTable.Get(201403278) + vmSelected.HostRefValue + StringTable.Get(201402073) + vmSelected.Description + StringTable.Get(201406448) + this._mInitialIncrementalData.FindMatchingName(), this._mBackupLocation, false, resourcePool, vmSelected.DatastoreRef);
 			try
@@ -664,7 +664,7 @@ public sealed partial class VmRestoreJob
 				}
 				this._mEsxiServer.CloseConnection();
 			}
-			Logger2.Log(StringTable.Get(201400561) + this._mBackupLocation);
+			FileLogger.Log(StringTable.Get(201400561) + this._mBackupLocation);
 			this._endTime = DateTime.Now;
 			this._mBackupResult = StringTable.Get(201403746);
 		}

@@ -21,7 +21,7 @@ using System.Text;
 /// Exports every block-level version of each disk image history, for every account and backup path,
 /// into a local folder tree, one subfolder per version.
 /// </summary>
-internal class DiskImageRestoreCommand2 : PlanCommand
+internal class ExportDiskImageVersionsCommand : PlanCommand
 {
   private CommandParameter destinationParameter;
 

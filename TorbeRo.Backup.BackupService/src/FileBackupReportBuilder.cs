@@ -6,7 +6,7 @@ using TorbeRo.Backup.Engine.Plan;
 using TorbeRo.Backup.Engine.Status;
 using TorbeRo.Base;
 
-public static class BackupReportBuilder2
+public static class FileBackupReportBuilder
 {
     /// <summary>
     /// Builds the plain-text run report: header, time, optional contact lines, file counts, sizes,

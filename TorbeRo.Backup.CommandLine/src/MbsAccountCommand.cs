@@ -8,7 +8,7 @@ using TorbeRo.Base.CommandLine;
 /// Command that refreshes the managed-service account registration and then writes the default
 /// output object.
 /// </summary>
-public class CommandBase2 : CommandBase {
+public class MbsAccountCommand : CommandBase {
     public OutputObjectBase Output = new OutputObjectBase();
 
     #region Overrides of CommandBase

@@ -12,7 +12,7 @@ using WebService = TorbeRo.Backup.Engine.WebService;
 /// <summary>
 /// Builds plain-text report bodies and VMware notifications for backup and deletion runs.
 /// </summary>
-public static class BackupReportBuilder3
+public static class VmReportBuilder
 {
     /// <summary>
     /// Counts succeeded and failed machines only when context is not null. With a null context both

@@ -23,7 +23,7 @@ using DiscUtils;
 /// <summary>
 /// Class represent backup of virtual machines for ESXi plan
 /// </summary>
-internal class VmBackupTask2 : VmBackupBase
+internal class EsxiBackupTask : VmBackupBase
 {
     private long diskDataBytes;
     private bool useChangedBlocks;
@@ -66,7 +66,7 @@ internal class VmBackupTask2 : VmBackupBase
         return BackupObjectTypes.eQuickAccess;
     }
 
-    public VmBackupTask2(BackupVirtualMachinesPlan plan)
+    public EsxiBackupTask(BackupVirtualMachinesPlan plan)
         : base(plan, new BackupTaskContext())
     {
         planStatus.ProgressLines.Update<CopyProgressLine>(ProgressLineIds.Copy,

@@ -2,9 +2,9 @@ using System;
 using System.IO;
 using Microsoft.VisualBasic;
 
-public sealed class Logger2
+public sealed class FileLogger
 {
-	public Logger2()
+	public FileLogger()
 	{
 	}
 

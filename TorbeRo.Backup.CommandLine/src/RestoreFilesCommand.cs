@@ -12,7 +12,7 @@ using System.IO;
 /// <summary>
 /// Class restores files/folders from cloud 
 /// </summary>
-public class RestoreCommand2 : RestoreCommand
+public class RestoreFilesCommand : RestoreCommand
 {
     /// <summary>
     /// Collects the account, selection, options and transfer results of this run; GetDefaultAccount

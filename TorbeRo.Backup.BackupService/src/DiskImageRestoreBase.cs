@@ -10,7 +10,7 @@ using TorbeRo.Base.Encryption;
 /// Restore base for disk images. The revision to restore is chosen once, when the object is built,
 /// from the plan's point in time.
 /// </summary>
-abstract class DiskImageRestoreTask2 : RestoreRunner
+abstract class DiskImageRestoreBase : RestoreRunner
 {
 	#region Members
 
@@ -20,7 +20,7 @@ abstract class DiskImageRestoreTask2 : RestoreRunner
 
 	#region Constructor
 
-	protected DiskImageRestoreTask2(BaseRestorePlan plan) : base(plan)
+	protected DiskImageRestoreBase(BaseRestorePlan plan) : base(plan)
 	{
 		diskImagePlan = plan as RestoreDiskImagePlan;
 		// Archive plans and plans that are not disk-image plans pick no revision, so

@@ -21,7 +21,7 @@ using TorbeRo.Base;
 using TorbeRo.Base.StreamImpl;
 using DiscUtils;
 
-internal class SystemImageBackupTask2 : BackupEngineBase
+internal class NonArchiveDiskImageBackupTask : BackupEngineBase
 {
 	private readonly BackupDiskImagePlan plan;
 
@@ -51,7 +51,7 @@ internal class SystemImageBackupTask2 : BackupEngineBase
 
 	private Dictionary<DateTime, SmartImageBackupData> deletedBackups = new Dictionary<DateTime, SmartImageBackupData>();
 
-	public SystemImageBackupTask2(BackupDiskImagePlan plan)
+	public NonArchiveDiskImageBackupTask(BackupDiskImagePlan plan)
 		: base(plan, new BackupTaskContext())
 	{
 		this.plan = plan;
