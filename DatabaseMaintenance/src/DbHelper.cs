@@ -6,7 +6,6 @@ using System.IO;
 
 /// <summary>
 /// The tool's data access and maintenance actions, for SQL Server or SQL Server Compact as AppFlags.IsSqlServer says.
-/// SqliteMigrator calls ExecuteQuery and CreateParameter under their obfuscated name __n526b47d67b0703c39735d980.
 /// A query on a closed connection opens it for the call and closes it again, as a data adapter does.
 /// </summary>
 public sealed class DbHelper
@@ -43,10 +42,6 @@ public sealed class DbHelper
     {
         return Run(connection, sql, parameters, command => command.ExecuteNonQuery());
     }
-
-    public DataTable __n526b47d67b0703c39735d980(IDbConnection connection, string sql) => ExecuteQuery(connection, sql);
-    public DataTable __n526b47d67b0703c39735d980(IDbConnection connection, string sql, IDbDataParameter[] parameters) => ExecuteQuery(connection, sql, parameters);
-    public IDbDataParameter __n526b47d67b0703c39735d980(string name, object value) => CreateParameter(name, value);
 
     /// <summary>Backs the database up into fileName: BACKUP DATABASE on SQL Server, a copy of the .sdf file on Compact.</summary>
     public void ExecuteNonQuery(string fileName)

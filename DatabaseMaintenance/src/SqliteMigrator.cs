@@ -183,7 +183,7 @@ internal sealed class SqliteMigrator {
                         int existingUserId = 0;
                         // The target users are re-read for every source row, so a user inserted
                         // earlier in this loop is matched by later rows and not inserted twice.
-                        System.Data.DataTable users = helper.__n526b47d67b0703c39735d980(connection, StringResolver.ResolveString(-1860478195), new System.Data.IDbDataParameter[0]);
+                        System.Data.DataTable users = helper.ExecuteQuery(connection, StringResolver.ResolveString(-1860478195), new System.Data.IDbDataParameter[0]);
                         bool found = false;
                         foreach (System.Data.DataRow existingRow in users.Rows) {
                             // Users are matched on a single string field. A match reuses the
@@ -200,7 +200,7 @@ internal sealed class SqliteMigrator {
                                 // Existing codes are read once per new user, before the draw loop.
                                 // A code chosen in this iteration only becomes visible to the next
                                 // user because the next user's read happens after this insert.
-                                System.Data.DataTable codes = helper.__n526b47d67b0703c39735d980(connection, StringResolver.ResolveString(-1860478096));
+                                System.Data.DataTable codes = helper.ExecuteQuery(connection, StringResolver.ResolveString(-1860478096));
                                 byte[] buffer = new byte[4];
                                 int number;
                                 bool taken;
@@ -225,8 +225,8 @@ internal sealed class SqliteMigrator {
                             }
                             // The name sent to the target joins two source fields with a separator
                             // string.
-                            helper.__n526b47d67b0703c39735d980(connection, string.Concat(StringResolver.ResolveString(-1860478322), 1.ToString(), StringResolver.ResolveString(-1860478344), 1.ToString(), StringResolver.ResolveString(-1860478352)), new System.Data.IDbDataParameter[]{helper.__n526b47d67b0703c39735d980(StringResolver.ResolveString(-1860478392), System.Data.DataRowExtensions.Field<string>(userRow, StringResolver.ResolveString(-1860478108))), helper.__n526b47d67b0703c39735d980(StringResolver.ResolveString(-1860478393), code), helper.__n526b47d67b0703c39735d980(StringResolver.ResolveString(-1860478551), System.Data.DataRowExtensions.Field<string>(userRow, StringResolver.ResolveString(-1860478555)) + StringResolver.ResolveString(-1860478540) + System.Data.DataRowExtensions.Field<string>(userRow, StringResolver.ResolveString(-1860478580))), helper.__n526b47d67b0703c39735d980(StringResolver.ResolveString(-1860478564), System.Data.DataRowExtensions.Field<string>(userRow, StringResolver.ResolveString(-1860478488)))});
-                            System.Data.DataTable inserted = helper.__n526b47d67b0703c39735d980(connection, StringResolver.ResolveString(-1860479042));
+                            helper.ExecuteQuery(connection, string.Concat(StringResolver.ResolveString(-1860478322), 1.ToString(), StringResolver.ResolveString(-1860478344), 1.ToString(), StringResolver.ResolveString(-1860478352)), new System.Data.IDbDataParameter[]{helper.CreateParameter(StringResolver.ResolveString(-1860478392), System.Data.DataRowExtensions.Field<string>(userRow, StringResolver.ResolveString(-1860478108))), helper.CreateParameter(StringResolver.ResolveString(-1860478393), code), helper.CreateParameter(StringResolver.ResolveString(-1860478551), System.Data.DataRowExtensions.Field<string>(userRow, StringResolver.ResolveString(-1860478555)) + StringResolver.ResolveString(-1860478540) + System.Data.DataRowExtensions.Field<string>(userRow, StringResolver.ResolveString(-1860478580))), helper.CreateParameter(StringResolver.ResolveString(-1860478564), System.Data.DataRowExtensions.Field<string>(userRow, StringResolver.ResolveString(-1860478488)))});
+                            System.Data.DataTable inserted = helper.ExecuteQuery(connection, StringResolver.ResolveString(-1860479042));
                             // The new id is read back with a separate query after the insert and
                             // mapped from the source id.
                             userIds.Add(sourceUserId, System.Data.DataRowExtensions.Field<int>(inserted.Rows[0], StringResolver.ResolveString(-1860478980)));
@@ -267,7 +267,7 @@ internal sealed class SqliteMigrator {
                     // valuePool itself.
                     System.Collections.Generic.List<string> freeValues = new System.Collections.Generic.List<string>(valuePool);
                     foreach (System.Data.DataRow categoryRow in categories.Rows) {
-                        System.Data.DataTable existingNames = helper.__n526b47d67b0703c39735d980(connection, StringResolver.ResolveString(-1860478802));
+                        System.Data.DataTable existingNames = helper.ExecuteQuery(connection, StringResolver.ResolveString(-1860478802));
                         bool exists = false;
                         foreach (System.Data.DataRow nameRow in existingNames.Rows) {
                             if (System.Data.DataRowExtensions.Field<string>(categoryRow, StringResolver.ResolveString(-1860478752)) == nameRow.ItemArray[0].ToString()) {
@@ -280,7 +280,7 @@ internal sealed class SqliteMigrator {
                         // Categories with a null or empty name are skipped. Items that use such a
                         // name fall back to category id 1 through LookupCategoryId.
                         if (!string.IsNullOrEmpty(sourceName) && !exists) {
-                            System.Data.DataTable lastCategory = helper.__n526b47d67b0703c39735d980(connection, StringResolver.ResolveString(-1860479342));
+                            System.Data.DataTable lastCategory = helper.ExecuteQuery(connection, StringResolver.ResolveString(-1860479342));
                             int nextId;
                             // The next id is one past the last category, or 0 when the target
                             // table is empty.
@@ -300,7 +300,7 @@ internal sealed class SqliteMigrator {
                             categoryName = sourceName;
                             string chosenValue;
                             using (System.Security.Cryptography.RNGCryptoServiceProvider random = new System.Security.Cryptography.RNGCryptoServiceProvider()) {
-                                System.Data.DataTable usedValues = helper.__n526b47d67b0703c39735d980(connection, StringResolver.ResolveString(-1860478781));
+                                System.Data.DataTable usedValues = helper.ExecuteQuery(connection, StringResolver.ResolveString(-1860478781));
                                 byte[] buffer = new byte[4];
                                 bool poolExhausted = false;
                                 int index;
@@ -340,9 +340,9 @@ internal sealed class SqliteMigrator {
                                     }
                                 } while (index < 0 || index > freeValues.Count - 1 || used);
                             }
-                            helper.__n526b47d67b0703c39735d980(connection, string.Concat(new string[]{StringResolver.ResolveString(-1860478963), 1.ToString(), StringResolver.ResolveString(-1860478344), 1.ToString(), StringResolver.ResolveString(-1860478344), 1.ToString(), StringResolver.ResolveString(-1860478352)}), new System.Data.IDbDataParameter[]{helper.__n526b47d67b0703c39735d980(StringResolver.ResolveString(-1860476960), nextId), helper.__n526b47d67b0703c39735d980(StringResolver.ResolveString(-1860476929), categoryName), helper.__n526b47d67b0703c39735d980(StringResolver.ResolveString(-1860476984), chosenValue), helper.__n526b47d67b0703c39735d980(StringResolver.ResolveString(-1860476985), ownerId)});
+                            helper.ExecuteQuery(connection, string.Concat(new string[]{StringResolver.ResolveString(-1860478963), 1.ToString(), StringResolver.ResolveString(-1860478344), 1.ToString(), StringResolver.ResolveString(-1860478344), 1.ToString(), StringResolver.ResolveString(-1860478352)}), new System.Data.IDbDataParameter[]{helper.CreateParameter(StringResolver.ResolveString(-1860476960), nextId), helper.CreateParameter(StringResolver.ResolveString(-1860476929), categoryName), helper.CreateParameter(StringResolver.ResolveString(-1860476984), chosenValue), helper.CreateParameter(StringResolver.ResolveString(-1860476985), ownerId)});
                             // The stored id is read back after the insert, not taken from nextId.
-                            lastCategory = helper.__n526b47d67b0703c39735d980(connection, StringResolver.ResolveString(-1860479342));
+                            lastCategory = helper.ExecuteQuery(connection, StringResolver.ResolveString(-1860479342));
                             // A name repeated in the source query result makes Add throw, which
                             // ends the category stage.
                             categoryIds.Add(categoryName, System.Data.DataRowExtensions.Field<int>(lastCategory.Rows[0], StringResolver.ResolveString(-1860479454)));
@@ -350,7 +350,7 @@ internal sealed class SqliteMigrator {
                         if (!string.IsNullOrEmpty(sourceName) && exists) {
                             // An existing category keeps its target id. Rows[0] assumes the lookup
                             // by name returns a row.
-                            System.Data.DataTable existingCategory = helper.__n526b47d67b0703c39735d980(connection, StringResolver.ResolveString(-1860477143), new System.Data.IDbDataParameter[]{helper.__n526b47d67b0703c39735d980(StringResolver.ResolveString(-1860476929), categoryName)});
+                            System.Data.DataTable existingCategory = helper.ExecuteQuery(connection, StringResolver.ResolveString(-1860477143), new System.Data.IDbDataParameter[]{helper.CreateParameter(StringResolver.ResolveString(-1860476929), categoryName)});
                             categoryIds.Add(categoryName, System.Data.DataRowExtensions.Field<int>(existingCategory.Rows[0], StringResolver.ResolveString(-1860479454)));
                         }
                         progress++;
@@ -384,15 +384,15 @@ internal sealed class SqliteMigrator {
                             ownerId = System.DBNull.Value;
                         }
                         int categoryId = LookupCategoryId(System.Data.DataRowExtensions.Field<string>(itemRow, StringResolver.ResolveString(-1860478752)));
-                        helper.__n526b47d67b0703c39735d980(connection, StringResolver.ResolveString(-1860477199) + 1.ToString() + StringResolver.ResolveString(-1860477565), new System.Data.IDbDataParameter[]{helper.__n526b47d67b0703c39735d980(StringResolver.ResolveString(-1860477545), System.Data.DataRowExtensions.Field<string>(itemRow, StringResolver.ResolveString(-1860477468))), helper.__n526b47d67b0703c39735d980(StringResolver.ResolveString(-1860477454), MapPriority(priority)), helper.__n526b47d67b0703c39735d980(StringResolver.ResolveString(-1860477502), MapState(state)), helper.__n526b47d67b0703c39735d980(StringResolver.ResolveString(-1860477481), LookupId(sourceUser, userIds)), helper.__n526b47d67b0703c39735d980(StringResolver.ResolveString(-1860477639), ownerId), helper.__n526b47d67b0703c39735d980(StringResolver.ResolveString(-1860477686), categoryId)});
-                        System.Data.DataTable result = helper.__n526b47d67b0703c39735d980(connection, StringResolver.ResolveString(-1860479110));
+                        helper.ExecuteQuery(connection, StringResolver.ResolveString(-1860477199) + 1.ToString() + StringResolver.ResolveString(-1860477565), new System.Data.IDbDataParameter[]{helper.CreateParameter(StringResolver.ResolveString(-1860477545), System.Data.DataRowExtensions.Field<string>(itemRow, StringResolver.ResolveString(-1860477468))), helper.CreateParameter(StringResolver.ResolveString(-1860477454), MapPriority(priority)), helper.CreateParameter(StringResolver.ResolveString(-1860477502), MapState(state)), helper.CreateParameter(StringResolver.ResolveString(-1860477481), LookupId(sourceUser, userIds)), helper.CreateParameter(StringResolver.ResolveString(-1860477639), ownerId), helper.CreateParameter(StringResolver.ResolveString(-1860477686), categoryId)});
+                        System.Data.DataTable result = helper.ExecuteQuery(connection, StringResolver.ResolveString(-1860479110));
                         itemIds.Add(sourceItemId, System.Data.DataRowExtensions.Field<int>(result.Rows[0], StringResolver.ResolveString(-1860479297)));
                         // The project is looked up by name for every item. When no project has
                         // that name, Rows[0] throws at the first item and ends the item stage.
-                        result = helper.__n526b47d67b0703c39735d980(connection, StringResolver.ResolveString(-1860477666), new System.Data.IDbDataParameter[]{helper.__n526b47d67b0703c39735d980(StringResolver.ResolveString(-1860477608), projectName)});
+                        result = helper.ExecuteQuery(connection, StringResolver.ResolveString(-1860477666), new System.Data.IDbDataParameter[]{helper.CreateParameter(StringResolver.ResolveString(-1860477608), projectName)});
                         int projectId = System.Data.DataRowExtensions.Field<int>(result.Rows[0], StringResolver.ResolveString(-1860479419));
-                        helper.__n526b47d67b0703c39735d980(connection, string.Concat(new string[]{StringResolver.ResolveString(-1860477612), itemIds[sourceItemId].ToString(), StringResolver.ResolveString(-1860478344), projectId.ToString(), StringResolver.ResolveString(-1860478352)}), new System.Data.IDbDataParameter[0]);
-                        helper.__n526b47d67b0703c39735d980(connection, string.Concat(new string[]{StringResolver.ResolveString(-1860477794), itemIds[sourceItemId].ToString(), StringResolver.ResolveString(-1860478344), ownerId != null ? ownerId.ToString() : null, StringResolver.ResolveString(-1860478352)}), new System.Data.IDbDataParameter[0]);
+                        helper.ExecuteQuery(connection, string.Concat(new string[]{StringResolver.ResolveString(-1860477612), itemIds[sourceItemId].ToString(), StringResolver.ResolveString(-1860478344), projectId.ToString(), StringResolver.ResolveString(-1860478352)}), new System.Data.IDbDataParameter[0]);
+                        helper.ExecuteQuery(connection, string.Concat(new string[]{StringResolver.ResolveString(-1860477794), itemIds[sourceItemId].ToString(), StringResolver.ResolveString(-1860478344), ownerId != null ? ownerId.ToString() : null, StringResolver.ResolveString(-1860478352)}), new System.Data.IDbDataParameter[0]);
                         progress++;
                         if (progress > nextProgressStep) {
                             progressBar.Value = progress;
@@ -423,8 +423,8 @@ internal sealed class SqliteMigrator {
                         string type = System.Data.DataRowExtensions.Field<string>(entryRow, StringResolver.ResolveString(-1860484208));
                         string fileTitle = System.Data.DataRowExtensions.Field<string>(entryRow, StringResolver.ResolveString(-1860484123));
                         string fileName = System.Data.DataRowExtensions.Field<string>(entryRow, StringResolver.ResolveString(-1860484157));
-                        helper.__n526b47d67b0703c39735d980(connection, StringResolver.ResolveString(-1860484311), new System.Data.IDbDataParameter[]{helper.__n526b47d67b0703c39735d980(StringResolver.ResolveString(-1860484272), LookupItemId(sourceItemId)), helper.__n526b47d67b0703c39735d980(StringResolver.ResolveString(-1860477481), LookupId(sourceUser, userIds)), helper.__n526b47d67b0703c39735d980(StringResolver.ResolveString(-1860484448), text), helper.__n526b47d67b0703c39735d980(StringResolver.ResolveString(-1860484432), MapType(type))});
-                        System.Data.DataTable result = helper.__n526b47d67b0703c39735d980(connection, StringResolver.ResolveString(-1860479584));
+                        helper.ExecuteQuery(connection, StringResolver.ResolveString(-1860484311), new System.Data.IDbDataParameter[]{helper.CreateParameter(StringResolver.ResolveString(-1860484272), LookupItemId(sourceItemId)), helper.CreateParameter(StringResolver.ResolveString(-1860477481), LookupId(sourceUser, userIds)), helper.CreateParameter(StringResolver.ResolveString(-1860484448), text), helper.CreateParameter(StringResolver.ResolveString(-1860484432), MapType(type))});
+                        System.Data.DataTable result = helper.ExecuteQuery(connection, StringResolver.ResolveString(-1860479584));
                         entryIds.Add(sourceEntryId, System.Data.DataRowExtensions.Field<int>(result.Rows[0], StringResolver.ResolveString(-1860479506)));
                         // An attachment is stored only when both title and file name are set and
                         // copying is enabled.
@@ -439,7 +439,7 @@ internal sealed class SqliteMigrator {
                                 fileId = StoreFile(stream, targetFilesPath, helper);
                             }
                             // The attachment row links the stored file id to the new entry id.
-                            helper.__n526b47d67b0703c39735d980(connection, StringResolver.ResolveString(-1860484476) + 0.ToString() + StringResolver.ResolveString(-1860478352), new System.Data.IDbDataParameter[]{helper.__n526b47d67b0703c39735d980(StringResolver.ResolveString(-1860484590), fileId), helper.__n526b47d67b0703c39735d980(StringResolver.ResolveString(-1860484512), entryIds[sourceEntryId]), helper.__n526b47d67b0703c39735d980(StringResolver.ResolveString(-1860484482), fileTitle), helper.__n526b47d67b0703c39735d980(StringResolver.ResolveString(-1860484543), fileName)});
+                            helper.ExecuteQuery(connection, StringResolver.ResolveString(-1860484476) + 0.ToString() + StringResolver.ResolveString(-1860478352), new System.Data.IDbDataParameter[]{helper.CreateParameter(StringResolver.ResolveString(-1860484590), fileId), helper.CreateParameter(StringResolver.ResolveString(-1860484512), entryIds[sourceEntryId]), helper.CreateParameter(StringResolver.ResolveString(-1860484482), fileTitle), helper.CreateParameter(StringResolver.ResolveString(-1860484543), fileName)});
                         }
                         progress++;
                         if (progress > nextProgressStep) {
@@ -465,7 +465,7 @@ internal sealed class SqliteMigrator {
                     foreach (System.Data.DataRow linkRow in sourceLinks.Rows) {
                         int sourceItemId = System.Convert.ToInt32(System.Data.DataRowExtensions.Field<long>(linkRow, StringResolver.ResolveString(-1860484169)));
                         int sourceUser = System.Convert.ToInt32(System.Data.DataRowExtensions.Field<long>(linkRow, StringResolver.ResolveString(-1860484850)));
-                        helper.__n526b47d67b0703c39735d980(connection, StringResolver.ResolveString(-1860484836) + 1.ToString() + StringResolver.ResolveString(-1860478352), new System.Data.IDbDataParameter[]{helper.__n526b47d67b0703c39735d980(StringResolver.ResolveString(-1860484272), LookupItemId(sourceItemId)), helper.__n526b47d67b0703c39735d980(StringResolver.ResolveString(-1860484941), LookupId(sourceUser, userIds))});
+                        helper.ExecuteQuery(connection, StringResolver.ResolveString(-1860484836) + 1.ToString() + StringResolver.ResolveString(-1860478352), new System.Data.IDbDataParameter[]{helper.CreateParameter(StringResolver.ResolveString(-1860484272), LookupItemId(sourceItemId)), helper.CreateParameter(StringResolver.ResolveString(-1860484941), LookupId(sourceUser, userIds))});
                         progress++;
                         if (progress > nextProgressStep) {
                             progressBar.Value = progress;
@@ -504,8 +504,8 @@ internal sealed class SqliteMigrator {
                         System.DateTime created = System.Data.DataRowExtensions.Field<System.DateTime>(historyRow, StringResolver.ResolveString(-1860485100));
                         string description = System.Data.DataRowExtensions.Field<string>(historyRow, StringResolver.ResolveString(-1860485017));
                         int categoryId = LookupCategoryId(System.Data.DataRowExtensions.Field<string>(historyRow, StringResolver.ResolveString(-1860478752)));
-                        helper.__n526b47d67b0703c39735d980(connection, StringResolver.ResolveString(-1860485051) + 3.ToString() + StringResolver.ResolveString(-1860478352), new System.Data.IDbDataParameter[]{helper.__n526b47d67b0703c39735d980(StringResolver.ResolveString(-1860483084), LookupItemId(sourceItemId)), helper.__n526b47d67b0703c39735d980(StringResolver.ResolveString(-1860477481), LookupId(sourceUser, userIds)), helper.__n526b47d67b0703c39735d980(StringResolver.ResolveString(-1860483122), description)});
-                        System.Data.DataTable result = helper.__n526b47d67b0703c39735d980(connection, StringResolver.ResolveString(-1860479584));
+                        helper.ExecuteQuery(connection, StringResolver.ResolveString(-1860485051) + 3.ToString() + StringResolver.ResolveString(-1860478352), new System.Data.IDbDataParameter[]{helper.CreateParameter(StringResolver.ResolveString(-1860483084), LookupItemId(sourceItemId)), helper.CreateParameter(StringResolver.ResolveString(-1860477481), LookupId(sourceUser, userIds)), helper.CreateParameter(StringResolver.ResolveString(-1860483122), description)});
+                        System.Data.DataTable result = helper.ExecuteQuery(connection, StringResolver.ResolveString(-1860479584));
                         // This store is keyed by the source item id, not an entry id, so it
                         // replaces any value that an entry stage row with the same number put
                         // there. The value written here is the one passed into the history insert
@@ -513,11 +513,11 @@ internal sealed class SqliteMigrator {
                         entryIds[sourceItemId] = System.Data.DataRowExtensions.Field<int>(result.Rows[0], StringResolver.ResolveString(-1860479506));
                         // The date is embedded as text using the current culture's format, so the
                         // accepted format depends on the machine's culture settings.
-                        helper.__n526b47d67b0703c39735d980(connection, string.Concat(new string[]{StringResolver.ResolveString(-1860483115), created.ToString(), StringResolver.ResolveString(-1860483398), 13.ToString(), StringResolver.ResolveString(-1860478344), 1.ToString(), StringResolver.ResolveString(-1860483403), 1.ToString(), StringResolver.ResolveString(-1860483354)}), new System.Data.IDbDataParameter[]{helper.__n526b47d67b0703c39735d980(StringResolver.ResolveString(-1860477481), LookupId(sourceUser, userIds)), helper.__n526b47d67b0703c39735d980(StringResolver.ResolveString(-1860483084), LookupItemId(sourceItemId)), helper.__n526b47d67b0703c39735d980(StringResolver.ResolveString(-1860483376), MapState(state)), helper.__n526b47d67b0703c39735d980(StringResolver.ResolveString(-1860483547), categoryId), helper.__n526b47d67b0703c39735d980(StringResolver.ResolveString(-1860483529), MapPriority(priority)), helper.__n526b47d67b0703c39735d980(StringResolver.ResolveString(-1860477639), ownerId), helper.__n526b47d67b0703c39735d980(StringResolver.ResolveString(-1860483553), entryIds[sourceItemId])});
-                        result = helper.__n526b47d67b0703c39735d980(connection, StringResolver.ResolveString(-1860479886));
+                        helper.ExecuteQuery(connection, string.Concat(new string[]{StringResolver.ResolveString(-1860483115), created.ToString(), StringResolver.ResolveString(-1860483398), 13.ToString(), StringResolver.ResolveString(-1860478344), 1.ToString(), StringResolver.ResolveString(-1860483403), 1.ToString(), StringResolver.ResolveString(-1860483354)}), new System.Data.IDbDataParameter[]{helper.CreateParameter(StringResolver.ResolveString(-1860477481), LookupId(sourceUser, userIds)), helper.CreateParameter(StringResolver.ResolveString(-1860483084), LookupItemId(sourceItemId)), helper.CreateParameter(StringResolver.ResolveString(-1860483376), MapState(state)), helper.CreateParameter(StringResolver.ResolveString(-1860483547), categoryId), helper.CreateParameter(StringResolver.ResolveString(-1860483529), MapPriority(priority)), helper.CreateParameter(StringResolver.ResolveString(-1860477639), ownerId), helper.CreateParameter(StringResolver.ResolveString(-1860483553), entryIds[sourceItemId])});
+                        result = helper.ExecuteQuery(connection, StringResolver.ResolveString(-1860479886));
                         int historyId = System.Data.DataRowExtensions.Field<int>(result.Rows[0], StringResolver.ResolveString(-1860478030));
                         // The new history id read just above is embedded in this statement's text.
-                        helper.__n526b47d67b0703c39735d980(connection, StringResolver.ResolveString(-1860483476) + historyId.ToString() + StringResolver.ResolveString(-1860483518), new System.Data.IDbDataParameter[0]);
+                        helper.ExecuteQuery(connection, StringResolver.ResolveString(-1860483476) + historyId.ToString() + StringResolver.ResolveString(-1860483518), new System.Data.IDbDataParameter[0]);
                         progress++;
                         if (progress > nextProgressStep) {
                             progressBar.Value = progress;
@@ -623,12 +623,12 @@ internal sealed class SqliteMigrator {
     /// after the insert must find a row, or Rows[0] throws, and callers turn that into DBNull.
     /// </summary>
     private int EnsureMemberId(DbHelper helper, int userId) {
-        System.Data.DataTable table = helper.__n526b47d67b0703c39735d980(sharedConnection, StringResolver.ResolveString(-1860484063) + userId.ToString());
+        System.Data.DataTable table = helper.ExecuteQuery(sharedConnection, StringResolver.ResolveString(-1860484063) + userId.ToString());
         if (table.Rows.Count > 0) {
             return System.Data.DataRowExtensions.Field<int>(table.Rows[0], StringResolver.ResolveString(-1860479203));
         }
-        helper.__n526b47d67b0703c39735d980(sharedConnection, string.Concat(new string[]{StringResolver.ResolveString(-1860484076), userId.ToString(), StringResolver.ResolveString(-1860478344), 1.ToString(), StringResolver.ResolveString(-1860478352)}), new System.Data.IDbDataParameter[0]);
-        table = helper.__n526b47d67b0703c39735d980(sharedConnection, StringResolver.ResolveString(-1860484063) + userId.ToString());
+        helper.ExecuteQuery(sharedConnection, string.Concat(new string[]{StringResolver.ResolveString(-1860484076), userId.ToString(), StringResolver.ResolveString(-1860478344), 1.ToString(), StringResolver.ResolveString(-1860478352)}), new System.Data.IDbDataParameter[0]);
+        table = helper.ExecuteQuery(sharedConnection, StringResolver.ResolveString(-1860484063) + userId.ToString());
         return System.Data.DataRowExtensions.Field<int>(table.Rows[0], StringResolver.ResolveString(-1860479203));
     }
     /// <summary>
@@ -657,7 +657,7 @@ internal sealed class SqliteMigrator {
                 hash.Append(value.ToString(StringResolver.ResolveString(-1860482155)).ToLower());
             }
             string checksum = hash.ToString();
-            System.Data.DataTable existing = helper.__n526b47d67b0703c39735d980(sharedConnection, StringResolver.ResolveString(-1860482068), new System.Data.IDbDataParameter[]{helper.__n526b47d67b0703c39735d980(StringResolver.ResolveString(-1860482267), checksum)});
+            System.Data.DataTable existing = helper.ExecuteQuery(sharedConnection, StringResolver.ResolveString(-1860482068), new System.Data.IDbDataParameter[]{helper.CreateParameter(StringResolver.ResolveString(-1860482267), checksum)});
             // A new GUID name is used only when no row has this checksum. Otherwise the stored
             // name is kept, so a missing file is written back under its old name.
             string storedName = System.Guid.NewGuid().ToString();
@@ -677,13 +677,13 @@ internal sealed class SqliteMigrator {
                 // The existing row is updated after a recopy so that it reflects the file written
                 // again.
                 if (existing.Rows.Count > 0) {
-                    helper.__n526b47d67b0703c39735d980(sharedConnection, StringResolver.ResolveString(-1860482292), new System.Data.IDbDataParameter[]{helper.__n526b47d67b0703c39735d980(StringResolver.ResolveString(-1860482239), existing.Rows[0][StringResolver.ResolveString(-1860479979)])});
+                    helper.ExecuteQuery(sharedConnection, StringResolver.ResolveString(-1860482292), new System.Data.IDbDataParameter[]{helper.CreateParameter(StringResolver.ResolveString(-1860482239), existing.Rows[0][StringResolver.ResolveString(-1860479979)])});
                 }
             }
             // A new row is inserted only for an unseen checksum, with the current local time.
             if (existing.Rows.Count == 0) {
-                helper.__n526b47d67b0703c39735d980(sharedConnection, StringResolver.ResolveString(-1860482213), new System.Data.IDbDataParameter[]{helper.__n526b47d67b0703c39735d980(StringResolver.ResolveString(-1860482335), System.DateTime.Now), helper.__n526b47d67b0703c39735d980(StringResolver.ResolveString(-1860482319), storedName), helper.__n526b47d67b0703c39735d980(StringResolver.ResolveString(-1860482267), checksum)});
-                fileId = System.Data.DataRowExtensions.Field<int>(helper.__n526b47d67b0703c39735d980(sharedConnection, StringResolver.ResolveString(-1860479785)).Rows[0], StringResolver.ResolveString(-1860479979));
+                helper.ExecuteQuery(sharedConnection, StringResolver.ResolveString(-1860482213), new System.Data.IDbDataParameter[]{helper.CreateParameter(StringResolver.ResolveString(-1860482335), System.DateTime.Now), helper.CreateParameter(StringResolver.ResolveString(-1860482319), storedName), helper.CreateParameter(StringResolver.ResolveString(-1860482267), checksum)});
+                fileId = System.Data.DataRowExtensions.Field<int>(helper.ExecuteQuery(sharedConnection, StringResolver.ResolveString(-1860479785)).Rows[0], StringResolver.ResolveString(-1860479979));
             } else {
                 fileId = int.Parse(existing.Rows[0][StringResolver.ResolveString(-1860479979)].ToString());
             }
@@ -706,7 +706,7 @@ internal sealed class SqliteMigrator {
     /// </summary>
     private void RememberIdentity(string tableName, string query, string column, DbHelper helper) {
         try {
-            using (System.Data.DataTable table = helper.__n526b47d67b0703c39735d980(sharedConnection, query)) {
+            using (System.Data.DataTable table = helper.ExecuteQuery(sharedConnection, query)) {
                 identitySeeds.Add(tableName, System.Data.DataRowExtensions.Field<int>(table.Rows[0], column));
             }
         } catch (System.Exception) {
@@ -721,7 +721,7 @@ internal sealed class SqliteMigrator {
             ReportStatus(StringResolver.ResolveString(-1860482358) + label + StringResolver.ResolveString(-1860482339), 1, StringResolver.ResolveString(-1860480974));
             int seed;
             identitySeeds.TryGetValue(tableName, out seed);
-            helper.__n526b47d67b0703c39735d980(sharedConnection, string.Concat(new string[]{StringResolver.ResolveString(-1860482345), tableName, StringResolver.ResolveString(-1860482504), column, StringResolver.ResolveString(-1860482506), seed.ToString()}), new System.Data.IDbDataParameter[0]);
+            helper.ExecuteQuery(sharedConnection, string.Concat(new string[]{StringResolver.ResolveString(-1860482345), tableName, StringResolver.ResolveString(-1860482504), column, StringResolver.ResolveString(-1860482506), seed.ToString()}), new System.Data.IDbDataParameter[0]);
             ReportStatus(label + StringResolver.ResolveString(-1860482560), 1, StringResolver.ResolveString(-1860480916));
         } catch (System.Exception ex) {
             ReportStatus(string.Concat(new string[]{StringResolver.ResolveString(-1860482542), label, StringResolver.ResolveString(-1860482438), ex.Message, StringResolver.ResolveString(-1860469893)}), 1, StringResolver.ResolveString(-1860469901));
