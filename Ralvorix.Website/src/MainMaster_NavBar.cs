@@ -74,7 +74,7 @@ public partial class MainMaster_NavBar
           // use the application icon.
           Links = ViewModel.DsTabs.AsEnumerable().Select(x => new NavBarFrameLinkControl
           {
-            Text = x.Field<string>("tabname"),
+            Text = HttpUtility.HtmlEncode(x.Field<string>("tabname")),
             Image = x.Field<bool>("GlobalTabs") ? "widget.png" : "application-detail.png",
             Link = LS.General.PathPrefix() + "Default.aspx?tabid=" + x.Field<int>("tabid")
           }).ToList()
@@ -146,7 +146,7 @@ public partial class MainMaster_NavBar
           "domainsMenu",
           ViewModel.Dsdomains.AsEnumerable().Select(x => new NavBarFrameLinkControl
           {
-            Text = LS.General.MakeTextok(x.Field<string>("domain")),
+            Text = HttpUtility.HtmlEncode(LS.General.MakeTextok(x.Field<string>("domain"))),
             Image = "domain.gif",
             Link = LS.General.PathPrefix() + "Report/report.aspx?det=Web50getdomain&@domain=" + HttpUtility.UrlEncode(x.Field<string>("domain")) + "&title=Computers+in+" + HttpUtility.UrlEncode(x.Field<string>("domain")),
             AmountOfRowsInReport = x.Field<int>("Total")
@@ -156,7 +156,7 @@ public partial class MainMaster_NavBar
           "assetTypesMenu",
           ViewModel.Dsdevices.AsEnumerable().Select(x => new NavBarFrameLinkControl
           {
-            Text = x.Field<string>("AssetTypename"),
+            Text = HttpUtility.HtmlEncode(x.Field<string>("AssetTypename")),
             Image = x.Field<string>("Assettypeicon16"),
             Link = LS.General.PathPrefix() + "Report/report.aspx?det=Web50getdevicebytype&title=All+" + x.Field<string>("AssetTypename").Replace(' ', '+') + "+assets&@devicetype=" + x.Field<int>("AssetType"),
             AmountOfRowsInReport = x.Field<int>("Total")
@@ -166,7 +166,7 @@ public partial class MainMaster_NavBar
           "assetGroupsMenu",
           ViewModel.Dsassetgroups.AsEnumerable().Select(x => new NavBarFrameLinkControl
           {
-            Text = x.Field<string>("assetgroup"),
+            Text = HttpUtility.HtmlEncode(x.Field<string>("assetgroup")),
             Image = "tag_green.png",
             Link = LS.General.PathPrefix() + "Report/report.aspx?det=web50getassetgroups&@assetgroupid=" + x.Field<int>("assetgroupid") + "&title=Assets+in+" + HttpUtility.UrlEncode(x.Field<string>("assetgroup")),
             AmountOfRowsInReport = x.Field<int>("Total")
@@ -176,7 +176,7 @@ public partial class MainMaster_NavBar
           "dynGroupsMenu",
           ViewModel.DsassetgroupsDynamic.AsEnumerable().Select(x => new NavBarFrameLinkControl
           {
-            Text = x.Field<string>("assetgroup"),
+            Text = HttpUtility.HtmlEncode(x.Field<string>("assetgroup")),
             Image = "tag_green.png",
             Link = LS.General.PathPrefix() + "Report/report.aspx?det=dynamicGroup&@assetgroupid=" + x.Field<int>("assetgroupid") + "&title=Assets+in+" + HttpUtility.UrlEncode(x.Field<string>("assetgroup"))
           }).ToList()
@@ -185,7 +185,7 @@ public partial class MainMaster_NavBar
           "ipLocationsMenu",
           ViewModel.Dsiplocation.AsEnumerable().Select(x => new NavBarFrameLinkControl
           {
-            Text = string.IsNullOrEmpty(x.Field<string>("iplocation")) ? "Undefined" : x.Field<string>("iplocation"),
+            Text = string.IsNullOrEmpty(x.Field<string>("iplocation")) ? "Undefined" : HttpUtility.HtmlEncode(x.Field<string>("iplocation")),
             Image = "network.gif",
             Link = LS.General.PathPrefix() + "Report/report.aspx?det=web50get1IPlocation&@iplocation=" + HttpUtility.UrlEncode(x.Field<string>("iplocation")) + "&title=Assets+in+IP+location+" + (string.IsNullOrEmpty(x.Field<string>("iplocation")) ? "Undefined" : HttpUtility.UrlEncode(x.Field<string>("iplocation"))),
             AmountOfRowsInReport = x.Field<int>("Total")
@@ -195,7 +195,7 @@ public partial class MainMaster_NavBar
           "assetStatesMenu",
           ViewModel.DsStates.AsEnumerable().Select(x => new NavBarFrameLinkControl
           {
-            Text = x.Field<string>("Statename"),
+            Text = HttpUtility.HtmlEncode(x.Field<string>("Statename")),
             Image = "tag_purple.png",
             Link = LS.General.PathPrefix() + "Report/report.aspx?det=Web50getdevicebystate&title=All+" + HttpUtility.UrlEncode(x.Field<string>("Statename")) + "+assets&@state=" + x.Field<int>("State"),
             AmountOfRowsInReport = x.Field<int>("Total")
@@ -248,7 +248,7 @@ public partial class MainMaster_NavBar
           ViewModel.Dsreports.AsEnumerable().Select(x => new NavBarFrameLinkControl
           {
             Image = "repsm.gif",
-            Text = x.Field<string>("reporttitle"),
+            Text = HttpUtility.HtmlEncode(x.Field<string>("reporttitle")),
             AmountOfRowsInReport = x.Field<int?>("Total") ?? 0,
             Link = LS.General.PathPrefix() + "Report/report.aspx?det=" + HttpUtility.UrlEncode(x.Field<string>("Reportquery")) + "&title=" + HttpUtility.UrlEncode(x.Field<string>("reporttitle")),
             KeepEmptyRowsLink = true

@@ -1,7 +1,6 @@
 using System;
 using System.Diagnostics;
 using System.IO;
-using System.Reflection;
 using TorbeRo.Backup.CommandLine.Properties;
 using TorbeRo.Backup.Engine;
 
@@ -61,8 +60,7 @@ public class OpenLogCommand : CommandBase
             // Starts the zip by its file name inside its own folder, so the OS launches whatever
             // is associated with that file type.
             Process proc = new Process { StartInfo = { FileName = f.Name, WorkingDirectory = f.DirectoryName } };
-            string location = PathHelper.GetNormalizedPath(Assembly.GetExecutingAssembly().Location);
-            proc.StartInfo.Arguments = string.Format(Resources.cmd_FormatMailTo, location);
+            proc.StartInfo.Arguments = string.Format(Resources.cmd_FormatMailTo, _paramEmailAddr.GetString());
             proc.Start();
         }
         catch (Exception ex)

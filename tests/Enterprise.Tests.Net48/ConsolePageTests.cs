@@ -110,5 +110,26 @@ namespace Enterprise.Tests
             string other = _site.Fetch("/Scanning/ScanningMethods/LdapConfigurations.aspx?Server=SCANNER2");
             Assert.DoesNotContain("connection refused", other);
         }
+
+        [Fact]
+        public void TheKnowledgebaseImportTakesNoAttachmentFromOutsideTheKnowledgebaseFiles()
+        {
+            // A file of the server outside Knowledgebase/kbfiles, listed in the import's attachments column.
+            string attachment = Path.GetTempFileName();
+            string csv = Path.Combine(Path.GetTempPath(), "kbimport-" + Guid.NewGuid().ToString("N") + ".csv");
+            File.WriteAllText(csv, "category,title,text,attachments\r\nGeneral,Console import " + Guid.NewGuid().ToString("N") + ",Text," + attachment + "\r\n");
+            try
+            {
+                string answer;
+                using (var client = new WebClient())
+                    answer = System.Text.Encoding.UTF8.GetString(client.UploadFile("http://127.0.0.1:" + ConsoleSite.Port + "/Knowledgebase/KnowledgebasePageActions.aspx?action=importarticles", csv));
+                Assert.Contains("File '" + attachment + "' does not exist.", answer);
+            }
+            finally
+            {
+                File.Delete(attachment);
+                File.Delete(csv);
+            }
+        }
     }
 }

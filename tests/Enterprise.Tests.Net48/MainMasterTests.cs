@@ -49,5 +49,23 @@ namespace Enterprise.Tests
                 _site.Sql("DELETE FROM htblagents WHERE agentid = @p0", agent);
             }
         }
+
+        [Fact]
+        public void TheNavBarShowsReportAndTabTitlesAsText()
+        {
+            _site.Sql("INSERT INTO tsysreports (Reportquery, Reporttitle) VALUES ('tsysWebTabs', '<b>report</b>')");
+            int tab = Convert.ToInt32(_site.Sql("INSERT INTO tsysWebTabs (TabName, PageID, TemplateID, Sortorder, GlobalTabs) VALUES ('<b>tab</b>', 0, 6, 99, 1); SELECT SCOPE_IDENTITY()"));
+            try
+            {
+                _site.Fetch("/totalreport.aspx?report=tsysWebTabs"); // counts the new report, which reloads the cached report list
+                string bar = _site.Fetch("/MainMaster/NavBar.aspx");
+                Assert.Contains(">&lt;b&gt;report&lt;/b&gt; <span", bar);
+                Assert.Contains(">&lt;b&gt;tab&lt;/b&gt;</a>", bar);
+            }
+            finally
+            {
+                _site.Sql("DELETE FROM tsysreports WHERE Reportquery = 'tsysWebTabs'; DELETE FROM tsysWebTabs WHERE TabID = @p0", tab);
+            }
+        }
     }
 }

@@ -922,6 +922,12 @@ namespace PrineMex.Deployment
                     return;
                 }
 
+                // Only a deployer running under the logged-on user needs access beyond the default HKLM permissions.
+                if (deploymentPackage.ExecutionMode != ExecutionMode.LoggedOnUser)
+                {
+                    return;
+                }
+
                 using (var impersonationContext = Token.Impersonate(deploymentPackage.ThisScanningAsset, deploymentPackage.UserName, deploymentPackage.Password))
                 {
                     if (impersonationContext != null)

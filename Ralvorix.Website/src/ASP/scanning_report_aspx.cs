@@ -701,7 +701,7 @@ namespace ASP
                             }
 
                             if (!contentWritten) {
-                                body += ('<td><span style=""white-space: nowrap;"">' + data.AddedRows[j][k] + '</span></td>');
+                                body += ('<td><span style=""white-space: nowrap;"">' + htmlEncode(data.AddedRows[j][k]) + '</span></td>');
                             }
                         }
                     }

@@ -105,6 +105,8 @@ namespace LS.WS
             {
                 followup = int.Parse(context.Request["length"]);
                 int ticketid = int.Parse(context.Request["id"]);
+                if (!TicketController.HasEditRights(ticketid))
+                    throw new CustomException("You have no edit rights to ticket: #" + ticketid, "");
 
                 DB.ExecuteNonQuery("UPDATE htblticket SET flagged = @p1, flaggeddate = @p2 WHERE ticketid = @p3", DB.NewDBParameter("@p1", followup == -3 ? 0 : 1), DB.NewDBParameter("@p3", ticketid), DB.NewDBParameter("@p2", followup <= -1 ? Convert.ToDateTime("1900-01-01 00:00:00.000") : new DateTime(DateTime.Now.Year, DateTime.Now.Month, DateTime.Now.Day, 0, 0, 0).AddDays(followup)));
 
@@ -138,6 +140,8 @@ namespace LS.WS
             {
                 followup = int.Parse(context.Request["custfol"]);
                 int ticketid = int.Parse(context.Request["id"]);
+                if (!TicketController.HasEditRights(ticketid))
+                    throw new CustomException("You have no edit rights to ticket: #" + ticketid, "");
 
                 DB.ExecuteNonQuery("UPDATE htblticket SET flagged = @p1, flaggeddate = @p2 WHERE ticketid = @p3", DB.NewDBParameter("@p1", 1), DB.NewDBParameter("@p3", ticketid), DB.NewDBParameter("@p2", followup <= -1 ? Convert.ToDateTime("1900-01-01 00:00:00.000") : new DateTime(DateTime.Now.Year, DateTime.Now.Month, DateTime.Now.Day, 0, 0, 0).AddDays(followup)));
 
@@ -225,6 +229,21 @@ namespace LS.WS
 
                 JavaScriptSerializer json = new JavaScriptSerializer();
                 var ticks = json.Deserialize<Dictionary<string, string>>(context.Request[Translator.Do("Ok", Translator.TranslationEncoding.None)]);
+
+                StringBuilder sb = new StringBuilder();
+                bool flag = true;
+                foreach (var tick in ticks)
+                {
+                    if (!TicketController.HasEditRights(int.Parse(tick.Key)))
+                    {
+                        sb.Append("#" + tick.Key + ", ");
+                        flag = false;
+                    }
+                }
+                if (!flag)
+                {
+                    throw new CustomException("You have no edit rights to ticket: " + sb.ToString().TrimEnd(',', ' '), "");
+                }
 
                 foreach (var tick in ticks)
                 {

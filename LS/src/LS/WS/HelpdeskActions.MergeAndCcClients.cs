@@ -63,6 +63,8 @@ namespace LS.WS
             try
             {
                 int ticketNr = int.Parse(context.Request["id"]);
+                if (!TicketController.HasEditRights(ticketNr))
+                    throw new CustomException("You have no edit rights to ticket: #" + ticketNr, "");
                 int previousAssignedAgent = (int)DB.ExecuteScalar("SELECT TOP 1 htblticket.agentid FROM htblticket WHERE htblticket.ticketid = @p1", DB.NewDBParameter("@p1", ticketNr));
                 var historyitems = new Dictionary<HistoryItem, object>
                             { 
@@ -204,6 +206,8 @@ namespace LS.WS
             try
             {
                 tickId = int.Parse(context.Request["id"]);
+                if (!TicketController.HasTicketAccess(tickId))
+                    throw new CustomException("No Access", "");
                     int agentforcopy = int.Parse(context.Request["agentforcopy"]);
                     int userIDforcopy = int.Parse(context.Request["clientforcopydata"]);
                     int typeforcopy = int.Parse(context.Request["type"]);
@@ -525,6 +529,9 @@ namespace LS.WS
                 newname = context.Request["newtitle"];
                 if (DB.ExecuteDataset("SELECT filterid FROM htblcustomticketfilters WHERE title = @p1 AND userid = @userid", DB.NewDBParameter("@p1", newname), DB.NewDBParameter("@userid", User.Current().UserID)).Rows.Count > 0)
                     throw new Exception(Translator.Do("This title is already used") + "!");
+
+                if (DB.ExecuteDataset("SELECT filterid FROM htblcustomticketfilters WHERE filterid = @p1 AND userid = @userid", DB.NewDBParameter("@p1", id), DB.NewDBParameter("@userid", User.Current().UserID)).Rows.Count == 0)
+                    throw new CustomException("No Access", "");
 
                 DB.ExecuteNonQuery("UPDATE htblcustomticketfilters SET title = @p1 WHERE filterid = @p2", DB.NewDBParameter("@p1", newname), DB.NewDBParameter("@p2", id));
 

@@ -680,7 +680,7 @@ namespace LS.WS{
                                 
                                 foreach (string fileName in attachmentHeader.Split(new string[] { "|" }, StringSplitOptions.RemoveEmptyEntries).ToList())
                                 {
-                                    if (!File.Exists(fileName))
+                                    if (!IsWithinFolder(FolderMethods.GetPath(LSFolder.KbFiles), fileName) || !File.Exists(fileName))
                                         error += "File '" + fileName + "' does not exist. ";
                                 }
 

@@ -136,6 +136,10 @@ namespace LS.WS {
             y = 0;
             x = 1;
 
+            if(DB.ExecuteDataset("SELECT TabID FROM tsysWebTabs WHERE TabID=@tid AND (PageID=@pageid OR (GlobalTabs = 1 AND @globaltabs = 1))", DB.NewDBParameter("@tid", tabID),
+                DB.NewDBParameter("@pageid", User.Current().PageID), DB.NewDBParameter("@globaltabs", User.Current().IsInRole(Permission.GlobalTabs) ? 1 : 0)).Rows.Count == 0)
+                return;
+
             DataTable dt = DB.ExecuteDataset("SELECT * FROM tsysWebTabControls WHERE TabID=@tid ORDER BY RowID,ColumnID", DB.NewDBParameter("@tid", tabID));
 
             switch(templateID) {
