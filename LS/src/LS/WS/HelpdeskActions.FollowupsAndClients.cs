@@ -230,20 +230,9 @@ namespace LS.WS
                 JavaScriptSerializer json = new JavaScriptSerializer();
                 var ticks = json.Deserialize<Dictionary<string, string>>(context.Request[Translator.Do("Ok", Translator.TranslationEncoding.None)]);
 
-                StringBuilder sb = new StringBuilder();
-                bool flag = true;
-                foreach (var tick in ticks)
-                {
-                    if (!TicketController.HasEditRights(int.Parse(tick.Key)))
-                    {
-                        sb.Append("#" + tick.Key + ", ");
-                        flag = false;
-                    }
-                }
-                if (!flag)
-                {
-                    throw new CustomException("You have no edit rights to ticket: " + sb.ToString().TrimEnd(',', ' '), "");
-                }
+                var withoutEditRights = ticks.Keys.Where(tick => !TicketController.HasEditRights(int.Parse(tick))).Select(tick => "#" + tick).ToList();
+                if (withoutEditRights.Count > 0)
+                    throw new CustomException("You have no edit rights to ticket: " + string.Join(", ", withoutEditRights), "");
 
                 foreach (var tick in ticks)
                 {
