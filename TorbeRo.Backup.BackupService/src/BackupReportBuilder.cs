@@ -177,7 +177,7 @@ public static class BackupReportBuilder
         body.Append(Environment.NewLine);
 
         body.Append(StringTable.ErrorCountCaption());
-        body.Append(plan.Name());
+        body.Append(status.TotalFailedFileCount);
         body.Append(Environment.NewLine);
         body.Append(Environment.NewLine);
 

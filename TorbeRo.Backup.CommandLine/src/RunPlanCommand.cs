@@ -909,18 +909,17 @@ public class RunPlanCommand : CommandBase
                     }
                 }
             }
-            // The settings, schedule and full schedule are inside the disk loop, so they are
-            // printed once after each disk. With no disks they are not printed at all.
-            SummarySettings(plan as BaseBackupPlan);
-            WriteLineFormat(StringTable.ImageScheduleEnabled(), new object[] { plan.Schedule.Enabled ? StringTable.Yes() : StringTable.No() });
-            Summary(plan.Schedule);
-            if (plan.UseFullSchedule)
-            {
-                // ForceFullSchedule is the schedule object itself, not its Enabled flag, so this
-                // line prints whatever its ToString returns.
-                WriteLineFormat(StringTable.ScheduleFullEnabled(), new object[] { plan.ForceFullSchedule });
-                Summary(plan.ForceFullSchedule);
-            }
+        }
+        // The settings, schedule and full schedule are printed once, after all disks.
+        SummarySettings(plan as BaseBackupPlan);
+        WriteLineFormat(StringTable.ImageScheduleEnabled(), new object[] { plan.Schedule.Enabled ? StringTable.Yes() : StringTable.No() });
+        Summary(plan.Schedule);
+        if (plan.UseFullSchedule)
+        {
+            // ForceFullSchedule is the schedule object itself, not its Enabled flag, so this
+            // line prints whatever its ToString returns.
+            WriteLineFormat(StringTable.ScheduleFullEnabled(), new object[] { plan.ForceFullSchedule });
+            Summary(plan.ForceFullSchedule);
         }
         WriteNewLine();
 

@@ -5,6 +5,7 @@ using Microsoft.EntityFrameworkCore;
 using Microsoft.EntityFrameworkCore.Infrastructure;
 using Microsoft.EntityFrameworkCore.Metadata;
 using PrineMex.DL;
+using PrineMex.DL.CompiledModels;
 using PrineMex.DL.Infrastructure;
 using PrineMex.DL.Repositories;
 using PrineMex.DL.Toolkit;
@@ -35,6 +36,50 @@ public class DataModelTests
             .Where(i => i.IsGenericType && i.GetGenericTypeDefinition() == typeof(IEntityTypeConfiguration<>))
             .Select(i => i.GetGenericArguments()[0]);
         Assert.All(mappedTypes, t => Assert.NotNull(model.FindEntityType(t)));
+    }
+
+    /// <summary>
+    /// The compiled entity types build and link as the Mappings and Ralvorix.sql say: scanning targets to their server's
+    /// Servername key, filters to their group, an exclusion to its asset type (required) and reason (optional), and the
+    /// reason text, key usage time and Intune application table as the schema has them.
+    /// </summary>
+    [Fact]
+    public void CompiledEntityTypesLinkAndMapAsTheMappingsSay()
+    {
+        var model = new RuntimeModel(skipDetectChanges: false, modelId: Guid.NewGuid(), entityTypeCount: 12);
+        // No AsServerEntityType.Create stands here; the server as AsServerMap keys it.
+        var server = model.AddEntityType("PrineMex.Domain.AsServer", typeof(AsServer), propertyCount: 1, keyCount: 1);
+        server.SetPrimaryKey(server.AddKey(new[] { server.AddProperty("Servername", typeof(string), typeof(AsServer).GetProperty("Servername"), maxLength: 60) }));
+        var adDomain = AdDomainScanningTargetEntityType.Create(model);
+        var eventLog = BaseEventLogScanningTargetEntityType.Create(model);
+        Assert.All(new IReadOnlyForeignKey[] { AdDomainScanningTargetEntityType.CreateForeignKey1(adDomain, server),
+                BaseEventLogScanningTargetEntityType.CreateForeignKey1(eventLog, server) },
+            fk => Assert.Equal((typeof(string), "Servername"), (fk.Properties.Single().ClrType, fk.PrincipalKey.Properties.Single().Name)));
+
+        var group = AssetGroupEntityType.Create(model);
+        var filter = AssetGroupFilterEntityType.Create(model);
+        Assert.Same(((IReadOnlyEntityType)group).FindPrimaryKey(), AssetGroupFilterEntityType.CreateForeignKey1(filter, group).PrincipalKey);
+
+        var reason = AssetExclusionReasonEntityType.Create(model);
+        var assetType = AssetTypeEntityType.Create(model);
+        var exclude = AssetTypeExcludeEntityType.Create(model);
+        IReadOnlyForeignKey reasonLink = AssetTypeExcludeEntityType.CreateForeignKey1(exclude, reason);
+        IReadOnlyForeignKey typeLink = AssetTypeExcludeEntityType.CreateForeignKey2(exclude, assetType);
+        Assert.Equal(("AssetTypeId", true, false), (typeLink.Properties.Single().Name, typeLink.IsRequired, typeLink.Properties.Single().IsNullable));
+        Assert.Equal(("ExcludeReasonId", false, true), (reasonLink.Properties.Single().Name, reasonLink.IsRequired, reasonLink.Properties.Single().IsNullable));
+
+        var keyUsage = CertificateKeyUsageEntityType.Create(model);
+        var intuneApp = IntuneApplicationEntityType.Create(model);
+        IntuneApplicationEntityType.CreateAnnotations(intuneApp);
+        using var context = new DatabaseContext(new DbContextOptionsBuilder<DatabaseContext>()
+            .UseSqlServer("Server=localhost;Database=ModelOnly;Integrated Security=true;TrustServerCertificate=true", DatabaseContext.SetSqlServerOptions).Options);
+        var fluent = context.GetService<IDesignTimeModel>().Model;
+        var fluentApp = fluent.FindEntityType(typeof(PrineMex.Domain.Intune.IntuneApplication));
+        Assert.Equal((fluent.FindEntityType(typeof(PrineMex.Domain.AssetExclusion.AssetExclusionReason)).FindProperty("AssetExclusionReasonText").GetColumnType(),
+                fluent.FindEntityType(typeof(PrineMex.Domain.CertificateScanning.CertificateKeyUsage)).FindProperty("LastChanged").GetColumnType(),
+                fluentApp.GetSchema(), fluentApp.GetTableName()),
+            (reason.FindProperty("Name")["Relational:ColumnType"], keyUsage.FindProperty("Timestamp")["Relational:ColumnType"],
+                intuneApp["Relational:Schema"], intuneApp["Relational:TableName"]));
     }
 
     /// <summary>

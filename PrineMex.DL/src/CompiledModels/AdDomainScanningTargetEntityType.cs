@@ -274,7 +274,7 @@ namespace PrineMex.DL.CompiledModels
             // row also deletes every scan entry that points at it, and a scan entry cannot be
             // saved without a matching principal key.
             var runtimeForeignKey = declaringEntityType.AddForeignKey(new[] { declaringEntityType.FindProperty("QueryStatus") },
-                principalEntityType.FindKey(new[] { principalEntityType.FindProperty("Id") }),
+                principalEntityType.FindKey(new[] { principalEntityType.FindProperty("Servername") }),
                 principalEntityType,
                 deleteBehavior: Microsoft.EntityFrameworkCore.DeleteBehavior.Cascade,
                 required: true);

@@ -23,7 +23,7 @@ namespace PrineMex.DL.CompiledModels
                 baseEntityType,
                 propertyCount: 21,
                 foreignKeyCount: 0,
-                unnamedIndexCount: 1,
+                unnamedIndexCount: 0,
                 derivedTypesCount: 0,
                 namedIndexCount: 0,
                 keyCount: 1);

@@ -41,7 +41,7 @@ namespace PrineMex.DL.CompiledModels
             AssetExclusionLookupId.AddAnnotation("Relational:ColumnType", "int");
             AssetExclusionLookupId.AddAnnotation("SqlServer:ValueGenerationStrategy", SqlServerValueGenerationStrategy.IdentityColumn);
 
-            // Name is a required, non-Unicode string of at most 4000 characters, with an explicit
+            // Name is a required, Unicode string of at most 4000 characters, with an explicit
             // column type annotation.
             var Name = runtimeEntityType.AddProperty(
                 "Name",
@@ -49,8 +49,8 @@ namespace PrineMex.DL.CompiledModels
                 propertyInfo: typeof(AssetExclusionReason).GetProperty("Name", BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly),
                 fieldInfo: typeof(AssetExclusionReason).GetField("<Name>k__BackingField", BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly),
                 maxLength: 4000);
-            Name.AddAnnotation("Relational:ColumnType", "Name");
-            Name.AddAnnotation("SqlServer:IsUnicode", "false");
+            Name.AddAnnotation("Relational:ColumnType", "nvarchar(4000)");
+            Name.AddAnnotation("SqlServer:IsUnicode", "true");
             Name.AddAnnotation("SqlServer:ValueGenerationStrategy", SqlServerValueGenerationStrategy.None);
 
             // The lookup id is the only key, so each reason is identified by the

@@ -109,11 +109,11 @@ namespace PrineMex.DL.CompiledModels
 
         public static RuntimeForeignKey CreateForeignKey1(RuntimeEntityType declaringEntityType, RuntimeEntityType principalEntityType)
         {
-            // The principal key is looked up on the AssetGroup entity's AssetGroupID property, so
-            // that key must already exist on the principal before this runs, or FindKey returns
+            // The principal key is looked up on the AssetGroup entity's key property, NumberOfAssets,
+            // so that key must already exist on the principal before this runs, or FindKey returns
             // null.
             var runtimeForeignKey = declaringEntityType.AddForeignKey(new[] { declaringEntityType.FindProperty("AssetGroupId") },
-                principalEntityType.FindKey(new[] { principalEntityType.FindProperty("AssetGroupId") }),
+                principalEntityType.FindKey(new[] { principalEntityType.FindProperty("NumberOfAssets") }),
                 principalEntityType,
                 deleteBehavior: DeleteBehavior.Cascade,
                 required: true);

@@ -59,25 +59,25 @@ namespace PrineMex.DL.CompiledModels
             // than supply a value.
             AssetTypeExcludeId.AddAnnotation("SqlServer:ValueGenerationStrategy", SqlServerValueGenerationStrategy.IdentityColumn);
 
-            // Nullable, so an exclusion can exist without an AssetTypeId. It is the dependent side
-            // of the first foreign key.
+            // Non-nullable int with sentinel 0. A value of 0 is treated as not set, and the
+            // relationship built in CreateForeignKey2 requires it.
             var AssetTypeId = runtimeEntityType.AddProperty(
                 "AssetTypeId",
                 typeof(int),
                 propertyInfo: typeof(AssetTypeExclude).GetProperty("AssetTypeId", BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly),
                 fieldInfo: typeof(AssetTypeExclude).GetField("<AssetTypeId>k__BackingField", BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly),
-                nullable: true);
+                sentinel: 0);
             AssetTypeId.AddAnnotation("Relational:ColumnName", "AssetTypeId");
             AssetTypeId.AddAnnotation("SqlServer:ValueGenerationStrategy", SqlServerValueGenerationStrategy.None);
 
-            // Non-nullable int with sentinel 0. A value of 0 is treated as not set, and the
-            // relationship built in CreateForeignKey2 requires it.
+            // Nullable, so an exclusion can exist without an ExcludeReasonId. It is the dependent
+            // side of the first foreign key.
             var ExcludeReasonId = runtimeEntityType.AddProperty(
                 "ExcludeReasonId",
-                typeof(int),
+                typeof(int?),
                 propertyInfo: typeof(AssetTypeExclude).GetProperty("ExcludeReasonId", BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly),
                 fieldInfo: typeof(AssetTypeExclude).GetField("<ExcludeReasonId>k__BackingField", BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly),
-                sentinel: 0);
+                nullable: true);
             ExcludeReasonId.AddAnnotation("Relational:ColumnName", "ExcludeReasonId");
             ExcludeReasonId.AddAnnotation("SqlServer:ValueGenerationStrategy", SqlServerValueGenerationStrategy.None);
 
@@ -121,11 +121,11 @@ namespace PrineMex.DL.CompiledModels
                 new[] { AssetTypeExcludeId });
             runtimeEntityType.SetPrimaryKey(key);
 
-            // Supports lookups and joins on AssetTypeId, the first foreign key column.
+            // Supports lookups and joins on AssetTypeId, the second foreign key column.
             var index = runtimeEntityType.AddIndex(
                 new[] { AssetTypeId });
 
-            // Supports lookups and joins on ExcludeReasonId, the second foreign key column.
+            // Supports lookups and joins on ExcludeReasonId, the first foreign key column.
             var index0 = runtimeEntityType.AddIndex(
                 new[] { ExcludeReasonId });
 
@@ -133,15 +133,15 @@ namespace PrineMex.DL.CompiledModels
         }
 
         /// <summary>
-        /// Adds the optional relationship on AssetTypeId and its dependent-side navigation. The
-        /// caller must pass the principal type that owns the AssetTypeExcludeId key.
+        /// Adds the optional relationship on ExcludeReasonId and its dependent-side navigation. The
+        /// caller must pass the principal type that owns the AssetExclusionLookupId key.
         /// </summary>
         public static RuntimeForeignKey CreateForeignKey1(RuntimeEntityType declaringEntityType, RuntimeEntityType principalEntityType)
         {
-            // With ClientSetNull, deleting the principal sets AssetTypeId to null only on tracked
+            // With ClientSetNull, deleting the principal sets ExcludeReasonId to null only on tracked
             // dependents in memory. The database is not asked to cascade.
-            var runtimeForeignKey = declaringEntityType.AddForeignKey(new[] { declaringEntityType.FindProperty("AssetTypeId") },
-                principalEntityType.FindKey(new[] { principalEntityType.FindProperty("AssetTypeExcludeId") }),
+            var runtimeForeignKey = declaringEntityType.AddForeignKey(new[] { declaringEntityType.FindProperty("ExcludeReasonId") },
+                principalEntityType.FindKey(new[] { principalEntityType.FindProperty("AssetExclusionLookupId") }),
                 principalEntityType,
                 deleteBehavior: DeleteBehavior.ClientSetNull);
 
@@ -156,14 +156,14 @@ namespace PrineMex.DL.CompiledModels
         }
 
         /// <summary>
-        /// Adds the required relationship on ExcludeReasonId and its dependent-side navigation.
+        /// Adds the required relationship on AssetTypeId and its dependent-side navigation.
         /// </summary>
         public static RuntimeForeignKey CreateForeignKey2(RuntimeEntityType declaringEntityType, RuntimeEntityType principalEntityType)
         {
             // Cascade with required set means deleting the principal row also deletes these
             // exclusion rows.
-            var runtimeForeignKey = declaringEntityType.AddForeignKey(new[] { declaringEntityType.FindProperty("ExcludeReasonId") },
-                principalEntityType.FindKey(new[] { principalEntityType.FindProperty("AssetTypeExcludeId") }),
+            var runtimeForeignKey = declaringEntityType.AddForeignKey(new[] { declaringEntityType.FindProperty("AssetTypeId") },
+                principalEntityType.FindKey(new[] { principalEntityType.FindProperty("InternalId") }),
                 principalEntityType,
                 deleteBehavior: DeleteBehavior.Cascade,
                 required: true);

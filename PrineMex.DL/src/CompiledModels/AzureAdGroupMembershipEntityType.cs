@@ -21,8 +21,8 @@ namespace PrineMex.DL.CompiledModels
         /// </summary>
         public static RuntimeEntityType Create(RuntimeModel model, RuntimeEntityType baseEntityType = null)
         {
-            // The first argument is the entity name used for model lookup. It differs from the CLR
-            // type's full name, so FindEntityType must use this string, not typeof(...).FullName.
+            // The first argument is the entity name used for model lookup. It equals the CLR type's
+            // full name, so FindEntityType finds it by this string or by typeof(...).
             var runtimeEntityType = model.AddEntityType(
                 "PrineMex.Domain.AzureAd.AzureAdGroupMembership",
                 typeof(PrineMex.Domain.AzureAd.AzureAdGroupMembership),

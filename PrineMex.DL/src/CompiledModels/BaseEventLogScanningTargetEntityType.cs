@@ -286,13 +286,13 @@ namespace PrineMex.DL.CompiledModels
 
         public static RuntimeForeignKey CreateForeignKey1(RuntimeEntityType declaringEntityType, RuntimeEntityType principalEntityType)
         {
-            // The dependent column is ScanTypeLog and the principal key is the ScanTypeLog
-            // property of the principal type, not its primary key. FindKey returns only a key
+            // The dependent column is ScanTypeLog and the principal key is the Servername primary
+            // key of the principal type. FindKey returns only a key
             // already added on the principal, so the principal's entity type must register that
             // key before this method runs. With Cascade, deleting a principal row also deletes
             // every scanning target that points to it.
             var runtimeForeignKey = declaringEntityType.AddForeignKey(new[] { declaringEntityType.FindProperty("ScanTypeLog") },
-                principalEntityType.FindKey(new[] { principalEntityType.FindProperty("ScanTypeLog") }),
+                principalEntityType.FindKey(new[] { principalEntityType.FindProperty("Servername") }),
                 principalEntityType,
                 deleteBehavior: DeleteBehavior.Cascade);
 

@@ -81,7 +81,7 @@ namespace PrineMex.DL.CompiledModels
                 beforeSaveBehavior: PropertySaveBehavior.Ignore,
                 afterSaveBehavior: PropertySaveBehavior.Ignore,
                 sentinel: new DateTime(1, 1, 1, 0, 0, 0, 0, DateTimeKind.Unspecified));
-            Timestamp.AddAnnotation("SqlServer:ColumnType", "timestamp");
+            Timestamp.AddAnnotation("Relational:ColumnType", "datetime");
             Timestamp.AddAnnotation("SqlServer:ValueGenerationStrategy", SqlServerValueGenerationStrategy.None);
 
             var key = runtimeEntityType.AddKey(

@@ -138,7 +138,7 @@ namespace PrineMex.DL.CompiledModels
         }
 
         /// <summary>
-        /// Sets the table-mapping annotations. The entity is placed in the dbo schema, and its
+        /// Sets the table-mapping annotations. The entity is placed in the Common schema, and its
         /// discriminator value is its own type name with no discriminator property.
         /// </summary>
         public static void CreateAnnotations(RuntimeEntityType runtimeEntityType)
@@ -146,9 +146,9 @@ namespace PrineMex.DL.CompiledModels
             runtimeEntityType.AddAnnotation("DiscriminatorProperty", null);
             runtimeEntityType.AddAnnotation("DiscriminatorValue", "IntuneApplication");
             runtimeEntityType.AddAnnotation("Relational:FunctionName", null);
-            runtimeEntityType.AddAnnotation("Relational:Schema", "dbo");
+            runtimeEntityType.AddAnnotation("Relational:Schema", "Common");
             runtimeEntityType.AddAnnotation("Relational:SqlQuery", null);
-            runtimeEntityType.AddAnnotation("Relational:TableName", null);
+            runtimeEntityType.AddAnnotation("Relational:TableName", "IntuneApplication");
             runtimeEntityType.AddAnnotation("Relational:ViewName", null);
         }
     }
