@@ -5,6 +5,7 @@ using log4net.Repository.Hierarchy;
 using Microsoft.Data.SqlClient;
 using PrineMex.DL.Infrastructure;
 using PrineMex.DL.Repositories;
+using PrineMex.DL.Repositories.DriverScanning;
 using PrineMex.DL.Toolkit;
 using PrineMex.Domain;
 using Xunit;
@@ -79,6 +80,28 @@ public class DatabaseTests
         finally
         {
             root.RemoveAppender(appender);
+        }
+    }
+
+    /// <summary>
+    /// Stored PnP signed driver names that differ only in case give one entry in the name-to-id map, holding the id of
+    /// one of them.
+    /// </summary>
+    [Fact]
+    public void DriverNamesThatDifferOnlyInCase_GiveOneEntryInTheNameMap()
+    {
+        var name = "driver " + Guid.NewGuid().ToString("N");
+        // The PnP driver table's hidden schema and table names, as the DL's map and Ralvorix.sql name them.
+        int Insert(string driver) => Convert.ToInt32(Scalar("INSERT INTO [[string -2003549132]]].[[string -2003433684]]] (DeviceName, CreationDate) VALUES (@name, @now); " +
+            "SELECT CAST(SCOPE_IDENTITY() AS int)", ("@name", driver), ("@now", DateTime.Now)));
+        var pnpIds = new[] { Insert(name), Insert(name.ToUpperInvariant()) };
+        try
+        {
+            Assert.Contains(new PnpSignedDriverUniRepository(new DbContextFactory()).GetAllAsNameAndId(null)[name], pnpIds);
+        }
+        finally
+        {
+            Execute("DELETE FROM [[string -2003549132]]].[[string -2003433684]]] WHERE [[string -2003433490]]] IN (@a, @b)", ("@a", pnpIds[0]), ("@b", pnpIds[1]));
         }
     }
 }

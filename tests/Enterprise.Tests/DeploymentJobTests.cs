@@ -111,4 +111,20 @@ public class DeploymentJobTests
         Assert.Same(due, Assert.Single(scheduleList));
         Assert.Same(later, Assert.Single(waitQueue).Value);
     }
+
+    /// <summary>Starting a package execution writes the server that runs it and its start time to the execution's row.</summary>
+    [Fact]
+    public void StartingAPackageExecution_WritesItsServerAndStartTime()
+    {
+        var id = Random.Shared.Next(1_000_000, int.MaxValue);
+        Execute("INSERT INTO tsys_packages_task_exec (id, task_state) VALUES (@id, 4)", ("@id", id));
+        using (var connection = DB.Instance.NewDbConnection())
+        {
+            new SqlRepository().UpdatePackageExecution(DB.Instance, connection, id, server);
+        }
+
+        Assert.Equal(server, Scalar("SELECT server FROM tsys_packages_task_exec WHERE id = @id", ("@id", id)));
+        Assert.NotNull(Scalar("SELECT start_time FROM tsys_packages_task_exec WHERE id = @id", ("@id", id)));
+        Execute("DELETE FROM tsys_packages_task_exec WHERE id = @id", ("@id", id));
+    }
 }

@@ -9,6 +9,7 @@ using PrineMex.BL.Jobs;
 using PrineMex.BL.Office365;
 using PrineMex.DL.Infrastructure;
 using PrineMex.DL.Repositories;
+using PrineMex.DL.Repositories.AzureAd;
 using PrineMex.DL.Repositories.Intune;
 using PrineMex.DL.Repositories.Office365;
 using PrineMex.DL.Repositories.ScanningTargets;
@@ -148,6 +149,38 @@ public class IntuneJobTests
         {
             Execute("DELETE FROM IntuneComputer WHERE Id = @id", ("@id", target));
             Execute("DELETE FROM lsweservice.ScanSchedules WHERE ScanScheduleID = @id", ("@id", schedule));
+        }
+    }
+
+    /// <summary>
+    /// An Intune device is matched to its asset through its Entra ID device id: the device object's stored device row
+    /// gives the asset, read with the context tracking or not.
+    /// </summary>
+    [Theory]
+    [InlineData(false)]
+    [InlineData(true)]
+    public void AnEntraIdDeviceId_GivesTheAssetOfItsDevice(bool disableTracking)
+    {
+        var deviceId = Guid.NewGuid();
+        var asset = Convert.ToInt32(Scalar(@"INSERT INTO ASSETS (Assettype, AssetName, LocationID, ManualMAC, LastChanged, CreatedBy, ScannedBy)
+            VALUES (-1, 'intune-entra', 0, 0, GETDATE(), 'test', 0); SELECT CAST(SCOPE_IDENTITY() AS int)"));
+        var container = Convert.ToInt32(Scalar("INSERT INTO AzureScanning.AzCtrnrs (TenantId) VALUES (@tenant); SELECT CAST(SCOPE_IDENTITY() AS int)", ("@tenant", Guid.NewGuid())));
+        var adObject = Convert.ToInt32(Scalar("INSERT INTO dbo.AzureAdObject (AzureAdContainerId, AzureAdObjectType) VALUES (@container, @device); SELECT CAST(SCOPE_IDENTITY() AS int)",
+            ("@container", container), ("@device", (int)PrineMex.Domain.AzureAd.AzureAdObjectType.Device)));
+        // The device table's hidden schema, table and key names, as the DL's map and Ralvorix.sql name them.
+        const string devices = "[[string -2003549132]]].[[string -2003510672]]]";
+        Execute($"INSERT INTO {devices} ([[string -2003509824]]], AzureId, AccountEnabled, DeviceId, DisplayName, OperatingSystem, OperatingSystemVersion, AssetId) " +
+            "VALUES (@id, @azureId, 1, @deviceId, N'PC-ENTRA', N'Windows', N'10.0', @asset)", ("@id", adObject), ("@azureId", Guid.NewGuid()), ("@deviceId", deviceId), ("@asset", asset));
+        try
+        {
+            Assert.Equal(asset, new AzureAdObjectRepository(new DbContextFactory()).GetAssetIdByDeviceId(deviceId, null, disableTracking));
+        }
+        finally
+        {
+            Execute($"DELETE FROM {devices} WHERE [[string -2003509824]]] = @id", ("@id", adObject));
+            Execute("DELETE FROM dbo.AzureAdObject WHERE AzureAdObjectId = @id", ("@id", adObject));
+            Execute("DELETE FROM AzureScanning.AzCtrnrs WHERE ContainerId = @id", ("@id", container));
+            Execute("DELETE FROM ASSETS WHERE AssetID = @id", ("@id", asset));
         }
     }
 

@@ -133,8 +133,8 @@ namespace PrineMex.DL.CompiledModels
         /// </summary>
         public static void CreateAnnotations(RuntimeEntityType runtimeEntityType)
         {
-            runtimeEntityType.AddAnnotation("Relational:TableName", null);
-            runtimeEntityType.AddAnnotation("Relational:Schema", null);
+            runtimeEntityType.AddAnnotation("Relational:TableName", Ralvorix.Std.s0);
+            runtimeEntityType.AddAnnotation("Relational:Schema", Ralvorix.Std.s1);
             runtimeEntityType.AddAnnotation("Relational:ViewName", null);
             runtimeEntityType.AddAnnotation("Relational:ViewSchema", "ViewSchema");
             runtimeEntityType.AddAnnotation("Relational:FunctionName", null);

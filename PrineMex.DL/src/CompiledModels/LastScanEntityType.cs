@@ -36,7 +36,7 @@ namespace PrineMex.DL.CompiledModels
         {
             runtimeEntityType.AddAnnotation("DiscriminatorProperty", null);
             runtimeEntityType.AddAnnotation("DiscriminatorValue", "LastScan");
-            runtimeEntityType.AddAnnotation("Relational:TableName", null);
+            runtimeEntityType.AddAnnotation("Relational:TableName", "LastScans");
             runtimeEntityType.AddAnnotation("Relational:Schema", "dbo");
             runtimeEntityType.AddAnnotation("Relational:ViewName", null);
             runtimeEntityType.AddAnnotation("Relational:ViewSchema", null);

@@ -133,15 +133,15 @@ namespace PrineMex.DL.CompiledModels
         }
 
         /// <summary>
-        /// This links each server's serviceaccount to a key on the principal made from the
-        /// principal's own serviceaccount property. That key must already be added to the principal
-        /// before this runs. Cascade deletes a principal's servers along with it, and required
-        /// means every server must point at an existing principal.
+        /// This links each server's serviceaccount to the principal's primary key on Id. That key
+        /// must already be added to the principal before this runs. Cascade deletes a principal's
+        /// servers along with it, and required means every server must point at an existing
+        /// principal.
         /// </summary>
         public static RuntimeForeignKey CreateForeignKey1(RuntimeEntityType declaringEntityType, RuntimeEntityType principalEntityType)
         {
             var runtimeForeignKey = declaringEntityType.AddForeignKey(new[] { declaringEntityType.FindProperty("serviceaccount") },
-                principalEntityType.FindKey(new[] { principalEntityType.FindProperty("serviceaccount") }),
+                principalEntityType.FindKey(new[] { principalEntityType.FindProperty("Id") }),
                 principalEntityType,
                 deleteBehavior: DeleteBehavior.Cascade,
                 unique: false,

@@ -221,10 +221,10 @@ namespace PrineMex.DL.CompiledModels
                 maxLength: 20,
                 beforeSaveBehavior: PropertySaveBehavior.Save,
                 afterSaveBehavior: PropertySaveBehavior.Save);
-            // The property is named Type but its backing field is <TypeValue>k__BackingField. This
+            // The property is named Type and its backing field is <Type>k__BackingField. This
             // annotation and the fieldInfo above must both keep naming that field, or reads and
             // writes will not reach the stored value.
-            type.AddAnnotation("BackingField", "<TypeValue>k__BackingField");
+            type.AddAnnotation("BackingField", "<Type>k__BackingField");
             type.AddAnnotation("SqlServer:ValueGenerationStrategy", SqlServerValueGenerationStrategy.None);
 
             var voltage = runtimeEntityType.AddProperty(

@@ -108,7 +108,7 @@ namespace PrineMex.DL.CompiledModels {
                 typeof(string),
                 propertyInfo: typeof(LocalInstallationNotification).GetProperty("Subject", BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly),
                 fieldInfo: typeof(LocalInstallationNotification).GetField("<Subject>k__BackingField", BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly),
-                maxLength: 50);
+                maxLength: 250);
             subject.AddAnnotation("Relational:ColumnType", "nchar(250)");
             subject.AddAnnotation("SqlServer:ValueGenerationStrategy", SqlServerValueGenerationStrategy.None);
 

@@ -13,7 +13,7 @@ public class Office365ScanningTargetEntityType
 {
     /// <summary>
     /// Builds the runtime metadata for Office365ScanningTarget so the model need not be built at
-    /// startup. The entity is registered under the name ScanningTarget and maps to the
+    /// startup. The entity is registered under its own type's name and maps to the
     /// PP_SCANNING_TARGET table. Properties declared on the base class are looked up on
     /// ScanningTarget, and those declared on the derived class on Office365ScanningTarget.
     /// </summary>

@@ -84,7 +84,7 @@ namespace PrineMex.DL.CompiledModels
                 typeof(PnpSignedDriver).GetProperty("ClassGuid", BindingFlags.Public | BindingFlags.DeclaredOnly | BindingFlags.Instance),
                 typeof(PnpSignedDriver).GetField("<ClassGuid>k__BackingField", BindingFlags.NonPublic | BindingFlags.DeclaredOnly | BindingFlags.Instance),
                 nullable: true,
-                maxLength: 20);
+                maxLength: 100);
             classGuid.AddAnnotation("ForStoreProperty", (object)"PnpSignedDriverBase");
             classGuid.AddAnnotation("SqlServer:ValueGenerationStrategy", (object)SqlServerValueGenerationStrategy.None);
             // CLTimestamp is the only string column not marked nullable, so saving a record whose

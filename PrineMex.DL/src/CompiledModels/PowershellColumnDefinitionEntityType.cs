@@ -90,11 +90,10 @@ namespace PrineMex.DL.CompiledModels
 
         public static RuntimeForeignKey CreateForeignKey1(RuntimeEntityType declaringEntityType, RuntimeEntityType principalEntityType)
         {
-            // The principal key is looked up by a property also named PowershellDefinitionID on
-            // the parent type, so that parent key must exist before this runs; FindKey returns
-            // null if it does not.
+            // The principal key is the parent's key on its Id property, so that parent key must
+            // exist before this runs; FindKey returns null if it does not.
             var runtimeForeignKey = declaringEntityType.AddForeignKey(new[] { declaringEntityType.FindProperty("PowershellDefinitionId") },
-                principalEntityType.FindKey(new[] { principalEntityType.FindProperty("PowershellDefinitionId") }),
+                principalEntityType.FindKey(new[] { principalEntityType.FindProperty("Id") }),
                 principalEntityType,
                 deleteBehavior: DeleteBehavior.Cascade,
                 required: true);

@@ -175,15 +175,15 @@ namespace PrineMex.DL.CompiledModels
                 sentinel: null);
             provisioningState.AddAnnotation("Relational:ColumnName", "PROVISIONING_STATE");
             provisioningState.AddAnnotation("SqlServer:ValueGenerationStrategy", SqlServerValueGenerationStrategy.None);
-            // Unlike the destination prefix, the source prefix is required and limited to 20
-            // characters, while the destination prefix allows 100. A value longer than 20
-            // characters does not fit this column when saved.
+            // Like the destination prefix, the source prefix is optional and limited to 100
+            // characters.
             var sourceAddressPrefix = runtimeEntityType.AddProperty(
                 "SourceAddressPrefix",
                 typeof(string),
                 propertyInfo: typeof(SecurityRule).GetProperty("SourceAddressPrefix", BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly),
                 fieldInfo: typeof(SecurityRule).GetField("<SourceAddressPrefix>k__BackingField", BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly),
-                maxLength: 20,
+                nullable: true,
+                maxLength: 100,
                 sentinel: null);
             sourceAddressPrefix.AddAnnotation("Relational:ColumnName", "SOURCE_ADDRESS_PREFIX");
             sourceAddressPrefix.AddAnnotation("SqlServer:ValueGenerationStrategy", SqlServerValueGenerationStrategy.None);

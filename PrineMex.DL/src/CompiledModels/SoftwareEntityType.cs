@@ -259,15 +259,15 @@ namespace PrineMex.DL.CompiledModels
         }
 
         /// <summary>
-        /// Maps the entity to the SoftwareUni table in the Recognition schema. The entity is a
-        /// table, not a function, view or raw SQL query, and it is not temporal.
+        /// Maps the entity to the Software table in the default schema. The entity is a table, not
+        /// a function, view or raw SQL query, and it is not temporal.
         /// </summary>
         public static void CreateAnnotations(RuntimeEntityType runtimeEntityType)
         {
             runtimeEntityType.AddAnnotation("Relational:FunctionName", null);
-            runtimeEntityType.AddAnnotation("Relational:Schema", "Recognition");
+            runtimeEntityType.AddAnnotation("Relational:Schema", null);
             runtimeEntityType.AddAnnotation("Relational:SqlQuery", null);
-            runtimeEntityType.AddAnnotation("Relational:TableName", "SoftwareUni");
+            runtimeEntityType.AddAnnotation("Relational:TableName", "Software");
             runtimeEntityType.AddAnnotation("Relational:ViewName", null);
             runtimeEntityType.AddAnnotation("Relational:ViewSchema", null);
             runtimeEntityType.AddAnnotation("SqlServer:IsTemporal", false);

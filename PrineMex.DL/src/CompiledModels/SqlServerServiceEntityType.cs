@@ -112,30 +112,30 @@
             {
                 // Required with DeleteBehavior.NoAction, so removing the principal row cascades
                 // nothing; dependent rows must be dealt with before the principal is deleted.
-                // FindKey returns null unless the principal already declares a key on the named
-                // property, so the principal type's keys must be built before this runs.
+                // FindKey returns null unless the principal already declares its key on ServerId,
+                // so the principal type's keys must be built before this runs.
                 var runtimeForeignKey = declaringEntityType.AddForeignKey(new[] { declaringEntityType.FindProperty("LastChangeDt") },
-                    principalEntityType.FindKey(new[] { principalEntityType.FindProperty("LastChangeDt") }),
+                    principalEntityType.FindKey(new[] { principalEntityType.FindProperty("ServerId") }),
                     principalEntityType,
                     deleteBehavior: DeleteBehavior.NoAction,
                     required: true);
     
                 // Dependent-side reference to the owning SqlServer, bound to the same foreign key
                 // as the principal's collection below.
-                var lastChangeDt = declaringEntityType.AddNavigation("LastChangeDt",
+                var sqlServer = declaringEntityType.AddNavigation("SqlServer",
                     runtimeForeignKey,
                     onDependent: true,
                     typeof(SqlServer),
-                    propertyInfo: typeof(SqlServerService).GetProperty("LastChangeDt", BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly),
-                    fieldInfo: typeof(SqlServerService).GetField("<LastChangeDt>k__BackingField", BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly));
+                    propertyInfo: typeof(SqlServerService).GetProperty("SqlServer", BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly),
+                    fieldInfo: typeof(SqlServerService).GetField("<SqlServer>k__BackingField", BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly));
     
                 // Principal-side collection; materialized as List<SqlServerService>.
-                var lastChangeDt0 = principalEntityType.AddNavigation("LastChangeDt0",
+                var services = principalEntityType.AddNavigation("Services",
                     runtimeForeignKey,
                     onDependent: false,
                     typeof(List<SqlServerService>),
-                    propertyInfo: typeof(SqlServer).GetProperty("LastChangeDt0", BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly),
-                    fieldInfo: typeof(SqlServer).GetField("<LastChangeDt0>k__BackingField", BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly));
+                    propertyInfo: typeof(SqlServer).GetProperty("Services", BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly),
+                    fieldInfo: typeof(SqlServer).GetField("<Services>k__BackingField", BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly));
     
                 return runtimeForeignKey;
             }

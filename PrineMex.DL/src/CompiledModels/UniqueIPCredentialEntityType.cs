@@ -62,8 +62,8 @@ namespace PrineMex.DL.CompiledModels
             uniqueIPAddress.AddAnnotation("SqlServer:ValueGenerationStrategy", SqlServerValueGenerationStrategy.None);
 
             // This name differs from the key property above only by case; both exist on the class,
-            // and this one holds the foreign key value. It has no column-name annotation, so its
-            // column name follows the property name.
+            // and this one holds the foreign key value. Its column is CredID, so it does not fall
+            // on the key's column under a case-insensitive collation.
             var scCredentialsID = runtimeEntityType.AddProperty(
                 "scCredentialsID",
                 typeof(int),
@@ -71,6 +71,7 @@ namespace PrineMex.DL.CompiledModels
                 fieldInfo: typeof(UniqueIPCredential).GetField("<scCredentialsID>k__BackingField", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.DeclaredOnly),
                 propertyAccessMode: PropertyAccessMode.PreferField,
                 sentinel: 0);
+            scCredentialsID.AddAnnotation("Relational:ColumnName", "CredID");
             scCredentialsID.AddAnnotation("SqlServer:ValueGenerationStrategy", SqlServerValueGenerationStrategy.None);
 
             // Values are capped at 15 characters.
@@ -116,7 +117,7 @@ namespace PrineMex.DL.CompiledModels
         public static RuntimeForeignKey CreateForeignKey1(RuntimeEntityType declaringEntityType, RuntimeEntityType principalEntityType)
         {
             var runtimeForeignKey = declaringEntityType.AddForeignKey(new[] { declaringEntityType.FindProperty("scCredentialsID") },
-                principalEntityType.FindKey(new[] { principalEntityType.FindProperty("SCCredentialsId") }),
+                principalEntityType.FindKey(new[] { principalEntityType.FindProperty("Id") }),
                 principalEntityType,
                 deleteBehavior: DeleteBehavior.Cascade,
                 required: true);

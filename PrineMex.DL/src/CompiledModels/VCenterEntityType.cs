@@ -58,7 +58,7 @@ namespace PrineMex.DL.CompiledModels
                 new[] { assetID });
             runtimeEntityType.SetPrimaryKey(key);
 
-            // This index on CredentialID supports the foreign key defined below.
+            // This index on CredentialID serves lookups by credential.
             var index = runtimeEntityType.AddIndex(
                 new[] { credentialID });
 
@@ -66,18 +66,18 @@ namespace PrineMex.DL.CompiledModels
         }
 
         /// <summary>
-        /// The dependent column is CredentialID, while the principal key looked up is AssetID on
-        /// the principal passed in. Whatever type is supplied must expose an AssetID key.
+        /// The dependent column is AssetID, joined to the asset's key on its Id property. Whatever
+        /// type is supplied must expose an Id key.
         /// </summary>
         public static RuntimeForeignKey CreateForeignKey1(RuntimeEntityType declaringEntityType, RuntimeEntityType principalEntityType)
         {
-            var runtimeForeignKey = declaringEntityType.AddForeignKey(new[] { declaringEntityType.FindProperty("CredentialID") },
-                principalEntityType.FindKey(new[] { principalEntityType.FindProperty("AssetId") }),
+            var runtimeForeignKey = declaringEntityType.AddForeignKey(new[] { declaringEntityType.FindProperty("AssetId") },
+                principalEntityType.FindKey(new[] { principalEntityType.FindProperty("Id") }),
                 principalEntityType,
                 deleteBehavior: global::Microsoft.EntityFrameworkCore.DeleteBehavior.Cascade,
                 required: true);
 
-            // The Asset navigation on VCenter is tied to the foreign key built from CredentialID.
+            // The Asset navigation on VCenter is tied to the foreign key built from AssetId.
             var asset = declaringEntityType.AddNavigation("Asset",
                 runtimeForeignKey,
                 onDependent: true,

@@ -257,7 +257,7 @@ namespace PrineMex.DL.Infrastructure
 
 		public virtual void UpdatePackageExecution(IDB db, IDbConnection connection, int executionId, string server)
 		{
-			db.ExecuteNonQuery(connection, "UPDATE tsys_packages_task_exec SET server = @server, start_time = " + GetCurrentDateSql + " WHERE id = @executionId AND start_time is null", db.NewDBParameter("@executionId", executionId), db.NewDBParameter("@switch", true));
+			db.ExecuteNonQuery(connection, "UPDATE tsys_packages_task_exec SET server = @server, start_time = " + GetCurrentDateSql + " WHERE id = @executionId AND start_time is null", db.NewDBParameter("@executionId", executionId), db.NewDBParameter("@server", server), db.NewDBParameter("@switch", true));
 		}
 
 		public virtual void DeleteOldPackageExecutions(IDB db, IDbConnection connection)

@@ -40,12 +40,12 @@ namespace PrineMex.DL.Mappings.Azure
 				.IsRequired(false)
 				.HasColumnType("varchar(50)")
 				.HasMaxLength(50);
-			// varchar(20) fits dotted IPv4 text (at most 15 characters) but not full-length IPv6
-			// text, which can run to 39.
+			// varchar(45) fits dotted IPv4 text (at most 15 characters) and IPv6 text (39, or 45 with
+			// an embedded IPv4 address).
 			builder.Property(x => x.PrivateIpAddress)
 				.IsRequired(false)
-				.HasColumnType("varchar(20)")
-				.HasMaxLength(20);
+				.HasColumnType("varchar(45)")
+				.HasMaxLength(45);
 			builder.Property(x => x.PrivateIpAddressVersion)
 				.IsRequired(false)
 				.HasColumnType("varchar(5)")
@@ -58,8 +58,8 @@ namespace PrineMex.DL.Mappings.Azure
 				.IsRequired();
 			builder.Property(x => x.PublicIpAddress)
 				.IsRequired(false)
-				.HasColumnType("varchar(20)")
-				.HasMaxLength(20);
+				.HasColumnType("varchar(45)")
+				.HasMaxLength(45);
 			builder.Property(x => x.PublicIpAddressVersion)
 				.IsRequired(false)
 				.HasColumnType("varchar(5)")

@@ -34,7 +34,7 @@ public class SubnetIpConfigurationMap : IEntityTypeConfiguration<SubnetIpConfigu
 		// follow the same pattern.
 		builder.Property(x => x.ProvisioningState).HasColumnType("varchar").IsRequired(false).HasMaxLength(50);
 
-		builder.Property(x => x.PrivateIpAddress).HasColumnType("varchar").IsRequired(false).HasMaxLength(20);
+		builder.Property(x => x.PrivateIpAddress).HasColumnType("varchar").IsRequired(false).HasMaxLength(45);
 
 		builder.Property(x => x.PrivateIpAddressVersion).HasColumnType("varchar").IsRequired(false).HasMaxLength(5);
 
@@ -42,7 +42,7 @@ public class SubnetIpConfigurationMap : IEntityTypeConfiguration<SubnetIpConfigu
 
 		builder.Property(x => x.IsPrimary).IsRequired();
 
-		builder.Property(x => x.PublicIpAddress).HasColumnType("varchar").IsRequired(false).HasMaxLength(20);
+		builder.Property(x => x.PublicIpAddress).HasColumnType("varchar").IsRequired(false).HasMaxLength(45);
 
 		builder.Property(x => x.PublicIpAddressVersion).HasColumnType("varchar").IsRequired(false).HasMaxLength(5);
 

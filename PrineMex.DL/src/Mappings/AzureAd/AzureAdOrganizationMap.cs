@@ -27,8 +27,8 @@ namespace PrineMex.DL.Mappings.AzureAd
         /// <summary>
         /// Maps the entity to dbo.AzureAdOrganization with Id as the key; every other column allows
         /// NULL. Each string column sets both an explicit nvarchar size and a matching max length,
-        /// so keep the two numbers equal when one changes. Country allows 16 characters while
-        /// CountryLetterCode allows 500. CompanyLastDirSyncTime and DirSyncEnabled take
+        /// so keep the two numbers equal when one changes. Country allows 500 characters while
+        /// CountryLetterCode allows 16. CompanyLastDirSyncTime and DirSyncEnabled take
         /// IsRequired(false), which Entity Framework Core accepts on value types only when the
         /// entity declares them nullable.
         /// </summary>
@@ -69,14 +69,14 @@ namespace PrineMex.DL.Mappings.AzureAd
 
             // AzureAdOrganization.Country
             builder.Property(t => t.Country)
-                .HasColumnType("nvarchar(16)")
-                .HasMaxLength(16)
+                .HasColumnType("nvarchar(500)")
+                .HasMaxLength(500)
                 .IsRequired(false);
 
             // AzureAdOrganization.CountryLetterCode
             builder.Property(t => t.CountryLetterCode)
-                .HasColumnType("nvarchar(500)")
-                .HasMaxLength(500)
+                .HasColumnType("nvarchar(16)")
+                .HasMaxLength(16)
                 .IsRequired(false);
 
             // AzureAdOrganization.DirSyncEnabled

@@ -41,8 +41,7 @@ namespace PrineMex.DL.Repositories.AzureAd
         }
 
         /// <summary>
-        /// Returns null either when no device object has this DeviceId or when the matched object
-        /// has no device loaded.
+        /// Returns null when no device object has this DeviceId or when its device has no asset.
         /// </summary>
         public int? GetAssetIdByDeviceId(Guid deviceId, IDbContext context, bool disableTracking = false)
         {
@@ -51,9 +50,8 @@ namespace PrineMex.DL.Repositories.AzureAd
             // read-only callers; otherwise the matched object stays tracked in the context.
             var dbSet = disableTracking ? GetDbSet(contextManager.Context).AsNoTracking() : this.GetDbSet(contextManager.Context);
 
-            // AzureAdDevice is not included here, so the trailing null-conditional guards against
-            // a navigation that is not populated on the materialised object.
-            return dbSet
+            // The device is included so its AssetId can be read from the matched object.
+            return dbSet.Include(a => a.AzureAdDevice)
                   .Where(a => a.AzureAdObjectType == AzureAdObjectType.Device)
                   .FirstOrDefault(a => a.AzureAdDevice.DeviceId == deviceId)?
                   .AzureAdDevice?.AssetId;

@@ -26,7 +26,7 @@ namespace PrineMex.DL.Repositories.DriverScanning
             // Names are grouped first so case-insensitive duplicates do not throw; the first id of
             // each group wins.
             return this.GetDbSet(contextManager.Context)
-                ?.ToLookup(x => x.DeviceName, x => x.Id)
+                ?.ToLookup(x => x.DeviceName, x => x.Id, StringComparer.InvariantCultureIgnoreCase)
                 .ToDictionary(x => x.Key, x => x.First(), StringComparer.InvariantCultureIgnoreCase);
         }
 

@@ -24,10 +24,9 @@ namespace PrineMex.DL.Repositories.DriverScanning
         {
             using (var contextManager = new ContextManager(DbContextFactory, context))
             {
-                // Names that differ only in case map to one key, so two such records make
-                // ToDictionary throw on the duplicate; a null result from GetAll yields null, not
-                // an empty map.
-                var systemDriverUnis = GetAll(contextManager.Context)?.ToDictionary(sdu => sdu.Name, sdu => sdu.Id, StringComparer.InvariantCultureIgnoreCase);
+                // Names that differ only in case map to one key, the first id returned; a null
+                // result from GetAll yields null, not an empty map.
+                var systemDriverUnis = GetAll(contextManager.Context)?.ToLookup(sdu => sdu.Name, sdu => sdu.Id, StringComparer.InvariantCultureIgnoreCase).ToDictionary(x => x.Key, x => x.First(), StringComparer.InvariantCultureIgnoreCase);
                 return systemDriverUnis;
             }
         }
