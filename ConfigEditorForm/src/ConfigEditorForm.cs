@@ -157,21 +157,21 @@ public sealed partial class ConfigEditorForm : Form
                 primaryAddButton.Location = new System.Drawing.Point(primaryAddButton.Location.X, primaryAddButton.Location.Y + 35);
             }
 
-            // Each RemoveAt below works on the tab collection as it is after any earlier removal,
-            // so the order of these three checks decides which page each index refers to.
+            // Each check removes its own page (first component, second component, Advanced), so an
+            // earlier removal does not change which page a later one removes.
             if (!checker.GetBotAgent().IsInstalled())
             {
-                configTabs.TabPages.RemoveAt(0);
+                configTabs.TabPages.Remove(primaryTab);
             }
 
             if (!checker.GetDaemon().IsInstalled())
             {
-                configTabs.TabPages.RemoveAt(1);
+                configTabs.TabPages.Remove(secondaryTab);
             }
 
             if (!hasFullAccess)
             {
-                configTabs.TabPages.RemoveAt(2);
+                configTabs.TabPages.Remove(detailTab);
             }
             firstConfigPath = context.GetBotAgent().GetConfigPath();
             secondConfigPath = context.GetDaemon().GetConfigPath();

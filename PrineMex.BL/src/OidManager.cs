@@ -46,8 +46,8 @@ namespace PrineMex.BL
 
             LogSnmpByOid("Gathering oidTargets and oidData from database for this asset", null, LogLevel.Standard);
             var oidTargets = _oidTargetRepository.GetOidTargets(assetId, (int)assetType, manufacturer, model, ipAddress, scanServer, dbContext);
-            // Existing rows are loaded before the deletes below, so SaveOidData may reuse entities
-            // that have already been removed.
+            // Existing rows are loaded before the deletes below. SaveOidData gets each target's
+            // rows read again after the deletes, so it reuses only rows that are still stored.
             var existingOidData = _oidDataRepository.GetOidDataByAssetIdAndTargetIds(assetId, oidTargets.Select(target => target.OidTargetId).ToList(), dbContext);
 
             if (Logger.ShouldBeLogged(LogSection.OID, LogLevel.Standard))
@@ -103,7 +103,7 @@ namespace PrineMex.BL
 
                 var labelList = new List<string>();
 
-                var existingOidDatas = existingOidData.Where(x => x.TargetId == oidTarget.OidTargetId).ToList();
+                var existingOidDatas = _oidDataRepository.GetOidDataByAssetIdAndTargetIds(assetId, new List<int> { oidTarget.OidTargetId }, dbContext);
 
                 LogSnmpByOid($"Sending pdu with all oids of oidTarget {oidTarget.OidTargetId} to snmp provider", null, LogLevel.Standard);
                 foreach (var oidKey in oidTarget.OidKeys)

@@ -64,7 +64,7 @@ namespace PrineMex.LECServiceAgent.BL
         {
             lock (_validateTokenLock)
             {
-                if (cloudConfig != null && cloudConfig.IsValidToken(_dateTimeService.GetDatabaseDateTime()))
+                if (cloudConfig != null && !cloudConfig.IsValidToken(_dateTimeService.GetDatabaseDateTime()))
                 {
                     ProcessM2MToken(cloudConfig);
                 }

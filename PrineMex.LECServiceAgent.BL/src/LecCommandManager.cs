@@ -40,9 +40,11 @@ namespace PrineMex.LECServiceAgent.BL
 
             try
             {
-                using (IDbConnection dbConnection = existingDbConnection ?? _db.NewDbConnection(_db.ConnectionString, Constants.ConsumerName,
-                    ApplicationExecution.LecModule, "DataAccess.Lec.MessageHandler", "SqlConnection.StatisticsEnabled = true"))
+                // Only a connection made here is disposed; the caller's own connection stays open for its further work.
+                using (IDbConnection ownDbConnection = existingDbConnection == null ? _db.NewDbConnection(_db.ConnectionString, Constants.ConsumerName,
+                    ApplicationExecution.LecModule, "DataAccess.Lec.MessageHandler", "SqlConnection.StatisticsEnabled = true") : null)
                 {
+                    IDbConnection dbConnection = existingDbConnection ?? ownDbConnection;
                     _db.OpenConn(dbConnection);
 
                     LogMessageAsJsonFileLocally(string.Empty, "SentCommands", commandMessage);

@@ -176,6 +176,7 @@ namespace PrineMex.LECServiceAgent.BL
             LecFullSyncRetryTimeInMinutes = SettingsHelper.AppSettings.GetSetting("LecFullSyncRetryTimeInMinutes", 15.0);
             // Cooldown for multiregion config retrieval requests
             LecMultiregionConfigCooldownInMinutes = SettingsHelper.AppSettings.GetSetting("LecMultiregionConfigCooldownInMinutes", 15);
+            LogLecStatistics = SettingsHelper.AppSettings.GetSetting("LogLecStatistics", false);
             // The region list (MultiregionManager) and the environment are read from the configuration too.
             GlobalSitesUrl = SettingsHelper.AppSettings.GetSetting("GlobalSitesUrl", string.Empty);
             LecEnvironment = SettingsHelper.AppSettings.GetSetting("LecEnvironment", ConfigurationEnvironment.Live);

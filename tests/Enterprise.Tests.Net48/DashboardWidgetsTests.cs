@@ -73,5 +73,26 @@ namespace Enterprise.Tests
                 _site.Sql("DELETE FROM tsysWebTabControls WHERE TabControlID = @p0", id);
             }
         }
+
+        [Fact]
+        public void TheTimeChartWidgetDrawsAReportForAUserWhoIsNoAgent()
+        {
+            // The admin, who is no agent, saves a time chart of a report whose one date is now, over today.
+            string mark = Guid.NewGuid().ToString("N").Substring(0, 8);
+            string report = "web50timechart" + mark;
+            string path = "/" + _site.Sql("SELECT Path FROM tsysWebControls WHERE ControlID = 47");
+            _site.Sql("INSERT INTO tsysDBobjects (DBobjName, Displayname, Query) VALUES (@p0, @p1, 'SELECT GETDATE() AS Date')", report, "Timechart: Now " + mark);
+            int id = Convert.ToInt32(_site.Sql("INSERT INTO tsysWebTabControls (TabID, ControlID, RowID, ColumnID, state) VALUES (0, 47, 1, 1, ''); SELECT SCOPE_IDENTITY()"));
+            try
+            {
+                string page = _site.Fetch(path + "?TabControlID=" + id + "&SaveState=1", "report=" + report + "&charttype=Column&txtheight=auto&standardTimeRange=2&drplegendposition=ne");
+                Assert.DoesNotContain("widgeterror", page);
+                Assert.Contains("<div class=\"widgettitle\">Now " + mark + "</div>", page);
+            }
+            finally
+            {
+                _site.Sql("DELETE FROM tsysWebTabControls WHERE TabControlID = @p0; DELETE FROM tsysDBobjects WHERE DBobjName = @p1", id, report);
+            }
+        }
     }
 }

@@ -8,7 +8,8 @@ namespace Enterprise.Tests
     /// <summary>
     /// helpdesk/HelpdeskActions2.aspx (on LS.WS.HelpdeskActions2): the top bar's tick on a
     /// notification, posted by an agent, marks the history entry seen for the user, against the SQL Server stand-in; and
-    /// helpdesk/HelpdeskActions.aspx (on LS.WS.HelpdeskActions) leaving alone the tickets and filters that are not the user's.
+    /// helpdesk/HelpdeskActions.aspx (on LS.WS.HelpdeskActions) leaving alone the tickets and filters that are not the user's, and
+    /// a ticket's teams when its new type has none.
     /// </summary>
     [Collection(ConsoleSite.Collection)]
     public class HelpdeskActions2Tests
@@ -101,6 +102,31 @@ namespace Enterprise.Tests
                     "DELETE FROM htblticket WHERE duplicateid = @p0 OR ticketid = @p0", ticket);
                 _site.Sql("DELETE FROM htblagents WHERE agentid = @p0; DELETE FROM htblusers WHERE userid = @p1; DELETE FROM tsysRoleMembers WHERE RoleID = @p2; " +
                     "DELETE FROM tsysRolePermissions WHERE RoleID = @p2; DELETE FROM tsysroles WHERE roleid = @p2", agent, user, role);
+            }
+        }
+
+        /// <summary>The admin as an agent changing a ticket of team 1 to a type linked to no team, with the team adjusted.</summary>
+        [Fact]
+        public void ChangingATicketToATypeWithoutATeamKeepsItsTeam()
+        {
+            string mark = Guid.NewGuid().ToString("N").Substring(0, 8);
+            object admin = _site.Sql("SELECT userid FROM htblusers WHERE username = 'admin' AND userdomain = 'RALVORIX'");
+            int agent = Convert.ToInt32(_site.Sql("INSERT INTO htblagents (active, userid) VALUES (1, @p0); SELECT SCOPE_IDENTITY()", admin));
+            int type = Convert.ToInt32(_site.Sql("INSERT INTO htbltickettypes (typename) VALUES (@p0); SELECT SCOPE_IDENTITY()", "Type " + mark));
+            int ticket = Convert.ToInt32(_site.Sql("INSERT INTO htblticket (subject, ticketstateid, tickettypeid, priority, fromuserid, agentid, spam, updated, [date], histid, flagged, ispersonal, resolvecalc, flaggeddate) " +
+                "VALUES (@p0, 2, 1, 1, @p1, @p2, 0, GETDATE(), GETDATE(), 0, 0, 0, 0, '1900-01-01'); SELECT SCOPE_IDENTITY()", "Ticket " + mark, admin, agent));
+            _site.Sql("INSERT INTO htblticketteam (ticketid, teamid) VALUES (@p0, 1)", ticket);
+            try
+            {
+                _site.Fetch("/helpdesk/HelpdeskActions.aspx?action=changetypes&typeid=" + type,
+                    "__VIEWSTATE=&adjustteam=on&Alter=" + Uri.EscapeDataString("{\"" + ticket + "\":\"\"}"), new CookieContainer());
+                Assert.Equal(type, Convert.ToInt32(_site.Sql("SELECT tickettypeid FROM htblticket WHERE ticketid = @p0", ticket)));
+                Assert.Equal("1 1", _site.Sql("SELECT CONCAT(COUNT(*), ' ', MIN(teamid)) FROM htblticketteam WHERE ticketid = @p0", ticket));
+            }
+            finally
+            {
+                _site.Sql("DELETE FROM htblhistory WHERE ticketid = @p0; DELETE FROM htblticketteam WHERE ticketid = @p0; DELETE FROM htblticket WHERE ticketid = @p0; " +
+                    "DELETE FROM htbltickettypes WHERE tickettypeid = @p1; DELETE FROM htblagents WHERE agentid = @p2", ticket, type, agent);
             }
         }
     }

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Threading;
 using System.Threading.Tasks;
 using PrineMex.BL;
 using PrineMex.BL.Deployment;
@@ -110,6 +111,52 @@ public class DeploymentJobTests
         Assert.True(run.Wait(TimeSpan.FromSeconds(10)), "The job's run did not return.");
         Assert.Same(due, Assert.Single(scheduleList));
         Assert.Same(later, Assert.Single(waitQueue).Value);
+    }
+
+    /// <summary>
+    /// With one slot, a job added at the moment a finished job hands its slot to the waiting one waits as well: one
+    /// job runs at a time and the running count ends at zero.
+    /// </summary>
+    [Fact]
+    public void TaskHandler_AJobAddedWhileAFinishedJobsSlotPassesOn_WaitsForItsTurn()
+    {
+        var threads = 0;
+        var freed = false;
+        var added = 0;
+        Task adding = null;
+        TaskHandler handler = null;
+        var started = new List<string>();
+        var firstGate = new ManualResetEventSlim();
+        var gate = new ManualResetEventSlim();
+        Task Job(string name, ManualResetEventSlim until) => new Task(() => { lock (started) started.Add(name); until.Wait(); });
+        var late = Job("late", gate);
+        handler = new TaskHandler(Fake<IScanConfig>.Of((m, a) =>
+        {
+            if (m == "set_DeploymentThreads")
+            {
+                threads = (int)a[0];
+                freed |= threads == 0;
+                return null;
+            }
+            // The first job's slot is passing to the waiting job: another caller adds a job right then.
+            if (m == "DeploymentThreads" && freed && Interlocked.Exchange(ref added, 1) == 0)
+            {
+                adding = Task.Run(() => handler.AddTask(late));
+                adding.Wait(TimeSpan.FromSeconds(1));
+            }
+            return m switch { "DeploymentThreads" => threads, "MaxDeploymentThreads" => 1, _ => null };
+        }));
+
+        handler.AddTask(Job("first", firstGate));
+        handler.AddTask(Job("next", gate));
+        firstGate.Set();
+
+        Assert.True(SpinWait.SpinUntil(() => { lock (started) return started.Contains("next"); }, TimeSpan.FromSeconds(10)));
+        Assert.True(SpinWait.SpinUntil(() => adding?.IsCompleted == true, TimeSpan.FromSeconds(10)));
+        Assert.Equal(1, threads);
+        Assert.DoesNotContain("late", started);
+        gate.Set();
+        Assert.True(SpinWait.SpinUntil(() => threads == 0 && started.Contains("late"), TimeSpan.FromSeconds(10)));
     }
 
     /// <summary>Starting a package execution writes the server that runs it and its start time to the execution's row.</summary>

@@ -6,6 +6,7 @@ using PrineMex.BL.Helpdesk;
 using PrineMex.BL.Helper;
 using PrineMex.BL.Jobs;
 using PrineMex.DL.Infrastructure;
+using PrineMex.Domain.Helpdesk.Enums;
 using PrineMex.Utilities.Credentials;
 using PrineMex.Utilities.Data;
 using ISqlRepository = PrineMex.DL.Infrastructure.ISqlRepository;
@@ -162,5 +163,33 @@ public class HelpdeskMailTests : IDisposable
         Assert.Equal((int)PrineMex.Domain.Helpdesk.Enums.NoteType.CLIENT_REPLY,
             Convert.ToInt32(Scalar("SELECT Type FROM tblHelpdeskNote WHERE TicketId = @id", ("@id", ticketId))));
         Assert.Equal(0, MailsIn(Inbox));
+    }
+
+    [Theory]
+    [InlineData(SpecialRuleActionType.Agent)]
+    [InlineData(SpecialRuleActionType.FixAgent)]
+    public void SpecialRule_AgentActionAssignsAnActiveAgentOfTheTicketsTeam(SpecialRuleActionType action)
+    {
+        var team = 900000 + Random.Shared.Next(99999);
+        // The first agent is closed all day, every day, so the rule passes to the second.
+        Execute("INSERT INTO agent_users (ticket_userid, departmentid, active) VALUES (@closed, @team, 1), (@agent, @team, 1)", ("@closed", team + 2), ("@agent", team + 1), ("@team", team));
+        for (var day = 0; day < 7; day++)
+            Execute("INSERT INTO closing_hours_agents (ticket_userid, day_number, start_time, end_time) VALUES (@closed, @day, '00:00:00', '23:59:59')", ("@closed", team + 2), ("@day", day));
+        var rule = new SpecialRule();
+        rule.Add(new SpecialRuleCondition(SpecialRuleConditionType.Subject, SpecialRuleConditionComparator.Contains, "printer"));
+        rule.Add(new SpecialRuleAction(action, 3));
+        var ticket = new PrineMex.Domain.Helpdesk.Ticket { Subject = "Printer broken " + suffix, TeamId = team };
+        var forward = false;
+
+        try
+        {
+            Assert.True(rule.Handle(ticket, null, new Dictionary<HistoryItem, object>(), ref forward, 1));
+            Assert.Equal(team + 1, ticket.AgentId);
+        }
+        finally
+        {
+            Execute("DELETE FROM agent_users WHERE departmentid = @team", ("@team", team));
+            Execute("DELETE FROM closing_hours_agents WHERE ticket_userid = @closed", ("@closed", team + 2));
+        }
     }
 }

@@ -184,6 +184,34 @@ public class IntuneJobTests
         }
     }
 
+    /// <summary>
+    /// The Office 365 V2 scan of several tenants: a tenant whose credential group is empty gets an error of its own,
+    /// and the other tenant is still scanned.
+    /// </summary>
+    [Fact]
+    public void Office365V2Scan_WithAnEmptyCredentialGroup_StillScansTheOtherTenant()
+    {
+        var tenant = Guid.NewGuid();
+        var agent = Fake<IOffice365V2Agent>.Of((m, a) => m switch
+        {
+            "IsValidCredential" => CredentialCheckResult.Success,
+            "ScanOffice365" => new PrineMex.Domain.Office365.Office365Organization { TenantId = tenant, Mailboxes = { new PrineMex.Domain.Office365.Office365Mailbox() } },
+            _ => null
+        });
+        var helper = Fake<IMsCloudServiceHelper>.Of((m, a) => m == "SystemCredentialToMsGraphCredential" ? new PrineMex.Domain.MsGraph.MsGraphCredential { TenantId = tenant } : null);
+        var scanning = new Office365V2ScanningManager(agent, Fake<IOffice365V2Client>.Of((m, a) => null), helper, Fake<IDateTimeService>.Of((m, a) => DateTime.Now));
+        var groups = new System.Collections.Generic.List<System.Collections.Generic.List<PrineMex.Domain.SystemCredential>>
+        {
+            new(), new() { new PrineMex.Domain.SystemCredential { Name = "Graph app", Username = tenant.ToString() } }
+        };
+
+        var result = scanning.ScanTenants(groups, new PrineMex.Domain.ScanningTargets.Office365V2ScanningTarget { Name = "Tenants" },
+            new PrineMex.Domain.Office365.Office365V2ScanningProperties { ServerName = "srv" });
+
+        Assert.Equal(tenant, Assert.Single(result.Organizations).TenantId);
+        Assert.Single(result.Errors);
+    }
+
     /// <summary>A licence answer that gives access to the features (no licence can be had here).</summary>
     private static ILicenseCache Licensed() => Fake<ILicenseCache>.Of((m, a) => Fake<ILicense>.Of((n, b) => n == "HasAccessToFeatures" ? true : null));
 

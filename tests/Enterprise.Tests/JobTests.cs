@@ -1,6 +1,14 @@
 using System;
+using System.Collections.Generic;
 using System.Threading;
+using PrineMex.BL;
+using PrineMex.BL.DatabaseCache;
+using PrineMex.BL.Jobs;
+using PrineMex.Domain.ActiveDirectory;
+using PrineMex.IBL.ActiveDirectory;
+using PrineMex.IDL.ActiveDirectory;
 using PrineMex.Utilities.Jobs;
+using Ralvorix.EF.Toolkit;
 using Xunit;
 
 namespace Enterprise.Tests
@@ -64,6 +72,26 @@ namespace Enterprise.Tests
             runner.StopJobs();
 
             Assert.Equal(1, job.Runs);
+        }
+
+        [Fact]
+        public void LdapConfigurationTestJob_DoesNotRetestASavedServerWithinFiveMinutes()
+        {
+            var server = new LdapConfigurationServer { LdapServerId = 7, ServerName = "SCANNER1", LdapConfigurationStatus = LdapConfigurationStatus.Ok };
+            var configuration = new LdapConfiguration { Dns = "corp.example.com", LdapPort = 389, LdapConfigurationServers = { server } };
+            var cache = new LdapConfigurationCache(Fake<IDbContextFactory>.Of((m, a) => null),
+                Fake<ILdapConfigurationRepository>.Of((m, a) => new List<LdapConfiguration> { configuration }), Fake<IScanConfig>.Of((m, a) => null));
+            cache.Update(null, new DateTime(2024, 1, 1));
+            var scanConfig = Fake<IScanConfig>.Of((m, a) => m == "LdapConfigurationCache" ? cache : m == "ThisServer" ? "SCANNER1" : null);
+            var tester = Fake<ILdapConnectionTester>.Of((m, a) => new List<LdapConfigurationServer>
+                { new LdapConfigurationServer { LdapServerId = 7, LdapConfigurationStatus = LdapConfigurationStatus.Ok } });
+            var repository = Fake<ILdapConfigurationServerRepository>.Of((m, a) => 1);
+            var job = new LdapConfigurationTestJob(Fake<IDbContextFactory>.Of((m, a) => null), repository, tester, scanConfig);
+
+            job.Execute(new JobExecutionResultEventArgs());
+            job.Execute(new JobExecutionResultEventArgs());
+
+            Assert.Single(Fake<ILdapConnectionTester>.CallsOf(tester));
         }
     }
 }

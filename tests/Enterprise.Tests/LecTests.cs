@@ -133,6 +133,56 @@ public class LecTests
     }
 
     /// <summary>
+    /// The caller hands the command manager its own open connection with a new IP range: the range is written, and the
+    /// caller's connection is still open for its further work.
+    /// </summary>
+    [Fact]
+    public void CommandOnTheCallersConnection_LeavesThatConnectionOpen()
+    {
+        var cloudId = Guid.NewGuid().ToString();
+        var (manager, typeName, _) = IpRangeCommandManager();
+        var schedule = Enumerable.Range(1, 7).SelectMany(day => new[] { new JProperty($"Day{day}", false), new JProperty($"Day{day}Time", "2000-01-01T08:00:00Z") });
+        using var connection = new SqlConnection(Connection);
+        connection.Open();
+        try
+        {
+            manager.HandleMessage(new LecCommand
+            {
+                Action = "CREATE", EntityType = typeName, MessageId = Guid.NewGuid(), TraceId = "trace",
+                Payload = new JObject(new JProperty("CloudId", cloudId), new JProperty("Ipstart", "10.9.6.1"), new JProperty("Ipend", "10.9.6.9"),
+                    new JProperty("Enabled", true), new JProperty("PingTimeout", 500),
+                    new JProperty("ScanSchedule", new JObject(schedule.Append(new JProperty("Waittime", 60)))))
+            }, "lec-server", connection);
+
+            using var command = new SqlCommand("SELECT COUNT(*) FROM NETWORKSCANREGEXP WHERE IdInCloud = @cloudId", connection);
+            command.Parameters.AddWithValue("@cloudId", cloudId);
+            Assert.Equal(1, Convert.ToInt32(command.ExecuteScalar()));
+        }
+        finally
+        {
+            Execute("DELETE FROM NETWORKSCANREGEXP WHERE IdInCloud = @cloudId", ("@cloudId", cloudId));
+        }
+    }
+
+    /// <summary>
+    /// The periodic token check finds the stored cloud token expired: a new token is fetched and kept in the
+    /// configuration.
+    /// </summary>
+    [Fact]
+    public void ExpiredToken_IsRenewedByTheTokenCheck()
+    {
+        var config = new CloudConfiguration { ClientId = "lec", ClientSecret = "lec", AccessToken = "expired", AccessTokenValidUntil = DateTime.Now.AddHours(-1) };
+        var authentication = new LecAuthenticationManager(Fake<IScanConfig>.Of((m, a) => null), Fake<ICloudConfigurationManager>.Of((m, a) => null),
+            Fake<Ralvorix.EF.Toolkit.IDbContextFactory>.Of((m, a) => null), Fake<IDateTimeService>.Of((m, a) => DateTime.Now),
+            Fake<PrineMex.ISA.OAuthToken.IOAuthTokenServiceAgent>.Of((m, a) => new PrineMex.ISA.OAuthToken.OAuthTokenInfo { ExpiresIn = 3600, Token = "renewed" }),
+            Fake<PrineMex.IDL.ISystemUpdateRepository>.Of((m, a) => null), Fake<IMultiregionManager>.Of((m, a) => new MultiregionConfig("eu", true, null, null, null, null, null)));
+
+        authentication.CheckValidTokenAndUpdate(config);
+
+        Assert.Equal("renewed", config.AccessToken);
+    }
+
+    /// <summary>
     /// A command without the cloud's id (which the cloud sends for entities of its history) is dropped: nothing is written
     /// and nothing is acknowledged.
     /// </summary>

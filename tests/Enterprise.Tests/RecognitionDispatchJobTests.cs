@@ -113,6 +113,29 @@ public class RecognitionDispatchJobTests
         }
     }
 
+    /// <summary>
+    /// A risk insight lookup adds the NVD ratings of the vulnerabilities it finds when appSettings IncludeNvdInformation
+    /// is true, and leaves them out when the setting is unset.
+    /// </summary>
+    [Theory]
+    [InlineData("true", "NETWORK")]
+    [InlineData(null, null)]
+    public async Task RiskInsightRequest_AddsTheNvdRatings_OnlyWhenIncludeNvdInformationIsTrue(string include, string attackVector)
+    {
+        _ = Service.Value;
+        var config = ConfigurationManager.OpenExeConfiguration(ConfigurationUserLevel.None);
+        config.AppSettings.Settings.Remove("IncludeNvdInformation");
+        if (include != null)
+            config.AppSettings.Settings.Add("IncludeNvdInformation", include);
+        config.Save(ConfigurationSaveMode.Modified);
+        ConfigurationManager.RefreshSection("appSettings");
+
+        var result = await Container(Fake<IScanConfig>.Of((m, a) => null)).GetInstance<IRecognitionApiCommunicator>().SendRiskInsightRequest(
+            new PrineMex.Domain.Configuration.RecognitionConfiguration { Token = Token() }, new PrineMex.SA.Recognition.Dtos.RiskInsight.RiskInsightOSInformation(), new List<string> { "cpe:/a:acme:mail:1" });
+
+        Assert.Equal(attackVector, result.DetectedRiskInsightMatch.DetectedRiskInsightMatchAsset.Vulnerabilities["CVE-2024-0001"].AttackVector);
+    }
+
     /// <summary>The service's token for this installation (a JWT the configuration manager reads the expiry of).</summary>
     private static string Token() => new System.IdentityModel.Tokens.Jwt.JwtSecurityTokenHandler().WriteToken(
         new System.IdentityModel.Tokens.Jwt.JwtSecurityToken(issuer: "recognition-test", expires: DateTime.UtcNow.AddHours(1)));
@@ -185,7 +208,8 @@ public class RecognitionDispatchJobTests
     /// <summary>
     /// The recognition service's place in this test: a local listener at the appSettings' RecognitionApiUrl that
     /// answers each device it is sent as a printer of brand Acme (404 for the addresses of <see cref="NotFoundMac"/>), at
-    /// CatalogApiUrl each brand id as the brand "Acme id", and keeps the requests.
+    /// CatalogApiUrl each brand id as the brand "Acme id", at RiskInsightApiUrl and RiskInsightNvdApiUrl one vulnerability and
+    /// its NVD ratings, and keeps the requests.
     /// </summary>
     private sealed class RecognitionService
     {
@@ -205,7 +229,7 @@ public class RecognitionDispatchJobTests
             listener.Prefixes.Add(url);
             listener.Start();
             var config = ConfigurationManager.OpenExeConfiguration(ConfigurationUserLevel.None);
-            foreach (var (key, path) in new[] { ("RecognitionApiUrl", "recognition"), ("CatalogApiUrl", "catalog") })
+            foreach (var (key, path) in new[] { ("RecognitionApiUrl", "recognition"), ("CatalogApiUrl", "catalog"), ("RiskInsightApiUrl", "riskinsight"), ("RiskInsightNvdApiUrl", "nvd?cves={0}") })
             {
                 config.AppSettings.Settings.Remove(key);
                 config.AppSettings.Settings.Add(key, url + path);
@@ -223,6 +247,17 @@ public class RecognitionDispatchJobTests
                 var body = await new StreamReader(context.Request.InputStream).ReadToEndAsync();
                 lock (Requests)
                     Requests.Add(body);
+                if (context.Request.Url.AbsolutePath == "/riskinsight")
+                {
+                    // Each lookup finds CVE-2024-0001, caused by the CPE cpe:/a:acme:mail:1.
+                    await Answer(context, "{\"DetectedRiskInsightMatch\":{\"DetectedRiskInsightMatchAsset\":{\"Vulnerabilities\":{\"CVE-2024-0001\":{\"CausedByCpes\":[[\"cpe:/a:acme:mail:1\"]]}}}}}");
+                    continue;
+                }
+                if (context.Request.Url.AbsolutePath == "/nvd")
+                {
+                    await Answer(context, "{\"CVE-2024-0001\":{\"AttackComplexity\":\"LOW\",\"AttackVector\":\"NETWORK\"}}");
+                    continue;
+                }
                 if (context.Request.Url.AbsolutePath == "/catalog")
                 {
                     // Each brand asked for is "Acme <id>".

@@ -1,5 +1,12 @@
 using System;
+using System.Collections.Generic;
+using System.Linq;
+using PrineMex.BL;
+using PrineMex.Domain.Enums;
+using PrineMex.Domain.Oid;
+using PrineMex.IDL.Oid;
 using PrineMex.SnmpScanning;
+using PrineMex.Utilities.BaseClasses;
 using SnmpSharpNet;
 using Xunit;
 
@@ -60,6 +67,39 @@ namespace Enterprise.Tests
         public void Get_WithAWrongCommunity_ReturnsNull()
         {
             Assert.Null(Provider(SnmpVersion.Ver2, "wrong-community").Get(SysName));
+        }
+
+        /// <summary>A rescan of an OID target (OidManager) whose sysName is already stored for the asset: the stored row is
+        /// deleted and the sysName read now is added to the target that is saved.</summary>
+        [Fact]
+        public void OidRescan_OfAStoredValue_AddsTheValueReadNowToTheTarget()
+        {
+            var stored = new List<OidData> { new OidData { OidDataId = 7, AssetId = 1, TargetId = 5, Label = "Name", Key = SysName, Data = "old" } };
+            var target = new OidTarget { OidTargetId = 5, OidKeys = { new OidKey { TargetId = 5, Label = "Name", Key = SysName } } };
+            var targets = Fake<IOidTargetRepository>.Of((m, a) => m switch
+            {
+                "GetOidTargets" => new List<OidTarget> { target },
+                "GetOidTarget" => target,
+                _ => null
+            });
+            var data = Fake<IOidDataRepository>.Of((m, a) =>
+            {
+                if (m == "DeleteOidDataByAssetIdAndTargetIds")
+                    stored.RemoveAll(d => d.AssetId == (int)a[0] && ((List<int>)a[1]).Contains(d.TargetId));
+                return m switch
+                {
+                    "GetOidDataByAssetIdAndTargetIds" => stored.Where(d => d.AssetId == (int)a[0] && ((List<int>)a[1]).Contains(d.TargetId)).ToList(),
+                    "GetOidDataByAssetId" => stored.Where(d => d.AssetId == (int)a[0]).ToList(),
+                    _ => null
+                };
+            });
+
+            var response = new OidManager(targets, data).Process(1, AssetTypes.Unknown, null, null, 0,
+                Provider(SnmpVersion.Ver2, Setting("ENTERPRISE_SNMP_COMMUNITY")), "127.0.0.1", "srv", null);
+
+            Assert.Equal(CustomSnmpByOidResponse.Success, response);
+            var row = Assert.Single(target.OidDatas);
+            Assert.Equal((0, SysName, Setting("ENTERPRISE_SNMP_SYSNAME")), (row.OidDataId, row.Key, row.Data));
         }
     }
 }

@@ -87,6 +87,29 @@ public class WorkspaceOneJobTests
     }
 
     /// <summary>
+    /// A Workspace ONE scan gives each user the devices that name that user.
+    /// </summary>
+    [Fact]
+    public void WorkspaceOneScan_GivesAUserTheDevicesThatNameIt()
+    {
+        var http = new FakeHttp
+        {
+            Answer = uri => uri switch
+            {
+                "https://uem.test/API/" => (System.Net.HttpStatusCode.OK, "{\"Uuid\":\"t1\"}"),
+                "https://uem.test/API/devices/search" => (System.Net.HttpStatusCode.OK, "{'Devices':[{'Id':{'Value':5},'Uuid':'d5','LocationGroupId':{'Id':{'Value':570}},'UserId':{'Id':{'Value':9}}}],'Page':0,'PageSize':500,'Total':1}"),
+                "https://uem.test/API/users/search" => (System.Net.HttpStatusCode.OK, "{'Users':[{'Id':{'Value':9},'Uuid':'u9','LocationGroupId':'570'}],'Page':0,'PageSize':500,'Total':1}"),
+                _ => (System.Net.HttpStatusCode.OK, "{}")
+            }
+        };
+
+        var result = new PrineMex.SA.VMwareWorkspaceOneUem.VMwareWorkspaceOneUemServiceAgent(http, Fake<PrineMex.IBL.IScanProgress>.Of((m, a) => null))
+            .Scan(null, null, null, client: http.CreateClient().SetBaseAddress("https://uem.test/API/"));
+
+        Assert.Equal(5, Assert.Single(Assert.Single(result.Users).VMwareWorkspaceOneUemDevices).DeviceId);
+    }
+
+    /// <summary>
     /// A Windows UWP device in a Workspace ONE scan is stored as a computer asset (type 210).
     /// </summary>
     [Fact]

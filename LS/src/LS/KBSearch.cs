@@ -27,17 +27,18 @@ namespace LS {
 
         private static FSDirectory directoryTemp;
         /// <summary>
-        /// Every access clears any existing write lock, so each writer below can open the index
-        /// even if an earlier writer left its lock behind.
+        /// The first access clears a write lock left behind by an earlier run, so the writers
+        /// below can open the index; later accesses leave the lock of a writer that is still open
+        /// alone.
         /// </summary>
         private static FSDirectory directory {
             get {
                 if (directoryTemp == null) {
                     directoryTemp = FSDirectory.Open(new DirectoryInfo(LUCENEDIR));
-                }
 
-                if (IndexWriter.IsLocked(directoryTemp)) {
-                    IndexWriter.Unlock(directoryTemp);
+                    if (IndexWriter.IsLocked(directoryTemp)) {
+                        IndexWriter.Unlock(directoryTemp);
+                    }
                 }
 
                 return directoryTemp;

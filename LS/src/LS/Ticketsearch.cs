@@ -34,10 +34,12 @@ namespace LS
                 if (directoryTemp == null)
                 {
                     directoryTemp = FSDirectory.Open(new DirectoryInfo(LUCENEDIR));
-                }
-                if (IndexWriter.IsLocked(directoryTemp))
-                {
-                    IndexWriter.Unlock(directoryTemp);
+                    // A lock found when the index is first opened was left by an earlier run;
+                    // later accesses leave the lock of a writer that is still open alone.
+                    if (IndexWriter.IsLocked(directoryTemp))
+                    {
+                        IndexWriter.Unlock(directoryTemp);
+                    }
                 }
                 return directoryTemp;
             }

@@ -129,7 +129,7 @@ namespace PrineMex.BL.Helpdesk
                     Add(d, HistoryItem.TeamName, t.TeamId);
                     break;
                 case SpecialRuleActionType.Agent:
-                    int? agentid = Utils.FixDbNullInt(DB.Instance.ExecuteScalar("SELECT TOP 1 agent_users.ticket_userid FROM agent_users WHERE (agent_users.active = 1) AND (agent_users.departmentid = @teamid) AND (agent_users.ticket_userid NOT IN (SELECT ticket_userid FROM closing_hours_agents WHERE day_number = @daynumber AND start_time > @now AND end_time < @now))", DB.Instance.NewDBParameter("@teamid", 1), DB.Instance.NewDBParameter("@daynumber", Utils.FixDbNullInt(TargetId))));
+                    int? agentid = Utils.FixDbNullInt(DB.Instance.ExecuteScalar("SELECT TOP 1 agent_users.ticket_userid FROM agent_users WHERE (agent_users.active = 1) AND (agent_users.departmentid = @teamid) AND (agent_users.ticket_userid NOT IN (SELECT ticket_userid FROM closing_hours_agents WHERE day_number = @daynumber AND end_time > @now AND start_time < @now))", DB.Instance.NewDBParameter("@teamid", t.TeamId), DB.Instance.NewDBParameter("@daynumber", (int)DateTimeServiceHelper.GetDatabaseDateTime().DayOfWeek), DB.Instance.NewDBParameter("@now", DateTimeServiceHelper.GetDatabaseDateTime().TimeOfDay)));
                     // A lookup that comes back as 0 is treated as no agent found, and the current
                     // agent is kept.
                     if (agentid != 0)
@@ -247,7 +247,7 @@ namespace PrineMex.BL.Helpdesk
                         t.SubscriberIdList.Add(t.AgentId.Value);
                         Add(d, HistoryItem.AgentCc, new KeyValuePair<HistoryType, int>(HistoryType.AddedByRule, t.AgentId.Value));
                     }
-                    int? correctAgentId = Utils.FixDbNullInt(DB.Instance.ExecuteScalar("SELECT TOP 1 agent_users.ticket_userid FROM agent_users WHERE (agent_users.active = 1) AND (agent_users.departmentid = @teamid) AND (agent_users.ticket_userid NOT IN (SELECT ticket_userid FROM closing_hours_agents WHERE day_number = @daynumber AND start_time > @now AND end_time < @now))", DB.Instance.NewDBParameter("@teamid", 1), DB.Instance.NewDBParameter("@daynumber", Utils.FixDbNullInt(TargetId))));
+                    int? correctAgentId = Utils.FixDbNullInt(DB.Instance.ExecuteScalar("SELECT TOP 1 agent_users.ticket_userid FROM agent_users WHERE (agent_users.active = 1) AND (agent_users.departmentid = @teamid) AND (agent_users.ticket_userid NOT IN (SELECT ticket_userid FROM closing_hours_agents WHERE day_number = @daynumber AND end_time > @now AND start_time < @now))", DB.Instance.NewDBParameter("@teamid", t.TeamId), DB.Instance.NewDBParameter("@daynumber", (int)DateTimeServiceHelper.GetDatabaseDateTime().DayOfWeek), DB.Instance.NewDBParameter("@now", DateTimeServiceHelper.GetDatabaseDateTime().TimeOfDay)));
                     if (correctAgentId != 0)
                     {
                         t.AgentId = correctAgentId;

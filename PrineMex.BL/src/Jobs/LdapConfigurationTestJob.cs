@@ -144,9 +144,9 @@ namespace PrineMex.BL.Jobs
 
             foreach (var ldapConfigurationServer in testedLdapServers)
             {
-                // A saved result removes the throttle entry, so the next check relies on the
-                // cached status set below rather than a recorded time.
-                _lastTestTimesCache.Remove(ldapConfigurationServer.LdapServerId);
+                // A saved result records the test time, so the server is not tested again within
+                // MinimalDelayBetweenTests.
+                _lastTestTimesCache[ldapConfigurationServer.LdapServerId] = DateTimeServiceHelper.GetDatabaseDateTime();
 
                 // A result for a server not in the tested configurations is skipped without
                 // touching the cache.

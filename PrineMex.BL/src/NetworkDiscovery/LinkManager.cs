@@ -183,7 +183,7 @@ namespace PrineMex.BL.NetworkDiscovery
                         // A null or empty sensor list leaves the hub with no sensors, because the
                         // old ones were already removed.
                         if (statusInfo.Sensors?.Count > 0)
-                            PersistSensors(statusInfo.Sensors, hubLink.Id);
+                            sensorRepository.AddRangeAndSave(PersistSensors(statusInfo.Sensors, hubLink.Id), context);
                     }
                     catch (Exception exc)
                     {

@@ -893,7 +893,7 @@ namespace PrineMex.BL.OT
 
                         if (hubStatus.Sensors?.Count > 0)
                         {
-                            MapSensorDtoToSensor(hubStatus.Sensors, hubLink.Id);
+                            sensorRepository.AddRangeAndSave(MapSensorDtoToSensor(hubStatus.Sensors, hubLink.Id), context);
                         }
 
                     }

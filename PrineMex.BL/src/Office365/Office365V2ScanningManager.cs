@@ -41,8 +41,8 @@ namespace PrineMex.BL.Office365
 
         /// <summary>
         /// Each inner list holds the credentials for one tenant. Its first entry's username names
-        /// the tenant in the logs, so an empty inner list throws, and the catch below records the
-        /// error for that tenant only.
+        /// the tenant in the logs (none for an empty inner list); an empty inner list throws inside
+        /// the loop's try, and the catch below records the error for that tenant only.
         /// </summary>
         public Office365ScanResult ScanTenants(List<List<SystemCredential>> credentialsGroupedByTenantId, Office365V2ScanningTarget target, Office365V2ScanningProperties office365V2ScanningProperties, ExchangeEnvironmentName exchangeEnvironmentName = ExchangeEnvironmentName.Default)
         {
@@ -67,7 +67,7 @@ namespace PrineMex.BL.Office365
 
             foreach (var credentialsForTenant in credentialsGroupedByTenantId)
             {
-                Logger.LogSection(LogSection.ScanMicrosoftCloudServices, LogLevel.Standard, "Processing tenant " + credentialsForTenant[0].Username);
+                Logger.LogSection(LogSection.ScanMicrosoftCloudServices, LogLevel.Standard, "Processing tenant " + credentialsForTenant.FirstOrDefault()?.Username);
                 // Any failure in one tenant is recorded as an error and the loop moves on to the
                 // next tenant.
                 try

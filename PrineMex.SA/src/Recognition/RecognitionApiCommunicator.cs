@@ -82,7 +82,7 @@ namespace PrineMex.SA.Recognition
                 var riskInsightResult = JsonConvert.DeserializeObject<DetectedRiskInsightResult>(rawResponse) ?? new DetectedRiskInsightResult();
                 riskInsightResult.OsInformation = osInformation;
 
-                if (ConfigurationManager.AppSettings["IncludeNvdInformation"] != "true")
+                if (ConfigurationManager.AppSettings["IncludeNvdInformation"] == "true")
                 {
                     await FillNvdCpesForRiskInsightResult(config, riskInsightResult);
                 }

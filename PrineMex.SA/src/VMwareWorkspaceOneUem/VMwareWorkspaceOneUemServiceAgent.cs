@@ -300,7 +300,7 @@ namespace PrineMex.SA.VMwareWorkspaceOneUem
         {
             var users = new List<VMwareWorkspaceOneUemUser>();
 
-            var devicesLookup = devices.ToLookup(d => d.Id);
+            var devicesLookup = devices.ToLookup(d => d.UserId);
 
             Log($"Started building users list objects.", null, LogLevel.INFO);
 

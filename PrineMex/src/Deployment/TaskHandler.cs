@@ -63,10 +63,11 @@ namespace PrineMex.Deployment
             lock (_threadChangeLock)
             {
                 --_scanConfig.DeploymentThreads;
-            }
 
-            // Each completion frees one slot and starts at most one waiting job.
-            StartNextTaskIfRequired();
+                // Each completion frees one slot and starts at most one waiting job, under the same
+                // lock as AddTask, so no new job takes the slot in between.
+                StartNextTaskIfRequired();
+            }
         }
     }
 }

@@ -57,7 +57,7 @@ namespace LS.AssetJournal {
         /// the caller.
         /// </summary>
         public void AddToJournal(IDbCommand cmd) {
-            if (!IsEnabled || !DB.IsSqlServer) {
+            if (!IsEnabled || DB.IsSqlServer) {
                 return;
             }
             try {

@@ -58,9 +58,10 @@ namespace LS.AssetJournal
             var regexMatch = regex.Match(sql);
             if (regexMatch.Success)
             {
-                // Drops the "dbo." schema prefix and brackets and upper-cases the result, so
-                // "[dbo].[Asset]" and "dbo.asset" can resolve to the same key.
-                return LS.Strings.RemoveBrackets(regexMatch.ToString().Replace("dbo.", string.Empty)).ToUpperInvariant();
+                // Drops the "dbo." schema prefix, bracketed or not and in any case, then the
+                // brackets, and upper-cases the result, so "[dbo].[Asset]", "DBO.Asset" and
+                // "dbo.asset" resolve to the same key.
+                return LS.Strings.RemoveBrackets(Regex.Replace(regexMatch.ToString(), @"\[?dbo\]?\.", string.Empty, RegexOptions.IgnoreCase)).ToUpperInvariant();
             }
 
             return null;

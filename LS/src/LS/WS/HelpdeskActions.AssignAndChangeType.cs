@@ -249,9 +249,8 @@ namespace LS.WS
                 // field name must match the translated "Alter".
                 Dictionary<string, string> tickets = js.Deserialize<Dictionary<string, string>>(req.Request[Strings.UCaseFirst(Strings.UCaseFirst(Tr.Do("Alter")))]);
 
-                // Only the first team linked to the type is ever used. The response at the end
-                // reads dt.Rows[0] on every call, so a type with no team throws there, after all
-                // tickets are already updated.
+                // Only the first team linked to the type is ever used. A type with no team leaves
+                // each ticket's teams as they are, and the answer then carries no team.
                 DataTable dt = DB.ExecuteDataset("SELECT htblteams.teamid, htblteams.teamname, htblteams.color FROM htblteams INNER JOIN htbltickettypeteams \n" +
                                                     "ON htbltickettypeteams.teamid = htblteams.teamid WHERE htbltickettypeteams.tickettypeid = @p1", DB.NewDBParameter("@p1", ticketTypeID));
                 StringBuilder pickError = new StringBuilder();
@@ -348,7 +347,7 @@ namespace LS.WS
                         }
                     }
                     //Adjust team
-                    if (req.Request["adjustteam"] == "on")
+                    if (req.Request["adjustteam"] == "on" && dt.Rows.Count > 0)
                     {
                         // Deleting before inserting leaves the ticket in exactly one team, the
                         // type's first team.
@@ -376,7 +375,7 @@ namespace LS.WS
                         {
                             history = new Dictionary<LS.Enums.HistoryItem, object>
                             {
-                                {LS.Enums.HistoryItem.TeamID, dt.Rows[0]["teamid"]},
+                                {LS.Enums.HistoryItem.TeamID, dt.Rows.Count > 0 ? dt.Rows[0]["teamid"] : null},
                                 {LS.Enums.HistoryItem.AgentID, User.Current().AgentID},
                                 {LS.Enums.HistoryItem.Action, DB.ExecuteScalar("SELECT slaname FROM htblticket WHERE ticketid = @p1", DB.NewDBParameter("@p1", childHrml.Key)).ToString()},
                                 {LS.Enums.HistoryItem.Status, 1}
@@ -407,13 +406,13 @@ namespace LS.WS
                     JsReturnValues.ReturnValues.Add("TypeName", HttpUtility.HtmlEncode(Controllers.CacheController.GetItemFromCache(LS.Enums.CacheItem.TicketType, LS.Enums.TranslationAttribute.Name, ticketTypeID.ToString())));
                     JsReturnValues.ReturnValues.Add("TypeIcon", dt2.Rows[0]["icon"].ToString());
                     JsReturnValues.ReturnValues.Add("TypeColor", HttpUtility.HtmlEncode(Controllers.CacheController.GetItemFromCache(LS.Enums.CacheItem.TicketType, LS.Enums.TranslationAttribute.Color, ticketTypeID.ToString())));
-                    JsReturnValues.ReturnValues.Add("AdjustTeam", req.Request["adjustteam"] == "on" ? "1" : "0");
-                    JsReturnValues.ReturnValues.Add("TeamName", HttpUtility.HtmlEncode(Controllers.CacheController.GetItemFromCache(LS.Enums.CacheItem.Team, LS.Enums.TranslationAttribute.Name, dt.Rows[0]["teamid"].ToString())));
-                    JsReturnValues.ReturnValues.Add("TeamColor", HttpUtility.HtmlEncode(dt.Rows[0]["color"].ToString()));
+                    JsReturnValues.ReturnValues.Add("AdjustTeam", req.Request["adjustteam"] == "on" && dt.Rows.Count > 0 ? "1" : "0");
+                    JsReturnValues.ReturnValues.Add("TeamName", HttpUtility.HtmlEncode(Controllers.CacheController.GetItemFromCache(LS.Enums.CacheItem.Team, LS.Enums.TranslationAttribute.Name, dt.Rows.Count > 0 ? dt.Rows[0]["teamid"].ToString() : "")));
+                    JsReturnValues.ReturnValues.Add("TeamColor", HttpUtility.HtmlEncode(dt.Rows.Count > 0 ? dt.Rows[0]["color"].ToString() : ""));
 
                     // On success, Emsg is reused as a flag: "1" when the team or the SLA was
                     // changed, otherwise "0".
-                    JsReturnValues.Emsg = req.Request["recalculatesla"] == "on" || req.Request["adjustteam"] == "on" ? "1" : "0";
+                    JsReturnValues.Emsg = req.Request["recalculatesla"] == "on" || (req.Request["adjustteam"] == "on" && dt.Rows.Count > 0) ? "1" : "0";
                 }
             }
             catch (Exception ex)

@@ -311,7 +311,10 @@ namespace LS.Widgets
                         }
                         else
                         {
-                            dataset = DB.ExecuteReport(query, out error, false);
+                            // Others run the stored text under the report rules, which throw
+                            // when the user may not see a table it reads.
+                            DB.CheckIfReportIsAllowed(query);
+                            dataset = DB.ExecuteDataset(query, false);
                         }
 
                         // A span longer than 365 days that still ends within one year of its
@@ -435,8 +438,8 @@ namespace LS.Widgets
                             }
                         }
                         // Parameters are passed the same way as for the first run of the report
-                        // query. Non-agents run it through ExecuteReport, which gets no parameters
-                        // here.
+                        // query. For non-agents, whose report text was checked above, only the
+                        // range is passed.
                         if (User.Current().IsAgent())
                         {
                             subDataset = DB.ExecuteDataset(sql, true,
@@ -447,7 +450,9 @@ namespace LS.Widgets
                         }
                         else
                         {
-                            subDataset = DB.ExecuteReport(sql, out error, false);
+                            subDataset = DB.ExecuteDataset(sql, false,
+                                DB.NewDBParameter("@startdate", startdate),
+                                DB.NewDBParameter("@enddate", enddate));
                         }
 
                         // Keys are x-axis labels in insertion order, and the inner keys are series

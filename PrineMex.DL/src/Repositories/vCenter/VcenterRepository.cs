@@ -203,13 +203,15 @@ namespace PrineMex.DL.Repositories.vCenter
                     "Datacenters.DatastoreClusters.DatastoreClusterDrsVmOverrides.VirtualMachines")
                 .IncludeOptimizedByPath("ProductInfo");
 
-            // Asset navigations are loaded only for the delete-with-assets path. Host assets are
-            // included only under Datacenters.Hosts, not under HostClusters.Hosts.
+            // Asset navigations are loaded only for the delete-with-assets path. Host and VM assets
+            // are included under both Datacenters.Hosts and HostClusters.Hosts.
             if (removeAssets)
             {
                 query = query.IncludeOptimizedByPath("Asset")
                     .IncludeOptimizedByPath("Datacenters.Hosts.Asset")
-                    .IncludeOptimizedByPath("Datacenters.Hosts.VirtualMachines.Asset");
+                    .IncludeOptimizedByPath("Datacenters.Hosts.VirtualMachines.Asset")
+                    .IncludeOptimizedByPath("Datacenters.HostClusters.Hosts.Asset")
+                    .IncludeOptimizedByPath("Datacenters.HostClusters.Hosts.VirtualMachines.Asset");
 
             }
 
