@@ -46,9 +46,6 @@ namespace PrineMex.BL
 
             LogSnmpByOid("Gathering oidTargets and oidData from database for this asset", null, LogLevel.Standard);
             var oidTargets = _oidTargetRepository.GetOidTargets(assetId, (int)assetType, manufacturer, model, ipAddress, scanServer, dbContext);
-            // Existing rows are loaded before the deletes below. SaveOidData gets each target's
-            // rows read again after the deletes, so it reuses only rows that are still stored.
-            var existingOidData = _oidDataRepository.GetOidDataByAssetIdAndTargetIds(assetId, oidTargets.Select(target => target.OidTargetId).ToList(), dbContext);
 
             if (Logger.ShouldBeLogged(LogSection.OID, LogLevel.Standard))
             {
@@ -92,6 +89,9 @@ namespace PrineMex.BL
             // Interpolating the list prints its type name, not the ids.
             LogSnmpByOid($"Deleting {nonDeleteOnRescanTargets} oidTargets which have DeleteOnRescan set to false - New rescan is conducted", null, LogLevel.Standard);
             _oidDataRepository.DeleteOidDataByAssetIdAndTargetIds(assetId, nonDeleteOnRescanTargets, dbContext);
+            // Existing rows are read after the deletes, so SaveOidData reuses only rows that are
+            // still stored.
+            var existingOidData = _oidDataRepository.GetOidDataByAssetIdAndTargetIds(assetId, oidTargets.Select(target => target.OidTargetId).ToList(), dbContext);
             
             var response = CustomSnmpByOidResponse.Failure;
             LogSnmpByOid("Start rescanning each oidTarget now", null, LogLevel.Standard);
@@ -103,7 +103,7 @@ namespace PrineMex.BL
 
                 var labelList = new List<string>();
 
-                var existingOidDatas = _oidDataRepository.GetOidDataByAssetIdAndTargetIds(assetId, new List<int> { oidTarget.OidTargetId }, dbContext);
+                var existingOidDatas = existingOidData.Where(x => x.TargetId == oidTarget.OidTargetId).ToList();
 
                 LogSnmpByOid($"Sending pdu with all oids of oidTarget {oidTarget.OidTargetId} to snmp provider", null, LogLevel.Standard);
                 foreach (var oidKey in oidTarget.OidKeys)
